@@ -1,0 +1,49 @@
+namespace Briririx.Adm.Controls.Parameterization
+{
+	/// <summary>
+	/// State/Config/Limit part of settings for alarm/warning-low/high.
+	/// </summary>
+	public enum SettingsPart
+	{
+		/// <summary>
+		/// State part.
+		/// </summary>
+		State,
+		
+		/// <summary>
+		/// Limit part.
+		/// </summary>
+		Limit,
+		
+		/// <summary>
+		/// Config part.
+		/// </summary>
+		Config
+	}
+
+	/// <summary>
+	/// Alarm/warning-low/high part.
+	/// </summary>
+	public enum SettingsType
+	{
+		/// <summary>
+		/// Alarm low.
+		/// </summary>
+		AlarmLow,
+
+		/// <summary>
+		/// Warning low.
+		/// </summary>
+		WarningLow,
+
+		/// <summary>
+		/// Warning high.
+		/// </summary>
+		WarningHigh,
+		
+		/// <summary>
+		/// Alarm high.
+		/// </summary>
+		AlarmHigh
+	}
+}

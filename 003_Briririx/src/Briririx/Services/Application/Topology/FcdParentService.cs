@@ -1,0 +1,63 @@
+using System;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.AbstractService;
+using BrinoLin.Services.Communication.ModbusChannelService;
+using BrinoLin.Services.Application.Cache;
+using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
+using BrinoLin.Infrastructure.Localization;
+using BrinoLin.BasicDataTypes;
+using BrinoLin.Infrastructure.LogEntries;
+
+namespace Briririx.Services.Application.Topology
+{
+    /// <summary>
+    /// Serializable because values of this type are persisted or passed across boundaries;
+    /// renumbering the members would change stored values.
+    /// </summary>
+    [Serializable]
+    public enum EnumFcdChildDescription
+    {
+        /// <summary>
+        /// Invalid comes first, so it is the default (0) value.
+        /// </summary>
+        Invalid,
+        Alvatec,
+        Port,
+        Adm,
+        Dmam
+    };
+
+
+    /// <summary>
+    /// Operations on child DTMs, identified by a parentUuid/childUuid pair; results arrive through
+    /// IFcdParentClient.
+    /// </summary>
+    public interface IFcdParentServer : IAbstractServer
+    {
+        void GetChildrenRequest(int requestId);
+        void GetChildPrivateParametersRequest(int requestId);
+        void SetChildPrivateParametersRequest(int requestId, FcdDtmParameters[] childParameters);
+        void AddChildRequest(int requestId, System.Guid parentUuid, EnumFcdChildDescription childType, FcdDtmParameters parameters);
+        void RemoveChildRequest(int requestId, System.Guid parentUuid, System.Guid childUuid);
+        void ChangeParametersRequest(int requestId, System.Guid parentUuid, System.Guid childUuid, FcdDtmParameters newParameters);
+        /// <summary>
+        /// functionName would usually be one of the DmaConst.FunctionIdentifiers strings.
+        /// </summary>
+        void ExecuteFunctionRequest(int requestId, System.Guid parentUuid, System.Guid childUuid, string functionName, FunctionParameters parameters);
+    }
+
+    public interface IFcdParentClient : IAbstractClient
+    {
+        /// <summary>
+        /// The children are returned as type descriptions only; their parameters are fetched with
+        /// GetChildPrivateParametersRequest.
+        /// </summary>
+        void GetChildrenResponse(int requestId, CoDIAException result, EnumFcdChildDescription[] children);
+        void GetChildPrivateParametersResponse(int requestId, CoDIAException result, FcdDtmParameters[] childParameters);
+        void SetChildPrivateParametersResponse(int requestId, CoDIAException result);
+        void AddChildResponse(int requestId, CoDIAException result);
+        void RemoveChildResponse(int requestId, CoDIAException result);
+        void ChangeParametersResponse(int requestId, CoDIAException result);
+        void ExecuteFunctionResponse(int requestId, CoDIAException result);
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Data;
+
+namespace Briririx.Services.History.Reader
+{
+  public class HRNode : HRObject
+  {
+    public HRNode(HistoryDataSet.NodeDataRow dataRow)
+      :base(dataRow)
+    {
+    }
+
+    public ushort NodeIndex
+    {
+      get { return Row.Index; }
+    }
+
+    /// <summary>
+    /// Rohdaten
+    /// </summary>
+    public string RawData
+    {
+      get { return Row.RawData; }
+    }
+
+    public string Address
+    {
+      get { return GetElement("D_NODE_ADDRESS").Act; }
+    }
+
+    public string Status
+    {
+      get { return GetElement("D_NODE_STATUS").Act; }
+    }
+
+    private HistoryDataSet.NodeDataRow Row
+    {
+      get { return _dataRow as HistoryDataSet.NodeDataRow; }
+    }
+
+    protected override DataRow[] DataElementsRows
+    {
+      get { return Row.GetNodeElementRows(); }
+    }
+
+    protected override HRDataElement BuildDataElement(DataRow dataElementRow)
+    {
+      return new HRComplexDataElement(dataElementRow);
+    }
+
+    new public HRComplexDataElement GetElement(string tag)
+    {
+      return base.GetElement(tag) as HRComplexDataElement;
+    }
+  }
+}

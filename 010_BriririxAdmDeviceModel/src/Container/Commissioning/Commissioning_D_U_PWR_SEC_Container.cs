@@ -1,0 +1,177 @@
+namespace Briririx.Adm.DeviceModel.Container.Commissioning
+{
+    using ParameterTemplates.System.U_PWR_SEC;
+    using PrireLin.Frameworks.DataObjects;
+    using PrireLin.Services.Units;
+    using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
+    using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
+    using Briririx.Adm.DeviceModel.Snapshot;
+
+    ///<summary>
+    ///class 'Commissioning_D_U_PWR_SEC_Container'.
+    ///Errors in this class indicate errors in the ParameterTemplates
+    ///Workspace: _Workspace.SimpleExample
+    ///Project: SimpleExample
+    ///Build: 15.0
+    ///Version: [pfm_version]
+    ///Build Date : [build_date]
+    ///Generation date   : 2022.02.15 16:17:11
+    ///Data generator    : 0.0.0.3610
+    ///Data folder       : 3DD3A5B0638F17BF_4077EB78B35A495B</summary>
+    [SessionOnlyContainer]
+    public class Commissioning_D_U_PWR_SEC_Container : DataObjectContainerBase, IConfigurationLimits
+    {
+        
+        /// <summary>
+        /// Quality has no process or dependency attributes and is not part of IConfigurationLimits,
+        /// so it is not exposed through the interface below.
+        /// </summary>
+        public SnapshotDoubleQuality Quality;
+        ///<summary>Parameter 'ACTUAL_MINIMUM'.</summary>
+        ///<remarks>Identifier U_PWR_SEC_PVMIN</remarks>
+        [ProcessClassAttributes]
+        [Dependency(typeof(DataObjectNotApplicableOnStandaloneBoard),"$.Board.D_BOARD_TYPE")]
+        public ActualMinimum ActualMinimum;
+        
+        ///<summary>Parameter 'ACTUAL_MAXIMUM'.</summary>
+        ///<remarks>Identifier U_PWR_SEC_PVMAX</remarks>
+        [ProcessClassAttributes]
+        public ActualMaximum ActualMaximum;
+        
+        ///<summary>Parameter 'CONFIG_HIGH_ALARM'.</summary>
+        ///<remarks>'DbVariable':AC_U_PWR_SEC_HIGH</remarks>
+        ///<remarks>Identifier DB_AC_U_PWR_SEC_HIGH</remarks>
+        ///<remarks>HighDeviceParameter [[AC_U_PWR_SEC_HIGH:28].AL_ALARM.EN_ALARM_OFF, CONFIG_HIGH_ALARM, AC_U_PWR_SEC_HIGH, SUBPARAM(1, ALARM_DETAIL.EN_ALARM_OFF), ]</remarks>
+        [ProcessClassAttributes]
+        public AlarmHighConfigOnline AlarmHighConfig;
+        
+        ///<summary>Parameter 'CONFIG_LOW_ALARM'.</summary>
+        ///<remarks>'Comment':CONFIG_LOW_ALARM</remarks>
+        ///<remarks>'DbVariable':AC_U_PWR_SEC_LOW</remarks>
+        ///<remarks>Identifier DB_AC_U_PWR_SEC_LOW</remarks>
+        ///<remarks>LowDeviceParameter [[AC_U_PWR_SEC_LOW:26].AL_ALARM.EN_ALARM_OFF, CONFIG_LOW_ALARM, AC_U_PWR_SEC_LOW, SUBPARAM(1, ALARM_DETAIL.EN_ALARM_OFF), ]</remarks>
+        [ProcessClassAttributes]
+        public AlarmLowConfigOnline AlarmLowConfig;
+        
+        ///<summary>Parameter 'ALARM_HIGH_LIMIT'.</summary>
+        ///<remarks>'Comment':ALARM_HIGH_LIMIT {{{{DMA Config}}}}</remarks>
+        ///<remarks>'DbVariable':AC_U_PWR_SEC_AHW</remarks>
+        ///<remarks>Identifier DB_AC_U_PWR_SEC_AHW</remarks>
+        [ProcessClassAttributes]
+        public AlarmHighLimit AlarmHighLimit;
+        
+        ///<summary>Parameter 'ALARM_LOW_LIMIT'.</summary>
+        ///<remarks>'Comment':ALARM_LOW_LIMIT  {{{{DMA Config}}}}</remarks>
+        ///<remarks>'DbVariable':AC_U_PWR_SEC_ALW</remarks>
+        ///<remarks>Identifier DB_AC_U_PWR_SEC_ALW</remarks>
+        [ProcessClassAttributes]
+        public AlarmLowLimit AlarmLowLimit;
+        
+        ///<summary>Parameter 'WARN_SENSOR_HIGH_LIMIT'.</summary>
+        ///<remarks>'Comment':WARN_SENSOR_HIGH_LIMIT {{{{DMA Config}}}}</remarks>
+        ///<remarks>'DbVariable':AC_U_PWR_SEC_WHW</remarks>
+        ///<remarks>Identifier DB_AC_U_PWR_SEC_WHW</remarks>
+        [ProcessClassAttributes]
+        [RevertToDefault]
+        [Constraint(typeof(MinMaxConstraint))]
+        [AttributeDependency("Min", typeof(WarningMaxLimitMinRule), "WarningLowLimit", "Hysteresis")]
+        public WarningHighLimit WarningHighLimit;
+        
+        ///<summary>Parameter 'WARN_SENSOR_LOW_LIMIT'.</summary>
+        ///<remarks>'Comment':WARN_SENSOR_LOW_LIMIT {{{{DMA Config}}}}</remarks>
+        ///<remarks>'DbVariable':AC_U_PWR_SEC_WLW</remarks>
+        ///<remarks>Identifier DB_AC_U_PWR_SEC_WLW</remarks>
+        [ProcessClassAttributes]
+        [RevertToDefault]
+        [Constraint(typeof(MinMaxConstraint))]
+        [AttributeDependency("Max", typeof(WarningMinLimitMaxRule), "WarningHighLimit", "Hysteresis")]
+        public WarningLowLimit WarningLowLimit;
+        
+        ///<summary>Parameter 'HYSTERESIS'.</summary>
+        ///<remarks>'Comment':HYSTERESIS {{{{DMA Config}}}}</remarks>
+        ///<remarks>'DbVariable':AC_U_PWR_SEC_HYS</remarks>
+        ///<remarks>Identifier DB_AC_U_PWR_SEC_HYS</remarks>
+        [ProcessClassAttributes]
+        [RevertToDefault]
+        [Constraint(typeof(MinMaxConstraint))]
+        [AttributeDependency("Max", typeof(HysteresisLowHighWarningRule), "WarningLowLimit", "WarningHighLimit", "Hysteresis.AbsMax")]
+        public Hysteresis Hysteresis;
+        
+        ///<summary>Parameter 'WARNING_LIMIT_OFFSET'.</summary>
+        ///<remarks>Unit %Span (8)</remarks>
+        ///<remarks>Range Values
+        ///2.0...50.0
+        ///</remarks>
+        ///<remarks>Identifier DB_AC_U_PWR_SEC_WARNING_OFFSET</remarks>
+        ///<remarks>Label Warning Limit Offset</remarks>
+        [NoConstraints]
+        [ConstantDoubleDefault(2)]
+        [ConstantUnit(UnitEnum.Percent)]
+        public DoubleDataObject WarningLimitOffset;
+        
+        
+        /// <summary>
+        /// These explicit interface members expose the typed parameter fields as plain
+        /// DoubleDataObject. This lets code written against IConfigurationLimits treat both power
+        /// supply containers alike. They return the field itself, so a value written through the
+        /// interface lands on this container's parameter. Here ActualMinimum carries a dependency
+        /// on the board type, so it may be not applicable on a standalone board even when reached
+        /// through the interface.
+        /// </summary>
+        DoubleDataObject IConfigurationLimits.ActualMinimum { get => this.ActualMinimum;  }
+        
+        DoubleDataObject IConfigurationLimits.ActualMaximum { get => this.ActualMaximum; }
+        
+        DoubleDataObject IConfigurationLimits.AlarmLowLimit { get => this.AlarmLowLimit; }
+        
+        DoubleDataObject IConfigurationLimits.AlarmHighLimit { get => this.AlarmHighLimit; }
+        
+        DoubleDataObject IConfigurationLimits.WarningLowLimit { get => this.WarningLowLimit; }
+        
+        DoubleDataObject IConfigurationLimits.WarningHighLimit { get => this.WarningHighLimit; }
+        
+        /// <summary>
+        /// Hysteresis is returned as the same object whose Max is tied by a rule to
+        /// WarningLowLimit, WarningHighLimit and its own AbsMax. The allowed range seen through the
+        /// interface can change whenever either warning limit changes.
+        /// </summary>
+        DoubleDataObject IConfigurationLimits.Hysteresis { get => this.Hysteresis; }
+        
+        /// <summary>
+        /// WarningLimitOffset has no constraints attached, so the 2.0 to 50.0 range in its remarks
+        /// is not enforced through this object. Its default is 2, in percent.
+        /// </summary>
+        DoubleDataObject IConfigurationLimits.WarningLimitOffset { get => this.WarningLimitOffset; }
+        
+        /// <summary>
+        /// The low alarm switch is read from the ALARM_ON_OFF member of AlarmLowConfig, not from
+        /// the config object itself. If that field is unset, this getter throws a
+        /// NullReferenceException rather than returning null.
+        /// </summary>
+        BooleanDataObject IConfigurationLimits.AlarmLowConfig { get => this.AlarmLowConfig.ALARM_ON_OFF; }
+        
+        BooleanDataObject IConfigurationLimits.AlarmHighConfig { get => this.AlarmHighConfig.ALARM_ON_OFF; }
+        
+        /// <summary>
+        /// The low warning switch shares the AlarmLowConfig object with the low alarm switch and
+        /// reads its WARNING_ON_OFF member. Callers of IConfigurationLimits therefore see warning
+        /// and alarm enables for one side coming from the same device parameter.
+        /// </summary>
+        BooleanDataObject IConfigurationLimits.WarningLowConfig { get => this.AlarmLowConfig.WARNING_ON_OFF; }
+        
+        /// <summary>
+        /// The high warning switch reads WARNING_ON_OFF from AlarmHighConfig, so it pairs with the
+        /// high alarm switch above.
+        /// </summary>
+        BooleanDataObject IConfigurationLimits.WarningHighConfig { get => this.AlarmHighConfig.WARNING_ON_OFF; }
+        
+        ///<summary>
+        /// Initializes a new instance of the <see cref="Commissioning_D_U_PWR_SEC_Container"/> class.
+        ///</summary>
+        public Commissioning_D_U_PWR_SEC_Container() 
+                : 
+                base()
+        {
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System.Xml.Serialization;
+
+using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
+using PrireLin.Components.Network.Transport;
+
+using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.Framework;
+using PrireLin.Frameworks.DataObjects.Filters;
+using PrireLin.Frameworks.DataObjects.Communication;
+using PrireLin.Frameworks.DataObjects.Tools;
+using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
+
+using Briririx.Adm.DeviceModel.DmaStructure.DmaSystem;
+using Briririx.Adm.DeviceModel.DataObjects;
+
+using Briririx.Services.DeviceStructure.AdmStructure;
+
+namespace Briririx.Adm.DeviceModel.Container.DmaSystem
+{
+  [SessionOnlyContainer()]
+  public class MonitoringOnlineSessionContainer : DataObjectContainerBase
+  {
+    #region DmaSystem Data Objects
+    #region DataObjectContainerBase
+      #region BooleanDataObject "snapshot-Mode"
+      /// <summary>
+      /// This object exists only within a session, since the container is marked
+      /// SessionOnlyContainer.
+      /// </summary>
+      [NoConstraints()]
+      public BooleanDataObject SnapshotMode;
+      #endregion
+      #endregion
+    #endregion
+  }
+}

@@ -1,0 +1,48 @@
+using BrinoLin.Infrastructure.DesignByContract;
+
+namespace Briririx.Adm.DeviceModel.DataObjects
+{
+	#region Using directives
+
+	using Briririx.Adm.DeviceModel.DataObjects.Generated;
+	using Briririx.Adm.DeviceModel.Routines;
+	using Briririx.Adm.DeviceModel.Routines.Memory;
+	using BrinoLin.BasicDataTypes;
+	using PrireLin.Frameworks.BaseModules;
+	using PrireLin.Frameworks.BaseModules.WorkSpaceParameters;
+	using PrireLin.Frameworks.DataObjects;
+	using PrireLin.Frameworks.DataObjects.Framework;
+
+	#endregion
+
+	public class OsciRecordAmplitudeEnum
+	{
+		public static double GetAmplitudeValue(int amplitudeEnumValue)
+		{
+			// Stays 0 when the enum value is unknown, so callers get 0 after the contract failure
+			// unless DbC.Fail throws.
+			double retVal = 0;
+
+			switch (amplitudeEnumValue)
+			{
+				case (int)EOsciRecordAmplitude.Range_100nA_n0_625mA__n0_625mA:
+					retVal = 0.625;
+					break;
+				case (int)EOsciRecordAmplitude.Range_100nA_n1_25mA__n1_25mA:
+					retVal = 1.25;
+					break;
+				case (int)EOsciRecordAmplitude.Range_100nA_n2_29mA__n2_29mA:
+					retVal = 2.29;
+					break;
+				default:
+					string s = string.Format("Unknown enum value {0} for 'OsciRecordAmplitude'!", amplitudeEnumValue);
+					// Unknown values fall through to here; any new EOsciRecordAmplitude member
+					// needs its own case or it maps to 0.
+					DbC.Fail(typeof(OsciRecordAmplitudeEnum), s, null);
+					break;
+			}
+
+			return retVal;
+		}
+	}
+}

@@ -1,0 +1,30 @@
+#region Using Directives
+
+using Briririx.Adm.DeviceModel.DataObjects;
+using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.A_H1_TRUNKALARM;
+using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.App.GUI;
+using PrireLin.Frameworks.DataObjects.App.Parameters;
+using PrireLin.Frameworks.DataObjects.App.Records;
+
+using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
+using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
+#endregion
+
+namespace Briririx.Adm.DeviceModel
+{
+
+    public class DmaSegmentOffline_A_H1_TRUNKALARM : DataObjectContainerBase
+    {
+        /// <summary>
+        /// Only applicable and accessible when the device reports trunk alarm support and the board
+        /// is not configured as Dart or standalone.
+        /// </summary>
+        [ApplicableAndDeviceAccessIfArgumentsAreApplicable(
+            "$.DeviceIdentification.SupportsTrunkAlarms",
+            "$.Board.IsNotDartOrStandaloneBoardConfigured"),
+        DeviceParameterWritable("AC_H1_TRUNKALARM"),
+        ProcessClassAttributes]
+        public AlarmConfigLabeledOffline AlarmConfig;
+    }
+}

@@ -1,0 +1,304 @@
+#region Using directives
+
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using PrireLin.Frameworks.BaseModules;
+using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.Devices.FieldCommunication;
+using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
+using PrireLin.Services.Implementation.Application.Licensing.LicensingService;
+using PrireLin.Frameworks.DevicePortable.Synchronization;
+using BrinoLin.Infrastructure.Information.Updates;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.DesignByContract;
+using PrireLin.Frameworks.Portable;
+using PrireLin.Frameworks.GuiPorts.DefaultTrees;
+using Briririx.Adm.DeviceModel.Container.DmaSegment;
+using Briririx.Adm.DeviceModel.Container.DmaSystem;
+using PrireLin.Frameworks.DataObjects.DefaultTrees.Fieldbus;
+using Briririx.Adm.DeviceModel.Snapshot;
+using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
+
+#endregion
+
+namespace Briririx.Adm.DeviceModel
+{
+	/// <summary>
+	/// The monitoring port needs the DataSync server and provides subscription and data access
+	/// services to clients.
+	/// </summary>
+	[RequiredServiceAttribute("DataSync",
+		typeof(IDataSynchronizationServer))]
+	[ProvidedService(
+		typeof(IExtendedBaseSubscriptionServer), typeof(IExtendedBaseSubscriptionClient))]
+	[ProvidedService(typeof(BrinoLin.Services.Application.DataAccess.DataAccessService.IDataAccessServer),
+		typeof(BrinoLin.Services.Application.DataAccess.DataAccessService.IDataAccessClient))]
+	public class SnapshotExplorerGuiPort : SnapshotExplorerGuiPortBase
+	{
+		public SnapshotExplorerGuiPort():
+			base(true, new SnapshotExplorerSession())
+		{
+		}
+		
+#region Property "SessionDataObjectContainer"
+
+		[System.Diagnostics.DebuggerNonUserCode()]
+		protected SnapshotExplorerSession
+		  SessionDataObjectContainer
+		{
+			[System.Diagnostics.DebuggerStepThrough()]
+			get
+			{
+				return base.SessionDataObjectContainer as SnapshotExplorerSession;
+			}
+		}
+		
+#endregion
+
+	}
+
+		/// <summary>
+		/// Offline port for plain dataset editing; activation and deactivation do nothing.
+		/// </summary>
+		[RequiredServiceAttribute("DataSync",
+			typeof(IDataSynchronizationServer))]
+		[ProvidedService(
+			typeof(IExtendedBaseSubscriptionServer), typeof(IExtendedBaseSubscriptionClient))]
+		[ProvidedService(typeof(BrinoLin.Services.Application.DataAccess.DataAccessService.IDataAccessServer),
+			typeof(BrinoLin.Services.Application.DataAccess.DataAccessService.IDataAccessClient))]
+		public class OfflineGuiPort : DataAccessServerOfflinePortBase
+		{
+			public OfflineGuiPort() :
+				base(true, new SystemOfflineSession())
+			{
+			}
+
+			protected override void Initialize()
+			{
+
+			}
+
+			/// <summary>
+			/// Nothing is required, so initialization is answered at once.
+			/// </summary>
+			protected override void InitializeServicesRequest(
+				RequiredServices requiredServices)
+			{
+				InitializeServicesResponse();
+			}
+			[SequenceImplementation]
+			protected override void Sequence_ActivateOfflinePort(
+				SequenceContext context)
+			{
+			}
+
+			[SequenceImplementation]
+			protected override void Sequence_DeactivateOfflinePort(
+				SequenceContext context)
+			{
+			}
+		}
+
+		/// <summary>
+		/// Session-only Sessioncontainerstructure for all containers
+		/// which are influenced by the GuiPort.
+		/// This class is a real container for Session-Masters with all
+		/// containers.
+		/// </summary>
+		[SessionOnlyContainer]
+		public class SystemOfflineSession : OfflineSessionBase
+		{
+			///<summary>
+			/// Session-specific dataset-tag 
+			///</summary>
+			[ConstantHelp("Briririx.Adm.DeviceModel",
+				"DATASET_TAG.Help", "44461194-4855-4c17-9cd3-8d8c0ca3e440",
+				"The device tag", "Device Model Parameter")]
+			[ConstantLabel("Briririx.Adm.DeviceModel",
+				"DATASET_TAG.Label", "6d816bb4-ae9a-4cf8-8b19-2d7059106f92",
+				"Tag", "Device Model Parameter")]
+			[SessionManagementBaseTarget("General.Tag")]
+			[NoConstraints()]
+			public StringDataObject DatasetTag;
+
+			public DmaCommunicationInformationContainer CommInformation;
+			public Container.DmaSystem.BoardOfflineSessionContainer Board;
+			public Container.DmaSystem.DeviceIdentificationContainer DeviceIdentification;
+			public Container.DmaSystem.SystemGeneralOfflineContainer General;
+			public Container.DmaSystem.ManagementOfflineSessionContainer Management;
+			public Container.DmaSystem.SupplyVoltageOfflineContainer SupplyVoltage;
+
+
+			/// <summary>
+			/// Four segment containers, the same count as the other sessions.
+			/// </summary>
+			[PrireLin.Frameworks.DataObjects.DataObjectContainerArray(4)]
+			public SegmentOfflineSessionContainer[] Segment;
+		}
+
+		[RequiredServiceAttribute("DataSync",
+			typeof(IDataSynchronizationServer))]
+		[ProvidedService(
+			typeof(IExtendedBaseSubscriptionServer), typeof(IExtendedBaseSubscriptionClient))]
+		[ProvidedService(typeof(BrinoLin.Services.Application.DataAccess.DataAccessService.IDataAccessServer),
+			typeof(BrinoLin.Services.Application.DataAccess.DataAccessService.IDataAccessClient))]
+		public class MonitoringGuiPort : DataAccessServerOnlinePortBase
+		{
+			/// <summary>
+			/// Both constructors subscribe to connection events so the snapshot monitor follows the
+			/// connection state.
+			/// </summary>
+			public MonitoringGuiPort() :
+				base(true, new SnapshotSession())
+			{
+				this.ConnectedIndication += new EventHandler(MonitoringGuiPortConnectedIndication);
+				this.DisconnectedIndication += new EventHandler(MonitoringGuiPortDisconnectedIndication);
+			}
+
+			protected MonitoringGuiPort(
+				bool lockDataset, SnapshotSessionBase session) :
+				base(lockDataset, session)
+			{
+				this.ConnectedIndication += new EventHandler(MonitoringGuiPortConnectedIndication);
+				this.DisconnectedIndication += new EventHandler(MonitoringGuiPortDisconnectedIndication);
+			}
+
+			protected override void Initialize()
+			{
+			}
+
+			protected override void InitializeServicesRequest(
+				RequiredServices requiredServices)
+			{
+				InitializeServicesResponse();
+			}
+
+			protected override void GetSessionInitData(
+				RequiredServices requiredServices, System.Collections.IDictionary initData)
+			{
+				base.GetSessionInitData(requiredServices, initData);
+				initData.Add("SnapshotDataStore", this.Dataset.SnapshotStore);
+				// The number of snapshots comes from the optional configuration attribute; it is
+				// 40 when the attribute is absent.
+				initData.Add("SnapshotCount",
+					GetOptionalUInt32ConfigAttribute("Monitoring.SnapshotCount", 40));
+			}
+
+			/// <summary>
+			/// Hides the base Dataset with the system model type; it is null for other types, and
+			/// GetSessionInitData would then fail.
+			/// </summary>
+			public new SystemOfflineDeviceModelBase Dataset
+			{
+				get
+				{
+					return base.Dataset as SystemOfflineDeviceModelBase;
+				}
+			}
+
+			#region Property "SessionDataObjectContainer"
+
+			[System.Diagnostics.DebuggerNonUserCode()]
+			protected SnapshotSessionBase
+			  SessionDataObjectContainer
+			{
+				[System.Diagnostics.DebuggerStepThrough()]
+				get
+				{
+					return base.SessionDataObjectContainer as SnapshotSessionBase;
+				}
+			}
+			#endregion
+
+			/// <summary>
+			/// Order matters: the licence result must be stored, and the online model attached and
+			/// the session activated, before monitoring starts.
+			/// </summary>
+			[SequenceImplementation]
+			protected override void Sequence_ActivateOnlinePort(
+				SequenceContext context)
+			{
+				SystemOnlineDeviceModelBase data;
+
+				// A failed licence request is not an error; it only marks the expert system as
+				// unlicensed.
+				MainPort.LicensingServer.GetOperationLicenseRequest(
+					context.RequestIdentifier, "NoBasicLicense");
+				context.Yield();
+				DbC.AssertResponseType(this, context,
+					typeof(LicensingClientData.GetOperationLicenseResponse));
+				// Kept so that deactivation releases the licence only if it was granted.
+				SessionDataObjectContainer.Snapshot.ExpertSystemLicensed =
+					context.ExecutionResult.IsSuccessful();
+
+				data = MainPort.OnlineDeviceModel as SystemOnlineDeviceModelBase;
+				SessionDataObjectContainer.SystemOnlineDeviceModel = data;
+
+				SessionDataObjectContainer.Activate();
+				SessionDataObjectContainer.Snapshot.StartMonitoringSequence();
+			}
+
+			[SequenceImplementation]
+			protected override void Sequence_DeactivateOnlinePort(
+				SequenceContext context)
+			{
+				// Monitoring is stopped completely before the licence is released and the session
+				// deactivated.
+				SessionDataObjectContainer.Snapshot.Sequence_KillMonitoring(context.NewChild());
+				context.Yield();
+				
+				// Releases only a licence obtained during activation.
+				if (SessionDataObjectContainer.Snapshot.ExpertSystemLicensed)
+				{
+					MainPort.LicensingServer.ReleaseOperationLicenseRequest(
+						context.RequestIdentifier, "NoBasicLicense");
+					context.Yield();
+					DbC.AssertResponseType(this, context,
+                        typeof(LicensingClientData.ReleaseOperationLicenseResponse));
+				}
+				SessionDataObjectContainer.Deactivate();
+			}
+
+			private void MonitoringGuiPortConnectedIndication(object sender, EventArgs e)
+			{
+				SessionDataObjectContainer.Snapshot.ConnectedIndication();
+			}
+
+			private void MonitoringGuiPortDisconnectedIndication(object sender, EventArgs e)
+			{
+				SessionDataObjectContainer.Snapshot.DisconnectedIndication();
+			}
+		}
+
+		/// <summary>
+		/// Session-only Sessioncontainerstructure for all containers
+		/// which are influenced by the GuiPort.
+		/// This class is a real container for Session-Masters with all
+		/// containers.
+		/// </summary>
+		[SessionOnlyContainer]
+		public class SnapshotSession : SnapshotSessionBase
+		{
+			public Briririx.Adm.DeviceModel.Container.DmaSystem.UIModeOnlineSessionContainer UIMode;
+
+			[PrireLin.Frameworks.DataObjects.DataObjectContainerArray(4)]
+			public SegmentOnlineSessionContainer[] Segment;
+
+			public override IUIModeOnlineSessionContainer UIMode_
+			{
+				get
+				{
+					return UIMode as IUIModeOnlineSessionContainer;
+				}
+			}
+
+			public override SegmentOnlineSessionContainer[] Segment_
+			{
+				get { return Segment; }
+			}
+		}
+}

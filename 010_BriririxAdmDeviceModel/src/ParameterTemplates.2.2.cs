@@ -1,0 +1,18 @@
+namespace Briririx.Adm.DeviceModel
+{
+    using Briririx.Adm.DeviceModel;
+    using Briririx.Adm.DeviceModel.DataObjects;
+    using Briririx.Adm.DeviceModel.DataObjectGUIs;
+    using PrireLin.Services.Units;
+    using PrireLin.Frameworks.DataObjects;
+
+    public static partial class ParameterTemplates
+    {
+        public static partial class Segment
+        {
+            public static partial class H1_I
+            {
+            }
+        }
+    }
+}

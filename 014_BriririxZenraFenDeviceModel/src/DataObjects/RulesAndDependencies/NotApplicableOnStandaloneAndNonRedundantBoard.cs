@@ -1,0 +1,45 @@
+using Briririx.Shared.DataObjects;
+using BrinoLin.Infrastructure.DataTypes;
+using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.Framework.LocalizedDataObject;
+using PrireLin.Frameworks.DataObjects.Framework;
+using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
+using BrinoLin.Infrastructure.DesignByContract;
+
+namespace Briririx.ZenraFen.DeviceModel.DataObjects.RulesAndDependencies {
+	/// <summary>
+	/// Sets the IsNotApplicable attribute of this DataObject depending on the state of the DartJumper.
+    /// </summary>
+    public class NotApplicableOnStandaloneAndNonRedundantBoard : ArgumentListeningDependencyBase {
+
+        /// <summary>
+        /// Checked before Calculate, which relies on exactly one enumeration argument.
+        /// </summary>
+        public override void PerformDbCChecks() {
+			DbC.Require(this, Arguments.Length == 1, "NotApplicableOnStandaloneAndNonRedundantBoard requires one argument");
+			DbC.Require(this, Arguments[0] is EnumerationDataObjectBase, "Argument shall be from type EnumerationDataObjectBase");
+        }
+
+		/// <summary>
+		/// Covers the stand-alone value and several dart-board values; any other value makes the
+		/// object applicable.
+		/// </summary>
+		public override void Calculate(object sender) {
+            EnumerationDataObjectBase enumData = Arguments[0] as EnumerationDataObjectBase;
+            bool notApplicable = enumData.Value == 1281;    //StandaloneBoard
+            notApplicable |= enumData.Value == 769;         //DartBoard
+            notApplicable |= enumData.Value == 513;         //DartBoard
+            notApplicable |= enumData.Value == 257;         //DartBoard
+            notApplicable |= enumData.Value == 1025;        //DartBoard, not redundant
+            notApplicable |= enumData.Value == 65281;       //DartBoard, second jumper
+            if (DataObject is IRecordDataObjectBase) {
+                (DataObject as IRecordDataObjectBase).RecordIsNotApplicable = notApplicable;
+            }
+            else {
+                (DataObject as IDataObjectStateWritable).IsNotApplicable = notApplicable;
+            }
+        }
+
+	}
+
+}

@@ -1,0 +1,28 @@
+namespace Briririx.ZenraFen.DeviceModel.Structure.Container
+{
+	using System.Xml.Serialization;
+
+	using BrinoLin.BasicDataTypes;
+	using BrinoLin.Infrastructure.DesignByContract;
+	using BrinoLin.Infrastructure.SerializationInformation;
+
+	using BrinoLin.Services.Application.Context.Configuration;
+	using BrinoLin.Services.Application.Communication.RequestResponse;
+
+	using PrireLin.Frameworks.BaseModules.PropertyBasedUI.Form;
+	using PrireLin.Frameworks.DataObjects;
+	using PrireLin.Frameworks.DataObjects.Device;
+	using PrireLin.Frameworks.DataObjects.Framework;
+
+	using Briririx.ZenraFen.DeviceModel.Structure.Container.AdmSystem;
+
+
+	/// <summary>
+	/// Adds the session containers for primary and secondary power to the Adm system data.
+	/// </summary>
+	public class TBAdmSystemOnlineSessionContainer : TBAdmSystemOnlineContainerBase
+	{
+		public Briririx.ZenraFen.DeviceModel.Structure.Container.AdmSystem.U_PWR_PRI_SessionContainer U_PWR_PRI;
+		public Briririx.ZenraFen.DeviceModel.Structure.Container.AdmSystem.U_PWR_SEC_SessionContainer U_PWR_SEC;
+	}
+}

@@ -1,0 +1,22 @@
+using PrireLin.Frameworks.DataObjects.Framework;
+
+namespace Briririx.ZenraFen.DeviceModel.Structure
+{
+  using Container;
+  using PrireLin.Collections.Specialized;
+  using PrireLin.Frameworks.DataObjects;
+  using PrireLin.Model.Device;
+
+  /// <summary>
+  /// Plugin device session
+  /// </summary>
+  public class ReportWizardSession : SystemOnlineSession
+  {
+    #region Container Members
+    /// <summary>
+    /// Blockmanager to access the multiple ReportWizards of the Plugin Device
+    /// </summary>
+    public ReportsWizardContainer ReportWizard;
+    #endregion
+  }
+}

@@ -1,0 +1,26 @@
+namespace Briririx.ZenraFen.Controls.DeviceNavigation
+{
+	/// <summary>
+	/// The order of the members sets their numeric values, so adding a member in the middle changes
+	/// the values of all the members after it.
+	/// </summary>
+	public enum ZenraFenNavigationLevel
+	{
+		Overview,
+		Resource,
+		FunctionBlockRoot,
+		FunctionBlockMDI,
+		FunctionBlockDI,
+		FunctionBlockMDO,
+		FunctionBlockMAI,
+		AdmTransducerRoot,
+		AdmTransducer,
+		AdmSegment,
+		IOTransducerRoot,
+		IOTransducer
+	}
+
+	public delegate void NavigationLevelChangedEventHandler(object sender,
+										  NavigationLevelChangedArgs e);
+
+}

@@ -1,0 +1,26 @@
+using BrinoLin.Frameworks.DataObjects.Collections;
+using BrinoLin.Frameworks.DataObjects.Framework;
+using BrinoLin.Frameworks.DataObjects.DataTypes;
+using Briririx.DataTypes.RST7xx_DGW_FFComm.Resources;
+using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Frameworks.BaseModules;
+namespace Briririx.ZenraFenComm.DeviceModel.Structure
+{
+    /// <summary>
+    /// Represents data objects of the system session. Data objects of the system session uses to share variable status data between all sub modules of the application module. 
+    /// </summary>
+    public class SystemOfflineSession : OfflineSessionBase
+    {
+        #region SessionDataObjects
+
+        /// <summary>
+        /// Both containers are shared by all submodules through this session, so releasing DgwScan
+        /// affects every user of the session.
+        /// </summary>
+        public SettingsContainer Settings;
+        public DgwScanContainer DgwScan;
+
+ 
+        #endregion
+    }
+}

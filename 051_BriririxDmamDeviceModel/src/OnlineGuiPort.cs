@@ -1,0 +1,33 @@
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
+using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.BusDomain;
+using PrireLin.Frameworks.DataObjects.Framework;
+using PrireLin.Services.Infrastructure.UpcallService;
+using PrireLin.Services.Infrastructure.SocketBus;
+using PrireLin.Services.Infrastructure.ModuleTimerService;
+using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
+using BrinoLin.Services.Application.DataAccess.DataAccessService;
+using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
+using PrireLin.Frameworks.DataObjects.KernelCommunication.CSCCommunications;
+using BrinoLin.Services.Infrastructure.StorageService;
+using BrinoLin.Services.Infrastructure.StorageService.Files;
+
+
+namespace Briririx.Dmam.DeviceModel
+{
+	/// <summary>
+	/// Online GUI port. It needs the DataSync service and provides subscription and data access
+	/// services for its session tree.
+	/// </summary>
+	[RequiredServiceAttribute("DataSync", typeof(IDataSynchronizationServer))]
+	[ProvidedServiceAttribute(typeof(IExtendedBaseSubscriptionServer), typeof(IExtendedBaseSubscriptionClient))]
+	[ProvidedServiceAttribute(typeof(IDataAccessServer), typeof(IDataAccessClient))]
+	public class OnlineGuiPort : Briririx.Adm.DeviceModel.MonitoringGuiPort 
+	{ 
+        /// <summary>
+        /// The session tree is a SnapshotSession, not a SystemOnlineSession. The true flag is
+        /// passed on to the base class unchanged.
+        /// </summary>
+        public OnlineGuiPort() : base(true, new SnapshotSession()) {}
+	}
+}

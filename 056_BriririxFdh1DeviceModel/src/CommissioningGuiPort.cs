@@ -1,0 +1,78 @@
+using System;
+using CoDIA.Components.GUI.Dialog;
+using CoDIA.Components.GUI.NativeControls;
+using CoDIA.DataTypes.Text;
+using BrinoLin.Frameworks.BaseModules;
+using BrinoLin.Frameworks.DataObjects;
+using BrinoLin.Frameworks.DataObjects.Attributes;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Builder;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Services.Application.DataAccess.DataAccessService;
+using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
+using BrinoLin.Services.Application.Dialog;
+using BrinoLin.Services.Application.DiagnosticObject;
+using BrinoLin.Services.Application.InformationShare;
+using PrireLin.Frameworks.BaseModules;
+using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.Attributes;
+using PrireLin.Rapebi.DataObjects;
+using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
+using PrireLin.Services.Application.FileAccess.FileUpDownloadService;
+using PrireLin.Utils;
+using PrireLin.Utils.Settings;
+
+namespace Briririx.Fdh1.DeviceModel
+{
+	/// <summary>
+	///  Device model GUI port class
+	/// </summary>
+	[ProvidedService(typeof(IDataAccessServer), typeof(IDataAccessClient))]
+	[RequiredService("DataSync",typeof(IDataSynchronizationServer))]
+	[ProvidedService(typeof(IExtendedBaseSubscriptionServer), typeof(IExtendedBaseSubscriptionClient))]
+	public class CommissioningGuiPort : OnlineGuiPort
+	{
+		/// <summary>
+		///  Creates the port with a commissioning session and hooks the connection indications.
+		/// </summary>
+		public CommissioningGuiPort() : base(true, new Commissioning.CommissioningSession())
+		{
+			// Both handlers keep the commissioning container's IsConnected flag in step with the
+			// port's connection state.
+			ConnectedIndication+=new EventHandler(CommissioningGuiPortConnectedIndication);
+			DisconnectedIndication += new EventHandler(CommissioningGuiPortDisconnectedIndication);
+		}
+
+		/// <summary>
+		/// Hides the base property and casts it to the commissioning session type; this holds
+		/// because the constructor always passes a CommissioningSession to the base.
+		/// </summary>
+		protected new Commissioning.CommissioningSession SessionDataObjectContainer => base.SessionDataObjectContainer as Commissioning.CommissioningSession;
+
+		protected override void Sequence_DeactivateOnlinePort(SequenceContext context)
+		{
+			BEGIN_SEQUENCE();
+			// Commissioning is cancelled before the base deactivation so that no commissioning
+			// step keeps running once the port goes offline; each step waits for the previous one
+			// to finish.
+			AWAIT(SessionDataObjectContainer.Commissioning.Sequence_CancelCommissioning(context.NewChild(), null));
+			AWAIT(base.Sequence_DeactivateOnlinePort(context.NewChild()));
+			END_SEQUENCE();
+		}
+
+		void CommissioningGuiPortConnectedIndication(object sender, EventArgs e)
+		{
+
+			// Set on every connected indication, so repeated indications leave the flag true.
+			SessionDataObjectContainer.Commissioning.IsConnected.Value = true;
+
+		}
+
+		void CommissioningGuiPortDisconnectedIndication(object sender, EventArgs e)
+		{
+			// Cleared on disconnection so the commissioning container sees the device as offline.
+			SessionDataObjectContainer.Commissioning.IsConnected.Value = false;
+		}
+	}
+
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Collections;
+
+using Briririx.DataTypes.ALVATECTopology;
+
+namespace Briririx.Alvatec.DeviceModel.TopologyHandling
+{
+	/// <summary>
+	/// Compares an original and a new layout by Id. Elements are collected as found, so one port or
+	/// module can appear in more than one list.
+	/// </summary>
+	public class TopologyComparer
+	{
+		private readonly ArrayList _changedElements;
+		public ArrayList changedElements
+		{
+			get { return _changedElements; }
+		}
+		private readonly ArrayList _addedElements;
+		public ArrayList addedElements
+		{
+			get { return _addedElements; }
+		}
+		private readonly ArrayList _removedElements;
+		public ArrayList removedElements
+		{
+			get { return _removedElements; }
+		}
+		public TopologyComparer(TEAlvatec origTop, TEAlvatec newTop)
+		{
+			_changedElements = new ArrayList();
+			_addedElements = new ArrayList();
+			_removedElements = new ArrayList();
+
+			// A changed device tag reports the whole new layout as changed.
+			if(origTop.Tag != newTop.Tag)
+				_changedElements.Add(newTop);
+
+			//Ports find removed and changed elements
+			foreach(TEPort port in origTop.Ports)
+			{
+				TEPort port2 = newTop.FindPort(port.Id);
+				if(port2 != null)
+				{
+					// Modules are only compared when the two ports are unequal, so an equal port
+					// pair contributes no module changes.
+					if(!port.Equals(port2))
+					{
+						if(!port2.Address.Equals(port.Address) ||
+							port2.Tag != port.Tag)
+						_changedElements.Add(port2);
+
+						//compare ADM-list
+						foreach(TEAdm adm in port.ADMs)
+						{
+							TEAdm briririx = port2.FindAdm(adm.Id);
+							if(briririx != null)
+							{
+								if(!adm.Equals(briririx))
+									_changedElements.Add(briririx);
+							}
+							else
+								_removedElements.Add(adm);
+						}
+					}
+				}
+				else
+				{
+					// A removed port also removes all of its modules.
+					_removedElements.Add(port);	
+					//Alle ADMs diesen Ports müssen auch als gelöscht gekennzeichnet werden
+					foreach(TEAdm adm in port.ADMs)
+						_removedElements.Add(adm);
+				}
+			}
+
+			//Ports find added eleements
+			foreach(TEPort port in newTop.Ports)
+			{
+				TEPort port2 = origTop.FindPort(port.Id);
+				if(port2 == null)
+				{
+					_addedElements.Add(port);
+					// A module under a new port counts as added only if its Id appears nowhere in
+					// the original layout, so a module moved between ports is not reported.
+					foreach(TEAdm u in port.ADMs)
+						if(origTop.FindItem(u.Id) == null)
+							_addedElements.Add(u);
+				}
+				else
+				{
+					foreach(TEAdm u in port.ADMs)
+					{
+						TEAdm u2 = port2.FindAdm(u.Id);
+						if(u2 == null)
+							_addedElements.Add(u);
+					}
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,382 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Briririx.DataTypes;
+using Briririx.Services.Communication.AlvatecCommunicationService;
+using Briririx.Services.Communication.AlvatecCommunicationService.Transactions;
+using Briririx.Services.Implementation.Communication.DeviceModelCommunicationService;
+using BrinoLin.BasicDataTypes;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Interfaces.Services;
+using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Infrastructure.Localization;
+using BrinoLin.Infrastructure.Logging;
+using BrinoLin.Services.Application.Communication;
+using BrinoLin.Services.Application.Communication.CommunicationManagementService;
+using BrinoLin.Services.Application.Communication.TransactionManagementService;
+using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.ServerImplementation;
+using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Transactions;
+using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
+using PrireLin.Services.Application.Communication.TransactionManagementService;
+using PrireLin.Services.Implementation.Application.Communication.TransactionManagementService;
+using AlleLix;
+
+namespace Briririx.Alvatec.DeviceModelCommunication
+{
+    /// <summary>
+    /// Maps the fixed set of transaction ids from the embedded configuration onto device request
+    /// items, and maps device responses back onto value arrays. The same id strings must appear in
+    /// both dispatch chains below.
+    /// </summary>
+    public class AlvatecDMCommMasterServer : DMCommMasterServer
+    {
+        /// <summary>
+        /// Guards the shared configuration so that all instances in the process load and register
+        /// it only once.
+        /// </summary>
+        protected static object _staticLocker = new object();
+        protected static DeviceCommunication _staticDmcommCfg;
+
+        #region constructors
+
+        /// <summary>
+        /// The loaded configuration is passed to Initialize, so the embedded resource must exist in
+        /// this assembly or construction fails through the assertion.
+        /// </summary>
+        public AlvatecDMCommMasterServer(string sequenceDomainName, ITransactionErrorUserInteraction ui) : 
+            base(sequenceDomainName, 1, ui)
+        {
+            //load xml config file from ressources and call base class initialization
+            Type t = typeof(AlvatecDMCommMasterServer);
+            // The resource name is built from the namespace, so moving this class to another
+            // namespace also means moving the XML resource.
+            string resourceName = t.Namespace + ".Resources.DeviceCommunicationAlvatec.xml";
+            Stream stream = ResourceManager.GetEmbeddedResourceFromAssembly(Assembly.GetAssembly(t), resourceName);
+            DbC.Assert(this, stream != null, "Failed to load resource \"" + resourceName + "\"");
+            Initialize(GetDeviceCommunicationCfg(stream));
+        }
+
+        #endregion
+
+        /// <summary>
+        /// The first call parses the stream and caches the result. Later calls return the cached
+        /// table and never read their stream.
+        /// </summary>
+        protected DeviceCommunication GetDeviceCommunicationCfg(Stream xmlFile)
+        {
+            lock (_staticLocker)
+            {
+                if(_staticDmcommCfg == null)
+                {
+                    // The custom value types are registered before the XML is loaded, presumably
+                    // so the configuration can name them; reordering these steps would leave those
+                    // type names unknown while loading.
+                    _datatypes["AlvatecConfigValue"] = typeof(AlvatecConfigValue);
+                    _datatypes["AlvatecNeighboursValue"] = typeof(AlvatecNeighboursValue);
+                    _datatypes["ModbusResponsesValue"] = typeof(GenericListValue<ModbusResponse>);
+                
+                    _staticDmcommCfg = LoadDeviceCommunicationCfg(xmlFile);
+
+                    LogTrace.Trace(this, "DevComTable ready");
+                }
+            }
+            return _staticDmcommCfg;
+        }
+
+        #region DM-Specific functions
+
+        protected override void PrepareTransactionTypes(Transaction t)
+        {
+        }
+
+        /// <summary>
+        /// Only single-entry batches are accepted. Each entry becomes exactly one device
+        /// transaction wrapping one request item.
+        /// </summary>
+        protected override DeviceTransactionBase[] TransactionEntries2DeviceTransactions(TransactionEntry[] transactions,int transactionId)
+        {
+            DbC.Require(this,transactions.Length == 1, "Only one transaction at a time supported");
+
+            AlvatecRequestBase alvatecRequest = null;
+
+            TransactionEntry entry = transactions[0];
+            string name = entry.Transaction.id;
+            if (name.Equals("WriteConfiguration"))
+            {
+                WriteTransactionEntry wEntry = entry as WriteTransactionEntry;
+                DbC.Require(this,wEntry !=null, "WriteConfiguration: TransactionEntry is no WriteTransactionEntry");
+                CoDIAValue[] cfgList = wEntry.GetRequestValues();
+                DbC.Require(this,cfgList != null && cfgList.Length == 1, "WriteConfiguration: invalid values");
+                AlvatecConfigValue cfg = cfgList[0] as AlvatecConfigValue;
+                DbC.Require(this,cfg != null, "WriteConfiguration: invalid value");
+                alvatecRequest = new SetConfigurationRequestItem(cfg.Value);
+            }
+            else if (name.Equals("ReadDeviceIdentification"))
+            {
+                alvatecRequest = new GetRevisionRequestItem();
+            }
+            else if (name.Equals("ReadConfiguration"))
+            {
+                alvatecRequest = new GetConfigurationRequestItem();
+            }
+            else if (name.Equals("ReadPorts"))
+            {
+                alvatecRequest = new GetPortsRequestItem();
+            }
+            else if (name.Equals("ReadAlarms"))
+            {
+                alvatecRequest = new GetAlarmsAndWarningsRequestItem();
+            }
+            else if (name.Equals("ReadScanPort"))
+            {
+                // A direct cast is used here, so a context value of another type throws instead of
+                // yielding null as the "as" casts below do.
+                AlvatecCommunicationContext.ScanPortSettings[] cfg =
+                    (AlvatecCommunicationContext.ScanPortSettings[])entry.TransactionContext["Alvatec.ScanPortSettings"];
+                DbC.Require(this, cfg != null, "ScanPortSettings not found in context");
+
+                // The flag ends up true if any port asks for tags, and the request then reads tags
+                // for every scanned port. For example, settings with flags false, true, false give
+                // true.
+                bool tmp = false;
+                ScanPortSettings[] scanPortSettings = new ScanPortSettings[cfg.Length];
+                for (int i = 0; i < cfg.Length; ++i)
+                {
+                    AlvatecCommunicationContext.ScanPortSettings setting = cfg[i];
+                    // The start and end addresses are cast to uint without a range check, so
+                    // negative values wrap to large numbers.
+                    scanPortSettings[i] = new ScanPortSettings(
+                        new PortHandle(setting.ComPort), 
+                        (uint)setting.StartAddress, 
+                        (uint)setting.EndAddress);
+                    tmp |= setting.ReadTags;
+                }
+
+                alvatecRequest = new ScanPortRequestItem(scanPortSettings, tmp);
+
+            }
+        
+            else if (name.Equals("ReadMaxRequestTimeouts"))
+            {
+                AlvatecCommunicationContext.MaxRequestTimeoutSettings cfg =
+                    entry.TransactionContext["Alvatec.MaxRequestTimeoutSettings"] as
+                    AlvatecCommunicationContext.MaxRequestTimeoutSettings;
+                DbC.Require(this, cfg != null, "MaxRequestTimeoutSettings not found in context");
+                alvatecRequest = new GetMaxRequestTimeoutRequestItem(cfg.ComPorts);
+            }
+            else if (name.Equals("ReadNeighbours"))
+            {
+                AlvatecCommunicationContext.FindNeighboursSettings cfg =
+                    entry.TransactionContext["Alvatec.FindNeighboursSettings"] as
+                    AlvatecCommunicationContext.FindNeighboursSettings;
+                DbC.Require(this, cfg != null, "FindNeighboursSettings not found in context");
+                alvatecRequest = new FindNeighboursRequestItem(cfg.RemoteDiagGateways);
+            }
+            else if (name.Equals("ReadLocateDiagGateways"))
+            {
+                AlvatecCommunicationContext.LocateDiagGatewaysSettings cfg =
+                    entry.TransactionContext["Alvatec.LocateDiagGatewaysSettings"] as
+                    AlvatecCommunicationContext.LocateDiagGatewaysSettings;
+                DbC.Require(this, cfg != null, "LocateDiagGatewaysSettings not found in context");
+                alvatecRequest = new LocateDiagGatewaysRequestItem(cfg.DiagGateways, cfg.Enable);
+            }
+            else if (name.Equals("ModbusCommunication"))
+            {
+                ModbusRequest[] request = entry.TransactionContext["Alvatec.ModbusRequests"] as ModbusRequest[];
+                DbC.Require(this, request != null, "ModbusRequest not found in context");
+                string comPort = entry.TransactionContext["Alvatec.ComPort"] as string;
+                DbC.Require(this, comPort != null, "ComPort not found in context");
+
+                alvatecRequest = new AlvatecModbusReadRequest(comPort, request);
+            }
+            else
+            {
+                // If Fail returns, alvatecRequest stays null and is still wrapped in a transaction.
+                DbC.Fail(this, "Unknown transaction: " + name);
+            }
+            DeviceTransactionBase[] list = new DeviceTransactionBase[]
+                {                                    
+                    new DeviceTransactionBase(entry, new AlvatecTransactionRequest(alvatecRequest))
+                                                                                           
+                };
+            return list;
+        }
+
+        /// <summary>
+        /// Device failures are reported through the returned exception, not thrown. The values
+        /// array stays null when a transaction has no result values, which is the case for
+        /// WriteConfiguration.
+        /// </summary>
+        protected override CoDIAException ProcessTransactionResponse(
+            int requestId,
+            TransactionResponseBase transactionResponse, 
+            DeviceTransactionBase devTrans, 
+            out CoDIAValue[] values)
+        {
+            CoDIAException exception = CoDIAException.Success;
+            values = null;
+
+            AlvatecTransactionResponse r = transactionResponse as AlvatecTransactionResponse;
+            DbC.Require(this, r != null, "Invalid TransactionResponse");
+
+            AlvatecResponseBase alvatecResponse = r.Response;
+
+            string name = devTrans.CommRequest.Transaction.id;
+            if (name.Equals("WriteConfiguration"))
+            {
+                SetConfigurationResponseItem resp2 = alvatecResponse as SetConfigurationResponseItem;
+                DbC.Require(this, resp2 != null, "invalid response");
+                // A non-zero device result code is treated as failure and is carried inside the
+                // exception.
+                if (resp2.Result != 0)
+                {
+                    exception = new AlvatecSetConfigurationException(resp2.Result, "SetConfiguration failed");
+                }
+            }
+            else if (name.Equals("ReadDeviceIdentification"))
+            {
+                GetRevisionResponseItem resp2 = alvatecResponse as GetRevisionResponseItem;
+                DbC.Require(this, resp2 != null, "invalid response");
+                Revision rev = resp2.Revision;
+
+                // Callers depend on this order: name, protocol revision, protocol sub-revision,
+                // software revision.
+                CoDIAValue[] vals = new CoDIAValue[]
+                {
+                    new StringValue(rev.Name),
+                    new U16Value(rev.ProtocolRevision),
+                    new U16Value(rev.ProtocolSubRevision),
+                    new StringValue(rev.SwRevision)
+                };
+                values = vals;
+            }
+            else if (name.Equals("ReadConfiguration"))
+            {
+                GetConfigurationResponseItem resp2 = alvatecResponse as GetConfigurationResponseItem;
+                DbC.Require(this, resp2 != null, "invalid response");
+
+                CoDIAValue[] vals = new CoDIAValue[] { new AlvatecConfigValue(resp2.Configuration) };
+                values = vals;
+            }
+            else if (name.Equals("ReadPorts"))
+            {
+                GetPortsResponseItem resp2 = alvatecResponse as GetPortsResponseItem;
+                DbC.Require(this, resp2 != null, "invalid response");
+                string[] portNames = new string[resp2.Ports.Length];
+                for (int i = 0; i < portNames.Length; ++i)
+                {
+                    portNames[i] = resp2.Ports[i].Name;
+                }
+                CoDIAValue[] vals = new CoDIAValue[] { new StringArrayValue(portNames) };
+                values = vals;
+            }
+            else if (name.Equals("ReadAlarms"))
+            {
+                GetAlarmsAndWarningsResponseItem resp2 = alvatecResponse as GetAlarmsAndWarningsResponseItem;
+                DbC.Require(this, resp2 != null, "invalid response");
+
+                CoDIAValue[] vals = new CoDIAValue[] { new GenericListValue<Alarm>(resp2.Alarms) };
+                values = vals;
+            }
+            else if (name.Equals("ReadScanPort"))
+            {
+                ScanPortResponseItem resp2 = alvatecResponse as ScanPortResponseItem;
+                DbC.Require(this, resp2 != null, "invalid response");
+
+                ConfigPort[] ports = new ConfigPort[resp2.Results.Length];
+                for (int i = 0; i < ports.Length; ++i)
+                {
+                    ports[i] = resp2.Results[i].ScannedPort;
+                }
+
+                // Scan results are wrapped in a synthetic configuration with a fixed name, 0 and
+                // the default config type, so callers can reuse the config value type. Only the
+                // scanned ports are meaningful here.
+                CoDIAValue[] vals = new CoDIAValue[]{new AlvatecConfigValue(new ALVATECConfig("ScanPortResult",0,default(ConfigType),ports))};
+                values = vals;
+            }
+            else if (name.Equals("ReadMaxRequestTimeouts"))
+            {
+                GetMaxRequestTimeoutResponseItem resp2 = alvatecResponse as GetMaxRequestTimeoutResponseItem;
+                DbC.Require(this, resp2 != null, "invalid response");
+
+                CoDIAValue[] vals = new CoDIAValue[] { new U32ArrayValue(resp2.MaxRequestTimeouts) };
+                values = vals;
+            }
+            else if (name.Equals("ReadNeighbours"))
+            {
+                FindNeighboursResponseItem resp2 = alvatecResponse as FindNeighboursResponseItem;
+                DbC.Require(this, resp2 != null, "invalid response");
+
+                CoDIAValue[] vals = new CoDIAValue[] { new AlvatecNeighboursValue(resp2.Result) };
+                values = vals;
+            }
+            else if (name.Equals("ReadLocateDiagGateways"))
+            {
+                LocateDiagGatewaysResponseItem resp2 = alvatecResponse as LocateDiagGatewaysResponseItem;
+                DbC.Require(this, resp2 != null, "invalid response");
+
+                CoDIAValue[] vals = new CoDIAValue[] { new U32ArrayValue(resp2.Results) };
+                values = vals;
+            }
+            else if (name.Equals("ModbusCommunication"))
+            {
+                AlvatecModbusReadResponseItem resp2 = alvatecResponse as AlvatecModbusReadResponseItem;
+                DbC.Require(this, resp2 != null, "invalid response");
+
+                CoDIAValue[] vals = new CoDIAValue[] { new GenericListValue<ModbusResponse>(resp2.Response) };
+                values = vals;
+            }
+            else
+            {
+                DbC.Fail(this, "Unknown transaction: " + name);
+            }
+
+            return exception;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Open and close responses pass through unchanged. This device needs no conversion.
+        /// </summary>
+        public override OpenResponseParameters ConvertOpenResponseParameters(OpenRequestParameters relatedRequestParameters, CoDIAException result,
+                                                                             ConnectionHandle handle,
+                                                                             OpenResponseParameters responseParameters)
+        {
+            return responseParameters;
+        }
+
+        public override CloseResponseParameters ConvertCloseResponseParameters(CloseRequestParameters relatedRequestParameters, 
+            CoDIAException result, ConnectionHandle handle, CloseResponseParameters responseParameters)
+        {
+            return responseParameters;
+        }
+
+        /// <summary>
+        /// Abort is not supported. Any abort request trips the contract failure.
+        /// </summary>
+        public override AbortRequestParameters ConvertAbortRequestParameters(DeviceModelCommunicationAbortRequestParameters parameters)
+        {
+            DbC.Fail(this, "Not implemented");
+            return null;                                                             
+        }
+
+        public override AbortResponseParameters ConvertAbortResponseParameters(AbortRequestParameters relatedRequestParameters, CoDIAException result,
+                                                                               ConnectionHandle handle,
+                                                                               AbortResponseParameters responseParameters)
+        {
+            DbC.Fail(this, "Not implemented");
+            return null;
+        }
+
+        /// <summary>
+        /// Abort notifications carry no data derived from the open parameters.
+        /// </summary>
+        protected override AbortResponseParameters CreateAbortNotificationParametersFromOpenRequestParameters(
+            DeviceModelCommunicationOpenRequestParameters openParameters)
+        {
+            return new AlvatecAbortResponseParameters();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+#region Using-Directives
+
+using System.Reflection;
+
+#endregion
+
+#region Assembly Attributes
+
+[assembly: AssemblyConfigurationAttribute("")]
+#endregion

@@ -1,0 +1,9 @@
+namespace BrinoLin.Infrastructure.AsynchronousExecution
+{
+	/// <summary>
+	/// Documentation class only
+	/// </summary>
+	public class NamespaceDoc
+	{
+	}
+}

@@ -1,0 +1,757 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
+using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.Exceptions;
+
+namespace BrinoLin.Infrastructure.AsynchronousExecution
+{
+	/// <summary>
+	/// Represents the sequence execution context.
+	/// </summary>
+	public class SequenceContext : IDisposable
+	{
+		/// <summary>
+		/// Implements a event handler signature for "SequenceExecutionFinished", which will be raised by disposing of a sequence context.
+		/// </summary>
+		/// <param name="context">The instance on that this event handle is called.</param>
+		public delegate void OnExecutionFinishedEventHandler(SequenceContext context);
+
+		/// <summary>
+		/// Specifies sequence execution state.
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public enum SequenceExecutionState
+		{
+			/// <summary>
+			/// The created
+			/// </summary>
+			[EditorBrowsable(EditorBrowsableState.Never)] Created,
+			/// <summary>
+			/// The initialized
+			/// </summary>
+			[EditorBrowsable(EditorBrowsableState.Never)] Initialized,
+			/// <summary>
+			/// The executing
+			/// </summary>
+			Executing,
+			/// <summary>
+			/// The suspended after yield
+			/// </summary>
+			SuspendedAfterYield,
+			/// <summary>
+			/// The finished
+			/// </summary>
+			Finished,
+			/// <summary>
+			/// The disposed
+			/// </summary>
+			[EditorBrowsable(EditorBrowsableState.Never)] Disposed
+		}
+
+		/// <summary>
+		/// Sentinel positions mirror the values the private state setter writes into
+		/// _ExecutionPosition: -1 before initialization, 0 after Reset, Int32.MaxValue once
+		/// finished or disposed.
+		/// </summary>
+		private enum SpecialExecutionPositions
+		{
+			Created = -1,
+			Initialized = 0,
+			Finished = Int32.MaxValue
+		}
+
+		/// <summary>
+		/// Used to combine function name parts
+		/// </summary>
+		private const string FunctionNameSeparator = "_";
+
+		private readonly SequenceContextInformation _ContextInformation;
+		private bool _Disposed;
+		private bool _registered;
+		private Stack _Stack;
+		private bool _StackLocked;
+		private SequenceExecutionState _InternalSequenceExecutionState;
+		private object[] _SequenceParameters;
+		private ExecutionResult _ExecutionResult;
+		private readonly SequenceExceptionsHandler _ExceptionsHandler;
+		/// <summary>
+		/// Stays -1 until InitializeRequestIdentifier runs; Dispose passes it to unregistration
+		/// even if it was never assigned.
+		/// </summary>
+		int _RequestIdentifier = -1;
+		int _ExecutionPosition = -1;
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public int BreakpointsCounter;
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		internal bool Registered
+		{
+			get { return _registered; }
+			set { _registered = value; }
+		}
+
+		/// <summary>
+		/// .Ctor
+		/// </summary>
+		[Obsolete("Always assign a sequence domain to a sequence context - use the other constructors.")]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public SequenceContext()
+			: this(null, "Default", true, SequenceSynchronizationType.NotRequired)
+		{
+		}
+
+		/// <summary>
+		/// .Ctor
+		/// </summary>
+		public SequenceContext(string sequenceDomainName)
+			: this(null, sequenceDomainName, true, SequenceSynchronizationType.NotRequired)
+		{
+		}
+
+		/// <summary>
+		/// .Ctor
+		/// </summary>
+		public SequenceContext(string sequenceDomainName, SequenceSynchronizationType syncType)
+			: this(null, sequenceDomainName, true, syncType)
+		{
+		}
+
+		/// <summary>
+		/// .Ctor
+		/// </summary>
+		public SequenceContext(SequenceContext parentExecutionContext)
+			: this(parentExecutionContext, parentExecutionContext.ContextInformation.SequenceDomainName, true,
+					 SequenceSynchronizationType.NotRequired)
+		{
+		}
+
+		/// <summary>
+		/// .Ctor
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public SequenceContext(SequenceContext parentExecutionContext, string sequenceDomainName)
+			: this(parentExecutionContext, sequenceDomainName, true, SequenceSynchronizationType.NotRequired)
+		{
+		}
+
+		/// <summary>
+		/// Every public constructor funnels here with autoDispose true, so each context registers
+		/// itself with CoRoutine on construction and must be disposed to be unregistered.
+		/// </summary>
+		private SequenceContext(
+			SequenceContext parentExecutionContext,
+			string sequenceDomainName,
+			bool autoDispose,
+			SequenceSynchronizationType syncType)
+		{
+			// Null and empty domain names are both rejected, so a context always belongs to a
+			// named domain.
+			DbC.Require(this, sequenceDomainName != null,
+											  "Sequence context is not assigned to a sequence domain");
+
+			DbC.Require(this, sequenceDomainName.Length != 0,
+											  "Sequence context is not assigned to a sequence domain");
+			_Stack = new Stack();
+			_ExceptionsHandler = new SequenceExceptionsHandler(this);
+			// Assigning through the private setter also sets the position to -1 (Created).
+			_SequenceExecutionState = SequenceExecutionState.Created;
+			_Disposed = false;
+			_ContextInformation = new SequenceContextInformation(autoDispose, sequenceDomainName, parentExecutionContext,
+																 syncType);
+			_ExecutionResult = new ExecutionResult(_ExceptionsHandler, null);
+			BreakAfterYield = true;
+			// Registered is set only after registration succeeds, so Dispose unregisters only
+			// contexts that were actually registered.
+			CoRoutine.registerExecutionContext(this);
+			Registered = true;
+		}
+
+		/// <summary>
+		/// This method creates a new child sequence context.
+		/// </summary>
+		/// <returns></returns>
+		public SequenceContext NewChild()
+		{
+			return new SequenceContext(this);
+		}
+
+		/// <summary>
+		/// Desctructor
+		/// </summary>
+		~SequenceContext()
+		{
+			Dispose(false);
+		}
+
+		///<summary>
+		/// Disposing of an sequence context.
+		///</summary>
+		///
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this); // In order to not have a wasteful finalization.
+		}
+
+		/// <summary> Checks whether object is disposed.
+		/// </summary>
+		protected bool Disposed
+		{
+			get { return _Disposed; }
+		}
+
+		/// <summary>
+		/// Disposing of the sequence context.
+		/// </summary>
+		/// <param name="disposing">False, if disposing is called from the finalizer.</param>
+		protected virtual void Dispose(bool disposing)
+		{
+			if (!Disposed)
+			{
+				// The finalizer and an explicit Dispose may race, so the flag and teardown run
+				// under the instance lock.
+				lock (this) // aware of finalizer!
+				{
+					_Disposed = true;
+
+					if (_Stack != null)
+					{
+						_Stack.Clear();
+					}
+					// After disposal the stack is null, so Push, Pop and Peek calls then fail on a
+					// null reference.
+					_Stack = null;
+
+					_SequenceParameters = null;
+
+					// The diagnostic thread is closed and joined before the finished event is
+					// raised, so its function cannot keep stepping a context being torn down.
+					if (_ContextInformation != null && _ContextInformation.DiagnosticThread != null)
+					{
+						_ContextInformation.DiagnosticThread.Close();
+						_ContextInformation.DiagnosticThread = null;
+					}
+
+					// The finished event runs only on explicit Dispose; from the finalizer,
+					// subscribers may already be collected.
+					if (disposing)
+					{
+						FinalizeExecution();
+					}
+
+					// The state is captured before it is overwritten, because unregistration must
+					// know whether the context ever left Created.
+					var priorState = ExecutionState;
+					_SequenceExecutionState = SequenceExecutionState.Disposed;
+
+					if (Registered)
+					{
+						CoRoutine.unregisterExecutionContext(
+							_RequestIdentifier, priorState != SequenceExecutionState.Created);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Asserts that the sequence context is not disposed.
+		/// </summary>
+		protected void CheckDisposedState()
+		{
+			DbC.RequireNotDisposed(this, _Disposed);
+		}
+
+		/// <summary>
+		/// Represents the execution state of this sequence context. States of execution are described in
+		/// <see cref="SequenceExecutionState"/>. The executions states are only changed when the asynchronous
+		/// execution paradigm is activated by the application (see <see cref="CoRoutine"/>.)
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public SequenceExecutionState ExecutionState
+		{
+			get { return _InternalSequenceExecutionState; }
+			// Callers may set only Executing or Finished; the other states are reserved for the
+			// private setter, which also keeps the position and stack lock consistent.
+			set
+			{
+				switch (value)
+				{
+					case SequenceExecutionState.Executing:
+						break;
+					case SequenceExecutionState.Finished:
+						break;
+					default:
+						DbC.Fail(this, "You are not allowed to set this execution state: " + value);
+						break;
+				}
+				_SequenceExecutionState = value;
+			}
+		}
+
+		SequenceExecutionState _SequenceExecutionState
+		{
+			get { return _InternalSequenceExecutionState; }
+			set
+			{
+				_InternalSequenceExecutionState = value;
+				// Each state pins the execution position: Finished and Disposed give
+				// Int32.MaxValue, Created gives -1, Initialized gives 0; Executing and
+				// SuspendedAfterYield leave it unchanged.
+				switch (value)
+				{
+					case SequenceExecutionState.Finished:
+					case SequenceExecutionState.Disposed:
+						_ExecutionPosition = int.MaxValue;
+						break;
+					case SequenceExecutionState.Created:
+						_ExecutionPosition = -1;
+						break;
+					case SequenceExecutionState.Initialized:
+						_ExecutionPosition = 0;
+						break;
+					case SequenceExecutionState.Executing:
+						// In automatic storage mode, resuming unlocks the stack; in manual mode
+						// the lock clears only when PopObject empties the stack.
+						if (!ContextInformation.IsManualLocalVariables)
+						{
+							_StackLocked = false;
+						}
+						break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// If set the execution of a sequence is suspended (yielded) on each call of method
+		/// <see cref="SequenceContext.Yield"/>.
+		/// <para>The BrinoLin framework decides depending on some other settings, whether to enforce
+		/// asynchronous execution style or not. If the framework enforces asynchronous execution
+		/// all yields will stop the execution of a sequence. If not only some yields stop
+		/// the execution, depending on the value if this flag.</para>
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public bool BreakAfterYield { get; set; }
+
+		/// <summary>
+		/// The execution position represents the number of the lastly executed 'yield point'
+		/// of the executed sequence.
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public int ExecutionPosition
+		{
+			get { return _ExecutionPosition; }
+		}
+
+		/// <summary>
+		/// Parameters for sequence entry point
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public object[] SequenceParameters
+		{
+			get
+			{
+				CheckDisposedState();
+				return _SequenceParameters;
+			}
+			set
+			{
+				CheckDisposedState();
+				_SequenceParameters = value;
+			}
+		}
+
+		/// <summary>
+		/// Event handler for "SequenceExecutionFinished".
+		/// </summary>
+		public event OnExecutionFinishedEventHandler OnExecutionFinished;
+
+
+		/// <summary>
+		/// Returns a unque request identifier. The unique identifier is maintained by
+		/// the call stack and changes on each call of a sequence.
+		/// </summary>
+		public int RequestIdentifier
+		{
+			get { return _RequestIdentifier; }
+		}
+
+
+		/// <summary>
+		/// Holds more informations about this context. This information is not available in
+		/// non technical use cases.
+		/// </summary>
+		public SequenceContextInformation ContextInformation
+		{
+			get { return _ContextInformation; }
+		}
+
+		/// <summary>
+		/// Execution results of the sequence.
+		/// </summary>
+		public ExecutionResult ExecutionResult
+		{
+			get { return _ExecutionResult; }
+			set
+			{
+				CheckDisposedState();
+				_ExecutionResult = value;
+			}
+		}
+
+		/// <summary>
+		/// Records the yield point number and, only when BreakAfterYield is set, suspends and locks
+		/// the stack; the return value tells the caller whether to stop stepping.
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public bool WaitForResponse(int executionPosition)
+		{
+			bool breakIsRequested = false;
+			_ExecutionPosition = executionPosition;
+			if (BreakAfterYield)
+			{
+				_SequenceExecutionState = SequenceExecutionState.SuspendedAfterYield;
+				_StackLocked = true;
+				breakIsRequested = true;
+			}
+			return breakIsRequested;
+		}
+
+		/// <summary>
+		/// Reset the sequnce to be able to re-use it.
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public void Reset()
+		{
+			CheckDisposedState();
+			// Reset is allowed only from Created or Finished; a suspended or executing sequence
+			// cannot be rewound.
+			DbC.Assert(this, _SequenceExecutionState == SequenceExecutionState.Created || _SequenceExecutionState == SequenceExecutionState.Finished, "The sequence is still executing. Please use this function only after execution will be finished.");
+			_Stack.Clear();
+			_StackLocked = false;
+			_ExecutionResult = new ExecutionResult(_ExceptionsHandler, null);
+			// Initialized also sets the position to 0, so the next run starts at the first yield
+			// point.
+			_SequenceExecutionState = SequenceExecutionState.Initialized;
+		}
+
+		#region Local variables and parameters handling
+
+		/// <summary>
+		/// Api to store local variables or parameters on a stack.
+		/// </summary>
+		/// <param name="dataObjects">Data object(s) to be pushed on a stack.</param>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public void PushObject(params object[] dataObjects)
+		{
+			checkStack();
+			DbC.RequireParameterNotNull(this, dataObjects);
+			// The params overload rejects an empty call, so it can never push nothing by mistake.
+			DbC.Require(this, dataObjects.Length > 0, "At least one object should be specified.");
+			foreach (object data in dataObjects)
+			{
+				_Stack.Push(data);
+			}
+		}
+
+		/// <summary>
+		/// Api to store local variables or parameters on a stack.
+		/// </summary>
+		/// <param name="localVariable">Local variable to be stored.</param>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public void PushObject(object localVariable)
+		{
+			checkStack();
+			_Stack.Push(localVariable);
+		}
+
+		/// <summary>
+		/// Api to restore previously pushed local variables or parameters.
+		/// </summary>
+		/// <returns></returns>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public object PopObject()
+		{
+			if (ContextInformation.IsManualLocalVariables)
+			{
+				// In manual mode, popping the last stored value unlocks the stack for the next
+				// step's pushes.
+				DbC.Require(this, _Stack.Count > 0, "No any elements in stack.");
+				object poppedObject = _Stack.Pop();
+				if (_Stack.Count == 0)
+				{
+					_StackLocked = false;
+				}
+				return poppedObject;
+			}
+			return _Stack.Pop();
+		}
+
+		#endregion Local variables and parameters handling
+
+		/// <summary>
+		/// Peeks objects from top of the stack.
+		/// </summary>
+		/// <returns></returns>
+		public object[] PeekObjects()
+		{
+			// Pops everything to fill the array from the end, so index 0 is the bottom of the
+			// stack; it then pushes the items back in the same order. For example, a stack holding
+			// A, B, C with C on top returns [A, B, C] and is restored unchanged.
+			var iTopPosition = _Stack.Count;
+			var returnArray = new object[iTopPosition];
+			while (_Stack.Count > 0)
+			{
+				iTopPosition--;
+				returnArray[iTopPosition] = _Stack.Pop();
+			}
+
+			foreach (object o in returnArray)
+			{
+				_Stack.Push(o);
+			}
+			return returnArray;
+		}
+
+		/// <summary>
+		/// Raise event "SequenceExecutionFinished" that the sequence are done
+		/// </summary>
+		internal void FinalizeExecution()
+		{
+			ExecutionState = SequenceExecutionState.Finished;
+			raiseOnExecutionFinishedEvent();
+		}
+
+		/// <summary>
+		/// Raise event "SequenceExecutionFinished" that the sequence are done
+		/// </summary>
+		/// <param name="unhandledException">unhandled exception.</param>
+		internal void FinalizeExecution(BrinoLinException unhandledException)
+		{
+			ExecutionResult.UnhandledExceptions.UnhandledException = unhandledException;
+			ExecutionState = SequenceExecutionState.Finished;
+			raiseOnExecutionFinishedEvent();
+		}
+
+		/// <summary>
+		/// Init of request ID value
+		/// </summary>
+		/// <param name="requestIdentifier"></param>
+		internal void InitializeRequestIdentifier(int requestIdentifier)
+		{
+			// A request identifier can be assigned only once and must not be negative.
+			if (_RequestIdentifier != -1)
+				DbC.Fail(this,
+													 "_RequestIdentifier already initialized (to " + _RequestIdentifier +
+													 ") when trying to initialize id to " + requestIdentifier);
+
+			if (requestIdentifier < 0)
+			{
+				DbC.Fail(this, "Invalid requestIdentifier: " + requestIdentifier);
+			}
+
+			this._RequestIdentifier = requestIdentifier;
+		}
+
+		/// <summary>
+		/// Yields the execution of the sequence (suspends the execution) if asynchronous execution
+		/// is enforced or if the flag <see cref="SequenceContext.BreakAfterYield"/> is set to true.
+		/// </summary>
+		public void Yield()
+		{
+			AssertContextExecuting();
+			if (BreakAfterYield)
+			{
+				// A breaking yield clears the previous result, so GetResult after resumption sees
+				// only the response to this step.
+				initExecutionResults();
+			}
+		}
+
+		/// <summary>
+		/// Sets the execution results of the sequence.
+		/// </summary>
+		/// <param name="executionResult">Result of the execution.</param>
+		/// <param name="resultValues">Result values of the execution.</param>
+		public void SetSequenceResult(BrinoLinException executionResult, params object[] resultValues)
+		{
+			SetSequenceResult(new AsyncResult(RequestIdentifier, executionResult, resultValues));
+		}
+
+		/// <summary>
+		/// Sets the execution results of the sequence.
+		/// </summary>
+		/// <param name="executionResults">Result of the execution.</param>
+		public void SetSequenceResult(AsyncResult executionResults)
+		{
+			DbC.RequireParameterNotNull(this, executionResults);
+			_ExecutionResult = new ExecutionResult(_ExceptionsHandler, executionResults);
+		}
+
+		/// <summary>
+		/// Checks whether sequence context is disposed.
+		/// </summary>
+		/// <returns></returns> 
+		public bool IsDisposed()
+		{
+			lock (this)
+			{
+				return _Disposed;
+			}
+		}
+
+		/// <summary>
+		/// Checks whether sequence execution is finished.
+		/// </summary>
+		/// <returns></returns>
+		public bool IsFinished()
+		{
+			var finished = true;
+			if (!_Disposed)
+			{
+				finished = ExecutionState == SequenceExecutionState.Finished;
+			}
+			return finished;
+		}
+
+		/// <summary>
+		/// Returns the human readable representation of the sequence context.
+		/// </summary>
+		/// <returns>The string representation.</returns>
+		public override string ToString()
+		{
+			var s = string.Empty;
+			// A parent's text comes first, so nested contexts print as a chain separated by " \ ".
+			if (ContextInformation.ParentSequenceContext != null)
+				s = ContextInformation.ParentSequenceContext + " \\ ";
+
+			string fullMethodName;
+			if (!_Disposed && ContextInformation.SequenceFunction != null)
+			{
+				fullMethodName = ContextInformation.SequenceFunction.Method.Name;
+				var last = fullMethodName.LastIndexOf(FunctionNameSeparator, StringComparison.Ordinal);
+				// Drops the last two underscore-separated parts of the method name, so "Foo_a_b"
+				// becomes "Foo [id]". A name with fewer than two separators gives a negative index
+				// and throws.
+				last = fullMethodName.LastIndexOf(FunctionNameSeparator, last - 1, StringComparison.Ordinal);
+				fullMethodName = fullMethodName.Substring(0, last) + " [" + RequestIdentifier + "]";
+			}
+			else if (_Disposed)
+				fullMethodName = "<SequenceFunction not set (already disposed)> [" + RequestIdentifier +
+												 "]";
+			else
+				fullMethodName = "<SequenceFunction not set> [" + RequestIdentifier + "]";
+			fullMethodName = s + fullMethodName;
+			return fullMethodName;
+		}
+
+		/// <summary>
+		/// Returns the string representation of the sequence context.
+		/// </summary>
+		/// <param name="useExtendedInformation">Whether to contain extended informations.</param>
+		/// <returns></returns>
+		public string ToString(bool useExtendedInformation)
+		{
+			var fullHumanReadableName = ToString();
+			if (useExtendedInformation)
+			{
+				string qualifyingScopeNames;
+				if (!_Disposed && ContextInformation.SequenceFunction != null)
+					qualifyingScopeNames = ContextInformation.SequenceFunction.Target.ToString();
+				else if (_Disposed)
+					qualifyingScopeNames = "<Unknown sequence function (already disposed)>";
+				else
+					qualifyingScopeNames = "<Unknown sequence function>";
+				fullHumanReadableName = ContextInformation.SequenceDomainName + "::\"" + fullHumanReadableName + "\" @ " +
+														qualifyingScopeNames;
+			}
+			return fullHumanReadableName;
+		}
+
+		/// <summary>
+		/// Raises the event "SequenceExecutionFinished".
+		/// </summary>
+		private void raiseOnExecutionFinishedEvent()
+		{
+			if (OnExecutionFinished != null)
+			{
+				OnExecutionFinished(this);
+			}
+		}
+
+		// In order to use performance optimized storage of local variables the user has
+		// to set an appropriate attribute. If this attribute is not set and the user
+		// attempts to access stored variables, an assertion fails.
+		private void checkStack()
+		{
+			if (ContextInformation.IsManualLocalVariables)
+			{
+				// In manual mode, pushing while executing requires that everything left from the
+				// previous step was popped first.
+				DbC.Assert(this, _SequenceExecutionState != SequenceExecutionState.Executing || !_StackLocked,
+				                        "Not all stored local variables from last execution step are removed from stack. Use Pop operation.");
+			}
+			else
+			{
+				// In automatic mode, pushes are allowed only while the stack is locked, that is
+				// between a breaking yield and resumption.
+				DbC.Assert(this, _StackLocked,
+				                        "You cannot use Pop/Push operations in automatic local variables storage mode. Use [ManualLocalVariablesStorage] if you want to do this manually, but there is only one reason for this - performance optimization.");
+			}
+		}
+
+		/// <summary>
+		/// Init of execution results
+		/// </summary>
+		private void initExecutionResults()
+		{
+			_ExecutionResult = new ExecutionResult(_ExceptionsHandler, null);
+		}
+
+		private void AssertContextExecuting()
+		{
+			// Yield requires a set entry point and the Executing state; either failing means the
+			// sequence was never driven by the coroutine runtime.
+			DbC.Assert(this, ContextInformation.SequenceFunction != null,
+			                        "SequenceFunction not set, please check whether CoRoutineCompiler processed this assembly.");
+
+			if (_InternalSequenceExecutionState != SequenceExecutionState.Executing)
+			{
+				DbC.Fail(this,
+				                      "Execution state should be 'Executing' but is '" + _InternalSequenceExecutionState +
+				                      "'. Please check whether CoRoutineCompiler processed this assembly.");
+			}
+		}
+
+		/// <summary>
+		/// Returns the asynchonous BrinoLin result for a function or property getter within a sequence. This method is only
+		/// supported for 
+		/// functions or property getters within a BrinoLin sequence. You can not use this method directly in the action method
+		/// or the user callback method.
+		/// The response type is defined in the attribute [service http:Type=""]. If the method 
+		/// returns a response result with an Fault inside a BrinoLinException will be thrown.
+		/// </summary>
+		/// <returns>A generic BrinoLin result.</returns>
+		public AsyncResult GetResult(Type expectedReponseType)
+		{
+			DbC.AssertResponseType(this, this, expectedReponseType);
+			return ExecutionResult.Result;
+		}
+
+		/// <summary>
+		/// Returns the asynchonous BrinoLin result for a function or property getter within a sequence. This method is only
+		/// supported for 
+		/// functions or property getters within a BrinoLin sequence. You can not use this method directly in the action method
+		/// or the user callback method.
+		/// The response type is generic. The response type must be the same as defined in the service function attribute
+		/// [service http:Type=""].
+		/// </summary>
+		/// <returns>A generic BrinoLin result.</returns>
+		public T GetResult<T>() where T : AsyncResult
+		{
+			DbC.AssertResponseType(this, this, typeof (T));
+			return ExecutionResult.Result as T;
+		}
+	}
+}

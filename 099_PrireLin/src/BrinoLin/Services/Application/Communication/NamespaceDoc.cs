@@ -1,0 +1,9 @@
+namespace BrinoLin.Services.Application.Communication
+{
+	/// <summary>
+	/// This namespace contains the communication services.
+	/// </summary>
+	public class NamespaceDoc
+	{
+	}
+}

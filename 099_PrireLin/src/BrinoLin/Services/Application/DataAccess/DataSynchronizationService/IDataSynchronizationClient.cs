@@ -1,0 +1,16 @@
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.AbstractService;
+
+namespace BrinoLin.Services.Application.DataAccess.DataSynchronizationService
+{
+    /// <summary>
+    /// LockStateChangedNotification reports both states, so the client can see the transition
+    /// without tracking it.
+    /// </summary>
+    public interface IDataSynchronizationClient : IAbstractClient
+    {
+        void LockDatasetResponse(int requestId, BrinoLinException result);
+        void UnlockDatasetResponse(int requestId, BrinoLinException result);
+        void LockStateChangedNotification(DatasetLockState oldLockState, DatasetLockState newLockState);
+    }
+}

@@ -1,0 +1,13 @@
+using BrinoLin.Infrastructure.Reflection;
+namespace BrinoLin.Services.Application
+{
+    /// <summary>
+    /// Carries no behaviour; it only gives the namespace a type to attach documentation to.
+    /// </summary>
+    public class NamespaceDoc
+    {
+        public NamespaceDoc()
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.AbstractService;
+
+namespace BrinoLin.Services.Application.UserInteraction.MessagingService
+{
+    /// <summary>
+    /// ShowInputDialogResponse reports the button the user chose.
+    /// </summary>
+    public interface IMessagingClient : IAbstractClient
+    {
+        void ShowErrorMessageResponse(int requestId, BrinoLinException result);
+        void ShowInputDialogResponse(int requestId, BrinoLinException result, InputDialogButton messageBoxButton);
+    }
+}

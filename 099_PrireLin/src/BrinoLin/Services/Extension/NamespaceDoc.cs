@@ -1,0 +1,9 @@
+namespace BrinoLin.Services.Extension
+{
+	/// <summary>
+	/// Documentation only.
+	/// </summary>
+	public class NamespaceDoc
+	{
+	}
+}

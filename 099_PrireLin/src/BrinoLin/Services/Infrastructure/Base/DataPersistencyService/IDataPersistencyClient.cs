@@ -1,0 +1,20 @@
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.AbstractService;
+
+namespace BrinoLin.Services.Infrastructure.Base.DataPersistencyService
+{
+    /// <summary>
+    /// Persisted data travels as bytes with an encoding version and format, and the reader needs
+    /// both to decode it.
+    /// </summary>
+    public interface IDataPersistencyClient : IAbstractClient
+    {
+        void SetDefaultDataResponse(int requestId, BrinoLinException result);
+        void GetPersistentDataResponse(int requestId, BrinoLinException result, byte[] data, int dataEncodingVersion, int dataEncodingFormat);
+        void SetPersistentDataResponse(int requestId, BrinoLinException result);
+        /// <summary>
+        /// Raised unrequested when the module data has changed.
+        /// </summary>
+        void DirtyNotification(string additionalInfo);
+    }
+}

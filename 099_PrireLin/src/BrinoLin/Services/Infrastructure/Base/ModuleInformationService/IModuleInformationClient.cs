@@ -1,0 +1,15 @@
+using BrinoLin.BasicDataTypes;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.AbstractService;
+
+namespace BrinoLin.Services.Infrastructure.Base.ModuleInformationService
+{
+    /// <summary>
+    /// Two overloads answer the same request with either a plain or a localized attribute value.
+    /// </summary>
+    public interface IModuleInformationClient : IAbstractClient
+    {
+        void LookupAttributeResponse(int requestId, BrinoLinException result, string attributeValue);
+        void LookupAttributeResponse(int requestId, BrinoLinException result, LocalizedStringValue attributeValue);
+    }
+}

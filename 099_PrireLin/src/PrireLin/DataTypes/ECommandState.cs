@@ -1,0 +1,20 @@
+namespace PrireLin.DataTypes
+{
+	/// <summary>
+	/// DCC CommandState enumeration values
+	/// </summary>
+	public enum ECommandState
+	{
+		/// <summary>
+		/// No explicit values are given, so numbering follows declaration order; inserting a member
+		/// shifts every value after it.
+		/// </summary>
+		None,
+		Start,
+		Inactive,
+		Active,
+		Success,
+		Error,
+		Canceled
+	}
+}

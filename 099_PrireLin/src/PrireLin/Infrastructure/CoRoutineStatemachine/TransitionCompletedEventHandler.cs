@@ -1,0 +1,7 @@
+namespace PrireLin.Infrastructure.CoRoutineStatemachine
+{
+    /// <summary>
+    /// This delegate is used in the <see cref="TransitionCompletedEventArgs"/> event system.
+    /// </summary>
+    public delegate void TransitionCompletedEventHandler(object sender, TransitionCompletedEventArgs e);
+}

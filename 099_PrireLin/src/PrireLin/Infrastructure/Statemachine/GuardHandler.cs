@@ -1,0 +1,7 @@
+namespace PrireLin.Infrastructure.Statemachine
+{
+    /// <summary>
+    /// A delegate method for a guard condition for a statemachine.
+    /// </summary>
+    public delegate bool GuardHandler(object[] args);
+}

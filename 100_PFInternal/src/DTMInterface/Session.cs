@@ -1,0 +1,210 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.ComponentModel;
+
+namespace DTMInterface {
+using System;
+
+//---------------------------------------------------------------------------
+//  Description:
+// This document contain the class definition and its methods.
+// the class is to instant a constructor which is used to manage sessions
+// to device/field.
+//---------------------------------------------------------------------------
+[ClassInterface(ClassInterfaceType.AutoDual), Guid("925F5EFC-5BB0-4098-B8B3-B1078D5BDC94")]
+public class Session : IDisposable
+{
+/// <summary>
+/// Guards singleton creation and the DLL probe. Open and the list methods lock the instance
+/// instead.
+/// </summary>
+private static readonly object InstanceLock = new object();
+
+[ComVisible(true)]
+static  Session _instance;
+
+
+public delegate void InterfaceListCompletedDelegate( InterfaceListNode[] interfaces);
+static public  bool DllAvailable(PFInternal.Nifb_SessionFactory.SessionType sessionType)
+{
+bool result = false;
+
+lock(InstanceLock)
+{
+	result = PFInternal.Nifb_SessionFactory.DllAvailable(sessionType);
+}
+
+return result;
+}
+
+/// <summary>
+/// Creates the instance on the first call; every later call returns the same object.
+/// </summary>
+static public Session Instance()
+{
+	Session result = null;
+
+	lock(InstanceLock)
+	{
+		if(_instance == null)
+			_instance = new Session();
+
+		result = _instance;
+	}
+	return result;
+}
+
+private InterfaceListCompletedDelegate _del;
+private PFInternal.FFSession _mySession = null;
+private Interface[] _myInterface = null;
+private uint _numIntf = 0;
+private int _threadCount = 0;
+private PFInternal.Nifb_SessionFactory.SessionType _type;
+
+private Session(){} // private construtor, singleton
+
+
+/// <summary>
+/// Returns true only when a native session was created and it reports at least one interface.
+/// </summary>
+public bool Open(PFInternal.Nifb_SessionFactory.SessionType sessionType)
+{
+	bool ok = false;
+	lock(this)
+	{
+
+		_type = sessionType; 	 		
+		_mySession = PFInternal.Nifb_SessionFactory.Create(_type);
+		if (_mySession != null)
+		{
+			_type = sessionType; 
+			_numIntf = _mySession.getNumIntf();
+			if (_numIntf!=0)
+			{
+				ok = true;
+				_myInterface = new Interface[_numIntf];
+				// One wrapper per native index, 0 to _numIntf - 1. Close disposes each of them.
+				for(uint index = 0; index < _numIntf; index++)
+                {
+                    _myInterface[index] = new Interface(_mySession.getInterface(index));
+                }
+			}
+		}
+	}
+	return ok;
+}
+
+
+public void Close()
+{
+lock(this)
+{
+	if (_myInterface != null)
+	{
+		foreach (Interface inf in _myInterface)
+		{
+			inf.Dispose();
+		}
+		_myInterface = null;
+		_numIntf = 0;
+	}
+
+	if (_mySession != null)
+	{
+		_mySession.Dispose();
+		_mySession = null;
+	}
+}
+}
+
+public void BuildInterfaceList(InterfaceListCompletedDelegate del)
+{
+	// Only one list build may be pending. A second call before the worker's callback returns
+	// throws.
+	if(_threadCount != 0)
+		throw new System.ApplicationException("InterfaceListBuilder is still running");
+
+	Interlocked.Increment(ref _threadCount);
+
+	_del = del;
+	ThreadPool.QueueUserWorkItem(new WaitCallback(InternalBuildInterfaceList));
+}
+
+private void InternalBuildInterfaceList(Object stateInfo)
+{
+	InterfaceListNode[] interfaceList = GetInterfaceList();
+
+	// A target that needs marshalling, such as a form, gets a copied array through Invoke on its
+	// own thread. Any other target runs on the pool thread.
+	if (_del.Target is ISynchronizeInvoke)
+	{
+		ISynchronizeInvoke tmp = _del.Target as ISynchronizeInvoke;
+		if (tmp.InvokeRequired)
+		{
+			InterfaceListNode[] tmp1 =
+				new InterfaceListNode[interfaceList.Length];
+			interfaceList.CopyTo(tmp1,0);
+			tmp.Invoke(_del, new Object[] {tmp1});
+		}
+		else
+		{
+			_del(interfaceList);
+		}
+	}
+	else
+	{
+		_del(interfaceList);
+	}
+
+	// Decremented only after the callback returns, so the next build cannot start before then.
+	Interlocked.Decrement(ref _threadCount);
+}
+
+/// <summary>
+/// Returns null if reading any interface throws, and an empty array when none are open.
+/// </summary>
+public InterfaceListNode[] GetInterfaceList()
+{
+	lock(this)
+	{
+		try
+		{
+			InterfaceListNode[] list = new InterfaceListNode[_numIntf];
+			for(uint index = 0; index < _numIntf; index++)
+			{
+				list[index] = new InterfaceListNode();
+				list[index].InterfaceName = _myInterface[index].GetInterfaceName();
+				list[index].Id = _myInterface[index].GetDeviceId();
+				list[index].InterfaceRef = _myInterface[index];
+			}
+			return list;
+		}
+		catch(System.Exception)
+		{
+			return null;
+		}
+	}
+}
+
+public Interface GetInterface(uint num)
+{
+	return _myInterface[num];
+}
+
+public void Dispose()
+{
+	Dispose(true);
+	GC.SuppressFinalize(this);
+}
+
+private void Dispose(bool disposing)
+{
+	if(disposing)
+	{
+		Close();
+	}
+}
+} /* End class Session*/
+
+} /* End namespace */

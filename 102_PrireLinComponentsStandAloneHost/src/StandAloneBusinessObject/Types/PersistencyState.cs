@@ -1,0 +1,12 @@
+namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types
+{
+	/// <summary>
+	/// No explicit values, so numbering follows declaration order from 0.
+	/// </summary>
+	public enum PersistencyState
+	{
+		Transient,
+		PersistentCached,
+		Persistent
+	}
+}

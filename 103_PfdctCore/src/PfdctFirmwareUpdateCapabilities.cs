@@ -1,0 +1,17 @@
+using System;
+
+
+namespace PfdctCore {
+    /// <summary>
+    /// Combinable. WebInterface pairs with FwUpdateWebInterfaceUrl.
+    /// </summary>
+    [Flags]
+    public enum PfdctFirmwareUpdateCapabilities
+    {
+        None = 0x0000,
+
+        File = 0x0001,
+        WebInterface = 0x0002
+    }
+
+}
