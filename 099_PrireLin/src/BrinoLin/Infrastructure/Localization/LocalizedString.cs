@@ -1,0 +1,55 @@
+using System;
+using System.Text;
+
+namespace BrinoLin.Infrastructure.Localization
+{
+    /// <summary>
+    /// Names a string resource by namespace, id and uuid, with the default text used where the
+    /// resource is not found and optional arguments that the resolved text is formatted with.
+    /// IResourceManager.GetString resolves it.
+    /// </summary>
+    [Serializable]
+    public class LocalizedString
+    {
+        /// <summary>
+        /// A string without resource and text.
+        /// </summary>
+        public static readonly LocalizedString Empty = new UnlocalizedString(string.Empty);
+
+        public readonly string ResourceNamespace;
+        public readonly string Id;
+        public readonly string Uuid;
+        public readonly string DefaultText;
+        public readonly string MetaInformation;
+        public readonly object[] StringArgs;
+
+        public LocalizedString(string resourceNamespace, string id, string uuid, string defaultText, string metaInformation, params object[] stringArgs)
+        {
+            ResourceNamespace = resourceNamespace;
+            Id = id;
+            Uuid = uuid;
+            DefaultText = defaultText;
+            MetaInformation = metaInformation;
+            StringArgs = stringArgs != null && stringArgs.Length > 0 ? stringArgs : null;
+        }
+
+        /// <summary>
+        /// The default text, formatted with the arguments where there are any.
+        /// </summary>
+        public override string ToString()
+        {
+            if (StringArgs == null || DefaultText == null)
+            {
+                return DefaultText;
+            }
+            try
+            {
+                return string.Format(DefaultText, StringArgs);
+            }
+            catch (FormatException)
+            {
+                return DefaultText;
+            }
+        }
+    }
+}
