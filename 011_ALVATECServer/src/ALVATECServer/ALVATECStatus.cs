@@ -1,0 +1,13 @@
+namespace ALVATECServer
+{
+	/// <summary>
+	/// Status the ALVATEC server reports through GetStatus.
+	/// </summary>
+	public enum ALVATECStatus
+	{
+		/// <summary>
+		/// The server runs and answers requests.
+		/// </summary>
+		OK
+	}
+}

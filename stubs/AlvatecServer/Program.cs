@@ -1,0 +1,203 @@
+// Stand-in for the ALVATEC server, the Windows service (ALVATECService.exe) that commands the
+// diagnostic devices. It serves the web-service calls of the ALVATEC control center (GetStatus,
+// AttachClient, SetConfiguration, DetachClient; SOAP 1.1, namespace "urn:alvatec") on
+// 127.0.0.1 at the port of the settings key (HKLM\Software\Dordevel+Quadalio\ALVATEC\Settings,
+// value Port, 25061 if absent). It keeps the configuration it is sent, in the file
+// <temp>/ALVATECService.config.xml (in the config.xml layout).
+//   ALVATECService.exe            serve until ended
+//   ALVATECService.exe -install   register as the service ALVATECService (its ImagePath) and
+//                                 create the settings key, as the product's setup does
+// Exit code 2: the port is in use.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Xml.Linq;
+using Microsoft.Win32;
+
+namespace AlvatecServer
+{
+	public static class Program
+	{
+		private const string SettingsKey = @"Software\Dordevel+Quadalio\ALVATEC\Settings";
+		private const string ServiceKey = @"System\CurrentControlSet\Services\ALVATECService";
+		private const int DefaultPort = 25061;
+		private const int ExitPortBusy = 2;
+
+		private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
+		private static readonly XNamespace Ns = "urn:alvatec";
+
+		// Exception codes the server answers with (see AlleLix.AlvatecExceptionCode).
+		private const uint Success = 0;
+		private const uint ErrorInvalidHandle = 6;
+		private const uint ErrorConfigurationFault = 0x20000006;
+
+		/// <summary>
+		/// Attached clients and the time each one is released unless it calls again.
+		/// </summary>
+		private static readonly Dictionary<uint, DateTime> Clients = new Dictionary<uint, DateTime>();
+		private static uint _lastClientId;
+
+		public static int Main(string[] args)
+		{
+			if (args.Length > 0 && args[0].ToLowerInvariant() == "-install")
+			{
+				Install();
+				return 0;
+			}
+
+			int port = ReadPort();
+			HttpListener listener = new HttpListener();
+			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Prefixes.Add("http://localhost:" + port + "/");
+			try
+			{
+				listener.Start();
+			}
+			catch (Exception ex)
+			{
+				Console.Error.WriteLine("ALVATECService: port " + port + " is in use: " + ex.Message);
+				return ExitPortBusy;
+			}
+			Console.WriteLine("ALVATECService: serving on 127.0.0.1:" + port);
+			while (true)
+			{
+				HttpListenerContext context = listener.GetContext();
+				try
+				{
+					Serve(context);
+				}
+				catch (Exception ex)
+				{
+					Console.Error.WriteLine("ALVATECService: " + ex.Message);
+				}
+			}
+		}
+
+		private static void Install()
+		{
+			string exePath = Assembly.GetEntryAssembly().Location;
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ServiceKey))
+			{
+				key.SetValue("ImagePath", "\"" + exePath + "\"");
+				key.SetValue("Start", 3);
+			}
+			Registry.LocalMachine.CreateSubKey(SettingsKey).Close();
+			Console.WriteLine("ALVATECService installed: " + exePath);
+		}
+
+		private static int ReadPort()
+		{
+			using (RegistryKey key = Registry.LocalMachine.OpenSubKey(SettingsKey))
+			{
+				return key != null ? Convert.ToInt32(key.GetValue("Port", DefaultPort)) : DefaultPort;
+			}
+		}
+
+		private static string ConfigurationFile
+		{
+			get { return Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml"); }
+		}
+
+		private static void Serve(HttpListenerContext context)
+		{
+			XElement call;
+			using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+			{
+				call = XDocument.Parse(reader.ReadToEnd()).Root.Element(Soap + "Body").Elements().First();
+			}
+			ReleaseExpiredClients();
+
+			XElement result;
+			switch (call.Name.LocalName)
+			{
+				case "GetStatus":
+					result = Result("GetStatus", "OK");
+					break;
+				case "AttachClient":
+					result = Result("AttachClient", AttachClient(UInt32Of(call, "timeout")));
+					break;
+				case "SetConfiguration":
+					result = Result("SetConfiguration", SetConfiguration(UInt32Of(call, "clientId"), call.Element(Ns + "config")));
+					break;
+				case "DetachClient":
+					Clients.Remove(UInt32Of(call, "clientId"));
+					result = new XElement(Ns + "DetachClientResponse");
+					break;
+				default:
+					Reply(context, 500, new XElement(Soap + "Fault",
+						new XElement("faultcode", "soap:Client"),
+						new XElement("faultstring", "Unknown method " + call.Name.LocalName)));
+					return;
+			}
+			Reply(context, 200, result);
+		}
+
+		private static uint AttachClient(uint timeout)
+		{
+			uint clientId = ++_lastClientId;
+			Clients[clientId] = DateTime.Now.AddMilliseconds(timeout);
+			return clientId;
+		}
+
+		/// <summary>
+		/// Keeps the configuration if the client is attached and the configuration names the
+		/// ALVATEC; the configuration is stored in the config.xml layout (root "config", no
+		/// namespace).
+		/// </summary>
+		private static uint SetConfiguration(uint clientId, XElement config)
+		{
+			if (!Clients.ContainsKey(clientId))
+			{
+				return ErrorInvalidHandle;
+			}
+			if (config == null || config.Element(Ns + "tagALVATEC") == null)
+			{
+				return ErrorConfigurationFault;
+			}
+			XElement stored = new XElement(config);
+			foreach (XElement element in stored.DescendantsAndSelf())
+			{
+				element.Name = element.Name.LocalName;
+				element.Attributes().Where(a => a.IsNamespaceDeclaration).Remove();
+			}
+			stored.Name = "config";
+			stored.Save(ConfigurationFile);
+			return Success;
+		}
+
+		private static void ReleaseExpiredClients()
+		{
+			foreach (uint clientId in Clients.Where(c => c.Value < DateTime.Now).Select(c => c.Key).ToList())
+			{
+				Clients.Remove(clientId);
+			}
+		}
+
+		private static uint UInt32Of(XElement call, string parameter)
+		{
+			return uint.Parse(call.Element(Ns + parameter).Value);
+		}
+
+		private static XElement Result(string method, object value)
+		{
+			return new XElement(Ns + (method + "Response"), new XElement(Ns + (method + "Result"), value));
+		}
+
+		private static void Reply(HttpListenerContext context, int statusCode, XElement body)
+		{
+			XDocument envelope = new XDocument(new XElement(Soap + "Envelope",
+				new XAttribute(XNamespace.Xmlns + "soap", Soap.NamespaceName),
+				new XElement(Soap + "Body", body)));
+			byte[] bytes = Encoding.UTF8.GetBytes(envelope.ToString(SaveOptions.DisableFormatting));
+			context.Response.StatusCode = statusCode;
+			context.Response.ContentType = "text/xml; charset=utf-8";
+			context.Response.ContentLength64 = bytes.Length;
+			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+			context.Response.Close();
+		}
+	}
+}
