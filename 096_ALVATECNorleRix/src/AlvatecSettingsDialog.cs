@@ -385,7 +385,7 @@ namespace ALVATEC.NorleRix
 			// Scaling is turned off and the font is set before InitializeComponent, so the
 			// designer's fixed pixel layout is applied unscaled.
 			this.AutoScaleMode = AutoScaleMode.None;
-			this.Font = SystemInformation.MenuFont;
+			this.Font = System.Windows.Forms.SystemInformation.MenuFont;
 			_resourceManager = resourceManager;
 			_changeNotifier = changeNotifier;
 			_settingsProvider = settingsProvider;

@@ -183,7 +183,7 @@ namespace ALVATEC.NorleRix
             AutoScaleMode = AutoScaleMode.None;
             // Menu font is set before InitializeComponent, so designer-created controls inherit
             // it.
-            Font = SystemInformation.MenuFont;
+            Font = System.Windows.Forms.SystemInformation.MenuFont;
 
             _resourceManager = resourceManager;
             _alvatecInfo = alvatecInfo;
@@ -218,7 +218,12 @@ namespace ALVATEC.NorleRix
                     _shutDown = true;
                     break;
                 case ALVATEC_SHUTDOWN_MSG:
-                    Shutdown();
+                    // Off Windows (Mono's X11 driver) WM_USER + 1 is the toolkit's own mouse-enter
+                    // message, and no other process can post to this window.
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    {
+                        Shutdown();
+                    }
                     break;
             }
             base.WndProc(ref m);
@@ -739,12 +744,14 @@ namespace ALVATEC.NorleRix
 
         #region IChangeNotification Members
         /// <summary>
-        /// Can be called from any thread. The information is read right away, and GetStatus is then
-        /// marshalled to the GUI thread without waiting.
+        /// Can be called from any thread once the window handle exists. The information is read right
+        /// away, and GetStatus is then marshalled to the GUI thread without waiting.
         /// </summary>
         void IChangeNotification.ChangeNotification()
         {
-            if (false == _shutDown)
+            // Until the window handle exists no call can be marshalled to the GUI thread; Load
+            // then shows the current status.
+            if (false == _shutDown && IsHandleCreated)
             {
                 Information info = _dataProvider.Information;
                 if (InvokeRequired)
@@ -944,7 +951,7 @@ namespace ALVATEC.NorleRix
                                 {
                                     AlvatecExceptionCode alvatecExceptionCode = AlvatecError.GetAlvatecException(connector.SetConfigurationResult);
                                     String errorCodeString = "0x" + connector.SetConfigurationResult.ToString("X");
-                                    if (AlvatecExceptionCode.ExcAlvatecSuccessful != alvatecExceptionCode)
+                                    if (AlvatecExceptionCode.Success != alvatecExceptionCode)
                                     {
                                         errorCodeString += ": " + alvatecExceptionCode;
                                     }

@@ -78,7 +78,7 @@ namespace ALVATEC.NorleRix
         #endregion
 
         private const int _fwSlowIntervalMs = 5000;
-        private const string SettingsRegistryKey = "Software\\Contoso\\ALVATEC\\Settings";
+        private const string SettingsRegistryKey = AlvatecConst.RegistrySettings.REGKEY_PF_SETTINGS;
 
         private readonly BrinoLin.Infrastructure.Localization.IResourceManager _resourceManager;
         private readonly AlvatecCtrl _alvatecCtrl;

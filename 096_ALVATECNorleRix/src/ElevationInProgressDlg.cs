@@ -34,7 +34,7 @@ namespace ALVATEC.NorleRix
 			InitializeComponent();
 			// Set after InitializeComponent, so the system menu font replaces the font chosen in
 			// the designer.
-			this.Font = SystemInformation.MenuFont;
+			this.Font = System.Windows.Forms.SystemInformation.MenuFont;
 			AutoScaleBaseSize = System.Drawing.Size.Empty;
 			
 			//  The title and the label text are taken from the language resource DLLs.

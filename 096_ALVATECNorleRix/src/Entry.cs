@@ -4,8 +4,6 @@ using System.Runtime.Serialization.Formatters;
 using System.Security.Principal;
 using System.Windows.Forms;
 using System.Threading;
-using ALVATEC.AlvatecSetup;
-using PrireLin.Components.Service;
 using ALVATEC.OpcWizard;
 using BrinoLin.Infrastructure.AssemblyUtils;
 using BrinoLin.Infrastructure.DesignByContract;

@@ -1,0 +1,5 @@
+using BrinoLin.Infrastructure.Localization;
+
+// The resource file of the control center's images and icons (resource namespace
+// NorleRix.Icons), which Entry registers for the NorleRix resource manager.
+[assembly: EmbeddedResX("NorleRix.Icons.resources")]
