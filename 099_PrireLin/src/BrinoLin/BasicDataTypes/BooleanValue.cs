@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using PrireLin.Infrastructure.Basic;
 using BrinoLin.Infrastructure.DesignByContract;
 using System.ComponentModel;
 

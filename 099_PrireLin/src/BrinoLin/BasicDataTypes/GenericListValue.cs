@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.Xml;
 using System.Xml;
 
 namespace BrinoLin.BasicDataTypes

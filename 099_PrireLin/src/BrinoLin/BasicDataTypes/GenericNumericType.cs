@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Xml;
-using BrinoLin.Infrastructure.Extensions;
 
 namespace BrinoLin.BasicDataTypes
 {

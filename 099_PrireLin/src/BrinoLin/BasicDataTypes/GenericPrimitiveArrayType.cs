@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 
-using BrinoLin.Infrastructure.Basic;
 using System.ComponentModel;
 namespace BrinoLin.BasicDataTypes
 {

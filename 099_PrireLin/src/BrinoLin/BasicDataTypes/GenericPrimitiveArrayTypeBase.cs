@@ -31,6 +31,15 @@ namespace BrinoLin.BasicDataTypes
         }
         
         /// <summary>
+        /// A null array gives the empty default; otherwise the array is kept, or a copy of it
+        /// when cloneValue is set.
+        /// </summary>
+        protected GenericPrimitiveArrayTypeBase(T[] value, bool cloneValue)
+            : base(value == null ? DefaultValue : (cloneValue ? (T[])value.Clone() : value))
+        {
+        }
+
+        /// <summary>
         /// The passed array is copied through GetRange, so later changes to the caller's array do
         /// not reach this instance.
         /// </summary>

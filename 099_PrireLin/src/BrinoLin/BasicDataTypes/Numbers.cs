@@ -12,7 +12,7 @@ namespace BrinoLin.BasicDataTypes
   /// </summary>
   [Serializable]
   public abstract class NumericType :
-    BrinoLinValue, IPersistenceSerializer, IComparable
+    CoDIAValue, IPersistenceSerializer, IComparable
   {
     public abstract void Serialize(XmlElement e);
     public abstract object Deserialize(XmlElement e);
@@ -20,9 +20,9 @@ namespace BrinoLin.BasicDataTypes
     #region CompareTo-methods
     public int CompareTo(object obj)
     {
-      // Throws if obj is not a BrinoLinValue, because the as-cast then yields null.
+      // Throws if obj is not a CoDIAValue, because the as-cast then yields null.
       return (this.BoxedValue as IComparable).CompareTo(
-          (obj as BrinoLinValue).BoxedValue);
+          (obj as CoDIAValue).BoxedValue);
     }
     #endregion
 

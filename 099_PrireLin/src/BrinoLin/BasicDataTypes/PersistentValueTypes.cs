@@ -9,7 +9,7 @@ namespace BrinoLin.BasicDataTypes
 {
   [Serializable]
   public abstract class GenericValueBase<T> :
-    BrinoLinValue
+    CoDIAValue
     where T : class, ICloneable
   {
     private readonly T _value;

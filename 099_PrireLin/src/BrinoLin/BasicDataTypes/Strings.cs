@@ -9,7 +9,7 @@ namespace BrinoLin.BasicDataTypes
 {
   [Serializable]
   public abstract class GenericArrayTypeBase<T> :
-    BrinoLinValue, IEnumerable
+    CoDIAValue, IEnumerable
   {
     private readonly T[] _value;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.ComponentModel;
-using C = BrinoLin.Infrastructure.Constants.ProcessImageStringConsts;
 
 namespace BrinoLin.BasicDataTypes
 {

@@ -15,7 +15,7 @@ namespace PrireLin.DataTypes
 	/// options, not by the Regex instance.
 	/// </summary>
 	[Serializable]
-	public class RegexValue : BrinoLinValue, IRegexValue
+	public class RegexValue : CoDIAValue, IRegexValue
 	{
       #region Fields
 

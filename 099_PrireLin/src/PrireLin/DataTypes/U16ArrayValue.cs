@@ -3,7 +3,6 @@ using System.ComponentModel;
 using BrinoLin.Infrastructure;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
-using BrinoLin.Infrastructure.Exceptions.BasicDataTypes;
 using BrinoLin.BasicDataTypes;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Remoting.Lifetime;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.Remoting;
-using BrinoLin.Infrastructure.Synchronization;
 
 namespace BrinoLin.Infrastructure.AsynchronousExecution
 {

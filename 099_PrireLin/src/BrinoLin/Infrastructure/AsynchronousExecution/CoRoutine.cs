@@ -8,7 +8,6 @@ using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Infrastructure.Text;
-using BrinoLin.Infrastructure.SystemLibrary;
 
 namespace BrinoLin.Infrastructure.AsynchronousExecution
 {

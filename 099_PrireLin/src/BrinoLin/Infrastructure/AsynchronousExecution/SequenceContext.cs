@@ -527,7 +527,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		/// Raise event "SequenceExecutionFinished" that the sequence are done
 		/// </summary>
 		/// <param name="unhandledException">unhandled exception.</param>
-		internal void FinalizeExecution(BrinoLinException unhandledException)
+		internal void FinalizeExecution(CoDIAException unhandledException)
 		{
 			ExecutionResult.UnhandledExceptions.UnhandledException = unhandledException;
 			ExecutionState = SequenceExecutionState.Finished;
@@ -574,7 +574,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		/// </summary>
 		/// <param name="executionResult">Result of the execution.</param>
 		/// <param name="resultValues">Result values of the execution.</param>
-		public void SetSequenceResult(BrinoLinException executionResult, params object[] resultValues)
+		public void SetSequenceResult(CoDIAException executionResult, params object[] resultValues)
 		{
 			SetSequenceResult(new AsyncResult(RequestIdentifier, executionResult, resultValues));
 		}
@@ -730,7 +730,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		/// functions or property getters within a BrinoLin sequence. You can not use this method directly in the action method
 		/// or the user callback method.
 		/// The response type is defined in the attribute [service http:Type=""]. If the method 
-		/// returns a response result with an Fault inside a BrinoLinException will be thrown.
+		/// returns a response result with an Fault inside a CoDIAException will be thrown.
 		/// </summary>
 		/// <returns>A generic BrinoLin result.</returns>
 		public AsyncResult GetResult(Type expectedReponseType)

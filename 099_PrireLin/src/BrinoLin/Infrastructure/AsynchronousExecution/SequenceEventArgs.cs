@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BrinoLin.Infrastructure.AsynchronousExecution.ExecutableData;
 using BrinoLin.Infrastructure.DesignByContract;
 
 namespace BrinoLin.Infrastructure.AsynchronousExecution

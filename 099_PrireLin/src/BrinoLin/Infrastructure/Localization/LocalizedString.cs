@@ -9,7 +9,7 @@ namespace BrinoLin.Infrastructure.Localization
     /// IResourceManager.GetString resolves it.
     /// </summary>
     [Serializable]
-    public class LocalizedString
+    public class LocalizedString : ICloneable
     {
         /// <summary>
         /// A string without resource and text.
@@ -31,6 +31,22 @@ namespace BrinoLin.Infrastructure.Localization
             DefaultText = defaultText;
             MetaInformation = metaInformation;
             StringArgs = stringArgs != null && stringArgs.Length > 0 ? stringArgs : null;
+        }
+
+        /// <summary>
+        /// True for a string that names no resource and has no default text.
+        /// </summary>
+        public bool IsEmpty()
+        {
+            return string.IsNullOrEmpty(Id) && string.IsNullOrEmpty(DefaultText);
+        }
+
+        /// <summary>
+        /// A copy of this string; its fields are read-only, so the copy shares the arguments.
+        /// </summary>
+        public object Clone()
+        {
+            return MemberwiseClone();
         }
 
         /// <summary>

@@ -1,10 +1,7 @@
 using System.Drawing;
 using System.Xml.Serialization;
 using System.ServiceProcess;
-using BrinoLin.Infrastructure.Implementation;
-using BrinoLin.Infrastructure.Helpers;
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.Infrastructure.ResourceManagement;
 
 namespace BrinoLin.Services.AbstractService
 {

@@ -3,10 +3,7 @@ using System.Diagnostics;
 using System.Collections;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.Reflection;
 using BrinoLin.Infrastructure.Exceptions;
-using BrinoLin.Infrastructure.Utilities;
-using BrinoLin.Infrastructure.ExceptionManagement;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 

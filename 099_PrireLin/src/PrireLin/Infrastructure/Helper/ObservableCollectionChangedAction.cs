@@ -33,5 +33,34 @@ namespace PrireLin.Infrastructure.Helper
         /// The list has been cleared completly.
         /// </summary>
         Cleared = 6,
+        /// <summary>
+        /// An event refering to this type announces that an element will be inserted at an index
+        /// (CollectionBase.Add and Insert).
+        /// </summary>
+        Inserting = 7,
+        /// <summary>
+        /// The event refering to this type announces that an element was inserted at an index.
+        /// </summary>
+        Inserted = 8,
+        /// <summary>
+        /// The replacement of an element through the indexer will take place (same as Replacing).
+        /// </summary>
+        Setting = Replacing,
+        /// <summary>
+        /// An element was replaced through the indexer (same as Replaced).
+        /// </summary>
+        Set = Replaced,
+        /// <summary>
+        /// Announces an element to be added; handlers may still refuse it (same as Inserting).
+        /// </summary>
+        Add = Inserting,
+        /// <summary>
+        /// Announces an element to be replaced (same as Setting).
+        /// </summary>
+        Replace = Setting,
+        /// <summary>
+        /// Announces an element to be removed (same as Removing).
+        /// </summary>
+        Remove = Removing,
     }
 }

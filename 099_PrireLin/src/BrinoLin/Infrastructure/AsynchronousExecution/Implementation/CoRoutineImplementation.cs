@@ -2,10 +2,8 @@ using System;
 using System.Collections;
 using System.Runtime.Serialization;
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.Infrastructure.Reflection;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
-using BrinoLin.Infrastructure.Utilities;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 
 namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation

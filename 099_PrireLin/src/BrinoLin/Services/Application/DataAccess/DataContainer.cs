@@ -18,7 +18,7 @@ namespace BrinoLin.Services.Application.DataAccess
     /// <summary>
     /// Represents the Value of a DataContainer.
     /// </summary>
-    public readonly BrinoLinValue Value;
+    public readonly CoDIAValue Value;
 
     /// <summary>
     /// Represents the ClientReference of a DataContainer.
@@ -46,7 +46,7 @@ namespace BrinoLin.Services.Application.DataAccess
     /// <param name="value">The value.</param>
     /// <param name="name">The name of a value.</param>
     protected DataContainer(IBasicDataObjectFlagsValue flags, int clientReference,
-      BrinoLinValue value, string name)
+      CoDIAValue value, string name)
 		{
       // Name is stored but takes no part in the hash data and is not printed by ToString.
       Name = name;
@@ -57,7 +57,7 @@ namespace BrinoLin.Services.Application.DataAccess
       // show up here. A null value stays null.
       if (value != null)
       {
-        Value = (BrinoLinValue)value.Clone();
+        Value = (CoDIAValue)value.Clone();
       }
       else
       {

@@ -29,7 +29,7 @@ namespace PrireLin.Services.Implementation.Infrastructure
       _sequenceDomain = sequenceDomain;
     }
 
-    void IModuleFailureClient.FatalErrorNotification(BrinoLinException fatalError)
+    void IModuleFailureClient.FatalErrorNotification(CoDIAException fatalError)
     {
       // Each notification starts a new sequence in the configured domain.
       Sequence_FatalErrorNotification(new SequenceContext(this._sequenceDomain), fatalError);
@@ -39,7 +39,7 @@ namespace PrireLin.Services.Implementation.Infrastructure
     /// Position 0 sends a synchronize request and yields; on resumption at position 1 it fails with
     /// the fatal error.
     /// </summary>
-    private void Sequence_FatalErrorNotification_Impl_0FEF2628(SequenceContext context, BrinoLinException fatalError)
+    private void Sequence_FatalErrorNotification_Impl_0FEF2628(SequenceContext context, CoDIAException fatalError)
     {
       if(context.ExecutionPosition < 0)
       {
@@ -97,10 +97,10 @@ namespace PrireLin.Services.Implementation.Infrastructure
     private void Sequence_FatalErrorNotification_Proxy_0FEF2628(SequenceContext context)
     {
       object[] parameters = context.SequenceParameters;
-      Sequence_FatalErrorNotification_Impl_0FEF2628(context, (BrinoLinException) parameters[0]);
+      Sequence_FatalErrorNotification_Impl_0FEF2628(context, (CoDIAException) parameters[0]);
     }
 
-    private void Sequence_FatalErrorNotification(SequenceContext context, BrinoLinException fatalError)
+    private void Sequence_FatalErrorNotification(SequenceContext context, CoDIAException fatalError)
     {
       SequenceFunction monitoringFunction
         = new SequenceFunction(Sequence_FatalErrorNotification_Proxy_0FEF2628);

@@ -9,13 +9,13 @@ namespace BrinoLin.Services.Application.Communication.CommunicationManagementSer
     /// </summary>
     public interface ICommunicationManagementClient : IAbstractClient
     {
-        void AbortConnectionResponse(int requestId, BrinoLinException result, AbortResponseParameters parameters);
-        void CloseConnectionResponse(int requestId, BrinoLinException result, CloseResponseParameters parameters);
+        void AbortConnectionResponse(int requestId, CoDIAException result, AbortResponseParameters parameters);
+        void CloseConnectionResponse(int requestId, CoDIAException result, CloseResponseParameters parameters);
         /// <summary>
         /// Raised for an abort the client did not request, so it carries no request id and no
         /// result.
         /// </summary>
         void ConnectionAbortedNotification(ConnectionHandle handle, AbortResponseParameters parameters);
-        void OpenConnectionResponse(int requestId, BrinoLinException result, ConnectionHandle handle, OpenResponseParameters parameters);
+        void OpenConnectionResponse(int requestId, CoDIAException result, ConnectionHandle handle, OpenResponseParameters parameters);
     }
 }

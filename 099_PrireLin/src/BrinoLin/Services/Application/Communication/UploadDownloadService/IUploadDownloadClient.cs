@@ -9,11 +9,11 @@ namespace BrinoLin.Services.Application.Communication.UploadDownloadService
     /// </summary>
     public interface IUploadDownloadClient : IAbstractClient
     {
-        void StartUploadResponse(int requestId, BrinoLinException result, UploadDownloadHandle handle);
-        void StartDownloadResponse(int requestId, BrinoLinException result, UploadDownloadHandle handle);        
-        void CancelResponse(int requestId, BrinoLinException result, UploadDownloadHandle handle);
-        void UploadFinishedNotification(BrinoLinException error, UploadDownloadHandle handle);
-        void DownloadFinishedNotification(BrinoLinException error, UploadDownloadHandle handle);
+        void StartUploadResponse(int requestId, CoDIAException result, UploadDownloadHandle handle);
+        void StartDownloadResponse(int requestId, CoDIAException result, UploadDownloadHandle handle);        
+        void CancelResponse(int requestId, CoDIAException result, UploadDownloadHandle handle);
+        void UploadFinishedNotification(CoDIAException error, UploadDownloadHandle handle);
+        void DownloadFinishedNotification(CoDIAException error, UploadDownloadHandle handle);
         /// <summary>
         /// percent is unsigned, so it cannot be negative.
         /// </summary>

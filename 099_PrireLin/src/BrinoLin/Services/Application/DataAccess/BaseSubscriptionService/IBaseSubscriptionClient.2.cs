@@ -10,12 +10,12 @@ namespace BrinoLin.Services.Application.DataAccess.BaseSubscriptionService
     /// </summary>
     public interface IBaseSubscriptionClient : IAbstractClient
     {
-        void PublishResponse(int requestId, BrinoLinException result, PrireLin.Services.Application.DataAccess.PublishNotificationData[] data);
+        void PublishResponse(int requestId, CoDIAException result, PrireLin.Services.Application.DataAccess.PublishNotificationData[] data);
         void PublishNotification(PrireLin.Services.Application.DataAccess.PublishNotificationData[] data);
         /// <summary>
         /// subscriptionId is the key for later publish and unsubscribe requests.
         /// </summary>
-        void SubscribeResponse(int requestId, BrinoLinException result, int[] clientReferences, int subscriptionId);
-        void UnsubscribeResponse(int requestId, BrinoLinException result);
+        void SubscribeResponse(int requestId, CoDIAException result, int[] clientReferences, int subscriptionId);
+        void UnsubscribeResponse(int requestId, CoDIAException result);
     }
 }

@@ -13,7 +13,7 @@ namespace BrinoLin.Services.Application.DataAccess.BaseSubscriptionService
     /// </summary>
     void PublishResponse(
       int requestId,
-      BrinoLin.Infrastructure.Exceptions.BrinoLinException result,
+      BrinoLin.Infrastructure.Exceptions.CoDIAException result,
       PrireLin.Services.Application.DataAccess.PublishNotificationData[] data);
 
     /// <summary>
@@ -22,12 +22,12 @@ namespace BrinoLin.Services.Application.DataAccess.BaseSubscriptionService
     /// </summary>
     void SubscribeResponse(
       int requestId,
-      BrinoLin.Infrastructure.Exceptions.BrinoLinException result,
+      BrinoLin.Infrastructure.Exceptions.CoDIAException result,
       int[] references,
       int subscriptionId);
 
     void UnsubscribeResponse(
       int requestId,
-      BrinoLin.Infrastructure.Exceptions.BrinoLinException result);
+      BrinoLin.Infrastructure.Exceptions.CoDIAException result);
   }
 }

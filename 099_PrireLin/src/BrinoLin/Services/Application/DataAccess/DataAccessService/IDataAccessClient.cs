@@ -8,14 +8,14 @@ namespace BrinoLin.Services.Application.DataAccess.DataAccessService
     /// </summary>
     public interface IDataAccessClient : IAbstractClient
     {
-        void SetAccessModeResponse(int requestId, BrinoLinException result);
-        void ReadDataObjectsResponse(int requestId, BrinoLinException result, ReadResponseData[] dataObjects);
+        void SetAccessModeResponse(int requestId, CoDIAException result);
+        void ReadDataObjectsResponse(int requestId, CoDIAException result, ReadResponseData[] dataObjects);
         /// <summary>
         /// clientReferences report which written objects the reply concerns.
         /// </summary>
-        void WriteDataObjectsResponse(int requestId, BrinoLinException result, int[] clientReferences);
-        void CommitResponse(int requestId, BrinoLinException result);
-        void RollbackResponse(int requestId, BrinoLinException result);
-        void FreezeResponse(int requestId, BrinoLinException result);
+        void WriteDataObjectsResponse(int requestId, CoDIAException result, int[] clientReferences);
+        void CommitResponse(int requestId, CoDIAException result);
+        void RollbackResponse(int requestId, CoDIAException result);
+        void FreezeResponse(int requestId, CoDIAException result);
     }
 }

@@ -9,8 +9,8 @@ namespace BrinoLin.Services.Application.DataAccess.DataSynchronizationService
     /// </summary>
     public interface IDataSynchronizationClient : IAbstractClient
     {
-        void LockDatasetResponse(int requestId, BrinoLinException result);
-        void UnlockDatasetResponse(int requestId, BrinoLinException result);
+        void LockDatasetResponse(int requestId, CoDIAException result);
+        void UnlockDatasetResponse(int requestId, CoDIAException result);
         void LockStateChangedNotification(DatasetLockState oldLockState, DatasetLockState newLockState);
     }
 }

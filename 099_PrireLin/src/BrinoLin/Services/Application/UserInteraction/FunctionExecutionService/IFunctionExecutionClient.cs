@@ -9,9 +9,9 @@ namespace BrinoLin.Services.Application.UserInteraction.FunctionExecutionService
     /// </summary>
     public interface IFunctionExecutionClient : IAbstractClient
     {
-        void InvokeFunctionResponse(int requestId, BrinoLinException result, FunctionInstanceHandle functionHandle);
-        void FunctionFinishedNotification(BrinoLinException error, FunctionInstanceHandle functionHandle, FunctionResult functionResult);
-        void CancelResponse(int requestId, BrinoLinException result, FunctionInstanceHandle functionHandle);
+        void InvokeFunctionResponse(int requestId, CoDIAException result, FunctionInstanceHandle functionHandle);
+        void FunctionFinishedNotification(CoDIAException error, FunctionInstanceHandle functionHandle, FunctionResult functionResult);
+        void CancelResponse(int requestId, CoDIAException result, FunctionInstanceHandle functionHandle);
         /// <summary>
         /// percent is unsigned.
         /// </summary>

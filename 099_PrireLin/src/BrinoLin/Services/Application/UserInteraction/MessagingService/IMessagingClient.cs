@@ -8,7 +8,7 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
     /// </summary>
     public interface IMessagingClient : IAbstractClient
     {
-        void ShowErrorMessageResponse(int requestId, BrinoLinException result);
-        void ShowInputDialogResponse(int requestId, BrinoLinException result, InputDialogButton messageBoxButton);
+        void ShowErrorMessageResponse(int requestId, CoDIAException result);
+        void ShowInputDialogResponse(int requestId, CoDIAException result, InputDialogButton messageBoxButton);
     }
 }

@@ -8,8 +8,8 @@ namespace BrinoLin.Services.Application.UserInteraction.ProgressInformationServi
     /// </summary>
     public interface IProgressInformationClient : IAbstractClient
     {
-        void CreateProgressResponse(int requestId, BrinoLinException result, ProgressInformationHandle handle);
-        void UpdateProgressResponse(int requestId, BrinoLinException result);
-        void CloseProgressResponse(int requestId, BrinoLinException result);
+        void CreateProgressResponse(int requestId, CoDIAException result, ProgressInformationHandle handle);
+        void UpdateProgressResponse(int requestId, CoDIAException result);
+        void CloseProgressResponse(int requestId, CoDIAException result);
     }
 }

@@ -8,12 +8,12 @@ namespace BrinoLin.Services.Infrastructure.Base.ApplicationInitializationService
     /// </summary>
     public interface IApplicationInitializationClient : IAbstractClient
     {
-        void InitializeResponse (int requestId, BrinoLinException result);
-        void InitializeApplicationResponse (int requestId, BrinoLinException result);
+        void InitializeResponse (int requestId, CoDIAException result);
+        void InitializeApplicationResponse (int requestId, CoDIAException result);
         /// <summary>
         /// The factory names a control class and assembly for the client to instantiate.
         /// </summary>
-        void GetControlFactoryResponse(int requestId, BrinoLinException result, IControlFactory factory);
-        void ReleaseApplicationResponse(int requestId, BrinoLinException result);
+        void GetControlFactoryResponse(int requestId, CoDIAException result, IControlFactory factory);
+        void ReleaseApplicationResponse(int requestId, CoDIAException result);
     }
 }

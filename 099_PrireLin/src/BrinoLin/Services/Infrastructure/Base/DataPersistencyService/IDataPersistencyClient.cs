@@ -9,9 +9,9 @@ namespace BrinoLin.Services.Infrastructure.Base.DataPersistencyService
     /// </summary>
     public interface IDataPersistencyClient : IAbstractClient
     {
-        void SetDefaultDataResponse(int requestId, BrinoLinException result);
-        void GetPersistentDataResponse(int requestId, BrinoLinException result, byte[] data, int dataEncodingVersion, int dataEncodingFormat);
-        void SetPersistentDataResponse(int requestId, BrinoLinException result);
+        void SetDefaultDataResponse(int requestId, CoDIAException result);
+        void GetPersistentDataResponse(int requestId, CoDIAException result, byte[] data, int dataEncodingVersion, int dataEncodingFormat);
+        void SetPersistentDataResponse(int requestId, CoDIAException result);
         /// <summary>
         /// Raised unrequested when the module data has changed.
         /// </summary>

@@ -9,7 +9,7 @@ namespace BrinoLin.Services.Infrastructure.Base.ModuleInformationService
     /// </summary>
     public interface IModuleInformationClient : IAbstractClient
     {
-        void LookupAttributeResponse(int requestId, BrinoLinException result, string attributeValue);
-        void LookupAttributeResponse(int requestId, BrinoLinException result, LocalizedStringValue attributeValue);
+        void LookupAttributeResponse(int requestId, CoDIAException result, string attributeValue);
+        void LookupAttributeResponse(int requestId, CoDIAException result, LocalizedStringValue attributeValue);
     }
 }

@@ -12,12 +12,12 @@ namespace BrinoLin.Services.Infrastructure.Base.ModuleInitializationService
         /// <summary>
         /// Returns the application service client for the initialized module.
         /// </summary>
-        void InitializeModuleResponse(int requestId, BrinoLinException result, IApplicationClient applicationServiceClient);
-        void InitializeResponse(int requestId, BrinoLinException result);
-        void ActivateResponse(int requestId, BrinoLinException result);
-        void DeactivateResponse(int requestId, BrinoLinException result);
-        void StopResponse(int requestId, BrinoLinException response);
-        void ReleasePortsResponse(int requestId, BrinoLinException result);
-        void ReleaseResponse(int requestId, BrinoLinException result);
+        void InitializeModuleResponse(int requestId, CoDIAException result, IApplicationClient applicationServiceClient);
+        void InitializeResponse(int requestId, CoDIAException result);
+        void ActivateResponse(int requestId, CoDIAException result);
+        void DeactivateResponse(int requestId, CoDIAException result);
+        void StopResponse(int requestId, CoDIAException response);
+        void ReleasePortsResponse(int requestId, CoDIAException result);
+        void ReleaseResponse(int requestId, CoDIAException result);
     }
 }

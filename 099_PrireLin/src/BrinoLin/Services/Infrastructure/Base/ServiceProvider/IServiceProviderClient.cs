@@ -9,12 +9,12 @@ namespace BrinoLin.Services.Infrastructure.Base.ServiceProvider
         /// <summary>
         /// portId returned here addresses the port in later service and close requests.
         /// </summary>
-        void OpenPortResponse(int requestId, BrinoLinException result, int portId);
+        void OpenPortResponse(int requestId, CoDIAException result, int portId);
         /// <summary>
         /// Returns the server of the requested service.
         /// </summary>
-        void GetServiceResponse(int requestId, BrinoLinException result, IAbstractServer serviceServer);
-        void ReleaseServiceResponse(int requestId, BrinoLinException result);
-        void ClosePortResponse(int requestId, BrinoLinException result);
+        void GetServiceResponse(int requestId, CoDIAException result, IAbstractServer serviceServer);
+        void ReleaseServiceResponse(int requestId, CoDIAException result);
+        void ClosePortResponse(int requestId, CoDIAException result);
     }
 }

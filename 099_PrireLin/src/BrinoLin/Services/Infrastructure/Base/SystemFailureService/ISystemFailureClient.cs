@@ -8,6 +8,6 @@ namespace BrinoLin.Services.Infrastructure.Base.SystemFailureService
     /// </summary>
     public interface ISystemFailureClient : IAbstractClient
     {
-        void FatalErrorNotification(string moduleId, BrinoLinException fatalError);
+        void FatalErrorNotification(string moduleId, CoDIAException fatalError);
     }
 }

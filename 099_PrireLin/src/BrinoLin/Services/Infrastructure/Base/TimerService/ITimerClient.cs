@@ -7,14 +7,14 @@ namespace BrinoLin.Services.Infrastructure.Base.TimerService
     /// </summary>
     public interface ITimerClient
     {
-        void StartTimerResponse(int requestId, BrinoLinException result, int timerId);
-        void StopTimerResponse(int requestId, BrinoLinException result);
+        void StartTimerResponse(int requestId, CoDIAException result, int timerId);
+        void StopTimerResponse(int requestId, CoDIAException result);
         /// <summary>
         /// clientRef is the caller's reference and timerId is the id returned by
         /// StartTimerResponse.
         /// </summary>
-        void TimerElapsedNotification(BrinoLinException result, int clientRef, int timerId);
-        void DelayResponse(int requestId, BrinoLinException result);
-        void SynchronizeResponse(int requestId, BrinoLinException result);
+        void TimerElapsedNotification(CoDIAException result, int clientRef, int timerId);
+        void DelayResponse(int requestId, CoDIAException result);
+        void SynchronizeResponse(int requestId, CoDIAException result);
     }
 }

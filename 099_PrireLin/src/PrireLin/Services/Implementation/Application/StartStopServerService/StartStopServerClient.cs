@@ -16,7 +16,7 @@ namespace PrireLin.Services.Implementation.Application.StartStopServerService
   {
     #region Implementation of IStartStopServerClient
 
-    void IStartStopServerClient.StartServerResponse(int requestId, BrinoLinException result)
+    void IStartStopServerClient.StartServerResponse(int requestId, CoDIAException result)
     {
       LogTrace.Method.Enter(this, "StartServerResponse", requestId, result);
       StartStopServerClientData.StartServerResponse startServerResponse = new StartStopServerClientData.StartServerResponse(requestId, result);
@@ -27,7 +27,7 @@ namespace PrireLin.Services.Implementation.Application.StartStopServerService
       StimulusFinished();
     }
 
-    void IStartStopServerClient.StopServerResponse(int requestId, BrinoLinException result)
+    void IStartStopServerClient.StopServerResponse(int requestId, CoDIAException result)
     {
       LogTrace.Method.Enter(this, "StopServerResponse", requestId, result);
       StartStopServerClientData.StopServerResponse stopServerResponse = new StartStopServerClientData.StopServerResponse(requestId, result);

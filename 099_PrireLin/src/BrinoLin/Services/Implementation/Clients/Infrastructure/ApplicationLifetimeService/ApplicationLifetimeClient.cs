@@ -25,7 +25,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.ApplicationLif
     /// The result argument carries the failure of the request; the factory is passed on as
     /// received.
     /// </summary>
-    public void GetControlFactoryResponse(int requestId, BrinoLinException result, IControlFactory factory)
+    public void GetControlFactoryResponse(int requestId, CoDIAException result, IControlFactory factory)
     {
       LogTrace.Method.Enter(this, "GetControlFactoryResponse", requestId, result, factory);
       ApplicationInitializationClientData.GetControlFactoryResponse getControlFactoryResponse = 
@@ -35,7 +35,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.ApplicationLif
       CoRoutine.ContinueSequence(requestId, getControlFactoryResponse);
     }
 
-    public void InitializeResponse(int requestId, BrinoLinException result)
+    public void InitializeResponse(int requestId, CoDIAException result)
     {
       LogTrace.Method.Enter(this, "InitializeResponse", requestId, result);
       ApplicationInitializationClientData.InitializeResponse initializeResponse = 
@@ -43,7 +43,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.ApplicationLif
       CoRoutine.ContinueSequence(requestId, initializeResponse);
     }
 
-    public void InitializeApplicationResponse(int requestId, BrinoLinException result)
+    public void InitializeApplicationResponse(int requestId, CoDIAException result)
     {
       LogTrace.Method.Enter(this, "InitializeApplicationResponse", requestId, result);
       ApplicationInitializationClientData.InitializeApplicationResponse initializeApplicationResponse = 
@@ -51,7 +51,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.ApplicationLif
       CoRoutine.ContinueSequence(requestId, initializeApplicationResponse);
     }
 
-    public void ReleaseApplicationResponse(int requestId, BrinoLinException result)
+    public void ReleaseApplicationResponse(int requestId, CoDIAException result)
     {
       LogTrace.Method.Enter(this, "ReleaseApplicationResponse", requestId, result);
       ApplicationInitializationClientData.ReleaseApplicationResponse releaseApplicationResponse = 
@@ -63,7 +63,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.ApplicationLif
 
 #region Implementation of IDataPersistencyClient
 
-    public void SetDefaultDataResponse(int requestId, BrinoLinException result)
+    public void SetDefaultDataResponse(int requestId, CoDIAException result)
     {
       LogTrace.Method.Enter(this, "SetDefaultDataResponse", requestId, result);
       DataPersistencyClientData.SetDefaultDataResponse setDefaultDataResponse = 
@@ -75,7 +75,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.ApplicationLif
     /// The encoding version and format travel with the raw bytes so the waiting sequence can decide
     /// how to decode them.
     /// </summary>
-    public void GetPersistentDataResponse(int requestId, BrinoLinException result, byte[] data, int dataEncodingVersion, int dataEncodingFormat)
+    public void GetPersistentDataResponse(int requestId, CoDIAException result, byte[] data, int dataEncodingVersion, int dataEncodingFormat)
     {
       LogTrace.Method.Enter(this, "GetPersistentDataResponse", requestId, result, data, dataEncodingVersion, dataEncodingFormat);
       DataPersistencyClientData.GetPersistentDataResponse getPersistentDataResponse = 
@@ -83,7 +83,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.ApplicationLif
       CoRoutine.ContinueSequence(requestId, getPersistentDataResponse);
     }
 
-    public void SetPersistentDataResponse(int requestId, BrinoLinException result)
+    public void SetPersistentDataResponse(int requestId, CoDIAException result)
     {
       LogTrace.Method.Enter(this, "SetPersistentDataResponse", requestId, result);
       DataPersistencyClientData.SetPersistentDataResponse setPersistentDataResponse = 
@@ -117,7 +117,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.ApplicationLif
     /// Forwards a fatal error from the named module to the subscribers; without a subscriber it is
     /// only logged.
     /// </summary>
-    public void FatalErrorNotification(string moduleId, BrinoLinException fatalError)
+    public void FatalErrorNotification(string moduleId, CoDIAException fatalError)
     {
       LogTrace.Method.Enter(this, "FatalErrorNotification");
       if (FatalError != null)
@@ -130,6 +130,6 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.ApplicationLif
 
     public delegate void DirtyEventHandler(string additionalInfo);
 
-    public delegate void FatalErrorEventHandler(string moduleId, BrinoLinException fatalError);
+    public delegate void FatalErrorEventHandler(string moduleId, CoDIAException fatalError);
   }
 }

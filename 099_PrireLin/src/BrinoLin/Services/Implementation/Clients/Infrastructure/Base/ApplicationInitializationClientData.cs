@@ -24,7 +24,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.Base
     {
       public readonly IControlFactory Factory = null;
     
-      public GetControlFactoryResponse(int requestId, BrinoLinException result, IControlFactory factory) : base(requestId, result)
+      public GetControlFactoryResponse(int requestId, CoDIAException result, IControlFactory factory) : base(requestId, result)
       {
         Factory = factory;
       }
@@ -35,21 +35,21 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.Base
     /// </summary>
     public class InitializeResponse: ServiceClientBaseData
     {
-      public InitializeResponse(int requestId, BrinoLinException result) : base(requestId, result)
+      public InitializeResponse(int requestId, CoDIAException result) : base(requestId, result)
       {  
       }
     }
 
     public class InitializeApplicationResponse: ServiceClientBaseData
     {
-      public InitializeApplicationResponse(int requestId, BrinoLinException result) : base(requestId, result)
+      public InitializeApplicationResponse(int requestId, CoDIAException result) : base(requestId, result)
       {  
       }
     }
 
     public class ReleaseApplicationResponse : ServiceClientBaseData
     {
-      public ReleaseApplicationResponse(int requestId, BrinoLinException result) : base(requestId, result)
+      public ReleaseApplicationResponse(int requestId, CoDIAException result) : base(requestId, result)
       {  
       }
     }

@@ -14,7 +14,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.Base
         public class InitializeModuleResponse : ServiceClientBaseData
         {
             public readonly IApplicationClient ApplicationServiceClient;
-            public InitializeModuleResponse(int requestId, BrinoLinException result, IApplicationClient applicationServiceClient)
+            public InitializeModuleResponse(int requestId, CoDIAException result, IApplicationClient applicationServiceClient)
                 : base(requestId, result)
             {
                 ApplicationServiceClient = applicationServiceClient;
@@ -39,7 +39,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.Base
         /// </summary>
         public class InitializeResponse : ServiceClientBaseData
         {
-            public InitializeResponse(int requestId, BrinoLinException result)
+            public InitializeResponse(int requestId, CoDIAException result)
                 : base(requestId, result)
             {
             }
@@ -58,7 +58,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.Base
         /// </summary>
         public class ActivateResponse : ServiceClientBaseData
         {
-            public ActivateResponse(int requestId, BrinoLinException result)
+            public ActivateResponse(int requestId, CoDIAException result)
                 : base(requestId, result)
             {
             }
@@ -66,7 +66,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.Base
 
         public class DeactivateResponse : ServiceClientBaseData
         {
-            public DeactivateResponse(int requestId, BrinoLinException result)
+            public DeactivateResponse(int requestId, CoDIAException result)
                 : base(requestId, result)
             {
             }
@@ -74,7 +74,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.Base
 
         public class StopResponse : ServiceClientBaseData
         {
-            public StopResponse(int requestId, BrinoLinException result)
+            public StopResponse(int requestId, CoDIAException result)
                 : base(requestId, result)
             {
             }
@@ -82,7 +82,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.Base
 
         public class ReleasePortsResponse : ServiceClientBaseData
         {
-            public ReleasePortsResponse(int requestId, BrinoLinException result)
+            public ReleasePortsResponse(int requestId, CoDIAException result)
                 : base(requestId, result)
             {
             }
@@ -90,7 +90,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.Base
 
         public class ReleaseResponse : ServiceClientBaseData
         {
-            public ReleaseResponse(int requestId, BrinoLinException result)
+            public ReleaseResponse(int requestId, CoDIAException result)
                 : base(requestId, result)
             {
             }

@@ -44,7 +44,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.Base
          /// <param name="result">The result of a service executed. <see langword="null"/> in the case of successful execution.</param>
          /// <param name="timerId">The <see cref="TimerServer.TimerId">Id</see> of the generated timer instance. This is valid only if
          ///  result parameter is <see langword="null"/>.</param>
-         public StartTimerResponse( int requestId, BrinoLinException result, int timerId ) : base( requestId, result )
+         public StartTimerResponse( int requestId, CoDIAException result, int timerId ) : base( requestId, result )
          {
             // The value is meaningful only when result is null; on failure callers must not use
             // it.
@@ -59,7 +59,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.Base
       /// </summary>
       public class StopTimerResponse : ServiceClientBaseData
       {
-			public StopTimerResponse(int requestId, BrinoLinException result) : base(requestId, result)
+			public StopTimerResponse(int requestId, CoDIAException result) : base(requestId, result)
 			{
 			}
       }
@@ -76,7 +76,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.Base
          /// </summary>
          /// <param name="requestId">The request identifier this response is generated for.</param>
          /// <param name="result">The result of a service executed. <see langword="null"/> in the case of successful execution.</param>
-         public DelayResponse( int requestId, BrinoLinException result ) : base( requestId, result )
+         public DelayResponse( int requestId, CoDIAException result ) : base( requestId, result )
          {
          }
 
@@ -95,7 +95,7 @@ namespace BrinoLin.Services.Implementation.Clients.Infrastructure.Base
          /// </summary>
          /// <param name="requestId">The request identifier this response is generated for.</param>
          /// <param name="result">The result of a service executed. <see langword="null"/> in the case of successful execution.</param>
-         public SynchronizeResponse( int requestId, BrinoLinException result ) : base( requestId, result )
+         public SynchronizeResponse( int requestId, CoDIAException result ) : base( requestId, result )
          {}
 
          #endregion

@@ -32,7 +32,7 @@ namespace PrireLin.Services.Implementation.Application.DataAccess.BaseSubscripti
     /// <param name="requestId">Request identifier, provided by client and corresponding to request ID in IBaseSubscriptionServer.</param>
     /// <param name="result">Result of the corresponding request, providing either failure details or success.</param>
     /// <param name="data">Publication data, containing for every data point a data point name as well as either an exception reflecting the data point status or meaningful last-known-value data.</param>
-    public void PublishResponse(int requestId, BrinoLinException result, PublishNotificationData[] data)
+    public void PublishResponse(int requestId, CoDIAException result, PublishNotificationData[] data)
     {
       _implementation.PublishResponse(requestId, result, data);
     }
@@ -53,7 +53,7 @@ namespace PrireLin.Services.Implementation.Application.DataAccess.BaseSubscripti
     /// <param name="result">Result of the corresponding request, providing either failure details or success. The general exceptions of the server's management interface may be returned.</param>
     /// <param name="clientReferences">Client references referred to in the IBaseSubscriptionServer::Subscribe() request.</param>
     /// <param name="subscriptionId">Subscription identifier reported with the following IBaseSubscriptionClient::PublishResponse() or IBaseSubscriptionClient::PublishNotification() events.</param>
-    public void SubscribeResponse(int requestId, BrinoLinException result, int[] clientReferences, int subscriptionId)
+    public void SubscribeResponse(int requestId, CoDIAException result, int[] clientReferences, int subscriptionId)
     {
       _implementation.SubscribeResponse(requestId, result, clientReferences, subscriptionId);
     }
@@ -63,7 +63,7 @@ namespace PrireLin.Services.Implementation.Application.DataAccess.BaseSubscripti
     /// </summary>
     /// <param name="requestId">Request identifier, provided by client and corresponding to request ID in IBaseSubscriptionServer::Unsubscribe().</param>
     /// <param name="result">Result of the corresponding request, providing either failure details or success. The general exceptions of the server's management interface may be returned.</param>
-    public void UnsubscribeResponse(int requestId, BrinoLinException result)
+    public void UnsubscribeResponse(int requestId, CoDIAException result)
     {
       _implementation.UnsubscribeResponse(requestId, result);
     }

@@ -36,7 +36,7 @@ namespace PrireLin.Services.Implementation.Application.UserInteraction.FunctionE
     /// The request id ties this result to the sequence that started the function; the handle
     /// identifies which function instance produced it.
     /// </summary>
-    public FunctionExecutionResultData(int requestId, BrinoLinException result, FunctionInstanceHandle functionHandle, 
+    public FunctionExecutionResultData(int requestId, CoDIAException result, FunctionInstanceHandle functionHandle, 
                                        FunctionResult functionResult) : base(requestId, result)
     {
       _functionHandle = functionHandle;

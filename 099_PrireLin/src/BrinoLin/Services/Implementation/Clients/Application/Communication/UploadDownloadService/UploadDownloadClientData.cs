@@ -15,7 +15,7 @@ namespace BrinoLin.Services.Implementation.Clients.Application.Communication.Upl
         {
             public readonly UploadDownloadHandle Handle;
 
-            public StartUploadResponse(int requestId, BrinoLinException result, UploadDownloadHandle handle)
+            public StartUploadResponse(int requestId, CoDIAException result, UploadDownloadHandle handle)
                 : base(requestId, result)
             {
                 Handle = handle;
@@ -37,7 +37,7 @@ namespace BrinoLin.Services.Implementation.Clients.Application.Communication.Upl
         {
             public readonly UploadDownloadHandle Handle;
 
-            public StartDownloadResponse(int requestId, BrinoLinException result, UploadDownloadHandle handle)
+            public StartDownloadResponse(int requestId, CoDIAException result, UploadDownloadHandle handle)
                 : base(requestId, result)
             {
                 Handle = handle;
@@ -55,7 +55,7 @@ namespace BrinoLin.Services.Implementation.Clients.Application.Communication.Upl
         {
             public readonly UploadDownloadHandle Handle;
 
-            public CancelResponse(int requestId, BrinoLinException result, UploadDownloadHandle handle)
+            public CancelResponse(int requestId, CoDIAException result, UploadDownloadHandle handle)
                 : base(requestId, result)
             {
                 Handle = handle;
@@ -76,7 +76,7 @@ namespace BrinoLin.Services.Implementation.Clients.Application.Communication.Upl
         {
             public readonly UploadDownloadHandle Handle;
 
-            public DownloadFinishedNotification(BrinoLinException result, UploadDownloadHandle handle)
+            public DownloadFinishedNotification(CoDIAException result, UploadDownloadHandle handle)
                 : base(0, result)
             {
                 Handle = handle;
@@ -90,7 +90,7 @@ namespace BrinoLin.Services.Implementation.Clients.Application.Communication.Upl
             /// <summary>
             /// Like the download notification, it uses request id 0 because it answers no request.
             /// </summary>
-            public UploadFinishedNotification(BrinoLinException result, UploadDownloadHandle handle)
+            public UploadFinishedNotification(CoDIAException result, UploadDownloadHandle handle)
                 : base(0, result)
             {
                 Handle = handle;

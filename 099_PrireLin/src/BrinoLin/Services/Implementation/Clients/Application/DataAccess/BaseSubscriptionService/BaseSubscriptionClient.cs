@@ -39,7 +39,7 @@ namespace BrinoLin.Services.Implementation.Clients.Application.DataAccess.BaseSu
     }
 
     public void PublishResponse(int requestId, 
-            BrinoLin.Infrastructure.Exceptions.BrinoLinException result, 
+            BrinoLin.Infrastructure.Exceptions.CoDIAException result, 
             PrireLin.Services.Application.DataAccess.PublishNotificationData[] data)
     {
       LogTrace.Method.Enter(this, "PublishResponse",
@@ -58,7 +58,7 @@ namespace BrinoLin.Services.Implementation.Clients.Application.DataAccess.BaseSu
     }
 
     public void SubscribeResponse(int requestId, 
-            BrinoLin.Infrastructure.Exceptions.BrinoLinException result, 
+            BrinoLin.Infrastructure.Exceptions.CoDIAException result, 
             int[] clientReferences,
             int subscriptionId)
     {
@@ -74,7 +74,7 @@ namespace BrinoLin.Services.Implementation.Clients.Application.DataAccess.BaseSu
     }
 
     public void UnsubscribeResponse(int requestId, 
-            BrinoLin.Infrastructure.Exceptions.BrinoLinException result)
+            BrinoLin.Infrastructure.Exceptions.CoDIAException result)
     {
       LogTrace.Method.Enter(this, "UnsubscribeResponse",
         requestId, result);

@@ -15,7 +15,7 @@ namespace BrinoLin.Services.Implementation.Clients.Application.UserInteraction.F
         public sealed class CancelResponse : ServiceClientBaseData
         {
             public readonly FunctionInstanceHandle FunctionHandle;
-            public CancelResponse(int requestId, BrinoLinException result, FunctionInstanceHandle functionHandle)
+            public CancelResponse(int requestId, CoDIAException result, FunctionInstanceHandle functionHandle)
                 : base(requestId, result)
             {
                 FunctionHandle = functionHandle;
@@ -25,7 +25,7 @@ namespace BrinoLin.Services.Implementation.Clients.Application.UserInteraction.F
         public sealed class InvokeFunctionResponse : ServiceClientBaseData
         {
             public readonly FunctionInstanceHandle FunctionHandle;
-            public InvokeFunctionResponse(int requestId, BrinoLinException result, FunctionInstanceHandle functionHandle)
+            public InvokeFunctionResponse(int requestId, CoDIAException result, FunctionInstanceHandle functionHandle)
                 : base(requestId, result)
             {
                 FunctionHandle = functionHandle;

@@ -22,12 +22,12 @@ namespace BrinoLin.Services.Implementation.Proxies.Application.DataAccess.DataSy
 
         #region IDataSynchronizationClient
 
-        public void LockDatasetResponse(Int32 requestId, BrinoLinException result)
+        public void LockDatasetResponse(Int32 requestId, CoDIAException result)
         {
             _realSubject.LockDatasetResponse(requestId, result);
         }
 
-        public void UnlockDatasetResponse(Int32 requestId, BrinoLinException result)
+        public void UnlockDatasetResponse(Int32 requestId, CoDIAException result)
         {
             _realSubject.UnlockDatasetResponse(requestId, result);
         }
