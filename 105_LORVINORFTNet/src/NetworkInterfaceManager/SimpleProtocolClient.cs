@@ -139,7 +139,7 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 			// A port of 0 means "use the client's port". This changes the caller's request object.
 			if (request.Port == 0)
 			{
-				request.Port = base.Port;
+				request.Port = Port;
 			}
 			InternalRequest internalRequest = new InternalRequest(this, request);
 			// Manual reset keeps the handle signalled, so a wait that starts after completion
@@ -162,7 +162,7 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 			}
 			if (request.Port == 0)
 			{
-				request.Port = base.Port;
+				request.Port = Port;
 			}
 			InternalRequest internalRequest = new InternalRequest(this, request);
 			// These are set before base.Send for the same reason. With a null target, the delegate
@@ -217,7 +217,7 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 		{
 			protocolFrame = null;
 			// A client port of 0 accepts replies from any source port.
-			if (remoteEndPoint.Port != base.Port && base.Port != 0)
+			if (remoteEndPoint.Port != Port && Port != 0)
 			{
 				return false;
 			}
