@@ -225,7 +225,8 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
                         }
 
                         broadcastChannel.UdpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
-                        broadcastChannel.UdpClient.Client.IOControl(SIO_UDP_CONNRESET, new byte[4], null); // Ignore ICMP Port Unreachable
+                        if (Environment.OSVersion.Platform == PlatformID.Win32NT) // Winsock-only control code; elsewhere an unconnected UDP socket ignores ICMP anyway
+                            broadcastChannel.UdpClient.Client.IOControl(SIO_UDP_CONNRESET, new byte[4], null); // Ignore ICMP Port Unreachable
 
                         broadcastChannel.LocalEndPoint = broadcastChannel.UdpClient.Client.LocalEndPoint as IPEndPoint;
 
@@ -274,7 +275,8 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 
                 unicastUdpChannel.UdpClient = new UdpClient(unicastUdpChannel.LocalEndPoint);
 
-                unicastUdpChannel.UdpClient.Client.IOControl(SIO_UDP_CONNRESET, new byte[4], null); // Ignore ICMP Port Unreachable
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT) // Winsock-only control code, see above
+                    unicastUdpChannel.UdpClient.Client.IOControl(SIO_UDP_CONNRESET, new byte[4], null); // Ignore ICMP Port Unreachable
 
                 // Read back to learn the port the OS chose.
                 unicastUdpChannel.LocalEndPoint = unicastUdpChannel.UdpClient.Client.LocalEndPoint as IPEndPoint;
