@@ -70,7 +70,9 @@ namespace PfdctCore {
         Down=0x00,
         Configuring=0x01,
         Misconfigured=0x02,
-        Configured=0x03
+        Configured=0x03,
+
+        Identifying = 0x04,
     }
 
     public delegate void PfdctDeviceWriteCompletedCallback(IPfdctDevice sender, PfdctWriteResult result);

@@ -58,7 +58,20 @@ namespace PfdctCore {
         [EnumEntryLabel("Pfdct.Values.AutoNegotiation.State.FailedButSpeed")]
         FailedButSpeed=0x06,
         [EnumEntryLabel("Pfdct.Values.AutoNegotiation.State.Failed")]
-        Failed=0x07
+        Failed=0x07,
+
+        [EnumEntryLabel("Pfdct.Values.AutoNegotiation.State.PASSIVE")]
+        PASSIVE = 0x08,
+        [EnumEntryLabel("Pfdct.Values.AutoNegotiation.State.ACTIVE__NOT_IMPLEMENTED")]
+        ACTIVE__NOT_IMPLEMENTED = 0x09,
+        [EnumEntryLabel("Pfdct.Values.AutoNegotiation.State.BROKEN_LINK__NOT_IMPLEMENTED")]
+        BROKEN_LINK__NOT_IMPLEMENTED = 0x0A,
+        [EnumEntryLabel("Pfdct.Values.AutoNegotiation.State.PARALLEL_DETECTION_FAULT__NOT_IMPLEMENTED")]
+        PARALLEL_DETECTION_FAULT__NOT_IMPLEMENTED = 0x0B,
+        [EnumEntryLabel("Pfdct.Values.AutoNegotiation.State.SEND_CODE__NOT_IMPLEMENTED")]
+        SEND_CODE__NOT_IMPLEMENTED = 0x0C,
+        [EnumEntryLabel("Pfdct.Values.AutoNegotiation.State.TIMEOUT")]
+        TIMEOUT = 0x0D,
     }
 
 }

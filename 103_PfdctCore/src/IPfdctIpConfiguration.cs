@@ -57,7 +57,12 @@ namespace PfdctCore {
         [EnumEntryLabel("Pfdct.Values.Acd.State.Defending")]
         Defending=0x07,
         [EnumEntryLabel("Pfdct.Values.Acd.State.Conflicted")]
-        Conflicted=0x08
+        Conflicted=0x08,
+
+        [EnumEntryLabel("Pfdct.Values.Acd.State.SemiActiveProbe")]
+        SemiActiveProbe = 0x09,
+        [EnumEntryLabel("Pfdct.Values.Acd.State.Retreat")]
+        Retreat = 0x0A,
     }
 
 }

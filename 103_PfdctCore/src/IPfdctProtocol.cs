@@ -52,7 +52,12 @@ namespace PfdctCore {
         None = 0,
 
         ShowConfiguredDevicesOnly = 0x01,
-        ShowIdentifiedDevicesOnly = 0x02
+        ShowIdentifiedDevicesOnly = 0x02,
+
+        /// <summary>
+        /// Devices refused at identification are remembered and not offered again.
+        /// </summary>
+        CacheRejectedDevices = 0x04,
     }
 
     /// <summary>

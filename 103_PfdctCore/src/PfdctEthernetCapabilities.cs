@@ -20,7 +20,13 @@ namespace PfdctCore {
         EthernetParamsWriteableWhileAutoNeg=0x0008,
 
         AutoNegotiationSupported=0x0010,
-        AutoNegotiationWritable=0x0020
+        AutoNegotiationWritable=0x0020,
+
+        GIGABIT = 0x0040,
+        UPLINK_LINK_TO_INTERFACE = 0x0080,
+        UPLINK_INSPECTS_LOWER_LAYERS = 0x0100,
+        SETS_MAC_ADDRESS = 0x0200,
+        SEND_PAUSE_CONFIGURABLE = 0x0400,
     }
 
 }

@@ -31,6 +31,22 @@ namespace PfdctCore {
         AnnounceSupported = 0x0040,
         [EnumEntryLabel("Pfdct.Values.Caps.Generic.SecureWebInterface")]
         SecureWebIFSupported = 0x0080,
+
+        // Mapped from the PFDCP device capabilities of the same names.
+        [EnumEntryLabel("Pfdct.Values.Caps.Generic.FIMRWARE_UPDATE")]
+        FIMRWARE_UPDATE = 0x0100,
+        [EnumEntryLabel("Pfdct.Values.Caps.Generic.LOGFILE_DOWNLOAD")]
+        LOGFILE_DOWNLOAD = 0x0200,
+        [EnumEntryLabel("Pfdct.Values.Caps.Generic.PERSISTENT_LOGIN")]
+        PERSISTENT_LOGIN = 0x0400,
+        [EnumEntryLabel("Pfdct.Values.Caps.Generic.PERSISTENT_LOGIN_WPASSWD")]
+        PERSISTENT_LOGIN_WPASSWD = 0x0800,
+        [EnumEntryLabel("Pfdct.Values.Caps.Generic.RECONNECT_AFTER_CONFIG_CHANGE")]
+        RECONNECT_AFTER_CONFIG_CHANGE = 0x1000,
+        [EnumEntryLabel("Pfdct.Values.Caps.Generic.SERIAL_ONLY")]
+        SERIAL_ONLY = 0x2000,
+        [EnumEntryLabel("Pfdct.Values.Caps.Generic.TAGGING_WITHOUT_RESTART")]
+        TAGGING_WITHOUT_RESTART = 0x4000,
     }
 
 }

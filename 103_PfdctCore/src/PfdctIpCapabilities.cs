@@ -15,7 +15,10 @@ namespace PfdctCore
         DnsWritable = 0x0002,
 
         HostnameSupported = 0x0004,
-        HostnameWritable = 0x0008
+        HostnameWritable = 0x0008,
+
+        DEFAULT_IP_DOMAIN = 0x0010,
+        NTP_SERVER = 0x0020,
     }
 
     /// <summary>
@@ -37,6 +40,9 @@ namespace PfdctCore
 
         AcdSupported = 0x0010,
         AcdWritable = 0x0020,
+
+        Bootp = 0x0040,
+        DefaultGateway = 0x0080,
     }
 
     /// <summary>
@@ -63,6 +69,15 @@ namespace PfdctCore
 
         [EnumEntryLabel("Pfdct.Values.IpConfigSource.AutoIpStable")]
         AutoIpStable = 0x07,
+
+        [EnumEntryLabel("Pfdct.Values.IpConfigSource.Hardware")]
+        Hardware = 0x08,
+        [EnumEntryLabel("Pfdct.Values.IpConfigSource.Bootp")]
+        Bootp = 0x09,
+        [EnumEntryLabel("Pfdct.Values.IpConfigSource.Rarp")]
+        Rarp = 0x0A,
+        [EnumEntryLabel("Pfdct.Values.IpConfigSource.Default")]
+        Default = 0x0B,
     }
 
 }

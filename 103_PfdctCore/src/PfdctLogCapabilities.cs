@@ -14,7 +14,12 @@ namespace PfdctCore {
         [EnumEntryLabel("Pfdct.Values.Caps.Logs.ClearLogs")]
         ClearLog = 0x0001,
         [EnumEntryLabel("Pfdct.Values.Caps.Logs.ReadLogs")]
-        DumpToIp = 0x0002
+        DumpToIp = 0x0002,
+
+        [EnumEntryLabel("Pfdct.Values.Caps.Logs.DOWNLOAD")]
+        DOWNLOAD = 0x0004,
+        [EnumEntryLabel("Pfdct.Values.Caps.Logs.CHANGE_DETECTION")]
+        CHANGE_DETECTION = 0x0008,
     }
 
 }

@@ -258,7 +258,7 @@ namespace SolneBex
 			{
 				if (writeCompletedCallback != null)
 				{
-					writeCompletedCallback(this, PfdctWriteResult.SuccessWithoutRestart);
+					writeCompletedCallback(this, PfdctWriteResult.NoChanges);
 				}
 			}
 

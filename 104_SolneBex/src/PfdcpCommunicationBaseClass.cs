@@ -87,7 +87,7 @@ namespace SolneBex
             }
 
             /// <summary>
-            /// Classifies a raw response. An empty response becomes FrameError. Otherwise the first
+            /// Classifies a raw response. An empty response becomes PfdcpNoAnswer. Otherwise the first
             /// non-null response with a non-zero header status makes the whole result a status
             /// error. Null entries are skipped.
             /// </summary>
@@ -99,17 +99,17 @@ namespace SolneBex
                 if (PfdcpResponse.IsEmpty(this.commData))
                 {
                     // No answers retrieved at all
-                    this.errorCode = (int)ErrorCode.FrameError;
+                    this.errorCode = (int)ErrorCode.PfdcpNoAnswer;
                 }
                 else
                 {
                     // Check returned status codes
-                    this.errorCode = (int)ErrorCode.Success;
+                    this.errorCode = (int)ErrorCode.None;
                     for (int i = 0; i < this.commData.Responses.Count; i++)
                     {
                         if (this.commData.Responses[i] != null && this.commData.Responses[i].Frame.Header.Status != 0)
                         {
-                            this.errorCode = (int)ErrorCode.PfdcpStatusCodeError;
+                            this.errorCode = (int)ErrorCode.PfdcpResponseWithErrorCode;
                             // Example: the second of three responses with status 0x12 gives
                             // "Response 2 of 3 returned with error code 0x12".
                             this.errorDetails = string.Format("Response {0} of {1} returned with error code 0x{2:X}",
@@ -158,7 +158,7 @@ namespace SolneBex
             /// <summary>
             /// Success means an exact match. A user error or any other set bit counts as failure.
             /// </summary>
-            public bool IsSuccessful { get { return this.errorCode == (int)ErrorCode.Success; } }
+            public bool IsSuccessful { get { return this.errorCode == (int)ErrorCode.None; } }
             public bool IsInternalError 
             { 
                 get
@@ -182,7 +182,7 @@ namespace SolneBex
                 get
                 {
                     // Is this layer application error?
-                    if ((this.errorCode & (int)ErrorCode.AppError) != 0)
+                    if ((this.errorCode & (int)ErrorCode.ApplicationError) != 0)
                     {
                         return true;
                     }
@@ -217,7 +217,7 @@ namespace SolneBex
 
             public override string ToString()
             {
-                if (this.errorCode != (int)ErrorCode.Success)
+                if (this.errorCode != (int)ErrorCode.None)
                 {
                     return "CommunicationResult: " + ToBaseString();
                 }
@@ -229,7 +229,7 @@ namespace SolneBex
 
             public string ToLogString()
             {
-                if (this.errorCode != (int)ErrorCode.Success)
+                if (this.errorCode != (int)ErrorCode.None)
                 {
                     string innerString = "";
                     if (this.innerCommResult != null)
@@ -248,7 +248,7 @@ namespace SolneBex
 
             private string ToBaseString()
             {
-                if (this.errorCode != (int)ErrorCode.Success)
+                if (this.errorCode != (int)ErrorCode.None)
                 {
                     // Get user error code (if defined)
                     ErrorCode pfdcpErrorCode = (ErrorCode)(this.errorCode & 0xFFFF0000);
@@ -511,7 +511,7 @@ namespace SolneBex
                     {
                         commResult = new CommResult(ErrorCode.Canceled);
                     }
-                    else if (pfdcpResult != ErrorCode.Success)
+                    else if (pfdcpResult != ErrorCode.None)
                     {
                         commResult = new CommResult(pfdcpResult);
                     }
@@ -533,7 +533,7 @@ namespace SolneBex
                     else
                     {
                         // Reached only after the request handle signalled. The response list may
-                        // still be empty, which the CommResult constructor reports as FrameError.
+                        // still be empty, which the CommResult constructor reports as PfdcpNoAnswer.
                         commResult = new CommResult(pfdcpComm.GetResponse(request.Header.RequestId));
                     }
                 }

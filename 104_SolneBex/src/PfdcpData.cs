@@ -18,7 +18,7 @@ namespace SolneBex
                 // The raw protocol flags are kept as given; the base field is rebuilt from NONE so
                 // earlier flags do not survive.
                 genericCapabilities_ = value;
-                genericCapabilities = PfdctGenericCapabilities.NONE;
+                genericCapabilities = PfdctGenericCapabilities.None;
                 // Only these eight flags are carried over; other protocol bits appear in the raw
                 // getter only.
                 if((value & PfdcpGenericCapabilities.FIMRWARE_UPDATE)!=0)
@@ -47,7 +47,7 @@ namespace SolneBex
                 }
                 if ((value & PfdcpGenericCapabilities.TAGGING) != 0)
                 {
-                    genericCapabilities |= PfdctGenericCapabilities.TAGGING;
+                    genericCapabilities |= PfdctGenericCapabilities.TagWritable;
                 }
                 if ((value & PfdcpGenericCapabilities.TAGGING_WITHOUT_RESTART) != 0)
                 {
@@ -142,18 +142,18 @@ namespace SolneBex
             set {
                 ipCapabilities_ = value;
                 // Rebuilt from NONE on every set; only the four listed flags are mapped.
-                ipCapabilities = PfdctIpCapabilities.NONE;
+                ipCapabilities = PfdctIpCapabilities.None;
                 if ((value & PfdcpIpCapabilities.DEFAULT_IP_DOMAIN) != 0)
                 {
                     ipCapabilities |= PfdctIpCapabilities.DEFAULT_IP_DOMAIN;
                 }
                 if ((value & PfdcpIpCapabilities.HOSTNAME) != 0)
                 {
-                    ipCapabilities |= PfdctIpCapabilities.HOSTNAME;
+                    ipCapabilities |= PfdctIpCapabilities.HostnameSupported;
                 }
                 if ((value & PfdcpIpCapabilities.NAME_SERVER) != 0)
                 {
-                    ipCapabilities |= PfdctIpCapabilities.NAME_SERVER;
+                    ipCapabilities |= PfdctIpCapabilities.DnsSupported;
                 }
                 if ((value & PfdcpIpCapabilities.NTP_SERVER) != 0)
                 {
@@ -253,7 +253,7 @@ namespace SolneBex
                 }
                 if ((value & PfdcpFirmwareUpdateCapabilities.TFTP) != 0)
                 {
-                    firmwareUpdateCapabilities |= PfdctFirmwareUpdateCapabilities.TFTP;
+                    firmwareUpdateCapabilities |= PfdctFirmwareUpdateCapabilities.File;
                 }
             }
         }
@@ -293,7 +293,7 @@ namespace SolneBex
                 logCapabilities_ = value;
                 // The protocol names differ from the generic ones: HTTP download maps to DOWNLOAD,
                 // log-change query to CHANGE_DETECTION.
-                logCapabilities = PfdctLogCapabilities.NONE;
+                logCapabilities = PfdctLogCapabilities.None;
                 if ((value & PfdcpLogCapabilities.DOWNLOAD_OVER_HTTP) != 0)
                 {
                     logCapabilities |= PfdctLogCapabilities.DOWNLOAD;

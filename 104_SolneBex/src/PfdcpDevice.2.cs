@@ -101,6 +101,7 @@ namespace SolneBex {
         }
     }
 
+#if PFDCP_EVENTARGS_SECOND_COPY // the three event argument classes below are built from PfdcpProtocol.2.cs
     internal class PfdcpDeviceEventArgs : EventArgs {
         private IPfdcpDevice pfdcpDevice;
 
@@ -149,6 +150,7 @@ namespace SolneBex {
             AddDevice = true;
         }
     }
+#endif
 
     internal class AplFieldDevice2 : PfdcpDevice {
         private const int CommTaskIdFd2FirmwareUpdate = 0x00100001;
@@ -248,7 +250,7 @@ namespace SolneBex {
                                             PfdctDeviceFirmwareUpdateCompletedCallback updateCompletedCallback) {
             // An update starts only on a running device with an image that passed validation;
             // otherwise nothing is queued and false is returned.
-            if (State != PfdctDeviceState.Running ||
+            if (State != PfdctDeviceState.Configured ||
                 !firmwareFileInfo.IsValid) {
                 return (false);
             }

@@ -128,7 +128,7 @@ namespace SolneBex
             {
                 if (!this.IsActive)
                 {
-                    return PfdctDeviceState.NA;
+                    return PfdctDeviceState.Down;
                 }
                 else if (this.isConfiguring)
                 {
@@ -136,7 +136,7 @@ namespace SolneBex
                 }
                 else if (this.commParams.IpAddress.IsBroadcast || this.commParams.IpAddress.IsEmpty)
                 {
-                    return PfdctDeviceState.GroundState;
+                    return PfdctDeviceState.Misconfigured;
                 }
                 else
                 {
@@ -920,7 +920,7 @@ namespace SolneBex
             {
                 if (rebootCompletedCallback != null)
                 {
-                    rebootCompletedCallback(this, PfdctResetRebootResult.Busy);
+                    rebootCompletedCallback(this, PfdctResetRebootResult.StateConflict);
                 }
             }
         }
@@ -943,7 +943,7 @@ namespace SolneBex
             {
                 if (resetCompletedCallback != null)
                 {
-                    resetCompletedCallback(this, PfdctResetRebootResult.Busy);
+                    resetCompletedCallback(this, PfdctResetRebootResult.StateConflict);
                 }
             }
         }
@@ -1103,7 +1103,7 @@ namespace SolneBex
             {
                 if (writeCompletedCallback != null)
                 {
-                    writeCompletedCallback(this, PfdctWriteResult.NothingToWrite);
+                    writeCompletedCallback(this, PfdctWriteResult.NoChanges);
                 }
             }
 
@@ -1455,7 +1455,7 @@ namespace SolneBex
                         commParam = new PfdcpCommunicationBaseClass.PfdcpCommParams(IPAddress.BroadcastIPv4Address, this.CommParams.MacAddress, this.proxy, this.CommParams.IsLocatedInLocalSubnet);
                     }
                     List<PfdcpVariable> readVars = new List<PfdcpVariable>();
-                    readVars.Add(new PfdcpVarGetConfigurationKeys(PfdcpCommunicationBaseClass.PfdcpDeviceIdentificationData.DeviceIdentificationKeys));
+                    readVars.Add(new PfdcpVarGetConfigurationKeys(PfdcpDeviceIdentificationData.DeviceIdentificationKeys));
                     while (true)
                     {
                         result = Send(pfdcpComm, commParam, readVars, 0, null, false);
@@ -1693,7 +1693,7 @@ namespace SolneBex
                 {
                     if (result.IsUserDefinedError && result.UserErrorCode == 2)
                     {
-                        writeCompletedCallback(this, PfdctWriteResult.DeviceNotReachable);
+                        writeCompletedCallback(this, PfdctWriteResult.SuccessfulLostConnection);
                     }
                     else
                     {
@@ -1708,7 +1708,7 @@ namespace SolneBex
                 PfdctResetRebootResult resetRebootResult;
                 if (result.IsUserDefinedError && result.UserErrorCode == 1)
                 {
-                    resetRebootResult = PfdctResetRebootResult.Busy;
+                    resetRebootResult = PfdctResetRebootResult.StateConflict;
                 }
                 else
                 {
@@ -1840,7 +1840,7 @@ namespace SolneBex
                 PfdctDeviceWriteCompletedCallback writeCompletedCallback = (commTask as CommTaskSetValuesExt).WriteCompletedCallback;
                 if (writeCompletedCallback != null)
                 {
-                    writeCompletedCallback(this, PfdctWriteResult.Success);
+                    writeCompletedCallback(this, PfdctWriteResult.Successful);
                 }
             }
             else if (commTask.UserId == (int)CommTaskId.RebootReset)
@@ -1849,7 +1849,7 @@ namespace SolneBex
                 PfdctDeviceResetRebootCompletedCallback completedCallback = (commTask as CommTaskRebootReset).CompletedCallback;
                 if (completedCallback != null)
                 {
-                    completedCallback(this, PfdctResetRebootResult.Success);
+                    completedCallback(this, PfdctResetRebootResult.Done);
                 }
             }
             else if (commTask.UserId == (int)CommTaskId.Locate)
@@ -1860,7 +1860,7 @@ namespace SolneBex
                 {
                     // notify only once for cyclic locate tasks
                     locateTask.LocateCompletedCallback = null;
-                    locateCallback(this, PfdctLocateResult.Success);
+                    locateCallback(this, PfdctLocateResult.Successful);
                 }
             }
         }
@@ -2295,7 +2295,7 @@ namespace SolneBex
                     Timeout unicastTimeout = new Timeout(TimeSpan.FromSeconds(5));
                     Timeout absoluteTimeout = new Timeout(TimeSpan.FromSeconds(60));
                     List<PfdcpVariable> readVars = new List<PfdcpVariable>();
-                    readVars.Add(new PfdcpVarGetConfigurationKeys(PfdcpCommunicationBaseClass.PfdcpDeviceIdentificationData.DeviceIdentificationKeys));
+                    readVars.Add(new PfdcpVarGetConfigurationKeys(PfdcpDeviceIdentificationData.DeviceIdentificationKeys));
                     PfdcpCommParams commParam = this.CommParams;
                     if (this.proxy == null || // no proxy use requested
                         (this.proxy.ProxyDeviceAssigned && !this.proxy.IsProxyDevice(this.CommParams.IpAddress, this.CommParams.MacAddress))) // proxy device exists but command device is not proxy use broadcast
@@ -2446,7 +2446,7 @@ namespace SolneBex
                     Timeout absoluteTimeout = new Timeout(TimeSpan.FromSeconds(30));
                     PfdcpCommParams commParam = this.CommParams;
                     List<PfdcpVariable> readVars = new List<PfdcpVariable>();
-                    readVars.Add(new PfdcpVarGetConfigurationKeys(PfdcpCommunicationBaseClass.PfdcpDeviceIdentificationData.DeviceIdentificationKeys));
+                    readVars.Add(new PfdcpVarGetConfigurationKeys(PfdcpDeviceIdentificationData.DeviceIdentificationKeys));
                     if (this.proxy == null || // no proxy use requested
                         (this.proxy.ProxyDeviceAssigned && !this.proxy.IsProxyDevice(this.CommParams.IpAddress, this.CommParams.MacAddress))) // proxy device exists but command device is not proxy use broadcast
                     {

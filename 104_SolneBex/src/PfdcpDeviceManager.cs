@@ -176,9 +176,9 @@ namespace SolneBex
 			{
 				if (pfdcpDevice.Address == address)
 				{
-					// Entries in Discovering do not count, so a device that was lost does not
+					// Entries in Down do not count, so a device that was lost does not
 					// block its address from being reused elsewhere.
-					if ((pfdcpDevice.Instance == null) || (pfdcpDevice.Instance.State != PfdctDeviceState.Discovering))
+					if ((pfdcpDevice.Instance == null) || (pfdcpDevice.Instance.State != PfdctDeviceState.Down))
 					{
 						return true;
 					}
@@ -247,7 +247,7 @@ namespace SolneBex
 				{
 					Log.Error(this, "PFDCP proxy device refused during identification");
 					proxyDevice = null;
-					discoverResult = PfdctDiscoverResult.Rejected;
+					discoverResult = PfdctDiscoverResult.DeviceIdentFailed;
 				}
 				else
 				{
@@ -263,7 +263,7 @@ namespace SolneBex
 					// SwitchProxy has assigned a device, so its traffic goes directly to it.
 					proxyDevice.Instance.Start(proxyDevice.Address, proxy, PfdcpCommunicationMode.Default);
 					pfdcpDevices.Add(proxyDevice);
-					discoverResult = PfdctDiscoverResult.Succeeded;
+					discoverResult = PfdctDiscoverResult.Success;
 				}
 
 			}
@@ -272,12 +272,12 @@ namespace SolneBex
 				if (result.ErrorCode == ErrorCode.PfdcpNoAnswer)
 				{
 					Log.Error(this, "No response received from " + proxyDeviceIP.ToString());
-					discoverResult = PfdctDiscoverResult.NotFound;
+					discoverResult = PfdctDiscoverResult.FailedNoDevice;
 				}
 				else
 				{
 					Log.Error(this, new CommUserResult(0, "ProxyDeviceIdentification error", result).ToString());
-					discoverResult = PfdctDiscoverResult.NotFound;
+					discoverResult = PfdctDiscoverResult.FailedNoDevice;
 				}
 			}
 
@@ -301,7 +301,7 @@ namespace SolneBex
 				// If the device lacks proxy capability, the manager stops treating it as a proxy,
 				// clears proxyDevice and only polls this one device for identification every 10
 				// seconds.
-				if ((proxyDevice.Instance.Data.GenericCapabilities & PfdcpDeviceCapabilities.Proxy) != 0)
+				if ((proxyDevice.Instance.Data.GenericCapabilities & PfdctGenericCapabilities.RemoteProxy) != 0)
 				{
 					Log.Info(this, "Proxy device configuration completed. Starting scan of remote subnet.");
 					proxy.SwitchProxy(proxyDevice.Instance.GetDeviceProxy());
@@ -332,9 +332,9 @@ namespace SolneBex
 				}
 			}
 
-			// Reached only when the device dropped back to Discovering without ever reaching
+			// Reached only when the device dropped back to Down without ever reaching
 			// Configured; proxyDevice was not cleared above in that case.
-			if (proxyDevice != null && proxyDevice.Instance.State == PfdctDeviceState.Discovering)
+			if (proxyDevice != null && proxyDevice.Instance.State == PfdctDeviceState.Down)
 			{
 				Log.Error(this, "Proxy device connection lost before getting into configured state!");
 				ShutDown();
@@ -424,9 +424,9 @@ namespace SolneBex
 				{
 					foundDevice.ScanRevision = scanRevision;
 					foundDevice.Address = scannedDevice.Address;
-					// A known device whose instance fell back to Discovering is restarted below;
+					// A known device whose instance fell back to Down is restarted below;
 					// rejected entries (NoIdent) are never restarted, even when seen again.
-					if (foundDevice.State != ScannedPfdcpDeviceState.NoIdent && foundDevice.Instance != null && foundDevice.Instance.State == PfdctDeviceState.Discovering)
+					if (foundDevice.State != ScannedPfdcpDeviceState.NoIdent && foundDevice.Instance != null && foundDevice.Instance.State == PfdctDeviceState.Down)
 					{
 						Log.Info(this, "Inactive device got active. Restarting communication ({0})", foundDevice.Instance);
 						initializedDevices.Add(foundDevice);
@@ -484,9 +484,9 @@ namespace SolneBex
 			{
 				if (pfdcpDevice.Instance != null)
 				{
-					// Devices still in Discovering are skipped unless they were just
+					// Devices still in Down are skipped unless they were just
 					// (re)initialized in this scan, because their address is not current.
-					if (pfdcpDevice.Instance.State != PfdctDeviceState.Discovering || initializedDevices.Contains(pfdcpDevice))
+					if (pfdcpDevice.Instance.State != PfdctDeviceState.Down || initializedDevices.Contains(pfdcpDevice))
 					{
 						bool isUnambiguous = true;
 
@@ -497,11 +497,11 @@ namespace SolneBex
 							{
 								// Two live entries with the same IP make unicast ambiguous; both
 								// are then driven in BroadcastOnly mode, which presumably
-								// addresses by MAC. Discovering entries not seen in this scan do
+								// addresses by MAC. Down entries not seen in this scan do
 								// not count as a conflict.
 								if (pfdcpDevice2 != pfdcpDevice && pfdcpDevice2.Address == pfdcpDevice.Address)
 								{
-									if (pfdcpDevice2.Instance == null || pfdcpDevice2.Instance.State != PfdctDeviceState.Discovering || initializedDevices.Contains(pfdcpDevice2))
+									if (pfdcpDevice2.Instance == null || pfdcpDevice2.Instance.State != PfdctDeviceState.Down || initializedDevices.Contains(pfdcpDevice2))
 									{
 										isUnambiguous = false;
 										break;
@@ -565,7 +565,7 @@ namespace SolneBex
 					{
 						if (pfdcpDevice.Instance != null &&
 							 pfdcpDevice.Instance.State == PfdctDeviceState.Configured &&
-							 (pfdcpDevice.Instance.Data.GenericCapabilities & PfdcpDeviceCapabilities.Proxy) != 0)
+							 (pfdcpDevice.Instance.Data.GenericCapabilities & PfdctGenericCapabilities.RemoteProxy) != 0)
 						{
 							alternativeProxyDevice = pfdcpDevice;
 							break;
@@ -949,7 +949,7 @@ namespace SolneBex
 					return;
 				}
 
-				if (error_code != ErrorCode.Success)
+				if (error_code != ErrorCode.None)
 				{
 					commThreadCallback(this, new CommResult(error_code));
 					return;
@@ -1043,7 +1043,7 @@ namespace SolneBex
 						}
 						if (frame != null)
 						{
-							if (frame.Header.PacketType == (uint)PfdcpPacketTypes.Announce)
+							if (frame.Header.PacketType == (uint)PfdcpPacketType.Announce)
 							{
 								// Only announces addressed to all devices are processed; other
 								// destinations are ignored.

@@ -38,7 +38,7 @@ namespace SolneBex
 
 				if ((ipConfigCapabilities_ & PfdcpIpConfigCapabilities.Dhcp) != 0)
 				{
-					ipConfigCapabilities |= PfdctIpConfigCapabilities.Dhcp;
+					ipConfigCapabilities |= PfdctIpConfigCapabilities.DhcpSupported;
 				}
 				if ((ipConfigCapabilities_ & PfdcpIpConfigCapabilities.Bootp) != 0)
 				{
@@ -46,7 +46,7 @@ namespace SolneBex
 				}
 				if ((ipConfigCapabilities_ & PfdcpIpConfigCapabilities.IpAddr) != 0)
 				{
-					ipConfigCapabilities |= PfdctIpConfigCapabilities.IpAddress;
+					ipConfigCapabilities |= PfdctIpConfigCapabilities.ManualIpConfigSupported;
 				}
 				if ((ipConfigCapabilities_ & PfdcpIpConfigCapabilities.IpGateway) != 0)
 				{
@@ -54,11 +54,11 @@ namespace SolneBex
 				}
 				if ((ipConfigCapabilities_ & PfdcpIpConfigCapabilities.AcdEnable) != 0)
 				{
-					ipConfigCapabilities |= PfdctIpConfigCapabilities.AcdEnable;
+					ipConfigCapabilities |= PfdctIpConfigCapabilities.AcdWritable;
 				}
 				if ((ipConfigCapabilities_ & PfdcpIpConfigCapabilities.AcdState) != 0)
 				{
-					ipConfigCapabilities |= PfdctIpConfigCapabilities.AcdState;
+					ipConfigCapabilities |= PfdctIpConfigCapabilities.AcdSupported;
 				}
 			}
 		}
@@ -79,19 +79,19 @@ namespace SolneBex
 				switch (addressSource_)
 				{
 					case PfdcpIpAddressSource.Static:
-						addressSource = PfdctIpAddressSource.Static;
+						addressSource = PfdctIpAddressSource.ManualStable;
 						break;
 					case PfdcpIpAddressSource.Hardware:
 						addressSource = PfdctIpAddressSource.Hardware;
 						break;
 					case PfdcpIpAddressSource.Dhcp:
-						addressSource = PfdctIpAddressSource.Dhcp;
+						addressSource = PfdctIpAddressSource.DhcpStable;
 						break;
 					case PfdcpIpAddressSource.Bootp:
 						addressSource = PfdctIpAddressSource.Bootp;
 						break;
 					case PfdcpIpAddressSource.AutoIp:
-						addressSource = PfdctIpAddressSource.AutoIp;
+						addressSource = PfdctIpAddressSource.AutoIpStable;
 						break;
 					case PfdcpIpAddressSource.Rarp:
 						addressSource = PfdctIpAddressSource.Rarp;
@@ -235,10 +235,10 @@ namespace SolneBex
 						acdState = PfdctAcdState.Disabled;
 						break;
 					case PfdcpAcdState.Probe:
-						acdState = PfdctAcdState.Probe;
+						acdState = PfdctAcdState.Probing;
 						break;
 					case PfdcpAcdState.Announce:
-						acdState = PfdctAcdState.Announce;
+						acdState = PfdctAcdState.Announcing;
 						break;
 					case PfdcpAcdState.Ongoing:
 						acdState = PfdctAcdState.Ongoing;
@@ -247,13 +247,13 @@ namespace SolneBex
 						acdState = PfdctAcdState.SemiActiveProbe;
 						break;
 					case PfdcpAcdState.Defend:
-						acdState = PfdctAcdState.Defend;
+						acdState = PfdctAcdState.Defending;
 						break;
 					case PfdcpAcdState.Retreat:
 						acdState = PfdctAcdState.Retreat;
 						break;
 					case PfdcpAcdState.Conflict:
-						acdState = PfdctAcdState.Conflict;
+						acdState = PfdctAcdState.Conflicted;
 						break;
 					// Undefined states, including the -1 initial value, map to Unknown.
 					default:

@@ -22,12 +22,12 @@ namespace SolneBex
                 ethernetCapabilities_ = value;
                 // Reset before OR-ing so flags cleared in a new value do not linger from an
                 // earlier assignment.
-                ethernetCapabilities = PfdctEthernetCapabilities.NONE;
+                ethernetCapabilities = PfdctEthernetCapabilities.None;
                 // Each protocol flag is mapped by name; a protocol bit with no check here is
                 // dropped from the generic view but kept in the raw field.
                 if ((value & PfdcpEthernetCapabilities.AUTONEG) != 0)
                 {
-                    ethernetCapabilities |= PfdctEthernetCapabilities.AUTONEG;
+                    ethernetCapabilities |= PfdctEthernetCapabilities.AutoNegotiationSupported;
                 }
                 if ((value & PfdcpEthernetCapabilities.GIGABIT) != 0)
                 {
@@ -139,7 +139,7 @@ namespace SolneBex
                         break;
 
                     case PfdcpAutoNegState.LINK_OK:
-                        autoNegState = PfdctAutoNegState.LINK_OK;
+                        autoNegState = PfdctAutoNegState.Success;
                         break;
 
                     case PfdcpAutoNegState.PARALLEL_DETECTION_FAULT__NOT_IMPLEMENTED:
@@ -156,7 +156,7 @@ namespace SolneBex
 
                     // Any value not listed, including the initial -1, maps to NONE.
                     default:
-                        autoNegState = PfdctAutoNegState.NONE;
+                        autoNegState = PfdctAutoNegState.Unknown;
                         break;
                 }
             }
