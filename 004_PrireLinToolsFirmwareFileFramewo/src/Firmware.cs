@@ -37,7 +37,8 @@ namespace PrireLin.Tools.FirmwareFileFramework
 		{
 			Unknown,
 			Binary,
-			XmlTemplate
+			XmlTemplate,
+			Format2Modular
 		}
 
 		public string File { get; private set; }
@@ -81,7 +82,7 @@ namespace PrireLin.Tools.FirmwareFileFramework
 		public Firmware(Stream image, ImageType type, string file = null):
 			this(file)
 		{
-			if (type == ImageType.Binary)
+			if ((type == ImageType.Binary) || (type == ImageType.Format2Modular))
 			{
 				if (CheckBinarySignature(image))
 					ReadBinaryImage(image);

@@ -1,7 +1,5 @@
 using PrireLin.Tools.FirmwareFileFramework.Asn1;
 using PrireLin.Tools.FirmwareFileFramework.Crc;
-using PrireLin.Tools.FirmwareFileFramework.IndirectionHandling;
-using PrireLin.Tools.FirmwareFileFramework.InstructionHandling;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

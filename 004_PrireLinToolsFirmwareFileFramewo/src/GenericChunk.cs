@@ -23,7 +23,7 @@ namespace PrireLin.Tools.FirmwareFileFramework
 			set;
 		}
 
-    private SerializationHelper.DataEncoding encoding = SerializationHelper.DataEncoding.None;
+    private SerializationHelper.DataEncoding encoding = SerializationHelper.DataEncoding.Base64;
     public SerializationHelper.DataEncoding Encoding
     {
       get { return this.encoding; }
@@ -149,7 +149,7 @@ namespace PrireLin.Tools.FirmwareFileFramework
         XmlElement dataElem = contentNode.OwnerDocument.CreateElement(XmlDataTag);
         dataElem.InnerText = SerializationHelper.SerializeData(this.Data, this.encoding);
         // The attribute is left out for the None encoding, which reading treats as no attribute.
-        if (this.Encoding != SerializationHelper.DataEncoding.None)
+        if (this.Encoding != SerializationHelper.DataEncoding.Base64)
           dataElem.SetAttribute(XmlDataEncodingAttr, this.Encoding.ToString());
         contentNode.AppendChild(dataElem);
       }

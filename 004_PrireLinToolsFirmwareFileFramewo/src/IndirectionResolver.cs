@@ -181,7 +181,7 @@ namespace PrireLin.Tools.FirmwareFileFramework
 				}
 				else
 				{
-					value = stringsChunk.DissolveIndirectedText(indirectionId, null);
+					value = stringsChunk.DissolveIndirectedText(indirectionId, (int?)null);
 					// An unchanged result is treated as "not found", since the lookup returns the
 					// id itself when nothing matches.
 					if (value == indirectionId)

@@ -75,7 +75,7 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
         /// <summary>
         /// Gets or sets the encoding of the data.
         /// </summary>
-        [DefaultValue(SerializationHelper.DataEncoding.Plain)]
+        [DefaultValue(SerializationHelper.DataEncoding.Base64)]
         public SerializationHelper.DataEncoding Encoding
         {
             get
@@ -158,7 +158,7 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
 
                 // The attribute is written only when the encoding is not Plain, so a missing
                 // attribute must mean Plain when reading.
-                if (Encoding != SerializationHelper.DataEncoding.Plain)
+                if (Encoding != SerializationHelper.DataEncoding.Base64)
                 {
                     (contentNode as XmlElement).SetAttribute(XmlDataEncodingAttr, Encoding.ToString());
                 }
