@@ -5,6 +5,16 @@ namespace Briririx.Services.History.Reader
 {
   public class HRNode : HRObject
   {
+    /// <summary>
+    /// Bits of the node status word (D_NODE_STATUS) that the history converter tests.
+    /// </summary>
+    [Flags]
+    public enum Mask : ushort
+    {
+      RESPONDING = 0x0001,
+      READY_FOR_OPERATE = 0x0002
+    }
+
     public HRNode(HistoryDataSet.NodeDataRow dataRow)
       :base(dataRow)
     {

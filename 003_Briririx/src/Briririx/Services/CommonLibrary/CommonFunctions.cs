@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Text;
+using Briririx.Services.CommonLibrary.Excel;
+using ICSharpCode.SharpZipLib.BZip2;
+
+namespace Briririx.Services.CommonLibrary
+{
+    /// <summary>
+    /// Helpers shared by the device models and GUIs: module time stamps, compressed export files
+    /// and handing an export to Excel.
+    /// </summary>
+    public static class CommonFunctions
+    {
+        /// <summary>
+        /// Module time stamps count seconds since 1900-01-01 00:00 UTC; a module that was never
+        /// synchronized reports 1984-01-01 (DmaConst.TIME_SYNC_DEFAULT_VALUE).
+        /// </summary>
+        private static readonly DateTime AdmEpoch = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+        /// <summary>
+        /// How a module time stamp is shown: as world time or as the module's own clock. Both are
+        /// counted the same way; the callers pick the offset they add.
+        /// </summary>
+        public enum EAdmTime
+        {
+            UTC,
+            Local,
+            Date,
+            eAdmMs,
+            ADM_TIME_UTC
+        }
+
+        public static uint ConvertUTCTimeToAdmTime(DateTime utcTime)
+        {
+            return Convert.ToUInt32((utcTime - AdmEpoch).TotalSeconds);
+        }
+
+        public static DateTime ConvertAdmTimeToUTCTime(uint admTime, EAdmTime mode)
+        {
+            return AdmEpoch.AddSeconds(admTime);
+        }
+
+        /// <summary>
+        /// Writes the text BZip2-compressed (UTF-8); ReadCompressedFileToString reads it back.
+        /// </summary>
+        public static void WriteStringCompressedToFile(string text, string filename)
+        {
+            using (FileStream file = File.Create(filename))
+            using (BZip2OutputStream compressed = new BZip2OutputStream(file))
+            {
+                byte[] bytes = Encoding.UTF8.GetBytes(text);
+                compressed.Write(bytes, 0, bytes.Length);
+            }
+        }
+
+        public static string ReadCompressedFileToString(string filename)
+        {
+            using (FileStream file = File.OpenRead(filename))
+            using (BZip2InputStream compressed = new BZip2InputStream(file))
+            using (StreamReader reader = new StreamReader(compressed, Encoding.UTF8))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        public static bool CheckForExcel()
+        {
+            return ExcelApplication.IsInstalled;
+        }
+
+        /// <summary>
+        /// Shows an export in Excel: a new workbook from the template where there is one (the
+        /// callers write the CSV file that the template takes up), else the CSV file itself.
+        /// False when Excel is not installed.
+        /// </summary>
+        public static bool OpenExcel(string csvFile, string templateFile)
+        {
+            if (!ExcelApplication.IsInstalled)
+                return false;
+
+            ExcelApplication excel = new ExcelApplication();
+            if (!string.IsNullOrEmpty(templateFile) && File.Exists(templateFile))
+                excel.Workbooks.Add(templateFile);
+            else
+                excel.Workbooks.Open(csvFile);
+            excel.Visible = true;
+            return true;
+        }
+    }
+}
