@@ -6,7 +6,6 @@ using LORVINOR.FT.Communication.Tftp;
 using LORVINOR.FT.Net;
 using LORVINOR.FT.Net.NetworkInterfaceManager;
 using PfdctCore;
-using FirmwareFileFramework;
 using PrireLin.Tools.Hd2GtFirmwareHelper;
 
 
