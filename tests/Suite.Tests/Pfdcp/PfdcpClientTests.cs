@@ -1,8 +1,4 @@
 using System;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using LORVINOR.FT.Communication.Pfdcp;
 using LORVINOR.FT.Net;
 using Xunit;
@@ -18,49 +14,6 @@ namespace Suite.Tests.Pfdcp
     public class PfdcpClientTests
     {
         private static readonly FtIPAddress Loopback = new FtIPAddress("127.0.0.1");
-
-        /// <summary>
-        /// Device on 127.0.0.1:25062 that answers each request once with the given frame maker.
-        /// </summary>
-        private sealed class LoopbackDevice : IDisposable
-        {
-            private readonly UdpClient socket = new UdpClient(new IPEndPoint(System.Net.IPAddress.Loopback, PfdcpClient.PfdcpPort));
-            private readonly Thread thread;
-            public PfdcpFrame LastRequest;
-
-            public LoopbackDevice(Func<PfdcpFrame, PfdcpFrame[]> answer)
-            {
-                thread = new Thread(() =>
-                {
-                    try
-                    {
-                        while (true)
-                        {
-                            IPEndPoint from = new IPEndPoint(System.Net.IPAddress.Any, 0);
-                            byte[] data = socket.Receive(ref from);
-                            LastRequest = new PfdcpFrame(data);
-                            foreach (PfdcpFrame reply in answer(LastRequest))
-                            {
-                                MemoryStream stream = new MemoryStream();
-                                reply.Serialize(new PfdcpWriter(stream));
-                                byte[] bytes = stream.ToArray();
-                                socket.Send(bytes, bytes.Length, from);
-                            }
-                        }
-                    }
-                    catch (SocketException) { }
-                    catch (ObjectDisposedException) { }
-                });
-                thread.IsBackground = true;
-                thread.Start();
-            }
-
-            public void Dispose()
-            {
-                socket.Close();
-                thread.Join(1000);
-            }
-        }
 
         private static PfdcpFrame Answer(PfdcpFrame request, uint requestId)
         {
@@ -89,15 +42,16 @@ namespace Suite.Tests.Pfdcp
         [Fact]
         public void DeviceIdentificationIsReadFromTheDevice()
         {
-            using (LoopbackDevice device = new LoopbackDevice(req => new[] { Answer(req, req.Header.RequestId) }))
+            using (LoopbackPfdcpDevice device = new LoopbackPfdcpDevice())
             {
+                device.Answer = req => new[] { Answer(req, req.Header.RequestId) };
                 PfdcpClient client = new PfdcpClient(false);
                 try
                 {
                     PfdcpResponse response = Read(client, PfdcpKeys.Serial, PfdcpKeys.ProductType, PfdcpKeys.Ethernet.MacAddress(0));
 
                     Assert.Equal(new[] { PfdcpKeys.Serial, PfdcpKeys.ProductType, PfdcpKeys.Ethernet.MacAddress(0) },
-                        device.LastRequest.GetVariable<PfdcpVarGetConfigurationKeys>(PfdcpVarGetConfigurationKeys.GetConfigurationKeysKey).Keys);
+                        device.Requests[0].GetVariable<PfdcpVarGetConfigurationKeys>(PfdcpVarGetConfigurationKeys.GetConfigurationKeysKey).Keys);
                     Assert.Single(response.Responses);
                     PfdcpFrame frame = response.Response.Frame;
                     Assert.Equal("40001234", frame.GetVariable<PfdcpVarString>(PfdcpKeys.Serial).Value);
@@ -117,13 +71,14 @@ namespace Suite.Tests.Pfdcp
         [Fact]
         public void AnswersToOtherRequestsAndNonAnswersAreIgnored()
         {
-            using (LoopbackDevice device = new LoopbackDevice(req =>
+            using (LoopbackPfdcpDevice device = new LoopbackPfdcpDevice())
             {
-                PfdcpFrame echoed = Answer(req, req.Header.RequestId);
-                echoed.Header.PacketType = (uint)PfdcpPacketType.Request;
-                return new[] { Answer(req, req.Header.RequestId + 1000), echoed };
-            }))
-            {
+                device.Answer = req =>
+                {
+                    PfdcpFrame echoed = Answer(req, req.Header.RequestId);
+                    echoed.Header.PacketType = (uint)PfdcpPacketType.Request;
+                    return new[] { Answer(req, req.Header.RequestId + 1000), echoed };
+                };
                 PfdcpClient client = new PfdcpClient(false);
                 try
                 {
