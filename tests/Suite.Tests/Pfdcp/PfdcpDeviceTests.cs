@@ -19,18 +19,7 @@ namespace Suite.Tests.Pfdcp
         private static readonly FtIPAddress Loopback = new FtIPAddress("127.0.0.1");
         private static readonly MacAddress Mac = new MacAddress("00:0d:81:11:22:33");
 
-        /// <summary>
-        /// Runs the device's callbacks on the thread that raises them.
-        /// </summary>
-        private sealed class CallingThread : ISynchronizeInvoke
-        {
-            public bool InvokeRequired { get { return false; } }
-            public IAsyncResult BeginInvoke(Delegate method, object[] args) { method.DynamicInvoke(args); return null; }
-            public object EndInvoke(IAsyncResult result) { return null; }
-            public object Invoke(Delegate method, object[] args) { return method.DynamicInvoke(args); }
-        }
-
-        private static LoopbackPfdcpDevice Gateway()
+        internal static LoopbackPfdcpDevice Gateway()
         {
             LoopbackPfdcpDevice device = new LoopbackPfdcpDevice();
             device.Set(new PfdcpVarString("Manufacturer", "Dordevel+Quadalio"));
@@ -78,7 +67,7 @@ namespace Suite.Tests.Pfdcp
         /// </summary>
         private static PfdcpDevice StartConfigured(PfdcpClient client)
         {
-            PfdcpDevice device = new PfdcpDevice(client, new CallingThread(), null);
+            PfdcpDevice device = new PfdcpDevice(client, new InvokeThread(), null);
             ManualResetEvent configured = new ManualResetEvent(false);
             device.DataChanged += (s, e) => { if (device.State == PfdctDeviceState.Configured) configured.Set(); };
             device.Initialize(Identification(), "Local");

@@ -1,0 +1,88 @@
+using System.Threading;
+using LORVINOR.FT.Communication.Pfdcp;
+using PfdctCore;
+using SolneBex;
+using Xunit;
+using FtIPAddress = LORVINOR.FT.Net.IPAddress;
+
+namespace Suite.Tests.Pfdcp
+{
+    /// <summary>
+    /// Discovery of a device at a given address (the protocol's Discover), with the device on
+    /// 127.0.0.1.
+    /// </summary>
+    [Collection("PfdcpUdp")]
+    public class PfdcpDeviceManagerTests
+    {
+        private static readonly FtIPAddress Loopback = new FtIPAddress("127.0.0.1");
+
+        private static PfdctDiscoverResult Discover(PfdcpClient client, InvokeThread ui, out IPfdctDevice added, out PfdctDeviceState stateWhenAdded)
+        {
+            PfdctDiscoverResult? result = null;
+            IPfdctDevice published = null;
+            PfdctDeviceState publishedState = PfdctDeviceState.Down;
+            ManualResetEvent discovered = new ManualResetEvent(false);
+            ManualResetEvent deviceAdded = new ManualResetEvent(false);
+            PfdcpDeviceManager manager = new PfdcpDeviceManager(client, ui, null, true, Loopback,
+                (sender, r) => { result = r; discovered.Set(); });
+            manager.DeviceIdentification += (s, e) => e.PfdcpDeviceInstance = new PfdcpDevice(client, ui, null);
+            manager.DeviceAdded += (s, e) => { published = e.PfdcpDevice; publishedState = e.PfdcpDevice.State; deviceAdded.Set(); };
+            try
+            {
+                Assert.True(discovered.WaitOne(15000), "discovery not completed");
+                if (result == PfdctDiscoverResult.Success)
+                    Assert.True(deviceAdded.WaitOne(15000), "device not published");
+            }
+            finally
+            {
+                ui.Invoke(new System.Action(manager.ShutDown), null);
+            }
+            added = published;
+            stateWhenAdded = publishedState;
+            return result.Value;
+        }
+
+        [Fact]
+        public void DeviceAtTheAddressIsDiscoveredAndPublishedWhenConfigured()
+        {
+            using (InvokeThread ui = new InvokeThread())
+            using (LoopbackPfdcpDevice device = PfdcpDeviceTests.Gateway())
+            {
+                PfdcpClient client = new PfdcpClient(false);
+                try
+                {
+                    IPfdctDevice added;
+                    PfdctDeviceState state;
+                    Assert.Equal(PfdctDiscoverResult.Success, Discover(client, ui, out added, out state));
+                    Assert.Equal("40001234", added.Data.SerialNo);
+                    // only configured devices are published
+                    Assert.Equal(PfdctDeviceState.Configured, state);
+                }
+                finally
+                {
+                    client.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void AddressWithoutDeviceIsReportedAsNoDevice()
+        {
+            using (InvokeThread ui = new InvokeThread())
+            {
+                PfdcpClient client = new PfdcpClient(false);
+                try
+                {
+                    IPfdctDevice added;
+                    PfdctDeviceState state;
+                    Assert.Equal(PfdctDiscoverResult.FailedNoDevice, Discover(client, ui, out added, out state));
+                    Assert.Null(added);
+                }
+                finally
+                {
+                    client.Close();
+                }
+            }
+        }
+    }
+}
