@@ -248,9 +248,7 @@ namespace SolneBex
             System.IO.MemoryStream memStream = new System.IO.MemoryStream();
             PfdcpWriter writer = new PfdcpWriter(memStream);
             request.Frame.Serialize(writer);
-            // GetBuffer returns the whole internal buffer, which can be longer than the bytes
-            // actually written by Serialize.
-            byte[] requestBuf = memStream.GetBuffer();
+            byte[] requestBuf = memStream.ToArray();
             memStream.Close();
 
             uint gatewayTimeoutMs = request.TimeoutMs;
