@@ -449,7 +449,7 @@ namespace SolneBex
                         {
                             response.Add(new PfdcpResponseFrame(
                                 new System.Net.IPEndPoint(System.Net.IPAddress.None, 0),
-                                new System.Net.IPEndPoint(src, 25062),
+                                new System.Net.IPEndPoint(new IPAddress(src, false).DotNetIpAddress, 25062),
                                 new PfdcpFrame(reader.ReadBytes((int)dataLength))));
                         }
                         catch
