@@ -1,4 +1,3 @@
-using BrinoLin.Infrastructure.Reflection;
 namespace BrinoLin.Services.Application
 {
     /// <summary>

@@ -29,6 +29,11 @@ namespace PrireLin.Infrastructure.Helper {
 		/// </summary>
 		public EnumEntryLabelAttribute(String resourceNamespace, String identifier, String uuid, String defaultText, String metaInformation) : this(resourceNamespace, identifier, uuid, defaultText, metaInformation, null) {}
 
+		/// <summary>
+		/// The resource table is named by its class: its full name is the resource namespace.
+		/// </summary>
+		public EnumEntryLabelAttribute(Type resourceType, String identifier, String uuid, String defaultText, String metaInformation) : this(resourceType.FullName, identifier, uuid, defaultText, metaInformation, null) {}
+
 		public EnumEntryLabelAttribute(String resourceNamespace, String identifier, String uuid, String defaultText, String metaInformation, params Object[] stringArgs) {
 			Value = new LocalizedString(resourceNamespace, identifier, uuid, defaultText, metaInformation, stringArgs);
 		}
@@ -43,6 +48,11 @@ namespace PrireLin.Infrastructure.Helper {
 		}
 
 		public EnumEntryHelpAttribute(String resourceNamespace, String identifier, String uuid, String defaultText, String metaInformation) : this(resourceNamespace, identifier, uuid, defaultText, metaInformation, null) {}
+
+		/// <summary>
+		/// The resource table is named by its class: its full name is the resource namespace.
+		/// </summary>
+		public EnumEntryHelpAttribute(Type resourceType, String identifier, String uuid, String defaultText, String metaInformation) : this(resourceType.FullName, identifier, uuid, defaultText, metaInformation, null) {}
 
 		public EnumEntryHelpAttribute(String resourceNamespace, String identifier, String uuid, String defaultText, String metaInformation, params Object[] stringArgs) {
 			Value = new LocalizedString(resourceNamespace, identifier, uuid, defaultText, metaInformation, stringArgs);

@@ -9,6 +9,8 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Windows.Forms;
 using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
+using AsyncResult = BrinoLin.Infrastructure.AsynchronousExecution.AsyncResult;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Logging;
@@ -73,25 +75,78 @@ namespace PrireLin.Services.Implementation
 
 		private partial class CoRoutineGuiHelper
 		{
-			[SequenceImplementation(SequenceSynchronizationType.Required)]
-			public void Sequence_ProxyResponseToGuiThread(SequenceContext context, [SequenceParameter] int originalRequestIdentifier)
+			/// <summary>
+			/// Starts the sequence: it waits (on the GUI thread) for the response to its own request
+			/// identifier, has itself continued on the GUI thread, and hands the response on to
+			/// the original requester there.
+			/// </summary>
+			public void Sequence_ProxyResponseToGuiThread(SequenceContext context, int originalRequestIdentifier)
 			{
-				SequenceBegin(1);
+				if (context.IsDisposed())
+				{
+					throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. " +
+						"Re-create the SequenceContext object or set it to null to start sequence again.");
+				}
+				context.ContextInformation.SequenceFunction = Sequence_ProxyResponseToGuiThread_Proxy;
+				CoRoutine.ExecuteSequence(context, new object[] { originalRequestIdentifier });
+			}
 
-				AsyncResult result;
+			[SequenceImplementationFound(SequenceSynchronizationType.Required)]
+			private void Sequence_ProxyResponseToGuiThread_Proxy(SequenceContext context)
+			{
+				Sequence_ProxyResponseToGuiThread_Impl(context, (int)context.SequenceParameters[0]);
+			}
 
-				DbC.AssertCurrentThreadIsGuiThread(typeof(GuiThreadProxyFactory));
-				// Step 2 resumes when the response to this sequence's own request arrives; its
-				// result is then handed on.
-				YieldAndWait(2);
+			private void Sequence_ProxyResponseToGuiThread_Impl(SequenceContext context, int originalRequestIdentifier)
+			{
+				AsyncResult result = null;
 
-				result = context.ExecutionResult.Result;
-				// This sequence is resumed again through the GUI thread, so step 3 and the call to
-				// the original requester run on that thread.
-				GuiThreadProxyFactory.ContinueSequenceInGuiThread(context);
+				if (context.ExecutionPosition < 0)
+				{
+					throw new ExecutionNotStartedException();
+				}
+				context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+				if (context.ExecutionPosition == 3)
+				{
+					result = (AsyncResult)context.PopObject();
+				}
+				if (context.ExecutionPosition > 3)
+				{
+					throw new ExecutionFinishedException();
+				}
 
-				YieldAndWait(3); 
+				if (context.ExecutionPosition < 2)
+				{
+					DbC.AssertCurrentThreadIsGuiThread(typeof(GuiThreadProxyFactory));
+					// Step 2 resumes when the response to this sequence's own request arrives; its
+					// result is then handed on.
+					context.Yield();
+					if (context.WaitForResponse(2))
+					{
+						context.SequenceParameters[0] = originalRequestIdentifier;
+						return;
+					}
+					context.BreakAfterYield = true;
+				}
+
+				if (context.ExecutionPosition < 3)
+				{
+					result = context.ExecutionResult.Result;
+					// This sequence is resumed again through the GUI thread, so step 3 and the call to
+					// the original requester run on that thread.
+					GuiThreadProxyFactory.ContinueSequenceInGuiThread(context);
+					context.Yield();
+					if (context.WaitForResponse(3))
+					{
+						context.PushObject(result);
+						context.SequenceParameters[0] = originalRequestIdentifier;
+						return;
+					}
+					context.BreakAfterYield = true;
+				}
+
 				CoRoutine.ContinueSequence(originalRequestIdentifier, result);
+				context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 			}
 		}
 

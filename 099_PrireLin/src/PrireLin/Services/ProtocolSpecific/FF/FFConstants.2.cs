@@ -3,7 +3,6 @@ namespace PrireLin.Services.ProtocolSpecific.FF
 	using System;
 	using System.Xml.Serialization;
 	using PrireLin.Infrastructure.Helper;
-	using Infrastructure.Logging;
 
 	/// <summary>
 	/// IO_OPTS bit set. Each entry is one bit, so a stored value is the OR of the checked options.

@@ -3,7 +3,6 @@ namespace PrireLin.Services.ProtocolSpecific.FF
 	using System;
 	using System.Collections;
 
-	using PrireLin.Infrastructure.CommSupport.Interpreter;
 
 	/// <summary>
 	/// Summary description for FFFmsStandardResponse.

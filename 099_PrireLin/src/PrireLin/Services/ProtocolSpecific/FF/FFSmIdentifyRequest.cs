@@ -7,7 +7,6 @@ using System.Runtime.Remoting;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Services.ProtocolSpecific.Common;
 
 #endregion
 

@@ -1,13 +1,9 @@
 using System;
-using PrireLin.Infrastructure.Serialization;
 using System.Net.Sockets;
 using System.ComponentModel.Design.Serialization;
 using System.Xml.Serialization;
-using PrireLin.Infrastructure.ObjectModel;
 using PrireLin.Infrastructure;
 using PrireLin.Infrastructure.Helper;
-using PrireLin.Infrastructure.Protocol;
-using PrireLin.Infrastructure.Device;
 
 namespace PrireLin.Services.ProtocolSpecific.Profibus
 {

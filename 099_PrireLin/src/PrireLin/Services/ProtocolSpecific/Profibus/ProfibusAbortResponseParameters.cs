@@ -3,7 +3,6 @@ namespace PrireLin.Services.ProtocolSpecific.Profibus
 	using System;
 	using System.Collections;
 
-	using BrinoLin.Infrastructure.DataTypes;
 	using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 
 	/// <summary>

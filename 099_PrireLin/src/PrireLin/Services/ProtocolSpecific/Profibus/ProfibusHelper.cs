@@ -1,4 +1,3 @@
-using BrinoLin.Infrastructure.Serialization;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
@@ -10,7 +9,6 @@ using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
-using BrinoLin.Services.Application.RecordingService;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using PrireLin.Infrastructure.Helper;
 #pragma warning disable 1591

@@ -1,5 +1,4 @@
 using System;
-using CoDIA.DataTypes;
 using BrinoLin.Services.Application.Communication;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using System.Collections;

@@ -2,7 +2,7 @@ namespace PrireLin.Services.ProtocolSpecific.Profibus
 {
   using System;
 
-  using PrireLin.Services.Application.Communication;
+  using TransactionManagementService = PrireLin.Services.Application.Communication.TransactionManagementService;
 
   /// <summary>
   /// Response to <see cref="ProfibusWriteRequest"/>.

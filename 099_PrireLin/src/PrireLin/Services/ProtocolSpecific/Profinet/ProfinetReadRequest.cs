@@ -1,4 +1,3 @@
-using PrireLin.Infrastructure.Basic;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
 using System.Collections;
 using System;

@@ -1,6 +1,5 @@
 using System;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.DtcBase;
 using BrinoLin.Infrastructure.Exceptions.ApplicationModule;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;

@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using BrinoLin.Infrastructure.Exceptions;
-using BrinoLin.Infrastructure.Exceptions.Services;
-using BrinoLin.Infrastructure.Exceptions.Services.ModulesAdministrationService;
 using BrinoLin.Infrastructure.Exceptions.ApplicationModule;
 
 namespace BrinoLin.Services.Application.DataAccess.BaseSubscriptionService

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 
 using BrinoLin.Infrastructure.Exceptions.ApplicationModule;
-using BrinoLin.Infrastructure.ResourceManagement;
 
 
 namespace BrinoLin.Services.Application.DataAccess.DataSynchronizationService

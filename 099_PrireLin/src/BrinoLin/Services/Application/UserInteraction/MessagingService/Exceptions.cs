@@ -6,7 +6,6 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
 	using BrinoLin.Infrastructure.DesignByContract;
 	using BrinoLin.Infrastructure.Exceptions;
 	using BrinoLin.Infrastructure.Exceptions.ApplicationModule;
-	using BrinoLin.Infrastructure.Tracing;
 
 	/// <summary>
 	/// Common base for messaging errors; derived types fall back to their own default text.

@@ -6,7 +6,6 @@ namespace BrinoLin.Services.Application.UserInteraction.ProgressInformationServi
 	using BrinoLin.Infrastructure.DesignByContract;
 	using BrinoLin.Infrastructure.Exceptions;
 	using BrinoLin.Infrastructure.Exceptions.ApplicationModule;
-	using BrinoLin.Infrastructure.Tracing;
 
 	/// <summary>
 	/// Common base so callers can catch every progress information error in one handler.

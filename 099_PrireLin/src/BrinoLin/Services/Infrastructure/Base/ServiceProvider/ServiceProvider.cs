@@ -4,11 +4,8 @@ using System.Runtime.Remoting.Messaging;
 using System.Security.Permissions;
 
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.DeviceDescription;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.Infrastructure.TraceFacility;
-using BrinoLin.Infrastructure.AsynchronousExecution.ExecutableData;
 using BrinoLin.Infrastructure.Remoting;
 
 namespace BrinoLin.Services.Infrastructure.Base.ServiceProvider

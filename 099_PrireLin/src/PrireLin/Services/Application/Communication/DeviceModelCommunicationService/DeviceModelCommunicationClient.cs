@@ -2,7 +2,6 @@ using System;
 using BrinoLin.Services.Application.Communication;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
-using BrinoLin.Infrastructure.DataTypes;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.AbstractService;
 

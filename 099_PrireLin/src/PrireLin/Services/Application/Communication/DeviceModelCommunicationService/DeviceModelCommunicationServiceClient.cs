@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using BrinoLin.Infrastructure.Reflection;
-using BrinoLin.Services.Application.Common;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using BrinoLin.Services.Infrastructure.Base;
 using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;

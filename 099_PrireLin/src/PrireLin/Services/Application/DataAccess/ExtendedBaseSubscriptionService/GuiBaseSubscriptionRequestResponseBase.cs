@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using BrinoLin.BasicDataTypes;
 using System.Drawing;
-using PrireLin.BasicDataTypes.Serialization;
 
 namespace PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService
 {

@@ -1,5 +1,4 @@
 using System;
-using BrinoLin.Services.Application.UserInteraction.ContextManagementService;
 
 namespace PrireLin.Services.Application.Licensing.LicensingService
 {

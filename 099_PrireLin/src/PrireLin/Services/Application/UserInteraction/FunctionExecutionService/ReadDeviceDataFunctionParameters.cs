@@ -8,8 +8,6 @@ namespace PrireLin.Services.Application.UserInteraction.FunctionExecutionService
 	using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 	using BrinoLin.Infrastructure.DesignByContract;
 	using BrinoLin.Services.Application.DataAccess;
-	using BrinoLin.Services.Implementation.DataAccess;
-	using BrinoLin.Infrastructure.Tracing;
 
 	[Serializable]
 	public class ReadDeviceDataFunctionParameters : FunctionParameters

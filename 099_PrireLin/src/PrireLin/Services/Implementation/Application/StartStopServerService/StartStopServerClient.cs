@@ -5,7 +5,6 @@ using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Services.Implementation;
 using BrinoLin.Services.Implementation.Clients;
 using PrireLin.Services.Application.StartStopServerService;
-using PrireLin.Services.Implementation.Application.StartStopServerService.Task;
 
 namespace PrireLin.Services.Implementation.Application.StartStopServerService
 {

@@ -1,6 +1,5 @@
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.Implementation.Clients;
-using BrinoLin.Services.Application.Ethernet.StartStopServerService;
 
 namespace PrireLin.Services.Implementation.Application.StartStopServerService
 {

@@ -9,7 +9,6 @@ using BrinoLin.Services.AbstractService;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 
 #endregion
 
@@ -79,7 +78,7 @@ namespace PrireLin.Services.Implementation.Application.StartStopServerService {
 			if(context.ExecutionPosition > 1) { throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException(); }
 			#endregion
 			if(context.ExecutionPosition == 0) {
-				if(AutomaticBreakpoints.ProcessAtomaticBreak(context)) { Debugger.Break(); }
+				if(CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) { Debugger.Break(); }
 				this._startServerDelegate(context.NewChild());
 				// If the child has not finished yet, the request id is kept in the sequence
 				// parameters so that the proxy can hand it back when execution resumes at position
@@ -93,7 +92,7 @@ namespace PrireLin.Services.Implementation.Application.StartStopServerService {
 				// once.
 				context.BreakAfterYield = true;
 			}
-			if(AutomaticBreakpoints.ProcessAtomaticBreak(context)) { Debugger.Break(); }
+			if(CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) { Debugger.Break(); }
 			// Success is always reported; this method never passes on a failure from the start
 			// delegate.
 			this._client.StartServerResponse(requestId, CoDIAException.Success);
@@ -141,7 +140,7 @@ namespace PrireLin.Services.Implementation.Application.StartStopServerService {
 			if(context.ExecutionPosition > 1) { throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException(); }
 			#endregion
 			if(context.ExecutionPosition == 0) {
-				if(AutomaticBreakpoints.ProcessAtomaticBreak(context)) { Debugger.Break(); }
+				if(CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) { Debugger.Break(); }
 				this._stopServerDelegate(context.NewChild());
 				context.Yield();
 				if(context.WaitForResponse(1)) {
@@ -151,7 +150,7 @@ namespace PrireLin.Services.Implementation.Application.StartStopServerService {
 				}
 				context.BreakAfterYield = true;
 			}
-			if(AutomaticBreakpoints.ProcessAtomaticBreak(context)) { Debugger.Break(); }
+			if(CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) { Debugger.Break(); }
 			// As with start, only success is ever reported.
 			this._client.StopServerResponse(requestId, CoDIAException.Success);
 

@@ -1,10 +1,9 @@
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.Infrastructure.Thipsi;
 using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Implementation;
-using BrinoLin.Services.Implementation.Clients.Infrastructure.Base.TimerClientData;
+using static BrinoLin.Services.Implementation.Clients.Infrastructure.Base.TimerClientData;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 
 

@@ -1,11 +1,10 @@
 using System;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Services.Implementation;
-using BrinoLin.Services.Implementation.Clients.Infrastructure.Base.TimerClientData;
+using static BrinoLin.Services.Implementation.Clients.Infrastructure.Base.TimerClientData;
 using BrinoLin.Services.Infrastructure.Base.TimerService;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 
@@ -72,7 +71,7 @@ namespace PrireLin.Services.Implementation.Infrastructure.ModuleTimerService
                 // Positions past 1 do not exist for this sequence, so a third entry is rejected.
                 if( context.ExecutionPosition > 1 )
                     throw new ExecutionFinishedException();            
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break( );
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break( );
                 DbC.Require( this, requestId != -1, "Invalid requestId" );
 
                 // The context's request identifier, not the caller's requestId, is what the
@@ -92,7 +91,7 @@ namespace PrireLin.Services.Implementation.Infrastructure.ModuleTimerService
                 context.BreakAfterYield = true;
             }
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
             // The assertion guards the cast below; any other response type would leave rec null.
             DbC.Assert( this, context.ExecutionResult.Result is DelayResponse, "Sequence_DelayRequest: DelayRequest returned invalid response class" );
             rec = context.ExecutionResult.Result as DelayResponse;
@@ -150,7 +149,7 @@ namespace PrireLin.Services.Implementation.Infrastructure.ModuleTimerService
             {
                 if( context.ExecutionPosition > 1 )
                     throw new ExecutionFinishedException();            
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break( );
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break( );
                 DbC.Require( this, requestId != -1, "Invalid requestId" );
 
                 server.SynchronizeRequest( context.RequestIdentifier, moduleName );
@@ -165,7 +164,7 @@ namespace PrireLin.Services.Implementation.Infrastructure.ModuleTimerService
                 context.BreakAfterYield = true;
             }
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
             DbC.Assert( this, context.ExecutionResult.Result is SynchronizeResponse, "Sequence_SynchronizeRequest: SynchronizeRequest returned invalid response class" );
             rec = context.ExecutionResult.Result as SynchronizeResponse;
 

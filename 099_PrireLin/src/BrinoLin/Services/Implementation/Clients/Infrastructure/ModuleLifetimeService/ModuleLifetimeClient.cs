@@ -5,11 +5,10 @@ using System;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.Services.Implementation.Clients.Infrastructure.Base.ServiceProviderClientData;
+using static BrinoLin.Services.Implementation.Clients.Infrastructure.Base.ServiceProviderClientData;
 using BrinoLin.Services.AbstractService;
-using BrinoLin.Services.Implementation.Clients.Infrastructure.Base.DataPersistencyClientData;
-using BrinoLin.Services.Implementation.Clients.Infrastructure.Base.ModuleInitializationClientData;
-using BrinoLin.Services.Implementation.Clients.Infrastructure.Base.SystemFailureClientData;
+using static BrinoLin.Services.Implementation.Clients.Infrastructure.Base.DataPersistencyClientData;
+using static BrinoLin.Services.Implementation.Clients.Infrastructure.Base.ModuleInitializationClientData;
 using BrinoLin.Services.Infrastructure.ApplicationService;
 using BrinoLin.Services.Infrastructure.ModuleLifetimeService;
 

@@ -1,33 +1,14 @@
 namespace PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService
 {
 	using System;
-	using BrinoLin.Infrastructure.TheSystem.Implementation;
-	using BrinoLin.Infrastructure.Configuration;
-	using BrinoLin.Infrastructure.Messaging.Component.Information;
-	using BrinoLin.Infrastructure.Messaging.Component.Implementation;
 	using BrinoLin.Services.AbstractService;
-	using BrinoLin.Services.Implementation.Common.AbstractService.Implementation.SubServer;
-	using BrinoLin.Services.Implementation.Common.AbstractService.Implementation.SubClient;
 	using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 	using BrinoLin.Services.Implementation.Clients.Application.Communication.CommunicationManagementService;
 	using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
-	using PrireLin.Services.Implementation.Clients.Application.Communication.DeviceModelCommunicationService;
 	using BrinoLin.Services.Application.Communication.TransactionManagementService;
 	using BrinoLin.Services.Implementation.Clients.Application.Communication.TransactionManagementService;
 	using PrireLin.Services.Implementation.Application.Communication.TransactionManagementService;
 	using BrinoLin.Services.Application.Communication;
-	using BrinoLin.Services.Application.CommunicationConfigurationManager;
-	using BrinoLin.Services.Implementation.Clients.Application.CommunicationConfigurationManager;
-	using BrinoLin.Services.Implementation.Application.CommunicationConfigurationManager;
-	using BrinoLin.Services.Application.CommunicationDataModel;
-	using BrinoLin.Services.Implementation.Clients.Application.CommunicationDataModel;
-	using BrinoLin.Services.Implementation.Application.CommunicationDataModel;
-	using BrinoLin.Services.Application.CommandDataModel;
-	using BrinoLin.Services.Implementation.Clients.Application.CommandDataModel;
-	using BrinoLin.Services.Implementation.Application.CommandDataModel;
-	using BrinoLin.Services.Application.CommandTranslationService;
-	using BrinoLin.Services.Implementation.Clients.Application.CommandTranslationService;
-	using BrinoLin.Services.Implementation.Application.CommandTranslationService;
 
 	/// <summary>
 	/// Gives one original client its own IDeviceModelCommunicationServer view of a shared
@@ -83,9 +64,9 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
 
 			// Bind to progress events of the co-routine client
 			this._myCoRoutineClient.ReadMultipleProgressNotification +=  
-				new PrireLin.Services.Implementation.Clients.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClient.ReadWriteMultipleProgressNotification(_myCoRoutineClient_ReadMultipleProgressNotification);
+				new DeviceModelCommunicationClient.ReadWriteMultipleProgressNotification(_myCoRoutineClient_ReadMultipleProgressNotification);
 			this._myCoRoutineClient.WriteMultipleProgressNotification +=  
-				new PrireLin.Services.Implementation.Clients.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClient.ReadWriteMultipleProgressNotification(_myCoRoutineClient_WriteMultipleProgressNotification);
+				new DeviceModelCommunicationClient.ReadWriteMultipleProgressNotification(_myCoRoutineClient_WriteMultipleProgressNotification);
 			
 		}
 

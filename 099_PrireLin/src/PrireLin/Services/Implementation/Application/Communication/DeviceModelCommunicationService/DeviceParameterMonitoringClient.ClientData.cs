@@ -1,8 +1,6 @@
 using BrinoLin.Infrastructure.Exceptions;
-using BrinoLin.Infrastructure.DataModelling.ElementTypes;
 using BrinoLin.Services.Implementation.Clients;
 using BrinoLin.Services.Application.Communication;
-using BrinoLin.Services.Application.Communication.DeviceModelCommunicationService;
 
 
 namespace PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService {

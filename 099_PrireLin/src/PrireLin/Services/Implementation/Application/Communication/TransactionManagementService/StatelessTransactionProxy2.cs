@@ -1,6 +1,5 @@
 #region Using directives
 using BrinoLin.Infrastructure.Exceptions;
-using BrinoLin.Infrastructure.Exceptions.ExceptionFactories;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.Logging;

@@ -1,23 +1,12 @@
-using CoDIA;
 using BrinoLin.BasicDataTypes;
-using CoDIA.DatasetTools;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.ExceptionAnalysis;
-using BrinoLin.Infrastructure.Exceptions.Services;
-using BrinoLin.Infrastructure.Exceptions.Services.Stimulus;
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.Infrastructure.Serialization;
-using BrinoLin.Infrastructure.Serialization.Json;
 using BrinoLin.Infrastructure.Threading;
 using BrinoLin.Services;
 using BrinoLin.Services.AbstractService;
-using BrinoLin.Services.Implementation.Communication.NetTcp;
 using BrinoLin.Services.Implementation.Clients;
 using BrinoLin.Services.Implementation;
-using BrinoLin.Services.Implementation.ServiceThread;
-using BrinoLin.Services.Implementation.Communication;
-using BrinoLin.Services.Server;
 
 using PrireLin.Services.Application.Licensing.LicensingService;
 

@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
-using BrinoLin.Infrastructure.Thipsi;
 using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Services.Implementation;

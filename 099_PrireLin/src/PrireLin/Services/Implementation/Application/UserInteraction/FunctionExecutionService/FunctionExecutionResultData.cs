@@ -1,6 +1,4 @@
 using BrinoLin.Services.Implementation.Clients;
-using PrireLin.Infrastructure.Marshaling;
-using PrireLin.Infrastructure.Remoting.Soap;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Infrastructure.DesignByContract;

@@ -7,6 +7,7 @@ using System.Collections;
 using System.Collections.Specialized;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Services.AbstractService;
 
 namespace PrireLin.Services.Implementation.Application.UserInteraction.FunctionExecutionService
@@ -236,20 +237,50 @@ namespace PrireLin.Services.Implementation.Application.UserInteraction.FunctionE
 		/// Wait until all functions terminated.
 		/// </summary>
 		/// <param name="context">sequence context</param>
-		[Sequence]
 		public void Sequence_WaitFunctionsTerminated(SequenceContext context)
 		{
-			SequenceBegin(1);
+			if (context.IsDisposed())
+			{
+				throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. " +
+					"Re-create the SequenceContext object or set it to null to start sequence again.");
+			}
+			context.ContextInformation.SequenceFunction = Sequence_WaitFunctionsTerminated_Proxy;
+			CoRoutine.ExecuteSequence(context, new object[0]);
+		}
+
+		[SequenceImplementationFound]
+		private void Sequence_WaitFunctionsTerminated_Proxy(SequenceContext context)
+		{
+			Sequence_WaitFunctionsTerminated_Impl(context);
+		}
+
+		private void Sequence_WaitFunctionsTerminated_Impl(SequenceContext context)
+		{
+			if (context.ExecutionPosition < 0)
+			{
+				throw new ExecutionNotStartedException();
+			}
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			if (context.ExecutionPosition > 2)
+			{
+				throw new ExecutionFinishedException();
+			}
 
 			// With no running function the sequence ends at once without yielding.
-			if (AreFunctionsRunning)
+			if (context.ExecutionPosition == 0 && AreFunctionsRunning)
 			{
 				// Only one waiting sequence is stored; a second call while functions are still
 				// running replaces the first one's id.
 				_contextWaitingForShutdown = context.RequestIdentifier;
 				//Wait until no more functions are running
-				YieldAndWait(2);
+				context.Yield();
+				if (context.WaitForResponse(2))
+				{
+					return;
+				}
+				context.BreakAfterYield = true;
 			}
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 		}
 
 		/// <param name="requestId"></param>

@@ -1,9 +1,7 @@
 using PrireLin.Services.Implementation;
 using BrinoLin.Services.Application.UserInteraction.ProgressInformationService;
 using BrinoLin.Services.Application.UserInteraction.ProgressInformationService;
-using BrinoLin.Services.Implementation.Application.UserInteraction.ProgressInformationService;
 using PrireLin.Services.Implementation;
-using ALVATEC.AIS.Common.EventLogger;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Services.Application.UserInteraction.ProgressInformationService;
 using BrinoLin.BasicDataTypes;

@@ -3,9 +3,6 @@ namespace BrinoLin.Services.Implementation.Clients.Application.DataAccess.BaseSu
   using BrinoLin.Infrastructure.Logging;
   using BrinoLin.Infrastructure.AsynchronousExecution;
   using BrinoLin.Infrastructure.Exceptions;
-  using BrinoLin.Infrastructure.Helper;
-  using BrinoLin.InterComponent.Application.DataAccess.BaseSubscriptionService;
-  using BrinoLin.Services.Application.DataAccess.OPC.Connection;
   using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
   using BrinoLin.Services.Implementation;
   using BrinoLin.Services.Application;

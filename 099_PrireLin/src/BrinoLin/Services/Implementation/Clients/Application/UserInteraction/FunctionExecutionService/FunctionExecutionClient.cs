@@ -3,7 +3,6 @@ using System;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.Infrastructure.Thipsi;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 
 

@@ -5,7 +5,6 @@ using System;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.Diagnostic;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.Infrastructure.Thipsi;
 using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.UserInteraction.ProgressInformationService;
 

@@ -1,0 +1,13 @@
+using System;
+using BrinoLin.BasicDataTypes;
+
+namespace BrinoLin.Services.Application.Communication.UploadDownloadService
+{
+	/// <summary>
+	/// Base of the parameters a server takes to start a download.
+	/// </summary>
+	[Serializable]
+	public abstract class DownloadParameters : CustomHashDataServiceParameterBase
+	{
+	}
+}
