@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.Implementation.Clients.Infrastructure.Base;
+using BrinoLin.Services.Infrastructure.Base.TimerService;
+using PrireLin.Services.Implementation.Infrastructure.ModuleTimerService;
+using PrireLin.Services.Infrastructure.ModuleTimerService;
+using Xunit;
+
+namespace Suite.Tests.Infrastructure
+{
+    public class CoRoutineTests
+    {
+        private sealed class ApplicationTimer : ITimerServer
+        {
+            public readonly List<int> Requests = new List<int>();
+
+            public void DelayRequest(int requestId, string moduleName, TimeSpan delay)
+            {
+                Requests.Add(requestId);
+            }
+
+            public void SynchronizeRequest(int requestId, string moduleName)
+            {
+                Requests.Add(requestId);
+            }
+        }
+
+        private sealed class ModuleClient : IModuleTimerClient
+        {
+            public readonly List<string> Answers = new List<string>();
+
+            public void DelayResponse(int requestId, CoDIAException result)
+            {
+                Answers.Add("delay " + requestId + " " + result.IsSuccess());
+            }
+
+            public void SynchronizeResponse(int requestId, CoDIAException result)
+            {
+                Answers.Add("synchronize " + requestId + " " + result.IsSuccess());
+            }
+        }
+
+        [Fact]
+        public void DelaySequenceWaitsForTheApplicationTimer()
+        {
+            ApplicationTimer timer = new ApplicationTimer();
+            ModuleClient client = new ModuleClient();
+            ModuleTimerServer server = new ModuleTimerServer("CoRoutineTests", "Module", client, timer);
+
+            server.DelayRequest(42, TimeSpan.FromMilliseconds(10));
+
+            // the sequence asked the application and is suspended until it answers
+            int sequence = Assert.Single(timer.Requests);
+            Assert.True(CoRoutine.IsSequenceRunning(sequence));
+            Assert.Empty(client.Answers);
+
+            CoRoutine.ContinueSequence(sequence, new TimerClientData.DelayResponse(sequence, CoDIAException.Success));
+
+            Assert.Equal(new[] { "delay 42 True" }, client.Answers);
+            Assert.False(CoRoutine.IsSequenceRunning(sequence));
+        }
+    }
+}
