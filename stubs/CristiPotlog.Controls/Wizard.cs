@@ -13,7 +13,7 @@ namespace CristiPotlog.Controls
 	/// <see cref="BeforeSwitchPages"/>; the handler may change the target index (setting it to
 	/// the old index keeps the current page). Finish and Cancel close the form.
 	/// </summary>
-	public class Wizard : UserControl
+	public class Wizard : Panel
 	{
 		public class BeforeSwitchPagesEventArgs : EventArgs
 		{
@@ -50,6 +50,7 @@ namespace CristiPotlog.Controls
 
 		public Wizard()
 		{
+			Dock = DockStyle.Fill;
 			_buttonBack = CreateButton("buttonBack", "< &Back");
 			_buttonNext = CreateButton("buttonNext", "&Next >");
 			_buttonFinish = CreateButton("buttonFinish", "&Finish");
@@ -92,9 +93,9 @@ namespace CristiPotlog.Controls
 			return button;
 		}
 
-		protected override void OnLoad(EventArgs e)
+		protected override void OnCreateControl()
 		{
-			base.OnLoad(e);
+			base.OnCreateControl();
 			if (_selectedIndex < 0 && _pages.Count > 0)
 			{
 				ShowPage(0);
@@ -104,11 +105,11 @@ namespace CristiPotlog.Controls
 		protected override void OnLayout(LayoutEventArgs e)
 		{
 			base.OnLayout(e);
-			int y = Height - ButtonBarHeight + (ButtonBarHeight - 23) / 2;
-			_buttonCancel.Location = new Point(Width - 8 - 75, y);
-			_buttonFinish.Location = new Point(_buttonCancel.Left - 8 - 75, y);
+			int y = Height - ButtonBarHeight + (ButtonBarHeight - _buttonCancel.Height) / 2;
+			_buttonCancel.Location = new Point(Width - 8 - _buttonCancel.Width, y);
+			_buttonFinish.Location = new Point(_buttonCancel.Left - 8 - _buttonFinish.Width, y);
 			_buttonNext.Location = _buttonFinish.Location;
-			_buttonBack.Location = new Point(_buttonNext.Left - 75, y);
+			_buttonBack.Location = new Point(_buttonNext.Left - _buttonBack.Width, y);
 			foreach (WizardPage page in _pages)
 			{
 				page.Bounds = new Rectangle(0, 0, Width, Height - ButtonBarHeight);
