@@ -1,8 +1,13 @@
 /* Stand-in for the Windows system DLLs (Kernel32, Advapi32, User32) in the calls that the OPC
  * remote-access wizard makes, built as libWin32.so; Suite.dll.config maps the DLL names to it
- * for Mono. Accounts come from the same state folder as the DcomPerm stand-in
- * ($WIN32_STANDIN_DIR, else $HOME/.win32-standin): "accounts" holds "name:password" lines.
- * A shutdown request is written to "shutdown-requests" there; the machine is not restarted. */
+ * for Mono. Its state lies in the same folder as the DcomPerm stand-in's ($WIN32_STANDIN_DIR,
+ * else $HOME/.win32-standin):
+ *   accounts           local accounts, "name:password" a line
+ *   service-accounts   the log-on account of each service whose account was changed,
+ *                      "service<TAB>account" a line (a service not listed runs as LocalSystem)
+ *   shutdown-requests  each restart request; the machine is not restarted
+ * Which services are installed is the service manager stand-in's business (stubs/ServiceManager);
+ * here every service name can be opened. */
 #include <dlfcn.h>
 #include <errno.h>
 #include <stdio.h>
@@ -12,8 +17,11 @@
 #include <sys/stat.h>
 #include <time.h>
 #include <unistd.h>
+#include <stdint.h>
 
 #define ERROR_INVALID_HANDLE 6
+#define ERROR_INSUFFICIENT_BUFFER 122
+#define ERROR_INVALID_SERVICE_ACCOUNT 1057
 #define ERROR_MOD_NOT_FOUND 126
 #define ERROR_LOGON_FAILURE 1326
 #define TOKEN_MAGIC 0x544f4b4eu
@@ -128,5 +136,203 @@ int ExitWindowsEx(unsigned flags, unsigned reason)
 	}
 	fprintf(f, "%ld flags=0x%08x reason=0x%08x\n", (long)time(NULL), flags, reason);
 	fclose(f);
+	return 1;
+}
+
+/* Advapi32 service configuration (wide-character calls). Handles are small numbers: 1 is the
+ * service manager, the others index the opened service names. */
+#define SCM_HANDLE 1u
+#define MAX_SERVICES 64
+#define SERVICE_NO_CHANGE 0xffffffffu
+#define SERVICE_WIN32_OWN_PROCESS 0x10u
+#define SERVICE_DEMAND_START 3u
+
+static char *opened_services[MAX_SERVICES];
+
+static void from_wide(char *out, size_t len, const uint16_t *in)
+{
+	size_t i = 0;
+	while (in != NULL && *in != 0 && i + 1 < len)
+		out[i++] = *in < 128 ? (char)*in++ : (in++, '?');
+	out[i] = '\0';
+}
+
+static uint16_t *to_wide(uint16_t *out, const char *in)
+{
+	while (*in)
+		*out++ = (unsigned char)*in++;
+	*out++ = 0;
+	return out;
+}
+
+static int account_exists(const char *account)
+{
+	char path[512], line[512], host[256];
+	const char *name = account, *sep = strchr(account, '\\');
+	int found = 0;
+	FILE *f;
+	if (sep != NULL) {
+		size_t dlen = (size_t)(sep - account);
+		if (!((dlen == 1 && account[0] == '.')
+			|| (gethostname(host, sizeof host) == 0 && strlen(host) == dlen && strncasecmp(host, account, dlen) == 0)))
+			return 0;
+		name = sep + 1;
+	}
+	if (strcasecmp(name, "LocalSystem") == 0)
+		return 1;
+	state_path(path, sizeof path, "accounts");
+	f = fopen(path, "r");
+	if (f == NULL)
+		return 0;
+	while (!found && fgets(line, sizeof line, f) != NULL) {
+		line[strcspn(line, ":\r\n")] = '\0';
+		found = strcasecmp(line, name) == 0;
+	}
+	fclose(f);
+	return found;
+}
+
+/* The account the service logs on as; LocalSystem when none was set. */
+static void service_account(const char *service, char *out, size_t len)
+{
+	char path[512], line[512];
+	FILE *f;
+	snprintf(out, len, "LocalSystem");
+	state_path(path, sizeof path, "service-accounts");
+	f = fopen(path, "r");
+	if (f == NULL)
+		return;
+	while (fgets(line, sizeof line, f) != NULL) {
+		char *tab = strchr(line, '\t');
+		line[strcspn(line, "\r\n")] = '\0';
+		if (tab != NULL) {
+			*tab = '\0';
+			if (strcasecmp(line, service) == 0)
+				snprintf(out, len, "%s", tab + 1);
+		}
+	}
+	fclose(f);
+}
+
+static int set_service_account(const char *service, const char *account)
+{
+	char path[512], line[512], *lines[256];
+	int count = 0, i;
+	FILE *f;
+	state_path(path, sizeof path, "service-accounts");
+	f = fopen(path, "r");
+	if (f != NULL) {
+		while (count < 255 && fgets(line, sizeof line, f) != NULL) {
+			size_t n = strlen(service);
+			line[strcspn(line, "\r\n")] = '\0';
+			if (!(strncasecmp(line, service, n) == 0 && line[n] == '\t'))
+				lines[count++] = strdup(line);
+		}
+		fclose(f);
+	}
+	snprintf(line, sizeof line, "%s\t%s", service, account);
+	lines[count++] = strdup(line);
+	f = fopen(path, "w");
+	for (i = 0; i < count; i++) {
+		if (f != NULL)
+			fprintf(f, "%s\n", lines[i]);
+		free(lines[i]);
+	}
+	return f != NULL && fclose(f) == 0;
+}
+
+unsigned OpenSCManagerW(unsigned machineName, unsigned dbName, unsigned access)
+{
+	return SCM_HANDLE;
+}
+
+unsigned OpenServiceW(unsigned scm, const uint16_t *serviceName, unsigned access)
+{
+	char name[256];
+	unsigned i;
+	from_wide(name, sizeof name, serviceName);
+	if (scm != SCM_HANDLE || name[0] == '\0') {
+		errno = ERROR_INVALID_HANDLE;
+		return 0;
+	}
+	for (i = 2; i < MAX_SERVICES; i++) {
+		if (opened_services[i] == NULL) {
+			opened_services[i] = strdup(name);
+			return i;
+		}
+	}
+	errno = ERROR_INVALID_HANDLE;
+	return 0;
+}
+
+int CloseServiceHandle(unsigned handle)
+{
+	if (handle == SCM_HANDLE)
+		return 1;
+	if (handle < MAX_SERVICES && opened_services[handle] != NULL) {
+		free(opened_services[handle]);
+		opened_services[handle] = NULL;
+		return 1;
+	}
+	errno = ERROR_INVALID_HANDLE;
+	return 0;
+}
+
+struct query_service_config {
+	uint32_t dwServiceType, dwStartType, dwErrorControl;
+	uint16_t *lpBinaryPathName, *lpLoadOrderGroup;
+	uint32_t dwTagID;
+	uint16_t *lpDependencies, *lpServiceStartName, *lpDisplayName;
+};
+
+int QueryServiceConfigW(unsigned handle, void *buffer, int size, unsigned *needed)
+{
+	char account[256];
+	struct query_service_config *qsc = buffer;
+	const char *name;
+	uint16_t *strings;
+	if (handle >= MAX_SERVICES || opened_services[handle] == NULL) {
+		errno = ERROR_INVALID_HANDLE;
+		return 0;
+	}
+	name = opened_services[handle];
+	service_account(name, account, sizeof account);
+	*needed = (unsigned)(sizeof *qsc + 2 * (strlen(account) + strlen(name) + 5));
+	if (buffer == NULL || size < (int)*needed) {
+		errno = ERROR_INSUFFICIENT_BUFFER;
+		return 0;
+	}
+	memset(qsc, 0, sizeof *qsc);
+	qsc->dwServiceType = SERVICE_WIN32_OWN_PROCESS;
+	qsc->dwStartType = SERVICE_DEMAND_START;
+	strings = (uint16_t *)(qsc + 1);
+	qsc->lpServiceStartName = strings;
+	strings = to_wide(strings, account);
+	qsc->lpDisplayName = strings;
+	to_wide(strings, name);
+	return 1;
+}
+
+/* Only the log-on account is kept; it must be LocalSystem or a known local account. */
+int ChangeServiceConfigW(unsigned handle, unsigned serviceType, unsigned startType, unsigned errorControl,
+	const uint16_t *binaryPathName, const uint16_t *loadOrderGroup, void *tagId, const uint16_t *dependencies,
+	const uint16_t *serviceStartName, const uint16_t *password, const uint16_t *displayName)
+{
+	char account[256];
+	if (handle >= MAX_SERVICES || opened_services[handle] == NULL) {
+		errno = ERROR_INVALID_HANDLE;
+		return 0;
+	}
+	if (serviceStartName == NULL)
+		return 1;
+	from_wide(account, sizeof account, serviceStartName);
+	if (!account_exists(account)) {
+		errno = ERROR_INVALID_SERVICE_ACCOUNT;
+		return 0;
+	}
+	if (!set_service_account(opened_services[handle], account)) {
+		errno = 5;
+		return 0;
+	}
 	return 1;
 }
