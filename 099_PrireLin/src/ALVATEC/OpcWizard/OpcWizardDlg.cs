@@ -1,3 +1,4 @@
+[assembly: BrinoLin.Infrastructure.Localization.EmbeddedResX("ALVATEC.DcomWizard.AlvatecOpcWizard.Icons.resources")]
 namespace ALVATEC.OpcWizard
   {
   using System;
