@@ -10,6 +10,7 @@
  * here every service name can be opened. */
 #include <dlfcn.h>
 #include <errno.h>
+#include <signal.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -332,6 +333,59 @@ int ChangeServiceConfigW(unsigned handle, unsigned serviceType, unsigned startTy
 	}
 	if (!set_service_account(opened_services[handle], account)) {
 		errno = 5;
+		return 0;
+	}
+	return 1;
+}
+
+/* Advapi32 service status and control codes, for the services the service manager stand-in
+ * (stubs/ServiceManager) runs: a service runs while the process whose id it keeps in
+ * $TMPDIR (else /tmp)/<service>.service.pid lives. */
+#define SERVICE_STOPPED 1u
+#define SERVICE_RUNNING 4u
+#define ERROR_SERVICE_NOT_ACTIVE 1062
+
+struct service_status {
+	uint32_t dwServiceType, dwCurrentState, dwControlsAccepted, dwWin32ExitCode,
+		dwServiceSpecificExitCode, dwCheckPoint, dwWaitHint;
+};
+
+static int running_service_pid(const char *service)
+{
+	char path[512];
+	const char *tmp = getenv("TMPDIR");
+	int pid = 0;
+	FILE *f;
+	snprintf(path, sizeof path, "%s/%s.service.pid", tmp != NULL && *tmp != '\0' ? tmp : "/tmp", service);
+	f = fopen(path, "r");
+	if (f == NULL)
+		return 0;
+	if (fscanf(f, "%d", &pid) != 1)
+		pid = 0;
+	fclose(f);
+	return pid > 0 && kill(pid, 0) == 0 ? pid : 0;
+}
+
+int QueryServiceStatus(unsigned handle, struct service_status *status)
+{
+	if (handle >= MAX_SERVICES || opened_services[handle] == NULL) {
+		errno = ERROR_INVALID_HANDLE;
+		return 0;
+	}
+	memset(status, 0, sizeof *status);
+	status->dwServiceType = SERVICE_WIN32_OWN_PROCESS;
+	status->dwCurrentState = running_service_pid(opened_services[handle]) ? SERVICE_RUNNING : SERVICE_STOPPED;
+	return 1;
+}
+
+/* A control code is accepted while the service runs; the stand-in ALVATEC server reads its
+ * settings when it starts, so a "settings changed" code asks nothing more of it. */
+int ControlService(unsigned handle, unsigned control, struct service_status *status)
+{
+	if (!QueryServiceStatus(handle, status))
+		return 0;
+	if (status->dwCurrentState != SERVICE_RUNNING) {
+		errno = ERROR_SERVICE_NOT_ACTIVE;
 		return 0;
 	}
 	return 1;
