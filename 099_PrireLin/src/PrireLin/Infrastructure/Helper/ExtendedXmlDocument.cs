@@ -11,6 +11,17 @@ namespace PrireLin.Infrastructure.Helper
 	{
 		private XmlNamespaceManager _namespaceManager;
 
+		/// <summary>An empty document.</summary>
+		public ExtendedXmlDocument()
+		{
+		}
+
+		/// <summary>Loads the document from the XML text.</summary>
+		public ExtendedXmlDocument(string xml)
+		{
+			LoadXml(xml);
+		}
+
 		/// <summary>Loads the document from the stream.</summary>
 		public ExtendedXmlDocument(Stream stream)
 		{
@@ -34,6 +45,12 @@ namespace PrireLin.Infrastructure.Helper
 				}
 				return _namespaceManager;
 			}
+		}
+
+		/// <summary>Selects the nodes the XPath finds, with the "default" prefix known.</summary>
+		public new XmlNodeList SelectNodes(string xpath)
+		{
+			return SelectNodes(xpath, NamespaceManager);
 		}
 
 		/// <summary>Selects the first node the XPath finds, with the "default" prefix known.</summary>
