@@ -8,5 +8,20 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 	{
 		NotRequired,
 		Required,
+		/// <summary>
+		/// The kinds below are named by sequences of the device modules; only Required (and
+		/// Unsynchronized, the same) switches the context to multi-threaded execution, the
+		/// others run it synchronized like NotRequired.
+		/// </summary>
+		Request,
+		ConcurrentExecution,
+		Atomic,
+		Message,
+		SynchronizeSimulatedException,
+		Synchronous,
+		NonBlocking,
+		WaitForSynchronization,
+		GuiThreadCaller,
+		Unsynchronized = Required,
 	}
 }
