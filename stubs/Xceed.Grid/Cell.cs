@@ -1,0 +1,46 @@
+// Stand-in for the Xceed Grid for .NET library (Xceed.Grid.Cell): the cell of a row for one column.
+using System;
+
+namespace Xceed.Grid
+{
+    public abstract class Cell
+    {
+        private object _value;
+
+        public event EventHandler DoubleClick;
+
+        public string FieldName { get; private set; }
+
+        public CellRow ParentRow { get; internal set; }
+
+        /// <summary>The template cell this cell was made from: its handlers are called too.</summary>
+        internal Cell Template { get; set; }
+
+        public object Value
+        {
+            get { return _value; }
+            set
+            {
+                _value = value;
+                if (ParentRow != null)
+                {
+                    ParentRow.CellValueChanged();
+                }
+            }
+        }
+
+        public void Initialize(string fieldName)
+        {
+            FieldName = fieldName;
+        }
+
+        internal void RaiseDoubleClick()
+        {
+            EventHandler handler = Template != null ? Template.DoubleClick : DoubleClick;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+    }
+}

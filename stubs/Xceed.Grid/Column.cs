@@ -1,0 +1,46 @@
+// Stand-in for the Xceed Grid for .NET library (Xceed.Grid.Column): a named, typed column of a grid.
+using System;
+
+namespace Xceed.Grid
+{
+    public class Column
+    {
+        private bool _visible = true;
+
+        public string FieldName { get; private set; }
+
+        public Type DataType { get; private set; }
+
+        public string Title { get; set; }
+
+        public SortDirection SortDirection { get; set; }
+
+        public int VisibleIndex { get; set; }
+
+        public int Width { get; set; }
+
+        public bool Visible
+        {
+            get { return _visible; }
+            set { _visible = value; }
+        }
+
+        /// <summary>The position of the column in its grid's column list (-1 while in none).</summary>
+        public int Index
+        {
+            get { return GridControl == null ? -1 : GridControl.Columns.IndexOf(this); }
+        }
+
+        internal GridControl GridControl { get; set; }
+
+        public void Initialize(string fieldName, Type dataType)
+        {
+            FieldName = fieldName;
+            DataType = dataType;
+            if (Title == null)
+            {
+                Title = fieldName;
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the Xceed Grid for .NET library (Xceed.Grid.ColumnManagerRow): the row of column titles.
+namespace Xceed.Grid
+{
+    public class ColumnManagerRow : CellRow
+    {
+    }
+}

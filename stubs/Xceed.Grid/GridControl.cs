@@ -1,0 +1,395 @@
+// Stand-in for the Xceed Grid for .NET library (Xceed.Grid.GridControl), which cannot be had here: a
+// plain owner-drawn grid. It shows the column titles, the data rows grouped by the group template's
+// column, and the visible footer text rows; a click makes a data row the current (and selected) row,
+// a double-click on it raises its cell's DoubleClick.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Xceed.Grid
+{
+    public class GridControl : Control, ISupportInitialize
+    {
+        private readonly ColumnList _columns;
+        private readonly RowList _fixedHeaderRows;
+        private readonly RowList _footerRows;
+        private readonly RowList _dataRows;
+        private readonly DataRowList _dataRowList;
+        private readonly List<Group> _groupTemplates = new List<Group>();
+        private readonly List<Row> _selectedRows = new List<Row>();
+        private readonly Pane _fixedColumnSplitter = new Pane();
+        private readonly Pane _rowSelectorPane = new Pane();
+        private Row _currentRow;
+        private int _initCount;
+        private BorderStyle _borderStyle = BorderStyle.Fixed3D;
+
+        /// <summary>The rows in the order they are painted, with the top of each.</summary>
+        private readonly List<KeyValuePair<Row, int>> _layout = new List<KeyValuePair<Row, int>>();
+
+        public event EventHandler CurrentRowChanged;
+
+        public GridControl()
+        {
+            _columns = new ColumnList(this);
+            _fixedHeaderRows = new RowList(this);
+            _footerRows = new RowList(this);
+            _dataRows = new RowList(this);
+            _dataRowList = new DataRowList(this);
+            SelectionMode = SelectionMode.One;
+            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
+            BackColor = SystemColors.Window;
+        }
+
+        public ColumnList Columns
+        {
+            get { return _columns; }
+        }
+
+        public DataRow DataRowTemplate { get; set; }
+
+        public DataRowList DataRows
+        {
+            get { return _dataRowList; }
+        }
+
+        internal RowList DataRowsInternal
+        {
+            get { return _dataRows; }
+        }
+
+        public RowList FixedHeaderRows
+        {
+            get { return _fixedHeaderRows; }
+        }
+
+        public RowList FooterRows
+        {
+            get { return _footerRows; }
+        }
+
+        public IList<Group> GroupTemplates
+        {
+            get { return _groupTemplates; }
+        }
+
+        public Pane FixedColumnSplitter
+        {
+            get { return _fixedColumnSplitter; }
+        }
+
+        public Pane RowSelectorPane
+        {
+            get { return _rowSelectorPane; }
+        }
+
+        public bool ReadOnly { get; set; }
+
+        public bool AllowCellNavigation { get; set; }
+
+        public SelectionMode SelectionMode { get; set; }
+
+        public BorderStyle BorderStyle
+        {
+            get { return _borderStyle; }
+            set
+            {
+                _borderStyle = value;
+                Invalidate();
+            }
+        }
+
+        public IList<Row> SelectedRows
+        {
+            get { return _selectedRows; }
+        }
+
+        public Row CurrentRow
+        {
+            get { return _currentRow; }
+            set
+            {
+                if (_currentRow == value)
+                {
+                    return;
+                }
+                _currentRow = value;
+                _selectedRows.Clear();
+                if (value != null && SelectionMode != SelectionMode.None)
+                {
+                    _selectedRows.Add(value);
+                }
+                Invalidate();
+                OnCurrentRowChanged(EventArgs.Empty);
+            }
+        }
+
+        protected virtual void OnCurrentRowChanged(EventArgs e)
+        {
+            EventHandler handler = CurrentRowChanged;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
+        protected int RowHeight
+        {
+            get { return Font.Height + 6; }
+        }
+
+        /// <summary>The height all rows take (so that an auto-height grid can size itself to it).</summary>
+        protected int ContentHeight
+        {
+            get
+            {
+                BuildLayout();
+                return _layout.Count * RowHeight + 2;
+            }
+        }
+
+        public void BeginInit()
+        {
+            _initCount++;
+        }
+
+        public void EndInit()
+        {
+            if (_initCount > 0)
+            {
+                _initCount--;
+            }
+            if (_initCount == 0)
+            {
+                // a current row that was removed meanwhile is no longer current
+                if (_currentRow is DataRow && !_dataRows.Contains(_currentRow))
+                {
+                    CurrentRow = null;
+                }
+                OnContentChanged();
+                Invalidate();
+            }
+        }
+
+        /// <summary>Called when rows come or go (outside BeginInit/EndInit).</summary>
+        protected virtual void OnContentChanged()
+        {
+        }
+
+        public new void Invalidate()
+        {
+            if (_initCount == 0)
+            {
+                base.Invalidate();
+            }
+        }
+
+        private List<Column> VisibleColumns()
+        {
+            List<Column> columns = new List<Column>();
+            foreach (Column column in _columns)
+            {
+                if (column.Visible)
+                {
+                    columns.Add(column);
+                }
+            }
+            columns.Sort(delegate(Column a, Column b) { return a.VisibleIndex.CompareTo(b.VisibleIndex); });
+            return columns;
+        }
+
+        /// <summary>The width a column is painted with (the auto-size column may widen it).</summary>
+        protected virtual int GetColumnWidth(Column column, IList<Column> visibleColumns)
+        {
+            return column.Width;
+        }
+
+        private string GroupKey(Row row, Group group)
+        {
+            CellRow cellRow = row as CellRow;
+            Cell cell = cellRow == null ? null : cellRow.Cells[group.GroupBy];
+            return cell == null || cell.Value == null ? string.Empty : cell.Value.ToString();
+        }
+
+        private void BuildLayout()
+        {
+            _layout.Clear();
+            int y = 0;
+            foreach (Row row in _fixedHeaderRows)
+            {
+                if (row.Visible && row is ColumnManagerRow)
+                {
+                    _layout.Add(new KeyValuePair<Row, int>(row, y));
+                    y += RowHeight;
+                }
+            }
+            Group group = _groupTemplates.Count > 0 && !string.IsNullOrEmpty(_groupTemplates[0].GroupBy) ? _groupTemplates[0] : null;
+            List<Row> rows = new List<Row>(_dataRows);
+            if (group != null)
+            {
+                List<string> keys = new List<string>();
+                foreach (Row row in rows)
+                {
+                    string key = GroupKey(row, group);
+                    if (!keys.Contains(key))
+                    {
+                        keys.Add(key);
+                    }
+                }
+                foreach (string key in keys)
+                {
+                    _layout.Add(new KeyValuePair<Row, int>(new GroupTitleRow(group, key), y));
+                    y += RowHeight;
+                    foreach (Row row in rows)
+                    {
+                        if (row.Visible && GroupKey(row, group) == key)
+                        {
+                            _layout.Add(new KeyValuePair<Row, int>(row, y));
+                            y += RowHeight;
+                        }
+                    }
+                }
+            }
+            else
+            {
+                foreach (Row row in rows)
+                {
+                    if (row.Visible)
+                    {
+                        _layout.Add(new KeyValuePair<Row, int>(row, y));
+                        y += RowHeight;
+                    }
+                }
+            }
+            foreach (Row row in _footerRows)
+            {
+                if (row.Visible)
+                {
+                    _layout.Add(new KeyValuePair<Row, int>(row, y));
+                    y += RowHeight;
+                }
+            }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            BuildLayout();
+            List<Column> columns = VisibleColumns();
+            Graphics g = e.Graphics;
+            const TextFormatFlags flags = TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis | TextFormatFlags.VerticalCenter;
+            foreach (KeyValuePair<Row, int> entry in _layout)
+            {
+                Row row = entry.Key;
+                Rectangle bounds = new Rectangle(0, entry.Value, Width, RowHeight);
+                if (row is GroupTitleRow)
+                {
+                    GroupTitleRow title = (GroupTitleRow)row;
+                    using (Brush brush = new SolidBrush(SystemColors.Control))
+                    {
+                        g.FillRectangle(brush, bounds);
+                    }
+                    TextRenderer.DrawText(g, title.Text(_columns), Font, bounds, ForeColor, flags);
+                    continue;
+                }
+                if (row is TextRow)
+                {
+                    TextRenderer.DrawText(g, ((TextRow)row).Text, Font, bounds, SystemColors.GrayText, flags);
+                    continue;
+                }
+                bool selected = _selectedRows.Contains(row);
+                if (row is ColumnManagerRow || selected)
+                {
+                    using (Brush brush = new SolidBrush(row is ColumnManagerRow ? SystemColors.Control : SystemColors.Highlight))
+                    {
+                        g.FillRectangle(brush, bounds);
+                    }
+                }
+                int x = 0;
+                foreach (Column column in columns)
+                {
+                    int width = GetColumnWidth(column, columns);
+                    Rectangle cellBounds = new Rectangle(x + 2, bounds.Y, Math.Max(0, width - 4), bounds.Height);
+                    string text;
+                    if (row is ColumnManagerRow)
+                    {
+                        text = column.Title;
+                    }
+                    else
+                    {
+                        Cell cell = ((CellRow)row).Cells[column.FieldName];
+                        text = cell == null || cell.Value == null ? string.Empty : cell.Value.ToString();
+                    }
+                    TextRenderer.DrawText(g, text, Font, cellBounds, selected ? SystemColors.HighlightText : ForeColor, flags);
+                    x += width;
+                }
+            }
+            if (_borderStyle != BorderStyle.None)
+            {
+                ControlPaint.DrawBorder(g, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
+            }
+        }
+
+        private DataRow DataRowAt(int y)
+        {
+            BuildLayout();
+            foreach (KeyValuePair<Row, int> entry in _layout)
+            {
+                if (y >= entry.Value && y < entry.Value + RowHeight)
+                {
+                    return entry.Key as DataRow;
+                }
+            }
+            return null;
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            Focus();
+            DataRow row = DataRowAt(e.Y);
+            if (row != null)
+            {
+                CurrentRow = row;
+            }
+        }
+
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            base.OnMouseDoubleClick(e);
+            DataRow row = DataRowAt(e.Y);
+            if (row != null && row.Cells.Count > 0)
+            {
+                row.Cells[0].RaiseDoubleClick();
+            }
+        }
+
+        /// <summary>The title row painted above the rows of one group.</summary>
+        private sealed class GroupTitleRow : Row
+        {
+            private readonly Group _group;
+            private readonly string _key;
+
+            public GroupTitleRow(Group group, string key)
+            {
+                _group = group;
+                _key = key;
+            }
+
+            public string Text(ColumnList columns)
+            {
+                Column column = columns[_group.GroupBy];
+                string format = "%ColumnTitle%: %GroupTitle%";
+                foreach (Row row in _group.HeaderRows)
+                {
+                    if (row is GroupManagerRow && ((GroupManagerRow)row).TitleFormat != null)
+                    {
+                        format = ((GroupManagerRow)row).TitleFormat;
+                    }
+                }
+                return format.Replace("%ColumnTitle%", column == null ? _group.GroupBy : column.Title).Replace("%GroupTitle%", _key);
+            }
+        }
+    }
+}

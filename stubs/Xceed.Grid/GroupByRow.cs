@@ -1,0 +1,8 @@
+// Stand-in for the Xceed Grid for .NET library (Xceed.Grid.GroupByRow): the row that shows by which
+// columns the grid groups.
+namespace Xceed.Grid
+{
+    public class GroupByRow : Row
+    {
+    }
+}
