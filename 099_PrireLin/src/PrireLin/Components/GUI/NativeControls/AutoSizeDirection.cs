@@ -13,6 +13,11 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>
         /// The label keeps its width and grows in height; the text wraps.
         /// </summary>
-        Vertical = 1
+        Vertical = 1,
+
+        /// <summary>
+        /// The control grows in width and in height.
+        /// </summary>
+        BOTH_DIRECTIONS = 2
     }
 }

@@ -5,13 +5,34 @@ namespace PrireLin.Components.GUI.NativeControls
 {
     /// <summary>
     /// A panel with an etched line along its top edge, which sets its content (such as the
-    /// buttons of a dialog) apart from what lies above it.
+    /// buttons of a dialog) apart from what lies above it. While auto-sized it grows in the
+    /// direction(s) <see cref="AutoSizeDirection"/> names.
     /// </summary>
     public class Seperator : Panel
     {
+        private AutoSizeDirection _autoSizeDirection = AutoSizeDirection.BOTH_DIRECTIONS;
+
         public Seperator()
         {
             SetStyle(ControlStyles.ResizeRedraw, true);
+        }
+
+        /// <summary>
+        /// The direction in which the seperator grows while <see cref="Control.AutoSize"/> is set.
+        /// </summary>
+        public AutoSizeDirection AutoSizeDirection
+        {
+            get { return _autoSizeDirection; }
+            set
+            {
+                _autoSizeDirection = value;
+                PerformLayout();
+            }
+        }
+
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            return AutoSizing.Limit(_autoSizeDirection, Size, base.GetPreferredSize(proposedSize));
         }
 
         protected override void OnPaint(PaintEventArgs e)

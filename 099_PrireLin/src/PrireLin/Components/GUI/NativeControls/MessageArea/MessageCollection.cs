@@ -1,0 +1,47 @@
+using System;
+using System.Collections.ObjectModel;
+
+namespace PrireLin.Components.GUI.NativeControls.MessageArea
+{
+    /// <summary>
+    /// The messages of a <see cref="MessageArea"/>; the area lays itself out again whenever a
+    /// message is added or removed.
+    /// </summary>
+    public class MessageCollection : Collection<MessageTemplate>
+    {
+        internal event EventHandler Changed;
+
+        private void OnChanged()
+        {
+            EventHandler handler = Changed;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
+        protected override void InsertItem(int index, MessageTemplate item)
+        {
+            base.InsertItem(index, item);
+            OnChanged();
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            base.RemoveItem(index);
+            OnChanged();
+        }
+
+        protected override void SetItem(int index, MessageTemplate item)
+        {
+            base.SetItem(index, item);
+            OnChanged();
+        }
+
+        protected override void ClearItems()
+        {
+            base.ClearItems();
+            OnChanged();
+        }
+    }
+}
