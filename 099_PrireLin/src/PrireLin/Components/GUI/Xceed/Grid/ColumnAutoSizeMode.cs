@@ -1,0 +1,11 @@
+namespace PrireLin.Components.GUI.Xceed.Grid
+{
+    /// <summary>
+    /// Which column of an extended grid takes the width left over.
+    /// </summary>
+    public enum ColumnAutoSizeMode
+    {
+        /// <summary>The AutoSizeColumn while it is the last visible column.</summary>
+        LastVisibleColumn
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace PrireLin.Components.GUI.Xceed.Grid
+{
+    /// <summary>
+    /// A grid whose AutoSizeColumn takes the width left over by the other columns (at least
+    /// AutoSizeColumnMinWidth), and that, with AutoHeight, takes the height of all its rows.
+    /// </summary>
+    public class ExtendedGridControl : global::Xceed.Grid.GridControl
+    {
+        private bool _autoHeight;
+
+        public global::Xceed.Grid.Column AutoSizeColumn { get; set; }
+
+        public int AutoSizeColumnMinWidth { get; set; }
+
+        public ColumnAutoSizeMode AutoSizeColumnMode { get; set; }
+
+        public bool AutoHeight
+        {
+            get { return _autoHeight; }
+            set
+            {
+                _autoHeight = value;
+                FitHeight();
+            }
+        }
+
+        protected override int GetColumnWidth(global::Xceed.Grid.Column column, IList<global::Xceed.Grid.Column> visibleColumns)
+        {
+            if (column != AutoSizeColumn || visibleColumns.Count == 0 || visibleColumns[visibleColumns.Count - 1] != column)
+            {
+                return column.Width;
+            }
+            int others = 0;
+            foreach (global::Xceed.Grid.Column other in visibleColumns)
+            {
+                if (other != column)
+                {
+                    others += other.Width;
+                }
+            }
+            return Math.Max(AutoSizeColumnMinWidth, ClientSize.Width - others);
+        }
+
+        protected override void OnContentChanged()
+        {
+            base.OnContentChanged();
+            FitHeight();
+        }
+
+        private void FitHeight()
+        {
+            if (_autoHeight)
+            {
+                Height = ContentHeight;
+            }
+        }
+    }
+}

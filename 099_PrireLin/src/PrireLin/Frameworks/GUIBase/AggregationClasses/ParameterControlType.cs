@@ -1,0 +1,15 @@
+namespace PrireLin.Frameworks.GUIBase.AggregationClasses
+{
+    /// <summary>
+    /// The kind of edit control a parameter control shows its value in.
+    /// </summary>
+    public enum ParameterControlType
+    {
+        LABEL,
+        TEXTBOX,
+        COMBOBOX,
+        BUTTON,
+        PICTURE,
+        GRID
+    }
+}

@@ -1,0 +1,103 @@
+using System.Windows.Forms;
+using BrinoLin.Infrastructure.Localization;
+using BrinoLin.Services.Application.DataAccess.DataAccessService;
+using PrireLin.Components.GUI.NativeControls;
+using PrireLin.Frameworks.GUIBase.ControlServices;
+using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
+
+namespace PrireLin.Frameworks.GUIBase.BaseControls
+{
+    /// <summary>
+    /// The base of a GUI module: from top to bottom an identification area, a user toolbar, a
+    /// message area, the content and the action area. Initialize hands the GUI its resource
+    /// manager (raising resourceManagerProvider.Initialize), initializes and connects the controls
+    /// the GUI framework manages, and connects them to the device model's data.
+    /// </summary>
+    public class BaseForm : UserControl
+    {
+        protected ResourceManagerProvider resourceManagerProvider;
+        protected InteractionManager interactionManager;
+        protected GuiManager guiManager;
+        protected AdvancedTooltip codiaTooltip;
+        protected PrireLin.Components.GUI.NativeControls.MessageArea.MessageArea messageArea;
+        protected AdvancedPanel panelIdentificationArea;
+        protected AdvancedPanel panelUserToolbar;
+        protected AdvancedPanel panelContent;
+        protected AdvancedPanel panelActionArea;
+
+        public BaseForm()
+        {
+            resourceManagerProvider = new ResourceManagerProvider();
+            interactionManager = new InteractionManager(this);
+            guiManager = new GuiManager(this, interactionManager);
+            codiaTooltip = new AdvancedTooltip();
+            messageArea = new PrireLin.Components.GUI.NativeControls.MessageArea.MessageArea();
+            panelIdentificationArea = new AdvancedPanel();
+            panelUserToolbar = new AdvancedPanel();
+            panelContent = new AdvancedPanel();
+            panelActionArea = new AdvancedPanel();
+
+            panelIdentificationArea.Dock = DockStyle.Top;
+            panelUserToolbar.Dock = DockStyle.Top;
+            panelUserToolbar.Visible = false;
+            messageArea.Dock = DockStyle.Top;
+            messageArea.AutoSize = true;
+            panelContent.Dock = DockStyle.Fill;
+            panelContent.AutoScroll = true;
+            panelActionArea.Dock = DockStyle.Bottom;
+
+            // docked from the last added on: the identification area is topmost
+            Controls.Add(panelContent);
+            Controls.Add(panelActionArea);
+            Controls.Add(messageArea);
+            Controls.Add(panelUserToolbar);
+            Controls.Add(panelIdentificationArea);
+        }
+
+        /// <summary>
+        /// Starts the GUI: gives it its resource manager, initializes its managed controls and
+        /// connects them to the servers of the device model's GUI port.
+        /// </summary>
+        public void Initialize(IResourceManager resourceManager, IExtendedBaseSubscriptionServer subscriptionServer, IDataAccessServer dataAccessServer)
+        {
+            guiManager.ResourceManager = resourceManager;
+            resourceManagerProvider.SetResourceManager(resourceManager);
+            foreach (Control control in guiManager.ManagedControls)
+            {
+                IManagedControlContainer container = control as IManagedControlContainer;
+                if (container != null)
+                {
+                    container.Initialize(guiManager, interactionManager, null, resourceManager);
+                }
+                IManageableControl manageable = control as IManageableControl;
+                if (manageable != null)
+                {
+                    guiManager.RegisterManageableControl(manageable);
+                }
+            }
+            guiManager.Connect(subscriptionServer, dataAccessServer);
+            if (interactionManager.DefaultControl != null)
+            {
+                interactionManager.DefaultControl.Select();
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                foreach (Control control in guiManager.ManagedControls)
+                {
+                    IManagedControlContainer container = control as IManagedControlContainer;
+                    if (container != null)
+                    {
+                        container.Release(ReleaseReason.Destruction);
+                    }
+                }
+                guiManager.Dispose();
+                codiaTooltip.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System.ComponentModel;
+using System.Drawing;
+
+namespace PrireLin.Frameworks.GUIBase.BaseControls
+{
+    /// <summary>
+    /// Whether a parameter control shows its caption label, and its size.
+    /// </summary>
+    [TypeConverter(typeof(ExpandableObjectConverter))]
+    public class CaptionLabelOptions
+    {
+        public CaptionLabelOptions()
+        {
+            Visible = true;
+            Size = new Size(174, 13);
+        }
+
+        public bool Visible { get; set; }
+
+        public Size Size { get; set; }
+    }
+}

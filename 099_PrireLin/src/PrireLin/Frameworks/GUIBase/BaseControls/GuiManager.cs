@@ -1,0 +1,275 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using BrinoLin.BasicDataTypes;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Infrastructure.Localization;
+using BrinoLin.Infrastructure.Logging;
+using BrinoLin.Services.Application.DataAccess;
+using BrinoLin.Services.Application.DataAccess.DataAccessService;
+using PrireLin.Services.Application.DataAccess;
+using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
+
+namespace PrireLin.Frameworks.GUIBase.BaseControls
+{
+    /// <summary>
+    /// The control manager of a GUI: it knows which of the GUI's controls the framework manages,
+    /// and connects them to the device model's data access and subscription servers (the GUI
+    /// port's services). Each observer becomes one subscription; what the server publishes for it
+    /// is handed to the observer on the GUI's thread. Writes and commands go to the data access
+    /// server, OK/Apply commit and Cancel rolls back.
+    /// </summary>
+    [ProvideProperty("ManagedByGuiFramework", typeof(Control))]
+    public class GuiManager : Component, IExtenderProvider, IControlManager, IExtendedBaseSubscriptionClient, IDataAccessClient
+    {
+        private readonly Control _owner;
+        private readonly List<Control> _managedControls = new List<Control>();
+        private readonly List<Observer> _observers = new List<Observer>();
+        private readonly Dictionary<int, Observer> _pendingSubscriptions = new Dictionary<int, Observer>();
+        private readonly Dictionary<int, Observer> _subscriptions = new Dictionary<int, Observer>();
+        private IExtendedBaseSubscriptionServer _subscriptionServer;
+        private IDataAccessServer _dataAccessServer;
+        private int _requestId;
+
+        public GuiManager(Control owner, InteractionManager interactionManager)
+        {
+            _owner = owner;
+            InteractionManager = interactionManager;
+            interactionManager.ControlManager = this;
+        }
+
+        public IResourceManager ResourceManager { get; set; }
+
+        public IInteractionManager InteractionManager { get; private set; }
+
+        /// <summary>The controls the framework manages, in the order they were marked.</summary>
+        public IList<Control> ManagedControls
+        {
+            get { return _managedControls; }
+        }
+
+        #region IExtenderProvider
+
+        public bool CanExtend(object extendee)
+        {
+            return extendee is Control;
+        }
+
+        public bool GetManagedByGuiFramework(Control control)
+        {
+            return _managedControls.Contains(control);
+        }
+
+        public void SetManagedByGuiFramework(Control control, bool value)
+        {
+            if (value && !_managedControls.Contains(control))
+            {
+                _managedControls.Add(control);
+            }
+            else if (!value)
+            {
+                _managedControls.Remove(control);
+            }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Connects the GUI to the device model's servers; every observer registered so far (and
+        /// from now on) is subscribed.
+        /// </summary>
+        public void Connect(IExtendedBaseSubscriptionServer subscriptionServer, IDataAccessServer dataAccessServer)
+        {
+            _subscriptionServer = subscriptionServer;
+            _dataAccessServer = dataAccessServer;
+            foreach (Observer observer in _observers)
+            {
+                Subscribe(observer);
+            }
+        }
+
+        #region IControlManager
+
+        public void RegisterManageableControl(IManageableControl control)
+        {
+            control.Connect(this);
+        }
+
+        public void RegisterObserver(Observer observer)
+        {
+            _observers.Add(observer);
+            if (_subscriptionServer != null)
+            {
+                Subscribe(observer);
+            }
+        }
+
+        public void Write(DataPath dataPath, CoDIAValue value)
+        {
+            if (_dataAccessServer == null)
+            {
+                Log.Error(this, "Write of " + dataPath + " while the GUI is not connected");
+                return;
+            }
+            _dataAccessServer.WriteDataObjectsRequest(++_requestId,
+                new WriteRequestData[] { new WriteRequestData(new DataObjectReferenceValue(dataPath.ToString()), 0, value) });
+        }
+
+        #endregion
+
+        /// <summary>Takes the changes made in the GUI over into the dataset.</summary>
+        public void Commit()
+        {
+            if (_dataAccessServer != null)
+            {
+                _dataAccessServer.CommitRequest(++_requestId);
+            }
+        }
+
+        /// <summary>Drops the changes made in the GUI.</summary>
+        public void Rollback()
+        {
+            if (_dataAccessServer != null)
+            {
+                _dataAccessServer.RollbackRequest(++_requestId);
+            }
+        }
+
+        private void Subscribe(Observer observer)
+        {
+            List<DataReference> references = new List<DataReference>();
+            foreach (KeyValuePair<int, DataPath> subscription in observer.Subscriptions)
+            {
+                references.Add(new DataReference(new DataObjectReferenceValue(subscription.Value.ToString()), subscription.Key));
+            }
+            int requestId = ++_requestId;
+            _pendingSubscriptions[requestId] = observer;
+            _subscriptionServer.SubscribeRequest(requestId, references.ToArray());
+        }
+
+        /// <summary>Runs the action on the GUI's thread.</summary>
+        private void OnGuiThread(MethodInvoker action)
+        {
+            if (_owner != null && _owner.IsHandleCreated && _owner.InvokeRequired)
+            {
+                _owner.BeginInvoke(action);
+            }
+            else
+            {
+                action();
+            }
+        }
+
+        private void Dispatch(PublishNotificationData[] data)
+        {
+            if (data == null)
+            {
+                return;
+            }
+            OnGuiThread(delegate
+            {
+                foreach (PublishNotificationData notification in data)
+                {
+                    Observer observer;
+                    if (notification.Data != null && _subscriptions.TryGetValue(notification.SubscriptionId, out observer))
+                    {
+                        foreach (BrinoLin.Services.Application.DataAccess.BaseSubscriptionService.SubscriptionData value in notification.Data)
+                        {
+                            observer.Publish(value);
+                        }
+                    }
+                }
+            });
+        }
+
+        #region IExtendedBaseSubscriptionClient
+
+        public void SubscribeResponse(int requestId, CoDIAException result, int[] clientReferences, int subscriptionId)
+        {
+            Observer observer;
+            if (!_pendingSubscriptions.TryGetValue(requestId, out observer))
+            {
+                return;
+            }
+            _pendingSubscriptions.Remove(requestId);
+            if (result != null)
+            {
+                Log.Error(this, "Subscription failed: " + result.Message);
+                return;
+            }
+            _subscriptions[subscriptionId] = observer;
+            _subscriptionServer.PublishRequest(++_requestId, subscriptionId);
+        }
+
+        public void PublishResponse(int requestId, CoDIAException result, PublishNotificationData[] data)
+        {
+            if (result != null)
+            {
+                Log.Error(this, "Publish failed: " + result.Message);
+                return;
+            }
+            Dispatch(data);
+        }
+
+        public void PublishNotification(PublishNotificationData[] data)
+        {
+            Dispatch(data);
+        }
+
+        public void UnsubscribeResponse(int requestId, CoDIAException result)
+        {
+        }
+
+        public void ExecuteMultipleResponse(int requestId, CoDIAException result, SubscribeResponseContainer[] subscribeResponses, UnsubscribeResponseContainer[] unsubscribeResponses)
+        {
+        }
+
+        #endregion
+
+        #region IDataAccessClient
+
+        public void SetAccessModeResponse(int requestId, CoDIAException result)
+        {
+        }
+
+        public void ReadDataObjectsResponse(int requestId, CoDIAException result, ReadResponseData[] dataObjects)
+        {
+        }
+
+        public void WriteDataObjectsResponse(int requestId, CoDIAException result, int[] clientReferences)
+        {
+            if (result != null)
+            {
+                Log.Error(this, "Write failed: " + result.Message);
+            }
+        }
+
+        public void CommitResponse(int requestId, CoDIAException result)
+        {
+        }
+
+        public void RollbackResponse(int requestId, CoDIAException result)
+        {
+        }
+
+        public void FreezeResponse(int requestId, CoDIAException result)
+        {
+        }
+
+        #endregion
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _subscriptionServer != null)
+            {
+                foreach (int subscriptionId in _subscriptions.Keys)
+                {
+                    _subscriptionServer.UnsubscribeRequest(++_requestId, subscriptionId);
+                }
+                _subscriptions.Clear();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

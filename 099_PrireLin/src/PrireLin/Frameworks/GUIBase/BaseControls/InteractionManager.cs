@@ -1,0 +1,68 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using BrinoLin.Infrastructure.Localization;
+using PrireLin.Components.GUI.ShellControls.ModalDialogFramework;
+
+namespace PrireLin.Frameworks.GUIBase.BaseControls
+{
+    /// <summary>
+    /// Shows a GUI's dialogs (each in a modal window of its own over the GUI) and message boxes.
+    /// </summary>
+    public class InteractionManager : Component, IInteractionManager
+    {
+        private readonly Control _owner;
+
+        public InteractionManager(Control owner)
+        {
+            _owner = owner;
+        }
+
+        /// <summary>The control manager the dialogs' controls are connected to.</summary>
+        public IControlManager ControlManager { get; set; }
+
+        public Control DefaultControl { get; set; }
+
+        public void ShowCustomDialog(CustomManagedDialogTemplate dialog, CustomDialogClosedEventHandler closed)
+        {
+            DialogResult result;
+            using (Form window = new Form())
+            {
+                window.FormBorderStyle = FormBorderStyle.FixedDialog;
+                window.MinimizeBox = false;
+                window.MaximizeBox = false;
+                window.ShowInTaskbar = false;
+                window.StartPosition = FormStartPosition.CenterParent;
+                dialog.Dock = DockStyle.Fill;
+                dialog.Initialize(ControlManager, this);
+                window.Text = dialog.Title;
+                window.ClientSize = new Size(dialog.Width, dialog.Height);
+                window.Controls.Add(dialog);
+                window.AcceptButton = dialog.AcceptButton;
+                window.CancelButton = dialog.CancelButton;
+                window.FormClosing += delegate(object sender, FormClosingEventArgs e)
+                {
+                    dialog.Close(e);
+                };
+                dialog.Window = window;
+                result = window.ShowDialog(_owner == null ? null : _owner.FindForm());
+                dialog.Window = null;
+                window.Controls.Remove(dialog);
+            }
+            if (closed != null)
+            {
+                closed(this, new CustomDialogClosedEventArgs(dialog, result));
+            }
+        }
+
+        public DialogResult ShowFdtMessageBox(LocalizedString text, LocalizedString caption, MessageBoxIcon icon,
+                                              MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, string helpKeyword)
+        {
+            IResourceManager resourceManager = ControlManager == null ? null : ControlManager.ResourceManager;
+            string textString = resourceManager != null ? resourceManager.GetString(text) : text.ToString();
+            string captionString = resourceManager != null ? resourceManager.GetString(caption) : caption.ToString();
+            IWin32Window owner = _owner == null ? null : _owner.FindForm();
+            return MessageBox.Show(owner, textString, captionString, buttons, icon, defaultButton);
+        }
+    }
+}

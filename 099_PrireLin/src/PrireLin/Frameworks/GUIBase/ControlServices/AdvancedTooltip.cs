@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace PrireLin.Frameworks.GUIBase.ControlServices
+{
+    /// <summary>
+    /// The tooltip of a GUI. A control marked as a tooltip proxy shows the tooltip set for it
+    /// (a parameter control: its data object's help) over all of its child controls too; a
+    /// control marked as a tooltip client shows its own text as tooltip where that does not fit.
+    /// </summary>
+    public class AdvancedTooltip : ToolTip
+    {
+        private readonly List<Control> _proxies = new List<Control>();
+        private readonly List<Control> _clients = new List<Control>();
+
+        public AdvancedTooltip()
+        {
+        }
+
+        public AdvancedTooltip(System.ComponentModel.IContainer container) : base(container)
+        {
+        }
+
+        public void SetAdvancedTooltipProxyDetected(Control control, bool value)
+        {
+            Mark(_proxies, control, value);
+        }
+
+        public void SetAdvancedTooltipClientDetected(Control control, bool value)
+        {
+            if (Mark(_clients, control, value))
+            {
+                control.TextChanged += ClientTextChanged;
+                control.Resize += ClientTextChanged;
+            }
+        }
+
+        private static bool Mark(List<Control> list, Control control, bool value)
+        {
+            if (value && !list.Contains(control))
+            {
+                list.Add(control);
+                return true;
+            }
+            if (!value)
+            {
+                list.Remove(control);
+            }
+            return false;
+        }
+
+        private void ClientTextChanged(object sender, System.EventArgs e)
+        {
+            Control control = (Control)sender;
+            bool fits = TextRenderer.MeasureText(control.Text, control.Font).Width <= control.Width;
+            SetToolTip(control, fits ? null : control.Text);
+        }
+
+        /// <summary>Sets the tooltip of the control; for a proxy, of its child controls too.</summary>
+        public new void SetToolTip(Control control, string caption)
+        {
+            base.SetToolTip(control, caption);
+            if (_proxies.Contains(control))
+            {
+                foreach (Control child in control.Controls)
+                {
+                    SetChildToolTip(child, caption);
+                }
+            }
+        }
+
+        private void SetChildToolTip(Control control, string caption)
+        {
+            base.SetToolTip(control, caption);
+            foreach (Control child in control.Controls)
+            {
+                SetChildToolTip(child, caption);
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace PrireLin.Frameworks.GUIBase
+{
+    /// <summary>
+    /// How a parameter control shows a data object that is not applicable (its parameter state).
+    /// </summary>
+    public enum ControlVisibility
+    {
+        /// <summary>The control stays visible, disabled.</summary>
+        READ_ONLY,
+
+        /// <summary>The control is hidden.</summary>
+        Hidden
+    }
+}

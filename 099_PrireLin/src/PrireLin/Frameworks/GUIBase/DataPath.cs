@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using PrireLin.Services.Application.DataAccess;
+
+namespace PrireLin.Frameworks.GUIBase
+{
+    /// <summary>
+    /// The path of a data object in the device model, its names joined by points
+    /// ("DgwScan.DgwList"). A leading "^" names the parent of the path it is appended to
+    /// ("A.B" + "^.C" = "A.C"); a leading "$" starts again from the top.
+    /// </summary>
+    [Serializable]
+    public class DataPath
+    {
+        private readonly string[] _names;
+
+        public DataPath(string path)
+        {
+            _names = string.IsNullOrEmpty(path) ? new string[0] : path.Split('.');
+        }
+
+        private DataPath(string[] names)
+        {
+            _names = names;
+        }
+
+        /// <summary>True while the path starts with a parent ("^") or top ("$") mark.</summary>
+        public bool IsRelative
+        {
+            get
+            {
+                return _names.Length > 0 &&
+                       (_names[0] == AttributeNames.DataPathParent || _names[0] == AttributeNames.DataPathTop);
+            }
+        }
+
+        /// <summary>This path followed by the given one, the given one's "^" and "$" resolved.</summary>
+        public DataPath Append(DataPath path)
+        {
+            List<string> names = new List<string>(_names);
+            foreach (string name in path._names)
+            {
+                if (name == AttributeNames.DataPathParent)
+                {
+                    if (names.Count > 0 && names[names.Count - 1] != AttributeNames.DataPathParent)
+                    {
+                        names.RemoveAt(names.Count - 1);
+                    }
+                    else
+                    {
+                        names.Add(name);
+                    }
+                }
+                else if (name == AttributeNames.DataPathTop)
+                {
+                    names.Clear();
+                }
+                else
+                {
+                    names.Add(name);
+                }
+            }
+            return new DataPath(names.ToArray());
+        }
+
+        public override string ToString()
+        {
+            return string.Join(".", _names);
+        }
+
+        public override bool Equals(object obj)
+        {
+            DataPath other = obj as DataPath;
+            return other != null && other.ToString() == ToString();
+        }
+
+        public override int GetHashCode()
+        {
+            return ToString().GetHashCode();
+        }
+    }
+}

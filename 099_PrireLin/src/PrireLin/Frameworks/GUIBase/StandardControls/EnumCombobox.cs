@@ -1,0 +1,168 @@
+using System;
+using System.Windows.Forms;
+using BrinoLin.BasicDataTypes;
+using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+using PrireLin.DataTypes;
+using PrireLin.Frameworks.GUIBase.AggregationClasses;
+using PrireLin.Frameworks.GUIBase.BaseControls;
+
+namespace PrireLin.Frameworks.GUIBase.StandardControls
+{
+    /// <summary>
+    /// A drop-down list of the visible entries of an enumeration data object (its enumeration
+    /// list); Value is the chosen entry's number (a boxed int). A choice of the user is written
+    /// to the data object; ValueChanged is raised whenever Value changes, from the user or from
+    /// the device model.
+    /// </summary>
+    public class EnumCombobox : ParameterControlBase
+    {
+        private readonly ComboBox _comboBox = new ComboBox();
+        private readonly ControlOptions _comboboxOptions;
+        private EnumerationListEntry[] _entries = new EnumerationListEntry[0];
+        private int _value;
+        private bool _updating;
+
+        public event EventHandler ValueChanged;
+
+        public EnumCombobox()
+        {
+            _comboboxOptions = new ControlOptions(_comboBox);
+            _comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            _comboBox.Dock = DockStyle.Left;
+            _comboBox.SelectedIndexChanged += ComboBoxSelectedIndexChanged;
+            Controls.Add(_comboBox);
+        }
+
+        public ControlOptions ComboboxOptions
+        {
+            get { return _comboboxOptions; }
+        }
+
+        public override object Value
+        {
+            get { return _value; }
+            set { SetValue(Convert.ToInt32(value)); }
+        }
+
+        private void SetValue(int value)
+        {
+            bool changed = value != _value;
+            _value = value;
+            ShowValue();
+            if (changed)
+            {
+                OnValueChanged();
+            }
+        }
+
+        protected virtual void OnValueChanged()
+        {
+            EventHandler handler = ValueChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+            OnControlValueChanged(this, EventArgs.Empty);
+        }
+
+        private void ShowValue()
+        {
+            _updating = true;
+            try
+            {
+                _comboBox.SelectedIndex = -1;
+                for (int i = 0; i < _comboBox.Items.Count; i++)
+                {
+                    if (((Item)_comboBox.Items[i]).Entry.Value.Value == _value)
+                    {
+                        _comboBox.SelectedIndex = i;
+                        break;
+                    }
+                }
+            }
+            finally
+            {
+                _updating = false;
+            }
+        }
+
+        private void ComboBoxSelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (_updating || _comboBox.SelectedIndex < 0)
+            {
+                return;
+            }
+            SetValue(((Item)_comboBox.SelectedItem).Entry.Value.Value);
+            WriteValue();
+        }
+
+        protected override CoDIAValue GetCurrentValue()
+        {
+            return new I32Value(_value);
+        }
+
+        protected override Control GetEditControl()
+        {
+            return _comboBox;
+        }
+
+        protected override ParameterControlType GetEditControlType()
+        {
+            return ParameterControlType.COMBOBOX;
+        }
+
+        protected override void ResetControl()
+        {
+            _comboBox.Items.Clear();
+        }
+
+        protected override void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged)
+        {
+            validationParamaterChanged = false;
+            if (updateEvent.ClientReference == EnumerationListSubscriptionId && updateEvent.Value is EnumerationListValue)
+            {
+                _entries = ((EnumerationListValue)updateEvent.Value).Value;
+                _updating = true;
+                try
+                {
+                    _comboBox.Items.Clear();
+                    foreach (EnumerationListEntry entry in _entries)
+                    {
+                        if (entry != null && entry.Visible)
+                        {
+                            _comboBox.Items.Add(new Item(entry, TextOf(entry.Label)));
+                        }
+                    }
+                }
+                finally
+                {
+                    _updating = false;
+                }
+                ShowValue();
+                validationParamaterChanged = true;
+            }
+            else if (updateEvent.ClientReference == ValueSubscriptionId && updateEvent.Value is I32Value)
+            {
+                SetValue(((I32Value)updateEvent.Value).Value);
+            }
+        }
+
+        /// <summary>An entry of the list with the text it shows.</summary>
+        private sealed class Item
+        {
+            public readonly EnumerationListEntry Entry;
+            private readonly string _text;
+
+            public Item(EnumerationListEntry entry, string text)
+            {
+                Entry = entry;
+                _text = text;
+            }
+
+            public override string ToString()
+            {
+                return _text;
+            }
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System.Drawing;
+using System.Windows.Forms;
+using PrireLin.Components.GUI.NativeControls;
+
+namespace PrireLin.Frameworks.GUIBase.StandardControls
+{
+    /// <summary>
+    /// A grouping section of a GUI: a caption with a line, and below it its parameter controls,
+    /// PaddingInner away from its edges (the top below the caption). While auto-sized it grows
+    /// in the direction(s) AutoSizeDirection names.
+    /// </summary>
+    public class ParameterSection : GroupingSection
+    {
+        private AutoSizeDirection _autoSizeDirection = AutoSizeDirection.BOTH_DIRECTIONS;
+        private Padding _paddingInner;
+
+        public AutoSizeDirection AutoSizeDirection
+        {
+            get { return _autoSizeDirection; }
+            set
+            {
+                _autoSizeDirection = value;
+                PerformLayout();
+            }
+        }
+
+        /// <summary>The space between the section's edges (the caption, at the top) and its controls.</summary>
+        public Padding PaddingInner
+        {
+            get { return _paddingInner; }
+            set
+            {
+                _paddingInner = value;
+                Padding = new Padding(value.Left, value.Top + Font.Height + 2, value.Right, value.Bottom);
+            }
+        }
+
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            Size preferred = base.GetPreferredSize(proposedSize);
+            switch (_autoSizeDirection)
+            {
+                case AutoSizeDirection.Vertical:
+                    return new Size(Width, preferred.Height);
+                case AutoSizeDirection.Horizontal:
+                    return new Size(preferred.Width, Height);
+                default:
+                    return preferred;
+            }
+        }
+    }
+}

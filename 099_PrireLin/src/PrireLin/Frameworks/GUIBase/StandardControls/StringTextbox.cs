@@ -1,0 +1,95 @@
+using System;
+using System.Windows.Forms;
+using BrinoLin.BasicDataTypes;
+using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+using PrireLin.Frameworks.GUIBase.AggregationClasses;
+using PrireLin.Frameworks.GUIBase.BaseControls;
+
+namespace PrireLin.Frameworks.GUIBase.StandardControls
+{
+    /// <summary>
+    /// A text box showing a string data object; what the user types is written to it when the
+    /// box is left or Enter is pressed.
+    /// </summary>
+    public class StringTextbox : ParameterControlBase
+    {
+        private readonly TextBox _textBox = new TextBox();
+        private readonly ControlOptions _textboxOptions;
+        private string _value = string.Empty;
+
+        public StringTextbox()
+        {
+            _textboxOptions = new ControlOptions(_textBox);
+            _textBox.Dock = DockStyle.Left;
+            _textBox.Leave += delegate { Commit(); };
+            _textBox.KeyDown += delegate(object sender, KeyEventArgs e)
+            {
+                if (e.KeyCode == Keys.Enter)
+                {
+                    Commit();
+                }
+            };
+            Controls.Add(_textBox);
+        }
+
+        public ControlOptions TextboxOptions
+        {
+            get { return _textboxOptions; }
+        }
+
+        public override object Value
+        {
+            get { return _value; }
+            set
+            {
+                _value = value == null ? string.Empty : value.ToString();
+                _textBox.Text = _value;
+            }
+        }
+
+        private void Commit()
+        {
+            if (_textBox.Text != _value)
+            {
+                _value = _textBox.Text;
+                WriteValue();
+                OnControlValueChanged(this, EventArgs.Empty);
+            }
+        }
+
+        protected override CoDIAValue GetCurrentValue()
+        {
+            return new StringValue(_value);
+        }
+
+        protected override Control GetEditControl()
+        {
+            return _textBox;
+        }
+
+        protected override ParameterControlType GetEditControlType()
+        {
+            return ParameterControlType.TEXTBOX;
+        }
+
+        protected override void ResetControl()
+        {
+            Value = string.Empty;
+        }
+
+        protected override void ControlStateChanged(bool enabled, bool readOnly)
+        {
+            _textBox.Enabled = enabled;
+            _textBox.ReadOnly = readOnly;
+        }
+
+        protected override void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged)
+        {
+            validationParamaterChanged = false;
+            if (updateEvent.ClientReference == ValueSubscriptionId)
+            {
+                Value = TextOf(updateEvent.Value);
+            }
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using System.Windows.Forms;
+using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+using PrireLin.Components.GUI.NativeControls;
+using PrireLin.Frameworks.GUIBase.AggregationClasses;
+using PrireLin.Frameworks.GUIBase.BaseControls;
+
+namespace PrireLin.Frameworks.GUIBase.StandardControls
+{
+    /// <summary>
+    /// Shows the value of any data object as text, read-only.
+    /// </summary>
+    public class UniversalLabel : ParameterControlBase
+    {
+        private readonly AdvancedLabel _label = new AdvancedLabel();
+        private readonly ControlOptions _labelOptions;
+
+        public UniversalLabel()
+        {
+            _labelOptions = new ControlOptions(_label);
+            _label.AutoSize = false;
+            _label.Dock = DockStyle.Left;
+            Controls.Add(_label);
+        }
+
+        public ControlOptions LabelOptions
+        {
+            get { return _labelOptions; }
+        }
+
+        public override object Value
+        {
+            get { return _label.Text; }
+            set { _label.Text = value == null ? string.Empty : value.ToString(); }
+        }
+
+        protected override Control GetEditControl()
+        {
+            return _label;
+        }
+
+        protected override ParameterControlType GetEditControlType()
+        {
+            return ParameterControlType.LABEL;
+        }
+
+        protected override void ResetControl()
+        {
+            _label.Text = string.Empty;
+        }
+
+        protected override void ControlStateChanged(bool enabled, bool readOnly)
+        {
+            _label.Enabled = enabled;
+        }
+
+        protected override void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged)
+        {
+            validationParamaterChanged = false;
+            if (updateEvent.ClientReference == ValueSubscriptionId)
+            {
+                Value = TextOf(updateEvent.Value);
+            }
+        }
+    }
+}
