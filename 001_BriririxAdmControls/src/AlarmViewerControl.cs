@@ -9,12 +9,8 @@ using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Services.Application.DataAccess;
 
 using PrireLin.Frameworks.GUIBase;
-using PrireLin.Frameworks.GUIBase.BaseComponents;
-using PrireLin.Frameworks.GUIBase.TreeNodeAccess;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
-using PrireLin.Frameworks.GUIBase.Monitoring.ValueControls;
-using PrireLin.Frameworks.GUIBase.UserControls;
 
 using PrireLin.DataTypes;
 

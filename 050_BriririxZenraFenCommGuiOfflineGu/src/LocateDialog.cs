@@ -9,7 +9,6 @@ using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using BrinoLin.Infrastructure.Localization;
-using PrireLin.Frameworks.GUIBase.ScreenDefinitions;
 
 namespace Briririx.ZenraFenComm.Gui.OfflineGui
 {

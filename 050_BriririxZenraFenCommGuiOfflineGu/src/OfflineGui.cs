@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Components.GUI.NativeControls.MessageArea;
-using PrireLin.Components.GUI.Xceed.Grid.Definitions;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
