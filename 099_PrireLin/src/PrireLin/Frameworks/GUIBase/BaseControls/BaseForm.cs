@@ -55,6 +55,15 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         /// <summary>
+        /// The GUI's control manager: the client of the device model's subscription and data
+        /// access servers the GUI is connected to.
+        /// </summary>
+        public GuiManager GuiManager
+        {
+            get { return guiManager; }
+        }
+
+        /// <summary>
         /// Starts the GUI: gives it its resource manager, initializes its managed controls and
         /// connects them to the servers of the device model's GUI port.
         /// </summary>

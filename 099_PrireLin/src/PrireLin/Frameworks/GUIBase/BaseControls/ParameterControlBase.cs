@@ -269,6 +269,21 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             ControlStateChanged(_applicable, !_writable);
         }
 
+        /// <summary>
+        /// The control keeps its width and is as high as its edit control (or its caption, if
+        /// that is higher).
+        /// </summary>
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            Control edit = GetEditControl();
+            int height = edit == null ? 0 : edit.Height;
+            if (LabelSettings.Visible)
+            {
+                height = Math.Max(height, LabelSettings.Size.Height);
+            }
+            return new Size(Width, height + Padding.Vertical);
+        }
+
         protected override void OnControlAdded(ControlEventArgs e)
         {
             base.OnControlAdded(e);

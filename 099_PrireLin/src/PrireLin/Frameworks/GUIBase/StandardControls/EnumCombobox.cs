@@ -20,6 +20,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         private readonly ControlOptions _comboboxOptions;
         private EnumerationListEntry[] _entries = new EnumerationListEntry[0];
         private int _value;
+        private bool _hasValue;
         private bool _updating;
 
         public event EventHandler ValueChanged;
@@ -46,8 +47,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
         private void SetValue(int value)
         {
-            bool changed = value != _value;
+            bool changed = value != _value || !_hasValue;
             _value = value;
+            _hasValue = true;
             ShowValue();
             if (changed)
             {
