@@ -7,6 +7,10 @@
 //   ALVATECService.exe            serve until ended
 //   ALVATECService.exe -install   register as the service ALVATECService (its ImagePath) and
 //                                 create the settings key, as the product's setup does
+//   ALVATECService.exe -i -opconly   register the OPC servers (data access, alarms and events)
+//                                 the COM way, run by the service ALVATECService: the keys
+//                                 HKCR\AppID\{<AppID>} with the value LocalService; exit at once
+//   ALVATECService.exe -d -opconly   unregister them (delete those keys); exit at once
 // Exit code 2: the port is in use.
 using System;
 using System.Collections.Generic;
@@ -25,6 +29,15 @@ namespace AlvatecServer
 		private const string SettingsKey = @"Software\Dordevel+Quadalio\ALVATEC\Settings";
 		private const string ServiceKey = @"System\CurrentControlSet\Services\ALVATECService";
 		private const int DefaultPort = 25061;
+		private const string ServiceName = "ALVATECService";
+
+		// AppIDs of the OPC data access and the OPC alarms and events server (as the OPC wizard
+		// names them).
+		private static readonly string[] OpcAppIds =
+		{
+			"7B414A20-EF6E-44F7-8F0E-ECC9D7DD4A95",
+			"74DFD088-2A41-47BB-99E0-D665AAD1E581"
+		};
 		private const int ExitPortBusy = 2;
 
 		private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
@@ -46,6 +59,11 @@ namespace AlvatecServer
 			if (args.Length > 0 && args[0].ToLowerInvariant() == "-install")
 			{
 				Install();
+				return 0;
+			}
+			if (args.Length == 2 && args[1] == "-opconly" && (args[0] == "-i" || args[0] == "-d"))
+			{
+				RegisterOpc(args[0] == "-i");
 				return 0;
 			}
 
@@ -87,6 +105,26 @@ namespace AlvatecServer
 			}
 			Registry.LocalMachine.CreateSubKey(SettingsKey).Close();
 			Console.WriteLine("ALVATECService installed: " + exePath);
+		}
+
+		private static void RegisterOpc(bool register)
+		{
+			foreach (string appId in OpcAppIds)
+			{
+				string appIdKey = @"AppID\{" + appId + "}";
+				if (register)
+				{
+					using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(appIdKey))
+					{
+						key.SetValue("LocalService", ServiceName);
+					}
+				}
+				else
+				{
+					Registry.ClassesRoot.DeleteSubKeyTree(appIdKey, false);
+				}
+			}
+			Console.WriteLine("ALVATECService: OPC servers " + (register ? "registered" : "unregistered"));
 		}
 
 		private static int ReadPort()
