@@ -31,7 +31,7 @@ namespace PrireLin.Components.GUI.NativeControls
 
         public override Size GetPreferredSize(Size proposedSize)
         {
-            return AutoSizing.Limit(_autoSizeDirection, Size, base.GetPreferredSize(proposedSize));
+            return AutoSizing.Limit(_autoSizeDirection, this, base.GetPreferredSize(proposedSize));
         }
     }
 }

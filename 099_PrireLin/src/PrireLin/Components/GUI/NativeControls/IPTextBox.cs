@@ -25,6 +25,7 @@ namespace PrireLin.Components.GUI.NativeControls
                 field.TextAlign = HorizontalAlignment.Center;
                 field.Width = 36;
                 field.Dock = DockStyle.Left;
+                field.TabIndex = i;
                 field.KeyPress += FieldKeyPress;
                 field.TextChanged += FieldTextChanged;
                 _fields[i] = field;

@@ -1,7 +1,9 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using BrinoLin.Infrastructure.Localization;
+using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Components.GUI.ShellControls.ModalDialogFramework;
 
 namespace PrireLin.Frameworks.GUIBase.BaseControls
@@ -38,6 +40,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 window.Text = dialog.Title;
                 window.ClientSize = new Size(dialog.Width, dialog.Height);
                 window.Controls.Add(dialog);
+                window.ClientSize = new Size(dialog.Width, Math.Max(dialog.Height, AutoSizing.ContentHeight(dialog)));
                 window.AcceptButton = dialog.AcceptButton;
                 window.CancelButton = dialog.CancelButton;
                 window.FormClosing += delegate(object sender, FormClosingEventArgs e)
