@@ -1,4 +1,4 @@
-using BrinoLin.BasicDataTypes;
+using PrireLin.DataTypes;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
 
 namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
@@ -58,7 +58,7 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
         {
             if (_controlManager != null)
             {
-                _controlManager.Write(FullDataPath, new StringArrayValue(args));
+                _controlManager.Write(FullDataPath, new CommandValue(ECommandState.Start, args));
             }
         }
     }

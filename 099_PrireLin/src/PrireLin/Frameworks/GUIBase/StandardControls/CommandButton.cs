@@ -1,9 +1,9 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using BrinoLin.BasicDataTypes;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
 using PrireLin.Components.GUI.NativeControls;
+using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 
@@ -13,7 +13,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// A button that executes the command data object its data path names. The button shows the
     /// command's label; it is enabled while the command is applicable and writable (and the
     /// preset does not disable it). A click first asks QueryCommandArgs for the argument (a
-    /// cancel stops there), executes the command with it and then raises ButtonClick.
+    /// cancel stops there), starts the command with it (a command value in state Start written to it) and then raises ButtonClick.
     /// </summary>
     public class CommandButton : ParameterControlBase, IButtonControl
     {
@@ -76,8 +76,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             }
             if (ControlManager != null && FullDataPath != null)
             {
-                ControlManager.Write(FullDataPath,
-                    new StringArrayValue(args.CommandArgs == null ? new string[0] : new string[] { args.CommandArgs }));
+                ControlManager.Write(FullDataPath, args.CommandArgs == null
+                    ? new CommandValue(ECommandState.Start)
+                    : new CommandValue(ECommandState.Start, args.CommandArgs));
             }
             EventHandler click = ButtonClick;
             if (click != null)
