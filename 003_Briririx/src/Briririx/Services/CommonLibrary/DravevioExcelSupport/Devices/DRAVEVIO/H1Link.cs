@@ -3,7 +3,6 @@ using System.Xml;
 using System.Globalization;
 using System.Text.RegularExpressions;
 
-using Briririx.DataTypes.Helpers;
 
 namespace Briririx.Services.CommonLibrary.DravevioExcelSupport.Devices.DRAVEVIO
 {
