@@ -1,8 +1,7 @@
 using System;
 using System.IO;
-using System.Text;
+using Briririx.DataTypes;
 using Briririx.Services.CommonLibrary.Excel;
-using ICSharpCode.SharpZipLib.BZip2;
 
 namespace Briririx.Services.CommonLibrary
 {
@@ -46,22 +45,12 @@ namespace Briririx.Services.CommonLibrary
         /// </summary>
         public static void WriteStringCompressedToFile(string text, string filename)
         {
-            using (FileStream file = File.Create(filename))
-            using (BZip2OutputStream compressed = new BZip2OutputStream(file))
-            {
-                byte[] bytes = Encoding.UTF8.GetBytes(text);
-                compressed.Write(bytes, 0, bytes.Length);
-            }
+            File.WriteAllBytes(filename, DataCompressionHelper.BZip2.Compress(text));
         }
 
         public static string ReadCompressedFileToString(string filename)
         {
-            using (FileStream file = File.OpenRead(filename))
-            using (BZip2InputStream compressed = new BZip2InputStream(file))
-            using (StreamReader reader = new StreamReader(compressed, Encoding.UTF8))
-            {
-                return reader.ReadToEnd();
-            }
+            return DataCompressionHelper.BZip2.Decompress(File.ReadAllBytes(filename));
         }
 
         public static bool CheckForExcel()
