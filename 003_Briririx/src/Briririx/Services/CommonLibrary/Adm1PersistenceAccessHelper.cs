@@ -8,7 +8,6 @@ using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using ICSharpCode.SharpZipLib.BZip2;
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Services.Implementation.DataModel;
 
 namespace Briririx.Services.CommonLibrary
 {

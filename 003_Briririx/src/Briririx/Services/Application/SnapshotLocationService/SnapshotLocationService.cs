@@ -1,9 +1,7 @@
 using System;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.AbstractService;
-using BrinoLin.Services.Application.Cache;
 using BrinoLin.BasicDataTypes;
-using BrinoLin.Infrastructure.LogEntries;
 
 namespace Briririx.Services.Application.SnapshotLocationService
 {

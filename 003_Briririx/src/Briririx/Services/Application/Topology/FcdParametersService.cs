@@ -1,9 +1,6 @@
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.AbstractService;
-using BrinoLin.Services.Communication.ModbusChannelService;
-using BrinoLin.Services.Application.Cache;
 using BrinoLin.BasicDataTypes;
-using BrinoLin.Infrastructure.LogEntries;
 
 namespace Briririx.Services.Application.Topology
 {

@@ -1,12 +1,9 @@
 using System;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.AbstractService;
-using BrinoLin.Services.Communication.ModbusChannelService;
-using BrinoLin.Services.Application.Cache;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.BasicDataTypes;
-using BrinoLin.Infrastructure.LogEntries;
 
 namespace Briririx.Services.Application.Topology
 {

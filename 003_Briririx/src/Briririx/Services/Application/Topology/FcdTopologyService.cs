@@ -1,11 +1,8 @@
 using System;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.AbstractService;
-using BrinoLin.Services.Communication.ModbusChannelService;
-using BrinoLin.Services.Application.Cache;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.BasicDataTypes;
-using BrinoLin.Infrastructure.LogEntries;
 
 namespace Briririx.Services.Application.Topology
 {

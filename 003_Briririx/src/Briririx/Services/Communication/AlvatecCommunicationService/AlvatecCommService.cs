@@ -2,16 +2,10 @@ using System.Threading;
 using BrinoLin.Services.AbstractService;
 using CoDIA.InternalService;
 using BrinoLin.Infrastructure.Exceptions;
-using BrinoLin.Infrastructure.WebserviceInterface;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure;
-using BrinoLin.Infrastructure.EntityHelper;
-using BrinoLin.Infrastructure.LogEntries;
 using BrinoLin.Infrastructure.Localization;
 using PrireLin.Infrastructure.Helper;
-using BrinoLin.Infrastructure.Helper.FieldDescriptions;
-using BrinoLin.Infrastructure.Helper.PageDescriptions;
-using BrinoLin.Infrastructure.Entity.Value;
 using System.Xml.Serialization;
 using AlleLix;
 

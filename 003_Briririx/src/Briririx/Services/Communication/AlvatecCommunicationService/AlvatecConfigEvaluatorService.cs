@@ -2,7 +2,6 @@ using AlleLix;
 using BrinoLin.Services.AbstractService;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.BasicDataTypes;
-using BrinoLin.Infrastructure.LogEntries;
 
 namespace Briririx.Services.Communication.AlvatecCommunicationService
 {

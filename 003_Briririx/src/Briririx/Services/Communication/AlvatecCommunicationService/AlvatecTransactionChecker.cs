@@ -167,7 +167,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
 			// protocol dependent checks
 			switch (req.FunctionCode)
 			{
-				case MBFuncCode.ReadRegHolding:
+				case MBFuncCode.ReadHoldingRegisters:
 					MBReadHoldingRegistersReq req1 = req as MBReadHoldingRegistersReq;
 					MBReadHoldingRegistersRes res1 = res as MBReadHoldingRegistersRes;
 					if (null == req1)
@@ -188,7 +188,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
 						return false;
 					}
 					break;
-				case MBFuncCode.ReadRegInput:
+				case MBFuncCode.ReadInputRegisters:
 					MBReadInputRegistersReq req2 = req as MBReadInputRegistersReq;
 					MBReadInputRegistersRes res2 = res as MBReadInputRegistersRes;
 					if (null == req2)
@@ -209,7 +209,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
 					break;
 				// For a single write, only the types are checked; the written value is not
 				// compared.
-				case MBFuncCode.WriteRegSingle:
+				case MBFuncCode.WriteSingleRegister:
 					MBWriteSingleRegisterReq req3 = req as MBWriteSingleRegisterReq;
 					MBWriteSingleRegisterRes res3 = res as MBWriteSingleRegisterRes;
 					if (null == req3)
@@ -223,7 +223,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
 						return false;
 					}
 					break;
-				case MBFuncCode.WriteRegMultiple:
+				case MBFuncCode.WriteMultipleRegisters:
 					MBWriteMultipleRegistersReq req4 = req as MBWriteMultipleRegistersReq;
 					MBWriteMultipleRegistersRes res4 = res as MBWriteMultipleRegistersRes;
 					if (null == req4)
@@ -249,7 +249,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
 						return false;
 					}
 					break;
-				case MBFuncCode.ReadEncaps:
+				case MBFuncCode.EncapsulatedInterfaceTransport:
 					MBReadEncapsulatedReq req5 = req as MBReadEncapsulatedReq;
 					MBReadEncapsulatedRes res5 = res as MBReadEncapsulatedRes;
 					if (null == req5)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using PrireLin.Infrastructure.CommonLibrary;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
 using Briririx.Services.Communication.AlvatecCommunicationService;
 

@@ -1,10 +1,7 @@
 using BrinoLin.Services.Implementation;
 using Briririx.Services.Application.Topology;
 using Briririx.Services.Implementation.Application.Topology;
-using BrinoLin.Services.Application.Stimulus;
-using BrinoLin.Services.Interface;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.IPC;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.Logging;

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using BrinoLin.Infrastructure.Exceptions;
-using BrinoLin.Infrastructure.Exceptions.Resources;
 
 namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate{
 	/// <summary>

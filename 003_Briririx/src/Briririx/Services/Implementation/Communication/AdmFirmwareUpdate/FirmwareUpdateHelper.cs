@@ -5,7 +5,6 @@ using System.Text;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
-using BrinoLin.Infrastructure.Helper;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using PrireLin.DataTypes;
 using PrireLin.Infrastructure.Helper;

@@ -19,7 +19,6 @@ using DelayResponse = BrinoLin.Services.Implementation.Clients.Infrastructure.Ba
 
 namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
 {
-    using Briririx.Services.Application.Communication.AdmFirmwareUpdate;
     using PrireLin.Services.Infrastructure.ModuleTimerService;
     using BrinoLin.BasicDataTypes;
 

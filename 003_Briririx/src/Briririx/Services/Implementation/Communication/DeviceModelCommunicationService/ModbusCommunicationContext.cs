@@ -1,5 +1,4 @@
 using System;
-using BrinoLin.Infrastructure.BasicDataTypes;
 
 
 namespace Briririx.Services.Implementation.Communication.DeviceModelCommunicationService
