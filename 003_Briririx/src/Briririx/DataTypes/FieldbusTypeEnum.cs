@@ -1,0 +1,11 @@
+namespace Briririx.DataTypes
+{
+    /// <summary>
+    /// The fieldbus a segment runs: FOUNDATION fieldbus H1 or PROFIBUS PA.
+    /// </summary>
+    public enum FieldbusTypeEnum
+    {
+        FF,
+        PA
+    }
+}
