@@ -248,9 +248,7 @@ namespace SolneBex
             System.IO.MemoryStream memStream = new System.IO.MemoryStream();
             PfdcpWriter writer = new PfdcpWriter(memStream);
             request.Frame.Serialize(writer);
-            // GetBuffer returns the whole internal buffer, which can be longer than the bytes
-            // actually written by Serialize.
-            byte[] requestBuf = memStream.GetBuffer();
+            byte[] requestBuf = memStream.ToArray();
             memStream.Close();
 
             uint gatewayTimeoutMs = request.TimeoutMs;
@@ -451,7 +449,7 @@ namespace SolneBex
                         {
                             response.Add(new PfdcpResponseFrame(
                                 new System.Net.IPEndPoint(System.Net.IPAddress.None, 0),
-                                new System.Net.IPEndPoint(src, 25062),
+                                new System.Net.IPEndPoint(new IPAddress(src, false).DotNetIpAddress, 25062),
                                 new PfdcpFrame(reader.ReadBytes((int)dataLength))));
                         }
                         catch
