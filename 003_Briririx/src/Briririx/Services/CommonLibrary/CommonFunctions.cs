@@ -18,8 +18,8 @@ namespace Briririx.Services.CommonLibrary
         private static readonly DateTime AdmEpoch = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
         /// <summary>
-        /// How a module time stamp is shown: as world time or as the module's own clock. Both are
-        /// counted the same way; the callers pick the offset they add.
+        /// How a caller shows a module time stamp. Every mode counts the same seconds since
+        /// 1900-01-01 UTC; a caller that shows local time adds its own offset.
         /// </summary>
         public enum EAdmTime
         {
