@@ -103,7 +103,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         { }
 
         public AlvatecGetRevisionException(string message, Exception inner)
-            : base(message, inner, 261, AlvatecExceptionCode.NO_EXCEPTION_CODE_AVAILABLE)
+            : base(message, inner, 261, (uint)AlleLix.AlvatecExceptionCode.Unknown)
         { }
 
         //-----------------------------------------------------------------------------
@@ -347,7 +347,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// </summary>
         //-----------------------------------------------------------------------------
         public AlvatecInvalidRevisionException()
-            : base(AlleLix.AlvatecExceptionCode.I_NOT_EXISTING.ToString(), 261, AlvatecExceptionCode.I_NOT_EXISTING)
+            : base(AlleLix.AlvatecExceptionCode.PF_ErrorInvalidProtocolRevision.ToString(), 261, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorInvalidProtocolRevision)
         { }
 
         //-----------------------------------------------------------------------------
@@ -357,7 +357,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// <param name="inner">The inner exception</param>
         //-----------------------------------------------------------------------------
         public AlvatecInvalidRevisionException(Exception inner)
-            : base(AlleLix.AlvatecExceptionCode.I_NOT_EXISTING.ToString(), inner, 261, AlvatecExceptionCode.I_NOT_EXISTING)
+            : base(AlleLix.AlvatecExceptionCode.PF_ErrorInvalidProtocolRevision.ToString(), inner, 261, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorInvalidProtocolRevision)
         { }
 
         //-----------------------------------------------------------------------------
@@ -405,7 +405,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// </summary>
         //-----------------------------------------------------------------------------
         public AlvatecLockException()
-            : base(AlleLix.AlvatecExceptionCode.NO_ACCESS.ToString(), 261, AlvatecExceptionCode.NO_ACCESS)
+            : base(AlleLix.AlvatecExceptionCode.PF_ErrorLockingAlvatec.ToString(), 261, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorLockingAlvatec)
         { }
 
         //-----------------------------------------------------------------------------
@@ -415,7 +415,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// <param name="inner">The inner exception</param>
         //-----------------------------------------------------------------------------
         public AlvatecLockException(Exception inner)
-            : base(AlleLix.AlvatecExceptionCode.NO_ACCESS.ToString(), inner, 261, AlvatecExceptionCode.NO_ACCESS)
+            : base(AlleLix.AlvatecExceptionCode.PF_ErrorLockingAlvatec.ToString(), inner, 261, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorLockingAlvatec)
         { }
 
         //-----------------------------------------------------------------------------
@@ -516,7 +516,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// </summary>
         //-----------------------------------------------------------------------------
         public AlvatecCommunicationLostException()
-            : base(_defaultErrorMsg, 261, AlvatecExceptionCode.COM_LOST)
+            : base(_defaultErrorMsg, 261, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorCommunicationLost)
         { }
 
         //-----------------------------------------------------------------------------
@@ -526,7 +526,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// <param name="inner">The inner exception</param>
         //-----------------------------------------------------------------------------
         public AlvatecCommunicationLostException(Exception inner)
-            : base(_defaultErrorMsg, inner, 261, AlvatecExceptionCode.COM_LOST)
+            : base(_defaultErrorMsg, inner, 261, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorCommunicationLost)
         { }
 
         //-----------------------------------------------------------------------------
