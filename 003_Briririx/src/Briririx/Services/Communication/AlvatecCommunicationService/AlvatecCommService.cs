@@ -1,6 +1,5 @@
 using System.Threading;
 using BrinoLin.Services.AbstractService;
-using CoDIA.InternalService;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure;
