@@ -98,9 +98,7 @@ namespace Briririx.Services.CommonLibrary
 					// address is used.
 					if (ipAdress != 0)
 					{
-						// The IPAddress(long) constructor reads the value as little-endian, so the
-						// big-endian value read above appears byte-reversed in the text.
-						var ip = new System.Net.IPAddress(ipAdress);
+						var ip = new System.Net.IPAddress(new byte[] { errorInfo[4], errorInfo[5], errorInfo[6], errorInfo[7] });
 						result = new LocalizedString("Briririx.Services.Strings", "AlarmAndWarnings.DiagGwLockedBy",
 							"d726ff53-edfb-4a47-ad04-fd3741fd551f", 
 							"Opening ALVATEC Port failed (locked by {0})", 
@@ -160,7 +158,7 @@ namespace Briririx.Services.CommonLibrary
             {
                 result = new LocalizedString("Briririx.Services.Strings", "AlarmAndWarnings.Disabled", "6fe746ce-f5f6-4f7e-bf54-201aca8e67fc", "Segment Disabled", "Descriptions for the Alarm and warnings list");
                 icon  = new LocalizedImage("Namur.Icons", "DeviceStatus.Disabled", "59455f19-f01e-44db-97fa-554be0248ec6");
-                segmentStatus = ENamurStatus.Check;
+                segmentStatus = ENamurStatus.Disabled;
                 // Disabled and OK items are good states; they are listed only when the alarm-age
                 // filter lets them through.
                 return ShowGoodItem(alarmFilter, hasAlarmTime, lastAlarmTime);
