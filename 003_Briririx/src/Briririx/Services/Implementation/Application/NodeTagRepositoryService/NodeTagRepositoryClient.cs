@@ -4,7 +4,6 @@ using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Services.Implementation;
 using BrinoLin.Services.Implementation.Clients;
-using LogLevel = BrinoLin.Infrastructure.Logging.LogLevel;
 
 namespace Briririx.Services.Implementation.Application.NodeTagRepositoryService
 {

@@ -5,7 +5,6 @@ using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Services.Implementation;
 using BrinoLin.Services.Implementation.Clients;
-using LogLevel = BrinoLin.Infrastructure.Logging.LogLevel;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 
 namespace Briririx.Services.Implementation.Application.SnapshotLocationService
