@@ -234,7 +234,7 @@ namespace Suite.Tests.Briririx
         }
 
         [Fact]
-        public void DartBoardHasNoSegmentVoltage()
+        public void BoardWithoutASegmentValueShowsNotAvailable()
         {
             HistoryWriter writer = NewWriter();
             HWSystemContext system = writer.getNewSystemHandler().Add(SystemRecord(1, false, 3923000000u, 3), writer.getNewEntry(1, null), false, null);
@@ -243,11 +243,13 @@ namespace Suite.Tests.Briririx
             writer.getNewSegmentHandler().Add(0, SegmentRecord, standalone, null);
 
             string csv = new HistoryConverter(writer.getXml()).ConvertToCSV(1, 0, new HCComplexDataElement[0],
-                new HCComplexDataElement[] { new global::Briririx.Services.History.Converter.BoardConditionedDataElements.HCSegmentVoltage("U", HCComplexDataElement.Mask.ACT) },
+                new HCComplexDataElement[] { new global::Briririx.Services.History.Converter.BoardConditionedDataElements.HCSegmentVoltage("U", HCComplexDataElement.Mask.ACT),
+                    new global::Briririx.Services.History.Converter.BoardConditionedDataElements.HCSegmentCurrent("I", HCComplexDataElement.Mask.ACT) },
                 new HCComplexDataElement[0], ";", CommonFunctions.EAdmTime.UTC);
 
-            Assert.Contains("\r\n1;n/a;\r\n", csv);
-            Assert.Contains("\r\n2;23.5;\r\n", csv);
+            // Dart: neither voltage nor current; stand-alone: voltage, no current
+            Assert.Contains("\r\n1;n/a;n/a;\r\n", csv);
+            Assert.Contains("\r\n2;23.5;n/a;\r\n", csv);
         }
     }
 }

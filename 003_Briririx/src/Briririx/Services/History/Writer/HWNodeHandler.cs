@@ -22,7 +22,7 @@ namespace Briririx.Services.History.Writer
             Add(nodeIndex, HexEncoder.GetBytes(hexString), ctx, stopHandler);
         }
 
-        public void Add(UInt16 nodeIndex, byte[] byteArray, HWSegmentContext ctx, StopHandlerDelegate stopHandler)
+        public void Add(UInt16 nodeIndex, byte[] byteArray, HWSegmentContext ctx, StopHandlerDelegate stopHandler = null)
         {
             // The bytes are consumed in order from the queue by the element layout.
             Queue dataQueue = new Queue(byteArray);

@@ -21,7 +21,7 @@ namespace Briririx.Services.History.Writer
             return Add(segmentIndex, HexEncoder.GetBytes(hexString), ctx, stopHandler);
         }
 
-        public HWSegmentContext Add(UInt16 segmentIndex, byte[] byteArray, HWSystemContext ctx, StopHandlerDelegate stopHandler)
+        public HWSegmentContext Add(UInt16 segmentIndex, byte[] byteArray, HWSystemContext ctx, StopHandlerDelegate stopHandler = null)
         {
             Queue dataQueue = new Queue(byteArray);
             HistoryDataSet.SegmentDataRow currentEntry = AddInternal(ctx, dataQueue, stopHandler) as HistoryDataSet.SegmentDataRow;

@@ -30,7 +30,7 @@ namespace Briririx.Services.History.Writer
         /// In compatibility mode the revision is fixed at 1 and the revision byte of the data is
         /// ignored.
         /// </summary>
-        public HWSystemContext Add(byte[] byteArray, HWContext ctx, bool compatibilityModeEnabled, StopHandlerDelegate stopHandler)
+        public HWSystemContext Add(byte[] byteArray, HWContext ctx, bool compatibilityModeEnabled = false, StopHandlerDelegate stopHandler = null)
         {
             byte revision;
             if (compatibilityModeEnabled)

@@ -109,7 +109,7 @@ namespace Briririx.Services.History.Writer
         /// Each entry row is keyed by index; the stop handler can mark the entry so its content is
         /// skipped.
         /// </summary>
-        public HWContext getNewEntry(ushort index, HWHandler.StopHandlerDelegate stopHandler)
+        public HWContext getNewEntry(ushort index, HWHandler.StopHandlerDelegate stopHandler = null)
         {
             // Create a new history entry row
             DataRow entryDataRow = m_historyDataSet.Entry.AddEntryRow(index);
