@@ -2,8 +2,8 @@ namespace Briririx.DataTypes
 {
     /// <summary>
     /// Which entries an alarm list shows: all, only those in alarm now, or those that had an
-    /// alarm or warning within the given time. The ShowAll/ShowOnlyErrors names are the same
-    /// filters as the alarm-filter choice list names them.
+    /// alarm or warning within the given time. The further names are the same filters as the
+    /// alarm-filter choice list and the ALVATEC diagnostics name them.
     /// </summary>
     public enum EAlarmFilter
     {
@@ -23,6 +23,10 @@ namespace Briririx.DataTypes
         ShowOnlyErrorsLastDay = LastDay,
         ShowOnlyErrorsLastWeek = LastWeek,
         ShowOnlyErrorsLastMonth = LastMonth,
-        ShowOnlyErrorsLastYear = LastYear
+        ShowOnlyErrorsLastYear = LastYear,
+
+        AllEntries = NoFilter,
+        NAMUR_NONE = NoFilter,
+        ErrorsAndWarningsOnly = OnlyCurrentAlarms
     }
 }
