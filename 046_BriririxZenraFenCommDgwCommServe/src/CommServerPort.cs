@@ -1,5 +1,4 @@
 using System;
-using PrireLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Services.AbstractService;
@@ -9,13 +8,9 @@ using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Infrastructure.DesignByContract;
 using Microsoft.Win32;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
-using BrinoLin.Services.AcyclicAsyncService.AcyclicAsyncRequestBaseService;
-using BrinoLin.Services.AcyclicAsyncService.AcyclicAsyncRequestBaseService.Answers;
-using BrinoLin.Services.Application.Communication.AcyclicAsyncRequestService.Answers;
 using System.Linq;
 using BrinoLin.Infrastructure.Exceptions;
 using PrireLin.Frameworks.Communication.CommServer;
-using BrinoLin.Infrastructure.Utils;
 using BrinoLin.Infrastructure.Localization;
 
 namespace Briririx.ZenraFenComm.DgwCommServer

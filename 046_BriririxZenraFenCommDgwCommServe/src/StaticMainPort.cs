@@ -1,8 +1,5 @@
-using PrireLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
-using BrinoLin.Services.AcyclicAsyncService.AcyclicAsyncRequestBaseService;
-using BrinoLin.Services.AcyclicAsyncService.AcyclicAsyncRequestBaseService.Answers;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 
 namespace Briririx.ZenraFenComm.DgwCommServer

@@ -10,7 +10,7 @@ namespace PrireLin.Infrastructure.Exceptions
     /// logged (the stack of the throw call instead of the full original exception stack),
     /// we anounce the original exception
     /// </summary>
-    public static void PreserveFullStackTrace(Exception ex)
+    public static void PreserveFullStackTrace(this Exception ex)
     {
       var type = typeof (Exception);
       var pInfo = type.GetMethod("InternalPreserveStackTrace",
@@ -21,7 +21,7 @@ namespace PrireLin.Infrastructure.Exceptions
     /// <summary>
     /// ex must not be null. An exception with no inner exception is returned as is.
     /// </summary>
-    public static Exception GetInnermostException(Exception ex)
+    public static Exception GetInnermostException(this Exception ex)
     {
       while (ex.InnerException != null)
       {

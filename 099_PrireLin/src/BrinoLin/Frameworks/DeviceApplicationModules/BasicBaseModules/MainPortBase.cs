@@ -1,0 +1,15 @@
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
+
+namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
+{
+    /// <summary>
+    /// The one static main port of a device application module ("StaticMainPort"); it holds the
+    /// module's part in the state machine.
+    /// </summary>
+    public abstract class MainPortBase : PortBase
+    {
+        private readonly ModuleStatemachineContribution _statemachineContribution = new ModuleStatemachineContribution();
+
+        public ModuleStatemachineContribution StatemachineContribution { get { return _statemachineContribution; } }
+    }
+}

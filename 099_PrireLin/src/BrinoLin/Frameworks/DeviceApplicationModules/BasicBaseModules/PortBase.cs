@@ -1,0 +1,149 @@
+using System;
+using System.Collections;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.AbstractService;
+
+namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
+{
+    /// <summary>
+    /// What every port of a device application module shares: the module's configuration and
+    /// sequence domain, its main port, the activation requests, the initialization handshake
+    /// (InitializeServicesRequest answered by InitializeServicesResponse) and the services it
+    /// provides (GetService) or requires (GetServiceClient).
+    /// </summary>
+    public abstract class PortBase : IDisposable
+    {
+        private readonly PortConnectClient _portConnectClient = new PortConnectClient();
+        private Hashtable _moduleConfig = new Hashtable();
+        private string _sequenceDomain;
+        private MainPortBase _mainPort;
+        private bool _servicesInitialized;
+        private bool _disposed;
+
+        /// <summary>
+        /// Joins the port to its module (done by the module builder before the port initializes).
+        /// </summary>
+        public void SetModule(MainPortBase mainPort, string sequenceDomain, Hashtable moduleConfig)
+        {
+            _mainPort = mainPort;
+            _sequenceDomain = sequenceDomain;
+            _moduleConfig = moduleConfig ?? new Hashtable();
+        }
+
+        /// <summary>
+        /// The configuration attributes of the module (name to value).
+        /// </summary>
+        public Hashtable ModuleConfig { get { return _moduleConfig; } }
+
+        /// <summary>
+        /// The sequence domain of the module's co-routines.
+        /// </summary>
+        public string SequenceDomain { get { return _sequenceDomain; } }
+
+        /// <summary>
+        /// The module's main port.
+        /// </summary>
+        public MainPortBase MainPort { get { return _mainPort; } }
+
+        /// <summary>
+        /// Activation and deactivation requests of this port.
+        /// </summary>
+        public PortConnectClient PortConnectClient { get { return _portConnectClient; } }
+
+        /// <summary>
+        /// True once the port has answered InitializeServicesRequest.
+        /// </summary>
+        public bool ServicesInitialized { get { return _servicesInitialized; } }
+
+        /// <summary>
+        /// A configuration attribute of the module; one the configuration does not hold breaks the contract.
+        /// </summary>
+        public string GetConfigAttribute(string name)
+        {
+            DbC.Require(this, _moduleConfig.Contains(name), "Module configuration attribute missing: " + name);
+            return Convert.ToString(_moduleConfig[name]);
+        }
+
+        public uint GetUInt32ConfigAttribute(string name)
+        {
+            return Convert.ToUInt32(GetConfigAttribute(name));
+        }
+
+        /// <summary>
+        /// Runs the port's own initialization, then hands it its required services.
+        /// </summary>
+        public void InitializePort(RequiredServices requiredServices)
+        {
+            Initialize();
+            InitializeServicesRequest(requiredServices);
+        }
+
+        protected abstract void Initialize();
+
+        protected abstract void InitializeServicesRequest(RequiredServices requiredServices);
+
+        protected void InitializeServicesResponse()
+        {
+            _servicesInitialized = true;
+        }
+
+        /// <summary>
+        /// The server of a service this port provides (see ProvidedServiceAttribute), for the
+        /// requesting port's client. A port provides none unless it overrides this.
+        /// </summary>
+        public virtual IAbstractServer GetService(Type serviceName, IAbstractClient client)
+        {
+            DbC.Fail(this, "Service not provided by this port: " + serviceName);
+            return null;
+        }
+
+        /// <summary>
+        /// The client this port hands to the server of a service it requires through the port
+        /// alias; null when the port has none of its own.
+        /// </summary>
+        public virtual IAbstractClient GetServiceClient(string portAliasName, Type requestedService)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Answers a deactivation request once no co-routine of the module's sequence domain runs.
+        /// </summary>
+        protected void DeactivateWhenNoRunningCoRoutines(int requestId)
+        {
+            if (CoRoutine.SequenceDomains.IsEmptyDomain(_sequenceDomain))
+            {
+                _portConnectClient.PortDeactivateResponse(requestId, CoDIAException.Success);
+                return;
+            }
+            SequenceDomains.EmptyDomainEventHandler handler = null;
+            handler = delegate(string domainName)
+            {
+                if (domainName == _sequenceDomain)
+                {
+                    CoRoutine.SequenceDomains.OnDomainEmpty -= handler;
+                    _portConnectClient.PortDeactivateResponse(requestId, CoDIAException.Success);
+                }
+            };
+            CoRoutine.SequenceDomains.OnDomainEmpty += handler;
+        }
+
+        public void Dispose()
+        {
+            if (!_disposed)
+            {
+                _disposed = true;
+                Dispose(true);
+                GC.SuppressFinalize(this);
+            }
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+
+namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes
+{
+    /// <summary>
+    /// A service bound while the module runs, when the configuration names it at all.
+    /// The alias names the port of the device application configuration that provides the service.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+    public class OptionallyDynamicRequiredServiceAttribute : Attribute
+    {
+        private readonly string _alias;
+        private readonly Type _service;
+
+        public OptionallyDynamicRequiredServiceAttribute(string alias, Type service)
+        {
+            _alias = alias;
+            _service = service;
+        }
+
+        /// <summary>
+        /// Port alias of the providing module.
+        /// </summary>
+        public string Alias { get { return _alias; } }
+
+        /// <summary>
+        /// Server interface of the service.
+        /// </summary>
+        public Type Service { get { return _service; } }
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Services.AbstractService;
+
+namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder
+{
+    /// <summary>
+    /// The servers bound to a port's required services, by port alias and server interface, as the
+    /// device application's configuration connects them. Handed to the port's
+    /// InitializeServicesRequest.
+    /// </summary>
+    public class RequiredServices
+    {
+        private readonly Dictionary<string, IAbstractServer> _services = new Dictionary<string, IAbstractServer>();
+
+        private static string Key(string alias, Type service)
+        {
+            return alias + "|" + service.FullName;
+        }
+
+        /// <summary>
+        /// Binds a server to the alias and interface (done by the module builder).
+        /// </summary>
+        public void Bind(string alias, Type service, IAbstractServer server)
+        {
+            _services[Key(alias, service)] = server;
+        }
+
+        /// <summary>
+        /// The server bound to a required service; one that is not bound breaks the contract.
+        /// </summary>
+        public IAbstractServer GetService(string alias, Type service)
+        {
+            IAbstractServer server;
+            DbC.Require(this, _services.TryGetValue(Key(alias, service), out server), "Required service not bound: " + alias + " " + service);
+            return server;
+        }
+
+        /// <summary>
+        /// The server bound to an optionally required service, null when the configuration binds none.
+        /// </summary>
+        public IAbstractServer GetOptionalService(string alias, Type service)
+        {
+            IAbstractServer server;
+            _services.TryGetValue(Key(alias, service), out server);
+            return server;
+        }
+    }
+}
