@@ -33,6 +33,11 @@ namespace ALVATEC.Tools.Hessiancsharp.Client
 			Get(proxy).ReceiveTimeoutMs = (int)Math.Min(timeoutMs, int.MaxValue);
 		}
 
+		public void SetReceiveTimeout(object proxy, TimeSpan timeout)
+		{
+			SetReceiveTimeout(proxy, (uint)Math.Min(timeout.TotalMilliseconds, uint.MaxValue));
+		}
+
 		/// <summary>
 		/// How often a call is sent again on a new connection after a connection failure.
 		/// </summary>

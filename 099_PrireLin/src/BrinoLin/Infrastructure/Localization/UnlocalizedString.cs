@@ -8,6 +8,11 @@ namespace BrinoLin.Infrastructure.Localization
     [Serializable]
     public class UnlocalizedString : LocalizedString
     {
+        public UnlocalizedString()
+            : this(string.Empty)
+        {
+        }
+
         public UnlocalizedString(string text)
             : base(string.Empty, string.Empty, string.Empty, text, string.Empty)
         {
