@@ -1,0 +1,135 @@
+using System;
+using System.Collections;
+using System.Threading;
+using Briririx.ZenraFenComm.DgwCommServer;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
+using BrinoLin.Services.Application.Communication;
+using BrinoLin.Services.Application.Communication.TransactionManagementService;
+using BrinoLin.Services.Implementation.Clients.Application.Communication.CommunicationManagementService;
+using BrinoLin.Services.Implementation.Clients.Application.Communication.TransactionManagementService;
+using PrireLin.Services.Application.Communication.TransactionManagementService;
+using PrireLin.Services.ProtocolSpecific.Ethernet;
+using PrireLin.Services.ProtocolSpecific.FF;
+using Xunit;
+
+namespace Suite.Tests.ZenraFenComm
+{
+    /// <summary>
+    /// The gateway comm server module (046) as the module framework joins it: its CommServerPort
+    /// hands out the transaction management server, on which a sequence opens the connection to the
+    /// gateway, reads an object over Hessian and closes again.
+    /// </summary>
+    [Collection("ZenraFenGateway")]
+    public class DgwCommServerTests
+    {
+        private ITransactionManagementServer _server;
+        private TransactionRequestBase _request;
+        private readonly ManualResetEvent _finished = new ManualResetEvent(false);
+        private CommunicationManagementClientData.OpenConnectionResponse _open;
+        private TransactionManagementClientData.ExecuteTransactionsResponse _read;
+        private CommunicationManagementClientData.CloseConnectionResponse _close;
+
+        private ITransactionManagementServer CreateServer(StaticMainPort mainPort)
+        {
+            Hashtable config = new Hashtable();
+            config[CommServerPort.TransactionDelayKey] = "0";
+            CommServerPort port = new CommServerPort();
+            mainPort.SetModule(mainPort, "DgwCommServerTests", config);
+            port.SetModule(mainPort, "DgwCommServerTests", config);
+            mainPort.InitializePort(new RequiredServices());
+            port.InitializePort(new RequiredServices());
+            return (ITransactionManagementServer)port.GetService(typeof(ITransactionManagementServer), new TransactionManagementClient());
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_OpenReadClose_Proxy(SequenceContext context)
+        {
+            Sequence_OpenReadClose_Impl(context);
+        }
+
+        private void Sequence_OpenReadClose_Impl(SequenceContext context)
+        {
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition == 0)
+            {
+                _server.OpenConnectionRequest(context.RequestIdentifier, 1, "Gateway", new EthernetTunnelOpenRequestParameters("127.0.0.1", null));
+                context.Yield();
+                if (context.WaitForResponse(1))
+                    return;
+            }
+            if (context.ExecutionPosition == 1)
+            {
+                _open = context.GetResult<CommunicationManagementClientData.OpenConnectionResponse>();
+                _server.ExecuteTransactionsRequest(context.RequestIdentifier, _open.Handle, null, new TransactionRequestBase[] { _request });
+                context.Yield();
+                if (context.WaitForResponse(2))
+                    return;
+            }
+            if (context.ExecutionPosition == 2)
+            {
+                _read = context.GetResult<TransactionManagementClientData.ExecuteTransactionsResponse>();
+                _server.CloseConnectionRequest(context.RequestIdentifier, _open.Handle, null);
+                context.Yield();
+                if (context.WaitForResponse(3))
+                    return;
+            }
+            _close = context.GetResult<CommunicationManagementClientData.CloseConnectionResponse>();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+            _finished.Set();
+        }
+
+        private void OpenReadClose(FFFmsReadRequest read)
+        {
+            StaticMainPort mainPort = new StaticMainPort();
+            _server = CreateServer(mainPort);
+            _request = new EthernetTunnelTransactionRequest("127.0.0.1", read);
+            SequenceContext context = new SequenceContext("DgwCommServerTests");
+            context.ContextInformation.SequenceFunction = Sequence_OpenReadClose_Proxy;
+            CoRoutine.ExecuteSequence(context);
+            Assert.True(_finished.WaitOne(10000), "sequence did not finish");
+            mainPort.StatemachineContribution.AbortModuleWorkerThreads();
+        }
+
+        [Fact]
+        public void ReadsAnObjectOfTheGatewayOverHessian()
+        {
+            using (LoopbackZenraFenGateway gateway = new LoopbackZenraFenGateway())
+            {
+                OpenReadClose(new FFFmsReadRequest(7, false, 0x1234, 2));
+
+                Assert.True(_open.ResponseCode.IsSuccess());
+                Assert.True(_read.ResponseCode.IsSuccess());
+                FFFmsReadResponse response = Assert.IsType<FFFmsReadResponse>(Assert.Single(_read.TransactionResponses));
+                Assert.Equal(7u, response.Reference);
+                Assert.Equal(LoopbackZenraFenGateway.Object(0x1234, 2), response.Data);
+                Assert.True(_close.ResponseCode.IsSuccess());
+                // the open tried object (0, 0) first
+                Assert.Equal(2, gateway.Reads);
+            }
+        }
+
+        [Fact]
+        public void AGatewayErrorStatusFailsTheReadUnlessItMayFail()
+        {
+            using (LoopbackZenraFenGateway gateway = new LoopbackZenraFenGateway())
+            {
+                gateway.Status = 3;
+                OpenReadClose(new FFFmsReadRequest(8, false, 0x10, 0));
+
+                Assert.True(_open.ResponseCode.IsSuccess());
+                Assert.False(_read.ResponseCode.IsSuccess());
+                FFErrorResponse error = Assert.IsType<FFErrorResponse>(Assert.Single(_read.TransactionResponses));
+                Assert.Equal(8u, error.Reference);
+                Assert.Equal((sbyte)3, error.ErrorCode);
+
+                _finished.Reset();
+                OpenReadClose(new FFFmsReadRequest(9, true, 0x10, 0));
+
+                Assert.True(_read.ResponseCode.IsSuccess());
+                Assert.IsType<FFErrorResponse>(Assert.Single(_read.TransactionResponses));
+            }
+        }
+    }
+}
