@@ -5,7 +5,6 @@ using BrinoLin.Infrastructure.Exceptions;
 
 using BrinoLin.Services.Application.Communication;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
-using BrinoLin.Services.Application.Communication.DataTransferService;
 using PrireLin.Services.Implementation.Application.Communication.TransactionManagementService;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
@@ -13,7 +12,6 @@ using PrireLin.Services.Application.Communication.DeviceModelCommunicationServic
 
 using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.ServerImplementation;
 using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Transactions;
-using BrinoLin.Services.Application.StatusService;
 
 namespace Briririx.ZenraFenComm.DeviceModelCommunication
 {

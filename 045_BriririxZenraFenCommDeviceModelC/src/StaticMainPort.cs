@@ -1,28 +1,22 @@
 using System;
 
 using BrinoLin.BasicDataTypes;
-using CoDIA.Encoding;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.Infrastructure.IO;
 
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
-using BrinoLin.Services.Application.Communication.DataTransferService;
-using BrinoLin.Services.Application.Communication.DataTransferRequirementService;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
 using PrireLin.Services.Implementation.Application.Communication.TransactionManagementService;
-using BrinoLin.Services.Application.StatusService;
 
 using PrireLin.Frameworks.Communication.DeviceModelCommunicationService;
 using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.ServerImplementation;
-using PrireLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.BasicModules;
 
 namespace Briririx.ZenraFenComm.DeviceModelCommunication
 {

@@ -7,7 +7,6 @@ using BrinoLin.Infrastructure.DesignByContract;
 
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using PrireLin.Services.Implementation.Application.Communication.TransactionManagementService;
-using BrinoLin.Services.Application.Communication.DataTransferRequirementService;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using PrireLin.Services.Infrastructure.ModuleTimerService;

@@ -43,7 +43,8 @@ namespace Suite.Tests.ZenraFenComm
             return (ITransactionManagementServer)port.GetService(typeof(ITransactionManagementServer), new TransactionManagementClient());
         }
 
-        [SequenceImplementationFound]
+        // the comm server answers from its comm thread
+        [SequenceImplementationFound(SequenceSynchronizationType.Required)]
         private void Sequence_OpenReadClose_Proxy(SequenceContext context)
         {
             Sequence_OpenReadClose_Impl(context);

@@ -1,0 +1,363 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using BrinoLin.BasicDataTypes;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
+using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.Application.Communication;
+using BrinoLin.Services.Application.Communication.CommunicationManagementService;
+using BrinoLin.Services.Application.Communication.TransactionManagementService;
+using BrinoLin.Services.Implementation.Clients.Application.Communication.CommunicationManagementService;
+using BrinoLin.Services.Implementation.Clients.Application.Communication.TransactionManagementService;
+using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Transactions;
+using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
+using PrireLin.Services.Application.Communication.TransactionManagementService;
+using PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
+using PrireLin.Services.Implementation.Application.Communication.TransactionManagementService;
+
+namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.ServerImplementation
+{
+    /// <summary>
+    /// The device model communication of a device application: the one connection to the device
+    /// through the communication module below ("Default" transaction management server), shared by
+    /// the device model's clients (each through a DeviceModelCommunicationMultiClientServerWrapper).
+    /// Open, close and abort go down with the lower layer's parameters, taken from the device
+    /// model's context; transactions pass through; the answers come back through the conversion
+    /// methods of the derived server and its transaction error user interaction. Device
+    /// parameters are read and written through the device transactions configured for them, which
+    /// the derived server builds (TransactionEntries2DeviceTransactions) and evaluates
+    /// (ProcessTransactionResponse).
+    /// </summary>
+    public abstract class DMCommMasterServer : IDeviceModelCommunicationMultiClientServer
+    {
+        private readonly string _sequenceDomain;
+        private readonly int _transactionsPerRequest;
+        private readonly ITransactionErrorUserInteraction _transactionErrorUI;
+        private readonly TransactionManagementClient _lowerClient = new TransactionManagementClient();
+        private readonly List<ICommunicationManagementClient> _clients = new List<ICommunicationManagementClient>();
+        private ITransactionManagementServer _lowerServer;
+
+        /// <summary>
+        /// The connection of the lower layer, valid while _connectionOpen.
+        /// </summary>
+        protected ConnectionHandle _connectionHandle;
+        protected bool _connectionOpen;
+
+        /// <param name="transactionsPerRequest">how many device transactions go down in one
+        /// transaction request</param>
+        protected DMCommMasterServer(string sequenceDomain, int transactionsPerRequest, ITransactionErrorUserInteraction transactionErrorUI)
+        {
+            DbC.RequireParameterNotNull(this, sequenceDomain, transactionErrorUI);
+            DbC.Require(this, transactionsPerRequest > 0, "At least one transaction a request");
+            _sequenceDomain = sequenceDomain;
+            _transactionsPerRequest = transactionsPerRequest;
+            _transactionErrorUI = transactionErrorUI;
+            _lowerClient.ConnectionAborted += LowerClient_ConnectionAborted;
+        }
+
+        /// <summary>
+        /// The least time between two cycles of cyclic transactions.
+        /// </summary>
+        public TimeSpan CyclicTransactionsMinimumDelay { get; set; }
+
+        /// <summary>
+        /// The client this server answers the lower transaction management server on.
+        /// </summary>
+        public TransactionManagementClient LowerClient { get { return _lowerClient; } }
+
+        /// <summary>
+        /// The user interaction told about open and transaction answers.
+        /// </summary>
+        public ITransactionErrorUserInteraction TransactionErrorUI { get { return _transactionErrorUI; } }
+
+        /// <summary>
+        /// Binds the lower layer (the module's "Default" transaction management server).
+        /// </summary>
+        public void SetLowerServer(ITransactionManagementServer lowerServer)
+        {
+            _lowerServer = lowerServer;
+        }
+
+        #region what the derived server does
+
+        /// <summary>
+        /// Gives a transaction the types that carry it out (called once as it becomes known).
+        /// </summary>
+        protected abstract void PrepareTransactionTypes(Transaction t);
+
+        /// <summary>
+        /// The device transactions of the queued entries, all under one transaction id.
+        /// </summary>
+        protected abstract DeviceTransactionBase[] TransactionEntries2DeviceTransactions(TransactionEntry[] transactions, int transactionId);
+
+        /// <summary>
+        /// The result and, for a read, the values of the answer to a device transaction.
+        /// </summary>
+        protected abstract CoDIAException ProcessTransactionResponse(int requestId, TransactionResponseBase transactionResponse, DeviceTransactionBase devTrans, out CoDIAValue[] values);
+
+        public abstract OpenResponseParameters ConvertOpenResponseParameters(OpenRequestParameters relatedRequestParameters, CoDIAException result, ConnectionHandle handle, OpenResponseParameters responseParameters);
+
+        public abstract CloseResponseParameters ConvertCloseResponseParameters(CloseRequestParameters relatedRequestParameters, CoDIAException result, ConnectionHandle handle, CloseResponseParameters responseParameters);
+
+        public abstract AbortRequestParameters ConvertAbortRequestParameters(DeviceModelCommunicationAbortRequestParameters parameters);
+
+        public abstract AbortResponseParameters ConvertAbortResponseParameters(AbortRequestParameters relatedRequestParameters, CoDIAException result, ConnectionHandle handle, AbortResponseParameters responseParameters);
+
+        /// <summary>
+        /// The lower layer's close parameters when the device model hands none.
+        /// </summary>
+        protected abstract CloseRequestParameters CreateCloseRequestParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters);
+
+        /// <summary>
+        /// What the clients are told when the lower layer aborts the connection.
+        /// </summary>
+        protected abstract AbortResponseParameters CreateAbortNotificationParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters);
+
+        #endregion
+
+        #region clients
+
+        public void AddClient(string clientSequenceDomain, ICommunicationManagementClient client)
+        {
+            lock (_clients)
+            {
+                _clients.Add(client);
+            }
+        }
+
+        public void RemoveClient(ICommunicationManagementClient client)
+        {
+            lock (_clients)
+            {
+                _clients.Remove(client);
+            }
+        }
+
+        private DeviceModelCommunicationOpenRequestParameters _openParameters;
+
+        private void LowerClient_ConnectionAborted(ConnectionHandle handle, AbortResponseParameters parameters)
+        {
+            _connectionOpen = false;
+            AbortResponseParameters notification = parameters;
+            if (_openParameters != null)
+                notification = CreateAbortNotificationParametersFromOpenRequestParameters(_openParameters);
+            ICommunicationManagementClient[] clients;
+            lock (_clients)
+            {
+                clients = _clients.ToArray();
+            }
+            foreach (ICommunicationManagementClient client in clients)
+                client.ConnectionAbortedNotification(handle, notification);
+        }
+
+        #endregion
+
+        #region parameters of the lower layer
+
+        /// <summary>
+        /// The lower layer's parameters of a request of the device model: the parameters of that
+        /// kind its context holds (e.g. the Ethernet tunnel's), else the request's own.
+        /// </summary>
+        private static T LowerParameters<T>(IDictionary context, T parameters) where T : class
+        {
+            if (context != null)
+            {
+                foreach (object value in context.Values)
+                {
+                    T lower = value as T;
+                    if (lower != null)
+                        return lower;
+                }
+            }
+            return parameters;
+        }
+
+        #endregion
+
+        #region sequences
+
+        /// <summary>
+        /// A request to the lower layer under the sequence's request id, and the sequence's result
+        /// made from its answer.
+        /// </summary>
+        private sealed class ForwardSequence
+        {
+            private readonly Action<int> _request;
+            private readonly Func<SequenceContext, AsyncResult, AsyncResult> _answer;
+
+            public ForwardSequence(Action<int> request, Func<SequenceContext, AsyncResult, AsyncResult> answer)
+            {
+                _request = request;
+                _answer = answer;
+            }
+
+            // the lower layer answers from its own thread
+            [SequenceImplementationFound(SequenceSynchronizationType.Required)]
+            public void Run(SequenceContext context)
+            {
+                if (context.ExecutionPosition < 0)
+                    throw new ExecutionNotStartedException();
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+                if (context.ExecutionPosition > 1)
+                    throw new ExecutionFinishedException();
+                if (context.ExecutionPosition == 0)
+                {
+                    _request(context.RequestIdentifier);
+                    context.Yield();
+                    if (context.WaitForResponse(1))
+                        return;
+                }
+                context.SetSequenceResult(_answer(context, context.ExecutionResult.Result));
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+            }
+        }
+
+        private static void Forward(SequenceContext context, Action<int> request, Func<SequenceContext, AsyncResult, AsyncResult> answer)
+        {
+            context.ContextInformation.SequenceFunction = new ForwardSequence(request, answer).Run;
+            CoRoutine.ExecuteSequence(context);
+        }
+
+        private ITransactionManagementServer LowerServer
+        {
+            get
+            {
+                DbC.Assert(this, _lowerServer != null, "No communication bound below the device model communication");
+                return _lowerServer;
+            }
+        }
+
+        public void Sequence_OpenConnectionRequest(SequenceContext context, ICommunicationManagementClient client, int clientReference, string connectionName, OpenRequestParameters parameters)
+        {
+            DeviceModelCommunicationOpenRequestParameters dmParameters = parameters as DeviceModelCommunicationOpenRequestParameters;
+            OpenRequestParameters lower = dmParameters != null ? LowerParameters<OpenRequestParameters>(dmParameters.Context, parameters) : parameters;
+            Forward(context,
+                delegate(int requestId) { LowerServer.OpenConnectionRequest(requestId, clientReference, connectionName, lower); },
+                delegate(SequenceContext c, AsyncResult result)
+                {
+                    CommunicationManagementClientData.OpenConnectionResponse response = (CommunicationManagementClientData.OpenConnectionResponse)result;
+                    if (response.ResponseCode.IsSuccess())
+                    {
+                        _connectionHandle = response.Handle;
+                        _connectionOpen = true;
+                        _openParameters = dmParameters;
+                    }
+                    _transactionErrorUI.Sequence_OpenResponseReceived(c, response.ResponseCode, response.ResponseData, lower);
+                    return new CommunicationManagementClientData.OpenConnectionResponse(c.RequestIdentifier, response.ResponseCode, response.Handle,
+                        ConvertOpenResponseParameters(lower, response.ResponseCode, response.Handle, response.ResponseData));
+                });
+        }
+
+        public void Sequence_CloseConnectionRequest(SequenceContext context, ICommunicationManagementClient client, ConnectionHandle handle, CloseRequestParameters parameters)
+        {
+            DeviceModelCommunicationCloseRequestParameters dmParameters = parameters as DeviceModelCommunicationCloseRequestParameters;
+            CloseRequestParameters lower = dmParameters != null ? LowerParameters<CloseRequestParameters>(dmParameters.Context, parameters) : parameters;
+            if (lower == null)
+                lower = CreateCloseRequestParametersFromOpenRequestParameters(_openParameters);
+            Forward(context,
+                delegate(int requestId) { LowerServer.CloseConnectionRequest(requestId, handle, lower); },
+                delegate(SequenceContext c, AsyncResult result)
+                {
+                    CommunicationManagementClientData.CloseConnectionResponse response = (CommunicationManagementClientData.CloseConnectionResponse)result;
+                    if (response.ResponseCode.IsSuccess())
+                    {
+                        _connectionOpen = false;
+                        _openParameters = null;
+                    }
+                    return new CommunicationManagementClientData.CloseConnectionResponse(c.RequestIdentifier, response.ResponseCode,
+                        ConvertCloseResponseParameters(lower, response.ResponseCode, handle, response.Parameters));
+                });
+        }
+
+        public void Sequence_AbortConnectionRequest(SequenceContext context, ICommunicationManagementClient client, ConnectionHandle handle, AbortRequestParameters parameters)
+        {
+            DeviceModelCommunicationAbortRequestParameters dmParameters = parameters as DeviceModelCommunicationAbortRequestParameters;
+            AbortRequestParameters lower = dmParameters != null ? ConvertAbortRequestParameters(dmParameters) : parameters;
+            Forward(context,
+                delegate(int requestId) { LowerServer.AbortConnectionRequest(requestId, handle, lower); },
+                delegate(SequenceContext c, AsyncResult result)
+                {
+                    CommunicationManagementClientData.AbortConnectionResponse response = (CommunicationManagementClientData.AbortConnectionResponse)result;
+                    _connectionOpen = false;
+                    _openParameters = null;
+                    return new CommunicationManagementClientData.AbortConnectionResponse(c.RequestIdentifier, response.ResponseCode,
+                        ConvertAbortResponseParameters(lower, response.ResponseCode, handle, response.Parameters));
+                });
+        }
+
+        public void Sequence_ExecuteTransactionsRequest(SequenceContext context, ITransactionManagementClient client, ConnectionHandle handle, string lockKey, TransactionRequestBase[] transactions)
+        {
+            Forward(context,
+                delegate(int requestId) { LowerServer.ExecuteTransactionsRequest(requestId, handle, lockKey, transactions); },
+                delegate(SequenceContext c, AsyncResult result)
+                {
+                    TransactionManagementClientData.ExecuteTransactionsResponse response = (TransactionManagementClientData.ExecuteTransactionsResponse)result;
+                    _transactionErrorUI.Sequence_TransactionResponseReceived(c, response.ResponseCode, response.TransactionResponses, transactions);
+                    return new TransactionManagementClientData.ExecuteTransactionsResponse(c.RequestIdentifier, response.ResponseCode, response.Handle, response.TransactionResponses);
+                });
+        }
+
+        public void Sequence_LockConnectionRequest(SequenceContext context, ITransactionManagementClient client, ConnectionHandle handle)
+        {
+            Forward(context,
+                delegate(int requestId) { LowerServer.LockConnectionRequest(requestId, handle); },
+                delegate(SequenceContext c, AsyncResult result)
+                {
+                    TransactionManagementClientData.LockConnectionResponse response = (TransactionManagementClientData.LockConnectionResponse)result;
+                    return new TransactionManagementClientData.LockConnectionResponse(c.RequestIdentifier, response.ResponseCode, response.Handle, response.LockReference);
+                });
+        }
+
+        public void Sequence_UnlockConnectionRequest(SequenceContext context, ITransactionManagementClient client, ConnectionHandle handle, string lockContext)
+        {
+            Forward(context,
+                delegate(int requestId) { LowerServer.UnlockConnectionRequest(requestId, handle, lockContext); },
+                delegate(SequenceContext c, AsyncResult result)
+                {
+                    TransactionManagementClientData.UnlockConnectionResponse response = (TransactionManagementClientData.UnlockConnectionResponse)result;
+                    return new TransactionManagementClientData.UnlockConnectionResponse(c.RequestIdentifier, response.ResponseCode, response.Handle);
+                });
+        }
+
+        /// <summary>
+        /// Device parameters are read and written through the device transactions of the
+        /// application's device communication configuration (prepared by PrepareTransactionTypes,
+        /// built by TransactionEntries2DeviceTransactions); without a transaction for a parameter
+        /// it is not found.
+        /// </summary>
+        public void Sequence_ReadDeviceParametersRequest(SequenceContext context, IDeviceModelCommunicationClient client, ConnectionHandle handle, int clientRef, DeviceParameterDescription[] deviceParameters)
+        {
+            context.SetSequenceResult(new DeviceModelCommunicationClientData.ReadDeviceParametersResponse(context.RequestIdentifier,
+                new ParameterNotFoundException("No device transaction for the parameters"), handle, clientRef, NotFound(deviceParameters)));
+        }
+
+        public void Sequence_WriteDeviceParametersRequest(SequenceContext context, IDeviceModelCommunicationClient client, ConnectionHandle handle, int clientRef, DeviceParameterValue[] deviceParameters)
+        {
+            context.SetSequenceResult(new DeviceModelCommunicationClientData.WriteDeviceParametersResponse(context.RequestIdentifier,
+                new ParameterNotFoundException("No device transaction for the parameters"), handle, clientRef, NotFound(deviceParameters)));
+        }
+
+        public void Sequence_GetConnectionStateRequest(SequenceContext context, IDeviceModelCommunicationClient client, ConnectionHandle handle)
+        {
+            EGetConnectionState state = _connectionOpen && object.Equals(handle, _connectionHandle) ? EGetConnectionState.Connected : EGetConnectionState.Disconnected;
+            context.SetSequenceResult(new DeviceModelCommunicationClientData.GetConnectionStateResponse(context.RequestIdentifier, CoDIAException.Success, state));
+        }
+
+        private static DeviceParameterValue[] NotFound(DeviceParameterDescription[] deviceParameters)
+        {
+            DeviceParameterValue[] values = new DeviceParameterValue[deviceParameters.Length];
+            for (int i = 0; i < deviceParameters.Length; i++)
+            {
+                DeviceParameterDescription description = deviceParameters[i];
+                values[i] = new DeviceParameterValue(description.DeviceParameterName, description.Context, description.ClientId, null,
+                    new ParameterNotFoundException("No device transaction for parameter " + description.DeviceParameterName));
+            }
+            return values;
+        }
+
+        #endregion
+
+    }
+}
