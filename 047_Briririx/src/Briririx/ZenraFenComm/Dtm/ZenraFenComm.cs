@@ -5,12 +5,8 @@ using PrireLin;
 using System.CodeDom.Compiler;
 
 using System.Runtime.InteropServices;
-using CoDIA.Interop;
 using PrireLin.Services.Extensions.Fdt;
 using PrireLin.Services.Extensions.Fdt.PersistenceConversion;
-using PrireLin.Services.Extensions.Fdt.Communication;
-using PrireLin.Services.Extensions.Fdt.Communication.Transport;
-using PrireLin.Services.Extensions.Fdt.Communication.Transport.FF;
 
 namespace Briririx.ZenraFenComm.Dtm
 {

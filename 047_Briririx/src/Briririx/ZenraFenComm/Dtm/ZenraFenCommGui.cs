@@ -5,7 +5,6 @@ using PrireLin;
 using System.CodeDom.Compiler;
 
 using System.Runtime.InteropServices;
-using CoDIA.Interop;
 using PrireLin.Services.Extensions.Fdt;
 
 namespace Briririx.ZenraFenComm.Dtm
