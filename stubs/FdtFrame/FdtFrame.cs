@@ -1,0 +1,129 @@
+// Stand-in for an FDT 1.2 frame application (the host program a DTM is loaded into, e.g. a plant
+// asset management tool), with no COM: the DTM class is found by its [ProgId] attribute in the
+// assemblies beside this program, and its user interface class by the CLSID (Guid) the DTM names.
+//
+//   FdtFrame.exe <ProgId>                 creates the DTM and prints its functions
+//   FdtFrame.exe <ProgId> <functionId>    opens the function: its user interface in a window,
+//                                         or invoked when it has none
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Jigfdt.Fdt100;
+
+namespace FdtFrame
+{
+	/// <summary>
+	/// The frame: what a DTM sees as its container, and the receiver of its messages.
+	/// </summary>
+	public class Frame : IFdtContainer, IDtmEvents
+	{
+		public const string SystemTag = "FdtFrame_1";
+
+		[STAThread]
+		public static int Main(string[] args)
+		{
+			if (args.Length < 1)
+			{
+				Console.Error.WriteLine("usage: FdtFrame <ProgId> [functionId]");
+				return 2;
+			}
+			Frame frame = new Frame();
+			IDtm dtm = frame.CreateDtm(args[0]);
+			if (dtm == null)
+			{
+				Console.Error.WriteLine("No DTM class with ProgId " + args[0]);
+				return 1;
+			}
+			if (!dtm.Environment(SystemTag, frame) || !dtm.InitNew(args[0]))
+			{
+				Console.Error.WriteLine("The DTM refused Environment/InitNew");
+				return 1;
+			}
+			Console.WriteLine(dtm.GetFunctions("offline"));
+			int result = 0;
+			if (args.Length > 1)
+				result = frame.OpenFunction(dtm, args[1]) ? 0 : 1;
+			dtm.ReleaseDtm();
+			return result;
+		}
+
+		/// <summary>
+		/// Creates the class that carries the ProgId in the assemblies of this program's folder.
+		/// </summary>
+		public IDtm CreateDtm(string progId)
+		{
+			Type type = FindType(t => HasProgId(t, progId));
+			return type == null ? null : Activator.CreateInstance(type) as IDtm;
+		}
+
+		/// <summary>
+		/// Opens a function of the DTM: the DTM names the user interface class for it (created here
+		/// and shown in a window until closed), or, where it names none, the function is invoked.
+		/// </summary>
+		public bool OpenFunction(IDtm dtm, string functionId)
+		{
+			string functionCall = "<FDT><FunctionCall functionId=\"" + System.Security.SecurityElement.Escape(functionId) + "\" /></FDT>";
+			IDtmActiveXInformation activeXInformation = dtm as IDtmActiveXInformation;
+			string clsid = activeXInformation == null ? string.Empty : activeXInformation.GetActiveXGuid(functionCall);
+			if (clsid.Length == 0)
+				return dtm.InvokeFunctionRequest("1", functionCall);
+			Guid guid = new Guid(clsid);
+			Type guiType = FindType(t => t.IsDefined(typeof(GuidAttribute), false) && t.GUID == guid);
+			Control gui = guiType == null ? null : Activator.CreateInstance(guiType) as Control;
+			IDtmActiveXControl control = gui as IDtmActiveXControl;
+			if (control == null || !control.Init(dtm, functionCall))
+				return false;
+			using (Form window = new Form())
+			{
+				window.Text = functionId;
+				window.Size = new System.Drawing.Size(800, 600);
+				gui.Dock = DockStyle.Fill;
+				window.Controls.Add(gui);
+				window.Shown += delegate { Console.WriteLine("opened " + functionId); };
+				window.FormClosing += delegate { control.PrepareToRelease(); };
+				if (System.Environment.GetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN") == "1")
+					window.Shown += delegate { window.Close(); };
+				Application.Run(window);
+			}
+			return true;
+		}
+
+		public void OnErrorMessage(string systemTag, string errorMessage)
+		{
+			Console.Error.WriteLine(systemTag + ": " + errorMessage);
+		}
+
+		private static bool HasProgId(Type type, string progId)
+		{
+			ProgIdAttribute[] attributes = (ProgIdAttribute[])type.GetCustomAttributes(typeof(ProgIdAttribute), false);
+			return attributes.Length > 0 && attributes[0].Value == progId;
+		}
+
+		private static Type FindType(Predicate<Type> match)
+		{
+			string folder = Path.GetDirectoryName(typeof(Frame).Assembly.Location);
+			foreach (string file in Directory.GetFiles(folder, "*.dll"))
+			{
+				Type[] types;
+				try
+				{
+					types = Assembly.LoadFrom(file).GetTypes();
+				}
+				catch (BadImageFormatException)
+				{
+					continue;
+				}
+				catch (ReflectionTypeLoadException exception)
+				{
+					types = exception.Types;
+				}
+				foreach (Type type in types)
+					if (type != null && type.IsClass && !type.IsAbstract && match(type))
+						return type;
+			}
+			return null;
+		}
+	}
+}
