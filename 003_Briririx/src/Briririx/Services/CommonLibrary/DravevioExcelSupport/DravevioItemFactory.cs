@@ -24,7 +24,7 @@ namespace Briririx.Services.CommonLibrary.DravevioExcelSupport {
 			typeof(H1Link),
 			typeof(LD800HSE),
 			typeof(HseSubnet),
-			typeof(Adm),
+			typeof(Devices.PF.Adm),
 			typeof(Devices.PF.Alvatec),
 			typeof(PFNetwork),
 			typeof(Port),
