@@ -1,0 +1,53 @@
+using System;
+using PrireLin.DataTypes;
+using PrireLin.Frameworks.DataObjects.Framework;
+
+namespace PrireLin.Frameworks.DataObjects
+{
+	/// <summary>
+	/// Data object of a command. Writing a command value in state Start (through VariantValue, as data
+	/// access does) starts the command: it turns Active and raises ExecuteCommandEvent; the handler, at
+	/// once or later, ends it with ExecutionFinishedWithSuccess or ExecutionFinishedWithError, which set
+	/// the state and the results.
+	/// </summary>
+	public class CommandDataObject : DataObjectBase
+	{
+		public event EventHandler<CommandExecutionEventArgs> ExecuteCommandEvent;
+
+		public CommandDataObject()
+		{
+			_value = CommandValue.DefaultInstance;
+		}
+
+		public CommandValue Value
+		{
+			get { return (CommandValue)_value; }
+		}
+
+		protected override void OnValueChanged()
+		{
+			CommandValue command = (CommandValue)_value;
+			if (command.State != ECommandState.Start)
+			{
+				return;
+			}
+			string[] arguments = command.Arguments;
+			SetVariantValueAndFlags(new CommandValue(ECommandState.Active, arguments), EDataObjectFlags.None, EDataObjectFlags.None);
+			EventHandler<CommandExecutionEventArgs> handler = ExecuteCommandEvent;
+			if (handler != null)
+			{
+				handler(this, new CommandExecutionEventArgs(this, arguments));
+			}
+		}
+
+		public void ExecutionFinishedWithSuccess(params string[] results)
+		{
+			SetVariantValueAndFlags(new CommandValue(ECommandState.Success, results), EDataObjectFlags.None, EDataObjectFlags.None);
+		}
+
+		public void ExecutionFinishedWithError(params string[] results)
+		{
+			SetVariantValueAndFlags(new CommandValue(ECommandState.Error, results), EDataObjectFlags.None, EDataObjectFlags.None);
+		}
+	}
+}

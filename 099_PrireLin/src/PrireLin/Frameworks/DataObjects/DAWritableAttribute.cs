@@ -1,0 +1,20 @@
+using System;
+
+namespace PrireLin.Frameworks.DataObjects
+{
+	/// <summary>
+	/// Marks a data object field that data access may write; Initial = false makes it start read only
+	/// (the code enables it later).
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
+	public sealed class DAWritableAttribute : Attribute
+	{
+		private bool _initial = true;
+
+		public bool Initial
+		{
+			get { return _initial; }
+			set { _initial = value; }
+		}
+	}
+}

@@ -1,0 +1,24 @@
+using System;
+
+namespace PrireLin.Frameworks.DataObjects
+{
+	/// <summary>
+	/// The enum whose labelled members are the first entries of an enumeration data object; a
+	/// dependency may replace the entries later.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
+	public sealed class DynamicEnumerationEnumAttribute : Attribute
+	{
+		private readonly Type _enumType;
+
+		public DynamicEnumerationEnumAttribute(Type enumType)
+		{
+			_enumType = enumType;
+		}
+
+		public Type EnumType
+		{
+			get { return _enumType; }
+		}
+	}
+}

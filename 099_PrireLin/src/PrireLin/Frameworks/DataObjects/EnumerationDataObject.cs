@@ -1,0 +1,43 @@
+using System;
+using PrireLin.DataTypes;
+using PrireLin.Infrastructure.Helper;
+
+namespace PrireLin.Frameworks.DataObjects
+{
+	/// <summary>
+	/// Integer data object whose value selects one of its enumeration entries. The entries come from
+	/// the field's enumeration attributes and may be replaced at run time (a dependency rebuilding the
+	/// list).
+	/// </summary>
+	public class EnumerationDataObject : I32DataObject
+	{
+		private EnumerationListValue _enumEntries = EnumerationListValue.DefaultInstance;
+
+		public EnumerationListValue EnumEntries
+		{
+			get { return _enumEntries; }
+			set
+			{
+				_enumEntries = value;
+				OnChanged();
+			}
+		}
+
+		protected override void ApplyAttribute(object attribute)
+		{
+			if (attribute is DynamicEnumerationEnumAttribute)
+			{
+				Type enumType = ((DynamicEnumerationEnumAttribute)attribute).EnumType;
+				_enumEntries = new EnumerationListValue(EnumListGenerator.CreateEnumerationList(enumType));
+			}
+			else if (attribute is DynamicEnumerationDefaultAttribute)
+			{
+				_value = new BrinoLin.BasicDataTypes.I32Value(((DynamicEnumerationDefaultAttribute)attribute).Default);
+			}
+			else
+			{
+				base.ApplyAttribute(attribute);
+			}
+		}
+	}
+}

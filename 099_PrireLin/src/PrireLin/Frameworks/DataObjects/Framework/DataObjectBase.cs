@@ -1,0 +1,284 @@
+using System;
+using System.Collections.Generic;
+using BrinoLin.BasicDataTypes;
+using BrinoLin.Infrastructure.DesignByContract;
+using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
+
+namespace PrireLin.Frameworks.DataObjects.Framework
+{
+	/// <summary>
+	/// Base of every data object: a value with its state (flags, session modification, source
+	/// synchronisation, constraint result). The container that holds it names it and applies the
+	/// attributes of its field; constraints attached to it are evaluated again whenever it or one of the
+	/// constraints' arguments changes.
+	/// </summary>
+	public abstract class DataObjectBase : IDataObjectBase
+	{
+		private class Template : DataObjectTemplate
+		{
+			private static Template _instance;
+
+			private Template()
+			{
+				Name = "DataObjectBaseStaticTemplate";
+			}
+
+			public static DataObjectTemplate Instance()
+			{
+				if (_instance == null)
+				{
+					_instance = new Template();
+				}
+				return _instance;
+			}
+		}
+
+		protected CoDIAValue _value;
+
+		private EDataObjectFlags _flags = EDataObjectFlags.IsSecure;
+		private bool _isSessionModified;
+		private bool _isSourceSynchronized = true;
+		private bool _isDAWritable;
+		private bool _areConstraintsSatisfied = true;
+		private bool _evaluatingConstraints;
+		private readonly List<ConstraintBase> _constraints = new List<ConstraintBase>();
+
+		public event EventHandler Changed;
+
+		public static DataObjectTemplate GetStaticTemplate
+		{
+			get { return Template.Instance(); }
+		}
+
+		public virtual DataObjectTemplate StaticTemplate
+		{
+			get { return GetStaticTemplate; }
+		}
+
+		/// <summary>
+		/// The full name of the data object in its tree, e.g. "Settings.IpAddress".
+		/// </summary>
+		public string Name { get; private set; }
+
+		/// <summary>
+		/// The container whose field holds this data object; rule argument paths start there.
+		/// </summary>
+		public DataObjectContainerBase Container { get; private set; }
+
+		public LocalizedStringValue Label { get; set; }
+
+		public LocalizedStringValue Help { get; set; }
+
+		public bool IsPersistent { get; set; }
+
+		public EDataObjectFlags Flags
+		{
+			get { return _flags; }
+		}
+
+		/// <summary>
+		/// A copy of the value; writing it marks the session modified.
+		/// </summary>
+		public CoDIAValue VariantValue
+		{
+			get { return _value == null ? null : (CoDIAValue)_value.Clone(); }
+			set { SetValue(value, true); }
+		}
+
+		/// <summary>
+		/// The stored value itself, not to be changed by the caller.
+		/// </summary>
+		public CoDIAValue UnclonedVariantValue
+		{
+			get { return _value; }
+		}
+
+		public bool IsDAWritable
+		{
+			get { return _isDAWritable; }
+			set
+			{
+				if (_isDAWritable != value)
+				{
+					_isDAWritable = value;
+					OnChanged();
+				}
+			}
+		}
+
+		public bool IsNotApplicable
+		{
+			get { return false; }
+		}
+
+		public bool IsApplicable
+		{
+			get { return !IsNotApplicable; }
+		}
+
+		/// <summary>
+		/// False while the source of the value has not delivered it yet; the value then counts as
+		/// insecure.
+		/// </summary>
+		public bool IsSourceSynchronized
+		{
+			get { return _isSourceSynchronized; }
+			set
+			{
+				if (_isSourceSynchronized != value)
+				{
+					_isSourceSynchronized = value;
+					OnChanged();
+				}
+			}
+		}
+
+		public bool IsInsecure
+		{
+			get { return !_isSourceSynchronized; }
+		}
+
+		public bool IsSessionModified
+		{
+			get { return _isSessionModified; }
+		}
+
+		public bool AreConstraintsSatisfied
+		{
+			get { return _areConstraintsSatisfied; }
+		}
+
+		/// <summary>
+		/// Sets the value without marking the session modified, and sets and resets the given flags.
+		/// </summary>
+		public void SetVariantValueAndFlags(CoDIAValue value, EDataObjectFlags setFlags, EDataObjectFlags resetFlags)
+		{
+			_flags = (_flags | setFlags) & ~resetFlags;
+			SetValue(value, false);
+		}
+
+		private void SetValue(CoDIAValue value, bool markSessionModified)
+		{
+			DbC.RequireParameterNotNull(this, value);
+			if (Equals(_value, value))
+			{
+				return;
+			}
+			_value = value;
+			if (markSessionModified)
+			{
+				_isSessionModified = true;
+			}
+			OnValueChanged();
+			OnChanged();
+		}
+
+		/// <summary>
+		/// Called after a new value was stored, before listeners learn of it.
+		/// </summary>
+		protected virtual void OnValueChanged()
+		{
+		}
+
+		protected void OnChanged()
+		{
+			EvaluateConstraints();
+			EventHandler handler = Changed;
+			if (handler != null)
+			{
+				handler(this, EventArgs.Empty);
+			}
+		}
+
+		/// <summary>
+		/// Names the data object and applies the attributes of the field that holds it.
+		/// </summary>
+		internal void Decorate(string name, DataObjectContainerBase container, object[] attributes)
+		{
+			Name = name;
+			Container = container;
+			foreach (object attribute in attributes)
+			{
+				ApplyAttribute(attribute);
+			}
+		}
+
+		/// <summary>
+		/// Applies one attribute of the data object's field; attributes this class does not know are left
+		/// to the subclasses.
+		/// </summary>
+		protected virtual void ApplyAttribute(object attribute)
+		{
+			if (attribute is ConstantLabelAttribute)
+			{
+				Label = ((ConstantLabelAttribute)attribute).Label;
+			}
+			else if (attribute is ConstantHelpAttribute)
+			{
+				Help = ((ConstantHelpAttribute)attribute).Help;
+			}
+			else if (attribute is DAWritableAttribute)
+			{
+				_isDAWritable = ((DAWritableAttribute)attribute).Initial;
+			}
+			else if (attribute is PersistentAttribute)
+			{
+				IsPersistent = true;
+			}
+			else if (attribute is ConstantDefaultInitializerAttributeBase)
+			{
+				_value = ((ConstantDefaultInitializerAttributeBase)attribute).DefaultValue;
+			}
+		}
+
+		internal void AddConstraint(ConstraintBase constraint)
+		{
+			_constraints.Add(constraint);
+			foreach (IDataObjectBase argument in constraint.Arguments)
+			{
+				if (argument != this)
+				{
+					argument.Changed += delegate { EvaluateConstraints(); };
+				}
+			}
+		}
+
+		/// <summary>
+		/// Calculates all constraints of the data object; it is valid when every one holds.
+		/// </summary>
+		internal void EvaluateConstraints()
+		{
+			if (_constraints.Count == 0 || _evaluatingConstraints)
+			{
+				return;
+			}
+			_evaluatingConstraints = true;
+			try
+			{
+				bool satisfied = true;
+				foreach (ConstraintBase constraint in _constraints)
+				{
+					satisfied &= constraint.Calculate();
+				}
+				if (satisfied != _areConstraintsSatisfied)
+				{
+					_areConstraintsSatisfied = satisfied;
+					EventHandler handler = Changed;
+					if (handler != null)
+					{
+						handler(this, EventArgs.Empty);
+					}
+				}
+			}
+			finally
+			{
+				_evaluatingConstraints = false;
+			}
+		}
+
+		public override string ToString()
+		{
+			return Name + " = " + _value;
+		}
+	}
+}

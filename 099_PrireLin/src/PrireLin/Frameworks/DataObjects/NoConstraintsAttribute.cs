@@ -1,0 +1,12 @@
+using System;
+
+namespace PrireLin.Frameworks.DataObjects
+{
+	/// <summary>
+	/// Marks a data object field that has no constraints: its value is always valid.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
+	public sealed class NoConstraintsAttribute : Attribute
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace PrireLin.Frameworks.DataObjects
+{
+	/// <summary>
+	/// Marks a data object field whose value is stored with the dataset.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
+	public sealed class PersistentAttribute : Attribute
+	{
+	}
+}

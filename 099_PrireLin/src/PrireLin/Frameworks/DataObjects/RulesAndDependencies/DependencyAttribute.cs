@@ -1,0 +1,41 @@
+using System;
+
+namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
+{
+	/// <summary>
+	/// Attaches a dependency (a class derived from ArgumentListeningDependencyBase) to a data object
+	/// field. The arguments are paths of data objects relative to the container of the field: a name
+	/// is a field of that container, "^" its parent container, the parts are joined by dots
+	/// ("^.Settings.IpAddress").
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+	public sealed class DependencyAttribute : Attribute
+	{
+		private readonly Type _dependencyType;
+		private readonly string[] _arguments;
+
+		public DependencyAttribute(Type dependencyType, params string[] arguments)
+		{
+			_dependencyType = dependencyType;
+			_arguments = arguments ?? new string[0];
+		}
+
+		public DependencyAttribute(Type dependencyType, EConstraintDependencyUsage usage, params string[] arguments)
+			: this(dependencyType, arguments)
+		{
+			Usage = usage;
+		}
+
+		public Type DependencyType
+		{
+			get { return _dependencyType; }
+		}
+
+		public string[] Arguments
+		{
+			get { return _arguments; }
+		}
+
+		public EConstraintDependencyUsage Usage { get; set; }
+	}
+}
