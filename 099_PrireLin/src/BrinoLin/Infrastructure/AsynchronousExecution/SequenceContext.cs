@@ -47,7 +47,13 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			/// <summary>
 			/// The disposed
 			/// </summary>
-			[EditorBrowsable(EditorBrowsableState.Never)] Disposed
+			[EditorBrowsable(EditorBrowsableState.Never)] Disposed,
+			/// <summary>
+			/// Names of Executing and Finished that the generated sequences of the device modules write.
+			/// </summary>
+			Running = Executing,
+			ExecutionRunning = Executing,
+			ExecutionFinished = Finished
 		}
 
 		/// <summary>

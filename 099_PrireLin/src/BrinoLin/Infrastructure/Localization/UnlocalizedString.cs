@@ -17,5 +17,13 @@ namespace BrinoLin.Infrastructure.Localization
             : base(string.Empty, string.Empty, string.Empty, text, string.Empty)
         {
         }
+
+        /// <summary>
+        /// A text formatted with its arguments, e.g. ("COM{0}", 3) reads "COM3".
+        /// </summary>
+        public UnlocalizedString(string format, params object[] args)
+            : base(string.Empty, string.Empty, string.Empty, format, string.Empty, args)
+        {
+        }
     }
 }
