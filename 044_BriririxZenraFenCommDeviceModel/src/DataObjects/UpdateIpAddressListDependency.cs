@@ -1,6 +1,4 @@
-using BrinoLin.Frameworks.DataObjects.RulesAndDependencies;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.Helper;
 using BrinoLin.Infrastructure.Localization;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
@@ -285,9 +284,8 @@ namespace Briririx.ZenraFenComm.DeviceModel.Structure
             // during the first scan are not missed.
             this.pfdcpHandler = new PfdcpProtocol();
 
-            // Protocol part shall do: discovery and device factory - identification not needed.
-            this.pfdcpHandler.Options = PfdctProtocolOptions.PfdctIgnorePfdcpScan
-                | PfdctProtocolOptions.PfdctIgnoreOwnDevices;
+            // Only configured devices are reported: GatewayManager_GatewayAdded takes no other.
+            this.pfdcpHandler.Options = PfdctProtocolOptions.ShowConfiguredDevicesOnly;
 
             this.pfdcpHandler.ScanCompleted += GatewayManager_ScanCompleted;
             this.pfdcpHandler.DeviceFound += GatewayManager_GatewayAdded;
@@ -348,7 +346,7 @@ namespace Briririx.ZenraFenComm.DeviceModel.Structure
             DbC.RequireParameterNotNull(this, e.PfdctDevice);
             // GetDgwDataObject returns null for unconfigured devices. This precondition makes sure
             // the added entry is never null.
-            DbC.Require(this, e.PfdctDevice.State == PfdctDeviceState.PfdctConfigured, "Only configured device should be added in non configuration mode!");
+            DbC.Require(this, e.PfdctDevice.State == PfdctDeviceState.Configured, "Only configured device should be added in non configuration mode!");
 
             Log.Debug(this, "GatewayManager_GatewayAdded: " + e.PfdctDevice.Data.EthernetInterfaces[0].MacAddress.ToString());
 
@@ -449,7 +447,7 @@ namespace Briririx.ZenraFenComm.DeviceModel.Structure
         {
             // Only configured devices are turned into model objects. Callers must handle the null
             // result.
-            if (realObject.State != PfdctDeviceState.PfdctConfigured) return null;
+            if (realObject.State != PfdctDeviceState.Configured) return null;
 
             int objId;
 
@@ -508,13 +506,13 @@ namespace Briririx.ZenraFenComm.DeviceModel.Structure
             switch (result)
             {
                 // Only these two results produce a message. Any other result finishes silently.
-                case PfdctDiscoverResult.PfdctNoDevicePresent:  // No device with the given ip address has been found.
+                case PfdctDiscoverResult.FailedNoDevice:  // No device with the given ip address has been found.
                     message = new LocalizedStringValue("ZenraFenComm.DeviceModel.Strings", "ConnectToSubnet.ProxyDeviceNotFound.Message", "00000000-0003-0000-002B-000000000003",
                             "No device found with specified address!",
                             "Message shown to the user when no device answers on the ip address eneterd by the user.");
                     break;
 
-                case PfdctDiscoverResult.PfdctDeviceNotSupported:   // A device with the given ip address has been found, but device is not supported. (so identification failed).
+                case PfdctDiscoverResult.DeviceIdentFailed:   // A device with the given ip address has been found, but device is not supported. (so identification failed).
                     message = new LocalizedStringValue("ZenraFenComm.DeviceModel.Strings", "ConnectToSubnet.ProxyDeviceNotSupported.Message", "00000000-0003-0000-002B-000000000008",
                             "Device with specified address is not supported by this application!",
                             "Message shown to the user when device with specified IP address is not supported (identification failed).");
@@ -557,7 +555,7 @@ namespace Briririx.ZenraFenComm.DeviceModel.Structure
                 {
                     throw new ExecutionFinishedException();
                 }
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
                 {
                     System.Diagnostics.Debugger.Break();
                 }
@@ -578,7 +576,7 @@ namespace Briririx.ZenraFenComm.DeviceModel.Structure
                 // finishing steps in this same pass.
                 context.BreakAfterYield = true;
             }
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
             {
                 System.Diagnostics.Debugger.Break();
             }
@@ -688,7 +686,7 @@ namespace Briririx.ZenraFenComm.DeviceModel.Structure
                     {
                         throw new ExecutionFinishedException();
                     }
-                    if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+                    if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
                     {
                         System.Diagnostics.Debugger.Break();
                     }
@@ -707,7 +705,7 @@ namespace Briririx.ZenraFenComm.DeviceModel.Structure
                     }
                     context.BreakAfterYield = true;
                 }
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
                 {
                     System.Diagnostics.Debugger.Break();
                 }

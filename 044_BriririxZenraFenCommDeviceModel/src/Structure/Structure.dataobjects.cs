@@ -1,5 +1,4 @@
 using CoDIA;
-using BrinoLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using PrireLin.Frameworks.DataObjects;
 using BrinoLin.BasicDataTypes;

@@ -1,9 +1,4 @@
-using BrinoLin.Frameworks.DataObjects.Collections;
-using BrinoLin.Frameworks.DataObjects.Framework;
-using BrinoLin.Frameworks.DataObjects.DataTypes;
-using Briririx.DataTypes.RST7xx_DGW_FFComm.Resources;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
-using PrireLin.Frameworks.BaseModules;
 namespace Briririx.ZenraFenComm.DeviceModel.Structure
 {
     /// <summary>

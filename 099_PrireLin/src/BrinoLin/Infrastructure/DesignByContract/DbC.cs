@@ -60,6 +60,15 @@ namespace BrinoLin.Infrastructure.DesignByContract
 				Assert(o, false, message.ToString());
 			}
 		}
+
+		///<summary>
+		/// Checks a precondition that names no message of its own.
+		///</summary>
+		[AssertionMethod]
+		public static void Require([NotNull] object o, [AssertionCondition(AssertionConditionType.IS_TRUE)]bool assertion)
+		{
+			Require(o, assertion, "Precondition failed");
+		}
 		
 		///<summary>
 		/// Checks preconditions
