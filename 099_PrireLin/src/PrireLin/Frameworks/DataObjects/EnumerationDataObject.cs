@@ -7,7 +7,7 @@ namespace PrireLin.Frameworks.DataObjects
 	/// <summary>
 	/// Integer data object whose value selects one of its enumeration entries. The entries come from
 	/// the field's enumeration attributes and may be replaced at run time (a dependency rebuilding the
-	/// list).
+	/// list); replacing them is no change of the value, so it calculates no rule.
 	/// </summary>
 	public class EnumerationDataObject : I32DataObject
 	{
@@ -16,11 +16,7 @@ namespace PrireLin.Frameworks.DataObjects
 		public EnumerationListValue EnumEntries
 		{
 			get { return _enumEntries; }
-			set
-			{
-				_enumEntries = value;
-				OnChanged();
-			}
+			set { _enumEntries = value; }
 		}
 
 		protected override void ApplyAttribute(object attribute)
