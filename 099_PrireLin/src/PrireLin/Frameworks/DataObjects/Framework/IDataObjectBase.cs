@@ -1,5 +1,5 @@
 using System;
-using BrinoLin.BasicDataTypes;
+using BrinoLin.Frameworks.BasicDataObjects.Framework;
 using PrireLin.DataTypes;
 
 namespace PrireLin.Frameworks.DataObjects.Framework
@@ -7,12 +7,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// <summary>
 	/// A named value of a data object tree with its state; rules read their arguments through it.
 	/// </summary>
-	public interface IDataObjectBase : IDataObjectState
+	public interface IDataObjectBase : IBasicObject, IDataObjectState
 	{
-		string Name { get; }
-
-		CoDIAValue VariantValue { get; set; }
-
 		/// <summary>
 		/// Raised when the value or the state of the data object changed.
 		/// </summary>
