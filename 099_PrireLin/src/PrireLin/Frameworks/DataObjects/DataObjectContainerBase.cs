@@ -66,7 +66,7 @@ namespace PrireLin.Frameworks.DataObjects
 				else
 				{
 					DataObjectBase dataObject = (DataObjectBase)child;
-					dataObject.Decorate(childName, this, attributes.ToArray());
+					dataObject.Decorate(childName, attributes.ToArray());
 					foreach (object attribute in attributes)
 					{
 						if (attribute is ConstraintAttribute || attribute is DependencyAttribute)
@@ -117,7 +117,7 @@ namespace PrireLin.Frameworks.DataObjects
 		/// The container or data object at the path, relative to this container; null when the tree has
 		/// none there.
 		/// </summary>
-		public object Resolve(string path)
+		internal object Resolve(string path)
 		{
 			object current = this;
 			foreach (string part in path.Split('.'))

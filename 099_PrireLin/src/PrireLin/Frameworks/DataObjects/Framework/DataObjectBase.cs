@@ -60,11 +60,6 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// </summary>
 		public string Name { get; private set; }
 
-		/// <summary>
-		/// The container whose field holds this data object; rule argument paths start there.
-		/// </summary>
-		public DataObjectContainerBase Container { get; private set; }
-
 		public LocalizedStringValue Label { get; set; }
 
 		public LocalizedStringValue Help { get; set; }
@@ -193,10 +188,9 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// <summary>
 		/// Names the data object and applies the attributes of the field that holds it.
 		/// </summary>
-		internal void Decorate(string name, DataObjectContainerBase container, object[] attributes)
+		internal void Decorate(string name, object[] attributes)
 		{
 			Name = name;
-			Container = container;
 			foreach (object attribute in attributes)
 			{
 				ApplyAttribute(attribute);
