@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace PrireLin.Frameworks.DataObjects.Framework
 {
 	/// <summary>
-	/// Named attributes shared by all data objects of one type; a lookup not found here asks the parent
-	/// template.
+	/// Named attributes shared by all data objects of one type (e.g. "Default"), below the template of
+	/// the base type (Parent).
 	/// </summary>
 	public class DataObjectTemplate
 	{
@@ -17,16 +17,6 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		protected void AddAttribute(string name, object value)
 		{
 			_attributes[name] = value;
-		}
-
-		public object GetAttribute(string name)
-		{
-			object value;
-			if (_attributes.TryGetValue(name, out value))
-			{
-				return value;
-			}
-			return Parent == null ? null : Parent.GetAttribute(name);
 		}
 	}
 }
