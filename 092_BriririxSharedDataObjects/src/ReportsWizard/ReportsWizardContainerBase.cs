@@ -196,7 +196,7 @@ namespace Briririx.Shared.DataObjects.ReportsWizard
                 context.PushObject(errorReportResult);
                 context.PushObject(memoryStream);
                 context.PushObject(soapFormatter);
-                context.PushObject(results);
+                context.PushObject((object)results);
                 return;
             }
 
