@@ -60,11 +60,11 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// </summary>
 		public string Name { get; private set; }
 
-		public LocalizedStringValue Label { get; set; }
+		public LocalizedStringValue Label { get; private set; }
 
-		public LocalizedStringValue Help { get; set; }
+		public LocalizedStringValue Help { get; private set; }
 
-		public bool IsPersistent { get; set; }
+		public bool IsPersistent { get; private set; }
 
 		public EDataObjectFlags Flags
 		{
@@ -268,11 +268,6 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				_evaluatingConstraints = false;
 			}
-		}
-
-		public override string ToString()
-		{
-			return Name + " = " + _value;
 		}
 	}
 }
