@@ -6,11 +6,6 @@ namespace Xceed.Grid
     {
         private bool _editing;
 
-        public bool IsBeingEdited
-        {
-            get { return _editing; }
-        }
-
         public void BeginEdit()
         {
             _editing = true;

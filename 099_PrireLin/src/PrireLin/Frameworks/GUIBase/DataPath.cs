@@ -24,16 +24,6 @@ namespace PrireLin.Frameworks.GUIBase
             _names = names;
         }
 
-        /// <summary>True while the path starts with a parent ("^") or top ("$") mark.</summary>
-        public bool IsRelative
-        {
-            get
-            {
-                return _names.Length > 0 &&
-                       (_names[0] == AttributeNames.DataPathParent || _names[0] == AttributeNames.DataPathTop);
-            }
-        }
-
         /// <summary>This path followed by the given one, the given one's "^" and "$" resolved.</summary>
         public DataPath Append(DataPath path)
         {
@@ -66,17 +56,6 @@ namespace PrireLin.Frameworks.GUIBase
         public override string ToString()
         {
             return string.Join(".", _names);
-        }
-
-        public override bool Equals(object obj)
-        {
-            DataPath other = obj as DataPath;
-            return other != null && other.ToString() == ToString();
-        }
-
-        public override int GetHashCode()
-        {
-            return ToString().GetHashCode();
         }
     }
 }

@@ -41,11 +41,6 @@ namespace PrireLin.Components.GUI.NativeControls
             get { return _delays; }
         }
 
-        public Size Size
-        {
-            get { return _frames.Count > 0 ? _frames[0].Size : Size.Empty; }
-        }
-
         private static uint ReadUInt32(byte[] data, int offset)
         {
             return (uint)((data[offset] << 24) | (data[offset + 1] << 16) | (data[offset + 2] << 8) | data[offset + 3]);

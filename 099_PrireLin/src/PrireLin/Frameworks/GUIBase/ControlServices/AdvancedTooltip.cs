@@ -13,14 +13,6 @@ namespace PrireLin.Frameworks.GUIBase.ControlServices
         private readonly List<Control> _proxies = new List<Control>();
         private readonly List<Control> _clients = new List<Control>();
 
-        public AdvancedTooltip()
-        {
-        }
-
-        public AdvancedTooltip(System.ComponentModel.IContainer container) : base(container)
-        {
-        }
-
         public void SetAdvancedTooltipProxyDetected(Control control, bool value)
         {
             Mark(_proxies, control, value);
