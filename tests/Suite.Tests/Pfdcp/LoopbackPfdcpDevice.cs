@@ -1,20 +1,36 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using LORVINOR.FT.Communication.Pfdcp;
+using FtIPAddress = LORVINOR.FT.Net.IPAddress;
 
 namespace Suite.Tests.Pfdcp
 {
     /// <summary>
-    /// A PFDCP device on 127.0.0.1:25062 for the tests. By default it answers a read with the
-    /// values it holds for the asked keys and a write by taking the values; Answer replaces that.
+    /// A PFDCP device on port 25062 of a loopback address for the tests. By default it answers a
+    /// read with the values it holds for the asked keys and a write by taking the values; Answer
+    /// replaces that.
     /// </summary>
     internal sealed class LoopbackPfdcpDevice : IDisposable
     {
-        private readonly UdpClient socket = new UdpClient(new IPEndPoint(IPAddress.Loopback, PfdcpClient.PfdcpPort));
+        /// <summary>
+        /// 127.x.y.z from this process's id, one loopback address a test run. Mono binds UDP
+        /// sockets with SO_REUSEADDR, so a second test run on the machine could bind
+        /// 127.0.0.1:25062 as well, and the kernel hands each datagram to the socket bound last:
+        /// the runs would answer each other's requests.
+        /// </summary>
+        public static readonly FtIPAddress Address = AddressOf(Process.GetCurrentProcess().Id);
+
+        private static FtIPAddress AddressOf(int processId)
+        {
+            return new FtIPAddress(new byte[] { 127, (byte)(processId >> 16), (byte)(processId >> 8), (byte)processId });
+        }
+
+        private readonly UdpClient socket = new UdpClient(new IPEndPoint(Address.DotNetIpAddress, PfdcpClient.PfdcpPort));
         private readonly Thread thread;
         public readonly Dictionary<string, PfdcpVariable> Values = new Dictionary<string, PfdcpVariable>();
         public readonly List<PfdcpFrame> Requests = new List<PfdcpFrame>();

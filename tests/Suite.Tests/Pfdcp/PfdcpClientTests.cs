@@ -8,12 +8,12 @@ namespace Suite.Tests.Pfdcp
 {
     /// <summary>
     /// PFDCP read requests over UDP on the loopback address: the test plays the device on
-    /// 127.0.0.1:25062.
+    /// port 25062 of its loopback address.
     /// </summary>
     [Collection("PfdcpUdp")]
     public class PfdcpClientTests
     {
-        private static readonly FtIPAddress Loopback = new FtIPAddress("127.0.0.1");
+        private static readonly FtIPAddress Loopback = LoopbackPfdcpDevice.Address;
 
         private static PfdcpFrame Answer(PfdcpFrame request, uint requestId)
         {

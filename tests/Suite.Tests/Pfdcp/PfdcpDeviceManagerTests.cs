@@ -9,12 +9,12 @@ namespace Suite.Tests.Pfdcp
 {
     /// <summary>
     /// Discovery of a device at a given address (the protocol's Discover), with the device on
-    /// 127.0.0.1.
+    /// a loopback address.
     /// </summary>
     [Collection("PfdcpUdp")]
     public class PfdcpDeviceManagerTests
     {
-        private static readonly FtIPAddress Loopback = new FtIPAddress("127.0.0.1");
+        private static readonly FtIPAddress Loopback = LoopbackPfdcpDevice.Address;
 
         private static PfdctDiscoverResult Discover(PfdcpClient client, InvokeThread ui, out IPfdctDevice added, out PfdctDeviceState stateWhenAdded)
         {

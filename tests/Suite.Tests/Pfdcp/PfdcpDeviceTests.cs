@@ -16,7 +16,7 @@ namespace Suite.Tests.Pfdcp
     [Collection("PfdcpUdp")]
     public class PfdcpDeviceTests
     {
-        private static readonly FtIPAddress Loopback = new FtIPAddress("127.0.0.1");
+        private static readonly FtIPAddress Loopback = LoopbackPfdcpDevice.Address;
         private static readonly MacAddress Mac = new MacAddress("00:0d:81:11:22:33");
 
         internal static LoopbackPfdcpDevice Gateway()
