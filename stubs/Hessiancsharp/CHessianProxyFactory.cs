@@ -46,8 +46,15 @@ namespace ALVATEC.Tools.Hessiancsharp.Client
 			Get(proxy).Retries = retries;
 		}
 
+		/// <summary>
+		/// Closes the proxy's connection; no proxy (null) leaves nothing to close.
+		/// </summary>
 		public void CloseProxy(object proxy)
 		{
+			if (proxy == null)
+			{
+				return;
+			}
 			HessianSocketProxy realProxy = Get(proxy);
 			realProxy.Close();
 			lock (this.proxies)

@@ -193,8 +193,8 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                 _answer = answer;
             }
 
-            // the lower layer answers from its own thread
-            [SequenceImplementationFound(SequenceSynchronizationType.Required)]
+            // synchronized like the client wrappers' sequences it runs as a child of
+            [SequenceImplementationFound]
             public void Run(SequenceContext context)
             {
                 if (context.ExecutionPosition < 0)

@@ -1,0 +1,150 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Threading;
+using System.Xml;
+using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.AbstractService;
+
+namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder
+{
+    /// <summary>
+    /// A device application built from its configuration: the modules (by module name, each under
+    /// an instance name that is also its sequence domain, with its configuration attributes and
+    /// its ports) and the services that connect them:
+    /// <code>
+    /// &lt;DeviceApplication&gt;
+    ///   &lt;Module instance="CommServer" name="Briririx.ZenraFenComm.DgwCommServer"&gt;
+    ///     &lt;Attribute name="TransactionDelayMs" value="50" /&gt;
+    ///     &lt;Port alias="CommServer" type="CommServerPort" /&gt;
+    ///   &lt;/Module&gt;
+    ///   &lt;Module instance="DMComm" name="Briririx.ZenraFenComm.DeviceModelCommunication"&gt;
+    ///     &lt;Service port="StaticMainPort" alias="Default" type="...ITransactionManagementServer" module="CommServer" modulePort="CommServer" /&gt;
+    ///   &lt;/Module&gt;
+    /// &lt;/DeviceApplication&gt;
+    /// </code>
+    /// A host adds the modules it provides itself (AddModule) before Start.
+    /// </summary>
+    public class DeviceApplication : IDisposable
+    {
+        private sealed class ServiceBinding
+        {
+            public string Module, Port, Alias, Provider, ProviderPort;
+            public Type Service;
+        }
+
+        private readonly List<string> _order = new List<string>();
+        private readonly Dictionary<string, ModuleAppWrapper> _modules = new Dictionary<string, ModuleAppWrapper>();
+        private readonly List<ServiceBinding> _bindings = new List<ServiceBinding>();
+        private readonly List<string> _ownModules = new List<string>();
+
+        public static DeviceApplication Load(XmlDocument configuration)
+        {
+            DeviceApplication application = new DeviceApplication();
+            foreach (XmlElement module in configuration.SelectNodes("/DeviceApplication/Module"))
+            {
+                string instance = module.GetAttribute("instance");
+                Hashtable moduleConfig = new Hashtable();
+                foreach (XmlElement attribute in module.SelectNodes("Attribute"))
+                    moduleConfig[attribute.GetAttribute("name")] = attribute.GetAttribute("value");
+                ModuleAppWrapper wrapper = new ModuleAppWrapper(module.GetAttribute("name"), instance, moduleConfig);
+                application.AddModule(instance, wrapper);
+                application._ownModules.Add(instance);
+                foreach (XmlElement port in module.SelectNodes("Port"))
+                    wrapper.AddPort(port.GetAttribute("alias"), port.GetAttribute("type"));
+                foreach (XmlElement service in module.SelectNodes("Service"))
+                {
+                    Type serviceType = ModuleAppWrapper.FindType(service.GetAttribute("type"));
+                    DbC.Require(application, serviceType != null, "Service type not found: " + service.GetAttribute("type"));
+                    application._bindings.Add(new ServiceBinding
+                    {
+                        Module = instance,
+                        Port = Attribute(service, "port", ModuleAppWrapper.MainPortAlias),
+                        Alias = service.GetAttribute("alias"),
+                        Service = serviceType,
+                        Provider = service.GetAttribute("module"),
+                        ProviderPort = Attribute(service, "modulePort", ModuleAppWrapper.MainPortAlias)
+                    });
+                }
+            }
+            return application;
+        }
+
+        private static string Attribute(XmlElement element, string name, string defaultValue)
+        {
+            return element.HasAttribute(name) ? element.GetAttribute(name) : defaultValue;
+        }
+
+        /// <summary>
+        /// Adds a module under its instance name (e.g. one of the host's).
+        /// </summary>
+        public void AddModule(string instance, ModuleAppWrapper module)
+        {
+            DbC.Require(this, !_modules.ContainsKey(instance), "Module instance used twice: " + instance);
+            _modules.Add(instance, module);
+            _order.Add(instance);
+        }
+
+        public ModuleAppWrapper GetModule(string instance)
+        {
+            ModuleAppWrapper module;
+            DbC.Require(this, _modules.TryGetValue(instance, out module), "No module instance " + instance);
+            return module;
+        }
+
+        /// <summary>
+        /// Connects the configured services (the requiring port's client to the providing port's
+        /// server), initializes every module and activates it; the result of the activation.
+        /// </summary>
+        public CoDIAException Start()
+        {
+            foreach (ServiceBinding binding in _bindings)
+            {
+                ModuleAppWrapper requirer = GetModule(binding.Module);
+                IAbstractClient client = requirer.GetServiceClient(binding.Port, binding.Alias, binding.Service);
+                IAbstractServer server = GetModule(binding.Provider).GetService(binding.ProviderPort, binding.Service, client);
+                requirer.BindRequiredService(binding.Port, binding.Alias, binding.Service, server);
+            }
+            foreach (string instance in _order)
+                DbC.Assert(this, _modules[instance].InitializeServicesRequest(), "Module did not initialize: " + instance);
+            return ChangeState(true);
+        }
+
+        /// <summary>
+        /// Deactivates the modules (last started first).
+        /// </summary>
+        public CoDIAException Stop()
+        {
+            return ChangeState(false);
+        }
+
+        private CoDIAException ChangeState(bool activate)
+        {
+            CoDIAException first = CoDIAException.Success;
+            List<string> order = new List<string>(_order);
+            if (!activate)
+                order.Reverse();
+            foreach (string instance in order)
+            {
+                CoDIAException result = null;
+                ManualResetEvent answered = new ManualResetEvent(false);
+                Action<CoDIAException> done = delegate(CoDIAException r) { result = r; answered.Set(); };
+                if (activate)
+                    _modules[instance].Activate(done);
+                else
+                    _modules[instance].Deactivate(done);
+                answered.WaitOne();
+                if (!result.IsSuccess() && first.IsSuccess())
+                    first = result;
+            }
+            return first;
+        }
+
+        public void Dispose()
+        {
+            foreach (string instance in _ownModules)
+                _modules[instance].Dispose();
+        }
+    }
+}

@@ -1,0 +1,200 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
+using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.AbstractService;
+
+namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder
+{
+    /// <summary>
+    /// One device application module as the application drives it: its static main port (the
+    /// class StaticMainPort in the module's namespace) and the ports the configuration adds by
+    /// alias, all sharing the module's configuration and sequence domain. The application asks the
+    /// ports for their clients and services, hands each port its required services
+    /// (InitializeServicesRequest) and (de)activates them.
+    /// </summary>
+    public class ModuleAppWrapper : IDisposable
+    {
+        /// <summary>
+        /// Alias of the module's main port.
+        /// </summary>
+        public const string MainPortAlias = "StaticMainPort";
+
+        private readonly string _moduleName;
+        private readonly string _sequenceDomain;
+        private readonly Hashtable _moduleConfig;
+        private readonly MainPortBase _mainPort;
+        private readonly Dictionary<string, PortBase> _ports = new Dictionary<string, PortBase>();
+        private readonly Dictionary<string, RequiredServices> _requiredServices = new Dictionary<string, RequiredServices>();
+
+        public ModuleAppWrapper(string moduleName, string sequenceDomain, Hashtable moduleConfig)
+        {
+            DbC.RequireParameterNotNull(this, moduleName, sequenceDomain);
+            _moduleName = moduleName;
+            _sequenceDomain = sequenceDomain;
+            _moduleConfig = moduleConfig ?? new Hashtable();
+            Type mainPortType = FindType(moduleName + "." + MainPortAlias);
+            DbC.Require(this, mainPortType != null, "Module has no StaticMainPort: " + moduleName);
+            _mainPort = (MainPortBase)Activator.CreateInstance(mainPortType);
+            Add(MainPortAlias, _mainPort);
+        }
+
+        public string ModuleName { get { return _moduleName; } }
+
+        public string SequenceDomain { get { return _sequenceDomain; } }
+
+        public MainPortBase MainPort { get { return _mainPort; } }
+
+        /// <summary>
+        /// A type by its full name, from the loaded assemblies.
+        /// </summary>
+        public static Type FindType(string fullName)
+        {
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type type = assembly.GetType(fullName, false);
+                if (type != null)
+                    return type;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Adds a port of the module under its alias (type named in full or in the module's namespace).
+        /// </summary>
+        public PortBase AddPort(string alias, string portTypeName)
+        {
+            Type portType = FindType(portTypeName) ?? FindType(_moduleName + "." + portTypeName);
+            DbC.Require(this, portType != null, "Port type not found: " + portTypeName);
+            PortBase port = (PortBase)Activator.CreateInstance(portType);
+            Add(alias, port);
+            return port;
+        }
+
+        private void Add(string alias, PortBase port)
+        {
+            DbC.Require(this, !_ports.ContainsKey(alias), "Port alias used twice: " + alias);
+            port.SetModule(_mainPort, _sequenceDomain, _moduleConfig);
+            _ports.Add(alias, port);
+            _requiredServices.Add(alias, new RequiredServices());
+        }
+
+        public PortBase GetPort(string alias)
+        {
+            PortBase port;
+            DbC.Require(this, _ports.TryGetValue(alias ?? MainPortAlias, out port), "Module " + _moduleName + " has no port " + alias);
+            return port;
+        }
+
+        /// <summary>
+        /// The server of a service the port provides, for the client of the requiring port.
+        /// </summary>
+        public IAbstractServer GetService(string portAlias, Type serviceName, IAbstractClient client)
+        {
+            return GetPort(portAlias).GetService(serviceName, client);
+        }
+
+        /// <summary>
+        /// The client the port hands the server of a service it requires through the alias.
+        /// </summary>
+        public IAbstractClient GetServiceClient(string portAlias, string requiredAlias, Type serviceName)
+        {
+            return GetPort(portAlias).GetServiceClient(requiredAlias, serviceName);
+        }
+
+        /// <summary>
+        /// Binds a server to a service the port requires through the alias.
+        /// </summary>
+        public void BindRequiredService(string portAlias, string requiredAlias, Type serviceName, IAbstractServer server)
+        {
+            GetPort(portAlias);
+            _requiredServices[portAlias ?? MainPortAlias].Bind(requiredAlias, serviceName, server);
+        }
+
+        /// <summary>
+        /// Initializes every port with the services bound to it (main port first); true when all
+        /// of them answered.
+        /// </summary>
+        public bool InitializeServicesRequest()
+        {
+            bool all = true;
+            foreach (KeyValuePair<string, PortBase> port in _ports)
+            {
+                port.Value.InitializePort(_requiredServices[port.Key]);
+                all &= port.Value.ServicesInitialized;
+            }
+            return all;
+        }
+
+        /// <summary>
+        /// Activates every port; calls back with the first failure or success once all answered.
+        /// </summary>
+        public void Activate(Action<CoDIAException> done)
+        {
+            ChangeState(true, done);
+        }
+
+        /// <summary>
+        /// Deactivates every port and then aborts the module's worker threads.
+        /// </summary>
+        public void Deactivate(Action<CoDIAException> done)
+        {
+            ChangeState(false, delegate(CoDIAException result)
+            {
+                _mainPort.StatemachineContribution.AbortModuleWorkerThreads();
+                if (done != null)
+                    done(result);
+            });
+        }
+
+        private void ChangeState(bool activate, Action<CoDIAException> done)
+        {
+            List<PortBase> ports = new List<PortBase>(_ports.Values);
+            int pending = ports.Count;
+            CoDIAException first = CoDIAException.Success;
+            object sync = new object();
+            for (int i = 0; i < ports.Count; i++)
+            {
+                PortConnectClient connect = ports[i].PortConnectClient;
+                int requestId = i;
+                PortConnectClient.StateChangeResponseDelegate answered = null;
+                answered = delegate(int id, CoDIAException result)
+                {
+                    if (id != requestId)
+                        return;
+                    if (activate)
+                        connect.PortActivated -= answered;
+                    else
+                        connect.PortDeactivated -= answered;
+                    bool last;
+                    lock (sync)
+                    {
+                        if (!result.IsSuccess() && first.IsSuccess())
+                            first = result;
+                        last = --pending == 0;
+                    }
+                    if (last && done != null)
+                        done(first);
+                };
+                if (activate)
+                {
+                    connect.PortActivated += answered;
+                    connect.RequestActivate(requestId);
+                }
+                else
+                {
+                    connect.PortDeactivated += answered;
+                    connect.RequestDeactivate(requestId);
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (PortBase port in _ports.Values)
+                port.Dispose();
+        }
+    }
+}
