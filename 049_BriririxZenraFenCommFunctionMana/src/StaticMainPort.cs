@@ -1,11 +1,7 @@
 namespace Briririx.ZenraFenComm.FunctionManager
 {
-    using BrinoLin.Services.Application.UserInteraction.StateControlService;
     using PrireLin.Frameworks.FunctionManager;
     using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
-    using BrinoLin.Services.Application.Connection.ConnectionService;
-    using BrinoLin.Services.System.Configuration.ConfigurationService;
-    using BrinoLin.Services.System.Logging.LoggingService;
 
     /// <summary>
     /// The host must supply these services for the module to run; the offline print port is

@@ -36,7 +36,11 @@ namespace PrireLin.DataTypes
             Force,
             OfflineParameterize,
             OnlineParameterize,
-            Configuration
+            Configuration,
+            /// <summary>
+            /// Offline work on the dataset (the ZenraFenComm function manager's offline GUI).
+            /// </summary>
+            OfflineOfflineApplication
         }
 
         /// <summary>
