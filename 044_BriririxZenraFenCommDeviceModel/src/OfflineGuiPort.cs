@@ -1,15 +1,9 @@
-using BrinoLin.Frameworks.BaseApplications;
-using BrinoLin.Frameworks.DataObjects.Framework;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
-using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilderHelper.Interfaces;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
-using BrinoLin.Infrastructure.AsynchronousExecution.MultithreadedCommunication;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Infrastructure.UserInteraction;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;

@@ -1,9 +1,4 @@
-using BrinoLin.Frameworks.BaseModules;
-using BrinoLin.Frameworks.DataObjects;
-using BrinoLin.Frameworks.DataObjects.Framework;
 using BrinoLin.Frameworks.DeviceApplicationModules;
-using BrinoLin.Infrastructure.AlarmSystem;
-using BrinoLin.Infrastructure.Trace;
 using PrireLin.Services.Application.DataAccess.PrintService;
 using PrireLin.Frameworks.BaseModules;
 namespace Briririx.ZenraFenComm.DeviceModel

@@ -1,14 +1,9 @@
 using System;
 using System.Diagnostics;
 using CoDIA;
-using BrinoLin.Frameworks.BaseModules;
-using BrinoLin.Frameworks.DataObjects;
-using BrinoLin.Frameworks.DataObjects.Framework;
-using BrinoLin.Frameworks.DataObjects.DefaultTrees;
 using BrinoLin.Frameworks.DeviceApplicationModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.AlarmSystem;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using PrireLin.Services.Application.DataAccess.PrintService;
 using PrireLin.Frameworks.BaseModules;

@@ -6,19 +6,12 @@ using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilde
 using CoDIA;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
-using CoDIA.FieldInterfaces.FunctionManager;
-using BrinoLin.Frameworks.DataObjects.Helper;
-using BrinoLin.Frameworks.DataObjects.NotificationEvents;
 using BrinoLin.Services.Application.Communication;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
-using BrinoLin.Services.Application.Communication.ConnectionManagementService;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
-using BrinoLin.Services.Application.Resources.FileManagementService;
-using BrinoLin.Services.Application.Resources.ResourceStorageService;
 
-using BrinoLin.Services.Application.Ethernet;
 
 using PrireLin.Services.Application.StartStopServerService;
 

@@ -53,7 +53,9 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			/// </summary>
 			Running = Executing,
 			ExecutionRunning = Executing,
-			ExecutionFinished = Finished
+			ExecutingSequence = Executing,
+			ExecutionFinished = Finished,
+			Terminated = Finished
 		}
 
 		/// <summary>

@@ -5,6 +5,7 @@ using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.AbstractService;
 
 namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
@@ -53,6 +54,27 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         /// Activation and deactivation requests of this port.
         /// </summary>
         public PortConnectClient PortConnectClient { get { return _portConnectClient; } }
+
+        /// <summary>
+        /// The texts and images of the module (the device type named by the sequence domain unless
+        /// the application sets the device application's own).
+        /// </summary>
+        public IResourceManager ResourceManager
+        {
+            get
+            {
+                if (_resourceManager == null)
+                {
+                    if (!CodiaResourceManager.IsDeviceTypeRegistered(_sequenceDomain))
+                        CodiaResourceManager.RegisterDeviceType(_sequenceDomain, _sequenceDomain);
+                    _resourceManager = CodiaResourceManager.GetResourceManager(_sequenceDomain, _sequenceDomain);
+                }
+                return _resourceManager;
+            }
+            set { _resourceManager = value; }
+        }
+
+        private IResourceManager _resourceManager;
 
         /// <summary>
         /// True once the port has answered InitializeServicesRequest.

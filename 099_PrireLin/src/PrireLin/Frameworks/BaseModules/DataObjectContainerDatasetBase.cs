@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.Reflection;
+using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Frameworks.DataObjects.Framework;
+
+namespace PrireLin.Frameworks.BaseModules
+{
+    /// <summary>
+    /// The dataset of a device model module (the class "Dataset" in the module's namespace): the
+    /// decorated offline device model it keeps and persists, with the version of its layout.
+    /// </summary>
+    public abstract class DataObjectContainerDatasetBase
+    {
+        private readonly OfflineDeviceModelBase _dataObjectContainer;
+        private readonly int _version;
+
+        protected DataObjectContainerDatasetBase(OfflineDeviceModelBase dataObjectContainer, int version)
+        {
+            _dataObjectContainer = dataObjectContainer;
+            _version = version;
+            _dataObjectContainer.Decorate(string.Empty, false, null, false);
+        }
+
+        public OfflineDeviceModelBase DataObjectContainer { get { return _dataObjectContainer; } }
+
+        public int Version { get { return _version; } }
+
+        /// <summary>
+        /// The data objects of a tree by their path.
+        /// </summary>
+        public static Dictionary<string, DataObjectBase> DataObjects(DataObjectContainerBase root)
+        {
+            Dictionary<string, DataObjectBase> dataObjects = new Dictionary<string, DataObjectBase>();
+            Collect(root, dataObjects);
+            return dataObjects;
+        }
+
+        private static void Collect(DataObjectContainerBase container, Dictionary<string, DataObjectBase> dataObjects)
+        {
+            foreach (FieldInfo field in container.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                object child = field.GetValue(container);
+                DataObjectBase dataObject = child as DataObjectBase;
+                if (dataObject != null && dataObject.Name != null)
+                    dataObjects[dataObject.Name] = dataObject;
+                DataObjectContainerBase childContainer = child as DataObjectContainerBase;
+                if (childContainer != null && childContainer.Parent == container)
+                    Collect(childContainer, dataObjects);
+            }
+        }
+    }
+}

@@ -1,0 +1,199 @@
+using System;
+using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.Application.Communication;
+using BrinoLin.Services.Application.Communication.CommunicationManagementService;
+using PrireLin.DataTypes;
+using PrireLin.Frameworks.DataObjects.Communication;
+using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
+using PrireLin.Services.Application.Communication.TransactionManagementService;
+
+namespace PrireLin.Frameworks.BaseModules
+{
+    /// <summary>
+    /// Main port of a device model module: the module's dataset (the class "Dataset" in the
+    /// module's namespace, the offline device model) and its online device model, and the
+    /// sequences of the module's states: on activation the module and its offline services are
+    /// activated, on deactivation deactivated again. What the device model hands the communication
+    /// below (open and close parameters, transactions) it gives through the Get/Transform methods.
+    /// </summary>
+    public abstract class DeviceModelStaticMainPortBase : MainPortBase
+    {
+        /// <summary>
+        /// Whether the device's data differ from the dataset.
+        /// </summary>
+        public enum EDeviceDataState
+        {
+            Equal,
+            Different
+        }
+
+        private readonly Type _onlineDeviceModelType;
+        private ModuleDatasetManager _moduleDatasetManager;
+        private OnlineDeviceModelBase _onlineDeviceModel;
+
+        protected DeviceModelStaticMainPortBase(Type onlineDeviceModelType)
+        {
+            _onlineDeviceModelType = onlineDeviceModelType;
+            PortConnectClient.PortActivateRequest += PortConnectClient_PortActivateRequest;
+            PortConnectClient.PortDeactivateRequest += PortConnectClient_PortDeactivateRequest;
+        }
+
+        /// <summary>
+        /// The module's dataset and its persistence (created with the module's first use).
+        /// </summary>
+        public ModuleDatasetManager ModuleDatasetManager
+        {
+            get
+            {
+                if (_moduleDatasetManager == null)
+                {
+                    Type datasetType = GetType().Assembly.GetType(GetType().Namespace + ".Dataset");
+                    DbC.Assert(this, datasetType != null, "Device model module without Dataset class: " + GetType().Namespace);
+                    _moduleDatasetManager = new ModuleDatasetManager((DataObjectContainerDatasetBase)Activator.CreateInstance(datasetType));
+                }
+                return _moduleDatasetManager;
+            }
+        }
+
+        public DataObjectContainerDatasetBase ModuleDataset { get { return ModuleDatasetManager.Dataset; } }
+
+        /// <summary>
+        /// The offline device model (the dataset's data objects).
+        /// </summary>
+        public OfflineDeviceModelBase Dataset { get { return ModuleDataset.DataObjectContainer; } }
+
+        /// <summary>
+        /// The model of the device as it is online.
+        /// </summary>
+        public OnlineDeviceModelBase OnlineDeviceModel
+        {
+            get
+            {
+                if (_onlineDeviceModel == null)
+                {
+                    _onlineDeviceModel = (OnlineDeviceModelBase)Activator.CreateInstance(_onlineDeviceModelType);
+                    _onlineDeviceModel.Decorate(string.Empty, false, null, false);
+                }
+                return _onlineDeviceModel;
+            }
+        }
+
+        /// <summary>
+        /// The dataset was loaded from persistent data.
+        /// </summary>
+        public virtual void OnPersistenceSet()
+        {
+        }
+
+        #region module states
+
+        protected abstract void Sequence_ActivateModule(SequenceContext context);
+
+        protected abstract void Sequence_DeactivateModule(SequenceContext context);
+
+        protected abstract void Sequence_ActivateOfflineServices(SequenceContext context);
+
+        protected abstract void Sequence_DeactivateOfflineServices(SequenceContext context);
+
+        protected abstract void Sequence_ActivateOnlineServices(SequenceContext context);
+
+        protected abstract void Sequence_DeactivateOnlineServices(SequenceContext context);
+
+        /// <summary>
+        /// Result value: the EDeviceDataState of the device's data against the dataset.
+        /// </summary>
+        protected abstract void Sequence_IsDeviceDataChanged(SequenceContext context);
+
+        /// <summary>
+        /// Identifies the device on a connection just opened.
+        /// </summary>
+        public abstract void Sequence_DeviceIdentification(SequenceContext context, IExplicitDataObjectCommunicationServer explicitComm, int numberOfOpenConnections, OpenRequestParameters parameters);
+
+        private void PortConnectClient_PortActivateRequest(int requestId)
+        {
+            RunSteps(new Action<SequenceContext>[] { Sequence_ActivateModule, Sequence_ActivateOfflineServices }, 0,
+                delegate(CoDIAException result) { PortConnectClient.PortActivateResponse(requestId, result); });
+        }
+
+        private void PortConnectClient_PortDeactivateRequest(int requestId)
+        {
+            RunSteps(new Action<SequenceContext>[] { Sequence_DeactivateOfflineServices, Sequence_DeactivateModule }, 0,
+                delegate(CoDIAException result) { PortConnectClient.PortDeactivateResponse(requestId, result); });
+        }
+
+        /// <summary>
+        /// Runs the state sequences one after the other; the first that fails ends the row.
+        /// </summary>
+        private void RunSteps(Action<SequenceContext>[] steps, int index, Action<CoDIAException> done)
+        {
+            if (index == steps.Length)
+            {
+                done(CoDIAException.Success);
+                return;
+            }
+            SequenceContext context = new SequenceContext(SequenceDomain);
+            bool handled = false;
+            SequenceContext.OnExecutionFinishedEventHandler finished = null;
+            finished = delegate(SequenceContext c)
+            {
+                if (handled)
+                    return;
+                handled = true;
+                c.OnExecutionFinished -= finished;
+                CoDIAException result = c.ExecutionResult.Result == null ? CoDIAException.Success : c.ExecutionResult.Result.ResponseCode;
+                if (result.IsSuccess())
+                    RunSteps(steps, index + 1, done);
+                else
+                    done(result);
+            };
+            context.OnExecutionFinished += finished;
+            steps[index](context);
+            if (!handled && context.IsFinished())
+                finished(context);
+        }
+
+        #endregion
+
+        #region what the device model hands the communication
+
+        /// <summary>
+        /// Brings the communication settings of the dataset into the online device model before
+        /// the device model goes online.
+        /// </summary>
+        public virtual void CopyCommunicationSettingsFromOfflineToOnlineDeviceModel()
+        {
+        }
+
+        public virtual DeviceModelCommunicationOpenRequestParameters GetOpenRequestParameters(OpenRequestParameters originalParameters)
+        {
+            ContextDictionary context = new ContextDictionary();
+            if (originalParameters != null)
+                context.Add("OpenRequestParameters", originalParameters);
+            return new DeviceModelCommunicationOpenRequestParameters(context);
+        }
+
+        public virtual DeviceModelCommunicationCloseRequestParameters GetCloseRequestParameters(CloseRequestParameters originalParameters, ConnectionHandle handle)
+        {
+            ContextDictionary context = new ContextDictionary();
+            if (originalParameters != null)
+                context.Add("CloseRequestParameters", originalParameters);
+            return new DeviceModelCommunicationCloseRequestParameters(context);
+        }
+
+        public virtual DeviceModelCommunicationCloseRequestParameters GetCloseRequestParameters(OpenRequestParameters originalOpenParameters, ConnectionHandle handle)
+        {
+            return new DeviceModelCommunicationCloseRequestParameters(new ContextDictionary());
+        }
+
+        public virtual TransactionRequestBase[] TransformTransactionRequests(TransactionRequestBase[] transactions, ConnectionHandle handle)
+        {
+            return transactions;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,21 @@
+namespace PrireLin.Frameworks.BaseModules
+{
+    /// <summary>
+    /// The dataset of a device model module and the manager of its persistence.
+    /// </summary>
+    public class ModuleDatasetManager
+    {
+        private readonly DataObjectContainerDatasetBase _dataset;
+        private readonly PersistenceManager _persistenceManager;
+
+        public ModuleDatasetManager(DataObjectContainerDatasetBase dataset)
+        {
+            _dataset = dataset;
+            _persistenceManager = new PersistenceManager(dataset);
+        }
+
+        public DataObjectContainerDatasetBase Dataset { get { return _dataset; } }
+
+        public PersistenceManager PersistenceManager { get { return _persistenceManager; } }
+    }
+}

@@ -1,0 +1,140 @@
+using System;
+using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
+using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.Application.UserInteraction.MessagingService;
+using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Frameworks.DataObjects.Framework;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace PrireLin.Frameworks.BaseModules
+{
+    /// <summary>
+    /// A port of a device model module that works offline on a session: the session's data
+    /// objects start with the values of the module's dataset; Commit writes the session's values
+    /// into the dataset, Rollback takes the dataset's again. The port's offline sequences run as
+    /// it is activated and deactivated.
+    /// </summary>
+    public abstract class OfflinePortBase : DynamicPortBase
+    {
+        private readonly OfflineSessionBase _session;
+        private bool _sessionReady;
+
+        protected OfflinePortBase(bool instancePerConnection, OfflineSessionBase session)
+            : base(instancePerConnection)
+        {
+            _session = session;
+            PortConnectClient.PortActivateRequest += delegate(int requestId) { RunOfflineSequence(Sequence_ActivateOfflinePort, true, requestId); };
+            PortConnectClient.PortDeactivateRequest += delegate(int requestId) { RunOfflineSequence(Sequence_DeactivateOfflinePort, false, requestId); };
+        }
+
+        /// <summary>
+        /// The device model module's main port.
+        /// </summary>
+        protected DeviceModelStaticMainPortBase DeviceModel
+        {
+            get
+            {
+                DeviceModelStaticMainPortBase deviceModel = MainPort as DeviceModelStaticMainPortBase;
+                DbC.Assert(this, deviceModel != null, "Offline port outside a device model module");
+                return deviceModel;
+            }
+        }
+
+        public DataObjectContainerDatasetBase ModuleDataset { get { return DeviceModel.ModuleDataset; } }
+
+        /// <summary>
+        /// The session's data objects (decorated and started with the dataset's values on first use).
+        /// </summary>
+        public OfflineSessionBase SessionDataObjectContainer
+        {
+            get
+            {
+                if (!_sessionReady)
+                {
+                    _sessionReady = true;
+                    _session.Decorate(string.Empty, false, null, true);
+                    Hashtable initData = new Hashtable();
+                    initData["SequenceDomain"] = SequenceDomain;
+                    initData["ModuleTimerServer"] = ModuleTimerServer;
+                    initData["MessagingService"] = MessagingServer;
+                    _session.Initialize(initData);
+                    Rollback();
+                }
+                return _session;
+            }
+        }
+
+        /// <summary>
+        /// The module timer the session's containers synchronize with (set by the host).
+        /// </summary>
+        public PrireLin.Services.Infrastructure.ModuleTimerService.IModuleTimerServer ModuleTimerServer { get; set; }
+
+        /// <summary>
+        /// The messaging the session's containers tell the user through (set by the host).
+        /// </summary>
+        public IMessagingServer MessagingServer { get; set; }
+
+        /// <summary>
+        /// Writes the session's values into the dataset.
+        /// </summary>
+        public void Commit()
+        {
+            Copy(SessionDataObjectContainer, ModuleDataset.DataObjectContainer, true);
+        }
+
+        /// <summary>
+        /// Gives the session the dataset's values again.
+        /// </summary>
+        public void Rollback()
+        {
+            Copy(ModuleDataset.DataObjectContainer, _session, false);
+        }
+
+        private static void Copy(DataObjectContainerBase from, DataObjectContainerBase to, bool asUserChange)
+        {
+            Dictionary<string, DataObjectBase> targets = DataObjectContainerDatasetBase.DataObjects(to);
+            foreach (KeyValuePair<string, DataObjectBase> source in DataObjectContainerDatasetBase.DataObjects(from))
+            {
+                DataObjectBase target;
+                if (source.Value.UnclonedVariantValue == null || !targets.TryGetValue(source.Key, out target))
+                    continue;
+                if (asUserChange)
+                    target.VariantValue = source.Value.VariantValue;
+                else
+                    target.SetVariantValueAndFlags(source.Value.VariantValue, 0, 0);
+            }
+        }
+
+        protected abstract void Sequence_ActivateOfflinePort(SequenceContext context);
+
+        protected abstract void Sequence_DeactivateOfflinePort(SequenceContext context);
+
+        /// <summary>
+        /// The data object of the session at the path ("Settings.IpAddress", "$." may lead), null
+        /// when the session has none there.
+        /// </summary>
+        public DataObjectBase FindSessionDataObject(string path)
+        {
+            if (path.StartsWith("$."))
+                path = path.Substring(2);
+            DataObjectBase dataObject;
+            DataObjectContainerDatasetBase.DataObjects(SessionDataObjectContainer).TryGetValue(path, out dataObject);
+            return dataObject;
+        }
+
+        private void RunOfflineSequence(Action<SequenceContext> sequence, bool activate, int requestId)
+        {
+            SequenceContext context = new SequenceContext(SequenceDomain);
+            sequence(context);
+            if (activate)
+                PortConnectClient.PortActivateResponse(requestId, CoDIAException.Success);
+            else
+                DeactivateWhenNoRunningCoRoutines(requestId);
+        }
+    }
+}

@@ -1,0 +1,110 @@
+using System;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Infrastructure.Localization;
+using BrinoLin.Services.AbstractService;
+using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Frameworks.DataObjects.Framework;
+using PrireLin.Services.Application.DataAccess.PrintService;
+
+namespace PrireLin.Frameworks.BaseModules
+{
+    /// <summary>
+    /// The offline port that prints a device model's dataset: GetPrintData gives the tree of
+    /// captions and parameters the print service hands out.
+    /// </summary>
+    [ProvidedService(typeof(IPrintServer), typeof(IPrintClient))]
+    public abstract class OfflinePrintPortBase : OfflinePortBase
+    {
+        /// <summary>
+        /// Adds data objects to a print tree node as parameters (label, help, value).
+        /// </summary>
+        public class PrintVisitor
+        {
+            private readonly PrintTreenode _node;
+            private readonly IResourceManager _resourceManager;
+
+            public PrintVisitor(PrintTreenode node, IResourceManager resourceManager)
+            {
+                _node = node;
+                _resourceManager = resourceManager;
+            }
+
+            public void AddDataObjectToTreenode(DataObjectBase dataObject)
+            {
+                string label = dataObject.Label == null ? dataObject.Name : _resourceManager.GetString(dataObject.Label.Value);
+                string help = dataObject.Help == null ? string.Empty : _resourceManager.GetString(dataObject.Help.Value);
+                _node.Parameters.Add(new PrintParameterDescription(label, string.Empty, help, null, null, dataObject.VariantValue));
+            }
+        }
+
+        private sealed class PrintServer : IPrintServer
+        {
+            private readonly OfflinePrintPortBase _port;
+            private readonly IPrintClient _client;
+
+            public PrintServer(OfflinePrintPortBase port, IPrintClient client)
+            {
+                _port = port;
+                _client = client;
+            }
+
+            public void GetPrintDataRequest(int requestId)
+            {
+                _client.GetPrintDataResponse(requestId, CoDIAException.Success, _port.GetPrintData());
+            }
+        }
+
+        protected OfflinePrintPortBase(OfflineSessionBase session)
+            : base(false, session)
+        {
+        }
+
+        protected override void Initialize()
+        {
+        }
+
+        protected override void InitializeServicesRequest(BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.RequiredServices requiredServices)
+        {
+            InitializeServicesResponse();
+        }
+
+        /// <summary>
+        /// The print tree of the dataset.
+        /// </summary>
+        public abstract PrintTreenode GetPrintData();
+
+        public override IAbstractServer GetService(Type serviceName, IAbstractClient client)
+        {
+            if (serviceName == typeof(IPrintServer))
+                return new PrintServer(this, (IPrintClient)client);
+            return base.GetService(serviceName, client);
+        }
+
+        protected override void Sequence_ActivateOfflinePort(SequenceContext context)
+        {
+            context.ContextInformation.SequenceFunction = Sequence_OfflinePort_Proxy;
+            BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context);
+        }
+
+        protected override void Sequence_DeactivateOfflinePort(SequenceContext context)
+        {
+            context.ContextInformation.SequenceFunction = Sequence_OfflinePort_Proxy;
+            BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context);
+        }
+
+        /// <summary>
+        /// Printing needs nothing set up or released as the port changes its state.
+        /// </summary>
+        [SequenceImplementationFound]
+        private void Sequence_OfflinePort_Proxy(SequenceContext context)
+        {
+            if (context.ExecutionPosition < 0)
+                throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+        }
+    }
+}
