@@ -61,23 +61,13 @@ namespace PrireLin.Frameworks.BaseModules
                     Hashtable initData = new Hashtable();
                     initData["SequenceDomain"] = SequenceDomain;
                     initData["ModuleTimerServer"] = ModuleTimerServer;
-                    initData["MessagingService"] = MessagingServer;
+                    initData["MessagingService"] = MainPort.BoundServices.GetOptionalService("Messaging", typeof(IMessagingServer));
                     _session.Initialize(initData);
                     Rollback();
                 }
                 return _session;
             }
         }
-
-        /// <summary>
-        /// The module timer the session's containers synchronize with (set by the host).
-        /// </summary>
-        public PrireLin.Services.Infrastructure.ModuleTimerService.IModuleTimerServer ModuleTimerServer { get; set; }
-
-        /// <summary>
-        /// The messaging the session's containers tell the user through (set by the host).
-        /// </summary>
-        public IMessagingServer MessagingServer { get; set; }
 
         /// <summary>
         /// Writes the session's values into the dataset.

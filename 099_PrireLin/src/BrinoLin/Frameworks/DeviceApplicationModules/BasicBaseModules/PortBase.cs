@@ -7,6 +7,9 @@ using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.AbstractService;
+using BrinoLin.Services.Infrastructure.Base.TimerService;
+using PrireLin.Services.Implementation.Infrastructure.ModuleTimerService;
+using PrireLin.Services.Infrastructure.ModuleTimerService;
 
 namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
 {
@@ -75,6 +78,31 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         }
 
         private IResourceManager _resourceManager;
+        private RequiredServices _boundServices = new RequiredServices();
+        private IModuleTimerServer _moduleTimerServer;
+
+        /// <summary>
+        /// The services bound to the port's required services (as handed to InitializeServicesRequest).
+        /// </summary>
+        public RequiredServices BoundServices { get { return _boundServices; } }
+
+        /// <summary>
+        /// The application's timer (set by the application).
+        /// </summary>
+        public ITimerServer ApplicationTimer { get; set; }
+
+        /// <summary>
+        /// The module's timer over the application's timer.
+        /// </summary>
+        public IModuleTimerServer ModuleTimerServer
+        {
+            get
+            {
+                if (_moduleTimerServer == null && ApplicationTimer != null)
+                    _moduleTimerServer = new ModuleTimerServer(_sequenceDomain, _sequenceDomain, new ModuleTimerClient(), ApplicationTimer);
+                return _moduleTimerServer;
+            }
+        }
 
         /// <summary>
         /// True once the port has answered InitializeServicesRequest.
@@ -100,6 +128,7 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         /// </summary>
         public void InitializePort(RequiredServices requiredServices)
         {
+            _boundServices = requiredServices;
             Initialize();
             InitializeServicesRequest(requiredServices);
         }

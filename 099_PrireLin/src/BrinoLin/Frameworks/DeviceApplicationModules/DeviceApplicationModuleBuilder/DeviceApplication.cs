@@ -38,6 +38,12 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         private readonly Dictionary<string, ModuleAppWrapper> _modules = new Dictionary<string, ModuleAppWrapper>();
         private readonly List<ServiceBinding> _bindings = new List<ServiceBinding>();
         private readonly List<string> _ownModules = new List<string>();
+        private readonly ApplicationTimer _timer = new ApplicationTimer();
+
+        /// <summary>
+        /// The application's timer.
+        /// </summary>
+        public ApplicationTimer Timer { get { return _timer; } }
 
         public static DeviceApplication Load(XmlDocument configuration)
         {
@@ -48,7 +54,7 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
                 Hashtable moduleConfig = new Hashtable();
                 foreach (XmlElement attribute in module.SelectNodes("Attribute"))
                     moduleConfig[attribute.GetAttribute("name")] = attribute.GetAttribute("value");
-                ModuleAppWrapper wrapper = new ModuleAppWrapper(module.GetAttribute("name"), instance, moduleConfig);
+                ModuleAppWrapper wrapper = new ModuleAppWrapper(module.GetAttribute("name"), instance, moduleConfig, application._timer);
                 application.AddModule(instance, wrapper);
                 application._ownModules.Add(instance);
                 foreach (XmlElement port in module.SelectNodes("Port"))
@@ -145,6 +151,7 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         {
             foreach (string instance in _ownModules)
                 _modules[instance].Dispose();
+            _timer.Dispose();
         }
     }
 }

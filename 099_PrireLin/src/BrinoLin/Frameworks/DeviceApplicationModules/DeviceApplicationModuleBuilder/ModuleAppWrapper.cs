@@ -30,7 +30,13 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         private readonly Dictionary<string, RequiredServices> _requiredServices = new Dictionary<string, RequiredServices>();
 
         public ModuleAppWrapper(string moduleName, string sequenceDomain, Hashtable moduleConfig)
+            : this(moduleName, sequenceDomain, moduleConfig, null)
         {
+        }
+
+        public ModuleAppWrapper(string moduleName, string sequenceDomain, Hashtable moduleConfig, BrinoLin.Services.Infrastructure.Base.TimerService.ITimerServer applicationTimer)
+        {
+            ApplicationTimer = applicationTimer;
             DbC.RequireParameterNotNull(this, moduleName, sequenceDomain);
             _moduleName = moduleName;
             _sequenceDomain = sequenceDomain;
@@ -42,6 +48,11 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         }
 
         public string ModuleName { get { return _moduleName; } }
+
+        /// <summary>
+        /// The application's timer the module's ports get.
+        /// </summary>
+        public BrinoLin.Services.Infrastructure.Base.TimerService.ITimerServer ApplicationTimer { get; set; }
 
         public string SequenceDomain { get { return _sequenceDomain; } }
 
@@ -77,6 +88,7 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         {
             DbC.Require(this, !_ports.ContainsKey(alias), "Port alias used twice: " + alias);
             port.SetModule(_mainPort, _sequenceDomain, _moduleConfig);
+            port.ApplicationTimer = ApplicationTimer;
             _ports.Add(alias, port);
             _requiredServices.Add(alias, new RequiredServices());
         }
