@@ -48,25 +48,30 @@ namespace PrireLin.Frameworks.BaseModules
         public DataObjectContainerDatasetBase ModuleDataset { get { return DeviceModel.ModuleDataset; } }
 
         /// <summary>
-        /// The session's data objects (decorated and started with the dataset's values on first use).
+        /// The session's data objects (decorated and started with the dataset's values as the port
+        /// is activated).
         /// </summary>
         public OfflineSessionBase SessionDataObjectContainer
         {
             get
             {
-                if (!_sessionReady)
-                {
-                    _sessionReady = true;
-                    _session.Decorate(string.Empty, false, null, true);
-                    Hashtable initData = new Hashtable();
-                    initData["SequenceDomain"] = SequenceDomain;
-                    initData["ModuleTimerServer"] = ModuleTimerServer;
-                    initData["MessagingService"] = MainPort.BoundServices.GetOptionalService("Messaging", typeof(IMessagingServer));
-                    _session.Initialize(initData);
-                    Rollback();
-                }
+                EnsureSession();
                 return _session;
             }
+        }
+
+        private void EnsureSession()
+        {
+            if (_sessionReady)
+                return;
+            _sessionReady = true;
+            _session.Decorate(string.Empty, false, null, true);
+            Hashtable initData = new Hashtable();
+            initData["SequenceDomain"] = SequenceDomain;
+            initData["ModuleTimerServer"] = ModuleTimerServer;
+            initData["MessagingService"] = MainPort.BoundServices.GetOptionalService("Messaging", typeof(IMessagingServer));
+            _session.Initialize(initData);
+            Rollback();
         }
 
         /// <summary>
@@ -119,6 +124,9 @@ namespace PrireLin.Frameworks.BaseModules
 
         private void RunOfflineSequence(Action<SequenceContext> sequence, bool activate, int requestId)
         {
+            // the session lives from the port's activation on (e.g. its gateway scan runs)
+            if (activate)
+                EnsureSession();
             SequenceContext context = new SequenceContext(SequenceDomain);
             sequence(context);
             if (activate)
