@@ -76,6 +76,7 @@ namespace Suite.Tests.ZenraFenComm
     /// The ZenraFenComm DTM's device application from the configuration it ships: its modules
     /// start in a frame's host, and its offline GUI function asks the host to open the GUI module.
     /// </summary>
+    [Collection("PfdcpUdp")]
     public class DeviceApplicationTests
     {
         private sealed class Client : IFunctionExecutionClient

@@ -59,6 +59,7 @@ namespace Suite.Tests.ZenraFenComm
     /// data access writes the tag into its session, the commit puts it into the dataset (which is
     /// then dirty), and the print port prints it.
     /// </summary>
+    [Collection("PfdcpUdp")]
     public class OfflineDeviceModelTests
     {
         private const string Configuration =
