@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using BrinoLin.Frameworks.BasicDataObjects.Framework;
+using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
+using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.Exceptions;
+using PrireLin.Frameworks.DataObjects;
+
+namespace PrireLin.Frameworks.FdtParametersAdapter
+{
+    /// <summary>
+    /// Main port of an FDT parameters adapter module: its dataset (the class "Dataset" in the
+    /// module's namespace, else a TagU8DatasetShadowDataset) shadows the device model's values that
+    /// the FDT frame sees as the DTM's parameters. The module's parameters adapter converts between
+    /// the frame's parameters and the dataset; the mapping table names for each dataset entry the
+    /// device model attribute (by its path) it stands for.
+    /// </summary>
+    public abstract class StaticMainPortBase : MainPortBase
+    {
+        private IModuleDataset _moduleDataset;
+        private IParametersAdapter _parametersAdapter;
+
+        /// <summary>
+        /// The module's dataset (created with the module's first use).
+        /// </summary>
+        public IModuleDataset ModuleDataset
+        {
+            get
+            {
+                if (_moduleDataset == null)
+                {
+                    Type datasetType = GetType().Assembly.GetType(GetType().Namespace + ".Dataset");
+                    _moduleDataset = datasetType == null ? new TagU8DatasetShadowDataset() : (IModuleDataset)Activator.CreateInstance(datasetType);
+                }
+                return _moduleDataset;
+            }
+        }
+
+        /// <summary>
+        /// The module's parameters adapter (created with its first use).
+        /// </summary>
+        public IParametersAdapter ParametersAdapter
+        {
+            get
+            {
+                if (_parametersAdapter == null)
+                    _parametersAdapter = GetParametersAdapter();
+                return _parametersAdapter;
+            }
+        }
+
+        protected abstract IParametersAdapter GetParametersAdapter();
+
+        /// <summary>
+        /// The device model attribute (by its path) each entry of the dataset stands for.
+        /// </summary>
+        public abstract IDictionary<string, IBasicObject> GetAdapterToDeviceModelMappingTable();
+
+        protected override void Initialize()
+        {
+        }
+
+        protected override void InitializeServicesRequest(RequiredServices requiredServices)
+        {
+            InitializeServicesResponse();
+        }
+
+        /// <summary>
+        /// The DTM's parameters for the frame: written into its DtmDevice node; tag is the DTM's tag.
+        /// </summary>
+        public void GetParameters(XmlDocument doc, XmlElement dtmDeviceNode, out string tag)
+        {
+            ParametersAdapter.GetParameters(doc, dtmDeviceNode, out tag);
+        }
+
+        /// <summary>
+        /// The parameters the frame sets for the DTM, taken into the dataset.
+        /// </summary>
+        public CoDIAException SetParameters(XmlDocument doc, string tag)
+        {
+            return ParametersAdapter.SetParameters(doc, tag);
+        }
+
+        /// <summary>
+        /// Gives the device model the dataset's values of the mapped attributes.
+        /// </summary>
+        public void UpdateDeviceModel(DataObjectContainerBase deviceModel)
+        {
+            foreach (KeyValuePair<string, IBasicObject> entry in GetAdapterToDeviceModelMappingTable())
+                DeviceModelAttribute(deviceModel, entry.Key).VariantValue = entry.Value.VariantValue;
+        }
+
+        /// <summary>
+        /// Takes the device model's values of the mapped attributes into the dataset.
+        /// </summary>
+        public void UpdateFromDeviceModel(DataObjectContainerBase deviceModel)
+        {
+            foreach (KeyValuePair<string, IBasicObject> entry in GetAdapterToDeviceModelMappingTable())
+                entry.Value.VariantValue = DeviceModelAttribute(deviceModel, entry.Key).VariantValue;
+        }
+
+        private IBasicObject DeviceModelAttribute(DataObjectContainerBase deviceModel, string path)
+        {
+            IBasicObject attribute = deviceModel.Resolve(path) as IBasicObject;
+            DbC.Assert(this, attribute != null, "Device model has no attribute " + path);
+            return attribute;
+        }
+    }
+}
