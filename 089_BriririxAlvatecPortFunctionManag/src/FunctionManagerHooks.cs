@@ -155,7 +155,7 @@ namespace Briririx.AlvatecPort.FunctionManager
             // Parses the configured com-port string. Serial ports disable both parameterization
             // screens, and any other port type re-enables them.
             PortAddress portAddress = new PortAddress(comPort);
-            if (portAddress.PortType == PortAddress.EnumPortType.SERIAL)
+            if (portAddress.PortType == PortAddress.EnumPortType.SerialPort)
             {
                 _onlineGuiFunction.SetEnabledState(FunctionState.Disabled, LocalizedString.Empty);
                 _offlineGuiFunction.SetEnabledState(FunctionState.Disabled, LocalizedString.Empty);

@@ -40,7 +40,15 @@ namespace PrireLin.DataTypes
             /// <summary>
             /// Offline work on the dataset (the ZenraFenComm function manager's offline GUI).
             /// </summary>
-            OfflineOfflineApplication
+            OfflineOfflineApplication,
+            /// <summary>
+            /// Offline parameterization screens (the AlvatecPort function manager's offline GUI).
+            /// </summary>
+            OfflineParameterization,
+            /// <summary>
+            /// Online screens hosted in the FDT frame (the AlvatecPort function manager's online GUI).
+            /// </summary>
+            OnlineFdtHost
         }
 
         /// <summary>

@@ -43,5 +43,12 @@ namespace PrireLin.DataTypes
         /// </summary>
         [EnumEntryLabel]
         DisabledCustom = 6,
+
+        /// <summary>
+        /// The name the device applications' hooks use for DisabledCustom (disabled with the hint
+        /// passed with the state).
+        /// </summary>
+        [EnumEntryLabel]
+        Disabled = DisabledCustom,
     }
 }

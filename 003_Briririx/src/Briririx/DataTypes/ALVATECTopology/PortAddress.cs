@@ -27,6 +27,27 @@ namespace Briririx.DataTypes.ALVATECTopology
 			_portType = portType;
 		}
 
+		/// <summary>
+		/// An address as a DTM keeps it in one string: "COMn" is serial port n, a dotted IP
+		/// address a diagnostic gateway, an absolute URL an AlvatecComm link; anything else is invalid.
+		/// </summary>
+		public PortAddress(string combinedAddress)
+		{
+			_address = combinedAddress ?? string.Empty;
+			IPAddress ip;
+			if (_address.StartsWith("COM", StringComparison.OrdinalIgnoreCase))
+			{
+				_address = _address.Substring("COM".Length);
+				_portType = EnumPortType.SerialPort;
+			}
+			else if (_address.Split('.').Length == 4 && IPAddress.TryParse(_address, out ip))
+				_portType = EnumPortType.DiagnosticGateway;
+			else if (Uri.IsWellFormedUriString(_address, UriKind.Absolute))
+				_portType = EnumPortType.AlvatecComm;
+			else
+				_portType = EnumPortType.Invalid;
+		}
+
 		public string Address
 		{
 			get { return _address; }

@@ -29,6 +29,12 @@ namespace PrireLin.Frameworks.FunctionManager
         public const string ToggleServiceModeFunctionName = "ToggleServiceMode";
 
         /// <summary>
+        /// Internal names of the upload and download functions (as the executing port offers them).
+        /// </summary>
+        public const string UploadFunctionName = "Upload";
+        public const string DownloadFunctionName = "Download";
+
+        /// <summary>
         /// The GUI module a GUI function opens, or the alias of the port that executes a print function.
         /// </summary>
         public readonly string ModuleName;
@@ -47,6 +53,37 @@ namespace PrireLin.Frameworks.FunctionManager
             int id, EApplicationId appId, string guiModuleName)
         {
             return new PrireLinFunctionDescriptor(internalName, name, help, id, appId, true, false, guiModuleName);
+        }
+
+        /// <summary>
+        /// A function with a user interface that works with the device (communication needed).
+        /// </summary>
+        public static PrireLinFunctionDescriptor CreateOnlineGuiFunctionDescriptor(string internalName, LocalizedString name, LocalizedString help,
+            int id, EApplicationId appId, string guiModuleName)
+        {
+            return new PrireLinFunctionDescriptor(internalName, name, help, id, appId, true, true, guiModuleName);
+        }
+
+        /// <summary>
+        /// The upload (device to dataset), executed by the port bound under uploadPortAlias.
+        /// </summary>
+        public static PrireLinFunctionDescriptor CreateUploadDescriptor(string uploadPortAlias, int id)
+        {
+            return new PrireLinFunctionDescriptor(UploadFunctionName,
+                new LocalizedString("PrireLin.FunctionManager.Strings", "Upload", "0f3b6c2e-8a41-4d7b-b5e9-6a2c1d9e4f70", "Upload", "Function Name"),
+                new LocalizedString("PrireLin.FunctionManager.Strings", "Upload_Help", "5c8e2a17-3f64-4b0d-9e1a-7d4b6f2c8a93", "Read the parameters from the device into the dataset", "Function Help text"),
+                id, EApplicationId.None, false, true, uploadPortAlias);
+        }
+
+        /// <summary>
+        /// The download (dataset to device), executed by the port bound under downloadPortAlias.
+        /// </summary>
+        public static PrireLinFunctionDescriptor CreateDownloadDescriptor(string downloadPortAlias, int id)
+        {
+            return new PrireLinFunctionDescriptor(DownloadFunctionName,
+                new LocalizedString("PrireLin.FunctionManager.Strings", "Download", "9a1d4e7b-2c58-4f3a-8b6d-1e9c5a7f3b24", "Download", "Function Name"),
+                new LocalizedString("PrireLin.FunctionManager.Strings", "Download_Help", "e4b7a2d9-6f13-4c8e-a05b-3d8f1c6e9a42", "Write the parameters of the dataset to the device", "Function Help text"),
+                id, EApplicationId.None, false, true, downloadPortAlias);
         }
 
         /// <summary>

@@ -49,6 +49,12 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         public string SequenceDomain { get { return _sequenceDomain; } }
 
         /// <summary>
+        /// The sequence domain of the module's shutdown co-routines (deactivation), apart from
+        /// SequenceDomain so that they neither wait for nor hold up the module's own co-routines.
+        /// </summary>
+        public string SequenceDomainShutdown { get { return _sequenceDomain + ".Shutdown"; } }
+
+        /// <summary>
         /// The module's main port.
         /// </summary>
         public MainPortBase MainPort { get { return _mainPort; } }

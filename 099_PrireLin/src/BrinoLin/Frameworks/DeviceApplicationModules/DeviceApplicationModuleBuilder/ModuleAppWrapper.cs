@@ -164,9 +164,22 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         private void ChangeState(bool activate, Action<CoDIAException> done)
         {
             List<PortBase> ports = new List<PortBase>(_ports.Values);
-            int pending = ports.Count;
+            // the ports and the main port's part in the module's state machine
+            int pending = ports.Count + 1;
             CoDIAException first = CoDIAException.Success;
             object sync = new object();
+            Action<CoDIAException> answer = delegate(CoDIAException result)
+            {
+                bool last;
+                lock (sync)
+                {
+                    if (!result.IsSuccess() && first.IsSuccess())
+                        first = result;
+                    last = --pending == 0;
+                }
+                if (last && done != null)
+                    done(first);
+            };
             for (int i = 0; i < ports.Count; i++)
             {
                 PortConnectClient connect = ports[i].PortConnectClient;
@@ -180,15 +193,7 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
                         connect.PortActivated -= answered;
                     else
                         connect.PortDeactivated -= answered;
-                    bool last;
-                    lock (sync)
-                    {
-                        if (!result.IsSuccess() && first.IsSuccess())
-                            first = result;
-                        last = --pending == 0;
-                    }
-                    if (last && done != null)
-                        done(first);
+                    answer(result);
                 };
                 if (activate)
                 {
@@ -200,6 +205,29 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
                     connect.PortDeactivated += answered;
                     connect.RequestDeactivate(requestId);
                 }
+            }
+            ModuleStatemachineContribution contribution = _mainPort.StatemachineContribution;
+            int moduleRequestId = ports.Count;
+            PortConnectClient.StateChangeResponseDelegate moduleAnswered = null;
+            moduleAnswered = delegate(int id, CoDIAException result)
+            {
+                if (id != moduleRequestId)
+                    return;
+                if (activate)
+                    contribution.ModuleActivated -= moduleAnswered;
+                else
+                    contribution.ModuleDeactivated -= moduleAnswered;
+                answer(result);
+            };
+            if (activate)
+            {
+                contribution.ModuleActivated += moduleAnswered;
+                contribution.RequestModuleActivate(moduleRequestId);
+            }
+            else
+            {
+                contribution.ModuleDeactivated += moduleAnswered;
+                contribution.RequestModuleDeactivate(moduleRequestId);
             }
         }
 
