@@ -1,7 +1,6 @@
 #if COMPACT_FRAMEWORK
 using Jigfdt.fdt090;
 #else
-using Jigfdt.fdt100;
 #endif
 using PrireLin.Services.Extensions.Fdt.PersistenceConversion;
 using System;
@@ -12,10 +11,8 @@ using System.Resources;
 using System.Collections;
 using System.Windows.Forms;
 using Briririx.Services.CommonLibrary;
-using Briririx.Services.CommonLibrary.PersistenceFactory;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin;
-using Briririx.Services.SupplementedData;
 
 namespace Briririx.Shared.OldFdtAdmPersistenceConverter
 {

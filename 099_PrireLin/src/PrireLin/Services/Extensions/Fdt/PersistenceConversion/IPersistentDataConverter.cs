@@ -17,5 +17,10 @@ namespace PrireLin.Services.Extensions.Fdt.PersistenceConversion
 		/// <param name="persistStream">The converted persistent data.</param>
 		/// <returns>null on success, else the error that stopped the conversion.</returns>
 		Exception ConvertPersistData(Stream stream, out string deviceApplicationName, out byte[] persistStream);
+
+		/// <summary>
+		/// Reads the old data from the frame's property bag.
+		/// </summary>
+		Exception ConvertPersistData(Jigfdt.COMInterop.UCOMIPropertyBag stream, out string deviceApplicationName, out byte[] persistStream);
 	}
 }
