@@ -9,6 +9,8 @@ using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GuiBaseModule;
 
+[assembly: BrinoLin.Infrastructure.Localization.EmbeddedResX("ZenraFenComm.OfflineGui.Images.resources")]
+
 namespace Briririx.ZenraFenComm.Gui.OfflineGui
 {
 	public partial class OfflineGui : BaseForm

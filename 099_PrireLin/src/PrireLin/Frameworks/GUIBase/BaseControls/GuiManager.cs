@@ -193,7 +193,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 return;
             }
             _pendingSubscriptions.Remove(requestId);
-            if (result != null)
+            if (result != null && !result.IsSuccess())
             {
                 Log.Error(this, "Subscription failed: " + result.Message);
                 return;
@@ -204,7 +204,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public void PublishResponse(int requestId, CoDIAException result, PublishNotificationData[] data)
         {
-            if (result != null)
+            if (result != null && !result.IsSuccess())
             {
                 Log.Error(this, "Publish failed: " + result.Message);
                 return;
@@ -239,7 +239,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public void WriteDataObjectsResponse(int requestId, CoDIAException result, int[] clientReferences)
         {
-            if (result != null)
+            if (result != null && !result.IsSuccess())
             {
                 Log.Error(this, "Write failed: " + result.Message);
             }

@@ -1,10 +1,17 @@
 using System;
+using System.Collections;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Infrastructure.Localization;
+using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using Jigfdt.Fdt100;
 using PrireLin.DataTypes;
+using PrireLin.Frameworks.FunctionManager;
 using PrireLin.Services.Extensions.Fdt.PersistenceConversion;
 
 namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
@@ -13,7 +20,9 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 	/// The FDT 1.2 face of a DTM: the COM class a frame application creates by the DTM's ProgId.
 	/// It keeps what the frame hands it (system tag, frame, device type), lists the DTM's functions
 	/// to the frame and names the user interface class (the DTM's GUITransparentProxy type) that
-	/// shows them.
+	/// shows them. On InitNew it starts the DTM's device application (the resource
+	/// DeviceApplication.xml in the namespace of the DTM class) with the host's own module
+	/// ("Host", PrireLin.Components.FdtHost) and runs the functions of its function manager.
 	/// </summary>
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
@@ -22,16 +31,61 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		/// <summary>The operation state in which a frame asks for the functions of a DTM it has not yet connected.</summary>
 		public const string OfflineOperationState = "offline";
 
+		/// <summary>Instance name of the device application's function manager module.</summary>
+		public const string FunctionManagerInstance = "FunctionManager";
+
+		/// <summary>Instance name of the module the DTM adds to its device application.</summary>
+		public const string HostInstance = "Host";
+
+		/// <summary>Module name of the module the DTM adds to its device application.</summary>
+		public const string HostModuleName = "PrireLin.Components.FdtHost";
+
+		/// <summary>
+		/// The client of the function manager's function execution service: a function that could
+		/// not be started or ended with an error is reported to the frame.
+		/// </summary>
+		private sealed class FunctionClient : IFunctionExecutionClient
+		{
+			private readonly DTMTransparentProxyBase _dtm;
+
+			public FunctionClient(DTMTransparentProxyBase dtm)
+			{
+				_dtm = dtm;
+			}
+
+			public void InvokeFunctionResponse(int requestId, CoDIAException result, FunctionInstanceHandle functionHandle)
+			{
+				if (!result.IsSuccess())
+					_dtm.ReportError(result);
+			}
+
+			public void FunctionFinishedNotification(CoDIAException error, FunctionInstanceHandle functionHandle, FunctionResult functionResult)
+			{
+				if (error != null && !error.IsSuccess())
+					_dtm.ReportError(error);
+			}
+
+			public void CancelResponse(int requestId, CoDIAException result, FunctionInstanceHandle functionHandle)
+			{
+			}
+
+			public void ProgressNotification(FunctionInstanceHandle functionHandle, uint percent)
+			{
+			}
+		}
+
 		private readonly string _dtmName;
 		private readonly Type _guiType;
 		private readonly IPersistentDataConverter _persistentDataConverter;
 		private string _systemTag;
 		private IFdtContainer _frame;
 		private string _deviceType;
-		// The functions that the function manager of the hosted device application publishes. The
-		// device application server (CoDIA.Components.DeviceApplicationServer) that starts the
-		// device application's modules on InitNew is not written yet, so the list stays empty.
+		// The functions that the function manager of the hosted device application publishes.
 		private FunctionDescriptor[] _functions = new FunctionDescriptor[0];
+		private DeviceApplication _application;
+		private IFunctionExecutionServer _functionExecution;
+		private Control _openedGui;
+		private int _requestId;
 
 		/// <summary>
 		/// Binds the DTM to its display name, its user interface class and the converter of data
@@ -71,7 +125,53 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			if (_frame == null)
 				return false;
 			_deviceType = deviceType;
+			StartDeviceApplication();
 			return true;
+		}
+
+		/// <summary>
+		/// Registers the DTM's texts and images (its device type, with each EmbeddedResX resource of
+		/// its assembly), loads its device application, adds the host module (whose GUI modules
+		/// work on the ports that the configuration's Host element names), starts it and takes
+		/// the functions of its function manager.
+		/// </summary>
+		private void StartDeviceApplication()
+		{
+			string deviceTypeId = GetType().FullName;
+			CodiaResourceManager.RegisterDeviceType(deviceTypeId, _systemTag);
+			foreach (EmbeddedResXAttribute resource in GetType().Assembly.GetCustomAttributes(typeof(EmbeddedResXAttribute), true))
+				CodiaResourceManager.RegisterResourceFile(deviceTypeId, GetType().Assembly.ToString(), resource.ResourceNamespace);
+
+			XmlDocument configuration = new XmlDocument();
+			using (Stream stream = GetType().Assembly.GetManifestResourceStream(GetType().Namespace + ".DeviceApplication.xml"))
+			{
+				DbC.Assert(this, stream != null, "The DTM ships no device application: " + GetType().Namespace + ".DeviceApplication.xml");
+				configuration.Load(stream);
+			}
+			_application = DeviceApplication.Load(configuration);
+			Hashtable hostConfig = new Hashtable();
+			foreach (XmlElement attribute in configuration.SelectNodes("/DeviceApplication/Host/Attribute"))
+				hostConfig[attribute.GetAttribute("name")] = attribute.GetAttribute("value");
+			ModuleAppWrapper host = new ModuleAppWrapper(HostModuleName, HostInstance, hostConfig, _application.Timer);
+			PrireLin.Components.FdtHost.StaticMainPort hostPort = (PrireLin.Components.FdtHost.StaticMainPort)host.MainPort;
+			hostPort.Application = _application;
+			hostPort.ResourceManager = CodiaResourceManager.GetResourceManager(deviceTypeId, _systemTag);
+			hostPort.GuiOpened += delegate(Control gui) { _openedGui = gui; };
+			_application.AddModule(HostInstance, host);
+			CoDIAException result = _application.Start();
+			if (!result.IsSuccess())
+				ReportError(result);
+
+			FunctionManagerStaticMainPortBase functionManager = (FunctionManagerStaticMainPortBase)_application.GetModule(FunctionManagerInstance).MainPort;
+			_functions = functionManager.GetFunctions();
+			_functionExecution = (IFunctionExecutionServer)functionManager.GetService(typeof(IFunctionExecutionServer), new FunctionClient(this));
+		}
+
+		private void ReportError(CoDIAException error)
+		{
+			IDtmEvents events = _frame as IDtmEvents;
+			if (events != null)
+				events.OnErrorMessage(_systemTag, error.Message);
 		}
 
 		/// <summary>
@@ -107,13 +207,21 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			// A function with a user interface is opened by the frame through GetActiveXGuid.
 			if (function == null || function.IsGuiFunction)
 				return false;
-			// Starting a function of the device application is not written yet (see _functions).
-			return false;
+			_functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(function.InternalName), null);
+			return true;
 		}
 
 		/// <inheritdoc />
 		public bool ReleaseDtm()
 		{
+			if (_application != null)
+			{
+				_application.Stop();
+				_application.Dispose();
+				_application = null;
+				_functions = new FunctionDescriptor[0];
+				CodiaResourceManager.UnregisterDeviceType(GetType().FullName, _systemTag);
+			}
 			_deviceType = null;
 			_frame = null;
 			return true;
@@ -153,9 +261,12 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			FunctionDescriptor function = FindFunction(functionCall);
 			if (function == null || !function.IsGuiFunction)
 				return null;
-			// The GUI module of the function is created by the device application (not written yet,
-			// see _functions).
-			return null;
+			// The host opens the function's GUI module while the function starts.
+			_openedGui = null;
+			_functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(function.InternalName), null);
+			Control gui = _openedGui;
+			_openedGui = null;
+			return gui;
 		}
 
 		/// <summary>

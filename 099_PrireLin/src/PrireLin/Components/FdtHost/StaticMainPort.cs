@@ -1,0 +1,199 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using BrinoLin.BasicDataTypes;
+using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
+using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.AbstractService;
+using BrinoLin.Services.Application.DataAccess.DataAccessService;
+using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
+using BrinoLin.Services.Application.UserInteraction.MessagingService;
+using PrireLin.Frameworks.GUIBase.BaseControls;
+using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
+
+namespace PrireLin.Components.FdtHost
+{
+    /// <summary>
+    /// The module an FDT host (the DTM) adds to its device application as "Host": it shows the
+    /// modules' messages to the user and opens their GUI functions. A GUI module is the BaseForm
+    /// class in the namespace of the module's name; it works on the port that the module
+    /// configuration names for it (key: the GUI module, value: "instance/port alias") and is
+    /// handed to the host's owner (GuiOpened) until it is disposed, which ends the function.
+    /// </summary>
+    [ProvidedService(typeof(IMessagingServer), typeof(IMessagingClient))]
+    [ProvidedService(typeof(IFunctionExecutionServer), typeof(IFunctionExecutionClient))]
+    public class StaticMainPort : MainPortBase
+    {
+        [Serializable]
+        private sealed class GuiFunctionHandle : FunctionInstanceHandle
+        {
+            public readonly int Key;
+            public readonly string ModuleName;
+
+            public GuiFunctionHandle(int key, string moduleName)
+            {
+                Key = key;
+                ModuleName = moduleName;
+            }
+
+            protected override void OnGetHashData(ArrayList customHashFields)
+            {
+                customHashFields.Add(Key);
+                customHashFields.Add(ModuleName);
+            }
+        }
+
+        private sealed class Messaging : IMessagingServer
+        {
+            private readonly IMessagingClient _client;
+
+            public Messaging(IMessagingClient client)
+            {
+                _client = client;
+            }
+
+            public void ShowErrorMessageRequest(int requestId, LocalizedStringValue title, LocalizedStringValue description)
+            {
+                MessageBox.Show(Text(description), Text(title), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                _client.ShowErrorMessageResponse(requestId, CoDIAException.Success);
+            }
+
+            public void ShowInputDialogRequest(int requestId, LocalizedStringValue title, LocalizedStringValue description, InputDialogIcon icon, InputDialogButtons buttons, InputDialogButton defaultButton)
+            {
+                MessageBoxButtons shown = buttons == InputDialogButtons.Ok ? MessageBoxButtons.OK
+                    : buttons == InputDialogButtons.OkCancel ? MessageBoxButtons.OKCancel
+                    : (MessageBoxButtons)Enum.Parse(typeof(MessageBoxButtons), buttons.ToString());
+                MessageBoxIcon shownIcon = icon == InputDialogIcon.Information ? MessageBoxIcon.Information
+                    : icon == InputDialogIcon.Exclamation ? MessageBoxIcon.Exclamation
+                    : icon == InputDialogIcon.Error ? MessageBoxIcon.Error : MessageBoxIcon.Question;
+                DialogResult answer = MessageBox.Show(Text(description), Text(title), shown, shownIcon);
+                InputDialogButton pressed = answer == DialogResult.OK ? InputDialogButton.Ok
+                    : answer == DialogResult.None ? InputDialogButton.NoButton
+                    : (InputDialogButton)Enum.Parse(typeof(InputDialogButton), answer.ToString());
+                _client.ShowInputDialogResponse(requestId, CoDIAException.Success, pressed);
+            }
+
+            private static string Text(LocalizedStringValue text)
+            {
+                return text == null || text.Value == null ? string.Empty : text.Value.ToString();
+            }
+        }
+
+        private sealed class GuiFunctions : IFunctionExecutionServer
+        {
+            private readonly StaticMainPort _port;
+            private readonly IFunctionExecutionClient _client;
+            private readonly Dictionary<FunctionInstanceHandle, BaseForm> _running = new Dictionary<FunctionInstanceHandle, BaseForm>();
+
+            public GuiFunctions(StaticMainPort port, IFunctionExecutionClient client)
+            {
+                _port = port;
+                _client = client;
+            }
+
+            public void InvokeFunctionRequest(int requestId, FunctionIdentifier functionIdentifier, FunctionParameters parameters)
+            {
+                GuiFunctionHandle handle = new GuiFunctionHandle(++_port._key, functionIdentifier.ModuleName);
+                BaseForm gui = _port.CreateGui(functionIdentifier.ModuleName);
+                if (gui == null)
+                {
+                    _client.InvokeFunctionResponse(requestId, new CoDIAException("No GUI module " + functionIdentifier.ModuleName), handle);
+                    return;
+                }
+                _running.Add(handle, gui);
+                gui.Disposed += delegate
+                {
+                    if (_running.Remove(handle))
+                        _client.FunctionFinishedNotification(CoDIAException.Success, handle, null);
+                };
+                _client.InvokeFunctionResponse(requestId, CoDIAException.Success, handle);
+                if (_port.GuiOpened != null)
+                    _port.GuiOpened(gui);
+            }
+
+            public void CancelRequest(int requestId, FunctionInstanceHandle functionHandle)
+            {
+                BaseForm gui;
+                if (!_running.TryGetValue(functionHandle, out gui))
+                {
+                    _client.CancelResponse(requestId, new CoDIAException("The function is not running"), functionHandle);
+                    return;
+                }
+                _client.CancelResponse(requestId, CoDIAException.Success, functionHandle);
+                gui.Dispose();
+            }
+        }
+
+        private int _key;
+
+        /// <summary>
+        /// The application whose modules serve the GUI modules (set by the host).
+        /// </summary>
+        public DeviceApplication Application { get; set; }
+
+        /// <summary>
+        /// Raised with each GUI module the host opened, to be shown by the host's owner.
+        /// </summary>
+        public event Action<Control> GuiOpened;
+
+        protected override void Initialize()
+        {
+        }
+
+        protected override void InitializeServicesRequest(RequiredServices requiredServices)
+        {
+            InitializeServicesResponse();
+        }
+
+        public override IAbstractServer GetService(Type serviceName, IAbstractClient client)
+        {
+            if (serviceName == typeof(IMessagingServer))
+                return new Messaging((IMessagingClient)client);
+            if (serviceName == typeof(IFunctionExecutionServer))
+                return new GuiFunctions(this, (IFunctionExecutionClient)client);
+            return base.GetService(serviceName, client);
+        }
+
+        /// <summary>
+        /// The GUI module, bound to the port the configuration names for it; null where there is
+        /// no such module or port.
+        /// </summary>
+        private BaseForm CreateGui(string moduleName)
+        {
+            if (moduleName == null || Application == null || !ModuleConfig.Contains(moduleName))
+                return null;
+            Type guiType = null;
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (assembly.IsDynamic)
+                    continue;
+                Type[] types;
+                try
+                {
+                    types = assembly.GetTypes();
+                }
+                catch (System.Reflection.ReflectionTypeLoadException exception)
+                {
+                    types = exception.Types;
+                }
+                foreach (Type type in types)
+                    if (type != null && type.Namespace == moduleName && typeof(BaseForm).IsAssignableFrom(type) && !type.IsAbstract)
+                        guiType = type;
+            }
+            if (guiType == null)
+                return null;
+            string[] port = GetConfigAttribute(moduleName).Split('/');
+            DbC.Assert(this, port.Length == 2, "GUI port must be given as instance/port: " + moduleName);
+            ModuleAppWrapper module = Application.GetModule(port[0]);
+            BaseForm gui = (BaseForm)Activator.CreateInstance(guiType);
+            IExtendedBaseSubscriptionServer subscriptions = (IExtendedBaseSubscriptionServer)module.GetService(port[1], typeof(IExtendedBaseSubscriptionServer), gui.GuiManager);
+            IDataAccessServer dataAccess = (IDataAccessServer)module.GetService(port[1], typeof(IDataAccessServer), gui.GuiManager);
+            gui.Initialize(ResourceManager, subscriptions, dataAccess);
+            return gui;
+        }
+    }
+}
