@@ -101,6 +101,24 @@ namespace Suite.Tests.Briririx
         }
 
         [Fact]
+        public void ManagerTakesTheChosenFileAndReportsADamagedOne()
+        {
+            FirmwareUpdateManager manager = new FirmwareUpdateManager();
+            int changes = 0;
+            manager.ChangeEvent += delegate { changes++; };
+
+            File.WriteAllBytes(file, Image("2.10", Payload));
+            Assert.Same(manager.LoadFile(file), manager.FirmwareFile);
+            Assert.Equal("2.10", manager.FirmwareFile.FirmwareRevision);
+            Assert.False(manager.FileErrorDetected);
+            Assert.Equal(1, changes);
+
+            File.WriteAllBytes(file, Image("2.10", Payload).Take(200).ToArray());
+            Assert.Null(manager.LoadFile(file));
+            Assert.True(manager.FileErrorDetected);
+        }
+
+        [Fact]
         public void DamagedPayloadIsRefused()
         {
             byte[] image = Image("2.10", Payload);

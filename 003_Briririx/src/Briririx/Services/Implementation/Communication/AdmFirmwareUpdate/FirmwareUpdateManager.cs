@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;
@@ -557,6 +558,37 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
                 // request.
                 _cancel = false;    // assuming nothing is running anymore
             }
+        }
+
+        /// <summary>
+        /// Waits until no public co-routine runs; on shutdown also flags the restart countdown to
+        /// stop and waits for it. PublicCoRoutineFinished continues this sequence.
+        /// </summary>
+        private void Sequence_WaitFinishedInternal(SequenceContext context, bool shutdown)
+        {
+            context.ContextInformation.SequenceFunction = Sequence_WaitFinishedInternal_Impl;
+            CoRoutine.ExecuteSequence(context, new object[] { shutdown });
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_WaitFinishedInternal_Impl(SequenceContext context)
+        {
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition > 1) throw new ExecutionFinishedException();
+
+            bool shutdown = (bool)context.SequenceParameters[0];
+            if (shutdown)
+                _shutdown = true;
+            if (context.ExecutionPosition == 0 && (_publicCoRoutineCntr != 0 || (shutdown && RestartTriggerSequenceRunning)))
+            {
+                _shutdownWaitRequestId = context.RequestIdentifier;
+                context.Yield();
+                if (context.WaitForResponse(1))
+                    return;
+                context.BreakAfterYield = true;
+            }
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         private void PublicCoRoutineStarted(SequenceContext context)

@@ -14,6 +14,11 @@ namespace BrinoLin.Services.Application.Communication.CommunicationManagementSer
 		{
 		}
 
+		public CannotOpenConnectionException(Exception innerException)
+			: base("Cannot open connection", innerException)
+		{
+		}
+
 		public CannotOpenConnectionException(string message, Exception innerException)
 			: base(message, innerException)
 		{
