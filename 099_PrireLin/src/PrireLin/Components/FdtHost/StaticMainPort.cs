@@ -101,7 +101,7 @@ namespace PrireLin.Components.FdtHost
                 BaseForm gui = _port.CreateGui(functionIdentifier.ModuleName);
                 if (gui == null)
                 {
-                    _client.InvokeFunctionResponse(requestId, new CoDIAException("No GUI module " + functionIdentifier.ModuleName), handle);
+                    _client.InvokeFunctionResponse(requestId, new CoDIAException("The host opens no function " + functionIdentifier.FunctionName + " (GUI module: " + functionIdentifier.ModuleName + ")"), handle);
                     return;
                 }
                 _running.Add(handle, gui);
