@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Briririx.ZenraFenComm.Dtm;
 using Briririx.ZenraFenComm.Gui.OfflineGui;
@@ -9,7 +10,8 @@ namespace Suite.Tests.ZenraFenComm
 {
     /// <summary>
     /// The ZenraFenComm DTM as an FDT frame uses it: it starts its device application, lists the
-    /// function manager's functions, and its user interface opens the offline GUI module.
+    /// function manager's functions, and its user interface opens the offline GUI module on the
+    /// device model's offline GUI port.
     /// </summary>
     [Collection("PfdcpUdp")]
     public class DtmTests
@@ -34,6 +36,8 @@ namespace Suite.Tests.ZenraFenComm
                 {
                     Assert.True(gui.Init(dtm, offlineGui));
                     OfflineGui shown = gui.Controls.OfType<OfflineGui>().Single();
+                    Control addresses = (Control)typeof(OfflineGui).GetField("comboboxIpAddress", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(shown);
+                    Assert.Contains("AutoDetect", addresses.Controls.OfType<ComboBox>().Single().Text);
                     Assert.True(gui.PrepareToRelease());
                     Assert.True(shown.IsDisposed);
                 }

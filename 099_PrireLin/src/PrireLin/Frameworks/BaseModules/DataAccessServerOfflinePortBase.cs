@@ -8,6 +8,8 @@ using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.DataAccess;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
+using BrinoLin.BasicDataTypes;
+using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Services.Application.DataAccess;
@@ -17,7 +19,8 @@ namespace PrireLin.Frameworks.BaseModules
 {
     /// <summary>
     /// An offline port that gives a GUI its session's data objects by path: subscriptions publish
-    /// the values and every change; reads and writes go to the session, which a commit writes into
+    /// the values (or, for a path ending in an attribute name, the data object's label, help or
+    /// enumeration list) and every change; reads and writes go to the session, which a commit writes into
     /// the dataset (at once in direct access mode).
     /// </summary>
     [ProvidedService(typeof(IDataAccessServer), typeof(IDataAccessClient))]
@@ -47,6 +50,8 @@ namespace PrireLin.Frameworks.BaseModules
             private sealed class Subscription
             {
                 public readonly List<KeyValuePair<int, DataObjectBase>> Entries = new List<KeyValuePair<int, DataObjectBase>>();
+                // the attribute an entry publishes instead of the value (by client reference)
+                public readonly Dictionary<int, string> Attributes = new Dictionary<int, string>();
                 public EventHandler Changed;
             }
 
@@ -69,13 +74,47 @@ namespace PrireLin.Frameworks.BaseModules
                 return new SubscriptionData(null, clientReference, dataObject.VariantValue, changed, false, dataObject.Name);
             }
 
+            private static SubscriptionData Data(Subscription subscription, KeyValuePair<int, DataObjectBase> entry, bool changed)
+            {
+                string attribute;
+                if (!subscription.Attributes.TryGetValue(entry.Key, out attribute))
+                    return Data(entry.Key, entry.Value, changed);
+                return new SubscriptionData(null, entry.Key, AttributeValue(entry.Value, attribute), changed, false, entry.Value.Name + "." + attribute);
+            }
+
+            /// <summary>
+            /// The attribute of the data object the GUI asks for, null where it has none.
+            /// </summary>
+            private static CoDIAValue AttributeValue(DataObjectBase dataObject, string attribute)
+            {
+                if (attribute == AttributeNames.LabelAttributeName)
+                    return dataObject.Label;
+                if (attribute == AttributeNames.HelpAttributeName)
+                    return dataObject.Help;
+                EnumerationDataObject enumeration = dataObject as EnumerationDataObject;
+                if (attribute == AttributeNames.EnumerationListAttributeName && enumeration != null)
+                    return enumeration.EnumEntries;
+                return null;
+            }
+
             private int Subscribe(DataReference[] dataReferences, out int[] clientReferences)
             {
                 Subscription subscription = new Subscription();
                 List<int> found = new List<int>();
                 foreach (DataReference reference in dataReferences)
                 {
-                    DataObjectBase dataObject = _port.FindSessionDataObject(reference.DataObjectReference.ToString());
+                    string path = reference.DataObjectReference.ToString();
+                    DataObjectBase dataObject = _port.FindSessionDataObject(path);
+                    int dot = path.LastIndexOf('.');
+                    if (dataObject == null && dot > 0)
+                    {
+                        string attribute = path.Substring(dot + 1);
+                        dataObject = _port.FindSessionDataObject(path.Substring(0, dot));
+                        if (dataObject != null && AttributeValue(dataObject, attribute) == null)
+                            dataObject = null;
+                        if (dataObject != null)
+                            subscription.Attributes[reference.ClientReference] = attribute;
+                    }
                     if (dataObject == null)
                         continue;
                     found.Add(reference.ClientReference);
@@ -87,7 +126,7 @@ namespace PrireLin.Frameworks.BaseModules
                     List<SubscriptionData> data = new List<SubscriptionData>();
                     foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
                         if (entry.Value == sender)
-                            data.Add(Data(entry.Key, entry.Value, true));
+                            data.Add(Data(subscription, entry, true));
                     SubscriptionClient.PublishNotification(new[] { new PublishNotificationData(subscriptionId, data.ToArray()) });
                 };
                 foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
@@ -125,7 +164,7 @@ namespace PrireLin.Frameworks.BaseModules
                 }
                 List<SubscriptionData> data = new List<SubscriptionData>();
                 foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
-                    data.Add(Data(entry.Key, entry.Value, true));
+                    data.Add(Data(subscription, entry, true));
                 SubscriptionClient.PublishResponse(requestId, CoDIAException.Success, new[] { new PublishNotificationData(subscriptionId, data.ToArray()) });
             }
 
