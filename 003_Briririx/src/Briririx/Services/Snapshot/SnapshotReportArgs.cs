@@ -6,8 +6,6 @@ using Briririx.DataTypes.Reports;
 using Briririx.DataTypes.Snapshot;
 using PrireLin.Components.GUI.NativeControls.Oscilloscope;
 using System.Xml;
-using PrireLin.Services.Resource.XmlResourcePersistenceService;
-using PrireLin.Infrastructure.IO;
 
 namespace Briririx.Services.Snapshot
 {

@@ -3,8 +3,6 @@ using System.Reflection;
 using BrinoLin.Infrastructure.Localization;
 using Briririx.DataTypes.Reports;
 using Briririx.DataTypes.Snapshot;
-using PrireLin.Services.Resource.XmlResourcePersistenceService;
-using PrireLin.Infrastructure.IO;
 
 namespace Briririx.Services.Snapshot
 {

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Xml;
+
+namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
+{
+    /// <summary>
+    /// One oscilloscope recording: the samples of the bus signal in volts, taken every
+    /// SampleInterval milliseconds, and the amplitude range (volts, full scale) it was recorded with.
+    /// Stored as XML: &lt;OscilloscopeData SampleInterval="ms" Amplitude="V"&gt;&lt;Samples&gt;v v ...&lt;/Samples&gt;&lt;/OscilloscopeData&gt;.
+    /// </summary>
+    public class OscilloscopeData
+    {
+        private const string RootElement = "OscilloscopeData";
+        private const string SamplesElement = "Samples";
+
+        private readonly double _sampleInterval;
+        private readonly double _amplitude;
+        private readonly double[] _samples;
+
+        /// <summary>
+        /// Throws a FormatException when the document is no oscilloscope recording.
+        /// </summary>
+        public OscilloscopeData(XmlDocument data)
+        {
+            XmlElement root = data.DocumentElement;
+            if (root == null || root.Name != RootElement)
+                throw new FormatException("No " + RootElement + " element found.");
+
+            _sampleInterval = double.Parse(root.GetAttribute("SampleInterval"), CultureInfo.InvariantCulture);
+            _amplitude = double.Parse(root.GetAttribute("Amplitude"), CultureInfo.InvariantCulture);
+
+            List<double> samples = new List<double>();
+            XmlNode samplesNode = root[SamplesElement];
+            if (samplesNode != null)
+            {
+                foreach (string value in samplesNode.InnerText.Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                    samples.Add(double.Parse(value, CultureInfo.InvariantCulture));
+            }
+            _samples = samples.ToArray();
+        }
+
+        /// <summary>
+        /// Milliseconds between two samples.
+        /// </summary>
+        public double SampleInterval
+        {
+            get { return _sampleInterval; }
+        }
+
+        /// <summary>
+        /// Full vertical range in volts, centred on 0 V.
+        /// </summary>
+        public double Amplitude
+        {
+            get { return _amplitude; }
+        }
+
+        public double[] Samples
+        {
+            get { return _samples; }
+        }
+    }
+}

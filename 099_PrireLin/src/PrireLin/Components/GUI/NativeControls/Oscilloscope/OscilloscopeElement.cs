@@ -1,0 +1,13 @@
+namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
+{
+    /// <summary>
+    /// Parts of the oscilloscope drawn into an image.
+    /// </summary>
+    public enum OscilloscopeElement
+    {
+        /// <summary>
+        /// Grid, signal and the visible analysis layers.
+        /// </summary>
+        FULL
+    }
+}
