@@ -53,6 +53,16 @@ namespace Briririx.Services.CommonLibrary
             return DataCompressionHelper.BZip2.Decompress(File.ReadAllBytes(filename));
         }
 
+        /// <summary>
+        /// Reads an encrypted ADM1 snapshot file (*.dms of the first module generation) as XML.
+        /// The cipher of these files is not known here, so every such file is refused; the
+        /// DmsConverter reports the load as failed.
+        /// </summary>
+        public static string ReadEncryptedStreamToXml(Stream stream)
+        {
+            throw new NotSupportedException("Encrypted ADM1 snapshot files cannot be read.");
+        }
+
         public static bool CheckForExcel()
         {
             return ExcelApplication.IsInstalled;

@@ -21,6 +21,14 @@ namespace Briririx.Services.Snapshot.Converter
     public static class SnapshotConverter
     {
         /// <summary>
+        /// Namespace of a snapshot document (schema DMALoggingBase) and of the schema and instance
+        /// namespaces declared on its root.
+        /// </summary>
+        public const string DMA_LOGGING_BASE_XSD_URL = "http://www.welvonia.com/2005/DMALoggingBase.xsd";
+        public const string XSD = "http://www.w3.org/2001/XMLSchema";
+        public const string XSI = "http://www.w3.org/2001/XMLSchema-instance";
+
+        /// <summary>
         /// Patches input ADM1 snapshot(s) to make it (them) deserializeable for current BRIRIRIX data model.
         /// </summary>
         /// <param name="input">ADM1 snapshot (report(s))</param>

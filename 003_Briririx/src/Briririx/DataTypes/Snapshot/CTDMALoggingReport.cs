@@ -1,0 +1,62 @@
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace Briririx.DataTypes.Snapshot
+{
+	/// <summary>
+	/// One snapshot report: its identity and time, the system (configuration and measured data),
+	/// the segment with its field devices, the quality limits the values were rated by, the
+	/// topology and the commissioned limits. Content the model does not name is kept as it was read,
+	/// so that a report survives a conversion unchanged.
+	/// </summary>
+	[XmlType(Namespace = DMALoggingRoot.XmlNamespace)]
+	public class CTDMALoggingReport
+	{
+		public string Description;
+
+		public TopologyInformation TopologyInfo;
+
+		public CTSystemConfiguration SystemConfiguration;
+
+		public CTSystemData SystemData;
+
+		public CTSegment SegmentData;
+
+		public CTQuality Quality;
+
+		public CTDMALoggingReportCommissionedLimits CommissionedLimits;
+
+		[XmlAnyElement]
+		public XmlElement[] Any;
+
+		/// <summary>The report's GUID.</summary>
+		[XmlAttribute]
+		public string Id;
+
+		[XmlAttribute]
+		public uint Revision;
+
+		/// <summary>Start of the first sample, ISO 8601 in UTC.</summary>
+		[XmlAttribute]
+		public string StartTime;
+
+		[XmlAttribute]
+		public int SampleCount;
+
+		[XmlAttribute]
+		public bool IsBaselineReport;
+
+		[XmlAttribute]
+		public bool IsCommissioningRun;
+
+		/// <summary>The overall rating, once the report was analysed.</summary>
+		[XmlAttribute]
+		public STEQuality ReportResult;
+
+		[XmlIgnore]
+		public bool ReportResultSpecified;
+
+		[XmlAnyAttribute]
+		public XmlAttribute[] AnyAttr;
+	}
+}

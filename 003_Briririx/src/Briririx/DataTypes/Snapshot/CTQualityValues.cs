@@ -1,0 +1,23 @@
+using System.Xml.Serialization;
+
+namespace Briririx.DataTypes.Snapshot
+{
+	/// <summary>
+	/// A named series of alarm states, one per sample, with the worst among them.
+	/// </summary>
+	[XmlType(Namespace = DMALoggingRoot.XmlNamespace)]
+	public class CTQualityValues
+	{
+		[XmlElement("Value")]
+		public CTQualityValue[] Value;
+
+		[XmlAttribute]
+		public string Name;
+
+		[XmlAttribute]
+		public STEQuality TotalQuality;
+
+		[XmlIgnore]
+		public bool TotalQualitySpecified;
+	}
+}

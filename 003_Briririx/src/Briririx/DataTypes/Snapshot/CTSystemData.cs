@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace Briririx.DataTypes.Snapshot
+{
+	/// <summary>
+	/// The measured (D_) and alarm (A_) values of the device, each a named series of samples.
+	/// </summary>
+	[XmlType(Namespace = DMALoggingRoot.XmlNamespace)]
+	public class CTSystemData
+	{
+		public STEBoardType D_BOARD_TYPE_enum;
+
+		[XmlIgnore]
+		public bool D_BOARD_TYPE_enumSpecified;
+
+		[XmlElement("NumericValue")]
+		public List<CTNumericValues> NumericValue = new List<CTNumericValues>();
+
+		[XmlElement("QualityValue")]
+		public List<CTQualityValues> QualityValue = new List<CTQualityValues>();
+
+		[XmlAnyElement]
+		public XmlElement[] Any;
+	}
+}

@@ -1,0 +1,94 @@
+using System;
+using BrinoLin.Infrastructure.DesignByContract;
+
+namespace Briririx.DataTypes.Snapshot.DataStore
+{
+	/// <summary>
+	/// A snapshot report to build or change by name: the system, the segment with its field
+	/// devices, the quality limits, the topology and the commissioned limits. It works on the
+	/// serializable report it holds, so SerializableReport always gives the current state.
+	/// </summary>
+	public class SnapshotDataStore
+	{
+		private readonly CTDMALoggingReport _report;
+
+		/// <summary>An empty report.</summary>
+		public SnapshotDataStore()
+			: this(new CTDMALoggingReport())
+		{
+		}
+
+		/// <summary>Works on the given report; sections it lacks are added empty.</summary>
+		public SnapshotDataStore(CTDMALoggingReport report)
+		{
+			DbC.RequireParameterNotNull(this, report);
+			_report = report;
+			if (_report.SystemConfiguration == null)
+				_report.SystemConfiguration = new CTSystemConfiguration();
+			if (_report.SystemData == null)
+				_report.SystemData = new CTSystemData();
+			if (_report.SegmentData == null)
+				_report.SegmentData = new CTSegment();
+			if (_report.Quality == null)
+				_report.Quality = new CTQuality();
+			if (_report.CommissionedLimits == null)
+				_report.CommissionedLimits = new CTDMALoggingReportCommissionedLimits();
+		}
+
+		/// <summary>The report as it is serialized.</summary>
+		public CTDMALoggingReport SerializableReport
+		{
+			get { return _report; }
+		}
+
+		public Guid Id
+		{
+			get { return string.IsNullOrEmpty(_report.Id) ? Guid.Empty : new Guid(_report.Id); }
+			set { _report.Id = value.ToString(); }
+		}
+
+		public uint Revision
+		{
+			get { return _report.Revision; }
+			set { _report.Revision = value; }
+		}
+
+		public bool IsBaselineReport
+		{
+			get { return _report.IsBaselineReport; }
+			set { _report.IsBaselineReport = value; }
+		}
+
+		public bool IsCommissioningRun
+		{
+			get { return _report.IsCommissioningRun; }
+			set { _report.IsCommissioningRun = value; }
+		}
+
+		public SystemDataStore System
+		{
+			get { return new SystemDataStore(_report.SystemConfiguration, _report.SystemData); }
+		}
+
+		public SegmentDataStore Segment
+		{
+			get { return new SegmentDataStore(_report.SegmentData); }
+		}
+
+		public QualityDataStore Quality
+		{
+			get { return new QualityDataStore(_report.Quality); }
+		}
+
+		public TopologyInformation TopologyInfo
+		{
+			get { return _report.TopologyInfo; }
+			set { _report.TopologyInfo = value; }
+		}
+
+		public CTDMALoggingReportCommissionedLimits CommissionedLimits
+		{
+			get { return _report.CommissionedLimits; }
+		}
+	}
+}

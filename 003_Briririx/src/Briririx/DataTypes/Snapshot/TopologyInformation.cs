@@ -1,0 +1,42 @@
+using System;
+using System.Xml.Serialization;
+
+namespace Briririx.DataTypes.Snapshot
+{
+	/// <summary>
+	/// The segment's topology as set for the snapshot: power supply, trunk cable and length, field
+	/// barriers and where the measurement was taken. With IgnoreTopology the topology does not
+	/// rate the segment.
+	/// </summary>
+	[Serializable]
+	[XmlType(Namespace = DMALoggingRoot.XmlNamespace)]
+	public class TopologyInformation
+	{
+		[XmlAttribute]
+		public bool IgnoreTopology;
+
+		[XmlAttribute]
+		public int PowerSupply;
+
+		[XmlAttribute]
+		public int CableType;
+
+		[XmlAttribute]
+		public double TrunkResistance;
+
+		[XmlAttribute]
+		public int TrunkLengthMeters;
+
+		[XmlAttribute]
+		public int FieldBarrierType;
+
+		[XmlAttribute]
+		public int NumberOfFieldBarriers;
+
+		[XmlAttribute]
+		public int MeasurePosition;
+
+		[XmlAttribute]
+		public bool SurgeProtectorAttached;
+	}
+}
