@@ -33,15 +33,15 @@ namespace Briririx.DataTypes.Snapshot
 			switch (result)
 			{
 				case STEQuality.Good:
-					return new LocalizedString(ResourceNamespace, "Result.Good", string.Empty, "Good", "Snapshot rating");
+					return new LocalizedString(ResourceNamespace, "Result.Good", "71b5e448-0415-4f26-9dba-a96f329cbce1", "Good", "Snapshot rating");
 				case STEQuality.MaintenanceRequired:
-					return new LocalizedString(ResourceNamespace, "Result.MaintenanceRequired", string.Empty, "Maintenance required", "Snapshot rating");
+					return new LocalizedString(ResourceNamespace, "Result.MaintenanceRequired", "58716e4d-4187-4fe2-8ad1-45ad294e04a6", "Maintenance required", "Snapshot rating");
 				case STEQuality.OutOfSpec:
-					return new LocalizedString(ResourceNamespace, "Result.OutOfSpec", string.Empty, "Out of specification", "Snapshot rating");
+					return new LocalizedString(ResourceNamespace, "Result.OutOfSpec", "b6d7df7d-ac69-4669-a1a9-452b6ef66ea5", "Out of specification", "Snapshot rating");
 				case STEQuality.None:
-					return new LocalizedString(ResourceNamespace, "Result.None", string.Empty, "Not rated", "Snapshot rating");
+					return new LocalizedString(ResourceNamespace, "Result.None", "0afb3221-ddfc-4afb-afcf-c61fbc4d2d01", "Not rated", "Snapshot rating");
 				default:
-					return new LocalizedString(ResourceNamespace, "Result.Unknown", string.Empty, "Unknown", "Snapshot rating");
+					return new LocalizedString(ResourceNamespace, "Result.Unknown", "7a1e8752-fe0d-4feb-a26f-fb6298b0a074", "Unknown", "Snapshot rating");
 			}
 		}
 	}
