@@ -210,7 +210,7 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
 
 		  DbC.RequireMemberNotNull(this, _timerServer);
 
-      context.ExecutionState=SequenceContext.SequenceExecutionState.FinishedSuccessful;
+      context.ExecutionState=SequenceContext.SequenceExecutionState.Finished;
     }
 
     [Sequence()]
@@ -229,6 +229,127 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
     {
 			object[] p_args = context.SequenceParameters;
       Sequence_ShowMessageInternal_Impl_972592FB(context, ((Message)(p_args[ 0])), ((object)(p_args[ 1])), ((byte)(p_args[ 2])), ((string)(p_args[ 3])), ((string)(p_args[ 4])), ((ushort)(p_args[ 5])), ((string)(p_args[ 6])), ((ushort)(p_args[ 7])), ((enumSoapProxy)(p_args[ 8])), ((ushort)(p_args[ 9])), ((UInt32)(p_args[ 10])), ((byte)(p_args[ 11])), ((UInt32)(p_args[ 12])));
+    }
+
+    /// <summary>
+    /// Step form of Sequence_ShowMessageInternal: waits for the mutex (position 1), shows the
+    /// message unless SuppressMessage drops it (position 2), then applies a ResetMessage that came
+    /// while the mutex was held and releases the mutex.
+    /// </summary>
+    private void Sequence_ShowMessageInternal_Impl_972592FB(SequenceContext context, Message m, object errorCause, byte modbusAddress, string comPortName, string alvatecIpOrHost, ushort alvatecTcpPort, string alvatecProxyAddress, ushort alvatecProxyPort, enumSoapProxy alvatecProxyType, ushort errorCode, UInt32 exceptionCode, byte meiType, UInt32 lockingClientIpv4)
+    {
+      if(context.ExecutionPosition<0) throw new ExecutionNotStartedException();
+      context.ExecutionState=SequenceContext.SequenceExecutionState.Running;
+      switch(context.ExecutionPosition)
+      {
+      case 0:
+        if(CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+        LogTrace.Method.Enter(this, "Sequence_ShowMessageInternal", m, errorCode, exceptionCode);
+        if(_mutex.WaitOne(context.RequestIdentifier))
+        {
+          context.Yield(); if (context.WaitForResponse(1)) return;
+          context.BreakAfterYield=true;
+        }
+        goto case 1;
+
+      case 1:
+        if(CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+        if(SuppressMessage(m))
+          break;
+        _lastMessage = m;
+        Sequence_ShowErrorMessage(new SequenceContext(context), GetMessageText(m, errorCause, modbusAddress, comPortName, alvatecIpOrHost, alvatecTcpPort, alvatecProxyAddress, alvatecProxyPort, alvatecProxyType, errorCode, exceptionCode, meiType, lockingClientIpv4));
+        context.Yield(); if (context.WaitForResponse(2)) return;
+        context.BreakAfterYield=true;
+        break;
+
+      case 2: break;
+      default: throw new ExecutionFinishedException();
+      }
+      if(CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+      if(_resetMessagePending)
+      {
+        _lastMessage = Message.NoError;
+        _resetMessagePending = false;
+      }
+      _mutex.ReleaseMutex();
+      context.ExecutionState=SequenceContext.SequenceExecutionState.Finished;
+    }
+
+    /// <summary>
+    /// The text shown for a message: its own text (resource namespace MessageResourceNamespace,
+    /// id = the Message name), then the cause, the port, address, ALVATEC and codes it concerns.
+    /// </summary>
+    private string GetMessageText(Message m, object errorCause, byte modbusAddress, string comPortName, string alvatecIpOrHost, ushort alvatecTcpPort, string alvatecProxyAddress, ushort alvatecProxyPort, enumSoapProxy alvatecProxyType, ushort errorCode, UInt32 exceptionCode, byte meiType, UInt32 lockingClientIpv4)
+    {
+      System.Text.StringBuilder text = new System.Text.StringBuilder(_resourceManager.GetString(MessageResourceNamespace, m.ToString(), String.Format("5a0d3c1e-0000-4000-8000-{0:x12}", (int)m), DefaultText(m), "ModbusUserInteraction.Message"));
+      if(errorCause is LocalizedString)
+        text.AppendLine().Append(_resourceManager.GetString((LocalizedString)errorCause));
+      else if(errorCause is string)
+        text.AppendLine().Append((string)errorCause);
+      if(comPortName != null)
+        text.AppendLine().Append(_resourceManager.GetString(MessageResourceNamespace, "Detail.Port", "5a0d3c1e-0000-4000-8001-000000000001", "Port: {0}", "Port the message concerns", comPortName));
+      if(modbusAddress != 0)
+        text.AppendLine().Append(_resourceManager.GetString(MessageResourceNamespace, "Detail.ModbusAddress", "5a0d3c1e-0000-4000-8001-000000000002", "Modbus address: {0}", "Device address the message concerns", modbusAddress));
+      if(alvatecIpOrHost != null)
+        text.AppendLine().Append(_resourceManager.GetString(MessageResourceNamespace, "Detail.Alvatec", "5a0d3c1e-0000-4000-8001-000000000003", "ALVATEC server: {0}:{1}", "ALVATEC server the message concerns", alvatecIpOrHost, alvatecTcpPort));
+      if(alvatecProxyType == enumSoapProxy.ManualProxy)
+        text.AppendLine().Append(_resourceManager.GetString(MessageResourceNamespace, "Detail.Proxy", "5a0d3c1e-0000-4000-8001-000000000004", "Proxy: {0}:{1}", "Proxy used to reach the ALVATEC server", alvatecProxyAddress, alvatecProxyPort));
+      if(lockingClientIpv4 != 0)
+        text.AppendLine().Append(_resourceManager.GetString(MessageResourceNamespace, "Detail.LockedBy", "5a0d3c1e-0000-4000-8001-000000000005", "Locked by: {0}", "Client that holds the device", new System.Net.IPAddress(lockingClientIpv4).ToString()));
+      if(errorCode != 0 || exceptionCode != 0)
+        text.AppendLine().Append(_resourceManager.GetString(MessageResourceNamespace, "Detail.Codes", "5a0d3c1e-0000-4000-8001-000000000006", "Error: {0} / {1}", "Error and exception code of the failure", ErrorCodeHelper.FormatErrorString(errorCode), ErrorCodeHelper.FormatExceptionString(errorCode, exceptionCode) + (meiType != 0 ? " / " + ErrorCodeHelper.ConvertToHexString(meiType) : "")));
+      return text.ToString();
+    }
+
+    private const string MessageResourceNamespace = "Briririx.Services.Implementation.Communication.AlvatecCommunicationService.ModbusUserInteraction";
+
+    /// <summary>
+    /// The text of a message where the resources hold none.
+    /// </summary>
+    private static string DefaultText(Message m)
+    {
+      switch(m)
+      {
+        case Message.AlvatecServerNotAvailable: return "The ALVATEC server is not available.";
+        case Message.AlvatecServerLockingFailed: return "The ALVATEC server could not be locked.";
+        case Message.AlvatecServerLockingFailedOldAlvatec: return "The ALVATEC server could not be locked. The ALVATEC server is too old.";
+        case Message.AlvatecServerConnectionLost: return "The connection to the ALVATEC server was lost.";
+        case Message.GetAlvatecConfigurationFailed: return "The ALVATEC configuration could not be read.";
+        case Message.SetAlvatecConfigurationFailed: return "The ALVATEC configuration could not be written.";
+        case Message.AlvatecServerNotCompatible: return "The ALVATEC server is not compatible.";
+        case Message.AlvatecServerOutdated: return "The ALVATEC server is outdated. It does not support the required transactions.";
+        case Message.AlvatecServerNotCompatibleNoDgwSupport: return "The ALVATEC server does not support diagnostic gateways.";
+        case Message.AlvatecTransactionError: return "A transaction with the ALVATEC server failed.";
+        case Message.AdmOpenConnectionAlvatecError: return "The connection to the device could not be opened: ALVATEC server error.";
+        case Message.AdmOpenConnectionUnassignedDgwError: return "The connection to the device could not be opened: the diagnostic gateway is not assigned.";
+        case Message.AdmOpenConnectionNotCompatibleNoDgwSupport: return "The connection to the device could not be opened: the ALVATEC server does not support diagnostic gateways.";
+        case Message.AlvatecOpenConnectionError: return "The connection to the ALVATEC server could not be opened.";
+        case Message.AlvatecTransactionErrorInvalidHandle: return "A transaction with the ALVATEC server failed: invalid handle.";
+        case Message.AlvatecTransactionErrorShuttingDown: return "A transaction with the ALVATEC server failed: the ALVATEC server is shutting down.";
+        case Message.PrmIdInvalid: return "The PRM ID is invalid.";
+        case Message.ScanPortPortDoesNotExist: return "The port cannot be scanned: it does not exist.";
+        case Message.ScanPortPortOpenFailed: return "The port cannot be scanned: it could not be opened.";
+        case Message.AlvatecConfigurationPortNotConfigured: return "The port is not configured in the ALVATEC server.";
+        case Message.PortTransactionError: return "Communication on the port failed.";
+        case Message.PortFFTransactionError: return "Communication on the port failed. Check the connection of the FieldFox.";
+        case Message.PortTransactionErrorOpenFailed: return "Communication on the port failed: the port could not be opened.";
+        case Message.PortTransactionErrorDoesNotExist: return "Communication on the port failed: the port does not exist.";
+        case Message.PortTransactionErrorDgwNotReachable: return "Communication on the port failed: the diagnostic gateway is not reachable.";
+        case Message.PortOpenConnectionErrorZenraFenInFFMode: return "The connection could not be opened: the device is in FF mode.";
+        case Message.AdmOpenConnectionPortError: return "The connection to the device could not be opened: port error.";
+        case Message.AdmOpenConnectionPortErrorDoesNotExist: return "The connection to the device could not be opened: the port does not exist.";
+        case Message.AdmOpenConnectionPortErrorDgwAlreadyUsed: return "The connection to the device could not be opened: the diagnostic gateway is already in use.";
+        case Message.PortOpenConnectionDgwNotReachable: return "The connection could not be opened: the diagnostic gateway is not reachable.";
+        case Message.UnknownTransactionError: return "Communication with the device failed.";
+        case Message.AdmOpenConnectionError: return "The connection to the device could not be opened.";
+        case Message.AdmOpenConnectionErrorTimeout: return "The connection to the device could not be opened: the device does not answer.";
+        case Message.AdmOpenConnectionErrorAlreadyLocked: return "The connection to the device could not be opened: the device is locked by another client.";
+        case Message.AdmOpenConnectionErrorDgwDuplicateAddress: return "The connection to the device could not be opened: the address is used twice behind the diagnostic gateway.";
+        case Message.AdmConnectionErrorTimeout: return "Communication with the device failed: the device does not answer.";
+        case Message.AdmConnectionErrorDgwDuplicateAddress: return "Communication with the device failed: the address is used twice behind the diagnostic gateway.";
+        case Message.ConversionError: return "The response could not be converted.";
+        default: return m.ToString();
+      }
     }
 
 
@@ -305,7 +426,7 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
         {
           // With no messaging server set, the sequence finishes successfully and shows nothing, so
           // messages before SetMessagingServer are dropped without error.
-          context.ExecutionState=SequenceContext.SequenceExecutionState.FinishedSuccessful;
+          context.ExecutionState=SequenceContext.SequenceExecutionState.Finished;
           return;
         }
 
@@ -353,7 +474,7 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
       // A resumed run must be answering the error-message request. Any other response type fails
       // this assertion.
       DbC.AssertResponseType(this, context, typeof(BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService.MessagingClientData.ShowErrorMessageResponse));
-      context.ExecutionState=SequenceContext.SequenceExecutionState.FinishedSuccessful;
+      context.ExecutionState=SequenceContext.SequenceExecutionState.Finished;
     }
 
     private bool SuppressMessage(Message msg)
@@ -493,37 +614,37 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
     }
     private void ShowCommErrorMessage(object errorCause, byte modbusAddress, ushort errCode, UInt32 exCode, byte meiType, string comPort, string alvatecIpOrHost, ushort alvatecTcpPort, string alvatecProxyAddress, ushort alvatecProxyPort, enumSoapProxy alvatecProxyType)
     {
-      // An error code that AlvatecErrorCode does not define falls back to ConnexAsmDmaComException,
+      // An error code that AlvatecErrorCode does not define falls back to AlvatecServerProxy,
       // which is mapped to the device-layer messages further down.
-      AlvatecErrorCode errCodeEnum = AlvatecErrorCode.ConnexAsmDmaComException;// stating that the error type is not known
+      AlvatecErrorCode errCodeEnum = AlvatecErrorCode.AlvatecServerProxy;// stating that the error type is not known
       if(Enum.IsDefined(typeof(AlvatecErrorCode), (int)errCode))
         errCodeEnum = (AlvatecErrorCode)errCode;
 
-      // Exception codes that are not defined become ExceptionUnknown, which always takes the
+      // Exception codes that are not defined become Unknown, which always takes the
       // default branch of each inner switch.
-      AlvatecExceptionCode exCodeEnum = AlvatecExceptionCode.ExceptionUnknown;
+      AlvatecExceptionCode exCodeEnum = AlvatecExceptionCode.Unknown;
       if(Enum.IsDefined(typeof(AlvatecExceptionCode), (int)exCode))
         exCodeEnum = (AlvatecExceptionCode)exCode;
 
       Message msg;
       switch(errCodeEnum)
       {
-        case AlvatecErrorCode.ConnexConnection:
+        case AlvatecErrorCode.Port:
           // Connection errors are reported as port messages, so a COM port name is required.
           DbC.RequireParameterNotNull(this, comPort);
           switch(exCodeEnum)
           {
-            case AlvatecExceptionCode.WSAETIMEDOUT:
+            case AlvatecExceptionCode.System_SockTimedOut:
               msg = Message.PortTransactionErrorOpenFailed; 
               break;
-            case AlvatecExceptionCode.ExceptionPortNotExisting:
+            case AlvatecExceptionCode.PF_ErrorPortDoesNorExist:
               msg = Message.PortTransactionErrorDoesNotExist; 
               break;
-            case AlvatecExceptionCode.ExceptionGatewayTargetDeviceFailedToRespond:
-            case AlvatecExceptionCode.ExceptionGatewayTargetDeviceDisconnected:// connect and no response from CoNneXlink
+            case AlvatecExceptionCode.PF_ErrorHessian_Timeout:
+            case AlvatecExceptionCode.PF_ErrorHessian_BadResponseData:// connect and no response from CoNneXlink
               msg = Message.PortTransactionErrorDgwNotReachable; 
               break; 
-            case AlvatecExceptionCode.ExceptionGatewayFieldFoxInUseByFDH:
+            case AlvatecExceptionCode.PF_ErrorDgw_InFFMode:
               msg = Message.PortOpenConnectionErrorZenraFenInFFMode; 
               break; 
             default:
@@ -531,28 +652,28 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
               break;
           }
           break;
-        case AlvatecErrorCode.ConnexProtocol:
-        case AlvatecErrorCode.ConnexSlaveDevice:
-        case AlvatecErrorCode.ConnexUnexpectedResponse:
+        case AlvatecErrorCode.AlvatecSvr:
+        case AlvatecErrorCode.AlvatecSystem:
+        case AlvatecErrorCode.AlvatecCommService:
           switch (exCodeEnum)
           {
-            case AlvatecExceptionCode.WSAETIMEDOUT:
-            case AlvatecExceptionCode.ExceptionAbortPort:
+            case AlvatecExceptionCode.System_SockTimedOut:
+            case AlvatecExceptionCode.PF_ErrorPortOpenFailed:
               msg = Message.ScanPortPortOpenFailed; 
               break;
-            case AlvatecExceptionCode.ExceptionPortNotExisting:
+            case AlvatecExceptionCode.PF_ErrorPortDoesNorExist:
               msg = Message.ScanPortPortDoesNotExist; 
               break;
-            case AlvatecExceptionCode.ExceptionShuttingDown:
+            case AlvatecExceptionCode.PF_ErrorAlvatecIsShuttingDown:
               msg = Message.AlvatecTransactionErrorShuttingDown; 
               break;
-            case AlvatecExceptionCode.InvalidHandle:
+            case AlvatecExceptionCode.System_ErrorInvalidHandle:
               msg = Message.AlvatecTransactionErrorInvalidHandle; 
               break;
-            case AlvatecExceptionCode.ExceptionServiceNotAvailable:
+            case AlvatecExceptionCode.System_SockConnectionRefused:
               msg = Message.AlvatecServerNotAvailable;
               break;
-            case AlvatecExceptionCode.ExceptionCompatibilityGatewayNotSupported:
+            case AlvatecExceptionCode.PF_ErrorDgwNotSupported:
               msg = Message.AlvatecServerNotCompatibleNoDgwSupport;
               break;
             default:
@@ -560,21 +681,21 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
               break;
           }
           break;
-        case AlvatecErrorCode.ConnexNotAccessible:
+        case AlvatecErrorCode.Invalid:
           // Flagged as a contract failure. If DbC.Fail returns, NoError is passed on as the
           // message.
           DbC.Fail(this, "not implemented: ALVATEC should not send this error via SOAP: " + errCodeEnum);
           msg = Message.NoError;
           break;
-        case AlvatecErrorCode.ConnexAsmDmaComException:
-        case AlvatecErrorCode.ConnexNoError:
+        case AlvatecErrorCode.AlvatecServerProxy:
+        case AlvatecErrorCode.Device:
         {
           switch(exCodeEnum)
           {
-            case AlvatecExceptionCode.ExceptionModbusTimeout:
+            case AlvatecExceptionCode.System_ErrorTimeout:
               msg = Message.AdmConnectionErrorTimeout; 
               break;
-            case AlvatecExceptionCode.ExceptionGatewayDuplicateAddress:
+            case AlvatecExceptionCode.PF_ErrorDgw_AddressConflict:
               msg = Message.AdmConnectionErrorDgwDuplicateAddress;
               break;
             default:
@@ -603,17 +724,17 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
       Message msg;
       switch(err.ErrorCode)
       {
-        case (ushort)AlvatecErrorCode.ConnexNoError:
-          if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.ExceptionLocked)
+        case (ushort)AlvatecErrorCode.Device:
+          if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.PF_ErrorDmaAlreadyLocked)
             msg = Message.AdmOpenConnectionErrorAlreadyLocked;
-          else if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.ExceptionModbusTimeout)
+          else if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.System_ErrorTimeout)
             msg = Message.AdmOpenConnectionErrorTimeout;
-          else if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.ExceptionGatewayDuplicateAddress)
+          else if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.PF_ErrorDgw_AddressConflict)
             msg = Message.AdmOpenConnectionErrorDgwDuplicateAddress;
           else
             msg = Message.AdmOpenConnectionError;
           break;
-        case (ushort)AlvatecErrorCode.ConnexConnection: 
+        case (ushort)AlvatecErrorCode.Port: 
           // A port message needs a COM port name unless this instance does not show port-layer
           // messages. In that case the message is filtered out anyway.
           DbC.Require(this, comPort != null || (_commLayer & ModbusCommunicationLayer.Port) == 0, 
@@ -621,19 +742,19 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
                             ", modbusAddress: ", modbusAddress, ", _commLayer: ", _commLayer, ", Error: ", err,
                             ", failedOpenReq: ", failedOpenReq)
             );
-          if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.ExceptionPortNotExisting)
+          if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.PF_ErrorPortDoesNorExist)
             msg = Message.AdmOpenConnectionPortErrorDoesNotExist;
-          else if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.ExceptionAlreadyAssignedGateway)
+          else if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.PF_ErrorDgwLocked)
             msg = Message.AdmOpenConnectionPortErrorDgwAlreadyUsed;
-          else if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.ExceptionGatewayFieldFoxInUseByFDH)
+          else if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.PF_ErrorDgw_InFFMode)
             msg = Message.PortOpenConnectionErrorZenraFenInFFMode;
-          else if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.ExceptionGatewayTargetDeviceDisconnected)
+          else if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.PF_ErrorHessian_BadResponseData)
             msg = Message.PortOpenConnectionDgwNotReachable;
           else
             msg = Message.AdmOpenConnectionPortError;
           break;
-        case (ushort)AlvatecErrorCode.ConnexProtocol:
-          if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.ExceptionParamInvalid)
+        case (ushort)AlvatecErrorCode.AlvatecSvr:
+          if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.PF_ErrorPortIsNotConfigured)
           {
             // This checks the ALVATEC layer instead of the port layer, because
             // AlvatecConfigurationPortNotConfigured is an ALVATEC-layer message value.
@@ -647,9 +768,9 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
           }
           else if(comPort != null && modbusAddress != 0)
           {
-            if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.ExceptionGatewayAssignedDeviceNotSupported) // DHW does not support assigned Devices when this error is thrown
+            if(err.ExceptionCode == (UInt32)AlvatecExceptionCode.PF_ErrorConfigFaultUnassignedDgw) // DHW does not support assigned Devices when this error is thrown
               msg = Message.AdmOpenConnectionUnassignedDgwError;
-            else if (err.ExceptionCode == (UInt32)AlvatecExceptionCode.ExceptionCompatibilityGatewayNotSupported)
+            else if (err.ExceptionCode == (UInt32)AlvatecExceptionCode.PF_ErrorDgwNotSupported)
               msg = Message.AdmOpenConnectionNotCompatibleNoDgwSupport;
             else
               msg = Message.AdmOpenConnectionAlvatecError;
@@ -657,10 +778,10 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
           else
             msg = Message.AlvatecOpenConnectionError;
           break;
-        case (ushort)AlvatecErrorCode.ConnexSlaveDevice:
-        case (ushort)AlvatecErrorCode.ConnexUnexpectedResponse:
+        case (ushort)AlvatecErrorCode.AlvatecSystem:
+        case (ushort)AlvatecErrorCode.AlvatecCommService:
           if(comPort != null && comPort.StartsWith("fdsh://") && 
-            err.ExceptionCode == (UInt32)AlvatecExceptionCode.ExceptionCompatibilityGatewayNotSupported)
+            err.ExceptionCode == (UInt32)AlvatecExceptionCode.PF_ErrorDgwNotSupported)
             msg = Message.AlvatecServerNotCompatibleNoDgwSupport;
           else
             msg = Message.AlvatecOpenConnectionError;
