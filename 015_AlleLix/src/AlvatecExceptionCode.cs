@@ -36,7 +36,6 @@ namespace AlleLix
         System_ErrorInternalError = 1359,
         System_ErrorTimeout = 1460,
         System_ErrorUnknownPort = 1796,
-        System_SockTimedOut = 10060,
         System_SockConnectionRefused = 10061,
         System_SockHostNotFound = 11001,
         /// <summary>

@@ -69,18 +69,18 @@ namespace Suite.Tests.Briririx
         {
             ModbusUserInteraction ui = Create(ModbusUserInteraction.ModbusCommunicationLayer.Alvatec | ModbusUserInteraction.ModbusCommunicationLayer.Port);
 
-            ui.ShowAlvatecCommError(null, new AlvatecPortCommunicationException("doModbus failed", (uint)AlvatecExceptionCode.PF_ErrorPortDoesNorExist),
-                "127.0.0.1", 25061, null, 0, enumSoapProxy.NoProxy, "COM3");
+            AlvatecScanPortException failure = new AlvatecScanPortException("ScanPort failed", (uint)AlvatecExceptionCode.System_ErrorOpenFailed, "COM3");
+
+            ui.ShowAlvatecCommError(null, failure, "127.0.0.1", 25061, null, 0, enumSoapProxy.NoProxy, failure.PortName);
 
             Assert.Equal("QuameRen Diagnostic Server", _messaging.Title);
-            Assert.Equal("Communication on the port failed: the port does not exist." + Environment.NewLine +
+            Assert.Equal("Communication on the port failed: the port could not be opened." + Environment.NewLine +
                 "Port: COM3" + Environment.NewLine +
                 "ALVATEC server: 127.0.0.1:25061" + Environment.NewLine +
-                "Error: 0x101 (Port) / 0x2000000b (PF_ErrorPortDoesNorExist)", Assert.Single(_messaging.Shown).Value);
+                "Error: 0x101 (Port) / 0x6e (System_ErrorOpenFailed)", Assert.Single(_messaging.Shown).Value);
 
             // the same failure again is not shown twice, while the dialog is open or after it
-            ui.ShowAlvatecCommError(null, new AlvatecPortCommunicationException("doModbus failed", (uint)AlvatecExceptionCode.PF_ErrorPortDoesNorExist),
-                "127.0.0.1", 25061, null, 0, enumSoapProxy.NoProxy, "COM3");
+            ui.ShowAlvatecCommError(null, failure, "127.0.0.1", 25061, null, 0, enumSoapProxy.NoProxy, failure.PortName);
             _messaging.Close();
             Assert.Single(_messaging.Shown);
         }
@@ -107,7 +107,7 @@ namespace Suite.Tests.Briririx
             ModbusUserInteraction ui = Create(ModbusUserInteraction.ModbusCommunicationLayer.Device);
 
             // a port failure: this instance shows device messages only
-            ui.ShowAlvatecCommError(null, new AlvatecPortCommunicationException("doModbus failed", (uint)AlvatecExceptionCode.System_ErrorOpenFailed),
+            ui.ShowAlvatecCommError(null, new AlvatecPortCommunicationException("doModbus failed", (uint)AlvatecExceptionCode.PF_ErrorPortDoesNorExist),
                 null, 0, null, 0, enumSoapProxy.NoProxy, "COM3");
             Assert.Empty(_messaging.Shown);
 

@@ -634,7 +634,7 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
           DbC.RequireParameterNotNull(this, comPort);
           switch(exCodeEnum)
           {
-            case AlvatecExceptionCode.System_SockTimedOut:
+            case AlvatecExceptionCode.System_ErrorOpenFailed:
               msg = Message.PortTransactionErrorOpenFailed; 
               break;
             case AlvatecExceptionCode.PF_ErrorPortDoesNorExist:
@@ -657,7 +657,7 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
         case AlvatecErrorCode.AlvatecCommService:
           switch (exCodeEnum)
           {
-            case AlvatecExceptionCode.System_SockTimedOut:
+            case AlvatecExceptionCode.System_ErrorOpenFailed:
             case AlvatecExceptionCode.PF_ErrorPortOpenFailed:
               msg = Message.ScanPortPortOpenFailed; 
               break;
