@@ -2,7 +2,6 @@
 
 
 using PrireLin.Services.Application.DataAccess;
-using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService.Exceptions;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
 using BrinoLin.Services.Implementation;
 using BrinoLin.Infrastructure.AsynchronousExecution;

@@ -1,7 +1,6 @@
 #region Using Directives
 
 using BrinoLin.Services.Implementation;
-using BrinoLin.Services.Application.DataAccess.DataAccessService.Exceptions;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.Exceptions;

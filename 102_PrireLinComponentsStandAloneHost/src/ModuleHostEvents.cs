@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using PrireLin.Frameworks.BasicBaseModules;
 using PrireLin.DataTypes;
 
 namespace PrireLin.Components.StandAloneHost

@@ -1,4 +1,3 @@
-using BrinoLin.Frameworks.DataObjects.Persistency;
 using System.IO;
 
 namespace PrireLin.Components.StandAloneHost.HostPersistency

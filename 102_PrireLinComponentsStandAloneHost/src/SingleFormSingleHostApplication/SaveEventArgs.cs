@@ -1,5 +1,4 @@
 using System;
-using PrireLin.Components.GUI.NativeControls.Dialogs;
 
 namespace PrireLin.Components.StandAloneHost.SingleFormSingleHostApplication {
 	/// <summary>

@@ -1,6 +1,5 @@
 using System;
 
-using PrireLin.Services.Implementation.Common;
 
 using BrinoLin.Services.Application.UserInteraction.ProgressInformationService;
 

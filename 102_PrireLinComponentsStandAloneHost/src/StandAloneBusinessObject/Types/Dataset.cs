@@ -1,11 +1,9 @@
 using System;
 
 using CoDIA;
-using CoDIA.Structures;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.BasicDataTypes;
-using CoDIA.Enumerations;
 
 namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types
 {

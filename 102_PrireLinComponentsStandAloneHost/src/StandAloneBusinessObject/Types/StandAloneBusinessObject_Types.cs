@@ -4,23 +4,10 @@ using CoDIA;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
-using BrinoLin.Infrastructure.FunctionExecution;
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.Infrastructure.ResourceManagement.Resources;
-using BrinoLin.Infrastructure.Tracking;
 using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
-using BrinoLin.Services.Application.ErrorService.BasicErrorService;
-using BrinoLin.Services.Application.ErrorService.ErrorService;
-using BrinoLin.Services.Application.Signal.BoolSignal;
-using BrinoLin.Services.Application.Signal.Int32Signal;
-using BrinoLin.Services.Application.Signal.ListSignal;
-using BrinoLin.Services.Application.Signal.StringSignal;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
-using BrinoLin.Services.Application.UserInteraction.InternalDataAccess;
-using BrinoLin.Services.Application.UserInteraction.UserInteractionService;
-using BrinoLin.Services.Application.Visualization.DataObjectControlService;
-using BrinoLin.Services.Communication.ClockDomain.AbstractClockDomain;
 using PrireLin.Services.Application.StartStopServerService;
 
 

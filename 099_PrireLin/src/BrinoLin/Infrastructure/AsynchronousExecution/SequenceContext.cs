@@ -55,7 +55,14 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			ExecutionRunning = Executing,
 			ExecutingSequence = Executing,
 			ExecutionFinished = Finished,
-			Terminated = Finished
+			Terminated = Finished,
+			/// <summary>
+			/// Names of Executing and Finished that the stand-alone host's sequences write.
+			/// </summary>
+			SequenceRunning = Executing,
+			SequenceFinished = Finished,
+			ExecutionSuccessful = Finished,
+			DoneSuccessfully = Finished
 		}
 
 		/// <summary>

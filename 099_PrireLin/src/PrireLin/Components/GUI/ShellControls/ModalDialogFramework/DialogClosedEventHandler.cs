@@ -1,0 +1,7 @@
+namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework
+{
+    /// <summary>
+    /// Handler of a closed message box or dialog.
+    /// </summary>
+    public delegate void DialogClosedEventHandler(object sender, DialogClosedEventArgs e);
+}
