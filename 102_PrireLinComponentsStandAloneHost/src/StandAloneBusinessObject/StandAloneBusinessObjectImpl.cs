@@ -6,9 +6,13 @@ using System.Runtime.InteropServices;
 using System.Runtime.Remoting.Activation;
 using System.Runtime.Remoting.Contexts;
 
+using CoDIA.Components.DeviceApplicationServer.ApplicationInformation;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
+using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules.Application;
+using CoDIA.Implementations.DeviceApplicationModules.BasicBaseModules.Application.CommunicationServer.Clients;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
+using BrinoLin.Infrastructure.AsynchronousExecution.Interfaces;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
@@ -19,6 +23,8 @@ using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Managers;
 using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types;
 using PrireLin.DataTypes;
 using PrireLin.Services.Implementation;
+using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Data;
+using PrireLin.Frameworks.GuiBase.ApplicationControl;
 
 using ControlInformation=PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types.ControlInformation;
 using AutomaticBreakpoints=BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints;

@@ -3,6 +3,8 @@
 using System;
 using System.Collections;
 using System.Globalization;
+using BrinoLin.Frameworks.DataContainer.DataTypes;
+using BrinoLin.Frameworks.DataObjects.DataObjects;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
@@ -21,6 +23,7 @@ using BrinoLin.Services.Implementation.Clients.Application.DataAccess.BaseSubscr
 using BrinoLin.Services.Implementation.Clients.Application.UserInteraction.FunctionExecutionService;
 using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Ports;
 using PrireLin.Services.Application.DataAccess;
+using PrireLin.Services.GUIExtensions;
 using PrireLin.Services.Implementation.Application.DataAccess.BaseSubscriptionService;
 using PrireLin.Services.Implementation.Application.UserInteraction.FunctionExecutionService;
 using PrireLin.Services.Implementation;
