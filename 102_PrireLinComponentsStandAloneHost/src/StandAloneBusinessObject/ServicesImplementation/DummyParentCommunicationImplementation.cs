@@ -14,6 +14,8 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject.ServicesIm
     // Provide dummy parent communication server to satisfy implicit referencing actors
 	internal class DummyParentCommunicationImplementation : ServiceBase, ITransactionManagementServer
 	{
+        private ITransactionManagementClient _serviceClient;
+
         public DummyParentCommunicationImplementation(ITransactionManagementClient serviceClient)
 		{
 			_serviceClient = serviceClient;
