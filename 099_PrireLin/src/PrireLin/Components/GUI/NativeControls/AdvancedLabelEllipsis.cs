@@ -13,6 +13,11 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>
         /// An ellipsis ("...") ends the text when it does not fit.
         /// </summary>
-        Auto = 1
+        Auto = 1,
+
+        /// <summary>
+        /// The name the stand-alone host's about box uses for <see cref="Auto"/>.
+        /// </summary>
+        End = Auto
     }
 }
