@@ -87,13 +87,13 @@ namespace Briririx.Adm.Controls
 
 		private void buttonFoundationFieldbus_Click(object sender, System.EventArgs e)
 		{
-			this.selectedFieldbusType = Briririx.DataTypes.FieldbusTypeEnum.FOUNDATIONFIELDBUS;
+			this.selectedFieldbusType = Briririx.DataTypes.FieldbusTypeEnum.FF;
 			this.DialogResult = DialogResult.OK;
 		}
 
 		private void buttonProfibus_Click(object sender, System.EventArgs e)
 		{
-			this.selectedFieldbusType = Briririx.DataTypes.FieldbusTypeEnum.PROFIBUS;
+			this.selectedFieldbusType = Briririx.DataTypes.FieldbusTypeEnum.PA;
 			this.DialogResult = DialogResult.OK;
 		}
 	}

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.DotNetClassExtensions;
 
 namespace Briririx.Adm.Controls.DeviceNavigation
 {

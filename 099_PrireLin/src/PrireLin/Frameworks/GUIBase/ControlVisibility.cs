@@ -9,6 +9,9 @@ namespace PrireLin.Frameworks.GUIBase
         READ_ONLY,
 
         /// <summary>The control is hidden.</summary>
-        Hidden
+        Hidden,
+
+        /// <summary>The parameter state does not change the control: it stays visible and enabled.</summary>
+        ExcludeParameters
     }
 }

@@ -8,6 +8,10 @@ namespace PrireLin.Components.GUI.NativeControls
     {
         UNDEFINED = 0,
 
-        DISABLED = 1
+        DISABLED = 1,
+
+        True = 2,
+
+        False = 3
     }
 }

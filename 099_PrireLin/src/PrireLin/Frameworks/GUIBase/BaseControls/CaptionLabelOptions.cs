@@ -18,5 +18,12 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public bool Visible { get; set; }
 
         public Size Size { get; set; }
+
+        /// <summary>The caption's width (the width of <see cref="Size"/>).</summary>
+        public int Width
+        {
+            get { return Size.Width; }
+            set { Size = new Size(value, Size.Height); }
+        }
     }
 }

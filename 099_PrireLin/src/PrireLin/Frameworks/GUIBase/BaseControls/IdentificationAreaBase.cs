@@ -19,6 +19,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         protected AdvancedPanel panelContent = new AdvancedPanel();
         protected AdvancedTooltip tooltipProxy = new AdvancedTooltip();
         protected IResourceManager resourceManager;
+        protected IInformationManager informationManager;
 
         public IdentificationAreaBase()
         {
@@ -54,6 +55,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public void Initialize(IControlManager controlManager, IInteractionManager interact, IInformationManager info, IResourceManager resMan)
         {
             resourceManager = resMan;
+            informationManager = info;
             OnInitialize();
             foreach (Control control in panelContent.Controls)
             {

@@ -36,6 +36,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private IControlManager _controlManager;
         private bool _applicable = true;
         private bool _writable = true;
+        private BooleanSetting _visiblePreset;
 
         protected readonly AdvancedLabel captionLabel = new AdvancedLabel();
         protected AdvancedTooltip tooltipProxy = new AdvancedTooltip();
@@ -118,6 +119,23 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 _parameterStateVisibility = value;
                 ApplyState();
+            }
+        }
+
+        /// <summary>The data state shown until the data object sends one.</summary>
+        public DataStatePreset DataStatePreset { get; set; }
+
+        /// <summary>True shows the control, False hides it; UNDEFINED leaves it to the parameter state.</summary>
+        public BooleanSetting VisiblePreset
+        {
+            get { return _visiblePreset; }
+            set
+            {
+                _visiblePreset = value;
+                if (value == BooleanSetting.True || value == BooleanSetting.False)
+                {
+                    Visible = value == BooleanSetting.True;
+                }
             }
         }
 
@@ -262,7 +280,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         private void ApplyState()
         {
-            if (ParameterStateVisibility == ControlVisibility.Hidden)
+            if (ParameterStateVisibility == ControlVisibility.ExcludeParameters)
+            {
+                return;
+            }
+            if (ParameterStateVisibility == ControlVisibility.Hidden && _visiblePreset == BooleanSetting.UNDEFINED)
             {
                 Visible = _applicable;
             }

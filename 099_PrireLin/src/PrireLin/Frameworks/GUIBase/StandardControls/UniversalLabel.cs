@@ -11,6 +11,14 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// </summary>
     public class UniversalLabel : ParameterControlBase
     {
+        /// <summary>The kind of data object the label shows.</summary>
+        public enum DataObjectType
+        {
+            Auto,
+
+            CoDIANumericType
+        }
+
         private readonly AdvancedLabel _label = new AdvancedLabel();
         private readonly ControlOptions _labelOptions;
 
@@ -21,6 +29,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             _label.Dock = DockStyle.Left;
             Controls.Add(_label);
         }
+
+        /// <summary>The kind of data object the label shows (Auto: taken from the value).</summary>
+        public DataObjectType DataType { get; set; }
 
         public ControlOptions LabelOptions
         {

@@ -8,7 +8,7 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
     /// <summary>
     /// One oscilloscope recording: the samples of the bus signal in volts, taken every
     /// SampleInterval milliseconds, and the amplitude range (volts, full scale) it was recorded with.
-    /// Stored as XML: &lt;OscilloscopeData SampleInterval="ms" Amplitude="V"&gt;&lt;Samples&gt;v v ...&lt;/Samples&gt;&lt;/OscilloscopeData&gt;.
+    /// Stored as XML: &lt;OscilloscopeData SampleInterval="ms" Amplitude="V" [RecordDate="ISO 8601"] [Description="text"]&gt;&lt;Samples&gt;v v ...&lt;/Samples&gt;&lt;/OscilloscopeData&gt;.
     /// </summary>
     public class OscilloscopeData
     {
@@ -30,6 +30,9 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
 
             _sampleInterval = double.Parse(root.GetAttribute("SampleInterval"), CultureInfo.InvariantCulture);
             _amplitude = double.Parse(root.GetAttribute("Amplitude"), CultureInfo.InvariantCulture);
+            if (root.HasAttribute("RecordDate"))
+                RecordDate = DateTime.Parse(root.GetAttribute("RecordDate"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+            Description = root.GetAttribute("Description");
 
             List<double> samples = new List<double>();
             XmlNode samplesNode = root[SamplesElement];
@@ -56,6 +59,13 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
         {
             get { return _amplitude; }
         }
+
+        /// <summary>
+        /// When the recording was taken (DateTime.MinValue where the file names no date).
+        /// </summary>
+        public DateTime RecordDate { get; set; }
+
+        public string Description { get; private set; }
 
         public double[] Samples
         {

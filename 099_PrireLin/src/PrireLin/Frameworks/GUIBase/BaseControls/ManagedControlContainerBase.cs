@@ -1,0 +1,156 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+using BrinoLin.Infrastructure.Localization;
+using PrireLin.Frameworks.GUIBase.ControlServices;
+
+namespace PrireLin.Frameworks.GUIBase.BaseControls
+{
+    /// <summary>
+    /// A user control grouping parameter controls and further containers under one data path
+    /// (its children's relative paths are resolved against it: RootPathProvider = this). When the
+    /// GUI starts it gets the GUI's managers, OnInitialize runs, and its child controls are
+    /// initialized (containers) or connected to the device model's data (manageable controls);
+    /// Release passes on to the child containers after OnRelease.
+    /// </summary>
+    public class ManagedControlContainerBase : UserControl, ISupportInitialize, IDataPathProvider, IManagedControlContainer
+    {
+        private DataPath _dataPath;
+        private bool _dataPathValid;
+        private IDataPathProvider _rootPathProvider;
+
+        protected AdvancedTooltip tooltipProxy = new AdvancedTooltip();
+
+        public DataPath DataPath
+        {
+            get { return _dataPath; }
+            set
+            {
+                _dataPath = value;
+                OnDataPathChanged(_dataPath, _dataPathValid);
+            }
+        }
+
+        public bool DataPathValid
+        {
+            get { return _dataPathValid; }
+            set { _dataPathValid = value; }
+        }
+
+        /// <summary>The provider relative data paths are resolved against, or null.</summary>
+        public IDataPathProvider RootPathProvider
+        {
+            get { return _rootPathProvider; }
+            set { _rootPathProvider = value; }
+        }
+
+        /// <summary>The data path, resolved against the root path provider (without own path: the provider's).</summary>
+        [Browsable(false)]
+        public virtual DataPath FullDataPath
+        {
+            get
+            {
+                DataPath root = _rootPathProvider == null ? null : _rootPathProvider.FullDataPath;
+                if (_dataPath == null)
+                {
+                    return root;
+                }
+                return (root ?? new DataPath(string.Empty)).Append(_dataPath);
+            }
+        }
+
+        [Browsable(false)]
+        public IResourceManager ResourceManager { get; private set; }
+
+        [Browsable(false)]
+        public IControlManager ControlManager { get; private set; }
+
+        [Browsable(false)]
+        public IInteractionManager InteractionManager { get; private set; }
+
+        [Browsable(false)]
+        public IInformationManager InformationManager { get; private set; }
+
+        /// <summary>Runs when the GUI starts, once the managers are set, before the children are initialized.</summary>
+        protected virtual void OnInitialize()
+        {
+        }
+
+        /// <summary>Runs when the GUI releases the container, before its children.</summary>
+        protected virtual void OnRelease(ReleaseReason reason)
+        {
+        }
+
+        /// <summary>Called whenever the data path is set.</summary>
+        protected virtual void OnDataPathChanged(DataPath newPath, bool newPathValid)
+        {
+        }
+
+        public virtual void Initialize(IControlManager controlManager, IInteractionManager interact, IInformationManager info, IResourceManager resMan)
+        {
+            ControlManager = controlManager;
+            InteractionManager = interact;
+            InformationManager = info;
+            ResourceManager = resMan;
+            OnInitialize();
+            InitializeChildren(this, controlManager, interact, info, resMan);
+        }
+
+        private static void InitializeChildren(Control parent, IControlManager controlManager, IInteractionManager interact, IInformationManager info, IResourceManager resMan)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                IManagedControlContainer container = control as IManagedControlContainer;
+                IManageableControl manageable = control as IManageableControl;
+                if (container != null)
+                {
+                    container.Initialize(controlManager, interact, info, resMan);
+                }
+                if (manageable != null)
+                {
+                    if (controlManager != null)
+                    {
+                        controlManager.RegisterManageableControl(manageable);
+                    }
+                }
+                else if (container == null)
+                {
+                    InitializeChildren(control, controlManager, interact, info, resMan);
+                }
+            }
+        }
+
+        public virtual void Release(ReleaseReason reason)
+        {
+            OnRelease(reason);
+            ReleaseChildren(this, reason);
+        }
+
+        private static void ReleaseChildren(Control parent, ReleaseReason reason)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                IManagedControlContainer container = control as IManagedControlContainer;
+                if (container != null)
+                {
+                    container.Release(reason);
+                }
+                else
+                {
+                    ReleaseChildren(control, reason);
+                }
+            }
+        }
+
+        #region ISupportInitialize
+
+        public virtual void BeginInit()
+        {
+        }
+
+        public virtual void EndInit()
+        {
+        }
+
+        #endregion
+    }
+}
