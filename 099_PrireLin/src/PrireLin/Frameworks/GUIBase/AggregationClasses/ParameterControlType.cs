@@ -10,6 +10,7 @@ namespace PrireLin.Frameworks.GUIBase.AggregationClasses
         COMBOBOX,
         BUTTON,
         PICTURE,
-        GRID
+        GRID,
+        CHECKBOX
     }
 }

@@ -4,7 +4,7 @@ using System.Drawing;
 namespace PrireLin.Frameworks.GUIBase.BaseControls
 {
     /// <summary>
-    /// Whether a parameter control shows its caption label, and its size.
+    /// Whether a parameter control shows its caption label, its size and where its text comes from.
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class CaptionLabelOptions
@@ -12,8 +12,19 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public CaptionLabelOptions()
         {
             Visible = true;
+            ShowColon = true;
+            FixedText = string.Empty;
             Size = new Size(174, 13);
         }
+
+        /// <summary>Where the caption comes from (Dynamic: the data object's label).</summary>
+        public LabelText Text { get; set; }
+
+        /// <summary>The caption where Text is not Dynamic.</summary>
+        public string FixedText { get; set; }
+
+        /// <summary>Whether a colon follows the caption.</summary>
+        public bool ShowColon { get; set; }
 
         public bool Visible { get; set; }
 

@@ -37,6 +37,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private bool _applicable = true;
         private bool _writable = true;
         private BooleanSetting _visiblePreset;
+        private string _caption = string.Empty;
 
         protected readonly AdvancedLabel captionLabel = new AdvancedLabel();
         protected AdvancedTooltip tooltipProxy = new AdvancedTooltip();
@@ -44,6 +45,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         protected IResourceManager resourceManager;
 
         public event EventHandler ControlValueChanged;
+
+        /// <summary>Raised when the caption changes (the label arrived, or a fixed text was set).</summary>
+        public event EventHandler CaptionChanged;
 
         protected ParameterControlBase()
         {
@@ -121,6 +125,25 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 ApplyState();
             }
         }
+
+        /// <summary>The caption the control shows (without colon).</summary>
+        [Browsable(false)]
+        public string Caption
+        {
+            get { return _caption; }
+        }
+
+        /// <summary>The control keeps its designed size while it has no data path to subscribe.</summary>
+        public bool KeepSizeWhenNotSubscribed { get; set; }
+
+        /// <summary>A data object that is not writable disables the control instead of making it read-only.</summary>
+        public bool TreatReadonlyAsDisabled { get; set; }
+
+        /// <summary>A data object that is not applicable disables the caption too, not only the edit control.</summary>
+        public bool DisableCompleteControl { get; set; }
+
+        /// <summary>The control that sums up this control's data state with others', or null.</summary>
+        public IDataStateProvider StateSummarizer { get; set; }
 
         /// <summary>The data state shown until the data object sends one.</summary>
         public DataStatePreset DataStatePreset { get; set; }
@@ -257,7 +280,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     }
                     break;
                 case LabelSubscriptionId:
-                    captionLabel.Text = TextOf(data.Value);
+                    if (LabelSettings.Text == LabelText.Dynamic)
+                    {
+                        SetCaption(TextOf(data.Value));
+                    }
                     break;
                 case HelpSubscriptionId:
                     tooltipProxy.SetToolTip(this, TextOf(data.Value));
@@ -288,7 +314,12 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 Visible = _applicable;
             }
-            ControlStateChanged(_applicable, !_writable);
+            if (DisableCompleteControl)
+            {
+                captionLabel.Enabled = _applicable;
+            }
+            bool readOnly = !_writable;
+            ControlStateChanged(_applicable && !(TreatReadonlyAsDisabled && readOnly), readOnly);
         }
 
         /// <summary>
@@ -297,6 +328,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// </summary>
         public override Size GetPreferredSize(Size proposedSize)
         {
+            if (KeepSizeWhenNotSubscribed && FullDataPath == null)
+            {
+                return Size;
+            }
             Control edit = GetEditControl();
             int height = edit == null ? 0 : edit.Height;
             if (LabelSettings.Visible)
@@ -316,8 +351,23 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
+        private void SetCaption(string caption)
+        {
+            _caption = caption ?? string.Empty;
+            captionLabel.Text = LabelSettings.ShowColon && _caption.Length > 0 ? _caption + ":" : _caption;
+            EventHandler handler = CaptionChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
         private void ApplyLabelSettings()
         {
+            if (LabelSettings.Text != LabelText.Dynamic)
+            {
+                SetCaption(LabelSettings.FixedText);
+            }
             captionLabel.Visible = LabelSettings.Visible;
             captionLabel.Width = LabelSettings.Size.Width + 8;
         }

@@ -1,0 +1,14 @@
+namespace PrireLin.Frameworks.GUIBase
+{
+    /// <summary>
+    /// The text beside a check box: the data object's label, a fixed text, or none.
+    /// </summary>
+    public enum CaptionStyle
+    {
+        Dynamic = 0,
+
+        Static = 1,
+
+        None = 2
+    }
+}

@@ -1,0 +1,20 @@
+namespace PrireLin.Frameworks.GUIBase
+{
+    /// <summary>
+    /// Where a parameter control's caption comes from.
+    /// </summary>
+    public enum LabelText
+    {
+        /// <summary>The label attribute of the data object.</summary>
+        Dynamic = 0,
+
+        /// <summary>The caption's FixedText.</summary>
+        Static = 1,
+
+        /// <summary>The same as Static.</summary>
+        Fixed = Static,
+
+        /// <summary>The same as Static.</summary>
+        FixedText = Static
+    }
+}
