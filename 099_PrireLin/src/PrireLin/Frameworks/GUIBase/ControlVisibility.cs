@@ -8,6 +8,12 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The control stays visible, disabled.</summary>
         READ_ONLY,
 
+        /// <summary>The same as READ_ONLY.</summary>
+        Always = READ_ONLY,
+
+        /// <summary>The same as READ_ONLY.</summary>
+        VISIBLE = READ_ONLY,
+
         /// <summary>The control is hidden.</summary>
         Hidden,
 

@@ -10,8 +10,8 @@ namespace PrireLin.Components.GUI.NativeControls
 
         DISABLED = 1,
 
-        True = 2,
+        True = -1,
 
-        False = 3
+        False = 2
     }
 }

@@ -18,7 +18,17 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private bool _dataPathValid;
         private IDataPathProvider _rootPathProvider;
 
+        private readonly Container _components = new Container();
+
         protected AdvancedTooltip tooltipProxy = new AdvancedTooltip();
+
+        /// <summary>The components (not controls) the container uses.</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public virtual ComponentCollection Components
+        {
+            get { return _components.Components; }
+        }
 
         public DataPath DataPath
         {

@@ -46,6 +46,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public event EventHandler ControlValueChanged;
 
+        /// <summary>Raised when the data object's parameter state (applicable, writable) arrives.</summary>
+        public event ParameterStateChangedEventHandler ParameterStateChanged;
+
         /// <summary>Raised when the caption changes (the label arrived, or a fixed text was set).</summary>
         public event EventHandler CaptionChanged;
 
@@ -320,6 +323,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
             bool readOnly = !_writable;
             ControlStateChanged(_applicable && !(TreatReadonlyAsDisabled && readOnly), readOnly);
+            ParameterStateChangedEventHandler handler = ParameterStateChanged;
+            if (handler != null)
+            {
+                handler(this, new ParameterStateChangedEventArgs(_applicable, _writable));
+            }
         }
 
         /// <summary>

@@ -16,15 +16,17 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         {
             Auto,
 
+            None,
+
             CoDIANumericType
         }
 
         private readonly AdvancedLabel _label = new AdvancedLabel();
-        private readonly ControlOptions _labelOptions;
+        private readonly LabelOptions _labelOptions;
 
         public UniversalLabel()
         {
-            _labelOptions = new ControlOptions(_label);
+            _labelOptions = new LabelOptions(_label);
             _label.AutoSize = false;
             _label.Dock = DockStyle.Left;
             Controls.Add(_label);
@@ -33,7 +35,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         /// <summary>The kind of data object the label shows (Auto: taken from the value).</summary>
         public DataObjectType DataType { get; set; }
 
-        public ControlOptions LabelOptions
+        public LabelOptions LabelOptions
         {
             get { return _labelOptions; }
         }

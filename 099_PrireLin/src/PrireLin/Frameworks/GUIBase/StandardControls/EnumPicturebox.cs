@@ -1,0 +1,99 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using BrinoLin.BasicDataTypes;
+using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+using PrireLin.DataTypes;
+using PrireLin.Frameworks.GUIBase.BaseControls;
+
+namespace PrireLin.Frameworks.GUIBase.StandardControls
+{
+    /// <summary>
+    /// Shows an enumeration data object as the image of its current entry (from the
+    /// enumeration list; SubImageIdentifier picks the image's size variant, e.g. "32px"), with
+    /// the entry's help as tooltip. ValueChanged is raised whenever the value changes.
+    /// </summary>
+    public class EnumPicturebox : PictureBoxBase
+    {
+        private readonly PictureboxOptions _pictureboxOptions;
+        private EnumerationListEntry[] _entries = new EnumerationListEntry[0];
+        private int? _value;
+
+        public event EventHandler ValueChanged;
+
+        public EnumPicturebox()
+        {
+            _pictureboxOptions = new PictureboxOptions(this);
+        }
+
+        public PictureboxOptions PictureboxOptions
+        {
+            get { return _pictureboxOptions; }
+        }
+
+        /// <summary>The size variant of the entries' images (null: the image as it is).</summary>
+        public string SubImageIdentifier { get; set; }
+
+        protected override void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged)
+        {
+            validationParamaterChanged = false;
+            if (updateEvent.ClientReference == EnumerationListSubscriptionId && updateEvent.Value is EnumerationListValue)
+            {
+                _entries = ((EnumerationListValue)updateEvent.Value).Value;
+                ShowEntry();
+            }
+            else if (updateEvent.ClientReference == ValueSubscriptionId && updateEvent.Value != null)
+            {
+                int value = Convert.ToInt32(updateEvent.Value.BoxedValue);
+                bool changed = _value != value;
+                _value = value;
+                ShowEntry();
+                if (changed)
+                {
+                    EventHandler handler = ValueChanged;
+                    if (handler != null)
+                    {
+                        handler(this, EventArgs.Empty);
+                    }
+                }
+            }
+        }
+
+        private void ShowEntry()
+        {
+            EnumerationListEntry entry = null;
+            if (_value.HasValue && _entries != null)
+            {
+                foreach (EnumerationListEntry candidate in _entries)
+                {
+                    if (candidate.Value.Value == _value.Value)
+                    {
+                        entry = candidate;
+                        break;
+                    }
+                }
+            }
+            if (entry == null || resourceManager == null)
+            {
+                SetImage(null);
+                return;
+            }
+            Image image = SubImageIdentifier == null
+                ? resourceManager.GetImage(entry.Image.Value)
+                : resourceManager.GetImage(entry.Image.Value, SubImageIdentifier);
+            SetImage(image);
+            tooltipProxy.SetToolTip(this, TextOf(entry.Help));
+        }
+
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            Control picture = GetEditControl();
+            if (picture != null && !_pictureboxOptions.Size.IsEmpty)
+            {
+                picture.Dock = _pictureboxOptions.Alignment == HorizontalAlignment.Right ? DockStyle.Right : DockStyle.Left;
+                picture.Width = _pictureboxOptions.Size.Width;
+            }
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System.ComponentModel;
+using System.Drawing;
+using PrireLin.Components.GUI.NativeControls;
+
+namespace PrireLin.Frameworks.GUIBase.StandardControls
+{
+    /// <summary>
+    /// The settings of the label inside a parameter control: its size, alignment, visibility and
+    /// whether its text may wrap over several lines.
+    /// </summary>
+    [TypeConverter(typeof(ExpandableObjectConverter))]
+    public class LabelOptions : ControlOptions
+    {
+        private readonly AdvancedLabel _label;
+
+        public LabelOptions(AdvancedLabel label)
+            : base(label)
+        {
+            _label = label;
+        }
+
+        public bool MultiLine
+        {
+            get { return !_label.ForceSingleLine; }
+            set { _label.ForceSingleLine = !value; }
+        }
+
+        public ContentAlignment TextAlign
+        {
+            get { return _label.TextAlign; }
+            set { _label.TextAlign = value; }
+        }
+
+        public bool Visible
+        {
+            get { return _label.Visible; }
+            set { _label.Visible = value; }
+        }
+    }
+}
