@@ -8,6 +8,9 @@ namespace PrireLin.Components.GUI.NativeControls
     {
         UNDEFINED = 0,
 
+        /// <summary>The same as UNDEFINED.</summary>
+        Undefined = UNDEFINED,
+
         DISABLED = 1,
 
         True = -1,

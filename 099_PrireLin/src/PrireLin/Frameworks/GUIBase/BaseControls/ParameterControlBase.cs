@@ -38,6 +38,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private bool _writable = true;
         private BooleanSetting _visiblePreset;
         private string _caption = string.Empty;
+        private VerticalAlignment? _lineAlignment;
 
         protected readonly AdvancedLabel captionLabel = new AdvancedLabel();
         protected AdvancedTooltip tooltipProxy = new AdvancedTooltip();
@@ -56,7 +57,6 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         {
             captionLabel.Dock = DockStyle.Left;
             captionLabel.AutoSize = false;
-            captionLabel.TextAlign = ContentAlignment.MiddleLeft;
             Controls.Add(captionLabel);
             tooltipProxy.SetAdvancedTooltipProxyDetected(this, true);
             ApplyLabelSettings();
@@ -147,6 +147,22 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         /// <summary>The control that sums up this control's data state with others', or null.</summary>
         public IDataStateProvider StateSummarizer { get; set; }
+
+        /// <summary>Where the caption stands beside a higher edit control.</summary>
+        public VerticalAlignment LineAlignment
+        {
+            get { return _lineAlignment ?? DefaultLineAlignment; }
+            set
+            {
+                _lineAlignment = value;
+                ApplyLabelSettings();
+            }
+        }
+
+        protected virtual VerticalAlignment DefaultLineAlignment
+        {
+            get { return VerticalAlignment.Middle; }
+        }
 
         /// <summary>The data state shown until the data object sends one.</summary>
         public DataStatePreset DataStatePreset { get; set; }
@@ -372,6 +388,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         private void ApplyLabelSettings()
         {
+            VerticalAlignment alignment = LineAlignment;
+            captionLabel.TextAlign = alignment == VerticalAlignment.Top ? ContentAlignment.TopLeft
+                : alignment == VerticalAlignment.Bottom ? ContentAlignment.BottomLeft : ContentAlignment.MiddleLeft;
             if (LabelSettings.Text != LabelText.Dynamic)
             {
                 SetCaption(LabelSettings.FixedText);

@@ -1,0 +1,14 @@
+namespace PrireLin.Components.GUI.NativeControls
+{
+    /// <summary>
+    /// Where a control's caption stands beside a higher edit control.
+    /// </summary>
+    public enum VerticalAlignment
+    {
+        Top,
+
+        Middle,
+
+        Bottom
+    }
+}
