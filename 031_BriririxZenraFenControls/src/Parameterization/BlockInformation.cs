@@ -7,7 +7,6 @@ using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Frameworks.GUIBase.Resizing;
 
 namespace Briririx.ZenraFen.Controls.Parameterization
 {

@@ -24,5 +24,9 @@ namespace PrireLin.DataTypes
         /// LORVINOR SERVICE (Windows Local Services)
         /// </summary>
         PFService = 3,
+        /// <summary>
+        /// Service user of the equipment's manufacturer
+        /// </summary>
+        ServiceEquipmentManufacturer = 4,
     }
 }

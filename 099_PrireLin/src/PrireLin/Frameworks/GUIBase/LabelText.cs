@@ -15,6 +15,9 @@ namespace PrireLin.Frameworks.GUIBase
         Fixed = Static,
 
         /// <summary>The same as Static.</summary>
-        FixedText = Static
+        FixedText = Static,
+
+        /// <summary>The same as Static.</summary>
+        FixedString = Static
     }
 }

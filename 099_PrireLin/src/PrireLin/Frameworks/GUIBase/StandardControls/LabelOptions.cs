@@ -25,10 +25,19 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             set { _label.ForceSingleLine = !value; }
         }
 
-        public ContentAlignment TextAlign
+        public ExtendedHorizontalAlignment TextAlign
         {
-            get { return _label.TextAlign; }
-            set { _label.TextAlign = value; }
+            get
+            {
+                ContentAlignment alignment = _label.TextAlign;
+                return alignment == ContentAlignment.MiddleCenter ? ExtendedHorizontalAlignment.Center
+                    : alignment == ContentAlignment.MiddleRight ? ExtendedHorizontalAlignment.Right : ExtendedHorizontalAlignment.Left;
+            }
+            set
+            {
+                _label.TextAlign = value == ExtendedHorizontalAlignment.Center ? ContentAlignment.MiddleCenter
+                    : value == ExtendedHorizontalAlignment.Right ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
+            }
         }
 
         public bool Visible

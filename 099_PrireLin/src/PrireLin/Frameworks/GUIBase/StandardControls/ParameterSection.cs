@@ -7,12 +7,33 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// <summary>
     /// A grouping section of a GUI: a caption with a line, and below it its parameter controls,
     /// PaddingInner away from its edges (the top below the caption). While auto-sized it grows
-    /// in the direction(s) AutoSizeDirection names.
+    /// in the direction(s) AutoSizeDirection names. Its data path, resolved against its root path
+    /// provider, is the one its controls' relative paths are resolved against.
     /// </summary>
-    public class ParameterSection : GroupingSection
+    public class ParameterSection : GroupingSection, IDataPathProvider
     {
         private AutoSizeDirection _autoSizeDirection = AutoSizeDirection.BOTH_DIRECTIONS;
         private Padding _paddingInner;
+
+        public DataPath DataPath { get; set; }
+
+        public bool DataPathValid { get; set; }
+
+        public IDataPathProvider RootPathProvider { get; set; }
+
+        [System.ComponentModel.Browsable(false)]
+        public DataPath FullDataPath
+        {
+            get
+            {
+                DataPath root = RootPathProvider == null ? null : RootPathProvider.FullDataPath;
+                if (DataPath == null)
+                {
+                    return root;
+                }
+                return (root ?? new DataPath(string.Empty)).Append(DataPath);
+            }
+        }
 
         public AutoSizeDirection AutoSizeDirection
         {

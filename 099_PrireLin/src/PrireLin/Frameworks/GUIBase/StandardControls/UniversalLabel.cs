@@ -18,6 +18,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
             None,
 
+            Bit,
+
             CoDIANumericType
         }
 

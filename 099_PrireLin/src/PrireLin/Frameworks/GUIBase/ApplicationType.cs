@@ -1,0 +1,13 @@
+namespace PrireLin.Frameworks.GUIBase
+{
+    /// <summary>
+    /// What kind of GUI the controls are shown in: with a device to talk to (Online) or without
+    /// (Offline: parameterization of a project).
+    /// </summary>
+    public enum ApplicationType
+    {
+        Online,
+
+        Offline
+    }
+}

@@ -1,0 +1,17 @@
+namespace PrireLin.Frameworks.GUIBase
+{
+    /// <summary>
+    /// Where a label's text stands within its width.
+    /// </summary>
+    public enum ExtendedHorizontalAlignment
+    {
+        Left,
+
+        Center,
+
+        Right,
+
+        /// <summary>The same as Center.</summary>
+        Centered = Center
+    }
+}

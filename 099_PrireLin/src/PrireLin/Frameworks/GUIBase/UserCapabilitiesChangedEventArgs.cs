@@ -1,0 +1,18 @@
+using System;
+using PrireLin.DataTypes;
+
+namespace PrireLin.Frameworks.GUIBase
+{
+    /// <summary>
+    /// The capabilities of the user of the GUI changed (another user logged in).
+    /// </summary>
+    public class UserCapabilitiesChangedEventArgs : EventArgs
+    {
+        public UserCapabilitiesChangedEventArgs(EUserCapabilities userCapabilities)
+        {
+            UserCapabilities = userCapabilities;
+        }
+
+        public EUserCapabilities UserCapabilities { get; private set; }
+    }
+}
