@@ -57,7 +57,7 @@ namespace Briririx.ZenraFen.Controls.Online
 		private PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel labelManufacId;
 		private PrireLin.Frameworks.GUIBase.StandardControls.ParameterSection sectionBlockStatus;
 		private PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel labelRSState;
-		private Briririx.ZenraFen.Controls.Online.BlockErrorControl labelBlockError;
+		private Briririx.ZenraFen.Controls.BlockErrorControl labelBlockError;
 		private PrireLin.Frameworks.GUIBase.StandardControls.ParameterSection sectionAlarmSum;
 		private PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel labelAlarmSumCurrent;
 		private PrireLin.Frameworks.GUIBase.StandardControls.ParameterSection parameterStatus;
@@ -113,7 +113,7 @@ namespace Briririx.ZenraFen.Controls.Online
 			this.labelManufacId = new PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel();
 			this.sectionBlockStatus = new PrireLin.Frameworks.GUIBase.StandardControls.ParameterSection();
 			this.labelRSState = new PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel();
-			this.labelBlockError = new Briririx.ZenraFen.Controls.Online.BlockErrorControl();
+			this.labelBlockError = new Briririx.ZenraFen.Controls.BlockErrorControl();
 			this.universalLabel1 = new PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel();
 			this.textboxBlockTag = new PrireLin.Frameworks.GUIBase.StandardControls.StringTextbox();
 			this.tabInformation = new PrireLin.Components.GUI.NativeControls.AdvancedTabControl.AdvancedTabPage();

@@ -19,9 +19,9 @@ namespace Briririx.ZenraFen.Controls.Parameterization.Online {
       this.parameterInD2 = new FBMDOFStateValControl();
       this.parameterInD1 = new FBMDOFStateValControl();
       this.sectionInfo = new PrireLin.Frameworks.GUIBase.StandardControls.ParameterSection();
-      this.normalNotActualControl = new Briririx.Adm.Controls.NormalNotActualControl();
+      this.normalNotActualControl = new Briririx.ZenraFen.Controls.NormalNotActualControl();
       this.flagsBlockErrDesc1 = new PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel();
-      this.labelBlockError = new Briririx.Adm.Controls.BlockErrorControl();
+      this.labelBlockError = new Briririx.ZenraFen.Controls.BlockErrorControl();
       this.universalLabel1 = new PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel();
       this.enumChannel = new PrireLin.Frameworks.GUIBase.StandardControls.EnumCombobox();
       this.textboxBlockTag = new PrireLin.Frameworks.GUIBase.StandardControls.StringTextbox();
@@ -393,10 +393,10 @@ namespace Briririx.ZenraFen.Controls.Parameterization.Online {
     private PrireLin.Frameworks.GUIBase.StandardControls.ParameterSection sectionParameters;
     private PrireLin.Frameworks.GUIBase.StandardControls.ParameterSection sectionInfo;
     private PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel flagsBlockErrDesc1;
-    private Briririx.Adm.Controls.BlockErrorControl labelBlockError;
+    private Briririx.ZenraFen.Controls.BlockErrorControl labelBlockError;
     private PrireLin.Frameworks.GUIBase.StandardControls.EnumCombobox enumChannel;
     private PrireLin.Frameworks.GUIBase.StandardControls.StringTextbox textboxBlockTag;
-    private Briririx.Adm.Controls.NormalNotActualControl normalNotActualControl;
+    private Briririx.ZenraFen.Controls.NormalNotActualControl normalNotActualControl;
     private FBMDOFStateValControl parameterInD8;
     private FBMDOFStateValControl parameterInD7;
     private FBMDOFStateValControl parameterInD6;

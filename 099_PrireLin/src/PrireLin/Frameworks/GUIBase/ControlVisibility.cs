@@ -14,6 +14,9 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The same as READ_ONLY.</summary>
         VISIBLE = READ_ONLY,
 
+        /// <summary>The same as READ_ONLY.</summary>
+        Visible = READ_ONLY,
+
         /// <summary>The control is hidden.</summary>
         Hidden,
 

@@ -18,6 +18,8 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>
         /// The control grows in width and in height.
         /// </summary>
-        BOTH_DIRECTIONS = 2
+        BOTH_DIRECTIONS = 2,
+
+        AutoSizeNone = 3
     }
 }

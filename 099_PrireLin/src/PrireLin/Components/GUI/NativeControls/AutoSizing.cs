@@ -18,6 +18,8 @@ namespace PrireLin.Components.GUI.NativeControls
                     return new Size(current.Width, preferred.Height);
                 case AutoSizeDirection.Horizontal:
                     return new Size(preferred.Width, current.Height);
+                case AutoSizeDirection.AutoSizeNone:
+                    return current;
                 default:
                     return preferred;
             }

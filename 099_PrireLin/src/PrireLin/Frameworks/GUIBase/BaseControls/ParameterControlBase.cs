@@ -39,6 +39,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private BooleanSetting _visiblePreset;
         private string _caption = string.Empty;
         private VerticalAlignment? _lineAlignment;
+        private AutoSizeDirection _autoSizeDirection = AutoSizeDirection.Vertical;
 
         protected readonly AdvancedLabel captionLabel = new AdvancedLabel();
         protected AdvancedTooltip tooltipProxy = new AdvancedTooltip();
@@ -147,6 +148,17 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         /// <summary>The control that sums up this control's data state with others', or null.</summary>
         public IDataStateProvider StateSummarizer { get; set; }
+
+        /// <summary>The direction(s) in which the control grows while auto-sized (default: its height only).</summary>
+        public AutoSizeDirection AutoSizeDirection
+        {
+            get { return _autoSizeDirection; }
+            set
+            {
+                _autoSizeDirection = value;
+                PerformLayout();
+            }
+        }
 
         /// <summary>Where the caption stands beside a higher edit control.</summary>
         public VerticalAlignment LineAlignment
@@ -347,8 +359,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         /// <summary>
-        /// The control keeps its width and is as high as its edit control (or its caption, if
-        /// that is higher).
+        /// The control is as high as its edit control (or its caption, if that is higher) and as
+        /// wide as both; AutoSizeDirection says which of the two it takes (default: the height).
         /// </summary>
         public override Size GetPreferredSize(Size proposedSize)
         {
@@ -362,7 +374,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 height = Math.Max(height, LabelSettings.Size.Height);
             }
-            return new Size(Width, height + Padding.Vertical);
+            int width = (edit == null ? 0 : edit.Width) + (LabelSettings.Visible ? captionLabel.Width : 0) + Padding.Horizontal;
+            return AutoSizing.Limit(_autoSizeDirection, Size, new Size(width, height + Padding.Vertical));
         }
 
         protected override void OnControlAdded(ControlEventArgs e)
