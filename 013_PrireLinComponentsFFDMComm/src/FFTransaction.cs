@@ -11,9 +11,6 @@ using BrinoLin.BasicDataTypes;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.SharedDefinitions;
-using BrinoLin.SharedDefinitions.DeviceParameterTypes;
-using BrinoLin.Services.Application.Communication.DeviceModelCommunicationService;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using PrireLin.Services.Implementation.Application.Communication.TransactionManagementService;
@@ -23,8 +20,6 @@ using PrireLin.Frameworks.Communication.DeviceModelCommunicationService;
 using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.DatatypeConversion;
 using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.ServerImplementation;
 using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Transactions;
-using PrireLin.Frameworks.Communication.Transaction;
-using BrinoLin.SharedDefinitions.ErrorReporting.Communication.TransactionManagement;
 using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
 using BrinoLin.Infrastructure.Exceptions;
@@ -41,7 +36,7 @@ namespace PrireLin.Components.FFDMComm
             /// Converts a successful response into one value for each requested parameter, in the
             /// order the parameters are listed.
             /// </summary>
-            public abstract BrinoLinValue[] GetResponseValues(TransactionResponseBase ffResponse);
+            public abstract CoDIAValue[] GetResponseValues(TransactionResponseBase ffResponse);
 
 			public int RequestId { get; set; }
 
@@ -123,10 +118,10 @@ namespace PrireLin.Components.FFDMComm
                 return new FFFmsReadRequest(reference, mayFail, index, subIndex);
             }
 
-            public override BrinoLinValue[] GetResponseValues(TransactionResponseBase ffResponse)
+            public override CoDIAValue[] GetResponseValues(TransactionResponseBase ffResponse)
             {
                 FFFmsReadResponse read = (FFFmsReadResponse)ffResponse;
-                BrinoLinValue[] values = new BrinoLinValue[CommRequest.Transaction.Parameters.Length];
+                CoDIAValue[] values = new CoDIAValue[CommRequest.Transaction.Parameters.Length];
                 
                 // convert response data to datatype of each requested parameter
                 int source = 0;
@@ -187,7 +182,7 @@ namespace PrireLin.Components.FFDMComm
                 return new FFFmsWriteRequest(reference, mayFail, index, subIndex, (byte[])writeData.ToArray(typeof(byte)));
             }
 
-            public override BrinoLinValue[] GetResponseValues(TransactionResponseBase ffResponse)
+            public override CoDIAValue[] GetResponseValues(TransactionResponseBase ffResponse)
             {
                 // Writes return no data, so this method is never supposed to be called for a
                 // write.
@@ -273,10 +268,10 @@ namespace PrireLin.Components.FFDMComm
             {
             }
 
-            public override BrinoLinValue[] GetResponseValues(TransactionResponseBase ffResponse)
+            public override CoDIAValue[] GetResponseValues(TransactionResponseBase ffResponse)
             {
                 FFSmIdentifyResponse read = (FFSmIdentifyResponse)ffResponse;
-                BrinoLinValue[] values = new BrinoLinValue[CommRequest.Transaction.Parameters.Length];
+                CoDIAValue[] values = new CoDIAValue[CommRequest.Transaction.Parameters.Length];
                 for (int parameter = 0; parameter < CommRequest.Transaction.Parameters.Length; parameter++) {
                     // Every requested parameter gets the same value: the device tag encoded as
                     // UTF-8 bytes.
@@ -385,7 +380,7 @@ namespace PrireLin.Components.FFDMComm
         }
 
         /// <summary>Process the response of one transaction. Called as a callback from DMComm.</summary>
-        protected override BrinoLinException ProcessTransactionResponse(int requestId, TransactionResponseBase transactionResponse, DeviceTransactionBase devTrans, out BrinoLinValue[] values)
+        protected override CoDIAException ProcessTransactionResponse(int requestId, TransactionResponseBase transactionResponse, DeviceTransactionBase devTrans, out CoDIAValue[] values)
         {
             LogTrace.Trace(this, "ExecuteTransactionResponse");
             FFTransaction fft = (FFTransaction)devTrans;
@@ -399,7 +394,7 @@ namespace PrireLin.Components.FFDMComm
 
             // see if it is an error response
             values = null;
-            BrinoLinException retVal = BrinoLinException.Success;
+            CoDIAException retVal = CoDIAException.Success;
             // An error response becomes the returned exception with a localized message and no
             // values, so the caller can tell failure from success by the result. Whether the error
             // is taken as success is decided by the MayFail flag in the request.
@@ -425,12 +420,12 @@ namespace PrireLin.Components.FFDMComm
         }
 
 		#region Convert{Open/Close/Abort}...Parameters methods ----------------
-        public override BrinoLin.Services.Application.Communication.CommunicationManagementService.OpenResponseParameters ConvertOpenResponseParameters(BrinoLin.Services.Application.Communication.CommunicationManagementService.OpenRequestParameters relatedRequestParameters, BrinoLin.Infrastructure.Exceptions.BrinoLinException result, BrinoLin.Services.Application.Communication.ConnectionHandle handle, BrinoLin.Services.Application.Communication.CommunicationManagementService.OpenResponseParameters responseParameters)
+        public override BrinoLin.Services.Application.Communication.CommunicationManagementService.OpenResponseParameters ConvertOpenResponseParameters(BrinoLin.Services.Application.Communication.CommunicationManagementService.OpenRequestParameters relatedRequestParameters, BrinoLin.Infrastructure.Exceptions.CoDIAException result, BrinoLin.Services.Application.Communication.ConnectionHandle handle, BrinoLin.Services.Application.Communication.CommunicationManagementService.OpenResponseParameters responseParameters)
         {
             return responseParameters;
         }
 
-        public override BrinoLin.Services.Application.Communication.CommunicationManagementService.CloseResponseParameters ConvertCloseResponseParameters(BrinoLin.Services.Application.Communication.CommunicationManagementService.CloseRequestParameters relatedRequestParameters, BrinoLin.Infrastructure.Exceptions.BrinoLinException result, BrinoLin.Services.Application.Communication.ConnectionHandle handle, BrinoLin.Services.Application.Communication.CommunicationManagementService.CloseResponseParameters responseParameters)
+        public override BrinoLin.Services.Application.Communication.CommunicationManagementService.CloseResponseParameters ConvertCloseResponseParameters(BrinoLin.Services.Application.Communication.CommunicationManagementService.CloseRequestParameters relatedRequestParameters, BrinoLin.Infrastructure.Exceptions.CoDIAException result, BrinoLin.Services.Application.Communication.ConnectionHandle handle, BrinoLin.Services.Application.Communication.CommunicationManagementService.CloseResponseParameters responseParameters)
         {
             return responseParameters;
         }
@@ -440,7 +435,7 @@ namespace PrireLin.Components.FFDMComm
             return parameters;
         }
 
-        public override BrinoLin.Services.Application.Communication.CommunicationManagementService.AbortResponseParameters ConvertAbortResponseParameters(BrinoLin.Services.Application.Communication.CommunicationManagementService.AbortRequestParameters relatedRequestParameters, BrinoLin.Infrastructure.Exceptions.BrinoLinException result, BrinoLin.Services.Application.Communication.ConnectionHandle handle, BrinoLin.Services.Application.Communication.CommunicationManagementService.AbortResponseParameters responseParameters)
+        public override BrinoLin.Services.Application.Communication.CommunicationManagementService.AbortResponseParameters ConvertAbortResponseParameters(BrinoLin.Services.Application.Communication.CommunicationManagementService.AbortRequestParameters relatedRequestParameters, BrinoLin.Infrastructure.Exceptions.CoDIAException result, BrinoLin.Services.Application.Communication.ConnectionHandle handle, BrinoLin.Services.Application.Communication.CommunicationManagementService.AbortResponseParameters responseParameters)
         {
             return responseParameters;
         }

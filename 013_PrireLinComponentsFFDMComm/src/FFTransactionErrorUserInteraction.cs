@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 
 using BrinoLin.Infrastructure;
-using BrinoLin.Infrastructure.Assertions;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;
@@ -10,10 +9,7 @@ using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 
 using BrinoLin.BasicDataTypes;
-using BrinoLin.Services.Infrastructure.ConfigurationService;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
-using BrinoLin.Services.Application.Communication.VariableExchangeService;
-using BrinoLin.Services.Application.Communication.EventExchangeService;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 

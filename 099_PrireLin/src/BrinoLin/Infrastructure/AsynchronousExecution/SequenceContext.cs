@@ -54,8 +54,10 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			Running = Executing,
 			ExecutionRunning = Executing,
 			ExecutingSequence = Executing,
+			InCoRoutineCode = Executing,
 			ExecutionFinished = Finished,
-			Terminated = Finished
+			Terminated = Finished,
+			InStandardCode = Finished
 		}
 
 		/// <summary>

@@ -129,6 +129,11 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
             return Convert.ToUInt32(GetConfigAttribute(name));
         }
 
+        public int GetInt32ConfigAttribute(string name)
+        {
+            return Convert.ToInt32(GetConfigAttribute(name));
+        }
+
         /// <summary>
         /// Runs the port's own initialization, then hands it its required services.
         /// </summary>

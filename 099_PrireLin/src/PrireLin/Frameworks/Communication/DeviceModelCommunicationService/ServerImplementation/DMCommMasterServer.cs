@@ -57,6 +57,16 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             _lowerClient.ConnectionAborted += LowerClient_ConnectionAborted;
         }
 
+        /// <param name="lowPriorityTransactionsPerCycle">how many low priority transactions go
+        /// down in one cycle of cyclic transactions</param>
+        protected DMCommMasterServer(string sequenceDomain, int transactionsPerRequest, int lowPriorityTransactionsPerCycle, ITransactionErrorUserInteraction transactionErrorUI)
+            : this(sequenceDomain, transactionsPerRequest, transactionErrorUI)
+        {
+            LowPriorityTransactionsPerCycle = lowPriorityTransactionsPerCycle;
+        }
+
+        public int LowPriorityTransactionsPerCycle { get; private set; }
+
         /// <summary>
         /// The least time between two cycles of cyclic transactions.
         /// </summary>
@@ -106,9 +116,13 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
         public abstract AbortResponseParameters ConvertAbortResponseParameters(AbortRequestParameters relatedRequestParameters, CoDIAException result, ConnectionHandle handle, AbortResponseParameters responseParameters);
 
         /// <summary>
-        /// The lower layer's close parameters when the device model hands none.
+        /// The lower layer's close parameters when the device model hands none (none by default:
+        /// the lower layer closes with its own).
         /// </summary>
-        protected abstract CloseRequestParameters CreateCloseRequestParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters);
+        protected virtual CloseRequestParameters CreateCloseRequestParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters)
+        {
+            return null;
+        }
 
         /// <summary>
         /// What the clients are told when the lower layer aborts the connection.

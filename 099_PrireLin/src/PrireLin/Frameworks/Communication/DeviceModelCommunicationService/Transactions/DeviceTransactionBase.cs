@@ -1,3 +1,5 @@
+using PrireLin.Services.Application.Communication.TransactionManagementService;
+
 namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Transactions
 {
     /// <summary>
@@ -5,5 +7,35 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Tran
     /// </summary>
     public abstract class DeviceTransactionBase
     {
+        private TransactionEntry _commRequest;
+        private TransactionRequestBase _transactionRequest;
+
+        protected DeviceTransactionBase()
+        {
+        }
+
+        /// <param name="t">the queued entry</param>
+        /// <param name="request">the protocol request that carries it</param>
+        protected DeviceTransactionBase(TransactionEntry t, TransactionRequestBase request)
+        {
+            _commRequest = t;
+            _transactionRequest = request;
+        }
+
+        /// <summary>
+        /// The queued entry this device transaction carries out.
+        /// </summary>
+        public TransactionEntry CommRequest
+        {
+            get { return _commRequest; }
+        }
+
+        /// <summary>
+        /// The protocol request sent down for it.
+        /// </summary>
+        public TransactionRequestBase TransactionRequest
+        {
+            get { return _transactionRequest; }
+        }
     }
 }
