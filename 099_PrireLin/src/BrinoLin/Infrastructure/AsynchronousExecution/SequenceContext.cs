@@ -52,12 +52,12 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			/// Names of Executing and Finished that the generated sequences of the device modules write.
 			/// </summary>
 			Running = Executing,
+			InCoRoutineCode = Executing,
+			InStandardCode = Finished,
 			ExecutionRunning = Executing,
 			ExecutingSequence = Executing,
-			InCoRoutineCode = Executing,
 			ExecutionFinished = Finished,
-			Terminated = Finished,
-			InStandardCode = Finished
+			Terminated = Finished
 		}
 
 		/// <summary>
