@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Threading;
 using BrinoLin.BasicDataTypes;
+using CoDIA.DeviceCommunication.Contract;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
@@ -168,6 +170,33 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
 
         #endregion
 
+        #region device communication configuration
+
+        private readonly Dictionary<string, Transaction> _readTransactions = new Dictionary<string, Transaction>();
+        private readonly Dictionary<string, Transaction> _writeTransactions = new Dictionary<string, Transaction>();
+
+        /// <summary>
+        /// Takes the transactions of the device communication configuration: each is given its
+        /// types (PrepareTransactionTypes), and a device parameter is read and written by the
+        /// first read and write transaction that carries it.
+        /// </summary>
+        protected void Initialize(DeviceCommunication configuration)
+        {
+            DbC.RequireParameterNotNull(this, configuration);
+            foreach (Transaction transaction in configuration.Transactions)
+            {
+                PrepareTransactionTypes(transaction);
+                Dictionary<string, Transaction> table = transaction.IsRead ? _readTransactions : transaction.IsWrite ? _writeTransactions : null;
+                if (table == null)
+                    continue;
+                foreach (TransactionParameter parameter in transaction.Parameters)
+                    if (!table.ContainsKey(parameter.deviceParameter.name))
+                        table.Add(parameter.deviceParameter.name, transaction);
+            }
+        }
+
+        #endregion
+
         #region parameters of the lower layer
 
         /// <summary>
@@ -226,6 +255,91 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                 context.SetSequenceResult(_answer(context, context.ExecutionResult.Result));
                 context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
             }
+        }
+
+        /// <summary>
+        /// The device transactions of a read or write, sent down in requests of at most
+        /// transactionsPerRequest transactions, one after the other; each answer is evaluated by
+        /// the derived server and handed on (take), and the sequence's result is made at the end.
+        /// </summary>
+        private sealed class TransactionsSequence
+        {
+            private readonly DMCommMasterServer _server;
+            private readonly ConnectionHandle _handle;
+            private readonly int _transactionId;
+            private readonly DeviceTransactionBase[] _transactions;
+            private readonly Action<int, CoDIAException, CoDIAValue[]> _take;
+            private readonly Func<SequenceContext, AsyncResult> _answer;
+            private int _next;
+            private int _sent;
+
+            public TransactionsSequence(DMCommMasterServer server, ConnectionHandle handle, int transactionId, DeviceTransactionBase[] transactions,
+                Action<int, CoDIAException, CoDIAValue[]> take, Func<SequenceContext, AsyncResult> answer)
+            {
+                _server = server;
+                _handle = handle;
+                _transactionId = transactionId;
+                _transactions = transactions;
+                _take = take;
+                _answer = answer;
+            }
+
+            [SequenceImplementationFound]
+            public void Run(SequenceContext context)
+            {
+                if (context.ExecutionPosition < 0)
+                    throw new ExecutionNotStartedException();
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+                if (context.ExecutionPosition > 1)
+                    throw new ExecutionFinishedException();
+                if (context.ExecutionPosition == 1)
+                    Take(context.ExecutionResult.Result);
+                while (_next < _transactions.Length)
+                {
+                    _sent = _next;
+                    int count = Math.Min(_server._transactionsPerRequest, _transactions.Length - _next);
+                    _next += count;
+                    TransactionRequestBase[] requests = new TransactionRequestBase[count];
+                    for (int i = 0; i < count; i++)
+                        requests[i] = _transactions[_sent + i].TransactionRequest;
+                    _server.LowerServer.ExecuteTransactionsRequest(context.RequestIdentifier, _handle, null, requests);
+                    context.Yield();
+                    if (context.WaitForResponse(1))
+                        return;
+                    Take(context.ExecutionResult.Result);
+                }
+                context.SetSequenceResult(_answer(context));
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+            }
+
+            private void Take(AsyncResult result)
+            {
+                TransactionManagementClientData.ExecuteTransactionsResponse response = result as TransactionManagementClientData.ExecuteTransactionsResponse;
+                for (int entry = _sent; entry < _next; entry++)
+                {
+                    CoDIAValue[] values = null;
+                    CoDIAException exception;
+                    int k = entry - _sent;
+                    if (!result.ResponseCode.IsSuccess())
+                        exception = result.ResponseCode;
+                    else if (response == null || response.TransactionResponses == null || response.TransactionResponses.Length <= k)
+                        exception = new CoDIAException("No answer to device transaction " + _transactions[entry].CommRequest.Transaction.id);
+                    else
+                        exception = _server.ProcessTransactionResponse(_transactionId, response.TransactionResponses[k], _transactions[entry], out values);
+                    _take(entry, exception, values);
+                }
+            }
+        }
+
+        private int _transactionId;
+
+        private void RunTransactions(SequenceContext context, ConnectionHandle handle, List<TransactionEntry> entries,
+            Action<int, CoDIAException, CoDIAValue[]> take, Func<SequenceContext, AsyncResult> answer)
+        {
+            int transactionId = Interlocked.Increment(ref _transactionId);
+            DeviceTransactionBase[] transactions = entries.Count > 0 ? TransactionEntries2DeviceTransactions(entries.ToArray(), transactionId) : new DeviceTransactionBase[0];
+            context.ContextInformation.SequenceFunction = new TransactionsSequence(this, handle, transactionId, transactions, take, answer).Run;
+            CoRoutine.ExecuteSequence(context);
         }
 
         private static void Forward(SequenceContext context, Action<int> request, Func<SequenceContext, AsyncResult, AsyncResult> answer)
@@ -337,20 +451,97 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
 
         /// <summary>
         /// Device parameters are read and written through the device transactions of the
-        /// application's device communication configuration (prepared by PrepareTransactionTypes,
-        /// built by TransactionEntries2DeviceTransactions); without a transaction for a parameter
-        /// it is not found.
+        /// application's device communication configuration (Initialize; prepared by
+        /// PrepareTransactionTypes, built by TransactionEntries2DeviceTransactions, evaluated by
+        /// ProcessTransactionResponse); without a transaction for a parameter it is not found.
         /// </summary>
         public void Sequence_ReadDeviceParametersRequest(SequenceContext context, IDeviceModelCommunicationClient client, ConnectionHandle handle, int clientRef, DeviceParameterDescription[] deviceParameters)
         {
-            context.SetSequenceResult(new DeviceModelCommunicationClientData.ReadDeviceParametersResponse(context.RequestIdentifier,
-                new ParameterNotFoundException("No device transaction for the parameters"), handle, clientRef, NotFound(deviceParameters)));
+            DeviceParameterValue[] values = new DeviceParameterValue[deviceParameters.Length];
+            List<TransactionEntry> entries = new List<TransactionEntry>();
+            List<List<int>> requested = new List<List<int>>();
+            for (int i = 0; i < deviceParameters.Length; i++)
+            {
+                DeviceParameterDescription description = deviceParameters[i];
+                Transaction transaction;
+                if (!_readTransactions.TryGetValue(description.DeviceParameterName, out transaction))
+                {
+                    values[i] = NotFound(description);
+                    continue;
+                }
+                int entry = entries.FindIndex(e => e.Transaction == transaction && e.TransactionContext == description.Context);
+                if (entry < 0)
+                {
+                    entries.Add(new TransactionEntry(transaction, description.Context));
+                    requested.Add(new List<int>());
+                    entry = entries.Count - 1;
+                }
+                requested[entry].Add(i);
+            }
+            RunTransactions(context, handle, entries, delegate(int entry, CoDIAException result, CoDIAValue[] entryValues)
+                {
+                    foreach (int i in requested[entry])
+                    {
+                        DeviceParameterDescription description = deviceParameters[i];
+                        CoDIAValue data = null;
+                        if (entryValues != null)
+                            data = entryValues[ParameterIndex(entries[entry].Transaction, description.DeviceParameterName)];
+                        values[i] = new DeviceParameterValue(description.DeviceParameterName, description.Context, description.ClientId, data, result);
+                    }
+                },
+                delegate(SequenceContext c)
+                {
+                    return new DeviceModelCommunicationClientData.ReadDeviceParametersResponse(c.RequestIdentifier, Result(values), handle, clientRef, values);
+                });
         }
 
         public void Sequence_WriteDeviceParametersRequest(SequenceContext context, IDeviceModelCommunicationClient client, ConnectionHandle handle, int clientRef, DeviceParameterValue[] deviceParameters)
         {
-            context.SetSequenceResult(new DeviceModelCommunicationClientData.WriteDeviceParametersResponse(context.RequestIdentifier,
-                new ParameterNotFoundException("No device transaction for the parameters"), handle, clientRef, NotFound(deviceParameters)));
+            DeviceParameterValue[] values = new DeviceParameterValue[deviceParameters.Length];
+            List<TransactionEntry> entries = new List<TransactionEntry>();
+            List<List<int>> requested = new List<List<int>>();
+            bool[] taken = new bool[deviceParameters.Length];
+            for (int i = 0; i < deviceParameters.Length; i++)
+            {
+                if (taken[i])
+                    continue;
+                DeviceParameterValue value = deviceParameters[i];
+                Transaction transaction;
+                if (!_writeTransactions.TryGetValue(value.DeviceParameterName, out transaction))
+                {
+                    values[i] = NotFound(value);
+                    continue;
+                }
+                // the values of all the transaction's parameters, in its order, from the same context
+                List<int> parameters = new List<int>();
+                foreach (TransactionParameter parameter in transaction.Parameters)
+                {
+                    int found = Array.FindIndex(deviceParameters, v => v.DeviceParameterName == parameter.deviceParameter.name && v.Context == value.Context);
+                    if (found >= 0)
+                        parameters.Add(found);
+                }
+                if (parameters.Count != transaction.Parameters.Length)
+                {
+                    values[i] = NotFound(value);
+                    continue;
+                }
+                foreach (int j in parameters)
+                    taken[j] = true;
+                entries.Add(new WriteTransactionEntry(transaction, value.Context, parameters.ConvertAll(j => deviceParameters[j]).ToArray()));
+                requested.Add(parameters);
+            }
+            RunTransactions(context, handle, entries, delegate(int entry, CoDIAException result, CoDIAValue[] entryValues)
+                {
+                    foreach (int i in requested[entry])
+                    {
+                        DeviceParameterValue value = deviceParameters[i];
+                        values[i] = new DeviceParameterValue(value.DeviceParameterName, value.Context, value.ClientId, value.Data, result);
+                    }
+                },
+                delegate(SequenceContext c)
+                {
+                    return new DeviceModelCommunicationClientData.WriteDeviceParametersResponse(c.RequestIdentifier, Result(values), handle, clientRef, values);
+                });
         }
 
         public void Sequence_GetConnectionStateRequest(SequenceContext context, IDeviceModelCommunicationClient client, ConnectionHandle handle)
@@ -359,16 +550,26 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             context.SetSequenceResult(new DeviceModelCommunicationClientData.GetConnectionStateResponse(context.RequestIdentifier, CoDIAException.Success, state));
         }
 
-        private static DeviceParameterValue[] NotFound(DeviceParameterDescription[] deviceParameters)
+        private static DeviceParameterValue NotFound(DeviceParameterDescription description)
         {
-            DeviceParameterValue[] values = new DeviceParameterValue[deviceParameters.Length];
-            for (int i = 0; i < deviceParameters.Length; i++)
-            {
-                DeviceParameterDescription description = deviceParameters[i];
-                values[i] = new DeviceParameterValue(description.DeviceParameterName, description.Context, description.ClientId, null,
-                    new ParameterNotFoundException("No device transaction for parameter " + description.DeviceParameterName));
-            }
-            return values;
+            return new DeviceParameterValue(description.DeviceParameterName, description.Context, description.ClientId, null,
+                new ParameterNotFoundException("No device transaction for parameter " + description.DeviceParameterName));
+        }
+
+        /// <summary>
+        /// Success when every value is, else the first failure.
+        /// </summary>
+        private static CoDIAException Result(DeviceParameterValue[] values)
+        {
+            foreach (DeviceParameterValue value in values)
+                if (!value.Result.IsSuccess())
+                    return value.Result;
+            return CoDIAException.Success;
+        }
+
+        private static int ParameterIndex(Transaction transaction, string deviceParameterName)
+        {
+            return Array.FindIndex(transaction.Parameters, p => p.deviceParameter.name == deviceParameterName);
         }
 
         #endregion
