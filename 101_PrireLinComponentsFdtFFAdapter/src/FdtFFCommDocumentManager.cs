@@ -9,7 +9,6 @@ using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.Extension.Fdt.Topology;
 using BrinoLin.Services.Application.Communication;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
-using BrinoLin.Services.Application.Communication.ConnectionManagementService;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
 using PrireLin.Services.ProtocolSpecific.FF;
