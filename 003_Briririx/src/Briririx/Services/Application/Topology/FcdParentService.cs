@@ -21,7 +21,18 @@ namespace Briririx.Services.Application.Topology
         Alvatec,
         Port,
         Adm,
-        Dmam
+        Dmam,
+        /// <summary>
+        /// The diagnostic server's DTM ("QuameRen Diagnostic Server" in its parameter document).
+        /// </summary>
+        FcdDiagServerDescr,
+        /// <summary>
+        /// The names the FDT topology adapter (093) gives the children by their DTMs' names.
+        /// </summary>
+        Unknown = Invalid,
+        AlvatecPort = Port,
+        Hd2DmA = Adm,
+        DmAm = Dmam
     };
 
 
