@@ -9,6 +9,11 @@ namespace BrinoLin.Services.Extension.Fdt.Topology
     [Serializable]
     public class DtmReference
     {
+        /// <summary>
+        /// The DTM the calling code runs in (the topology management server resolves it).
+        /// </summary>
+        public static readonly DtmReference CurrentDtmReference = new DtmReference(null);
+
         private readonly string _systemTag;
 
         public DtmReference(string systemTag)
