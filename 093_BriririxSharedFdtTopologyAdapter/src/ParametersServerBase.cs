@@ -1,14 +1,11 @@
 using System;
 using BrinoLin.Frameworks.BasicDataObjects;
 using PrireLin.Frameworks.FdtParametersAdapter;
-using PrireLin.Services.Extensions.Fdt.Module;
 using BrinoLin.Services.Extension.Fdt.Topology;
 using BrinoLin.Services.Extension.Fdt.Topology.TopologyManagementService;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 using Briririx.Services.Application.Topology;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.Services;
-using CoDIA.Framework.Topology.BasicTypes;
 using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService;
 using BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Infrastructure.DesignByContract;

@@ -13,9 +13,9 @@ namespace BrinoLin.Services.Extension.Fdt.Topology.TopologyManagementService
         void AllocateDtmInstanceResponse(int requestId, CoDIAException result, DtmInstance dtmInstance);
         void ReleaseDtmInstanceResponse(int requestId, CoDIAException result);
         void GetDtmChannelsResponse(int requestId, CoDIAException result, DtmChannel[] channels);
-        void GetDtmParametersResponse(int requestId, CoDIAException result, string parameters);
+        void GetDtmParametersResponse(int requestId, CoDIAException result, string fdtDtmParametersDocument);
         void GetDtmTypesResponse(int requestId, CoDIAException result, string dtmTypes);
-        void CreateChildDtmResponse(int requestId, CoDIAException result, DtmReference childDtm);
+        void CreateChildDtmResponse(int requestId, CoDIAException result, DtmReference dtmReference);
         void DeleteChildDtmResponse(int requestId, CoDIAException result);
     }
 }

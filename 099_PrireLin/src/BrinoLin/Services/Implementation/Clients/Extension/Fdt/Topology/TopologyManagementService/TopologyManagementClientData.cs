@@ -80,12 +80,12 @@ namespace BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.Topolo
         /// </summary>
         public sealed class GetDtmParametersResponse : ServiceClientBaseData
         {
-            public readonly string Parameters;
+            public readonly string FdtDtmParametersDocument;
 
-            public GetDtmParametersResponse(int requestId, CoDIAException result, string parameters)
+            public GetDtmParametersResponse(int requestId, CoDIAException result, string fdtDtmParametersDocument)
                 : base(requestId, result)
             {
-                Parameters = parameters;
+                FdtDtmParametersDocument = fdtDtmParametersDocument;
             }
         }
 
@@ -108,12 +108,12 @@ namespace BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.Topolo
         /// </summary>
         public sealed class CreateChildDtmResponse : ServiceClientBaseData
         {
-            public readonly DtmReference ChildDtm;
+            public readonly DtmReference DtmReference;
 
-            public CreateChildDtmResponse(int requestId, CoDIAException result, DtmReference childDtm)
+            public CreateChildDtmResponse(int requestId, CoDIAException result, DtmReference dtmReference)
                 : base(requestId, result)
             {
-                ChildDtm = childDtm;
+                DtmReference = dtmReference;
             }
         }
 
