@@ -533,8 +533,26 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
         [Sequence]
         public void Sequence_WaitFinished(SequenceContext context)
         {
-            Sequence_WaitFinishedInternal(context.NewChild(), true);
-            context.Yield();
+            context.ContextInformation.SequenceFunction = Sequence_WaitFinished_Impl;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_WaitFinished_Impl(SequenceContext context)
+        {
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition > 1) throw new ExecutionFinishedException();
+
+            if (context.ExecutionPosition == 0)
+            {
+                Sequence_WaitFinishedInternal(context.NewChild(), true);
+                context.Yield();
+                if (context.WaitForResponse(1))
+                    return;
+                context.BreakAfterYield = true;
+            }
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         private bool RestartTriggerSequenceRunning
@@ -546,18 +564,36 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
         [Sequence]
         public void Sequence_CancelWaitFinished(SequenceContext context)
         {
+            context.ContextInformation.SequenceFunction = Sequence_CancelWaitFinished_Impl;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_CancelWaitFinished_Impl(SequenceContext context)
+        {
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition > 1) throw new ExecutionFinishedException();
+
             // Only cancels when public co-routines are running. Otherwise nothing is waited for
             // and _cancel is left unchanged.
-            if (_publicCoRoutineCntr != 0)
+            if (context.ExecutionPosition == 1 || _publicCoRoutineCntr != 0)
             {
-                _cancel = true; // Cancel all running downloads
-                Sequence_WaitFinishedInternal(context.NewChild(), false);
-                context.Yield();
+                if (context.ExecutionPosition == 0)
+                {
+                    _cancel = true; // Cancel all running downloads
+                    Sequence_WaitFinishedInternal(context.NewChild(), false);
+                    context.Yield();
+                    if (context.WaitForResponse(1))
+                        return;
+                    context.BreakAfterYield = true;
+                }
 
                 // _cancel is cleared after the wait, so a later download is not cancelled by this
                 // request.
                 _cancel = false;    // assuming nothing is running anymore
             }
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         /// <summary>
@@ -674,20 +710,40 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
         protected void Sequence_Child_ConnectFW(SequenceContext context,
             byte modbusAddress, string comPort)
         {
+            context.ContextInformation.SequenceFunction = Sequence_Child_ConnectFW_Impl;
+            CoRoutine.ExecuteSequence(context, new object[] { modbusAddress, comPort });
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_Child_ConnectFW_Impl(SequenceContext context)
+        {
             IDictionary processParameters;
             DeviceModelCommunicationOpenRequestParameters openParams;
 
-            processParameters = new Hashtable();
-            processParameters["Adm.ModbusAddress"] = new U8Value(modbusAddress);
-            processParameters["AlvatecPort.ComPort"] = new StringValue(comPort);
-            // The connection parameters are keyed by name. The modbus address and COM port are
-            // repeated when closing.
-            processParameters["Adm.ModbusConnectType"] = new U32Value(1u);
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition > 1) throw new ExecutionFinishedException();
 
-            openParams = new PrireLin.Services.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationOpenRequestParameters(processParameters);
-            _server.OpenConnectionRequest(context.RequestIdentifier,
-                context.RequestIdentifier, FwDownloadConnectionName, openParams);
-            context.Yield();
+            byte modbusAddress = (byte)context.SequenceParameters[0];
+            string comPort = (string)context.SequenceParameters[1];
+
+            if (context.ExecutionPosition == 0)
+            {
+                processParameters = new Hashtable();
+                processParameters["Adm.ModbusAddress"] = new U8Value(modbusAddress);
+                processParameters["AlvatecPort.ComPort"] = new StringValue(comPort);
+                // The connection parameters are keyed by name. The modbus address and COM port are
+                // repeated when closing.
+                processParameters["Adm.ModbusConnectType"] = new U32Value(1u);
+
+                openParams = new PrireLin.Services.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationOpenRequestParameters(processParameters);
+                _server.OpenConnectionRequest(context.RequestIdentifier,
+                    context.RequestIdentifier, FwDownloadConnectionName, openParams);
+                context.Yield();
+                if (context.WaitForResponse(1))
+                    return;
+                context.BreakAfterYield = true;
+            }
 
             DbC.AssertResponseType(this, context, typeof(OpenConnectionResponse),
                 "Sequence_Child_ConnectFW: invalid response to OpenConnectionRequest");
@@ -695,6 +751,7 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
             // Passes the open response through unchanged. Callers cast it to
             // OpenConnectionResponse and take the handle from it.
             context.SetSequenceResult(context.ExecutionResult.Result);
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         /// <summary>
@@ -704,20 +761,42 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
         protected void Sequence_Child_DisconnectFW(SequenceContext context,
             ConnectionHandle handle, byte modbusAddress, string comPort)
         {
+            context.ContextInformation.SequenceFunction = Sequence_Child_DisconnectFW_Impl;
+            CoRoutine.ExecuteSequence(context, new object[] { handle, modbusAddress, comPort });
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_Child_DisconnectFW_Impl(SequenceContext context)
+        {
             IDictionary closeParameters;
             DeviceModelCommunicationCloseRequestParameters closeParams;
 
-            closeParameters = new Hashtable();
-            closeParameters["Adm.ModbusAddress"] = new U8Value(modbusAddress);
-            closeParameters["AlvatecPort.ComPort"] = new StringValue(comPort);
-            closeParams = new DeviceModelCommunicationCloseRequestParameters(closeParameters);
-            _server.CloseConnectionRequest(context.RequestIdentifier, handle, closeParams);
-            context.Yield();
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition > 1) throw new ExecutionFinishedException();
+
+            ConnectionHandle handle = (ConnectionHandle)context.SequenceParameters[0];
+            byte modbusAddress = (byte)context.SequenceParameters[1];
+            string comPort = (string)context.SequenceParameters[2];
+
+            if (context.ExecutionPosition == 0)
+            {
+                closeParameters = new Hashtable();
+                closeParameters["Adm.ModbusAddress"] = new U8Value(modbusAddress);
+                closeParameters["AlvatecPort.ComPort"] = new StringValue(comPort);
+                closeParams = new DeviceModelCommunicationCloseRequestParameters(closeParameters);
+                _server.CloseConnectionRequest(context.RequestIdentifier, handle, closeParams);
+                context.Yield();
+                if (context.WaitForResponse(1))
+                    return;
+                context.BreakAfterYield = true;
+            }
 
             DbC.AssertResponseType(this, context, typeof(CloseConnectionResponse),
                 "Sequence_Child_DisconnectFW: invalid response to CloseConnectionRequest");
 
             context.SetSequenceResult(context.ExecutionResult.Result);
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         /// <summary>
@@ -729,15 +808,45 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
         protected void Sequence_Child_ReadDeviceIdentification(SequenceContext context,
             ConnectionHandle handle, byte modbusAddress, string comPort, bool tryToExitBootloader)
         {
+            context.ContextInformation.SequenceFunction = Sequence_Child_ReadDeviceIdentification_Impl;
+            CoRoutine.ExecuteSequence(context, new object[] { handle, modbusAddress, comPort, tryToExitBootloader });
+        }
+
+        /// <summary>
+        /// Steps: 0 sends the read, 1 handles its response (and may start leaving the new ADM
+        /// bootloader, resumed at 2, or the FDH-1 status read, resumed at 3).
+        /// </summary>
+        [SequenceImplementationFound]
+        private void Sequence_Child_ReadDeviceIdentification_Impl(SequenceContext context)
+        {
             IDictionary commContext;
             int i;
             List<DeviceParameterDescription> sendArr;
-            DeviceParameterDescription[] sendList;
+            DeviceParameterDescription[] sendList = null;
             ReadDeviceParametersResponse readResp;
-            DeviceParameterValue[] deviceParameters;
-            CoDIAValue supportedLCIDs, swRev;
+            DeviceParameterValue[] deviceParameters = null;
+            CoDIAValue supportedLCIDs = null, swRev;
             string sRev;
             bool isBootloader;
+
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition != 0)
+            {
+                supportedLCIDs = (CoDIAValue)context.PopObject();
+                deviceParameters = (DeviceParameterValue[])context.PopObject();
+                sendList = (DeviceParameterDescription[])context.PopObject();
+            }
+            if (context.ExecutionPosition > 3) throw new ExecutionFinishedException();
+
+            ConnectionHandle handle = (ConnectionHandle)context.SequenceParameters[0];
+            byte modbusAddress = (byte)context.SequenceParameters[1];
+            string comPort = (string)context.SequenceParameters[2];
+            bool tryToExitBootloader = (bool)context.SequenceParameters[3];
+
+            if (context.ExecutionPosition == 1) goto After_1;
+            if (context.ExecutionPosition == 2) goto After_2;
+            if (context.ExecutionPosition == 3) goto After_3;
 
             ResetDeviceInformation();
             commContext = FirmwareUpdateHelper.CreateCommContextSystem(modbusAddress, comPort);
@@ -765,6 +874,15 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
             _server.ReadDeviceParametersRequest(context.RequestIdentifier,
                 handle, context.RequestIdentifier, sendList);
             context.Yield();
+            if (context.WaitForResponse(1))
+            {
+                context.PushObject((object)sendList);
+                context.PushObject((object)deviceParameters);
+                context.PushObject(supportedLCIDs);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_1:
 
             DbC.AssertResponseType(this, context, typeof(ReadDeviceParametersResponse),
                 "Sequence_Child_ReadDeviceIdentification: invalid response to ReadDeviceParametersRequest");
@@ -785,60 +903,80 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
                     //unknown device - set Device Data informactions
                     SetDeviceIdent(BOOT_UNKNOWN, BOOT_UNKNOWN, BOOT_UNKNOWN, BOOT_UNKNOWN, _firmwareSupportsLanguages ? BOOT_UNKNOWN : null, false);
                 }
+                goto End;
             }
-            else
+
+            readResp = (ReadDeviceParametersResponse)context.ExecutionResult.Result;
+            DbC.Assert(this, readResp.ClientRef == context.RequestIdentifier,
+                "Sequence_ReadDeviceIdentification: invalid clientRef in ReadDeviceParametersResponse: " + readResp.ClientRef);
+            DbC.Assert(this, handle.Equals(readResp.Handle),
+                "Sequence_ReadDeviceIdentification: invalid ConnectionHandle in ReadDeviceParametersResponse: " + readResp.Handle);
+            deviceParameters = readResp.DeviceParameters;
+            DbC.Assert(this, deviceParameters.Length == sendList.Length,
+                "Sequence_ReadDeviceIdentification: invalid DeviceParameters.Length in ReadDeviceParametersResponse: " + deviceParameters.Length);
+            foreach (DeviceParameterValue value in deviceParameters)
             {
-                readResp = (ReadDeviceParametersResponse)context.ExecutionResult.Result;
-                DbC.Assert(this, readResp.ClientRef == context.RequestIdentifier,
-                    "Sequence_ReadDeviceIdentification: invalid clientRef in ReadDeviceParametersResponse: " + readResp.ClientRef);
-                DbC.Assert(this, handle.Equals(readResp.Handle),
-                    "Sequence_ReadDeviceIdentification: invalid ConnectionHandle in ReadDeviceParametersResponse: " + readResp.Handle);
-                deviceParameters = readResp.DeviceParameters;
-                DbC.Assert(this, deviceParameters.Length == sendList.Length,
-                    "Sequence_ReadDeviceIdentification: invalid DeviceParameters.Length in ReadDeviceParametersResponse: " + deviceParameters.Length);
-                foreach (DeviceParameterValue value in deviceParameters)
-                {
-                    DbC.Assert(this, value.Result.IsSuccess(),
-                        "Sequence_ReadDeviceIdentification: global result is success but individual result is error", value.Result);
-                    DbC.Assert(this, value.Data != null,
-                        "Sequence_ReadDeviceIdentification: no response value for at least one DeviceParameter: " + value.DeviceParameterName);
-                }
-
-                supportedLCIDs = null;
-                if (_firmwareSupportsLanguages)
-                    supportedLCIDs = deviceParameters[4].Data;
-
-                SetDeviceIdent(deviceParameters[0].Data, deviceParameters[1].Data, deviceParameters[2].Data, deviceParameters[3].Data, supportedLCIDs, false);
-                // When the device is in the new ADM bootloader, it is first told to start its
-                // firmware, and the identity is then read again without a further exit attempt,
-                // which prevents recursion.
-                if (FirmwareUpdateHelper.IsAdmNewBootLoader(_currentDevice) && tryToExitBootloader)
-                {
-                    //special procedure needed for ADM bootloader
-                    Sequence_Child_LeaveNewBootloaderAndWait(context.NewChild(), handle, modbusAddress, comPort);
-                    context.Yield();
-                }
-                else if (_currentDevice.ProductCode == "FDH-1" && _communicationSupportsFirmwareStatus)
-                {
-                    //special procedure needed for FDH-1 bootloader
-                    Sequence_ReadFirmwareVersionFromFdh1Bootloader(context.NewChild(), handle, modbusAddress, comPort);
-                    context.Yield();
-
-                    if (context.ExecutionResult.IsSuccessful())
-                    {
-                        swRev = context.ExecutionResult.Result.ToObject() as CoDIAValue;
-                        // This assumes the FDH-1 revision arrives as a ByteArrayValue. A
-                        // StringValue would make the cast yield null here.
-                        sRev = System.Text.Encoding.ASCII.GetString((deviceParameters[2].Data as ByteArrayValue).Value);
-                        isBootloader = sRev.ToLower().Contains("boot");
-                        SetDeviceIdent(deviceParameters[0].Data, deviceParameters[1].Data, swRev, deviceParameters[3].Data, supportedLCIDs, isBootloader);
-                    }
-                }
-
-                // Reported as success even when the FDH-1 status read or leaving the bootloader
-                // failed. The identity set before those steps is kept.
-                context.SetSequenceResult(CoDIAException.Success);
+                DbC.Assert(this, value.Result.IsSuccess(),
+                    "Sequence_ReadDeviceIdentification: global result is success but individual result is error", value.Result);
+                DbC.Assert(this, value.Data != null,
+                    "Sequence_ReadDeviceIdentification: no response value for at least one DeviceParameter: " + value.DeviceParameterName);
             }
+
+            supportedLCIDs = null;
+            if (_firmwareSupportsLanguages)
+                supportedLCIDs = deviceParameters[4].Data;
+
+            SetDeviceIdent(deviceParameters[0].Data, deviceParameters[1].Data, deviceParameters[2].Data, deviceParameters[3].Data, supportedLCIDs, false);
+            // When the device is in the new ADM bootloader, it is first told to start its
+            // firmware, and the identity is then read again without a further exit attempt,
+            // which prevents recursion.
+            if (FirmwareUpdateHelper.IsAdmNewBootLoader(_currentDevice) && tryToExitBootloader)
+            {
+                //special procedure needed for ADM bootloader
+                Sequence_Child_LeaveNewBootloaderAndWait(context.NewChild(), handle, modbusAddress, comPort);
+                context.Yield();
+                if (context.WaitForResponse(2))
+                {
+                    context.PushObject((object)sendList);
+                    context.PushObject((object)deviceParameters);
+                    context.PushObject(supportedLCIDs);
+                    return;
+                }
+                context.BreakAfterYield = true;
+                goto After_2;
+            }
+            if (!(_currentDevice.ProductCode == "FDH-1" && _communicationSupportsFirmwareStatus))
+                goto After_2;
+
+            //special procedure needed for FDH-1 bootloader
+            Sequence_ReadFirmwareVersionFromFdh1Bootloader(context.NewChild(), handle, modbusAddress, comPort);
+            context.Yield();
+            if (context.WaitForResponse(3))
+            {
+                context.PushObject((object)sendList);
+                context.PushObject((object)deviceParameters);
+                context.PushObject(supportedLCIDs);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_3:
+
+            if (context.ExecutionResult.IsSuccessful())
+            {
+                swRev = context.ExecutionResult.Result.ToObject() as CoDIAValue;
+                // This assumes the FDH-1 revision arrives as a ByteArrayValue. A
+                // StringValue would make the cast yield null here.
+                sRev = System.Text.Encoding.ASCII.GetString((deviceParameters[2].Data as ByteArrayValue).Value);
+                isBootloader = sRev.ToLower().Contains("boot");
+                SetDeviceIdent(deviceParameters[0].Data, deviceParameters[1].Data, swRev, deviceParameters[3].Data, supportedLCIDs, isBootloader);
+            }
+        After_2:
+
+            // Reported as success even when the FDH-1 status read or leaving the bootloader
+            // failed. The identity set before those steps is kept.
+            context.SetSequenceResult(CoDIAException.Success);
+        End:
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         /// <summary>
@@ -848,23 +986,49 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
         private void Sequence_ReadFirmwareVersionFromFdh1Bootloader(SequenceContext context,
             ConnectionHandle handle, byte modbusAddress, string comPort)
         {
+            context.ContextInformation.SequenceFunction = Sequence_ReadFirmwareVersionFromFdh1Bootloader_Impl;
+            CoRoutine.ExecuteSequence(context, new object[] { handle, modbusAddress, comPort });
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_ReadFirmwareVersionFromFdh1Bootloader_Impl(SequenceContext context)
+        {
             IDictionary commContext;
             int i;
-            DeviceParameterDescription[] sendList;
+            DeviceParameterDescription[] sendList = null;
             ReadDeviceParametersResponse readResp;
             DeviceParameterValue[] deviceParameters;
 
-            commContext = FirmwareUpdateHelper.CreateCommContextSystem(modbusAddress, comPort);
-            commContext["MayFail"] = true; // Do not retry
-            i = 0;
-            sendList = new DeviceParameterDescription[]
-            {
-                new DeviceParameterDescription("FIRMWARE_STATUS", commContext, ++i)
-            };
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition != 0)
+                sendList = (DeviceParameterDescription[])context.PopObject();
+            if (context.ExecutionPosition > 1) throw new ExecutionFinishedException();
 
-            _server.ReadDeviceParametersRequest(context.RequestIdentifier,
-                handle, context.RequestIdentifier, sendList);
-            context.Yield();
+            ConnectionHandle handle = (ConnectionHandle)context.SequenceParameters[0];
+            byte modbusAddress = (byte)context.SequenceParameters[1];
+            string comPort = (string)context.SequenceParameters[2];
+
+            if (context.ExecutionPosition == 0)
+            {
+                commContext = FirmwareUpdateHelper.CreateCommContextSystem(modbusAddress, comPort);
+                commContext["MayFail"] = true; // Do not retry
+                i = 0;
+                sendList = new DeviceParameterDescription[]
+                {
+                    new DeviceParameterDescription("FIRMWARE_STATUS", commContext, ++i)
+                };
+
+                _server.ReadDeviceParametersRequest(context.RequestIdentifier,
+                    handle, context.RequestIdentifier, sendList);
+                context.Yield();
+                if (context.WaitForResponse(1))
+                {
+                    context.PushObject((object)sendList);
+                    return;
+                }
+                context.BreakAfterYield = true;
+            }
 
             DbC.AssertResponseType(this, context, typeof(ReadDeviceParametersResponse),
                 "Sequence_ReadFirmwareVersionFromFdh1Bootloader: invalid response to ReadDeviceParametersRequest");
@@ -883,6 +1047,7 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
                 // ExecutionResult.
                 context.SetSequenceResult(CoDIAException.Success, deviceParameters[0].Data);
             }
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         /// <summary>
@@ -892,15 +1057,37 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
         protected void Sequence_Child_LeaveNewBootloader(SequenceContext context,
             ConnectionHandle handle, byte modbusAddress, string comPort)
         {
+            context.ContextInformation.SequenceFunction = Sequence_Child_LeaveNewBootloader_Impl;
+            CoRoutine.ExecuteSequence(context, new object[] { handle, modbusAddress, comPort });
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_Child_LeaveNewBootloader_Impl(SequenceContext context)
+        {
             DeviceParameterDescription[] leaveBootParameter;
 
-            leaveBootParameter = FirmwareUpdateHelper.GetLeaveBootParameter(modbusAddress, comPort);
-            _server.ReadDeviceParametersRequest(context.RequestIdentifier, handle, context.RequestIdentifier, leaveBootParameter);
-            context.Yield();
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition > 1) throw new ExecutionFinishedException();
+
+            if (context.ExecutionPosition == 0)
+            {
+                ConnectionHandle handle = (ConnectionHandle)context.SequenceParameters[0];
+                byte modbusAddress = (byte)context.SequenceParameters[1];
+                string comPort = (string)context.SequenceParameters[2];
+
+                leaveBootParameter = FirmwareUpdateHelper.GetLeaveBootParameter(modbusAddress, comPort);
+                _server.ReadDeviceParametersRequest(context.RequestIdentifier, handle, context.RequestIdentifier, leaveBootParameter);
+                context.Yield();
+                if (context.WaitForResponse(1))
+                    return;
+                context.BreakAfterYield = true;
+            }
 
             DbC.AssertResponseType(this, context, typeof(ReadDeviceParametersResponse),
                 "Sequence_Child_LeaveNewBootloader: invalid response to ReadDeviceParametersResponse");
             context.SetSequenceResult(context.ExecutionResult.Result);
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         /// <summary>
@@ -910,22 +1097,55 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
         protected void Sequence_Child_LeaveNewBootloaderAndWait(SequenceContext context,
             ConnectionHandle handle, byte modbusAddress, string comPort)
         {
+            context.ContextInformation.SequenceFunction = Sequence_Child_LeaveNewBootloaderAndWait_Impl;
+            CoRoutine.ExecuteSequence(context, new object[] { handle, modbusAddress, comPort });
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_Child_LeaveNewBootloaderAndWait_Impl(SequenceContext context)
+        {
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition > 3) throw new ExecutionFinishedException();
+
+            ConnectionHandle handle = (ConnectionHandle)context.SequenceParameters[0];
+            byte modbusAddress = (byte)context.SequenceParameters[1];
+            string comPort = (string)context.SequenceParameters[2];
+
+            if (context.ExecutionPosition == 1) goto After_1;
+            if (context.ExecutionPosition == 2) goto After_2;
+            if (context.ExecutionPosition == 3) goto After_3;
+
             Sequence_Child_LeaveNewBootloader(context.NewChild(), handle, modbusAddress, comPort);
             context.Yield();
+            if (context.WaitForResponse(1))
+                return;
+            context.BreakAfterYield = true;
+        After_1:
 
-            if (context.ExecutionResult.IsSuccessful())
-            {
-                Sequence_Child_WaitDeviceRebooted(context.NewChild(), _waitLeaveBootMs, false);
-                context.Yield();
+            if (!context.ExecutionResult.IsSuccessful())
+                goto End;
 
-                if (context.ExecutionResult.IsSuccessful())
-                {
-                    Sequence_Child_ReadDeviceIdentification(context.NewChild(), handle, modbusAddress, comPort, false);
-                    context.Yield();
+            Sequence_Child_WaitDeviceRebooted(context.NewChild(), _waitLeaveBootMs, false);
+            context.Yield();
+            if (context.WaitForResponse(2))
+                return;
+            context.BreakAfterYield = true;
+        After_2:
 
-                    context.SetSequenceResult(CoDIAException.Success);
-                }
-            }
+            if (!context.ExecutionResult.IsSuccessful())
+                goto End;
+
+            Sequence_Child_ReadDeviceIdentification(context.NewChild(), handle, modbusAddress, comPort, false);
+            context.Yield();
+            if (context.WaitForResponse(3))
+                return;
+            context.BreakAfterYield = true;
+        After_3:
+
+            context.SetSequenceResult(CoDIAException.Success);
+        End:
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         /// <summary>
@@ -935,15 +1155,37 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
         protected void Sequence_Child_SendLastBootloadPacket(SequenceContext context,
             ConnectionHandle handle, byte modbusAddress, string comPort)
         {
+            context.ContextInformation.SequenceFunction = Sequence_Child_SendLastBootloadPacket_Impl;
+            CoRoutine.ExecuteSequence(context, new object[] { handle, modbusAddress, comPort });
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_Child_SendLastBootloadPacket_Impl(SequenceContext context)
+        {
             DeviceParameterDescription[] lastPacketParameter;
 
-            lastPacketParameter = FirmwareUpdateHelper.GetLastFirmwarePacketParameter(modbusAddress, comPort);
-            DMCommServer.ReadDeviceParametersRequest(context.RequestIdentifier, handle, context.RequestIdentifier, lastPacketParameter);
-            context.Yield();
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition > 1) throw new ExecutionFinishedException();
+
+            if (context.ExecutionPosition == 0)
+            {
+                ConnectionHandle handle = (ConnectionHandle)context.SequenceParameters[0];
+                byte modbusAddress = (byte)context.SequenceParameters[1];
+                string comPort = (string)context.SequenceParameters[2];
+
+                lastPacketParameter = FirmwareUpdateHelper.GetLastFirmwarePacketParameter(modbusAddress, comPort);
+                DMCommServer.ReadDeviceParametersRequest(context.RequestIdentifier, handle, context.RequestIdentifier, lastPacketParameter);
+                context.Yield();
+                if (context.WaitForResponse(1))
+                    return;
+                context.BreakAfterYield = true;
+            }
 
             DbC.AssertResponseType(this, context, typeof(ReadDeviceParametersResponse),
                 "Sequence_Child_SendLastBootloadPacket: invalid response to ReadDeviceParametersResponse");
             context.SetSequenceResult(context.ExecutionResult.Result);
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         protected bool IsBootloader()
@@ -962,40 +1204,70 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
         protected virtual void Sequence_Child_WriteFirmwarePackets(SequenceContext context,
             ConnectionHandle handle, AdmFirmwareFile file, byte modbusAddress, string comPort)
         {
-            DeviceParameterDescription[] packets;
-            int sent;
+            context.ContextInformation.SequenceFunction = Sequence_Child_WriteFirmwarePackets_Impl;
+            CoRoutine.ExecuteSequence(context, new object[] { handle, file, modbusAddress, comPort });
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_Child_WriteFirmwarePackets_Impl(SequenceContext context)
+        {
+            DeviceParameterDescription[] packets = null;
+            int sent = 0;
             ArrayList block;
             int n;
             DeviceParameterDescription[] sendList;
             uint percent;
 
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition != 0)
+            {
+                sent = (int)context.PopObject();
+                packets = (DeviceParameterDescription[])context.PopObject();
+            }
+            if (context.ExecutionPosition > 1) throw new ExecutionFinishedException();
+
+            ConnectionHandle handle = (ConnectionHandle)context.SequenceParameters[0];
+            AdmFirmwareFile file = (AdmFirmwareFile)context.SequenceParameters[1];
+            byte modbusAddress = (byte)context.SequenceParameters[2];
+            string comPort = (string)context.SequenceParameters[3];
+
+            if (context.ExecutionPosition == 1) goto After_1;
+
             // Packets are sent in groups of _PACKETS_PER_WRITE per request. For example, 25
             // packets go out as 10, 10 and 5.
             packets = FirmwareUpdateHelper.GetFirmwareUpdatePackets(modbusAddress, comPort, file, BlockSize);
             sent = 0;
-            do
+        NextBlock:
+            block = new ArrayList();
+            for (n = 0; n < _PACKETS_PER_WRITE; n++)
             {
-                block = new ArrayList();
-                for (n = 0; n < _PACKETS_PER_WRITE; n++)
-                {
-                    // The final group may be shorter. sent advances by the actual count, so it
-                    // never exceeds packets.Length.
-                    if (sent + n < packets.Length)
-                        block.Add(packets[sent + n]);
-                }
-                sent += block.Count;
-                sendList = block.ToArray(typeof(DeviceParameterDescription)) as DeviceParameterDescription[];
-                _server.ReadDeviceParametersRequest(context.RequestIdentifier, handle, context.RequestIdentifier, sendList);
-                context.Yield();
-
-                DbC.AssertResponseType(this, context, typeof(ReadDeviceParametersResponse),
-                    "Sequence_Child_WriteFirmwarePackets: invalid response to ReadDeviceParametersResponse");
-                // Progress is reported after each group. With 25 packets this gives 40, 80 and 100
-                // percent.
-                percent = Progress2PercentageDownload(packets.Length, sent);
-                RaiseProgress(DownloadingFirmwareToDevice, percent, false);
+                // The final group may be shorter. sent advances by the actual count, so it
+                // never exceeds packets.Length.
+                if (sent + n < packets.Length)
+                    block.Add(packets[sent + n]);
             }
-            while (sent < packets.Length && !_cancel && context.ExecutionResult.IsSuccessful());
+            sent += block.Count;
+            sendList = block.ToArray(typeof(DeviceParameterDescription)) as DeviceParameterDescription[];
+            _server.ReadDeviceParametersRequest(context.RequestIdentifier, handle, context.RequestIdentifier, sendList);
+            context.Yield();
+            if (context.WaitForResponse(1))
+            {
+                context.PushObject((object)packets);
+                context.PushObject(sent);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_1:
+
+            DbC.AssertResponseType(this, context, typeof(ReadDeviceParametersResponse),
+                "Sequence_Child_WriteFirmwarePackets: invalid response to ReadDeviceParametersResponse");
+            // Progress is reported after each group. With 25 packets this gives 40, 80 and 100
+            // percent.
+            percent = Progress2PercentageDownload(packets.Length, sent);
+            RaiseProgress(DownloadingFirmwareToDevice, percent, false);
+            if (sent < packets.Length && !_cancel && context.ExecutionResult.IsSuccessful())
+                goto NextBlock;
 
             DbC.Assert(this, sent <= packets.Length, "Downloaded too much firmware packets!");
             // A cancel that arrives after the last group is ignored and the result is treated as
@@ -1004,22 +1276,54 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
                 context.SetSequenceResult(new FirmwareUpdateCanceledException());
             else
                 context.SetSequenceResult(context.ExecutionResult.Result);
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         [Sequence]
         public void Sequence_ReadDeviceIdentification(
             SequenceContext context, byte modbusAddress, string comPort, bool tryExitBootloader)
         {
+            DbC.RequireParameterNotNull(this, context);
+
+            context.ContextInformation.SequenceFunction = Sequence_ReadDeviceIdentification_Impl;
+            CoRoutine.ExecuteSequence(context, new object[] { modbusAddress, comPort, tryExitBootloader });
+        }
+
+        /// <summary>
+        /// Steps: 0 connects, 1 reads the identity, 2 disconnects, 3 ends.
+        /// </summary>
+        [SequenceImplementationFound]
+        private void Sequence_ReadDeviceIdentification_Impl(SequenceContext context)
+        {
             OpenConnectionResponse openConnectionResp;
             ModbusOpenResponseParameters openParams;
-            ConnectionHandle handle;
+            ConnectionHandle handle = null;
 
-            DbC.RequireParameterNotNull(this, context);
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition != 0)
+                handle = (ConnectionHandle)context.PopObject();
+            if (context.ExecutionPosition > 3) throw new ExecutionFinishedException();
+
+            byte modbusAddress = (byte)context.SequenceParameters[0];
+            string comPort = (string)context.SequenceParameters[1];
+            bool tryExitBootloader = (bool)context.SequenceParameters[2];
+
+            if (context.ExecutionPosition == 1) goto After_1;
+            if (context.ExecutionPosition == 2) goto After_2;
+            if (context.ExecutionPosition == 3) goto After_3;
 
             PublicCoRoutineStarted(context);
             ResetDeviceInformation();
             Sequence_Child_ConnectFW(context.NewChild(), modbusAddress, comPort);
             context.Yield();
+            if (context.WaitForResponse(1))
+            {
+                context.PushObject(handle);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_1:
 
             // On a failed connect the identity fields are set to the unknown marker and no
             // disconnect is attempted, because no handle exists.
@@ -1027,27 +1331,42 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
             {
                 SetDeviceIdent(BOOT_UNKNOWN, BOOT_UNKNOWN, BOOT_UNKNOWN, BOOT_UNKNOWN, _firmwareSupportsLanguages ? BOOT_UNKNOWN : null, false);
                 SetCommErrorMessage(new CannotOpenConnectionException(context.ExecutionResult.Result.ResponseCode));
+                goto End;
             }
-            else
+
+            ConnectedChanged = true;
+            SetCommErrorMessage(null);
+
+            openConnectionResp = (OpenConnectionResponse)context.ExecutionResult.Result;
+            openParams = openConnectionResp.ResponseData as ModbusOpenResponseParameters;
+            DbC.Assert(this, openParams != null, "Sequence_ReadDeviceIdentification: Invalid ResponseData class: " + openConnectionResp.ResponseData);
+            handle = openConnectionResp.Handle;
+            // The identity read's own result is overwritten by the disconnect below, so the
+            // sequence result is the close response.
+            Sequence_Child_ReadDeviceIdentification(context.NewChild(), handle, modbusAddress, comPort, tryExitBootloader);
+            context.Yield();
+            if (context.WaitForResponse(2))
             {
-                ConnectedChanged = true;
-                SetCommErrorMessage(null);
-
-                openConnectionResp = (OpenConnectionResponse)context.ExecutionResult.Result;
-                openParams = openConnectionResp.ResponseData as ModbusOpenResponseParameters;
-                DbC.Assert(this, openParams != null, "Sequence_ReadDeviceIdentification: Invalid ResponseData class: " + openConnectionResp.ResponseData);
-                handle = openConnectionResp.Handle;
-                // The identity read's own result is overwritten by the disconnect below, so the
-                // sequence result is the close response.
-                Sequence_Child_ReadDeviceIdentification(context.NewChild(), handle, modbusAddress, comPort, tryExitBootloader);
-                context.Yield();
-
-                Sequence_Child_DisconnectFW(context.NewChild(), handle, modbusAddress, comPort);
-                context.Yield();
-
-                ConnectedChanged = false;
+                context.PushObject(handle);
+                return;
             }
+            context.BreakAfterYield = true;
+        After_2:
+
+            Sequence_Child_DisconnectFW(context.NewChild(), handle, modbusAddress, comPort);
+            context.Yield();
+            if (context.WaitForResponse(3))
+            {
+                context.PushObject(handle);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_3:
+
+            ConnectedChanged = false;
+        End:
             context.SetSequenceResult(context.ExecutionResult.Result);
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         [Sequence]
@@ -1055,15 +1374,58 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
             SequenceContext context, AdmFirmwareFile file,
             byte modbusAddress, string comPort)
         {
-            CoDIAException exception;
-            bool lastPacketSent;
-            bool bootloaderLeft;
+            DbC.RequireParameterNotNull(this, file);
+
+            context.ContextInformation.SequenceFunction = Sequence_FirmwareDownload_Impl;
+            CoRoutine.ExecuteSequence(context, new object[] { file, modbusAddress, comPort });
+        }
+
+        /// <summary>
+        /// Steps: 0 connects, 1 reads the identity, 2 resets the device into boot mode, 3 writes
+        /// the packets, 4 waits for the new firmware, 5 and 6 (on cancel) send the last packet and
+        /// leave the bootloader, 7 and 8 do so for a cancel seen before the packets, 9 disconnects,
+        /// 10 ends.
+        /// </summary>
+        [SequenceImplementationFound]
+        private void Sequence_FirmwareDownload_Impl(SequenceContext context)
+        {
+            CoDIAException exception = null;
+            bool lastPacketSent = false;
+            bool bootloaderLeft = false;
             OpenConnectionResponse openConnectionResp;
             ModbusOpenResponseParameters openParams;
-            ConnectionHandle handle;
-            CoDIAException statusCorrectDevice;
+            ConnectionHandle handle = null;
+            CoDIAException statusCorrectDevice = null;
 
-            DbC.RequireParameterNotNull(this, file);
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition != 0)
+            {
+                statusCorrectDevice = (CoDIAException)context.PopObject();
+                handle = (ConnectionHandle)context.PopObject();
+                bootloaderLeft = (bool)context.PopObject();
+                lastPacketSent = (bool)context.PopObject();
+                exception = (CoDIAException)context.PopObject();
+            }
+            if (context.ExecutionPosition > 10) throw new ExecutionFinishedException();
+
+            AdmFirmwareFile file = (AdmFirmwareFile)context.SequenceParameters[0];
+            byte modbusAddress = (byte)context.SequenceParameters[1];
+            string comPort = (string)context.SequenceParameters[2];
+
+            switch (context.ExecutionPosition)
+            {
+                case 1: goto After_1;
+                case 2: goto After_2;
+                case 3: goto After_3;
+                case 4: goto After_4;
+                case 5: goto After_5;
+                case 6: goto After_6;
+                case 7: goto After_7;
+                case 8: goto After_8;
+                case 9: goto After_9;
+                case 10: goto After_10;
+            }
 
             PublicCoRoutineStarted(context);
 
@@ -1073,152 +1435,225 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
 
             Sequence_Child_ConnectFW(context.NewChild(), modbusAddress, comPort); // OpenFW
             context.Yield();
+            if (context.WaitForResponse(1))
+            {
+                context.PushObject(exception, lastPacketSent, bootloaderLeft, handle, statusCorrectDevice);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_1:
 
             if (!context.ExecutionResult.IsSuccessful())
             {
                 exception = new CannotOpenConnectionException(context.ExecutionResult.Result.ResponseCode);
+                goto Finish;
             }
-            else
+
+            lastPacketSent = false;
+            ConnectedChanged = true;
+            openConnectionResp = (OpenConnectionResponse)context.ExecutionResult.Result;
+            openParams = (ModbusOpenResponseParameters)openConnectionResp.ResponseData;
+            DbC.Assert(this, openParams != null, "Sequence_ReadDeviceIdentification: Invalid ResponseData class: " + openConnectionResp.ResponseData);
+            handle = openConnectionResp.Handle;
+
+            // Cancel is checked between each yielding step, because it can be set by
+            // Sequence_CancelWaitFinished while a child is pending.
+            if (_cancel)
             {
-                lastPacketSent = false;
-                ConnectedChanged = true;
-                openConnectionResp = (OpenConnectionResponse)context.ExecutionResult.Result;
-                openParams = (ModbusOpenResponseParameters)openConnectionResp.ResponseData;
-                DbC.Assert(this, openParams != null, "Sequence_ReadDeviceIdentification: Invalid ResponseData class: " + openConnectionResp.ResponseData);
-                handle = openConnectionResp.Handle;
-
-                // Cancel is checked between each yielding step, because it can be set by
-                // Sequence_CancelWaitFinished while a child is pending.
-                if (_cancel)
-                {
-                    exception = new FirmwareUpdateCanceledException();
-                }
-                else
-                {
-                    Sequence_Child_ReadDeviceIdentification(context.NewChild(), handle, modbusAddress, comPort, false);
-                    context.Yield();
-
-                    if (_cancel)
-                    {
-                        exception = new FirmwareUpdateCanceledException();
-                    }
-                    else
-                    {
-                        // Check if the firmware file, selected by the user matches the connected device
-                        statusCorrectDevice = CoDIAException.Success;
-                        // An unknown product code skips the compatibility check, so the download
-                        // continues for unidentified devices.
-                        if ((_currentDevice.ProductCode != BOOT_UNKNOWN)
-                            && !FirmwareUpdateHelper.CheckValidDeviceFwfileCombination(out statusCorrectDevice, _currentDevice.ProductCode, file.DeviceType))
-                        {
-                            exception = new FirmwareNotCompatibleWithDeviceException();
-                        }
-                        else
-                        {
-                            bootloaderLeft = false;
-                            // Devices already in a bootloader are not reset. statusCorrectDevice
-                            // then keeps the result of the compatibility check.
-                            if (!IsBootloader())
-                            {
-                                // Reset device - to put it into boot mode
-                                Sequence_Child_ResetDeviceAndWait(context.NewChild(), handle, modbusAddress, comPort);
-                                context.Yield();
-
-                                // The reset result replaces the compatibility status. A failed
-                                // reset stops the download before any packet is written.
-                                statusCorrectDevice = context.ExecutionResult.Result.ResponseCode;
-                            }
-
-                            if (_cancel)
-                            {
-                                exception = new FirmwareUpdateCanceledException();
-                            }
-                            else if (!statusCorrectDevice.IsSuccess())
-                            {
-                                exception = statusCorrectDevice;
-                            }
-                            else
-                            {
-                                Sequence_Child_WriteFirmwarePackets(context.NewChild(), handle, file,
-                                    modbusAddress, comPort);
-                                context.Yield();
-
-                                if (_cancel)
-                                {
-                                    exception = new FirmwareUpdateCanceledException();
-                                }
-                                else if (!context.ExecutionResult.IsSuccessful())
-                                {
-                                    exception = context.ExecutionResult.Result.ResponseCode;
-                                }
-                                else
-                                {
-                                    // all ok, wait until device has jumped into new firmware
-                                    exception = CoDIAException.Success;
-                                    Sequence_Child_WaitDeviceRebootedAndReadDeviceIdentification(context.NewChild(),
-                                        _waitBootMs, _waitFrontendFirmwareUpdateMs, handle, modbusAddress, comPort);
-                                    context.Yield();
-                                }
-                            }
-
-                            // On cancel the device may be in boot mode, so the last packet is sent
-                            // and the bootloader is told to start the firmware. lastPacketSent
-                            // keeps the outer block from doing this a second time.
-                            if (exception is FirmwareUpdateCanceledException)
-                            {
-                                lastPacketSent = true;
-                                Sequence_Child_SendLastBootloadPacket(context.NewChild(), handle, modbusAddress, comPort);
-                                context.Yield();
-
-                                Sequence_Child_LeaveNewBootloaderAndWait(context.NewChild(), handle, modbusAddress, comPort);
-                                context.Yield();
-
-                                // bootloaderLeft is only set here. It decides whether the
-                                // restart-prevention countdown below is started.
-                                if (context.ExecutionResult.Result.IsSuccessful())
-                                    bootloaderLeft = true;
-                            }
-
-                            // On any failure where the device was not shown to have left the
-                            // bootloader, the auto-restart countdown is armed. PreventRestart
-                            // stays true for _waitAutoRebootMs from this timestamp.
-                            if (!exception.IsSuccess() && !bootloaderLeft)
-                            {
-                                _lastPacketTime = DateTime.Now;
-                                RaiseChangeEvent();
-                                // Started on a fresh context, so the download sequence does not
-                                // wait for it. Its completion is tracked through
-                                // _restartCountSequenceRequestId rather than the public co-routine
-                                // counter.
-                                Sequence_RetriggerRestartCount(new SequenceContext(context.ContextInformation.SequenceDomainName));
-                            }
-                        }
-                    }
-                }
-
-                // Handles cancellations detected before the inner block ran, for example right
-                // after connecting or after reading the identity.
-                if (exception is FirmwareUpdateCanceledException && !lastPacketSent)
-                {
-                    Sequence_Child_SendLastBootloadPacket(context.NewChild(), handle, modbusAddress, comPort);
-                    context.Yield();
-
-                    Sequence_Child_LeaveNewBootloaderAndWait(context.NewChild(), handle, modbusAddress, comPort);
-                    context.Yield();
-                }
-
-                // The connection is always closed once it was opened, whatever the outcome, and
-                // Connected is cleared afterwards.
-                Sequence_Child_DisconnectFW(context.NewChild(), handle, modbusAddress, comPort);
-                context.Yield();
-
-                ConnectedChanged = false;
+                exception = new FirmwareUpdateCanceledException();
+                goto Disconnect;
             }
+
+            Sequence_Child_ReadDeviceIdentification(context.NewChild(), handle, modbusAddress, comPort, false);
+            context.Yield();
+            if (context.WaitForResponse(2))
+            {
+                context.PushObject(exception, lastPacketSent, bootloaderLeft, handle, statusCorrectDevice);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_2:
+
+            if (_cancel)
+            {
+                exception = new FirmwareUpdateCanceledException();
+                goto Disconnect;
+            }
+
+            // Check if the firmware file, selected by the user matches the connected device
+            statusCorrectDevice = CoDIAException.Success;
+            // An unknown product code skips the compatibility check, so the download
+            // continues for unidentified devices.
+            if ((_currentDevice.ProductCode != BOOT_UNKNOWN)
+                && !FirmwareUpdateHelper.CheckValidDeviceFwfileCombination(out statusCorrectDevice, _currentDevice.ProductCode, file.DeviceType))
+            {
+                exception = new FirmwareNotCompatibleWithDeviceException();
+                goto Disconnect;
+            }
+
+            bootloaderLeft = false;
+            // Devices already in a bootloader are not reset. statusCorrectDevice
+            // then keeps the result of the compatibility check.
+            if (IsBootloader())
+                goto ResetDone;
+
+            // Reset device - to put it into boot mode
+            Sequence_Child_ResetDeviceAndWait(context.NewChild(), handle, modbusAddress, comPort);
+            context.Yield();
+            if (context.WaitForResponse(3))
+            {
+                context.PushObject(exception, lastPacketSent, bootloaderLeft, handle, statusCorrectDevice);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_3:
+
+            // The reset result replaces the compatibility status. A failed
+            // reset stops the download before any packet is written.
+            statusCorrectDevice = context.ExecutionResult.Result.ResponseCode;
+        ResetDone:
+
+            if (_cancel)
+            {
+                exception = new FirmwareUpdateCanceledException();
+                goto Written;
+            }
+            if (!statusCorrectDevice.IsSuccess())
+            {
+                exception = statusCorrectDevice;
+                goto Written;
+            }
+
+            Sequence_Child_WriteFirmwarePackets(context.NewChild(), handle, file,
+                modbusAddress, comPort);
+            context.Yield();
+            if (context.WaitForResponse(4))
+            {
+                context.PushObject(exception, lastPacketSent, bootloaderLeft, handle, statusCorrectDevice);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_4:
+
+            if (_cancel)
+            {
+                exception = new FirmwareUpdateCanceledException();
+                goto Written;
+            }
+            if (!context.ExecutionResult.IsSuccessful())
+            {
+                exception = context.ExecutionResult.Result.ResponseCode;
+                goto Written;
+            }
+
+            // all ok, wait until device has jumped into new firmware
+            exception = CoDIAException.Success;
+            Sequence_Child_WaitDeviceRebootedAndReadDeviceIdentification(context.NewChild(),
+                _waitBootMs, _waitFrontendFirmwareUpdateMs, handle, modbusAddress, comPort);
+            context.Yield();
+            if (context.WaitForResponse(5))
+            {
+                context.PushObject(exception, lastPacketSent, bootloaderLeft, handle, statusCorrectDevice);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_5:
+        Written:
+
+            // On cancel the device may be in boot mode, so the last packet is sent
+            // and the bootloader is told to start the firmware. lastPacketSent
+            // keeps the outer block from doing this a second time.
+            if (!(exception is FirmwareUpdateCanceledException))
+                goto RestartCount;
+
+            lastPacketSent = true;
+            Sequence_Child_SendLastBootloadPacket(context.NewChild(), handle, modbusAddress, comPort);
+            context.Yield();
+            if (context.WaitForResponse(6))
+            {
+                context.PushObject(exception, lastPacketSent, bootloaderLeft, handle, statusCorrectDevice);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_6:
+
+            Sequence_Child_LeaveNewBootloaderAndWait(context.NewChild(), handle, modbusAddress, comPort);
+            context.Yield();
+            if (context.WaitForResponse(7))
+            {
+                context.PushObject(exception, lastPacketSent, bootloaderLeft, handle, statusCorrectDevice);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_7:
+
+            // bootloaderLeft is only set here. It decides whether the
+            // restart-prevention countdown below is started.
+            if (context.ExecutionResult.Result.IsSuccessful())
+                bootloaderLeft = true;
+        RestartCount:
+
+            // On any failure where the device was not shown to have left the
+            // bootloader, the auto-restart countdown is armed. PreventRestart
+            // stays true for _waitAutoRebootMs from this timestamp.
+            if (!exception.IsSuccess() && !bootloaderLeft)
+            {
+                _lastPacketTime = DateTime.Now;
+                RaiseChangeEvent();
+                // Started on a fresh context, so the download sequence does not
+                // wait for it. Its completion is tracked through
+                // _restartCountSequenceRequestId rather than the public co-routine
+                // counter.
+                Sequence_RetriggerRestartCount(new SequenceContext(context.ContextInformation.SequenceDomainName));
+            }
+        Disconnect:
+
+            // Handles cancellations detected before the inner block ran, for example right
+            // after connecting or after reading the identity.
+            if (!(exception is FirmwareUpdateCanceledException && !lastPacketSent))
+                goto Close;
+
+            Sequence_Child_SendLastBootloadPacket(context.NewChild(), handle, modbusAddress, comPort);
+            context.Yield();
+            if (context.WaitForResponse(8))
+            {
+                context.PushObject(exception, lastPacketSent, bootloaderLeft, handle, statusCorrectDevice);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_8:
+
+            Sequence_Child_LeaveNewBootloaderAndWait(context.NewChild(), handle, modbusAddress, comPort);
+            context.Yield();
+            if (context.WaitForResponse(9))
+            {
+                context.PushObject(exception, lastPacketSent, bootloaderLeft, handle, statusCorrectDevice);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_9:
+        Close:
+
+            // The connection is always closed once it was opened, whatever the outcome, and
+            // Connected is cleared afterwards.
+            Sequence_Child_DisconnectFW(context.NewChild(), handle, modbusAddress, comPort);
+            context.Yield();
+            if (context.WaitForResponse(10))
+            {
+                context.PushObject(exception, lastPacketSent, bootloaderLeft, handle, statusCorrectDevice);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_10:
+
+            ConnectedChanged = false;
+        Finish:
 
             // The message is set from the final result. Success produces the "finished
             // successfully" text rather than an empty message.
             SetCommErrorMessage(exception);
             context.SetSequenceResult(exception);
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         /// <summary>
@@ -1227,28 +1662,49 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
         [Sequence]
         private void Sequence_RetriggerRestartCount(SequenceContext context)
         {
+            context.ContextInformation.SequenceFunction = Sequence_RetriggerRestartCount_Impl;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_RetriggerRestartCount_Impl(SequenceContext context)
+        {
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition > 1) throw new ExecutionFinishedException();
+
+            if (context.ExecutionPosition == 1) goto After_1;
+
             DbC.RequireMemberNotNull(this, _timerServer);
 
             // Only one countdown sequence runs at a time. A second call leaves the running loop
             // alone, and that loop picks up the new _lastPacketTime through PreventRestart.
-            if (!RestartTriggerSequenceRunning) //not running - so schedule sequence
-            {
-                _restartCountSequenceRequestId = context.RequestIdentifier;
-                // The same finish handler is used as for public co-routines, but it recognises
-                // this request id and only clears it without touching the counter.
-                context.OnExecutionFinished +=
-                    new SequenceContext.OnExecutionFinishedEventHandler(PublicCoRoutineFinished);
+            if (RestartTriggerSequenceRunning) //running - so nothing to schedule
+                goto End;
 
-                // Polls until the countdown expires or shutdown is flagged. Each pass raises a
-                // change event so observers can show RestartTimeoutMs.
-                while (PreventRestart && !_shutdown)
-                {
-                    _timerServer.DelayRequest(context.RequestIdentifier, TimeSpan.FromMilliseconds(_waitCheckRestartMs));
-                    context.Yield();
+            _restartCountSequenceRequestId = context.RequestIdentifier;
+            // The same finish handler is used as for public co-routines, but it recognises
+            // this request id and only clears it without touching the counter.
+            context.OnExecutionFinished +=
+                new SequenceContext.OnExecutionFinishedEventHandler(PublicCoRoutineFinished);
 
-                    RaiseChangeEvent(); // show new count
-                }
-            }
+            // Polls until the countdown expires or shutdown is flagged. Each pass raises a
+            // change event so observers can show RestartTimeoutMs.
+        Loop:
+            if (!(PreventRestart && !_shutdown))
+                goto End;
+
+            _timerServer.DelayRequest(context.RequestIdentifier, TimeSpan.FromMilliseconds(_waitCheckRestartMs));
+            context.Yield();
+            if (context.WaitForResponse(1))
+                return;
+            context.BreakAfterYield = true;
+        After_1:
+
+            RaiseChangeEvent(); // show new count
+            goto Loop;
+        End:
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         /// <summary>
@@ -1258,25 +1714,52 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
         protected virtual void Sequence_Child_ResetDeviceAndWait(SequenceContext context,
             ConnectionHandle handle, byte modbusAddress, string comPort)
         {
+            context.ContextInformation.SequenceFunction = Sequence_Child_ResetDeviceAndWait_Impl;
+            CoRoutine.ExecuteSequence(context, new object[] { handle, modbusAddress, comPort });
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_Child_ResetDeviceAndWait_Impl(SequenceContext context)
+        {
             PrireLin.Services.Application.Communication.DeviceModelCommunicationService.DeviceParameterValue[] resetParameter;
+
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition > 2) throw new ExecutionFinishedException();
+
+            ConnectionHandle handle = (ConnectionHandle)context.SequenceParameters[0];
+            byte modbusAddress = (byte)context.SequenceParameters[1];
+            string comPort = (string)context.SequenceParameters[2];
+
+            if (context.ExecutionPosition == 1) goto After_1;
+            if (context.ExecutionPosition == 2) goto After_2;
 
             resetParameter = FirmwareUpdateHelper.GetResetParameter(modbusAddress, comPort);
             _server.WriteDeviceParametersRequest(context.RequestIdentifier, handle, context.RequestIdentifier, resetParameter);
             context.Yield();
+            if (context.WaitForResponse(1))
+                return;
+            context.BreakAfterYield = true;
+        After_1:
 
             DbC.AssertResponseType(this, context, typeof(WriteDeviceParametersResponse),
                 "Sequence_Child_ResetDeviceAndWait: invalid response to WriteDeviceParametersRequest");
             // Old ADM firmware reports an error on the reset write, yet the device still reboots,
             // so the reboot wait runs in that case as well.
-            if (context.ExecutionResult.IsSuccessful() || FirmwareUpdateHelper.IsExceptionFromOldAdm(context.ExecutionResult.Result.ResponseCode))
-            {
-                Sequence_Child_WaitDeviceRebooted(context.NewChild(), _waitRebootMs, true);
-                context.Yield();
-            }
+            if (!(context.ExecutionResult.IsSuccessful() || FirmwareUpdateHelper.IsExceptionFromOldAdm(context.ExecutionResult.Result.ResponseCode)))
+                goto After_2;
+
+            Sequence_Child_WaitDeviceRebooted(context.NewChild(), _waitRebootMs, true);
+            context.Yield();
+            if (context.WaitForResponse(2))
+                return;
+            context.BreakAfterYield = true;
+        After_2:
 
             // Returns the result of the last child, which is the reboot wait when it ran,
             // otherwise the reset write itself.
             context.SetSequenceResult(context.ExecutionResult.Result);
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         /// <summary>
@@ -1285,11 +1768,34 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
         [Sequence]
         private void Sequence_Child_WaitDeviceRebooted(SequenceContext context, uint waitMs, bool start)
         {
-            uint maxLoops;
-            TimeSpan loopDelay;
-            DateTime startTime;
-            uint count;
+            context.ContextInformation.SequenceFunction = Sequence_Child_WaitDeviceRebooted_Impl;
+            CoRoutine.ExecuteSequence(context, new object[] { waitMs, start });
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_Child_WaitDeviceRebooted_Impl(SequenceContext context)
+        {
+            uint maxLoops = 0;
+            TimeSpan loopDelay = TimeSpan.Zero;
+            DateTime startTime = DateTime.MinValue;
+            uint count = 0;
             TimeSpan elapsed;
+
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition != 0)
+            {
+                count = (uint)context.PopObject();
+                startTime = (DateTime)context.PopObject();
+                loopDelay = (TimeSpan)context.PopObject();
+                maxLoops = (uint)context.PopObject();
+            }
+            if (context.ExecutionPosition > 1) throw new ExecutionFinishedException();
+
+            uint waitMs = (uint)context.SequenceParameters[0];
+            bool start = (bool)context.SequenceParameters[1];
+
+            if (context.ExecutionPosition == 1) goto After_1;
 
             // Number of delay steps, rounded up so the full wait is covered: 5000 ms at 1000 ms
             // per step gives 5 loops, 5500 ms gives 6. The loop may also stop earlier on elapsed
@@ -1298,33 +1804,47 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
             loopDelay = TimeSpan.FromMilliseconds(_waitRebootDelay);
             startTime = DateTime.Now;
             RaiseProgress(WaitingForReboot, 100, true);
-            for (count = 0; count < maxLoops; ++count)
+            count = 0;
+        Loop:
+            if (!(count < maxLoops))
+                goto LoopEnd;
+
+            _timerServer.DelayRequest(context.RequestIdentifier, loopDelay);
+            context.Yield();
+            if (context.WaitForResponse(1))
             {
-                _timerServer.DelayRequest(context.RequestIdentifier, loopDelay);
-                context.Yield();
-
-                DbC.AssertResponseType(this, context, typeof(DelayResponse),
-                    "Sequence_Child_WaitDeviceRebooted: invalid response to DelayRequest");
-
-                // Cancel is honoured only when start is set. Waits after leaving the bootloader
-                // always run to the end.
-                if (start && _cancel)
-                {
-                    context.SetSequenceResult(new FirmwareUpdateCanceledException());
-                    return;
-                }
-
-                // if it has runned out, end it
-                elapsed = (DateTime.Now - startTime);
-                // Wall time is checked as well as the loop count, because each delay step can take
-                // longer than requested.
-                if (elapsed.TotalMilliseconds >= waitMs)
-                    break;
+                context.PushObject(maxLoops, loopDelay, startTime, count);
+                return;
             }
+            context.BreakAfterYield = true;
+        After_1:
+
+            DbC.AssertResponseType(this, context, typeof(DelayResponse),
+                "Sequence_Child_WaitDeviceRebooted: invalid response to DelayRequest");
+
+            // Cancel is honoured only when start is set. Waits after leaving the bootloader
+            // always run to the end.
+            if (start && _cancel)
+            {
+                context.SetSequenceResult(new FirmwareUpdateCanceledException());
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+                return;
+            }
+
+            // if it has runned out, end it
+            elapsed = (DateTime.Now - startTime);
+            // Wall time is checked as well as the loop count, because each delay step can take
+            // longer than requested.
+            if (elapsed.TotalMilliseconds >= waitMs)
+                goto LoopEnd;
+            ++count;
+            goto Loop;
+        LoopEnd:
 
             // Success is reported after the time runs out, whether or not the device actually came
             // back.
             context.SetSequenceResult(CoDIAException.Success);
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         /// <summary>
@@ -1335,19 +1855,57 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
         private void Sequence_Child_WaitDeviceRebootedAndReadDeviceIdentification(SequenceContext context,
             uint waitRebootMs, uint waitRDIMaxMs, ConnectionHandle handle, byte modbusAddress, string comPort)
         {
-            CoDIAException exception;
-            uint maxLoops;
-            uint maxLoopsRdi;
-            TimeSpan loopDelay;
-            DateTime start;
-            uint totalLoops;
-            uint i;
+            context.ContextInformation.SequenceFunction = Sequence_Child_WaitDeviceRebootedAndReadDeviceIdentification_Impl;
+            CoRoutine.ExecuteSequence(context, new object[] { waitRebootMs, waitRDIMaxMs, handle, modbusAddress, comPort });
+        }
+
+        /// <summary>
+        /// Steps: 1 is the reboot wait's delay, 2 the delay before an identification attempt, 3
+        /// the identification attempt.
+        /// </summary>
+        [SequenceImplementationFound]
+        private void Sequence_Child_WaitDeviceRebootedAndReadDeviceIdentification_Impl(SequenceContext context)
+        {
+            CoDIAException exception = null;
+            uint maxLoops = 0;
+            uint maxLoopsRdi = 0;
+            TimeSpan loopDelay = TimeSpan.Zero;
+            DateTime start = DateTime.MinValue;
+            uint totalLoops = 0;
+            uint i = 0;
             TimeSpan elapsed;
-            TimeSpan elapsedRdi;
-            uint j;
+            TimeSpan elapsedRdi = TimeSpan.Zero;
+            uint j = 0;
             TimeSpan diff;
-            DateTime startRdi;
+            DateTime startRdi = DateTime.MinValue;
             TimeSpan elapsedTotal;
+
+            if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition != 0)
+            {
+                startRdi = (DateTime)context.PopObject();
+                j = (uint)context.PopObject();
+                elapsedRdi = (TimeSpan)context.PopObject();
+                i = (uint)context.PopObject();
+                totalLoops = (uint)context.PopObject();
+                start = (DateTime)context.PopObject();
+                loopDelay = (TimeSpan)context.PopObject();
+                maxLoopsRdi = (uint)context.PopObject();
+                maxLoops = (uint)context.PopObject();
+                exception = (CoDIAException)context.PopObject();
+            }
+            if (context.ExecutionPosition > 3) throw new ExecutionFinishedException();
+
+            uint waitRebootMs = (uint)context.SequenceParameters[0];
+            uint waitRDIMaxMs = (uint)context.SequenceParameters[1];
+            ConnectionHandle handle = (ConnectionHandle)context.SequenceParameters[2];
+            byte modbusAddress = (byte)context.SequenceParameters[3];
+            string comPort = (string)context.SequenceParameters[4];
+
+            if (context.ExecutionPosition == 1) goto After_1;
+            if (context.ExecutionPosition == 2) goto After_2;
+            if (context.ExecutionPosition == 3) goto After_3;
 
             // Default result when the identification loop does not run, for example when
             // waitRDIMaxMs is zero.
@@ -1360,19 +1918,31 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
             start = DateTime.Now;
             totalLoops = maxLoops + maxLoopsRdi;
             RaiseProgress(WaitingForReboot, 100, true);
-            for (i = 0; i < maxLoops; ++i)
+            i = 0;
+        RebootLoop:
+            if (!(i < maxLoops))
+                goto RebootLoopEnd;
+
+            _timerServer.DelayRequest(context.RequestIdentifier, loopDelay);
+            context.Yield();
+            if (context.WaitForResponse(1))
             {
-                _timerServer.DelayRequest(context.RequestIdentifier, loopDelay);
-                context.Yield();
-
-                DbC.AssertResponseType(this, context, typeof(DelayResponse),
-                    "Sequence_Child_WaitDeviceRebooted: invalid response to DelayRequest");
-
-                // if readDeviceIdentification should be tried, end the loop
-                elapsed = (DateTime.Now - start);
-                if (elapsed.TotalMilliseconds >= waitRebootMs)
-                    break;
+                context.PushObject(exception, maxLoops, maxLoopsRdi, loopDelay, start, totalLoops, i, elapsedRdi, j, startRdi);
+                return;
             }
+            context.BreakAfterYield = true;
+        After_1:
+
+            DbC.AssertResponseType(this, context, typeof(DelayResponse),
+                "Sequence_Child_WaitDeviceRebooted: invalid response to DelayRequest");
+
+            // if readDeviceIdentification should be tried, end the loop
+            elapsed = (DateTime.Now - start);
+            if (elapsed.TotalMilliseconds >= waitRebootMs)
+                goto RebootLoopEnd;
+            ++i;
+            goto RebootLoop;
+        RebootLoopEnd:
 
             // In the identification phase each attempt starts at least two delay units after the
             // previous one. If a read already took that long, no extra delay is requested.
@@ -1381,39 +1951,63 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
             elapsedRdi = TimeSpan.FromMilliseconds(0);
             // j continues from maxLoops so that both phases together never exceed totalLoops
             // iterations. The elapsed-time check can end the phase sooner.
-            for (j = maxLoops; j < totalLoops; ++j)
+            j = maxLoops;
+        IdentificationLoop:
+            if (!(j < totalLoops))
+                goto IdentificationLoopEnd;
+
+            if (!(elapsedRdi < loopDelay))
+                goto Identify;
+
+            diff = loopDelay - elapsedRdi;
+            _timerServer.DelayRequest(context.RequestIdentifier, diff); //delay to give ADM time
+            context.Yield();
+            if (context.WaitForResponse(2))
             {
-                if (elapsedRdi < loopDelay)
-                {
-                    diff = loopDelay - elapsedRdi;
-                    _timerServer.DelayRequest(context.RequestIdentifier, diff); //delay to give ADM time
-                    context.Yield();
-
-                    DbC.AssertResponseType(this, context, typeof(DelayResponse),
-                        "Sequence_Child_WaitDeviceRebooted: invalid response to DelayRequest");
-                }
-
-                startRdi = DateTime.Now;
-                Sequence_Child_ReadDeviceIdentification(context.NewChild(), handle, modbusAddress, comPort, false);
-                context.Yield();
-
-                // Returns without setting a result once identification succeeds, so the outcome is
-                // whatever the successful child left in the execution result.
-                if (context.ExecutionResult.IsSuccessful())
-                    return;
-
-                elapsedRdi = (DateTime.Now - startRdi);
-                exception = context.ExecutionResult.Result.ResponseCode;
-                elapsedTotal = (DateTime.Now - start);
-                // The overall limit is measured from the start of the identification phase only,
-                // not including the reboot wait before it.
-                if (elapsedTotal.TotalMilliseconds >= waitRDIMaxMs)
-                    break;
+                context.PushObject(exception, maxLoops, maxLoopsRdi, loopDelay, start, totalLoops, i, elapsedRdi, j, startRdi);
+                return;
             }
+            context.BreakAfterYield = true;
+        After_2:
+
+            DbC.AssertResponseType(this, context, typeof(DelayResponse),
+                "Sequence_Child_WaitDeviceRebooted: invalid response to DelayRequest");
+        Identify:
+
+            startRdi = DateTime.Now;
+            Sequence_Child_ReadDeviceIdentification(context.NewChild(), handle, modbusAddress, comPort, false);
+            context.Yield();
+            if (context.WaitForResponse(3))
+            {
+                context.PushObject(exception, maxLoops, maxLoopsRdi, loopDelay, start, totalLoops, i, elapsedRdi, j, startRdi);
+                return;
+            }
+            context.BreakAfterYield = true;
+        After_3:
+
+            // Returns without setting a result once identification succeeds, so the outcome is
+            // whatever the successful child left in the execution result.
+            if (context.ExecutionResult.IsSuccessful())
+            {
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+                return;
+            }
+
+            elapsedRdi = (DateTime.Now - startRdi);
+            exception = context.ExecutionResult.Result.ResponseCode;
+            elapsedTotal = (DateTime.Now - start);
+            // The overall limit is measured from the start of the identification phase only,
+            // not including the reboot wait before it.
+            if (elapsedTotal.TotalMilliseconds >= waitRDIMaxMs)
+                goto IdentificationLoopEnd;
+            ++j;
+            goto IdentificationLoop;
+        IdentificationLoopEnd:
 
             // Reached only when no read succeeded. The result is the last read error, or the
             // initially constructed exception if the loop never ran.
             context.SetSequenceResult(exception);
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
         #endregion
     }
