@@ -10,13 +10,9 @@ namespace Briririx.Alvatec.CommServer
     using BrinoLin.Infrastructure.Logging;
     using BrinoLin.Services.Application.Communication;
     using BrinoLin.Services.Infrastructure.Base.SystemFailureService;
-    using BrinoLin.Services.Implementation.Application.Communication.CommunicationManagementService.CommunicationProtocol;
-    using BrinoLin.Services.Implementation.Application.Communication.TransactionManagementService.CommunicationProtocol;
-    using PrireLin.Frameworks.BasicService.FrameworkImplementation;
-    using PrireLin.Services.Application.Communication.CommunicationManagementService;
     using PrireLin.Services.Application.Communication.TransactionManagementService;
     using PrireLin.Services.Implementation.Application.Communication.CommunicationManagementService;
-    using PrireLin.Services.Implementation.Application.Communication.CommunicationManagementService.CommDriverStateMachineBase;
+    using static PrireLin.Services.Implementation.Application.Communication.CommunicationManagementService.CommDriverStateMachineBase;
     using PrireLin.Services.Implementation.Application.Communication.TransactionManagementService;
     using PrireLin.Services.Infrastructure.ModuleTimerService;
 
@@ -88,7 +84,7 @@ namespace Briririx.Alvatec.CommServer
                 {
                     _isPrm = value;
                     if(_isPrm)
-                        _masterServer.Ui.AddLayer(Briririx.Services.Implementation.Communication.AlvatecCommunicationService.ModbusUserInteraction.ModbusCommunicationLayer.Prm);
+                        _masterServer.Ui.AddLayer(Briririx.Services.Implementation.Communication.AlvatecCommunicationService.ModbusUserInteraction.ModbusCommunicationLayer.Port);
                 }
             }
         }
@@ -115,9 +111,9 @@ namespace Briririx.Alvatec.CommServer
                     _commAllowed = value;
                     
                     if(value)
-                        _masterServer.Send(EventID.StartCommSignal);
+                        _masterServer.Send(EventID.CommAllowed);
                     else
-                        _masterServer.Send(EventID.StopCommSignal);
+                        _masterServer.Send(EventID.CommNotAllowed);
                 }
             }
         }
@@ -222,7 +218,7 @@ namespace Briririx.Alvatec.CommServer
                             // anything or calling Yield, so the sequence ends at step 0.
                             if (_isPrm && string.IsNullOrEmpty(comPortName))
                             {
-                                _masterServer.Ui.ShowMessage(Briririx.Services.Implementation.Communication.AlvatecCommunicationService.ModbusUserInteraction.Message.MsgIdMModuleOrPortValueMissing);
+                                _masterServer.Ui.ShowMessage(Briririx.Services.Implementation.Communication.AlvatecCommunicationService.ModbusUserInteraction.Message.AlvatecConfigurationPortNotConfigured);
                                 context.SetSequenceResult(new TMClients.TransactionManagementClientData.ExecuteTransactionsResponse(context.RequestIdentifier, new CTM.CommunicationErrorException("Invalid PrmId"), null, null));
                                 break;
                             }
@@ -305,7 +301,7 @@ namespace Briririx.Alvatec.CommServer
                     // or calling Yield.
                     if(_isPrm && string.IsNullOrEmpty(alvatec.ComPortName) && alvatec.ModbusAddress != 0)
                     {
-                        _masterServer.Ui.ShowMessage(Briririx.Services.Implementation.Communication.AlvatecCommunicationService.ModbusUserInteraction.Message.MsgIdMModuleOrPortValueMissing);
+                        _masterServer.Ui.ShowMessage(Briririx.Services.Implementation.Communication.AlvatecCommunicationService.ModbusUserInteraction.Message.AlvatecConfigurationPortNotConfigured);
                         context.SetSequenceResult(new CMClients.CommunicationManagementClientData.OpenConnectionResponse(context.RequestIdentifier, new CCM.CannotOpenConnectionException("Invalid PrmId"), null, null));
                         break;
                     }
@@ -361,7 +357,7 @@ namespace Briririx.Alvatec.CommServer
                     // CannotCloseConnectionException response, and no close item is queued.
                     if(_isPrm && string.IsNullOrEmpty(alvatec.ComPortName) && alvatec.ModbusAddress != 0)
                     {
-                        _masterServer.Ui.ShowMessage(Briririx.Services.Implementation.Communication.AlvatecCommunicationService.ModbusUserInteraction.Message.MsgIdMModuleOrPortValueMissing);
+                        _masterServer.Ui.ShowMessage(Briririx.Services.Implementation.Communication.AlvatecCommunicationService.ModbusUserInteraction.Message.AlvatecConfigurationPortNotConfigured);
                         context.SetSequenceResult(new CMClients.CommunicationManagementClientData.CloseConnectionResponse(context.RequestIdentifier, new CCM.CannotCloseConnectionException("Invalid PrmId"), null));
                         break;
                     }

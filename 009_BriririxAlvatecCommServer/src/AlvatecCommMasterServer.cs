@@ -13,11 +13,9 @@ using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.Logging;
-using CoDIA.Schemas.OutputTables;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
-using BrinoLin.Services.Implementation.Clients.Infrastructure.Base.SystemFailureClientData;
 using BrinoLin.Services.Infrastructure.Base.SystemFailureService;
 using PrireLin.Infrastructure.Threading;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
@@ -28,6 +26,7 @@ using Briririx.Services.Communication.AlvatecCommunicationService;
 using Briririx.Services.Communication.AlvatecCommunicationService.Transactions;
 using Briririx.Services.Implementation.Communication.AlvatecCommunicationService;
 using Briririx.Services.Implementation.Communication.AlvatecCommunicationService.Schema;
+using CoDIA.Schemas.OutputTables;
 using AlleLix;
 using Briririx.Services;
 
@@ -161,7 +160,7 @@ namespace Briririx.Alvatec.CommServer {
       _alvatecTcpPort = 25061;
       _alvatecProxyAddress = "";
       _alvatecProxyPort = 80;
-      _alvatecProxyType = enumSoapProxy.UsNoProxy;
+      _alvatecProxyType = enumSoapProxy.NoProxy;
       _initialized = true;
 
       _sequenceDomain = sequenceDomain;
@@ -556,6 +555,37 @@ namespace Briririx.Alvatec.CommServer {
     #endregion
 
     #region Sequences
+    /// <summary>
+    /// Step form of the configuration check: hands the ALVATEC's configuration to the config
+    /// evaluation service (the CoDIA side decides whether it is kept or replaced) and puts its
+    /// answer where HandleCheckConfiguration waits for it. Without a config evaluation service
+    /// the configuration is kept.
+    /// </summary>
+    private void Sequence_CheckConfiguration_Impl_DF2D3642(SequenceContext context, AlleLix.ALVATECConfig config) {
+      if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+      if (context.ExecutionPosition > 1) throw new ExecutionFinishedException();
+      if (context.ExecutionPosition == 0 && _configEvalServer != null) {
+        _configEvalServer.CheckConfigurationRequest(context.RequestIdentifier, config);
+        context.Yield();
+        if (context.WaitForResponse(1))
+          return;
+        context.BreakAfterYield = true;
+      }
+
+      AlvatecConfigEvaluationClientData.CheckConfigurationResponse response;
+      if (_configEvalServer == null)
+        response = new AlvatecConfigEvaluationClientData.CheckConfigurationResponse(context.RequestIdentifier, CoDIAException.Success,
+          enumCheckConfigAction.GoOnWithOldConfiguration, config);
+      else
+        response = (AlvatecConfigEvaluationClientData.CheckConfigurationResponse) context.ExecutionResult.Result;
+      lock (_checkConfigurationLock) {
+        _checkConfigurationResponse = response;
+      }
+      _trigger.Set();
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+    }
+
     [SequenceImplementationFound(SequenceSynchronizationType.Request)]
     private void Sequence_CheckConfiguration_Proxy_DF2D3642(SequenceContext context) {
       var parameters = context.SequenceParameters;
@@ -701,8 +731,8 @@ namespace Briririx.Alvatec.CommServer {
       // the failure while the ALVATEC is still reserved.
       LogTrace.Method.Enter(this, "ConnectionLost", errorCause);
 
-      UiShowAlvatecCommError(errorCause,ModbusUserInteraction.Message.CommunicationFailure, errorCause);
-      Send(EventID.ConnectionLost);
+      UiShowAlvatecCommError(errorCause,ModbusUserInteraction.Message.AlvatecServerConnectionLost, errorCause);
+      Send(EventID.CommError);
 
       // Always try to free the lock
       CoDIAException unlockResult;
@@ -792,7 +822,7 @@ namespace Briririx.Alvatec.CommServer {
         GoOnHandlingConnectRequest(out result, ref handle, _firstOpenRequestItem);
         if (result.IsSuccess()) {
           _firstOpenRequestItem.SetConnectionHandle(handle);
-          Send(CommDriverStateMachineBase.EventID.OpenCommResponsePositive);
+          Send(CommDriverStateMachineBase.EventID.ConnectSuccess);
 
           LogTrace.Method.TerminateNormally(this, "TryOpenConnection");
           return;
@@ -820,7 +850,7 @@ namespace Briririx.Alvatec.CommServer {
 
       // The ExceptionCode of err is the second argument. OpenCommResponseNegative expects exactly
       // two arguments, and it becomes the error code in the response.
-      Send(CommDriverStateMachineBase.EventID.OpenCommResponseNegative, result, err.ExceptionCode);
+      Send(CommDriverStateMachineBase.EventID.ConnectFail, result, err.ExceptionCode);
 
       LogTrace.Method.TerminateAbnormal(this, "TryOpenConnection", result);
     }
@@ -965,7 +995,7 @@ namespace Briririx.Alvatec.CommServer {
         if (!result.IsSuccess())
           Log.Warn(this, "IAlvatecServer.Unlock failed", result);
       }
-      Send(EventID.Disconnected);
+      Send(EventID.DisconnectSuccess);
 
       LogTrace.Method.TerminateNormally(this, "EntryConnectionEstablished_Disconnecting_CommAllowed");
     }
@@ -981,7 +1011,7 @@ namespace Briririx.Alvatec.CommServer {
           Log.Warn(this, "IAlvatecServer.Unlock failed", result);
 
         // Disconnected is sent only when the ALVATEC was locked, unlike in the CommAllowed variant.
-        Send(EventID.Disconnected);
+        Send(EventID.DisconnectSuccess);
       }
 
       LogTrace.Method.TerminateNormally(this, "EntryConnectionEstablished_Disconnecting_CommNotAllowed");
@@ -993,7 +1023,7 @@ namespace Briririx.Alvatec.CommServer {
         // Disconnecting requires that no request is still queued. Requests for this driver are
         // expected to be cancelled or drained first.
         if (_queue.Count == 0) {
-            Send(EventID.AllPendingTransactionsFinished);
+            Send(EventID.LastTransaction);
         } else {
             DbC.Fail(this, "_queue not empty when disconnecting!");
         }
@@ -1030,7 +1060,7 @@ namespace Briririx.Alvatec.CommServer {
 
       if (!result.IsSuccess())
       {
-        UiShowAlvatecCommError(result, ModbusUserInteraction.Message.NoContactToAlvatecOrNoRevisionInfo, result);
+        UiShowAlvatecCommError(result, ModbusUserInteraction.Message.AlvatecServerNotAvailable, result);
       }
       else
       {
@@ -1040,11 +1070,11 @@ namespace Briririx.Alvatec.CommServer {
             if (_failOnOutdatedAlvatec)
             {
                 alvatecRevisionOk = false;
-                UiShowAlvatecCommError(r, ModbusUserInteraction.Message.FailNewerRevisionExpected, null);
+                UiShowAlvatecCommError(r, ModbusUserInteraction.Message.AlvatecServerOutdated, null);
             }
             else
             {
-                UiShowAlvatecCommError(r, ModbusUserInteraction.Message.InformNewerRevisionExpected, null);
+                UiShowAlvatecCommError(r, ModbusUserInteraction.Message.AlvatecServerOutdated, null);
             }
         }
 
@@ -1058,11 +1088,11 @@ namespace Briririx.Alvatec.CommServer {
             // message for the older revisions.
             if ((int) r.LogicalRevision <= 2)
             {
-              UiShowAlvatecCommError(result, ModbusUserInteraction.Message.CouldNotLockAlvatecAndRevision1To4, result);
+              UiShowAlvatecCommError(result, ModbusUserInteraction.Message.AlvatecServerLockingFailedOldAlvatec, result);
             }
             else
             {
-              UiShowAlvatecCommError(result, ModbusUserInteraction.Message.CouldNotLockAlvatecAndRevision5Plus, result);
+              UiShowAlvatecCommError(result, ModbusUserInteraction.Message.AlvatecServerLockingFailed, result);
             }
           }
           else
@@ -1083,15 +1113,15 @@ namespace Briririx.Alvatec.CommServer {
       LogTrace.Method.Enter(this, "SetProxy", alvatec, alvatecProxyType, alvatecProxyAddress, alvatecProxyPort);
       switch (alvatecProxyType)
       {
-        case enumSoapProxy.UsNoProxy:
+        case enumSoapProxy.NoProxy:
           // An empty WebProxy bypasses the system proxy settings, which is what UsNoProxy
           // requires.
           alvatec.Proxy = new System.Net.WebProxy(); //will NOT attempt to use the system proxy parameters
           break;
-        case enumSoapProxy.UsSystemProxy:
+        case enumSoapProxy.DefaultProxy:
           alvatec.Proxy = System.Net.WebRequest.GetSystemWebProxy();
           break;
-        case enumSoapProxy.UsManual:
+        case enumSoapProxy.ManualProxy:
           // The address is built as "host:port". If it is malformed, WebProxy throws and the code
           // falls back to a direct connection.
           string adr = alvatecProxyAddress + ':' + alvatecProxyPort.ToString(CultureInfo.InvariantCulture);
@@ -1368,7 +1398,7 @@ namespace Briririx.Alvatec.CommServer {
 
         DbC.Assert(this, _firstOpenRequestItem == null, "_firstOpenRequestItem already set!");
         _firstOpenRequestItem = ri;
-        Send(CommDriverStateMachineBase.EventID.OpenCommRequest);
+        Send(CommDriverStateMachineBase.EventID.CommDesired);
 
         LogTrace.Method.TerminateNormally(this, "HandleConnectRequest", "deferred: have to go online first");
       }
@@ -1515,19 +1545,19 @@ namespace Briririx.Alvatec.CommServer {
             gotConfigResdponse = true;
         }
 
-        DbC.Assert(this, response.CheckConfigAction != enumCheckConfigAction.CheckNotForwarded, "invalid enumCheckConfigAction!");
+        DbC.Assert(this, response.CheckConfigAction != enumCheckConfigAction.Invalid, "invalid enumCheckConfigAction!");
 
         if (connectionToAlvatecLost)
           DbC.Assert(this, !result.IsSuccess(), "Connection lost but result is success");
         else {
           switch (response.CheckConfigAction) {
-            case enumCheckConfigAction.NoConfigurationAvailable:
+            case enumCheckConfigAction.Abort:
               result = new AlvatecCannotOpenCommunicationException(MBProtocol.NotConnected, (uint) AlvatecErrorCodes.NoConfiguration);
               break;
-            case enumCheckConfigAction.NoActionNeeded:
+            case enumCheckConfigAction.GoOnWithOldConfiguration:
               CheckConfigOkForPort(out result, comPortName, config);
               break;
-            case enumCheckConfigAction.CheckForwarded:
+            case enumCheckConfigAction.SetNewConfiguration:
               CheckConfigOkForPort(out result, comPortName, response.CheckConfigNewConfig);
               if (result.IsSuccess()) {
                 _alvatec.SetConfiguration(out result, response.CheckConfigNewConfig);
@@ -1636,7 +1666,7 @@ namespace Briririx.Alvatec.CommServer {
       }
       else {
         _lastCloseRequestItem = ri;
-        Send(EventID.CloseCommunicationRequest);
+        Send(EventID.CommNotDesired);
 
         LogTrace.Method.TerminateNormally(this, "HandleDisconnectRequest", "deferred: going offline");
       }
@@ -1817,7 +1847,7 @@ namespace Briririx.Alvatec.CommServer {
         HandleCommError(ri, ex);
         // ConnectionLost is sent only once the error has removed the last connection.
         if (_connections.Count == 0)
-          Send(EventID.ConnectionLost);
+          Send(EventID.CommError);
       }
     }
 
@@ -1989,7 +2019,7 @@ namespace Briririx.Alvatec.CommServer {
           DbC.Assert(this, response.Length != 0, "no responses received!");
           ModbusResponse res = response[j++];
           // Function code 0x80 marks an exception response from the ALVATEC.
-          if (res.FunctionCode == 0x80) {   // 0x80 is MBException, this should better be represented by an enum... sigh...
+          if (res.FunctionCode == MBFuncCode.ModbusException) {   // 0x80 is MBException, this should better be represented by an enum... sigh...
             var request = ti.Transactions[k] as ModbusTransactionRequest;
             DbC.Assert(this, request != null, "TransactionRequestBase has invalid type");
             mbRequest = request.ModbusProtocolItem;
@@ -2007,7 +2037,7 @@ namespace Briririx.Alvatec.CommServer {
         // If a response does not match its request, every answer is replaced with a synthetic
         // NotConnected error. Without a real error, the connection is treated as lost.
         if (!AlvatecTransactionChecker.CheckTransactionRequestResponseMatch(ti.Transactions, ret, ex, out message)) {
-          UiShowAlvatecCommError(message, ModbusUserInteraction.Message.AlvatecInconsistencyDetected, ex);
+          UiShowAlvatecCommError(message, ModbusUserInteraction.Message.AlvatecTransactionError, ex);
           if (ex.IsSuccess())
             ex = new AlvatecCommunicationLostException(message);
           ret = GenerateErrorResponsesReqResMismatch(ti.Transactions);
@@ -2017,7 +2047,7 @@ namespace Briririx.Alvatec.CommServer {
         if (!ex.IsSuccess()) {
           HandleCommError(ti, ex);
           if (_connections.Count == 0)
-            Send(EventID.ConnectionLost);
+            Send(EventID.CommError);
         }
       }
 
@@ -2347,11 +2377,11 @@ namespace Briririx.Alvatec.CommServer {
       }
       else {
         // Show the problem to the user...
-        ModbusUserInteraction.Message msg = ModbusUserInteraction.Message.ConfigurationConflict;
+        ModbusUserInteraction.Message msg = ModbusUserInteraction.Message.SetAlvatecConfigurationFailed;
         if (result is AlvatecCommunicationException) {
           index = (result as AlvatecCommunicationException).ExceptionCode;
           if (index == Transmit.ErrorConfigChanged)
-            msg = ModbusUserInteraction.Message.RemoteDtmChangedConfiguration;
+            msg = ModbusUserInteraction.Message.SetAlvatecConfigurationFailed;
         }
         else
           index = uint.MaxValue;
@@ -2383,7 +2413,7 @@ namespace Briririx.Alvatec.CommServer {
       if (result.IsSuccess()) {
         _ui.ResetMessage();
       } else {
-        UiShowAlvatecCommError(ri, ModbusUserInteraction.Message.ConfigurationUploadFailed, result);
+        UiShowAlvatecCommError(ri, ModbusUserInteraction.Message.GetAlvatecConfigurationFailed, result);
         ConnectionLost(result);
       }
 

@@ -136,7 +136,7 @@ namespace Briririx.Alvatec.CommServer
 
             // NoCheck is the starting value inside the TCP sequence. Reaching here with it means
             // no branch assigned a result.
-            this.Assert(alvatecTcpCheckResult != enumCheckAlvatec.NoCheck, "HandleCheckAlvatec: invalid check result!");
+            this.Assert(alvatecTcpCheckResult != enumCheckAlvatec.Unchecked, "HandleCheckAlvatec: invalid check result!");
 
             _originalClient.CheckAlvatecResponse(requestId, CoDIAException.Success, alvatecTcpCheckResult);
 
@@ -191,7 +191,7 @@ namespace Briririx.Alvatec.CommServer
 
             // ServiceFailure remains the result when GetRevision fails with an exception that is
             // not AlvatecGetRevisionException.
-            alvatecCheckResult = enumCheckAlvatec.ServiceFailure;   // enumCheckAlvatec.ServiceFailure is the default error information
+            alvatecCheckResult = enumCheckAlvatec.FailedConnectionRefused;   // enumCheckAlvatec.FailedConnectionRefused is the default error information
 
             savedAlvatecSystemProxy = Alvatec.Proxy;
             savedAlvatecUrl         = Alvatec.Url;
@@ -225,12 +225,12 @@ namespace Briririx.Alvatec.CommServer
                 // It becomes ProtocolFailure or OutdatedAlvatecAllowed depending on
                 // _failOnOutdatedAlvatec.
                 if (protocolRevison.LogicalRevision == EnumAlvatecProtocolRevision.Undefined || !Enum.IsDefined (typeof (EnumAlvatecProtocolRevision), protocolRevison.LogicalRevision))
-                    alvatecCheckResult = enumCheckAlvatec.ProtocolFailure;
+                    alvatecCheckResult = enumCheckAlvatec.AlvatecReachedButInvalidVersion;
                 else if ((Int32)(protocolRevison.LogicalRevision) < (Int32)(AlvatecCommMasterServer.ExpectedProtocolRevision))
                     if (_failOnOutdatedAlvatec)
-                        alvatecCheckResult = enumCheckAlvatec.ProtocolFailure;
+                        alvatecCheckResult = enumCheckAlvatec.AlvatecReachedButInvalidVersion;
                     else
-                        alvatecCheckResult = enumCheckAlvatec.OutdatedAlvatecAllowed;
+                        alvatecCheckResult = enumCheckAlvatec.AlvatecReachedButOutdatedVersion;
                 else
                     alvatecCheckResult = enumCheckAlvatec.Success;
             }
@@ -244,20 +244,20 @@ namespace Briririx.Alvatec.CommServer
                     System.Net.WebException webException = innerException as System.Net.WebException;
                     Log.Warn (this, "Warning: WebException received on GetRevision: " + webException.Message);
 
-                    alvatecCheckResult = enumCheckAlvatec.UnknownFailure;
+                    alvatecCheckResult = enumCheckAlvatec.UnknownError;
 
                     // With a Direct connection the TCP test has already reached the host itself,
                     // so a WebException stays UnknownFailure. Through a proxy, ConnectFailure and
                     // NameResolutionFailure can be reported more specifically.
-                    if (proxyType != enumSoapProxy.Direct)
+                    if (proxyType != enumSoapProxy.NoProxy)
                     {
                         switch (webException.Status)
                         {
                             case WebExceptionStatus.ConnectFailure:
-                                alvatecCheckResult = enumCheckAlvatec.ConnectFailure;
+                                alvatecCheckResult = enumCheckAlvatec.FailedConnectionRefused;
                                 break;
                             case WebExceptionStatus.NameResolutionFailure:
-                                alvatecCheckResult = enumCheckAlvatec.ResolveFailure;
+                                alvatecCheckResult = enumCheckAlvatec.InvalidAddress;
                                 break;
                             default:
                                 break;
@@ -269,13 +269,13 @@ namespace Briririx.Alvatec.CommServer
                     SoapException soapException = innerException as SoapException;
                     Log.Warn (this, "Warning: SoapException received on GetRevision: " + soapException.Message);
 
-                    alvatecCheckResult = enumCheckAlvatec.ServiceFailure;
+                    alvatecCheckResult = enumCheckAlvatec.FailedConnectionRefused;
                 }
                 else
                 {
                     Log.Warn (this, "Warning: unknown exception received on CheckAlvatec: " + innerException.Message);
 
-                    alvatecCheckResult = enumCheckAlvatec.ServiceFailure;
+                    alvatecCheckResult = enumCheckAlvatec.FailedConnectionRefused;
                 }
             }
 
@@ -326,12 +326,12 @@ namespace Briririx.Alvatec.CommServer
             StringValue alvatecHostAddress, U16Value tcpPort, StringValue inProxyAddress, U16Value proxyPort, enumSoapProxy proxyType
         )
         {
-            var  result = enumCheckAlvatec.NoCheck;
+            var  result = enumCheckAlvatec.Unchecked;
             Uri  proxyUrl = null;
 
             LogTrace.Method.Enter (this, "Sequence_CheckAlvatecTcpConnection", alvatecHostAddress, tcpPort, inProxyAddress, proxyPort, proxyType);
 
-            if (proxyType == enumSoapProxy.Direct)
+            if (proxyType == enumSoapProxy.NoProxy)
             {
                 Sequence_TestIpPortReachable(context.NewChild(), alvatecHostAddress.Value, tcpPort.Value);
                 context.Yield();
@@ -344,12 +344,12 @@ namespace Briririx.Alvatec.CommServer
 
                 result = (enumCheckAlvatec)context.ExecutionResult.Result.ToObject();
             }
-            else if (proxyType == enumSoapProxy.System ||
-                     proxyType == enumSoapProxy.Manual)
+            else if (proxyType == enumSoapProxy.DefaultProxy ||
+                     proxyType == enumSoapProxy.ManualProxy)
             {
                 proxyUrl = null;
 
-                if (proxyType == enumSoapProxy.System)
+                if (proxyType == enumSoapProxy.DefaultProxy)
                 {
                     System.Net.IWebProxy systemWebProxy = System.Net.WebRequest.GetSystemWebProxy();
                     bool urlInBypassList = false;
@@ -384,7 +384,7 @@ namespace Briririx.Alvatec.CommServer
                         result = (enumCheckAlvatec)context.ExecutionResult.Result.ToObject();
                     }
                     else if (proxyUrl == null)
-                        result = enumCheckAlvatec.NoSystemProxy;
+                        result = enumCheckAlvatec.ProxyInvalidAddress;
                 }
                 else
                 {
@@ -408,7 +408,7 @@ namespace Briririx.Alvatec.CommServer
                     }
 
                     if (proxyUrl == null)
-                        result = enumCheckAlvatec.NoSystemProxy;
+                        result = enumCheckAlvatec.ProxyInvalidAddress;
                 }
 
                 if (proxyUrl != null)
@@ -436,20 +436,20 @@ namespace Briririx.Alvatec.CommServer
                             // A proxy name that does not resolve is reported as NoSystemProxy, not
                             // as ResolveFailure. ResolveFailure would point at the diagnostics
                             // host.
-                            case enumCheckAlvatec.ResolveFailure:
-                                result = enumCheckAlvatec.NoSystemProxy;
+                            case enumCheckAlvatec.InvalidAddress:
+                                result = enumCheckAlvatec.ProxyInvalidAddress;
                                 break;
-                            case enumCheckAlvatec.ConnectFailure:
-                                result = enumCheckAlvatec.ProxyConnectFailure;
+                            case enumCheckAlvatec.FailedConnectionRefused:
+                                result = enumCheckAlvatec.ProxyFailedConnectionRefused;
                                 break;
-                            case enumCheckAlvatec.ConnectTimeout:
-                                result = enumCheckAlvatec.ProxyConnectTimeout;
+                            case enumCheckAlvatec.FailedIpTimeout:
+                                result = enumCheckAlvatec.ProxyFailedIpTimeout;
                                 break;
-                            case enumCheckAlvatec.NoProtocolSupport:
-                                result = enumCheckAlvatec.ProxyNoProtocolSupport;
+                            case enumCheckAlvatec.FailedIpUnreachable:
+                                result = enumCheckAlvatec.ProxyFailedIpUnreachable;
                                 break;
-                            case enumCheckAlvatec.UnknownFailure:
-                                result = enumCheckAlvatec.ProxyUnknownFailure;
+                            case enumCheckAlvatec.UnknownError:
+                                result = enumCheckAlvatec.ProxyUnknownError;
                                 break;
                             default:
                                 // Success and any unmapped value pass through unchanged.
@@ -458,7 +458,7 @@ namespace Briririx.Alvatec.CommServer
                         }
                     }
                     else
-                        result = enumCheckAlvatec.NoSystemProxy;
+                        result = enumCheckAlvatec.ProxyInvalidAddress;
                 }
             }
 
@@ -564,7 +564,7 @@ namespace Briririx.Alvatec.CommServer
 
             this.RequireParameterNotNull (hostnameOrIp);
 
-            enumCheckAlvatec ipCheckResult = enumCheckAlvatec.NoCheck;
+            enumCheckAlvatec ipCheckResult = enumCheckAlvatec.Unchecked;
             IPAddress ipAddress = null;
             // inet_addr accepts only dotted IPv4 text. Anything else returns INADDR_NONE, and then
             // DNS is used. The uint result is widened to Int64 without a sign change, so it
@@ -589,14 +589,14 @@ namespace Briririx.Alvatec.CommServer
                     // A name that resolves to no address counts as ResolveFailure, the same as a
                     // DNS error.
                     if (ipHost == null || ipHost.AddressList.Length == 0)
-                        ipCheckResult = enumCheckAlvatec.ResolveFailure;
+                        ipCheckResult = enumCheckAlvatec.InvalidAddress;
                     else
                         ipAddress = ipHost.AddressList[0];
                 }
                 else
                 {
                     Log.Info (this, "Warning: invalid IP address or host name: \"" + hostnameOrIp + "\": " + context.ExecutionResult.Result.ResponseCode.Message);
-                    ipCheckResult = enumCheckAlvatec.ResolveFailure;
+                    ipCheckResult = enumCheckAlvatec.InvalidAddress;
                 }
             }
 
@@ -624,7 +624,7 @@ namespace Briririx.Alvatec.CommServer
                 {
                     Log.Warn (this, "Warning: unknown exception received on CheckAlvatec: " + ex.Message);
 
-                    ipCheckResult = enumCheckAlvatec.ServiceFailure;
+                    ipCheckResult = enumCheckAlvatec.FailedConnectionRefused;
                     socket        = null;
                 }
 
@@ -658,9 +658,9 @@ namespace Briririx.Alvatec.CommServer
                     while (!accepted && acceptTimeDelta.TotalMilliseconds < _tcpConnectTimeoutMs);
 
                     if (!accepted)
-                        ipCheckResult = enumCheckAlvatec.ConnectTimeout;
+                        ipCheckResult = enumCheckAlvatec.FailedIpTimeout;
                     else if (!socket.Connected)
-                        ipCheckResult = enumCheckAlvatec.ConnectFailure;
+                        ipCheckResult = enumCheckAlvatec.FailedConnectionRefused;
                     else
                     {
                         socket.Close();
@@ -755,17 +755,17 @@ namespace Briririx.Alvatec.CommServer
             switch (se.ErrorCode)
             {
                 case 10060:     //connect timeout // also: Microsoft.Win32.Win32Exception = could not connect to unreachable subnet
-                        return enumCheckAlvatec.ConnectTimeout;
+                        return enumCheckAlvatec.FailedIpTimeout;
 
                 case 10061:     //connect refused
-                        return enumCheckAlvatec.ConnectFailure;
+                        return enumCheckAlvatec.FailedConnectionRefused;
 
                 case 10065:     //host unreachable
-                        return enumCheckAlvatec.NoProtocolSupport;
+                        return enumCheckAlvatec.FailedIpUnreachable;
             }
 
             Log.Warn (this, "Warning: unknown failure message received on CheckAlvatec: " + se.ErrorCode, se);
-            return enumCheckAlvatec.UnknownFailure;
+            return enumCheckAlvatec.UnknownError;
         }
 
         private void SetProxy (Briririx.Services.Implementation.Communication.AlvatecCommunicationService.IAlvatecServer alvatec, enumSoapProxy alvatecProxyType, string alvatecProxyAddress, ushort alvatecProxyPort)
@@ -774,15 +774,15 @@ namespace Briririx.Alvatec.CommServer
 
             switch (alvatecProxyType)
             {
-                case enumSoapProxy.Direct:
+                case enumSoapProxy.NoProxy:
                     // An empty WebProxy makes requests go direct instead of using the default
                     // system proxy.
                     alvatec.Proxy = new System.Net.WebProxy();
                     break;
-                case enumSoapProxy.System:
+                case enumSoapProxy.DefaultProxy:
                     alvatec.Proxy = System.Net.WebRequest.GetSystemWebProxy();
                     break;
-                case enumSoapProxy.Manual:
+                case enumSoapProxy.ManualProxy:
                     string proxyAddress = alvatecProxyAddress + ":" + alvatecProxyPort.ToString(CultureInfo.InvariantCulture);
                     try
                     {

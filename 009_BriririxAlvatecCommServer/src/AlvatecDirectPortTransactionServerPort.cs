@@ -1,5 +1,4 @@
 using System;
-using BrinoLin.Infrastructure.Xml;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Infrastructure.DesignByContract;
@@ -7,20 +6,16 @@ using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
 using BrinoLin.Services.Infrastructure.Base.TimerService;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
-using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules.ProvidingObjects.RemotableObjectAdapter;
-using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules.ProvidingObjects.RemotableAdapterSet;
 using BrinoLin.Services.Infrastructure.Base.SystemFailureService;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService;
 using BrinoLin.Services.Implementation.Clients.Application.Communication.TransactionManagementService;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
-using CoDIA.UserInteraction;
-using BrinoLin.Services.Application.UserInteraction.DialogService;
 using PrireLin.Infrastructure.Threading;
 using PrireLin.Services.Implementation.Infrastructure.ModuleTimerService;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
-using Briririx.Services.DmaConst;
+using static Briririx.Services.DmaConst;
 using Briririx.Services.Communication.AlvatecCommunicationService;
 using Briririx.Alvatec.CommServer.DirectPort;
 
@@ -93,7 +88,7 @@ namespace Briririx.Alvatec.CommServer
 
 				TransactionManagementClient dummyClient = new TransactionManagementClient();
 				DirectPortUserInteraction directPortUserInteraction
-					= new DirectPortUserInteraction(SequenceDomain, ResourceManager, EProduct.DMA);
+					= new DirectPortUserInteraction(SequenceDomain, ResourceManager, EProduct.HD2_DM_A);
 				directPortUserInteraction.SetTimerServer(_timerServer);
 				DirectPortTransactionServerBase transactionManagementDummyServer =
 					new DirectPortTransactionServerBase(SequenceDomain, mainPort.DummyParentCommServer, directPortUserInteraction);

@@ -563,7 +563,7 @@ namespace Briririx.Alvatec.CommServer
           {
             if (cp.Port.Name.StartsWith("fdsh://"))
             {
-              result = new AlvatecSetConfigurationException((ushort)258, (UInt32)AlvatecExceptionCode.ErrorNotConfigurableUsingAlvatec, "SetConfigurtaion failed: " + AlvatecExceptionCode.ErrorNotConfigurableUsingAlvatec);
+              result = new AlvatecSetConfigurationException((ushort)258, (UInt32)AlvatecExceptionCode.PF_ErrorDgwNotSupported, "SetConfigurtaion failed: " + AlvatecExceptionCode.PF_ErrorDgwNotSupported);
               LogTrace.Method.TerminateAbnormal(this, "SetConfiguration", result);
               return;
             }
@@ -793,7 +793,7 @@ namespace Briririx.Alvatec.CommServer
           foreach (ScanPortSettings sps in settings)
             if (sps.Port.Name.StartsWith("fdsh://"))
             {
-              result = new AlvatecScanPortException("ScanPort failed: " + AlvatecExceptionCode.ErrorNotConfigurableUsingAlvatec, (UInt32)AlvatecExceptionCode.ErrorNotConfigurableUsingAlvatec, sps.Port.Name);
+              result = new AlvatecScanPortException("ScanPort failed: " + AlvatecExceptionCode.PF_ErrorDgwNotSupported, (UInt32)AlvatecExceptionCode.PF_ErrorDgwNotSupported, sps.Port.Name);
               LogTrace.Method.TerminateAbnormal(this, "SetConfiguration", result);
               return null;
             }
@@ -1284,7 +1284,7 @@ namespace Briririx.Alvatec.CommServer
       if (((int)_alvatecProtocolRevision) < 4)
         if (port.Name.StartsWith("fdsh://"))
         {
-          result = new AlvatecCannotOpenCommunicationException(_myErrorCode, (uint)AlvatecExceptionCode.ErrorNotConfigurableUsingAlvatec);
+          result = new AlvatecCannotOpenCommunicationException(_myErrorCode, (uint)AlvatecExceptionCode.PF_ErrorDgwNotSupported);
           LogTrace.Method.TerminateAbnormal(this, "ConnectDma", result);
           return;
         }
@@ -1423,7 +1423,7 @@ namespace Briririx.Alvatec.CommServer
         if (((int)alvatecRevision.LogicalRevision) < 4)
         {
           result = new AlvatecInvalidRevisionException((ushort)258,
-                                                    (uint)AlvatecExceptionCode.ErrorNotConfigurableUsingAlvatec,
+                                                    (uint)AlvatecExceptionCode.PF_ErrorDgwNotSupported,
                                                     "FindNeighbours is only supported from the " +
                                                     "fourth version (2.6) upwards");
           return null;
@@ -1476,7 +1476,7 @@ namespace Briririx.Alvatec.CommServer
         if (((int)alvatecRevision.LogicalRevision) < 4)
         {
           result = new AlvatecInvalidRevisionException((ushort)258,
-            (uint)AlvatecExceptionCode.ErrorNotConfigurableUsingAlvatec,
+            (uint)AlvatecExceptionCode.PF_ErrorDgwNotSupported,
             "LocateDiagGateways is only supported from the " +
             "fourth version (2.6) upwards");
           return null;
@@ -1522,7 +1522,7 @@ namespace Briririx.Alvatec.CommServer
         if (((int)alvatecRevision.LogicalRevision) < 5)
         {
           result = new AlvatecInvalidRevisionException((ushort)258,
-            (uint)AlvatecExceptionCode.ErrorNotConfigurableUsingAlvatec,
+            (uint)AlvatecExceptionCode.PF_ErrorDgwNotSupported,
             "HessianCalls is only supported from the " +
             "fifth version (2.7) upwards");
           return null;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Briririx.Alvatec.CommServer.DirectPort;
 using Briririx.Services;
-using BrinoLin.Frameworks.BasicBaseModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using PrireLin.Infrastructure.Threading;
 using BrinoLin.Infrastructure.DesignByContract;

@@ -7,6 +7,7 @@ using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
 using BrinoLin.Services.Implementation.Clients.Application.Communication.CommunicationManagementService;
+using static BrinoLin.Services.Implementation.Clients.Application.Communication.CommunicationManagementService.CommunicationManagementClientData;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 
 namespace Briririx.Alvatec.CommServer

@@ -91,7 +91,7 @@ namespace Briririx.Alvatec.CommServer
                     // Resumes the sequence waiting under the original request id, which finishes
                     // the request for the requester.
                     BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ContinueSequence(_requestId,  result);
-                    context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Success;
+                    context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Finished;
                     break;
                 }
             default:

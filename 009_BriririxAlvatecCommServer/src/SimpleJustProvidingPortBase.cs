@@ -2,7 +2,6 @@ using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.Services.Base.PluginServerService;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 
 namespace Briririx.Alvatec.CommServer

@@ -2,20 +2,16 @@ using System;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
-using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules.ProvidingObjects.RemotableObjectAdapter;
-using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules.ProvidingObjects.RemotableAdapterSet;
-using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules.PortStructureByID;
 using BrinoLin.Services.Infrastructure.Base.SystemFailureService;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
-using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Cds;
 using BrinoLin.Services.Infrastructure.Base.TimerService;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 using PrireLin.Services.Implementation.Infrastructure.ModuleTimerService;
-using BrinoLin.Infrastructure.Xml;
 using BrinoLin.Infrastructure.Exceptions;
 using PrireLin.Infrastructure.Threading;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
@@ -151,30 +147,45 @@ namespace Briririx.Alvatec.CommServer
 			Sequence_Deactivate(new SequenceContext(SequenceDomainShutdown), requestId);
 		}
 
-		[SequenceImplementation(SequenceImplementationType.SequenceImplementationType_CoRoutine,
-			   FunctionAccessType.Private, AutomaticThreadAction.EndThisThread)]
-		private void Sequence_Deactivate(SequenceContext context, int requestId)
+		/// <summary>
+		/// Step form of the deactivation sequence: deactivates the comm master and, if it is still
+		/// pending, yields until it continues this sequence; then reports deactivation once no
+		/// co-routines are still running.
+		/// </summary>
+		private void Sequence_Deactivate_Impl(SequenceContext context, int requestId)
 		{
-			// Co-routine framework entry; after a yield, execution goes back through the
-			// SequenceContinue label.
-			CoRoutine.BeginMethod(context, requestId);
-		SequenceContinue:
-            CoRoutine.StartMethod(context, requestId);
-
-			DbC.RequireMemberNotNull(this, _alvatecCommMaster);
-			// A false result means deactivation is still pending; the co-routine then yields and
-			// waits for one response.
-			if (!_alvatecCommMaster.Deactivate(context.RequestIdentifier, SequenceDomainShutdown))
+			if (context.ExecutionPosition < 0) { throw new ExecutionNotStartedException(); }
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			if (context.ExecutionPosition > 1) { throw new ExecutionFinishedException(); }
+			if (context.ExecutionPosition == 0)
 			{
-				context.Yield();
-				// If no response arrives, the co-routine stops after the yield instead of
-				// continuing.
-				if (!context.WaitForResponse(1))
+				DbC.RequireMemberNotNull(this, _alvatecCommMaster);
+				// A false result means deactivation is still pending; the co-routine then yields and
+				// waits for one response.
+				if (!_alvatecCommMaster.Deactivate(context.RequestIdentifier, SequenceDomainShutdown))
+				{
+					context.Yield();
+					if (context.WaitForResponse(1))
+						return;
 					context.BreakAfterYield = true;
+				}
 			}
 
 			// The module only reports deactivation once no co-routines are still running.
 			DeactivateWhenNoRunningCoRoutines(requestId);
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+		}
+
+		[SequenceImplementationFound]
+		private void Sequence_Deactivate_Proxy(SequenceContext context)
+		{
+			Sequence_Deactivate_Impl(context, (int)context.SequenceParameters[0]);
+		}
+
+		private void Sequence_Deactivate(SequenceContext context, int requestId)
+		{
+			context.ContextInformation.SequenceFunction = new SequenceFunction(Sequence_Deactivate_Proxy);
+			CoRoutine.ExecuteSequence(context, requestId);
 		}
 
 		protected override void Dispose(bool disposing)

@@ -8,6 +8,7 @@ using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
 using BrinoLin.Services.Implementation.Clients.Application.Communication.TransactionManagementService;
+using static BrinoLin.Services.Implementation.Clients.Application.Communication.TransactionManagementService.TransactionManagementClientData;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 using PrireLin.Services.ProtocolSpecific.FF;
@@ -68,6 +69,11 @@ namespace Briririx.Alvatec.CommServer
             Sequence_SynchronizedContinueSequence(new SequenceContext(SequenceDomainName), new ExecuteTransactionsResponse(RequestId, result, _connectionHandle, responses));
         }
         
+        public void Response(CoDIAException result, TransactionResponseBase response)
+        {
+            Response(result, new TransactionResponseBase[] { response });
+        }
+
         public void Response(CoDIAException result, TransactionResponseBase[] response)
         {
             // The response array is required only on success; a failure may pass null.

@@ -6,7 +6,6 @@ using Briririx.Services.Communication.AlvatecCommunicationService;
 using Briririx.Services.Communication.AlvatecCommunicationService.Transactions;
 using Briririx.Services.Implementation.Communication.DeviceModelCommunicationService;
 using BrinoLin.BasicDataTypes;
-using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Interfaces.Services;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;

@@ -12,7 +12,7 @@ using BrinoLin.Services.Implementation.Clients.Application.Communication.Communi
 using BrinoLin.Services.Implementation.Clients.Application.Communication.TransactionManagementService;
 using Briririx.Services.Communication.AlvatecCommunicationService.Transactions;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
-using Briririx.Services.DmaConst;
+using static Briririx.Services.DmaConst;
 using PrireLin.Infrastructure.Threading;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 using BrinoLin.Infrastructure.Localization;

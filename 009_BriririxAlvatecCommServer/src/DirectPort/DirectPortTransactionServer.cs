@@ -3,11 +3,8 @@ using System.IO;
 using Microsoft.Win32;
 
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.ClientSpecificExceptions;
-using BrinoLin.Infrastructure.Environment;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.Infrastructure.MiscHelpers;
 using BrinoLin.Infrastructure.DesignByContract;
 
 using BrinoLin.Services;
@@ -16,7 +13,6 @@ using PrireLin.Services.Implementation.Application.Communication.CommunicationMa
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
 using PrireLin.Services.Implementation.Application.Communication.TransactionManagementService;
 
-using PrireLin.Services.Communication;
 using PrireLin.Infrastructure.Exceptions;
 
 using AlleLix;

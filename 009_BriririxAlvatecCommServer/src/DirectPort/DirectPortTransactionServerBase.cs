@@ -160,7 +160,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
         private void Sequence_OpenConnectionRequest_Impl(SequenceContext context, int requestId, int clientReference, string connectionName, OpenRequestParameters parameters)
         {
             if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
-            context.ExecutionState = SequenceContext.SequenceExecutionState.running;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 
             DPConnectionHandle connHandle = default(DPConnectionHandle);
             ModbusOpenResponseParameters openResParams = default(ModbusOpenResponseParameters);
@@ -301,7 +301,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
 
             _client.OpenConnectionResponse(requestId, openResult, connHandle, openResParams);
 
-            context.ExecutionState = SequenceContext.SequenceExecutionState.finished;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         void ICommunicationManagementServer.CloseConnectionRequest(int requestId, ConnectionHandle handle, CloseRequestParameters parameters)
@@ -328,7 +328,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
         private void Sequence_CloseConnectionRequest_Impl(SequenceContext context, int requestId, ConnectionHandle handle, CloseRequestParameters parameters)
         {
             if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
-            context.ExecutionState = SequenceContext.SequenceExecutionState.running;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 
             CloseResponseParameters responseParameters = default(CloseResponseParameters);
             ModbusCloseRequestParameters mbCloseRequestParams = default(ModbusCloseRequestParameters);
@@ -455,7 +455,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
 
             _client.CloseConnectionResponse(requestId, res, responseParameters);
 
-            context.ExecutionState = SequenceContext.SequenceExecutionState.finished;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
 
@@ -494,7 +494,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
             {
                 throw new ExecutionNotStartedException();
             }
-            context.ExecutionState = SequenceContext.SequenceExecutionState.running;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 
             bool showErrorMsg = default(bool);
             TransactionResponseBase[] transResponses = default(TransactionResponseBase[]);
@@ -806,7 +806,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                 return;
             }
 
-            context.ExecutionState = SequenceContext.SequenceExecutionState.finished;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         void ITransactionManagementServer.LockConnectionRequest(int requestId, ConnectionHandle handle)
@@ -938,7 +938,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
         private void Sequence_Timesync_Impl(SequenceContext context)
         {
             if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
-            context.ExecutionState = SequenceContext.SequenceExecutionState.running;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 
             DateTime sendTime = new DateTime();
 
@@ -958,7 +958,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                 // start it again later.
                 if (!ExecuteTimeSync())
                 {
-                    context.ExecutionState = SequenceContext.SequenceExecutionState.finished;
+                    context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
                     return;
                 }
 
@@ -1000,7 +1000,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                 if (_modbusPort == null) break;
             }
 
-            context.ExecutionState = SequenceContext.SequenceExecutionState.finished;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         /// <summary>
@@ -1012,8 +1012,8 @@ namespace Briririx.Alvatec.CommServer.DirectPort
             if (_modbusPort != null)
             {
                 UInt32 timeValue = CommonFunctions.ConvertUTCTimeToAdmTime(DateTime.UtcNow);
-                UInt16 timeValueHigh = BitShifter.HiWord(timeValue);
-                UInt16 timeValueLow = BitShifter.LoWord(timeValue);
+                UInt16 timeValueHigh = PrireLin.Infrastructure.Helper.BitShifter.HiWord(timeValue);
+                UInt16 timeValueLow = PrireLin.Infrastructure.Helper.BitShifter.LoWord(timeValue);
                 MBWriteMultipleRegistersReq writeRequest =
                     new MBWriteMultipleRegistersReq(0, 0, 1, new ushort[] { timeValueHigh, timeValueLow }, _registerAddressCActualTimeHigh);
 
@@ -1170,7 +1170,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
             private void Sequence_PropagateExceptionToCodia_Impl(SequenceContext context, Exception e)
             {
                 if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
-                context.ExecutionState = SequenceContext.SequenceExecutionState.running;
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 
                 int position = context.ExecutionPosition;
                 if (position > 1) throw new ExecutionFinishedException();
@@ -1287,7 +1287,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
             private void Sequence_Delay_Impl(SequenceContext context, TimeSpan delay)
             {
                 if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
-                context.ExecutionState = SequenceContext.SequenceExecutionState.running;
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 
                 int position = context.ExecutionPosition;
                 if (position > 2) throw new ExecutionFinishedException();
@@ -1349,7 +1349,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                     return;
                 }
 
-                context.ExecutionState = SequenceContext.SequenceExecutionState.finished;
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
             }
 
             /// <summary>

@@ -6,24 +6,20 @@ using BrinoLin.Services;
 
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
-using BrinoLin.Infrastructure.ClientSpecificExceptions;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Infrastructure.MiscHelpers;
 using BrinoLin.Infrastructure.DesignByContract;
 
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
-using BrinoLin.Services.Application.UserInteraction.ConversationManagementService;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 
-using PrireLin.Services.Communication;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
 using PrireLin.Services.Implementation.Application.Communication.TransactionManagementService;
 using PrireLin.Infrastructure.Exceptions;
 using Briririx.Services.Implementation.Communication.AlvatecCommunicationService;
-using Briririx.Services.DmaConst;
+using static Briririx.Services.DmaConst;
 using Briririx.Services.Communication.AlvatecCommunicationService.Transactions;
 
 using AlleLix;
@@ -49,7 +45,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
         // ---------------------------------------------------------------------------------------
 
         public DirectPortUserInteraction(string sequenceDomain, IResourceManager resourceManager, EProduct product)
-            : base(sequenceDomain, resourceManager, ModbusCommunicationLayer.PF_COM_VC_RTS, product)
+            : base(sequenceDomain, resourceManager, ModbusCommunicationLayer.Port | ModbusCommunicationLayer.Device, product)
         {
             // no additional initialization needed here
         }
@@ -110,7 +106,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                 throw new ExecutionNotStartedException();
             // The state is set to running before any stack restore, so a resumed sequence is also
             // seen as running.
-            context.ExecutionState = SequenceContext.SequenceExecutionState.SEQUENCE_RUNNING;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 
             // A non-zero position would mean a resume, so saved locals are popped in the reverse
             // order of their pushes. Any position above zero is then rejected below, because this
@@ -167,7 +163,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
 
             LogTrace.Method.TerminateNormally(this, "Sequence_OpenResponseReceived");
             // Marks the sequence completed so the context is not resumed.
-            context.ExecutionState = SequenceContext.SequenceExecutionState.SEQUENCE_COMPLETED;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         public void Sequence_TransactionResponseReceived(SequenceContext context,
@@ -191,7 +187,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
             // check current sequence execution position: if < 0 throw ExecutionNotStartedException
             if (context.ExecutionPosition < 0)
                 throw new ExecutionNotStartedException();
-            context.ExecutionState = SequenceContext.SequenceExecutionState.SEQUENCE_RUNNING;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 
             if (context.ExecutionPosition != 0)
             {
@@ -271,7 +267,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                     ModbusResponse response = tResponse.ModbusProtocolItem;
 
                     // communication error by various parties?
-                    if (response.FunctionCode == 128)
+                    if (response.FunctionCode == MBFuncCode.ModbusException)
                     {
                         // Function code 128 marks an exception response, which is the only case
                         // where the cast to MBExceptionRes is made.
@@ -298,7 +294,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
             }
 
             LogTrace.Method.TerminateNormally(this, "Sequence_TransactionResponseReceived");
-            context.ExecutionState = SequenceContext.SequenceExecutionState.SEQUENCE_COMPLETED;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         public void Sequence_TransactionResponseConversionFailed(SequenceContext context,
@@ -322,7 +318,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
             // check current sequence execution position: if < 0 throw ExecutionNotStartedException
             if (context.ExecutionPosition < 0)
                 throw new ExecutionNotStartedException();
-            context.ExecutionState = SequenceContext.SequenceExecutionState.SEQUENCE_RUNNING;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 
             if (context.ExecutionPosition != 0)
             {
@@ -348,10 +344,10 @@ namespace Briririx.Alvatec.CommServer.DirectPort
             strError = result.Message;
 
             // show error message
-            this.ShowMessage(Message.MESSAGE_ALVATEC_INTERNAL_ERROR, strError);
+            this.ShowMessage(Message.AlvatecTransactionError, strError);
 
             LogTrace.Method.TerminateNormally(this, "Sequence_TransactionResponseConversionFailed");
-            context.ExecutionState = SequenceContext.SequenceExecutionState.SEQUENCE_COMPLETED;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
         /// <summary>
         /// Explicit interface members that forward to the base class setters.

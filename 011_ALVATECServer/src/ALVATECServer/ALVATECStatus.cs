@@ -8,6 +8,11 @@ namespace ALVATECServer
 		/// <summary>
 		/// The server runs and answers requests.
 		/// </summary>
-		OK
+		OK,
+
+		/// <summary>
+		/// The server is still starting up and does not command the devices yet.
+		/// </summary>
+		INIT
 	}
 }

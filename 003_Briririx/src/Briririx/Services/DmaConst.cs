@@ -16,7 +16,10 @@ namespace Briririx.Services
             HD2_DM_A,
             DM_AM,
             ZENRAFEN,
-            FDH_1
+            FDH_1,
+            XGK,
+            VariosSplitter,
+            eProductChangeOver
         }
 
         /// PRODUCT CODES & TYPENAMES

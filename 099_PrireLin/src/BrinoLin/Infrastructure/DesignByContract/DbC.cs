@@ -49,7 +49,7 @@ namespace BrinoLin.Infrastructure.DesignByContract
 		/// Is thrown if assertion is false and <code>useAssertions=false</code>.
 		///</exception>
 		[AssertionMethod]
-		public static void Require([NotNull] object o, [AssertionCondition(AssertionConditionType.IS_TRUE)]bool assertion, [NotNull] object message)
+		public static void Require([NotNull] this object o, [AssertionCondition(AssertionConditionType.IS_TRUE)]bool assertion, [NotNull] object message)
 		{
 			// A failed precondition goes through Assert, so it is logged and thrown as
 			// AssertionException, not PreconditionException.
@@ -86,7 +86,7 @@ namespace BrinoLin.Infrastructure.DesignByContract
 		///<exception cref="PreconditionException">
 		/// Is thrown if any of the parameters are null and <code>useAssertions=false</code>.
 		///</exception>
-		public static void RequireParameterNotNull([NotNull] object o, object parameter, params object[] additionalParameters)
+		public static void RequireParameterNotNull([NotNull] this object o, object parameter, params object[] additionalParameters)
 		{
 			// All arguments are checked before reporting, so one log entry covers any number of
 			// nulls without saying which one was null.
@@ -130,7 +130,7 @@ namespace BrinoLin.Infrastructure.DesignByContract
 		///<exception cref="PreconditionException">
 		/// Is thrown if member is null and <code>useAssertions=false</code>.
 		///</exception>
-		public static void RequireMemberNotNull([NotNull] object o, object member, params object[] additionalMembers)
+		public static void RequireMemberNotNull([NotNull] this object o, object member, params object[] additionalMembers)
 		{
 			bool invalid = (member == null);
 			foreach (object m in additionalMembers)
@@ -319,7 +319,7 @@ namespace BrinoLin.Infrastructure.DesignByContract
 		/// Is thrown if assertion is false and <code>useAssertions=false</code>.
 		///</exception>
 		[AssertionMethod]
-		public static void Assert([NotNull]object o, [AssertionCondition(AssertionConditionType.IS_TRUE)]bool assertion, [NotNull]object message, Exception inner = null)
+		public static void Assert([NotNull] this object o, [AssertionCondition(AssertionConditionType.IS_TRUE)]bool assertion, [NotNull]object message, Exception inner = null)
 		{
 			// This is the common failure path used by Fail and Require: log as fatal, break into
 			// the debugger if switched on, then throw only in exception mode.

@@ -469,6 +469,10 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
             : base(_defaultErrorMsg, inner, errorCode, exceptionCode)
         { }
 
+        public AlvatecRefreshLockException(ushort errorCode, uint exceptionCode)
+            : this(errorCode, exceptionCode, null)
+        { }
+
         //-----------------------------------------------------------------------------
         /// <summary>
         /// Constructor specifying a message 

@@ -12,7 +12,22 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         second,
         third,
         fourth,
-        fifth
+        fifth,
+
+        /// <summary>
+        /// The names the ALVATEC comm server (009) gives the same revisions: None/Undefined is
+        /// invalid; VersionXY is ALVATEC protocol revision X.Y (2.0-2.2, 2.3-2.4, 2.5, 2.6, 2.7 and
+        /// later); REV_2_3_0 and REV_2_4_0 fall in 2.3-2.4.
+        /// </summary>
+        None = invalid,
+        Undefined = invalid,
+        Version21 = first,
+        Version23 = second,
+        REV_2_3_0 = second,
+        REV_2_4_0 = second,
+        Version25 = third,
+        Version26 = fourth,
+        Version27 = fifth
     };
 
     /// <summary>

@@ -26,7 +26,7 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         private string _sequenceDomain;
         private MainPortBase _mainPort;
         private bool _servicesInitialized;
-        private bool _disposed;
+        protected bool _disposed;
 
         /// <summary>
         /// Joins the port to its module (done by the module builder before the port initializes).
@@ -108,6 +108,29 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
                     _moduleTimerServer = new ModuleTimerServer(_sequenceDomain, _sequenceDomain, new ModuleTimerClient(), ApplicationTimer);
                 return _moduleTimerServer;
             }
+        }
+
+        /// <summary>
+        /// The application's server that the module's timers run on (the application timer).
+        /// </summary>
+        public ITimerServer ApplicationServer { get { return ApplicationTimer; } }
+
+        /// <summary>
+        /// The module's name (its instance, as its sequence domain and module timer name it).
+        /// </summary>
+        public string ModuleName { get { return _sequenceDomain; } }
+
+        public bool GetBooleanConfigAttribute(string name)
+        {
+            return Convert.ToBoolean(GetConfigAttribute(name));
+        }
+
+        /// <summary>
+        /// A configuration attribute of the module, or defaultValue where the configuration does not hold it.
+        /// </summary>
+        public string GetOptionalConfigAttribute(string name, string defaultValue)
+        {
+            return _moduleConfig.Contains(name) ? Convert.ToString(_moduleConfig[name]) : defaultValue;
         }
 
         /// <summary>

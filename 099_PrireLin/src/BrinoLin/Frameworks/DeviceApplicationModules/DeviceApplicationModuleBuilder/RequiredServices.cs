@@ -40,6 +40,12 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         /// <summary>
         /// The server bound to an optionally required service, null when the configuration binds none.
         /// </summary>
+        /// <param name="optional">true: null where the service is not bound</param>
+        public IAbstractServer GetService(string alias, Type service, bool optional)
+        {
+            return optional ? GetOptionalService(alias, service) : GetService(alias, service);
+        }
+
         public IAbstractServer GetOptionalService(string alias, Type service)
         {
             IAbstractServer server;

@@ -29,6 +29,12 @@ namespace PrireLin.Services.ProtocolSpecific.FF
 		}
 		#endregion // PF - Function specific errors class
 
+		/// <summary>
+		/// The code of a successful FF service, and the code "other" of an error class.
+		/// </summary>
+		public const sbyte NoError = 0;
+		public const sbyte Others = 0;
+
 		#region PF - Error Convert methods
 		/// <summary>
 		/// Converts an unsigned byte to a signed byte without the use of checked.

@@ -56,6 +56,11 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService.Transactio
         /// </summary>
         /// <remarks>This constructor defaults the modbus address to "addressAny" (initialization phase complete),
         /// the connect type to "no remote station"</remarks>
+        public AlvatecOpenRequestParameters(string comPortName, byte modbusAddress, uint connectType)
+            : base(comPortName, modbusAddress, connectType)
+        {
+        }
+
         public AlvatecOpenRequestParameters(string ipAddress, ushort tcpPort, string proxyAddress,
             ushort proxyPort, enumSoapProxy proxyType)
         {

@@ -9,6 +9,11 @@ namespace BrinoLin.Services.Application.Communication.CommunicationManagementSer
 	[Serializable]
 	public class CannotOpenConnectionException : CommunicationManagementException
 	{
+		public CannotOpenConnectionException()
+			: base("Cannot open connection")
+		{
+		}
+
 		public CannotOpenConnectionException(string message)
 			: base(message)
 		{
