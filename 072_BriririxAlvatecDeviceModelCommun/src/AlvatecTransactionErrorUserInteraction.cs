@@ -65,7 +65,7 @@ namespace Briririx.Alvatec.DeviceModelCommunication
             // implementation was reached without going through ExecuteSequence; it is checked
             // before the state is changed, so a context that never started keeps its state.
             if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
-            context.ExecutionState = SequenceContext.SequenceExecutionState.CalledBack;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
             // This check runs only after the state is set to CalledBack. Any position above zero
             // is treated as finished, because this sequence has no step after position zero to
             // resume to.
@@ -77,7 +77,7 @@ namespace Briririx.Alvatec.DeviceModelCommunication
             // The body has no asynchronous step, so the sequence goes straight to PostProcessStep
             // and finishes in the same call that started it. The incoming result and parameters
             // are accepted and ignored.
-            context.ExecutionState = SequenceContext.SequenceExecutionState.PostProcessStep;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
         #endregion
         #region Operation TransactionResponseReceived
@@ -106,11 +106,11 @@ namespace Briririx.Alvatec.DeviceModelCommunication
         private void Sequence_TransactionResponseReceived_Impl_6C2E4DDB(SequenceContext context, CoDIAException result, TransactionResponseBase[] transactionResponses, TransactionRequestBase[] relatedTransactionRequests)
         {
             if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
-            context.ExecutionState = SequenceContext.SequenceExecutionState.CalledBack;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
             if (context.ExecutionPosition > 0) throw new ExecutionFinishedException();
             if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
                 System.Diagnostics.Debugger.Break();
-            context.ExecutionState = SequenceContext.SequenceExecutionState.PostProcessStep;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
         #endregion
         #region Operation TransactionResponseConversionFailed
@@ -139,11 +139,11 @@ namespace Briririx.Alvatec.DeviceModelCommunication
         private void Sequence_TransactionResponseConversionFailed_Impl_AADDAFD1(SequenceContext context, CoDIAException result, TransactionResponseBase[] transactionResponses, TransactionRequestBase[] relatedTransactionRequests)
         {
             if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
-            context.ExecutionState = SequenceContext.SequenceExecutionState.CalledBack;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
             if (context.ExecutionPosition > 0) throw new ExecutionFinishedException();
             if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
                 System.Diagnostics.Debugger.Break();
-            context.ExecutionState = SequenceContext.SequenceExecutionState.PostProcessStep;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
         #endregion
     }

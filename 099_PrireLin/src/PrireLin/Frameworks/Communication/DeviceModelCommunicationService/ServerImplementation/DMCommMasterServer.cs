@@ -1,6 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using System.Threading;
 using BrinoLin.BasicDataTypes;
 using CoDIA.DeviceCommunication.Contract;
@@ -193,6 +196,46 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                     if (!table.ContainsKey(parameter.deviceParameter.name))
                         table.Add(parameter.deviceParameter.name, transaction);
             }
+        }
+
+        /// <summary>
+        /// The value types a device communication configuration names by their datatype (besides
+        /// the BrinoLin.BasicDataTypes values, named by their class name), registered by the
+        /// derived server before it loads its configuration.
+        /// </summary>
+        protected static readonly Hashtable _datatypes = Hashtable.Synchronized(new Hashtable());
+
+        /// <summary>
+        /// Reads a device communication configuration: a root element with one Transaction element
+        /// a transaction (attributes id, direction Read or Write), holding its Command elements
+        /// (name, value) and, in the order of their data, its Parameter elements (name, datatype).
+        /// </summary>
+        protected DeviceCommunication LoadDeviceCommunicationCfg(Stream xmlFile)
+        {
+            DbC.RequireParameterNotNull(this, xmlFile);
+            List<Transaction> transactions = new List<Transaction>();
+            foreach (XElement element in XDocument.Load(xmlFile).Root.Elements("Transaction"))
+            {
+                Transaction transaction = new Transaction();
+                transaction.id = (string)element.Attribute("id");
+                transaction.direction = (TransactionEntry.TransactionDirection)Enum.Parse(typeof(TransactionEntry.TransactionDirection), (string)element.Attribute("direction"));
+                transaction.Command = element.Elements("Command").Select(c => new Command((string)c.Attribute("name"), (string)c.Attribute("value"))).ToArray();
+                transaction.Parameters = element.Elements("Parameter").Select(p => new TransactionParameter(new DeviceParameter((string)p.Attribute("name"),
+                    new ParameterClass(Datatype((string)p.Attribute("datatype")), null, 1)))).ToArray();
+                transactions.Add(transaction);
+            }
+            DeviceCommunication configuration = new DeviceCommunication();
+            configuration.Transactions = transactions.ToArray();
+            return configuration;
+        }
+
+        private Type Datatype(string name)
+        {
+            if (name == null)
+                return null;
+            Type type = _datatypes[name] as Type ?? typeof(CoDIAValue).Assembly.GetType(typeof(CoDIAValue).Namespace + "." + name);
+            DbC.Assert(this, type != null, "Unknown datatype in the device communication configuration: " + name);
+            return type;
         }
 
         #endregion

@@ -5,7 +5,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Tran
     /// <summary>
     /// The protocol form of a TransactionEntry that a device model communication server sends down and evaluates the answer of (DMCommMasterServer.ProcessTransactionResponse).
     /// </summary>
-    public abstract class DeviceTransactionBase
+    public class DeviceTransactionBase
     {
         private TransactionEntry _commRequest;
         private TransactionRequestBase _transactionRequest;
@@ -16,7 +16,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Tran
 
         /// <param name="t">the queued entry</param>
         /// <param name="request">the protocol request that carries it</param>
-        protected DeviceTransactionBase(TransactionEntry t, TransactionRequestBase request)
+        public DeviceTransactionBase(TransactionEntry t, TransactionRequestBase request)
         {
             _commRequest = t;
             _transactionRequest = request;

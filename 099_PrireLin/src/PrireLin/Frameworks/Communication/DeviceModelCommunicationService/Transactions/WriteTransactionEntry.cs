@@ -1,4 +1,6 @@
+using System;
 using System.Collections;
+using BrinoLin.BasicDataTypes;
 using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
 
 namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Transactions
@@ -19,6 +21,14 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Tran
         public DeviceParameterValue[] ParameterValue
         {
             get { return _parameterValue; }
+        }
+
+        /// <summary>
+        /// The values to write, in the order of the transaction's parameters.
+        /// </summary>
+        public CoDIAValue[] GetRequestValues()
+        {
+            return Array.ConvertAll(_parameterValue, v => v.Data);
         }
     }
 }
