@@ -5,6 +5,7 @@ namespace Briririx.Alvatec.CommServer
     using System;
 
     using BrinoLin.Infrastructure.AsynchronousExecution;
+    using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
     using BrinoLin.Infrastructure.DesignByContract;
     using BrinoLin.Infrastructure.Localization;
     using BrinoLin.Infrastructure.Logging;
@@ -186,6 +187,11 @@ namespace Briririx.Alvatec.CommServer
         /// </summary>
         public void Sequence_ExecuteTransactionsRequest(SequenceContext context, CTM.ITransactionManagementClient client, ConnectionHandle handle, string lockKey, TransactionRequestBase[] transactions)
         {
+            StepSequence.Run(context, c => Sequence_ExecuteTransactionsRequest_Impl(c, client, handle, lockKey, transactions));
+        }
+
+        private void Sequence_ExecuteTransactionsRequest_Impl(SequenceContext context, CTM.ITransactionManagementClient client, ConnectionHandle handle, string lockKey, TransactionRequestBase[] transactions)
+        {
             // This is a two-step sequence. Step 0 validates the request, queues it to the worker
             // thread and yields. Step 1 runs when the worker's ExecuteTransactionsResponse arrives
             // and passes it through as the sequence result.
@@ -262,7 +268,9 @@ namespace Briririx.Alvatec.CommServer
                     // can route its response back into step 1 of this sequence.
                     _masterServer.AddRequest(item);
                     context.Yield();
-                    break;
+                    if (context.WaitForResponse(1))
+                        return;
+                    goto case 1;
                 case 1:
                     // The resumed result must be the response type produced for this request. Any
                     // other type means the response was routed wrongly.
@@ -275,6 +283,11 @@ namespace Briririx.Alvatec.CommServer
 
         /// <summary>Opens a connection to a Modbus Slave.</summary>
         public void Sequence_OpenConnectionRequest(SequenceContext context, CCM.ICommunicationManagementClient client, int clientRef, string connectionName, CCM.OpenRequestParameters parameters)
+        {
+            StepSequence.Run(context, c => Sequence_OpenConnectionRequest_Impl(c, client, clientRef, connectionName, parameters));
+        }
+
+        private void Sequence_OpenConnectionRequest_Impl(SequenceContext context, CCM.ICommunicationManagementClient client, int clientRef, string connectionName, CCM.OpenRequestParameters parameters)
         {
             // This is a two-step sequence. Step 0 validates and queues an OpenRequestItem, and
             // step 1 returns the worker's OpenConnectionResponse.
@@ -322,7 +335,9 @@ namespace Briririx.Alvatec.CommServer
                     OpenRequestItem item = new OpenRequestItem(alvatec, context.RequestIdentifier, tclient, context.ContextInformation.SequenceDomainName, clientRef, connectionName, _timerServer);
                     _masterServer.AddRequest(item);
                     context.Yield();
-                    break;
+                    if (context.WaitForResponse(1))
+                        return;
+                    goto case 1;
                 case 1:
                     DbC.AssertResponseType(this, context, typeof(CMClients.CommunicationManagementClientData.OpenConnectionResponse));
                     context.SetSequenceResult(context.ExecutionResult.Result);
@@ -333,6 +348,11 @@ namespace Briririx.Alvatec.CommServer
 
         /// <summary>Closes a connection.</summary>
         public void Sequence_CloseConnectionRequest(SequenceContext context, CCM.ICommunicationManagementClient client, ConnectionHandle handle, CCM.CloseRequestParameters parameters)
+        {
+            StepSequence.Run(context, c => Sequence_CloseConnectionRequest_Impl(c, client, handle, parameters));
+        }
+
+        private void Sequence_CloseConnectionRequest_Impl(SequenceContext context, CCM.ICommunicationManagementClient client, ConnectionHandle handle, CCM.CloseRequestParameters parameters)
         {
             // This is a two-step sequence. Step 0 validates and queues a CloseRequestItem, and
             // step 1 returns the worker's CloseConnectionResponse.
@@ -382,7 +402,9 @@ namespace Briririx.Alvatec.CommServer
                     CloseRequestItem item = new CloseRequestItem(alvatec, context.RequestIdentifier, tclient, chandle, context.ContextInformation.SequenceDomainName, _timerServer);
                     _masterServer.AddRequest(item);
                     context.Yield();
-                    break;
+                    if (context.WaitForResponse(1))
+                        return;
+                    goto case 1;
                 case 1:
                     DbC.AssertResponseType(this, context, typeof(CMClients.CommunicationManagementClientData.CloseConnectionResponse));
                     context.SetSequenceResult(context.ExecutionResult.Result);
@@ -393,6 +415,11 @@ namespace Briririx.Alvatec.CommServer
 
         /// <summary>Aborts the connection.</summary>
         public void Sequence_AbortConnectionRequest(SequenceContext context, CCM.ICommunicationManagementClient client, ConnectionHandle handle, CCM.AbortRequestParameters parameters)
+        {
+            StepSequence.Run(context, c => Sequence_AbortConnectionRequest_Impl(c, client, handle, parameters));
+        }
+
+        private void Sequence_AbortConnectionRequest_Impl(SequenceContext context, CCM.ICommunicationManagementClient client, ConnectionHandle handle, CCM.AbortRequestParameters parameters)
         {
             switch (context.ExecutionPosition)
             {
@@ -407,6 +434,11 @@ namespace Briririx.Alvatec.CommServer
         /// <summary>Causes protection which switches the connection to secure mode. No exchanges are possible any longer.</summary>
         public void Sequence_ProtectConnectionRequest(SequenceContext context, CCM.ICommunicationManagementClient client, ConnectionHandle handle)
         {
+            StepSequence.Run(context, c => Sequence_ProtectConnectionRequest_Impl(c, client, handle));
+        }
+
+        private void Sequence_ProtectConnectionRequest_Impl(SequenceContext context, CCM.ICommunicationManagementClient client, ConnectionHandle handle)
+        {
             switch (context.ExecutionPosition)
             {
                 case 0:
@@ -417,6 +449,11 @@ namespace Briririx.Alvatec.CommServer
 
         /// <summary>Causes protection which switches the connection to unsecure mode (default state). Transactions can be registered.</summary>
         public void Sequence_UnprotectConnectionRequest(SequenceContext context, CCM.ICommunicationManagementClient client, ConnectionHandle handle)
+        {
+            StepSequence.Run(context, c => Sequence_UnprotectConnectionRequest_Impl(c, client, handle));
+        }
+
+        private void Sequence_UnprotectConnectionRequest_Impl(SequenceContext context, CCM.ICommunicationManagementClient client, ConnectionHandle handle)
         {
             switch (context.ExecutionPosition)
             {
@@ -429,6 +466,11 @@ namespace Briririx.Alvatec.CommServer
         /// <summary>Locks command transmission to a device, that means the queue for normal commands is locked.</summary>
         public void Sequence_LockConnectionRequest(SequenceContext context, CTM.ITransactionManagementClient client, ConnectionHandle handle)
         {
+            StepSequence.Run(context, c => Sequence_LockConnectionRequest_Impl(c, client, handle));
+        }
+
+        private void Sequence_LockConnectionRequest_Impl(SequenceContext context, CTM.ITransactionManagementClient client, ConnectionHandle handle)
+        {
             switch (context.ExecutionPosition)
             {
                 case 0:
@@ -440,11 +482,50 @@ namespace Briririx.Alvatec.CommServer
         /// <summary>Unlocks command transmission to a device, that means the queue for normal commands is unlocked.</summary>
         public void Sequence_UnlockConnectionRequest(SequenceContext context, CTM.ITransactionManagementClient client, ConnectionHandle handle, String lockContext)
         {
+            StepSequence.Run(context, c => Sequence_UnlockConnectionRequest_Impl(c, client, handle, lockContext));
+        }
+
+        private void Sequence_UnlockConnectionRequest_Impl(SequenceContext context, CTM.ITransactionManagementClient client, ConnectionHandle handle, String lockContext)
+        {
             switch (context.ExecutionPosition)
             {
                 case 0:
                     DbC.Fail(this, "UnlockConnectionRequest: this function is not used for this service!");
                     break;
+            }
+        }
+
+        /// <summary>
+        /// Runs a sequence of this adapter written in step form (a switch on the execution
+        /// position: step 0 queues the request to the worker thread and waits, step 1 answers
+        /// with the worker's response) as the sequence of the context it is called with.
+        /// </summary>
+        private sealed class StepSequence
+        {
+            private readonly Action<SequenceContext> _step;
+
+            private StepSequence(Action<SequenceContext> step)
+            {
+                _step = step;
+            }
+
+            public static void Run(SequenceContext context, Action<SequenceContext> step)
+            {
+                context.ContextInformation.SequenceFunction = new StepSequence(step).Run;
+                CoRoutine.ExecuteSequence(context);
+            }
+
+            [SequenceImplementationFound]
+            private void Run(SequenceContext context)
+            {
+                if (context.ExecutionPosition < 0)
+                    throw new ExecutionNotStartedException();
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+                if (context.ExecutionPosition > 1)
+                    throw new ExecutionFinishedException();
+                _step(context);
+                if (context.ExecutionState == SequenceContext.SequenceExecutionState.Executing)
+                    context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
             }
         }
 

@@ -1,6 +1,9 @@
 // Stand-in for the ALVATEC server, the Windows service (ALVATECService.exe) that commands the
 // diagnostic devices. It serves the web-service calls of the ALVATEC control center (GetStatus,
-// AttachClient, SetConfiguration, DetachClient; SOAP 1.1, namespace "urn:alvatec") on
+// AttachClient, SetConfiguration, DetachClient) and those the ALVATEC comm server makes to go
+// online and read the server (GetRevision: protocol revision 2.7, RefreshClient,
+// GetMaxRequestTimeout2, GetConfiguration; SOAP 1.1, namespace "urn:alvatec"); no devices are
+// attached to it. It serves on
 // 127.0.0.1 at the port of the settings key (HKLM\Software\Dordevel+Quadalio\ALVATEC\Settings,
 // value Port, 25061 if absent). It keeps the configuration it is sent, in the file
 // <temp>/ALVATECService.config.xml (in the config.xml layout).
@@ -48,10 +51,17 @@ namespace AlvatecServer
 		private const uint ErrorInvalidHandle = 6;
 		private const uint ErrorConfigurationFault = 0x20000006;
 
+		// The protocol revision served (2.7: clients attach, request timeouts by port) and the
+		// request timeout of each port in milliseconds (the stand-in answers at once).
+		private const ushort ProtocolRevision = 2;
+		private const ushort ProtocolSubRevision = 7;
+		private const uint RequestTimeout = 2500;
+
 		/// <summary>
 		/// Attached clients and the time each one is released unless it calls again.
 		/// </summary>
 		private static readonly Dictionary<uint, DateTime> Clients = new Dictionary<uint, DateTime>();
+		private static readonly Dictionary<uint, TimeSpan> ClientTimeouts = new Dictionary<uint, TimeSpan>();
 		private static uint _lastClientId;
 
 		public static int Main(string[] args)
@@ -161,6 +171,24 @@ namespace AlvatecServer
 				case "SetConfiguration":
 					result = Result("SetConfiguration", SetConfiguration(UInt32Of(call, "clientId"), call.Element(Ns + "config")));
 					break;
+				case "GetRevision":
+					result = new XElement(Ns + "GetRevisionResponse", new XElement(Ns + "GetRevisionResult",
+						new XElement(Ns + "protocolRevision", ProtocolRevision),
+						new XElement(Ns + "protocolSubRevision", ProtocolSubRevision),
+						new XElement(Ns + "swRevision", typeof(Program).Assembly.GetName().Version),
+						new XElement(Ns + "name", ServiceName)));
+					break;
+				case "RefreshClient":
+					result = Result("RefreshClient", RefreshClient(UInt32Of(call, "clientId")));
+					break;
+				case "GetMaxRequestTimeout2":
+					XElement ports = call.Element(Ns + "data").Element(Ns + "ports");
+					result = new XElement(Ns + "GetMaxRequestTimeout2Response", new XElement(Ns + "GetMaxRequestTimeout2Result",
+						new XElement(Ns + "Values", ports.Elements().Select(p => new XElement(Ns + "item", RequestTimeout)))));
+					break;
+				case "GetConfiguration":
+					result = new XElement(Ns + "GetConfigurationResponse", StoredConfiguration());
+					break;
 				case "DetachClient":
 					Clients.Remove(UInt32Of(call, "clientId"));
 					result = new XElement(Ns + "DetachClientResponse");
@@ -177,6 +205,7 @@ namespace AlvatecServer
 		private static uint AttachClient(uint timeout)
 		{
 			uint clientId = ++_lastClientId;
+			ClientTimeouts[clientId] = TimeSpan.FromMilliseconds(timeout);
 			Clients[clientId] = DateTime.Now.AddMilliseconds(timeout);
 			return clientId;
 		}
@@ -205,6 +234,41 @@ namespace AlvatecServer
 			stored.Name = "config";
 			stored.Save(ConfigurationFile);
 			return Success;
+		}
+
+		/// <summary>
+		/// Keeps an attached client attached for the timeout it attached with: 0, or the invalid
+		/// handle error for a client not attached (any more).
+		/// </summary>
+		private static uint RefreshClient(uint clientId)
+		{
+			if (!Clients.ContainsKey(clientId))
+			{
+				return ErrorInvalidHandle;
+			}
+			Clients[clientId] = DateTime.Now.Add(ClientTimeouts[clientId]);
+			return Success;
+		}
+
+		/// <summary>
+		/// The configuration kept (SetConfiguration), as the result of GetConfiguration; none kept
+		/// yet: a configuration without a name and without ports.
+		/// </summary>
+		private static XElement StoredConfiguration()
+		{
+			XElement result = new XElement(Ns + "GetConfigurationResult");
+			if (!File.Exists(ConfigurationFile))
+			{
+				result.Add(new XElement(Ns + "tagALVATEC", ""), new XElement(Ns + "nConfigRevision", 0));
+				return result;
+			}
+			XElement stored = XElement.Load(ConfigurationFile);
+			foreach (XElement element in stored.DescendantsAndSelf())
+			{
+				element.Name = Ns + element.Name.LocalName;
+			}
+			result.Add(stored.Elements());
+			return result;
 		}
 
 		private static void ReleaseExpiredClients()

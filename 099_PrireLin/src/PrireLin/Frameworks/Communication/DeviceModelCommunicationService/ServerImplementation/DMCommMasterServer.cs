@@ -380,8 +380,11 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             Action<int, CoDIAException, CoDIAValue[]> take, Func<SequenceContext, AsyncResult> answer)
         {
             int transactionId = Interlocked.Increment(ref _transactionId);
-            DeviceTransactionBase[] transactions = entries.Count > 0 ? TransactionEntries2DeviceTransactions(entries.ToArray(), transactionId) : new DeviceTransactionBase[0];
-            context.ContextInformation.SequenceFunction = new TransactionsSequence(this, handle, transactionId, transactions, take, answer).Run;
+            // the derived server builds the device transactions of as many entries as go down in one request
+            List<DeviceTransactionBase> transactions = new List<DeviceTransactionBase>();
+            for (int i = 0; i < entries.Count; i += _transactionsPerRequest)
+                transactions.AddRange(TransactionEntries2DeviceTransactions(entries.GetRange(i, Math.Min(_transactionsPerRequest, entries.Count - i)).ToArray(), transactionId));
+            context.ContextInformation.SequenceFunction = new TransactionsSequence(this, handle, transactionId, transactions.ToArray(), take, answer).Run;
             CoRoutine.ExecuteSequence(context);
         }
 
@@ -415,7 +418,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                         _connectionOpen = true;
                         _openParameters = dmParameters;
                     }
-                    _transactionErrorUI.Sequence_OpenResponseReceived(c, response.ResponseCode, response.ResponseData, lower);
+                    _transactionErrorUI.Sequence_OpenResponseReceived(new SequenceContext(c.ContextInformation.SequenceDomainName), response.ResponseCode, response.ResponseData, lower);
                     return new CommunicationManagementClientData.OpenConnectionResponse(c.RequestIdentifier, response.ResponseCode, response.Handle,
                         ConvertOpenResponseParameters(lower, response.ResponseCode, response.Handle, response.ResponseData));
                 });
@@ -465,7 +468,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                 delegate(SequenceContext c, AsyncResult result)
                 {
                     TransactionManagementClientData.ExecuteTransactionsResponse response = (TransactionManagementClientData.ExecuteTransactionsResponse)result;
-                    _transactionErrorUI.Sequence_TransactionResponseReceived(c, response.ResponseCode, response.TransactionResponses, transactions);
+                    _transactionErrorUI.Sequence_TransactionResponseReceived(new SequenceContext(c.ContextInformation.SequenceDomainName), response.ResponseCode, response.TransactionResponses, transactions);
                     return new TransactionManagementClientData.ExecuteTransactionsResponse(c.RequestIdentifier, response.ResponseCode, response.Handle, response.TransactionResponses);
                 });
         }

@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+using System.Threading;
+using ALVATEC;
+using ALVATEC.NorleRix;
+using BrinoLin.BasicDataTypes;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
+using BrinoLin.Services.Application.Communication;
+using BrinoLin.Services.Implementation.Clients.Application.Communication.CommunicationManagementService;
+using Briririx.Alvatec.CommServer;
+using Briririx.Alvatec.DeviceModelCommunication;
+using Briririx.DataTypes;
+using Briririx.Services.Communication.AlvatecCommunicationService;
+using Briririx.Services.Communication.AlvatecCommunicationService.Transactions;
+using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
+using PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
+using PrireLin.Services.Implementation.Application.Communication.TransactionManagementService;
+using PrireLin.Services.Implementation.Infrastructure.ModuleTimerService;
+using Suite.Tests.Alvatec;
+using Xunit;
+
+namespace Suite.Tests.AlvatecDtm
+{
+    /// <summary>
+    /// The ALVATEC device model communication (072) over the ALVATEC comm server (009), as the DTM's
+    /// device application joins them, online at the ALVATEC server (the stand-in started as the
+    /// service).
+    /// </summary>
+    [Collection("Alvatec")]
+    public class CommServerTests
+    {
+        private const string Domain = "AlvatecCommServerTests";
+
+        private IDeviceModelCommunicationServer _server;
+        private Action<int> _request;
+        private AsyncResult _response;
+        private readonly ManualResetEvent _finished = new ManualResetEvent(false);
+
+        [SequenceImplementationFound(SequenceSynchronizationType.Required)]
+        private void Sequence_Request_Proxy(SequenceContext context)
+        {
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition == 0)
+            {
+                _request(context.RequestIdentifier);
+                context.Yield();
+                if (context.WaitForResponse(1))
+                    return;
+            }
+            _response = context.GetResult<AsyncResult>();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+            _finished.Set();
+        }
+
+        private T Run<T>(Action<int> request) where T : AsyncResult
+        {
+            _request = request;
+            _finished.Reset();
+            SequenceContext context = new SequenceContext(Domain);
+            context.ContextInformation.SequenceFunction = Sequence_Request_Proxy;
+            CoRoutine.ExecuteSequence(context);
+            Assert.True(_finished.WaitOne(30000), "no answer");
+            return Assert.IsType<T>(_response);
+        }
+
+        [Fact]
+        public void TheDeviceModelReadsTheServersIdentificationAndConfigurationOnline()
+        {
+            using (new AlvatecTestSetup())
+            using (ApplicationTimer timer = new ApplicationTimer())
+            {
+                File.WriteAllText(Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml"),
+                    "<config><tagALVATEC>PLANT-B</tagALVATEC><nConfigRevision>4</nConfigRevision><pArrConfig>" +
+                    "<item><portHandle><name>COM3</name><tag>PORT-3</tag></portHandle></item></pArrConfig></config>");
+                new AlvatecServiceCtrl().Start();
+                Assert.True(AlvatecTestSetup.WaitForServer());
+
+                AlvatecCommMasterAdapter comm = new AlvatecCommMasterAdapter(AlvatecTestSetup.Resources(), Domain + ".Comm");
+                comm.SetTimerServer(new ModuleTimerServer(Domain + ".Comm", "CommServer", new ModuleTimerClient(), timer));
+                comm.SetServers(null, null, null);
+                comm.Activate();
+                try
+                {
+                    AlvatecDMCommMasterServer master = new AlvatecDMCommMasterServer(Domain, new AlvatecTransactionErrorUserInteraction());
+                    master.SetLowerServer(new TransactionManagementServer(Domain + ".Comm", comm, master.LowerClient));
+                    _server = new DeviceModelCommunicationMultiClientServerWrapper(Domain, master, new DeviceModelCommunicationClient());
+
+                    var opened = Run<CommunicationManagementClientData.OpenConnectionResponse>(id => _server.OpenConnectionRequest(id, 1, "ALVATEC",
+                        new AlvatecOpenRequestParameters("127.0.0.1", AlvatecTestSetup.Port, "", 0, enumSoapProxy.NoProxy)));
+                    Assert.True(opened.ResponseCode.IsSuccess(), opened.ResponseCode.ToString());
+
+                    var read = Run<DeviceModelCommunicationClientData.ReadDeviceParametersResponse>(id => _server.ReadDeviceParametersRequest(id, opened.Handle, 1, new[]
+                        {
+                            new DeviceParameterDescription("PROTOCOL_REVISION", null, 1),
+                            new DeviceParameterDescription("PROTOCOL_SUBREVISION", null, 2),
+                            new DeviceParameterDescription("CONFIGURATION", null, 3)
+                        }));
+                    Assert.True(read.ResponseCode.IsSuccess(), read.ResponseCode.ToString());
+                    Assert.Equal((ushort)2, ((U16Value)read.DeviceParameters[0].Data).Value);
+                    Assert.Equal((ushort)7, ((U16Value)read.DeviceParameters[1].Data).Value);
+                    global::AlleLix.ALVATECConfig config = ((AlvatecConfigValue)read.DeviceParameters[2].Data).Value;
+                    Assert.Equal("PLANT-B", config.AlvatecTag.Trim());
+                    Assert.Equal("COM3", config.Config[0].Port.Name);
+                }
+                finally
+                {
+                    comm.AbortWorkerThread();
+                }
+            }
+        }
+    }
+}
