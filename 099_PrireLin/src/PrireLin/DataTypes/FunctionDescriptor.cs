@@ -48,7 +48,15 @@ namespace PrireLin.DataTypes
             /// <summary>
             /// Online screens hosted in the FDT frame (the AlvatecPort function manager's online GUI).
             /// </summary>
-            OnlineFdtHost
+            OnlineFdtHost,
+            /// <summary>
+            /// A function of the FDT frame's own kind (the AlvatecForPrm function manager's offline GUI).
+            /// </summary>
+            FDT,
+            /// <summary>
+            /// No application given (the AlvatecForPrm function manager's reports and online helper functions).
+            /// </summary>
+            NotDefined
         }
 
         /// <summary>

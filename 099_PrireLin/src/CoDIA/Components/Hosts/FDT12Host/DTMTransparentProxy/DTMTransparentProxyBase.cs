@@ -167,6 +167,15 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			_functionExecution = (IFunctionExecutionServer)functionManager.GetService(typeof(IFunctionExecutionServer), new FunctionClient(this));
 		}
 
+		/// <summary>
+		/// The module names that projects saved by earlier versions of the DTM use, mapped to the
+		/// current ones (null: the module is gone). None by default.
+		/// </summary>
+		protected virtual IDictionary GetModuleAliases()
+		{
+			return new Hashtable();
+		}
+
 		private void ReportError(CoDIAException error)
 		{
 			IDtmEvents events = _frame as IDtmEvents;
