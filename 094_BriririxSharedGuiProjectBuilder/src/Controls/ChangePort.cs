@@ -10,6 +10,8 @@ using PrireLin.Components.GUI.NativeControls;
 
 namespace Briririx.Shared.Gui.ProjectBuilder.Controls
 {
+    // The class, not the root namespace of the same name (one assembly holds both here).
+    using ALVATEC = Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC;
 	/// <summary>
 	/// Dialog to change the address of a port.
 	/// </summary>

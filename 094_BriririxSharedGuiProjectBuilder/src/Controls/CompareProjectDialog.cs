@@ -9,6 +9,8 @@ using Briririx.Shared.Gui.ProjectBuilder.Data;
 
 namespace Briririx.Shared.Gui.ProjectBuilder.Controls
 {
+    // The class, not the root namespace of the same name (one assembly holds both here).
+    using ALVATEC = Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC;
 	#region class CompareProjectDialog 
 
 	/// <summary>

@@ -1,7 +1,6 @@
 namespace Briririx.Shared.Gui.ProjectBuilder.Data
 {
     using System.Xml;
-    using PrireLin.Components.GUI.ShellControls.Net2;
     using System.Windows.Forms;
     using Controls;
 

@@ -3,7 +3,6 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Data
     using System;
     using System.Collections.Generic;
     using System.Xml;
-    using PrireLin.Components.GUI.ShellControls.Net2;
     using System.Windows.Forms;
     using Devices;
     using Controls;

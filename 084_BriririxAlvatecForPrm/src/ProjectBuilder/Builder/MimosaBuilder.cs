@@ -14,6 +14,9 @@ using BrinoLin.Infrastructure.Localization;
 
 namespace Briririx.AlvatecForPrm.ProjectBuilder.Builder
 {
+    // The class, not the root namespace of the same name (one assembly holds both here).
+    using ALVATEC = Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC;
+    using Adm = Briririx.Shared.Gui.ProjectBuilder.Data.Adm;
 	/// <summary>
 	/// Generates the mimosa device file for a ALVATEC.
 	/// </summary>

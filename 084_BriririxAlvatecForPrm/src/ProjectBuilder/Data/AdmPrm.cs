@@ -6,6 +6,8 @@ using Briririx.Shared.Gui.ProjectBuilder.Data;
 
 namespace Briririx.AlvatecForPrm.ProjectBuilder.Data
 {
+    // The class, not the root namespace of the same name (one assembly holds both here).
+    using Adm = Briririx.Shared.Gui.ProjectBuilder.Data.Adm;
     /// <summary>
     /// represents an ADM in the PRM project
     /// </summary>
@@ -41,7 +43,7 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Data
 
 		#region XML (Storage and Restore)
 
-		protected override void DeSerialize(XmlNode xmlNode)
+		protected internal override void DeSerialize(XmlNode xmlNode)
 		{
 			base.DeSerialize(xmlNode);
 			
@@ -60,7 +62,7 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Data
 		/// writes the node to the XML document
 		/// </summary>
 		/// <param name="xmlElem">xml node to append to</param>
-		protected override void Serialize(XmlNode xmlElem)
+		protected internal override void Serialize(XmlNode xmlElem)
 		{	
 			// fill segment itesm and ALVATEC device information first
 			base.Serialize(xmlElem);

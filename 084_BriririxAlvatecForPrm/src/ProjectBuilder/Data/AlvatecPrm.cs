@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
 using Briririx.Shared.Gui.ProjectBuilder.Data;
 
 namespace Briririx.AlvatecForPrm.ProjectBuilder.Data
 {
+    // The class, not the root namespace of the same name (one assembly holds both here).
+    using ALVATEC = Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC;
+    using Adm = Briririx.Shared.Gui.ProjectBuilder.Data.Adm;
     /// <summary>
     /// ALVATEC variant that keeps every module's PrmId unique and fills in missing ones from the range
     /// 1000 to 1999.
@@ -35,7 +37,7 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Data
             prmIdList.Clear();
         }
 
-        protected override void DeSerialize(XmlNode xmlNode)
+        protected internal override void DeSerialize(XmlNode xmlNode)
         {
             base.DeSerialize(xmlNode);
 

@@ -3,6 +3,9 @@ using Briririx.DataTypes.ALVATECTopology;
 
 namespace Briririx.AlvatecForPrm.ProjectBuilder.Data
 {
+    // The class, not the root namespace of the same name (one assembly holds both here).
+    using ALVATEC = Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC;
+    using Adm = Briririx.Shared.Gui.ProjectBuilder.Data.Adm;
     public class PortPrm : Port
     {
         public PortPrm(ALVATEC parent, string tag, PortAddress address) : base(parent, tag, address)

@@ -3,6 +3,8 @@ using BrinoLin.Infrastructure.DesignByContract;
 
 namespace Briririx.AlvatecForPrm.ProjectBuilder.Data
 {
+    // The class, not the root namespace of the same name (one assembly holds both here).
+    using Adm = Briririx.Shared.Gui.ProjectBuilder.Data.Adm;
 	public class SegmentPrm : Segment
 	{
 		internal SegmentPrm(Adm Parent)

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Briririx.Shared.Gui.ProjectBuilder.Controls;
-using Briririx.DataTypes.FCNTopology;
 using Briririx.AlvatecForPrm.ProjectBuilder.Data;
 using Briririx.DataTypes.ALVATECTopology;
 

@@ -3,13 +3,15 @@ using System.Windows.Forms;
 using Briririx.Shared.Gui.ProjectBuilder.Controls;
 using Briririx.Shared.Gui.ProjectBuilder.Devices;
 using Briririx.DataTypes.ALVATECTopology;
-using Briririx.DataTypes.FCNTopology;
 using Briririx.AlvatecForPrm.ProjectBuilder.Data;
 using Briririx.AlvatecForPrm.OfflineGui.Controls;
 using Briririx.Shared.Gui.ProjectBuilder.Data;
 
 namespace Briririx.AlvatecForPrm.ProjectBuilder.Devices
 {
+    // The class, not the root namespace of the same name (one assembly holds both here).
+    using ALVATEC = Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC;
+    using Adm = Briririx.Shared.Gui.ProjectBuilder.Data.Adm;
     /// <summary>
     /// Line layout: field 2 is domain and station (4 chars), field 3 is line, node, unit and slot
     /// (5 chars), and field 4 is the port.

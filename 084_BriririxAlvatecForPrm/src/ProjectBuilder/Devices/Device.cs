@@ -7,6 +7,9 @@ using System;
 
 namespace Briririx.AlvatecForPrm.ProjectBuilder.Devices
 {
+    // The class, not the root namespace of the same name (one assembly holds both here).
+    using ALVATEC = Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC;
+    using Adm = Briririx.Shared.Gui.ProjectBuilder.Data.Adm;
     /// <summary>
     /// Represents a generic FCN device
     /// </summary>

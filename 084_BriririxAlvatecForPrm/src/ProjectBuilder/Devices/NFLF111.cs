@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Briririx.Shared.Gui.ProjectBuilder.Controls;
-using Briririx.DataTypes.FCNTopology;
 using Briririx.DataTypes.ALVATECTopology;
 using Briririx.AlvatecForPrm.ProjectBuilder.Data;
 

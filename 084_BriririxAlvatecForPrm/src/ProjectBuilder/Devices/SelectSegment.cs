@@ -6,6 +6,8 @@ using Briririx.Shared.Gui.ProjectBuilder.Data;
 
 namespace Briririx.AlvatecForPrm.ProjectBuilder.Devices
 {
+    // The class, not the root namespace of the same name (one assembly holds both here).
+    using ALVATEC = Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC;
     /// <summary>
     /// Select Segment Dialog for reselection of Segments which shall be used within ADM-PRM.
     /// </summary>

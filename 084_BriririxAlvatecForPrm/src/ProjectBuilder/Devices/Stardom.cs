@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Briririx.Shared.Gui.ProjectBuilder.Controls;
 using Briririx.DataTypes.ALVATECTopology;
-using Briririx.DataTypes.FCNTopology;
 using Briririx.AlvatecForPrm.ProjectBuilder.Data;
 using Briririx.AlvatecForPrm.OfflineGui.Controls;
 
@@ -11,6 +10,9 @@ using Briririx.Shared.Gui.ProjectBuilder.Devices;
 
 namespace Briririx.AlvatecForPrm.ProjectBuilder.Devices
 {
+    // The class, not the root namespace of the same name (one assembly holds both here).
+    using ALVATEC = Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC;
+    using Adm = Briririx.Shared.Gui.ProjectBuilder.Data.Adm;
     /// <summary>
     /// Line layout: field 2 is the host, field 3 is unit and slot, and field 4 is the port.
     /// </summary>

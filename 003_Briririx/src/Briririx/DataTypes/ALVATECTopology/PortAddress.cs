@@ -15,7 +15,13 @@ namespace Briririx.DataTypes.ALVATECTopology
 			Invalid = 0,
 			DiagnosticGateway = 1,
 			SerialPort = 2,
-			AlvatecComm = 3
+			AlvatecComm = 3,
+			/// <summary>A serial port over USB (a new port of the project builder, address not yet given).</summary>
+			USB_Serial = 4,
+			/// <summary>A port of a control system's field bus card (the project builder's CENTUM and STARDOM devices).</summary>
+			PE = 5,
+			/// <summary>A serial port of the ALVATEC server's machine (the project builder's name for SerialPort).</summary>
+			SerialPortOverDME = SerialPort
 		}
 
 		private readonly string _address;
@@ -79,6 +85,21 @@ namespace Briririx.DataTypes.ALVATECTopology
 						return false;
 				}
 			}
+		}
+
+		/// <summary>
+		/// The address in the one string that PortAddress(string combinedAddress) reads: "COMn" for
+		/// serial port n, else the address text.
+		/// </summary>
+		public string CombinedAddress
+		{
+			get { return _portType == EnumPortType.SerialPort ? "COM" + _address : _address; }
+		}
+
+		/// <summary>The address as a topology tree shows it (its combined form).</summary>
+		public string GetFormatedAddress()
+		{
+			return CombinedAddress;
 		}
 
 		public object Clone()

@@ -18,6 +18,16 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>
         /// The control grows in width and in height.
         /// </summary>
-        BOTH_DIRECTIONS = 2
+        BOTH_DIRECTIONS = 2,
+
+        /// <summary>
+        /// The control grows in width (the name the project builder's dialogs use for Horizontal).
+        /// </summary>
+        Width = Horizontal,
+
+        /// <summary>
+        /// The control grows in height (the name the ZenraFen controls use for Vertical).
+        /// </summary>
+        Height = Vertical
     }
 }

@@ -3,41 +3,17 @@ using System.Drawing;
 using System.Windows.Forms;
 using BrinoLin.Infrastructure.Localization;
 using PrireLin.Components.GUI.NativeControls;
-using PrireLin.Frameworks.GUIBase.ControlServices;
+using PrireLin.Components.GUI.ShellControls.ModalDialogFramework;
 
 namespace PrireLin.Frameworks.GUIBase.BaseControls
 {
     /// <summary>
     /// The content of a dialog a GUI shows through its interaction manager. When shown it gets
     /// the GUI's resource and interaction managers, OnInitialize runs, and its parameter controls
-    /// are connected to the GUI's data. Setting DialogResult closes it; OnClosing runs however
-    /// it is closed.
+    /// are connected to the GUI's data.
     /// </summary>
-    public class CustomManagedDialogTemplate : UserControl
+    public class CustomManagedDialogTemplate : CustomDialogTemplate
     {
-        private DialogResult _dialogResult = DialogResult.None;
-        private AutoSizeDirection _autoSizeDirection = AutoSizeDirection.BOTH_DIRECTIONS;
-
-        protected AdvancedTooltip tooltipProxy = new AdvancedTooltip();
-
-        /// <summary>The dialog's window title.</summary>
-        public string Title { get; set; }
-
-        public IButtonControl AcceptButton { get; set; }
-
-        public IButtonControl CancelButton { get; set; }
-
-        /// <summary>The direction in which the dialog grows while auto-sized.</summary>
-        public AutoSizeDirection AutoSizeDirection
-        {
-            get { return _autoSizeDirection; }
-            set
-            {
-                _autoSizeDirection = value;
-                PerformLayout();
-            }
-        }
-
         [Browsable(false)]
         public IResourceManager ResourceManager
         {
@@ -50,40 +26,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         [Browsable(false)]
         public IControlManager ControlManager { get; private set; }
 
-        /// <summary>How the dialog was closed; setting it closes the dialog.</summary>
-        [Browsable(false)]
-        public DialogResult DialogResult
-        {
-            get { return _dialogResult; }
-            set
-            {
-                _dialogResult = value;
-                if (Window != null && value != DialogResult.None)
-                {
-                    Window.DialogResult = value;
-                }
-            }
-        }
-
-        /// <summary>The window the dialog is shown in (null while not shown).</summary>
-        internal Form Window { get; set; }
-
-        public override Size GetPreferredSize(Size proposedSize)
-        {
-            Size preferred = base.GetPreferredSize(proposedSize);
-            if (_autoSizeDirection == AutoSizeDirection.Vertical)
-            {
-                return new Size(Width, preferred.Height);
-            }
-            return preferred;
-        }
-
         /// <summary>Runs when the dialog is shown, once the managers are set.</summary>
         protected virtual void OnInitialize()
-        {
-        }
-
-        protected virtual void OnClosing(CancelEventArgs e)
         {
         }
 
@@ -91,7 +35,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         {
             ControlManager = controlManager;
             InteractionManager = interactionManager;
-            _dialogResult = DialogResult.None;
+            ResetDialogResult();
             OnInitialize();
             if (controlManager != null)
             {
@@ -113,15 +57,6 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     ConnectControls(control, controlManager);
                 }
             }
-        }
-
-        internal void Close(FormClosingEventArgs e)
-        {
-            if (_dialogResult == DialogResult.None)
-            {
-                _dialogResult = Window != null ? Window.DialogResult : DialogResult.Cancel;
-            }
-            OnClosing(e);
         }
     }
 }

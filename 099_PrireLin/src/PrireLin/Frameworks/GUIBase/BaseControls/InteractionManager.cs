@@ -30,7 +30,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             DialogResult result;
             using (Form window = new Form())
             {
-                window.FormBorderStyle = FormBorderStyle.FixedDialog;
+                window.FormBorderStyle = dialog.Sizeable ? FormBorderStyle.Sizable : FormBorderStyle.FixedDialog;
                 window.MinimizeBox = false;
                 window.MaximizeBox = false;
                 window.ShowInTaskbar = false;
