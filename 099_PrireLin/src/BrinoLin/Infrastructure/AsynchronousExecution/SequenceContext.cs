@@ -52,6 +52,8 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			/// Names of Executing and Finished that the generated sequences of the device modules write.
 			/// </summary>
 			Running = Executing,
+			InCoRoutineCode = Executing,
+			InStandardCode = Finished,
 			ExecutionRunning = Executing,
 			ExecutingSequence = Executing,
 			ExecutionFinished = Finished,
