@@ -171,6 +171,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		/// </summary>
 		/// <param name="context">Threading context to use</param>
 		/// <param name="requestId">Identifier for request</param>
+#if COROUTINE_COMPILER_INPUT_FORM
 		[Sequence]
 		private void Sequence_GetChildren(SequenceContext context, int requestId)
 		{
@@ -272,6 +273,137 @@ namespace Briririx.Shared.FdtTopologyAdapter
 			DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
 		Done:
 			_client.GetChildrenResponse(requestId, exception, childTypes);
+		}
+#endif
+
+		// Sequence_GetChildren above is the co-routine compiler's input form; it runs in this step
+		// form (position n resumes after the n-th wait of the input form).
+		private sealed class GetChildrenLocals
+		{
+			public EnumFcdChildDescription[] childTypes;
+			public CoDIAException exception;
+			public NestedCallHandle nestedCallHandle;
+			public TopologyManagementClientData.GetChildDtmsResponse response;
+			public TopologyManagementClientData.AllocateDtmInstanceResponse dtm;
+			public int i;
+		}
+
+		private void Sequence_GetChildren(SequenceContext context, int requestId)
+		{
+			context.ContextInformation.SequenceFunction = Sequence_GetChildren_Proxy;
+			CoRoutine.ExecuteSequence(context, new object[] { requestId });
+		}
+
+		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		private void Sequence_GetChildren_Proxy(SequenceContext context)
+		{
+			Sequence_GetChildren_Impl(context, (int)context.SequenceParameters[0]);
+		}
+
+		private void Sequence_GetChildren_Impl(SequenceContext context, int requestId)
+		{
+			GetChildrenLocals l;
+			if (context.ExecutionPosition < 0)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			if (context.ExecutionPosition > 8)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+			int step = context.ExecutionPosition;
+			l = step == 0 ? new GetChildrenLocals() : (GetChildrenLocals)context.PopObject();
+			while (true)
+			{
+				int wait;
+				switch (step)
+				{
+					case 0:
+						DbC.RequireMemberNotNull(this, _topologyManagementServer);
+						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						_dataSync.LockDatasetRequest(context.RequestIdentifier);
+						wait = 1;
+						break;
+					case 1:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 9; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						wait = 2;
+						break;
+					case 2:
+						Sequence_GetFirstChannelCached(context.NewChild(), l.nestedCallHandle);
+						wait = 3;
+						break;
+					case 3:
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 10; continue; }
+						DtmChannel channel = context.ExecutionResult.Result.ToObject() as DtmChannel;
+						DbC.RequireParameterNotNull(this, channel);
+						_topologyManagementServer.GetChildDtmsRequest(context.RequestIdentifier, l.nestedCallHandle, channel);
+						wait = 4;
+						break;
+					case 4:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.GetChildDtmsResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 10; continue; }
+						l.response = context.ExecutionResult.Result as TopologyManagementClientData.GetChildDtmsResponse;
+						l.childTypes = new EnumFcdChildDescription[l.response.ChildDtms.Length];
+						l.i = 0;
+						step = 11;
+						continue;
+					case 11:
+						// the next child, else unlock
+						if (l.i >= l.childTypes.Length) { step = 10; continue; }
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.response.ChildDtms[l.i]);
+						wait = 5;
+						break;
+					case 5:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { l.i++; step = 11; continue; }
+						l.dtm = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
+						IFcdParametersServer paramSvc = CreateDirectFcdParametersServerProxy(l.dtm.DtmInstance, l.nestedCallHandle);
+						paramSvc.GetPrivateParametersRequest(context.RequestIdentifier);
+						wait = 6;
+						break;
+					case 6:
+						DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.GetPrivateParametersResponse));
+						DbC.WarnIfNotSuccess(this, context, "GetPrivateParametersRequest");
+						FcdParametersClientData.GetPrivateParametersResponse paramResponse = context.ExecutionResult.Result as FcdParametersClientData.GetPrivateParametersResponse;
+						l.childTypes[l.i] = paramResponse.Parameters.ChildType;
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.dtm.DtmInstance);
+						wait = 7;
+						break;
+					case 7:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
+						DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
+						l.i++;
+						step = 11;
+						continue;
+					case 10:
+						// Error: unlock the dataset
+						_dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+						wait = 8;
+						break;
+					case 8:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+						DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+						step = 9;
+						continue;
+					default:
+						// Done
+						_client.GetChildrenResponse(requestId, l.exception, l.childTypes);
+						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+						return;
+				}
+				context.Yield();
+				if (context.WaitForResponse(wait))
+				{
+					context.PushObject(l);
+					context.SequenceParameters[0] = requestId;
+					return;
+				}
+				context.BreakAfterYield = true;
+				step = wait;
+			}
 		}
 
 		/// <summary>
@@ -1382,6 +1514,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		/// </summary>
 		/// <param name="context">Threading context to use</param>
 		/// <param name="nestedCallHandle">Nested call handle to use or <b>null</b> to start call</param>
+#if COROUTINE_COMPILER_INPUT_FORM
 		[Sequence]
 		public void Sequence_GetFirstChannelCached(SequenceContext context, NestedCallHandle nestedCallHandle)
 		{
@@ -1441,6 +1574,96 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		Error:
 			// return result
 			context.SetSequenceResult(exception, _firstChannel);
+		}
+#endif
+
+		// Sequence_GetFirstChannelCached above is the co-routine compiler's input form; it runs in
+		// this step form (position n resumes after the n-th wait of the input form).
+		private sealed class GetFirstChannelLocals
+		{
+			public CoDIAException exception = CoDIAException.Success;
+			public DtmInstance dtm;
+		}
+
+		public void Sequence_GetFirstChannelCached(SequenceContext context, NestedCallHandle nestedCallHandle)
+		{
+			context.ContextInformation.SequenceFunction = Sequence_GetFirstChannelCached_Proxy;
+			CoRoutine.ExecuteSequence(context, new object[] { nestedCallHandle });
+		}
+
+		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		private void Sequence_GetFirstChannelCached_Proxy(SequenceContext context)
+		{
+			Sequence_GetFirstChannelCached_Impl(context, (NestedCallHandle)context.SequenceParameters[0]);
+		}
+
+		private void Sequence_GetFirstChannelCached_Impl(SequenceContext context, NestedCallHandle nestedCallHandle)
+		{
+			GetFirstChannelLocals l;
+			if (context.ExecutionPosition < 0)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			if (context.ExecutionPosition > 3)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+			int step = context.ExecutionPosition;
+			l = step == 0 ? new GetFirstChannelLocals() : (GetFirstChannelLocals)context.PopObject();
+			while (true)
+			{
+				int wait;
+				switch (step)
+				{
+					case 0:
+						DbC.RequireMemberNotNull(this, _topologyManagementServer);
+						// If cache doesn't contain channel, obtain it
+						if (_firstChannel != null) { step = 4; continue; }
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, DtmReference.CurrentDtmReference);
+						wait = 1;
+						break;
+					case 1:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!context.ExecutionResult.IsSuccessful()) { step = 4; continue; }
+						l.dtm = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						// Get channels on parent DTM
+						_topologyManagementServer.GetDtmChannelsRequest(context.RequestIdentifier, nestedCallHandle, l.dtm);
+						wait = 2;
+						break;
+					case 2:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.GetDtmChannelsResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (context.ExecutionResult.IsSuccessful())
+						{
+							TopologyManagementClientData.GetDtmChannelsResponse channelsResponse = context.ExecutionResult.Result as TopologyManagementClientData.GetDtmChannelsResponse;
+							if (channelsResponse.Channels == null || channelsResponse.Channels.Length < 1)
+								l.exception = new CoDIAException("No channels found");
+							else
+								_firstChannel = channelsResponse.Channels[0];
+						}
+						// close parent DTM
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, l.dtm);
+						wait = 3;
+						break;
+					case 3:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
+						DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
+						step = 4;
+						continue;
+					default:
+						// Error: return result
+						context.SetSequenceResult(l.exception, _firstChannel);
+						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+						return;
+				}
+				context.Yield();
+				if (context.WaitForResponse(wait))
+				{
+					context.PushObject(l);
+					context.SequenceParameters[0] = nestedCallHandle;
+					return;
+				}
+				context.BreakAfterYield = true;
+				step = wait;
+			}
 		}
 
 		#endregion

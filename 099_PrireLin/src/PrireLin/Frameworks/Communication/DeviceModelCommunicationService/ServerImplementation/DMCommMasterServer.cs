@@ -349,6 +349,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                     context.Yield();
                     if (context.WaitForResponse(1))
                         return;
+                    context.BreakAfterYield = true;
                     Take(context.ExecutionResult.Result);
                 }
                 context.SetSequenceResult(_answer(context));
