@@ -3,6 +3,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
     using System;
     using Briririx.Services;
     using BrinoLin.Frameworks.BasicDataObjects;
+    using PrireLin.Frameworks.DataObjects;
     using BrinoLin.Infrastructure.AsynchronousExecution;
     using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
     using BrinoLin.Infrastructure.DesignByContract;
@@ -10,7 +11,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
     using BrinoLin.Infrastructure.Logging;
     using BrinoLin.Services.Extension.Fdt.Topology;
     using BrinoLin.Services.Extension.Fdt.Topology.TopologyManagementService;
-    using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData;
+    using static BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData;
 
 
     /// <summary>

@@ -11,6 +11,7 @@ using BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataSynchr
 using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService;
 using Briririx.Services.Application.Topology;
 using Briririx.Shared.FdtTopologyAdapter;
+using PrireLin.Frameworks.DataObjects;
 using Xunit;
 
 namespace Suite.Tests.FF
@@ -31,21 +32,6 @@ namespace Suite.Tests.FF
             public ParentServer(IUuid2DtmReferenceCache cache) : base("TopologyAdapterTests", cache, true, false) { }
             protected override bool IsChildTypeSupported(EnumFcdChildDescription childType) { return true; }
             protected override void Sequence_ExecutePrivateParametersChanged(SequenceContext context, Guid oldUuid, FcdDtmParameters newParameters) { }
-        }
-
-        private sealed class Cache : Uuid2DtmReferenceTable, IUuid2DtmReferenceCache
-        {
-            public void Sequence_Initialize(SequenceContext context, NestedCallHandle nestedCallHandle)
-            {
-                context.ContextInformation.SequenceFunction = Initialized;
-                CoRoutine.ExecuteSequence(context);
-            }
-
-            [SequenceImplementationFound]
-            private void Initialized(SequenceContext context)
-            {
-                context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
-            }
         }
 
         private sealed class Client : IFcdParentClient
@@ -138,7 +124,10 @@ namespace Suite.Tests.FF
             topology.Children.Add(new DtmReference("ADM1"), new FcdAdmParameters(Guid.NewGuid(), "ADM 1", 3, new string[0]));
             DataSync dataSync = new DataSync { Test = this };
             Client client = new Client();
-            ParentServer server = new ParentServer(new Cache());
+            Uuid2DtmReferenceCache cache = new Uuid2DtmReferenceCache(new Uuid2DtmReferenceDataObject(), new StringDataObject());
+            cache.SetSelectedFrames("");
+            cache.SetFrameName("FdtFrame");
+            ParentServer server = new ParentServer(cache);
             server.SetClient(client);
             server.SetDataSyncServer(dataSync);
             server.SetTopologyManagementServer(topology);

@@ -74,7 +74,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// <summary>
 		/// A copy of the value; writing it marks the session modified.
 		/// </summary>
-		public CoDIAValue VariantValue
+		public virtual CoDIAValue VariantValue
 		{
 			get { return _value == null ? null : (CoDIAValue)_value.Clone(); }
 			set { SetValue(value, true); }
