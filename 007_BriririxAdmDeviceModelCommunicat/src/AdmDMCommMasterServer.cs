@@ -157,7 +157,7 @@ namespace Briririx.Adm.DeviceModelCommunication
                     "Got request ID " + requestId + " instead of " + etec.RequestId +
                     "; Request: Reference=" + etec.ModbusRequest.Reference + ", FunctionCode=" + etec.ModbusRequest.FunctionCode +
                     "; Response: Reference=" + resp.Reference + ", FunctionCode=" + resp.FunctionCode;
-                if (resp.FunctionCode == MBFunctionCode.Error)
+                if (resp.FunctionCode == MBFuncCode.ModbusException)
                 {
                     MBExceptionRes mbe = resp as MBExceptionRes;
                     if (mbe != null)
@@ -176,7 +176,7 @@ namespace Briririx.Adm.DeviceModelCommunication
             // reference so the reference check below only fails for non-error responses.
             if (etec.ModbusRequest.Reference != resp.Reference)
             {
-                if (resp.FunctionCode == MBFunctionCode.Error)
+                if (resp.FunctionCode == MBFuncCode.ModbusException)
                 {
                     resp.Reference = etec.ModbusRequest.Reference;
                 }
@@ -189,7 +189,7 @@ namespace Briririx.Adm.DeviceModelCommunication
             CoDIAException result = CoDIAException.Success;
             // A device error is reported as a result rather than thrown, so the caller can show it
             // to the user.
-            if (resp.FunctionCode == MBFunctionCode.Error)
+            if (resp.FunctionCode == MBFuncCode.ModbusException)
             {
                 MBExceptionRes e = (MBExceptionRes)resp;
                 MBError me = e.Error;
@@ -199,7 +199,7 @@ namespace Briririx.Adm.DeviceModelCommunication
             {
                 result = new AdmModbusCommunicationException("Modbus function code mismatch. Expected " + etec.ModbusRequest.FunctionCode + ", but found " + resp.FunctionCode);
             }
-            else if (etec.CommRequest.Direction == TransactionEntry.TransactionDirection.READ)
+            else if (etec.CommRequest.Direction == TransactionEntry.TransactionDirection.Read)
             {
                 LogTrace.Method.Call(this, "ModbusTransaction.GetResponseValues", new object[] { resp });
                 try
@@ -212,7 +212,7 @@ namespace Briririx.Adm.DeviceModelCommunication
                         "Got request ID " + requestId + " instead of " + etec.RequestId +
                         "; Request: request ID=" + requestId + ", Reference=" + etec.ModbusRequest.Reference + ", FunctionCode=" + etec.ModbusRequest.FunctionCode +
                         "; Response: request ID=" + etec.RequestId + ", Reference=" + resp.Reference + ", FunctionCode=" + resp.FunctionCode;
-                    if (resp.FunctionCode == MBFunctionCode.Error)
+                    if (resp.FunctionCode == MBFuncCode.ModbusException)
                     {
                         MBExceptionRes mbe = resp as MBExceptionRes;
                         if (mbe != null)

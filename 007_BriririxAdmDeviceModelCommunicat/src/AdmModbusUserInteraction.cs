@@ -7,8 +7,7 @@ using BrinoLin.Services.Application.UserInteraction;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using Briririx.Services.Communication.AlvatecCommunicationService;
 using Briririx.Services.Communication.AlvatecCommunicationService.Transactions;
-using Briririx.Services.DmaConst;
-using Briririx.Services.Devices.Scale;
+using static Briririx.Services.DmaConst;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.Logging;
@@ -24,7 +23,7 @@ namespace Briririx.Adm.DeviceModelCommunication
 	public class AdmModbusUserInteraction : UserInteraction, ITransactionErrorUserInteraction
 	{
 		
-		public AdmModbusUserInteraction(String sequenceDomain, BrinoLin.Infrastructure.Localization.IResourceManager resourceManager, EProduct product) : base(sequenceDomain, resourceManager, UserInteraction.ModbusCommunicationLayer.Framebased, product) {}
+		public AdmModbusUserInteraction(String sequenceDomain, BrinoLin.Infrastructure.Localization.IResourceManager resourceManager, EProduct product) : base(sequenceDomain, resourceManager, UserInteraction.ModbusCommunicationLayer.Device, product) {}
 
 		#region Sequences
 
@@ -222,7 +221,7 @@ namespace Briririx.Adm.DeviceModelCommunication
                     // Function code 128 marks an exception reply; the response item is cast to
                     // MBExceptionRes on this code alone, so any other type carrying 128 would
                     // throw here.
-                    if (cModRes.FunctionCode == 128)                
+                    if (cModRes.FunctionCode == MBFuncCode.ModbusException)                
                     {
                         // external exception was returned
                         exResp = (MBExceptionRes)cModRes;
@@ -324,7 +323,7 @@ namespace Briririx.Adm.DeviceModelCommunication
             LogTrace.Method.Enter(this, "Sequence_TransactionResponseConversionFailed", relatedTransactionRequests, transactionResponses, result);
             // The exception's own text is shown as it is, in a message the user must acknowledge.
             message = result.Message;
-            ShowMessage(UserInteraction.Message.CMOD_MESSAGE_ACKNOWLEGE_REQUIRED, message);
+            ShowMessage(UserInteraction.Message.ConversionError, message);
             LogTrace.Method.TerminateNormally(this, "Sequence_TransactionResponseConversionFailed");
 
 

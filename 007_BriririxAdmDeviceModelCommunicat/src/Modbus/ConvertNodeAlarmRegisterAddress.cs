@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.TypeConversion;
 using PrireLin.Infrastructure.Helper;
 
 namespace Briririx.Adm.DeviceModelCommunication.Modbus

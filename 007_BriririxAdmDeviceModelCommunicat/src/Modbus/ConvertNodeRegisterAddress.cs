@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using BrinoLin.BasicDataTypes;
-using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.TypeConversion;
 using PrireLin.Infrastructure.Helper;
 
 namespace Briririx.Adm.DeviceModelCommunication.Modbus

@@ -7,7 +7,7 @@ using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Datatype
 using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Transactions;
 using PrireLin.Infrastructure.Helper;
 using Briririx.Services.Implementation.Communication.DeviceModelCommunicationService;
-using Briririx.Services.Implementation.Communication.DeviceModelCommunicationService.ModbusCommunicationContext;
+using static Briririx.Services.Implementation.Communication.DeviceModelCommunicationService.ModbusCommunicationContext;
 using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
 
 namespace Briririx.Adm.DeviceModelCommunication.Modbus
@@ -311,6 +311,11 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
     }
     public abstract class ModbusReadRawDataMEI : IModbusMEIRequestDataGenerator
     {
+        // each concrete generator makes its own instances (it implements IAllocatable again)
+        IAllocatable IAllocatable.CreateNewInstance()
+        {
+            return (IAllocatable)Activator.CreateInstance(GetType());
+        }
         #region IModbusMEIRequestDataGenerator Members
         public abstract byte[] GenerateRequestData(IDictionary context, TransactionEntry t);
         #region Helper functions
@@ -390,6 +395,11 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
     }
     public abstract class ModbusWriteRawDataMEI : IModbusMEIRequestDataGenerator
     {
+        // each concrete generator makes its own instances (it implements IAllocatable again)
+        IAllocatable IAllocatable.CreateNewInstance()
+        {
+            return (IAllocatable)Activator.CreateInstance(GetType());
+        }
         #region IModbusMEIRequestDataGenerator Members
         public abstract byte[] GenerateRequestData(IDictionary context, TransactionEntry t);
         #region Helper functions

@@ -88,7 +88,7 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
         {
             switch (modbusResponse.FunctionCode)
             {
-                case MBFuncCode.ReadEncapsulatedRes:
+                case MBFuncCode.EncapsulatedInterfaceTransport:
                 {
                     var encResponse = (MBReadEncapsulatedRes) modbusResponse;
                     // A reply with a different MEI type is reported as a failure before it reaches
@@ -110,7 +110,7 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
                     var r = responseParser.Parse(encResponse.MeiData, _responsePrefixLength, CommRequest);
                     return r;
                 }
-                case MBFuncCode.Exception:
+                case MBFuncCode.ModbusException:
                     BrinoLin.Infrastructure.DesignByContract.DbC.Fail(this,
                                                                    "HELP, MODBUS exception, what should I do?");
                     break;

@@ -5,6 +5,7 @@ using BrinoLin.Infrastructure.Text;
 using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Transactions;
 using PrireLin.Infrastructure.Helper;
 using AlleLix;
+using Briririx.Services.Communication.AlvatecCommunicationService.Transactions;
 
 namespace Briririx.Adm.DeviceModelCommunication.Modbus
 {
@@ -61,5 +62,23 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
         }
 
         public abstract void Initialize(TransactionEntry t);
+
+        /// <summary>
+        /// Takes the entry and the Modbus request that carries it out, sent down as a Modbus
+        /// transaction request.
+        /// </summary>
+        protected void Initialize(TransactionEntry t, ModbusRequest req)
+        {
+            _modbusRequest = req;
+            Initialize(t, new ModbusTransactionRequest(req));
+        }
+
+        /// <summary>
+        /// Each concrete transaction makes its own instances (it implements IAllocatable again).
+        /// </summary>
+        IAllocatable IAllocatable.CreateNewInstance()
+        {
+            return (IAllocatable)Activator.CreateInstance(GetType());
+        }
     }
 }

@@ -6,7 +6,6 @@ using BrinoLin.Infrastructure.Text;
 using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.DatatypeConversion;
 using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.ServerImplementation;
 using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Transactions;
-using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.TypeConversion;
 using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
 using AlleLix;
 

@@ -19,7 +19,8 @@ namespace Briririx.Services
             FDH_1,
             XGK,
             VariosSplitter,
-            eProductChangeOver
+            eProductChangeOver,
+            None
         }
 
         /// PRODUCT CODES & TYPENAMES

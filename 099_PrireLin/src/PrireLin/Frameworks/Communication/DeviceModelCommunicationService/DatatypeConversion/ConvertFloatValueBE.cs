@@ -31,5 +31,30 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Data
                 Array.Reverse(bytes);
             return bytes;
         }
+
+        public int GetSourceTypeSize()
+        {
+            return 4;
+        }
+
+        public CoDIAValue FromUshortArray(ushort[] data, int offset, int noOfElements, out int noOfWords)
+        {
+            byte[] bytes = new byte[4];
+            for (int i = 0; i < 2; i++)
+            {
+                bytes[2 * i] = (byte)(data[offset + i] >> 8);
+                bytes[2 * i + 1] = (byte)data[offset + i];
+            }
+            int noOfBytes;
+            CoDIAValue value = FromByteArray(bytes, 0, noOfElements, out noOfBytes);
+            noOfWords = noOfBytes / 2;
+            return value;
+        }
+
+        public ushort[] ToUshortArray(CoDIAValue value)
+        {
+            byte[] bytes = ToByteArray(value);
+            return new ushort[] { (ushort)(bytes[0] << 8 | bytes[1]), (ushort)(bytes[2] << 8 | bytes[3]) };
+        }
     }
 }

@@ -28,5 +28,27 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Data
                 return converter;
             }
         }
+
+        private static readonly Dictionary<Type, object> _genericConverters = new Dictionary<Type, object>();
+
+        /// <summary>
+        /// The shared instance of any other conversion class (e.g. a register address conversion),
+        /// made on first use.
+        /// </summary>
+        public static object GetGenericConverter(Type conversionClass)
+        {
+            if (conversionClass == null)
+                return null;
+            lock (_genericConverters)
+            {
+                object converter;
+                if (!_genericConverters.TryGetValue(conversionClass, out converter))
+                {
+                    converter = Activator.CreateInstance(conversionClass);
+                    _genericConverters[conversionClass] = converter;
+                }
+                return converter;
+            }
+        }
     }
 }

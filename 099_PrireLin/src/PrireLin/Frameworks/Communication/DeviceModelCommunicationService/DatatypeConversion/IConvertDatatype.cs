@@ -22,5 +22,21 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Data
         /// The device's bytes of a value.
         /// </summary>
         byte[] ToByteArray(CoDIAValue value);
+
+        /// <summary>
+        /// The bytes an element takes on the device.
+        /// </summary>
+        int GetSourceTypeSize();
+
+        /// <summary>
+        /// As FromByteArray, from 16-bit registers (each its high byte first); noOfWords tells how
+        /// many registers it took.
+        /// </summary>
+        CoDIAValue FromUshortArray(ushort[] data, int offset, int noOfElements, out int noOfWords);
+
+        /// <summary>
+        /// The 16-bit registers of a value (each its high byte first).
+        /// </summary>
+        ushort[] ToUshortArray(CoDIAValue value);
     }
 }

@@ -130,9 +130,13 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
         }
 
         /// <summary>
-        /// What the clients are told when the lower layer aborts the connection.
+        /// What the clients are told when the lower layer aborts the connection (by default what
+        /// the lower layer told).
         /// </summary>
-        protected abstract AbortResponseParameters CreateAbortNotificationParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters);
+        protected virtual AbortResponseParameters CreateAbortNotificationParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters)
+        {
+            return null;
+        }
 
         #endregion
 
@@ -161,7 +165,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             _connectionOpen = false;
             AbortResponseParameters notification = parameters;
             if (_openParameters != null)
-                notification = CreateAbortNotificationParametersFromOpenRequestParameters(_openParameters);
+                notification = CreateAbortNotificationParametersFromOpenRequestParameters(_openParameters) ?? parameters;
             ICommunicationManagementClient[] clients;
             lock (_clients)
             {
@@ -169,6 +173,22 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             }
             foreach (ICommunicationManagementClient client in clients)
                 client.ConnectionAbortedNotification(handle, notification);
+        }
+
+        #endregion
+
+        #region filters
+
+        private readonly List<IDeviceCommunicationFilter> _filters = new List<IDeviceCommunicationFilter>();
+
+        /// <summary>
+        /// Adds a filter that sees (and may rewrite in place) the device parameters of each read
+        /// and write request before it is carried out, and of its response before the client gets it.
+        /// </summary>
+        public void AddFilter(IDeviceCommunicationFilter filter)
+        {
+            DbC.RequireParameterNotNull(this, filter);
+            _filters.Add(filter);
         }
 
         #endregion
@@ -503,6 +523,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
         /// </summary>
         public void Sequence_ReadDeviceParametersRequest(SequenceContext context, IDeviceModelCommunicationClient client, ConnectionHandle handle, int clientRef, DeviceParameterDescription[] deviceParameters)
         {
+            _filters.ForEach(f => f.FilterReadRequest(deviceParameters));
             DeviceParameterValue[] values = new DeviceParameterValue[deviceParameters.Length];
             List<TransactionEntry> entries = new List<TransactionEntry>();
             List<List<int>> requested = new List<List<int>>();
@@ -537,12 +558,14 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                 },
                 delegate(SequenceContext c)
                 {
+                    _filters.ForEach(f => f.FilterReadResponse(values));
                     return new DeviceModelCommunicationClientData.ReadDeviceParametersResponse(c.RequestIdentifier, Result(values), handle, clientRef, values);
                 });
         }
 
         public void Sequence_WriteDeviceParametersRequest(SequenceContext context, IDeviceModelCommunicationClient client, ConnectionHandle handle, int clientRef, DeviceParameterValue[] deviceParameters)
         {
+            _filters.ForEach(f => f.FilterWriteRequest(deviceParameters));
             DeviceParameterValue[] values = new DeviceParameterValue[deviceParameters.Length];
             List<TransactionEntry> entries = new List<TransactionEntry>();
             List<List<int>> requested = new List<List<int>>();
@@ -586,6 +609,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                 },
                 delegate(SequenceContext c)
                 {
+                    _filters.ForEach(f => f.FilterWriteResponse(values));
                     return new DeviceModelCommunicationClientData.WriteDeviceParametersResponse(c.RequestIdentifier, Result(values), handle, clientRef, values);
                 });
         }

@@ -23,6 +23,15 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Tran
         }
 
         /// <summary>
+        /// Sets the entry and the protocol request of a device transaction made without them.
+        /// </summary>
+        protected void Initialize(TransactionEntry t, TransactionRequestBase request)
+        {
+            _commRequest = t;
+            _transactionRequest = request;
+        }
+
+        /// <summary>
         /// The queued entry this device transaction carries out.
         /// </summary>
         public TransactionEntry CommRequest
