@@ -77,6 +77,14 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
         }
 
         /// <summary>
+        /// The values of a register read's response (CopyResponseValues).
+        /// </summary>
+        public override CoDIAValue[] GetResponseValues(ModbusResponse modbusResponse)
+        {
+            return CopyResponseValues((MBReadRegistersRes) modbusResponse);
+        }
+
+        /// <summary>
         /// Splits the response words into one value per parameter, in parameter order.
         /// </summary>
         public CoDIAValue[] CopyResponseValues(MBReadRegistersRes modbusResponse)
