@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
