@@ -1,13 +1,10 @@
 using System;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.ExtObject;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
-using BrinoLin.Services.Infrastructure.ResourceManager;
-using PrireLin.Services.Extensions.Fdt.DocumentManager;
 
 namespace PrireLin.Components.FdtFFAdapter
 {

@@ -8,10 +8,7 @@ using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
-using BrinoLin.Infrastructure.Extension;
-using BrinoLin.Infrastructure.Helper;
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Services.Application.Device;
 using BrinoLin.Services.Application.Communication;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using BrinoLin.Services.Extension.Fdt.Topology;
@@ -21,7 +18,6 @@ using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Communication.Commu
 using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Communication.TransactionManagementService;
 using PrireLin.Infrastructure.Helper;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
-using PrireLin.Services.Extensions.Fdt.Base;
 using PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementService;
 using PrireLin.Services.Extensions.Fdt.Helper;
 using PrireLin.Services.ProtocolSpecific.FF;

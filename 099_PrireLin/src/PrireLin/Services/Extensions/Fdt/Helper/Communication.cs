@@ -14,7 +14,7 @@ namespace PrireLin.Services.Extensions.Fdt.Helper
         public const string CommunicationDataElement = "CommunicationData";
         public const string ByteArrayAttribute = "byteArray";
 
-        public static XmlElement CreateCommunicationData(XmlDocument document, XmlElement parent, byte[] data)
+        public static XmlElement CreateCommunicationData(this XmlDocument document, XmlElement parent, byte[] data)
         {
             StringBuilder hex = new StringBuilder(data.Length * 2);
             foreach (byte b in data)
@@ -28,7 +28,7 @@ namespace PrireLin.Services.Extensions.Fdt.Helper
         /// <summary>
         /// The bytes of the element's communication data; none when it has no such element.
         /// </summary>
-        public static byte[] GetCommunicationData(FdtXmlDocument document, XmlElement parent)
+        public static byte[] GetCommunicationData(this FdtXmlDocument document, XmlElement parent)
         {
             XmlElement element = parent.SelectSingleNode("fdt:" + CommunicationDataElement, document.NamespaceManager) as XmlElement;
             if (element == null)
