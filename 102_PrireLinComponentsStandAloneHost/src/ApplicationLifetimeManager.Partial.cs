@@ -8,21 +8,15 @@ using BrinoLin.Infrastructure.AssemblyUtils;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Services.Infrastructure.ApplicationLifetimeService;
-using BrinoLin.Infrastructure.Configuration;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Services.Application.ApplicationDescriptionService;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Services.Infrastructure.Base.ApplicationInitializationService;
-using BrinoLin.Services.Infrastructure.Base.ExceptionsService;
-using BrinoLin.Services.Infrastructure.Base.LocalizationService;
 using BrinoLin.Services.Infrastructure.Base.SystemFailureService;
-using BrinoLin.Services.Infrastructure.Functional.PersistencyService;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Components.StandAloneHost.StandAloneBusinessObject;
 using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types;
 using System.Reflection.Emit;
-using PrireLin.Components.StandAloneHost.Host;
 
 namespace PrireLin.Components.StandAloneHost
 {

@@ -11,7 +11,6 @@ using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.DebugHelper;
 using Microsoft.Win32;
 using PrireLin;
 using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types;

@@ -10,8 +10,6 @@ using System.Threading;
 
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.Helper;
-using BrinoLin.Infrastructure.Serialization;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
@@ -19,11 +17,9 @@ using BrinoLin.Infrastructure.Exceptions;
 using PrireLin.Services.Implementation;
 
 using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types;
-using PrireLin.Components.StandAloneHost.Services;
 using PrireLin.Infrastructure.Threading;
 
 using BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataAccessService;
-using BrinoLin.Services.Implementation.Servers.Application.DataAccess.DataAccessService;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;

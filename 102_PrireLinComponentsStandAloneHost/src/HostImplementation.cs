@@ -467,6 +467,72 @@ namespace PrireLin.Components.StandAloneHost
 			CoRoutine.ExecuteSequence(context, parameters);
 		}
 
+		/// <summary>
+		/// Starts the device application server: connects the host's services to it (with the
+		/// module aliases), lets it build the device application with the host's own module (the
+		/// stand-alone business object as its data) and gives it its data, the decoded persistent
+		/// data or the defaults. Positions: 1 = initialized, 2 = application built, 3 = data set.
+		/// </summary>
+		private void Sequence_performServerStartup_Impl_2145470A(SequenceContext context, string deviceApplicationPath, bool createFromPersistency, byte[] persistentData, AssemblyResolver assemblyResolver, IDictionary moduleAliases)
+		{
+			if (context.ExecutionPosition < 0)
+				throw new ExecutionNotStartedException();
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Running;
+			switch (context.ExecutionPosition)
+			{
+				case 0:
+					if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
+						System.Diagnostics.Debugger.Break();
+					_deviceApplicationServer.InitializeRequest(context.RequestIdentifier, new ApplicationLifetimeClientMapper(_hostServices), moduleAliases);
+					context.Yield();
+					if (context.WaitForResponse(1)) break;
+					context.BreakAfterYield = true;
+					goto case 1;
+				case 1:
+					if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
+						System.Diagnostics.Debugger.Break();
+					DbC.AssertResponseSuccess(this, context, "InitializeRequest failed");
+					_deviceApplicationServer.InitializeApplicationRequest(context.RequestIdentifier, StandAloneBusinessObjectImpl.ModuleName, _standAloneBusinessObject);
+					context.Yield();
+					if (context.WaitForResponse(2)) break;
+					context.BreakAfterYield = true;
+					goto case 2;
+				case 2:
+					if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
+						System.Diagnostics.Debugger.Break();
+					DbC.AssertResponseSuccess(this, context, "InitializeApplicationRequest failed");
+					if (createFromPersistency)
+					{
+						byte[] data;
+						int encodingVersion, encodingFormat;
+						bool decoded = new HostPersistencyEncoder(persistentData).Decode(out data, out encodingVersion, out encodingFormat);
+						DbC.Assert(this, decoded, "Persistent data cannot be decoded");
+						_deviceApplicationServer.SetPersistentDataRequest(context.RequestIdentifier, data, encodingVersion, encodingFormat);
+					}
+					else
+						_deviceApplicationServer.SetDefaultDataRequest(context.RequestIdentifier);
+					context.Yield();
+					if (context.WaitForResponse(3)) break;
+					context.BreakAfterYield = true;
+					goto case 3;
+				case 3:
+					if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
+						System.Diagnostics.Debugger.Break();
+					context.ExecutionResult.UnhandledExceptions.Rethrow();
+					context.SetSequenceResult(context.ExecutionResult.Result.ResponseCode);
+					context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+					return;
+				default:
+					throw new ExecutionFinishedException();
+			}
+			object[] parameters = context.SequenceParameters;
+			parameters[0] = deviceApplicationPath;
+			parameters[1] = createFromPersistency;
+			parameters[2] = persistentData;
+			parameters[3] = assemblyResolver;
+			parameters[4] = moduleAliases;
+		}
+
 		[SequenceImplementationFound]
 		private void Sequence_performServerStartup_Proxy_2145470A(SequenceContext context)
 		{

@@ -390,3 +390,20 @@ int ControlService(unsigned handle, unsigned control, struct service_status *sta
 	}
 	return 1;
 }
+
+/* User32 window focus and style (the stand-alone host's forms). Mono's windows are not Win32
+ * windows: no Win32 window has the focus, focusing one moves nothing, and no window has a style. */
+void *GetFocus(void)
+{
+    return NULL;
+}
+
+void *SetFocus(void *window)
+{
+    return NULL;
+}
+
+long GetWindowLong(void *window, int index)
+{
+    return 0;
+}

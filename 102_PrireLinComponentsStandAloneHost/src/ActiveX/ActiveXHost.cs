@@ -3,13 +3,10 @@ using System.Diagnostics;
 using System.Reflection;
 
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.Runtime;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 
-using CoDIA.System.Data.Atom;
-using CoDIA.System.Data.Dtm;
 
 namespace PrireLin.Components.StandAloneHost.ActiveX
 {

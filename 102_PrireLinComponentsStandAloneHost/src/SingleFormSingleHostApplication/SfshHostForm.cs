@@ -7,13 +7,9 @@ using System.Windows.Forms;
 using PrireLin.Infrastructure.Helper;
 using BrinoLin.Infrastructure;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.ExceptionHandling;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.AsynchronousExecution.Authorization;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using PrireLin.Components.GUI.NativeControls;
-using PrireLin.Components.GUI.NativeControls.Dialogs;
-using PrireLin.Components.GUI.ShellControls.Net2;
 using PrireLin.Components.StandAloneHost;
 using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types;
 

@@ -8,11 +8,8 @@ using System.Runtime.Remoting.Contexts;
 
 using CoDIA.Components.DeviceApplicationServer.ApplicationInformation;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
-using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules.Application;
-using CoDIA.Implementations.DeviceApplicationModules.BasicBaseModules.Application.CommunicationServer.Clients;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
-using BrinoLin.Infrastructure.AsynchronousExecution.Interfaces;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
@@ -23,11 +20,8 @@ using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Managers;
 using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types;
 using PrireLin.DataTypes;
 using PrireLin.Services.Implementation;
-using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Data;
-using PrireLin.Frameworks.GuiBase.ApplicationControl;
 
 using ControlInformation=PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types.ControlInformation;
-using AutomaticBreakpoints=BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints;
 
 namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject
 {
@@ -40,6 +34,7 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject
 	[ComVisible(false)]
 	public sealed class StandAloneBusinessObjectImpl: IStandaloneBusinessObject, IDisposable
 	{
+		private static AutomaticSequenceBreakpoints AutomaticBreakpoints { get { return CoRoutine.Diagnostic.AutomaticBreakpoints; } }
 		//--------------------------------------------------------------------
 		#region Constants
 

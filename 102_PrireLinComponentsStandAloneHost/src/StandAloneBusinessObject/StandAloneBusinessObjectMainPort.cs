@@ -3,8 +3,6 @@
 using System;
 using System.Collections;
 using System.Globalization;
-using BrinoLin.Frameworks.DataContainer.DataTypes;
-using BrinoLin.Frameworks.DataObjects.DataObjects;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
@@ -23,13 +21,14 @@ using BrinoLin.Services.Implementation.Clients.Application.DataAccess.BaseSubscr
 using BrinoLin.Services.Implementation.Clients.Application.UserInteraction.FunctionExecutionService;
 using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Ports;
 using PrireLin.Services.Application.DataAccess;
-using PrireLin.Services.GUIExtensions;
 using PrireLin.Services.Implementation.Application.DataAccess.BaseSubscriptionService;
 using PrireLin.Services.Implementation.Application.UserInteraction.FunctionExecutionService;
 using PrireLin.Services.Implementation;
 using BaseSubscriptionClientData = BrinoLin.Services.Implementation.Clients.Application.DataAccess.BaseSubscriptionService.BaseSubscriptionClientData;
 using FunctionExecutionClient = BrinoLin.Services.Implementation.Clients.Application.UserInteraction.FunctionExecutionService.FunctionExecutionClient;
 using FunctionExecutionClientData = BrinoLin.Services.Implementation.Clients.Application.UserInteraction.FunctionExecutionService.FunctionExecutionClientData;
+using BrinoLinException = BrinoLin.Infrastructure.Exceptions.CoDIAException;
+using FunctionDescriptor = PrireLin.DataTypes.FunctionDescriptor;
 
 #endregion
 

@@ -12,5 +12,13 @@ namespace PrireLin.DataTypes
         Allowed = 0,
         UseFakeModal = 1,
         Prohibited = 2,
+        // the names the stand-alone host's forms and services use
+        Allow = Allowed,
+        ShowPrivateDialogs = Allowed,
+        None = Allowed,
+        DisAllow = Prohibited,
+        Ignore = Prohibited,
+        SuppressAllPrivateDialogs = Prohibited,
+        AnswerPrivateDialogsAutomatically = UseFakeModal,
     }
 }

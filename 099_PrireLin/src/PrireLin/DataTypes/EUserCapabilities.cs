@@ -24,5 +24,14 @@ namespace PrireLin.DataTypes
         /// LORVINOR SERVICE (Windows Local Services)
         /// </summary>
         PFService = 3,
+        /// <summary>
+        /// Expert user (the stand-alone host's user)
+        /// </summary>
+        Expert = 4,
+        /// <summary>
+        /// The user and the service mode of the stand-alone host's functions
+        /// </summary>
+        UserMode = 5,
+        ServiceMode = 6,
     }
 }

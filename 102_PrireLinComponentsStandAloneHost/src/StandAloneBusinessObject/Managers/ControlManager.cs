@@ -6,46 +6,24 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Managers
   using System.Collections;
   using System.Diagnostics;
   using PrireLin.Services.Implementation;
-  using PrireLin.Services.Implementation.Serializer;
 
-  using BrinoLin.Frameworks.BasicCoreFramework;
   using BrinoLin.Frameworks.BasicDataObjects;
 
-  using BrinoLin.Frameworks.GUIFramework;
 
   using BrinoLin.Infrastructure.AsynchronousExecution;
-  using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
-  using BrinoLin.Infrastructure.Logger;
   using BrinoLin.Infrastructure.DesignByContract;
-  using BrinoLin.Infrastructure.TypeConversion;
 
   using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
-  using BrinoLin.Services.Implementation.Application.UserInteraction.FunctionExecutionService;
-  using BrinoLin.Services.Application.DataAccess.EnvironmentService;
-  using BrinoLin.Services.Implementation.Serializer.Response;
-  using BrinoLin.Services.Application.SessionManagement;
-  using BrinoLin.Services.Implementation.Application.SessionManagement;
   using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
-  using GuiFw = PrireLin.Frameworks.GUIBase.FunctionExecutionService;
-  using GuiInterface = BrinoLin.Frameworks.GUIFramework.MVC.Base;
-  using BrinoLin.Frameworks.BasicCoreFramework.FunctionExecutionService;
-  using BrinoLin.Services.Implementation.Clients.Infrastructure.Base.ServiceProvider;
   using BrinoLin.Services.Infrastructure.Base.ServiceProvider;
-  using CoDIA.Components.Host.GUI.DialogManagement;
   using BrinoLin.Services.Implementation.Clients.Infrastructure.Base;
   using BrinoLin.Services.Implementation.Clients.Application.UserInteraction;
-  using BrinoLin.Services.Implementation.Clients.Application.DataExchange.DeviceFunctionsProxyService;
-  using BrinoLin.Services.Application.DataExchange.DeviceFunctionsProxyService;
-  using BrinoLin.Services.Implementation.Clients.Application.DataAccess.EnvironmentService;
-  using BrinoLin.Services.Implementation.Application.ExecutionControl;
-  using BrinoLin.Services.Application.DataAccess.DataObjectRepositoryService;
   using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 
   using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Ports;
   using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.ServicesImplementation;
   using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types;
   using PrireLin.Infrastructure.Helper;
-using PrireLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
   #endregion
 
   /// <summary>
@@ -54,6 +32,7 @@ using PrireLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilde
   /// </summary>
   internal sealed class ControlManager : IDisposable
   {
+    private static BrinoLin.Infrastructure.AsynchronousExecution.Implementation.AutomaticSequenceBreakpoints AutomaticBreakpoints { get { return CoRoutine.Diagnostic.AutomaticBreakpoints; } }
     private readonly Hashtable _CreatedControlModules;
 
     private readonly StandAloneBusinessObjectImpl _standAloneBusinessObjectModuleContainer;

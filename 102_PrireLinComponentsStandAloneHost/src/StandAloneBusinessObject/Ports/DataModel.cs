@@ -4,6 +4,7 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Ports
 
   using BrinoLin.Frameworks.BasicDataObjects;
   using BrinoLin.Frameworks.BasicDataObjects.Framework;
+  using PrireLin.Frameworks.DataObjects;
 
   using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types;
 

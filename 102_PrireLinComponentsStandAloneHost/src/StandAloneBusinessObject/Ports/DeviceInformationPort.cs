@@ -2,13 +2,10 @@ using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilde
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 
-using PrireLin.Services.Implementation.Application.DataAccess.DataAccessService;
 using PrireLin.Services.Implementation.Application.DataAccess.BaseSubscriptionService;
-using PrireLin.Services.Implementation.Application.DataAccess.DataTypeService;
 
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
-using BrinoLin.Services.Application.DataAccess.DataTypeService;
 
 namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Ports
 {

@@ -1,6 +1,4 @@
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
-using CoDIA.Components.VisualisationModel.Ports;
-using CoDIA.Components.VisualisationModel.Packets;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 
 namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Ports

@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
@@ -19,6 +18,7 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject.ServicesIm
 	/// </summary>
 	internal class FunctionExecutionServiceImplementation : ServiceBase, IFunctionExecutionServer
 	{
+		private static AutomaticSequenceBreakpoints AutomaticBreakpoints { get { return CoRoutine.Diagnostic.AutomaticBreakpoints; } }
         #region Constructor
 
         /// <summary>

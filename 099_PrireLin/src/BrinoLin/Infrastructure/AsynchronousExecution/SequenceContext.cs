@@ -62,7 +62,12 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			SequenceRunning = Executing,
 			SequenceFinished = Finished,
 			ExecutionSuccessful = Finished,
-			DoneSuccessfully = Finished
+			DoneSuccessfully = Finished,
+			Started = Executing,
+			RUNNING = Executing,
+			WaitForResponse = Executing,
+			FINISHED = Finished,
+			Done = Finished
 		}
 
 		/// <summary>

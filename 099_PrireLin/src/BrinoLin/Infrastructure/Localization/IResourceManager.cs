@@ -10,6 +10,10 @@ namespace BrinoLin.Infrastructure.Localization
     /// </summary>
     public interface IResourceManager
     {
+        /// <summary>
+        /// The language (LCID) the texts are given in from now on.
+        /// </summary>
+        void SetCurrentCulture(int lcid);
         string GetString(LocalizedString localizedValue);
 
         /// <summary>

@@ -85,7 +85,7 @@ namespace PrireLin.Frameworks.BaseModules
         /// <summary>
         /// The dataset was loaded from persistent data.
         /// </summary>
-        public virtual void OnPersistenceSet()
+        public override void OnPersistenceSet()
         {
         }
 

@@ -11,5 +11,12 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         private readonly ModuleStatemachineContribution _statemachineContribution = new ModuleStatemachineContribution();
 
         public ModuleStatemachineContribution StatemachineContribution { get { return _statemachineContribution; } }
+
+        /// <summary>
+        /// The module's dataset was given its data (persistent data or the defaults).
+        /// </summary>
+        public virtual void OnPersistenceSet()
+        {
+        }
     }
 }

@@ -7,6 +7,7 @@ using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.AbstractService;
+using BrinoLin.Services.Infrastructure.ApplicationService;
 using BrinoLin.Services.Infrastructure.Base.TimerService;
 using PrireLin.Services.Implementation.Infrastructure.ModuleTimerService;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
@@ -124,6 +125,40 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
             return Convert.ToString(_moduleConfig[name]);
         }
 
+        /// <summary>
+        /// A configuration attribute of the module as a text (not translated; the configuration
+        /// holds the text itself); one the configuration does not hold breaks the contract.
+        /// </summary>
+        public LocalizedString GetLocalizedConfigAttribute(string name)
+        {
+            return new UnlocalizedString(GetConfigAttribute(name));
+        }
+
+        /// <summary>
+        /// The name of the module (its instance in the device application, also its sequence domain).
+        /// </summary>
+        public string ModuleName { get { return _sequenceDomain; } }
+
+        /// <summary>
+        /// The application server: the application's timer and the broker of its ports' services.
+        /// </summary>
+        public IApplicationServer ApplicationServer { get { return ApplicationTimer as IApplicationServer; } }
+
+        /// <summary>
+        /// The technical and the application name of the environment the device application runs
+        /// in (the host's common module configuration).
+        /// </summary>
+        public string TechnicalFrameName { get { return Convert.ToString(_moduleConfig["TechnicalEnvironmentName"]); } }
+
+        public string ApplicationFrameName { get { return Convert.ToString(_moduleConfig["ApplicationEnvironmentName"]); } }
+
+        /// <summary>
+        /// The module's dataset (held by its main port).
+        /// </summary>
+        public IModuleDataset ModuleDataset { get { return _mainPort == null || _mainPort == this ? _moduleDataset : _mainPort.ModuleDataset; } set { _moduleDataset = value; } }
+
+        private IModuleDataset _moduleDataset;
+
         public uint GetUInt32ConfigAttribute(string name)
         {
             return Convert.ToUInt32(GetConfigAttribute(name));
@@ -187,6 +222,18 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
                 }
             };
             CoRoutine.SequenceDomains.OnDomainEmpty += handler;
+        }
+
+        /// <summary>
+        /// As DeactivateWhenNoRunningCoRoutines, the answer given on the application's timer thread.
+        /// </summary>
+        protected void DeactivateWhenNoRunningCoRoutinesSynchronized(int requestId)
+        {
+            ApplicationTimer timer = ApplicationTimer as ApplicationTimer;
+            if (timer == null)
+                DeactivateWhenNoRunningCoRoutines(requestId);
+            else
+                timer.Post(delegate { DeactivateWhenNoRunningCoRoutines(requestId); });
         }
 
         public void Dispose()

@@ -42,7 +42,7 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
             Post(delegate { CoRoutine.ContinueSequence(requestId, new TimerClientData.SynchronizeResponse(requestId, CoDIAException.Success)); });
         }
 
-        private void Post(Action action)
+        internal void Post(Action action)
         {
             lock (_queue)
             {

@@ -38,12 +38,17 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         private readonly Dictionary<string, ModuleAppWrapper> _modules = new Dictionary<string, ModuleAppWrapper>();
         private readonly List<ServiceBinding> _bindings = new List<ServiceBinding>();
         private readonly List<string> _ownModules = new List<string>();
-        private readonly ApplicationTimer _timer = new ApplicationTimer();
+        private readonly ApplicationTimer _timer;
 
         /// <summary>
         /// The application's timer.
         /// </summary>
         public ApplicationTimer Timer { get { return _timer; } }
+
+        public DeviceApplication()
+        {
+            _timer = new ApplicationServer(this);
+        }
 
         public static DeviceApplication Load(XmlDocument configuration)
         {
@@ -59,22 +64,31 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
                 application._ownModules.Add(instance);
                 foreach (XmlElement port in module.SelectNodes("Port"))
                     wrapper.AddPort(port.GetAttribute("alias"), port.GetAttribute("type"));
-                foreach (XmlElement service in module.SelectNodes("Service"))
-                {
-                    Type serviceType = ModuleAppWrapper.FindType(service.GetAttribute("type"));
-                    DbC.Require(application, serviceType != null, "Service type not found: " + service.GetAttribute("type"));
-                    application._bindings.Add(new ServiceBinding
-                    {
-                        Module = instance,
-                        Port = Attribute(service, "port", ModuleAppWrapper.MainPortAlias),
-                        Alias = service.GetAttribute("alias"),
-                        Service = serviceType,
-                        Provider = service.GetAttribute("module"),
-                        ProviderPort = Attribute(service, "modulePort", ModuleAppWrapper.MainPortAlias)
-                    });
-                }
+                application.AddServices(module, instance);
             }
             return application;
+        }
+
+        /// <summary>
+        /// Adds the services that the Service elements of a module's element (or of the host's
+        /// element, for the host's module) name for the module instance.
+        /// </summary>
+        public void AddServices(XmlElement module, string instance)
+        {
+            foreach (XmlElement service in module.SelectNodes("Service"))
+            {
+                Type serviceType = ModuleAppWrapper.FindType(service.GetAttribute("type"));
+                DbC.Require(this, serviceType != null, "Service type not found: " + service.GetAttribute("type"));
+                _bindings.Add(new ServiceBinding
+                {
+                    Module = instance,
+                    Port = Attribute(service, "port", ModuleAppWrapper.MainPortAlias),
+                    Alias = service.GetAttribute("alias"),
+                    Service = serviceType,
+                    Provider = service.GetAttribute("module"),
+                    ProviderPort = Attribute(service, "modulePort", ModuleAppWrapper.MainPortAlias)
+                });
+            }
         }
 
         private static string Attribute(XmlElement element, string name, string defaultValue)
@@ -90,6 +104,18 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
             DbC.Require(this, !_modules.ContainsKey(instance), "Module instance used twice: " + instance);
             _modules.Add(instance, module);
             _order.Add(instance);
+        }
+
+        /// <summary>
+        /// The modules in the order they were added.
+        /// </summary>
+        public IEnumerable<ModuleAppWrapper> Modules
+        {
+            get
+            {
+                foreach (string instance in _order)
+                    yield return _modules[instance];
+            }
         }
 
         public ModuleAppWrapper GetModule(string instance)

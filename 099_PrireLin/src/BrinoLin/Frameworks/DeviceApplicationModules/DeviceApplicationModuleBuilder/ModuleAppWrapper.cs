@@ -35,16 +35,29 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         }
 
         public ModuleAppWrapper(string moduleName, string sequenceDomain, Hashtable moduleConfig, BrinoLin.Services.Infrastructure.Base.TimerService.ITimerServer applicationTimer)
+            : this(moduleName, sequenceDomain, moduleConfig, applicationTimer, CreateMainPort(moduleName))
+        {
+        }
+
+        /// <summary>
+        /// A module whose main port the application brings itself (e.g. the host's own module).
+        /// </summary>
+        public ModuleAppWrapper(string moduleName, string sequenceDomain, Hashtable moduleConfig, BrinoLin.Services.Infrastructure.Base.TimerService.ITimerServer applicationTimer, MainPortBase mainPort)
         {
             ApplicationTimer = applicationTimer;
             DbC.RequireParameterNotNull(this, moduleName, sequenceDomain);
             _moduleName = moduleName;
             _sequenceDomain = sequenceDomain;
             _moduleConfig = moduleConfig ?? new Hashtable();
-            Type mainPortType = FindType(moduleName + "." + MainPortAlias);
-            DbC.Require(this, mainPortType != null, "Module has no StaticMainPort: " + moduleName);
-            _mainPort = (MainPortBase)Activator.CreateInstance(mainPortType);
+            _mainPort = mainPort;
             Add(MainPortAlias, _mainPort);
+        }
+
+        private static MainPortBase CreateMainPort(string moduleName)
+        {
+            Type mainPortType = FindType(moduleName + "." + MainPortAlias);
+            DbC.Require(typeof(ModuleAppWrapper), mainPortType != null, "Module has no StaticMainPort: " + moduleName);
+            return (MainPortBase)Activator.CreateInstance(mainPortType);
         }
 
         public string ModuleName { get { return _moduleName; } }
@@ -57,6 +70,11 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         public string SequenceDomain { get { return _sequenceDomain; } }
 
         public MainPortBase MainPort { get { return _mainPort; } }
+
+        /// <summary>
+        /// The data the module's ports get with their required services (GetModuleData).
+        /// </summary>
+        public object ModuleData { get; set; }
 
         /// <summary>
         /// A type by its full name, from the loaded assemblies.
@@ -134,6 +152,7 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
             bool all = true;
             foreach (KeyValuePair<string, PortBase> port in _ports)
             {
+                _requiredServices[port.Key].ModuleData = ModuleData;
                 port.Value.InitializePort(_requiredServices[port.Key]);
                 all &= port.Value.ServicesInitialized;
             }

@@ -14,6 +14,16 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
     {
         private readonly Dictionary<string, IAbstractServer> _services = new Dictionary<string, IAbstractServer>();
 
+        /// <summary>
+        /// The data the application hands the module (e.g. the host's object for its own module).
+        /// </summary>
+        public object GetModuleData()
+        {
+            return ModuleData;
+        }
+
+        internal object ModuleData { get; set; }
+
         private static string Key(string alias, Type service)
         {
             return alias + "|" + service.FullName;

@@ -55,6 +55,28 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         /// <summary>
+        /// Shows the user toolbar.
+        /// </summary>
+        public bool ToolbarsVisible
+        {
+            get { return _toolbarsVisible; }
+            set { _toolbarsVisible = value; panelUserToolbar.Visible = value; }
+        }
+
+        private bool _toolbarsVisible;
+
+        /// <summary>
+        /// Shows the message area (the GUI's status bar).
+        /// </summary>
+        public bool StatusBarVisible
+        {
+            get { return _statusBarVisible; }
+            set { _statusBarVisible = value; messageArea.Visible = value; }
+        }
+
+        private bool _statusBarVisible = true;
+
+        /// <summary>
         /// The GUI's control manager: the client of the device model's subscription and data
         /// access servers the GUI is connected to.
         /// </summary>

@@ -12,7 +12,10 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         Retry,
         Ignore,
         Yes,
-        No
+        No,
+        // the names the stand-alone host's messaging writes
+        None = NoButton,
+        OK = Ok
     }
 
     /// <summary>
@@ -33,6 +36,7 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         Information,
         Exclamation,
         Error,
-        Question
+        Question,
+        Warning = Exclamation
     }
 }

@@ -80,6 +80,17 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTabControl
         }
 
         /// <summary>
+        /// Offers the close command on the tabs (middle click, the tab's menu); on by default.
+        /// </summary>
+        public bool ShowCloseButton
+        {
+            get { return _showCloseButton; }
+            set { _showCloseButton = value; }
+        }
+
+        private bool _showCloseButton = true;
+
+        /// <summary>
         /// Shows a button at the end of the strip that lists the pages to select.
         /// </summary>
         public bool ShowMenuButton
@@ -212,13 +223,13 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTabControl
             AdvancedTabPageBase page = TabAt(e.Location);
             if (page == null || !IsSelectable(page))
                 return;
-            if (e.Button == MouseButtons.Middle && !page.Fixed)
+            if (e.Button == MouseButtons.Middle && !page.Fixed && _showCloseButton)
             {
                 page.Close();
                 return;
             }
             SelectedTabPage = page;
-            if (e.Button == MouseButtons.Right && !page.Fixed)
+            if (e.Button == MouseButtons.Right && !page.Fixed && _showCloseButton)
             {
                 var menu = new ContextMenuStrip();
                 menu.Items.Add("Close", null, (s, a) => page.Close());

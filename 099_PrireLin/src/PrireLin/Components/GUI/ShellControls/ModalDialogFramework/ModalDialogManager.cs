@@ -14,6 +14,7 @@ namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework
     {
         private readonly Control _owner;
         private readonly bool _ownedByForm;
+        private DialogClosedEventHandler _pendingClosed;
 
         /// <param name="owner">The control over whose form the dialogs are shown.</param>
         /// <param name="ownedByForm">True: the dialogs belong to the owner's form, which stays
@@ -37,6 +38,34 @@ namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework
             new InteractionManager(Owner).ShowCustomDialog(dialog, null);
         }
 
+        /// <summary>
+        /// Answers the message box asked for (Cancel) at once, e.g. when the host shuts down: its
+        /// handler is called now, and not again when the box is closed; a box not yet shown is not shown.
+        /// </summary>
+        public void ForceShutDown()
+        {
+            DialogClosedEventHandler closed = _pendingClosed;
+            _pendingClosed = null;
+            if (closed != null)
+                closed(this, new DialogClosedEventArgs(DialogResult.Cancel));
+        }
+
+        /// <summary>
+        /// The results of the buttons of a message box, in the order they are shown.
+        /// </summary>
+        public static DialogResult[] GetDialogResultsFromMessageboxButtons(MessageBoxButtons buttons)
+        {
+            switch (buttons)
+            {
+                case MessageBoxButtons.OKCancel: return new[] { DialogResult.OK, DialogResult.Cancel };
+                case MessageBoxButtons.AbortRetryIgnore: return new[] { DialogResult.Abort, DialogResult.Retry, DialogResult.Ignore };
+                case MessageBoxButtons.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
+                case MessageBoxButtons.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
+                case MessageBoxButtons.RetryCancel: return new[] { DialogResult.Retry, DialogResult.Cancel };
+                default: return new[] { DialogResult.OK };
+            }
+        }
+
         public void ShowMessageBox(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, DialogClosedEventHandler closed)
         {
             ShowMessageBox(text, caption, buttons, icon, MessageBoxDefaultButton.Button1, closed);
@@ -45,14 +74,19 @@ namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework
         public void ShowMessageBox(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon,
                                    MessageBoxDefaultButton defaultButton, DialogClosedEventHandler closed)
         {
+            _pendingClosed = closed ?? delegate { };
             MethodInvoker show = delegate
             {
+                if (_pendingClosed == null)
+                    return;
                 Control owner = Owner;
                 DialogResult result = owner != null
                     ? MessageBox.Show(owner, text, caption, buttons, icon, defaultButton)
                     : MessageBox.Show(text, caption, buttons, icon, defaultButton);
-                if (closed != null)
-                    closed(this, new DialogClosedEventArgs(result));
+                DialogClosedEventHandler pending = _pendingClosed;
+                _pendingClosed = null;
+                if (pending != null)
+                    pending(this, new DialogClosedEventArgs(result));
             };
             if (_owner != null && _owner.IsHandleCreated)
                 _owner.BeginInvoke(show);

@@ -1,0 +1,183 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Threading;
+using System.Xml;
+using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
+using BrinoLin.Infrastructure.AssemblyUtils;
+using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Infrastructure.Localization;
+using BrinoLin.Infrastructure.Logging;
+using BrinoLin.Services.Infrastructure.ApplicationLifetimeService;
+using BrinoLin.Services.Infrastructure.Base.ApplicationInitializationService;
+using BrinoLin.Services.Infrastructure.Base.DataPersistencyService;
+using BrinoLin.Services.Infrastructure.Base.SystemFailureService;
+
+namespace CoDIA.Components.DeviceApplicationServer
+{
+    /// <summary>
+    /// Runs the device application of a stand-alone host: built from the configuration in its folder
+    /// (DeviceApplication.xml, see DeviceApplication.Load) with the host's own module, whose Host
+    /// element holds the module's attributes, ports and services and names its main port
+    /// (mainPort) and dataset (dataset) types:
+    /// <code>
+    /// &lt;Host mainPort="...StandAloneBusinessObjectMainPort" dataset="...Dataset"&gt;
+    ///   &lt;Attribute name="DtmInformation.SupportedLanguages" value="1033" /&gt;
+    ///   &lt;Service alias="FunctionManager" type="...IFunctionExecutionServer" module="FunctionManager" /&gt;
+    /// &lt;/Host&gt;
+    /// </code>
+    /// The answers go to the client of InitializeRequest.
+    /// </summary>
+    public class DeviceApplicationServer : IApplicationLifetimeServer
+    {
+        public const string ConfigurationFileName = "DeviceApplication.xml";
+
+        /// <summary>
+        /// Creates the server of a device application (and registers the device type's texts).
+        /// </summary>
+        public static class Factory
+        {
+            public static IApplicationLifetimeServer Create(AssemblyResolver resolver, string deviceType, string instanceId, string deviceApplicationPath, string frameworkPath, string resourcesPath, Hashtable commonModuleConfig, ISynchronizeInvoke invoke)
+            {
+                CodiaResourceManager.RegisterDeviceType(deviceType, instanceId);
+                return new DeviceApplicationServer(deviceApplicationPath, commonModuleConfig);
+            }
+        }
+
+        private readonly string _deviceApplicationPath;
+        private readonly Hashtable _commonModuleConfig;
+        private IApplicationLifetimeClient _client;
+        private DeviceApplication _application;
+        private byte[] _persistentData = new byte[0];
+        private int _dataEncodingVersion;
+        private int _dataEncodingFormat;
+
+        private DeviceApplicationServer(string deviceApplicationPath, Hashtable commonModuleConfig)
+        {
+            _deviceApplicationPath = deviceApplicationPath;
+            _commonModuleConfig = commonModuleConfig ?? new Hashtable();
+        }
+
+        public void InitializeRequest(int requestId, IApplicationInitializationClient client, IDictionary moduleAliases)
+        {
+            _client = (IApplicationLifetimeClient)client;
+            _client.InitializeResponse(requestId, CoDIAException.Success);
+        }
+
+        /// <summary>
+        /// Builds and starts the application on a thread of its own (the modules' activation
+        /// answers may need the GUI thread of the caller).
+        /// </summary>
+        public void InitializeApplicationRequest(int requestId, string hostModuleName, object hostModuleInitializationData)
+        {
+            new Thread(delegate()
+            {
+                CoDIAException result;
+                try
+                {
+                    result = Start(hostModuleName, hostModuleInitializationData);
+                }
+                catch (Exception ex)
+                {
+                    Log.Error(this, "Device application cannot be started", ex);
+                    result = ex as CoDIAException ?? new CoDIAException(ex.Message);
+                }
+                _client.InitializeApplicationResponse(requestId, result);
+            }) { IsBackground = true, Name = "DeviceApplicationStart" }.Start();
+        }
+
+        private CoDIAException Start(string hostModuleName, object hostModuleInitializationData)
+        {
+            XmlDocument configuration = ApplicationInformation.ApplicationInformation.LoadConfiguration(_deviceApplicationPath);
+            _application = DeviceApplication.Load(configuration);
+            XmlElement hostElement = (XmlElement)configuration.SelectSingleNode("/DeviceApplication/Host") ?? configuration.CreateElement("Host");
+            Hashtable hostConfig = new Hashtable(_commonModuleConfig);
+            foreach (XmlElement attribute in hostElement.SelectNodes("Attribute"))
+                hostConfig[attribute.GetAttribute("name")] = attribute.GetAttribute("value");
+            string mainPortName = hostElement.HasAttribute("mainPort") ? hostElement.GetAttribute("mainPort") : hostModuleName + "." + ModuleAppWrapper.MainPortAlias;
+            Type mainPortType = ModuleAppWrapper.FindType(mainPortName);
+            DbC.Require(this, mainPortType != null, "Host main port type not found: " + mainPortName);
+            ModuleAppWrapper host = new ModuleAppWrapper(hostModuleName, hostModuleName, hostConfig, _application.Timer, (MainPortBase)Activator.CreateInstance(mainPortType));
+            host.ModuleData = hostModuleInitializationData;
+            if (hostElement.HasAttribute("dataset"))
+            {
+                Type datasetType = ModuleAppWrapper.FindType(hostElement.GetAttribute("dataset"));
+                DbC.Require(this, datasetType != null, "Host dataset type not found: " + hostElement.GetAttribute("dataset"));
+                host.MainPort.ModuleDataset = (IModuleDataset)Activator.CreateInstance(datasetType);
+            }
+            foreach (XmlElement port in hostElement.SelectNodes("Port"))
+                host.AddPort(port.GetAttribute("alias"), port.GetAttribute("type"));
+            _application.AddModule(hostModuleName, host);
+            _application.AddServices(hostElement, hostModuleName);
+            return _application.Start();
+        }
+
+        public void GetControlFactoryRequest(int requestId, string moduleName)
+        {
+            _client.GetControlFactoryResponse(requestId, new CoDIAException("No control module " + moduleName), null);
+        }
+
+        public void ReleaseApplicationRequest(int requestId)
+        {
+            CoDIAException result = CoDIAException.Success;
+            if (_application != null)
+            {
+                result = _application.Stop();
+                _application.Dispose();
+                _application = null;
+            }
+            _client.ReleaseApplicationResponse(requestId, result);
+        }
+
+        public void ReleaseNotification()
+        {
+            if (_application != null)
+                _application.Dispose();
+            _application = null;
+        }
+
+        public void SetLanguage(int lcid)
+        {
+            Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(lcid);
+        }
+
+        /// <summary>
+        /// The modules' data are set: each main port is told.
+        /// </summary>
+        private void PersistenceSet()
+        {
+            foreach (ModuleAppWrapper module in _application.Modules)
+                module.MainPort.OnPersistenceSet();
+        }
+
+        public void SetDefaultDataRequest(int requestId)
+        {
+            _persistentData = new byte[0];
+            PersistenceSet();
+            _client.SetDefaultDataResponse(requestId, CoDIAException.Success);
+        }
+
+        public void GetPersistentDataRequest(int requestId)
+        {
+            _client.GetPersistentDataResponse(requestId, CoDIAException.Success, _persistentData, _dataEncodingVersion, _dataEncodingFormat);
+        }
+
+        public void SetPersistentDataRequest(int requestId, byte[] data, int dataEncodingVersion, int dataEncodingFormat)
+        {
+            _persistentData = data;
+            _dataEncodingVersion = dataEncodingVersion;
+            _dataEncodingFormat = dataEncodingFormat;
+            PersistenceSet();
+            _client.SetPersistentDataResponse(requestId, CoDIAException.Success);
+        }
+
+        public void AbortWorkerThreads()
+        {
+            if (_application != null)
+                foreach (ModuleAppWrapper module in _application.Modules)
+                    module.MainPort.StatemachineContribution.AbortModuleWorkerThreads();
+        }
+    }
+}
