@@ -1,7 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using System.Threading;
 using BrinoLin.BasicDataTypes;
+using CoDIA.DeviceCommunication.Contract;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
@@ -57,6 +62,16 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             _lowerClient.ConnectionAborted += LowerClient_ConnectionAborted;
         }
 
+        /// <param name="lowPriorityTransactionsPerCycle">how many low priority transactions go
+        /// down in one cycle of cyclic transactions</param>
+        protected DMCommMasterServer(string sequenceDomain, int transactionsPerRequest, int lowPriorityTransactionsPerCycle, ITransactionErrorUserInteraction transactionErrorUI)
+            : this(sequenceDomain, transactionsPerRequest, transactionErrorUI)
+        {
+            LowPriorityTransactionsPerCycle = lowPriorityTransactionsPerCycle;
+        }
+
+        public int LowPriorityTransactionsPerCycle { get; private set; }
+
         /// <summary>
         /// The least time between two cycles of cyclic transactions.
         /// </summary>
@@ -106,14 +121,22 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
         public abstract AbortResponseParameters ConvertAbortResponseParameters(AbortRequestParameters relatedRequestParameters, CoDIAException result, ConnectionHandle handle, AbortResponseParameters responseParameters);
 
         /// <summary>
-        /// The lower layer's close parameters when the device model hands none.
+        /// The lower layer's close parameters when the device model hands none (none by default:
+        /// the lower layer closes with its own).
         /// </summary>
-        protected abstract CloseRequestParameters CreateCloseRequestParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters);
+        protected virtual CloseRequestParameters CreateCloseRequestParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters)
+        {
+            return null;
+        }
 
         /// <summary>
-        /// What the clients are told when the lower layer aborts the connection.
+        /// What the clients are told when the lower layer aborts the connection (by default what
+        /// the lower layer told).
         /// </summary>
-        protected abstract AbortResponseParameters CreateAbortNotificationParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters);
+        protected virtual AbortResponseParameters CreateAbortNotificationParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters)
+        {
+            return null;
+        }
 
         #endregion
 
@@ -142,7 +165,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             _connectionOpen = false;
             AbortResponseParameters notification = parameters;
             if (_openParameters != null)
-                notification = CreateAbortNotificationParametersFromOpenRequestParameters(_openParameters);
+                notification = CreateAbortNotificationParametersFromOpenRequestParameters(_openParameters) ?? parameters;
             ICommunicationManagementClient[] clients;
             lock (_clients)
             {
@@ -150,6 +173,89 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             }
             foreach (ICommunicationManagementClient client in clients)
                 client.ConnectionAbortedNotification(handle, notification);
+        }
+
+        #endregion
+
+        #region filters
+
+        private readonly List<IDeviceCommunicationFilter> _filters = new List<IDeviceCommunicationFilter>();
+
+        /// <summary>
+        /// Adds a filter that sees (and may rewrite in place) the device parameters of each read
+        /// and write request before it is carried out, and of its response before the client gets it.
+        /// </summary>
+        public void AddFilter(IDeviceCommunicationFilter filter)
+        {
+            DbC.RequireParameterNotNull(this, filter);
+            _filters.Add(filter);
+        }
+
+        #endregion
+
+        #region device communication configuration
+
+        private readonly Dictionary<string, Transaction> _readTransactions = new Dictionary<string, Transaction>();
+        private readonly Dictionary<string, Transaction> _writeTransactions = new Dictionary<string, Transaction>();
+
+        /// <summary>
+        /// Takes the transactions of the device communication configuration: each is given its
+        /// types (PrepareTransactionTypes), and a device parameter is read and written by the
+        /// first read and write transaction that carries it.
+        /// </summary>
+        protected void Initialize(DeviceCommunication configuration)
+        {
+            DbC.RequireParameterNotNull(this, configuration);
+            foreach (Transaction transaction in configuration.Transactions)
+            {
+                PrepareTransactionTypes(transaction);
+                Dictionary<string, Transaction> table = transaction.IsRead ? _readTransactions : transaction.IsWrite ? _writeTransactions : null;
+                if (table == null)
+                    continue;
+                foreach (TransactionParameter parameter in transaction.Parameters)
+                    if (!table.ContainsKey(parameter.deviceParameter.name))
+                        table.Add(parameter.deviceParameter.name, transaction);
+            }
+        }
+
+        /// <summary>
+        /// The value types a device communication configuration names by their datatype (besides
+        /// the BrinoLin.BasicDataTypes values, named by their class name), registered by the
+        /// derived server before it loads its configuration.
+        /// </summary>
+        protected static readonly Hashtable _datatypes = Hashtable.Synchronized(new Hashtable());
+
+        /// <summary>
+        /// Reads a device communication configuration: a root element with one Transaction element
+        /// a transaction (attributes id, direction Read or Write), holding its Command elements
+        /// (name, value) and, in the order of their data, its Parameter elements (name, datatype).
+        /// </summary>
+        protected DeviceCommunication LoadDeviceCommunicationCfg(Stream xmlFile)
+        {
+            DbC.RequireParameterNotNull(this, xmlFile);
+            List<Transaction> transactions = new List<Transaction>();
+            foreach (XElement element in XDocument.Load(xmlFile).Root.Elements("Transaction"))
+            {
+                Transaction transaction = new Transaction();
+                transaction.id = (string)element.Attribute("id");
+                transaction.direction = (TransactionEntry.TransactionDirection)Enum.Parse(typeof(TransactionEntry.TransactionDirection), (string)element.Attribute("direction"));
+                transaction.Command = element.Elements("Command").Select(c => new Command((string)c.Attribute("name"), (string)c.Attribute("value"))).ToArray();
+                transaction.Parameters = element.Elements("Parameter").Select(p => new TransactionParameter(new DeviceParameter((string)p.Attribute("name"),
+                    new ParameterClass(Datatype((string)p.Attribute("datatype")), null, 1)))).ToArray();
+                transactions.Add(transaction);
+            }
+            DeviceCommunication configuration = new DeviceCommunication();
+            configuration.Transactions = transactions.ToArray();
+            return configuration;
+        }
+
+        private Type Datatype(string name)
+        {
+            if (name == null)
+                return null;
+            Type type = _datatypes[name] as Type ?? typeof(CoDIAValue).Assembly.GetType(typeof(CoDIAValue).Namespace + "." + name);
+            DbC.Assert(this, type != null, "Unknown datatype in the device communication configuration: " + name);
+            return type;
         }
 
         #endregion
@@ -214,6 +320,94 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             }
         }
 
+        /// <summary>
+        /// The device transactions of a read or write, sent down in requests of at most
+        /// transactionsPerRequest transactions, one after the other; each answer is evaluated by
+        /// the derived server and handed on (take), and the sequence's result is made at the end.
+        /// </summary>
+        private sealed class TransactionsSequence
+        {
+            private readonly DMCommMasterServer _server;
+            private readonly ConnectionHandle _handle;
+            private readonly int _transactionId;
+            private readonly DeviceTransactionBase[] _transactions;
+            private readonly Action<int, CoDIAException, CoDIAValue[]> _take;
+            private readonly Func<SequenceContext, AsyncResult> _answer;
+            private int _next;
+            private int _sent;
+
+            public TransactionsSequence(DMCommMasterServer server, ConnectionHandle handle, int transactionId, DeviceTransactionBase[] transactions,
+                Action<int, CoDIAException, CoDIAValue[]> take, Func<SequenceContext, AsyncResult> answer)
+            {
+                _server = server;
+                _handle = handle;
+                _transactionId = transactionId;
+                _transactions = transactions;
+                _take = take;
+                _answer = answer;
+            }
+
+            [SequenceImplementationFound]
+            public void Run(SequenceContext context)
+            {
+                if (context.ExecutionPosition < 0)
+                    throw new ExecutionNotStartedException();
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+                if (context.ExecutionPosition > 1)
+                    throw new ExecutionFinishedException();
+                if (context.ExecutionPosition == 1)
+                    Take(context.ExecutionResult.Result);
+                while (_next < _transactions.Length)
+                {
+                    _sent = _next;
+                    int count = Math.Min(_server._transactionsPerRequest, _transactions.Length - _next);
+                    _next += count;
+                    TransactionRequestBase[] requests = new TransactionRequestBase[count];
+                    for (int i = 0; i < count; i++)
+                        requests[i] = _transactions[_sent + i].TransactionRequest;
+                    _server.LowerServer.ExecuteTransactionsRequest(context.RequestIdentifier, _handle, null, requests);
+                    context.Yield();
+                    if (context.WaitForResponse(1))
+                        return;
+                    Take(context.ExecutionResult.Result);
+                }
+                context.SetSequenceResult(_answer(context));
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+            }
+
+            private void Take(AsyncResult result)
+            {
+                TransactionManagementClientData.ExecuteTransactionsResponse response = result as TransactionManagementClientData.ExecuteTransactionsResponse;
+                for (int entry = _sent; entry < _next; entry++)
+                {
+                    CoDIAValue[] values = null;
+                    CoDIAException exception;
+                    int k = entry - _sent;
+                    if (!result.ResponseCode.IsSuccess())
+                        exception = result.ResponseCode;
+                    else if (response == null || response.TransactionResponses == null || response.TransactionResponses.Length <= k)
+                        exception = new CoDIAException("No answer to device transaction " + _transactions[entry].CommRequest.Transaction.id);
+                    else
+                        exception = _server.ProcessTransactionResponse(_transactionId, response.TransactionResponses[k], _transactions[entry], out values);
+                    _take(entry, exception, values);
+                }
+            }
+        }
+
+        private int _transactionId;
+
+        private void RunTransactions(SequenceContext context, ConnectionHandle handle, List<TransactionEntry> entries,
+            Action<int, CoDIAException, CoDIAValue[]> take, Func<SequenceContext, AsyncResult> answer)
+        {
+            int transactionId = Interlocked.Increment(ref _transactionId);
+            // the derived server builds the device transactions of as many entries as go down in one request
+            List<DeviceTransactionBase> transactions = new List<DeviceTransactionBase>();
+            for (int i = 0; i < entries.Count; i += _transactionsPerRequest)
+                transactions.AddRange(TransactionEntries2DeviceTransactions(entries.GetRange(i, Math.Min(_transactionsPerRequest, entries.Count - i)).ToArray(), transactionId));
+            context.ContextInformation.SequenceFunction = new TransactionsSequence(this, handle, transactionId, transactions.ToArray(), take, answer).Run;
+            CoRoutine.ExecuteSequence(context);
+        }
+
         private static void Forward(SequenceContext context, Action<int> request, Func<SequenceContext, AsyncResult, AsyncResult> answer)
         {
             context.ContextInformation.SequenceFunction = new ForwardSequence(request, answer).Run;
@@ -244,7 +438,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                         _connectionOpen = true;
                         _openParameters = dmParameters;
                     }
-                    _transactionErrorUI.Sequence_OpenResponseReceived(c, response.ResponseCode, response.ResponseData, lower);
+                    _transactionErrorUI.Sequence_OpenResponseReceived(new SequenceContext(c.ContextInformation.SequenceDomainName), response.ResponseCode, response.ResponseData, lower);
                     return new CommunicationManagementClientData.OpenConnectionResponse(c.RequestIdentifier, response.ResponseCode, response.Handle,
                         ConvertOpenResponseParameters(lower, response.ResponseCode, response.Handle, response.ResponseData));
                 });
@@ -294,7 +488,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                 delegate(SequenceContext c, AsyncResult result)
                 {
                     TransactionManagementClientData.ExecuteTransactionsResponse response = (TransactionManagementClientData.ExecuteTransactionsResponse)result;
-                    _transactionErrorUI.Sequence_TransactionResponseReceived(c, response.ResponseCode, response.TransactionResponses, transactions);
+                    _transactionErrorUI.Sequence_TransactionResponseReceived(new SequenceContext(c.ContextInformation.SequenceDomainName), response.ResponseCode, response.TransactionResponses, transactions);
                     return new TransactionManagementClientData.ExecuteTransactionsResponse(c.RequestIdentifier, response.ResponseCode, response.Handle, response.TransactionResponses);
                 });
         }
@@ -323,20 +517,101 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
 
         /// <summary>
         /// Device parameters are read and written through the device transactions of the
-        /// application's device communication configuration (prepared by PrepareTransactionTypes,
-        /// built by TransactionEntries2DeviceTransactions); without a transaction for a parameter
-        /// it is not found.
+        /// application's device communication configuration (Initialize; prepared by
+        /// PrepareTransactionTypes, built by TransactionEntries2DeviceTransactions, evaluated by
+        /// ProcessTransactionResponse); without a transaction for a parameter it is not found.
         /// </summary>
         public void Sequence_ReadDeviceParametersRequest(SequenceContext context, IDeviceModelCommunicationClient client, ConnectionHandle handle, int clientRef, DeviceParameterDescription[] deviceParameters)
         {
-            context.SetSequenceResult(new DeviceModelCommunicationClientData.ReadDeviceParametersResponse(context.RequestIdentifier,
-                new ParameterNotFoundException("No device transaction for the parameters"), handle, clientRef, NotFound(deviceParameters)));
+            _filters.ForEach(f => f.FilterReadRequest(deviceParameters));
+            DeviceParameterValue[] values = new DeviceParameterValue[deviceParameters.Length];
+            List<TransactionEntry> entries = new List<TransactionEntry>();
+            List<List<int>> requested = new List<List<int>>();
+            for (int i = 0; i < deviceParameters.Length; i++)
+            {
+                DeviceParameterDescription description = deviceParameters[i];
+                Transaction transaction;
+                if (!_readTransactions.TryGetValue(description.DeviceParameterName, out transaction))
+                {
+                    values[i] = NotFound(description);
+                    continue;
+                }
+                int entry = entries.FindIndex(e => e.Transaction == transaction && e.TransactionContext == description.Context);
+                if (entry < 0)
+                {
+                    entries.Add(new TransactionEntry(transaction, description.Context));
+                    requested.Add(new List<int>());
+                    entry = entries.Count - 1;
+                }
+                requested[entry].Add(i);
+            }
+            RunTransactions(context, handle, entries, delegate(int entry, CoDIAException result, CoDIAValue[] entryValues)
+                {
+                    foreach (int i in requested[entry])
+                    {
+                        DeviceParameterDescription description = deviceParameters[i];
+                        CoDIAValue data = null;
+                        if (entryValues != null)
+                            data = entryValues[ParameterIndex(entries[entry].Transaction, description.DeviceParameterName)];
+                        values[i] = new DeviceParameterValue(description.DeviceParameterName, description.Context, description.ClientId, data, result);
+                    }
+                },
+                delegate(SequenceContext c)
+                {
+                    _filters.ForEach(f => f.FilterReadResponse(values));
+                    return new DeviceModelCommunicationClientData.ReadDeviceParametersResponse(c.RequestIdentifier, Result(values), handle, clientRef, values);
+                });
         }
 
         public void Sequence_WriteDeviceParametersRequest(SequenceContext context, IDeviceModelCommunicationClient client, ConnectionHandle handle, int clientRef, DeviceParameterValue[] deviceParameters)
         {
-            context.SetSequenceResult(new DeviceModelCommunicationClientData.WriteDeviceParametersResponse(context.RequestIdentifier,
-                new ParameterNotFoundException("No device transaction for the parameters"), handle, clientRef, NotFound(deviceParameters)));
+            _filters.ForEach(f => f.FilterWriteRequest(deviceParameters));
+            DeviceParameterValue[] values = new DeviceParameterValue[deviceParameters.Length];
+            List<TransactionEntry> entries = new List<TransactionEntry>();
+            List<List<int>> requested = new List<List<int>>();
+            bool[] taken = new bool[deviceParameters.Length];
+            for (int i = 0; i < deviceParameters.Length; i++)
+            {
+                if (taken[i])
+                    continue;
+                DeviceParameterValue value = deviceParameters[i];
+                Transaction transaction;
+                if (!_writeTransactions.TryGetValue(value.DeviceParameterName, out transaction))
+                {
+                    values[i] = NotFound(value);
+                    continue;
+                }
+                // the values of all the transaction's parameters, in its order, from the same context
+                List<int> parameters = new List<int>();
+                foreach (TransactionParameter parameter in transaction.Parameters)
+                {
+                    int found = Array.FindIndex(deviceParameters, v => v.DeviceParameterName == parameter.deviceParameter.name && v.Context == value.Context);
+                    if (found >= 0)
+                        parameters.Add(found);
+                }
+                if (parameters.Count != transaction.Parameters.Length)
+                {
+                    values[i] = NotFound(value);
+                    continue;
+                }
+                foreach (int j in parameters)
+                    taken[j] = true;
+                entries.Add(new WriteTransactionEntry(transaction, value.Context, parameters.ConvertAll(j => deviceParameters[j]).ToArray()));
+                requested.Add(parameters);
+            }
+            RunTransactions(context, handle, entries, delegate(int entry, CoDIAException result, CoDIAValue[] entryValues)
+                {
+                    foreach (int i in requested[entry])
+                    {
+                        DeviceParameterValue value = deviceParameters[i];
+                        values[i] = new DeviceParameterValue(value.DeviceParameterName, value.Context, value.ClientId, value.Data, result);
+                    }
+                },
+                delegate(SequenceContext c)
+                {
+                    _filters.ForEach(f => f.FilterWriteResponse(values));
+                    return new DeviceModelCommunicationClientData.WriteDeviceParametersResponse(c.RequestIdentifier, Result(values), handle, clientRef, values);
+                });
         }
 
         public void Sequence_GetConnectionStateRequest(SequenceContext context, IDeviceModelCommunicationClient client, ConnectionHandle handle)
@@ -345,16 +620,26 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             context.SetSequenceResult(new DeviceModelCommunicationClientData.GetConnectionStateResponse(context.RequestIdentifier, CoDIAException.Success, state));
         }
 
-        private static DeviceParameterValue[] NotFound(DeviceParameterDescription[] deviceParameters)
+        private static DeviceParameterValue NotFound(DeviceParameterDescription description)
         {
-            DeviceParameterValue[] values = new DeviceParameterValue[deviceParameters.Length];
-            for (int i = 0; i < deviceParameters.Length; i++)
-            {
-                DeviceParameterDescription description = deviceParameters[i];
-                values[i] = new DeviceParameterValue(description.DeviceParameterName, description.Context, description.ClientId, null,
-                    new ParameterNotFoundException("No device transaction for parameter " + description.DeviceParameterName));
-            }
-            return values;
+            return new DeviceParameterValue(description.DeviceParameterName, description.Context, description.ClientId, null,
+                new ParameterNotFoundException("No device transaction for parameter " + description.DeviceParameterName));
+        }
+
+        /// <summary>
+        /// Success when every value is, else the first failure.
+        /// </summary>
+        private static CoDIAException Result(DeviceParameterValue[] values)
+        {
+            foreach (DeviceParameterValue value in values)
+                if (!value.Result.IsSuccess())
+                    return value.Result;
+            return CoDIAException.Success;
+        }
+
+        private static int ParameterIndex(Transaction transaction, string deviceParameterName)
+        {
+            return Array.FindIndex(transaction.Parameters, p => p.deviceParameter.name == deviceParameterName);
         }
 
         #endregion
