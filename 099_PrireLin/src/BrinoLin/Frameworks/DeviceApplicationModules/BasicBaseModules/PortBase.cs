@@ -112,9 +112,10 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         }
 
         /// <summary>
-        /// The application's server that the module's timers run on (the application timer).
+        /// The application's server that the module's timers run on (the application timer), also
+        /// the broker of the application's ports' services.
         /// </summary>
-        public ITimerServer ApplicationServer { get { return ApplicationTimer; } }
+        public IApplicationServer ApplicationServer { get { return ApplicationTimer as IApplicationServer; } }
 
         /// <summary>
         /// The module's name (its instance, as its sequence domain and module timer name it).
@@ -156,16 +157,6 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         {
             return new UnlocalizedString(GetConfigAttribute(name));
         }
-
-        /// <summary>
-        /// The name of the module (its instance in the device application, also its sequence domain).
-        /// </summary>
-        public string ModuleName { get { return _sequenceDomain; } }
-
-        /// <summary>
-        /// The application server: the application's timer and the broker of its ports' services.
-        /// </summary>
-        public IApplicationServer ApplicationServer { get { return ApplicationTimer as IApplicationServer; } }
 
         /// <summary>
         /// The technical and the application name of the environment the device application runs
