@@ -2,7 +2,8 @@
 // the project database of the FDH-1 Manager as an SQLite file (Mono.Data.Sqlite). A connection
 // string's "Data Source" names the file; "File Mode=Exclusive" lets one connection of the process
 // hold it at a time (a second open fails with native error 25035); password and encryption are
-// not kept. The SQL the product gives is SQL Server Compact's; SqlCeCommand turns its few
+// not kept. Unique identifiers are kept as their text, as the product's SQL compares them with
+// text. The SQL the product gives is SQL Server Compact's; SqlCeCommand turns its few
 // Compact-only words into SQLite's.
 using System;
 using System.Collections.Generic;
@@ -54,7 +55,7 @@ namespace System.Data.SqlServerCe
                         throw new SqlCeException("There is a file sharing violation. A different process might be using the file: " + _file, FileShareViolation);
                 }
             }
-            _connection = new SqliteConnection("Data Source=" + _file + ";Version=3");
+            _connection = new SqliteConnection("Data Source=" + _file + ";Version=3;BinaryGUID=False");
             _connection.Open();
             using (SqliteCommand command = new SqliteCommand("PRAGMA foreign_keys = ON", _connection))
                 command.ExecuteNonQuery();

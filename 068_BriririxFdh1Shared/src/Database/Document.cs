@@ -3,8 +3,6 @@ using System.IO;
 using System.Xml;
 
 using BrinoLin.Infrastructure.DesignByContract;
-using CoDIA.Equipment.Frameworks.FileSystem;
-using CoDIA.Configuration.Database.Tables.Tokens;
 
 using PrireLin.Components.GUI.NativeControls.Oscilloscope;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 
-using CoDIA.Equipment.Frameworks.FileSystem;
 using System.Text;
 namespace Briririx.Fdh1.Shared.Database
 {

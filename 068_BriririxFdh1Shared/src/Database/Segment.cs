@@ -5,7 +5,6 @@ using Briririx.DataTypes.Snapshot.DataStore;
 using Briririx.Services;
 using Briririx.Services.Snapshot;
 using BrinoLin.Infrastructure.DesignByContract;
-using PrireLin.Infrastructure.Logging;
     
 
 namespace Briririx.Fdh1.Shared.Database

@@ -2,9 +2,7 @@ using System;
 using System.IO;
 using System.Data.SqlServerCe;
 
-using PrireLin.Components.GUI.ShellControls.Net2;
 
-using CoDIA.Equipment.Frameworks.FileSystem;
 using PrireLin.Components.GUI.NativeControls.Oscilloscope;
 using PrireLin.Components.GUI.NativeControls;
 using BrinoLin.Infrastructure;

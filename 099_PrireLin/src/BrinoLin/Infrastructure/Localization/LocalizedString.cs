@@ -34,6 +34,14 @@ namespace BrinoLin.Infrastructure.Localization
         }
 
         /// <summary>
+        /// The same resource with other arguments.
+        /// </summary>
+        public LocalizedString(LocalizedString template, params object[] stringArgs)
+            : this(template.ResourceNamespace, template.Id, template.Uuid, template.DefaultText, template.MetaInformation, stringArgs)
+        {
+        }
+
+        /// <summary>
         /// True for a string that names no resource and has no default text.
         /// </summary>
         public bool IsEmpty()

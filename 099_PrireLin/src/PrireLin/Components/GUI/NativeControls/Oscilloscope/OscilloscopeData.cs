@@ -12,6 +12,11 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
     /// </summary>
     public class OscilloscopeData
     {
+        /// <summary>
+        /// The extension (without the dot) of an oscilloscope recording's file.
+        /// </summary>
+        public const string DefaultFileExtension = "osc";
+
         private const string RootElement = "OscilloscopeData";
         private const string SamplesElement = "Samples";
 

@@ -1,0 +1,15 @@
+using System;
+
+namespace Briririx.Fdh1.Shared.Database
+{
+    /// <summary>
+    /// The fixed segment of the customized segment's documents (Fdh1Const.CustomizedSegmentUuid).
+    /// </summary>
+    public class CustomizedSegment : Segment
+    {
+        internal CustomizedSegment(int id, string label, string description, Guid uuid, SqlDatabaseDef.Segments.Status_Values status, SqlDatabase database)
+            : base(id, label, description, uuid, status, database)
+        {
+        }
+    }
+}

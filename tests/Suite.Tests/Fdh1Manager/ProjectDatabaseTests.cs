@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using System.Linq;
+using Briririx.Fdh1.Shared.Database;
+using Briririx.Services;
+using Xunit;
+
+namespace Suite.Tests.Fdh1Manager
+{
+    public class ProjectDatabaseTests
+    {
+        private static string NewFile()
+        {
+            return Path.Combine(Path.GetTempPath(), "fdh1-" + Guid.NewGuid().ToString("N") + ".sdf");
+        }
+
+        [Fact]
+        public void ANewProjectHoldsThePlantFolderAndTheFixedSegmentsAndKeepsWhatIsAdded()
+        {
+            string file = NewFile();
+            try
+            {
+                SqlDatabase database = SqlDatabase.CreateNew(file);
+                database.Open();
+                try
+                {
+                    Fdh1Root root = database.GetRoot();
+                    Folder plant = root.GetSubFolders().Single();
+                    Assert.Equal("Plant", plant.Label);
+                    Assert.True(plant.IsFixed);
+                    Assert.NotNull(root.GetSegment(Fdh1Const.UnspecificSegmentUuid));
+                    Assert.IsType<CustomizedSegment>(root.GetSegment(Fdh1Const.CustomizedSegmentUuid));
+
+                    UserFolder area = UserFolder.Create(plant, "Area 1");
+                    UserSegment segment = UserSegment.Create(area);
+                    Assert.Equal("Segment", segment.Label);
+                    Assert.True(area.IsAncestorOf(segment));
+                    Assert.True(plant.IsAncestorOf(segment));
+                    Assert.Throws<Fdh1DataBaseException>(() => UserFolder.Create(plant, "Area 1"));
+                }
+                finally
+                {
+                    database.Close();
+                }
+
+                // opened again: the tree is kept in the file
+                database = new SqlDatabase(file);
+                database.Open();
+                try
+                {
+                    Folder area = database.GetRoot().GetSubFolders().Single().GetSubFolders().Single();
+                    Assert.Equal("Area 1", area.Label);
+                    Assert.Equal("Segment", area.GetSegments().Single().Label);
+                    // one connection holds the file at a time
+                    Exception second = Assert.ThrowsAny<Exception>(() => new SqlDatabase(file).Open());
+                    Assert.Equal(SqlDatabase.SSCE_M_FILESHAREVIOLATION, ((System.Data.SqlServerCe.SqlCeException)second).NativeError);
+                }
+                finally
+                {
+                    database.Close();
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
