@@ -1,6 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using System.Threading;
 using BrinoLin.BasicDataTypes;
 using CoDIA.DeviceCommunication.Contract;
@@ -127,9 +130,13 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
         }
 
         /// <summary>
-        /// What the clients are told when the lower layer aborts the connection.
+        /// What the clients are told when the lower layer aborts the connection (by default what
+        /// the lower layer told).
         /// </summary>
-        protected abstract AbortResponseParameters CreateAbortNotificationParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters);
+        protected virtual AbortResponseParameters CreateAbortNotificationParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters)
+        {
+            return null;
+        }
 
         #endregion
 
@@ -158,7 +165,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             _connectionOpen = false;
             AbortResponseParameters notification = parameters;
             if (_openParameters != null)
-                notification = CreateAbortNotificationParametersFromOpenRequestParameters(_openParameters);
+                notification = CreateAbortNotificationParametersFromOpenRequestParameters(_openParameters) ?? parameters;
             ICommunicationManagementClient[] clients;
             lock (_clients)
             {
@@ -166,6 +173,22 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             }
             foreach (ICommunicationManagementClient client in clients)
                 client.ConnectionAbortedNotification(handle, notification);
+        }
+
+        #endregion
+
+        #region filters
+
+        private readonly List<IDeviceCommunicationFilter> _filters = new List<IDeviceCommunicationFilter>();
+
+        /// <summary>
+        /// Adds a filter that sees (and may rewrite in place) the device parameters of each read
+        /// and write request before it is carried out, and of its response before the client gets it.
+        /// </summary>
+        public void AddFilter(IDeviceCommunicationFilter filter)
+        {
+            DbC.RequireParameterNotNull(this, filter);
+            _filters.Add(filter);
         }
 
         #endregion
@@ -193,6 +216,46 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                     if (!table.ContainsKey(parameter.deviceParameter.name))
                         table.Add(parameter.deviceParameter.name, transaction);
             }
+        }
+
+        /// <summary>
+        /// The value types a device communication configuration names by their datatype (besides
+        /// the BrinoLin.BasicDataTypes values, named by their class name), registered by the
+        /// derived server before it loads its configuration.
+        /// </summary>
+        protected static readonly Hashtable _datatypes = Hashtable.Synchronized(new Hashtable());
+
+        /// <summary>
+        /// Reads a device communication configuration: a root element with one Transaction element
+        /// a transaction (attributes id, direction Read or Write), holding its Command elements
+        /// (name, value) and, in the order of their data, its Parameter elements (name, datatype).
+        /// </summary>
+        protected DeviceCommunication LoadDeviceCommunicationCfg(Stream xmlFile)
+        {
+            DbC.RequireParameterNotNull(this, xmlFile);
+            List<Transaction> transactions = new List<Transaction>();
+            foreach (XElement element in XDocument.Load(xmlFile).Root.Elements("Transaction"))
+            {
+                Transaction transaction = new Transaction();
+                transaction.id = (string)element.Attribute("id");
+                transaction.direction = (TransactionEntry.TransactionDirection)Enum.Parse(typeof(TransactionEntry.TransactionDirection), (string)element.Attribute("direction"));
+                transaction.Command = element.Elements("Command").Select(c => new Command((string)c.Attribute("name"), (string)c.Attribute("value"))).ToArray();
+                transaction.Parameters = element.Elements("Parameter").Select(p => new TransactionParameter(new DeviceParameter((string)p.Attribute("name"),
+                    new ParameterClass(Datatype((string)p.Attribute("datatype")), null, 1)))).ToArray();
+                transactions.Add(transaction);
+            }
+            DeviceCommunication configuration = new DeviceCommunication();
+            configuration.Transactions = transactions.ToArray();
+            return configuration;
+        }
+
+        private Type Datatype(string name)
+        {
+            if (name == null)
+                return null;
+            Type type = _datatypes[name] as Type ?? typeof(CoDIAValue).Assembly.GetType(typeof(CoDIAValue).Namespace + "." + name);
+            DbC.Assert(this, type != null, "Unknown datatype in the device communication configuration: " + name);
+            return type;
         }
 
         #endregion
@@ -337,8 +400,11 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             Action<int, CoDIAException, CoDIAValue[]> take, Func<SequenceContext, AsyncResult> answer)
         {
             int transactionId = Interlocked.Increment(ref _transactionId);
-            DeviceTransactionBase[] transactions = entries.Count > 0 ? TransactionEntries2DeviceTransactions(entries.ToArray(), transactionId) : new DeviceTransactionBase[0];
-            context.ContextInformation.SequenceFunction = new TransactionsSequence(this, handle, transactionId, transactions, take, answer).Run;
+            // the derived server builds the device transactions of as many entries as go down in one request
+            List<DeviceTransactionBase> transactions = new List<DeviceTransactionBase>();
+            for (int i = 0; i < entries.Count; i += _transactionsPerRequest)
+                transactions.AddRange(TransactionEntries2DeviceTransactions(entries.GetRange(i, Math.Min(_transactionsPerRequest, entries.Count - i)).ToArray(), transactionId));
+            context.ContextInformation.SequenceFunction = new TransactionsSequence(this, handle, transactionId, transactions.ToArray(), take, answer).Run;
             CoRoutine.ExecuteSequence(context);
         }
 
@@ -372,7 +438,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                         _connectionOpen = true;
                         _openParameters = dmParameters;
                     }
-                    _transactionErrorUI.Sequence_OpenResponseReceived(c, response.ResponseCode, response.ResponseData, lower);
+                    _transactionErrorUI.Sequence_OpenResponseReceived(new SequenceContext(c.ContextInformation.SequenceDomainName), response.ResponseCode, response.ResponseData, lower);
                     return new CommunicationManagementClientData.OpenConnectionResponse(c.RequestIdentifier, response.ResponseCode, response.Handle,
                         ConvertOpenResponseParameters(lower, response.ResponseCode, response.Handle, response.ResponseData));
                 });
@@ -422,7 +488,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                 delegate(SequenceContext c, AsyncResult result)
                 {
                     TransactionManagementClientData.ExecuteTransactionsResponse response = (TransactionManagementClientData.ExecuteTransactionsResponse)result;
-                    _transactionErrorUI.Sequence_TransactionResponseReceived(c, response.ResponseCode, response.TransactionResponses, transactions);
+                    _transactionErrorUI.Sequence_TransactionResponseReceived(new SequenceContext(c.ContextInformation.SequenceDomainName), response.ResponseCode, response.TransactionResponses, transactions);
                     return new TransactionManagementClientData.ExecuteTransactionsResponse(c.RequestIdentifier, response.ResponseCode, response.Handle, response.TransactionResponses);
                 });
         }
@@ -457,6 +523,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
         /// </summary>
         public void Sequence_ReadDeviceParametersRequest(SequenceContext context, IDeviceModelCommunicationClient client, ConnectionHandle handle, int clientRef, DeviceParameterDescription[] deviceParameters)
         {
+            _filters.ForEach(f => f.FilterReadRequest(deviceParameters));
             DeviceParameterValue[] values = new DeviceParameterValue[deviceParameters.Length];
             List<TransactionEntry> entries = new List<TransactionEntry>();
             List<List<int>> requested = new List<List<int>>();
@@ -491,12 +558,14 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                 },
                 delegate(SequenceContext c)
                 {
+                    _filters.ForEach(f => f.FilterReadResponse(values));
                     return new DeviceModelCommunicationClientData.ReadDeviceParametersResponse(c.RequestIdentifier, Result(values), handle, clientRef, values);
                 });
         }
 
         public void Sequence_WriteDeviceParametersRequest(SequenceContext context, IDeviceModelCommunicationClient client, ConnectionHandle handle, int clientRef, DeviceParameterValue[] deviceParameters)
         {
+            _filters.ForEach(f => f.FilterWriteRequest(deviceParameters));
             DeviceParameterValue[] values = new DeviceParameterValue[deviceParameters.Length];
             List<TransactionEntry> entries = new List<TransactionEntry>();
             List<List<int>> requested = new List<List<int>>();
@@ -540,6 +609,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                 },
                 delegate(SequenceContext c)
                 {
+                    _filters.ForEach(f => f.FilterWriteResponse(values));
                     return new DeviceModelCommunicationClientData.WriteDeviceParametersResponse(c.RequestIdentifier, Result(values), handle, clientRef, values);
                 });
         }
