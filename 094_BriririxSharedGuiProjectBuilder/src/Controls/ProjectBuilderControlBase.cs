@@ -29,6 +29,8 @@ using Briririx.Shared.Gui.ProjectBuilder.Settings;
 
 namespace Briririx.Shared.Gui.ProjectBuilder.Controls
 {
+    // The class, not the root namespace of the same name (one assembly holds both here).
+    using ALVATEC = Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC;
 
     /// <summary>
     /// Base editor for an ALVATEC topology shown as a tree of ports, modules and tags. It is
