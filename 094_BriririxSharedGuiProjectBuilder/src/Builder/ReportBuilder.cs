@@ -13,6 +13,8 @@ using Briririx.Shared.Gui.ProjectBuilder.Data;
 
 namespace Briririx.Shared.Gui.ProjectBuilder.Builder
 {
+    // The class, not the root namespace of the same name (one assembly holds both here).
+    using ALVATEC = Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC;
     /// <summary>
     /// Renders the report template from a file and writes it as a PDF into the output folder. The
     /// ALVATEC model and a DipswitchDrawer are the data sources the template can use.

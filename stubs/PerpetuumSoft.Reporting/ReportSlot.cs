@@ -1,0 +1,79 @@
+// Stand-in for the PerpetuumSoft Reporting library (PerpetuumSoft.Reporting.Components.ReportSlot):
+// a report template and its rendering. The stand-in renderer does no layout or scripting: the
+// document lists the template's lines, each "[name]" in them replaced by the text of the manager's
+// data source of that name.
+using System;
+using System.Collections.Generic;
+using PerpetuumSoft.Reporting.DOM;
+using PerpetuumSoft.Reporting.Rendering;
+
+namespace PerpetuumSoft.Reporting.Components
+{
+    public abstract class ReportSlot
+    {
+        /// <summary>The manager whose Reports hold the slot (its data sources fill the template).</summary>
+        public ReportManager Manager { get; internal set; }
+
+        public string ReportName { get; set; }
+
+        public object StyleSheet { get; set; }
+
+        /// <summary>The document the last Prepare rendered, null before.</summary>
+        public Document Document { get; private set; }
+
+        /// <summary>The template's lines; a slot without a template throws.</summary>
+        protected abstract string[] LoadTemplate();
+
+        public Document RenderDocument(IRenderSite site)
+        {
+            if (site != null)
+                site.ProgressStart();
+            try
+            {
+                string[] template = LoadTemplate();
+                List<string> lines = new List<string>();
+                foreach (string line in template)
+                    lines.Add(FillIn(line));
+                Document document = new Document(ReportName, lines);
+                if (site != null)
+                    site.DocumentCompleted(document);
+                return document;
+            }
+            catch (Exception e)
+            {
+                if (site == null || !site.HandleRenderingException(e))
+                    throw;
+                return null;
+            }
+            finally
+            {
+                if (site != null)
+                    site.ProgressEnd();
+            }
+        }
+
+        /// <summary>Renders the document that a viewer of the slot shows.</summary>
+        public void Prepare()
+        {
+            Document = RenderDocument(null);
+        }
+
+        /// <summary>The stand-in has no report designer.</summary>
+        public void DesignTemplate()
+        {
+            throw new NotSupportedException("The reporting stand-in has no report designer.");
+        }
+
+        private string FillIn(string line)
+        {
+            if (Manager == null || Manager.DataSources == null)
+                return line;
+            foreach (string name in Manager.DataSources.Names)
+            {
+                object value = Manager.DataSources[name];
+                line = line.Replace("[" + name + "]", value == null ? string.Empty : value.ToString());
+            }
+            return line;
+        }
+    }
+}
