@@ -25,8 +25,17 @@ namespace PrireLin.DataTypes
         /// </summary>
         PFService = 3,
         /// <summary>
+        /// Expert user (the stand-alone host's user)
+        /// </summary>
+        Expert = 4,
+        /// <summary>
+        /// The user and the service mode of the stand-alone host's functions
+        /// </summary>
+        UserMode = 5,
+        ServiceMode = 6,
+        /// <summary>
         /// Service user of the equipment's manufacturer
         /// </summary>
-        ServiceEquipmentManufacturer = 4,
+        ServiceEquipmentManufacturer = 7,
     }
 }

@@ -52,6 +52,11 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			/// Names of Executing and Finished that the generated sequences of the device modules write.
 			/// </summary>
 			Running = Executing,
+			InCoRoutineCode = Executing,
+			InStandardCode = Finished,
+			Waiting = Executing,
+			Done = Finished,
+			FinishedSequence = Finished,
 			ExecutionRunning = Executing,
 			ExecutingSequence = Executing,
 			ExecutionFinished = Finished,
@@ -62,7 +67,11 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			SequenceRunning = Executing,
 			SequenceFinished = Finished,
 			ExecutionSuccessful = Finished,
-			DoneSuccessfully = Finished
+			DoneSuccessfully = Finished,
+			Started = Executing,
+			RUNNING = Executing,
+			WaitForResponse = Executing,
+			FINISHED = Finished
 		}
 
 		/// <summary>
