@@ -5,7 +5,8 @@ namespace PrireLin.Frameworks.GUIBase
 {
     /// <summary>
     /// A set of subscriptions, each a data path under a client reference; the values the device
-    /// model publishes for them are handed to the observer's handler under that reference.
+    /// model publishes for them are handed to the observer's handler under that reference and
+    /// raised as Update (sender: the observer's owner). A disabled observer passes nothing on.
     /// </summary>
     public class Observer
     {
@@ -14,11 +15,23 @@ namespace PrireLin.Frameworks.GUIBase
 
         private readonly Dictionary<int, DataPath> _subscriptions = new Dictionary<int, DataPath>();
         private readonly ValueChangedHandler _handler;
+        private readonly object _owner;
+
+        public event ObserverUpdateEventHandler Update;
 
         public Observer(ValueChangedHandler handler)
         {
             _handler = handler;
+            Enabled = true;
         }
+
+        public Observer(object owner)
+        {
+            _owner = owner;
+            Enabled = true;
+        }
+
+        public bool Enabled { get; set; }
 
         /// <summary>The subscribed data paths by client reference.</summary>
         public IDictionary<int, DataPath> Subscriptions
@@ -36,12 +49,27 @@ namespace PrireLin.Frameworks.GUIBase
             _subscriptions.Remove(clientReference);
         }
 
+        /// <summary>Removes all subscriptions.</summary>
+        public void Clear()
+        {
+            _subscriptions.Clear();
+        }
+
         /// <summary>Hands a published value to the handler (if it is one of the subscriptions).</summary>
         public void Publish(SubscriptionData data)
         {
-            if (_subscriptions.ContainsKey(data.ClientReference))
+            if (!Enabled || !_subscriptions.ContainsKey(data.ClientReference))
+            {
+                return;
+            }
+            if (_handler != null)
             {
                 _handler(data);
+            }
+            ObserverUpdateEventHandler update = Update;
+            if (update != null)
+            {
+                update(_owner ?? this, new ObserverUpdateEventArgs(new[] { data }));
             }
         }
     }

@@ -100,6 +100,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 {
                     container.Initialize(guiManager, interactionManager, null, resourceManager);
                 }
+                IManagedDataComponent component = control as IManagedDataComponent;
+                if (component != null)
+                {
+                    component.Initialize(guiManager, interactionManager, null, resourceManager);
+                }
                 IManageableControl manageable = control as IManageableControl;
                 if (manageable != null)
                 {
@@ -123,6 +128,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     if (container != null)
                     {
                         container.Release(ReleaseReason.Destruction);
+                    }
+                    IManagedDataComponent component = control as IManagedDataComponent;
+                    if (component != null)
+                    {
+                        component.Release(ReleaseReason.Destruction);
                     }
                 }
                 guiManager.Dispose();

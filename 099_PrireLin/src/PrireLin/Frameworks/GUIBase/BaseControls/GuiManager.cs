@@ -21,7 +21,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// server, OK/Apply commit and Cancel rolls back.
     /// </summary>
     [ProvideProperty("ManagedByGuiFramework", typeof(Control))]
-    public class GuiManager : Component, IExtenderProvider, IControlManager, IExtendedBaseSubscriptionClient, IDataAccessClient
+    public class GuiManager : Component, IExtenderProvider, IControlManager, IDataManager, IExtendedBaseSubscriptionClient, IDataAccessClient
     {
         private readonly Control _owner;
         private readonly List<Control> _managedControls = new List<Control>();
@@ -114,6 +114,20 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
             _dataAccessServer.WriteDataObjectsRequest(++_requestId,
                 new WriteRequestData[] { new WriteRequestData(new DataObjectReferenceValue(dataPath.ToString()), 0, value) });
+        }
+
+        #endregion
+
+        #region IDataManager
+
+        public void AddObserver(Observer observer)
+        {
+            RegisterObserver(observer);
+        }
+
+        public void Write(int clientReference, DataPath dataPath, CoDIAValue value)
+        {
+            Write(dataPath, value);
         }
 
         #endregion

@@ -9,8 +9,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// A user control grouping parameter controls and further containers under one data path
     /// (its children's relative paths are resolved against it: RootPathProvider = this). When the
     /// GUI starts it gets the GUI's managers, OnInitialize runs, and its child controls are
-    /// initialized (containers) or connected to the device model's data (manageable controls);
-    /// Release passes on to the child containers after OnRelease.
+    /// initialized (containers, managed data components) or connected to the device model's data
+    /// (manageable controls); Release passes on to the child containers and components after OnRelease.
     /// </summary>
     public class ManagedControlContainerBase : UserControl, ISupportInitialize, IDataPathProvider, IManagedControlContainer
     {
@@ -111,9 +111,14 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 IManagedControlContainer container = control as IManagedControlContainer;
                 IManageableControl manageable = control as IManageableControl;
+                IManagedDataComponent component = control as IManagedDataComponent;
                 if (container != null)
                 {
                     container.Initialize(controlManager, interact, info, resMan);
+                }
+                if (component != null)
+                {
+                    component.Initialize(controlManager as IDataManager, interact, info, resMan);
                 }
                 if (manageable != null)
                 {
@@ -122,7 +127,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                         controlManager.RegisterManageableControl(manageable);
                     }
                 }
-                else if (container == null)
+                else if (container == null && component == null)
                 {
                     InitializeChildren(control, controlManager, interact, info, resMan);
                 }
@@ -140,11 +145,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             foreach (Control control in parent.Controls)
             {
                 IManagedControlContainer container = control as IManagedControlContainer;
+                IManagedDataComponent component = control as IManagedDataComponent;
                 if (container != null)
                 {
                     container.Release(reason);
                 }
-                else
+                if (component != null)
+                {
+                    component.Release(reason);
+                }
+                if (container == null && component == null)
                 {
                     ReleaseChildren(control, reason);
                 }

@@ -1,0 +1,16 @@
+using BrinoLin.BasicDataTypes;
+
+namespace PrireLin.Frameworks.GUIBase
+{
+    /// <summary>
+    /// The access of a managed data component to the device model's data: its observers are
+    /// subscribed, and values it writes go to the data objects (the client reference names the
+    /// write to the caller).
+    /// </summary>
+    public interface IDataManager
+    {
+        void AddObserver(Observer observer);
+
+        void Write(int clientReference, DataPath dataPath, CoDIAValue value);
+    }
+}
