@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
-using PrireLin.Frameworks.GUIBase.Design.Services;
 using PrireLin.Components.GUI.NativeControls;
 
 namespace Briririx.ZenraFen.Controls

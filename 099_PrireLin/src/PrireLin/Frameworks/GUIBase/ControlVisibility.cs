@@ -9,6 +9,9 @@ namespace PrireLin.Frameworks.GUIBase
         READ_ONLY,
 
         /// <summary>The same as READ_ONLY.</summary>
+        Readonly = READ_ONLY,
+
+        /// <summary>The same as READ_ONLY.</summary>
         Always = READ_ONLY,
 
         /// <summary>The same as READ_ONLY.</summary>

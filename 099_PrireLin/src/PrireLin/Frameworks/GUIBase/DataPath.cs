@@ -12,6 +12,9 @@ namespace PrireLin.Frameworks.GUIBase
     [Serializable]
     public class DataPath
     {
+        /// <summary>The path with no names.</summary>
+        public static readonly DataPath Empty = new DataPath(string.Empty);
+
         private readonly string[] _names;
 
         public DataPath(string path)
@@ -22,6 +25,12 @@ namespace PrireLin.Frameworks.GUIBase
         private DataPath(string[] names)
         {
             _names = names;
+        }
+
+        /// <summary>The number of names in the path.</summary>
+        public int Length
+        {
+            get { return _names.Length; }
         }
 
         /// <summary>This path followed by the given one, the given one's "^" and "$" resolved.</summary>

@@ -9,6 +9,9 @@ namespace PrireLin.Components.GUI.NativeControls
 
         Middle,
 
+        /// <summary>The same as Middle.</summary>
+        Center = Middle,
+
         Bottom
     }
 }

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
+using PrireLin.Frameworks.GUIBase.StandardControls;
 
 namespace PrireLin.Frameworks.GUIBase.BaseControls
 {
@@ -14,12 +15,30 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     public abstract class PictureBoxBase : ParameterControlBase
     {
         private readonly PictureBox _pictureBox = new PictureBox();
+        private readonly PictureboxOptions _pictureboxOptions;
 
         protected PictureBoxBase()
         {
+            _pictureboxOptions = new PictureboxOptions(this);
             _pictureBox.SizeMode = PictureBoxSizeMode.CenterImage;
             _pictureBox.Dock = DockStyle.Fill;
             Controls.Add(_pictureBox);
+        }
+
+        /// <summary>The picture's size and side (where a size is set, the picture keeps it at that side).</summary>
+        public PictureboxOptions PictureboxOptions
+        {
+            get { return _pictureboxOptions; }
+        }
+
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            if (!_pictureboxOptions.Size.IsEmpty)
+            {
+                _pictureBox.Dock = _pictureboxOptions.Alignment == HorizontalAlignment.Right ? DockStyle.Right : DockStyle.Left;
+                _pictureBox.Width = _pictureboxOptions.Size.Width;
+            }
         }
 
         public override object Value

@@ -15,21 +15,10 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// </summary>
     public class EnumPicturebox : PictureBoxBase
     {
-        private readonly PictureboxOptions _pictureboxOptions;
         private EnumerationListEntry[] _entries = new EnumerationListEntry[0];
         private int? _value;
 
         public event EventHandler ValueChanged;
-
-        public EnumPicturebox()
-        {
-            _pictureboxOptions = new PictureboxOptions(this);
-        }
-
-        public PictureboxOptions PictureboxOptions
-        {
-            get { return _pictureboxOptions; }
-        }
 
         /// <summary>The size variant of the entries' images (null: the image as it is).</summary>
         public string SubImageIdentifier { get; set; }
@@ -83,17 +72,6 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
                 : resourceManager.GetImage(entry.Image.Value, SubImageIdentifier);
             SetImage(image);
             tooltipProxy.SetToolTip(this, TextOf(entry.Help));
-        }
-
-        protected override void OnLayout(LayoutEventArgs e)
-        {
-            base.OnLayout(e);
-            Control picture = GetEditControl();
-            if (picture != null && !_pictureboxOptions.Size.IsEmpty)
-            {
-                picture.Dock = _pictureboxOptions.Alignment == HorizontalAlignment.Right ? DockStyle.Right : DockStyle.Left;
-                picture.Width = _pictureboxOptions.Size.Width;
-            }
         }
     }
 }
