@@ -1,10 +1,7 @@
 using System.Xml;
 
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Tagging;
 
-using Briririx.Adm.DeviceModel;
-using Briririx.Adm.DeviceModel.Serializers;
 
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging.Honeywell

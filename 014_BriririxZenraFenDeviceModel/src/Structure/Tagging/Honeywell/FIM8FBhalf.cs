@@ -3,7 +3,6 @@ using System.Globalization;
 
 using BrinoLin.Infrastructure.Logging;
 
-using Briririx.DataTypes.Honeywell;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging.Honeywell
 {

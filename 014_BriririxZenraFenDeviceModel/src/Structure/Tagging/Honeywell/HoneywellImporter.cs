@@ -6,7 +6,6 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging.Honeywell
   using System.Xml;
   using BrinoLin.Infrastructure;
   using BrinoLin.Infrastructure.Logging;
-  using PrireLin.Communication.FF;
 
   /// <summary>
   /// Honeywell specific import module for Generic Gateway (<see cref="IFrameDataImporter"/>).

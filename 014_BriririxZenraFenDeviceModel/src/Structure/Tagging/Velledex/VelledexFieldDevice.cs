@@ -19,7 +19,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging.Velledex
 		}
 
 		public VelledexFieldDevice(int address, string name, string path, string deviceId, string revision, 
-                                    string description, string ffDeviceType)
+                                    string description, string ffDeviceType = null)
             : base (name, description)
 		{
 			this.address = address;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
-using Briririx.ZenraFen.DeviceModel.Structure.Container;
 using Briririx.ZenraFen.DeviceModel.DataObjects;
 using PrireLin.Frameworks.DataObjects;
 

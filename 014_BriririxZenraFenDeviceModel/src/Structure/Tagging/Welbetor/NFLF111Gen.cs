@@ -3,12 +3,8 @@ using System.Text.RegularExpressions;
 using System.Xml;
 
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 
-using Briririx.ZenraFen.DeviceModel.Structure.Container;
 
-using Briririx.Adm.DeviceModel;
-using Briririx.Services.Project.Resource.DeviceDocumentation.Navigation;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging.Welbetor
 {
