@@ -54,6 +54,9 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			Running = Executing,
 			InCoRoutineCode = Executing,
 			InStandardCode = Finished,
+			Waiting = Executing,
+			Done = Finished,
+			FinishedSequence = Finished,
 			ExecutionRunning = Executing,
 			ExecutingSequence = Executing,
 			ExecutionFinished = Finished,
@@ -64,7 +67,12 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			SequenceRunning = Executing,
 			SequenceFinished = Finished,
 			ExecutionSuccessful = Finished,
-			DoneSuccessfully = Finished
+			DoneSuccessfully = Finished,
+			Started = Executing,
+			RUNNING = Executing,
+			WaitForResponse = Executing,
+			FINISHED = Finished,
+			Done = Finished
 		}
 
 		/// <summary>

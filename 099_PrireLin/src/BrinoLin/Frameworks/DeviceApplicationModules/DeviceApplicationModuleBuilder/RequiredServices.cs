@@ -14,6 +14,16 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
     {
         private readonly Dictionary<string, IAbstractServer> _services = new Dictionary<string, IAbstractServer>();
 
+        /// <summary>
+        /// The data the application hands the module (e.g. the host's object for its own module).
+        /// </summary>
+        public object GetModuleData()
+        {
+            return ModuleData;
+        }
+
+        internal object ModuleData { get; set; }
+
         private static string Key(string alias, Type service)
         {
             return alias + "|" + service.FullName;
@@ -40,6 +50,12 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         /// <summary>
         /// The server bound to an optionally required service, null when the configuration binds none.
         /// </summary>
+        /// <param name="optional">true: null where the service is not bound</param>
+        public IAbstractServer GetService(string alias, Type service, bool optional)
+        {
+            return optional ? GetOptionalService(alias, service) : GetService(alias, service);
+        }
+
         public IAbstractServer GetOptionalService(string alias, Type service)
         {
             IAbstractServer server;
