@@ -20,9 +20,10 @@ using PrireLin.Services.Application.Communication.TransactionManagementService;
 using PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementService;
 using PrireLin.Services.ProtocolSpecific.FF;
 using AlleLix;
+using BitShifter = PrireLin.Infrastructure.Helper.BitShifter;
 using Briririx.Services.Communication.AlvatecCommunicationService;
 using Briririx.Services.Communication.AlvatecCommunicationService.Transactions;
-using Briririx.Services.ProtocolSpecific;
+using Briririx.Services.Implementation.Communication.AlvatecCommunicationService.Schema;
 
 namespace Briririx.Shared.FdtAdmModbusAdapter
 {
@@ -218,23 +219,48 @@ public class AdmFdtCommDocumentManager : FdtCommDocumentManager
     /// messaging server the sequence ends without setting the flag, so a later call made after
     /// SetMessagingServer can still show the message.
     /// </summary>
-    private sequence Sequence_ShowUnsupportedVersionError(SequenceContext context)
+    private void Sequence_ShowUnsupportedVersionError(SequenceContext context)
     {
-	    if (_unsupportedDeviceMessageShown || _messaging == null)
-		    yield break;
+        context.ContextInformation.SequenceFunction = Sequence_ShowUnsupportedVersionError_Impl;
+        CoRoutine.ExecuteSequence(context);
+    }
 
-	    // The flag is set before the request is sent so that a second check arriving while the
-	    // dialog is open does not queue another message.
-	    _unsupportedDeviceMessageShown = true;
+    /// <summary>
+    /// Step form of Sequence_ShowUnsupportedVersionError: shows the message (position 0) and ends
+    /// once the user has closed it (position 1).
+    /// </summary>
+    [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound(SequenceSynchronizationType.NonBlocking)]
+    private void Sequence_ShowUnsupportedVersionError_Impl(SequenceContext context)
+    {
+        if (context.ExecutionPosition < 0)
+            throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+        context.ExecutionState = SequenceContext.SequenceExecutionState.Running;
+        switch (context.ExecutionPosition)
+        {
+        case 0:
+            if (_unsupportedDeviceMessageShown || _messaging == null)
+                break;
 
-	    _messaging.ShowErrorMessageRequest(context.RequestIdentifier,
-			    new LocalizedStringValue("FdtAdmModbusAdapter.Strings", "UnsupportedDeviceErrorTitle", "e2555c40-f816-400c-8124-2ffac5e97246", "Unsupported device version", "Message shown when child device version is not supported"),
-			    new LocalizedStringValue("FdtAdmModbusAdapter.Strings", "UnsupportedDeviceError", "00000000-0003-0000-001D-000000000001", "The child device version is not supported. Please update the DTM to a newer version.", "Message shown when child device version is not supported"));
+            // The flag is set before the request is sent so that a second check arriving while the
+            // dialog is open does not queue another message.
+            _unsupportedDeviceMessageShown = true;
 
-	    // Yields once so the sequence scheduler can run before the wait for the user's response.
-	    yield return null;
-	    if (context.WaitForResponse(1))
-		    yield break;
+            _messaging.ShowErrorMessageRequest(context.RequestIdentifier,
+                    new LocalizedStringValue("FdtAdmModbusAdapter.Strings", "UnsupportedDeviceErrorTitle", "e2555c40-f816-400c-8124-2ffac5e97246", "Unsupported device version", "Message shown when child device version is not supported"),
+                    new LocalizedStringValue("FdtAdmModbusAdapter.Strings", "UnsupportedDeviceError", "00000000-0003-0000-001D-000000000001", "The child device version is not supported. Please update the DTM to a newer version.", "Message shown when child device version is not supported"));
+
+            context.Yield();
+            if (context.WaitForResponse(1))
+                return;
+            break;
+
+        case 1:
+            break;
+
+        default:
+            throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+        }
+        context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
     }
 
     public override XmlDocument CheckConnectResponseDocument(string xmlDocument, out CoDIAException result, out string commReference)
@@ -248,12 +274,12 @@ public class AdmFdtCommDocumentManager : FdtCommDocumentManager
             uint exceptionCode = GetExceptionCodeElement(modbusXmlDocument, "ConnectResponse");
 
             // Connecting fails when no communication reference was returned or when the response
-            // carries a nonzero exception code. ERR_CANNOTOPEN_COMM is used unless an exception
+            // carries a nonzero exception code. NotConnected is used unless an exception
             // code maps to a more specific error.
             if (String.IsNullOrEmpty(commReference) || exceptionCode != 0)
             {
 
-                ushort errorCode = (ushort)AlvatecError.ERR_CANNOTOPEN_COMM;
+                ushort errorCode = MBProtocol.NotConnected;
                 if (exceptionCode != 0)
                     errorCode = (ushort)AlvatecError.GetErrorCodeForExceptionCode(exceptionCode);
 
@@ -478,19 +504,19 @@ public class AdmFdtCommDocumentManager : FdtCommDocumentManager
                         byte meiType = 0;
                         // Encapsulated requests carry their MEI type into the error response so it
                         // matches the request it answers. Every other function code uses 0.
-                        if (modbusRequest.FunctionCode == MBFuncCode.ENCAPSULATED_INTERFACE_TRANSPORT)
+                        if (modbusRequest.FunctionCode == MBFuncCode.EncapsulatedInterfaceTransport)
                             meiType = (modbusRequest as MBReadEncapsulatedReq).MeiType;
 
                         errorResponses[i] = new ModbusTransactionResponse(modbusTransactionRequest.ComPortName,
                                new MBExceptionRes(modbusRequest.ModbusAddress,
                                                   modbusRequest.Reference,
-                                                  (ushort)AlvatecError.ERR_CANNOTOPEN_COMM,
-                                                  (uint)AlvatecError.ExceptionCode.COMMUNICATION_ERROR, meiType,
+                                                  MBProtocol.NotConnected,
+                                                  (uint)AlvatecErrorCodes.TXCom, meiType,
                                                   modbusRequest.FunctionCode));
                     }
                     else if (relatedTransactionRequests[i] is FFRequest)
                         errorResponses[i] = new FFErrorResponse(relatedTransactionRequests[i].Reference, new LocalizedString("FdtAdmModbusAdapter.Strings", "TransactionFailedNoXml", "00000000-0003-0000-001D-000000000002", "Transaction failed: No FDT XML document received", "Transaction failed"),
-                            (sbyte)FieldbusApplicationMessageReasonEnum.SERVICE_UNSUPPORTED_TOKEN, 0x00);
+                            (sbyte)FFErrorResponse.EErrorClass.service, 0x00);
                     else
                         DbC.Fail(this, "Unknown request type: " + relatedTransactionRequests[i].GetType(), null);
 

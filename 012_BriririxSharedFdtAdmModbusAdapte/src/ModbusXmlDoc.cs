@@ -5,6 +5,7 @@ using PrireLin.Infrastructure.Helper;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Localization;
 using AlleLix;
+using BitShifter = PrireLin.Infrastructure.Helper.BitShifter;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using Briririx.Services.Communication.AlvatecCommunicationService.Transactions;
@@ -799,13 +800,13 @@ namespace Briririx.Shared.FdtAdmModbusAdapter
                 // a CommunicationError child.
                 switch (res.OriginalFunctionCode)
                 {
-                    case MBFuncCode.RDHR:
+                    case MBFuncCode.ReadHoldingRegisters:
                         transactionResponseElement = this.CreateElement(ReadHoldingRegisterResponse, FDTAdmModbusCommunicationSchema);
                         break;
-                    case MBFuncCode.RDIR:
+                    case MBFuncCode.ReadInputRegisters:
                         transactionResponseElement = this.CreateElement(ReadInputRegisterResponse, FDTAdmModbusCommunicationSchema);
                         break;
-                    case MBFuncCode.WRTSR:
+                    case MBFuncCode.WriteSingleRegister:
                         transactionResponseElement = this.CreateElement(WriteSingleRegisterResponse, FDTAdmModbusCommunicationSchema);
                         // Exception responses carry no register data. Register start 0 with
                         // quantity 1 keeps the attributes present in the same shape as a
@@ -813,20 +814,20 @@ namespace Briririx.Shared.FdtAdmModbusAdapter
                         transactionResponseElement.SetAttribute(AttributeModbusRegisterStart, null, 0.ToString(CultureInfo.InvariantCulture));
                         transactionResponseElement.SetAttribute(AttributeModbusRegisterQuantity, null, 1.ToString(CultureInfo.InvariantCulture));
                         break;
-                    case MBFuncCode.WRTMR:
+                    case MBFuncCode.WriteMultipleRegisters:
                         transactionResponseElement = this.CreateElement(WriteMultipleRegisterResponse, FDTAdmModbusCommunicationSchema);
                         // For a failed multiple-register write, start and quantity are both
                         // written as 0.
                         transactionResponseElement.SetAttribute(AttributeModbusRegisterStart, null, 0.ToString(CultureInfo.InvariantCulture));
                         transactionResponseElement.SetAttribute(AttributeModbusRegisterQuantity, null, 0.ToString(CultureInfo.InvariantCulture));
                         break;
-                    case MBFuncCode.EIT:
+                    case MBFuncCode.EncapsulatedInterfaceTransport:
                         transactionResponseElement = this.CreateElement(EncapsulatedInterfaceTransportResponse, FDTAdmModbusCommunicationSchema);
                         // Only the encapsulated transport case takes a value from the error
                         // object. Its MEI type comes from res.Error, not from the response itself.
                         transactionResponseElement.SetAttribute(AttributeModbusMEIType, null, res.Error.MeiType.ToString(CultureInfo.InvariantCulture));
                         break;
-                    case MBFuncCode.DIAG:
+                    case MBFuncCode.Diagnostics:
                         transactionResponseElement = this.CreateElement(DiagnosticResponse, FDTAdmModbusCommunicationSchema);
                         // The diagnostic sub-function is not taken from the error, so 0 is written
                         // in its place.

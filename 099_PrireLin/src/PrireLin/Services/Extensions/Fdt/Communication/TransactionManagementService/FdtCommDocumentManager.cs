@@ -37,6 +37,25 @@ namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementSe
 
         public abstract XmlDocument CheckAbortRequestDocument(string xmlDocument, out CoDIAException result, out string commReference);
 
+        /// <summary>
+        /// The frame's connect request document, parsed (DefaultCheckDocument); result tells whether
+        /// it is valid.
+        /// </summary>
+        public virtual XmlDocument CheckConnectRequestDocument(string xmlDocument, out CoDIAException result)
+        {
+            string commReference;
+            return DefaultCheckDocument(xmlDocument, false, out result, out commReference);
+        }
+
+        /// <summary>
+        /// The frame's connect response document, parsed with its communication reference
+        /// (DefaultCheckDocument); result tells whether the connection was made.
+        /// </summary>
+        public virtual XmlDocument CheckConnectResponseDocument(string xmlDocument, out CoDIAException result, out string commReference)
+        {
+            return DefaultCheckDocument(xmlDocument, true, out result, out commReference);
+        }
+
         #endregion
 
         #region documents from the frame
@@ -50,6 +69,14 @@ namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementSe
         public abstract CloseResponseParameters ConvertCloseResponseParameters(XmlDocument xmlDoc, CloseRequestParameters relatedRequest);
 
         public abstract AbortResponseParameters ConvertAbortedNotification(ConnectionHandle handle, string commReference);
+
+        /// <summary>
+        /// The answer to an abort of the connection.
+        /// </summary>
+        public virtual AbortResponseParameters ConvertAbortResponseParameters(AbortRequestParameters relatedAbort)
+        {
+            return new AbortResponseParameters();
+        }
 
         public abstract TransactionRequestBase[] ConvertTransactionRequests(XmlDocument xmlDocument, out string commReference);
 
@@ -65,6 +92,14 @@ namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementSe
         public abstract XmlDocument ValidateDocument(string xmlDoc);
 
         /// <summary>
+        /// Whether documents of the protocol are handled here (by default the protocol's own).
+        /// </summary>
+        public virtual bool IsSupportedProtocolId(string protocolId)
+        {
+            return protocolId == ProtocolId;
+        }
+
+        /// <summary>
         /// The parsed document, with its communication reference where one is needed; result tells
         /// whether it is valid.
         /// </summary>
@@ -74,9 +109,18 @@ namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementSe
 
         #region when a failure forces the connection down
 
-        public abstract AbortResponseParameters FailOnErrorCreateAbortResponseParameters();
+        public virtual AbortResponseParameters FailOnErrorCreateAbortResponseParameters()
+        {
+            return new AbortResponseParameters();
+        }
 
-        public abstract XmlDocument FailOnErrorCreateCloseRequestParameters(string commReference);
+        /// <summary>
+        /// By default the protocol's disconnect request.
+        /// </summary>
+        public virtual XmlDocument FailOnErrorCreateCloseRequestParameters(string commReference)
+        {
+            return CreateDocument(new CloseRequestParameters(), commReference);
+        }
 
         #endregion
     }
