@@ -24,5 +24,12 @@ namespace PrireLin.DataTypes
         /// LORVINOR SERVICE (Windows Local Services)
         /// </summary>
         PFService = 3,
+        /// <summary>
+        /// The names the ADM function manager gives: a maintenance user (Full), no restriction
+        /// (None) and the application developer (the service level, PFService).
+        /// </summary>
+        Maintenance = Full,
+        NoRestriction = None,
+        ApplicationDeveloper = PFService,
     }
 }

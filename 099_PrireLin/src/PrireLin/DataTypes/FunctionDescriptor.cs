@@ -56,7 +56,27 @@ namespace PrireLin.DataTypes
             /// <summary>
             /// No application given (the AlvatecForPrm function manager's reports and online helper functions).
             /// </summary>
-            NotDefined
+            NotDefined,
+            /// <summary>
+            /// The classic (generation 2) screens (the ADM function manager's offline GUI).
+            /// </summary>
+            G2_0_Classic_UI,
+            /// <summary>
+            /// The generic (generation 3) screens (the ADM function manager's online GUIs and tools).
+            /// </summary>
+            G3_0_Generic_UI,
+            /// <summary>
+            /// A device function of the Profibus segment (the ADM function manager's monitoring).
+            /// </summary>
+            DeviceFunction_PROFIBUS,
+            /// <summary>
+            /// A device function of the FF H1 segment (the ADM function manager's diagnostics).
+            /// </summary>
+            DeviceFunction_FF_H1,
+            /// <summary>
+            /// A technical report (the ADM function manager's slim online GUI).
+            /// </summary>
+            Technical_Report
         }
 
         /// <summary>

@@ -50,5 +50,14 @@ namespace PrireLin.DataTypes
         /// </summary>
         [EnumEntryLabel]
         Disabled = DisabledCustom,
+
+        /// <summary>
+        /// The names the ADM function manager's hooks use: None for Enabled, DisabledMask for
+        /// DisabledCustom (disabled with the hint passed with the state).
+        /// </summary>
+        [EnumEntryLabel]
+        None = Enabled,
+        [EnumEntryLabel]
+        DisabledMask = DisabledCustom,
     }
 }

@@ -75,6 +75,16 @@ namespace PrireLin.Frameworks.FunctionManager
         }
 
         /// <summary>
+        /// A function without a user interface that works without the device, executed by the port
+        /// bound under executingPortAlias.
+        /// </summary>
+        public static PrireLinFunctionDescriptor CreateOfflineNonGuiFunctionDescriptor(string internalName, LocalizedString name, LocalizedString help,
+            int id, EApplicationId appId, string executingPortAlias)
+        {
+            return new PrireLinFunctionDescriptor(internalName, name, help, id, appId, false, false, executingPortAlias);
+        }
+
+        /// <summary>
         /// The upload (device to dataset), executed by the port bound under uploadPortAlias.
         /// </summary>
         public static PrireLinFunctionDescriptor CreateUploadDescriptor(string uploadPortAlias, int id)
