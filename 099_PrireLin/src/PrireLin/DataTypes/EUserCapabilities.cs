@@ -31,5 +31,11 @@ namespace PrireLin.DataTypes
         Maintenance = Full,
         NoRestriction = None,
         ApplicationDeveloper = PFService,
+        /// <summary>
+        /// The names the DM-AM function manager gives: operation (the plain user, Simple) and
+        /// engineering (Full); both together give the service level (PFService).
+        /// </summary>
+        OperationRequired = Simple,
+        EngineeringRequired = Full,
     }
 }

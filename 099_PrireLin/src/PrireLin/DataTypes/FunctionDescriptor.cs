@@ -76,7 +76,15 @@ namespace PrireLin.DataTypes
             /// <summary>
             /// A technical report (the ADM function manager's slim online GUI).
             /// </summary>
-            Technical_Report
+            Technical_Report,
+            /// <summary>
+            /// The ADM screens that the DM-AM function manager reuses (firmware update, history export, ...).
+            /// </summary>
+            Adm,
+            /// <summary>
+            /// The DM-AM's own screens (the DM-AM function manager's online GUI).
+            /// </summary>
+            Dmam
         }
 
         /// <summary>

@@ -39,6 +39,11 @@ namespace PrireLin.Frameworks.FunctionManager
         /// </summary>
         public readonly string ModuleName;
 
+        /// <summary>
+        /// The user capabilities a function asks for (set by the DM-AM and ALVATEC function managers' hooks).
+        /// </summary>
+        public EUserCapabilities RequiredUserCapabilities;
+
         public PrireLinFunctionDescriptor(string internalName, LocalizedString name, LocalizedString help, int id, EApplicationId appId,
             bool isGuiFunction, bool isOnlineFunction, string moduleName)
             : base(internalName, name, help, id, appId, isGuiFunction, isOnlineFunction)
