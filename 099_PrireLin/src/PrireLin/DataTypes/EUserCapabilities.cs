@@ -37,5 +37,14 @@ namespace PrireLin.DataTypes
         /// </summary>
         OperationRequired = Simple,
         EngineeringRequired = Full,
+        /// <summary>
+        /// Expert user (the stand-alone host's user)
+        /// </summary>
+        Expert = 4,
+        /// <summary>
+        /// The user and the service mode of the stand-alone host's functions
+        /// </summary>
+        UserMode = 5,
+        ServiceMode = 6,
     }
 }
