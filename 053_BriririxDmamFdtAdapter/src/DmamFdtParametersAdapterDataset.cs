@@ -1,6 +1,7 @@
 using PrireLin.Frameworks.FdtParametersAdapter;
 using BrinoLin.Frameworks.BasicDataObjects;
 using BrinoLin.Frameworks.BasicDataObjects.Framework;
+using PrireLin.Frameworks.DataObjects;
 
 namespace Briririx.Dmam.FdtAdapter
 {

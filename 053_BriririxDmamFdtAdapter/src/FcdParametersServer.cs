@@ -1,6 +1,5 @@
 using System;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Services.Implementation.Servers.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataSynchronizationService;
 
 namespace Briririx.Dmam.FdtAdapter
