@@ -14,6 +14,8 @@ using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.Communication;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
+using BrinoLin.Services.Application.UserInteraction.MessagingService;
+using BrinoLin.Services.Implementation.Clients.Application.Communication.TransactionManagementService;
 using CoDIA.DeviceCommunication.Contract;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.DatatypeConversion;
@@ -81,6 +83,7 @@ namespace Suite.Tests.AdmComm
                     ModbusResponse response;
                     MBReadHoldingRegistersReq read = modbus as MBReadHoldingRegistersReq;
                     MBWriteMultipleRegistersReq write = modbus as MBWriteMultipleRegistersReq;
+                    // a failing register: the device does not answer
                     if (read != null && Failing.Contains(read.StartingAddress))
                         response = new MBExceptionRes(modbus.ModbusAddress, modbus.Reference, (ushort)AlvatecErrorCode.Device, (uint)AlvatecExceptionCode.System_ErrorTimeout, 0, modbus.FunctionCode);
                     else if (read != null)
@@ -108,18 +111,38 @@ namespace Suite.Tests.AdmComm
             public void OpenConnectionRequest(int requestId, int clientReference, string connectionName, OpenRequestParameters parameters) { }
         }
 
+        /// <summary>
+        /// What the user is shown (the host's messaging).
+        /// </summary>
+        private sealed class Messaging : IMessagingServer
+        {
+            public readonly List<string> Shown = new List<string>();
+
+            public void ShowErrorMessageRequest(int requestId, LocalizedStringValue title, LocalizedStringValue description)
+            {
+                Shown.Add(description.DefaultText);
+            }
+
+            public void ShowInputDialogRequest(int requestId, LocalizedStringValue title, LocalizedStringValue description, InputDialogIcon icon, InputDialogButtons buttons, InputDialogButton defaultButton)
+            {
+            }
+        }
+
+        private readonly Messaging _messaging = new Messaging();
         private readonly AdmConnection _connection = new AdmConnection();
         private readonly IDeviceModelCommunicationServer _server;
         private readonly ConnectionHandle _handle = new ConnectionHandle("ADM", 1);
         private Action<int> _request;
-        private DeviceModelCommunicationClientData _response;
+        private AsyncResult _response;
         private readonly ManualResetEvent _finished = new ManualResetEvent(false);
 
         public AdmDeviceModelCommunicationTests()
         {
             CodiaResourceManager.RegisterDeviceType("AdmCommTests", "1");
-            ConfiguredAdmServer master = new ConfiguredAdmServer(new AdmModbusUserInteraction("AdmCommTests",
-                CodiaResourceManager.GetResourceManager("AdmCommTests", "1"), DmaConst.EProduct.HD2_DM_A));
+            AdmModbusUserInteraction ui = new AdmModbusUserInteraction("AdmCommTests",
+                CodiaResourceManager.GetResourceManager("AdmCommTests", "1"), DmaConst.EProduct.HD2_DM_A);
+            ui.SetMessagingServer(_messaging);
+            ConfiguredAdmServer master = new ConfiguredAdmServer(ui);
             _connection.Client = master.LowerClient;
             master.SetLowerServer(_connection);
             _server = new DeviceModelCommunicationMultiClientServerWrapper("AdmCommTests", master, new DeviceModelCommunicationClient());
@@ -141,12 +164,12 @@ namespace Suite.Tests.AdmComm
                 if (context.WaitForResponse(1))
                     return;
             }
-            _response = context.GetResult<DeviceModelCommunicationClientData>();
+            _response = context.GetResult<AsyncResult>();
             context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
             _finished.Set();
         }
 
-        private T Run<T>(Action<int> request) where T : DeviceModelCommunicationClientData
+        private T Run<T>(Action<int> request) where T : AsyncResult
         {
             _request = request;
             _finished.Reset();
@@ -203,6 +226,22 @@ namespace Suite.Tests.AdmComm
             Assert.Null(value.Data);
             AdmModbusCommunicationException error = Assert.IsType<AdmModbusCommunicationException>(value.Result);
             Assert.Equal((uint)AlvatecExceptionCode.System_ErrorTimeout, error.ExceptionCode);
+        }
+
+        [Fact]
+        public void ADeviceFailureOfATransactionIsShownToTheUserUnlessTheRequestMayFail()
+        {
+            _connection.Failing.Add(0x100);
+
+            var mayFail = Run<TransactionManagementClientData.ExecuteTransactionsResponse>(id => _server.ExecuteTransactionsRequest(id, _handle, null,
+                new TransactionRequestBase[] { new ModbusTransactionRequest("COM3", new MBReadHoldingRegistersReq(7, 1, 0, 0x100, 1), true) }));
+            Assert.IsType<MBExceptionRes>(((ModbusTransactionResponse)Assert.Single(mayFail.TransactionResponses)).ModbusProtocolItem);
+            Assert.Empty(_messaging.Shown);
+
+            Run<TransactionManagementClientData.ExecuteTransactionsResponse>(id => _server.ExecuteTransactionsRequest(id, _handle, null,
+                new TransactionRequestBase[] { new ModbusTransactionRequest("COM3", new MBReadHoldingRegistersReq(7, 2, 0, 0x100, 1)) }));
+            Assert.StartsWith("Communication with the device failed: the device does not answer." + Environment.NewLine + "Port: COM3",
+                Assert.Single(_messaging.Shown));
         }
     }
 }
