@@ -40,9 +40,9 @@ namespace PrireLin.Frameworks.FunctionManager
         public readonly string ModuleName;
 
         /// <summary>
-        /// The user capabilities a function asks for (set by the DM-AM and ALVATEC function managers' hooks).
+        /// What the user must be allowed to run the function.
         /// </summary>
-        public EUserCapabilities RequiredUserCapabilities;
+        public EUserCapabilities RequiredUserCapabilities { get; set; }
 
         public PrireLinFunctionDescriptor(string internalName, LocalizedString name, LocalizedString help, int id, EApplicationId appId,
             bool isGuiFunction, bool isOnlineFunction, string moduleName)
