@@ -46,5 +46,9 @@ namespace PrireLin.DataTypes
         /// </summary>
         UserMode = 5,
         ServiceMode = 6,
+        /// <summary>
+        /// Service user of the equipment's manufacturer
+        /// </summary>
+        ServiceEquipmentManufacturer = 7,
     }
 }

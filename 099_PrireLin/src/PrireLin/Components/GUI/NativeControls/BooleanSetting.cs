@@ -8,10 +8,13 @@ namespace PrireLin.Components.GUI.NativeControls
     {
         UNDEFINED = 0,
 
+        /// <summary>The same as UNDEFINED.</summary>
+        Undefined = UNDEFINED,
+
         DISABLED = 1,
 
-        True = 2,
+        True = -1,
 
-        False = 3
+        False = 2
     }
 }
