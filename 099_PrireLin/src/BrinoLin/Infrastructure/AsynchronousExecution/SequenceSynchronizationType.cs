@@ -10,18 +10,19 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		Required,
 		/// <summary>
 		/// The kinds below are named by sequences of the device modules; only Required (and
-		/// Unsynchronized, the same) switches the context to multi-threaded execution, the
-		/// others run it synchronized like NotRequired.
+		/// Unsynchronized and Message, the same) switches the context to multi-threaded execution,
+		/// the others run it synchronized like NotRequired. Message is continued by an answer that
+		/// another thread posts (the timer's synchronize answer).
 		/// </summary>
 		Request,
 		ConcurrentExecution,
 		Atomic,
-		Message,
 		SynchronizeSimulatedException,
 		Synchronous,
 		NonBlocking,
 		WaitForSynchronization,
 		GuiThreadCaller,
 		Unsynchronized = Required,
+		Message = Required,
 	}
 }
