@@ -23,6 +23,19 @@ namespace MBStandalone
             _port.Open();
         }
 
+        /// <summary>
+        /// The port with the device's block mode checks (the FDH-1 device list's identification).
+        /// </summary>
+        public ModbusPort(string comPortName)
+            : this(comPortName, false)
+        {
+        }
+
+        public void Close()
+        {
+            Dispose();
+        }
+
         public ModbusResponse ModbusRequestResponse(ModbusRequest request)
         {
             return ModbusRequestResponse(new ModbusRequest[] { request })[0];

@@ -407,3 +407,15 @@ long GetWindowLong(void *window, int index)
 {
     return 0;
 }
+
+/* User32 device notifications (the FDH-1 device list): no Windows device messages are sent
+ * here, so a window cannot be registered for them. */
+void *RegisterDeviceNotification(void *recipient, void *filter, int flags)
+{
+    return NULL;
+}
+
+int UnregisterDeviceNotification(void *handle)
+{
+    return handle != NULL;
+}
