@@ -1,14 +1,8 @@
 using System;
 using System.Collections;
 using CoDIA;
-using CoDIA.Equipment;
-using CoDIA.Equipment.Frameworks;
-using CoDIA.Equipment.Frameworks.FileSystem;
 using BrinoLin.Services.Application.DataAccess;
-using CoDIA.Configuration;
-using CoDIA.Configuration.Database.Tables;
-using CoDIA.Configuration.Database.Tables.Configuration;
-using CoDIA.Configuration.Database.Tables.Localization;
+using DataAccessService = BrinoLin.Services.Application.DataAccess.DataAccessService;
 using PrireLin.Components.StandAloneHost;
 using PrireLin.Frameworks.GUIBase;
 using Briririx.Fdh1.Shared.Database;
@@ -16,12 +10,10 @@ using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure;
 using System.Resources;
-using PrireLin.Components.GUI.NativeControls.FrequencyAnalyzer;
 
 
 using BrinoLin.Infrastructure.DesignByContract;
 using System.Collections.Generic;
-using PrireLin.Frameworks.GUIBase.FormUtilities.Dialogs;
 
 
 

@@ -3,9 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
-using BrinoLin.Infrastructure.Implementation;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.DataAccess;
@@ -32,6 +30,7 @@ namespace Briririx.Fdh1.Shared
   /// </summary>
   public class HostManager 
   {
+    private static AutomaticSequenceBreakpoints AutomaticBreakpoints { get { return CoRoutine.Diagnostic.AutomaticBreakpoints; } }
     #region private fields
     /// <summary>
     /// Each slot is replaced by a new host when the current one is null, disposed, fatally failed

@@ -60,7 +60,8 @@ namespace PrireLin.Components.StandAloneHost
       Starting,
       Started,
       Terminating,
-      Terminated
+      Terminated,
+      Finished = Terminated
     } // HostState
 
     /// <summary>      

@@ -71,7 +71,12 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			Started = Executing,
 			RUNNING = Executing,
 			WaitForResponse = Executing,
-			FINISHED = Finished
+			FINISHED = Finished,
+			/// <summary>
+			/// Names of Executing and Finished that the FDH-1 host's sequences write.
+			/// </summary>
+			Processing = Executing,
+			Successful = Finished
 		}
 
 		/// <summary>
