@@ -466,7 +466,13 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		public void PushObject(params object[] dataObjects)
 		{
 			checkStack();
-			DbC.RequireParameterNotNull(this, dataObjects);
+			if (dataObjects == null || dataObjects.GetType() != typeof(object[]))
+			{
+				// a single local of an array type (C# binds it here, not to PushObject(object)) is
+				// stored as it is, as one object
+				_Stack.Push(dataObjects);
+				return;
+			}
 			// The params overload rejects an empty call, so it can never push nothing by mistake.
 			DbC.Require(this, dataObjects.Length > 0, "At least one object should be specified.");
 			foreach (object data in dataObjects)
