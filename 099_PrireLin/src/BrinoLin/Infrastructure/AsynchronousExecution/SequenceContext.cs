@@ -67,7 +67,11 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			SequenceRunning = Executing,
 			SequenceFinished = Finished,
 			ExecutionSuccessful = Finished,
-			DoneSuccessfully = Finished
+			DoneSuccessfully = Finished,
+			Started = Executing,
+			RUNNING = Executing,
+			WaitForResponse = Executing,
+			FINISHED = Finished
 		}
 
 		/// <summary>
