@@ -1,4 +1,5 @@
 using BrinoLin.Frameworks.BasicDataObjects;
+using PrireLin.Frameworks.DataObjects;
 
 namespace Briririx.Shared.FdtTopologyAdapter
 {
