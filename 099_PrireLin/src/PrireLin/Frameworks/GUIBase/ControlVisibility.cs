@@ -23,6 +23,9 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The control is hidden.</summary>
         Hidden,
 
+        /// <summary>The same as Hidden.</summary>
+        Invisible = Hidden,
+
         /// <summary>The parameter state does not change the control: it stays visible and enabled.</summary>
         ExcludeParameters
     }

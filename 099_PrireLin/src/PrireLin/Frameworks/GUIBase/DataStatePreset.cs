@@ -8,6 +8,12 @@ namespace PrireLin.Frameworks.GUIBase
     {
         None,
 
-        NotApplicable
+        NotApplicable,
+
+        /// <summary>The data state is shown while the GUI starts, before the data object sends one.</summary>
+        DuringInitialization,
+
+        /// <summary>The control only displays the value: no data state marks.</summary>
+        DisplayOnly
     }
 }

@@ -30,6 +30,9 @@ namespace PrireLin.Components.GUI.NativeControls
         /// </summary>
         Height = Vertical,
 
-        AutoSizeNone = 3
+        AutoSizeNone = 3,
+
+        /// <summary>The same as Vertical.</summary>
+        VerticalOnly = Vertical
     }
 }

@@ -20,6 +20,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
             Bit,
 
+            ResourceStatus,
+
             CoDIANumericType
         }
 
