@@ -9,6 +9,9 @@ namespace PrireLin.Frameworks.GUIBase
 
         Static = 1,
 
-        None = 2
+        None = 2,
+
+        /// <summary>The same as None.</summary>
+        Blank = None
     }
 }

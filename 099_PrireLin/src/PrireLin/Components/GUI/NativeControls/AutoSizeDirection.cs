@@ -33,6 +33,9 @@ namespace PrireLin.Components.GUI.NativeControls
         AutoSizeNone = 3,
 
         /// <summary>The same as Vertical.</summary>
-        VerticalOnly = Vertical
+        VerticalOnly = Vertical,
+
+        /// <summary>The same as BOTH_DIRECTIONS.</summary>
+        VerticalHorizontal = BOTH_DIRECTIONS
     }
 }

@@ -11,6 +11,9 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>The same as UNDEFINED.</summary>
         Undefined = UNDEFINED,
 
+        /// <summary>The same as UNDEFINED.</summary>
+        UseDefault = UNDEFINED,
+
         DISABLED = 1,
 
         True = -1,

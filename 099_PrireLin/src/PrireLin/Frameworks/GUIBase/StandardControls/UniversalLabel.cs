@@ -22,6 +22,14 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
             ResourceStatus,
 
+            Integer,
+
+            Float,
+
+            DateTime,
+
+            Bool,
+
             CoDIANumericType
         }
 
