@@ -30,7 +30,7 @@ namespace Briririx.Alvatec.FunctionManager
                 new LocalizedString("Alvatec.FunctionManager.Strings", "OfflineGui", "f18888f9-e314-4144-9d11-80b413811e73", "Offline Parameterization", "Function Name", new object[0]),
                 new LocalizedString("Alvatec.FunctionManager.Strings", "OfflineGui.Help", "69c3adb0-2f0d-4f6f-84cd-c74c9d74007a", "Change communication settings", "Function Help text", new object[0]),
                 0,
-                FunctionDescriptor.EApplicationId.Application4,
+                FunctionDescriptor.EApplicationId.FDT,
                 "Briririx.Alvatec.OfflineGui");
             _offlineGuiFunction.RequiredUserCapabilities = EUserCapabilities.AllowAccess;
             _offlineGuiMenuEntry = new FunctionReferenceMenuEntry(_offlineGuiFunction);
@@ -47,7 +47,7 @@ namespace Briririx.Alvatec.FunctionManager
                 new LocalizedString("Alvatec.FunctionManager.Strings", "TopologyGui", "729ab4e4-9656-4069-88b6-d545aebcd51e", "Topology Import", "Function Name", new object[0]),
                 new LocalizedString("Alvatec.FunctionManager.Strings", "TopologyGui.Help", "776f8408-fe59-42a4-9a23-a1bf26ede0c1", "Change communication settings", "Function Help text", new object[0]),
                 1,
-                FunctionDescriptor.EApplicationId.RuntimeApplication,
+                FunctionDescriptor.EApplicationId.NotDefined,
                 "Briririx.Alvatec.TopologyGui");
             _topologyGuiFunction.RequiredUserCapabilities = EUserCapabilities.AllowAccess;
             _topologyGuiMenuEntry = new FunctionReferenceMenuEntry(_topologyGuiFunction);
@@ -59,7 +59,7 @@ namespace Briririx.Alvatec.FunctionManager
                 new LocalizedString("Alvatec.FunctionManager.Strings", "DiagnosticsGui", "403c371f-97e4-45da-b48b-68196cf84289", "Diagnostics", "Function Name", new object[0]),
                 new LocalizedString("Alvatec.FunctionManager.Strings", "DiagnosticsGui.Help", "684bdd4c-f668-4346-a7c8-4b9677821dd2", "Open diagnostics", "Function Help text", new object[0]),
                 2,
-                FunctionDescriptor.EApplicationId.FdtApplication,
+                FunctionDescriptor.EApplicationId.OnlineFdtHost,
                 "Briririx.Alvatec.DiagnosticsGui");
             _diagnosticsGuiMenuEntry = new FunctionReferenceMenuEntry(_diagnosticsGuiFunction);
 
@@ -68,7 +68,7 @@ namespace Briririx.Alvatec.FunctionManager
                 new LocalizedString("Alvatec.FunctionManager.Strings", "ReportsGui", "4db28ff4-4b01-400a-918f-57f468484283", "Reports", "Function Name", new object[0]),
                 new LocalizedString("Alvatec.FunctionManager.Strings", "ReportsGui.Help", "b15ac7a2-2e13-4eae-aef0-a7d0ceedb229", "Open Reports GUI", "Function Help text", new object[0]),
                 11,
-                FunctionDescriptor.EApplicationId.RuntimeApplication,
+                FunctionDescriptor.EApplicationId.NotDefined,
                 "Briririx.Alvatec.ReportsGui");
             _reportsMenuEntry = new FunctionReferenceMenuEntry(_reportsFunction);
 
@@ -79,7 +79,7 @@ namespace Briririx.Alvatec.FunctionManager
                 new LocalizedString("Alvatec.FunctionManager.Strings", "GetTopology", "42bd2b2f-96dd-4a72-86f7-0322f3aa9b40", "Get ALVATEC Topology", "Function Name", new object[0]),
                 new LocalizedString("Alvatec.FunctionManager.Strings", "GetTopology.Help", "d794ae64-917c-473a-8ced-6d6e4352bf76", "Read Topology from ALVATEC server", "Function Help text", new object[0]),
                 3,
-                FunctionDescriptor.EApplicationId.RuntimeApplication,
+                FunctionDescriptor.EApplicationId.NotDefined,
                 OnlineHelperFunctionPort);
 
             _setTopologyFunction = PrireLinFunctionDescriptor.CreateOnlineNonGuiFunctionDescriptor(
@@ -87,7 +87,7 @@ namespace Briririx.Alvatec.FunctionManager
                 new LocalizedString("Alvatec.FunctionManager.Strings", "SetTopology", "a6c38871-f678-4655-8586-58e76e6ccf01", "Set ALVATEC Topology", "Function Name", new object[0]),
                 new LocalizedString("Alvatec.FunctionManager.Strings", "SetTopology.Help", "e57ded3b-2f15-47e9-bdfa-676843eabbb7", "Write Topology into ALVATEC server", "Function Help text", new object[0]),
                 4,
-                FunctionDescriptor.EApplicationId.RuntimeApplication,
+                FunctionDescriptor.EApplicationId.NotDefined,
                 OnlineHelperFunctionPort);
 
             // Of the helper functions only writing the topology demands a user capability.
@@ -98,7 +98,7 @@ namespace Briririx.Alvatec.FunctionManager
                 new LocalizedString("Alvatec.FunctionManager.Strings", "GetPorts", "57f6cc4f-36bc-4a78-af0b-340ae2bc383e", "GetPorts", "Function Name", new object[0]),
                 new LocalizedString("Alvatec.FunctionManager.Strings", "GetPorts.Help", "ead9c12b-68ab-4d59-8ad0-43efaf068339", "Get all available COM ports of the PC the ALVATEC server is running on", "Function Help text", new object[0]),
                 5,
-                FunctionDescriptor.EApplicationId.RuntimeApplication,
+                FunctionDescriptor.EApplicationId.NotDefined,
                 OnlineHelperFunctionPort);
 
             _scanPortFunction = PrireLinFunctionDescriptor.CreateOnlineNonGuiFunctionDescriptor(
@@ -106,7 +106,7 @@ namespace Briririx.Alvatec.FunctionManager
                 new LocalizedString("Alvatec.FunctionManager.Strings", "ScanPort", "afeb313a-8e12-45e5-b7af-34b252b19068", "ScanPort", "Function Name", new object[0]),
                 new LocalizedString("Alvatec.FunctionManager.Strings", "ScanPort.Help", "21037195-52b4-4b73-b64d-458dbca5772a", "Scan a COM port for available ADMs", "Function Help text", new object[0]),
                 6,
-                FunctionDescriptor.EApplicationId.RuntimeApplication,
+                FunctionDescriptor.EApplicationId.NotDefined,
                 OnlineHelperFunctionPort);
 
             _getMaxRequestTimeoutFunction = PrireLinFunctionDescriptor.CreateOnlineNonGuiFunctionDescriptor(
@@ -114,7 +114,7 @@ namespace Briririx.Alvatec.FunctionManager
                 new LocalizedString("Alvatec.FunctionManager.Strings", "GetMaxRequestTimeout", "5caac526-47bc-4393-9e94-7455cfceebd4", "Get maximum request timeout", "Function Name", new object[0]),
                 new LocalizedString("Alvatec.FunctionManager.Strings", "GetMaxRequestTimeout.Help", "83b1ee1e-1ea8-47ac-a44d-9d88b9542c44", "Get the maximum time a MODBUS request may need", "Function Help text", new object[0]),
                 7,
-                FunctionDescriptor.EApplicationId.RuntimeApplication,
+                FunctionDescriptor.EApplicationId.NotDefined,
                 OnlineHelperFunctionPort);
 
             _findNeighboursFunction = PrireLinFunctionDescriptor.CreateOnlineNonGuiFunctionDescriptor(
@@ -122,7 +122,7 @@ namespace Briririx.Alvatec.FunctionManager
                 new LocalizedString("Alvatec.FunctionManager.Strings", "FindNeighbours", "2669fc1a-bf54-4936-9d82-3849d62debdf", "Find DiagGateway neighbours", "Function Name", new object[0]),
                 new LocalizedString("Alvatec.FunctionManager.Strings", "FindNeighbours.Help", "f344d2e2-2170-4061-a2da-5d1b1ba1df8e", "Find DiagGateway neighbours", "Function Help text", new object[0]),
                 8,
-                FunctionDescriptor.EApplicationId.RuntimeApplication,
+                FunctionDescriptor.EApplicationId.NotDefined,
                 OnlineHelperFunctionPort);
 
             _locateDiagGatewaysFunction = PrireLinFunctionDescriptor.CreateOnlineNonGuiFunctionDescriptor(
@@ -130,7 +130,7 @@ namespace Briririx.Alvatec.FunctionManager
                 new LocalizedString("Alvatec.FunctionManager.Strings", "LocateDiagGateways", "37366e2c-151e-4070-987f-c4c05c247584", "Locate DiagGateways", "Function Name", new object[0]),
                 new LocalizedString("Alvatec.FunctionManager.Strings", "LocateDiagGateways.Help", "1a48adc6-5f4f-4b1a-8c10-44e080c9c750", "Locate DiagGateways", "Function Help text", new object[0]),
                 9,
-                FunctionDescriptor.EApplicationId.RuntimeApplication,
+                FunctionDescriptor.EApplicationId.NotDefined,
                 OnlineHelperFunctionPort);
 
             // The service mode toggle takes 10, the last free number before the reports window's

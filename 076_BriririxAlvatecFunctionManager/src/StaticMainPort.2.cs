@@ -2,13 +2,9 @@ namespace Briririx.Alvatec.FunctionManager {
     using System;
     using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
     using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
-    using BrinoLin.Services.Implementation.Servers.Application.DataAccess.BaseSubscriptionService;
     using BrinoLin.Services.Implementation.Clients.Application.DataAccess.BaseSubscriptionService;
-    using BrinoLin.Services.Implementation.Servers.Application.UserInteraction.MessagingService;
     using BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService;
-    using BrinoLin.Services.Implementation.Servers.Application.UserInteraction.ProgressInformationService;
     using BrinoLin.Services.Implementation.Clients.Application.UserInteraction.ProgressInformationService;
-    using BrinoLin.Services.Implementation.Servers.Application.UserInteraction.FunctionExecutionService;
     using BrinoLin.Services.Implementation.Clients.Application.UserInteraction.FunctionExecutionService;
     using BrinoLin.Services.Application.DataAccess;
     using BrinoLin.BasicDataTypes;
@@ -204,6 +200,22 @@ namespace Briririx.Alvatec.FunctionManager {
             }
             context.ContextInformation.SequenceFunction = sequenceFunction;
             BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, requestId);
+        }
+
+        /// <summary>
+        /// Publications of the FDT adapter's DmamOnlyInTopology (subscribed on activation): while
+        /// it is true the offline, topology and diagnostics windows are only used in the background.
+        /// </summary>
+        private void c_Published(PrireLin.Services.Application.DataAccess.PublishNotificationData[] data) {
+            foreach (PrireLin.Services.Application.DataAccess.PublishNotificationData notification in data) {
+                if (notification.SubscriptionId != this._subscriptionId || notification.Data == null)
+                    continue;
+                foreach (BrinoLin.Services.Application.DataAccess.BaseSubscriptionService.SubscriptionData item in notification.Data) {
+                    BooleanValue value = item.Value as BooleanValue;
+                    if (value != null)
+                        this._hooks.SetDmamOnlyInTopology(value.Value);
+                }
+            }
         }
     }
 }

@@ -6,13 +6,9 @@ namespace Briririx.Alvatec.FunctionManager {
     using BrinoLin.Services.Application.UserInteraction.MessagingService;
     using BrinoLin.Services.Application.UserInteraction.ProgressInformationService;
     using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
-    using BrinoLin.Services.Implementation.Servers.Application.DataAccess.BaseSubscriptionService;
     using BrinoLin.Services.Implementation.Clients.Application.DataAccess.BaseSubscriptionService;
-    using BrinoLin.Services.Implementation.Servers.Application.UserInteraction.MessagingService;
     using BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService;
-    using BrinoLin.Services.Implementation.Servers.Application.UserInteraction.ProgressInformationService;
     using BrinoLin.Services.Implementation.Clients.Application.UserInteraction.ProgressInformationService;
-    using BrinoLin.Services.Implementation.Servers.Application.UserInteraction.FunctionExecutionService;
     using BrinoLin.Services.Implementation.Clients.Application.UserInteraction.FunctionExecutionService;
     
     

@@ -34,19 +34,31 @@ namespace Suite.Tests.AlvatecDtm
         private const string Domain = "AlvatecCommServerTests";
 
         private IDeviceModelCommunicationServer _server;
+        private ModuleTimerServer _synchronizer;
         private Action<int> _request;
         private AsyncResult _response;
         private readonly ManualResetEvent _finished = new ManualResetEvent(false);
 
+        /// <summary>
+        /// Makes the request on the application's timer thread, where the frame's requests and the
+        /// comm server's answers meet (as on the device application's thread), and waits for the answer.
+        /// </summary>
         [SequenceImplementationFound(SequenceSynchronizationType.Required)]
         private void Sequence_Request_Proxy(SequenceContext context)
         {
             context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
             if (context.ExecutionPosition == 0)
             {
-                _request(context.RequestIdentifier);
+                _synchronizer.SynchronizeRequest(context.RequestIdentifier);
                 context.Yield();
                 if (context.WaitForResponse(1))
+                    return;
+            }
+            if (context.ExecutionPosition == 1)
+            {
+                _request(context.RequestIdentifier);
+                context.Yield();
+                if (context.WaitForResponse(2))
                     return;
             }
             _response = context.GetResult<AsyncResult>();
@@ -81,6 +93,7 @@ namespace Suite.Tests.AlvatecDtm
                 comm.SetTimerServer(new ModuleTimerServer(Domain + ".Comm", "CommServer", new ModuleTimerClient(), timer));
                 comm.SetServers(null, null, null);
                 comm.Activate();
+                _synchronizer = new ModuleTimerServer(Domain, "Frame", new ModuleTimerClient(), timer);
                 try
                 {
                     AlvatecDMCommMasterServer master = new AlvatecDMCommMasterServer(Domain, new AlvatecTransactionErrorUserInteraction());

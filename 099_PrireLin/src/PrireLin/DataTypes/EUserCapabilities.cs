@@ -24,5 +24,10 @@ namespace PrireLin.DataTypes
         /// LORVINOR SERVICE (Windows Local Services)
         /// </summary>
         PFService = 3,
+        /// <summary>
+        /// The name the ALVATEC function manager gives a user with access (Simple): what changing
+        /// the ALVATEC's settings and topology requires.
+        /// </summary>
+        AllowAccess = Simple,
     }
 }

@@ -50,5 +50,13 @@ namespace PrireLin.DataTypes
         /// </summary>
         [EnumEntryLabel]
         Disabled = DisabledCustom,
+
+        /// <summary>
+        /// The name the ALVATEC function manager's hooks use for DisabledCustom, with an empty hint:
+        /// the function is not started from the frame's menus while another function uses it in the
+        /// background.
+        /// </summary>
+        [EnumEntryLabel]
+        EnabledOnlyInBackground = DisabledCustom,
     }
 }

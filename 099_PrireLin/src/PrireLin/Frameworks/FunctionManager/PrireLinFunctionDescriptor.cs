@@ -39,6 +39,11 @@ namespace PrireLin.Frameworks.FunctionManager
         /// </summary>
         public readonly string ModuleName;
 
+        /// <summary>
+        /// What the user must be allowed to run the function.
+        /// </summary>
+        public EUserCapabilities RequiredUserCapabilities { get; set; }
+
         public PrireLinFunctionDescriptor(string internalName, LocalizedString name, LocalizedString help, int id, EApplicationId appId,
             bool isGuiFunction, bool isOnlineFunction, string moduleName)
             : base(internalName, name, help, id, appId, isGuiFunction, isOnlineFunction)

@@ -193,7 +193,9 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation
 				// SequenceImplementationFound; a plain [Sequence] method keeps both flags off.
 				var sequenceImplementationFoundAttribute = sequenceImplementation[0] as SequenceImplementationFoundAttribute;
 				if (sequenceImplementationFoundAttribute.SequenceSynchronizationType ==
-					SequenceSynchronizationType.Required)
+					SequenceSynchronizationType.Required ||
+					sequenceImplementationFoundAttribute.SequenceSynchronizationType ==
+					SequenceSynchronizationType.Message)
 				{
 					bSynchronized = false;
 				}
