@@ -10,9 +10,8 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		Required,
 		/// <summary>
 		/// The kinds below are named by sequences of the device modules; only Required (and
-		/// Unsynchronized, the same) and Message (a sequence a worker thread runs and a message
-		/// from another thread continues, e.g. the ALVATEC comm server's answers) switch the
-		/// context to multi-threaded execution, the others run it synchronized like NotRequired.
+		/// Unsynchronized, the same) switches the context to multi-threaded execution, the
+		/// others run it synchronized like NotRequired.
 		/// </summary>
 		Request,
 		ConcurrentExecution,

@@ -193,9 +193,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation
 				// SequenceImplementationFound; a plain [Sequence] method keeps both flags off.
 				var sequenceImplementationFoundAttribute = sequenceImplementation[0] as SequenceImplementationFoundAttribute;
 				if (sequenceImplementationFoundAttribute.SequenceSynchronizationType ==
-					SequenceSynchronizationType.Required ||
-					sequenceImplementationFoundAttribute.SequenceSynchronizationType ==
-					SequenceSynchronizationType.Message)
+					SequenceSynchronizationType.Required)
 				{
 					bSynchronized = false;
 				}
