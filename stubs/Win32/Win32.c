@@ -390,3 +390,32 @@ int ControlService(unsigned handle, unsigned control, struct service_status *sta
 	}
 	return 1;
 }
+
+/* User32 window focus and style (the stand-alone host's forms). Mono's windows are not Win32
+ * windows: no Win32 window has the focus, focusing one moves nothing, and no window has a style. */
+void *GetFocus(void)
+{
+    return NULL;
+}
+
+void *SetFocus(void *window)
+{
+    return NULL;
+}
+
+long GetWindowLong(void *window, int index)
+{
+    return 0;
+}
+
+/* User32 device notifications (the FDH-1 device list): no Windows device messages are sent
+ * here, so a window cannot be registered for them. */
+void *RegisterDeviceNotification(void *recipient, void *filter, int flags)
+{
+    return NULL;
+}
+
+int UnregisterDeviceNotification(void *handle)
+{
+    return handle != NULL;
+}

@@ -52,6 +52,14 @@ namespace PrireLin.DataTypes
         Disabled = DisabledCustom,
 
         /// <summary>
+        /// The names the ADM function manager's hooks use: None for Enabled, DisabledMask for
+        /// DisabledCustom (disabled with the hint passed with the state).
+        /// </summary>
+        [EnumEntryLabel]
+        None = Enabled,
+        [EnumEntryLabel]
+        DisabledMask = DisabledCustom,
+        /// <summary>
         /// The name the ALVATEC function manager's hooks use for DisabledCustom, with an empty hint:
         /// the function is not started from the frame's menus while another function uses it in the
         /// background.
