@@ -4,8 +4,6 @@ using PrireLin.Frameworks.DataObjects;
 using Briririx.DataTypes.ZenraFen;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.BaseModules.Framework;
-using PrireLin.Frameworks.BaseModules.DataObjects;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies
 {

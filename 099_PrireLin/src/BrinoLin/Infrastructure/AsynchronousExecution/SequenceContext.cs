@@ -71,8 +71,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			Started = Executing,
 			RUNNING = Executing,
 			WaitForResponse = Executing,
-			FINISHED = Finished,
-			Done = Finished
+			FINISHED = Finished
 		}
 
 		/// <summary>

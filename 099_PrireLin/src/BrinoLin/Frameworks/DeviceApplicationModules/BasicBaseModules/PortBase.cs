@@ -158,16 +158,6 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         }
 
         /// <summary>
-        /// The name of the module (its instance in the device application, also its sequence domain).
-        /// </summary>
-        public string ModuleName { get { return _sequenceDomain; } }
-
-        /// <summary>
-        /// The application server: the application's timer and the broker of its ports' services.
-        /// </summary>
-        public IApplicationServer ApplicationServer { get { return ApplicationTimer as IApplicationServer; } }
-
-        /// <summary>
         /// The technical and the application name of the environment the device application runs
         /// in (the host's common module configuration).
         /// </summary>

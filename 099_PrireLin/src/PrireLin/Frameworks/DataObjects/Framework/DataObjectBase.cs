@@ -88,6 +88,14 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			get { return _value; }
 		}
 
+		/// <summary>
+		/// Every data object of the tree takes values (set by the user, a rule or the device).
+		/// </summary>
+		public bool Writable
+		{
+			get { return true; }
+		}
+
 		public bool IsDAWritable
 		{
 			get { return _isDAWritable; }

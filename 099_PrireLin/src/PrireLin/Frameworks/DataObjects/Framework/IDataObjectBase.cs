@@ -13,5 +13,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// Raised when the value or the state of the data object changed.
 		/// </summary>
 		event EventHandler Changed;
+
+		/// <summary>
+		/// Whether the data object takes values (rules require it of the data objects they set).
+		/// </summary>
+		bool Writable { get; }
 	}
 }
