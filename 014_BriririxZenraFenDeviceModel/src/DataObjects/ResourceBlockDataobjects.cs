@@ -1,20 +1,6 @@
-using CoDIA.Feature.Runtime.ResourceLocation.Interface;
-using CoDIA.Feature.Runtime.ResourceLocation;
-using PrireLin.Frameworks.ModelData.Base;
-using PrireLin.Frameworks.ModelData;
 using PrireLin.Frameworks;
-using PrireLin.Frameworks.ModelData.Support;
-using CoDIA.Feature.DataTypes.Real.Interface;
-using CoDIA.Feature.Communication.Reference.Interface;
-using CoDIA.Feature.DataTypes.Integer.Interface;
-using CoDIA.Feature.DataTypes.String.Interface;
-using CoDIA.Feature.DataTypes.Enum.Interface;
 using Briririx.ZenraFen.DeviceModel.DataObjects;
-using CoDIA.Feature.DataTypes.Bitmap.Interface;
-using CoDIA.Feature.DataTypes.Real;
-using CoDIA.Feature.DataTypes.Integer;
 using PrireLin.Infrastructure.Helper;
-using CoDIA.Feature.DataTypes.Bitmap;
 #line 1 "ResourceBlockDataObjects.cs"
 using System;
 

@@ -9,7 +9,7 @@ namespace PrireLin.Frameworks.DataObjects
 	/// the field's enumeration attributes and may be replaced at run time (a dependency rebuilding the
 	/// list); replacing them is no change of the value, so it calculates no rule.
 	/// </summary>
-	public class EnumerationDataObject : I32DataObject
+	public class EnumerationDataObject : EnumerationDataObjectBase
 	{
 		private EnumerationListValue _enumEntries = EnumerationListValue.DefaultInstance;
 

@@ -141,9 +141,21 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			get { return !_isSourceSynchronized; }
 		}
 
+		/// <summary>
+		/// Set by a value written through VariantValue; a rule that sets the value from the device
+		/// side resets it.
+		/// </summary>
 		public bool IsSessionModified
 		{
 			get { return _isSessionModified; }
+			set
+			{
+				if (_isSessionModified != value)
+				{
+					_isSessionModified = value;
+					OnChanged();
+				}
+			}
 		}
 
 		public bool AreConstraintsSatisfied

@@ -51,6 +51,14 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 		/// </summary>
 		public abstract void Calculate(object sender);
 
+		/// <summary>
+		/// Whether a change of the data object itself calculates the dependency too.
+		/// </summary>
+		internal virtual bool ListensToDataObject
+		{
+			get { return false; }
+		}
+
 		internal void Connect(IDataObjectBase dataObject, IDataObjectBase[] arguments)
 		{
 			_dataObject = dataObject;
@@ -59,6 +67,10 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 			foreach (IDataObjectBase argument in arguments)
 			{
 				argument.Changed += Argument_Changed;
+			}
+			if (ListensToDataObject)
+			{
+				dataObject.Changed += Argument_Changed;
 			}
 		}
 
