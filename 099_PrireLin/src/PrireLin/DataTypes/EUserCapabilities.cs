@@ -25,6 +25,19 @@ namespace PrireLin.DataTypes
         /// </summary>
         PFService = 3,
         /// <summary>
+        /// The names the ADM function manager gives: a maintenance user (Full), no restriction
+        /// (None) and the application developer (the service level, PFService).
+        /// </summary>
+        Maintenance = Full,
+        NoRestriction = None,
+        ApplicationDeveloper = PFService,
+        /// <summary>
+        /// The names the DM-AM function manager gives: operation (the plain user, Simple) and
+        /// engineering (Full); both together give the service level (PFService).
+        /// </summary>
+        OperationRequired = Simple,
+        EngineeringRequired = Full,
+        /// <summary>
         /// Expert user (the stand-alone host's user)
         /// </summary>
         Expert = 4,
@@ -33,5 +46,9 @@ namespace PrireLin.DataTypes
         /// </summary>
         UserMode = 5,
         ServiceMode = 6,
+        /// <summary>
+        /// Service user of the equipment's manufacturer
+        /// </summary>
+        ServiceEquipmentManufacturer = 7,
     }
 }

@@ -39,6 +39,11 @@ namespace PrireLin.Frameworks.FunctionManager
         /// </summary>
         public readonly string ModuleName;
 
+        /// <summary>
+        /// What the user must be allowed to run the function.
+        /// </summary>
+        public EUserCapabilities RequiredUserCapabilities { get; set; }
+
         public PrireLinFunctionDescriptor(string internalName, LocalizedString name, LocalizedString help, int id, EApplicationId appId,
             bool isGuiFunction, bool isOnlineFunction, string moduleName)
             : base(internalName, name, help, id, appId, isGuiFunction, isOnlineFunction)
@@ -72,6 +77,16 @@ namespace PrireLin.Frameworks.FunctionManager
             int id, EApplicationId appId, string executingPortAlias)
         {
             return new PrireLinFunctionDescriptor(internalName, name, help, id, appId, false, true, executingPortAlias);
+        }
+
+        /// <summary>
+        /// A function without a user interface that works without the device, executed by the port
+        /// bound under executingPortAlias.
+        /// </summary>
+        public static PrireLinFunctionDescriptor CreateOfflineNonGuiFunctionDescriptor(string internalName, LocalizedString name, LocalizedString help,
+            int id, EApplicationId appId, string executingPortAlias)
+        {
+            return new PrireLinFunctionDescriptor(internalName, name, help, id, appId, false, false, executingPortAlias);
         }
 
         /// <summary>

@@ -8,7 +8,19 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The control stays visible, disabled.</summary>
         READ_ONLY,
 
+        /// <summary>The same as READ_ONLY.</summary>
+        Always = READ_ONLY,
+
+        /// <summary>The same as READ_ONLY.</summary>
+        VISIBLE = READ_ONLY,
+
+        /// <summary>The same as READ_ONLY.</summary>
+        Visible = READ_ONLY,
+
         /// <summary>The control is hidden.</summary>
-        Hidden
+        Hidden,
+
+        /// <summary>The parameter state does not change the control: it stays visible and enabled.</summary>
+        ExcludeParameters
     }
 }

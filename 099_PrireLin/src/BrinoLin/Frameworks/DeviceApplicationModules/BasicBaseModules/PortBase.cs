@@ -112,9 +112,10 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         }
 
         /// <summary>
-        /// The application's server that the module's timers run on (the application timer).
+        /// The application's server that the module's timers run on (the application timer), also
+        /// the broker of the application's ports' services.
         /// </summary>
-        public ITimerServer ApplicationServer { get { return ApplicationTimer; } }
+        public IApplicationServer ApplicationServer { get { return ApplicationTimer as IApplicationServer; } }
 
         /// <summary>
         /// The module's name (its instance, as its sequence domain and module timer name it).

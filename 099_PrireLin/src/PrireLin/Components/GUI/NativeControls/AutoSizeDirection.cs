@@ -28,6 +28,8 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>
         /// The control grows in height (the name the ZenraFen controls use for Vertical).
         /// </summary>
-        Height = Vertical
+        Height = Vertical,
+
+        AutoSizeNone = 3
     }
 }

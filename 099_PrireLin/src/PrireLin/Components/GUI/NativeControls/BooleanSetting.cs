@@ -8,6 +8,13 @@ namespace PrireLin.Components.GUI.NativeControls
     {
         UNDEFINED = 0,
 
-        DISABLED = 1
+        /// <summary>The same as UNDEFINED.</summary>
+        Undefined = UNDEFINED,
+
+        DISABLED = 1,
+
+        True = -1,
+
+        False = 2
     }
 }

@@ -36,6 +36,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private IControlManager _controlManager;
         private bool _applicable = true;
         private bool _writable = true;
+        private BooleanSetting _visiblePreset;
+        private string _caption = string.Empty;
+        private VerticalAlignment? _lineAlignment;
+        private AutoSizeDirection _autoSizeDirection = AutoSizeDirection.Vertical;
 
         protected readonly AdvancedLabel captionLabel = new AdvancedLabel();
         protected AdvancedTooltip tooltipProxy = new AdvancedTooltip();
@@ -44,11 +48,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public event EventHandler ControlValueChanged;
 
+        /// <summary>Raised when the data object's parameter state (applicable, writable) arrives.</summary>
+        public event ParameterStateChangedEventHandler ParameterStateChanged;
+
+        /// <summary>Raised when the caption changes (the label arrived, or a fixed text was set).</summary>
+        public event EventHandler CaptionChanged;
+
         protected ParameterControlBase()
         {
             captionLabel.Dock = DockStyle.Left;
             captionLabel.AutoSize = false;
-            captionLabel.TextAlign = ContentAlignment.MiddleLeft;
             Controls.Add(captionLabel);
             tooltipProxy.SetAdvancedTooltipProxyDetected(this, true);
             ApplyLabelSettings();
@@ -118,6 +127,69 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 _parameterStateVisibility = value;
                 ApplyState();
+            }
+        }
+
+        /// <summary>The caption the control shows (without colon).</summary>
+        [Browsable(false)]
+        public string Caption
+        {
+            get { return _caption; }
+        }
+
+        /// <summary>The control keeps its designed size while it has no data path to subscribe.</summary>
+        public bool KeepSizeWhenNotSubscribed { get; set; }
+
+        /// <summary>A data object that is not writable disables the control instead of making it read-only.</summary>
+        public bool TreatReadonlyAsDisabled { get; set; }
+
+        /// <summary>A data object that is not applicable disables the caption too, not only the edit control.</summary>
+        public bool DisableCompleteControl { get; set; }
+
+        /// <summary>The control that sums up this control's data state with others', or null.</summary>
+        public IDataStateProvider StateSummarizer { get; set; }
+
+        /// <summary>The direction(s) in which the control grows while auto-sized (default: its height only).</summary>
+        public AutoSizeDirection AutoSizeDirection
+        {
+            get { return _autoSizeDirection; }
+            set
+            {
+                _autoSizeDirection = value;
+                PerformLayout();
+            }
+        }
+
+        /// <summary>Where the caption stands beside a higher edit control.</summary>
+        public VerticalAlignment LineAlignment
+        {
+            get { return _lineAlignment ?? DefaultLineAlignment; }
+            set
+            {
+                _lineAlignment = value;
+                ApplyLabelSettings();
+            }
+        }
+
+        protected virtual VerticalAlignment DefaultLineAlignment
+        {
+            get { return VerticalAlignment.Middle; }
+        }
+
+        /// <summary>The data state shown until the data object sends one.</summary>
+        public DataStatePreset DataStatePreset { get; set; }
+
+        /// <summary>True shows the control, False hides it; UNDEFINED leaves it to the parameter state.</summary>
+        public BooleanSetting VisiblePreset
+        {
+            get { return _visiblePreset; }
+            set
+            {
+                _visiblePreset = value;
+                if (value == BooleanSetting.True || value == BooleanSetting.False)
+                {
+                    Visible = value == BooleanSetting.True;
+                }
             }
         }
 
@@ -239,7 +311,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     }
                     break;
                 case LabelSubscriptionId:
-                    captionLabel.Text = TextOf(data.Value);
+                    if (LabelSettings.Text == LabelText.Dynamic)
+                    {
+                        SetCaption(TextOf(data.Value));
+                    }
                     break;
                 case HelpSubscriptionId:
                     tooltipProxy.SetToolTip(this, TextOf(data.Value));
@@ -262,26 +337,45 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         private void ApplyState()
         {
-            if (ParameterStateVisibility == ControlVisibility.Hidden)
+            if (ParameterStateVisibility == ControlVisibility.ExcludeParameters)
+            {
+                return;
+            }
+            if (ParameterStateVisibility == ControlVisibility.Hidden && _visiblePreset == BooleanSetting.UNDEFINED)
             {
                 Visible = _applicable;
             }
-            ControlStateChanged(_applicable, !_writable);
+            if (DisableCompleteControl)
+            {
+                captionLabel.Enabled = _applicable;
+            }
+            bool readOnly = !_writable;
+            ControlStateChanged(_applicable && !(TreatReadonlyAsDisabled && readOnly), readOnly);
+            ParameterStateChangedEventHandler handler = ParameterStateChanged;
+            if (handler != null)
+            {
+                handler(this, new ParameterStateChangedEventArgs(_applicable, _writable));
+            }
         }
 
         /// <summary>
-        /// The control keeps its width and is as high as its edit control (or its caption, if
-        /// that is higher).
+        /// The control is as high as its edit control (or its caption, if that is higher) and as
+        /// wide as both; AutoSizeDirection says which of the two it takes (default: the height).
         /// </summary>
         public override Size GetPreferredSize(Size proposedSize)
         {
+            if (KeepSizeWhenNotSubscribed && FullDataPath == null)
+            {
+                return Size;
+            }
             Control edit = GetEditControl();
             int height = edit == null ? 0 : edit.Height;
             if (LabelSettings.Visible)
             {
                 height = Math.Max(height, LabelSettings.Size.Height);
             }
-            return new Size(Width, height + Padding.Vertical);
+            int width = (edit == null ? 0 : edit.Width) + (LabelSettings.Visible ? captionLabel.Width : 0) + Padding.Horizontal;
+            return AutoSizing.Limit(_autoSizeDirection, Size, new Size(width, height + Padding.Vertical));
         }
 
         protected override void OnControlAdded(ControlEventArgs e)
@@ -294,8 +388,26 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
+        private void SetCaption(string caption)
+        {
+            _caption = caption ?? string.Empty;
+            captionLabel.Text = LabelSettings.ShowColon && _caption.Length > 0 ? _caption + ":" : _caption;
+            EventHandler handler = CaptionChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
         private void ApplyLabelSettings()
         {
+            VerticalAlignment alignment = LineAlignment;
+            captionLabel.TextAlign = alignment == VerticalAlignment.Top ? ContentAlignment.TopLeft
+                : alignment == VerticalAlignment.Bottom ? ContentAlignment.BottomLeft : ContentAlignment.MiddleLeft;
+            if (LabelSettings.Text != LabelText.Dynamic)
+            {
+                SetCaption(LabelSettings.FixedText);
+            }
             captionLabel.Visible = LabelSettings.Visible;
             captionLabel.Width = LabelSettings.Size.Width + 8;
         }

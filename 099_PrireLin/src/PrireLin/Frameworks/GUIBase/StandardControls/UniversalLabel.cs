@@ -11,18 +11,33 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// </summary>
     public class UniversalLabel : ParameterControlBase
     {
+        /// <summary>The kind of data object the label shows.</summary>
+        public enum DataObjectType
+        {
+            Auto,
+
+            None,
+
+            Bit,
+
+            CoDIANumericType
+        }
+
         private readonly AdvancedLabel _label = new AdvancedLabel();
-        private readonly ControlOptions _labelOptions;
+        private readonly LabelOptions _labelOptions;
 
         public UniversalLabel()
         {
-            _labelOptions = new ControlOptions(_label);
+            _labelOptions = new LabelOptions(_label);
             _label.AutoSize = false;
             _label.Dock = DockStyle.Left;
             Controls.Add(_label);
         }
 
-        public ControlOptions LabelOptions
+        /// <summary>The kind of data object the label shows (Auto: taken from the value).</summary>
+        public DataObjectType DataType { get; set; }
+
+        public LabelOptions LabelOptions
         {
             get { return _labelOptions; }
         }
