@@ -91,6 +91,36 @@ namespace Suite.Tests.ZenraFen
         }
 
         [Fact]
+        public void RedundantCardsOfABlockShareOneAdmWithTheirPortsOnSeparateSegments()
+        {
+            string card = "FIELDBUS_IO_CARD CARD_SLOT={0} CONTROLLER=\"CTRL1\" IO_SUBSYSTEM=\"IO1\"\r\n{{\r\n" +
+                "  REDUNDANT=T\r\n  FIELDBUS_IO_PORT POSITION=1\r\n  {{\r\n    DESCRIPTION=\"Line\"\r\n    PORT_ADDRESS=16\r\n  }}\r\n}}\r\n";
+            string file = WriteFile("CONTROLLER_NODE NAME=\"CTRL1\"\r\n{\r\n}\r\n" + string.Format(card, 1) + string.Format(card, 2));
+            try
+            {
+                VelledexImporter importer = new VelledexImporter();
+                Assert.Null(importer.ReadFrameFile(file));
+                XmlDocument selection = importer.CreateDeviceSelectionVTXml(new StringCollection { "CTRL1:C01:P01", "CTRL1:C02:P01" });
+                XmlDocument topology = DgwTemplate();
+                importer.CreateDgwTopologyVTXml(selection, topology);
+
+                XmlNodeList adms = topology.SelectNodes("//Node[@template='adm']");
+                Assert.Equal(1, adms.Count);
+                XmlElement adm = (XmlElement)adms[0];
+                Assert.Equal("ADM_CTRL1_C01_C02", adm.GetAttribute("tag_"));
+                XmlNodeList segments = adm.SelectNodes("Node[@template='segment']");
+                Assert.Equal("1", ((XmlElement)segments[0]).GetAttribute("address"));
+                Assert.Equal("CTRL1:C01:P01", ((XmlElement)segments[0]).GetAttribute("confSegId"));
+                Assert.Equal("2", ((XmlElement)segments[1]).GetAttribute("address"));
+                Assert.Equal("CTRL1:C02:P01", ((XmlElement)segments[1]).GetAttribute("confSegId"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void UnbalancedFhxBlockIsReportedWithItsPosition()
         {
             string file = WriteFile("CONTROLLER_NODE NAME=\"CTRL1\"\r\n{\r\n  DESCRIPTION=\"Main\"\r\n");
