@@ -29,6 +29,7 @@ namespace Briririx.Fdh1.Shared
     using PrireLin.Components.GUI.ShellControls.ModalDialogFramework;
     using PrireLin.Components.StandAloneHost;
     using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types;
+    using StandAloneBusinessObject = PrireLin.Components.StandAloneHost.StandAloneBusinessObject;
     using PrireLin.DataTypes;
     using PrireLin.Frameworks.GUIBase;
     using PrireLin.Infrastructure.Helper;
@@ -36,7 +37,6 @@ namespace Briririx.Fdh1.Shared
 
     using BrinoLin.BasicDataTypes;
     using BrinoLin.Infrastructure.AsynchronousExecution;
-    using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
     using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
     using BrinoLin.Infrastructure.DesignByContract;
     using BrinoLin.Infrastructure.Exceptions;
@@ -724,7 +724,7 @@ namespace Briririx.Fdh1.Shared
             if (position > 1) throw new ExecutionFinishedException();
             if (position == 0)
             {
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
                 this.Sequence_OpenProjectFile(context.NewChild(), file, createNew);
                 context.Yield();
                 // True means the child has not finished. The parameters are saved and the method
@@ -739,7 +739,7 @@ namespace Briririx.Fdh1.Shared
                 context.BreakAfterYield = true;
             }
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
             // A file that exists but cannot be opened (locked, corrupt, cancelled fieldbus
             // selection) is also taken off the MRU list.
             if (!context.ExecutionResult.IsSuccessful())
@@ -825,7 +825,7 @@ namespace Briririx.Fdh1.Shared
             bool hostsTerminated = position == 1;
             if (position == 0)
             {
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
                 if (this._projectFile != null)
                 {
                     // Reopening the file that is already open, compared without case, succeeds
@@ -889,7 +889,7 @@ namespace Briririx.Fdh1.Shared
 
             if (hostsTerminated)
             {
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
                 DbC.AssertCurrentThreadIsGuiThread(this);
                 this.EnableGui();
                 closeProject = true;
@@ -916,7 +916,7 @@ namespace Briririx.Fdh1.Shared
             // open, so the sequence just finishes.
             if (position == 2)
             {
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
                 context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
                 return;
             }
@@ -1085,7 +1085,7 @@ namespace Briririx.Fdh1.Shared
                     return;
                 }
                 context.BreakAfterYield = true;
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
             }
             else if (!this._fdh1DeviceList.IsCurrentDeviceSet && this._fdh1DeviceList.Count == 1 && !this._fdh1DeviceList[0].IsLocked)
             {
@@ -1297,7 +1297,7 @@ namespace Briririx.Fdh1.Shared
             if (position > 1) throw new ExecutionFinishedException();
             if (position == 0)
             {
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
 
                 // Communication is stopped before the port changes, so the host does not keep
                 // polling the old port while the new one is written.
@@ -1317,7 +1317,7 @@ namespace Briririx.Fdh1.Shared
                 context.BreakAfterYield = true;
             }
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
             // If the write failed this assertion fires and communication stays disabled.
             DbC.AssertResponseSuccess(this, context);
             onlineHost.SetCommEnabled(true);
@@ -1381,7 +1381,7 @@ namespace Briririx.Fdh1.Shared
 
 			if (position == 0)
 			{
-				if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+				if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
 				DbC.AssertCurrentThreadIsGuiThread(this);
 
 				// take all segment specific data
@@ -1433,7 +1433,7 @@ namespace Briririx.Fdh1.Shared
 						return;
 					}
 					context.BreakAfterYield = true;
-					if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+					if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
 					context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 					return;
 				}
@@ -1465,7 +1465,7 @@ namespace Briririx.Fdh1.Shared
 			}
 			else if (position == 4)
 			{
-				if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+				if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
 				context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 				return;
 			}
@@ -1474,7 +1474,7 @@ namespace Briririx.Fdh1.Shared
 			// one call, just as resuming at the matching position would.
 			if (position <= 1)
 			{
-				if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+				if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
 				DbC.AssertResponseSuccess(this, context);
 				onlineHost = this._hostManager.GetOnlineHost();
 
@@ -1509,7 +1509,7 @@ namespace Briririx.Fdh1.Shared
 
 			if (position <= 2)
 			{
-				if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+				if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
 				DbC.AssertResponseSuccess(this, context);
 				// Sync info registers its own subscription list and callback on the same host
 				// port. It must exist, which holds only while a project is open.
@@ -1533,7 +1533,7 @@ namespace Briririx.Fdh1.Shared
 				context.BreakAfterYield = true;
 			}
 
-			if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+			if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
 			DbC.AssertResponseSuccess(this, context);
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 		}
@@ -2003,7 +2003,7 @@ namespace Briririx.Fdh1.Shared
             bool dataAccessRequested = false;
             if (position == 0)
             {
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
                 DbC.Assert(this, sender is Fdh1Host, "Only hosts from type Fdh1Host supported");
                 controlInfo.Control.Dock = DockStyle.Fill;
                 // Each GUI is interested in callbacks
@@ -2061,7 +2061,7 @@ namespace Briririx.Fdh1.Shared
 
             if (position == 1 || dataAccessRequested)
             {
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
                 DbC.AssertResponseSuccess(this, context);
                 dataAccessServer = (IDataAccessServer)context.ExecutionResult.Result.ToObject();
                 bool segmentKnown = false;
@@ -2152,7 +2152,7 @@ namespace Briririx.Fdh1.Shared
             bool parameterizationClosed = false;
             if (position == 0)
             {
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
                 DbC.Assert(this, sender is Fdh1Host, "Only hosts from type Fdh1Host supported");
 
                 // The offline and customized segment GUIs store their results in the database
@@ -2176,7 +2176,7 @@ namespace Briririx.Fdh1.Shared
 
             if (position == 1 || parameterizationClosed)
             {
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
             }
 
             if (handle.Equals(this._onlineGuiHandle))
@@ -2362,7 +2362,7 @@ namespace Briririx.Fdh1.Shared
 
             if (position == 0)
             {
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
                 DbC.Require(this, this._offlineEditArgs.HasValue, "");
                 // Ids 1 and 2 fix the order of rsp.DataObjects: index 0 holds the snapshot and
                 // index 1 the commissioning type.
@@ -2398,7 +2398,7 @@ namespace Briririx.Fdh1.Shared
 
             if (position <= 1)
             {
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
                 DbC.AssertResponseSuccess(this, context);
                 DbC.AssertResponseType(this, context, typeof(BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataAccessService.DataAccessClientData.ReadDataObjectsResponse));
                 rsp = context.ExecutionResult.Result as BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataAccessService.DataAccessClientData.ReadDataObjectsResponse;
@@ -2428,7 +2428,7 @@ namespace Briririx.Fdh1.Shared
                 context.BreakAfterYield = true;
             }
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
             DbC.AssertResponseSuccess(this, context);
             // Read database and write updated values to database
             statusArgs = this._offlineEditArgs.Value;
@@ -2510,7 +2510,7 @@ namespace Briririx.Fdh1.Shared
             if (position > 1) throw new ExecutionFinishedException();
             if (position == 0)
             {
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
                 // Must run on the GUI thread. The message box is shown through ModalDialogManager,
                 // which needs the form's thread.
                 DbC.Assert(this, !this.InvokeRequired, "ShowInputDialog has to be called from GUI thread");
@@ -2534,7 +2534,7 @@ namespace Briririx.Fdh1.Shared
                 context.BreakAfterYield = true;
             }
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
             DbC.AssertCurrentThreadIsGuiThread(this);
             context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
@@ -2577,7 +2577,7 @@ namespace Briririx.Fdh1.Shared
             if (position > 1) throw new ExecutionFinishedException();
             if (position == 0)
             {
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
                 DbC.Assert(this, !this.InvokeRequired, "ShowErrorMessage has to be called from GUI thread");
                 DbC.AssertCurrentThreadIsGuiThread(this);
                 // Pop might-be modal dialog
@@ -2598,7 +2598,7 @@ namespace Briririx.Fdh1.Shared
                 context.BreakAfterYield = true;
             }
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
             DbC.AssertCurrentThreadIsGuiThread(this);
             context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
@@ -2624,7 +2624,7 @@ namespace Briririx.Fdh1.Shared
         #region Windows Form Designer generated code
 
         private System.ComponentModel.IContainer components;
-        private PrireLin.Components.GUI.NativeControls.AdvancedTooltip.AdvancedTooltip advancedTooltip;
+        private PrireLin.Frameworks.GUIBase.ControlServices.AdvancedTooltip advancedTooltip;
         private System.Windows.Forms.MenuStrip menuStrip;
         private System.Windows.Forms.ToolStripMenuItem menuProject;
         private System.Windows.Forms.ToolStripMenuItem menuitemNewProject;
@@ -2667,7 +2667,7 @@ namespace Briririx.Fdh1.Shared
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.advancedTooltip = new PrireLin.Components.GUI.NativeControls.AdvancedTooltip.AdvancedTooltip(this.components);
+            this.advancedTooltip = new PrireLin.Frameworks.GUIBase.ControlServices.AdvancedTooltip(this.components);
             this.labelNoDatabase = new PrireLin.Components.GUI.NativeControls.AdvancedLabel();
             this.labelFdh1NotConnected = new PrireLin.Components.GUI.NativeControls.AdvancedLabel();
             this.linklabelFdh1NotConnectedStartFwUpdate = new PrireLin.Components.GUI.NativeControls.AdvancedLinkLabel();

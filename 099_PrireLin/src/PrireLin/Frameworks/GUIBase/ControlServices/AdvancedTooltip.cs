@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
 using System.Windows.Forms;
 
 namespace PrireLin.Frameworks.GUIBase.ControlServices
@@ -12,6 +14,36 @@ namespace PrireLin.Frameworks.GUIBase.ControlServices
     {
         private readonly List<Control> _proxies = new List<Control>();
         private readonly List<Control> _clients = new List<Control>();
+
+        public AdvancedTooltip()
+        {
+        }
+
+        public AdvancedTooltip(IContainer container)
+            : base(container)
+        {
+        }
+
+        /// <summary>The help file that the help template opens.</summary>
+        public string HelpFile { get; set; }
+
+        /// <summary>
+        /// Shows the template; a help file template opens its file with the program associated to
+        /// it. False, with the template's ErrorCode set, where that fails.
+        /// </summary>
+        public bool ShowTooltip(PrireLin.Components.GUI.NativeControls.AdvancedTooltip.TooltipTemplate template)
+        {
+            try
+            {
+                Process.Start(new ProcessStartInfo(template.HelpFile) { UseShellExecute = true });
+                return true;
+            }
+            catch (Win32Exception ex)
+            {
+                template.ErrorCode = ex.NativeErrorCode;
+                return false;
+            }
+        }
 
         public void SetAdvancedTooltipProxyDetected(Control control, bool value)
         {

@@ -1,0 +1,21 @@
+namespace PrireLin.Components.GUI.NativeControls.AdvancedTooltip
+{
+    /// <summary>
+    /// What a tooltip shows. A template made by CreateOpenHelpFileTemplate opens a help file when
+    /// shown; ErrorCode then holds the system error code if the file could not be opened
+    /// (31: no program is associated with the file type).
+    /// </summary>
+    public class TooltipTemplate
+    {
+        public static TooltipTemplate CreateOpenHelpFileTemplate(string helpFile)
+        {
+            TooltipTemplate template = new TooltipTemplate();
+            template.HelpFile = helpFile;
+            return template;
+        }
+
+        public string HelpFile { get; private set; }
+
+        public int ErrorCode { get; set; }
+    }
+}
