@@ -21,6 +21,8 @@ namespace Briririx.DataTypes.Snapshot
 		private readonly XPathNavigator _snapshot;
 		private readonly XPathNavigator _system;
 		private readonly XPathNavigator _segment;
+		private readonly string _xmlDmaLoggingRoot;
+		private CTDMALoggingReport _dmaLoggingReport;
 
 		/// <summary>
 		/// Reads the first snapshot of the document, on its own or in a collection. Throws
@@ -36,6 +38,25 @@ namespace Briririx.DataTypes.Snapshot
 			DbC.Assert(this, _snapshot != null, "No Snapshot found");
 			_system = _snapshot.SelectSingleNode("pf:SystemData", _namespaceManager);
 			_segment = _snapshot.SelectSingleNode("pf:SegmentData", _namespaceManager);
+			_xmlDmaLoggingRoot = xmlDmaLoggingRoot;
+		}
+
+		/// <summary>
+		/// The snapshot read (the first of a collection) as report object, deserialized once; a
+		/// change made to it is what Serialize(DmaLoggingReport) then writes.
+		/// </summary>
+		public CTDMALoggingReport DmaLoggingReport
+		{
+			get
+			{
+				if (_dmaLoggingReport == null)
+				{
+					object item = Deserialize(_xmlDmaLoggingRoot).Item;
+					DMALoggingRootSnapshotCollection collection = item as DMALoggingRootSnapshotCollection;
+					_dmaLoggingReport = collection != null ? collection.Snapshot[0] : (CTDMALoggingReport)item;
+				}
+				return _dmaLoggingReport;
+			}
 		}
 
 		#region Report
