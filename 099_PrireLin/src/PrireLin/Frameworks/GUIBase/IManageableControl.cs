@@ -1,12 +1,10 @@
 namespace PrireLin.Frameworks.GUIBase
 {
     /// <summary>
-    /// A control (or command object) whose data the control manager connects to the device
-    /// model: it subscribes what it shows through an <see cref="Observer"/> and writes through the
-    /// control manager.
+    /// Marks a control (or command object) that the control manager is to be told of
+    /// (IControlManager.RegisterManageableControl).
     /// </summary>
     public interface IManageableControl
     {
-        void Connect(IControlManager controlManager);
     }
 }

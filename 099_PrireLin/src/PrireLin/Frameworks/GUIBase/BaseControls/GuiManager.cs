@@ -8,6 +8,8 @@ using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Services.Application.DataAccess;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
+using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
+using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Services.Application.DataAccess;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 
@@ -91,9 +93,25 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         #region IControlManager
 
+        /// <summary>
+        /// IManageableControl only marks a control; the framework's command adapters, action areas
+        /// and parameter controls connect themselves to the manager here, others keep their own
+        /// initialization (IManagedControlContainer, IManagedDataComponent).
+        /// </summary>
         public void RegisterManageableControl(IManageableControl control)
         {
-            control.Connect(this);
+            if (control is CommandAdapter)
+            {
+                ((CommandAdapter)control).Connect(this);
+            }
+            else if (control is ActionArea)
+            {
+                ((ActionArea)control).Connect(this);
+            }
+            else if (control is ParameterControlBase)
+            {
+                ((ParameterControlBase)control).Connect(this);
+            }
         }
 
         public void RegisterObserver(Observer observer)
