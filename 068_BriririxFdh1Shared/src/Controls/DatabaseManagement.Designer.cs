@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.DesignByContract;
 using Briririx.Fdh1.Shared.Database;
-using Briririx.Fdh1.Shared.Database.SqlDatabaseDef;
+using static Briririx.Fdh1.Shared.Database.SqlDatabaseDef;
 using Briririx.Fdh1.Shared.Documents;
 using Briririx.Fdh1.Shared.Interfaces;
 using Briririx.DataTypes.Fdh1;

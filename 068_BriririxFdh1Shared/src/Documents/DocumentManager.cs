@@ -13,12 +13,11 @@ using WinReg = Microsoft.Win32;
 using Microsoft.Win32.SafeHandles;
 using System.Runtime.InteropServices;
 using PrireLin.Components.GUI.NativeControls;
-using Briririx.Controls;
 using BrinoLin.Infrastructure.Logging;
 using PrireLin.Infrastructure.Helper;
 using Briririx.Fdh1.Shared.Interfaces;
 using Briririx.Services;
-using Briririx.Fdh1.Shared.Database.SqlDatabaseDef;
+using static Briririx.Fdh1.Shared.Database.SqlDatabaseDef;
 using Briririx.Fdh1.Shared.Controls;
 using Briririx.DataTypes.Snapshot;
 

@@ -19,7 +19,7 @@ namespace Briririx.Fdh1.Shared.Documents
 	/// toolbar saves the recording back to the host, exports it, copies it, sets up pages and
 	/// prints it. It tells the host when the recording has changed.
 	/// </summary>
-	public class OscilloscopeViewer : PrireLin.Components.GUI.ShellControls.ModalDialogFramework.CustomDialogTemplate, PrireLin.Components.StandAloneHost.InternalEditors.IInternalEditor
+	public class OscilloscopeViewer : PrireLin.Components.GUI.ShellControls.ModalDialogFramework.CustomDialogTemplate, IInternalEditor
 	{
 		System.ComponentModel.IContainer components;
 		private System.Windows.Forms.ToolStrip toolstripMain;
@@ -46,7 +46,7 @@ namespace Briririx.Fdh1.Shared.Documents
 		bool isDirty = false;
 
 		private IResourceManager resourceManager = null;
-		private PrireLin.Components.StandAloneHost.InternalEditors.IInternalEditorHost host = null;
+		private IInternalEditorHost host = null;
 
 		public OscilloscopeViewer()
 		{
@@ -393,7 +393,7 @@ namespace Briririx.Fdh1.Shared.Documents
 		/// Must run before any toolbar action. host and resourceManager stay null until then, and
 		/// every click handler uses one of them.
 		/// </summary>
-		public void Initialize(PrireLin.Components.StandAloneHost.InternalEditors.IInternalEditorHost host, IResourceManager resourceManager, string label, byte[] data)
+		public void Initialize(IInternalEditorHost host, IResourceManager resourceManager, string label, byte[] data)
 		{
 			this.host = host;
 			this.resourceManager = resourceManager;
