@@ -88,6 +88,14 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			get { return _value; }
 		}
 
+		/// <summary>
+		/// Every data object of the tree takes values (set by the user, a rule or the device).
+		/// </summary>
+		public bool Writable
+		{
+			get { return true; }
+		}
+
 		public bool IsDAWritable
 		{
 			get { return _isDAWritable; }
@@ -133,9 +141,21 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			get { return !_isSourceSynchronized; }
 		}
 
+		/// <summary>
+		/// Set by a value written through VariantValue; a rule that sets the value from the device
+		/// side resets it.
+		/// </summary>
 		public bool IsSessionModified
 		{
 			get { return _isSessionModified; }
+			set
+			{
+				if (_isSessionModified != value)
+				{
+					_isSessionModified = value;
+					OnChanged();
+				}
+			}
 		}
 
 		public bool AreConstraintsSatisfied
