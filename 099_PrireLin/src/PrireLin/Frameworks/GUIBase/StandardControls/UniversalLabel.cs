@@ -20,6 +20,16 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
             Bit,
 
+            ResourceStatus,
+
+            Integer,
+
+            Float,
+
+            DateTime,
+
+            Bool,
+
             CoDIANumericType
         }
 
