@@ -30,6 +30,7 @@ namespace Briririx.Fdh1.Shared
     using PrireLin.Components.StandAloneHost;
     using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types;
     using StandAloneBusinessObject = PrireLin.Components.StandAloneHost.StandAloneBusinessObject;
+    using BaseSubscriptionService = BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
     using PrireLin.DataTypes;
     using PrireLin.Frameworks.GUIBase;
     using PrireLin.Infrastructure.Helper;
