@@ -23,6 +23,7 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
         private readonly double _sampleInterval;
         private readonly double _amplitude;
         private readonly double[] _samples;
+        private DateTime _recordDate;
 
         /// <summary>
         /// Throws a FormatException when the document is no oscilloscope recording.
@@ -68,13 +69,54 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
         /// <summary>
         /// When the recording was taken (DateTime.MinValue where the file names no date).
         /// </summary>
-        public DateTime RecordDate { get; set; }
+        public DateTime RecordDate
+        {
+            get { return _recordDate; }
+            set
+            {
+                if (value != _recordDate)
+                {
+                    _recordDate = value;
+                    EventHandler handler = DirtyChanged;
+                    if (handler != null)
+                        handler(this, EventArgs.Empty);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Raised when the recording changes (its record date).
+        /// </summary>
+        public event EventHandler DirtyChanged;
 
         public string Description { get; private set; }
 
         public double[] Samples
         {
             get { return _samples; }
+        }
+
+        /// <summary>
+        /// The recording in the XML form the constructor reads.
+        /// </summary>
+        public XmlDocument SaveToXml()
+        {
+            XmlDocument document = new XmlDocument();
+            XmlElement root = document.CreateElement(RootElement);
+            root.SetAttribute("SampleInterval", _sampleInterval.ToString("R", CultureInfo.InvariantCulture));
+            root.SetAttribute("Amplitude", _amplitude.ToString("R", CultureInfo.InvariantCulture));
+            if (_recordDate != DateTime.MinValue)
+                root.SetAttribute("RecordDate", _recordDate.ToString("o", CultureInfo.InvariantCulture));
+            if (!string.IsNullOrEmpty(Description))
+                root.SetAttribute("Description", Description);
+            XmlElement samples = document.CreateElement(SamplesElement);
+            string[] values = new string[_samples.Length];
+            for (int i = 0; i < _samples.Length; i++)
+                values[i] = _samples[i].ToString("R", CultureInfo.InvariantCulture);
+            samples.InnerText = string.Join(" ", values);
+            root.AppendChild(samples);
+            document.AppendChild(root);
+            return document;
         }
     }
 }

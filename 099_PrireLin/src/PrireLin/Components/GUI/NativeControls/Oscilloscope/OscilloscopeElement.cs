@@ -8,6 +8,9 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
         /// <summary>
         /// Grid, signal and the visible analysis layers.
         /// </summary>
-        FULL
+        FULL,
+
+        /// <summary>Everything the oscilloscope shows (as FULL).</summary>
+        All = FULL
     }
 }
