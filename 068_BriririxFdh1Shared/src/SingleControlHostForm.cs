@@ -31,6 +31,7 @@ namespace Briririx.Fdh1.Shared
     using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types;
     using StandAloneBusinessObject = PrireLin.Components.StandAloneHost.StandAloneBusinessObject;
     using BaseSubscriptionService = BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+    using PlantFolder = Briririx.Fdh1.Shared.Database.FixedFolder;
     using PrireLin.DataTypes;
     using PrireLin.Frameworks.GUIBase;
     using PrireLin.Infrastructure.Helper;

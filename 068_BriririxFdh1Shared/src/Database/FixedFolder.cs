@@ -5,6 +5,11 @@ namespace Briririx.Fdh1.Shared.Database
     /// </summary>
     public class FixedFolder : Folder
     {
+        /// <summary>Label and description a new project gives its plant folder (localized by the host form).</summary>
+        public static string DefaultLabel = "Plant";
+
+        public static string DefaultDescription = "This is the root folder for all custom segments.";
+
         internal FixedFolder(int id, string label, string description, SqlDatabase database) : base(id, label, description, database)
         {
         }

@@ -160,9 +160,11 @@ namespace Briririx.Fdh1.Shared.Database {
 			newDb.Open();
 			// The predefined segments have fixed UUIDs, start at BaseSnapshotRevision 0 and belong
 			// to no folder.
-			newDb.CreateSegment(Fdh1Const.UnspecificSegmentUuid, "Unspecific Segment", SqlDatabaseDef.Segments.Status_Values.Uncommissioned);
-			newDb.CreateSegment(Fdh1Const.CustomizedSegmentUuid, "Customized Segment", SqlDatabaseDef.Segments.Status_Values.CommissionedManual);
-			newDb.CreateFolder("Plant", SqlDatabaseDef.Folders.Type_Values.Fixed);
+			newDb.CreateSegment(Fdh1Const.UnspecificSegmentUuid, UnspecificSegment.DefaultLabel, SqlDatabaseDef.Segments.Status_Values.Uncommissioned);
+			newDb.SetDescription(newDb.GetSegment(Fdh1Const.UnspecificSegmentUuid), UnspecificSegment.DefaultDescription);
+			newDb.CreateSegment(Fdh1Const.CustomizedSegmentUuid, CustomizedSegment.DefaultLabel, SqlDatabaseDef.Segments.Status_Values.CommissionedManual);
+			newDb.SetDescription(newDb.GetSegment(Fdh1Const.CustomizedSegmentUuid), CustomizedSegment.DefaultDescription);
+			newDb.SetDescription(newDb.GetFolder(newDb.CreateFolder(FixedFolder.DefaultLabel, SqlDatabaseDef.Folders.Type_Values.Fixed)), FixedFolder.DefaultDescription);
 			// The version is written last, after all predefined items exist.
 			newDb.SetProjectSettings("DatabaseVersion", DatabaseVersion.ToString());
 

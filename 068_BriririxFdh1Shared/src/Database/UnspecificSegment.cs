@@ -7,6 +7,11 @@ namespace Briririx.Fdh1.Shared.Database
     /// </summary>
     public class UnspecificSegment : Segment
     {
+        /// <summary>Label and description a new project gives this segment (localized by the host form).</summary>
+        public static string DefaultLabel = "Unspecific Segment";
+
+        public static string DefaultDescription = "Unspecific Segment Description";
+
         internal UnspecificSegment(int id, string label, string description, Guid uuid, SqlDatabaseDef.Segments.Status_Values status, SqlDatabase database)
             : base(id, label, description, uuid, status, database)
         {
