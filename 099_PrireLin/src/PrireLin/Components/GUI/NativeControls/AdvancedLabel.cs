@@ -11,6 +11,7 @@ namespace PrireLin.Components.GUI.NativeControls
     public class AdvancedLabel : Label
     {
         private bool _forceSingleLine;
+        private bool _keepOneLineOnAutoSize;
         private AdvancedLabelEllipsis _ellipsis = AdvancedLabelEllipsis.None;
         private AutoSizeDirection _autoSizeDirection = AutoSizeDirection.Horizontal;
 
@@ -57,6 +58,23 @@ namespace PrireLin.Components.GUI.NativeControls
         }
 
         /// <summary>
+        /// While auto-sized, the label grows in width only and keeps its text on one line.
+        /// </summary>
+        public bool KeepOneLineOnAutoSize
+        {
+            get { return _keepOneLineOnAutoSize; }
+            set
+            {
+                _keepOneLineOnAutoSize = value;
+                if (AutoSize)
+                {
+                    Size = GetPreferredSize(Size);
+                }
+                Invalidate();
+            }
+        }
+
+        /// <summary>
         /// The control that gets the focus when the label is clicked, or null.
         /// </summary>
         public Control FocusControl { get; set; }
@@ -90,7 +108,7 @@ namespace PrireLin.Components.GUI.NativeControls
                     flags |= TextFormatFlags.Bottom;
                     break;
             }
-            flags |= _forceSingleLine ? TextFormatFlags.SingleLine : TextFormatFlags.WordBreak;
+            flags |= _forceSingleLine || (_keepOneLineOnAutoSize && AutoSize) ? TextFormatFlags.SingleLine : TextFormatFlags.WordBreak;
             if (_ellipsis == AdvancedLabelEllipsis.Auto)
             {
                 flags |= TextFormatFlags.EndEllipsis;
@@ -100,7 +118,7 @@ namespace PrireLin.Components.GUI.NativeControls
 
         public override Size GetPreferredSize(Size proposedSize)
         {
-            if (_autoSizeDirection == AutoSizeDirection.Vertical)
+            if (_autoSizeDirection == AutoSizeDirection.Vertical && !_keepOneLineOnAutoSize)
             {
                 int width = Width;
                 Size text = TextRenderer.MeasureText(Text, Font, new Size(width - Padding.Horizontal, int.MaxValue),

@@ -18,6 +18,8 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>
         /// The name the stand-alone host's about box uses for <see cref="Auto"/>.
         /// </summary>
-        End = Auto
+        End = Auto,
+
+        EndEllipsis = Auto
     }
 }

@@ -13,11 +13,37 @@ namespace PrireLin.Components.GUI.NativeControls
     {
         private readonly GroupingSectionCaption _headerCaption = new GroupingSectionCaption();
         private bool _initializing;
+        private Padding _paddingInner;
 
         public GroupingSection()
         {
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw, true);
             _headerCaption.Changed += HeaderCaptionChanged;
+        }
+
+        /// <summary>
+        /// The space around the grouped controls, below the header: the panel's padding is this
+        /// with the header's height added on top.
+        /// </summary>
+        public Padding PaddingInner
+        {
+            get { return _paddingInner; }
+            set
+            {
+                _paddingInner = value;
+                Padding = new Padding(value.Left, value.Top + Font.Height, value.Right, value.Bottom);
+            }
+        }
+
+        /// <summary>
+        /// The direction in which the section grows while auto-sized: vertically it keeps its width.
+        /// </summary>
+        public AutoSizeDirection AutoSizeDirection { get; set; }
+
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            Size size = base.GetPreferredSize(proposedSize);
+            return AutoSizeDirection == AutoSizeDirection.Vertical ? new Size(Width, size.Height) : size;
         }
 
         /// <summary>

@@ -27,6 +27,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public void ShowCustomDialog(CustomManagedDialogTemplate dialog, CustomDialogClosedEventHandler closed)
         {
+            ShowCustomDialog((CustomDialogTemplate)dialog, closed);
+        }
+
+        /// <summary>
+        /// Shows the dialog in a modal window; a managed dialog is first connected to the control
+        /// manager, a plain one was initialized by its caller.
+        /// </summary>
+        public void ShowCustomDialog(CustomDialogTemplate dialog, CustomDialogClosedEventHandler closed)
+        {
+            CustomManagedDialogTemplate managed = dialog as CustomManagedDialogTemplate;
             DialogResult result;
             using (Form window = new Form())
             {
@@ -36,7 +46,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 window.ShowInTaskbar = false;
                 window.StartPosition = FormStartPosition.CenterParent;
                 dialog.Dock = DockStyle.Fill;
-                dialog.Initialize(ControlManager, this);
+                if (managed != null)
+                {
+                    managed.Initialize(ControlManager, this);
+                }
                 window.Text = dialog.Title;
                 window.ClientSize = new Size(dialog.Width, dialog.Height);
                 window.Controls.Add(dialog);
@@ -54,7 +67,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
             if (closed != null)
             {
-                closed(this, new CustomDialogClosedEventArgs(dialog, result));
+                closed(this, new CustomDialogClosedEventArgs(managed, result));
             }
         }
 

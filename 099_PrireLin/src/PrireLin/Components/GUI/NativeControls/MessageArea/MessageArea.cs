@@ -20,6 +20,12 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             _messages.Changed += MessagesChanged;
         }
 
+        /// <summary>
+        /// The direction in which the area grows while auto-sized; it keeps its width and takes
+        /// the height of its messages whatever is set.
+        /// </summary>
+        public AutoSizeDirection AutoSizeDirection { get; set; }
+
         public MessageCollection Messages
         {
             get { return _messages; }

@@ -16,6 +16,11 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             Image = image;
         }
 
+        public MessageTemplate(string title, string text, Image image)
+            : this(title, text, MessageLayout.Heading, image)
+        {
+        }
+
         public string Title { get; private set; }
 
         public string Text { get; private set; }

@@ -33,9 +33,31 @@ namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework
         /// <summary>
         /// Shows the dialog and returns when it is closed.
         /// </summary>
-        public void ShowCustomDialog(CustomManagedDialogTemplate dialog)
+        public void ShowCustomDialog(CustomDialogTemplate dialog)
         {
             new InteractionManager(Owner).ShowCustomDialog(dialog, null);
+        }
+
+        /// <summary>
+        /// Shows the dialog; not modal: once the caller has returned to the message loop, and the
+        /// handler tells how it was closed.
+        /// </summary>
+        public void ShowCustomDialog(CustomDialogTemplate dialog, bool nonModal)
+        {
+            ShowCustomDialog(dialog, nonModal, null);
+        }
+
+        public void ShowCustomDialog(CustomDialogTemplate dialog, bool nonModal, CustomDialogClosedEventHandler closed)
+        {
+            InteractionManager interactionManager = new InteractionManager(Owner);
+            if (nonModal && _owner != null && _owner.IsHandleCreated)
+            {
+                _owner.BeginInvoke(new MethodInvoker(delegate { interactionManager.ShowCustomDialog(dialog, closed); }));
+            }
+            else
+            {
+                interactionManager.ShowCustomDialog(dialog, closed);
+            }
         }
 
         /// <summary>
