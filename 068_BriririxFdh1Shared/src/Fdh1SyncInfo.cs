@@ -245,6 +245,64 @@ namespace Briririx.Fdh1.Shared
             this.hostManager = null;
         }
 
+        /// <summary>
+        /// Receives the values subscribed through SubscriptionData: the segments configured on the
+        /// device (compared with the database), whether upload data waits on the device, whether a
+        /// firmware update is available, and the device's serial number, transaction revision and
+        /// database ident, which tell whether the device was last synchronized with another
+        /// database.
+        /// </summary>
+        public void SubscriptionDataUpdated(BrinoLin.Services.Application.DataAccess.BaseSubscriptionService.SubscriptionData[] updates)
+        {
+            foreach (var update in updates)
+            {
+                if (!update.ValueChanged)
+                {
+                    continue;
+                }
+                switch ((SubscriptionId)update.ClientReference)
+                {
+                    case SubscriptionId.ConfiguredSegments:
+                        this.data.Clear();
+                        var segments = update.Value as GenericListValue<ConfiguredSegment>;
+                        if (segments != null)
+                        {
+                            foreach (ConfiguredSegment segment in segments)
+                            {
+                                this.data[segment.Uuid] = new SegmentData { DeviceData = segment };
+                            }
+                        }
+                        break;
+                    case SubscriptionId.FramDataAvailable:
+                        this.deviceInfo.UploadRequiredValid = true;
+                        this.UploadRequired = ((BooleanValue)update.Value).Value;
+                        break;
+                    case SubscriptionId.FirmwareUpdateAvailable:
+                        this.FirmwareUpdateAvailable = ((BooleanValue)update.Value).Value;
+                        break;
+                    case SubscriptionId.SerialNumber:
+                        this.deviceInfo.SerialNumber = ((StringValue)update.Value).Value;
+                        this.deviceInfo.SerialNumberValid = true;
+                        break;
+                    case SubscriptionId.TransactionRevision:
+                        this.deviceInfo.TransactionRevision = ((U32Value)update.Value).Value;
+                        this.deviceInfo.TransactionRevisionValid = true;
+                        break;
+                    case SubscriptionId.DatabaseInfo:
+                        this.deviceInfo.DatabaseInfo = ((StringValue)update.Value).Value;
+                        this.deviceInfo.DatabaseInfoValid = true;
+                        break;
+                }
+            }
+
+            if (this.deviceInfo.IsValid)
+            {
+                this.deviceInfo.WasConnectedToForeignDatabase = this.deviceInfo.DatabaseInfo != this.hostForm.Database.GetRoot().DatabaseIdentString;
+                this.UpdateTransactionState();
+            }
+            this.UpdateConfiguredSegmentList();
+        }
+
         public bool IsInSync(Guid segmentUuid)
         {
             SegmentData segmentData = null;

@@ -15,6 +15,7 @@ using System.Runtime.InteropServices;
 using PrireLin.Components.GUI.NativeControls;
 using BrinoLin.Infrastructure.Logging;
 using PrireLin.Infrastructure.Helper;
+using PrireLin.Components.StandAloneHost;
 using Briririx.Fdh1.Shared.Interfaces;
 using Briririx.Services;
 using static Briririx.Fdh1.Shared.Database.SqlDatabaseDef;

@@ -6,6 +6,9 @@ namespace Briririx.DataTypes
     public enum FieldbusTypeEnum
     {
         FF,
-        PA
+        PA,
+
+        /// <summary>No valid fieldbus type (e.g. a project that has none set).</summary>
+        Reserved
     }
 }

@@ -7,7 +7,10 @@ namespace Briririx.DataTypes
     {
         public enum MeasurePositionEnum
         {
-            Middle
+            Middle,
+
+            /// <summary>Not known (yet): the user is asked.</summary>
+            Undefined
         }
     }
 }

@@ -33,5 +33,10 @@ namespace PrireLin.DataTypes
         /// The DTM is connected to a device. Cyclic communication to the device is possible. Device information is available.
         /// </summary>
         Connected = 6,
+        /// <summary>
+        /// The online host (the device model behind the online GUI) is connected and works: the
+        /// state the device model reaches as Connected.
+        /// </summary>
+        OnlineHostOperational = Connected,
     }
 }

@@ -38,5 +38,9 @@ namespace Briririx.DataTypes.Snapshot
 
 		[XmlAttribute]
 		public bool SurgeProtectorAttached;
+
+		/// <summary>The number of field devices the segment is to have (0: no topology).</summary>
+		[XmlAttribute]
+		public int ExpectedFieldDeviceCount;
 	}
 }
