@@ -22,6 +22,9 @@ namespace BrinoLin.Infrastructure.Localization
         /// </summary>
         string GetString(string resourceNamespace, string id, string uuid, string defaultText, string metaInformation, params object[] stringArgs);
 
+        /// <summary>A string named without UUID and default text: where the table lacks it, its id.</summary>
+        string GetString(string resourceNamespace, string id, string metaInformation);
+
         Bitmap GetImage(LocalizedImage resourceImage);
 
         /// <summary>

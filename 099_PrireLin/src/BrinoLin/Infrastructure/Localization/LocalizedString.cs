@@ -34,6 +34,14 @@ namespace BrinoLin.Infrastructure.Localization
         }
 
         /// <summary>
+        /// A resource named without UUID and default text: where the table lacks it, its id is shown.
+        /// </summary>
+        public LocalizedString(string resourceNamespace, string id, string metaInformation)
+            : this(resourceNamespace, id, string.Empty, id, metaInformation)
+        {
+        }
+
+        /// <summary>
         /// The same resource with other arguments.
         /// </summary>
         public LocalizedString(LocalizedString template, params object[] stringArgs)

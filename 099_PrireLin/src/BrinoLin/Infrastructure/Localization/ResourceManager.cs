@@ -181,6 +181,11 @@ namespace BrinoLin.Infrastructure.Localization
 		/// With arguments the call goes through the wrapper so formatting and recursive lookup
 		/// apply; without them the parent is asked directly.
 		/// </summary>
+		public string GetString(string resourceNamespace, string id, string metaInformation)
+		{
+			return GetString(new LocalizedString(resourceNamespace, id, metaInformation));
+		}
+
 		public string GetString(string resourceNamespace, string id, string uuid, string defaultText, string metaInformation, params object[] stringArgs)
 		{
 			// Use wrapper to format the localized string.
