@@ -6,7 +6,7 @@ namespace PrireLin.Frameworks.DataObjects
 	/// <summary>
 	/// The fixed help text of a data object field (resource namespace, id, uuid, default text, meta information).
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
+	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = false)]
 	public sealed class ConstantHelpAttribute : Attribute
 	{
 		private readonly LocalizedStringValue _help;

@@ -6,7 +6,7 @@ namespace PrireLin.Frameworks.DataObjects
 	/// Marks a data object field that data access may write; Initial = false makes it start read only
 	/// (the code enables it later).
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
+	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = false)]
 	public sealed class DAWritableAttribute : Attribute
 	{
 		private bool _initial = true;

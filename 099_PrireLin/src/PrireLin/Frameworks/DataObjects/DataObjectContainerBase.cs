@@ -12,8 +12,9 @@ namespace PrireLin.Frameworks.DataObjects
 	/// <summary>
 	/// A node of a data object tree: its public fields are the data objects and the child containers.
 	/// Decorate creates the empty fields, names them after their path ("Settings.IpAddress") and applies
-	/// their attributes; when the root of the tree has been decorated, the constraints and dependencies
-	/// the attributes name are connected to their arguments and calculated once.
+	/// their attributes (with those the class's ApplyTo attributes give the field); when the root of
+	/// the tree has been decorated, the constraints and dependencies the attributes name are connected
+	/// to their arguments and calculated once.
 	/// </summary>
 	public abstract class DataObjectContainerBase
 	{
@@ -55,6 +56,13 @@ namespace PrireLin.Frameworks.DataObjects
 				if (field.IsDefined(typeof(ProcessClassAttributesAttribute), true))
 				{
 					attributes.AddRange(field.FieldType.GetCustomAttributes(true));
+				}
+				foreach (ApplyToAttribute applyTo in GetType().GetCustomAttributes(typeof(ApplyToAttribute), true))
+				{
+					if (applyTo.MemberName == field.Name)
+					{
+						attributes.Add(applyTo.CreateAttribute());
+					}
 				}
 
 				if (isContainer)

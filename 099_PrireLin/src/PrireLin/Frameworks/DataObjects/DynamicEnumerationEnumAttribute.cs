@@ -6,7 +6,7 @@ namespace PrireLin.Frameworks.DataObjects
 	/// The enum whose labelled members are the first entries of an enumeration data object; a
 	/// dependency may replace the entries later.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
+	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = false)]
 	public sealed class DynamicEnumerationEnumAttribute : Attribute
 	{
 		private readonly Type _enumType;

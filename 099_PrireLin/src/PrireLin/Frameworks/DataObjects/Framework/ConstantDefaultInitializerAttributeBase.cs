@@ -7,7 +7,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// Base of the attributes that give a data object field its initial value when its container is
 	/// decorated.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
+	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = false)]
 	public abstract class ConstantDefaultInitializerAttributeBase : Attribute
 	{
 		private readonly CoDIAValue _defaultValue;

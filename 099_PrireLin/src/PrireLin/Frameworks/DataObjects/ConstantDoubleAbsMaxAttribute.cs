@@ -1,0 +1,23 @@
+using System;
+
+namespace PrireLin.Frameworks.DataObjects
+{
+	/// <summary>
+	/// The highest value the data object field can ever take (its type's range).
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = false)]
+	public sealed class ConstantDoubleAbsMaxAttribute : Attribute
+	{
+		private readonly double _value;
+
+		public ConstantDoubleAbsMaxAttribute(double value)
+		{
+			_value = value;
+		}
+
+		public double Value
+		{
+			get { return _value; }
+		}
+	}
+}

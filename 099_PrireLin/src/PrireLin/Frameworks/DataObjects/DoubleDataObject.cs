@@ -1,0 +1,80 @@
+using BrinoLin.BasicDataTypes;
+using PrireLin.Frameworks.DataObjects.Framework;
+
+namespace PrireLin.Frameworks.DataObjects
+{
+	/// <summary>
+	/// Data object holding a double precision floating point number; it starts at 0. Its valid
+	/// range (Min, Max) lies within the range it can ever take (AbsMin, AbsMax); MinMaxConstraint checks it.
+	/// </summary>
+	public class DoubleDataObject : DataObjectBase
+	{
+		private double _absMin = double.NegativeInfinity;
+		private double _absMax = double.PositiveInfinity;
+		private double? _min;
+		private double? _max;
+
+		public DoubleDataObject()
+		{
+			_value = new DoubleValue(0);
+		}
+
+		public double Value
+		{
+			get { return ((DoubleValue)_value).Value; }
+			set { VariantValue = new DoubleValue(value); }
+		}
+
+		/// <summary>
+		/// The range the value can ever take.
+		/// </summary>
+		public double AbsMin
+		{
+			get { return _absMin; }
+		}
+
+		public double AbsMax
+		{
+			get { return _absMax; }
+		}
+
+		/// <summary>
+		/// The range of valid values; the absolute range where the field names none. A rule may narrow it.
+		/// </summary>
+		public double Min
+		{
+			get { return _min ?? _absMin; }
+			set { _min = value; EvaluateConstraints(); }
+		}
+
+		public double Max
+		{
+			get { return _max ?? _absMax; }
+			set { _max = value; EvaluateConstraints(); }
+		}
+
+		protected override void ApplyAttribute(object attribute)
+		{
+			if (attribute is ConstantDoubleAbsMinAttribute)
+			{
+				_absMin = ((ConstantDoubleAbsMinAttribute)attribute).Value;
+			}
+			else if (attribute is ConstantDoubleAbsMaxAttribute)
+			{
+				_absMax = ((ConstantDoubleAbsMaxAttribute)attribute).Value;
+			}
+			else if (attribute is ConstantDoubleMinAttribute)
+			{
+				_min = ((ConstantDoubleMinAttribute)attribute).Value;
+			}
+			else if (attribute is ConstantDoubleMaxAttribute)
+			{
+				_max = ((ConstantDoubleMaxAttribute)attribute).Value;
+			}
+			else
+			{
+				base.ApplyAttribute(attribute);
+			}
+		}
+	}
+}
