@@ -5,47 +5,17 @@ namespace Briririx.Adm.DeviceModel
     using Briririx.Adm.DeviceModel.Container.DmaSystem;
     using Briririx.Adm.DeviceModel.Container.Snapshot.Segment;
     using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-    using Briririx.Adm.DeviceModel.DmaStructure.Container.Oscilloscope;
     using Briririx.Adm.DeviceModel.DmaStructure.Container.Snapshot;
-    using Briririx.Adm.DeviceModel.DmaStructure.DmaSegment.Alarm;
-    using Briririx.Adm.DeviceModel.DmaStructure.DmaSegment.ClockAndTime;
-    using Briririx.Adm.DeviceModel.DmaStructure.DmaSegment.Communication.Eip;
-    using Briririx.Adm.DeviceModel.DmaStructure.DmaSegment.Communication.Modbus;
-    using Briririx.Adm.DeviceModel.DmaStructure.DmaSegment.Communication.Profinet;
-    using Briririx.Adm.DeviceModel.DmaStructure.DmaSegment.Management.Fastpdi;
-    using Briririx.Adm.DeviceModel.DmaStructure.DmaSegment.Management.Netscanner;
-    using Briririx.Adm.DeviceModel.DmaStructure.DmaSegment.Management.TransientStorage;
     using Briririx.DataTypes;
-    using Briririx.DataTypes.AlarmList;
-    using Briririx.DataTypes.Analog;
-    using Briririx.DataTypes.DeviceIdentification;
-    using Briririx.DataTypes.Device;
-    using Briririx.DataTypes.Eip;
-    using Briririx.DataTypes.Event;
-    using Briririx.DataTypes.Internal;
-    using Briririx.DataTypes.Management;
-    using Briririx.DataTypes.MonitorCustomization_;
-    using Briririx.DataTypes.Network;
-    using Briririx.DataTypes.OptionalSensorBoard;
-    using Briririx.DataTypes.Oszi;
-    using Briririx.DataTypes.Phase;
     using Briririx.DataTypes.Snapshot;
-    using Briririx.DataTypes.Sntp;
-    using Briririx.DataTypes.SystemOnlineSession;
-    using Briririx.DataTypes.Unit;
-    using Briririx.DataTypes.UserInformation;
     using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
     using BrinoLin.Services.Application.DataAccess.DataAccessService;
     using PrireLin.Frameworks.BaseModules;
     using PrireLin.Frameworks.DataObjects;
-    using PrireLin.Frameworks.DataObjects.Attributes;
-    using PrireLin.Frameworks.DataObjects.Attributes.Filters;
-    using PrireLin.Frameworks.DataObjects.Attributes.VersioningAndCustomization;
     using PrireLin.Frameworks.DataObjects.DefaultTrees;
     using PrireLin.Frameworks.DataObjects.Filters;
     using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
     using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
-    using PrireLin.Services.Device.DigitalInterface.Communication.Service;
     using PrireLin.Services.Implementation.Application.Communication;
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
@@ -206,7 +176,6 @@ namespace Briririx.Adm.DeviceModel
 } //Briririx.Adm.DeviceModel
 namespace Briririx.Adm.DeviceModel.Snapshot
 {
-    using PrireLin.Frameworks.DataObjects.Attributes;
     using PrireLin.Frameworks.DataObjects;
     using Briririx.DataTypes.Snapshot;
     
@@ -233,10 +202,7 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
     using Briririx.Adm.DeviceModel.DmaStructure.Container.Snapshot;
     using Briririx.Adm.DeviceModel.Snapshot;
     using BrinoLin.Infrastructure.Localization;
-    using PrireLin.Frameworks.DataObjects.Attributes;
-    using PrireLin.Frameworks.DataObjects.Attributes.VersioningAndCustomization;
     using PrireLin.Frameworks.DataObjects;
-    using Briririx.DataTypes.Analog;
     using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
     using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
     
@@ -296,16 +262,9 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 {
     using System;
     using System.ComponentModel;
-    using BrinoLin.Frameworks.Core.Tools.PersistenceService.Object;
     using PrireLin.Frameworks.DataObjects;
     using PrireLin.Frameworks.DataObjects.Framework;
-    using PrireLin.Frameworks.DataObjects.Framework.BasicImplementation;
-    using PrireLin.Frameworks.DataObjects.Framework.Device;
-    using PrireLin.Frameworks.DataObjects.Framework.DeviceModel;
-    using PrireLin.Frameworks.DataObjects.Framework.MetadataVisitor;
     using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-    using PrireLin.Infrastructure.ErrorHandling;
-    using PrireLin.Services.Device.BasicDataTypes;
     
     
     /// <summary>
@@ -333,7 +292,6 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 } //Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 namespace Briririx.Adm.DeviceModel.Snapshot
 {
-    using PrireLin.Frameworks.DataObjects.Attributes;
     using PrireLin.Frameworks.DataObjects;
     
     
@@ -414,11 +372,8 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
     using Briririx.Adm.DeviceModel.DmaStructure.Container.Snapshot;
     using Briririx.Adm.DeviceModel.Snapshot;
     using BrinoLin.Infrastructure.Localization;
-    using PrireLin.Frameworks.DataObjects.Attributes;
-    using PrireLin.Frameworks.DataObjects.Attributes.VersioningAndCustomization;
     using PrireLin.Frameworks.DataObjects;
     using PrireLin.Services.Units;
-    using Briririx.DataTypes.Analog;
     
     
     /// <summary>
@@ -520,14 +475,11 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
 } //Briririx.Adm.DeviceModel.Container.Snapshot.Segment
 namespace Briririx.Adm.DeviceModel.DmaStructure.Oscilloscope
 {
-    using PrireLin.Frameworks.DataObjects.Attributes;
-    using PrireLin.Frameworks.DataObjects.Attributes.VersioningAndCustomization;
     using PrireLin.Frameworks.DataObjects;
     using Briririx.Adm.DeviceModel.DataObjects;
     using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
     using PrireLin.Services.Implementation.Application.Communication;
     using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-    using PrireLin.Frameworks.DataObjects.Attributes.Filters;
     using PrireLin.Frameworks.DataObjects.Filters;
     using CommunicationContext = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.CommunicationContext;
     

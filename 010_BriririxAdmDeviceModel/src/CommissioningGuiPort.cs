@@ -1,16 +1,11 @@
-using CoDIA.CommonDatasets.Logic;
 using BrinoLin.Frameworks.DeviceApplicationModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
-using BrinoLin.Frameworks.DeviceApplicationModules.TransportBase;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.ExtendedDataTypes;
-using PrireLin.Frameworks.DataObjects.ComplexDataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.Implementation;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using BrinoLin.Services.AbstractService;

@@ -3,7 +3,6 @@ using BrinoLin.Frameworks.DeviceApplicationModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Services.AbstractService;
-using PrireLin.Frameworks.DataObjects.Implementation;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Services.Implementation.Application.Licensing.LicensingService;
 using BrinoLin.Infrastructure.AsynchronousExecution;

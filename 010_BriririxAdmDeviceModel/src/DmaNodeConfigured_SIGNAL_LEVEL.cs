@@ -1,7 +1,6 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.Util;
 using PrireLin.Services.Implementation.Application.Communication;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using static Briririx.Adm.DeviceModel.ParameterTemplates.Node.SIGNAL_LEVEL;

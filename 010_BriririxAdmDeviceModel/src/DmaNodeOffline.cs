@@ -1,10 +1,7 @@
 using Briririx.DataTypes;
-using Briririx.Services.Generated;
-using CoDIA.Configuration;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Services.Implementation.Application.Communication;
-using PrireLin.Services.Implementation.ApplicationModule;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.Services;

@@ -9,9 +9,6 @@ using PrireLin.Frameworks.DataObjects.Framework;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.DataTypes;
 using PrireLin.Services.Implementation.Application.Communication;
-using PrireLin.Services.Interfaces.Application.Communication;
-using PrireLin.Services.Interfaces.Application;
-using PrireLin.Services.Interfaces;
 using Briririx.Adm.DeviceModel.ParameterTemplates.FF;
 
 #endregion

@@ -4,7 +4,6 @@ namespace Briririx.Adm.DeviceModel
     using PrireLin.Frameworks.DataObjects;
     using PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
     using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-    using Briririx.Adm.DeviceModel.Device.Preprocessor;
 
     ///<summary>
     ///class 'DmaNodeOnlineConfigured_SIGNAL_LEVEL'.

@@ -3,7 +3,6 @@ using System.Collections;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.DataTypes;
 using BrinoLin.BasicDataTypes;
-using BrinoLin.Infrastructure.Ccd;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;

@@ -3,7 +3,6 @@ namespace Briririx.Adm.DeviceModel
     using ParameterTemplates.Node.SIGNAL_LEVEL;
     using PrireLin.Frameworks.DataObjects;
     using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-    using Briririx.Adm.DeviceModel.Device.Preprocessor;
 
     ///<summary>
     ///class 'DmaNodeOnlineUnconfigured_SIGNAL_LEVEL'.

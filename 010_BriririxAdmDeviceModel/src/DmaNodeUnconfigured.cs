@@ -2,7 +2,6 @@ using PrireLin;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.CommunicationControlInterface;
 using Briririx.DataTypes;
 using Briririx.Adm.DeviceModel.DataObjects;
 using PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;

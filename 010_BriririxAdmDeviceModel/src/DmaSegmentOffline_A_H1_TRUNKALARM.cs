@@ -3,9 +3,6 @@
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.A_H1_TRUNKALARM;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.App.GUI;
-using PrireLin.Frameworks.DataObjects.App.Parameters;
-using PrireLin.Frameworks.DataObjects.App.Records;
 
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;

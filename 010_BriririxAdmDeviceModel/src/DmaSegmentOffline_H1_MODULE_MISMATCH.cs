@@ -4,7 +4,6 @@ using Briririx.Adm.DeviceModel.ParameterTemplates.MasterboardTypes;
 using Briririx.Adm.DeviceModel.ParameterTemplates.System;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Properties;
 using PrireLin.Services.Implementation.Application.Communication;
 
 namespace Briririx.Adm.DeviceModel

@@ -1,10 +1,6 @@
-using PrireLin.Frameworks.DataModelClassTracking;
 using BrinoLin.BasicDataTypes;
-using CoDIA.DomainTypes;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Container;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.Trace;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.DataObjects;

@@ -1,6 +1,5 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.Util;
 using PrireLin.Services.Implementation.Application.Communication;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using Adm = Briririx.Adm.DeviceModel;

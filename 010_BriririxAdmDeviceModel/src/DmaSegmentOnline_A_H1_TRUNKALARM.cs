@@ -1,20 +1,12 @@
 using System.Xml.Serialization;
 
 using Briririx.DataTypes;
-using Briririx.Services.Implementation.Infrastructure.DmmService;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Services.Implementation.Application.Communication;
 using CoDIA;
-using BrinoLin.Infrastructure.Basics;
 using BrinoLin.Infrastructure.Logging;
 
-using Briririx.Adm.DeviceModel.Attributes;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.Services;
-using Briririx.Adm.DeviceModel.Services.ImexService;
-using Briririx.Adm.DeviceModel.Services.OnlineParameterizationService;
-using Briririx.Adm.DeviceModel.Services.OnlineParameterizationService.Segment;
-using Briririx.Adm.DeviceModel.Services.OnlineParameterizationService.Segment.Alarm;
 
 namespace Briririx.Adm.DeviceModel
 {

@@ -4,13 +4,7 @@ using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Services.Implementation.Application.Communication;
 using CoDIA;
 
-using Briririx.Adm.DeviceModel.Attributes;
-using Briririx.Adm.DeviceModel.Container.Device;
-using Briririx.Adm.DeviceModel.DataObjects.Filters;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.Services.ImexService;
-using Briririx.Adm.DeviceModel.Services.OnlineParameterizationService.Segment;
-using PrireLin.Services.Implementation.GUI.UIController;
 using Briririx.Adm.DeviceModel.Container.DmaSegment;
 
 namespace Briririx.Adm.DeviceModel

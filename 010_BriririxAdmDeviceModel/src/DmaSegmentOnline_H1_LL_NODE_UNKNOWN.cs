@@ -1,6 +1,5 @@
 namespace Briririx.Adm.DeviceModel
 {
-    using CoDIA.DataModel;
     using CoDIA;
     using BrinoLin.Services;
     using PrireLin.Frameworks.DataObjects;
@@ -9,7 +8,6 @@ namespace Briririx.Adm.DeviceModel
     using PrireLin.Frameworks.DataObjects.DefaultTrees;
     using BrinoLin.Infrastructure.DesignByContract;
     using BrinoLin.BasicDataTypes;
-    using CoDIA.Versioning.Extension;
     using ParameterTemplates = DataObjects.Parameter;
     using BooleanExpressionTemplates = DataObjects.BooleanExpression;
     using CommunicationContext = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.CommunicationContext;

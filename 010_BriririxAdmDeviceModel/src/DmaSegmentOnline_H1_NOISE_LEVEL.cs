@@ -5,7 +5,6 @@ using PrireLin;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.Filters;
-using PrireLin.Frameworks.DataObjects.CommunicationControlInterface;
 using PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 using Briririx.DataTypes;
 

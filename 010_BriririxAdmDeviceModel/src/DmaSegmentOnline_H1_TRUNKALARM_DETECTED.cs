@@ -3,29 +3,14 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 
 using Briririx.DataTypes;
-using Briririx.Services.Implementation.Infrastructure.DmmService;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Services.Implementation.Application.Communication;
 using CoDIA;
-using BrinoLin.Infrastructure.Basics;
 using BrinoLin.Infrastructure.Logging;
-using PrireLin.Services.Infrastructure.TimerService;
 
-using Briririx.Adm.DeviceModel.Attributes;
-using Briririx.Adm.DeviceModel.Container.Board;
-using Briririx.Adm.DeviceModel.Container.Device;
-using Briririx.Adm.DeviceModel.DataObjects.FAS_DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.Services;
-using Briririx.Adm.DeviceModel.Services.BackgroundAlgorithmImplementation;
-using Briririx.Adm.DeviceModel.Services.ImexService;
-using Briririx.Adm.DeviceModel.Services.OnlineParameterizationService;
-using Briririx.Adm.DeviceModel.Services.OnlineParameterizationService.Device;
-using Briririx.Adm.DeviceModel.Services.OnlineParameterizationService.ParameterEditContexts;
-using Briririx.Adm.DeviceModel.Services.OnlineParameterizationService.Segment;
-using Briririx.Adm.DeviceModel.Services.OnlineParameterizationService.Segment.Alarm;
 
 namespace Briririx.Adm.DeviceModel
 {

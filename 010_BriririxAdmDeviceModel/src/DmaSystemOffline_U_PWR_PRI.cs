@@ -1,7 +1,5 @@
-using Briririx.Adm.DeviceModel.DataObjects.ParameterTemplates.System.U_PWR_PRI;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Enums;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 
 namespace Briririx.Adm.DeviceModel

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using PrireLin.Frameworks.BaseModules;
-using PrireLin.Frameworks.BaseModules.Implementation;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using PrireLin.Frameworks.DataObjects.Framework;
 using BrinoLin.Infrastructure.DesignByContract;

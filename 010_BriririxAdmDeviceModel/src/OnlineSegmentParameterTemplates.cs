@@ -1,22 +1,9 @@
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.DmaStructure;
-using PrireLin.Components.GUI.NativeControls.Net2;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using Briririx.Services.Services;
 using PrireLin.Services.Implementation.Application.Communication;
-using PrireLin.Services.Implementation.Application.DeviceDescription;
-using PrireLin.Services.IServices.DAIOs.Variables;
-using PrireLin.Services.IServices.Application.DeviceDescription;
-using PrireLin.Services.DeviceService;
-using PrireLin.Services.DeviceImplementation.StateControl;
-using PrireLin.Services.IServices.Application.Communication;
-using PrireLin.Services.Implementation.Instrument.InstrumentCommunication.Payloads.V1;
-using PrireLin.Services.DeviceImplementation;
-using PrireLin.Services.Implementation.Application.Progress;
-using PrireLin.Services.IServices.Diagnostic;
-using PrireLin.Services.Services;
 
 namespace Briririx.Adm.DeviceModel
 {

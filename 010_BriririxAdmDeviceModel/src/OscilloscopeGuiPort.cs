@@ -1,12 +1,10 @@
 using System;
-using BrinoLin.Frameworks.BaseModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
-using BrinoLin.Services.Application.FieldBusAccess.MasterCommunicationService;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.BaseModules;

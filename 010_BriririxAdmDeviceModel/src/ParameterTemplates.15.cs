@@ -1,9 +1,6 @@
 using System;
 using Briririx.Adm.DeviceModel.DataObjects;
 using PrireLin.Frameworks.DataObjects;
-using Briririx.Adm.DeviceModel.DataObjects.Commands;
-using Briririx.Adm.DeviceModel.DataObjects.Commands.Methods;
-using Briririx.Adm.DeviceModel.DataObjects.Commands.Variables;
 using PrireLin.Services.Units;
 using PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 

@@ -1,13 +1,8 @@
 using System;
-using Briririx.DataTypes.Ids;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.PacketCollecting;
 using PrireLin.Services.Units;
 using Briririx.DataTypes;
-using PrireLin.Frameworks.BaseModules.Datatypes;
 using Briririx.Adm.DeviceModel.DataObjects;
-using Briririx.DataTypes.BaseModule;
-using Briririx.DataTypes.ConstantTypes;
 
 
 namespace Briririx.Adm.DeviceModel

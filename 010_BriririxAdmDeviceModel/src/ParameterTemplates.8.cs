@@ -2,7 +2,6 @@ namespace Briririx.Adm.DeviceModel
 {
     using Briririx.Adm.DeviceModel;
     using Briririx.Adm.DeviceModel.DataObjects;
-    using Briririx.Adm.DeviceModel.DataObjectGUIs;
     using PrireLin.Services.Units;
     using PrireLin.Frameworks.DataObjects;
 

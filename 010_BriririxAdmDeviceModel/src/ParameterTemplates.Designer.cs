@@ -2,7 +2,6 @@ namespace Briririx.Adm.DeviceModel
 {
     using System;
 
-    using PrireLin.Frameworks.GuiFramework;
     using PrireLin.Frameworks.DataObjects;
     using PrireLin.Frameworks.DataObjects.Filters;
     using PrireLin.Services.Units;

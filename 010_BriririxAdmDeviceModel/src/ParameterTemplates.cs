@@ -1,7 +1,5 @@
-using PrireLin.Services.DataServices;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Services.Units;
-using Briririx.Adm.DeviceModel.IDs;
 using Briririx.Adm.DeviceModel.DataObjects;
 
 

@@ -1,10 +1,7 @@
 using PrireLin.Frameworks.BaseModules;
-using PrireLin.Frameworks.BaseModules.Extensions;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.DataTypes;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.Services.Implementation.DeviceModel;
 using PrireLin.Frameworks.DataObjects.Filters;
 using DataObjectContainerBase = PrireLin.Frameworks.DataObjects.DataObjectContainerBase;
 

@@ -1,5 +1,4 @@
 using PrireLin.Frameworks.BaseModules;
-using PrireLin.Frameworks.BaseModules.Extensions;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;

@@ -9,23 +9,12 @@ using Briririx.Adm.DeviceModel.Container.DmaSystem;
 using Briririx.Adm.DeviceModel.Snapshot;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Devices.FieldCommunication;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
-using PrireLin.Services.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Services;
 using PrireLin.Services;
-using PrireLin.Frameworks.Portable;
-using BrinoLin.Services.Application.DataAccess.ExchangeService;
-using BrinoLin.Services.Application.Licensing;
-using PrireLin.Services.Application.History.HistoryServerService;
-using PrireLin.Services.Application.DataAccess.TagAccessService;
-using BrinoLin.Infrastructure.Information.Updates;
-using PrireLin.Frameworks.DevicePortable.Messages.Common.CommonImport.UnsignedDateTimeMessageObject;
-using PrireLin.Frameworks.DevicePortable.Messages.Common.CommonImport.TwoByteEncodedTenthSecondsTimeMessageObject;
-using PrireLin.Frameworks.DevicePortable.Messages.Common;
 
 #endregion
 

@@ -1,18 +1,10 @@
 using System;
 using PrireLin.Services;
 using PrireLin.Services.Implementation.Application;
-using PrireLin.Services.Implementation.Application.Media;
-using PrireLin.Services.Implementation.Configuration;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Filters;
-using PrireLin.Frameworks.DataObjects.Util;
 using Adm = Briririx.Adm.DeviceModel;
-using PrireLin.Services.Implementation.Application.Persistence;
 using PrireLin.Services.Implementation.Application.Communication;
-using PrireLin.Services.Implementation.Application.Helper;
-using PrireLin.Services.Local.ParameterServices;
-using PrireLin.Services.Legacy.Parameter;
-using Signalinformationsmodell2;
 
 namespace Briririx.Adm.DeviceModel
 {

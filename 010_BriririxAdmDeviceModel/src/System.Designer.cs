@@ -5,7 +5,6 @@ namespace Briririx.Adm.DeviceModel
 
     using PrireLin.Frameworks.DataObjects;
     using PrireLin.Frameworks.DataObjects.Filters;
-    using PrireLin.Frameworks.GuiFramework;
     using PrireLin.Services.Units;
     using PrireLin.Services.Implementation.Application.Communication;
 

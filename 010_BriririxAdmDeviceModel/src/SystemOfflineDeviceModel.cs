@@ -1,21 +1,9 @@
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.ConstraintClasses.DDMConstraints;
-using PrireLin.Frameworks.DataObjects.DataObjectDataTypes;
-using PrireLin.Frameworks.DataObjects.State;
-using PrireLin.Frameworks.DataObjects.Exceptions;
-using PrireLin.Frameworks.DataObjects.ConstraintClasses;
-using PrireLin.Frameworks.DataObjects.DataChecker;
-using PrireLin.Frameworks.DataObjects.DDM;
-using PrireLin.Frameworks.DataObjects.CHC;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.RulesAndDependencies.ContrAccessRules;
 
 using Briririx.Adm.DeviceModel.Container;
 using Briririx.Adm.DeviceModel.Container.DmaSystem;
 using Briririx.Adm.DeviceModel.Container.DmaSegment;
-using Briririx.Adm.DeviceModel.Container.DmaSegment.DmaSpur;
-using Briririx.Adm.DeviceModel.Container.DmaSegment.DmaSpur.DmaSpurport;
-using Briririx.Adm.DeviceModel.Container.DmaSegment.DmaSpur.DmaSpurport.DmaDevice;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 

@@ -3,24 +3,7 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using Briririx.Adm.DeviceModel.Container.DmaSystem;
-using Briririx.Adm.DeviceModel.Container.DmaBoard;
-using Briririx.Adm.DeviceModel.Container.DmaSvm;
 using Briririx.Adm.DeviceModel.Container.DmaSegment;
-using Briririx.Adm.DeviceModel.Container.DmaHarthUnit;
-using Briririx.Adm.DeviceModel.Container.DmaCommunication;
-using Briririx.Adm.DeviceModel.Container.DmaSingleGas;
-using Briririx.Adm.DeviceModel.Common;
-using Briririx.Adm.DeviceModel.Container.DmaModbusCommunication;
-using Briririx.Adm.DeviceModel.Container.DmaRelayModule;
-using Briririx.Adm.DeviceModel.Container.DmaMobileModule;
-using Briririx.Adm.DeviceModel.Container.DmaPumpModule;
-using Briririx.Adm.DeviceModel.Container.DmaStrayLight;
-using Briririx.Adm.DeviceModel.Container.DmaTransmitter;
-using Briririx.Adm.DeviceModel.InternalAccessLevel;
-using Briririx.Adm.DeviceModel.FieldbusModule;
-using Briririx.Adm.DeviceModel.CalibrationParameter;
-using Briririx.Adm.DeviceModel.Calibration;
-using PrireLin.Frameworks.DataObjects.DefaultTrees.Fieldbus;
 using Briririx.Adm.DeviceModel.Snapshot;
 #endregion
 

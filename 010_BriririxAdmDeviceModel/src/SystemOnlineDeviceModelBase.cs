@@ -1,11 +1,6 @@
 using BrinoLin.Infrastructure;
-using BrinoLin.Infrastructure.ArrangementConstructs;
-using BrinoLin.Infrastructure.ClassExtensions;
-using BrinoLin.Infrastructure.Serialization.BinaryFormatter;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
-using PrireLin.Frameworks.ServiceInterfaces;
-using Briririx.Adm.DeviceModel.BaseImpl;
 using Briririx.Adm.DeviceModel.Container.DmaSegment;
 using Briririx.Adm.DeviceModel.Container.DmaSystem;
 using Briririx.Adm.DeviceModel.DmaStructure.DmaSystem;

@@ -2,7 +2,6 @@ using Briririx.Adm.DeviceModel.Container.DmaSegment;
 using Briririx.Adm.DeviceModel.Container.DmaSystem;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.Generator;
 
 namespace Briririx.Adm.DeviceModel
 {

@@ -13,7 +13,6 @@ namespace Briririx.Adm.DeviceModel
 
     using PrireLin.DataTypes;
     using PrireLin.Frameworks.DataObjects;
-    using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
     using PrireLin.Frameworks.DataObjects.Framework;
     using PrireLin.Services.Infrastructure.ModuleTimerService;
 

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using PrireLin;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.CommunicationControlInterface;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 using Briririx.Adm.DeviceModel.DataObjects;

@@ -9,7 +9,6 @@ using Implementation = BrinoLin.Infrastructure.AsynchronousExecution.Implementat
 using PrireLin.Frameworks.BaseModules;
 
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
-using Briririx.Services.Explicit.Commissioning;
 using Briririx.Adm.DeviceModel.Algorithms.UpDownload;
 
 namespace Briririx.Adm.DeviceModel

@@ -1,4 +1,3 @@
-using BrinoLin.BasicDataTypes.Framework;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;

@@ -6,7 +6,6 @@ namespace Briririx.Adm.DeviceModel.DataObjects
   using PrireLin.Frameworks.DataObjects.Filters;
   using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
   using PrireLin.Frameworks.DataObjects.Framework;
-  using PrireLin.Services.Implementation.Serialization;
 
   /// <summary>
   /// Record data object holding the warning and alarm switches of an alarm configuration

@@ -6,7 +6,6 @@ using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.Utils;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;

@@ -1,18 +1,13 @@
 using BrinoLin.BasicDataTypes;
-using CoDIA.Configuration;
 using BrinoLin.Infrastructure.Exceptions;
 
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Exceptions;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.Visitor;
 using PrireLin.Infrastructure;
 using PrireLin.Infrastructure.Exceptions;
 using PrireLin.Infrastructure.Helper;
-using PrireLin.Runtime.Services.Generic.Context;
-using PrireLin.Runtime.Services.Interface.DeviceConnector.Communication.Data;
 
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 

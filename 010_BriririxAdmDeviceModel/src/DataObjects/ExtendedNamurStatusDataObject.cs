@@ -1,4 +1,3 @@
-using PrireLin.TypeSystem;
 using PrireLin.Frameworks;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;

@@ -6,12 +6,10 @@ using PrireLin;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.App.Records;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using BrinoLin.Infrastructure.DesignByContract;
-using PrireLin.ABC.Extension;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.DataTypes;
 

@@ -7,12 +7,10 @@ using PrireLin;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.App.Records;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Infrastructure.Helper;
-using PrireLin.ABC.Extension;
 
 using Briririx.DataTypes;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;

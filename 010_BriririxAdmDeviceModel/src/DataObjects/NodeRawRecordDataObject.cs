@@ -3,21 +3,14 @@ using System.Collections.Generic;
 using System.Text;
 
 using BrinoLin.BasicDataTypes;
-using CoDIA.Configuration;
-using CoDIA.Constraints.Framework;
 using BrinoLin.Infrastructure.DesignByContract;
-using CoDIA.Tools;
 using BrinoLin.Infrastructure.Logging;
 
 using PrireLin.Frameworks.BaseModules;
-using PrireLin.Frameworks.BaseModules.Decorators.DataObject.RulesAndDependencies.Constraints.Runtime;
-using PrireLin.Frameworks.BaseModules.Decorators.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Exceptions;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.Decorators.DataObject.DataObject.RulesAndDependencies.Constraints.Compare;
 using PrireLin.Infrastructure.Exceptions;
 using PrireLin.Infrastructure.Helper;
 

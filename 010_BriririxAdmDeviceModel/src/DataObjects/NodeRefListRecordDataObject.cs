@@ -8,7 +8,6 @@ using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.App.Records;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.Framework;
 

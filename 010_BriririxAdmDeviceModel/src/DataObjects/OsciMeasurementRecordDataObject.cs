@@ -5,7 +5,6 @@ using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Services;
 using PrireLin.Services.Units;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.Codia.Rules.Capabilities;
 namespace Briririx.Adm.DeviceModel.DataObjects
 {
     /// <summary>

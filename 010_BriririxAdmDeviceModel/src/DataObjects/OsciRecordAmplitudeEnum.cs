@@ -4,12 +4,8 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 {
 	#region Using directives
 
-	using Briririx.Adm.DeviceModel.DataObjects.Generated;
-	using Briririx.Adm.DeviceModel.Routines;
-	using Briririx.Adm.DeviceModel.Routines.Memory;
 	using BrinoLin.BasicDataTypes;
 	using PrireLin.Frameworks.BaseModules;
-	using PrireLin.Frameworks.BaseModules.WorkSpaceParameters;
 	using PrireLin.Frameworks.DataObjects;
 	using PrireLin.Frameworks.DataObjects.Framework;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BrinoLin.BasicDataTypes;
-using BrinoLin.Infrastructure.DataTypes;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.DataTypes;

@@ -12,7 +12,6 @@ using BrinoLin.Infrastructure.Logging;
 using Briririx.Services.CommonLibrary;
 using Briririx.DataTypes;
 
-using ParameterTemplates.Topology;
 
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 

@@ -1,6 +1,5 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
-using BrinoLin.Infrastructure.Core;
 using BrinoLin.BasicDataTypes;
 
 namespace Briririx.Adm.DeviceModel.DataObjects {

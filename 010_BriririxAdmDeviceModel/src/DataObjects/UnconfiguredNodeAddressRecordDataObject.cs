@@ -2,7 +2,6 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Utils;
 using PrireLin;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;

@@ -1,5 +1,4 @@
 using System;
-using PrireLin.Services.DeviceDescriptionService;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin;

@@ -11,8 +11,6 @@ using Briririx.Adm.DeviceModel.Snapshot;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.Container.Snapshot;
 using Briririx.Adm.DeviceModel.DmaStructure.Container.Snapshot;
-using ParameterTemplates.Segment;
-using ParameterTemplates.System;
 
 namespace Briririx.Adm.DeviceModel.Snapshot
 {

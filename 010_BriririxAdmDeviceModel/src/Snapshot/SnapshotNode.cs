@@ -10,15 +10,9 @@ using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Services.Units;
 
-using ParameterTemplates;
-using ParameterTemplates.Snapshot;
-using ParameterTemplates.DeviceStatus;
 
 using Briririx.DataTypes;
-using Briririx.Services.SnapshotData;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.DataObjects.Ruler.Generated.DeviceStatus;
-using Briririx.Adm.DeviceModel.DataObjects.ValueCategorizer;
 using Briririx.DataTypes.Snapshot;
 
 namespace Briririx.Adm.DeviceModel.Snapshot

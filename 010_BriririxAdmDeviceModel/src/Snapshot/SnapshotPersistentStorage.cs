@@ -20,11 +20,9 @@ using BrinoLin.BasicDataTypes;
 
 using Briririx.Services.Application.SnapshotLocationService;
 using Briririx.Services.Implementation.Application.SnapshotLocationService;
-using Briririx.Services.AsyncImpl.Application.SnapshotLocationService;
 using Briririx.Services.Snapshot.Converter;
 using Briririx.Adm.DeviceModel.Container.DmaSegment;
 using Briririx.Adm.DeviceModel.Algorithms.Snapshot;
-using Briririx.Adm.DeviceModel.Algorithms.Snapshot.PersistentStorage;
 using Briririx.DataTypes.Snapshot;
 using GetSnapshotLocationResponse = Briririx.Services.Implementation.Application.SnapshotLocationService.SnapshotLocationClientData.GetSnapshotLocationResponse;
 

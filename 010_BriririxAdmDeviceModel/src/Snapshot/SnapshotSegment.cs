@@ -1,5 +1,4 @@
 namespace Briririx.Adm.DeviceModel.Snapshot{
-	using BrinoLin.Infrastructure.Curves;
 
 	using PrireLin.DataTypes;
 	using PrireLin.Frameworks.DataObjects;

@@ -1,13 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.ConstraintsAndPlatform;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.Runtime;
-using BrinoLin.Infrastructure.Core;
 using BrinoLin.Infrastructure.Localization;
 using Briririx.Adm.DeviceModel.Container.Snapshot.Segment;
-using Briririx.Adm.DeviceModel.Snapshot.ParameterTemplates.Segment;
 
 namespace Briririx.Adm.DeviceModel.Snapshot {
     /// <summary>

@@ -2,36 +2,15 @@ using System.Diagnostics.CodeAnalysis;
 using System.Resources;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.DmaStructure.Container.Snapshot;
-using Briririx.Adm.DeviceModel.DmaStructure.Container.Statistics;
 using Briririx.Adm.DeviceModel.Snapshot;
 using Briririx.DataTypes;
 using Briririx.DataTypes.Snapshot;
 using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Exceptions;
-using PrireLin.Frameworks.DataObjects.ConstraintsAndPlatform;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.Runtime;
-using PrireLin.Frameworks.RecoveryServices;
-using PStd.ProcessClass;
-using PStd.Services.ObjectDictionaryService;
 using PrireLin.Services.Implementation.Application.Communication;
-using PrireLin.Services.Implementation.Model.ModelPersistency;
-using PrireLin.Services.Implementation.Model.Runtime.XML;
-using PrireLin.Services.Implementation.Model.Utilities;
-using PrireLin.Services.Implementation.Model.Utilities.FileSystem;
-using PrireLin.Services.Interface.Model;
-using PrireLin.Services.Interface.Model.Metadata;
-using PrireLin.Services.Interface.Model.Runtime;
-using PrireLin.Services.Interface.Model.Runtime.TextObject;
-using PrireLin.Services.Platform;
 using PrireLin.Frameworks.BaseModules;
-using PrireLin.Frameworks.BaseModules.BaseModuleSupportExtension;
 using PrireLin.Services;
-using PrireLin.Services.Implementation.Model.ProcessClass;
-using PrireLin.Services.Interface.Model.ProcessClassService;
-using BrinoLin.Infrastructure.Core;
-using BrinoLin.Infrastructure.Core.AccessControl;
 
 namespace Briririx.Adm.DeviceModel.Snapshot {
     #region SnapshotSegmentStatistics

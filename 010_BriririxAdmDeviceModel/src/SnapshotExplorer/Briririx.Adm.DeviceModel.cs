@@ -4,60 +4,27 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
 	using System.Collections;
 	using System.Collections.Generic;
 	using System.Resources;
-	using BrinoLin.Infrastructure.Base;
 	using BrinoLin.Infrastructure.Logging;
 	using BrinoLin.Infrastructure.Localization;
-	using BrinoLin.Infrastructure.Validation;
 	using BrinoLin.Infrastructure.DesignByContract;
 	using BrinoLin.Infrastructure.AsynchronousExecution;
-	using BrinoLin.Infrastructure.Composition;
-	using BrinoLin.Frameworks.FrameworkContracts;
-	using BrinoLin.Frameworks.DeviceCommunicationFramework;
 	using BrinoLin.Frameworks;
-	using CoDIA.Components.FormsContracts;
-	using CoDIA.Components.GUILibWinAPI.LayoutEngine;
-	using PrireLin.DataTypes.Communication.Modbus.BasicDataTypes;
 	using PrireLin.Services;
 	using PrireLin.Frameworks.BaseModules;
-	using PrireLin.Services.Infrastructure.Execution;
-	using PrireLin.Services.Infrastructure.GUI;
-	using PrireLin.Services.Infrastructure.GUI.WinFormsGUIContractService;
 	using PrireLin.Services.Infrastructure.ModuleTimerService;
-	using PrireLin.Services.Infrastructure.EblWriter;
-	using PrireLin.Services.Infrastructure.Sound;
-	using PrireLin.Services.Implementation.Application.DeviceModel;
 	using PrireLin.Services.Implementation.Application.Communication;
-	using PrireLin.Services.Implementation.Infrastructure.RMS;
-	using PrireLin.Base.Implementation.DataObjectSerialization;
-	using PrireLin.Services.Base.Data.Serialization;
-	using PrireLin.Services.Base.Misc;
-	using PrireLin.Services.Base.Culture;
-	using PrireLin.Services.Base.Icon;
-	using PrireLin.Frameworks.RTApplicationHub;
-	using PrireLin.Services.Base.Data;
-	using PrireLin.Services.SE;
-	using PrireLin.Services.SE.Tree;
-	using PrireLin.Frameworks.DataObjects.ReviewDialog;
-	using PrireLin.Components.GUI.Dialog;
 	using PrireLin.DataTypes;
 	using PrireLin.Frameworks.DataObjects;
 	using System.Windows.Forms;
-	using PrireLin.Services.Infrastructure.GUI.GUIFactory;
-	using PrireLin.Components.Localization;
 
 	using Briririx.Adm.DeviceModel;
 
 	using Briririx.Adm.DeviceModel.DataObjects;
 	using BrinoLin.BasicDataTypes;
-	using CoDIA.DataTypes;
 
-	using Briririx.Adm.DeviceModel.Base.Snapshot;
 
 	using Briririx.Adm.DeviceModel.Snapshot;
 
-	using BrinoLin.Infrastructure.ContractFactoryContract;
-	using CoDIA.DataTypes.Exceptions;
-	using PrireLin.Services.Base.Archive;
 
 	#region Data Object Container
 	/// <summary>
@@ -375,44 +342,19 @@ namespace Briririx.Adm.DeviceModel
 	using System.Collections;
 	using System.Security.Cryptography;
 	using PrireLin.DataTypes;
-	using BrinoLin.Infrastructure.Base;
 	using BrinoLin.Infrastructure.Logging;
-	using BrinoLin.Infrastructure.DataHandling;
 	using BrinoLin.Infrastructure.Localization;
-	using BrinoLin.Infrastructure.Validation;
-	using BrinoLin.Infrastructure.Composition;
 	using BrinoLin.Infrastructure.AsynchronousExecution;
 	using BrinoLin.Infrastructure.DesignByContract;
-	using BrinoLin.Infrastructure.ContractFactoryContract;
-	using BrinoLin.Frameworks.FrameworkContracts;
-	using BrinoLin.Frameworks.DeviceCommunicationFramework;
 	using BrinoLin.Frameworks;
-	using PrireLin.DataTypes.Communication.Modbus.BasicDataTypes;
-	using PrireLin.DataTypes.Extensions;
 
 	using PrireLin.Frameworks.BaseModules;
-	using PrireLin.Services.Infrastructure.Execution;
-	using PrireLin.Services.Infrastructure.GUI;
-	using PrireLin.Services.Infrastructure.GUI.WinFormsGUIContractService;
-	using PrireLin.Services.Infrastructure.Sound;
 	using PrireLin.Services;
-	using PrireLin.Services.Base.Archive;
-	using PrireLin.Services.Base.Culture;
-	using PrireLin.Services.Base.Data;
-	using PrireLin.Services.Base.Data.Serialization;
-	using PrireLin.Services.Base.Icon;
-	using PrireLin.Services.Base.Misc;
-	using PrireLin.Services.Implementation.Application.DeviceModel;
 	using PrireLin.Services.Implementation.Application.Communication;
 	using Briririx.Adm.DeviceModel;
 
-	using PrireLin.Frameworks.RTApplicationHub;
-	using PrireLin.Services.SE;
-	using PrireLin.Services.SE.Tree;
 
-	using PrireLin.Frameworks.DataObjects.ReviewDialog;
 	using PrireLin.Frameworks.DataObjects;
-	using PrireLin.Components.Localization;
 
 
 	#region Compatibility Constants
@@ -441,44 +383,19 @@ namespace Briririx.Adm.DeviceModel
 	using System.Collections;
 	using System.Security.Cryptography;
 	using PrireLin.DataTypes;
-	using BrinoLin.Infrastructure.Base;
 	using BrinoLin.Infrastructure.Logging;
-	using BrinoLin.Infrastructure.DataHandling;
 	using BrinoLin.Infrastructure.Localization;
-	using BrinoLin.Infrastructure.Validation;
-	using BrinoLin.Infrastructure.Composition;
 	using BrinoLin.Infrastructure.AsynchronousExecution;
 	using BrinoLin.Infrastructure.DesignByContract;
-	using BrinoLin.Infrastructure.ContractFactoryContract;
-	using BrinoLin.Frameworks.FrameworkContracts;
-	using BrinoLin.Frameworks.DeviceCommunicationFramework;
 	using BrinoLin.Frameworks;
-	using PrireLin.DataTypes.Communication.Modbus.BasicDataTypes;
-	using PrireLin.DataTypes.Extensions;
 
 	using PrireLin.Frameworks.BaseModules;
-	using PrireLin.Services.Infrastructure.Execution;
-	using PrireLin.Services.Infrastructure.GUI;
-	using PrireLin.Services.Infrastructure.GUI.WinFormsGUIContractService;
-	using PrireLin.Services.Infrastructure.Sound;
 	using PrireLin.Services;
-	using PrireLin.Services.Base.Archive;
-	using PrireLin.Services.Base.Culture;
-	using PrireLin.Services.Base.Data;
-	using PrireLin.Services.Base.Data.Serialization;
-	using PrireLin.Services.Base.Icon;
-	using PrireLin.Services.Base.Misc;
-	using PrireLin.Services.Implementation.Application.DeviceModel;
 	using PrireLin.Services.Implementation.Application.Communication;
 	using Briririx.Adm.DeviceModel;
 
-	using PrireLin.Frameworks.RTApplicationHub;
-	using PrireLin.Services.SE;
-	using PrireLin.Services.SE.Tree;
 
-	using PrireLin.Frameworks.DataObjects.ReviewDialog;
 	using PrireLin.Frameworks.DataObjects;
-	using PrireLin.Components.Localization;
 
 
 	#region Compatibility Constants
@@ -510,44 +427,19 @@ namespace Briririx.Adm.DeviceModel
 	using System.Collections;
 	using System.Security.Cryptography;
 	using PrireLin.DataTypes;
-	using BrinoLin.Infrastructure.Base;
 	using BrinoLin.Infrastructure.Logging;
-	using BrinoLin.Infrastructure.DataHandling;
 	using BrinoLin.Infrastructure.Localization;
-	using BrinoLin.Infrastructure.Validation;
-	using BrinoLin.Infrastructure.Composition;
 	using BrinoLin.Infrastructure.AsynchronousExecution;
 	using BrinoLin.Infrastructure.DesignByContract;
-	using BrinoLin.Infrastructure.ContractFactoryContract;
-	using BrinoLin.Frameworks.FrameworkContracts;
-	using BrinoLin.Frameworks.DeviceCommunicationFramework;
 	using BrinoLin.Frameworks;
-	using PrireLin.DataTypes.Communication.Modbus.BasicDataTypes;
-	using PrireLin.DataTypes.Extensions;
 
 	using PrireLin.Frameworks.BaseModules;
-	using PrireLin.Services.Infrastructure.Execution;
-	using PrireLin.Services.Infrastructure.GUI;
-	using PrireLin.Services.Infrastructure.GUI.WinFormsGUIContractService;
-	using PrireLin.Services.Infrastructure.Sound;
 	using PrireLin.Services;
-	using PrireLin.Services.Base.Archive;
-	using PrireLin.Services.Base.Culture;
-	using PrireLin.Services.Base.Data;
-	using PrireLin.Services.Base.Data.Serialization;
-	using PrireLin.Services.Base.Icon;
-	using PrireLin.Services.Base.Misc;
-	using PrireLin.Services.Implementation.Application.DeviceModel;
 	using PrireLin.Services.Implementation.Application.Communication;
 	using Briririx.Adm.DeviceModel;
 
-	using PrireLin.Frameworks.RTApplicationHub;
-	using PrireLin.Services.SE;
-	using PrireLin.Services.SE.Tree;
 
-	using PrireLin.Frameworks.DataObjects.ReviewDialog;
 	using PrireLin.Frameworks.DataObjects;
-	using PrireLin.Components.Localization;
 
 
 	#region Compatibility Constants
@@ -596,44 +488,19 @@ namespace Briririx.Adm.DeviceModel
 	using System.Collections;
 	using System.Security.Cryptography;
 	using PrireLin.DataTypes;
-	using BrinoLin.Infrastructure.Base;
 	using BrinoLin.Infrastructure.Logging;
-	using BrinoLin.Infrastructure.DataHandling;
 	using BrinoLin.Infrastructure.Localization;
-	using BrinoLin.Infrastructure.Validation;
-	using BrinoLin.Infrastructure.Composition;
 	using BrinoLin.Infrastructure.AsynchronousExecution;
 	using BrinoLin.Infrastructure.DesignByContract;
-	using BrinoLin.Infrastructure.ContractFactoryContract;
-	using BrinoLin.Frameworks.FrameworkContracts;
-	using BrinoLin.Frameworks.DeviceCommunicationFramework;
 	using BrinoLin.Frameworks;
-	using PrireLin.DataTypes.Communication.Modbus.BasicDataTypes;
-	using PrireLin.DataTypes.Extensions;
 
 	using PrireLin.Frameworks.BaseModules;
-	using PrireLin.Services.Infrastructure.Execution;
-	using PrireLin.Services.Infrastructure.GUI;
-	using PrireLin.Services.Infrastructure.GUI.WinFormsGUIContractService;
-	using PrireLin.Services.Infrastructure.Sound;
 	using PrireLin.Services;
-	using PrireLin.Services.Base.Archive;
-	using PrireLin.Services.Base.Culture;
-	using PrireLin.Services.Base.Data;
-	using PrireLin.Services.Base.Data.Serialization;
-	using PrireLin.Services.Base.Icon;
-	using PrireLin.Services.Base.Misc;
-	using PrireLin.Services.Implementation.Application.DeviceModel;
 	using PrireLin.Services.Implementation.Application.Communication;
 	using Briririx.Adm.DeviceModel;
 
-	using PrireLin.Frameworks.RTApplicationHub;
-	using PrireLin.Services.SE;
-	using PrireLin.Services.SE.Tree;
 
-	using PrireLin.Frameworks.DataObjects.ReviewDialog;
 	using PrireLin.Frameworks.DataObjects;
-	using PrireLin.Components.Localization;
 
 
 	#region Compatibility Constants
@@ -681,44 +548,19 @@ namespace Briririx.Adm.DeviceModel
 	using System.Collections;
 	using System.Security.Cryptography;
 	using PrireLin.DataTypes;
-	using BrinoLin.Infrastructure.Base;
 	using BrinoLin.Infrastructure.Logging;
-	using BrinoLin.Infrastructure.DataHandling;
 	using BrinoLin.Infrastructure.Localization;
-	using BrinoLin.Infrastructure.Validation;
-	using BrinoLin.Infrastructure.Composition;
 	using BrinoLin.Infrastructure.AsynchronousExecution;
 	using BrinoLin.Infrastructure.DesignByContract;
-	using BrinoLin.Infrastructure.ContractFactoryContract;
-	using BrinoLin.Frameworks.FrameworkContracts;
-	using BrinoLin.Frameworks.DeviceCommunicationFramework;
 	using BrinoLin.Frameworks;
-	using PrireLin.DataTypes.Communication.Modbus.BasicDataTypes;
-	using PrireLin.DataTypes.Extensions;
 
 	using PrireLin.Frameworks.BaseModules;
-	using PrireLin.Services.Infrastructure.Execution;
-	using PrireLin.Services.Infrastructure.GUI;
-	using PrireLin.Services.Infrastructure.GUI.WinFormsGUIContractService;
-	using PrireLin.Services.Infrastructure.Sound;
 	using PrireLin.Services;
-	using PrireLin.Services.Base.Archive;
-	using PrireLin.Services.Base.Culture;
-	using PrireLin.Services.Base.Data;
-	using PrireLin.Services.Base.Data.Serialization;
-	using PrireLin.Services.Base.Icon;
-	using PrireLin.Services.Base.Misc;
-	using PrireLin.Services.Implementation.Application.DeviceModel;
 	using PrireLin.Services.Implementation.Application.Communication;
 	using Briririx.Adm.DeviceModel;
 
-	using PrireLin.Frameworks.RTApplicationHub;
-	using PrireLin.Services.SE;
-	using PrireLin.Services.SE.Tree;
 
-	using PrireLin.Frameworks.DataObjects.ReviewDialog;
 	using PrireLin.Frameworks.DataObjects;
-	using PrireLin.Components.Localization;
 
 
 	#region Compatibility Constants
@@ -752,46 +594,20 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 	using System.Collections;
 	using System.Security.Cryptography;
 	using PrireLin.DataTypes;
-	using BrinoLin.Infrastructure.Base;
 	using BrinoLin.Infrastructure.Logging;
-	using BrinoLin.Infrastructure.DataHandling;
 	using BrinoLin.Infrastructure.Localization;
-	using BrinoLin.Infrastructure.Validation;
-	using BrinoLin.Infrastructure.Composition;
 	using BrinoLin.Infrastructure.AsynchronousExecution;
 	using BrinoLin.Infrastructure.DesignByContract;
-	using BrinoLin.Infrastructure.ContractFactoryContract;
-	using BrinoLin.Frameworks.FrameworkContracts;
-	using BrinoLin.Frameworks.DeviceCommunicationFramework;
 	using BrinoLin.Frameworks;
-	using PrireLin.DataTypes.Communication.Modbus.BasicDataTypes;
-	using PrireLin.DataTypes.Extensions;
 
 	using PrireLin.Frameworks.BaseModules;
-	using PrireLin.Services.Infrastructure.Execution;
-	using PrireLin.Services.Infrastructure.GUI;
-	using PrireLin.Services.Infrastructure.GUI.WinFormsGUIContractService;
-	using PrireLin.Services.Infrastructure.Sound;
 	using PrireLin.Services;
-	using PrireLin.Services.Base.Archive;
-	using PrireLin.Services.Base.Culture;
-	using PrireLin.Services.Base.Data;
-	using PrireLin.Services.Base.Data.Serialization;
-	using PrireLin.Services.Base.Icon;
-	using PrireLin.Services.Base.Misc;
-	using PrireLin.Services.Implementation.Application.DeviceModel;
 	using PrireLin.Services.Implementation.Application.Communication;
 	using Briririx.Adm.DeviceModel;
 
-	using PrireLin.Frameworks.RTApplicationHub;
-	using PrireLin.Services.SE;
-	using PrireLin.Services.SE.Tree;
 
-	using PrireLin.Frameworks.DataObjects.ReviewDialog;
 	using PrireLin.Frameworks.DataObjects;
-	using PrireLin.Components.Localization;
 
-	using PrireLin.Services.Infrastructure.ModuleTimerService.Device;
 	using PrireLin.Frameworks.DataObjects.Framework;
 	using BrinoLin.BasicDataTypes;
 
@@ -856,44 +672,19 @@ namespace Briririx.Adm.DeviceModel
 	using System.Collections;
 	using System.Security.Cryptography;
 	using PrireLin.DataTypes;
-	using BrinoLin.Infrastructure.Base;
 	using BrinoLin.Infrastructure.Logging;
-	using BrinoLin.Infrastructure.DataHandling;
 	using BrinoLin.Infrastructure.Localization;
-	using BrinoLin.Infrastructure.Validation;
-	using BrinoLin.Infrastructure.Composition;
 	using BrinoLin.Infrastructure.AsynchronousExecution;
 	using BrinoLin.Infrastructure.DesignByContract;
-	using BrinoLin.Infrastructure.ContractFactoryContract;
-	using BrinoLin.Frameworks.FrameworkContracts;
-	using BrinoLin.Frameworks.DeviceCommunicationFramework;
 	using BrinoLin.Frameworks;
-	using PrireLin.DataTypes.Communication.Modbus.BasicDataTypes;
-	using PrireLin.DataTypes.Extensions;
 
 	using PrireLin.Frameworks.BaseModules;
-	using PrireLin.Services.Infrastructure.Execution;
-	using PrireLin.Services.Infrastructure.GUI;
-	using PrireLin.Services.Infrastructure.GUI.WinFormsGUIContractService;
-	using PrireLin.Services.Infrastructure.Sound;
 	using PrireLin.Services;
-	using PrireLin.Services.Base.Archive;
-	using PrireLin.Services.Base.Culture;
-	using PrireLin.Services.Base.Data;
-	using PrireLin.Services.Base.Data.Serialization;
-	using PrireLin.Services.Base.Icon;
-	using PrireLin.Services.Base.Misc;
-	using PrireLin.Services.Implementation.Application.DeviceModel;
 	using PrireLin.Services.Implementation.Application.Communication;
 	using Briririx.Adm.DeviceModel;
 
-	using PrireLin.Frameworks.RTApplicationHub;
-	using PrireLin.Services.SE;
-	using PrireLin.Services.SE.Tree;
 
-	using PrireLin.Frameworks.DataObjects.ReviewDialog;
 	using PrireLin.Frameworks.DataObjects;
-	using PrireLin.Components.Localization;
 
 
 	#region Compatibility Constants
@@ -931,47 +722,20 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 	using System.Collections;
 	using System.Security.Cryptography;
 	using PrireLin.DataTypes;
-	using BrinoLin.Infrastructure.Base;
 	using BrinoLin.Infrastructure.Logging;
-	using BrinoLin.Infrastructure.DataHandling;
 	using BrinoLin.Infrastructure.Localization;
-	using BrinoLin.Infrastructure.Validation;
-	using BrinoLin.Infrastructure.Composition;
 	using BrinoLin.Infrastructure.AsynchronousExecution;
 	using BrinoLin.Infrastructure.DesignByContract;
-	using BrinoLin.Infrastructure.ContractFactoryContract;
-	using BrinoLin.Frameworks.FrameworkContracts;
-	using BrinoLin.Frameworks.DeviceCommunicationFramework;
 	using BrinoLin.Frameworks;
-	using PrireLin.DataTypes.Communication.Modbus.BasicDataTypes;
-	using PrireLin.DataTypes.Extensions;
 
 	using PrireLin.Frameworks.BaseModules;
-	using PrireLin.Services.Infrastructure.Execution;
-	using PrireLin.Services.Infrastructure.GUI;
-	using PrireLin.Services.Infrastructure.GUI.WinFormsGUIContractService;
-	using PrireLin.Services.Infrastructure.Sound;
 	using PrireLin.Services;
-	using PrireLin.Services.Base.Archive;
-	using PrireLin.Services.Base.Culture;
-	using PrireLin.Services.Base.Data;
-	using PrireLin.Services.Base.Data.Serialization;
-	using PrireLin.Services.Base.Icon;
-	using PrireLin.Services.Base.Misc;
-	using PrireLin.Services.Implementation.Application.DeviceModel;
 	using PrireLin.Services.Implementation.Application.Communication;
 	using Briririx.Adm.DeviceModel;
 
-	using PrireLin.Frameworks.RTApplicationHub;
-	using PrireLin.Services.SE;
-	using PrireLin.Services.SE.Tree;
 
-	using PrireLin.Frameworks.DataObjects.ReviewDialog;
 	using PrireLin.Frameworks.DataObjects;
-	using PrireLin.Components.Localization;
 
-	using CoDIA.DataTypes.Exceptions;
-	using CoDIA.DataTypes;
 	using BrinoLin.BasicDataTypes;
 
 	#region Compatibility Constants
@@ -1090,44 +854,19 @@ namespace Briririx.Adm.DeviceModel
 	using System.Collections;
 	using System.Security.Cryptography;
 	using PrireLin.DataTypes;
-	using BrinoLin.Infrastructure.Base;
 	using BrinoLin.Infrastructure.Logging;
-	using BrinoLin.Infrastructure.DataHandling;
 	using BrinoLin.Infrastructure.Localization;
-	using BrinoLin.Infrastructure.Validation;
-	using BrinoLin.Infrastructure.Composition;
 	using BrinoLin.Infrastructure.AsynchronousExecution;
 	using BrinoLin.Infrastructure.DesignByContract;
-	using BrinoLin.Infrastructure.ContractFactoryContract;
-	using BrinoLin.Frameworks.FrameworkContracts;
-	using BrinoLin.Frameworks.DeviceCommunicationFramework;
 	using BrinoLin.Frameworks;
-	using PrireLin.DataTypes.Communication.Modbus.BasicDataTypes;
-	using PrireLin.DataTypes.Extensions;
 
 	using PrireLin.Frameworks.BaseModules;
-	using PrireLin.Services.Infrastructure.Execution;
-	using PrireLin.Services.Infrastructure.GUI;
-	using PrireLin.Services.Infrastructure.GUI.WinFormsGUIContractService;
-	using PrireLin.Services.Infrastructure.Sound;
 	using PrireLin.Services;
-	using PrireLin.Services.Base.Archive;
-	using PrireLin.Services.Base.Culture;
-	using PrireLin.Services.Base.Data;
-	using PrireLin.Services.Base.Data.Serialization;
-	using PrireLin.Services.Base.Icon;
-	using PrireLin.Services.Base.Misc;
-	using PrireLin.Services.Implementation.Application.DeviceModel;
 	using PrireLin.Services.Implementation.Application.Communication;
 	using Briririx.Adm.DeviceModel;
 
-	using PrireLin.Frameworks.RTApplicationHub;
-	using PrireLin.Services.SE;
-	using PrireLin.Services.SE.Tree;
 
-	using PrireLin.Frameworks.DataObjects.ReviewDialog;
 	using PrireLin.Frameworks.DataObjects;
-	using PrireLin.Components.Localization;
 
 
 	#region Compatibility Constants
@@ -1157,44 +896,19 @@ namespace Briririx.Adm.DeviceModel
 	using System.Collections;
 	using System.Security.Cryptography;
 	using PrireLin.DataTypes;
-	using BrinoLin.Infrastructure.Base;
 	using BrinoLin.Infrastructure.Logging;
-	using BrinoLin.Infrastructure.DataHandling;
 	using BrinoLin.Infrastructure.Localization;
-	using BrinoLin.Infrastructure.Validation;
-	using BrinoLin.Infrastructure.Composition;
 	using BrinoLin.Infrastructure.AsynchronousExecution;
 	using BrinoLin.Infrastructure.DesignByContract;
-	using BrinoLin.Infrastructure.ContractFactoryContract;
-	using BrinoLin.Frameworks.FrameworkContracts;
-	using BrinoLin.Frameworks.DeviceCommunicationFramework;
 	using BrinoLin.Frameworks;
-	using PrireLin.DataTypes.Communication.Modbus.BasicDataTypes;
-	using PrireLin.DataTypes.Extensions;
 
 	using PrireLin.Frameworks.BaseModules;
-	using PrireLin.Services.Infrastructure.Execution;
-	using PrireLin.Services.Infrastructure.GUI;
-	using PrireLin.Services.Infrastructure.GUI.WinFormsGUIContractService;
-	using PrireLin.Services.Infrastructure.Sound;
 	using PrireLin.Services;
-	using PrireLin.Services.Base.Archive;
-	using PrireLin.Services.Base.Culture;
-	using PrireLin.Services.Base.Data;
-	using PrireLin.Services.Base.Data.Serialization;
-	using PrireLin.Services.Base.Icon;
-	using PrireLin.Services.Base.Misc;
-	using PrireLin.Services.Implementation.Application.DeviceModel;
 	using PrireLin.Services.Implementation.Application.Communication;
 	using Briririx.Adm.DeviceModel;
 
-	using PrireLin.Frameworks.RTApplicationHub;
-	using PrireLin.Services.SE;
-	using PrireLin.Services.SE.Tree;
 
-	using PrireLin.Frameworks.DataObjects.ReviewDialog;
 	using PrireLin.Frameworks.DataObjects;
-	using PrireLin.Components.Localization;
 
 
 	#region Compatibility Constants

@@ -2,25 +2,16 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 
-using PrireLin.Data;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Services.Infrastructure.AlarmService;
-using PrireLin.Services.Infrastructure.ModuleInboxService;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
-using PrireLin.Services.Infrastructure.ProcessClassService;
-using PrireLin.Services.Infrastructure.SynchronizationServerService;
-using PrireLin.Services.DeviceModel;
 
-using Briririx.Services.SnapshotData;
 
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 
-using ParameterTemplates.Snapshot;
 
-using Briririx.Services.DeviceModel.DeviceModelStorage;
 
 
 namespace Briririx.Adm.DeviceModel.SnapshotExplorer

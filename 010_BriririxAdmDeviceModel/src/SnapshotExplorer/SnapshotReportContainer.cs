@@ -5,7 +5,6 @@ using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.Helper;
 using BrinoLin.Infrastructure.Logging;
 
 using PrireLin.Frameworks.DataObjects;
@@ -16,7 +15,6 @@ using PrireLin.Infrastructure.Helper;
 using Briririx.Adm.DeviceModel.Snapshot;
 using Briririx.Services.Snapshot.Converter;
 using Briririx.Services.CommonLibrary;
-using Briririx.Services.Snapshot.ReportDataSet;
 using Briririx.DataTypes;
 
 namespace Briririx.Adm.DeviceModel.SnapshotExplorer

@@ -1,13 +1,10 @@
 using Briririx.DataTypes;
 using Briririx.Services;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Attribute;
-using PrireLin.Frameworks.DataObjects.DeviceProxies;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.Localization;
-using PrireLin.Frameworks.DataObjects.Device;
 
 namespace Briririx.Adm.DeviceModel.Algorithms.Diagnostics
 {

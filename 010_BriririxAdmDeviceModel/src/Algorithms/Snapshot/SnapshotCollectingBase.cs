@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
 
-using BrinoLin.Infrastructure.Basics;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Logging;
-using Namur.Hardware.IO2F;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 

@@ -6,20 +6,10 @@ using System.Runtime.Serialization;
 using Briririx.DataTypes.Snapshot;
 
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.TypeDictionary;
 
-using CoDIA.TypeService.Container.Primitive;
-using CoDIA.FormatService;
-using CoDIA.FormatService.String;
-using CoDIA.Implementation;
 
-using Briririx.Adm.DeviceModel.Algorithms.SegmentChecker;
 using Briririx.Adm.DeviceModel.DataObjects;
-using Briririx.Adm.DeviceModel.Container.FieldDevice;
 using Briririx.Adm.DeviceModel.Container.DmaSegment;
-using Briririx.Adm.DeviceModel.Container.DmaMaintenance;
-using Briririx.Adm.DeviceModel.Container.RootMenusFolder;
-using Briririx.Adm.DeviceModel.Container.NodeMenusFolder;
 using Briririx.Services;
 
 

@@ -5,8 +5,6 @@ using Briririx.Adm.DeviceModel.Container.DmaSegment;
 using Briririx.DataTypes;
 using Briririx.DataTypes.Snapshot;
 using Briririx.DataTypes.Snapshot.QualityAnalyser;
-using Briririx.DataTypes.NodeStatus;
-using Briririx.Services.DataObjects.SnapshotEntry;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.AsynchronousExecution;
@@ -15,7 +13,6 @@ using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Logging;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Services.DataObjects.ModuleTimerService;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 
 namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot

@@ -8,11 +8,8 @@ using BrinoLin.BasicDataTypes;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects;
 using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Implementation;
-using PrireLin.Frameworks.DataObjects.U32Support;
-using PrireLin.Frameworks.DataObjects.SdpSupport;
 using Briririx.Adm.DeviceModel.Snapshot;
 using Briririx.Adm.DeviceModel.DataObjects;
-using Briririx.Adm.DeviceModel.Monitoring;
 
 namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 {

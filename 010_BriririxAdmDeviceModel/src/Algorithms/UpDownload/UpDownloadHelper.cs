@@ -4,21 +4,18 @@ using System.Diagnostics;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
-using BrinoLin.Infrastructure.Core;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.Generator;
 using Briririx.Adm.DeviceModel.Container.DmaSegment;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.DataTypes;
 
 using PrireLin;
 using System.Xml.Serialization;
-using PrireLin.Frameworks.DataObjects.Persistence;
 
 namespace Briririx.Adm.DeviceModel.Algorithms.UpDownload
 {

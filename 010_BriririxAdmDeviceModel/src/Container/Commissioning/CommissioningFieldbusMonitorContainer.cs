@@ -14,14 +14,10 @@ using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Logging;
 
 using PrireLin.Services.Infrastructure.ModuleTimerService;
-using PrireLin.Services.Infrastructure.ModuleTimerService.Implementation;
 
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.Communication;
-using PrireLin.Frameworks.DataObjects.Communication.ExplicitDataObjectCommunicationClientData;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.Framework.ComplexDataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 
 using Briririx.Adm.DeviceModel.Container.Commissioning;

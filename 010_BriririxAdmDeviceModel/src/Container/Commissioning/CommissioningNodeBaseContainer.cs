@@ -5,7 +5,6 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning {
     using System.Data;
     using PrireLin.Services;
     using PrireLin.Frameworks.DataObjects;
-    using PrireLin.Services.PfCoModel;
     using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
     using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
     

@@ -4,7 +4,6 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning {
     using System.Data;
     using PrireLin.Services;
     using PrireLin.Frameworks.DataObjects;
-    using PrireLin.Services.PfCoModel;
     using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
     using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
     using Briririx.Adm.DeviceModel.ParameterTemplates.Node.SIGNAL_LEVEL;

@@ -5,11 +5,9 @@ using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
-using PrireLin.Frameworks.BaseModules.Communication;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Communication;
 using Briririx.Services.Implementation.Application.NodeTagRepositoryService;
-using Briririx.Adm.DeviceModel.Container.SystemContainer;
 
 namespace Briririx.Adm.DeviceModel.Container.Commissioning
 {

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using Briririx.Adm.DeviceModel.DataObjects.ParameterTemplates.Segment.H1_JITTER_LEVEL;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;

@@ -1,7 +1,6 @@
 #region Using Directives
 
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.App.GUI;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.A_H1_LL_NODE_MISSING;
 using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.A_H1_LL_NODE_UNKNOWN;

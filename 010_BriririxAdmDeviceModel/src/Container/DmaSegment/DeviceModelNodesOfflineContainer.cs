@@ -1,4 +1,3 @@
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.Generator;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;

@@ -1,6 +1,5 @@
 using PrireLin.Frameworks.DataObjects;
 
-using PrireLin.Services.Implementation.Instrument.InstrumentCommunication.Payloads.V1;
 
 namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 {

@@ -1,4 +1,3 @@
-using Briririx.Adm.DeviceModel.Container.DirectAccess;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using PrireLin.Frameworks.DataObjects;
 using System.ComponentModel;

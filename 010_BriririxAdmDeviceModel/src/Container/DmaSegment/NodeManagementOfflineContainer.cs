@@ -6,7 +6,6 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSegment
     using PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
     using PrireLin.Frameworks.DataObjects.Filters;
     using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-    using Briririx.Adm.DeviceModel.Device.Preprocessor;
 
     ///<summary>
     ///class 'NodeManagementOfflineContainer'.

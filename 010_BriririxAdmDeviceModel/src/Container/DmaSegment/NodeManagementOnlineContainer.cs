@@ -4,35 +4,12 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSegment
     using System.ComponentModel;
 	using BrinoLin.Infrastructure.DesignByContract;
     using PrireLin.Frameworks.DataObjects;
-    using PrireLin.Frameworks.DataObjects.DynamicAssignment;
     using PrireLin.Frameworks.DataObjects.Framework;
-    using PrireLin.Frameworks.DataObjects.Datatypes.DataEntities;
-    using PrireLin.Frameworks.DataObjects.Datatypes.ValueObjects;
     using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-    using PrireLin.Frameworks.DataObjects.Preparation;
-    using PrireLin.Frameworks.DataObjects.Binding;
-    using PrireLin.Frameworks.DataObjects.Diagnostic;
-    using PrireLin.Frameworks.DataObjects.Validation;
     using PrireLin.Services.Units;
     using PrireLin.Frameworks.DataObjects.Filters;
-    using PrireLin.Services.Tracing.Abstraction;
-    using PrireLin.Services.Tracing.Base;
-    using PrireLin.Frameworks.DataObjects.ExtendedStateObjects;
-    using PrireLin.Frameworks.DataObjects.ExtendedStateObjects.ResourceManagement;
-    using PrireLin.Frameworks.SharedBase.Offline;
-    using PrireLin.Services.TestExecutionManager.Intf.DTOs;
-    using Briririx.Services.Recipe;
     using Briririx.Adm.DeviceModel.DataObjects;
     using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-    using PrireLin.Frameworks.SharedBase.Encoding;
-    using PrireLin.Frameworks.DataObjects.Helper;
-	using Briririx.Services.Asset;
-	using Briririx.Services.Base;
-	using Briririx.Services.Device;
-	using Briririx.Services.Persistence;
-	using Briririx.Services.Recipe.Lifecycle;
-	using Controller;
-	using Briririx.Adm.DeviceModel.Device.DmaSegment;
 	using Briririx.Adm.DeviceModel.Container.DmaSegment;
 
     #pragma warning disable 1591, 0414

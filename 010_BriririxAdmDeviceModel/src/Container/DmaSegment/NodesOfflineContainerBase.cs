@@ -1,6 +1,5 @@
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.Generator;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.DmaStructure.Container.DmaSegment;
 

@@ -10,7 +10,6 @@ using BrinoLin.BasicDataTypes;
 using PrireLin.Frameworks.BaseModules;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.Infrastructure.Validation;
 #endregion
 
 namespace Briririx.Adm.DeviceModel.Container.DmaSegment

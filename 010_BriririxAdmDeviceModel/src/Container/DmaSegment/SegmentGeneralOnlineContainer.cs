@@ -1,17 +1,8 @@
-using PrireLin.Services.IServices.Application.Communication;
-using PrireLin.Services.Implementation.Application.DeviceDescription;
-using PrireLin.Services.IServices.DAIOs.Variables;
-using PrireLin.Utility;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Filters;
-using PrireLin.Services.DeviceService;
-using PrireLin.Services.Implementation.Instrument.InstrumentCommunication.Payloads.V1;
-using PrireLin.Services.Utilities;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Diagnostic;
-using PrireLin.Services.Services;
 
 namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 {

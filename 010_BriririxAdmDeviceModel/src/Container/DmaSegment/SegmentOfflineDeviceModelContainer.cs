@@ -1,8 +1,6 @@
 using Briririx.Adm.DeviceModel.Container.DmaSystem;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.Generator;
 using Briririx.Adm.DeviceModel.DmaStructure.Container.DmaSegment;
-using Briririx.Adm.DeviceModel.DmaStructure.Container.DmaSystem;
 
 namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 {

@@ -1,6 +1,5 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.TypeDictionary;
 
 namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 {

@@ -1,6 +1,5 @@
 using System.Reflection;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Components.GUI.NativeControls.Net2;
 
 using Briririx.Adm.DeviceModel.DmaStructure.NodeManagement;
 

@@ -6,7 +6,6 @@ using Briririx.Adm.DeviceModel.Container.DmaSegment;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.TypeDictionary;
 
 namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 {

@@ -1,7 +1,6 @@
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.DataTypes;
-using BrinoLin.Infrastructure.Ccd;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;

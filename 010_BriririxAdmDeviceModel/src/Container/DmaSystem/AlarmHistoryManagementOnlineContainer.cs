@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using PrireLin;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.CommunicationControlInterface;
-using PrireLin.Frameworks.DataObjects.Numeric;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.Filters;

@@ -1,10 +1,6 @@
 using System;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.ConstraintClasses;
-using PrireLin.Frameworks.DataObjects.DataChecker;
-using PrireLin.Frameworks.DataObjects.DataObjectDataTypes;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.DataObjects.Rules.ArithmeticRules;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.DataObjects;
 

@@ -4,19 +4,16 @@ using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
-using PrireLin.Components.Network.Transport;
 
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.Communication;
-using PrireLin.Frameworks.DataObjects.Tools;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 
 using Briririx.Adm.DeviceModel.DmaStructure.DmaSystem;
 using Briririx.Adm.DeviceModel.DataObjects;
 
-using Briririx.Services.DeviceStructure.AdmStructure;
 
 namespace Briririx.Adm.DeviceModel.Container.DmaSystem
 {

@@ -1,21 +1,13 @@
 using System;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.Exceptions.Object;
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Infrastructure.Notification.DataSource;
-using BrinoLin.Infrastructure.UpdateCycle;
-using PrireLin.Services.Infrastructure.DataService;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
-using PrireLin.Services.ProjectEnvironment.MessageService;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.ValueConstraints;
 using Briririx.Adm.DeviceModel.Algorithms;
-using Briririx.DataTypes.Enums;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using PrireLin;
-using CoDIA.NodeManagement;
 
 
 namespace Briririx.Adm.DeviceModel.Container.DmaSystem

@@ -7,12 +7,6 @@ using PrireLin;
 using PrireLin.Frameworks.DataObjects;
 
 using Briririx.Adm.DeviceModel.DmaStructure.Container.HistoryExport;
-using Briririx.Adm.DeviceModel.Container.DmaNode;
-using Briririx.Adm.DeviceModel.DmaStructure.Container.Event.EventDescription;
-using Briririx.Adm.DeviceModel.Container.DmaNetworkTopologie;
-using Briririx.DataTypes.Container.DmaDatalog;
-using Briririx.DataTypes.Container.DmaMonitoring;
-using Briririx.DataTypes.Container.DmaCommissioning;
 
 namespace Briririx.Adm.DeviceModel.Container.DmaSystem
 {

@@ -3,12 +3,8 @@ using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.DataTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Communication;
-using PrireLin.Frameworks.DataObjects.ConstraintsAndPlatform;
-using PrireLin.Frameworks.RecoveryServices;
 using PrireLin.Services.Implementation.Application.Communication;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
-using CoDIA.Model;
-using BrinoLin.Infrastructure.Core;
 
 namespace Briririx.Adm.DeviceModel.Container.DmaSystem
 {

@@ -10,7 +10,6 @@ using Briririx.Adm.DeviceModel.DmaStructure.Container.HistoryExport;
 using Briririx.DataTypes;
 using Briririx.Services;
 using Briririx.Services.CommonLibrary;
-using Briririx.Services.CommonLibrary.ExceptionHandling;
 using Briririx.Services.History;
 using Briririx.Services.History.Converter;
 using Briririx.Services.History.Converter.BoardConditionedDataElements;

@@ -2,7 +2,6 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 {
 	#region Using directives
 
-	using PrireLin.Frameworks.BaseModules.WorkSpaceParameters;
 	using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 	using PrireLin.Frameworks.DataObjects.Framework;
 

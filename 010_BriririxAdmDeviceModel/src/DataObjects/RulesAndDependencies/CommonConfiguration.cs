@@ -2,18 +2,12 @@ using System;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
-using BrinoLin.Infrastructure.Helper;
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Infrastructure.Reflection.Attributes;
-using PrireLin.Components.GUI.NativeControls.Net2.Interfaces;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.GUIHelper;
 using PrireLin.Infrastructure.Helper;
 using Briririx.DataTypes;
-using Briririx.Services.Explicit.Commissioning;
-using Briririx.Services.DataManagement;
 
 namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 {

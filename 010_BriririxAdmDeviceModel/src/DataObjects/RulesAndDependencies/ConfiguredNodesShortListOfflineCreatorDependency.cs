@@ -4,7 +4,6 @@ using BrinoLin.Infrastructure;
 using PrireLin.Frameworks;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.EventManager;
 using PrireLin.Frameworks.DataObjects.Framework;
 using BrinoLin.BasicDataTypes;
 using Briririx.DataTypes;

@@ -7,13 +7,9 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 	using System;
 	using System.Collections.Generic;
 	using PrireLin.Frameworks.BaseModules;
-	using PrireLin.Frameworks.BaseModules.WorkSpaceParameters;
 	using PrireLin.Frameworks.DataObjects;
 	using PrireLin.Frameworks.DataObjects.Framework;
-	using PrireLin.Frameworks.DataObjects.Interface;
 	using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-	using PrireLin.Frameworks.WorkSpace;
-	using PrireLin.Frameworks.WorkSpace.StateChanges;
 	using BrinoLin.BasicDataTypes;
 	using BrinoLin.Infrastructure.DesignByContract;
 	using PrireLin.DataTypes;

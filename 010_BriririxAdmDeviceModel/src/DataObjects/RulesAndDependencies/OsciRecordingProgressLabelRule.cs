@@ -1,13 +1,8 @@
 using BrinoLin.BasicDataTypes;
-using CoDIA.DataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
-using CoDIA.Specifications;
-using CoDIA.VariantTypes.Framework;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Infrastructure.CoDIA.Values;
-using PrireLin.ScaledMonoTypes;
 using Briririx.DataTypes;
 
 namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies

@@ -2,13 +2,9 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 {
 	#region Using directives
 
-	using PrireLin.Frameworks.BaseModules.WorkSpaceParameters;
 	using PrireLin.Frameworks.DataObjects;
 	using PrireLin.Frameworks.DataObjects.Framework;
-	using PrireLin.Frameworks.DataObjects.Framework.RulesAndDependencies;
 	using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-	using PrireLin.Frameworks.DataObjects.RulesAndDependencies.Implementations;
-    using Briririx.Adm.DeviceModel.Constraint;
     using BrinoLin.Infrastructure.DesignByContract;
 
 	#endregion

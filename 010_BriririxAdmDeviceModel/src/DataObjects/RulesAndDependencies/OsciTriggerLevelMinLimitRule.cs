@@ -4,9 +4,7 @@ using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.App.Parameters;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Infrastructure.Logging;
 using Briririx.DataTypes;
 
 #endregion

@@ -1,6 +1,5 @@
 using System.Collections;
 using Briririx.DataTypes;
-using Briririx.DataTypes.BoardTypeEnumList;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;

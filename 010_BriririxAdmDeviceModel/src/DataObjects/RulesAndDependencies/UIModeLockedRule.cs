@@ -4,12 +4,10 @@ using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.App.Parameters;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using Briririx.DataTypes;
 
-using Briririx.Adm.DeviceModel.Constant;
 
 #endregion
 

@@ -1,12 +1,9 @@
 using System;
-using BrinoLin.Infrastructure.Collections;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.TypeDictionary;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
-using CoDIA.Dictionary;
 using Briririx.DataTypes;
 
 namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies

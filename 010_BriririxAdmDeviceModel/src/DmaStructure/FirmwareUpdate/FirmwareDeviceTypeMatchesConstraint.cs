@@ -3,21 +3,12 @@ using BrinoLin.Infrastructure.DesignByContract;
 using Briririx.DataTypes;
 
 using Briririx.Services;
-using Briririx.Base;
 using Briririx.Adm.DeviceModel.Container.DmaSegment;
-using Briririx.Adm.DeviceModel.Container.DmaMaintenance;
 
 using PrireLin.Frameworks.BaseModules;
-using PrireLin.Frameworks.BaseModules.DEA;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
-using PrireLin.Connectivity.Device;
-using PrireLin.Connectivity.Device.Communication;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.TypeDictionary;
-using PrireLin.Components.GUI.DevMFaceRenderEngine;
-using PrireLin.Components.GUI.NativeControls.Net2;
 using Briririx.Adm.DeviceModel.DmaStructure.FirmwareUpdate;
 
 namespace Briririx.Adm.DeviceModel.DmaStructure.FirmwareUpdate

@@ -1,6 +1,5 @@
 using System;
 using BrinoLin.Infrastructure.DesignByContract;
-using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.Communication;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using PrireLin.Frameworks.DataObjects.Framework;

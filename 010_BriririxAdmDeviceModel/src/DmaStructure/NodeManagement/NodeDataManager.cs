@@ -3,16 +3,12 @@ using System;
 using Briririx.Adm.DeviceModel.Container.DmaSegment;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.Infrastructure;
 using Briririx.DataTypes;
 
-using DeviceApplicationModuleBuilder.Adis.Core.Collections;
 
 using BrinoLin.BasicDataTypes;
-using CoDIA.DataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Logging;
-using CoDIA.Protocol.CoLT;
 
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;

@@ -2,7 +2,6 @@ using PrireLin.DataTypes;
 using Briririx.Adm.DeviceModel.Container.Commissioning;
 using Briririx.DataTypes;
 using Briririx.Adm.DeviceModel.DataObjects;
-using Briririx.DataTypes.Extensions;
 using Briririx.DataTypes.Snapshot.DataStore;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.ExplicitDataObjectCommunication;
 using PrireLin.Frameworks.DataObjects.Framework;
-using Briririx.Services.Explicit.Commissioning;
 using Briririx.Adm.DeviceModel.Container;
 using Briririx.Adm.DeviceModel.Container.Commissioning;
 using Briririx.Adm.DeviceModel.Algorithms.UpDownload;
-using Briririx.Services.DataManagement;
 using Briririx.DataTypes;
 
 namespace Briririx.Adm.DeviceModel.Algorithms.Commissioning.ConfigurationSetter

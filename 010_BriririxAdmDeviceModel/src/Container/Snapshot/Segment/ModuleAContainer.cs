@@ -1,16 +1,11 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.DmaStructure.Container.FFDiagnostics;
-using Briririx.Adm.DeviceModel.DmaStructure.Container.PBDiagnostics;
 using Briririx.Adm.DeviceModel.DmaStructure.Container.Snapshot;
 using Briririx.Adm.DeviceModel.Snapshot;
 using Briririx.DataTypes;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.ConstraintsAndPlatform;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using BrinoLin.Infrastructure.Core;
-using PRot.Services.VendorType;
 
 namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment {
     /// <summary>

@@ -1,6 +1,5 @@
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Logging;
-using Briririx.Adm.DeviceModel.Container.DmaSegmentTopologyStatic;
 using Briririx.DataTypes;
 
 namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser

@@ -1,29 +1,13 @@
 using System;
 using System.Collections;
-using CoDIA.Ctt.Runtime;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutineExecution;
-using BrinoLin.Infrastructure.AsynchronousExecution.Ctt;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.Helper.HelpSystem;
-using BrinoLin.Infrastructure.Monitoring;
-using PrireLin.Communications.Interaction.Messages;
-using PrireLin.Communications.Interaction.PatternInstances;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.Framework.Definitions;
-using PrireLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
-using Briririx.Services.CommonLibrary.CommonObjects.Data;
-using Briririx.Services.CommonLibrary.CommonObjects.DefinedExceptions;
-using PrireLin.Components.GUI.NativeControls.ModalDialogs.FileDialogs;
-using Briririx.DataTypes.Asynchronous;
 using Briririx.Services.CommonLibrary.CommonFunctions;
 using ErrorDialog=Briririx.Services.CommonLibrary.CommonObjects.ErrorDialog;
-using Briririx.DataTypes.Diagnostics.Domains.Asynchronous;
 using System.ComponentModel;
 using Briririx.Adm.DeviceModel;
-using Briririx.Adm.DeviceModel.Data;
-using Briririx.Adm.DeviceModel.Domains;
 
 namespace Briririx.Components.DeviceModel.DMA.Algorithms.Diagnostics
 {
