@@ -42,6 +42,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		private bool _areConstraintsSatisfied = true;
 		private bool _evaluatingConstraints;
 		private readonly List<ConstraintBase> _constraints = new List<ConstraintBase>();
+		private readonly List<ConstantDeviceFilterAttribute> _deviceFilters = new List<ConstantDeviceFilterAttribute>();
+		private readonly List<ISyncSubscriber> _usingSubscribers = new List<ISyncSubscriber>();
+		private readonly List<ISyncSubscriber> _listeningSubscribers = new List<ISyncSubscriber>();
+		private bool _valueChangePending;
 
 		public event EventHandler Changed;
 
@@ -185,6 +189,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 				_isSessionModified = true;
 			}
 			OnValueChanged();
+			_valueChangePending = true;
 			OnChanged();
 		}
 
@@ -203,6 +208,86 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				handler(this, EventArgs.Empty);
 			}
+			IPublishingReasons reason = _valueChangePending ? PublishingReasons.ValueChange : PublishingReasons.FlagsChange;
+			_valueChangePending = false;
+			FireSubscriber(reason, null);
+		}
+
+		/// <summary>
+		/// The value as the device holds it: the value passed back through the device filters of the
+		/// field (the highest index first). Setting it passes the device's value forward through them
+		/// and stores it as coming from the source: not session modified, synchronized.
+		/// </summary>
+		public virtual CoDIAValue DeviceValue
+		{
+			get
+			{
+				CoDIAValue value = VariantValue;
+				for (int i = _deviceFilters.Count - 1; i >= 0; i--)
+				{
+					value = _deviceFilters[i].CreateFilter().Reverse(value);
+				}
+				return value;
+			}
+			set
+			{
+				CoDIAValue converted = value;
+				foreach (ConstantDeviceFilterAttribute filter in _deviceFilters)
+				{
+					converted = filter.CreateFilter().Forward(converted);
+				}
+				SetValue(converted, false);
+				IsSourceSynchronized = true;
+			}
+		}
+
+		/// <summary>
+		/// A subscriber that uses the value: it wants it kept refreshed from the source and is told of
+		/// each change.
+		/// </summary>
+		public void AddUsingSubscriber(ISyncSubscriber subscriber)
+		{
+			_usingSubscribers.Add(subscriber);
+		}
+
+		public void RemoveUsingSubscriber(ISyncSubscriber subscriber)
+		{
+			_usingSubscribers.Remove(subscriber);
+		}
+
+		/// <summary>
+		/// A subscriber that is only told of changes.
+		/// </summary>
+		public void AddListeningSubscriber(ISyncSubscriber subscriber)
+		{
+			_listeningSubscribers.Add(subscriber);
+		}
+
+		/// <summary>
+		/// Adds a listening subscriber and tells it the present value at once.
+		/// </summary>
+		public void AddListeningSubscriberFireUpdate(ISyncSubscriber subscriber)
+		{
+			AddListeningSubscriber(subscriber);
+			subscriber.ChangedIndication(this, PublishingReasons.ValueChange, null);
+		}
+
+		public void RemoveListeningSubscriber(ISyncSubscriber subscriber)
+		{
+			_listeningSubscribers.Remove(subscriber);
+		}
+
+		/// <summary>
+		/// Tells every subscriber of the change, the using ones first.
+		/// </summary>
+		public void FireSubscriber(IPublishingReasons reason, object argument)
+		{
+			List<ISyncSubscriber> subscribers = new List<ISyncSubscriber>(_usingSubscribers);
+			subscribers.AddRange(_listeningSubscribers);
+			foreach (ISyncSubscriber subscriber in subscribers)
+			{
+				subscriber.ChangedIndication(this, reason, argument);
+			}
 		}
 
 		/// <summary>
@@ -215,6 +300,14 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				ApplyAttribute(attribute);
 			}
+			OnDecorated();
+		}
+
+		/// <summary>
+		/// Called when the data object has been named and its attributes applied.
+		/// </summary>
+		protected virtual void OnDecorated()
+		{
 		}
 
 		/// <summary>
@@ -238,6 +331,12 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			else if (attribute is PersistentAttribute)
 			{
 				IsPersistent = true;
+			}
+			else if (attribute is ConstantDeviceFilterAttribute)
+			{
+				ConstantDeviceFilterAttribute filter = (ConstantDeviceFilterAttribute)attribute;
+				int position = _deviceFilters.FindLastIndex(f => f.Index <= filter.Index) + 1;
+				_deviceFilters.Insert(position, filter);
 			}
 			else if (attribute is ConstantDefaultInitializerAttributeBase)
 			{

@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using BrinoLin.BasicDataTypes;
+
+namespace PrireLin.Frameworks.DataObjects.Framework
+{
+	/// <summary>
+	/// A data object that the device reads and writes as one value, shown as its member data objects
+	/// (its public data object fields, named "Record.Member"): RecordDeviceValue packs the members into
+	/// the device's value and unpacks it into them.
+	/// </summary>
+	public abstract class SimpleRecordDataObjectBase : DataObjectBase
+	{
+		public abstract CoDIAValue RecordDeviceValue { get; set; }
+
+		public override CoDIAValue DeviceValue
+		{
+			get { return RecordDeviceValue; }
+			set
+			{
+				RecordDeviceValue = value;
+				IsSourceSynchronized = true;
+			}
+		}
+
+		protected override void OnDecorated()
+		{
+			foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+			{
+				if (!typeof(DataObjectBase).IsAssignableFrom(field.FieldType))
+				{
+					continue;
+				}
+				DataObjectBase member = (DataObjectBase)field.GetValue(this);
+				if (member == null)
+				{
+					member = (DataObjectBase)Activator.CreateInstance(field.FieldType);
+					field.SetValue(this, member);
+				}
+				List<object> attributes = new List<object>(field.GetCustomAttributes(true));
+				foreach (ApplyToAttribute applyTo in GetType().GetCustomAttributes(typeof(ApplyToAttribute), true))
+				{
+					if (applyTo.MemberName == field.Name)
+					{
+						attributes.Add(applyTo.CreateAttribute());
+					}
+				}
+				member.Decorate(Name + "." + field.Name, attributes.ToArray());
+				member.Changed += delegate { OnChanged(); };
+			}
+		}
+	}
+}
