@@ -11,7 +11,7 @@ using PrireLin.Services.Implementation.Application.Communication.DeviceModelComm
 using PrireLin.Infrastructure;
 using PrireLin.Services;
 using Briririx.DataTypes;
-using Briririx.Services.CommonLibrary.CommonFunctions;
+using static Briririx.Services.CommonLibrary.CommonFunctions;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel;
 using Briririx.Adm.DeviceModel.Container.DmaSystem;

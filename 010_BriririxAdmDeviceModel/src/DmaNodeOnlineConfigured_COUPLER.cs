@@ -4,7 +4,7 @@ using Briririx.Adm.DeviceModel.DataObjects;
 using PrireLin.Frameworks.DataObjects;
 using Briririx.DataTypes;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Node.COUPLER;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Node.COUPLER;
 using PrireLin.Services.Implementation.Application.Communication;
 
 namespace Briririx.Adm.DeviceModel

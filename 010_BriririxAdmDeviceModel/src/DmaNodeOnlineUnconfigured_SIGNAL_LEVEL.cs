@@ -1,6 +1,6 @@
 namespace Briririx.Adm.DeviceModel
 {
-    using ParameterTemplates.Node.SIGNAL_LEVEL;
+    using static ParameterTemplates.Node.SIGNAL_LEVEL;
     using PrireLin.Frameworks.DataObjects;
     using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 

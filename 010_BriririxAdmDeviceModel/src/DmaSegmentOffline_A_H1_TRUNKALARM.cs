@@ -1,7 +1,7 @@
 #region Using Directives
 
 using Briririx.Adm.DeviceModel.DataObjects;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.A_H1_TRUNKALARM;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.A_H1_TRUNKALARM;
 using PrireLin.Frameworks.DataObjects;
 
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;

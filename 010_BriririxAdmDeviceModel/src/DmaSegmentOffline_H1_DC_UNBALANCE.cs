@@ -1,9 +1,9 @@
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.ParameterTemplates.System;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.System;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Services.Implementation.Application.Communication;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_DC_UNBALANCE;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_DC_UNBALANCE;
 
 namespace Briririx.Adm.DeviceModel
 {

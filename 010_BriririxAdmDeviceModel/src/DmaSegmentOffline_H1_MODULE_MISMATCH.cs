@@ -1,7 +1,7 @@
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.ParameterTemplates.MasterboardTypes;
-using Briririx.Adm.DeviceModel.ParameterTemplates.System;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.System;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Services.Implementation.Application.Communication;

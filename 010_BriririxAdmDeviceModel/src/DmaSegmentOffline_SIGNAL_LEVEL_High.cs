@@ -1,4 +1,4 @@
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_SIGNAL_LEVEL_MAX;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_SIGNAL_LEVEL_MAX;
 using PrireLin.Frameworks.DataObjects;
 
 namespace Briririx.Adm.DeviceModel

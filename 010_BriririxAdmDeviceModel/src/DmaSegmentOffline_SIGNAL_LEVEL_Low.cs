@@ -1,4 +1,4 @@
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_SIGNAL_LEVEL_MIN;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_SIGNAL_LEVEL_MIN;
 using PrireLin.Frameworks.DataObjects;
 
 namespace Briririx.Adm.DeviceModel

@@ -1,5 +1,5 @@
 using PrireLin.Frameworks.DataObjects;
-using Briririx.Services.CommonLibrary.CommonFunctions;
+using static Briririx.Services.CommonLibrary.CommonFunctions;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using PrireLin;
 using PrireLin.Frameworks.DataObjects.Framework;

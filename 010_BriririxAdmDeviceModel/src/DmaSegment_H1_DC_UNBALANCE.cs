@@ -3,7 +3,7 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Services.Implementation.Application.Communication;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_DC_UNBALANCE;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_DC_UNBALANCE;
 
 namespace Briririx.Adm.DeviceModel
 {

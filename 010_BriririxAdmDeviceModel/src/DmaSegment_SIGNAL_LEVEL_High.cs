@@ -1,7 +1,7 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Services.Implementation.Application.Communication;
 using PrireLin.Frameworks.DataObjects.Filters;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_SIGNAL_LEVEL_MAX;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_SIGNAL_LEVEL_MAX;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 

@@ -1,7 +1,7 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Services.Implementation.Application.Communication;
 using PrireLin.Frameworks.DataObjects.Filters;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_SIGNAL_LEVEL_MIN;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_SIGNAL_LEVEL_MIN;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 

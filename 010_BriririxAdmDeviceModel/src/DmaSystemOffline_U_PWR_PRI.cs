@@ -1,6 +1,7 @@
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.System.U_PWR_PRI;
 
 namespace Briririx.Adm.DeviceModel
 {

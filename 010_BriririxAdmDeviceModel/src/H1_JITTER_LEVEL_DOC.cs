@@ -1,7 +1,7 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_JITTER_LEVEL;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_JITTER_LEVEL;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Services.Implementation.Application.Communication;
 

@@ -9,7 +9,7 @@ using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects;
-using Briririx.Services.CommonLibrary.CommonFunctions;
+using static Briririx.Services.CommonLibrary.CommonFunctions;
 
 namespace Briririx.Adm.DeviceModel
 {

@@ -1,6 +1,6 @@
 using PrireLin.Frameworks.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.ParameterTemplates.System.U_PWR_SEC;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.System.U_PWR_SEC;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Services.Implementation.Application.Communication;

@@ -16,6 +16,7 @@ using Briririx.DataTypes;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 
 using Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Topology;
 
 
 namespace Briririx.Adm.DeviceModel.DataObjects

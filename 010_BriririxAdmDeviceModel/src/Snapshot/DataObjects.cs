@@ -11,6 +11,8 @@ using Briririx.Adm.DeviceModel.Snapshot;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.Container.Snapshot;
 using Briririx.Adm.DeviceModel.DmaStructure.Container.Snapshot;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.System;
 
 namespace Briririx.Adm.DeviceModel.Snapshot
 {

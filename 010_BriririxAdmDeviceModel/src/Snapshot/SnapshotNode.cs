@@ -14,6 +14,7 @@ using PrireLin.Services.Units;
 using Briririx.DataTypes;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.DataTypes.Snapshot;
+using static Briririx.Adm.DeviceModel.ParameterTemplates;
 
 namespace Briririx.Adm.DeviceModel.Snapshot
 {

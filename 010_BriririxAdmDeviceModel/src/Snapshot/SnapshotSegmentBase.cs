@@ -4,6 +4,7 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using BrinoLin.Infrastructure.Localization;
 using Briririx.Adm.DeviceModel.Container.Snapshot.Segment;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment;
 
 namespace Briririx.Adm.DeviceModel.Snapshot {
     /// <summary>

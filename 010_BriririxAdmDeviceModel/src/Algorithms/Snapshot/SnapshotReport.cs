@@ -3,7 +3,7 @@ using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
+using static BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
 using BrinoLin.BasicDataTypes;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects;

@@ -6,8 +6,8 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning {
     using PrireLin.Frameworks.DataObjects;
     using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
     using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-    using Briririx.Adm.DeviceModel.ParameterTemplates.Node.SIGNAL_LEVEL;
-    using Briririx.Adm.DeviceModel.ParameterTemplates.Node.COUPLER;
+    using static Briririx.Adm.DeviceModel.ParameterTemplates.Node.SIGNAL_LEVEL;
+    using static Briririx.Adm.DeviceModel.ParameterTemplates.Node.COUPLER;
     using PrireLin.Services.Units;
     
     

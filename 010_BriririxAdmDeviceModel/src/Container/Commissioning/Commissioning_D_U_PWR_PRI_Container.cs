@@ -1,6 +1,6 @@
 namespace Briririx.Adm.DeviceModel.Container.Commissioning
 {
-    using ParameterTemplates.System.U_PWR_PRI;
+    using static ParameterTemplates.System.U_PWR_PRI;
     using PrireLin.Frameworks.DataObjects;
     using PrireLin.Services.Units;
     using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;

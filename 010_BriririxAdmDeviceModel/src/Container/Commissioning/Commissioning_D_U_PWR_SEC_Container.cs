@@ -1,6 +1,6 @@
 namespace Briririx.Adm.DeviceModel.Container.Commissioning
 {
-    using ParameterTemplates.System.U_PWR_SEC;
+    using static ParameterTemplates.System.U_PWR_SEC;
     using PrireLin.Frameworks.DataObjects;
     using PrireLin.Services.Units;
     using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;

@@ -1,5 +1,5 @@
 using PrireLin.Frameworks.DataObjects;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 
 namespace Briririx.Adm.DeviceModel.Container.Commissioning

@@ -1,6 +1,6 @@
 namespace Briririx.Adm.DeviceModel.Container.Commissioning
 {
-    using ParameterTemplates.Segment.A_H1_LL_NODE_UNKNOWN;
+    using static ParameterTemplates.Segment.A_H1_LL_NODE_UNKNOWN;
     using PrireLin.Frameworks.DataObjects;
     using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 

@@ -1,4 +1,4 @@
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment;
 using PrireLin.Frameworks.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;

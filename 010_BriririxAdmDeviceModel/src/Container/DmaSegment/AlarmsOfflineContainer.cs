@@ -2,9 +2,9 @@
 
 using PrireLin.Frameworks.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.A_H1_LL_NODE_MISSING;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.A_H1_LL_NODE_UNKNOWN;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.A_H1_TRUNKALARM;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.A_H1_LL_NODE_MISSING;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.A_H1_LL_NODE_UNKNOWN;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.A_H1_TRUNKALARM;
 
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects.Filters;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_I;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_I;
 using Briririx.Adm.DeviceModel.DataObjects;
 using PrireLin.Services.Implementation.Application.Communication;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;

@@ -1,6 +1,6 @@
 namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 {
-    using ParameterTemplates.Segment;
+    using static ParameterTemplates.Segment;
     using PrireLin.Frameworks.DataObjects;
     using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
     using PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;

@@ -6,7 +6,7 @@ using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.Filters;
 using Briririx.DataTypes;
-using Briririx.Services.CommonLibrary.CommonFunctions;
+using static Briririx.Services.CommonLibrary.CommonFunctions;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.DataObjects;
 

@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
+using static BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 
 using PrireLin.Frameworks.DataObjects;

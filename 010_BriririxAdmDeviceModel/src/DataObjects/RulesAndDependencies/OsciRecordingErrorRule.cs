@@ -4,7 +4,7 @@ using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using BrinoLin.BasicDataTypes;
-using Briririx.Services.CommonLibrary.CommonFunctions;
+using static Briririx.Services.CommonLibrary.CommonFunctions;
 
 namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 {

@@ -2,7 +2,7 @@ using System;
 
 namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
 {
-	public delegate void CFreqChangeDelegate(CFreqParam sender);
+	// CFreqChangeDelegate stands in ISegmentTopology.cs (the copy built)
 
 	/// <summary>
 	/// Process-wide frequency shared by all quadripole calculations. Listeners are notified on

@@ -4,7 +4,7 @@ using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects.Framework;
-using Briririx.Services.CommonLibrary.CommonFunctions;
+using static Briririx.Services.CommonLibrary.CommonFunctions;
 using ErrorDialog=Briririx.Services.CommonLibrary.CommonObjects.ErrorDialog;
 using System.ComponentModel;
 using Briririx.Adm.DeviceModel;
