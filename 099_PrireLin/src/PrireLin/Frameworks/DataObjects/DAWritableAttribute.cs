@@ -10,11 +10,22 @@ namespace PrireLin.Frameworks.DataObjects
 	public sealed class DAWritableAttribute : Attribute
 	{
 		private bool _initial = true;
+		private bool _freezeSessionBeforeWrite = true;
 
 		public bool Initial
 		{
 			get { return _initial; }
 			set { _initial = value; }
+		}
+
+		/// <summary>
+		/// Whether the session is frozen (its values kept from the device's) while the field is written;
+		/// false writes it straight through.
+		/// </summary>
+		public bool FreezeSessionBeforeWrite
+		{
+			get { return _freezeSessionBeforeWrite; }
+			set { _freezeSessionBeforeWrite = value; }
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 	/// ("^.Settings.IpAddress").
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-	public sealed class DependencyAttribute : Attribute
+	public class DependencyAttribute : Attribute
 	{
 		private readonly Type _dependencyType;
 		private readonly string[] _arguments;
