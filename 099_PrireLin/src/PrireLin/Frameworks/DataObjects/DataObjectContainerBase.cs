@@ -171,6 +171,11 @@ namespace PrireLin.Frameworks.DataObjects
 				{
 					ArgumentListeningDependencyBase dependency = Activator.CreateInstance(dependencyAttribute.DependencyType) as ArgumentListeningDependencyBase;
 					DbC.Assert(this, dependency != null, dependencyAttribute.DependencyType + " is no ArgumentListeningDependencyBase");
+					ParameterDependencyAttribute parameterAttribute = dependencyAttribute as ParameterDependencyAttribute;
+					if (parameterAttribute != null)
+					{
+						((ParameterDependencyBase)dependency).Attribute = parameterAttribute;
+					}
 					dependency.Connect(rule.Key, arguments);
 					dependencies.Add(dependency);
 				}

@@ -39,6 +39,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		private bool _isSessionModified;
 		private bool _isSourceSynchronized = true;
 		private bool _isDAWritable;
+		private bool _isNotApplicable;
 		private bool _areConstraintsSatisfied = true;
 		private bool _evaluatingConstraints;
 		private readonly List<ConstraintBase> _constraints = new List<ConstraintBase>();
@@ -113,9 +114,20 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			}
 		}
 
+		/// <summary>
+		/// Set while the value has no meaning for the device at hand (IsNotApplicable attribute, a rule).
+		/// </summary>
 		public bool IsNotApplicable
 		{
-			get { return false; }
+			get { return _isNotApplicable; }
+			set
+			{
+				if (_isNotApplicable != value)
+				{
+					_isNotApplicable = value;
+					OnChanged();
+				}
+			}
 		}
 
 		public bool IsApplicable
@@ -327,6 +339,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			else if (attribute is DAWritableAttribute)
 			{
 				_isDAWritable = ((DAWritableAttribute)attribute).Initial;
+			}
+			else if (attribute is IsNotApplicableAttribute)
+			{
+				_isNotApplicable = true;
 			}
 			else if (attribute is PersistentAttribute)
 			{

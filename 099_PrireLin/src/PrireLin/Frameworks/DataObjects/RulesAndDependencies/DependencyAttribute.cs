@@ -8,7 +8,7 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 	/// is a field of that container, "^" its parent container, the parts are joined by dots
 	/// ("^.Settings.IpAddress").
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = true)]
 	public class DependencyAttribute : Attribute
 	{
 		private readonly Type _dependencyType;
