@@ -8,6 +8,9 @@ namespace PrireLin.Frameworks.DataObjects
 	/// </summary>
 	public class U16DataObject : DataObjectBase
 	{
+		private ushort _min = ushort.MinValue;
+		private ushort _max = ushort.MaxValue;
+
 		public U16DataObject()
 		{
 			_value = new U16Value(0);
@@ -17,6 +20,35 @@ namespace PrireLin.Frameworks.DataObjects
 		{
 			get { return ((U16Value)_value).Value; }
 			set { VariantValue = new U16Value(value); }
+		}
+
+		/// <summary>
+		/// The range of valid values (ConstantU16Min/ConstantU16Max; the whole range where the field names none).
+		/// </summary>
+		public ushort Min
+		{
+			get { return _min; }
+		}
+
+		public ushort Max
+		{
+			get { return _max; }
+		}
+
+		protected override void ApplyAttribute(object attribute)
+		{
+			if (attribute is ConstantU16MinAttribute)
+			{
+				_min = ((ConstantU16MinAttribute)attribute).Value;
+			}
+			else if (attribute is ConstantU16MaxAttribute)
+			{
+				_max = ((ConstantU16MaxAttribute)attribute).Value;
+			}
+			else
+			{
+				base.ApplyAttribute(attribute);
+			}
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// attributes of its field; constraints attached to it are evaluated again whenever it or one of the
 	/// constraints' arguments changes.
 	/// </summary>
-	public abstract class DataObjectBase : IDataObjectBase
+	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable
 	{
 		private class Template : DataObjectTemplate
 		{
@@ -177,6 +177,20 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		public bool AreConstraintsSatisfied
 		{
 			get { return _areConstraintsSatisfied; }
+		}
+
+		/// <summary>
+		/// The tree connects a rule only when all its arguments are there, so every connected one can be
+		/// calculated.
+		/// </summary>
+		public bool ConstraintsNotCalculatable
+		{
+			get { return false; }
+		}
+
+		public bool DependenciesNotCalculatable
+		{
+			get { return false; }
 		}
 
 		/// <summary>

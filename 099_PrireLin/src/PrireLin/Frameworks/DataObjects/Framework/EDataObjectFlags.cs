@@ -11,6 +11,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		None = 0,
 		IsSecure = 1,
 		IsEnabled_1 = 2,
-		IsEnabled_8 = 256
+		IsEnabled_8 = 256,
+		UIExclusiveSet = 512
 	}
 }
