@@ -1,4 +1,5 @@
 using System;
+using BrinoLin.BasicDataTypes;
 using BrinoLin.Frameworks.BasicDataObjects.Framework;
 using PrireLin.DataTypes;
 
@@ -7,7 +8,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// <summary>
 	/// A named value of a data object tree with its state; rules read their arguments through it.
 	/// </summary>
-	public interface IDataObjectBase : IBasicObject, IDataObjectState
+	public interface IDataObjectBase : IBasicObject, IDataObjectStateWritable
 	{
 		/// <summary>
 		/// Raised when the value or the state of the data object changed.
@@ -18,5 +19,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// Whether the data object takes values (rules require it of the data objects they set).
 		/// </summary>
 		bool Writable { get; }
+
+		/// <summary>
+		/// The value as the device holds it (through the field's device filters).
+		/// </summary>
+		CoDIAValue DeviceValue { get; set; }
 	}
 }
