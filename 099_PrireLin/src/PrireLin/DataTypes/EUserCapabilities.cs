@@ -50,5 +50,10 @@ namespace PrireLin.DataTypes
         /// Service user of the equipment's manufacturer
         /// </summary>
         ServiceEquipmentManufacturer = 7,
+        /// <summary>
+        /// The name the ALVATEC function manager gives a user with access (Simple): what changing
+        /// the ALVATEC's settings and topology requires.
+        /// </summary>
+        AllowAccess = Simple,
     }
 }

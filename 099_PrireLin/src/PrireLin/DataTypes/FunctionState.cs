@@ -59,5 +59,12 @@ namespace PrireLin.DataTypes
         None = Enabled,
         [EnumEntryLabel]
         DisabledMask = DisabledCustom,
+        /// <summary>
+        /// The name the ALVATEC function manager's hooks use for DisabledCustom, with an empty hint:
+        /// the function is not started from the frame's menus while another function uses it in the
+        /// background.
+        /// </summary>
+        [EnumEntryLabel]
+        EnabledOnlyInBackground = DisabledCustom,
     }
 }
