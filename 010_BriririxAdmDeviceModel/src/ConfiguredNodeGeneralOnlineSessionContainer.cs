@@ -1,6 +1,7 @@
 using PrireLin.Frameworks.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects;
 using PrireLin.Services.Implementation.Application.Communication;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 
 namespace Briririx.Adm.DeviceModel
 {

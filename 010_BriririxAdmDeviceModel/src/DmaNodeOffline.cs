@@ -5,6 +5,7 @@ using PrireLin.Services.Implementation.Application.Communication;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.Services;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 namespace Briririx.Adm.DeviceModel
 {
 	/// <summary>

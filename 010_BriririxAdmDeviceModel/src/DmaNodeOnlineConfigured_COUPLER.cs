@@ -6,6 +6,7 @@ using Briririx.DataTypes;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using static Briririx.Adm.DeviceModel.ParameterTemplates.Node.COUPLER;
 using PrireLin.Services.Implementation.Application.Communication;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 
 namespace Briririx.Adm.DeviceModel
 {

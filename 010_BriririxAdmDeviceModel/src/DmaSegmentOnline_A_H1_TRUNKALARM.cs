@@ -7,6 +7,7 @@ using CoDIA;
 using BrinoLin.Infrastructure.Logging;
 
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 
 namespace Briririx.Adm.DeviceModel
 {

@@ -6,6 +6,7 @@ using CoDIA;
 
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.Container.DmaSegment;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 
 namespace Briririx.Adm.DeviceModel
 {

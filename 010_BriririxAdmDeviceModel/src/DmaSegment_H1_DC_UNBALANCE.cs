@@ -3,6 +3,7 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Services.Implementation.Application.Communication;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_DC_UNBALANCE;
 
 namespace Briririx.Adm.DeviceModel

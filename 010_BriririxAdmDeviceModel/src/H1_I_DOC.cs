@@ -5,6 +5,7 @@ using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_I;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Services.Implementation.Application.Communication;
 using PrireLin.Frameworks.BaseModules;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 
 namespace Briririx.Adm.DeviceModel
 {

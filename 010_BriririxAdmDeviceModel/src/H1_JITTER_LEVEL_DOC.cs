@@ -4,6 +4,7 @@ using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_JITTER_LEVEL;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Services.Implementation.Application.Communication;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 
 namespace Briririx.Adm.DeviceModel
 {

@@ -10,6 +10,7 @@ namespace Briririx.Adm.DeviceModel
 
     using Briririx.Adm.DeviceModel.DataObjects;
     using Briririx.DataTypes;
+    using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
     
     /// <summary>
     ///  Partial private System Device parameter

@@ -11,6 +11,7 @@ using Briririx.Adm.DeviceModel.Snapshot;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.Container.Snapshot;
 using Briririx.Adm.DeviceModel.DmaStructure.Container.Snapshot;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment;
 using static Briririx.Adm.DeviceModel.ParameterTemplates.System;
 

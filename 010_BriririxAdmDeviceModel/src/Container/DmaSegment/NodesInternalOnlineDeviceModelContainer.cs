@@ -6,6 +6,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSegment
   using Briririx.Adm.DeviceModel.Filters;
   using Briririx.DataTypes;
   using PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
+  using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 
   /// <summary>
   /// Raw node data read from the device, one record per node for up to 32 nodes.

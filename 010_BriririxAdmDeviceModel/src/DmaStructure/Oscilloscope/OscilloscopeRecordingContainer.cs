@@ -6,6 +6,7 @@ using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using BrinoLin.BasicDataTypes;
 using PrireLin.Services.Implementation.Application.Communication;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 
 namespace Briririx.Adm.DeviceModel.DmaStructure.Oscilloscope
 {
