@@ -9,5 +9,16 @@ namespace PrireLin.Frameworks.DataObjects
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = false, Inherited = true)]
 	public sealed class ProcessClassAttributesAttribute : Attribute
 	{
+		public ProcessClassAttributesAttribute()
+		{
+		}
+
+		/// <summary>
+		/// The form with options; the files give None and an empty string, which apply the class's
+		/// attributes as the plain form does.
+		/// </summary>
+		public ProcessClassAttributesAttribute(ProcessClassAttributes options, string name)
+		{
+		}
 	}
 }
