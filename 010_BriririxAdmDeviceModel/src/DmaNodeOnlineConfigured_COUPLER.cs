@@ -4,8 +4,9 @@ using Briririx.Adm.DeviceModel.DataObjects;
 using PrireLin.Frameworks.DataObjects;
 using Briririx.DataTypes;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Node.COUPLER;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Node.COUPLER;
 using PrireLin.Services.Implementation.Application.Communication;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 
 namespace Briririx.Adm.DeviceModel
 {

@@ -3,16 +3,13 @@ using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
+using static BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
 using BrinoLin.BasicDataTypes;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects;
 using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Implementation;
-using PrireLin.Frameworks.DataObjects.U32Support;
-using PrireLin.Frameworks.DataObjects.SdpSupport;
 using Briririx.Adm.DeviceModel.Snapshot;
 using Briririx.Adm.DeviceModel.DataObjects;
-using Briririx.Adm.DeviceModel.Monitoring;
 
 namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 {
