@@ -5,8 +5,13 @@
 //   FdtFrame.exe <ProgId>                 creates the DTM and prints its functions
 //   FdtFrame.exe <ProgId> <functionId>    opens the function: its user interface in a window,
 //                                         or invoked when it has none
+//   FdtFrame.exe <ProgId> --itemlist      asks the DTM for its items (IDtmSingleDeviceDataAccess)
+//   FdtFrame.exe <ProgId> --read <id>...  reads those items
+//   FdtFrame.exe <ProgId> --upload        uploads the device's parameters (IDtmOnlineParameter)
+// and prints the answers the DTM sends back.
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -17,7 +22,7 @@ namespace FdtFrame
 	/// <summary>
 	/// The frame: what a DTM sees as its container, and the receiver of its messages.
 	/// </summary>
-	public class Frame : IFdtContainer, IDtmEvents
+	public class Frame : IFdtContainer, IDtmEvents, IDtmSingleDeviceDataAccessEvents
 	{
 		public const string SystemTag = "FdtFrame_1";
 
@@ -43,7 +48,13 @@ namespace FdtFrame
 			}
 			Console.WriteLine(dtm.GetFunctions("offline"));
 			int result = 0;
-			if (args.Length > 1)
+			if (args.Length > 1 && args[1] == "--itemlist")
+				result = frame.RequestItemList(dtm) ? 0 : 1;
+			else if (args.Length > 1 && args[1] == "--read")
+				result = frame.Read(dtm, args.Skip(2).ToArray()) ? 0 : 1;
+			else if (args.Length > 1 && args[1] == "--upload")
+				result = frame.Upload(dtm) ? 0 : 1;
+			else if (args.Length > 1)
 				result = frame.OpenFunction(dtm, args[1]) ? 0 : 1;
 			dtm.ReleaseDtm();
 			return result;
@@ -93,6 +104,75 @@ namespace FdtFrame
 		public void OnErrorMessage(string systemTag, string errorMessage)
 		{
 			Console.Error.WriteLine(systemTag + ": " + errorMessage);
+		}
+
+		/// <summary>
+		/// Asks the DTM for its item list; false where it has no single-device data access or does
+		/// not answer.
+		/// </summary>
+		public bool RequestItemList(IDtm dtm)
+		{
+			IDtmSingleDeviceDataAccess dataAccess = dtm as IDtmSingleDeviceDataAccess;
+			if (dataAccess == null)
+				return false;
+			_answers.Clear();
+			dataAccess.ItemListRequest("itemlist");
+			return _answers.Contains("itemlist");
+		}
+
+		/// <summary>
+		/// Reads the items of the given ids from the DTM.
+		/// </summary>
+		public bool Read(IDtm dtm, string[] itemIds)
+		{
+			IDtmSingleDeviceDataAccess dataAccess = dtm as IDtmSingleDeviceDataAccess;
+			if (dataAccess == null)
+				return false;
+			string selection = "<FDT><ItemSelectionList>"
+				+ string.Concat(itemIds.Select(id => "<ItemSelection id=\"" + System.Security.SecurityElement.Escape(id) + "\" />"))
+				+ "</ItemSelectionList></FDT>";
+			_answers.Clear();
+			dataAccess.ReadRequest("read", selection);
+			return _answers.Contains("read");
+		}
+
+		/// <summary>
+		/// Starts the DTM's upload; false where it has none.
+		/// </summary>
+		public bool Upload(IDtm dtm)
+		{
+			IDtmOnlineParameter parameters = dtm as IDtmOnlineParameter;
+			return parameters != null && parameters.UploadRequest("upload", string.Empty);
+		}
+
+		private readonly System.Collections.Generic.List<string> _answers = new System.Collections.Generic.List<string>();
+
+		public void OnItemListResponse(string invokeId, string response)
+		{
+			_answers.Add(invokeId);
+			Console.WriteLine("item list " + invokeId + ": " + response);
+		}
+
+		public void OnReadResponse(string invokeId, string response)
+		{
+			_answers.Add(invokeId);
+			Console.WriteLine("read " + invokeId + ": " + response);
+		}
+
+		public void OnWriteResponse(string invokeId, string response)
+		{
+			_answers.Add(invokeId);
+			Console.WriteLine("written " + invokeId + ": " + response);
+		}
+
+		public void OnUploadFinished(string systemTag, string invokeId, bool success)
+		{
+			Console.WriteLine(systemTag + ": upload " + invokeId + (success ? " done" : " failed"));
+		}
+
+		public void OnDownloadFinished(string systemTag, string invokeId, bool success)
+		{
+			Console.WriteLine(systemTag + ": download " + invokeId + (success ? " done" : " failed"));
 		}
 
 		private static bool HasProgId(Type type, string progId)

@@ -10,5 +10,11 @@ namespace Jigfdt.Fdt100
 	{
 		/// <summary>The DTM reports an error to the user through the frame.</summary>
 		void OnErrorMessage(string systemTag, string errorMessage);
+
+		/// <summary>An upload the frame started (IDtmOnlineParameter.UploadRequest) has ended.</summary>
+		void OnUploadFinished(string systemTag, string invokeId, bool success);
+
+		/// <summary>A download the frame started (IDtmOnlineParameter.DownloadRequest) has ended.</summary>
+		void OnDownloadFinished(string systemTag, string invokeId, bool success);
 	}
 }

@@ -54,6 +54,20 @@ namespace PrireLin.Frameworks.FdtParametersAdapter
         protected abstract IParametersAdapter GetParametersAdapter();
 
         /// <summary>
+        /// The module's online data access (the DTM's IDtmSingleDeviceDataAccess), null where the
+        /// module has none.
+        /// </summary>
+        public IOnlineAccess OnlineAccess
+        {
+            get { return GetOnlineAccessAdapter(); }
+        }
+
+        protected virtual IOnlineAccess GetOnlineAccessAdapter()
+        {
+            return null;
+        }
+
+        /// <summary>
         /// The device model attribute (by its path) each entry of the dataset stands for.
         /// </summary>
         public abstract IDictionary<string, IBasicObject> GetAdapterToDeviceModelMappingTable();

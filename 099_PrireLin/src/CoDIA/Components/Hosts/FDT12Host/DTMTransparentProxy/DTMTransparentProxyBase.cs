@@ -1,17 +1,21 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
+using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using Jigfdt.Fdt100;
 using PrireLin.DataTypes;
+using PrireLin.Frameworks.FdtParametersAdapter;
 using PrireLin.Frameworks.FunctionManager;
+using PrireLin.Services.Extensions.Fdt.Helper;
 using PrireLin.Services.Extensions.Fdt.PersistenceConversion;
 
 namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
@@ -23,6 +27,10 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 	/// shows them. On InitNew it starts the DTM's device application (the resource
 	/// DeviceApplication.xml in the namespace of the DTM class) with the host's own module
 	/// ("Host", PrireLin.Components.FdtHost) and runs the functions of its function manager.
+	/// A DTM that implements IDtmSingleDeviceDataAccess or IDtmOnlineParameter forwards them to
+	/// the members of the same names here: the item list and reads go to the online access of its
+	/// FDT adapter module, upload and download are its function manager's Upload and Download
+	/// functions; each answer goes to the frame with the request's invokeId.
 	/// </summary>
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
@@ -57,12 +65,25 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			{
 				if (!result.IsSuccess())
 					_dtm.ReportError(result);
+				ParameterAction action;
+				if (!_dtm._startingActions.TryGetValue(requestId, out action))
+					return;
+				_dtm._startingActions.Remove(requestId);
+				if (result.IsSuccess())
+					_dtm._runningActions[functionHandle] = action;
+				else
+					_dtm.ActionFinished(action, false);
 			}
 
 			public void FunctionFinishedNotification(CoDIAException error, FunctionInstanceHandle functionHandle, FunctionResult functionResult)
 			{
 				if (error != null && !error.IsSuccess())
 					_dtm.ReportError(error);
+				ParameterAction action;
+				if (functionHandle == null || !_dtm._runningActions.TryGetValue(functionHandle, out action))
+					return;
+				_dtm._runningActions.Remove(functionHandle);
+				_dtm.ActionFinished(action, error == null || error.IsSuccess());
 			}
 
 			public void CancelResponse(int requestId, CoDIAException result, FunctionInstanceHandle functionHandle)
@@ -72,6 +93,15 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			public void ProgressNotification(FunctionInstanceHandle functionHandle, uint percent)
 			{
 			}
+		}
+
+		/// <summary>
+		/// An upload or download the frame started: its invokeId and which of the two it is.
+		/// </summary>
+		private sealed class ParameterAction
+		{
+			public string InvokeId;
+			public bool Upload;
 		}
 
 		private readonly string _dtmName;
@@ -86,6 +116,11 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		private IFunctionExecutionServer _functionExecution;
 		private Control _openedGui;
 		private int _requestId;
+		// The frame's data access requests not yet answered, by invokeId.
+		private readonly Dictionary<string, SequenceContext> _dataAccessRequests = new Dictionary<string, SequenceContext>();
+		// Uploads and downloads whose function is being started (by request id) and running (by function handle).
+		private readonly Dictionary<int, ParameterAction> _startingActions = new Dictionary<int, ParameterAction>();
+		private readonly Dictionary<FunctionInstanceHandle, ParameterAction> _runningActions = new Dictionary<FunctionInstanceHandle, ParameterAction>();
 
 		/// <summary>
 		/// Binds the DTM to its display name, its user interface class and the converter of data
@@ -234,6 +269,183 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			_deviceType = null;
 			_frame = null;
 			return true;
+		}
+
+		#endregion
+
+		#region IDtmSingleDeviceDataAccess
+
+		/// <summary>
+		/// Drops the answer of a data access request still running; false where none runs under the invokeId.
+		/// </summary>
+		public bool CancelRequest(string invokeId)
+		{
+			return _dataAccessRequests.Remove(invokeId);
+		}
+
+		/// <summary>
+		/// The items the DTM offers, answered through the frame's OnItemListResponse: those of its
+		/// FDT adapter's online access, none where it has no such adapter.
+		/// </summary>
+		public void ItemListRequest(string invokeId)
+		{
+			IOnlineAccess onlineAccess = FindOnlineAccess();
+			if (onlineAccess == null)
+			{
+				XmlDocument items = DtmItemInfoList.CreateBaseDocument();
+				DtmItemInfoList.AppendEmptyDocument(items);
+				AnswerDataAccess(invokeId, items.OuterXml, false);
+				return;
+			}
+			onlineAccess.Sequence_IDtmSingleDeviceDataAccessItemListRequest(NewDataAccessContext(invokeId, false));
+		}
+
+		/// <summary>
+		/// Reads the items of the selection (FDT item selection XML: each element with an id),
+		/// answered through the frame's OnReadResponse.
+		/// </summary>
+		public void ReadRequest(string invokeId, string itemSelectionList)
+		{
+			IOnlineAccess onlineAccess = FindOnlineAccess();
+			if (onlineAccess == null)
+			{
+				AnswerDataAccess(invokeId, EmptyItemList(), true);
+				return;
+			}
+			XmlDocument selection = new XmlDocument();
+			selection.LoadXml(itemSelectionList);
+			List<string> ids = new List<string>();
+			foreach (XmlAttribute id in selection.SelectNodes("//*/@id"))
+				ids.Add(id.Value);
+			onlineAccess.Sequence_IDtmSingleDeviceDataAccessReadRequest(NewDataAccessContext(invokeId, true), ids.ToArray());
+		}
+
+		/// <summary>
+		/// The online access writes no items: the frame's OnWriteResponse gets an item list with
+		/// none written.
+		/// </summary>
+		public void WriteRequest(string invokeId, string itemList)
+		{
+			IDtmSingleDeviceDataAccessEvents events = _frame as IDtmSingleDeviceDataAccessEvents;
+			if (events != null)
+				events.OnWriteResponse(invokeId, EmptyItemList());
+		}
+
+		private static string EmptyItemList()
+		{
+			XmlDocument items = DtmItemList.CreateBaseDocument();
+			DtmItemList.AppendDtmItemList(items);
+			return items.OuterXml;
+		}
+
+		/// <summary>
+		/// The online access of the device application's FDT adapter module, null where it has none.
+		/// </summary>
+		private IOnlineAccess FindOnlineAccess()
+		{
+			if (_application == null)
+				return null;
+			foreach (ModuleAppWrapper module in _application.Modules)
+			{
+				PrireLin.Frameworks.FdtParametersAdapter.StaticMainPortBase adapter = module.MainPort as PrireLin.Frameworks.FdtParametersAdapter.StaticMainPortBase;
+				if (adapter != null && adapter.OnlineAccess != null)
+					return adapter.OnlineAccess;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The context of an online access sequence: its result (an FDT item document) is the
+		/// answer to the request, unless the frame cancelled it meanwhile.
+		/// </summary>
+		private SequenceContext NewDataAccessContext(string invokeId, bool read)
+		{
+			SequenceContext context = new SequenceContext();
+			_dataAccessRequests[invokeId] = context;
+			context.OnExecutionFinished += delegate(SequenceContext finished)
+			{
+				if (!_dataAccessRequests.Remove(invokeId))
+					return;
+				AsyncResult result = finished.ExecutionResult.Result;
+				if (!result.IsSuccessful())
+					ReportError(result.ResponseCode);
+				XmlDocument answer = result.ResponseParameters.Length > 0 ? result.ResponseParameters[0] as XmlDocument : null;
+				AnswerDataAccess(invokeId, answer == null ? string.Empty : answer.OuterXml, read);
+			};
+			return context;
+		}
+
+		private void AnswerDataAccess(string invokeId, string response, bool read)
+		{
+			IDtmSingleDeviceDataAccessEvents events = _frame as IDtmSingleDeviceDataAccessEvents;
+			if (events == null)
+				return;
+			if (read)
+				events.OnReadResponse(invokeId, response);
+			else
+				events.OnItemListResponse(invokeId, response);
+		}
+
+		#endregion
+
+		#region IDtmOnlineParameter
+
+		/// <summary>
+		/// Starts the function manager's Upload function (device to data set); false where the DTM
+		/// has none. The frame's OnUploadFinished tells the end.
+		/// </summary>
+		public bool UploadRequest(string invokeId, string parameterPath)
+		{
+			return StartParameterAction(invokeId, PrireLinFunctionDescriptor.UploadFunctionName, true);
+		}
+
+		/// <summary>
+		/// Starts the function manager's Download function (data set to device); false where the
+		/// DTM has none. The frame's OnDownloadFinished tells the end.
+		/// </summary>
+		public bool DownloadRequest(string invokeId, string parameterPath)
+		{
+			return StartParameterAction(invokeId, PrireLinFunctionDescriptor.DownloadFunctionName, false);
+		}
+
+		/// <summary>
+		/// Cancels the running upload or download of the invokeId; false where none runs.
+		/// </summary>
+		public bool CancelAction(string invokeId)
+		{
+			foreach (KeyValuePair<FunctionInstanceHandle, ParameterAction> running in _runningActions)
+			{
+				if (running.Value.InvokeId != invokeId)
+					continue;
+				_functionExecution.CancelRequest(++_requestId, running.Key);
+				return true;
+			}
+			return false;
+		}
+
+		private bool StartParameterAction(string invokeId, string functionName, bool upload)
+		{
+			FunctionDescriptor function = null;
+			foreach (FunctionDescriptor candidate in _functions)
+				if (candidate.InternalName == functionName)
+					function = candidate;
+			if (function == null)
+				return false;
+			int requestId = ++_requestId;
+			_startingActions[requestId] = new ParameterAction { InvokeId = invokeId, Upload = upload };
+			_functionExecution.InvokeFunctionRequest(requestId, new FunctionIdentifier(function.InternalName), null);
+			return true;
+		}
+
+		private void ActionFinished(ParameterAction action, bool success)
+		{
+			IDtmEvents events = _frame as IDtmEvents;
+			if (events == null)
+				return;
+			if (action.Upload)
+				events.OnUploadFinished(_systemTag, action.InvokeId, success);
+			else
+				events.OnDownloadFinished(_systemTag, action.InvokeId, success);
 		}
 
 		#endregion
