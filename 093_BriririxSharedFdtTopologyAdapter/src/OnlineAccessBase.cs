@@ -444,7 +444,7 @@ void Sequence_IDtmSingleDeviceDataAccessReadRequest_Impl_E18160A8(SequenceContex
                 PrireLin.Services.Extensions.Fdt.Helper.DtmItemList.AppendNumberData(newDtmDataItem, "byte", PrireLin.Services.Extensions.Fdt.Helper.DtmItemList.NamurStatusToPWEnum(deviceStatus));
             }
             else // Unknwon
-                PrireLin.Services.Extensions.Fdt.Helper.DtmItemList.AppendNumberData(newDtmDataItem, "byte", PrireLin.Services.Extensions.Fdt.Helper.DtmItemList.NamurStatusToPWEnum(PrireLin.DataTypes.ENamurStatus.Unknown));
+                PrireLin.Services.Extensions.Fdt.Helper.DtmItemList.AppendNumberData(newDtmDataItem, "byte", PrireLin.Services.Extensions.Fdt.Helper.DtmItemList.NamurStatusToPWEnum(PrireLin.DataTypes.ENamurStatus.None));
 
             context.SetSequenceResult(CoDIAException.Success, new object[] { 
                         dtmDataList

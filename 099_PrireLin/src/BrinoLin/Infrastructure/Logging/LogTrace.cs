@@ -28,6 +28,22 @@ namespace BrinoLin.Infrastructure.Logging
     #region Public ...
 
     /// <summary>
+    /// Traces the entry of a method of o with its arguments (as Method.Enter).
+    /// </summary>
+    public static void LogEnter(this object o, string methodName, params object[] args)
+    {
+      Method.Enter(o, methodName, args);
+    }
+
+    /// <summary>
+    /// Traces the exit of a method of o with its result.
+    /// </summary>
+    public static void LogExit(this object o, string methodName, object result)
+    {
+      Trace(o, "Leaving method: " + methodName + " = " + result);
+    }
+
+    /// <summary>
     /// Dropped without building anything when trace was off at start-up.
     /// </summary>
     public static void Trace(object o, string message)

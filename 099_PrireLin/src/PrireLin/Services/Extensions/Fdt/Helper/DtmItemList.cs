@@ -1,4 +1,7 @@
+using System;
+using System.Globalization;
 using System.Xml;
+using PrireLin.DataTypes;
 
 namespace PrireLin.Services.Extensions.Fdt.Helper
 {
@@ -27,6 +30,37 @@ namespace PrireLin.Services.Extensions.Fdt.Helper
         public static XmlElement AppendDtmItemList(XmlDocument document)
         {
             return (XmlElement)document.DocumentElement.AppendChild(document.CreateElement("DtmItemList", Namespace));
+        }
+
+        /// <summary>
+        /// Appends an item read at the given time with its quality ("good", "bad", ...).
+        /// </summary>
+        public static XmlElement AppendDtmItem(XmlElement itemList, string id, DateTime timestamp, string quality)
+        {
+            XmlElement item = (XmlElement)itemList.AppendChild(itemList.OwnerDocument.CreateElement("DtmItem", Namespace));
+            item.SetAttribute("id", id);
+            item.SetAttribute("timestamp", timestamp.ToString("s", CultureInfo.InvariantCulture));
+            item.SetAttribute("quality", quality);
+            return item;
+        }
+
+        /// <summary>
+        /// Appends the item's value as a number of the given FDT data type ("byte", "int", ...).
+        /// </summary>
+        public static void AppendNumberData(XmlElement item, string dataType, byte value)
+        {
+            XmlElement data = (XmlElement)item.AppendChild(item.OwnerDocument.CreateElement("NumberData", Namespace));
+            data.SetAttribute("dataType", dataType);
+            data.SetAttribute("value", value.ToString(CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>
+        /// The value of the device status item (DtmItemInfoList.AppendPACTwareDeviceStatus) for a
+        /// NAMUR status: the status's own number.
+        /// </summary>
+        public static byte NamurStatusToPWEnum(ENamurStatus status)
+        {
+            return (byte)status;
         }
     }
 }
