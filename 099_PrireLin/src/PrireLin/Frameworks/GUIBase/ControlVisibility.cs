@@ -9,6 +9,9 @@ namespace PrireLin.Frameworks.GUIBase
         READ_ONLY,
 
         /// <summary>The same as READ_ONLY.</summary>
+        Readonly = READ_ONLY,
+
+        /// <summary>The same as READ_ONLY.</summary>
         Always = READ_ONLY,
 
         /// <summary>The same as READ_ONLY.</summary>
@@ -19,6 +22,9 @@ namespace PrireLin.Frameworks.GUIBase
 
         /// <summary>The control is hidden.</summary>
         Hidden,
+
+        /// <summary>The same as Hidden.</summary>
+        Invisible = Hidden,
 
         /// <summary>The parameter state does not change the control: it stays visible and enabled.</summary>
         ExcludeParameters

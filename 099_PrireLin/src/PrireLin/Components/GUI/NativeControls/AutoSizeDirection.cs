@@ -30,6 +30,12 @@ namespace PrireLin.Components.GUI.NativeControls
         /// </summary>
         Height = Vertical,
 
-        AutoSizeNone = 3
+        AutoSizeNone = 3,
+
+        /// <summary>The same as Vertical.</summary>
+        VerticalOnly = Vertical,
+
+        /// <summary>The same as BOTH_DIRECTIONS.</summary>
+        VerticalHorizontal = BOTH_DIRECTIONS
     }
 }
