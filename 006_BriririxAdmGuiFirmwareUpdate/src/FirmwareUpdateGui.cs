@@ -2,12 +2,10 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Infrastructure.Serialization;
 using Briririx.Adm.Controls.IdentificationArea;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Components.GUI.ShellControls;
 using PrireLin.Components.GUI.ShellControls.ModalDialogFramework;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
@@ -810,6 +808,26 @@ namespace Briririx.Adm.Gui.FirmwareUpdate
 		{
 			// read attribute "number of online sessions" and compare to "1"; if more than 1 session online --> ADM in non-lab mode
 			dataAccessManager.Read(0, new DataPath("SessionState.NumberOfOnlineSessions"), new ReadCompleteNotificationDelegate(this.ReadOnlineSessionCountComplete));
+		}
+
+		/// <summary>
+		/// Result of the read of the online session count: with other online sessions open the
+		/// user interface is locked and the WaitDialog shown until they are closed (or the user
+		/// cancels).
+		/// </summary>
+		void ReadOnlineSessionCountComplete(BrinoLin.Infrastructure.Exceptions.CoDIAException exception, BrinoLin.Services.Application.DataAccess.DataAccessService.ReadResponseData[] dataObjects)
+		{
+			if ((exception != null && !exception.IsSuccess()) || dataObjects == null || dataObjects.Length == 0 || dataObjects[0].Value == null)
+			{
+				return;
+			}
+			if (Convert.ToInt32(dataObjects[0].Value.BoxedValue) > 1)
+			{
+				WaitAllApplicationsClosedDialog dialog = new WaitAllApplicationsClosedDialog();
+				dialog.Initialize(this.dataAccessManager);
+				this.guiManager.LockUserInterface();
+				this.interactionManager.ShowCustomDialog(dialog, this.WaitDialogClosed);
+			}
 		}
 
 		/// <summary>

@@ -144,6 +144,22 @@ namespace Briririx.Adm.Gui.FirmwareUpdate
 		}
 
 
+		/// <summary>
+		/// Closes the dialog (OK) once this is the only online session left.
+		/// </summary>
+		private void guiCountObserver_Update(object sender, ObserverUpdateEventArgs e)
+		{
+			foreach (BrinoLin.Services.Application.DataAccess.BaseSubscriptionService.SubscriptionData update in e.Updates)
+			{
+				if (update.ClientReference == (int) SubscriptionId.OnlineGuiCount && update.Value != null
+					&& System.Convert.ToInt32(update.Value.BoxedValue) <= 1)
+				{
+					DialogResult = DialogResult.OK;
+				}
+			}
+		}
+
+
 		protected override void OnRelease(ReleaseReason reason)
 		{
 			// Releases the observer before anything else so no update reaches a dialog being torn

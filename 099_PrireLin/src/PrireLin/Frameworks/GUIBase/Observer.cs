@@ -50,6 +50,13 @@ namespace PrireLin.Frameworks.GUIBase
         }
 
         /// <summary>Removes all subscriptions.</summary>
+        /// <summary>Ends the observer: nothing more is handed on.</summary>
+        public void Release()
+        {
+            Enabled = false;
+            _subscriptions.Clear();
+        }
+
         public void Clear()
         {
             _subscriptions.Clear();

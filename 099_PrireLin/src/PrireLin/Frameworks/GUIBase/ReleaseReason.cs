@@ -6,6 +6,9 @@ namespace PrireLin.Frameworks.GUIBase
     public enum ReleaseReason
     {
         /// <summary>The GUI is closed and its controls are disposed.</summary>
-        Destruction
+        Destruction,
+
+        /// <summary>The application exits while the control (e.g. a dialog) is still shown.</summary>
+        ApplicationExit
     }
 }

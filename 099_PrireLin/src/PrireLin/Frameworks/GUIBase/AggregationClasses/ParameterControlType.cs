@@ -11,6 +11,7 @@ namespace PrireLin.Frameworks.GUIBase.AggregationClasses
         BUTTON,
         PICTURE,
         GRID,
-        CHECKBOX
+        CHECKBOX,
+        RADIOBUTTON
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
@@ -18,6 +19,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         protected ResourceManagerProvider resourceManagerProvider;
         protected InteractionManager interactionManager;
         protected GuiManager guiManager;
+        protected IDataAccessManager dataAccessManager;
         protected AdvancedTooltip codiaTooltip;
         protected PrireLin.Components.GUI.NativeControls.MessageArea.MessageArea messageArea;
         protected AdvancedPanel panelIdentificationArea;
@@ -30,6 +32,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             resourceManagerProvider = new ResourceManagerProvider();
             interactionManager = new InteractionManager(this);
             guiManager = new GuiManager(this, interactionManager);
+            dataAccessManager = guiManager;
+            resourceManagerProvider.Initialize += OnResourceManagerProviderInitialization;
             codiaTooltip = new AdvancedTooltip();
             messageArea = new PrireLin.Components.GUI.NativeControls.MessageArea.MessageArea();
             panelIdentificationArea = new AdvancedPanel();
@@ -64,6 +68,17 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         private bool _toolbarsVisible;
+
+        /// <summary>
+        /// Shows the identification area.
+        /// </summary>
+        public bool IdentificationAreaAvailable
+        {
+            get { return _identificationAreaAvailable; }
+            set { _identificationAreaAvailable = value; panelIdentificationArea.Visible = value; }
+        }
+
+        private bool _identificationAreaAvailable = true;
 
         /// <summary>
         /// Shows the message area (the GUI's status bar).
@@ -112,10 +127,19 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 }
             }
             guiManager.Connect(subscriptionServer, dataAccessServer);
+            guiManager.OnInitialized();
             if (interactionManager.DefaultControl != null)
             {
                 interactionManager.DefaultControl.Select();
             }
+        }
+
+        /// <summary>
+        /// Runs when the GUI has been given its resource manager: the place to load its localized
+        /// texts.
+        /// </summary>
+        protected virtual void OnResourceManagerProviderInitialization(object sender, EventArgs e)
+        {
         }
 
         protected override void Dispose(bool disposing)

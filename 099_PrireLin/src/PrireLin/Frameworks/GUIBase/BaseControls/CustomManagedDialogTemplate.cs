@@ -10,7 +10,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// <summary>
     /// The content of a dialog a GUI shows through its interaction manager. When shown it gets
     /// the GUI's resource and interaction managers, OnInitialize runs, and its parameter controls
-    /// are connected to the GUI's data.
+    /// are connected to the GUI's data; OnRelease runs once it is closed.
     /// </summary>
     public class CustomManagedDialogTemplate : CustomDialogTemplate
     {
@@ -29,6 +29,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// <summary>Runs when the dialog is shown, once the managers are set.</summary>
         protected virtual void OnInitialize()
         {
+        }
+
+        /// <summary>Runs when the dialog is done (closed, or the application exits while it is shown).</summary>
+        protected virtual void OnRelease(ReleaseReason reason)
+        {
+        }
+
+        internal void Release(ReleaseReason reason)
+        {
+            OnRelease(reason);
         }
 
         internal void Initialize(IControlManager controlManager, IInteractionManager interactionManager)

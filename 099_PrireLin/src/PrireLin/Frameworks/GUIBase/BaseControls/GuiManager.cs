@@ -23,13 +23,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// server, OK/Apply commit and Cancel rolls back.
     /// </summary>
     [ProvideProperty("ManagedByGuiFramework", typeof(Control))]
-    public class GuiManager : Component, IExtenderProvider, IControlManager, IDataManager, IExtendedBaseSubscriptionClient, IDataAccessClient
+    public class GuiManager : Component, IExtenderProvider, IControlManager, IDataAccessManager, IExtendedBaseSubscriptionClient, IDataAccessClient
     {
         private readonly Control _owner;
         private readonly List<Control> _managedControls = new List<Control>();
         private readonly List<Observer> _observers = new List<Observer>();
         private readonly Dictionary<int, Observer> _pendingSubscriptions = new Dictionary<int, Observer>();
         private readonly Dictionary<int, Observer> _subscriptions = new Dictionary<int, Observer>();
+        private readonly Dictionary<int, ReadCompleteNotificationDelegate> _pendingReads = new Dictionary<int, ReadCompleteNotificationDelegate>();
+        private readonly Dictionary<int, CoDIAValue> _observedAttributeValues = new Dictionary<int, CoDIAValue>();
+        private Observer _observedAttributes;
         private IExtendedBaseSubscriptionServer _subscriptionServer;
         private IDataAccessServer _dataAccessServer;
         private int _requestId;
@@ -42,6 +45,15 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         public IResourceManager ResourceManager { get; set; }
+
+        /// <summary>Raised once the GUI is initialized and connected to the device model.</summary>
+        public event EventHandler Initialized;
+
+        /// <summary>The GUI's reads and observers of its own.</summary>
+        public IDataAccessManager DataAccessManager
+        {
+            get { return this; }
+        }
 
         public IInteractionManager InteractionManager { get; private set; }
 
@@ -90,6 +102,75 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 Subscribe(observer);
             }
         }
+
+        /// <summary>Raises Initialized (the GUI has been initialized and connected).</summary>
+        internal void OnInitialized()
+        {
+            EventHandler handler = Initialized;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Has the attribute at the path read automatically (subscribed with the GUI's other
+        /// data); its last value is kept under id.
+        /// </summary>
+        public void AddObservedAttribute(int id, DataPath dataPath)
+        {
+            if (_observedAttributes == null)
+            {
+                _observedAttributes = new Observer(delegate(BrinoLin.Services.Application.DataAccess.BaseSubscriptionService.SubscriptionData data)
+                {
+                    _observedAttributeValues[data.ClientReference] = data.Value;
+                });
+                _observedAttributes.AddSubscription(id, dataPath);
+                RegisterObserver(_observedAttributes);
+            }
+            else
+            {
+                _observedAttributes.AddSubscription(id, dataPath);
+            }
+        }
+
+        /// <summary>Keeps the user from working with the GUI (e.g. while a dialog decides whether it may go on).</summary>
+        public void LockUserInterface()
+        {
+            _owner.Enabled = false;
+        }
+
+        public void UnlockUserInterface()
+        {
+            _owner.Enabled = true;
+        }
+
+        /// <summary>Closes the GUI's session: the window that shows the GUI is closed.</summary>
+        public void CloseSession()
+        {
+            Form form = _owner == null ? null : _owner.FindForm();
+            if (form != null)
+            {
+                form.Close();
+            }
+        }
+
+        #region IDataAccessManager
+
+        public void Read(int clientReference, DataPath dataPath, ReadCompleteNotificationDelegate done)
+        {
+            if (_dataAccessServer == null)
+            {
+                Log.Error(this, "Read of " + dataPath + " while the GUI is not connected");
+                return;
+            }
+            int requestId = ++_requestId;
+            _pendingReads[requestId] = done;
+            _dataAccessServer.ReadDataObjectsRequest(requestId,
+                new DataReference[] { new DataReference(new DataObjectReferenceValue(dataPath.ToString()), clientReference) });
+        }
+
+        #endregion
 
         #region IControlManager
 
@@ -267,6 +348,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public void ReadDataObjectsResponse(int requestId, CoDIAException result, ReadResponseData[] dataObjects)
         {
+            ReadCompleteNotificationDelegate done;
+            if (!_pendingReads.TryGetValue(requestId, out done))
+            {
+                return;
+            }
+            _pendingReads.Remove(requestId);
+            if (done != null)
+            {
+                OnGuiThread(delegate { done(result, dataObjects); });
+            }
         }
 
         public void WriteDataObjectsResponse(int requestId, CoDIAException result, int[] clientReferences)

@@ -28,6 +28,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public void ShowCustomDialog(CustomManagedDialogTemplate dialog, CustomDialogClosedEventHandler closed)
         {
             DialogResult result;
+            bool released = false;
             using (Form window = new Form())
             {
                 window.FormBorderStyle = dialog.Sizeable ? FormBorderStyle.Sizable : FormBorderStyle.FixedDialog;
@@ -48,13 +49,40 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     dialog.Close(e);
                 };
                 dialog.Window = window;
-                result = window.ShowDialog(_owner == null ? null : _owner.FindForm());
+                EventHandler applicationExit = delegate
+                {
+                    released = true;
+                    dialog.Release(ReleaseReason.ApplicationExit);
+                };
+                Application.ApplicationExit += applicationExit;
+                try
+                {
+                    result = window.ShowDialog(_owner == null ? null : _owner.FindForm());
+                }
+                finally
+                {
+                    Application.ApplicationExit -= applicationExit;
+                }
                 dialog.Window = null;
                 window.Controls.Remove(dialog);
+            }
+            if (!released)
+            {
+                dialog.Release(ReleaseReason.Destruction);
             }
             if (closed != null)
             {
                 closed(this, new CustomDialogClosedEventArgs(dialog, result));
+            }
+        }
+
+        /// <summary>Shows a common dialog (file open/save ...) modally over the GUI; closed gets its result.</summary>
+        public void ShowCommonDialog(CommonDialog dialog, CommonDialogClosedEventHandler closed)
+        {
+            DialogResult result = dialog.ShowDialog(_owner == null ? null : _owner.FindForm());
+            if (closed != null)
+            {
+                closed(this, new CommonDialogClosedEventArgs(dialog, result));
             }
         }
 

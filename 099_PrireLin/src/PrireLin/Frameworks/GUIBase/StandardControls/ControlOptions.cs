@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -21,6 +22,13 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         {
             get { return _control.Size; }
             set { _control.Size = value; }
+        }
+
+        /// <summary>The control's own Click (e.g. the button of a command button).</summary>
+        public event EventHandler Click
+        {
+            add { _control.Click += value; }
+            remove { _control.Click -= value; }
         }
     }
 }

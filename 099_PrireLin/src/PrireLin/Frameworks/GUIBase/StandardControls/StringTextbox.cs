@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using PrireLin.Components.GUI.NativeControls;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
@@ -36,6 +37,23 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         {
             get { return _textboxOptions; }
         }
+
+        /// <summary>True: the text cannot be edited, whatever the data object allows.</summary>
+        public BooleanSetting ReadOnlyPreset
+        {
+            get { return _readOnlyPreset; }
+            set
+            {
+                _readOnlyPreset = value;
+                _textBox.ReadOnly = _readOnly || value == BooleanSetting.True;
+            }
+        }
+
+        private BooleanSetting _readOnlyPreset;
+        private bool _readOnly;
+
+        /// <summary>False: the text is not checked against the data object's constraints.</summary>
+        public bool ValidationEnabled { get; set; } = true;
 
         public override object Value
         {
@@ -80,7 +98,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         protected override void ControlStateChanged(bool enabled, bool readOnly)
         {
             _textBox.Enabled = enabled;
-            _textBox.ReadOnly = readOnly;
+            _readOnly = readOnly;
+            _textBox.ReadOnly = readOnly || _readOnlyPreset == BooleanSetting.True;
         }
 
         protected override void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged)

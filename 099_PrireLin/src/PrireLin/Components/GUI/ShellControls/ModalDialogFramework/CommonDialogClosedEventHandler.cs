@@ -1,0 +1,4 @@
+namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework
+{
+    public delegate void CommonDialogClosedEventHandler(object sender, CommonDialogClosedEventArgs e);
+}

@@ -1,0 +1,25 @@
+using PrireLin.Components.GUI.NativeControls;
+
+namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
+{
+    /// <summary>
+    /// One button of a wizard page (Back, Next, Cancel, Close, Restart): whether it can be
+    /// pressed, and what pressing it does with the session (e.g. start the command at
+    /// CommandDataPath, or close the session).
+    /// </summary>
+    public class WizardAction
+    {
+        /// <summary>DISABLED or False: the button cannot be pressed.</summary>
+        public BooleanSetting Enabled { get; set; }
+
+        /// <summary>The command started when SessionAction is ExecuteCommand (or when a path is set).</summary>
+        public DataPath CommandDataPath { get; set; }
+
+        public SessionAction SessionAction { get; set; }
+
+        public bool IsEnabled
+        {
+            get { return Enabled != BooleanSetting.False && Enabled != BooleanSetting.DISABLED; }
+        }
+    }
+}
