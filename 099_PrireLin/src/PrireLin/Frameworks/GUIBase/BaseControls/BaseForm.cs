@@ -11,8 +11,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// <summary>
     /// The base of a GUI module: from top to bottom an identification area, a user toolbar, a
     /// message area, the content and the action area. Initialize hands the GUI its resource
-    /// manager (raising resourceManagerProvider.Initialize), initializes and connects the controls
-    /// the GUI framework manages, and connects them to the device model's data.
+    /// manager (raising resourceManagerProvider.Initialize), connects it to the device model's
+    /// data, reads the attributes the GUI observes (GuiManager.AddObservedAttribute), then
+    /// initializes and connects the controls the GUI framework manages and raises
+    /// GuiManager.Initialized.
     /// </summary>
     public class BaseForm : UserControl
     {
@@ -108,17 +110,26 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         {
             guiManager.ResourceManager = resourceManager;
             resourceManagerProvider.SetResourceManager(resourceManager);
+            guiManager.Connect(subscriptionServer, dataAccessServer);
+            guiManager.ReadObservedAttributes(delegate { InitializeControls(resourceManager); });
+        }
+
+        /// <summary>
+        /// Initializes and connects the managed controls (once the observed attributes are read).
+        /// </summary>
+        private void InitializeControls(IResourceManager resourceManager)
+        {
             foreach (Control control in guiManager.ManagedControls)
             {
                 IManagedControlContainer container = control as IManagedControlContainer;
                 if (container != null)
                 {
-                    container.Initialize(guiManager, interactionManager, null, resourceManager);
+                    container.Initialize(guiManager, interactionManager, guiManager, resourceManager);
                 }
                 IManagedDataComponent component = control as IManagedDataComponent;
                 if (component != null)
                 {
-                    component.Initialize(guiManager, interactionManager, null, resourceManager);
+                    component.Initialize(guiManager, interactionManager, guiManager, resourceManager);
                 }
                 IManageableControl manageable = control as IManageableControl;
                 if (manageable != null)
@@ -126,7 +137,6 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     guiManager.RegisterManageableControl(manageable);
                 }
             }
-            guiManager.Connect(subscriptionServer, dataAccessServer);
             guiManager.OnInitialized();
             if (interactionManager.DefaultControl != null)
             {

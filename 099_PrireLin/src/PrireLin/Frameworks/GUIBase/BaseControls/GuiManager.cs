@@ -23,7 +23,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// server, OK/Apply commit and Cancel rolls back.
     /// </summary>
     [ProvideProperty("ManagedByGuiFramework", typeof(Control))]
-    public class GuiManager : Component, IExtenderProvider, IControlManager, IDataAccessManager, IExtendedBaseSubscriptionClient, IDataAccessClient
+    public class GuiManager : Component, IExtenderProvider, IControlManager, IDataAccessManager, IInformationManager, IExtendedBaseSubscriptionClient, IDataAccessClient
     {
         private readonly Control _owner;
         private readonly List<Control> _managedControls = new List<Control>();
@@ -32,7 +32,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private readonly Dictionary<int, Observer> _subscriptions = new Dictionary<int, Observer>();
         private readonly Dictionary<int, ReadCompleteNotificationDelegate> _pendingReads = new Dictionary<int, ReadCompleteNotificationDelegate>();
         private readonly Dictionary<int, CoDIAValue> _observedAttributeValues = new Dictionary<int, CoDIAValue>();
-        private Observer _observedAttributes;
+        private readonly Dictionary<int, DataPath> _observedAttributePaths = new Dictionary<int, DataPath>();
         private IExtendedBaseSubscriptionServer _subscriptionServer;
         private IDataAccessServer _dataAccessServer;
         private int _requestId;
@@ -114,25 +114,61 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         /// <summary>
-        /// Has the attribute at the path read automatically (subscribed with the GUI's other
-        /// data); its last value is kept under id.
+        /// Has the attribute at the path read automatically when the GUI is initialized: its value
+        /// is in ObservedAttributes under id before the GUI's controls are initialized.
         /// </summary>
         public void AddObservedAttribute(int id, DataPath dataPath)
         {
-            if (_observedAttributes == null)
-            {
-                _observedAttributes = new Observer(delegate(BrinoLin.Services.Application.DataAccess.BaseSubscriptionService.SubscriptionData data)
-                {
-                    _observedAttributeValues[data.ClientReference] = data.Value;
-                });
-                _observedAttributes.AddSubscription(id, dataPath);
-                RegisterObserver(_observedAttributes);
-            }
-            else
-            {
-                _observedAttributes.AddSubscription(id, dataPath);
-            }
+            _observedAttributePaths[id] = dataPath;
         }
+
+        /// <summary>
+        /// Reads the observed attributes (once connected) into ObservedAttributes, then runs done;
+        /// an attribute that cannot be read is left out.
+        /// </summary>
+        internal void ReadObservedAttributes(MethodInvoker done)
+        {
+            if (_observedAttributePaths.Count == 0 || _dataAccessServer == null)
+            {
+                done();
+                return;
+            }
+            List<DataReference> references = new List<DataReference>();
+            foreach (KeyValuePair<int, DataPath> attribute in _observedAttributePaths)
+            {
+                references.Add(new DataReference(new DataObjectReferenceValue(attribute.Value.ToString()), attribute.Key));
+            }
+            int requestId = ++_requestId;
+            _pendingReads[requestId] = delegate(CoDIAException exception, ReadResponseData[] dataObjects)
+            {
+                if (exception != null && !exception.IsSuccess())
+                {
+                    Log.Error(this, "Read of the observed attributes failed: " + exception.Message);
+                }
+                foreach (ReadResponseData data in dataObjects ?? new ReadResponseData[0])
+                {
+                    if (data.Value != null)
+                    {
+                        _observedAttributeValues[data.ClientReference] = data.Value;
+                    }
+                }
+                done();
+            };
+            _dataAccessServer.ReadDataObjectsRequest(requestId, references.ToArray());
+        }
+
+        #region IInformationManager
+
+        public IDictionary<int, CoDIAValue> ObservedAttributes
+        {
+            get { return _observedAttributeValues; }
+        }
+
+        public ApplicationType ApplicationType { get; set; }
+
+        public event UserCapabilitiesChangedEventHandler UserCapabilitiesChanged;
+
+        #endregion
 
         /// <summary>Keeps the user from working with the GUI (e.g. while a dialog decides whether it may go on).</summary>
         public void LockUserInterface()

@@ -34,7 +34,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         protected override void OnLayout(LayoutEventArgs e)
         {
             base.OnLayout(e);
-            if (!_pictureboxOptions.Size.IsEmpty)
+            // the base constructor lays out before the options exist
+            if (_pictureboxOptions != null && !_pictureboxOptions.Size.IsEmpty)
             {
                 _pictureBox.Dock = _pictureboxOptions.Alignment == HorizontalAlignment.Right ? DockStyle.Right : DockStyle.Left;
                 _pictureBox.Width = _pictureboxOptions.Size.Width;

@@ -10,7 +10,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 {
     /// <summary>
     /// A text box showing a string data object; what the user types is written to it when the
-    /// box is left or Enter is pressed.
+    /// box is left or Enter is pressed, a Value set by the GUI at once.
     /// </summary>
     public class StringTextbox : ParameterControlBase
     {
@@ -60,9 +60,16 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             get { return _value; }
             set
             {
-                _value = value == null ? string.Empty : value.ToString();
-                _textBox.Text = _value;
+                _textBox.Text = value == null ? string.Empty : value.ToString();
+                Commit();
             }
+        }
+
+        /// <summary>Shows the data object's value (nothing is written).</summary>
+        private void Show(string text)
+        {
+            _value = text;
+            _textBox.Text = text;
         }
 
         private void Commit()
@@ -92,7 +99,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
         protected override void ResetControl()
         {
-            Value = string.Empty;
+            Show(string.Empty);
         }
 
         protected override void ControlStateChanged(bool enabled, bool readOnly)
@@ -107,7 +114,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             validationParamaterChanged = false;
             if (updateEvent.ClientReference == ValueSubscriptionId)
             {
-                Value = TextOf(updateEvent.Value);
+                Show(TextOf(updateEvent.Value));
             }
         }
     }
