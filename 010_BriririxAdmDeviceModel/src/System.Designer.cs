@@ -5,12 +5,12 @@ namespace Briririx.Adm.DeviceModel
 
     using PrireLin.Frameworks.DataObjects;
     using PrireLin.Frameworks.DataObjects.Filters;
-    using PrireLin.Frameworks.GuiFramework;
     using PrireLin.Services.Units;
     using PrireLin.Services.Implementation.Application.Communication;
 
     using Briririx.Adm.DeviceModel.DataObjects;
     using Briririx.DataTypes;
+    using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
     
     /// <summary>
     ///  Partial private System Device parameter

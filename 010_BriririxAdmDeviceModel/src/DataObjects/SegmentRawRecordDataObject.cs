@@ -12,11 +12,11 @@ using BrinoLin.Infrastructure.Logging;
 using Briririx.Services.CommonLibrary;
 using Briririx.DataTypes;
 
-using ParameterTemplates.Topology;
 
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 
 using Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Topology;
 
 
 namespace Briririx.Adm.DeviceModel.DataObjects
