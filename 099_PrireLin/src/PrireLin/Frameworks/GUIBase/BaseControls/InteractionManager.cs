@@ -64,8 +64,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 dialog.Window = window;
                 EventHandler applicationExit = delegate
                 {
-                    released = true;
-                    dialog.Release(ReleaseReason.ApplicationExit);
+                    if (managed != null)
+                    {
+                        released = true;
+                        managed.Release(ReleaseReason.ApplicationExit);
+                    }
                 };
                 Application.ApplicationExit += applicationExit;
                 try
@@ -79,9 +82,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 dialog.Window = null;
                 window.Controls.Remove(dialog);
             }
-            if (!released)
+            if (managed != null && !released)
             {
-                dialog.Release(ReleaseReason.Destruction);
+                managed.Release(ReleaseReason.Destruction);
             }
             if (closed != null)
             {
