@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
@@ -10,14 +11,17 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// <summary>
     /// The base of a GUI module: from top to bottom an identification area, a user toolbar, a
     /// message area, the content and the action area. Initialize hands the GUI its resource
-    /// manager (raising resourceManagerProvider.Initialize), initializes and connects the controls
-    /// the GUI framework manages, and connects them to the device model's data.
+    /// manager (raising resourceManagerProvider.Initialize), connects it to the device model's
+    /// data, reads the attributes the GUI observes (GuiManager.AddObservedAttribute), then
+    /// initializes and connects the controls the GUI framework manages and raises
+    /// GuiManager.Initialized.
     /// </summary>
     public class BaseForm : UserControl
     {
         protected ResourceManagerProvider resourceManagerProvider;
         protected InteractionManager interactionManager;
         protected GuiManager guiManager;
+        protected IDataAccessManager dataAccessManager;
         protected AdvancedTooltip codiaTooltip;
         protected PrireLin.Components.GUI.NativeControls.MessageArea.MessageArea messageArea;
         protected AdvancedPanel panelIdentificationArea;
@@ -30,6 +34,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             resourceManagerProvider = new ResourceManagerProvider();
             interactionManager = new InteractionManager(this);
             guiManager = new GuiManager(this, interactionManager);
+            dataAccessManager = guiManager;
+            resourceManagerProvider.Initialize += OnResourceManagerProviderInitialization;
             codiaTooltip = new AdvancedTooltip();
             messageArea = new PrireLin.Components.GUI.NativeControls.MessageArea.MessageArea();
             panelIdentificationArea = new AdvancedPanel();
@@ -66,6 +72,17 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private bool _toolbarsVisible;
 
         /// <summary>
+        /// Shows the identification area.
+        /// </summary>
+        public bool IdentificationAreaAvailable
+        {
+            get { return _identificationAreaAvailable; }
+            set { _identificationAreaAvailable = value; panelIdentificationArea.Visible = value; }
+        }
+
+        private bool _identificationAreaAvailable = true;
+
+        /// <summary>
         /// Shows the message area (the GUI's status bar).
         /// </summary>
         public bool StatusBarVisible
@@ -93,17 +110,26 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         {
             guiManager.ResourceManager = resourceManager;
             resourceManagerProvider.SetResourceManager(resourceManager);
+            guiManager.Connect(subscriptionServer, dataAccessServer);
+            guiManager.ReadObservedAttributes(delegate { InitializeControls(resourceManager); });
+        }
+
+        /// <summary>
+        /// Initializes and connects the managed controls (once the observed attributes are read).
+        /// </summary>
+        private void InitializeControls(IResourceManager resourceManager)
+        {
             foreach (Control control in guiManager.ManagedControls)
             {
                 IManagedControlContainer container = control as IManagedControlContainer;
                 if (container != null)
                 {
-                    container.Initialize(guiManager, interactionManager, null, resourceManager);
+                    container.Initialize(guiManager, interactionManager, guiManager, resourceManager);
                 }
                 IManagedDataComponent component = control as IManagedDataComponent;
                 if (component != null)
                 {
-                    component.Initialize(guiManager, interactionManager, null, resourceManager);
+                    component.Initialize(guiManager, interactionManager, guiManager, resourceManager);
                 }
                 IManageableControl manageable = control as IManageableControl;
                 if (manageable != null)
@@ -111,11 +137,19 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     guiManager.RegisterManageableControl(manageable);
                 }
             }
-            guiManager.Connect(subscriptionServer, dataAccessServer);
+            guiManager.OnInitialized();
             if (interactionManager.DefaultControl != null)
             {
                 interactionManager.DefaultControl.Select();
             }
+        }
+
+        /// <summary>
+        /// Runs when the GUI has been given its resource manager: the place to load its localized
+        /// texts.
+        /// </summary>
+        protected virtual void OnResourceManagerProviderInitialization(object sender, EventArgs e)
+        {
         }
 
         protected override void Dispose(bool disposing)
