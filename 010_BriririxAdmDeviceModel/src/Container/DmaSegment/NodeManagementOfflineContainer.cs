@@ -1,12 +1,11 @@
 namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 {
-    using ParameterTemplates.Segment;
+    using static ParameterTemplates.Segment;
     using PrireLin.Frameworks.DataObjects;
     using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
     using PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
     using PrireLin.Frameworks.DataObjects.Filters;
     using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-    using Briririx.Adm.DeviceModel.Device.Preprocessor;
 
     ///<summary>
     ///class 'NodeManagementOfflineContainer'.

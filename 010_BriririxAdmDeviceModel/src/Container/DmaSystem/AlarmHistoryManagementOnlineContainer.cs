@@ -2,13 +2,11 @@ using System;
 using System.ComponentModel;
 using PrireLin;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.CommunicationControlInterface;
-using PrireLin.Frameworks.DataObjects.Numeric;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.Filters;
 using Briririx.DataTypes;
-using Briririx.Services.CommonLibrary.CommonFunctions;
+using static Briririx.Services.CommonLibrary.CommonFunctions;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.DataObjects;
 
