@@ -38,6 +38,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         {
             CustomManagedDialogTemplate managed = dialog as CustomManagedDialogTemplate;
             DialogResult result;
+            bool released = false;
             using (Form window = new Form())
             {
                 window.FormBorderStyle = dialog.Sizeable ? FormBorderStyle.Sizable : FormBorderStyle.FixedDialog;
@@ -61,13 +62,43 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     dialog.Close(e);
                 };
                 dialog.Window = window;
-                result = window.ShowDialog(_owner == null ? null : _owner.FindForm());
+                EventHandler applicationExit = delegate
+                {
+                    if (managed != null)
+                    {
+                        released = true;
+                        managed.Release(ReleaseReason.ApplicationExit);
+                    }
+                };
+                Application.ApplicationExit += applicationExit;
+                try
+                {
+                    result = window.ShowDialog(_owner == null ? null : _owner.FindForm());
+                }
+                finally
+                {
+                    Application.ApplicationExit -= applicationExit;
+                }
                 dialog.Window = null;
                 window.Controls.Remove(dialog);
+            }
+            if (managed != null && !released)
+            {
+                managed.Release(ReleaseReason.Destruction);
             }
             if (closed != null)
             {
                 closed(this, new CustomDialogClosedEventArgs(managed, result));
+            }
+        }
+
+        /// <summary>Shows a common dialog (file open/save ...) modally over the GUI; closed gets its result.</summary>
+        public void ShowCommonDialog(CommonDialog dialog, CommonDialogClosedEventHandler closed)
+        {
+            DialogResult result = dialog.ShowDialog(_owner == null ? null : _owner.FindForm());
+            if (closed != null)
+            {
+                closed(this, new CommonDialogClosedEventArgs(dialog, result));
             }
         }
 
