@@ -413,14 +413,14 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		/// </summary>
 		public bool CancelAction(string invokeId)
 		{
+			FunctionInstanceHandle handle = null;
 			foreach (KeyValuePair<FunctionInstanceHandle, ParameterAction> running in _runningActions)
-			{
-				if (running.Value.InvokeId != invokeId)
-					continue;
-				_functionExecution.CancelRequest(++_requestId, running.Key);
-				return true;
-			}
-			return false;
+				if (running.Value.InvokeId == invokeId)
+					handle = running.Key;
+			// The function may end (and leave _runningActions) within the cancel request.
+			if (handle != null)
+				_functionExecution.CancelRequest(++_requestId, handle);
+			return handle != null;
 		}
 
 		private bool StartParameterAction(string invokeId, string functionName, bool upload)
