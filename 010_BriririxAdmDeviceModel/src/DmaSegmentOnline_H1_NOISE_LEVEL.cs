@@ -1,11 +1,10 @@
 using PrireLin.Frameworks.DataObjects;
-using Briririx.Services.CommonLibrary.CommonFunctions;
+using static Briririx.Services.CommonLibrary.CommonFunctions;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using PrireLin;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.Filters;
-using PrireLin.Frameworks.DataObjects.CommunicationControlInterface;
 using PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 using Briririx.DataTypes;
 

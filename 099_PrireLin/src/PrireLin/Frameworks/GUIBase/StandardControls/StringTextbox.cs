@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using PrireLin.Components.GUI.NativeControls;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
@@ -9,7 +10,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 {
     /// <summary>
     /// A text box showing a string data object; what the user types is written to it when the
-    /// box is left or Enter is pressed.
+    /// box is left or Enter is pressed, a Value set by the GUI at once.
     /// </summary>
     public class StringTextbox : ParameterControlBase
     {
@@ -37,14 +38,38 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             get { return _textboxOptions; }
         }
 
+        /// <summary>True: the text cannot be edited, whatever the data object allows.</summary>
+        public BooleanSetting ReadOnlyPreset
+        {
+            get { return _readOnlyPreset; }
+            set
+            {
+                _readOnlyPreset = value;
+                _textBox.ReadOnly = _readOnly || value == BooleanSetting.True;
+            }
+        }
+
+        private BooleanSetting _readOnlyPreset;
+        private bool _readOnly;
+
+        /// <summary>False: the text is not checked against the data object's constraints.</summary>
+        public bool ValidationEnabled { get; set; } = true;
+
         public override object Value
         {
             get { return _value; }
             set
             {
-                _value = value == null ? string.Empty : value.ToString();
-                _textBox.Text = _value;
+                _textBox.Text = value == null ? string.Empty : value.ToString();
+                Commit();
             }
+        }
+
+        /// <summary>Shows the data object's value (nothing is written).</summary>
+        private void Show(string text)
+        {
+            _value = text;
+            _textBox.Text = text;
         }
 
         private void Commit()
@@ -74,13 +99,14 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
         protected override void ResetControl()
         {
-            Value = string.Empty;
+            Show(string.Empty);
         }
 
         protected override void ControlStateChanged(bool enabled, bool readOnly)
         {
             _textBox.Enabled = enabled;
-            _textBox.ReadOnly = readOnly;
+            _readOnly = readOnly;
+            _textBox.ReadOnly = readOnly || _readOnlyPreset == BooleanSetting.True;
         }
 
         protected override void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged)
@@ -88,7 +114,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             validationParamaterChanged = false;
             if (updateEvent.ClientReference == ValueSubscriptionId)
             {
-                Value = TextOf(updateEvent.Value);
+                Show(TextOf(updateEvent.Value));
             }
         }
     }
