@@ -21,7 +21,7 @@ namespace Briririx.Adm.DeviceModel
                  ConstantHelp("Briririx.Adm.DeviceModel", "SegmentSignalLevelActualHighMaximum.Help", "88269001-32b9-42e4-b530-d8d593f28091", "Segment Signal Level Actual High Maximum", "Device Model Parameter"),
                  ConstantDoubleDefault(Double.NegativeInfinity), NoConstraints,
                  ConstantFormatString("{0:0}"),
-                 ConstantUnit(UnitEnum.MilliVolt)]
+                 ConstantUnit(UnitEnum.Millivolt)]
                 public class ActualMaximum : DoubleDataObject
                 {
                 }
@@ -45,7 +45,7 @@ namespace Briririx.Adm.DeviceModel
                 ConstantDoubleDefault(1200d),
                 ConstantDoubleAbsMin(100d),
                 ConstantDoubleAbsMax(2200d), NoConstraints,
-                ConstantFormatString("{0:0}"), ConstantUnit(UnitEnum.MilliVolt)]
+                ConstantFormatString("{0:0}"), ConstantUnit(UnitEnum.Millivolt)]
                 public class AlarmHighLimit : DoubleDataObject
                 {
                 }
@@ -60,7 +60,7 @@ namespace Briririx.Adm.DeviceModel
                 ConstantDoubleAbsMax(2200d),
                 ConstantDoubleMin(100d),
                 ConstantDoubleMax(2200d),
-                ConstantFormatString("{0:0}"), DAWritable, ConstantUnit(UnitEnum.MilliVolt)]
+                ConstantFormatString("{0:0}"), DAWritable, ConstantUnit(UnitEnum.Millivolt)]
                 public class WarningHighLimit : DoubleDataObject
                 {
                 }
@@ -75,7 +75,7 @@ namespace Briririx.Adm.DeviceModel
                 ConstantDoubleAbsMin(20d),
                 ConstantDoubleAbsMax(500d),
                 ConstantDoubleMin(20d),
-                ConstantFormatString("{0:0}"), DAWritable, ConstantUnit(UnitEnum.MilliVolt)]
+                ConstantFormatString("{0:0}"), DAWritable, ConstantUnit(UnitEnum.Millivolt)]
                 public class Hysteresis : DoubleDataObject
                 {
                 }
@@ -98,7 +98,7 @@ namespace Briririx.Adm.DeviceModel
                 [ConstantLabel("Briririx.Adm.DeviceModel", "D_H1_SIGNAL_LEVEL_MAX.Label", "e85581d9-2dd5-457b-a6c0-59afeff47fcd", "Segment Signal Level Actual Maximum", "Device Model Parameter"),
                 ConstantHelp("Briririx.Adm.DeviceModel", "D_H1_SIGNAL_LEVEL_MAX.Help", "9e5bf82d-beb1-4b98-9466-6013c5a799b9", "Segment Signal Level Actual Maximum", "Device Model Parameter"), NoConstraints,
                 ConstantFormatString("{0:0}"),
-                ConstantUnit(UnitEnum.MilliVolt)]
+                ConstantUnit(UnitEnum.Millivolt)]
                 public class Actual : DoubleDataObject
                 {
                 }
@@ -110,7 +110,7 @@ namespace Briririx.Adm.DeviceModel
                 ConstantHelp("Briririx.Adm.DeviceModel", "SegmentSignalLevelActualHighMinimum.Help", "559d045e-0099-439c-bba4-68bae577b7ee", "Segment Signal Level Actual High Minimum", "Device Model Parameter"),
                 ConstantDoubleDefault(Double.PositiveInfinity), NoConstraints,
                 ConstantFormatString("{0:0}"),
-                ConstantUnit(UnitEnum.MilliVolt)]
+                ConstantUnit(UnitEnum.Millivolt)]
                 public class ActualMinimum : DoubleDataObject
                 {
                 }

@@ -25,7 +25,7 @@ namespace Briririx.Adm.DeviceModel
                 [ConstantDoubleDefault(0.8)]
                 [ConstantLabel("Briririx.Adm.DeviceModel", "C_H1_U_HYS.Label", "fb5ac603-bee4-493d-9326-b65cb9653cee", "Segment Voltage Hysteresis", "Device Model Parameter")]
                 [ConstantHelp("Briririx.Adm.DeviceModel", "C_H1_U_HYS.Help", "ca7c3cda-49bb-43b9-8a46-3c4a71feffaa", "Segment Voltage Hysteresis\r\n\r\nThis value is not available when Board Type is configured to DART Board.", "Device Model Parameter")]
-                [ConstantUnit(UnitEnum.V)]
+                [ConstantUnit(UnitEnum.Volt)]
                 [DAWritable]
                 public class Hysteresis : DoubleDataObject
                 {
@@ -40,7 +40,7 @@ namespace Briririx.Adm.DeviceModel
                 [ConstantLabel("Briririx.Adm.DeviceModel", "C_H1_U_MIN_A.Label", "c70a4dd9-bf4a-4f5b-b7d3-270d13dd1445", "Segment Voltage Alarm Limit (Minimum)", "Device Model Parameter")]
                 [ConstantHelp("Briririx.Adm.DeviceModel", "C_H1_U_MIN_A.Help", "cd96a00a-9109-4459-994b-cc7b0a334b04", "Segment Voltage Alarm Limit (Minimum)\r\n\r\nThis value is not available when Board Type is configured to DART Board.", "Device Model Parameter")]
                 [ConstantFormatString("{0:0.0}")]
-                [ConstantUnit(UnitEnum.V)]
+                [ConstantUnit(UnitEnum.Volt)]
                 [NoConstraints]
                 [ConstantDoubleDefault(9d)]
                 [ConstantDoubleAbsMin(9d)]
@@ -58,7 +58,7 @@ namespace Briririx.Adm.DeviceModel
                 [ConstantLabel("Briririx.Adm.DeviceModel", "C_H1_U_MAX_A.Label", "4a697bff-1f65-4509-98b9-7b54a782de67", "Segment Voltage Alarm Limit (Maximum)", "Device Model Parameter")]
                 [ConstantHelp("Briririx.Adm.DeviceModel","C_H1_U_MAX_A.Help","95103d4a-d6b6-4e9e-a02a-2099dca03872","Segment Voltage Alarm Limit (Maximum)\r\n\r\nThis value is not available when Board Type is configured to DART Board.","Device Model Parameter")]
                 [ConstantFormatString("{0:0.0}")]
-                [ConstantUnit(UnitEnum.V)]
+                [ConstantUnit(UnitEnum.Volt)]
                 [NoConstraints]
                 [ConstantDoubleDefault(32d)]
                 [ConstantDoubleAbsMax(32d)]
@@ -75,7 +75,7 @@ namespace Briririx.Adm.DeviceModel
                 [ConstantDoubleAbsMin(9d)]
                 [ConstantDoubleAbsMax(32d)]
                 [ConstantFormatString("{0:0.0}")]
-                [ConstantUnit(UnitEnum.V)]
+                [ConstantUnit(UnitEnum.Volt)]
                 [ConstantDoubleDefault(11d)]
                 [ConstantLabel("Briririx.Adm.DeviceModel", "C_H1_U_MIN.Label", "3c780172-0215-4891-b1c6-59bcf8369f31", "Segment Voltage Warning Limit (Minimum)", "Device Model Parameter")]
                 [ConstantHelp("Briririx.Adm.DeviceModel", "C_H1_U_MIN.Help", "cd6da6a6-3894-49f9-af4d-6e0c1eeb6bae", "Segment Voltage Warning Limit (Minimum)\r\n\r\nThis value is not available when Board Type is configured to DART Board.", "Device Model Parameter")]
@@ -95,7 +95,7 @@ namespace Briririx.Adm.DeviceModel
                 [ConstantDoubleAbsMax(32d)]
                 [ConstantFormatString("{0:0.0}")]
                 [DAWritable]
-                [ConstantUnit(UnitEnum.V)]
+                [ConstantUnit(UnitEnum.Volt)]
                 [ConstantHelp("Briririx.Adm.DeviceModel","C_H1_U_MAX.Help","72f90860-af04-49f7-ac79-33aa4931f34b","Segment Voltage Warning Limit(Maximum)\r\n\r\nThis value is not available when Board Type is configured to DART Board.","Device Model Parameter")]
                 [ConstantDoubleDefault(31d)]
                 [ConstantDoubleMax(32d)]
@@ -140,7 +140,7 @@ namespace Briririx.Adm.DeviceModel
                 /// values can be compared on screen.
                 /// </summary>
                 [ConstantHelp("Briririx.Adm.DeviceModel", "D_H1_U.Help", "399c7918-f080-453f-8e2d-bc8354f905aa", "Segment Voltage.\r\n\r\nThis value is not available on DART Boards.", "Device Model Parameter")]
-                [ConstantUnit(UnitEnum.V)]
+                [ConstantUnit(UnitEnum.Volt)]
                 [NoConstraints]
                 [ConstantFormatString("{0:0.0}")]
                 [ConstantLabel("Briririx.Adm.DeviceModel", "D_H1_U.Label", "2ff25e24-818b-4997-968b-fd31a9c65909", "Segment Voltage", "Device Model Parameter")]
@@ -203,7 +203,7 @@ namespace Briririx.Adm.DeviceModel
                 /// exports it must cope with that case instead of treating it as a voltage.
                 /// </summary>
                 [ConstantHelp("Briririx.Adm.DeviceModel", "SegmentVoltageActualMinimum.Help", "bf9e73e9-233d-4e36-aaf8-3b9fd9be3ad3", "Segment Voltage Actual Minimum", "Device Model Parameter")]
-                [ConstantUnit(UnitEnum.V)]
+                [ConstantUnit(UnitEnum.Volt)]
                 [ConstantFormatString("{0:0.0}")]
                 [ConstantLabel("Briririx.Adm.DeviceModel", "SegmentVoltageActualMinimum.Label", "ca80113c-4d51-4bd9-95ca-2f68581ea7e1", "Segment Voltage Actual Minimum", "Device Model Parameter")]
                 [ConstantDoubleDefault(double.PositiveInfinity)]
@@ -223,7 +223,7 @@ namespace Briririx.Adm.DeviceModel
                 [ConstantFormatString("{0:0.0}")]
                 [ConstantHelp("Briririx.Adm.DeviceModel", "SegmentVoltageActualMaximum.Help", "b7feeed4-4075-4652-b7fa-1413d0a61a70", "Segment Voltage Actual Maximum", "Device Model Parameter")]
                 [NoConstraints]
-                [ConstantUnit(UnitEnum.V)]
+                [ConstantUnit(UnitEnum.Volt)]
                 public class ActualMaximum : DoubleDataObject
                 {
                 }

@@ -31,7 +31,7 @@ namespace Briririx.Adm.DeviceModel
 		///</summary> 
         [ConstantLabelAttribute("Briririx.Adm.DeviceModel", "C_H1_NOISE_LEVEL_MAX.Label", "507e687b-0e65-4231-a979-cdd8a0c38f85", "Alarm Limit (Maximum)", "Device Model Parameter")]
         [ConstantHelpAttribute("Briririx.Adm.DeviceModel", "C_H1_NOISE_LEVEL_MAX.Help", "3d68218b-8225-4f58-9c9a-ec5afa38a567", "Segment Noise Level Alarm Limit (Maximum)", "Device Model Parameter")]
-        [ConstantUnitAttribute(UnitEnum.mV)]
+        [ConstantUnitAttribute(UnitEnum.Millivolt)]
         [ConstantFormatStringAttribute("{0:0}")]
         [ConstantDoubleDefaultAttribute(50)]
         [DAWritable]
@@ -52,7 +52,7 @@ namespace Briririx.Adm.DeviceModel
 		///</summary> 
         [ConstantLabelAttribute("Briririx.Adm.DeviceModel", "C_H1_NOISE_LEVEL_MAX_A.Label", "68c4c7c5-6fbf-4fda-99ea-94fd3412c2a8", "Alarm Limit (Maximum)", "Device Model Parameter")]
         [ConstantHelpAttribute("Briririx.Adm.DeviceModel", "C_H1_NOISE_LEVEL_MAX_A.Help", "fe4720c0-6e4b-4dbf-af69-7d7fdb9f214e", "Segment Noise Level Alarm Limit (Maximum)", "Device Model Parameter")]
-        [ConstantUnitAttribute(UnitEnum.mV)]
+        [ConstantUnitAttribute(UnitEnum.Millivolt)]
         [ConstantFormatStringAttribute("{0:0}")]
         [ConstantDoubleDefaultAttribute(100d)]
         [NoConstraints]
@@ -71,7 +71,7 @@ namespace Briririx.Adm.DeviceModel
 		///</summary> 
         [ConstantLabelAttribute("Briririx.Adm.DeviceModel", "C_H1_NOISE_LEVEL_HYS.Label", "7fe7272f-8405-4dfb-895f-a8982f241593", "Hysteresis", "Device Model Parameter")]
         [ConstantHelpAttribute("Briririx.Adm.DeviceModel", "C_H1_NOISE_LEVEL_HYS.Help", "ebe04301-a9f3-46c1-8f06-ec7ef8676f4d", "Segment Noise Level Hysteresis", "Device Model Parameter")]
-        [ConstantUnitAttribute(UnitEnum.mV)]
+        [ConstantUnitAttribute(UnitEnum.Millivolt)]
         [ConstantFormatStringAttribute("{0:0}")]
         [ConstantDoubleDefaultAttribute(25d)]
         [DAWritable]

@@ -52,7 +52,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 		/// </summary>
 		[NoConstraints]
 		[ConstantDoubleDefault(40)]
-		[ConstantUnit(UnitEnum.V)]
+		[ConstantUnit(UnitEnum.Volt)]
 		public DoubleDataObject WarningLimitOffset;
 		
 		#region -IConfigurationLimits explicit Implementation-

@@ -125,7 +125,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         /// Fixed at 1 V and exempt from constraints; it is exposed only through the interface and
         /// is not a process parameter.
         /// </summary>
-        [ConstantUnit(UnitEnum.V)]
+        [ConstantUnit(UnitEnum.Volt)]
         [NoConstraints]
         [ConstantDoubleDefault(1)]
         public DoubleDataObject WarningLimitOffset;

@@ -59,5 +59,33 @@ namespace PrireLin.Services.Units
          /// Hertz
          /// </summary>
          [EnumEntryLabel(typeof(PrireLin.Services.Strings), "UNIT_HZ", "017cef8c-5b08-4661-9bdf-993283d837ae", "Hz", "Unit: Hz")] Hz = 12,
+         /// <summary>
+         /// Ampere
+         /// </summary>
+         [EnumEntryLabel(typeof(PrireLin.Services.Strings), "UNIT_AMPERE", "b1f1745e-823b-40d7-aa30-f5c757dc56ea", "A", "Unit: Ampere")] Ampere = 13,
+         /// <summary>
+         /// Decibel
+         /// </summary>
+         [EnumEntryLabel(typeof(PrireLin.Services.Strings), "UNIT_DB", "35c669a4-a7e9-41a1-b820-78e3dd7dc0c4", "dB", "Unit: Decibel")] dB = 14,
+         /// <summary>
+         /// Decibel microvolt
+         /// </summary>
+         [EnumEntryLabel(typeof(PrireLin.Services.Strings), "UNIT_DECIBEL_MICROVOLT", "df1aaabb-3c93-4875-a0cc-8d93763b3ba2", "dBµV", "Unit: Decibel microvolt")] DecibelMicrovolt = 15,
+         /// <summary>
+         /// Decibel milliwatt
+         /// </summary>
+         [EnumEntryLabel(typeof(PrireLin.Services.Strings), "UNIT_DBM", "3a8ab398-ec4d-4f71-93fe-aba81254315a", "dBm", "Unit: Decibel milliwatt")] dBm = 16,
+         /// <summary>
+         /// Unit interval (bit time)
+         /// </summary>
+         [EnumEntryLabel(typeof(PrireLin.Services.Strings), "UNIT_UI", "daf4e984-1102-42c7-a605-29d8dd41da8a", "UI", "Unit: Unit interval (bit time)")] ui = 17,
+         /// <summary>
+         /// Picosecond
+         /// </summary>
+         [EnumEntryLabel(typeof(PrireLin.Services.Strings), "UNIT_PICOSECOND", "166e0835-683e-4c7a-bc0e-57d7153ed5bf", "ps", "Unit: Picosecond")] PicoSecond = 18,
+         /// <summary>
+         /// Cycles
+         /// </summary>
+         [EnumEntryLabel(typeof(PrireLin.Services.Strings), "UNIT_CYCLES", "f7f402fa-564d-4917-90de-7031f2c3aa1d", "cycles", "Unit: Cycles")] Cycles = 19,
     }
 }

@@ -19,6 +19,14 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
         /// The name of the context key of the refresh type parameter
         /// </summary>
         public const string KeyRefreshType = "RefreshType";
+
+        /// <summary>
+        /// The context keys under the names the device models use.
+        /// </summary>
+        public static class Constants
+        {
+            public const string RefreshType = KeyRefreshType;
+        }
         /// <summary>
         /// The name of the context key of the area parameter
         /// </summary>
@@ -69,6 +77,31 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
             /// are deleted from the internal buffer.
             /// </summary>
             Oneshot,
+            /// <summary>
+            /// The further refresh types the ADM device model (010) names on its data objects.
+            /// </summary>
+            AfterSend,
+            AllExceptLithiumAndBattery,
+            AllParameters,
+            CLICK_UPDATE,
+            DeviceValues,
+            EConfigDevice,
+            FirstTime,
+            Forced,
+            Full,
+            Genuine,
+            IndividualRecords,
+            InvalidateTotally,
+            OnlyWrite,
+            ReadAll,
+            RefreshAdmOnly,
+            RefreshHardware,
+            RefreshSmallCycle,
+            RefreshWithDataFromBoard,
+            RefreshableImmediateOnly,
+            SingleRead,
+            SubscriptionBased,
+            Update,
         }
     }//CommunicationContext
 }
