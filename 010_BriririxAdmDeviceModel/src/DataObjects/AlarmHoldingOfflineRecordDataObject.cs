@@ -36,9 +36,9 @@ namespace Briririx.Adm.DeviceModel.DataObjects
         // With both switches off the word still carries WarningSummary and AlarmSummary.
         EnumAlarmConfigFlags value = EnumAlarmConfigFlags.WarningSummary | EnumAlarmConfigFlags.AlarmSummary;
         if (WARNING_ON_OFF.Value)
-          value |= EnumAlarmConfigFlags.WarningAlarmOnOff;
+          value |= EnumAlarmConfigFlags.WarningOnOff;
         if (ALARM_ON_OFF.Value)
-          value |= EnumAlarmConfigFlags.AlarmAlarmOnOff;
+          value |= EnumAlarmConfigFlags.AlarmOnOff;
         return new U16Value((ushort)value);
       }
       set
@@ -47,8 +47,8 @@ namespace Briririx.Adm.DeviceModel.DataObjects
         // Expects a U16Value; any other value type fails at this cast.
         flags = (EnumAlarmConfigFlags)((U16Value)value).Value;
         // Only the two switch bits are read back; the summary bits in the device word are ignored.
-        WARNING_ON_OFF.DeviceValue = new BooleanValue((flags & EnumAlarmConfigFlags.WarningAlarmOnOff) != 0);
-        ALARM_ON_OFF.DeviceValue = new BooleanValue((flags & EnumAlarmConfigFlags.AlarmAlarmOnOff) != 0);
+        WARNING_ON_OFF.DeviceValue = new BooleanValue((flags & EnumAlarmConfigFlags.WarningOnOff) != 0);
+        ALARM_ON_OFF.DeviceValue = new BooleanValue((flags & EnumAlarmConfigFlags.AlarmOnOff) != 0);
       }
     }
 

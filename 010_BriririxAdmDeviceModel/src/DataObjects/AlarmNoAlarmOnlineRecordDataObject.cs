@@ -36,10 +36,10 @@ namespace Briririx.Adm.DeviceModel.DataObjects
                 EnumAlarmDataFlags alarmFlags = (EnumAlarmDataFlags)0;
 
                 if (WARNING_STATE.Value)
-                    alarmFlags |= EnumAlarmDataFlags.D_VALUE_WARNING;
+                    alarmFlags |= EnumAlarmDataFlags.WarningState;
 
                 if (UNACKNOWLEDGED_WARNING.Value)
-                    alarmFlags |= EnumAlarmDataFlags.D_UNACK_WARNING;
+                    alarmFlags |= EnumAlarmDataFlags.UnacknowledgedWarning;
 
                 return new U16Value((ushort)alarmFlags);
             }
@@ -47,8 +47,8 @@ namespace Briririx.Adm.DeviceModel.DataObjects
             {
                 // Other flag bits in the value are ignored here.
                 EnumAlarmDataFlags alarmFlags = (EnumAlarmDataFlags) ((U16Value) value).Value;
-                WARNING_STATE.DeviceValue = new BooleanValue((alarmFlags & EnumAlarmDataFlags.D_VALUE_WARNING) != 0);
-                UNACKNOWLEDGED_WARNING.DeviceValue = new BooleanValue((alarmFlags & EnumAlarmDataFlags.D_UNACK_WARNING) != 0);
+                WARNING_STATE.DeviceValue = new BooleanValue((alarmFlags & EnumAlarmDataFlags.WarningState) != 0);
+                UNACKNOWLEDGED_WARNING.DeviceValue = new BooleanValue((alarmFlags & EnumAlarmDataFlags.UnacknowledgedWarning) != 0);
             }
         }
         #endregion

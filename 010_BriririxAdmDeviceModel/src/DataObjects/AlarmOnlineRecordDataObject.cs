@@ -37,10 +37,10 @@ namespace Briririx.Adm.DeviceModel.DataObjects
                 EnumAlarmDataFlags alarmFlags = (EnumAlarmDataFlags) ((U16Value) base.RecordDeviceValue).Value;
 
                 if (ALARM_STATE.Value)
-                    alarmFlags |= EnumAlarmDataFlags.D_VALUE_ALARM;
+                    alarmFlags |= EnumAlarmDataFlags.AlarmState;
 
                 if (UNACKNOWLEDGED_ALARM.Value)
-                    alarmFlags |= EnumAlarmDataFlags.D_UNACK_ALARM;
+                    alarmFlags |= EnumAlarmDataFlags.UnacknowledgedAlarm;
 
                 return new U16Value((ushort) alarmFlags);
             }
@@ -51,8 +51,8 @@ namespace Briririx.Adm.DeviceModel.DataObjects
                 base.RecordDeviceValue = value;
 
                 EnumAlarmDataFlags alarmFlags = (EnumAlarmDataFlags) ((U16Value) value).Value;
-                ALARM_STATE.DeviceValue = new BooleanValue((alarmFlags & EnumAlarmDataFlags.D_VALUE_ALARM) != 0);
-                UNACKNOWLEDGED_ALARM.DeviceValue = new BooleanValue((alarmFlags & EnumAlarmDataFlags.D_UNACK_ALARM) != 0);
+                ALARM_STATE.DeviceValue = new BooleanValue((alarmFlags & EnumAlarmDataFlags.AlarmState) != 0);
+                UNACKNOWLEDGED_ALARM.DeviceValue = new BooleanValue((alarmFlags & EnumAlarmDataFlags.UnacknowledgedAlarm) != 0);
             }
         }
         #endregion
