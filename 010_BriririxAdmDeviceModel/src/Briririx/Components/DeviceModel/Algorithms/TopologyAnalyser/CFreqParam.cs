@@ -56,7 +56,7 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
 			get
 			{
 				// Angular frequency. For example, 50 Hz gives about 314.16 rad/s.
-				return 2 * Math.PI * _freq;
+				return 2 * System.Math.PI * _freq;
 			}
 		}
 	}
