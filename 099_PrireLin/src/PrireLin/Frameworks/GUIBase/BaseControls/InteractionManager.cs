@@ -27,7 +27,18 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public void ShowCustomDialog(CustomManagedDialogTemplate dialog, CustomDialogClosedEventHandler closed)
         {
+            ShowCustomDialog((CustomDialogTemplate)dialog, closed);
+        }
+
+        /// <summary>
+        /// Shows the dialog in a modal window; a managed dialog is first connected to the control
+        /// manager, a plain one was initialized by its caller.
+        /// </summary>
+        public void ShowCustomDialog(CustomDialogTemplate dialog, CustomDialogClosedEventHandler closed)
+        {
+            CustomManagedDialogTemplate managed = dialog as CustomManagedDialogTemplate;
             DialogResult result;
+            bool released = false;
             using (Form window = new Form())
             {
                 window.FormBorderStyle = dialog.Sizeable ? FormBorderStyle.Sizable : FormBorderStyle.FixedDialog;
@@ -36,7 +47,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 window.ShowInTaskbar = false;
                 window.StartPosition = FormStartPosition.CenterParent;
                 dialog.Dock = DockStyle.Fill;
-                dialog.Initialize(ControlManager, this);
+                if (managed != null)
+                {
+                    managed.Initialize(ControlManager, this);
+                }
                 window.Text = dialog.Title;
                 window.ClientSize = new Size(dialog.Width, dialog.Height);
                 window.Controls.Add(dialog);
@@ -48,13 +62,43 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     dialog.Close(e);
                 };
                 dialog.Window = window;
-                result = window.ShowDialog(_owner == null ? null : _owner.FindForm());
+                EventHandler applicationExit = delegate
+                {
+                    if (managed != null)
+                    {
+                        released = true;
+                        managed.Release(ReleaseReason.ApplicationExit);
+                    }
+                };
+                Application.ApplicationExit += applicationExit;
+                try
+                {
+                    result = window.ShowDialog(_owner == null ? null : _owner.FindForm());
+                }
+                finally
+                {
+                    Application.ApplicationExit -= applicationExit;
+                }
                 dialog.Window = null;
                 window.Controls.Remove(dialog);
             }
+            if (managed != null && !released)
+            {
+                managed.Release(ReleaseReason.Destruction);
+            }
             if (closed != null)
             {
-                closed(this, new CustomDialogClosedEventArgs(dialog, result));
+                closed(this, new CustomDialogClosedEventArgs(managed, result));
+            }
+        }
+
+        /// <summary>Shows a common dialog (file open/save ...) modally over the GUI; closed gets its result.</summary>
+        public void ShowCommonDialog(CommonDialog dialog, CommonDialogClosedEventHandler closed)
+        {
+            DialogResult result = dialog.ShowDialog(_owner == null ? null : _owner.FindForm());
+            if (closed != null)
+            {
+                closed(this, new CommonDialogClosedEventArgs(dialog, result));
             }
         }
 
