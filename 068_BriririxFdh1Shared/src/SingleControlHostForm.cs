@@ -248,9 +248,9 @@ namespace Briririx.Fdh1.Shared
             this.Activated += this.SingleControlHostFormActivated;
 
             // precompile some reports if not already done 
-            ReportViewer.PrecompileReportsInLowPrioThread(this._hostManager.HostRuntimeInformation.HostPaths.ResourcesPath, SnapshotReportArgs.StaticRequiredSubReports, SnapshotReportArgsBase.StaticReferencedAssemblies);
-            ReportViewer.PrecompileReportsInLowPrioThread(this._hostManager.HostRuntimeInformation.HostPaths.ResourcesPath, SnapshotReportArgs.StaticTemplates, SnapshotReportArgsBase.StaticReferencedAssemblies);
-            ReportViewer.PrecompileReportsInLowPrioThread(this._hostManager.HostRuntimeInformation.HostPaths.ResourcesPath, FailureMarginReportArgs.StaticTemplates, SnapshotReportArgsBase.StaticReferencedAssemblies);
+            Briririx.Adm.Controls.Reporting.ReportViewer.PrecompileReportsInLowPrioThread(this._hostManager.HostRuntimeInformation.HostPaths.ResourcesPath, SnapshotReportArgs.StaticRequiredSubReports, SnapshotReportArgsBase.StaticReferencedAssemblies);
+            Briririx.Adm.Controls.Reporting.ReportViewer.PrecompileReportsInLowPrioThread(this._hostManager.HostRuntimeInformation.HostPaths.ResourcesPath, SnapshotReportArgs.StaticTemplates, SnapshotReportArgsBase.StaticReferencedAssemblies);
+            Briririx.Adm.Controls.Reporting.ReportViewer.PrecompileReportsInLowPrioThread(this._hostManager.HostRuntimeInformation.HostPaths.ResourcesPath, FailureMarginReportArgs.StaticTemplates, SnapshotReportArgsBase.StaticReferencedAssemblies);
         }
 
         /// <summary>

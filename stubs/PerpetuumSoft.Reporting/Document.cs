@@ -1,6 +1,9 @@
 // Stand-in for the PerpetuumSoft Reporting library (PerpetuumSoft.Reporting.DOM.Document): a rendered
 // report. The stand-in renderer does no layout: a page holds lines of text.
+using System;
 using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace PerpetuumSoft.Reporting.DOM
 {
@@ -25,6 +28,16 @@ namespace PerpetuumSoft.Reporting.DOM
         }
 
         public string Name { get; private set; }
+
+        /// <summary>The document's identity: the same for every document of one name.</summary>
+        public Guid DocumentGuid
+        {
+            get
+            {
+                using (MD5 md5 = MD5.Create())
+                    return new Guid(md5.ComputeHash(Encoding.UTF8.GetBytes(Name ?? string.Empty)));
+            }
+        }
 
         /// <summary>The lines of each page.</summary>
         public IList<string[]> Pages

@@ -31,6 +31,13 @@ namespace PerpetuumSoft.Reporting.Components
             }
         }
 
+        /// <summary>Removes the data source of the name (none there: nothing happens).</summary>
+        public void Remove(string name)
+        {
+            _names.Remove(name);
+            _objects.Remove(name);
+        }
+
         /// <summary>The names of the data sources, in the order they were added.</summary>
         public string[] Names
         {

@@ -12,6 +12,22 @@ namespace PerpetuumSoft.Reporting.Export.Pdf
 {
     public class PdfExportFilter
     {
+        public PdfExportFilter()
+        {
+        }
+
+        public PdfExportFilter(System.ComponentModel.IContainer container)
+        {
+        }
+
+        public string ChangePermissionsPassword { get; set; }
+
+        public string UserPassword { get; set; }
+
+        public bool Compress { get; set; }
+
+        public ExtraParameters ExtraParameters { get; set; }
+
         public bool EmbedFonts { get; set; }
 
         public bool EmbedPrivateCharacters { get; set; }

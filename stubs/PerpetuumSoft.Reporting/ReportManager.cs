@@ -2,6 +2,7 @@
 // the reports of a component and the data sources their templates use. The stand-in has no
 // licensing of its own (StringRegKey is kept, not checked).
 using System;
+using System.ComponentModel;
 
 namespace PerpetuumSoft.Reporting.Components
 {
@@ -13,6 +14,11 @@ namespace PerpetuumSoft.Reporting.Components
         {
             _reports = new ReportSlotCollection(this);
             DataSources = new ObjectPointerCollection(new string[0], new object[0]);
+        }
+
+        public ReportManager(IContainer container)
+            : this()
+        {
         }
 
         public ObjectPointerCollection DataSources { get; set; }

@@ -58,6 +58,34 @@ namespace PerpetuumSoft.Reporting.Components
             Document = RenderDocument(null);
         }
 
+        /// <summary>Renders the document and hands it to the viewers showing this slot.</summary>
+        public void RenderDocument()
+        {
+            try
+            {
+                Prepare();
+            }
+            catch (Exception e)
+            {
+                if (ExceptionMode != ExceptionMode.ShowExceptionText)
+                    throw;
+                Document = new Document(ReportName, new[] { e.Message });
+            }
+            if (Rendered != null)
+                Rendered(this, EventArgs.Empty);
+        }
+
+        /// <summary>The template as a document (its lines as they stand, nothing filled in).</summary>
+        public Document LoadReport()
+        {
+            return new Document(ReportName, LoadTemplate());
+        }
+
+        /// <summary>What a rendering error does: thrown, or shown as the document's text.</summary>
+        public ExceptionMode ExceptionMode { get; set; }
+
+        internal event EventHandler Rendered;
+
         /// <summary>The stand-in has no report designer.</summary>
         public void DesignTemplate()
         {

@@ -12,7 +12,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Briririx.DataTypes.Reports;
-using CoDIA.Client.Infrastructure.LayoutDesign;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.Logging;

@@ -18,6 +18,7 @@ using PrireLin.Components.GUI.NativeControls.BaseControls;
 using PrireLin.Components.GUI.ShellControls.ModalDialogFramework;
 
 using PaperKind = PerpetuumSoft.Reporting.DOM.PaperKind;
+using NavigateEventArgs = Briririx.Adm.Controls.Reporting.NavigateEventArgs;
 
 #endregion
 
@@ -183,16 +184,16 @@ namespace Briririx.Fdh1.Shared.Documents
         {
             switch (e.NavigateType)
             {
-                case ToolType.FirstPage:
+                case ToolType.NavigateFirstPage:
                     reportViewerControl.FirstPage();
                     break;
-                case ToolType.PreviousPage:
+                case ToolType.NavigatePreviousPage:
                     reportViewerControl.PreviousPage();
                     break;
-                case ToolType.NextPage:
+                case ToolType.NavigateNextPage:
                     reportViewerControl.NextPage();
                     break;
-                case ToolType.LastPage:
+                case ToolType.NavigateLastPage:
                     reportViewerControl.LastPage();
                     break;
             }
@@ -208,13 +209,13 @@ namespace Briririx.Fdh1.Shared.Documents
                 case ToolType.ZoomOut:
                     reportViewerControl.ZoomOut();
                     break;
-                case ToolType.FitPageToWidth:
+                case ToolType.ZoomFitHorz:
                     reportViewerControl.FitPageToScreenWidth();
                     break;
-                case ToolType.FitPageToHeight:
+                case ToolType.ZoomFitVert:
                     reportViewerControl.FitPageToScreenHeight();
                     break;
-                case ToolType.ZoomOnOriginalSize:
+                case ToolType.Zoom100Percent:
                     reportViewerControl.View100Percent();
                     break;
             }
@@ -481,7 +482,7 @@ namespace Briririx.Fdh1.Shared.Documents
             paperKinds.Add(new ReportPaperKind(PaperKind.Letter, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
                                                                                                 "Toolbar.MenuItemPaperSizeLetter.Title", "d6f422c6-0ffd-4276-b80c-1ee2e5eefea2", "Letter", "Title text for the menu item")));
             var buttons = new List<ToolbuttonProperties>();
-            buttons.Add(new ToolbuttonProperties(ToolType.SaveToDatabase,
+            buttons.Add(new ToolbuttonProperties(ToolType.Save,
                                                 this.resourceManager.GetImage("Briririx.Fdh1.Shared.Images",
                                                 "DocumentManager.Editors.Toolbar.SaveToDatabase.Image", "5cfcdf40-2abc-49b8-a1b2-41769e968081"),
                                                 this.resourceManager.GetString("Briririx.Fdh1.Shared.Strings", "DocumentManager.ReportViewer.Toolbar.SaveToDatabase.Tooltip", "69a48367-75c7-4a85-bab0-26c0cb477736",
@@ -498,38 +499,38 @@ namespace Briririx.Fdh1.Shared.Documents
             buttons.Add(new ToolbuttonProperties(ToolType.Export, this.resourceManager.GetString("Briririx.Fdh1.Shared.Strings", "DocumentManager.ReportViewer.ToolbuttonExport.Tooltip", "658754e9-e449-417a-8564-ffc48a343a30",
                                                  "Export Report", "Tooltip text for the button"), true, true));
 
-            buttons.Add(new ToolbuttonProperties(ToolType.Settings, this.resourceManager.GetString("Briririx.Fdh1.Shared.Strings", "DocumentManager.ReportViewer.ToolbuttonSettings.Tooltip", "7e0e42f2-5c19-4857-8084-2ee3a34da8e3",
+            buttons.Add(new ToolbuttonProperties(ToolType.SettingsMenu, this.resourceManager.GetString("Briririx.Fdh1.Shared.Strings", "DocumentManager.ReportViewer.ToolbuttonSettings.Tooltip", "7e0e42f2-5c19-4857-8084-2ee3a34da8e3",
                                                  "Report Settings", "Tooltip text for the button"), true, true));
 
-            buttons.Add(new ToolbuttonProperties(ToolType.MenuItemPaperSize, this.resourceManager.GetString("Briririx.Fdh1.Shared.Strings", "DocumentManager.ReportViewer.MenuItemPaperSize.Title", "5d4a099d-63a8-4054-8937-e70ba0c8b6f8",
+            buttons.Add(new ToolbuttonProperties(ToolType.PaperKindMenu, this.resourceManager.GetString("Briririx.Fdh1.Shared.Strings", "DocumentManager.ReportViewer.MenuItemPaperSize.Title", "5d4a099d-63a8-4054-8937-e70ba0c8b6f8",
                                                  "Paper Size", "Title text for the menu item"), null, true, true));
             // The report style menu is added only when there is more than one template to choose
             // from.
             if (newTemplates.Count > 1)
-                buttons.Add(new ToolbuttonProperties(ToolType.MenuItemReportStyle, this.resourceManager.GetString("Briririx.Fdh1.Shared.Strings", "DocumentManager.ReportViewer.MenuItemReportStyle.Title", "1a1d26f5-b082-4a4d-ba73-183ad8774bc6",
+                buttons.Add(new ToolbuttonProperties(ToolType.ReportTemplateMenu, this.resourceManager.GetString("Briririx.Fdh1.Shared.Strings", "DocumentManager.ReportViewer.MenuItemReportStyle.Title", "1a1d26f5-b082-4a4d-ba73-183ad8774bc6",
                                                  "Report Style", "Title text for the menu item"), null, true, true));
 
-            buttons.Add(new ToolbuttonProperties(ToolType.ToolLabelZoom, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
+            buttons.Add(new ToolbuttonProperties(ToolType.ZoomText, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
                                                  "Toolbar.ToolLabelZoom.Text", "f97d9b18-50a3-4924-b0c5-bc844feb040a", "Zoom: {0:0%}", "Formatstring used in toolbar to show the current zoom"), null, true, true));
             buttons.Add(new ToolbuttonProperties(ToolType.ZoomIn, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
                                                  "Toolbar.ToolbuttonZoomIn.Tooltip", "ba4e57cc-cbfd-4678-84cd-98dc25483d71", "Zoom In", "Tooltip text for the button"), true, true));
             buttons.Add(new ToolbuttonProperties(ToolType.ZoomOut, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
                                                  "Toolbar.ToolbuttonZoomOut.Tooltip", "80787378-ed60-4f1c-9db7-337597d97488", "Zoom Out", "Tooltip text for the button"), true, true));
-            buttons.Add(new ToolbuttonProperties(ToolType.FitPageToWidth, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
+            buttons.Add(new ToolbuttonProperties(ToolType.ZoomFitHorz, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
                                                  "Toolbar.ToolbuttonFitWidth.Tooltip", "3c16cb60-609d-4e7c-b9e8-a03d8d6b8627", "Fit Width", "Tooltip text for the button"), true, true));
-            buttons.Add(new ToolbuttonProperties(ToolType.FitPageToHeight, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
+            buttons.Add(new ToolbuttonProperties(ToolType.ZoomFitVert, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
                                                  "Toolbar.ToolbuttonFitHeight.Tooltip", "ce4e3f78-1ace-4213-836e-7f10d9801201", "Fit Page", "Tooltip text for the button"), true, true));
-            buttons.Add(new ToolbuttonProperties(ToolType.ZoomOnOriginalSize, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
+            buttons.Add(new ToolbuttonProperties(ToolType.Zoom100Percent, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
                                                  "Toolbar.ToolbuttonZoomOriginal.Tooltip", "ffc8d01e-fbe8-42f5-9ca4-d405b0e0ebe7", "Zoom to original size (100%)", "Tooltip text for the button"), true, true));
-            buttons.Add(new ToolbuttonProperties(ToolType.ToolLabelPage, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
+            buttons.Add(new ToolbuttonProperties(ToolType.NavigateText, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
                                                  "Toolbar.ToolLabelPage.Text", "f6f88184-7b60-4428-8721-a4791865e8b6", "Page: {0}/{1}", "Formatstring used in toolbar to show the current page"), null, true, true));
-            buttons.Add(new ToolbuttonProperties(ToolType.FirstPage, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
+            buttons.Add(new ToolbuttonProperties(ToolType.NavigateFirstPage, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
                                                  "Toolbar.ToolbuttonFirstPage.Tooltip", "5098076b-a81f-4bb0-ae8c-94fc59e7f0db", "First Page", "Tooltip text for the button"), true, true));
-            buttons.Add(new ToolbuttonProperties(ToolType.PreviousPage, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
+            buttons.Add(new ToolbuttonProperties(ToolType.NavigatePreviousPage, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
                                                  "Toolbar.ToolbuttonPreviousPage.Tooltip", "41afccab-92bf-40e6-a7e1-ef65f3d7d0f9", "Previous Page", "Tooltip text for the button"), true, true));
-            buttons.Add(new ToolbuttonProperties(ToolType.NextPage, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
+            buttons.Add(new ToolbuttonProperties(ToolType.NavigateNextPage, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
                                                  "Toolbar.ToolbuttonNextPage.Tooltip", "6a489a23-0d2b-4e9d-8810-d7a7523ea3c9", "Next Page", "Tooltip text for the button"), true, true));
-            buttons.Add(new ToolbuttonProperties(ToolType.LastPage, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
+            buttons.Add(new ToolbuttonProperties(ToolType.NavigateLastPage, this.resourceManager.GetString("SnapshotExplorerControl.Strings",
                                                  "Toolbar.ToolbuttonLastPage.Tooltip", "a9bf64ff-c736-40d3-8976-dbbe13ffb71a", "Last Page", "Tooltip text for the button"), true, true));
 
             toolbarReportViewer.Initialize(buttons);
