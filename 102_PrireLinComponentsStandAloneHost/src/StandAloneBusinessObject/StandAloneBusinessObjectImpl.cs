@@ -472,8 +472,8 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject
         {
             // The walk starts at the current UI culture and follows its parents while they are
             // specific cultures. It stops at the first neutral culture without checking that
-            // culture's own LCID.
-            for (CultureInfo ci = CultureInfo.CurrentUICulture; !ci.IsNeutralCulture; ci = ci.Parent)
+            // culture's own LCID, or at the invariant culture (its own parent).
+            for (CultureInfo ci = CultureInfo.CurrentUICulture; !ci.IsNeutralCulture && !ci.Equals(CultureInfo.InvariantCulture); ci = ci.Parent)
                 if (Array.IndexOf(supportedLanguages, ci.LCID) >= 0)
                     return ci.LCID;
             // If no culture matched, the first listed language is returned. For example, with
