@@ -34,10 +34,12 @@ namespace BrinoLin.Infrastructure.Localization
         }
 
         /// <summary>
-        /// A resource named without UUID and default text: where the table lacks it, its id is shown.
+        /// A resource named without UUID and default text: it stands in the UUID's place too (the
+        /// resource managers require one; the lookup falls back to the id alone); where the table
+        /// lacks it, its id is shown.
         /// </summary>
         public LocalizedString(string resourceNamespace, string id, string metaInformation)
-            : this(resourceNamespace, id, string.Empty, id, metaInformation)
+            : this(resourceNamespace, id, id, id, metaInformation)
         {
         }
 
