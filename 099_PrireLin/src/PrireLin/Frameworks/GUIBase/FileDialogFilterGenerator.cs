@@ -6,7 +6,7 @@ namespace PrireLin.Frameworks.GUIBase
     /// <summary>
     /// Builds the Filter text of a file dialog from its items: "Description (*.ext)|*.ext|..."; the
     /// pattern is added to each description. A format's standard description is looked up in the
-    /// common strings (PrireLin.CommonStrings, "FileFormat.&lt;format&gt;").
+    /// common strings (PrireLin.CommonStrings, "FileFormat.&lt;format&gt;", which stands in the UUID's place too).
     /// </summary>
     public static class FileDialogFilterGenerator
     {
@@ -21,7 +21,7 @@ namespace PrireLin.Frameworks.GUIBase
                     string defaultText = GetDefaultDescription(item.Format.Value);
                     description = resourceManager == null
                         ? defaultText
-                        : resourceManager.GetString("PrireLin.CommonStrings", "FileFormat." + item.Format.Value, string.Empty, defaultText,
+                        : resourceManager.GetString("PrireLin.CommonStrings", "FileFormat." + item.Format.Value, "FileFormat." + item.Format.Value, defaultText,
                                                     "Description of a file format in the file type list of open and save dialogs");
                 }
                 if (filter.Length > 0)
