@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.IO;
+using Briririx.DataTypes.Reports;
+using Xunit;
+
+namespace Suite.Tests.AdmControls
+{
+    public class ReportViewerTests
+    {
+        private class Args : ReportArgsBase
+        {
+            public Args() : base(null) { }
+
+            public override IList<ReportTemplate> ReportTemplates
+            {
+                get { return new[] { new ReportTemplate("Summary", "Summary.rst") }; }
+            }
+
+            public override string ToString() { return "segment 7"; }
+        }
+
+        [Fact]
+        public void AReportIsShownFromItsTemplateWithTheArgsAndPaperAndExportedAsRtf()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ReportViewerTests-" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                File.WriteAllLines(Path.Combine(dir, "Summary.rst"), new[] { "Report of [Default]", "Paper: [PaperKind]" });
+                using (var viewer = new global::Briririx.Adm.Controls.Reporting.ReportViewer())
+                {
+                    viewer.ShowReport(new Args(), "Summary", dir);
+                    Assert.True(viewer.ReportActive);
+                    Assert.Equal(1, viewer.PageCount);
+
+                    string rtf = Path.Combine(dir, "out.rtf");
+                    viewer.ExportReportToRtf(rtf);
+                    string text = File.ReadAllText(rtf);
+                    Assert.Contains(@"Report of segment 7\par Paper: Letter\par", text);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+}
