@@ -2,7 +2,6 @@ using System.Diagnostics;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Infrastructure.Exceptions;
 using Implementation = BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 
@@ -93,7 +92,7 @@ namespace Briririx.Adm.DeviceModel
             switch (context.ExecutionPosition)
             {
                 case 0:
-                    if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+                    if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
                     helper = new UpDownloadHelper(OfflineDeviceModel, OnlineSession, DirectExplicitDataObjectCommunicationServer, ExplicitDataObjectCommunicationServer);
                     helper.Sequence_ReadProtocolRevisionIntoOfflineDeviceModel(context.NewChild());
                     context.Yield();
@@ -110,7 +109,7 @@ namespace Briririx.Adm.DeviceModel
                     goto case 1;
 
                 case 1:
-                    if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+                    if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
                     if (!context.ExecutionResult.IsSuccessful())
                         context.SetSequenceResult(new CoDIAException("PreUploadHook: Unable to read PROTOCOL_REVISION", context.ExecutionResult.Result.ResponseCode));
                     else
@@ -168,7 +167,7 @@ namespace Briririx.Adm.DeviceModel
             switch (context.ExecutionPosition)
             {
                 case 0:
-                    if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+                    if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
                     uploadedModel = Dataset as SystemOfflineDeviceModelBase;
                     // The uploaded tags are copied into the offline model before saving. The loop
                     // assumes the offline model has at least as many segments as the uploaded one.
@@ -189,7 +188,7 @@ namespace Briririx.Adm.DeviceModel
                     goto case 1;
 
                 case 1:
-                    if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+                    if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
                     // If the save step fails, the sequence ends here and device info is not read.
                     if (!context.ExecutionResult.IsSuccessful())
                     {
@@ -213,7 +212,7 @@ namespace Briririx.Adm.DeviceModel
                     goto case 2;
 
                 case 2:
-                    if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+                    if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
                     if (!context.ExecutionResult.IsSuccessful())
                         context.SetSequenceResult(new CoDIAException("Unable to read D_ST_REV", context.ExecutionResult.Result.ResponseCode));
                     else

@@ -1,5 +1,4 @@
 using System;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
@@ -82,7 +81,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
                     goto L0;
                 if (context.ExecutionPosition > 2)
                     throw new ExecutionFinishedException();
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
                     System.Diagnostics.Debugger.Break();
 
                 DbC.Require(this, (!_started), "SnapshotReport already started!");
@@ -104,7 +103,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
                 context.BreakAfterYield = true;
             }
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
                 System.Diagnostics.Debugger.Break();
 
             // If the direct-communication lock was refused, nothing else is set up; _started stays
@@ -124,7 +123,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
             context.BreakAfterYield = true;
         L0:
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
                 System.Diagnostics.Debugger.Break();
 
             _currentSnapshotCount = 0;
@@ -199,7 +198,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
                     goto L0;
                 if (context.ExecutionPosition > 2)
                     throw new ExecutionFinishedException();
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
                     System.Diagnostics.Debugger.Break();
 
                 DbC.Require(this, _started, "SnapshotReport was not started!");
@@ -217,7 +216,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
                 context.BreakAfterYield = true;
             }
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
                 System.Diagnostics.Debugger.Break();
 
             
@@ -230,7 +229,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
             context.BreakAfterYield = true;        
         L0:
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
                 System.Diagnostics.Debugger.Break();
 
             _locked = false;
@@ -297,7 +296,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
                     goto L3;
                 if (context.ExecutionPosition > 3)
                     throw new ExecutionFinishedException();
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
                     System.Diagnostics.Debugger.Break();
 
                 // When not started, only the lock release and the cancel command completion at L2
@@ -333,7 +332,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
                 context.BreakAfterYield = true;
             }
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
                 System.Diagnostics.Debugger.Break();
 
            L0:      
@@ -347,7 +346,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
             context.BreakAfterYield = true;
         L1:
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
                 System.Diagnostics.Debugger.Break();
 
             DbC.Ensure(this, _startCommand.State == PrireLin.DataTypes.ECommandState.Active_, "Start-command has to be active!");
@@ -372,7 +371,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
             context.BreakAfterYield = true;        
         L3:
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
                 System.Diagnostics.Debugger.Break();
 
             _locked = false;

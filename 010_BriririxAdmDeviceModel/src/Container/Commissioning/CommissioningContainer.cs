@@ -7,7 +7,6 @@ using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
-using AutomaticBreakpoints = BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints;
 using GenericType = PrireLin.Frameworks.DataObjects.GenericNonExtendableEnumerationDataObject<Briririx.Adm.DeviceModel.DataObjects.CommissioningResultEnumList.CommissioningResultEnum>;
 using GenericType1 = System.EventHandler<PrireLin.Frameworks.DataObjects.CommandExecutionEventArgs>;
 using GenericType19 = PrireLin.Frameworks.DataObjects.Framework.ISyncSubscriber;
@@ -141,7 +140,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
             {
                 if (position == 0)
                 {
-                    if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+                    if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
                     // The flag is captured before cancelling, so the result reflects whether the
                     // connection was already gone when the cancel started.
                     _IsConnected_ = (!IsConnected.Value);
@@ -156,7 +155,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                     context.BreakAfterYield = true;
                 }
 
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
                 this.Segment.Sequence_SegmentCancelCommissioning(context.NewChild()); context.Yield();
                 if (context.WaitForResponse(2))
                 {
@@ -166,7 +165,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                 context.BreakAfterYield = true;
             }
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
             // ConnectionBreak is set only when the device was not connected at the start.
             // Otherwise the result is left as it is.
             if (_IsConnected_)
@@ -241,7 +240,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 
             if (position == 0)
             {
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
                 this.Segment.Sequence_RestartCommissioning(context.NewChild()); context.Yield();
                 if (context.WaitForResponse(1))
                 {
@@ -253,7 +252,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                 context.BreakAfterYield = true;
             }
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
             sender.ExecutionFinishedWithSuccess();
             context.ExecutionState = SequenceContext.SequenceExecutionState.sesFinished;
         }

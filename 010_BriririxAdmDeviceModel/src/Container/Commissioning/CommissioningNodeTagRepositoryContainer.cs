@@ -1,6 +1,5 @@
 using Briririx.Services.Application.NodeTagRepositoryService;
 using System;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
@@ -36,7 +35,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 				// is an error.
 				if (context.ExecutionPosition > 1)
 					throw new ExecutionFinishedException();
-				if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+				if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
 					System.Diagnostics.Debugger.Break();
 				if (_alvatecNodeTagRepositoryServer != null)
 				{
@@ -54,11 +53,11 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 				{
 					// With no Alvatec server the sequence finishes at once with an error result
 					// instead of waiting for a response that would never come.
-					context.SetSequenceResult(new BrinoLinException("No AlvatecNodeTagRepositoryServer available!"), new object[0]);
+					context.SetSequenceResult(new CoDIAException("No AlvatecNodeTagRepositoryServer available!"), new object[0]);
 					goto __l2;
 				}
 			}
-			if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+			if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
 				System.Diagnostics.Debugger.Break();
 			// Reached on resume (position 1) or directly when the request did not complete
 			// synchronously and BreakAfterYield set; the response is checked before it is cast, so
@@ -69,7 +68,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 				response = context.ExecutionResult.Result as NodeTagRepositoryClientData.GetNodeTagsResponse;
 				// Only the NodeTags collection is passed as the sequence result; on failure the
 				// error result is forwarded unchanged.
-				context.SetSequenceResult(BrinoLinException.Success, response.NodeTags);
+				context.SetSequenceResult(CoDIAException.Success, response.NodeTags);
 			}
 			else
 				context.SetSequenceResult(context.ExecutionResult.Result);
@@ -131,7 +130,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 			{
 				if (context.ExecutionPosition > 1)
 					throw new ExecutionFinishedException();
-				if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+				if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
 					System.Diagnostics.Debugger.Break();
 				// Unlike the segment-tags sequence, there is no null check on this server; it must
 				// be set before this sequence runs.
@@ -142,13 +141,13 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 					goto __l1;
 				context.BreakAfterYield = true;
 			}
-			if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+			if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
 				System.Diagnostics.Debugger.Break();
 			DbC.AssertResponseType(this, context, typeof(NodeTagRepositoryClientData.GetAvailableSourcesResponse));
 			if (context.ExecutionResult.IsSuccessful())
 			{
 				response = context.ExecutionResult.Result as NodeTagRepositoryClientData.GetAvailableSourcesResponse;
-				context.SetSequenceResult(BrinoLinException.Success, response.Sources);
+				context.SetSequenceResult(CoDIAException.Success, response.Sources);
 			}
 			else
 				context.SetSequenceResult(context.ExecutionResult.Result);
@@ -191,7 +190,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 			{
 				if (context.ExecutionPosition > 1)
 					throw new ExecutionFinishedException();
-				if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+				if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
 					System.Diagnostics.Debugger.Break();
 				// Reads the device tags on the given interface; empty GUIDs and segment 0 are
 				// passed, so only the interface selects the tags.
@@ -202,13 +201,13 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 					goto __l1;
 				context.BreakAfterYield = true;
 			}
-			if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+			if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
 				System.Diagnostics.Debugger.Break();
 			DbC.AssertResponseType(this, context, typeof(NodeTagRepositoryClientData.GetNodeTagsResponse));
 			if (context.ExecutionResult.IsSuccessful())
 			{
 				response = context.ExecutionResult.Result as NodeTagRepositoryClientData.GetNodeTagsResponse;
-				context.SetSequenceResult(BrinoLinException.Success, response.NodeTags);
+				context.SetSequenceResult(CoDIAException.Success, response.NodeTags);
 			}
 			else
 				context.SetSequenceResult(context.ExecutionResult.Result);

@@ -11,7 +11,6 @@ using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Infrastructure.Helper;
 using System;
 using System.Collections.Generic;
-using AutomaticBreakpoints = BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints;
 using NodeTagInfo = Briririx.Services.Application.NodeTagRepositoryService.NodeTagInfo;
 
 namespace Briririx.Adm.DeviceModel.Container.Commissioning
@@ -135,7 +134,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         default:
           throw new ExecutionFinishedException();
       }
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       // This flag lets the cancel sequence see that monitoring is running and park itself until
       // the monitoring loop below has wound down.
       _activeNodeTagMonitoring = true;
@@ -153,7 +152,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       }
       case_1:
       ;
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       Sequence_CreateAvailableTaggingSourcesList(context.NewChild());
       context.Yield(); 
       if (context.WaitForResponse(2)) {
@@ -165,7 +164,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       }
       case_2:
       ;
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       // Subscribers are activated before the stored tags are fetched. The matching
       // DeactivateNodeSubscribers call runs only on the MonitoringFinished path, so every exit
       // from monitoring must pass through there.
@@ -181,7 +180,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       }
       case_3:
       ;
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       // A failed repository read is not fatal: AlvatecTagsImported is cleared and live monitoring
       // still starts.
       if (!context.ExecutionResult.IsSuccessful())
@@ -210,7 +209,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       }
       case_4:
       ;
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       // StartMonitoring is reached either by falling through from case_4 or by the goto jumps
       // above, so dataObjects is always filled here before the loop uses it.
       StartMonitoring:
@@ -239,7 +238,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       }
       case_5:
       ;
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       // Example: the counter starts at 10 and is checked before it is decremented, so success is
       // reported after the 11th poll, when the counter has reached 0.
       if (cyclesUntilFinished == 0)
@@ -262,7 +261,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       }
       case_6:
       ;
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       goto MonitoringLoop;
       MonitoringFinished:
       if (sender.State != ECommandState.Succeeded)
@@ -330,7 +329,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         default:
           throw new ExecutionFinishedException();
       }
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       // _cancel stays set until every active activity has stopped, and it is cleared only at the
       // end of this sequence. Any start issued in between sees it and stops at once.
       _cancel = true;
@@ -348,7 +347,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       }
       case_1:
       ;
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       FieldbusMonitorStopped:
       if (!_activeNodeTagImport) goto NodeTagImportStopped;
       _nodeTagImportRequestIdentifier = context.RequestIdentifier;
@@ -362,7 +361,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       }
       case_2:
       ;
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       NodeTagImportStopped:
       if (!_activeNodeTagMonitoring) goto NodeTagMonitoringStopped;
       _nodeTagMonitoringRequestIdentifier = context.RequestIdentifier;
@@ -376,7 +375,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       }
       case_3:
       ;
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       NodeTagMonitoringStopped:
       ResetInvalidModifiedFieldDeviceTags();
       _cancel = false;
@@ -420,7 +419,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         default:
           throw new ExecutionFinishedException();
       }
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       _moduleTimerServer.DelayRequest(context.RequestIdentifier, TimeSpan.FromMilliseconds(_nodeTaggingDelay));
       context.Yield(); 
       if (context.WaitForResponse(1)) {
@@ -432,7 +431,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       }
       case_1:
       ;
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       SessionNodesOnlineContainer nodeContainer = _commissioningSession.Commissioning.Segment.SelectedSegment.Nodes;
       DmaNodeOnlineSessionConfigured[] configuredNodes = nodeContainer.CONFIGURED_NODES_LIST;
       for (Int32 cinx = 0; cinx < configuredNodes.Length; cinx++)
@@ -488,7 +487,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         default:
           throw new ExecutionFinishedException();
       }
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       _activeNodeTagImport = true;
       // source is the numeric value of a NodeTagImportSource entry. The flag bit marks an
       // interface entry and the low bits hold its position in the list built below. Example: the
@@ -512,7 +511,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       }
       case_1:
       ;
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       // A cancel that arrives during the read wins over its result: the command is reported
       // canceled and nothing is imported.
       if(!_cancel)
@@ -581,7 +580,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         default:
           throw new ExecutionFinishedException();
       }
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       // The flag is set before the monitor starts so a cancel issued during the run waits for it
       // to end.
       _activeFieldbusMonitor = true;
@@ -596,7 +595,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       }
       case_1:
       ;
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       // The handling of the result follows the same rules as the tag import: cancel wins, and only
       // a successful result replaces the table.
       if (!_cancel)
@@ -661,7 +660,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         default:
           throw new ExecutionFinishedException();
       }
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       // This only asks the monitor to stop. Completion of the running start sequence, and any
       // waiting node-tag cancel, are handled when that start sequence resumes.
       _commissioningSession.Commissioning.FieldbusMonitor.Sequence_Cancel(context.NewChild());
@@ -675,7 +674,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       }
       case_1:
       ;
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       sender.ExecutionFinishedWithSuccess();
       context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
       return;
@@ -745,7 +744,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         default:
           throw new ExecutionFinishedException();
       }
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       IList<EnumerationListEntry> list = EnumListGenerator.CreateEnumerationList(typeof(NodeTagImportSourceEnumList.NodeTagImportSourceEnum));
       // The enum must produce exactly one default entry; found sources are appended after it.
       DbC.Assert(this, list.Count == 1, "Generated default source entry list should have exactly one entry (Not Available)!");
@@ -766,7 +765,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       }
       case_1:
       ;
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
       if (context.ExecutionResult.IsSuccessful())
       {
         String[] interfaces = context.ExecutionResult.Result.ResponseParameters as String[];

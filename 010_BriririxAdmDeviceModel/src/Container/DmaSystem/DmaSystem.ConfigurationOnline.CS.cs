@@ -8,7 +8,6 @@ using System.Collections;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using static BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 
 using PrireLin.Frameworks.DataObjects;
@@ -242,7 +241,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
 
         if (context.ExecutionPosition == 0)
         {
-          if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+          if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
           DbC.RequireMemberNotNull(this, commServer);
               
           // The value is staged on the data object first, because the write request sends the
@@ -267,7 +266,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
 
         #endregion
 
-        if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+        if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
         // Completion requires a write response; any other response type fails the contract.
         DbC.AssertResponseType(this, context, typeof(ExplicitDataObjectCommunicationClientData.WriteDataObjectResponse));
 

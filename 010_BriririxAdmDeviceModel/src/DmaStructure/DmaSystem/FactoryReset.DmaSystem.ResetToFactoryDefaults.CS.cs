@@ -6,7 +6,6 @@ using System.Diagnostics;
 
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using static BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
 
@@ -106,7 +105,7 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.DmaSystem
       #region invocation: 'this.Sequence_WriteMultipleDataObjectsRequest' part #1
       if (startPosition < 1)
       {
-        if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+        if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
           Debugger.Break();
         // Precondition [ensures 'context' attribute is not Nothing]
         DbC.RequireParameterNotNull(this, context);
@@ -136,7 +135,7 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.DmaSystem
       // done.
       if (startPosition < 2)
       {
-        if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+        if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
           Debugger.Break();
         // Continue invocation of: 'this.Sequence_WriteMultipleDataObjectsRequest'
         C_DIAG_DEFAULT_CONFIG.Value = 1;
@@ -160,7 +159,7 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.DmaSystem
 
       if (startPosition < 3)
       {
-        if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+        if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
           Debugger.Break();
         // A 5-second pause separates the clear requests from the reset.
         _moduleTimerServer.DelayRequest(context.RequestIdentifier, TimeSpan.FromSeconds(5.0));
@@ -176,7 +175,7 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.DmaSystem
 
       if (startPosition < 4)
       {
-        if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+        if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
           Debugger.Break();
         // Rebooting comes last, since a reset before the earlier writes finish could lose them.
         C_RESET_CMD.Value = 1;
@@ -196,7 +195,7 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.DmaSystem
         context.BreakAfterYield = true;
       }
 
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
         Debugger.Break();
       // Here sender must be non-null; the event handler always passes e.Command.
       sender.ExecutionFinishedWithSuccess();

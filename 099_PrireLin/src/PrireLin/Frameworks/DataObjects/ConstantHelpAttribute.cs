@@ -4,16 +4,17 @@ using BrinoLin.BasicDataTypes;
 namespace PrireLin.Frameworks.DataObjects
 {
 	/// <summary>
-	/// The fixed help text of a data object field (resource namespace, id, uuid, default text, meta information).
+	/// The fixed help text of a data object field (resource namespace, id, uuid, default text, meta information, format arguments of the text).
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = false)]
 	public sealed class ConstantHelpAttribute : Attribute
 	{
 		private readonly LocalizedStringValue _help;
 
-		public ConstantHelpAttribute(string ns, string id, string uuid, string defaultText, string metaInfo)
+		public ConstantHelpAttribute(string namespaceName, string variableName, string guid, string text, string comment,
+			params object[] stringArgs)
 		{
-			_help = new LocalizedStringValue(ns, id, uuid, defaultText, metaInfo);
+			_help = new LocalizedStringValue(namespaceName, variableName, guid, text, comment, stringArgs);
 		}
 
 		public LocalizedStringValue Help
