@@ -387,7 +387,7 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
         /// </summary>
         [ConstantDoubleDefault(System.Double.NaN)]
         [ConstantFormatString("{0:0.0}")]
-        [ConstantUnit(UnitEnum.PERCENT)]
+        [ConstantUnit(UnitEnum.Percent)]
         [VirtualDeviceParameter]
         [ConstantLabel("Briririx.Adm.DeviceModel", "Snapshot.SegmentSignalLevelMax.Label", "331885df-47e0-4c0e-bd93-cd0a7d3a74d1", "Segment Signal Level Maximum", "Snapshot Parameter")]
         [NoConstraints]
@@ -398,7 +398,7 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
         /// </summary>
         [ConstantDoubleDefault(System.Double.NaN)]
         [ConstantFormatString("{0:0.0}")]
-        [ConstantUnit(UnitEnum.PERCENT)]
+        [ConstantUnit(UnitEnum.Percent)]
         [NoConstraints]
         [ConstantLabel("Briririx.Adm.DeviceModel", "Snapshot.SegmentSignalLevelMaxMaximum.Label", "4331363b-45e1-43e6-8be8-dbc38898f613", "Max. Segment Signal Level Maximum", "Snapshot Parameter")]
         public DoubleDataObject ActualMaximum;
@@ -408,7 +408,7 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
         /// </summary>
         [ConstantDoubleDefault(System.Double.NaN)]
         [ConstantFormatString("{0:0.0}")]
-        [ConstantUnit(UnitEnum.PERCENT)]
+        [ConstantUnit(UnitEnum.Percent)]
         [NoConstraints]
         [ConstantLabel("Briririx.Adm.DeviceModel", "Snapshot.SegmentSignalLevelMaxMinimum.Label", "fe76ee9e-617c-4fb5-a565-5249e5dc986d", "Min. Segment Signal Level Maximum", "Snapshot Parameter")]
         public DoubleDataObject ActualMinimum;

@@ -1,7 +1,6 @@
 namespace Briririx.Adm.DeviceModel
 {
     using BrinoLin.BasicDataTypes;
-    using ParameterTemplates = DataObjects.Parameter;
     using Briririx.Adm.DeviceModel.DataObjects;
     using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
     using PrireLin.Frameworks.DataObjects;

@@ -33,7 +33,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects
         public OsciRecordAmplitudeDataObject Amplitude;
 
         [DAWritableIfArgumentsAndParametersEqual("ExternalRecording", false, IgnoreNotApplicableParameters = true)]
-        [ConstantUnit(UnitEnum.ms)]
+        [ConstantUnit(UnitEnum.Milliseconds)]
         [ConstantEnumerationDefault(0)]
         [ConstantLabel("Briririx.Adm.DeviceModel", "Oscilloscope.RecordLength.Label", "42b31305-e9b4-4e27-b24e-34691546e1dc", "Recording Length", "Device Model Parameter")]
         [ConstantHelp("Briririx.Adm.DeviceModel", "Oscilloscope.RecordLength.Help", "14bbb441-8977-4beb-ae0d-0dbd197fdab1", "The recording length that is used for oscilloscope records.", "Device Model Parameter")] 

@@ -85,7 +85,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects
             Resources.OsciTriggerTimeoutHelp_ResID,
             Resources.OsciTriggerTimeoutHelp_Caption)]
 
-        [ConstantUnit(PrireLin.Services.Units.UnitEnum.Second_time)]
+        [ConstantUnit(PrireLin.Services.Units.UnitEnum.Seconds)]
 
         public U16DataObject Timeout;
 

@@ -74,7 +74,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
 		/// <summary>
 		/// Param is not available in archive and only put out for information purposes
 		/// </summary>
-		[ConstantUnit(UnitEnum.dBuV), ConstantFormatString("{0:0.0}"), NoConstraints(), VirtualDeviceParameter(), IsNotApplicable()]
+		[ConstantUnit(UnitEnum.DecibelMicrovolt), ConstantFormatString("{0:0.0}"), NoConstraints(), VirtualDeviceParameter(), IsNotApplicable()]
 		public DoubleDataObject NODE_NOISE_LEVEL;
 
 		/// <summary>

@@ -53,7 +53,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 		/// </summary>
 		[NoConstraints]
 		[ConstantDoubleDefault(40)]
-		[ConstantUnit(UnitEnum.A)]		
+		[ConstantUnit(UnitEnum.Ampere)]		
 		public DoubleDataObject WarningLimitOffset;
 		
         #region -IConfigurationLimits explicit Implementation-

@@ -46,7 +46,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 		/// </summary>
 		[NoConstraints]
 		[ConstantDoubleDefault(40)]
-		[ConstantUnit(UnitEnum.Percentum)]
+		[ConstantUnit(UnitEnum.Percent)]
 		public DoubleDataObject WarningLimitOffset;
 
         #region -IConfigurationLimits explicit Implementation-

@@ -38,7 +38,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 		/// </summary>
 		[NoConstraints]
 		[ConstantDoubleDefault(100)]
-		[ConstantUnit(UnitEnum.Percentum)]
+		[ConstantUnit(UnitEnum.Percent)]
 		public DoubleDataObject WarningLimitOffset;
 
         #region -IConfigurationLimits explicit Implementation-

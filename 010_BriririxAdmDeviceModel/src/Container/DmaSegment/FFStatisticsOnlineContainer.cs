@@ -26,7 +26,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSegment
    		[DeviceParameter]
    		[ConstantLabel("Briririx.Adm.DeviceModel", "D_H1_FF_PN_V_ST.Label", "9ccf89ba-d777-4a13-9a16-2799910852bf", "Slot Time", "Device Model Parameter")]
    		[ConstantHelp("Briririx.Adm.DeviceModel", "D_H1_FF_PN_V_ST.Help", "9ccf89ba-d777-4a13-9a16-2799945652bf", "Slot Time", "Device Model Parameter")]
-   		[NoConstraints, ConstantUnit(PrireLin.Services.Units.UnitEnum.TimeMicroSecond)]
+   		[NoConstraints, ConstantUnit(PrireLin.Services.Units.UnitEnum.Microseconds)]
    		[Dependency(typeof (ApplicableIfFieldbusTypeIsFFRule), "$.Management.C_FIELDBUS_TYPE")]
    		public U16DataObject D_H1_FF_PN_V_ST;
 

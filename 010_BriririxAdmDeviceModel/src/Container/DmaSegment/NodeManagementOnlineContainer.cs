@@ -46,7 +46,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 		/// RequiredCapabilities(1UL) exposes this reading only on devices reporting that capability
 		/// bit. The same bit gates the livelist counter and the segment timing values below.
 		/// </summary>
-		[ConstantUnit(UnitEnum.Millisecond)]
+		[ConstantUnit(UnitEnum.Milliseconds)]
 		[DeviceParameter()]
 		[ConstantHelp("Briririx.Adm.DeviceModel", "D_H1_LAST_CYCLE_DURATION.Help", "b7dea1fe-7a0a-4e4f-8f94-00a2fbc9df8b", "Last Cycle Duration", "Device Model Parameter")]
 		[ConstantLabel("Briririx.Adm.DeviceModel", "D_H1_LAST_CYCLE_DURATION.Label", "d6eaa70c-f822-423e-9487-1dfbb266941d", "Last Cycle Duration", "Device Model Parameter")]
@@ -77,7 +77,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 
 		[ConstantHelp("Briririx.Adm.DeviceModel", "D_H1_SEG_NEXT_START.Help", "65d3ab2a-86f6-4987-9310-0d0815d74ad5", "Time until next segment start", "Device Model Parameter")]
 		[ConstantLabel("Briririx.Adm.DeviceModel", "D_H1_SEG_NEXT_START.Label", "46dd04a8-059c-48e1-bb08-dfd52ec2214f", "Time until next segment start", "Device Model Parameter")]
-		[ConstantUnit(UnitEnum.Second)]
+		[ConstantUnit(UnitEnum.Seconds)]
 		[DeviceParameter()]
 		[NoConstraints()]
 		[RequiredCapabilities(1UL)]
@@ -86,7 +86,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 
 
 		[ConstantU16Default(65535)]
-		[ConstantUnit(UnitEnum.Second)]
+		[ConstantUnit(UnitEnum.Seconds)]
 		[NoConstraints()]
 		[RequiredCapabilities(1UL)]
 		[ConstantLabel("Briririx.Adm.DeviceModel", "D_H1_SEG_DURATION.Label", "2c204c75-138c-41c5-8c07-fabcb2b4368f", "Time needed for Data Retrieval", "Device Model Parameter")]

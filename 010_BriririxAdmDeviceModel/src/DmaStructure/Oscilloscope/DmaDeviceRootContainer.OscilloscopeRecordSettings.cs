@@ -102,7 +102,7 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.Oscilloscope
         /// </summary>
         [ConstantLabel("Briririx.Adm.DeviceModel", "Oscilloscope.RecordLength.Label", "de23777c-17a1-4b16-ba40-059545f76c2d", "Recording Length", "Device Model Parameter")]
         [ConstantHelp("Briririx.Adm.DeviceModel", "Oscilloscope.RecordLength.Help", "41b06db2-e89d-4bcf-967b-c5b41ed9dcb3", "The recording length that is used for oscilloscope records.", "Device Model Parameter")]
-        [ConstantUnit(UnitEnum.second)]
+        [ConstantUnit(UnitEnum.Seconds)]
         [DynamicEnumerationEnum]
         [ConstantEnumerationDefault(0)]
         [NoConstraints]

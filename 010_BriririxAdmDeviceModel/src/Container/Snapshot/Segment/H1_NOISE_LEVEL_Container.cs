@@ -27,7 +27,7 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
         [ConstantFormatString("{0:0.0}")]
         [VirtualDeviceParameterAttribute]
         [NoConstraintsAttribute]
-        [ConstantUnit(UnitEnum.Power_dBm)]
+        [ConstantUnit(UnitEnum.dBm)]
         [ConstantLabelAttribute("Briririx.Adm.DeviceModel", "Snapshot.NoiseLevel.Label", "90e3bf6e-cf87-4df0-9e58-dea2bb83475a", "Segment Noise Level", "Snapshot Parameter")]
         public DoubleDataObject Actual;
 
@@ -39,14 +39,14 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
         [ConstantDoubleDefaultAttribute(Double.NaN)]
         [ConstantLabelAttribute("Briririx.Adm.DeviceModel", "Snapshot.NoiseLevelMaximum.Label", "fc6bf75d-47f3-4401-887a-602b30a56952", "Max. Segment Noise Level", "Snapshot Parameter")]
         [NoConstraintsAttribute]
-        [ConstantUnit(UnitEnum.Power_dBm)]
+        [ConstantUnit(UnitEnum.dBm)]
         public DoubleDataObject ActualMaximum;
 
         [ConstantFormatString("{0:0.0}")]
         [ConstantDoubleDefaultAttribute(Double.NaN)]
         [ConstantLabelAttribute("Briririx.Adm.DeviceModel", "Snapshot.NoiseLevelMinimum.Label", "59734f6a-6fb1-46c0-9c34-9d024e3e46ba", "Min. Segment Noise Level", "Snapshot Parameter")]
         [NoConstraintsAttribute]
-        [ConstantUnit(UnitEnum.Power_dBm)]
+        [ConstantUnit(UnitEnum.dBm)]
         public DoubleDataObject ActualMinimum;
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
         [ConstantDoubleDefaultAttribute(Double.NaN)]
         [ConstantLabelAttribute("Briririx.Adm.DeviceModel", "Snapshot.SegmentSignalLevelMin.Label", "547d5da0-ca89-449c-9e36-462731f8de59", "Segment Signal Level Minimum", "Snapshot Parameter")]
         [NoConstraintsAttribute]
-        [ConstantUnit(UnitEnum.Power_dBm)]
+        [ConstantUnit(UnitEnum.dBm)]
         [VirtualDeviceParameterAttribute]
         public DoubleDataObject Actual;
 
@@ -39,7 +39,7 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
         [ConstantDoubleDefaultAttribute(Double.NaN)]
         [ConstantLabelAttribute("Briririx.Adm.DeviceModel", "Snapshot.SegmentSignalLevelMinMaximum.Label", "52ff9d0a-3643-4c43-93d6-fe2dd993c99d", "Max. Segment Signal Level Minimum", "Snapshot Parameter")]
         [NoConstraintsAttribute]
-        [ConstantUnit(UnitEnum.Power_dBm)]
+        [ConstantUnit(UnitEnum.dBm)]
         public DoubleDataObject ActualMaximum;
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
         [ConstantDoubleDefaultAttribute(Double.NaN)]
         [ConstantLabelAttribute("Briririx.Adm.DeviceModel", "Snapshot.SegmentSignalLevelMinMinimum.Label", "b4baed3c-db43-44ec-83a8-299018aab9d6", "Min. Segment Signal Level Minimum", "Snapshot Parameter")]
         [NoConstraintsAttribute]
-        [ConstantUnit(UnitEnum.Power_dBm)]
+        [ConstantUnit(UnitEnum.dBm)]
         public DoubleDataObject ActualMinimum;
 
         /// <summary>

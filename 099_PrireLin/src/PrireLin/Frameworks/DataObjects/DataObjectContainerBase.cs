@@ -160,7 +160,7 @@ namespace PrireLin.Frameworks.DataObjects
 					arguments[i] = Resolve(paths[i]) as IDataObjectBase;
 					complete &= arguments[i] != null;
 				}
-				if (!complete)
+				if (!complete && !(dependencyAttribute is NonExistingArgumentTolerantDependencyAttribute))
 				{
 					// The tree holds only a part of the model (e.g. a dataset without the session
 					// containers the rule reads); the rule has nothing to work on here.

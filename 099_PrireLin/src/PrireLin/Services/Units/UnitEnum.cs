@@ -87,5 +87,17 @@ namespace PrireLin.Services.Units
          /// Cycles
          /// </summary>
          [EnumEntryLabel(typeof(PrireLin.Services.Strings), "UNIT_CYCLES", "f7f402fa-564d-4917-90de-7031f2c3aa1d", "cycles", "Unit: Cycles")] Cycles = 19,
+         /// <summary>
+         /// No unit
+         /// </summary>
+         [EnumEntryLabel(typeof(PrireLin.Services.Strings), "UNIT_UNDEFINED", "b9c4e52d-8059-407b-b95a-96596c6f5944", "", "Unit: none")] Undefined = 20,
+         /// <summary>
+         /// Millivolt peak to peak
+         /// </summary>
+         [EnumEntryLabel(typeof(PrireLin.Services.Strings), "UNIT_MILLIVOLT_PEAK_PEAK", "81ec7f08-e83e-4937-89b7-66a26ab1873b", "mVpp", "Unit: Millivolt peak to peak")] mVpp = 21,
+         /// <summary>
+         /// A plain number (count), shown without a unit
+         /// </summary>
+         [EnumEntryLabel(typeof(PrireLin.Services.Strings), "UNIT_NUMBER", "5cace4d1-b41d-467e-9558-9fe795a5db27", "", "Unit: Number")] number = 22,
     }
 }

@@ -8,17 +8,12 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// <summary>
 	/// A named value of a data object tree with its state; rules read their arguments through it.
 	/// </summary>
-	public interface IDataObjectBase : IBasicObject, IDataObjectStateWritable
+	public interface IDataObjectBase : IAttribute, IDataObjectStateWritable
 	{
 		/// <summary>
 		/// Raised when the value or the state of the data object changed.
 		/// </summary>
 		event EventHandler Changed;
-
-		/// <summary>
-		/// Whether the data object takes values (rules require it of the data objects they set).
-		/// </summary>
-		bool Writable { get; }
 
 		/// <summary>
 		/// The value as the device holds it (through the field's device filters).

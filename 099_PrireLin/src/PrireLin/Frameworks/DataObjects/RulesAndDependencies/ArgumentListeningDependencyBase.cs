@@ -66,7 +66,11 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 			PerformDbCChecks();
 			foreach (IDataObjectBase argument in arguments)
 			{
-				argument.Changed += Argument_Changed;
+				// null: a path of a NonExistingArgumentTolerantDependency that is not in the tree.
+				if (argument != null)
+				{
+					argument.Changed += Argument_Changed;
+				}
 			}
 			if (ListensToDataObject)
 			{
