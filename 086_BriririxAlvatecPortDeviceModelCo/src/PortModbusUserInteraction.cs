@@ -1,6 +1,6 @@
 using System;
 
-using Briririx.Services.DmaConst;
+using static Briririx.Services.DmaConst;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
@@ -16,9 +16,6 @@ using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Logging;
 using PrireLin.Services.ProtocolSpecific.FF;
-using PrireLin.Infrastructure.Application.FunctionBlockExecutionService;
-using Briririx.Services.Implementation.Communication.AlvatecCommunicationService.Transactions;
-using BrinoLin.Services.ProtocolSpecific.DDService.DDExecutionService.ExpressionExecutionService.Type;
 
 namespace Briririx.AlvatecPort.DeviceModelCommunication
 {
@@ -227,7 +224,7 @@ namespace Briririx.AlvatecPort.DeviceModelCommunication
 
 						// Function code 128 marks a Modbus exception response, which carries the
 						// error to show.
-						if (resp.FunctionCode == 128)
+						if (resp.FunctionCode == MBFuncCode.ModbusException)
 						{
 							MBExceptionRes exceptionResp = (MBExceptionRes)resp;
 							MBError error = exceptionResp.Error;
@@ -331,7 +328,7 @@ namespace Briririx.AlvatecPort.DeviceModelCommunication
 			// null here.
 			string message = result.Message;
 
-			ShowMessage(Message.INTERNAL_CONVERSION_ERROR, message);
+			ShowMessage(Message.ConversionError, message);
 
 			LogTrace.Method.TerminateNormally(this, "Sequence_TransactionResponseConversionFailed");
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;

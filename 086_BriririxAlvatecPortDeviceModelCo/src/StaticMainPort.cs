@@ -1,7 +1,6 @@
 using Briririx.Services;
 using PrireLin.Frameworks.Communication.DeviceModelCommunicationService;
 using PrireLin.Frameworks.Communication.DeviceModelCommunicationService.ServerImplementation;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;

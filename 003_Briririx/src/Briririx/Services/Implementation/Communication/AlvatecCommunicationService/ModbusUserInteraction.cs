@@ -78,6 +78,7 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
       AdmOpenConnectionErrorDgwDuplicateAddress,
       AdmConnectionErrorTimeout,
       AdmConnectionErrorDgwDuplicateAddress,
+      FF_ERROR_CODE, // an FF device answered with an error class and code (the AlvatecPort's FF requests)
 
       ConversionError = 0x7ffffffe,
       NoError = 0x7fffffff
@@ -347,6 +348,7 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
         case Message.AdmOpenConnectionErrorDgwDuplicateAddress: return "The connection to the device could not be opened: the address is used twice behind the diagnostic gateway.";
         case Message.AdmConnectionErrorTimeout: return "Communication with the device failed: the device does not answer.";
         case Message.AdmConnectionErrorDgwDuplicateAddress: return "Communication with the device failed: the address is used twice behind the diagnostic gateway.";
+        case Message.FF_ERROR_CODE: return "The device reported a fieldbus error.";
         case Message.ConversionError: return "The response could not be converted.";
         default: return m.ToString();
       }
