@@ -1,5 +1,6 @@
 using System;
 using BrinoLin.Frameworks.BasicDataObjects;
+using PrireLin.Frameworks.DataObjects;
 using Briririx.Services.Application.Topology;
 using Briririx.Shared.FdtTopologyAdapter;
 
