@@ -6,11 +6,9 @@ using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilde
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using System.Collections;
 using Briririx.Services.Communication.AlvatecCommunicationService;
-using Briririx.Services.Player.StartupCheckService;
 using Briririx.Alvatec.DeviceModel.Structure;
 using Briririx.Services.Application.SnapshotLocationService;
 using Briririx.Services.Application.Topology;
-using Briririx.Alvatec.DeviceModel.Structure.FbdTopology;
 using PrireLin.Frameworks.DataObjects.Framework;
 using CoRoutine = BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
 using SequenceContext = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext;

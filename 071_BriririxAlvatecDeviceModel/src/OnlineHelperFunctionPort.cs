@@ -4,7 +4,6 @@ using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
 
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
@@ -18,7 +17,6 @@ using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects.Communication;
-using PrireLin.Frameworks.DataObjects.Communication.ExplicitDataObjectCommunicationClientData;
 
 using Briririx.DataTypes;
 using Briririx.Alvatec.DeviceModel.Structure;

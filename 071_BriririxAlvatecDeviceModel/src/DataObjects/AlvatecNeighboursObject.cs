@@ -1,5 +1,4 @@
 using BrinoLin.BasicDataTypes;
-using PrireLin.DataObjects.InteractiveReferenceTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 

@@ -4,7 +4,6 @@ using BrinoLin.BasicDataTypes;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using PrireLin.DataTypes;
 using Briririx.DataTypes;
-using Briririx.Services.Implementation.Communication.DeviceModelCommunicationService.AlvatecCommunicationContext;
 
 namespace Briririx.Alvatec.DeviceModel.OnlineHelperFunctions
 {

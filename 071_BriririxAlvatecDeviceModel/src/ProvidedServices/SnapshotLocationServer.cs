@@ -1,19 +1,12 @@
 using System;
 
 using BrinoLin.BasicDataTypes; 
-using BrinoLin.BasicDataTypes.Framework;
-using CoDIA.DataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
-using CoDIA.DataTypes.Framework;
 using BrinoLin.Services.AbstractService;
-using BrinoLin.Services.Attributes;
 using BrinoLin.Services.Implementation;
 using BrinoLin.Infrastructure.Exceptions;
 
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Localization;
-using PrireLin.Frameworks.DataObjects.Localization.Framework;
-using PrireLin.Frameworks.DataObjects.ProgressEvents;
 using PrireLin.Frameworks.BaseModules;
 
 using Briririx.Services.Application.SnapshotLocationService;

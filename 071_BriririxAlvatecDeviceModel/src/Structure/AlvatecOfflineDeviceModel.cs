@@ -1,20 +1,12 @@
 using PrireLin;
-using PrireLin.Common;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.DataTypes;
-using PrireLin.Frameworks.BaseModules.DataObjects;
-using PrireLin.Services.Development;
-using PrireLin.Services.Logging;
-using PrireLin.Frameworks.BaseModules.ModuleInterfaces;
-using PrireLin.Frameworks.DataObjects.Containers;
 
 using Briririx.Shared.DataObjects;
 using Briririx.Alvatec.DeviceModel.Structure.Containers;
 using Briririx.Alvatec.DeviceModel.Structure.Rules;
 using Briririx.DataTypes;
-using Briririx.DataTypes.EnumDataTypesTable;
-using Briririx.DataTypes.NominalInspectionDataTypes;
 
 namespace Briririx.Alvatec.DeviceModel.Structure
 {

@@ -3,7 +3,6 @@ using Briririx.Alvatec.DeviceModel.Structure.Containers;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
-using PrireLin.Tools.XmlSerializer;
 
 namespace Briririx.Alvatec.DeviceModel.Structure
 {

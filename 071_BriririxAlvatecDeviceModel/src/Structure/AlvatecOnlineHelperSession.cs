@@ -1,8 +1,5 @@
 using System.Xml.Serialization;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Attributes;
-using PrireLin.Frameworks.BaseModules.Session;
-using PrireLin.Frameworks.BaseModules.Session.Attributes;
 using Briririx.Alvatec.DeviceModel.Structure.Containers;
 
 namespace Briririx.Alvatec.DeviceModel.Structure

@@ -1,5 +1,4 @@
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.ProjectLifeCycleServices.SessionServices;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using Briririx.Alvatec.DeviceModel.DataObjects;
 using Briririx.Alvatec.DeviceModel.Structure.Containers;

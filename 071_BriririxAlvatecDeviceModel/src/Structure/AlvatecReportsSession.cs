@@ -10,11 +10,7 @@ using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 using Briririx.Alvatec.DeviceModel.Structure;
-using Briririx.Services.Application.DataAccess.DataTransferSynchronizationService;
-using Briririx.Services.Application.DataAccess.DataTransferSynchronizationService.DataFlow;
 using BrinoLin.Services.AbstractService;
-using Briririx.Services.Implementation.Application.DataAccess.DataTransferSynchronizationService;
-using PrireLin.Services.Application.DataAccess.DeviceModelBaseAccessService.Synchronization;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using Briririx.Alvatec.DeviceModel.Structure.Containers;
 

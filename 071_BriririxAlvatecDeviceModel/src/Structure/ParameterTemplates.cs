@@ -2,7 +2,6 @@ using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.BasicDataTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.Localization;
 
 namespace Briririx.Alvatec.DeviceModel.Structure
 {

@@ -2,15 +2,11 @@ using System;
 using System.Collections;
 
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.Services.Application.EventLogging;
 using BrinoLin.Services.Application.UserInteraction;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
-using BrinoLin.Services.Device.ALVATEC;
-using BrinoLin.Services.General;
 
 using Briririx.DataTypes.ALVATECTopology;
 using Briririx.Alvatec.DeviceModel.Structure.Containers;
-using Briririx.Shared.DataObjects.FileSystem;
 
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;

@@ -4,12 +4,9 @@ using System.ComponentModel;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.BasicDataTypes;
-using BrinoLin.Infrastructure.Helpers;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.RulesAndDependencies.Constraints;
-using PrireLin.Frameworks.DataObjects.Localization;
 
 using Briririx.DataTypes.ALVATECTopology;
 

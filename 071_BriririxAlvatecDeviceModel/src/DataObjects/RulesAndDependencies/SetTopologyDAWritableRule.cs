@@ -1,6 +1,5 @@
 using System.ComponentModel;
 
-using CoDIA.DataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;

@@ -1,4 +1,3 @@
-using Briririx.DataTypes.TopologyImportEnumList;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;

@@ -1,4 +1,3 @@
-using Briririx.DataTypes.TopologyImportEnumList;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;

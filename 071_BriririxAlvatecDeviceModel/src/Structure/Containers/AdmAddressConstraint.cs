@@ -1,6 +1,5 @@
 using System;
 
-using PrireLin.DataTypes.Enumerations;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;

@@ -7,8 +7,6 @@ using Briririx.Services.Communication.AlvatecCommunicationService;
 using Briririx.Services.Implementation.Communication.AlvatecCommunicationService;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.UserSessions;
-using PrireLin.Tools.XmlSerializer;
 
 namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 {

@@ -1,10 +1,7 @@
 using PrireLin;
-using PrireLin.Common;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.DataTypes;
-using PrireLin.Frameworks.BaseModules.ModuleInterfaces;
 using PrireLin.Services;
-using PrireLin.Services.Logging;
 
 using Briririx.Alvatec.DeviceModel.Structure;
 using Briririx.Alvatec.DeviceModel.Structure.Containers;

@@ -1,9 +1,7 @@
 using Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.DeviceData;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Tools.XmlSerializer;
 using Briririx.Services.Communication.AlvatecCommunicationService;
 
 namespace Briririx.Alvatec.DeviceModel.Structure.Containers

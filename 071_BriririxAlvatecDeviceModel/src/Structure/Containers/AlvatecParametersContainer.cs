@@ -5,9 +5,7 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 
-using PrireLin.DataObjects.InteractiveReferenceTypes;
 using PrireLin.Services.Implementation.Application.Communication;
-using PrireLin.Services.Implementation.Application.Communication.ModbusCommunicationService;
 using AlleLix;
 using PrireLin.DataTypes;
 using Briririx.DataTypes;

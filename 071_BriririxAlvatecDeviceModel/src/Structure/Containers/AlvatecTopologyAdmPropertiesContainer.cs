@@ -5,7 +5,6 @@ using Briririx.DataTypes;
 using Briririx.Shared.DataObjects;
 using Briririx.Alvatec.DeviceModel.DataObjects;
 using Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.Alvatec.DeviceModel.Conversion;
 using Briririx.DataTypes.ALVATECTopology;
 using BrinoLin.Infrastructure.DesignByContract;
 

@@ -1,10 +1,8 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using Briririx.Alvatec.DeviceModel.DataObjects;
-using BrinoLin.Frameworks.DeviceLanguage.DeviceModel;
 using Briririx.Shared.DataObjects;
 using Briririx.Shared.DataObjects.Attributes;
-using PrireLin.Frameworks.BaseModules.CommunicationServiceAccess;
 
 namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 {

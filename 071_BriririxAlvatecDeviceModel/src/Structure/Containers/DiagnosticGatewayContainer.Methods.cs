@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using BrinoLin.BasicDataTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using BrinoLin.Frameworks.DeviceLanguage.DeviceModel;
 using Briririx.DataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
-using BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService.MessagingClientData;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
-using PrireLin.Frameworks.BaseModules.MessagingClient;
 
 namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 {

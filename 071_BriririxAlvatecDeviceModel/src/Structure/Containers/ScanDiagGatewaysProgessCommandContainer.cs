@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Briririx.Services.RefFDM;
-using PrireLin.Frameworks.BaseModules.Hosting;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using BrinoLin.BasicDataTypes;
-using Briririx.DataTypes.ExtensionMethods;
 using Briririx.DataTypes.ALVATECTopology;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.Global;
 using AlleLix;
 using System.Collections;
 using Briririx.DataTypes;

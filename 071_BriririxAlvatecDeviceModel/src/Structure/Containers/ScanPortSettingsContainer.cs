@@ -1,7 +1,4 @@
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Attributes;
-using PrireLin.Frameworks.BaseModules.Container;
-using PrireLin.Frameworks.BaseModules.Container.Attributes;
 using BrinoLin.Infrastructure.Localization;
 
 namespace Briririx.Alvatec.DeviceModel.Structure.Containers

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 using Briririx.Services.Communication.AlvatecCommunicationService;
-using Briririx.Services.Communication.AlvatecCommunicationService.AlvatecModelData;
 using Briririx.Alvatec.DeviceModel.DataObjects;
 using Briririx.DataTypes;
 using Briririx.DataTypes.ALVATECTopology;

@@ -2,17 +2,12 @@
 
 using System;
 using PrireLin.DataTypes;
-using CoDIA.CommonInterfaces;
 using AlleLix;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.DataSources;
 using BrinoLin.Infrastructure.Threading;
-using CoDIA.BasicDataObject;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Infrastructure.Exceptions;
-using CoDIA.ExtendedDataTypes;
-using CoDIA.DataExchange.ExtendedDataTypes;
 using Briririx.Alvatec.DeviceModel.DataObjects;
 using Briririx.Shared.DataObjects;
 using Briririx.Alvatec.DeviceModel.TopologyHandling;

@@ -1,6 +1,5 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.Protocol;
 using Briririx.DataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
 using Briririx.Shared.DataObjects;

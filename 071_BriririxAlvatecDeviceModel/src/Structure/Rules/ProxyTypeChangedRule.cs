@@ -1,5 +1,4 @@
 using System.Linq;
-using BrinoLin.Frameworks.DeviceLanguage.DeviceModel;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.Framework;

@@ -4,7 +4,6 @@ using Briririx.Services.Application.SnapshotLocationService;
 
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.BasicDataTypes.Framework;
 using BrinoLin.BasicDataTypes;
 
 using PrireLin.Frameworks.DataObjects;
