@@ -35,7 +35,7 @@ namespace Briririx.Alvatec.DeviceModel
 
             // The entry value is the enumeration value cast to Int32, so a selection maps directly
             // back to enumSoapProxy.
-            result[(int)enumSoapProxy.Default] = 
+            result[(int)enumSoapProxy.DefaultProxy] = 
                 new EnumerationListEntry(
                 new LocalizedStringValue(
                 "Alvatec.Strings", "ProxyTypeEnumDefault", "e9fd77c5-e52d-4669-801c-b82b601291e8",
@@ -45,9 +45,9 @@ namespace Briririx.Alvatec.DeviceModel
                 "Alvatec.Strings", "ProxyTypeEnumDefaultHelp", "99a4509b-5f96-4d57-ae6b-9bff45c9c19e",
                 "Default Windows Proxy",
                 "ProxyTypeEnumeration Default"),
-                (Int32) enumSoapProxy.Default);
+                (Int32) enumSoapProxy.DefaultProxy);
 
-            result[(int)enumSoapProxy.None] =
+            result[(int)enumSoapProxy.NoProxy] =
                 new EnumerationListEntry(
                 new LocalizedStringValue(
                 "Alvatec.Strings", "ProxyTypeEnumNoProxy", "1af2c4f5-2560-4d57-a749-1bd2e092428a",
@@ -57,9 +57,9 @@ namespace Briririx.Alvatec.DeviceModel
                 "Alvatec.Strings", "ProxyTypeEnumNoProxyHelp", "12d0ac41-85a5-4d61-bda9-be2021dc027d",
                 "No Proxy",
                 "ProxyTypeEnumeration No Proxy"),
-                (Int32)enumSoapProxy.None);
+                (Int32)enumSoapProxy.NoProxy);
 
-            result[(int)enumSoapProxy.Manual] =
+            result[(int)enumSoapProxy.ManualProxy] =
                 new EnumerationListEntry(
                 new LocalizedStringValue(
                 "Alvatec.Strings", "ProxyTypeEnumManual", "a3c41ca8-2bab-4f4d-8042-25af8ce19bdc",
@@ -69,7 +69,7 @@ namespace Briririx.Alvatec.DeviceModel
                 "Alvatec.Strings", "ProxyTypeEnumManualHelp", "fb5f2a77-2864-4906-9065-42d7a424450a",
                 "Manual Proxy Configuration",
                 "ProxyTypeEnumeration Manual"),
-                (Int32)enumSoapProxy.Manual);
+                (Int32)enumSoapProxy.ManualProxy);
             
             // The array is built anew on every call.
             return result;

@@ -32,12 +32,12 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Rules
 
 			switch((EnumSnapshotLocation)selIndex)
 			{
-				case EnumSnapshotLocation.Extern:
+				case EnumSnapshotLocation.ExternalFile:
 				{
 					DataObject.IsDAWritable = true;
 					break;
 				}
-				case EnumSnapshotLocation.Intern:
+				case EnumSnapshotLocation.InternalDTM:
 				{
 					DataObject.IsDAWritable = false;
 					break;
