@@ -23,7 +23,6 @@ using Briririx.Shared.DataObjects;
 using Briririx.Alvatec.DeviceModel.TopologyHandling;
 
 using Briririx.DataTypes.ALVATECTopology;
-using AutomaticBreakpoints = BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints;
 using MessagingClientData = BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService.MessagingClientData;
 
 #endregion
@@ -219,7 +218,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 
             if (dialogPosition == 0)
             {
-                if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+                if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
 
                 // The reported configuration is stored before any dialog is shown, so it is kept
                 // even when the user is never asked.
@@ -258,7 +257,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
                 context.BreakAfterYield = true;
             }
 
-            if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+            if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
 
             DbC.AssertResponseType(this, context, typeof(MessagingClientData.ShowInputDialogResponse));
 

@@ -163,7 +163,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
       // resumptions.
       for (int step = context.ExecutionPosition; ; step++)
       {
-        if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
+        if (BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
           System.Diagnostics.Debugger.Break();
 
         bool finished = false;
