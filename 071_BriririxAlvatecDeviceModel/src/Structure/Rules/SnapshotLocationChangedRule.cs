@@ -4,7 +4,6 @@ using Briririx.Services.Application.SnapshotLocationService;
 
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.BasicDataTypes.Framework;
 using BrinoLin.BasicDataTypes;
 
 using PrireLin.Frameworks.DataObjects;
@@ -33,12 +32,12 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Rules
 
 			switch((EnumSnapshotLocation)selIndex)
 			{
-				case EnumSnapshotLocation.Extern:
+				case EnumSnapshotLocation.ExternalFile:
 				{
 					DataObject.IsDAWritable = true;
 					break;
 				}
-				case EnumSnapshotLocation.Intern:
+				case EnumSnapshotLocation.InternalDTM:
 				{
 					DataObject.IsDAWritable = false;
 					break;
