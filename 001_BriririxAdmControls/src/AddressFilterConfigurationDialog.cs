@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using PrireLin.Frameworks.GUIBase;
-using PrireLin.Frameworks.GUIBase.SharedDataTypes;
 using Briririx.Services;
 using Briririx;
 

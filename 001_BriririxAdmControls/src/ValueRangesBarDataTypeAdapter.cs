@@ -2,9 +2,7 @@ using System;
 using System.Data;
 
 using CoDIA;
-using PFTypeLib;
 using PrireLin.Frameworks.GUIBase;
-using PrireLin.Frameworks.GUIBase.BaseComponents;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using BrinoLin.Services.Application.DataAccess;
 using BrinoLin.BasicDataTypes;

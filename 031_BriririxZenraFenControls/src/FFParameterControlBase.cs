@@ -6,8 +6,6 @@ using System.ComponentModel;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Components.GUI.NativeControls;
-using PrireLin.Components.GUI.NativeControls.AutoHideImplementation;
-using PrireLin.Frameworks.GUIBase.XmlImplementation;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 
 namespace Briririx.ZenraFen.Controls

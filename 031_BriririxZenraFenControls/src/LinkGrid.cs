@@ -7,7 +7,6 @@ using PrireLin.Components.GUI.NativeControls.VirtualTreeview;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid;
-using Briririx.DataTypes.ZenraFen.GUI;
 using Xceed.Grid;
 namespace Briririx.ZenraFen.Controls
 {

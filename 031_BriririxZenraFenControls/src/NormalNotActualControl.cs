@@ -3,18 +3,13 @@ using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using PrireLin.Components.GUI.NativeControls.Common;
 using PrireLin.Frameworks.GUIBase;
-using PrireLin.Frameworks.GUIBase.ElementProxy;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using PrireLin.Components.GUI.Xceed.Grid.Editors;
-using PrireLin.Frameworks.GUIBase.StandardControls.Managed;
-using PrireLin.Frameworks.GUIBase.StandardControls.ResultClasses;
 using BrinoLin.Infrastructure.Localization;
-using Briririx.DataTypes.AdmVendor.Common;
 
 namespace Briririx.ZenraFen.Controls
 {

@@ -28,7 +28,6 @@ namespace Briririx.Adm.Controls.AlarmLists
   using PrireLin.Components.GUI.Xceed;
   using PrireLin.Components.GUI.Xceed.Grid;
   using Briririx.DataTypes;
-  using PrireLin.Frameworks.GUIBase.BaseControls.Helper;
   using MenuItem = Xceed.SmartUI.Controls.MenuBar.MenuItem;
 
   /// <summary>

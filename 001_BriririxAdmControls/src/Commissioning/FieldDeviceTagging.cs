@@ -11,7 +11,6 @@ namespace Briririx.Adm.Controls.Commissioning {
     using BrinoLin.Infrastructure.Localization;
     using BrinoLin.Infrastructure.Logging;
     using BrinoLin.Services.Application.DataAccess;
-    using Briririx.Adm.Control.Commissioning.Support;
     using PrireLin.Components.GUI.NativeControls;
     using PrireLin.Components.GUI.NativeControls.MessageArea;
     using PrireLin.Components.GUI.ShellControls.ModalDialogFramework;
@@ -25,7 +24,6 @@ namespace Briririx.Adm.Controls.Commissioning {
     using PrireLin.Frameworks.GUIBase.AggregationClasses;
     
     using BrinoLin.Infrastructure.DesignByContract;
-    using Briririx.Adm.Control.Commissioning;
     using PrireLin.DataTypes;
 
     /// <summary>

@@ -12,7 +12,6 @@ using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
-using PrireLin.Components.GUI.JobControls;
 
 namespace Briririx.Adm.Controls.Commissioning {
 	public partial class FieldbusMonitoringDialog : CustomManagedDialogTemplate, IManagedDataComponent, IManageableControl, IDataPathProvider {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using BrinoLin.BasicDataTypes;
-using CoDIA.Client.Controller;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.DataAccess;

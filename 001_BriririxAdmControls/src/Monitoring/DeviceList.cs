@@ -16,9 +16,6 @@ using BrinoLin.Services.Application.DataAccess;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.DesignByContract;
 using System.Windows.Forms.Design;
-using Briririx.Services.ApplicationServices;
-using BrinoLin.Infrastructure.ServiceModel.Data;
-using BrinoLin.Services.Device.Data.Nodes;
 
 
 namespace Briririx.Adm.Controls.Monitoring

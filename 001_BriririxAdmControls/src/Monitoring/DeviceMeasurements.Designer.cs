@@ -14,9 +14,7 @@ using PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters;
 using PrireLin.Components.GUI.NativeControls;
 using Xceed.Grid;
 using BrinoLin.Infrastructure.Localization;
-using PrireLin.Frameworks.GUIBase.Commands;
 using BrinoLin.Services.Application.DataAccess;
-using PrireLin.Frameworks.GUIBase.StandardControls.Node;
 using BrinoLin.Infrastructure.DesignByContract;
 
 #endregion

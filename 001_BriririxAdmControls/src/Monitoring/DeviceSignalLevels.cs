@@ -1,7 +1,5 @@
 using System;
 using PrireLin.Components.GUI.NativeControls.AdvancedTooltip;
-using PrireLin.Components.GUI.NativeControls.Container;
-using PrireLin.Components.GUI.NativeControls.ScreenManager;
 using PrireLin.Components.GUI.Xceed.Grid;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;

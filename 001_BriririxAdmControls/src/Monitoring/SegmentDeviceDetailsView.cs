@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using PrireLin.Components.GUI.NativeControls;
-using PrireLin.Components.GUI.ShellControls.Desktop;
-using PrireLin.Components.GUI.ShellControls.TaskPad;
 using PrireLin.Components.GUI.Xceed.Grid;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;

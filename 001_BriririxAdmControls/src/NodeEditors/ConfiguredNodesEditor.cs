@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 
-using BrinoLin.Infrastructure.ComponentModel;
-using BrinoLin.Infrastructure.ComponentModel.Configuration;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.BasicDataTypes;
 
@@ -13,7 +11,6 @@ using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
-using PrireLin.Frameworks.GUIBase.ConfigurationDialogs;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters;
 using PrireLin.Components.GUI.NativeControls;

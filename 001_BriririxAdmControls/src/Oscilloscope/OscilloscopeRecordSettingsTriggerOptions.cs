@@ -8,9 +8,6 @@ namespace Briririx.Adm.Controls.Oscilloscope
 	
 	using PrireLin.Frameworks.GUIBase;
 	using PrireLin.Frameworks.GUIBase.BaseControls;
-	using PrireLin.Frameworks.GUIBase.BusinessLogic;
-	using PrireLin.Frameworks.GUIBase.CommonForms;
-	using PrireLin.Frameworks.GUIBase.Internal;
 	using PrireLin.Frameworks.GUIBase.StandardControls;
 	
 	using PrireLin.Components.GUI.NativeControls;

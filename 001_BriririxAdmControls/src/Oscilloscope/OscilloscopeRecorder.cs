@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using BrinoLin.BasicDataTypes;
-using BrinoLin.Frameworks.GUIBase;
 using BrinoLin.Infrastructure;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;

@@ -5,13 +5,9 @@ namespace Briririx.Adm.Controls.ReportWizard
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using BrinoLin.Infrastructure.Localization;
-	using PrireLin.Data;
 	using PrireLin.DataTypes;
-	using PrireLin.DataTypes.Conversion;
 	using PrireLin.Frameworks.GUIBase;
-	using PrireLin.IO;
 	using PrireLin.Frameworks.GUIBase.BaseControls;
-	using PrireLin.Frameworks.GUIBase.BaseControls.FolderBrowserHelper;
 	using PrireLin.Frameworks.GUIBase.StandardControls;
 	using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
 

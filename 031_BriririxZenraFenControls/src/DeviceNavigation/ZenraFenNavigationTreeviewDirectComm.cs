@@ -7,7 +7,6 @@ using BrinoLin.Infrastructure.Localization;
 using PrireLin;
 using PrireLin.Components.GUI.NativeControls.VirtualTreeview;
 using PrireLin.DataTypes;
-using PrireLin.DataTypes.GUIBase;
 using PrireLin.Frameworks.GUIBase;
 using Briririx.DataTypes.ZenraFen;
 

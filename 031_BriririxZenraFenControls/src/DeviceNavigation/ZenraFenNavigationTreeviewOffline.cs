@@ -7,7 +7,6 @@ using PrireLin.Components.GUI.Xceed;
 using PrireLin.Components.GUI.NativeControls.VirtualTreeview;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
-using PrireLin.Frameworks.GUIBase.ExtendedEventArgs;
 using BrinoLin.Infrastructure.Localization;
 using Xceed.SmartUI;
 using System.Drawing;

@@ -9,11 +9,9 @@ using Xceed.Grid.Editors;
 using Briririx.DataTypes.ZenraFen;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.Localization;
-using CoDIA.Trace;
 using PrireLin.Components.GUI.NativeControls.MessageArea;
 using PrireLin.Components.GUI.NativeControls.VirtualTreeview;
 using PrireLin.Frameworks.GUIBase;
-using PrireLin.Frameworks.GUIBase.StandardData;
 using PrireLin.Infrastructure.Helper;
 
 

@@ -8,22 +8,17 @@ using Xceed.Grid;
 using Xceed.SmartUI;
 
 using Briririx.Adm.Controls.Monitoring;
-using Briririx.Common.Datatypes;
 using Briririx.DataTypes.ZenraFen;
 using CoDIA;
 using BrinoLin.BasicDataTypes;
-using CoDIA.Helper;
 using BrinoLin.Infrastructure.Localization;
 using PrireLin;
-using PrireLin.Components.GUI.NativeControls.ColorDialogs;
 using PrireLin.Components.GUI.NativeControls.MessageArea;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.Design;
 using PrireLin.Frameworks.GUIBase.StandardControls;
-using PrireLin.Frameworks.GUIBase.StandardData;
-using PrireLin.Infrastructure.GUI.NativeControls;
 using PrireLin.Infrastructure.Helper;
 
 

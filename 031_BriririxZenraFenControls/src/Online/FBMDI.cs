@@ -2,14 +2,10 @@ using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
 using PrireLin.Frameworks.GUIBase;
-using PrireLin.Frameworks.GUIBase.ElementProxy;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Components.GUI.Xceed.Grid.Editors;
-using PrireLin.Frameworks.GUIBase.StandardControls.Managed;
 using BrinoLin.Infrastructure.Localization;
-using PrireLin.Components.GUI.NativeControls.Common;
-using Briririx.ZenraFen.Controls.Events;
 
 using PrireLin.Components.GUI.NativeControls.AdvancedTabControl;
 using Briririx.ZenraFen.Controls.Parameterization;

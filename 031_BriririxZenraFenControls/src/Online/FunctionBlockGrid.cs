@@ -1,9 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using CoDIA.InformationModel;
-using CoDIA.SimpleServices.Serializer;
-using CoDIA.SimpleServices.TreeServices;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Components.GUI.NativeControls.AdvancedTooltip;
 using PrireLin.Components.GUI.NativeControls.VirtualTreeview;
@@ -11,12 +8,10 @@ using PrireLin.Components.GUI.Xceed.Grid;
 using PrireLin.Components.GUI.Xceed.Grid.CellAdapters;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Frameworks.GUIBase.DataDisplay.Formatting;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid.HierarchicalGrid;
-using PrireLin.ObjectModel;
 using Xceed.Grid;
 
 namespace Briririx.ZenraFen.Controls.Online

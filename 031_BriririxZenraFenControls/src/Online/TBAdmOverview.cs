@@ -6,26 +6,12 @@ namespace Briririx.ZenraFen.Controls.Online
 	using System.ComponentModel;
 	using PrireLin.Frameworks.GUIBase;
 	using PrireLin.Frameworks.GUIBase.BaseControls;
-	using PrireLin.Components.GUI.NativeControls.GridShell2;
-	using PrireLin.Components.GUI.NativeControls.GridShell2.Columns;
-	using PrireLin.Frameworks.GUIBase.GridControls;
-	using PrireLin.Frameworks.GUIBase.GridControls.ListBased;
 	using PrireLin.Components.GUI.NativeControls.AdvancedTooltip;
-	using PrireLin.Components.GUI.NativeControls.AdvancedContextMenu;
-	using PrireLin.Components.GUI.NativeControls.TextBoxSuggestor;
 	using PrireLin.Components.GUI.NativeControls.AdvancedTabControl;
 
 	using Briririx.ZenraFen.Controls.DeviceNavigation;
 
 	using Briririx.Adm.Controls;
-	using Briririx.Adm.Controls.Administration;
-	using Briririx.Adm.Controls.Diagnostics;
-	using Briririx.Adm.Controls.Messages;
-	using Briririx.Adm.DataTypes;
-	using Briririx.Adm.DataTypes.Administration;
-	using Briririx.Adm.DataTypes.Messages;
-	using Briririx.Adm.DataTypes.Diagnostics;
-	using Briririx.Adm.DataTypes.Subscriptions;
 
 	/// <summary>
 	/// Implements an overview of a TB.

@@ -17,7 +17,6 @@ using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
-using PrireLin.Frameworks.GUIBase.DataTypes.Namur;
 
 using Briririx.Adm.Controls;
 using Briririx.Adm.Controls.DataTypeAdapters;

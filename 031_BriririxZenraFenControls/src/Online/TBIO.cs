@@ -10,7 +10,6 @@ using PrireLin.Components.GUI.NativeControls.AdvancedTooltip;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
-using PrireLin.Frameworks.GUIBase.StaticParameterDescriptionRoutines;
 namespace Briririx.ZenraFen.Controls.Online
 {
 	/// <summary>

@@ -11,7 +11,6 @@ using PrireLin.Components.GUI;
 using PrireLin.Components.GUI.Xceed.Grid;
 using Briririx.ZenraFen.Controls.DeviceNavigation;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Frameworks.GUIBase.ElementProxy;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters;

@@ -6,7 +6,6 @@ namespace Briririx.ZenraFen.Controls.Parameterization.Online
     using PrireLin.Frameworks.GUIBase;
     using PrireLin.Frameworks.GUIBase.BaseControls;
     using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
-    using PrireLin.Frameworks.GUIBase.Interface;
     using PrireLin.Frameworks.GUIBase.StandardControls.Grid;
     using PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters;
     using System;

@@ -2,32 +2,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using PrireLin.Components.GUI.Data;
-using PrireLin.Components.GUI.Native;
 using PrireLin;
-using PrireLin.Allocation.Lib;
-using PrireLin.Arbitration.PF;
-using PrireLin.BaseComponents.Component.PF;
-using PrireLin.BaseComponents.NamedObjectNaming.PF;
-using PrireLin.BaseComponents.Parameters.Common;
-using PrireLin.BaseComponents.Parameters.PF;
-using PrireLin.BaseComponents.Time.PF;
-using PrireLin.BaseComponents.Version;
-using PrireLin.GDC.PF;
-using PrireLin.GDC.Type;
-using PrireLin.IO.Base.PF;
-using PrireLin.Local;
-using PrireLin.Types.Common;
-using PrireLin.Types.IO;
-using PrireLin.Types.IO.IOSTATUS;
-using PrireLin.Types.Primitive;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
-using PrireLin.Frameworks.GUIBase.StandardControls.Points;
 
-using A2.GUI.Native;
 
 namespace Briririx.ZenraFen.Controls.Parameterization.TBIO
 {

@@ -9,7 +9,6 @@ using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
-using PrireLin.Frameworks.GUIBase.ParameterAccess;
 
 using Briririx.DataTypes.ZenraFen;
 

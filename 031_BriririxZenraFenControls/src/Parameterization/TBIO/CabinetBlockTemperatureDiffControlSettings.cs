@@ -5,19 +5,14 @@ using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Frameworks.GUIBase;
-using PrireLin.Frameworks.GUIBase.Session;
-using PrireLin.Frameworks.GUIBase.Specific;
 using PrireLin.Components.GUI;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xceed.Grid;
 
-using Briririx.EMulticonAdministration.Utils;
-using Briririx.DataTypes.Eplan;
 using Briririx.DataTypes.ZenraFen;
 using Xceed.SmartUI.Controls.ExplorerBar;
 
-using PrireLin.Components.GUI.NativeControls.PagingContainer;
 
 namespace Briririx.ZenraFen.Controls.Parameterization.TBIO
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Utilities.ResourceManagement;
 
 using Briririx.DataTypes.ZenraFen;
 

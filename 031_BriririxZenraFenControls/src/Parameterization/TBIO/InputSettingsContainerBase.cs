@@ -2,16 +2,13 @@ using System.ComponentModel;
 using System.Drawing;
 
 using System.Windows.Forms;
-using PrireLin.Components.GUI.Native;
 using PrireLin.Components.GUI.NativeControls;
-using PrireLin.Components.GUI.NativeControls.Adapters;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GUIBase.StandardControls.Components;
 using Briririx.DataTypes;
 
-using A2.GUI.Native;
 
 namespace Briririx.ZenraFen.Controls.Parameterization.TBIO
 {

@@ -1,13 +1,9 @@
 using Briririx.Adm.Controls.Parameterization;
 using PrireLin.Frameworks.GUIBase.StandardControls;
-using Briririx.Adm.DataTypes;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Frameworks.GUIBase;
-using PrireLin.Frameworks.GUIBase.RuleCases;
 using System.Windows.Forms;
 using System.Drawing;
-using Briririx.Adm.DataTypes.IOTypes;
-using Briririx.Adm.DataTypes.IOManagement;
 
 namespace Briririx.ZenraFen.Controls.Parameterization.TBIO
 {

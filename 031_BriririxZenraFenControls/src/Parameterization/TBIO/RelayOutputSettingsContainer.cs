@@ -8,7 +8,6 @@ using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Components.GUI.NativeControls;
-using Briririx.Adm.Controls.Parameterization.TBIO;
 
 namespace Briririx.ZenraFen.Controls.Parameterization.TBIO
 {

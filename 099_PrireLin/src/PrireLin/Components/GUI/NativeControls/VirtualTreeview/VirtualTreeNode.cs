@@ -1,0 +1,184 @@
+using System.Drawing;
+
+namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
+{
+    /// <summary>
+    /// A node of a virtual tree: text, image, tag and the string properties of its definition,
+    /// with child nodes.
+    /// </summary>
+    public class VirtualTreeNode
+    {
+        private readonly PropertyDictionary _properties = new PropertyDictionary();
+        private readonly VirtualTreeNodeCollection _nodes;
+        private readonly VirtualTreeNodeTemplate _template;
+        private VirtualTreeview _treeView;
+        private string _text;
+        private Image _image;
+        private bool _collapsed;
+        private bool _enabled = true;
+
+        public VirtualTreeNode()
+        {
+            _nodes = new VirtualTreeNodeCollection(this);
+        }
+
+        /// <summary>A node with the properties of the template (a copy: the node's own may change).</summary>
+        public VirtualTreeNode(VirtualTreeNodeTemplate template) : this()
+        {
+            _template = template;
+            if (template != null)
+            {
+                foreach (string name in template.Properties.Keys)
+                {
+                    _properties.Add(name, template.Properties[name]);
+                }
+                Name = _properties["name"];
+                _text = _properties["text"];
+                _collapsed = _properties["collapsed"] != null && bool.Parse(_properties["collapsed"]);
+            }
+        }
+
+        public VirtualTreeNodeTemplate Template
+        {
+            get { return _template; }
+        }
+
+        public PropertyDictionary Properties
+        {
+            get { return _properties; }
+        }
+
+        public VirtualTreeNodeCollection Nodes
+        {
+            get { return _nodes; }
+        }
+
+        public VirtualTreeNode Parent { get; internal set; }
+
+        public string Name { get; set; }
+
+        public object Tag { get; set; }
+
+        public string Text
+        {
+            get { return _text; }
+            set
+            {
+                _text = value;
+                NotifyChanged();
+            }
+        }
+
+        public Image Image
+        {
+            get { return _image; }
+            set
+            {
+                _image = value;
+                NotifyChanged();
+            }
+        }
+
+        public bool Collapsed
+        {
+            get { return _collapsed; }
+            set
+            {
+                _collapsed = value;
+                NotifyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Whether the node can be selected; with the tree's InheritNodeDisabledState a node under
+        /// a disabled one counts as disabled too.
+        /// </summary>
+        public bool Enabled
+        {
+            get
+            {
+                VirtualTreeview tree = TreeView;
+                if (_enabled && tree != null && tree.InheritNodeDisabledState && Parent != null)
+                {
+                    return Parent.Enabled;
+                }
+                return _enabled;
+            }
+            set
+            {
+                _enabled = value;
+                NotifyChanged();
+            }
+        }
+
+        /// <summary>The tree the node belongs to (that of its root).</summary>
+        public VirtualTreeview TreeView
+        {
+            get
+            {
+                VirtualTreeNode root = this;
+                while (root.Parent != null)
+                {
+                    root = root.Parent;
+                }
+                return root._treeView;
+            }
+            internal set { _treeView = value; }
+        }
+
+        /// <summary>All nodes below this one, depth first, parents before their children.</summary>
+        public VirtualTreeNodeCollection GetAllSubNodes()
+        {
+            VirtualTreeNodeCollection result = new VirtualTreeNodeCollection();
+            CollectSubNodes(result);
+            return result;
+        }
+
+        /// <summary>The first child (with recursive: descendant) whose Tag equals tag, or null.</summary>
+        public VirtualTreeNode GetNodeByTag(object tag, bool recursive)
+        {
+            foreach (VirtualTreeNode child in _nodes)
+            {
+                if (Equals(child.Tag, tag))
+                {
+                    return child;
+                }
+            }
+            if (recursive)
+            {
+                foreach (VirtualTreeNode child in _nodes)
+                {
+                    VirtualTreeNode found = child.GetNodeByTag(tag, true);
+                    if (found != null)
+                    {
+                        return found;
+                    }
+                }
+            }
+            return null;
+        }
+
+        public override string ToString()
+        {
+            return _text ?? Name ?? string.Empty;
+        }
+
+        private void CollectSubNodes(VirtualTreeNodeCollection result)
+        {
+            foreach (VirtualTreeNode child in _nodes)
+            {
+                result.Add(child);
+                child.CollectSubNodes(result);
+            }
+        }
+
+        private void NotifyChanged()
+        {
+            VirtualTreeview tree = TreeView;
+            if (tree != null)
+            {
+                tree.OnNodeChanged(this);
+            }
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System.Xml;
+
+namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
+{
+    /// <summary>
+    /// The definition a virtual tree node is created from: the attributes of its &lt;Node&gt;
+    /// element, on top of those of the &lt;NodeTemplate&gt; it names with "template".
+    /// </summary>
+    public class VirtualTreeNodeTemplate
+    {
+        private readonly PropertyDictionary _properties = new PropertyDictionary();
+
+        public VirtualTreeNodeTemplate()
+        {
+        }
+
+        /// <summary>Takes the attributes of the element (a NodeTemplate or a Node).</summary>
+        public VirtualTreeNodeTemplate(XmlNode definition)
+        {
+            AddAttributes(definition);
+        }
+
+        public PropertyDictionary Properties
+        {
+            get { return _properties; }
+        }
+
+        public string Id
+        {
+            get { return _properties["id"]; }
+        }
+
+        internal void AddAttributes(XmlNode definition)
+        {
+            if (definition == null || definition.Attributes == null)
+            {
+                return;
+            }
+            foreach (XmlAttribute attribute in definition.Attributes)
+            {
+                _properties.Add(attribute.Name, attribute.Value);
+            }
+        }
+    }
+}
