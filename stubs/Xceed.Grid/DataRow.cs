@@ -26,13 +26,26 @@ namespace Xceed.Grid
         }
 
         /// <summary>A new row with a cell for each cell of this (template) row.</summary>
+        /// <summary>A new, empty row of the template's class.</summary>
+        protected virtual DataRow CreateInstance()
+        {
+            return new DataRow();
+        }
+
+        /// <summary>A new cell of this row's class for the field.</summary>
+        protected virtual Cell CreateCell(string fieldName)
+        {
+            DataCell cell = new DataCell();
+            cell.Initialize(fieldName);
+            return cell;
+        }
+
         internal DataRow CreateFromTemplate()
         {
-            DataRow row = new DataRow();
+            DataRow row = CreateInstance();
             foreach (Cell templateCell in Cells)
             {
-                DataCell cell = new DataCell();
-                cell.Initialize(templateCell.FieldName);
+                Cell cell = row.CreateCell(templateCell.FieldName);
                 cell.Template = templateCell;
                 row.Cells.Add(cell);
             }

@@ -7,7 +7,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// Whether a parameter control shows its caption label, its size and where its text comes from.
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class CaptionLabelOptions
+    public class CaptionLabelOptions : PrireLin.Components.GUI.NativeControls.LabelOptions
     {
         public CaptionLabelOptions()
         {
@@ -25,16 +25,5 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         /// <summary>Whether a colon follows the caption.</summary>
         public bool ShowColon { get; set; }
-
-        public bool Visible { get; set; }
-
-        public Size Size { get; set; }
-
-        /// <summary>The caption's width (the width of <see cref="Size"/>).</summary>
-        public int Width
-        {
-            get { return Size.Width; }
-            set { Size = new Size(value, Size.Height); }
-        }
     }
 }

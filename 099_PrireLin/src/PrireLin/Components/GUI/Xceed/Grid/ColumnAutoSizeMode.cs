@@ -6,6 +6,9 @@ namespace PrireLin.Components.GUI.Xceed.Grid
     public enum ColumnAutoSizeMode
     {
         /// <summary>The AutoSizeColumn while it is the last visible column.</summary>
-        LastVisibleColumn
+        LastVisibleColumn,
+
+        /// <summary>The AutoSizeColumn wherever it stands.</summary>
+        MaxAvailable
     }
 }

@@ -30,7 +30,8 @@ namespace PrireLin.Components.GUI.Xceed.Grid
 
         protected override int GetColumnWidth(global::Xceed.Grid.Column column, IList<global::Xceed.Grid.Column> visibleColumns)
         {
-            if (column != AutoSizeColumn || visibleColumns.Count == 0 || visibleColumns[visibleColumns.Count - 1] != column)
+            if (column != AutoSizeColumn || visibleColumns.Count == 0
+                || (AutoSizeColumnMode == ColumnAutoSizeMode.LastVisibleColumn && visibleColumns[visibleColumns.Count - 1] != column))
             {
                 return column.Width;
             }

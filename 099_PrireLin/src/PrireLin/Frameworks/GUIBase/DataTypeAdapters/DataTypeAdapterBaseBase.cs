@@ -1,0 +1,92 @@
+using System;
+using System.ComponentModel;
+using BrinoLin.Infrastructure.Localization;
+using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+
+namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
+{
+    /// <summary>
+    /// Adapts the value of a data object (at DataPath below the RootPathProvider's path) for a
+    /// control that shows it, such as a grid cell: it subscribes the value at FullDataPath (client
+    /// reference ValueSubscriptionId) and what AddObserver adds, and raises ValueChanged when an
+    /// update changed what it shows.
+    /// </summary>
+    public abstract class DataTypeAdapterBaseBase : Component, IDataPathProvider
+    {
+        public const int ValueSubscriptionId = int.MinValue + 1;
+
+        private Observer _observer;
+
+        protected IResourceManager resourceManager;
+
+        public event EventHandler ValueChanged;
+
+        /// <summary>The path below the root path provider's; null: the root's own path.</summary>
+        public DataPath DataPath { get; set; }
+
+        public bool DataPathValid { get; set; }
+
+        public IDataPathProvider RootPathProvider { get; set; }
+
+        public IDataStateProvider StateSummarizer { get; set; }
+
+        public DataPath FullDataPath
+        {
+            get
+            {
+                DataPath root = RootPathProvider != null ? RootPathProvider.FullDataPath : null;
+                if (root == null)
+                {
+                    return DataPath;
+                }
+                return DataPath != null ? root.Append(DataPath) : root;
+            }
+        }
+
+        /// <summary>Subscribes the adapter's data through the data manager.</summary>
+        public void Initialize(IDataManager dataManager, IResourceManager resMan)
+        {
+            resourceManager = resMan;
+            OnInitialize();
+            DataPath path = FullDataPath;
+            if (dataManager == null || path == null)
+            {
+                return;
+            }
+            _observer = new Observer(Published);
+            _observer.AddSubscription(ValueSubscriptionId, path);
+            AddObserver(_observer);
+            dataManager.AddObserver(_observer);
+        }
+
+        public void Release()
+        {
+            if (_observer != null)
+            {
+                _observer.Release();
+                _observer = null;
+            }
+        }
+
+        protected virtual void OnInitialize()
+        {
+        }
+
+        /// <summary>Adds subscriptions besides the value's.</summary>
+        protected virtual void AddObserver(Observer parameterObserver)
+        {
+        }
+
+        /// <summary>An update of a subscription arrived; true where it changed what the adapter shows.</summary>
+        protected abstract bool ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged);
+
+        private void Published(SubscriptionData data)
+        {
+            bool validationParameterChanged;
+            if (ObserverValueChanged(data, out validationParameterChanged) && ValueChanged != null)
+            {
+                ValueChanged(this, EventArgs.Empty);
+            }
+        }
+    }
+}

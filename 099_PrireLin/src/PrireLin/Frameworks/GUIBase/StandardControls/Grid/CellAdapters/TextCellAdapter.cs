@@ -1,0 +1,31 @@
+using System;
+using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
+
+namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters
+{
+    /// <summary>A cell that shows the text of its data type adapter's value.</summary>
+    public class TextCellAdapter : CodiaCellAdapterBase
+    {
+        public static readonly Type ColumnDataType = typeof(string);
+
+        private readonly DataTypeAdapterBase _adapter;
+
+        public TextCellAdapter(DataTypeAdapterBase adapter, bool editable)
+        {
+            _adapter = adapter;
+            Editable = editable;
+        }
+
+        public bool Editable { get; private set; }
+
+        public override DataTypeAdapterBaseBase[] DataTypeAdapters
+        {
+            get { return new DataTypeAdapterBaseBase[] { _adapter }; }
+        }
+
+        protected override void UpdateCell()
+        {
+            AssignedCell.Value = _adapter.CurrentValue == null ? null : _adapter.TextValue;
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using PrireLin.Components.GUI.Xceed.Grid;
+using PrireLin.Components.GUI.Xceed.Grid.CellAdapters;
+
+namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
+{
+    /// <summary>
+    /// A cell of a Codia grid row. Its data lies at its row's path followed by its own DataPath,
+    /// else by its column's; its CellAdapter fills it from that data.
+    /// </summary>
+    public class CodiaCell : ExtendedDataCell, IDataPathProvider
+    {
+        private CellAdapterBase _cellAdapter;
+
+        public DataPath DataPath { get; set; }
+
+        public bool DataPathValid { get; set; }
+
+        public bool ReadOnly { get; set; }
+
+        /// <summary>The cell whose background this one takes.</summary>
+        public global::Xceed.Grid.Cell BackColorMasterCell { get; set; }
+
+        public CodiaColumn ParentColumn
+        {
+            get
+            {
+                CodiaRow row = ParentRow as CodiaRow;
+                return row != null && row.Grid != null ? row.Grid.InnerGridControl.Columns[FieldName] as CodiaColumn : null;
+            }
+        }
+
+        public DataPath FullDataPath
+        {
+            get
+            {
+                CodiaRow row = ParentRow as CodiaRow;
+                DataPath rowPath = row != null ? row.FullDataPath : null;
+                CodiaColumn column = ParentColumn;
+                DataPath own = DataPath ?? (column != null ? column.DataPath : null);
+                if (rowPath == null)
+                {
+                    return own;
+                }
+                return own != null ? rowPath.Append(own) : rowPath;
+            }
+        }
+
+        public CellAdapterBase CellAdapter
+        {
+            get { return _cellAdapter; }
+            set
+            {
+                _cellAdapter = value;
+                if (value != null)
+                {
+                    value.AssignedCell = this;
+                    CodiaRow row = ParentRow as CodiaRow;
+                    if (row != null && row.Grid != null)
+                    {
+                        row.Grid.ConnectCell(this);
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
+{
+    /// <summary>
+    /// A column of a Codia grid; its DataPath (below the row's path) selects the data its cells
+    /// show where a cell names no path of its own.
+    /// </summary>
+    public class CodiaColumn : global::Xceed.Grid.Column
+    {
+        public CodiaColumn(string fieldName, Type dataType)
+        {
+            Initialize(fieldName, dataType);
+        }
+
+        public DataPath DataPath { get; set; }
+
+        public bool DataPathValid { get; set; }
+
+        public bool ReadOnly { get; set; }
+    }
+}

@@ -1,0 +1,173 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using BrinoLin.Infrastructure.Localization;
+using PrireLin.Components.GUI.Xceed.Grid;
+using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
+using PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters;
+
+namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
+{
+    /// <summary>
+    /// A grid of data objects: each row names a path below the grid's, each column (or cell) a path
+    /// below the row's, and each cell's adapter shows the data found there. When the GUI starts the
+    /// grid subscribes the data of every cell with an adapter (and of cells given one later)
+    /// through the data manager.
+    /// </summary>
+    public class CodiaGrid : UserControl, ISupportInitialize, IDataPathProvider, IManagedDataComponent
+    {
+        private readonly ExtendedGridControl _innerGridControl = new ExtendedGridControl();
+        private readonly DataPathProvider _dataPathProvider;
+        private readonly CodiaRow _rowTemplate = new CodiaRow();
+        private readonly List<DataTypeAdapterBaseBase> _connectedAdapters = new List<DataTypeAdapterBaseBase>();
+        private IDataManager _dataManager;
+        private IResourceManager _resourceManager;
+
+        public CodiaGrid()
+        {
+            _dataPathProvider = new DataPathProvider(this);
+            _innerGridControl.Dock = DockStyle.Fill;
+            _innerGridControl.DataRowTemplate = _rowTemplate;
+            Controls.Add(_innerGridControl);
+            StatusColumnVisible = true;
+        }
+
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public ExtendedGridControl InnerGridControl
+        {
+            get { return _innerGridControl; }
+        }
+
+        public DataPath DataPath
+        {
+            get { return _dataPathProvider.DataPath; }
+            set { _dataPathProvider.DataPath = value; }
+        }
+
+        public bool DataPathValid
+        {
+            get { return _dataPathProvider.DataPathValid; }
+            set { _dataPathProvider.DataPathValid = value; }
+        }
+
+        public IDataPathProvider RootPathProvider
+        {
+            get { return _dataPathProvider.RootPathProvider; }
+            set { _dataPathProvider.RootPathProvider = value; }
+        }
+
+        public DataPath FullDataPath
+        {
+            get { return _dataPathProvider.FullDataPath; }
+        }
+
+        /// <summary>Whether the column showing each row's data state is shown.</summary>
+        public bool StatusColumnVisible { get; set; }
+
+        public void AddColumns(params global::Xceed.Grid.Column[] columns)
+        {
+            foreach (global::Xceed.Grid.Column column in columns)
+            {
+                _innerGridControl.Columns.Add(column);
+                CodiaCell templateCell = new CodiaCell();
+                templateCell.Initialize(column.FieldName);
+                _rowTemplate.Cells.Add(templateCell);
+            }
+        }
+
+        /// <summary>A new row with a cell for each column, added to the grid.</summary>
+        public CodiaRow AddNewRow()
+        {
+            CodiaRow row = (CodiaRow)_innerGridControl.DataRows.AddNew();
+            row.Grid = this;
+            row.BeginEdit();
+            return row;
+        }
+
+        public void ClearRows()
+        {
+            foreach (global::Xceed.Grid.DataRow row in _innerGridControl.DataRows)
+            {
+                foreach (global::Xceed.Grid.Cell cell in row.Cells)
+                {
+                    ReleaseCell(cell as CodiaCell);
+                }
+            }
+            _innerGridControl.DataRows.Clear();
+        }
+
+        public void Initialize(IDataManager dataManager, IInteractionManager interactionManager, IInformationManager informationManager, IResourceManager resourceManager)
+        {
+            _dataManager = dataManager;
+            _resourceManager = resourceManager;
+            foreach (global::Xceed.Grid.DataRow row in _innerGridControl.DataRows)
+            {
+                foreach (global::Xceed.Grid.Cell cell in row.Cells)
+                {
+                    CodiaCell codiaCell = cell as CodiaCell;
+                    if (codiaCell != null)
+                    {
+                        ConnectCell(codiaCell);
+                    }
+                }
+            }
+        }
+
+        public void Release(ReleaseReason reason)
+        {
+            foreach (DataTypeAdapterBaseBase adapter in _connectedAdapters)
+            {
+                adapter.Release();
+            }
+            _connectedAdapters.Clear();
+            _dataManager = null;
+        }
+
+        /// <summary>Subscribes the data of the cell's adapter, once the grid is started.</summary>
+        internal void ConnectCell(CodiaCell cell)
+        {
+            CodiaCellAdapterBase adapter = cell.CellAdapter as CodiaCellAdapterBase;
+            if (_dataManager == null || adapter == null)
+            {
+                return;
+            }
+            foreach (DataTypeAdapterBaseBase dataTypeAdapter in adapter.DataTypeAdapters)
+            {
+                if (!_connectedAdapters.Contains(dataTypeAdapter))
+                {
+                    _connectedAdapters.Add(dataTypeAdapter);
+                    dataTypeAdapter.Initialize(_dataManager, _resourceManager);
+                }
+            }
+        }
+
+        private void ReleaseCell(CodiaCell cell)
+        {
+            CodiaCellAdapterBase adapter = cell != null ? cell.CellAdapter as CodiaCellAdapterBase : null;
+            if (adapter == null)
+            {
+                return;
+            }
+            foreach (DataTypeAdapterBaseBase dataTypeAdapter in adapter.DataTypeAdapters)
+            {
+                if (_connectedAdapters.Remove(dataTypeAdapter))
+                {
+                    dataTypeAdapter.Release();
+                }
+            }
+        }
+
+        public void BeginInit()
+        {
+            _dataPathProvider.BeginInit();
+            _innerGridControl.BeginInit();
+        }
+
+        public void EndInit()
+        {
+            _innerGridControl.EndInit();
+            _dataPathProvider.EndInit();
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using PrireLin.Components.GUI.Xceed.Grid;
+
+namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
+{
+    /// <summary>
+    /// A data row of a Codia grid; its DataPath lies below the grid's path, its cells' below it.
+    /// </summary>
+    public class CodiaRow : ExtendedDataRow, IDataPathProvider
+    {
+        public DataPath DataPath { get; set; }
+
+        public bool DataPathValid { get; set; }
+
+        /// <summary>The text of the row's label column.</summary>
+        public string Label { get; set; }
+
+        public CodiaGrid Grid { get; internal set; }
+
+        public DataPath FullDataPath
+        {
+            get
+            {
+                DataPath gridPath = Grid != null ? Grid.FullDataPath : null;
+                if (gridPath == null)
+                {
+                    return DataPath;
+                }
+                return DataPath != null ? gridPath.Append(DataPath) : gridPath;
+            }
+        }
+
+        public CodiaCell this[global::Xceed.Grid.Column column]
+        {
+            get { return (CodiaCell)Cells[column.FieldName]; }
+        }
+
+        public CodiaCell this[string fieldName]
+        {
+            get { return (CodiaCell)Cells[fieldName]; }
+        }
+
+        protected override global::Xceed.Grid.DataRow CreateInstance()
+        {
+            return new CodiaRow();
+        }
+
+        protected override global::Xceed.Grid.Cell CreateCell(string fieldName)
+        {
+            CodiaCell cell = new CodiaCell();
+            cell.Initialize(fieldName);
+            return cell;
+        }
+    }
+}

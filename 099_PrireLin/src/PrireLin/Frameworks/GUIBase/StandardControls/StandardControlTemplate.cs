@@ -1,0 +1,57 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+using PrireLin.Components.GUI.NativeControls;
+using PrireLin.Frameworks.GUIBase.BaseControls;
+
+namespace PrireLin.Frameworks.GUIBase.StandardControls
+{
+    /// <summary>
+    /// A standard control's frame for any control put into it (such as a grid): a caption label
+    /// (LabelSettings) on the left, the control beside it, aligned by LineAlignment.
+    /// </summary>
+    public class StandardControlTemplate : UserControl, ISupportInitialize
+    {
+        private readonly AdvancedLabel _captionLabel = new AdvancedLabel();
+        private readonly CaptionLabelOptions _labelSettings = new CaptionLabelOptions();
+
+        public StandardControlTemplate()
+        {
+            _captionLabel.AutoSize = false;
+            _captionLabel.Dock = DockStyle.Left;
+            Controls.Add(_captionLabel);
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public CaptionLabelOptions LabelSettings
+        {
+            get { return _labelSettings; }
+        }
+
+        public VerticalAlignment LineAlignment { get; set; }
+
+        /// <summary>The control whose resource manager gives the caption's texts.</summary>
+        public Control ResourceManagerProvider { get; set; }
+
+        public override string Text
+        {
+            get { return _captionLabel.Text; }
+            set { _captionLabel.Text = value; }
+        }
+
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            _captionLabel.Visible = _labelSettings.Visible;
+            _captionLabel.Width = _labelSettings.Width;
+            base.OnLayout(e);
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+            PerformLayout();
+        }
+    }
+}
