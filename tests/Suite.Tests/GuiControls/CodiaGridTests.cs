@@ -1,0 +1,128 @@
+using System.Collections.Generic;
+using System.Linq;
+using Briririx.ZenraFen.Controls.AlvatecPort;
+using BrinoLin.BasicDataTypes;
+using BrinoLin.Infrastructure.Localization;
+using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+using PrireLin.Frameworks.GUIBase;
+using PrireLin.Frameworks.GUIBase.StandardControls.Grid;
+using Xunit;
+
+namespace Suite.Tests.GuiControls
+{
+    public class CodiaGridTests
+    {
+        /// <summary>The GUI's control manager as the managed controls see it: keeps their observers.</summary>
+        private class Manager : IControlManager, IDataManager
+        {
+            public readonly List<Observer> Observers = new List<Observer>();
+
+            public IResourceManager ResourceManager
+            {
+                get
+                {
+                    CodiaResourceManager.RegisterDeviceType("Suite.Tests.GuiControls", "1");
+                    return CodiaResourceManager.GetResourceManager("Suite.Tests.GuiControls", "1");
+                }
+            }
+
+            public IInteractionManager InteractionManager
+            {
+                get { return null; }
+            }
+
+            public void RegisterManageableControl(IManageableControl control) { }
+
+            public void RegisterObserver(Observer observer) { Observers.Add(observer); }
+
+            public void AddObserver(Observer observer) { Observers.Add(observer); }
+
+            public void Write(DataPath dataPath, CoDIAValue value) { }
+
+            public void Write(int clientReference, DataPath dataPath, CoDIAValue value) { }
+
+            public Observer ObserverOf(string path)
+            {
+                return Observers.Single(o => o.Subscriptions.Values.Any(p => p.ToString() == path));
+            }
+
+            public void Publish(string path, CoDIAValue value)
+            {
+                Observer observer = ObserverOf(path);
+                int reference = observer.Subscriptions.Single(s => s.Value.ToString() == path).Key;
+                observer.Publish(new SubscriptionData(null, reference, value, true, false, path));
+            }
+        }
+
+        [Fact]
+        public void TheFieldDiagnosticGridSubscribesEachCellBelowItsRowAndShowsTheValuesThatArrive()
+        {
+            using (AlvatecPortFdConditionContainer container = new AlvatecPortFdConditionContainer())
+            {
+                Manager manager = new Manager();
+                container.Initialize(manager, null, null, manager.ResourceManager);
+
+                // the condition column names its path, the status cells their own
+                IList<string> paths = manager.Observers.SelectMany(o => o.Subscriptions.Values).Select(p => p.ToString()).ToList();
+                Assert.Contains("FDCondition[0].Condition", paths);
+                Assert.Contains("FDCondition[6].OOS_STATUS", paths);
+                Assert.Contains("FDCondition[9].MAINT_STATUS", paths);
+                Assert.Equal(10, paths.Count);
+
+                CodiaGrid grid = FindGrid(container);
+                CodiaRow row6 = (CodiaRow)grid.InnerGridControl.DataRows[1];
+                Assert.Null(row6["Condition"].Value);
+
+                manager.Publish("FDCondition[6].Condition", new StringValue("Power supply"));
+                Assert.Equal("Power supply", row6["Condition"].Value);
+                Assert.Null(((CodiaRow)grid.InnerGridControl.DataRows[0])["Condition"].Value);
+
+                // released, the grid takes no more updates
+                container.Release(ReleaseReason.Destruction);
+                Assert.All(manager.Observers, o => Assert.Empty(o.Subscriptions));
+            }
+        }
+
+        [Fact]
+        public void ACellGivenAnAdapterAfterTheStartIsSubscribedAtOnce()
+        {
+            CodiaGrid grid = new CodiaGrid();
+            grid.DataPath = new DataPath("Segment");
+            grid.DataPathValid = true;
+            CodiaColumn value = new CodiaColumn("Value", PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.TextCellAdapter.ColumnDataType);
+            value.DataPath = new DataPath("Actual");
+            grid.AddColumns(value);
+
+            Manager manager = new Manager();
+            grid.Initialize(manager, null, null, manager.ResourceManager);
+            Assert.Empty(manager.Observers);
+
+            CodiaRow row = grid.AddNewRow();
+            row.DataPath = new DataPath("H1_U");
+            row[value].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.TextCellAdapter(
+                new PrireLin.Frameworks.GUIBase.DataTypeAdapters.EnumerationAdapter(), false);
+            row.EndEdit();
+
+            manager.Publish("Segment.H1_U.Actual", new StringValue("24.1"));
+            Assert.Equal("24.1", row[value].Value);
+
+            // clearing the rows ends their subscriptions
+            grid.ClearRows();
+            Assert.Equal(0, grid.InnerGridControl.DataRows.Count);
+            Assert.False(manager.Observers.Single().Enabled);
+        }
+
+        private static CodiaGrid FindGrid(System.Windows.Forms.Control parent)
+        {
+            foreach (System.Windows.Forms.Control child in parent.Controls)
+            {
+                CodiaGrid grid = child as CodiaGrid ?? FindGrid(child);
+                if (grid != null)
+                {
+                    return grid;
+                }
+            }
+            return null;
+        }
+    }
+}
