@@ -11,8 +11,24 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
 
         public bool DataPathValid { get; set; }
 
+        private string _label;
+
         /// <summary>The text of the row's label column.</summary>
-        public string Label { get; set; }
+        public string Label
+        {
+            get { return _label; }
+            set
+            {
+                _label = value;
+                foreach (global::Xceed.Grid.Cell cell in Cells)
+                {
+                    if (((CodiaCell)cell).ParentColumn is LabelColumn)
+                    {
+                        cell.Value = value;
+                    }
+                }
+            }
+        }
 
         public CodiaGrid Grid { get; internal set; }
 
