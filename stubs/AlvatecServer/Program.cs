@@ -6,7 +6,10 @@
 // attached to it. It serves on
 // 127.0.0.1 at the port of the settings key (HKLM\Software\Dordevel+Quadalio\ALVATEC\Settings,
 // value Port, 25061 if absent). It keeps the configuration it is sent, in the file
-// <temp>/ALVATECService.config.xml (in the config.xml layout).
+// <temp>/ALVATECService.config.xml (in the config.xml layout). While it serves, the settings
+// value usedComPorts holds the port names of that configuration (';'-separated), which the
+// control center lists; a stop request (SIGTERM, as the service manager stand-in sends it)
+// removes the value and ends the server.
 //   ALVATECService.exe            serve until ended
 //   ALVATECService.exe -install   register as the service ALVATECService (its ImagePath) and
 //                                 create the settings key, as the product's setup does
@@ -23,7 +26,10 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Xml.Linq;
+using System.Threading;
 using Microsoft.Win32;
+using Mono.Unix;
+using Mono.Unix.Native;
 
 namespace AlvatecServer
 {
@@ -31,6 +37,7 @@ namespace AlvatecServer
 	{
 		private const string SettingsKey = @"Software\Dordevel+Quadalio\ALVATEC\Settings";
 		private const string ServiceKey = @"System\CurrentControlSet\Services\ALVATECService";
+		private const string UsedComPortsValue = "usedComPorts";
 		private const int DefaultPort = 25061;
 		private const string ServiceName = "ALVATECService";
 
@@ -91,6 +98,8 @@ namespace AlvatecServer
 				return ExitPortBusy;
 			}
 			Console.WriteLine("ALVATECService: serving on 127.0.0.1:" + port);
+			PublishUsedComPorts();
+			new Thread(StopOnRequest) { IsBackground = true }.Start();
 			while (true)
 			{
 				HttpListenerContext context = listener.GetContext();
@@ -233,6 +242,7 @@ namespace AlvatecServer
 			}
 			stored.Name = "config";
 			stored.Save(ConfigurationFile);
+			PublishUsedComPorts();
 			return Success;
 		}
 
@@ -269,6 +279,40 @@ namespace AlvatecServer
 			}
 			result.Add(stored.Elements());
 			return result;
+		}
+
+		/// <summary>
+		/// Writes the port names of the configuration kept to the settings value usedComPorts,
+		/// separated by ';' (empty for a configuration without ports or none kept).
+		/// </summary>
+		private static void PublishUsedComPorts()
+		{
+			string ports = File.Exists(ConfigurationFile)
+				? string.Join(";", XElement.Load(ConfigurationFile).Descendants("portHandle")
+					.Select(p => ((string)p.Element("name") ?? "").Trim()).Where(n => n.Length > 0).Distinct())
+				: "";
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(SettingsKey))
+			{
+				key.SetValue(UsedComPortsValue, ports);
+			}
+		}
+
+		/// <summary>
+		/// Waits for the stop request (SIGTERM or SIGINT); then the server no longer works on any
+		/// port: the usedComPorts value is removed and the server ends.
+		/// </summary>
+		private static void StopOnRequest()
+		{
+			UnixSignal.WaitAny(new[] { new UnixSignal(Signum.SIGTERM), new UnixSignal(Signum.SIGINT) });
+			using (RegistryKey key = Registry.LocalMachine.OpenSubKey(SettingsKey, true))
+			{
+				if (key != null)
+				{
+					key.DeleteValue(UsedComPortsValue, false);
+				}
+			}
+			Console.WriteLine("ALVATECService: stopped");
+			Environment.Exit(0);
 		}
 
 		private static void ReleaseExpiredClients()

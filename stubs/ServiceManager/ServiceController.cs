@@ -4,10 +4,12 @@
 // framework class. A service is installed when HKLM\System\CurrentControlSet\Services\<name>
 // holds its ImagePath (the stand-in ALVATEC server writes it with "-install"). Start runs that
 // program; the id of the process it started is kept in <temp>/<name>.service.pid, so any process
-// sees the service as running while that process lives, and Stop ends it.
+// sees the service as running while that process lives. Stop sends it the stop request
+// (SIGTERM) and ends it if it has not ended within ten seconds.
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.ServiceProcess;
 using Microsoft.Win32;
 
@@ -17,6 +19,10 @@ namespace ALVATEC
 	{
 		private const string ServicesKey = @"System\CurrentControlSet\Services\";
 		private const int StopWaitMs = 10000;
+		private const int SIGTERM = 15;
+
+		[DllImport("libc", EntryPoint = "kill")]
+		private static extern int SendSignal(int pid, int signal);
 
 		private readonly string _serviceName;
 		private ServiceControllerStatus _status;
@@ -81,8 +87,11 @@ namespace ALVATEC
 			{
 				throw new InvalidOperationException("Service " + _serviceName + " is not running.");
 			}
-			process.Kill();
-			process.WaitForExit(StopWaitMs);
+			if (SendSignal(process.Id, SIGTERM) != 0 || !process.WaitForExit(StopWaitMs))
+			{
+				process.Kill();
+				process.WaitForExit(StopWaitMs);
+			}
 			File.Delete(PidFile);
 			_status = ServiceControllerStatus.Stopped;
 		}

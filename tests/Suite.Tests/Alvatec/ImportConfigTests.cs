@@ -61,6 +61,47 @@ namespace Suite.Tests.Alvatec
             }
         }
 
+        private static void Import(string xml)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "alvatec-import-test.xml");
+            File.WriteAllText(file, xml);
+            global::AlleLix.ALVATECConfig config = TopologyConverter.CreateALVATECConfigFromFile(file);
+            Assert.Equal(0u, SendThroughDialog(ConvertAlleLix.ConvertPF2Alvatec(config), AlvatecTestSetup.Port.ToString()).SetConfigurationResult);
+        }
+
+        [Fact]
+        public void UsedPortsListFollowsTheImportedConfiguration()
+        {
+            using (new AlvatecTestSetup())
+            {
+                DeviceModel model = AlvatecTestSetup.NewModel(new MessageRecorder());
+                IDataProvider data = model;
+                Func<string> ports = () => string.Join("|", data.Information.Alvatec.UsedComPorts);
+                model.Start();
+                try
+                {
+                    ((IAlvatecStartStop)model).StartAlvatec();
+                    Assert.True(AlvatecTestSetup.WaitForServer());
+
+                    Import("<config><tagALVATEC>PLANT-A</tagALVATEC><pArrConfig>" +
+                        "<item><portHandle><name>COM4</name><tag>P-NORTH</tag></portHandle><dmaHandle><dmaAddress>7</dmaAddress></dmaHandle></item>" +
+                        "<item><portHandle><name>COM5</name><tag>P-SOUTH</tag></portHandle><dmaHandle><dmaAddress>9</dmaAddress></dmaHandle></item>" +
+                        "</pArrConfig></config>");
+                    Assert.True(AlvatecTestSetup.WaitFor(() => ports() == "COM4|COM5", 10000), ports());
+
+                    Import("<config><tagALVATEC>PLANT-B</tagALVATEC><pArrConfig></pArrConfig></config>");
+                    Assert.True(AlvatecTestSetup.WaitFor(() => ports() == "No ports configured.", 10000), ports());
+
+                    ((IAlvatecStartStop)model).StopAlvatec();
+                    Assert.True(AlvatecTestSetup.WaitFor(() => ports() == "ALVATEC is not running.", 15000), ports());
+                }
+                finally
+                {
+                    model.Stop();
+                }
+            }
+        }
+
         [Fact]
         public void ImportWithoutServerGivesTheConnectionError()
         {
