@@ -233,9 +233,9 @@ namespace Briririx.Alvatec.OfflineGui
 
             switch (ctx.Type)
             {
-                case TopologyContext.ContextType.ContextTypeALVATEC:
+                case TopologyContext.ContextType.Alvatec:
                     return ALVATEC_ICON_INDEX;
-                case TopologyContext.ContextType.ContextTypePort:
+                case TopologyContext.ContextType.Port:
                     // A port whose type is PortAdress and whose address is an empty string gets
                     // the unassigned-port icon; any other port gets the normal port icon.
                     if (((te as TEPort).Address.PortType == Briririx.DataTypes.ALVATECTopology.PortAddress.EnumPortType.PortAdress) &&
@@ -243,11 +243,11 @@ namespace Briririx.Alvatec.OfflineGui
                         return UNASSIGNED_PORT_ICON_INDEX;
                     else
                         return PORT_ICON_INDEX;
-                case TopologyContext.ContextType.ContextTypeADM:
+                case TopologyContext.ContextType.Adm:
                     return ADM_ICON_INDEX;
-                case TopologyContext.ContextType.ContextTypeSegment:
+                case TopologyContext.ContextType.Segment:
                     return SEGMENT_ICON_INDEX;
-                case TopologyContext.ContextType.ContextTypeDiagnosticPorts:
+                case TopologyContext.ContextType.DiagnosticPort:
                     return DIAGNOSTIC_PORTS_ICON_INDEX;
                 default:
                     // An unknown context type is reported through DbC and -1 is returned as the

@@ -106,7 +106,7 @@ namespace Briririx.Alvatec.Controls.AlvatecTopology
 					{
 						TopologyContext selectedContext = new TopologyContext(context);
 
-						if (selectedContext.Type == TopologyContext.ContextType.Device)
+						if (selectedContext.Type == TopologyContext.ContextType.FieldDevice)
 						{
 							_context = selectedContext;
 							treeUpdated = true;

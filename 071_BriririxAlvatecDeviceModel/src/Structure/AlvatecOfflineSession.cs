@@ -243,7 +243,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure
                         propertyContainer = SegmentProperties;
                         break;
                     }
-                case TopologyContext.ContextType.DiagnosticGateway:
+                case TopologyContext.ContextType.DiagnosticPort:
                     {
                         propertyContainer = DiagnosticGatewayProperties;
                         break;

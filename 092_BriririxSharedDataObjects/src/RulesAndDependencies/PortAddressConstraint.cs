@@ -45,7 +45,7 @@ namespace Briririx.Shared.DataObjects.RulesAndDependencies
             if (path != String.Empty)
             {
                 TopologyContext context = new TopologyContext(path);
-                if (context.Type == TopologyContext.ContextType.ALVATEC)
+                if (context.Type != TopologyContext.ContextType.INVALID)
                 {
                     TEAlvatec topologyValue = alvatecTreeObject.UnclonedValue;
                     TopologyElementBase baseElement = topologyValue.Get(context);

@@ -38,7 +38,7 @@ namespace Briririx.Shared.DataObjects.RulesAndDependencies
             if(path != String.Empty)
             {
                 TopologyContext context = new TopologyContext(path);
-                if(context.Type == TopologyContext.ContextType.ALVATEC)
+                if(context.Type != TopologyContext.ContextType.INVALID)
                 {
                     // Reads the uncloned topology so each check does not copy the whole tree; the
                     // value must not be changed here.

@@ -58,21 +58,21 @@ namespace Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies
 
 	public class ApplicableIfSelectedItemIsAlvatec : ApplicableIfSelectedItemIsTopologyContext
 	{
-		public ApplicableIfSelectedItemIsAlvatec() : base(TopologyContext.ContextType.ALVATEC)
+		public ApplicableIfSelectedItemIsAlvatec() : base(TopologyContext.ContextType.Alvatec)
 		{
 		}
 	}
 
 	public class ApplicableIfSelectedItemIsPort : ApplicableIfSelectedItemIsTopologyContext
 	{
-		public ApplicableIfSelectedItemIsPort() : base(TopologyContext.ContextType.PORT)
+		public ApplicableIfSelectedItemIsPort() : base(TopologyContext.ContextType.Port)
 		{
 		}
 	}
 
 	public class ApplicableIfSelectedItemIsDiagnosticGatewayPort : ApplicableIfSelectedItemIsTopologyContext
 	{
-		public ApplicableIfSelectedItemIsDiagnosticGatewayPort() : base(TopologyContext.ContextType.DIAGNOSTIC_GATEWAY)
+		public ApplicableIfSelectedItemIsDiagnosticGatewayPort() : base(TopologyContext.ContextType.DiagnosticPort)
 		{
 		}
 	}
@@ -167,14 +167,14 @@ namespace Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies
 
 	public class ApplicableIfSelectedItemIsAdm : ApplicableIfSelectedItemIsTopologyContext
 	{
-		public ApplicableIfSelectedItemIsAdm() : base(TopologyContext.ContextType.ADM)
+		public ApplicableIfSelectedItemIsAdm() : base(TopologyContext.ContextType.Adm)
 		{
 		}
 	}
 
 	public class ApplicableIfSelectedItemIsSegment : ApplicableIfSelectedItemIsTopologyContext
 	{
-		public ApplicableIfSelectedItemIsSegment() : base(TopologyContext.ContextType.SEGMENT)
+		public ApplicableIfSelectedItemIsSegment() : base(TopologyContext.ContextType.Segment)
 		{
 		}
 	}

@@ -58,7 +58,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 				TopologyContext tc = new TopologyContext(strContext);
 
 				// only works for ADM-modules				
-				if (tc.Type == TopologyContext.ContextType.ADM)
+				if (tc.Type == TopologyContext.ContextType.Adm)
 				{
 					// The topology is read without being cloned, so it must not be changed here.
 					TEAlvatec AlvatecValue = alvatecTopologyObject.UnclonedValue;

@@ -1,21 +1,22 @@
 using System;
-using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
+using System.Collections.Generic;
 
 namespace Briririx.DataTypes.ALVATECTopology
 {
 	/// <summary>
 	/// Root of an ALVATEC topology: the ALVATEC with its ports. The revision counts the changes made to
-	/// the tree as a whole.
+	/// the tree as a whole; contexts taken from the tree carry it.
 	/// </summary>
 	[Serializable]
-	public class TEAlvatec : TopologyElementBase, ICloneable
+	public class TEAlvatec : TopologyElement, ICloneable
 	{
-		private int _revision;
+		private ushort _revision;
+		private readonly List<TEPort> _ports = new List<TEPort>();
 
-		public int Revision
+		public ushort Revision
 		{
 			get { return _revision; }
+			set { _revision = value; }
 		}
 
 		public void IncreaseRevision()
@@ -23,25 +24,76 @@ namespace Briririx.DataTypes.ALVATECTopology
 			_revision++;
 		}
 
+		public TEPort[] Ports
+		{
+			get { return _ports.ToArray(); }
+		}
+
+		public override TopologyElement[] ChildElements
+		{
+			get { return Ports; }
+		}
+
 		public void AddPort(TEPort port)
 		{
-			AddChild(port);
+			port.Parent = this;
+			_ports.Add(port);
+		}
+
+		public void RemoveAllPorts()
+		{
+			_ports.Clear();
 		}
 
 		/// <summary>
-		/// The element the context names, or null when the context is not of an ALVATEC topology or a
-		/// position is out of range.
+		/// The port of the id, or null.
 		/// </summary>
-		public TopologyElementBase Get(TopologyContext context)
+		public TEPort FindPort(Guid id)
 		{
-			if (context.Type != TopologyContext.ContextType.ALVATEC)
+			return _ports.Find(port => port.Id == id);
+		}
+
+		/// <summary>
+		/// The element of the id anywhere in the tree (the ALVATEC itself included), or null.
+		/// </summary>
+		public TopologyElement FindItem(Guid id)
+		{
+			if (Id == id)
+			{
+				return this;
+			}
+			foreach (TopologyElement element in new TopologyWalker(this))
+			{
+				if (element.Id == id)
+				{
+					return element;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The context of the ALVATEC in this revision.
+		/// </summary>
+		public TopologyContext GetContext()
+		{
+			return new TopologyContext(TopologyContext.ContextType.Alvatec, _revision);
+		}
+
+		/// <summary>
+		/// The element the context names, or null when it names none (the root, an invalid context,
+		/// the diagnostic gateway port, or a position out of range).
+		/// </summary>
+		public TopologyElement Get(TopologyContext context)
+		{
+			if (context.Type < TopologyContext.ContextType.Alvatec || context.Type > TopologyContext.ContextType.FieldDevice)
 			{
 				return null;
 			}
-			TopologyElementBase element = this;
+			TopologyElement element = this;
 			foreach (int index in context.Indices)
 			{
-				TopologyElementBase[] children = element.ChildElements;
+				TopologyElement[] children = element.ChildElements;
 				if (index >= children.Length)
 				{
 					return null;
@@ -56,13 +108,7 @@ namespace Briririx.DataTypes.ALVATECTopology
 		/// </summary>
 		public object Clone()
 		{
-			using (MemoryStream stream = new MemoryStream())
-			{
-				BinaryFormatter formatter = new BinaryFormatter();
-				formatter.Serialize(stream, this);
-				stream.Position = 0;
-				return formatter.Deserialize(stream);
-			}
+			return Copy();
 		}
 	}
 }

@@ -1,23 +1,88 @@
 using System;
+using System.Collections.Generic;
 
 namespace Briririx.DataTypes.ALVATECTopology
 {
 	/// <summary>
-	/// A port of an ALVATEC, with the address it is reached at.
+	/// A port of an ALVATEC, with the address it is reached at and the ADMs on it.
 	/// </summary>
 	[Serializable]
-	public class TEPort : TopologyElementBase
+	public class TEPort : TopologyElement
 	{
 		private PortAddress _address;
+		private readonly List<TEAdm> _adms = new List<TEAdm>();
+		private PropertyFlags _addressFlags;
+		private PropertyFlags _portTypeFlags;
 
 		public TEPort(PortAddress address)
 		{
 			_address = address;
 		}
 
+		public TEPort(PortAddress address, string tag)
+			: this(address)
+		{
+			Tag = tag;
+		}
+
 		public PortAddress Address
 		{
 			get { return _address; }
+			set { _address = value; }
+		}
+
+		public PropertyFlags AddressFlags
+		{
+			get { return _addressFlags; }
+		}
+
+		public PropertyFlags PortTypeFlags
+		{
+			get { return _portTypeFlags; }
+		}
+
+		public override PropertyFlags SumPropertyFlags
+		{
+			get { return base.SumPropertyFlags | _addressFlags | _portTypeFlags; }
+		}
+
+		public override void UpdateConstraintsFlags()
+		{
+			base.UpdateConstraintsFlags();
+			_addressFlags = Mark(_addressFlags, !CalcAddressConstraint(_address));
+			_portTypeFlags = Mark(_portTypeFlags, !CalcPortTypeConstraint(_address));
+		}
+
+		public TEAdm[] ADMs
+		{
+			get { return _adms.ToArray(); }
+		}
+
+		public override TopologyElement[] ChildElements
+		{
+			get { return ADMs; }
+		}
+
+		public void AddAdm(TEAdm adm)
+		{
+			adm.Parent = this;
+			_adms.Add(adm);
+		}
+
+		/// <summary>
+		/// The ADM of the id, or null.
+		/// </summary>
+		public TEAdm FindAdm(Guid id)
+		{
+			return _adms.Find(adm => adm.Id == id);
+		}
+
+		/// <summary>
+		/// Whether no ADM of the port has the address.
+		/// </summary>
+		public bool IsUniqueAdmAddress(byte address)
+		{
+			return !_adms.Exists(adm => adm.Address == address);
 		}
 
 		/// <summary>
@@ -32,7 +97,7 @@ namespace Briririx.DataTypes.ALVATECTopology
 			}
 			if (Parent != null)
 			{
-				foreach (TopologyElementBase element in Parent.ChildElements)
+				foreach (TopologyElement element in Parent.ChildElements)
 				{
 					TEPort other = element as TEPort;
 					if (other != null && other != this && other.Address.PortType == address.PortType
