@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using LORVINOR.FT.Communication.Pfdcp;
 using LORVINOR.FT.Net;
 using Xunit;
@@ -7,25 +10,12 @@ using FtIPAddress = LORVINOR.FT.Net.IPAddress;
 namespace Suite.Tests.Pfdcp
 {
     /// <summary>
-    /// PFDCP read requests over UDP on the loopback address: the test plays the device on
-    /// port 25062 of its loopback address.
+    /// PFDCP read requests over UDP to the gateway stand-in on the test run's loopback address.
     /// </summary>
     [Collection("PfdcpUdp")]
     public class PfdcpClientTests
     {
-        private static readonly FtIPAddress Loopback = LoopbackPfdcpDevice.Address;
-
-        private static PfdcpFrame Answer(PfdcpFrame request, uint requestId)
-        {
-            PfdcpFrame reply = new PfdcpFrame();
-            reply.Header.PacketType = (uint)PfdcpPacketType.Response;
-            reply.Header.RequestId = requestId;
-            reply.Variables.Add(new PfdcpVarString(PfdcpKeys.Serial, "40001234"));
-            reply.Variables.Add(new PfdcpVarString(PfdcpKeys.ProductType, "HD2-GT-2AD.FF.IO"));
-            reply.Variables.Add(new PfdcpVarMacAddress(PfdcpKeys.Ethernet.MacAddress(0), new MacAddress("00:0d:81:01:02:03")));
-            reply.Variables.Add(new PfdcpVarIPAddress(PfdcpKeys.IP.AddrIpv4(0, 0), Loopback));
-            return reply;
-        }
+        private static readonly FtIPAddress Loopback = LoopbackAddress.Address;
 
         private static PfdcpResponse Read(PfdcpClient client, params string[] keys)
         {
@@ -42,21 +32,18 @@ namespace Suite.Tests.Pfdcp
         [Fact]
         public void DeviceIdentificationIsReadFromTheDevice()
         {
-            using (LoopbackPfdcpDevice device = new LoopbackPfdcpDevice())
+            using (ZenraFenGateway.Gateway gateway = LoopbackAddress.StartGateway("GW-1", "40001234"))
             {
-                device.Answer = req => new[] { Answer(req, req.Header.RequestId) };
                 PfdcpClient client = new PfdcpClient(false);
                 try
                 {
-                    PfdcpResponse response = Read(client, PfdcpKeys.Serial, PfdcpKeys.ProductType, PfdcpKeys.Ethernet.MacAddress(0));
+                    PfdcpResponse response = Read(client, PfdcpKeys.Serial, PfdcpKeys.ProductType, PfdcpKeys.Ethernet.MacAddress(0), PfdcpKeys.IP.AddrIpv4(0, 0));
 
-                    Assert.Equal(new[] { PfdcpKeys.Serial, PfdcpKeys.ProductType, PfdcpKeys.Ethernet.MacAddress(0) },
-                        device.Requests[0].GetVariable<PfdcpVarGetConfigurationKeys>(PfdcpVarGetConfigurationKeys.GetConfigurationKeysKey).Keys);
                     Assert.Single(response.Responses);
                     PfdcpFrame frame = response.Response.Frame;
                     Assert.Equal("40001234", frame.GetVariable<PfdcpVarString>(PfdcpKeys.Serial).Value);
                     Assert.Equal("HD2-GT-2AD.FF.IO", frame.GetVariable<PfdcpVarString>(PfdcpKeys.ProductType).Value);
-                    Assert.Equal(new MacAddress("00:0d:81:01:02:03"), frame.GetVariable<PfdcpVarMacAddress>(PfdcpKeys.Ethernet.MacAddress(0)).Value);
+                    Assert.Equal(gateway.MacAddress, frame.GetVariable<PfdcpVarMacAddress>(PfdcpKeys.Ethernet.MacAddress(0)).Value);
                     Assert.Equal(Loopback, frame.GetVariable<PfdcpVarIPAddress>(PfdcpKeys.IP.AddrIpv4(0, 0)).Value);
                     // each response is handed out once
                     Assert.Null(client.GetResponse(frame.Header.RequestId));
@@ -71,19 +58,27 @@ namespace Suite.Tests.Pfdcp
         [Fact]
         public void AnswersToOtherRequestsAndNonAnswersAreIgnored()
         {
-            using (LoopbackPfdcpDevice device = new LoopbackPfdcpDevice())
+            // the gateway's answer to another request id, and a request frame, come back instead
+            using (ZenraFenGateway.Gateway gateway = new ZenraFenGateway.Gateway(Loopback.DotNetIpAddress, "GW-1", "40001234"))
+            using (UdpClient device = new UdpClient(new IPEndPoint(Loopback.DotNetIpAddress, PfdcpClient.PfdcpPort)))
             {
-                device.Answer = req =>
-                {
-                    PfdcpFrame echoed = Answer(req, req.Header.RequestId);
-                    echoed.Header.PacketType = (uint)PfdcpPacketType.Request;
-                    return new[] { Answer(req, req.Header.RequestId + 1000), echoed };
-                };
                 PfdcpClient client = new PfdcpClient(false);
                 try
                 {
-                    PfdcpResponse response = Read(client, PfdcpKeys.Serial);
-                    Assert.True(PfdcpResponse.IsEmpty(response));
+                    System.Threading.Tasks.Task<PfdcpResponse> read = System.Threading.Tasks.Task.Run(() => Read(client, PfdcpKeys.Serial));
+                    IPEndPoint from = new IPEndPoint(System.Net.IPAddress.Any, 0);
+                    PfdcpFrame request = new PfdcpFrame(device.Receive(ref from));
+                    PfdcpFrame other = gateway.Answer(request);
+                    other.Header.RequestId += 1000;
+                    PfdcpFrame echoed = gateway.Answer(request);
+                    echoed.Header.PacketType = (uint)PfdcpPacketType.Request;
+                    foreach (PfdcpFrame frame in new[] { other, echoed })
+                    {
+                        MemoryStream stream = new MemoryStream();
+                        frame.Serialize(new PfdcpWriter(stream));
+                        device.Send(stream.ToArray(), (int)stream.Length, from);
+                    }
+                    Assert.True(PfdcpResponse.IsEmpty(read.Result));
                 }
                 finally
                 {

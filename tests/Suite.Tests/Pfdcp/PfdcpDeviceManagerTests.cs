@@ -14,7 +14,7 @@ namespace Suite.Tests.Pfdcp
     [Collection("PfdcpUdp")]
     public class PfdcpDeviceManagerTests
     {
-        private static readonly FtIPAddress Loopback = LoopbackPfdcpDevice.Address;
+        private static readonly FtIPAddress Loopback = LoopbackAddress.Address;
 
         private static PfdctDiscoverResult Discover(PfdcpClient client, InvokeThread ui, out IPfdctDevice added, out PfdctDeviceState stateWhenAdded)
         {
@@ -46,7 +46,7 @@ namespace Suite.Tests.Pfdcp
         public void DeviceAtTheAddressIsDiscoveredAndPublishedWhenConfigured()
         {
             using (InvokeThread ui = new InvokeThread())
-            using (LoopbackPfdcpDevice device = PfdcpDeviceTests.Gateway())
+            using (LoopbackAddress.StartGateway("GW-1", "40001234"))
             {
                 PfdcpClient client = new PfdcpClient(false);
                 try

@@ -16,39 +16,8 @@ namespace Suite.Tests.Pfdcp
     [Collection("PfdcpUdp")]
     public class PfdcpDeviceTests
     {
-        private static readonly FtIPAddress Loopback = LoopbackPfdcpDevice.Address;
-        private static readonly MacAddress Mac = new MacAddress("00:0d:81:11:22:33");
-
-        internal static LoopbackPfdcpDevice Gateway()
-        {
-            LoopbackPfdcpDevice device = new LoopbackPfdcpDevice();
-            device.Set(new PfdcpVarString("Manufacturer", "Dordevel+Quadalio"));
-            device.Set(new PfdcpVarString("ProductGroup", "GATEWAY"));
-            device.Set(new PfdcpVarString("ProductType", "HD2-GT-2AD.FF.IO"));
-            device.Set(new PfdcpVarString("ProductSoftwareNr", "123-45"));
-            device.Set(new PfdcpVarString("SoftwareRevision", "1.2.0"));
-            device.Set(new PfdcpVarString("Serial", "40001234"));
-            device.Set(new PfdcpVarMacAddress(PfdcpKeys.Ethernet.MacAddress(0), Mac));
-            device.Set(new PfdcpVarUnsignedInteger("GenCapabilities", (uint)PfdcpGenericCapabilities.ConfigurableTag));
-            device.Set(new PfdcpVarUnsignedInteger("IpCapabilities", 0));
-            device.Set(new PfdcpVarUnsignedInteger("LogCapabilities", 0));
-            device.Set(new PfdcpVarUnsignedInteger("FwCapabilities", 0));
-            device.Set(new PfdcpVarString("TagRegex", ".*"));
-            device.Set(new PfdcpVarUnsignedInteger("HwIfCount", 1));
-            device.Set(new PfdcpVarUnsignedInteger(PfdcpKeys.Ethernet.Capabilities(0), 0));
-            device.Set(new PfdcpVarString(PfdcpKeys.Ethernet.Description(0), "Port 1"));
-            device.Set(new PfdcpVarUnsignedInteger(PfdcpKeys.IP.ConfigCount(0), 1));
-            device.Set(new PfdcpVarUnsignedInteger(PfdcpKeys.IP.ConfigCapabilities(0, 0), 0));
-            device.Set(new PfdcpVarString("Tag", "GW-1"));
-            device.Set(new PfdcpVarBoolean("GenConfigChangePending", false));
-            device.Set(new PfdcpVarBoolean(PfdcpKeys.Ethernet.InterfaceUp(0), true));
-            device.Set(new PfdcpVarBoolean(PfdcpKeys.Ethernet.LinkUp(0), true));
-            device.Set(new PfdcpVarUnsignedInteger(PfdcpKeys.IP.AddrSource(0, 0), (uint)PfdcpIpAddressSource.Static));
-            device.Set(new PfdcpVarIPAddress(PfdcpKeys.IP.AddrActIpv4(0, 0), Loopback));
-            device.Set(new PfdcpVarIPAddress(PfdcpKeys.IP.NetmaskActIpv4(0, 0), new FtIPAddress("255.0.0.0")));
-            device.Set(new PfdcpVarIPAddress(PfdcpKeys.IP.GatewayActIpv4(0, 0), FtIPAddress.EmptyIPv4Address));
-            return device;
-        }
+        private static readonly FtIPAddress Loopback = LoopbackAddress.Address;
+        private static readonly MacAddress Mac = new ZenraFenGateway.Gateway(Loopback.DotNetIpAddress, "", "").MacAddress;
 
         private static PfdcpDeviceIdentificationData Identification()
         {
@@ -79,7 +48,7 @@ namespace Suite.Tests.Pfdcp
         [Fact]
         public void DeviceDataIsReadFromTheDevice()
         {
-            using (LoopbackPfdcpDevice gateway = Gateway())
+            using (ZenraFenGateway.Gateway gateway = LoopbackAddress.StartGateway("GW-1", "40001234"))
             {
                 PfdcpClient client = new PfdcpClient(false);
                 PfdcpDevice device = StartConfigured(client);
@@ -106,7 +75,7 @@ namespace Suite.Tests.Pfdcp
         [Fact]
         public void NewTagIsWrittenToTheDevice()
         {
-            using (LoopbackPfdcpDevice gateway = Gateway())
+            using (ZenraFenGateway.Gateway gateway = LoopbackAddress.StartGateway("GW-1", "40001234"))
             {
                 PfdcpClient client = new PfdcpClient(false);
                 PfdcpDevice device = StartConfigured(client);
@@ -136,24 +105,14 @@ namespace Suite.Tests.Pfdcp
         [Fact]
         public void WriteRefusedByTheDeviceIsReportedAsFailed()
         {
-            using (LoopbackPfdcpDevice gateway = Gateway())
+            using (ZenraFenGateway.Gateway gateway = LoopbackAddress.StartGateway("GW-1", "40001234"))
             {
                 PfdcpClient client = new PfdcpClient(false);
                 PfdcpDevice device = StartConfigured(client);
                 try
                 {
-                    // the device answers writes with an error status and keeps its tag
-                    Func<PfdcpFrame, PfdcpFrame[]> normal = gateway.Answer;
-                    gateway.Answer = req =>
-                    {
-                        if (req.GetVariable<PfdcpVarString>("Tag") == null)
-                            return normal(req);
-                        PfdcpFrame refusal = new PfdcpFrame();
-                        refusal.Header.PacketType = (uint)PfdcpPacketType.Response;
-                        refusal.Header.RequestId = req.Header.RequestId;
-                        refusal.Header.Status = 0x12;
-                        return new[] { refusal };
-                    };
+                    // the device takes tags of its tag pattern only
+                    gateway.Set(new PfdcpVarString("TagRegex", "GW-1|TAG-[0-9]+"));
                     PfdctConfigData config = new PfdctConfigData();
                     config.TagApplicable = true;
                     config.Tag = "GW-2";

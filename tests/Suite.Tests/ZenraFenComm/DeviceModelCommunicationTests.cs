@@ -111,14 +111,16 @@ namespace Suite.Tests.ZenraFenComm
         [Fact]
         public void TheDeviceModelReachesTheGatewayThroughItsCommunicationModules()
         {
-            using (new LoopbackZenraFenGateway())
+            using (ZenraFenGateway.Gateway gateway = new ZenraFenGateway.Gateway(System.Net.IPAddress.Loopback, "GW-1", "40001234"))
             {
+                gateway.SetObject(0x2000, 1, new byte[] { 0x00, 0x20, 0x01 });
+                gateway.Start();
                 GoOnline();
 
                 Assert.True(_open.ResponseCode.IsSuccess());
                 Assert.True(_read.ResponseCode.IsSuccess());
                 FFFmsReadResponse response = Assert.IsType<FFFmsReadResponse>(Assert.Single(_read.TransactionResponses));
-                Assert.Equal(LoopbackZenraFenGateway.Object(0x2000, 1), response.Data);
+                Assert.Equal(new byte[] { 0x00, 0x20, 0x01 }, response.Data);
                 Assert.True(_close.ResponseCode.IsSuccess());
             }
         }

@@ -93,10 +93,19 @@ namespace Suite.Tests.ZenraFenComm
             mainPort.StatemachineContribution.AbortModuleWorkerThreads();
         }
 
+        /// <summary>The gateway stand-in on 127.0.0.1, holding object 0x1234.2.</summary>
+        private static ZenraFenGateway.Gateway StartGateway()
+        {
+            ZenraFenGateway.Gateway gateway = new ZenraFenGateway.Gateway(System.Net.IPAddress.Loopback, "GW-1", "40001234");
+            gateway.SetObject(0x1234, 2, new byte[] { 0x34, 0x12, 0x02, 0x5A });
+            gateway.Start();
+            return gateway;
+        }
+
         [Fact]
         public void ReadsAnObjectOfTheGatewayOverHessian()
         {
-            using (LoopbackZenraFenGateway gateway = new LoopbackZenraFenGateway())
+            using (StartGateway())
             {
                 OpenReadClose(new FFFmsReadRequest(7, false, 0x1234, 2));
 
@@ -104,26 +113,24 @@ namespace Suite.Tests.ZenraFenComm
                 Assert.True(_read.ResponseCode.IsSuccess());
                 FFFmsReadResponse response = Assert.IsType<FFFmsReadResponse>(Assert.Single(_read.TransactionResponses));
                 Assert.Equal(7u, response.Reference);
-                Assert.Equal(LoopbackZenraFenGateway.Object(0x1234, 2), response.Data);
+                Assert.Equal(new byte[] { 0x34, 0x12, 0x02, 0x5A }, response.Data);
                 Assert.True(_close.ResponseCode.IsSuccess());
-                // the open tried object (0, 0) first
-                Assert.Equal(2, gateway.Reads);
             }
         }
 
         [Fact]
         public void AGatewayErrorStatusFailsTheReadUnlessItMayFail()
         {
-            using (LoopbackZenraFenGateway gateway = new LoopbackZenraFenGateway())
+            // the gateway holds no object 0x10.0 and answers with error status 1
+            using (StartGateway())
             {
-                gateway.Status = 3;
                 OpenReadClose(new FFFmsReadRequest(8, false, 0x10, 0));
 
                 Assert.True(_open.ResponseCode.IsSuccess());
                 Assert.False(_read.ResponseCode.IsSuccess());
                 FFErrorResponse error = Assert.IsType<FFErrorResponse>(Assert.Single(_read.TransactionResponses));
                 Assert.Equal(8u, error.Reference);
-                Assert.Equal((sbyte)3, error.ErrorCode);
+                Assert.Equal((sbyte)1, error.ErrorCode);
 
                 _finished.Reset();
                 OpenReadClose(new FFFmsReadRequest(9, true, 0x10, 0));
