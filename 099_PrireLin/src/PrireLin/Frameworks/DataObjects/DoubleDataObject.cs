@@ -71,6 +71,14 @@ namespace PrireLin.Frameworks.DataObjects
 			{
 				_max = ((ConstantDoubleMaxAttribute)attribute).Value;
 			}
+			else if (attribute is DynamicDoubleMinAttribute)
+			{
+				_min = ((DynamicDoubleMinAttribute)attribute).Value;
+			}
+			else if (attribute is DynamicDoubleMaxAttribute)
+			{
+				_max = ((DynamicDoubleMaxAttribute)attribute).Value;
+			}
 			else
 			{
 				base.ApplyAttribute(attribute);

@@ -45,6 +45,10 @@ namespace PrireLin.Frameworks.DataObjects
 			{
 				_max = ((ConstantU16MaxAttribute)attribute).Value;
 			}
+			else if (attribute is DynamicU16MaxAttribute)
+			{
+				_max = ((DynamicU16MaxAttribute)attribute).Value;
+			}
 			else
 			{
 				base.ApplyAttribute(attribute);

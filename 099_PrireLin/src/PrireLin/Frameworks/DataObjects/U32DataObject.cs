@@ -8,6 +8,9 @@ namespace PrireLin.Frameworks.DataObjects
 	/// </summary>
 	public class U32DataObject : DataObjectBase
 	{
+		private uint _min = uint.MinValue;
+		private uint _max = uint.MaxValue;
+
 		public U32DataObject()
 		{
 			_value = new U32Value(0);
@@ -17,6 +20,41 @@ namespace PrireLin.Frameworks.DataObjects
 		{
 			get { return ((U32Value)_value).Value; }
 			set { VariantValue = new U32Value(value); }
+		}
+
+		/// <summary>
+		/// The range of valid values (ConstantU32Min, ConstantU32Max/DynamicU32Max; the whole range where the field names none); a rule may change it.
+		/// </summary>
+		public uint Min
+		{
+			get { return _min; }
+			set { _min = value; EvaluateConstraints(); }
+		}
+
+		public uint Max
+		{
+			get { return _max; }
+			set { _max = value; EvaluateConstraints(); }
+		}
+
+		protected override void ApplyAttribute(object attribute)
+		{
+			if (attribute is ConstantU32MinAttribute)
+			{
+				_min = ((ConstantU32MinAttribute)attribute).Value;
+			}
+			else if (attribute is ConstantU32MaxAttribute)
+			{
+				_max = ((ConstantU32MaxAttribute)attribute).Value;
+			}
+			else if (attribute is DynamicU32MaxAttribute)
+			{
+				_max = ((DynamicU32MaxAttribute)attribute).Value;
+			}
+			else
+			{
+				base.ApplyAttribute(attribute);
+			}
 		}
 	}
 }

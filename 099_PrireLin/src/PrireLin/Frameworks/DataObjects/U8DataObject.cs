@@ -8,6 +8,9 @@ namespace PrireLin.Frameworks.DataObjects
 	/// </summary>
 	public class U8DataObject : DataObjectBase
 	{
+		private byte _min = byte.MinValue;
+		private byte _max = byte.MaxValue;
+
 		public U8DataObject()
 		{
 			_value = new U8Value(0);
@@ -17,6 +20,41 @@ namespace PrireLin.Frameworks.DataObjects
 		{
 			get { return ((U8Value)_value).Value; }
 			set { VariantValue = new U8Value(value); }
+		}
+
+		/// <summary>
+		/// The range of valid values (ConstantU8Min, ConstantU8Max/DynamicU8Max; the whole range where the field names none); a rule may change it.
+		/// </summary>
+		public byte Min
+		{
+			get { return _min; }
+			set { _min = value; EvaluateConstraints(); }
+		}
+
+		public byte Max
+		{
+			get { return _max; }
+			set { _max = value; EvaluateConstraints(); }
+		}
+
+		protected override void ApplyAttribute(object attribute)
+		{
+			if (attribute is ConstantU8MinAttribute)
+			{
+				_min = ((ConstantU8MinAttribute)attribute).Value;
+			}
+			else if (attribute is ConstantU8MaxAttribute)
+			{
+				_max = ((ConstantU8MaxAttribute)attribute).Value;
+			}
+			else if (attribute is DynamicU8MaxAttribute)
+			{
+				_max = ((DynamicU8MaxAttribute)attribute).Value;
+			}
+			else
+			{
+				base.ApplyAttribute(attribute);
+			}
 		}
 	}
 }

@@ -47,6 +47,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		private readonly List<ISyncSubscriber> _usingSubscribers = new List<ISyncSubscriber>();
 		private readonly List<ISyncSubscriber> _listeningSubscribers = new List<ISyncSubscriber>();
 		private bool _valueChangePending;
+		private CoDIAValue _defaultValue;
 
 		public event EventHandler Changed;
 
@@ -174,10 +175,48 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			}
 		}
 
+		/// <summary>
+		/// Whether every constraint of the data object holds; a rule that resets the value may set it
+		/// until the constraints are calculated again.
+		/// </summary>
 		public bool AreConstraintsSatisfied
 		{
 			get { return _areConstraintsSatisfied; }
+			set
+			{
+				if (_areConstraintsSatisfied != value)
+				{
+					_areConstraintsSatisfied = value;
+					EventHandler handler = Changed;
+					if (handler != null)
+					{
+						handler(this, EventArgs.Empty);
+					}
+				}
+			}
 		}
+
+		/// <summary>
+		/// A copy of the value the data object started with (its type's or its field's default).
+		/// </summary>
+		public CoDIAValue DefaultValue
+		{
+			get
+			{
+				CoDIAValue value = _defaultValue ?? _value;
+				return value == null ? null : (CoDIAValue)value.Clone();
+			}
+		}
+
+		/// <summary>
+		/// Whether the session is frozen before the value is written to the device.
+		/// </summary>
+		public bool FreezeBeforeWrite { get; set; } = true;
+
+		/// <summary>
+		/// Set where a written value is not applied to the device model (NoApplyOnWrite attribute).
+		/// </summary>
+		public bool NoApplyOnWrite { get; set; }
 
 		/// <summary>
 		/// The tree connects a rule only when all its arguments are there, so every connected one can be
@@ -326,6 +365,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				ApplyAttribute(attribute);
 			}
+			_defaultValue = _value == null ? null : (CoDIAValue)_value.Clone();
 			OnDecorated();
 		}
 
@@ -357,6 +397,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			else if (attribute is IsNotApplicableAttribute)
 			{
 				_isNotApplicable = true;
+			}
+			else if (attribute is NoApplyOnWriteAttribute)
+			{
+				NoApplyOnWrite = true;
 			}
 			else if (attribute is PersistentAttribute)
 			{

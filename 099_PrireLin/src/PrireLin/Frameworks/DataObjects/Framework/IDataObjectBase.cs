@@ -19,5 +19,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// The value as the device holds it (through the field's device filters).
 		/// </summary>
 		CoDIAValue DeviceValue { get; set; }
+
+		/// <summary>
+		/// A copy of the value the data object started with.
+		/// </summary>
+		CoDIAValue DefaultValue { get; }
 	}
 }

@@ -16,7 +16,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 
 		bool IsSourceSynchronized { get; set; }
 
-		bool AreConstraintsSatisfied { get; }
+		new bool AreConstraintsSatisfied { get; set; }
 
 		/// <summary>
 		/// Set while a constraint of the data object cannot be calculated (an argument is missing).

@@ -1,23 +1,50 @@
 using BrinoLin.Infrastructure.DesignByContract;
+using PrireLin.Frameworks.DataObjects.Framework;
 
 namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 {
 	/// <summary>
-	/// Holds when the value of a double data object lies within its Min and Max; a value that is not a
-	/// number (not yet known) holds too.
+	/// Holds when the value of a double, U8, U16 or U32 data object lies within its Min and Max; a
+	/// double value that is not a number (not yet known) holds too.
 	/// </summary>
-	public sealed class MinMaxConstraint : ConstraintBase
+	public class MinMaxConstraint : ConstraintBase
 	{
 		public override void PerformDbCChecks()
 		{
-			DbC.Require(this, DataObject is DoubleDataObject, "MinMaxConstraint needs a DoubleDataObject");
+			DbC.Require(this, IsInRange(DataObject).HasValue, "MinMaxConstraint needs a Double, U8, U16 or U32 data object");
 		}
 
 		public override bool Calculate()
 		{
-			DoubleDataObject dataObject = (DoubleDataObject)DataObject;
-			double value = dataObject.Value;
-			return double.IsNaN(value) || (value >= dataObject.Min && value <= dataObject.Max);
+			return IsInRange(DataObject) ?? true;
+		}
+
+		/// <summary>
+		/// Whether the value lies within Min and Max; null for a data object without a range.
+		/// </summary>
+		internal static bool? IsInRange(IDataObjectBase dataObject)
+		{
+			DoubleDataObject d = dataObject as DoubleDataObject;
+			if (d != null)
+			{
+				return double.IsNaN(d.Value) || (d.Value >= d.Min && d.Value <= d.Max);
+			}
+			U8DataObject u8 = dataObject as U8DataObject;
+			if (u8 != null)
+			{
+				return u8.Value >= u8.Min && u8.Value <= u8.Max;
+			}
+			U16DataObject u16 = dataObject as U16DataObject;
+			if (u16 != null)
+			{
+				return u16.Value >= u16.Min && u16.Value <= u16.Max;
+			}
+			U32DataObject u32 = dataObject as U32DataObject;
+			if (u32 != null)
+			{
+				return u32.Value >= u32.Min && u32.Value <= u32.Max;
+			}
+			return null;
 		}
 	}
 }

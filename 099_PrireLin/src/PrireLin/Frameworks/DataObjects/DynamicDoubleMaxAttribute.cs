@@ -1,0 +1,23 @@
+using System;
+
+namespace PrireLin.Frameworks.DataObjects
+{
+	/// <summary>
+	/// The highest valid value a double data object field starts with; a rule may change it later.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = false)]
+	public sealed class DynamicDoubleMaxAttribute : Attribute
+	{
+		private readonly double _value;
+
+		public DynamicDoubleMaxAttribute(double value)
+		{
+			_value = value;
+		}
+
+		public double Value
+		{
+			get { return _value; }
+		}
+	}
+}
