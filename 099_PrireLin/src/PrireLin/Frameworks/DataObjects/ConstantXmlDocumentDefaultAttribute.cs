@@ -1,16 +1,24 @@
+using System.Xml;
 using BrinoLin.BasicDataTypes;
 using PrireLin.Frameworks.DataObjects.Framework;
 
 namespace PrireLin.Frameworks.DataObjects
 {
 	/// <summary>
-	/// The XML text an XML document data object field starts with.
+	/// The XML text the document of an XML document data object field starts with.
 	/// </summary>
 	public sealed class ConstantXmlDocumentDefaultAttribute : ConstantDefaultInitializerAttributeBase
 	{
 		public ConstantXmlDocumentDefaultAttribute(string defaultValue)
-			: base(new StringValue(defaultValue))
+			: base(new GenericValue<XmlDocument>(Load(defaultValue)))
 		{
+		}
+
+		private static XmlDocument Load(string xml)
+		{
+			XmlDocument document = new XmlDocument();
+			document.LoadXml(xml);
+			return document;
 		}
 	}
 }

@@ -26,6 +26,19 @@ namespace PrireLin.Frameworks.DataObjects
 				Type enumType = ((DynamicEnumerationEnumAttribute)attribute).EnumType;
 				_enumEntries = new EnumerationListValue(EnumListGenerator.CreateEnumerationList(enumType));
 			}
+			else if (attribute is ConstantEnumerationEnumAttribute)
+			{
+				Type enumType = ((ConstantEnumerationEnumAttribute)attribute).Type;
+				_enumEntries = new EnumerationListValue(EnumListGenerator.CreateEnumerationList(enumType));
+			}
+			else if (attribute is ConstantEnumerationListProviderAttribute || attribute is DynamicEnumerationListProviderAttribute)
+			{
+				Type providerType = attribute is ConstantEnumerationListProviderAttribute
+					? ((ConstantEnumerationListProviderAttribute)attribute).Type
+					: ((DynamicEnumerationListProviderAttribute)attribute).Type;
+				IEnumerationListProvider provider = (IEnumerationListProvider)Activator.CreateInstance(providerType);
+				_enumEntries = new EnumerationListValue(provider.GetList());
+			}
 			else if (attribute is DynamicEnumerationDefaultAttribute)
 			{
 				_value = new BrinoLin.BasicDataTypes.I32Value(((DynamicEnumerationDefaultAttribute)attribute).Default);
