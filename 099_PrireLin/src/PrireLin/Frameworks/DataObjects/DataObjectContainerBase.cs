@@ -140,6 +140,15 @@ namespace PrireLin.Frameworks.DataObjects
 					current = container.Parent;
 					continue;
 				}
+				if (part == "$")
+				{
+					while (container.Parent != null)
+					{
+						container = container.Parent;
+					}
+					current = container;
+					continue;
+				}
 				FieldInfo field = container.GetType().GetField(part, BindingFlags.Public | BindingFlags.Instance);
 				current = field == null ? null : field.GetValue(container);
 			}
@@ -175,6 +184,12 @@ namespace PrireLin.Frameworks.DataObjects
 					if (parameterAttribute != null)
 					{
 						((ParameterDependencyBase)dependency).Attribute = parameterAttribute;
+					}
+					dependency.CalculateWhenDataObjectFiresByAttribute = dependencyAttribute.CalculateWhenDataObjectFires;
+					CallContainerFunctionAttribute call = dependencyAttribute as CallContainerFunctionAttribute;
+					if (call != null)
+					{
+						((CallContainerFunctionDependency)dependency).Bind(this, call.FunctionName);
 					}
 					dependency.Connect(rule.Key, arguments);
 					dependencies.Add(dependency);

@@ -187,11 +187,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 				if (_areConstraintsSatisfied != value)
 				{
 					_areConstraintsSatisfied = value;
-					EventHandler handler = Changed;
-					if (handler != null)
-					{
-						handler(this, EventArgs.Empty);
-					}
+					OnStateChanged();
 				}
 			}
 		}
@@ -276,6 +272,19 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			IPublishingReasons reason = _valueChangePending ? PublishingReasons.ValueChange : PublishingReasons.FlagsChange;
 			_valueChangePending = false;
 			FireSubscriber(reason, null);
+		}
+
+		/// <summary>
+		/// Tells listeners and subscribers that the result of the constraints changed.
+		/// </summary>
+		private void OnStateChanged()
+		{
+			EventHandler handler = Changed;
+			if (handler != null)
+			{
+				handler(this, EventArgs.Empty);
+			}
+			FireSubscriber(PublishingReasons.FlagsChange, null);
 		}
 
 		/// <summary>
@@ -450,11 +459,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 				if (satisfied != _areConstraintsSatisfied)
 				{
 					_areConstraintsSatisfied = satisfied;
-					EventHandler handler = Changed;
-					if (handler != null)
-					{
-						handler(this, EventArgs.Empty);
-					}
+					OnStateChanged();
 				}
 			}
 			finally

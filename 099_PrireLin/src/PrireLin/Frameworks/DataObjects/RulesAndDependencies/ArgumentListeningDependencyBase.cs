@@ -4,11 +4,31 @@ using PrireLin.Frameworks.DataObjects.Framework;
 namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 {
 	/// <summary>
-	/// A rule that sets its data object from its arguments: whenever an argument changes, and once
-	/// when the tree has been decorated, it is calculated, if Calculatable allows it.
+	/// A rule that sets its data object from its arguments: whenever an argument changes (and
+	/// NeedsCalculate agrees for the reason of the change), and once when the tree has been decorated,
+	/// it is calculated, if Calculatable allows it. A change of the data object itself calculates it
+	/// too while CalculateWhenDataObjectFires is set.
 	/// </summary>
 	public abstract class ArgumentListeningDependencyBase
 	{
+		/// <summary>
+		/// Hears the changes of the arguments and of the data object on the dependency's behalf.
+		/// </summary>
+		private sealed class Listener : ISyncSubscriber
+		{
+			private readonly ArgumentListeningDependencyBase _dependency;
+
+			public Listener(ArgumentListeningDependencyBase dependency)
+			{
+				_dependency = dependency;
+			}
+
+			public void ChangedIndication(object sender, IPublishingReasons reason, object argument)
+			{
+				_dependency.OnNotification(sender, reason, argument);
+			}
+		}
+
 		private IDataObjectBase _dataObject;
 		private IDataObjectBase[] _arguments = new IDataObjectBase[0];
 		private bool _calculating;
@@ -52,11 +72,27 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 		public abstract void Calculate(object sender);
 
 		/// <summary>
-		/// Whether a change of the data object itself calculates the dependency too.
+		/// Whether a change (reason) of sender calls for a calculation; every change does by default.
 		/// </summary>
+		protected virtual bool NeedsCalculate(object sender, IPublishingReasons reason, object argument)
+		{
+			return true;
+		}
+
+		/// <summary>
+		/// Whether a change of the data object itself calculates the dependency too (the attribute's
+		/// CalculateWhenDataObjectFires by default).
+		/// </summary>
+		protected virtual bool CalculateWhenDataObjectFires
+		{
+			get { return CalculateWhenDataObjectFiresByAttribute; }
+		}
+
+		internal bool CalculateWhenDataObjectFiresByAttribute { get; set; }
+
 		internal virtual bool ListensToDataObject
 		{
-			get { return false; }
+			get { return CalculateWhenDataObjectFires; }
 		}
 
 		internal void Connect(IDataObjectBase dataObject, IDataObjectBase[] arguments)
@@ -64,17 +100,40 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 			_dataObject = dataObject;
 			_arguments = arguments;
 			PerformDbCChecks();
+			Listener listener = new Listener(this);
 			foreach (IDataObjectBase argument in arguments)
 			{
 				// null: a path of a NonExistingArgumentTolerantDependency that is not in the tree.
-				if (argument != null)
+				if (argument != null && argument != dataObject)
 				{
-					argument.Changed += Argument_Changed;
+					Subscribe(argument, listener);
 				}
 			}
-			if (ListensToDataObject)
+			Subscribe(dataObject, listener);
+		}
+
+		private static void Subscribe(IDataObjectBase source, Listener listener)
+		{
+			DataObjectBase dataObject = source as DataObjectBase;
+			if (dataObject != null)
 			{
-				dataObject.Changed += Argument_Changed;
+				dataObject.AddListeningSubscriber(listener);
+			}
+			else
+			{
+				source.Changed += delegate(object sender, EventArgs e) { listener.ChangedIndication(sender, PublishingReasons.ValueChange, null); };
+			}
+		}
+
+		private void OnNotification(object sender, IPublishingReasons reason, object argument)
+		{
+			if (sender == _dataObject && Array.IndexOf(_arguments, sender) < 0 && !ListensToDataObject)
+			{
+				return;
+			}
+			if (NeedsCalculate(sender, reason, argument))
+			{
+				Recalculate(sender);
 			}
 		}
 
@@ -94,11 +153,6 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 			{
 				_calculating = false;
 			}
-		}
-
-		private void Argument_Changed(object sender, EventArgs e)
-		{
-			Recalculate(sender);
 		}
 	}
 }

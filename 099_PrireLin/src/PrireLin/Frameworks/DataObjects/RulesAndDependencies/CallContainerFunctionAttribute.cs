@@ -3,16 +3,26 @@ using System;
 namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 {
 	/// <summary>
-	/// Names a method of the field's container that is called when the data object field changes.
+	/// Calls a method of the container that holds the field (by name, taking the sender or nothing)
+	/// whenever one of the arguments changes, and once when the tree has been decorated; without
+	/// arguments whenever the data object itself changes.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = false)]
-	public sealed class CallContainerFunctionAttribute : Attribute
+	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class CallContainerFunctionAttribute : DependencyAttribute
 	{
 		private readonly string _functionName;
 
-		public CallContainerFunctionAttribute(string functionName)
+		public CallContainerFunctionAttribute(string functionName, params string[] arguments)
+			: base(typeof(CallContainerFunctionDependency), arguments)
 		{
 			_functionName = functionName;
+			CalculateWhenDataObjectFires = Arguments.Length == 0;
+		}
+
+		public CallContainerFunctionAttribute(EConstraintDependencyUsage usage, string functionName, params string[] arguments)
+			: this(functionName, arguments)
+		{
+			Usage = usage;
 		}
 
 		public string FunctionName

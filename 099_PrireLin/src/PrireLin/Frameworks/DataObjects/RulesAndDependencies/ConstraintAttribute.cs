@@ -18,6 +18,12 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 			_arguments = arguments ?? new string[0];
 		}
 
+		public ConstraintAttribute(Type constraintType, EConstraintDependencyUsage usage, params string[] arguments)
+			: this(constraintType, arguments)
+		{
+			Usage = usage;
+		}
+
 		public Type ConstraintType
 		{
 			get { return _constraintType; }

@@ -5,7 +5,7 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 	/// <summary>
 	/// Attaches a dependency (a class derived from ArgumentListeningDependencyBase) to a data object
 	/// field. The arguments are paths of data objects relative to the container of the field: a name
-	/// is a field of that container, "^" its parent container, the parts are joined by dots
+	/// is a field of that container, "^" its parent container, "$" the root of the tree, the parts are joined by dots
 	/// ("^.Settings.IpAddress").
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = true)]
@@ -37,5 +37,10 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 		}
 
 		public EConstraintDependencyUsage Usage { get; set; }
+
+		/// <summary>
+		/// Whether a change of the data object itself calculates the dependency too.
+		/// </summary>
+		public bool CalculateWhenDataObjectFires { get; set; }
 	}
 }
