@@ -4,7 +4,6 @@ using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilde
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.FdtParametersAdapter;
-using PrireLin.Frameworks.BasicDataObjects;
 using Briririx.Shared.FdtTopologyAdapter;
 using BrinoLin.Services.Extension.Fdt.Topology.TopologyManagementService;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
@@ -125,7 +124,7 @@ namespace Briririx.AlvatecPort.FdtAdapter
     protected override void InitializeServicesRequest(RequiredServices requiredServices)
     {
 
-      _onlineAccess.SetServer(requiredServices.GetService("TopologyManagement", typeof(ITopologyManagementServer)) as ITopologyManagementServer);
+      _onlineAccess.SetServer(requiredServices.GetOptionalService("TopologyManagement", typeof(ITopologyManagementServer)) as ITopologyManagementServer);
 
       base.InitializeServicesRequest(requiredServices);
     }

@@ -76,7 +76,42 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			/// Names of Executing and Finished that the FDH-1 host's sequences write.
 			/// </summary>
 			Processing = Executing,
-			Successful = Finished
+			Successful = Finished,
+			/// <summary>
+			/// Names of Executing and Finished that the sequences of the other device models, ports
+			/// and FDT adapters write (at a sequence's start, and at its end).
+			/// </summary>
+			Active = Executing,
+			CoActive = Executing,
+			EXECUTING = Executing,
+			Execution = Executing,
+			ExecutionStarted = Executing,
+			InExecution = Executing,
+			InProgress = Executing,
+			Initializing = Executing,
+			SequenceExecutionInProgress = Executing,
+			Suspended = Executing,
+			Work = Executing,
+			rSequenceExecutionStarted = Executing,
+			running = Executing,
+			sesExecuting = Executing,
+			Captured = Executing,
+			Locked = Executing,
+			SUSPENDING = Executing,
+			Wait = Executing,
+			Completed = Finished,
+			Finalizing = Finished,
+			Idle = Finished,
+			NoSequence = Finished,
+			Ready = Finished,
+			SequenceExecutionFinished = Finished,
+			SequenceSuccessful = Finished,
+			Succeeded = Finished,
+			Success = Finished,
+			rSequenceExecutionFinished = Finished,
+			sesFinished = Finished,
+			Flushed = Finished,
+			SUSPENDED = Finished
 		}
 
 		/// <summary>

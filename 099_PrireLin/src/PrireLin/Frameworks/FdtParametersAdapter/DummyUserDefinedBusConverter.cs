@@ -3,6 +3,7 @@ using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilde
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using PrireLin.Frameworks.DataObjects;
+using PrireLin.Services.Extensions.Fdt.Helper;
 
 namespace PrireLin.Frameworks.FdtParametersAdapter
 {
@@ -42,7 +43,16 @@ namespace PrireLin.Frameworks.FdtParametersAdapter
         public virtual CoDIAException SetParameters(XmlDocument doc, string tag)
         {
             Tag.Value = tag;
+            SetExportedVariables(doc as FdtXmlDocument);
             return CoDIAException.Success;
+        }
+
+        /// <summary>
+        /// Takes the DTM's own variables the frame exported (ExportedVariables of the parameter
+        /// document) into the dataset; a device on a user defined bus has none.
+        /// </summary>
+        protected virtual void SetExportedVariables(FdtXmlDocument doc)
+        {
         }
     }
 }

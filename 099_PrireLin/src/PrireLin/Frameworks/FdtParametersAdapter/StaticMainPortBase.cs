@@ -4,8 +4,11 @@ using System.Xml;
 using BrinoLin.Frameworks.BasicDataObjects.Framework;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.Extension.Fdt.Topology.TopologyManagementService;
 using PrireLin.Frameworks.DataObjects;
 
 namespace PrireLin.Frameworks.FdtParametersAdapter
@@ -72,13 +75,122 @@ namespace PrireLin.Frameworks.FdtParametersAdapter
         /// </summary>
         public abstract IDictionary<string, IBasicObject> GetAdapterToDeviceModelMappingTable();
 
+        protected StaticMainPortBase()
+        {
+            StatemachineContribution.ModuleActivateRequest += StatemachineContributionModuleActivateRequest;
+        }
+
+        private ParametersServerProxy _parametersServerProxy;
+        private ITopologyManagementServer _topologyManagementServer;
+
+        /// <summary>
+        /// The parameters servers of the DTM's channels, by channel name.
+        /// </summary>
+        public ParametersServerProxy ParametersServerProxy
+        {
+            get { return _parametersServerProxy; }
+        }
+
+        /// <summary>
+        /// The frame's topology management (the "TopologyManagement" service), null where the
+        /// module is not bound to one.
+        /// </summary>
+        public ITopologyManagementServer TopologyManagementServer
+        {
+            get { return _topologyManagementServer; }
+        }
+
+        /// <summary>
+        /// The device model whose attributes the mapping table names, null until the hosting DTM
+        /// hands it over.
+        /// </summary>
+        public DataObjectContainerBase DeviceModel { get; set; }
+
+        /// <summary>
+        /// Raised when the parameters the frame sees (tag, address ...) have changed.
+        /// </summary>
+        public event EventHandler ParametersChanged;
+
+        public void OnParametersChanged()
+        {
+            EventHandler parametersChanged = ParametersChanged;
+            if (parametersChanged != null)
+                parametersChanged(this, EventArgs.Empty);
+        }
+
         protected override void Initialize()
+        {
+            InitializeInternal();
+        }
+
+        /// <summary>
+        /// The module's own initialization: the channel parameters servers are registered.
+        /// </summary>
+        protected virtual void InitializeInternal()
+        {
+            _parametersServerProxy = new ParametersServerProxy();
+            RegisterChannelParametersAdapters(_parametersServerProxy);
+        }
+
+        /// <summary>
+        /// Registers the parameters servers of the DTM's channels; a DTM without channels has none.
+        /// </summary>
+        protected virtual void RegisterChannelParametersAdapters(ParametersServerProxy proxy)
         {
         }
 
         protected override void InitializeServicesRequest(RequiredServices requiredServices)
         {
+            _topologyManagementServer = requiredServices.GetOptionalService("TopologyManagement", typeof(ITopologyManagementServer)) as ITopologyManagementServer;
             InitializeServicesResponse();
+            ServicesInitialized();
+        }
+
+        /// <summary>
+        /// Runs once the required services are taken (TopologyManagementServer is set).
+        /// </summary>
+        protected new virtual void ServicesInitialized()
+        {
+        }
+
+        /// <summary>
+        /// The module's activation (the start of its state machine contribution).
+        /// </summary>
+        protected virtual void StatemachineContributionModuleActivateRequest(int requestId)
+        {
+            StatemachineContribution.ModuleActivateResponse(requestId, CoDIAException.Success);
+        }
+
+        /// <summary>
+        /// Gives the device model (DeviceModel, or the one handed in) the dataset's values of the
+        /// mapped attributes, as a sequence of the module's domain; with no device model known
+        /// the dataset alone holds the values.
+        /// </summary>
+        public void Sequence_UpdateDeviceModel(SequenceContext context)
+        {
+            Sequence_UpdateDeviceModel(context, null);
+        }
+
+        public void Sequence_UpdateDeviceModel(SequenceContext context, DataObjectContainerBase deviceModel)
+        {
+            if (context == null)
+                context = new SequenceContext(SequenceDomain);
+            context.ContextInformation.SequenceFunction = Sequence_UpdateDeviceModel_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[] { deviceModel ?? DeviceModel });
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_UpdateDeviceModel_Proxy(SequenceContext context)
+        {
+            if (context.ExecutionPosition < 0)
+                throw new ExecutionNotStartedException();
+            if (context.ExecutionPosition > 0)
+                throw new ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            DataObjectContainerBase deviceModel = (DataObjectContainerBase)context.SequenceParameters[0];
+            if (deviceModel != null)
+                UpdateDeviceModel(deviceModel);
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         /// <summary>
