@@ -1,13 +1,18 @@
 using System;
+using System.Collections;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.AbstractService;
+using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using BrinoLin.Services.Application.Communication;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
 
@@ -87,6 +92,85 @@ namespace PrireLin.Frameworks.BaseModules
         /// </summary>
         public override void OnPersistenceSet()
         {
+        }
+
+        /// <summary>
+        /// The explicit data object communication with the device (through the module's
+        /// communication), and the direct one (past the communication's queue); null while the
+        /// device model is offline.
+        /// </summary>
+        public IExplicitDataObjectCommunicationServer ExplicitDataObjectCommunicationServer { get; protected set; }
+
+        public IExplicitDataObjectCommunicationServer DirectExplicitDataObjectCommunicationServer { get; protected set; }
+
+        /// <summary>
+        /// The messaging service the module is bound to ("Messaging"), null where none.
+        /// </summary>
+        public IMessagingServer MessagingServer
+        {
+            get { return BoundServices == null ? null : BoundServices.GetOptionalService("Messaging", typeof(IMessagingServer)) as IMessagingServer; }
+        }
+
+        private bool _offlineDatasetChangedSinceLastUpDownload;
+
+        /// <summary>
+        /// Whether the dataset was changed (by a change that counts, see
+        /// HasOfflineDatasetChangedSinceLastUpDownload) since the last upload or download.
+        /// </summary>
+        public bool OfflineDatasetChangedSinceLastUpDownload
+        {
+            get { return _offlineDatasetChangedSinceLastUpDownload; }
+        }
+
+        /// <summary>
+        /// Whether a change of the dataset's data object makes the dataset differ from the device
+        /// (every change does, unless the device model says otherwise).
+        /// </summary>
+        protected virtual bool HasOfflineDatasetChangedSinceLastUpDownload(IDataObjectBase changedDataobject)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Called with each change of a data object of the dataset.
+        /// </summary>
+        public void OnOfflineDatasetChanged(IDataObjectBase changedDataobject)
+        {
+            if (HasOfflineDatasetChangedSinceLastUpDownload(changedDataobject))
+                _offlineDatasetChangedSinceLastUpDownload = true;
+        }
+
+        /// <summary>
+        /// An upload or download has made the dataset and the device equal.
+        /// </summary>
+        public void OnUpDownloadFinished()
+        {
+            _offlineDatasetChangedSinceLastUpDownload = false;
+        }
+
+        public override IAbstractClient GetServiceClient(string portAliasName, Type requestedService)
+        {
+            return InternalGetServiceClient(portAliasName, requestedService);
+        }
+
+        /// <summary>
+        /// The client this port hands to the server of a service it requires; null where it has
+        /// none of its own.
+        /// </summary>
+        protected virtual IAbstractClient InternalGetServiceClient(string portAliasName, Type requestedService)
+        {
+            return base.GetServiceClient(portAliasName, requestedService);
+        }
+
+        /// <summary>
+        /// What the module's sessions are initialized with: the sequence domain, the module's timer
+        /// and the messaging service.
+        /// </summary>
+        protected virtual void GetSessionInitData(RequiredServices requiredServices, IDictionary initData)
+        {
+            initData["SequenceDomain"] = SequenceDomain;
+            initData["ModuleTimerServer"] = ModuleTimerServer;
+            initData["MessagingService"] = MessagingServer;
         }
 
         #region module states

@@ -1,0 +1,138 @@
+using System;
+using System.Collections;
+using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
+using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.AbstractService;
+using BrinoLin.Services.Application.UserInteraction.MessagingService;
+using PrireLin.Frameworks.DataObjects.Communication;
+using PrireLin.Frameworks.DataObjects.DefaultTrees;
+
+namespace PrireLin.Frameworks.BaseModules
+{
+    /// <summary>
+    /// A port of a device model module beside its main port: it reaches the module's dataset (the
+    /// offline device model) and the main port's communication; its activation and deactivation
+    /// run Sequence_ActivatePort / Sequence_DeactivatePort, whose end answers the request.
+    /// </summary>
+    public abstract class DeviceModelDynamicPortBase : DynamicPortBase
+    {
+        protected DeviceModelDynamicPortBase(bool instancePerConnection)
+            : base(instancePerConnection)
+        {
+            PortConnectClient.PortActivateRequest += delegate(int requestId) { RunPortSequence(Sequence_ActivatePort, true, requestId); };
+            PortConnectClient.PortDeactivateRequest += delegate(int requestId) { RunPortSequence(Sequence_DeactivatePort, false, requestId); };
+        }
+
+        /// <summary>
+        /// The device model module's main port.
+        /// </summary>
+        public new DeviceModelStaticMainPortBase MainPort
+        {
+            get { return base.MainPort as DeviceModelStaticMainPortBase; }
+        }
+
+        /// <summary>
+        /// The offline device model (the module's dataset).
+        /// </summary>
+        public OfflineDeviceModelBase Dataset
+        {
+            get
+            {
+                DbC.Assert(this, MainPort != null, "Port outside a device model module");
+                return MainPort.Dataset;
+            }
+        }
+
+        public IExplicitDataObjectCommunicationServer ExplicitDataObjectCommunicationServer
+        {
+            get { return MainPort.ExplicitDataObjectCommunicationServer; }
+        }
+
+        public IExplicitDataObjectCommunicationServer DirectExplicitDataObjectCommunicationServer
+        {
+            get { return MainPort.DirectExplicitDataObjectCommunicationServer; }
+        }
+
+        public override IAbstractClient GetServiceClient(string portAliasName, Type requestedService)
+        {
+            return InternalGetServiceClient(portAliasName, requestedService);
+        }
+
+        /// <summary>
+        /// The client this port hands to the server of a service it requires; null where it has
+        /// none of its own.
+        /// </summary>
+        protected virtual IAbstractClient InternalGetServiceClient(string portAliasName, Type requestedService)
+        {
+            return base.GetServiceClient(portAliasName, requestedService);
+        }
+
+        /// <summary>
+        /// What a session of the port is initialized with: the sequence domain, the module's timer
+        /// and the messaging service.
+        /// </summary>
+        protected virtual void GetSessionInitData(RequiredServices requiredServices, IDictionary initData)
+        {
+            initData["SequenceDomain"] = SequenceDomain;
+            initData["ModuleTimerServer"] = ModuleTimerServer;
+            initData["MessagingService"] = base.MainPort.BoundServices.GetOptionalService("Messaging", typeof(IMessagingServer));
+        }
+
+        protected virtual void Sequence_ActivatePort(SequenceContext context)
+        {
+            FinishAtOnce(context);
+        }
+
+        protected virtual void Sequence_DeactivatePort(SequenceContext context)
+        {
+            FinishAtOnce(context);
+        }
+
+        /// <summary>
+        /// Runs the context as a sequence that ends at once (a port with nothing to do).
+        /// </summary>
+        protected static void FinishAtOnce(SequenceContext context)
+        {
+            context.ContextInformation.SequenceFunction = Finish;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
+
+        [SequenceImplementationFound]
+        private static void Finish(SequenceContext context)
+        {
+            if (context.ExecutionPosition > 0)
+                throw new ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+        }
+
+        private void RunPortSequence(Action<SequenceContext> sequence, bool activate, int requestId)
+        {
+            SequenceContext context = new SequenceContext(SequenceDomain);
+            bool answered = false;
+            SequenceContext.OnExecutionFinishedEventHandler finished = null;
+            finished = delegate(SequenceContext c)
+            {
+                if (answered)
+                    return;
+                answered = true;
+                c.OnExecutionFinished -= finished;
+                CoDIAException result = c.ExecutionResult.Result == null ? CoDIAException.Success : c.ExecutionResult.Result.ResponseCode;
+                if (activate)
+                    PortConnectClient.PortActivateResponse(requestId, result);
+                else if (result.IsSuccess())
+                    DeactivateWhenNoRunningCoRoutines(requestId);
+                else
+                    PortConnectClient.PortDeactivateResponse(requestId, result);
+            };
+            context.OnExecutionFinished += finished;
+            sequence(context);
+            if (!answered && context.IsFinished())
+                finished(context);
+        }
+    }
+}

@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
+using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Frameworks.DataObjects.Framework;
+using PrireLin.Services.Implementation.Application.UserInteraction.FunctionExecutionService;
+
+namespace PrireLin.Frameworks.BaseModules
+{
+    /// <summary>
+    /// The port of the "Download" function (dataset to device): the offline session takes the
+    /// dataset's values, Sequence_PreDownloadHook runs, the data objects GetDataObjects names go
+    /// to the online session's data objects of the same path (the device's), then
+    /// Sequence_PostDownloadHook runs.
+    /// </summary>
+    public abstract class DownloadPortBase : UpDownloadPortBase
+    {
+        protected DownloadPortBase(OnlineSessionBase session)
+            : base(session)
+        {
+        }
+
+        protected override string FunctionName
+        {
+            get { return WellKnownFunctionIdentifiers.Download; }
+        }
+
+        protected abstract void Sequence_PreDownloadHook(SequenceContext context);
+
+        protected abstract void Sequence_PostDownloadHook(SequenceContext context);
+
+        protected sealed override void Sequence_PreHook(SequenceContext context)
+        {
+            Copy(Dataset, OfflineSessionDataObjectContainer);
+            Sequence_PreDownloadHook(context);
+        }
+
+        protected sealed override void Sequence_PostHook(SequenceContext context)
+        {
+            Sequence_PostDownloadHook(context);
+        }
+
+        /// <summary>
+        /// The data objects of the offline session the download writes: those that hold a value.
+        /// </summary>
+        protected virtual IDataObjectBase[] GetDataObjects()
+        {
+            List<IDataObjectBase> dataObjects = new List<IDataObjectBase>();
+            foreach (DataObjectBase dataObject in DataObjectContainerDatasetBase.DataObjects(OfflineSessionDataObjectContainer).Values)
+                if (dataObject.UnclonedVariantValue != null)
+                    dataObjects.Add(dataObject);
+            return dataObjects.ToArray();
+        }
+
+        protected override CoDIAException Transfer(FunctionInstanceHandle handle)
+        {
+            Dictionary<DataObjectBase, string> paths = new Dictionary<DataObjectBase, string>();
+            foreach (KeyValuePair<string, DataObjectBase> entry in DataObjectContainerDatasetBase.DataObjects(OfflineSessionDataObjectContainer))
+                paths[entry.Value] = entry.Key;
+            Dictionary<string, DataObjectBase> online = DataObjectContainerDatasetBase.DataObjects(SessionDataObjectContainer);
+            IDataObjectBase[] dataObjects = GetDataObjects();
+            int written = 0;
+            foreach (IDataObjectBase dataObject in dataObjects)
+            {
+                string path;
+                DataObjectBase target;
+                DataObjectBase source = dataObject as DataObjectBase;
+                if (source != null && paths.TryGetValue(source, out path) && online.TryGetValue(path, out target))
+                    target.VariantValue = source.VariantValue;
+                ReportProgress(handle, dataObjects.Length, ++written);
+            }
+            return CoDIAException.Success;
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Collections;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using PrireLin.Frameworks.DataObjects.DefaultTrees;
+
+namespace PrireLin.Frameworks.BaseModules
+{
+    /// <summary>
+    /// A port of a device model module that works on an online session: the session is decorated
+    /// and initialized (GetSessionInitData) with its first use; activating the port runs
+    /// Sequence_ActivateOnlinePort, deactivating it Sequence_DeactivateOnlinePort.
+    /// </summary>
+    public abstract class OnlinePortBase : DeviceModelDynamicPortBase
+    {
+        private readonly OnlineSessionBase _session;
+        private bool _sessionReady;
+
+        protected OnlinePortBase(bool instancePerConnection, OnlineSessionBase session)
+            : base(instancePerConnection)
+        {
+            _session = session;
+        }
+
+        /// <summary>
+        /// The session's data objects.
+        /// </summary>
+        public OnlineSessionBase SessionDataObjectContainer
+        {
+            get
+            {
+                if (!_sessionReady)
+                {
+                    _sessionReady = true;
+                    _session.Decorate(string.Empty, false, null, true);
+                    Hashtable initData = new Hashtable();
+                    GetSessionInitData(BoundServices, initData);
+                    _session.Initialize(initData);
+                }
+                return _session;
+            }
+        }
+
+        protected abstract void Sequence_ActivateOnlinePort(SequenceContext context);
+
+        protected abstract void Sequence_DeactivateOnlinePort(SequenceContext context);
+
+        protected override void Sequence_ActivatePort(SequenceContext context)
+        {
+            GC.KeepAlive(SessionDataObjectContainer);
+            Sequence_ActivateOnlinePort(context);
+        }
+
+        protected override void Sequence_DeactivatePort(SequenceContext context)
+        {
+            Sequence_DeactivateOnlinePort(context);
+        }
+    }
+}

@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.AbstractService;
+using BrinoLin.Services.Application.DataAccess;
+using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+using BrinoLin.Services.Application.DataAccess.DataAccessService;
+using BrinoLin.BasicDataTypes;
+using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Frameworks.DataObjects.Framework;
+using PrireLin.Services.Application.DataAccess;
+using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
+
+namespace PrireLin.Frameworks.BaseModules
+{
+    /// <summary>
+    /// The data access and subscription service of one client on a port's session.
+    /// </summary>
+    internal sealed class SessionDataAccessServer : IDataAccessServer, IExtendedBaseSubscriptionServer
+    {
+        private sealed class Subscription
+        {
+            public readonly List<KeyValuePair<int, DataObjectBase>> Entries = new List<KeyValuePair<int, DataObjectBase>>();
+            // the attribute an entry publishes instead of the value (by client reference)
+            public readonly Dictionary<int, string> Attributes = new Dictionary<int, string>();
+            public EventHandler Changed;
+        }
+
+        private readonly ISessionDataAccessPort _port;
+        private readonly IAbstractClient _client;
+        private readonly Dictionary<int, Subscription> _subscriptions = new Dictionary<int, Subscription>();
+
+        public SessionDataAccessServer(ISessionDataAccessPort port, IAbstractClient client)
+        {
+            _port = port;
+            _client = client;
+        }
+
+        private IBaseSubscriptionClient SubscriptionClient { get { return (IBaseSubscriptionClient)_client; } }
+
+        private IDataAccessClient DataAccessClient { get { return (IDataAccessClient)_client; } }
+
+        private static SubscriptionData Data(int clientReference, DataObjectBase dataObject, bool changed)
+        {
+            return new SubscriptionData(null, clientReference, dataObject.VariantValue, changed, false, dataObject.Name);
+        }
+
+        private static SubscriptionData Data(Subscription subscription, KeyValuePair<int, DataObjectBase> entry, bool changed)
+        {
+            string attribute;
+            if (!subscription.Attributes.TryGetValue(entry.Key, out attribute))
+                return Data(entry.Key, entry.Value, changed);
+            return new SubscriptionData(null, entry.Key, AttributeValue(entry.Value, attribute), changed, false, entry.Value.Name + "." + attribute);
+        }
+
+        /// <summary>
+        /// The attribute of the data object the GUI asks for, null where it has none.
+        /// </summary>
+        private static CoDIAValue AttributeValue(DataObjectBase dataObject, string attribute)
+        {
+            if (attribute == AttributeNames.LabelAttributeName)
+                return dataObject.Label;
+            if (attribute == AttributeNames.HelpAttributeName)
+                return dataObject.Help;
+            EnumerationDataObject enumeration = dataObject as EnumerationDataObject;
+            if (attribute == AttributeNames.EnumerationListAttributeName && enumeration != null)
+                return enumeration.EnumEntries;
+            return null;
+        }
+
+        private int Subscribe(DataReference[] dataReferences, out int[] clientReferences)
+        {
+            Subscription subscription = new Subscription();
+            List<int> found = new List<int>();
+            foreach (DataReference reference in dataReferences)
+            {
+                string path = reference.DataObjectReference.ToString();
+                DataObjectBase dataObject = _port.FindSessionDataObject(path);
+                int dot = path.LastIndexOf('.');
+                if (dataObject == null && dot > 0)
+                {
+                    string attribute = path.Substring(dot + 1);
+                    dataObject = _port.FindSessionDataObject(path.Substring(0, dot));
+                    if (dataObject != null && AttributeValue(dataObject, attribute) == null)
+                        dataObject = null;
+                    if (dataObject != null)
+                        subscription.Attributes[reference.ClientReference] = attribute;
+                }
+                if (dataObject == null)
+                    continue;
+                found.Add(reference.ClientReference);
+                subscription.Entries.Add(new KeyValuePair<int, DataObjectBase>(reference.ClientReference, dataObject));
+            }
+            int subscriptionId = _port.NextSubscriptionId();
+            subscription.Changed = delegate(object sender, EventArgs e)
+            {
+                List<SubscriptionData> data = new List<SubscriptionData>();
+                foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
+                    if (entry.Value == sender)
+                        data.Add(Data(subscription, entry, true));
+                SubscriptionClient.PublishNotification(new[] { new PublishNotificationData(subscriptionId, data.ToArray()) });
+            };
+            foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
+                entry.Value.Changed += subscription.Changed;
+            _subscriptions[subscriptionId] = subscription;
+            clientReferences = found.ToArray();
+            return subscriptionId;
+        }
+
+        private CoDIAException Unsubscribe(int subscriptionId)
+        {
+            Subscription subscription;
+            if (!_subscriptions.TryGetValue(subscriptionId, out subscription))
+                return new CoDIAException("Unknown subscription " + subscriptionId);
+            foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
+                entry.Value.Changed -= subscription.Changed;
+            _subscriptions.Remove(subscriptionId);
+            return CoDIAException.Success;
+        }
+
+        public void SubscribeRequest(int requestId, DataReference[] dataReferences)
+        {
+            int[] clientReferences;
+            int subscriptionId = Subscribe(dataReferences, out clientReferences);
+            SubscriptionClient.SubscribeResponse(requestId, CoDIAException.Success, clientReferences, subscriptionId);
+        }
+
+        public void PublishRequest(int requestId, int subscriptionId)
+        {
+            Subscription subscription;
+            if (!_subscriptions.TryGetValue(subscriptionId, out subscription))
+            {
+                SubscriptionClient.PublishResponse(requestId, new CoDIAException("Unknown subscription " + subscriptionId), null);
+                return;
+            }
+            List<SubscriptionData> data = new List<SubscriptionData>();
+            foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
+                data.Add(Data(subscription, entry, true));
+            SubscriptionClient.PublishResponse(requestId, CoDIAException.Success, new[] { new PublishNotificationData(subscriptionId, data.ToArray()) });
+        }
+
+        public void UnsubscribeRequest(int requestId, int subscriptionId)
+        {
+            SubscriptionClient.UnsubscribeResponse(requestId, Unsubscribe(subscriptionId));
+        }
+
+        public void ExecuteMultipleRequest(int requestId, SubscribeRequestContainer[] subscribeRequests, UnsubscribeRequestContainer[] unsubscribeRequests)
+        {
+            List<SubscribeResponseContainer> subscribed = new List<SubscribeResponseContainer>();
+            foreach (SubscribeRequestContainer request in subscribeRequests ?? new SubscribeRequestContainer[0])
+            {
+                int[] clientReferences;
+                int subscriptionId = Subscribe(request.DataReferences, out clientReferences);
+                subscribed.Add(new SubscribeResponseContainer(request.ClientReference, CoDIAException.Success, clientReferences, subscriptionId));
+            }
+            List<UnsubscribeResponseContainer> unsubscribed = new List<UnsubscribeResponseContainer>();
+            foreach (UnsubscribeRequestContainer request in unsubscribeRequests ?? new UnsubscribeRequestContainer[0])
+                unsubscribed.Add(new UnsubscribeResponseContainer(request.ClientReference, Unsubscribe(request.SubscriptionId)));
+            ((IExtendedBaseSubscriptionClient)_client).ExecuteMultipleResponse(requestId, CoDIAException.Success, subscribed.ToArray(), unsubscribed.ToArray());
+        }
+
+        public void SetAccessModeRequest(int requestId, DataAccessMode accessMode)
+        {
+            _port.AccessMode = accessMode;
+            DataAccessClient.SetAccessModeResponse(requestId, CoDIAException.Success);
+        }
+
+        public void ReadDataObjectsRequest(int requestId, DataReference[] dataReferences)
+        {
+            List<ReadResponseData> data = new List<ReadResponseData>();
+            foreach (DataReference reference in dataReferences)
+            {
+                DataObjectBase dataObject = _port.FindSessionDataObject(reference.DataObjectReference.ToString());
+                if (dataObject != null)
+                    data.Add(new ReadResponseData(null, reference.ClientReference, dataObject.VariantValue, dataObject.Name));
+            }
+            DataAccessClient.ReadDataObjectsResponse(requestId, CoDIAException.Success, data.ToArray());
+        }
+
+        public void WriteDataObjectsRequest(int requestId, WriteRequestData[] writeRequestDatas)
+        {
+            List<int> written = new List<int>();
+            CoDIAException result = CoDIAException.Success;
+            foreach (WriteRequestData write in writeRequestDatas)
+            {
+                DataObjectBase dataObject = _port.FindSessionDataObject(write.DataObjectReference.ToString());
+                if (dataObject == null || !dataObject.IsDAWritable)
+                {
+                    result = new CoDIAException("Data object not writable: " + write.DataObjectReference);
+                    continue;
+                }
+                dataObject.VariantValue = write.Value;
+                written.Add(write.ClientReference);
+            }
+            if (_port.AccessMode == DataAccessMode.DirectMode)
+                _port.Commit();
+            DataAccessClient.WriteDataObjectsResponse(requestId, result, written.ToArray());
+        }
+
+        public void CommitRequest(int requestId)
+        {
+            _port.Commit();
+            DataAccessClient.CommitResponse(requestId, CoDIAException.Success);
+        }
+
+        public void RollbackRequest(int requestId)
+        {
+            _port.Rollback();
+            DataAccessClient.RollbackResponse(requestId, CoDIAException.Success);
+        }
+
+        public void FreezeRequest(int requestId)
+        {
+            DataAccessClient.FreezeResponse(requestId, CoDIAException.Success);
+        }
+    }
+}

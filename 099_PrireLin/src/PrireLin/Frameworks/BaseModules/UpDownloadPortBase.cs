@@ -1,0 +1,166 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
+using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Frameworks.DataObjects.Framework;
+using PrireLin.Services.Implementation.Application.UserInteraction.FunctionExecutionService;
+
+namespace PrireLin.Frameworks.BaseModules
+{
+    /// <summary>
+    /// The common part of the upload and the download port: the function (named by the derived
+    /// port) runs the pre hook, the transfer between the online session (the device's values) and
+    /// the offline session (a session copy of the dataset), then the post hook; its end is told
+    /// with the result of the first step that fails, and a successful one marks the dataset equal
+    /// to the device.
+    /// </summary>
+    public abstract class UpDownloadPortBase : OnlineFunctionExecutionPortBase
+    {
+        private OfflineDeviceModelBase _offlineSession;
+
+        protected UpDownloadPortBase(OnlineSessionBase session)
+            : base(session)
+        {
+        }
+
+        /// <summary>
+        /// The session copy of the dataset the transfer works on (created with its first use,
+        /// with the dataset's values).
+        /// </summary>
+        public OfflineDeviceModelBase OfflineSessionDataObjectContainer
+        {
+            get
+            {
+                if (_offlineSession == null)
+                {
+                    _offlineSession = (OfflineDeviceModelBase)Activator.CreateInstance(Dataset.GetType());
+                    _offlineSession.Decorate(string.Empty, false, null, true);
+                    Hashtable initData = new Hashtable();
+                    GetSessionInitData(BoundServices, initData);
+                    _offlineSession.Initialize(initData);
+                    Copy(Dataset, _offlineSession);
+                }
+                return _offlineSession;
+            }
+        }
+
+        protected abstract string FunctionName { get; }
+
+        protected abstract void Sequence_PreHook(SequenceContext context);
+
+        protected abstract void Sequence_PostHook(SequenceContext context);
+
+        /// <summary>
+        /// Moves the values between the sessions (and the dataset); the result tells whether it
+        /// succeeded.
+        /// </summary>
+        protected abstract CoDIAException Transfer(FunctionInstanceHandle handle);
+
+        /// <summary>
+        /// The progress the function reports after finishedTransactions of totalTransactions.
+        /// </summary>
+        protected virtual uint GetProgressPercentage(int totalTransactions, int finishedTransactions)
+        {
+            if (totalTransactions <= 0)
+                return 100;
+            return (uint)(finishedTransactions * 100 / totalTransactions);
+        }
+
+        protected void ReportProgress(FunctionInstanceHandle handle, int totalTransactions, int finishedTransactions)
+        {
+            FunctionExecutionServer.ProgressNotification(handle, GetProgressPercentage(totalTransactions, finishedTransactions));
+        }
+
+        protected override void AddFunctionDescriptors(FunctionExecutionServer server)
+        {
+            server.AddFunctionDescriptor(new FunctionDescriptor(FunctionName, StartFunction, null));
+        }
+
+        private object StartFunction(FunctionInstanceHandle handle, FunctionParameters parameters)
+        {
+            SequenceContext context = new SequenceContext(SequenceDomain);
+            context.ContextInformation.SequenceFunction = Sequence_UpDownload_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[] { handle });
+            return context;
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_UpDownload_Proxy(SequenceContext context)
+        {
+            FunctionInstanceHandle handle = (FunctionInstanceHandle)context.SequenceParameters[0];
+            if (context.ExecutionPosition < 0)
+                throw new ExecutionNotStartedException();
+            if (context.ExecutionPosition > 2)
+                throw new ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            CoDIAException result;
+            switch (context.ExecutionPosition)
+            {
+                case 0:
+                    Sequence_PreHook(context.NewChild());
+                    context.Yield();
+                    if (context.WaitForResponse(1))
+                        return;
+                    context.BreakAfterYield = true;
+                    goto case 1;
+                case 1:
+                    result = ResultOf(context);
+                    if (result.IsSuccess())
+                        result = Transfer(handle);
+                    if (!result.IsSuccess())
+                    {
+                        Finish(context, handle, result);
+                        return;
+                    }
+                    Sequence_PostHook(context.NewChild());
+                    context.Yield();
+                    if (context.WaitForResponse(2))
+                        return;
+                    context.BreakAfterYield = true;
+                    goto case 2;
+                case 2:
+                    result = ResultOf(context);
+                    if (result.IsSuccess())
+                        MainPort.OnUpDownloadFinished();
+                    Finish(context, handle, result);
+                    return;
+            }
+        }
+
+        private static CoDIAException ResultOf(SequenceContext context)
+        {
+            return context.ExecutionResult.Result == null ? CoDIAException.Success : context.ExecutionResult.Result.ResponseCode;
+        }
+
+        private void Finish(SequenceContext context, FunctionInstanceHandle handle, CoDIAException result)
+        {
+            context.SetSequenceResult(result);
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+            FunctionExecutionServer.FunctionExecutionFinishedNotification(handle, result, null);
+        }
+
+        /// <summary>
+        /// Gives the data objects of "to" the values of the data objects of "from" at the same
+        /// path (those that hold one); the paths taken are returned.
+        /// </summary>
+        protected static List<string> Copy(DataObjectContainerBase from, DataObjectContainerBase to)
+        {
+            List<string> copied = new List<string>();
+            Dictionary<string, DataObjectBase> targets = DataObjectContainerDatasetBase.DataObjects(to);
+            foreach (KeyValuePair<string, DataObjectBase> source in DataObjectContainerDatasetBase.DataObjects(from))
+            {
+                DataObjectBase target;
+                if (source.Value.UnclonedVariantValue == null || !targets.TryGetValue(source.Key, out target))
+                    continue;
+                target.VariantValue = source.Value.VariantValue;
+                copied.Add(source.Key);
+            }
+            return copied;
+        }
+    }
+}

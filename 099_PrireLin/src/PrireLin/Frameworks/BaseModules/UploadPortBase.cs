@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
+using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Services.Implementation.Application.UserInteraction.FunctionExecutionService;
+
+namespace PrireLin.Frameworks.BaseModules
+{
+    /// <summary>
+    /// The port of the "Upload" function (device to dataset): after Sequence_PreUploadHook the
+    /// online session's values (the device's) go into the offline session and from there into
+    /// the dataset; then Sequence_PostUploadHook runs.
+    /// </summary>
+    public abstract class UploadPortBase : UpDownloadPortBase
+    {
+        protected UploadPortBase(OnlineSessionBase session)
+            : base(session)
+        {
+        }
+
+        protected override string FunctionName
+        {
+            get { return WellKnownFunctionIdentifiers.Upload; }
+        }
+
+        protected abstract void Sequence_PreUploadHook(SequenceContext context);
+
+        protected abstract void Sequence_PostUploadHook(SequenceContext context);
+
+        protected sealed override void Sequence_PreHook(SequenceContext context)
+        {
+            Sequence_PreUploadHook(context);
+        }
+
+        protected sealed override void Sequence_PostHook(SequenceContext context)
+        {
+            Sequence_PostUploadHook(context);
+        }
+
+        protected override CoDIAException Transfer(FunctionInstanceHandle handle)
+        {
+            List<string> read = Copy(SessionDataObjectContainer, OfflineSessionDataObjectContainer);
+            ReportProgress(handle, read.Count * 2, read.Count);
+            Copy(OfflineSessionDataObjectContainer, Dataset);
+            ReportProgress(handle, read.Count * 2, read.Count * 2);
+            return CoDIAException.Success;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace PrireLin.Frameworks.DataObjects.DefaultTrees
+{
+    /// <summary>
+    /// Root of the data objects of an online session: what a port of a device model module (a
+    /// GUI, the upload and download) works on while the device is online.
+    /// </summary>
+    public abstract class OnlineSessionBase : DataObjectContainerBase
+    {
+    }
+}
