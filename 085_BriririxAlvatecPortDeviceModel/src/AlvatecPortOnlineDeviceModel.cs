@@ -445,9 +445,9 @@ namespace Briririx.AlvatecPort.DeviceModel
       if ( BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak( context ) ) Debugger.Break();
 
       Label_LastStep:
-      if ( !context.ExecutionResult.IsSuccessful() || ResourceBlock.MODE_BLK.TARGET.Value == (uint)EBlockMode.AUTO ) goto Label_LogResult;
+      if ( !context.ExecutionResult.IsSuccessful() || ResourceBlock.MODE_BLK.TARGET.Value == (uint)EBlockMode.Auto ) goto Label_LogResult;
       // Go to AUTO...
-      ResourceBlock.MODE_BLK.TARGET.Value = (uint)EBlockMode.AUTO;
+      ResourceBlock.MODE_BLK.TARGET.Value = (uint)EBlockMode.Auto;
       // Uses DefaultValue/VariantValue here, while the OOS step uses Default/Value; both copy the
       // offline defaults into PERMITTED and NORMAL.
       ResourceBlock.MODE_BLK.PERMITTED.VariantValue = _offlineDeviceModel.ResourceBlock.MODE_BLK.PERMITTED.DefaultValue;

@@ -10,7 +10,7 @@ namespace Briririx.ZenraFen.DeviceModel.DataObjects {
     /// Packs both supply flags into one U8 device value with the bits reversed.
     /// </summary>
     public class PSModuleSupervisionRecord : SimpleRecordDataObjectBase {
-        [PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.DAWritableInBlockMode(EBlockMode.Oos)]
+        [PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.DAWritableInBlockMode(EBlockMode.OOS)]
         [ConstantBooleanDefault(true)]
 		[Persistent]	
         [NoConstraints]
@@ -19,7 +19,7 @@ namespace Briririx.ZenraFen.DeviceModel.DataObjects {
 
         [ConstantBooleanDefault(true)]
         [NoConstraints]
-        [PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.DAWritableInBlockMode(EBlockMode.Oos)]
+        [PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.DAWritableInBlockMode(EBlockMode.OOS)]
 		[Persistent]	
         [ConstantLabel("Briririx.ZenraFen.DeviceModel.Strings", "PSModuleSupervisionRecord.PS_B", "e8ef2749-1965-438f-b691-eb5bfd7f8990", "Powersupply B", "PSModuleSupervisionEnum Enum Value")]
         public BooleanDataObject PS_B;

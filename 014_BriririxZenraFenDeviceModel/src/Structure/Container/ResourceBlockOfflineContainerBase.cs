@@ -64,15 +64,15 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
       base.Decorate(name, forceInternal, initializationFinished, isSession);
       // Both TARGET and NORMAL show only OOS and AUTO, matching the PERMITTED default below. These
       // calls come after base.Decorate, which they build on.
-      MODE_BLK.TARGET.SetVisibleMask((uint)(EBlockMode.OOS | EBlockMode.AUTO), typeof(EBlockMode));
-      MODE_BLK.NORMAL.SetVisibleMask((uint)(EBlockMode.OOS | EBlockMode.AUTO), typeof(EBlockMode));
+      MODE_BLK.TARGET.SetVisibleMask((uint)(EBlockMode.OOS | EBlockMode.Auto), typeof(EBlockMode));
+      MODE_BLK.NORMAL.SetVisibleMask((uint)(EBlockMode.OOS | EBlockMode.Auto), typeof(EBlockMode));
 
       // Default and InitialVariantValue are set to the same value so that a new block and a reset
       // block agree: PERMITTED is AUTO|OOS and NORMAL is AUTO.
-      MODE_BLK.PERMITTED.Default = (uint)(EBlockMode.AUTO | EBlockMode.OOS);
-      MODE_BLK.PERMITTED.InitialVariantValue = new BrinoLin.BasicDataTypes.U32Value((uint)(EBlockMode.AUTO | EBlockMode.OOS));
-      MODE_BLK.NORMAL.Default = (uint)(EBlockMode.AUTO);
-      MODE_BLK.NORMAL.InitialVariantValue = new BrinoLin.BasicDataTypes.U32Value((uint)(EBlockMode.AUTO));
+      MODE_BLK.PERMITTED.Default = (uint)(EBlockMode.Auto | EBlockMode.OOS);
+      MODE_BLK.PERMITTED.InitialVariantValue = new BrinoLin.BasicDataTypes.U32Value((uint)(EBlockMode.Auto | EBlockMode.OOS));
+      MODE_BLK.NORMAL.Default = (uint)(EBlockMode.Auto);
+      MODE_BLK.NORMAL.InitialVariantValue = new BrinoLin.BasicDataTypes.U32Value((uint)(EBlockMode.Auto));
 
       // 1039 is 0x40F, which shows bits 0 to 3 and bit 10. The FEATURES_SEL default of 0x0F lies
       // inside this mask.

@@ -15,27 +15,27 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
     /// at low priority.
     /// </summary>
     [TreenodeCommContext("Area", "DeviceResourceBlock")]
-    [Apply.To("BLOCK_TAG", typeof (DynamicAttributeAttribute), "Default")]
-    [Apply.To("BLOCK_TAG", typeof(ReadParametersAfterWriteAttribute), "BLOCK_TAG_LowPrio")]
+    [ApplyTo("BLOCK_TAG", typeof (DynamicAttributeAttribute), "Default")]
+    [ApplyTo("BLOCK_TAG", typeof(ReadParametersAfterWriteAttribute), "BLOCK_TAG_LowPrio")]
     public abstract class ResourceBlockOnlineContainerBase : FFOnlineBlock
     {
         /// <summary>
         /// These attributes map the field diagnostic parameters to the FDConditionsEnum bits and
         /// the recommended action to FDRecommenActEnum.
         /// </summary>
-        [Apply.To("FD_RECOMMEN_ACT", typeof(DynamicEnumerationEnumAttribute), typeof(FDRecommenActEnum))]
-        [Apply.To("FD_MAINT_MASK", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
-        [Apply.To("FD_FAIL_MAP", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
-        [Apply.To("FD_FAIL_MASK", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
-        [Apply.To("FD_FAIL_ACTIVE", typeof (DynamicBitEnumerationEnumAttribute), typeof (FDConditionsEnum))]
-        [Apply.To("FD_OFFSPEC_MAP", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
-        [Apply.To("FD_OFFSPEC_MASK", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
-        [Apply.To("FD_OFFSPEC_ACTIVE", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
-        [Apply.To("FD_CHECK_MAP", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
-        [Apply.To("FD_CHECK_ACTIVE", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
-        [Apply.To("FD_MAINT_MAP", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
-        [Apply.To("FD_MAINT_ACTIVE", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
-        [Apply.To("FD_CHECK_MASK", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
+        [ApplyTo("FD_RECOMMEN_ACT", typeof(DynamicEnumerationEnumAttribute), typeof(FDRecommenActEnum))]
+        [ApplyTo("FD_MAINT_MASK", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
+        [ApplyTo("FD_FAIL_MAP", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
+        [ApplyTo("FD_FAIL_MASK", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
+        [ApplyTo("FD_FAIL_ACTIVE", typeof (DynamicBitEnumerationEnumAttribute), typeof (FDConditionsEnum))]
+        [ApplyTo("FD_OFFSPEC_MAP", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
+        [ApplyTo("FD_OFFSPEC_MASK", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
+        [ApplyTo("FD_OFFSPEC_ACTIVE", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
+        [ApplyTo("FD_CHECK_MAP", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
+        [ApplyTo("FD_CHECK_ACTIVE", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
+        [ApplyTo("FD_MAINT_MAP", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
+        [ApplyTo("FD_MAINT_ACTIVE", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
+        [ApplyTo("FD_CHECK_MASK", typeof(DynamicBitEnumerationEnumAttribute), typeof(FDConditionsEnum))]
         public class ZenraFenResourceBlockOnlineContainer : FFResourceBlockOnlineContainer
         {
         }

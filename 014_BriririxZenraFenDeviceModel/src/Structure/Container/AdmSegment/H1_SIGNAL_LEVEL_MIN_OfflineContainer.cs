@@ -10,7 +10,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container.AdmSegment
 		/// Only the low alarm exists for this quantity; it is written through its own
 		/// out-of-service parameter and mapped from U8 to boolean.
 		/// </summary>
-		[PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.DAWritableInBlockMode(PrireLin.Services.ProtocolSpecific.FF.EBlockMode.Oos)]
+		[PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.DAWritableInBlockMode(PrireLin.Services.ProtocolSpecific.FF.EBlockMode.OOS)]
 		[PrireLin.Frameworks.DataObjects.ConstantDeviceFilter(typeof(PrireLin.Frameworks.DataObjects.Filters.U8ToBoolean))]
 		[PrireLin.Frameworks.DataObjects.ConstantContextEntry("RefreshType", PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.CommunicationContext.RefreshType.Offline)]
 		[PrireLin.Frameworks.DataObjects.ConstantBooleanDefault(true)]

@@ -24,7 +24,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container.AdmSegment
 		[PrireLin.Frameworks.DataObjects.ConstantContextEntry("RefreshType", PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.CommunicationContext.RefreshType.Offline)]
 		[PrireLin.Frameworks.DataObjects.ConstantBooleanDefault(true)]
 		[PrireLin.Frameworks.DataObjects.Persistent] 
-		[PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.DAWritableInBlockMode(PrireLin.Services.ProtocolSpecific.FF.EBlockMode.Oos)]
+		[PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.DAWritableInBlockMode(PrireLin.Services.ProtocolSpecific.FF.EBlockMode.OOS)]
 		[PrireLin.Frameworks.DataObjects.NoConstraints]
 		[PrireLin.Frameworks.DataObjects.ConstantDeviceFilter(typeof(PrireLin.Frameworks.DataObjects.Filters.U8ToBoolean))]
 		public PrireLin.Frameworks.DataObjects.BooleanDataObject AlarmLowEnabled;
@@ -32,7 +32,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container.AdmSegment
 		[PrireLin.Frameworks.DataObjects.ConstantContextEntry("RefreshType", PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.CommunicationContext.RefreshType.Offline)]
 		[PrireLin.Frameworks.DataObjects.DeviceParameterWritable("H1_U_HI_HI_OOS")]
 		[PrireLin.Frameworks.DataObjects.Persistent] 
-		[PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.DAWritableInBlockMode(PrireLin.Services.ProtocolSpecific.FF.EBlockMode.Oos)]
+		[PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.DAWritableInBlockMode(PrireLin.Services.ProtocolSpecific.FF.EBlockMode.OOS)]
 		[PrireLin.Frameworks.DataObjects.NoConstraints]
 		[PrireLin.Frameworks.DataObjects.ConstantBooleanDefault(true)]
 		[PrireLin.Frameworks.DataObjects.ConstantLabel("Briririx.ZenraFen.DeviceModel.Strings", "AlarmHighEnabled", "7204df10-67ec-443d-9586-b043cc2b39fd", "Alarm High Enabled", "Alarm parameter")]

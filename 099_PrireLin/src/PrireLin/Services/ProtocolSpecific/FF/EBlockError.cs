@@ -78,7 +78,7 @@ namespace PrireLin.Services.ProtocolSpecific.FF
 
 		/// <summary>
 		/// OutOfService uses the top bit of the low 16 bits. Its label is "OOS", unlike
-		/// EBlockMode.Oos, which is labelled "Oos".
+		/// EBlockMode.OOS, which is labelled "Oos".
 		/// </summary>
 		[EnumEntryLabel("PrireLin.Services.FF.Strings", "EBlockError.OutOfService", "5431cedc-c362-44b5-bc17-d5b20f781096", "OOS", "Out of Service")]
 		OutOfService = 0x8000,

@@ -43,7 +43,7 @@ namespace PrireLin.Services.ProtocolSpecific.FF
 		/// underlying type is uint.
 		/// </summary>
 		[EnumEntryLabel("PrireLin.Services.FF.Strings","EBlockMode.Oos","401a56fe-9c38-48bc-aed4-ff6afbd1226c","Oos","Oos")]
-		Oos = 128,
+		OOS = 128,
 	}
 
 	#endregion

@@ -78,7 +78,7 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
             /// </summary>
             Oneshot,
             /// <summary>
-            /// The further refresh types the ADM device model (010) names on its data objects.
+            /// The further refresh types the ADM (010) and ZenraFen (014) device models name on their data objects.
             /// </summary>
             AfterSend,
             AllExceptLithiumAndBattery,
@@ -92,10 +92,12 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
             Genuine,
             IndividualRecords,
             InvalidateTotally,
+            OnlineAndSnapshot,
             OnlyWrite,
             ReadAll,
             RefreshAdmOnly,
             RefreshHardware,
+            RefreshOnMonitoring,
             RefreshSmallCycle,
             RefreshWithDataFromBoard,
             RefreshableImmediateOnly,
