@@ -2,17 +2,13 @@ namespace Briririx.ZenraFen.DeviceModel
 {
   using CoDIA;
   using BrinoLin.BasicDataTypes;
-  using BrinoLin.Frameworks.DooState;
   using BrinoLin.Infrastructure.DesignByContract;
-  using BrinoLin.Infrastructure.Notification;
   using BrinoLin.Services.Application.Communication;
   using BrinoLin.Services.Application.Communication.CommunicationManagementService;
   using BrinoLin.Services.Application.Communication.TransactionManagementService;
   using PrireLin.Frameworks.DataObjects;
-  using PrireLin.Services.Application.Communication.DataObjectModelCommunicationService;
   using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
   using PrireLin.Services.Application.Communication.TransactionManagementService;
-  using PrireLin.Services.Communication.FFCommunicationService;
   using TimeStamp = BrinoLin.BasicDataTypes.ExtendedTimeStampValue;
   using Briririx.ZenraFen.DeviceModel.Structure;
 

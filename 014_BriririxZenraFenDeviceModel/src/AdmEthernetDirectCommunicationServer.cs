@@ -4,7 +4,6 @@ using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
-using PrireLin.Frameworks.DataObjects.Communication.Implementation;
 using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using BrinoLin.BasicDataTypes;

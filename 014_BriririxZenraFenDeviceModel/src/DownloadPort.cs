@@ -10,14 +10,10 @@ using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Communication.ExplicitDataObjectCommunicationClientData;
-using BrinoLin.Frameworks.DataObjects.Communication.ActiveParts;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
-using BrinoLin.Frameworks.DeviceApplicationModules.ApplicationModule;
 using Briririx.ZenraFen.DeviceModel.Structure;
 using PrireLin.Services.ProtocolSpecific.FF;
-using PrireLin.Services.Application.DataAccess.ExplicitDataObjectCommunicationService;
 
 namespace Briririx.ZenraFen.DeviceModel
 {

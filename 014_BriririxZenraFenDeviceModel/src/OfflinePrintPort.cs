@@ -8,7 +8,6 @@ using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using PrireLin.Services.Application.DataAccess.PrintService;
 using Briririx.ZenraFen.DeviceModel.Structure;
 using Briririx.ZenraFen.DeviceModel.Structure.Container;
-using Briririx.ZenraFen.DeviceModel.Structure.Datasets;
 using Briririx.ZenraFen.DeviceModel.Structure.DataObjects;
 
 

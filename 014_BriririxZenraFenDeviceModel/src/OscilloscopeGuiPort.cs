@@ -1,24 +1,11 @@
 using CoDIA;
-using CoDIA.Feature;
-using CoDIA.Feature.Runtime;
-using CoDIA.Feature.DataTypes;
-using CoDIA.Feature.Communication;
-using CoDIA.Feature.Scheduling.Interface;
 using BrinoLin.Frameworks.DeviceApplicationModules;
-using BrinoLin.Frameworks.DeviceApplicationModules.FunctionBlocks;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
-using BrinoLin.Frameworks.DeviceApplicationModules.Communication;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
-using BrinoLin.Infrastructure.DataTypes.Serialization;
 using Briririx.Services;
-using GdcInterface;
-using LogbookInterface;
-using RcdInterface;
-using ServiceInterfaces;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.DataTypes;
 using System.Xml.XPath;
 
 
@@ -26,27 +13,15 @@ using PrireLin;
 using PrireLin.Frameworks.Communication;
 using PrireLin.Frameworks;
 using PrireLin.Frameworks.BaseModules;
-using PrireLin.Frameworks.ModelData.State;
-using PrireLin.Frameworks.ModelData.Online;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
-using PrireLin.Services.Application.DataAccess.DataBaseAccessService;
-using PrireLin.Services.Application.IdentAndAssetManagementService;
-using PrireLin.Services.Dataobjects.LogbookService;
-using PrireLin.Frameworks.DataObjects.Tables;
-using PrireLin.Frameworks.DataObjects.Support;
 using PrireLin.Frameworks.DataObjects.Communication;
-using PrireLin.Frameworks.DataObjects.Communication.Implementation;
-using PrireLin.Frameworks.DataObjects.Exceptions;
 
-using Briririx.Shared.DataTypes;
 using Briririx.Shared.DataObjects;
 using Briririx.Adm.DeviceModel;
 using Briririx.Adm.DeviceModel.DataObjects;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 using PrireLin.Services.Application.DataAccess;
-using PrireLin.Services.Application.DataAccess.SynchronizationService;
-using PrireLin.Services.Application.DataAccess.SchedulerSynchronizationService;
 
 namespace Briririx.ZenraFen.DeviceModel
 {

@@ -4,25 +4,14 @@ using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilde
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
-using BrinoLin.Infrastructure.PropertyAccess;
 using PrireLin.Frameworks.Communication;
 using BrinoLin.Services.Application.Communication;
-using PrireLin.Services.Application.Data.SubDeviceSupport;
-using PrireLin.Services.Application.DataAccess.PropertyService;
-using PrireLin.Services.Application.DocumentManager;
 using BrinoLin.Infrastructure.Logging;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
-using BrinoLin.Infrastructure.Messaging;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Frameworks.DataObjects.DeviceModelAccess.Communication;
-using BrinoLin.Infrastructure.Xml;
 using Briririx.ZenraFen.DeviceModel.Structure;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using Briririx.ZenraFen.DeviceModel.Structure.Container;
-using Briririx.ZenraFen.DeviceModel.Structure.EditData;
-using Briririx.ZenraFen.DeviceModel.Reporting;
-using Briririx.ZenraFen.Resources;
 
 namespace Briririx.ZenraFen.DeviceModel
 {

@@ -9,25 +9,17 @@ using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilde
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
-using BrinoLin.Services.Implementation.DataAccess.BaseSubscriptionService;
 using BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataAccessService;
 using BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Services.Implementation.Clients.Application.DataAccess.BaseSubscriptionService;
-using BrinoLin.Services.Implementation.Servers.Application.DataAccess.DataAccessService;
-using BrinoLin.Services.Implementation.Servers.Application.DataAccess.DataSynchronizationService;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 using PrireLin.Services.Application.DataAccess;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
-using PrireLin.Frameworks.DeviceApplicationModules.BaseAreas;
 using Briririx.ZenraFen.DeviceModel;
 using Briririx.ZenraFen.DeviceModel.Structure;
-using Briririx.ZenraFen.DeviceModel.Def;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.BaseModules;
 using System.Collections.Generic;
-using PrireLin.Frameworks.DeviceApplicationModules.Alarm;
-using BrinoLin.Frameworks.DataObjects.DataAccess.DataAccessAndSubscription;
-using BrinoLin.Frameworks.DataObjects.DataAccess;
 
 namespace Briririx.ZenraFen.DeviceModel
 {

@@ -1,9 +1,5 @@
 using System.Diagnostics;
-using BrinoLin.Frameworks.Base.TypeAndAttribute.TypeConverter;
 using BrinoLin.Frameworks.DeviceApplicationModules;
-using BrinoLin.Frameworks.DeviceApplicationModules.Port;
-using BrinoLin.Frameworks.Dependency.Types.DirectAccess;
-using BrinoLin.Frameworks.Dependency.Types.DirectAccess.Attribute;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
@@ -12,28 +8,15 @@ using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
-using BrinoLin.Infrastructure.TypeAndAttribute.TypeConverter;
 using BrinoLin.Infrastructure.DesignByContract;
 
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
-using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
-using PrireLin.Frameworks.DataObjects.OfflineDataObjectNavigation;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.Framework.LocalizedDataObject;
 using PrireLin.Frameworks.DataObjects.Communication;
-using PrireLin.Frameworks.DataObjects.UploadDownload;
-using PrireLin.Frameworks.Communication.Implementation;
-using PrireLin.Frameworks.BaseModules.Commissioning;
-using PrireLin.Infrastructure.Reflection;
-using PrireLin.Services.Application.DataAccess.ExecutionOrder.ExecutionContextProvider;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
-using PrireLin.Services.Application.DataAccess.ExtendedDirectAccessService;
-using PrireLin.Services.Application.UserInteraction.GuiStatusBarClient;
-using PrireLin.Services.Test.TestingService;
 
-using BrinoLin.Infrastructure.BaseTypes;
 
 using Briririx.ZenraFen.DeviceModel.DataObjects;
 using Briririx.ZenraFen.DeviceModel.Structure;

@@ -9,7 +9,6 @@ namespace Briririx.AlvatecPort.DeviceModel
   using PrireLin.Frameworks.DataObjects.DefaultTrees;
   using PrireLin.Frameworks.DataObjects.Framework;
   using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
-  using PrireLin.Frameworks.DataObjects.ProtocolSpecific.Hart;
 
   using BrinoLin.Infrastructure.AsynchronousExecution;
   using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;

@@ -4,7 +4,6 @@ namespace Briririx.AlvatecPort.DeviceModel
 	using PrireLin.Frameworks.DataObjects;
 	using PrireLin.Frameworks.DataObjects.Communication;
   using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
-  using PrireLin.Frameworks.DataObjects.ProtocolSpecific.Hart;
 	
 	public class Dataset : DataObjectContainerDatasetBase
 	{

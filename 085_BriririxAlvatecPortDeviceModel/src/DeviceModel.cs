@@ -1,20 +1,11 @@
 using System;
 using System.Diagnostics;
 using PrireLin.Frameworks.BaseModules;
-using PrireLin.Frameworks.ConfigurationHelper;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
-using PrireLin.Frameworks.DataObjects.Constraints;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
-using PrireLin.Infrastructure.Application.Shared.DataSync;
-using PrireLin.Infrastructure.Application.Shared.Session;
-using PrireLin.Infrastructure.Application.Shared.SessionDataObjects;
-using PrireLin.Infrastructure.Application.Shared.UserInteraction;
-using PrireLin.Infrastructure.AsynchronousExecution;
-using PrireLin.Services.Application.Diagnosis.ComPort;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using Briririx.Services.Application.UserInteraction.FunctionExecutionService;
 using Briririx.DataTypes.AlvatecPort;
 
 using Briririx.ZenraFen.DeviceModel.Structure.Container;

@@ -10,7 +10,6 @@ using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Communication.ExplicitDataObjectCommunicationClientData;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using PrireLin.Services.ProtocolSpecific.FF;

@@ -3,9 +3,6 @@ namespace Briririx.AlvatecPort.DeviceModel {
     using System.Diagnostics;
     using CoDIA;
     using BrinoLin.BasicDataTypes;
-    using BrinoLin.BasicDataTypes.Composite;
-    using BrinoLin.BasicDataTypes.Composite.ExtendedBackupState;
-    using BrinoLin.Frameworks.DataObjects;
     using BrinoLin.Frameworks.DeviceApplicationModules;
     using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
     using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
@@ -13,13 +10,7 @@ namespace Briririx.AlvatecPort.DeviceModel {
 	using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
     using BrinoLin.Infrastructure.DesignByContract;
 	using BrinoLin.Services.Application.DataAccess.DataAccessService;
-    using PrireLin.ComponentsVD.DeviceModel;
-    using PrireLin.Components.DeviceModel;
-    using PrireLin.Components.ModbusProtocol;
-    using PrireLin.Components.ModbusProtocol.ModbusStructure;
-    using PrireLin.FieldbusNET.Services.Device.ModbusAccessService;
     using PrireLin.Frameworks.BaseModules;
-    using PrireLin.Frameworks.DataObjects.EditCollections.ExtendedBackupState;
     using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 	
     /// <summary>

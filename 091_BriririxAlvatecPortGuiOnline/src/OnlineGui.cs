@@ -7,14 +7,10 @@ using PrireLin;
 using PrireLin.Frameworks;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Params;
-using PrireLin.DataTypes.Basic;
 using Briririx.ZenraFen.Controls;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using PrireLin.Components.GUI.NativeControls.MessageArea;
 using BrinoLin.Infrastructure.Localization;
-using PrireLin.Resources;
-using PrireLin.Components.GUI.NativeControls.XPExplorerBar;
 using System.Drawing;
 #endregion
 

@@ -1,7 +1,6 @@
 namespace Briririx.ZenraFen.DeviceModel.Structure
 {
   using Briririx.Adm.DeviceModel.Snapshot;
-  using Briririx.Adm.DeviceModel.Connection;
   using PrireLin.Frameworks.DataObjects;
 
   /// <summary>

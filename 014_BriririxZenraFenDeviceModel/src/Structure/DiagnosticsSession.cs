@@ -1,7 +1,6 @@
 using PrireLin.Services.Units;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Filters;
-using PrireLin.Frameworks.DataObjects.Options;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 
 using Briririx.Adm.DeviceModel;

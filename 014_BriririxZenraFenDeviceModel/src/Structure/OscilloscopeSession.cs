@@ -10,12 +10,9 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
 
     using Briririx.Adm.DeviceModel;
     using Briririx.Adm.DeviceModel.DmaStructure.Oscilloscope;
-    using Briririx.Adm.DeviceModel.DmaStructure.Oscilloscope.Result;
-    using Briririx.Adm.DeviceModel.DmaParameter;
 
     using Briririx.ZenraFen.DeviceModel.Structure.Algorithm;
     using Briririx.ZenraFen.DeviceModel.Structure.Container;
-    using Briririx.ZenraFen.DeviceModel.Structure.Container.FaultDetection;
     using Briririx.ZenraFen.DeviceModel.Structure.Container.AdmCompatibleConatiner;
     using Briririx.ZenraFen.DeviceModel.Structure.Container.UIMode;
 

@@ -1,7 +1,6 @@
 using PrireLin.Frameworks.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.ZenraFen.DeviceModel.Structure.DataObjects;
-using PrireLin.Frameworks.DataObjectConstraints.Standard;
 
 
 namespace Briririx.ZenraFen.DeviceModel.Structure

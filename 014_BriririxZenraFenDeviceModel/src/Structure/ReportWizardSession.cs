@@ -3,9 +3,7 @@ using PrireLin.Frameworks.DataObjects.Framework;
 namespace Briririx.ZenraFen.DeviceModel.Structure
 {
   using Container;
-  using PrireLin.Collections.Specialized;
   using PrireLin.Frameworks.DataObjects;
-  using PrireLin.Model.Device;
 
   /// <summary>
   /// Plugin device session

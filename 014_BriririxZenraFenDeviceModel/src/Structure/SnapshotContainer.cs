@@ -1,9 +1,6 @@
-using BrinoLin.Frameworks.DataObjects;
 using BrinoLin.BasicDataTypes;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.FSConstraints;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.Context;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using Briririx.Adm.DeviceModel.Snapshot;
 using Briririx.Adm.DeviceModel.DataObjects;

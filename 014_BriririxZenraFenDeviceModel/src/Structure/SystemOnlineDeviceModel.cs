@@ -1,12 +1,9 @@
 using Briririx.Adm.DeviceModel;
-using Briririx.Adm.DeviceModel.DmaStructure.DataObject;
-using Briririx.Adm.DeviceModel.DmaStructure.Dignostic;
 using Briririx.Adm.DeviceModel.DmaStructure.Oscilloscope;
 using Briririx.DataTypes;
 using Briririx.ZenraFen.DeviceModel.Structure.Container;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
-using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.TransducerBlock;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure
 {

@@ -5,14 +5,10 @@ using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 
-using PrireLin.Frameworks.BaseModules.DataObjects;
-using PrireLin.Frameworks.CommandHandling;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Communication;
-using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
-using PrireLin.Frameworks.DataObjects.ValidationHandling;
 
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;

@@ -1,7 +1,5 @@
 using Briririx.Shared.DataObjects;
-using BrinoLin.Infrastructure.DataTypes;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Framework.LocalizedDataObject;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using BrinoLin.Infrastructure.DesignByContract;

@@ -1,11 +1,9 @@
 namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
 {
   using Adm.DeviceModel.DmaStructure.Oscilloscope;
-  using Adm.DeviceModel.DmaStructure.Oscilloscope.Grouping;
   using BrinoLin.Infrastructure;
   using BrinoLin.Infrastructure.Localization;
   using PrireLin.Frameworks.DataObjects;
-  using PrireLin.Frameworks.DataObjects.BuildIn;
 
   public class OscilloscopeDescriptionProvider : IOscilloscopeDescriptionProvider
   {

@@ -1,16 +1,10 @@
 using CoDIA;
 using BrinoLin.BasicDataTypes;
 using PrireLin;
-using PrireLin.Frameworks.DataObjects.Helper;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using PrireLin.DataTypes;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.DataStructureAnalysis;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.API;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.ProtocolSpecific.FF;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.DecorateHelper;
 using Briririx.DataTypes.ZenraFen;
 using Briririx.ZenraFen.DeviceModel.Structure.DataObjects;
 

@@ -1,8 +1,6 @@
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 {
     using Briririx.DataTypes;
-    using Briririx.ZenraFen.DeviceModel.Structure.Container.Shared.Events;
-    using CoDIA.DataTypes;
     using PrireLin.DataTypes;
     using PrireLin.Frameworks.DataObjects;
     using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;

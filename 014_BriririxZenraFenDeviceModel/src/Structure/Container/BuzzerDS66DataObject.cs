@@ -1,6 +1,5 @@
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 {
-    using CoDIA.DataTypes;
     using BrinoLin.Infrastructure.Localization;
     using PrireLin.Frameworks.DataObjects;
     using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;

@@ -1,6 +1,5 @@
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 {
-    using CoDIA.DataTypes;
     using PrireLin.DataTypes;
     using PrireLin.Frameworks.DataObjects;
     using PrireLin.Frameworks.DataObjects.Framework;

@@ -1,7 +1,6 @@
 using PrireLin.Frameworks.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects;
 using PrireLin.Services.Units;
-using Briririx.Shared.Structure.DataObjects;
 using Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 

@@ -1,11 +1,8 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Services.Application.Communication.MessageService;
-using PrireLin.Services.Application.Communication.SessionManagementService;
 using PrireLin.Services.Implementation.Application.Communication;
 using PrireLin.Services.Units;
-using Briririx.ZenraFen.DeviceModel.Structure.AreaClasses;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 {

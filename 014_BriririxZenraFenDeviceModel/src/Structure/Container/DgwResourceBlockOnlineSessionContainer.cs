@@ -11,8 +11,6 @@ using PrireLin.Frameworks.DataObjects.Filters;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 {
-  using PrireLin.Collections.Specialized;
-  using PrireLin.Frameworks.DataObjects.Communication.ResponseMessage;
 
   [SessionOnlyContainer]
   public class DgwResourceBlockOnlineSessionContainer : DgwResourceBlockOnlineContainer

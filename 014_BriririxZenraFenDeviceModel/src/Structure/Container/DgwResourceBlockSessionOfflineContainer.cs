@@ -2,9 +2,7 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Services.ProtocolSpecific.FF;
 using PrireLin.Services.Units;
-using PrireLin.Services.Application.Communication.SessionManagementService;
 using Briririx.DataTypes.ZenraFen;
-using Briririx.Shared.DataObjects.DataObjectTypes;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 {

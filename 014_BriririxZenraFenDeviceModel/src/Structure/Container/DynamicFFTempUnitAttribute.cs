@@ -1,7 +1,6 @@
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 {
     using System;
-    using CoDIA.DataTypes;
     using PrireLin;
     using PrireLin.DataTypes;
     using PrireLin.Frameworks.DataObjects;

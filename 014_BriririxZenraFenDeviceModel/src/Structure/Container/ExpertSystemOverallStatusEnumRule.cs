@@ -1,7 +1,6 @@
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.Helper;
 using Briririx.DataTypes.ZenraFen;
 using Briririx.ZenraFen.DeviceModel.Structure.DataObjects;
 

@@ -1,18 +1,10 @@
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container {
   using PrireLin.Frameworks.DataObjects.Framework;
   using PrireLin.Frameworks.DataObjects;
-  using BrinoLin.Infrastructure.SerializationInformation;
   using System.Xml.Serialization;
   using BrinoLin.BasicDataTypes;
-  using BrinoLin.Services.Application.Device;
-  using PrireLin.Frameworks.DataObjects.Device;
-  using BrinoLin.Services.Application.Communication.RequestResponse;
   using Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies;
   using PrireLin.Frameworks.DataObjects.Communication;
-  using PrireLin.Frameworks.BaseModules.PropertyBasedUI;
-  using PrireLin.Frameworks.BaseModules.PropertyBasedUI.PropertyChange;
-  using PrireLin.Frameworks.BaseModules.PropertyBasedUI.Filters;
-  using PrireLin.Frameworks.BaseModules.PropertyBasedUI.Form;
 
   /// <summary>
   /// Adds only a display name to the online MAI block view, formatted "MAI ({0})" from

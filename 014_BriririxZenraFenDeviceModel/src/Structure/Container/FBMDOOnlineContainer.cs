@@ -1,4 +1,3 @@
-using Briririx.ZenraFen.DeviceModel.Strings;
 using Briririx.ZenraFen.DeviceModel.Structure.DataObjects;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;

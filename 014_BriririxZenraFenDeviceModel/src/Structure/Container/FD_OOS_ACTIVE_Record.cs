@@ -1,17 +1,11 @@
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.Helper;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.DecorateHelper;
 using CoDIA;
 using BrinoLin.BasicDataTypes;
 using PrireLin;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.DataStructureAnalysis;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.API;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.ProtocolSpecific.FF;
 using Briririx.DataTypes.ZenraFen;
 using Briririx.ZenraFen.DeviceModel.Structure.DataObjects;
 

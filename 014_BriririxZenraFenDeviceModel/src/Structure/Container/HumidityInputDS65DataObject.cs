@@ -1,9 +1,6 @@
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 {
     using Briririx.DataTypes;
-    using Briririx.ZenraFen.DeviceModel.Structure.Container.Shared.AnalogEvents;
-    using Briririx.ZenraFen.DeviceModel.Structure.Container.Shared.Setting;
-    using CoDIA.DataTypes;
     using BrinoLin.Infrastructure.Localization;
     using PrireLin.DataTypes;
     using PrireLin.Frameworks.DataObjects;

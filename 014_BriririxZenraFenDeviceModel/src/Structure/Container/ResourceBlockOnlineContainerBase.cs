@@ -5,7 +5,6 @@ using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Infrastructure.Log;
 using PrireLin.Services.ProtocolSpecific.FF;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container

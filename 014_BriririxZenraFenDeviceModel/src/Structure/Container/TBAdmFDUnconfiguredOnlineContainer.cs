@@ -1,7 +1,4 @@
 using System.Collections;
-using Briririx.Adm.DeviceModel.Structure.DataObjects;
-using Briririx.Adm.DeviceModel.Structure.DataObjects.ModuleNode;
-using Briririx.DataTypes.FF;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.Framework;

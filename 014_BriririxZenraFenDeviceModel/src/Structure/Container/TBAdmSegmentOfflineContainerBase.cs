@@ -8,15 +8,12 @@ using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using PrireLin.Services;
 using PrireLin.Services.ProtocolSpecific;
 using PrireLin.Services.ProtocolSpecific.FF;
-using PrireLin.Services.ProtocolSpecific.HART;
 using PrireLin.Services.Implementation.Application.Communication;
 
 using Briririx.DataTypes.ZenraFen;
 using Briririx.ZenraFen.DeviceModel.DataObjects;
 using Briririx.ZenraFen.DeviceModel.Structure;
 using Briririx.ZenraFen.DeviceModel.Structure.Container;
-using Briririx.ZenraFen.DeviceModel.Structure.Container.PropertiesDependent;
-using Briririx.ZenraFen.DeviceModel.Structure.Container.Topology;
 
 using FC = PrireLin.Services.ProtocolSpecific.FF.FF_TYPE_CODE;
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container

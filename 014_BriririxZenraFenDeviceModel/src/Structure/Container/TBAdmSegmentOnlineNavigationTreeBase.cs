@@ -3,7 +3,6 @@ using Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies;
 using PrireLin.Services.ProtocolSpecific.FF;
 using System.ComponentModel;
 using Briririx.ZenraFen.DeviceModel.Structure.DataObjects;
-using PrireLin.Frameworks.BaseDataObjects;
 using PrireLin.Services.Implementation.Application.Communication;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;

@@ -4,14 +4,9 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 
 	using BrinoLin.BasicDataTypes;
 	using BrinoLin.Infrastructure.DesignByContract;
-	using BrinoLin.Infrastructure.SerializationInformation;
 
-	using BrinoLin.Services.Application.Context.Configuration;
-	using BrinoLin.Services.Application.Communication.RequestResponse;
 
-	using PrireLin.Frameworks.BaseModules.PropertyBasedUI.Form;
 	using PrireLin.Frameworks.DataObjects;
-	using PrireLin.Frameworks.DataObjects.Device;
 	using PrireLin.Frameworks.DataObjects.Framework;
 
 	using Briririx.ZenraFen.DeviceModel.Structure.Container.AdmSystem;

@@ -2,7 +2,6 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.DataTypes;
 using PrireLin.Infrastructure.Helper;
 using Briririx.ZenraFen.DeviceModel.Structure.Container;
-using PrireLin.Frameworks.DataObjects.ProtocolSpecific.PA;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Services.ProtocolSpecific.FF;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;

@@ -1,15 +1,8 @@
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Containers;
 using PrireLin.Frameworks.DataObjects.Filters;
-using Briririx.Adm.DeviceModel.DataObjects.Containers;
-using PrireLin.Frameworks.DataObjectConstraints.Standard;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.Filters.Binary;
-using PrireLin.Frameworks.DataObjects.Filters.Timing;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjectConstraints.Standard.Comparable;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
-using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.Filters;
 using PrireLin.Frameworks.Communication;
 using Briririx.Adm.DeviceModel.DataObjects;
 using PrireLin.Services.Implementation.Application.Communication;

@@ -3,7 +3,6 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 	#region ContainerHeader
 	using System;
 	using System.Xml.Schema;
-	using CoDIA.Core;
 	using PrireLin.Frameworks.DataObjects;
 	using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 	using Briririx.DataTypes.ZenraFen;

@@ -3,16 +3,11 @@ using CoDIA;
 using BrinoLin.BasicDataTypes;
 using PrireLin;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Helper;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.ProcessDataSpecification;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.ProtocolSpecific.FF.PredefinedBlockAttributes;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.DecorateHelper;
 using Briririx.ZenraFen.DeviceModel.Structure.DataObjects;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container

@@ -1,7 +1,6 @@
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 {
     using Briririx.DataTypes;
-    using CoDIA.DataTypes;
     using BrinoLin.Infrastructure.Localization;
     using PrireLin.DataTypes;
     using PrireLin.Frameworks.DataObjects;

@@ -5,7 +5,6 @@ using Briririx.DataTypes.ZenraFen;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Infrastructure.Log;
 using PrireLin.Services.Implementation.Application.Communication;
 using PrireLin.Services.ProtocolSpecific.FF;
 using PrireLin.Frameworks.DataObjects.Filters;

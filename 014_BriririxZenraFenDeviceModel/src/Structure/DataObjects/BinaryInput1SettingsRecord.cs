@@ -1,9 +1,6 @@
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.DataObjectCommands;
-using PrireLin.Frameworks.DataObjects.DomainSpecific.Process;
-using PrireLin.Frameworks.DataObjects.DomainSpecific.Process.PhysicalSignalInformation.IOSettings;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;

@@ -6,10 +6,8 @@ using PrireLin.Services.ProtocolSpecific.FF;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.Assertions;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
-using PrireLin.Frameworks.DataObjects.ExtendedClasses;
 using PrireLin.Frameworks.DataObjects.Communication;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects

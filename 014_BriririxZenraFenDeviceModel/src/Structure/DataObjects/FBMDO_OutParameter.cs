@@ -1,5 +1,4 @@
 using Briririx.ZenraFen.DeviceModel.Structure.Container;
-using Briririx.ZenraFen.DeviceModel.Strings;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 

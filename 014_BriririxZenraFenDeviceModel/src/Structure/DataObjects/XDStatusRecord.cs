@@ -2,7 +2,6 @@ using BrinoLin.BasicDataTypes;
 
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.ProtocolSpecific.CoDIA;
 
 using Briririx.DataTypes.ZenraFen;
 

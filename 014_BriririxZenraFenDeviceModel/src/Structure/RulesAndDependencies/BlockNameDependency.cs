@@ -5,7 +5,6 @@ using PrireLin.Frameworks.DataObjects;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.Localization;
 using PrireLin.Frameworks.DataObjects.Framework;
-using CoDIA.DataTypes;
 using PrireLin.DataTypes;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies

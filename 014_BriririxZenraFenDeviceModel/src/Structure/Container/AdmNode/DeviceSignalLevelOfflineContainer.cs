@@ -1,12 +1,10 @@
 using PrireLin.Frameworks.DataObjects;
 using Briririx.Adm.DeviceModel.DataObjects;
-using Briririx.Adm.DeviceModel.Constants;
 using PrireLin;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using PrireLin.Infrastructure;
 using PrireLin.Services.ProtocolSpecific.FF;
 using PrireLin.Services.Units;
-using Briririx.Shared.Structure.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container.AdmNode

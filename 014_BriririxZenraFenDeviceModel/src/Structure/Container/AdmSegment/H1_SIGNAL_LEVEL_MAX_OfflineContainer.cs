@@ -1,4 +1,3 @@
-using PrireLin.Frameworks.BaseModules.DataObjects;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;

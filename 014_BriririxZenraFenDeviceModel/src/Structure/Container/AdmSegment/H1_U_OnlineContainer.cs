@@ -1,5 +1,4 @@
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.BaseDataObjects;
 using PrireLin.Services.ProtocolSpecific.FF;
 using Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies;
 using Briririx.ZenraFen.DeviceModel.DataObjects.RulesAndDependencies;

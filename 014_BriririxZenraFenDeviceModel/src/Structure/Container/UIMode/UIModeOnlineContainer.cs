@@ -3,7 +3,6 @@ using Briririx.DataTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.Framework;
-using BrinoLin.Frameworks.Dependency.Types.CloseOrderExecutionOrder.Attributes;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container.UIMode {
 

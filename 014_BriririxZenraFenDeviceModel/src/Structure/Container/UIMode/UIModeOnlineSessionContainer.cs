@@ -5,7 +5,6 @@ using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Context;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 using Briririx.Adm.DeviceModel;
 using Briririx.Adm.DeviceModel.DataObjects;

@@ -34,6 +34,12 @@ namespace PrireLin.Infrastructure.Helper {
 		/// </summary>
 		public EnumEntryLabelAttribute(Type resourceType, String identifier, String uuid, String defaultText, String metaInformation) : this(resourceType.FullName, identifier, uuid, defaultText, metaInformation, null) {}
 
+		/// <summary>
+		/// A text of a generated string table class (its static Strings dictionary, by id), formatted
+		/// with the arguments.
+		/// </summary>
+		public EnumEntryLabelAttribute(Type resourceType, String identifier, params Object[] stringArgs) : this(resourceType.FullName, identifier, identifier, TableText(resourceType, identifier), null, stringArgs) {}
+
 		public EnumEntryLabelAttribute(String resourceNamespace, String identifier, String uuid, String defaultText, String metaInformation, params Object[] stringArgs) {
 			Value = new LocalizedString(resourceNamespace, identifier, uuid, defaultText, metaInformation, stringArgs);
 		}
@@ -53,6 +59,8 @@ namespace PrireLin.Infrastructure.Helper {
 		/// The resource table is named by its class: its full name is the resource namespace.
 		/// </summary>
 		public EnumEntryHelpAttribute(Type resourceType, String identifier, String uuid, String defaultText, String metaInformation) : this(resourceType.FullName, identifier, uuid, defaultText, metaInformation, null) {}
+
+		public EnumEntryHelpAttribute(Type resourceType, String identifier, params Object[] stringArgs) : this(resourceType.FullName, identifier, identifier, TableText(resourceType, identifier), null, stringArgs) {}
 
 		public EnumEntryHelpAttribute(String resourceNamespace, String identifier, String uuid, String defaultText, String metaInformation, params Object[] stringArgs) {
 			Value = new LocalizedString(resourceNamespace, identifier, uuid, defaultText, metaInformation, stringArgs);
@@ -155,5 +163,16 @@ namespace PrireLin.Infrastructure.Helper {
 	/// Common base used to read every EnumEntry attribute with a single reflection call. Any
 	/// subclass not known to the reader makes it fail.
 	/// </summary>
-	public abstract class EnumEntryAttributeBase : Attribute {}
+	public abstract class EnumEntryAttributeBase : Attribute {
+		/// <summary>
+		/// The text of an id in a generated string table class (its public static Strings
+		/// dictionary); the id where the table lacks it.
+		/// </summary>
+		protected static String TableText(Type resourceType, String identifier) {
+			System.Reflection.FieldInfo field = resourceType.GetField("Strings", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
+			System.Collections.Generic.IDictionary<String, String> table = field == null ? null : field.GetValue(null) as System.Collections.Generic.IDictionary<String, String>;
+			String text;
+			return table != null && table.TryGetValue(identifier, out text) ? text : identifier;
+		}
+	}
 }
