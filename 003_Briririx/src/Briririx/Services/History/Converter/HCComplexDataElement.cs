@@ -17,7 +17,19 @@ namespace Briririx.Services.History.Converter
 			MIN = 2,
 			MAX = 4,
 			ALL = 1 | 2 | 4,
-			MIN_MAX = 2 | 4
+			MIN_MAX = 2 | 4,
+			/// <summary>No column: the element is listed but not exported.</summary>
+			Skip = 0,
+			/// <summary>The actual value alone.</summary>
+			Value = ACT,
+			/// <summary>The actual value alone; the unit stands in the column name.</summary>
+			Unit_Value = ACT,
+			/// <summary>The actual value alone, for a date element whose date is all that is read.</summary>
+			ONLY_DATE = ACT,
+			/// <summary>The column of the ADM list: the actual value.</summary>
+			Admlist = ACT,
+			/// <summary>The columns of the ADM list and of the ADM info: the actual value, then minimum and maximum.</summary>
+			AdmlistAdmInfo = ALL
 	}
 
 		public HCComplexDataElement ( String _name, Mask _mask )

@@ -36,6 +36,14 @@ namespace Briririx.Services.History.Converter
 		}
 
 		/// <summary>
+		/// A HCDate element whose converter gets no time zone offset (UTC).
+		/// </summary>
+		public HCDate(string _name, Mask _mask, DateConverterDelegate dateConverter)
+			: this(_name, _mask, dateConverter, 0, CommonFunctions.EAdmTime.UTC)
+		{
+		}
+
+		/// <summary>
 		/// This constructor creates a HCDate element which requires a time conversion.
 		/// The _name parameter is used as CSV column name 
 		/// The _tag parameter is used as XML tag to scan for ACT, MIN and MAX values as specified by the given mask.
