@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes
 {
     /// <summary>
@@ -5,7 +7,9 @@ namespace Briririx.DataTypes
     /// </summary>
     public enum FieldbusTypeEnum
     {
+        [EnumEntryLabel("Briririx.DataTypes.Strings", "FieldbusTypeEnum.FF", "6f0b2d3e-5a41-4c8e-9d27-1b8e4f5a6c01", "FOUNDATION fieldbus H1", "Fieldbus type of a segment or project.")]
         FF,
+        [EnumEntryLabel("Briririx.DataTypes.Strings", "FieldbusTypeEnum.PA", "0c9e7a54-2f18-4b6d-8e3a-7d5c1f2b9e02", "PROFIBUS PA", "Fieldbus type of a segment or project.")]
         PA,
 
         /// <summary>No valid fieldbus type (e.g. a project that has none set).</summary>
