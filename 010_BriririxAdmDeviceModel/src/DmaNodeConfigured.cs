@@ -72,21 +72,21 @@ namespace Briririx.Adm.DeviceModel
         [ConstantLabel("Briririx.Adm.DeviceModel", "NodeDeviceType.Label", "08203471-533b-4d7f-9958-4cdb8eb093ea", "Device Type", "Device Model Parameter")]
         [ConstantHelp("Briririx.Adm.DeviceModel", "NodeDeviceType.Help", "9bd89785-1e3c-4bf1-9853-2f4c9d4e52ab", "Node Device Type", "Device Model Parameter")]
         [Dependency(typeof(NodeFieldDeviceTypeRule), new string[] { "RAW_DATA.DEV_ID" })]
-        [NodeItemApplicable("IsListEntryValid", "$.Management.C_FIELDBUS_TYPE", FieldbusTypeEnum.BFE)]
+        [NodeItemApplicable("IsListEntryValid", "$.Management.C_FIELDBUS_TYPE", FieldbusTypeEnum.FF)]
         public StringDataObject DeviceType;
 
         [NoConstraints]
         [ConstantLabel("Briririx.Adm.DeviceModel", "NodeDeviceManufacturer.Label", "981a70d3-b726-49ca-856f-9e815376e801", "Device Manufacturer", "Device Model Parameter")]
         [ConstantHelp("Briririx.Adm.DeviceModel", "NodeDeviceManufacturer.Help", "2841f5bb-37f4-4195-808c-d4210d3b48d0", "Node Device Manufacturer", "Device Model Parameter")]
         [Dependency(typeof(NodeFieldDeviceManufacturerRule), new string[] { "RAW_DATA.DEV_ID" })]
-        [NodeItemApplicable("IsListEntryValid", "$.Management.C_FIELDBUS_TYPE", FieldbusTypeEnum.BFE)]
+        [NodeItemApplicable("IsListEntryValid", "$.Management.C_FIELDBUS_TYPE", FieldbusTypeEnum.FF)]
         public StringDataObject DeviceManufacturer;
 
         [NoConstraints]
         [ConstantLabel("Briririx.Adm.DeviceModel", "NodeDeviceFunction.Label", "da5852f2-ced4-48bb-9303-db3647262706", "Device Function", "Device Model Parameter")]
         [ConstantHelp("Briririx.Adm.DeviceModel", "NodeDeviceFunction.Help", "985980d1-9788-4c0d-b5a8-dcb4b22d05a5", "Node Device Function", "Device Model Parameter")]
         [Dependency(typeof(NodeFieldDeviceFunctionRule), new string[] { "RAW_DATA.DEV_ID" })]
-        [NodeItemApplicable("IsListEntryValid", "$.Management.C_FIELDBUS_TYPE", FieldbusTypeEnum.BFE)]
+        [NodeItemApplicable("IsListEntryValid", "$.Management.C_FIELDBUS_TYPE", FieldbusTypeEnum.FF)]
         public StringDataObject DeviceFunction;
 
         /// <summary>

@@ -9,7 +9,6 @@ using PrireLin.Frameworks.DataObjects.Framework;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.DataTypes;
 using PrireLin.Services.Implementation.Application.Communication;
-using Briririx.Adm.DeviceModel.ParameterTemplates.FF;
 
 #endregion
 

@@ -1,7 +1,6 @@
 namespace Briririx.Adm.DeviceModel
 {
     using PrireLin.Frameworks.DataObjects;
-    using BooleanExpressionTemplates = DataObjects.BooleanExpression;
     using Briririx.Adm.DeviceModel.DataObjects;
     using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
     using PrireLin.Services.Implementation.Application.Communication;

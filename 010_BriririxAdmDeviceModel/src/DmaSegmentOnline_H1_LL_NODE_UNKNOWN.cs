@@ -8,7 +8,6 @@ namespace Briririx.Adm.DeviceModel
     using PrireLin.Frameworks.DataObjects.DefaultTrees;
     using BrinoLin.Infrastructure.DesignByContract;
     using BrinoLin.BasicDataTypes;
-    using BooleanExpressionTemplates = DataObjects.BooleanExpression;
     using CommunicationContext = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.CommunicationContext;
 
     /// <summary>

@@ -33,7 +33,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 					// The Alarm bit is the only bit the switch controls; when it is off, only the
 					// two summary bits go to the device.
 					if(this.WARNING_ON_OFF.Value)
-						flags |= EnumAlarmConfigFlags.Alarm;
+						flags |= EnumAlarmConfigFlags.WarningOnOff;
 					// The flags enum is narrowed to ushort, so its members must fit in 16 bits.
 					return new BrinoLin.BasicDataTypes.U16Value((ushort)(flags));
 				}
@@ -47,7 +47,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 						(EnumAlarmConfigFlags)(((BrinoLin.BasicDataTypes.U16Value)value).Value);
 					// The switch becomes true when the Alarm bit is set, for example 0x0000 gives
 					// false and any word with the Alarm bit gives true.
-					this.WARNING_ON_OFF.DeviceValue = new BrinoLin.BasicDataTypes.BooleanValue(!(((ushort)((ushort)flags & (ushort)EnumAlarmConfigFlags.Alarm)) == 0x0));
+					this.WARNING_ON_OFF.DeviceValue = new BrinoLin.BasicDataTypes.BooleanValue(!(((ushort)((ushort)flags & (ushort)EnumAlarmConfigFlags.WarningOnOff)) == 0x0));
 				}
 			}
 		

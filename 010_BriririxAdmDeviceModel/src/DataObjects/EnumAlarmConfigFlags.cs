@@ -15,6 +15,9 @@ namespace Briririx.Adm.DeviceModel.DataObjects
         WarningSummary = 0x0004,
         AlarmSummary = 0x0008,
         WarningReset = 0x0100,
-        AlarmReset = 0x0200
+        AlarmReset = 0x0200,
+        OnlyActiveResetBit = 0x0400,
+        OnlyInactiveResetBit = 0x0800,
+        ResetAlarmWarningStatus = 0x1000
     }
 }

@@ -71,7 +71,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 
 		[ConstantLabel("Briririx.Adm.DeviceModel", "NodeDeviceId.Label", "b5cc20ab-8011-444a-a38c-dc6dd261532c", "Device ID", "Device Model Parameter")]
 		[ConstantHelp("Briririx.Adm.DeviceModel", "NodeDeviceId.Help", "fd2900a6-f5a2-4fee-aaae-206e37230928", "Node Device ID", "Device Model Parameter")]
-		[NodeItemApplicable("^.IsListEntryValid", "$.Management.C_FIELDBUS_TYPE", FieldbusTypeEnum.Foundation)]
+		[NodeItemApplicable("^.IsListEntryValid", "$.Management.C_FIELDBUS_TYPE", FieldbusTypeEnum.FF)]
 		[NoConstraints]
 		[ConstantDeviceFilter(typeof(StringPadRight), FF_DEV_ID_LENGTH)]
 		[Persistent]
@@ -80,7 +80,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 
 		[ConstantLabel("Briririx.Adm.DeviceModel", "NodeDeviceRevision.Label", "61ae3655-4d69-4ad3-a02e-cc83687b28d9", "Device Revision", "Device Model Parameter")]
 		[ConstantHelp("Briririx.Adm.DeviceModel", "NodeDeviceRevision.Help", "a482b3ff-eb78-4ff9-9eff-c0ffedf53b8a", "Node Device Revision", "Device Model Parameter")]
-		[NodeItemApplicable("^.IsListEntryValid", "$.Management.C_FIELDBUS_TYPE", FieldbusTypeEnum.Foundation)]
+		[NodeItemApplicable("^.IsListEntryValid", "$.Management.C_FIELDBUS_TYPE", FieldbusTypeEnum.FF)]
 		[NoConstraints]
 		[Persistent]
 		[DAWritable]
@@ -123,7 +123,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 				}
 				else
 				{
-					data[FIELDBUS_TYPE_OFFSET] = (byte)FieldbusTypeEnum.Foundation;
+					data[FIELDBUS_TYPE_OFFSET] = (byte)FieldbusTypeEnum.FF;
 
 					Encoding.ASCII.GetBytes(((StringValue)DEV_ID.DeviceValue).Value).CopyTo(data, FF_DEV_ID_OFFSET);
 					data[FF_DEV_REV_OFFSET] = DEV_REV.Value;
@@ -155,7 +155,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 					}
 					// Device ID and revision are only read from a revision 1 record of at least 67
 					// bytes whose type byte says Foundation; otherwise both go to defaults.
-					if ((revision >= REVISION_1_ID) && data.Length >= REVISION_1_FF_LENGTH && data[FIELDBUS_TYPE_OFFSET] == (byte)FieldbusTypeEnum.Foundation)
+					if ((revision >= REVISION_1_ID) && data.Length >= REVISION_1_FF_LENGTH && data[FIELDBUS_TYPE_OFFSET] == (byte)FieldbusTypeEnum.FF)
 					{
 						DEV_ID.DeviceValue = new StringValue(Encoding.ASCII.GetString(data, FF_DEV_ID_OFFSET, (FF_DEV_ID_LENGTH)));
 						DEV_REV.DeviceValue = new U8Value(data[FF_DEV_REV_OFFSET]);

@@ -21,18 +21,18 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 
 			switch (amplitudeEnumValue)
 			{
-				case (int)EOsciRecordAmplitude.Range_100nA_n0_625mA__n0_625mA:
+				case (int)OsciRecordAmplitude.Amplitude625mv:
 					retVal = 0.625;
 					break;
-				case (int)EOsciRecordAmplitude.Range_100nA_n1_25mA__n1_25mA:
+				case (int)OsciRecordAmplitude.Amplitude1250mv:
 					retVal = 1.25;
 					break;
-				case (int)EOsciRecordAmplitude.Range_100nA_n2_29mA__n2_29mA:
+				case (int)OsciRecordAmplitude.Amplitude2290mv:
 					retVal = 2.29;
 					break;
 				default:
 					string s = string.Format("Unknown enum value {0} for 'OsciRecordAmplitude'!", amplitudeEnumValue);
-					// Unknown values fall through to here; any new EOsciRecordAmplitude member
+					// Unknown values fall through to here; any new OsciRecordAmplitude member
 					// needs its own case or it maps to 0.
 					DbC.Fail(typeof(OsciRecordAmplitudeEnum), s, null);
 					break;

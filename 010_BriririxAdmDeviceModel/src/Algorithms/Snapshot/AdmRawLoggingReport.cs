@@ -209,7 +209,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 				// A node that appeared in or left the live list at least once in the period counts
 				// as unstable.
 				fieldDeviceValue.Unstable = newDevice.LiveListAppearance.ComingAtLeastOnce || newDevice.LiveListAppearance.GoingAtLeastOnce;
-				fieldDeviceValue.D_NODE_POLARITY = nodeStatus.InversePolarity ? NodePolarityEnumList.NodePolarityEnum.inverse : NodePolarityEnumList.NodePolarityEnum.normal;
+				fieldDeviceValue.D_NODE_POLARITY = nodeStatus.InversePolarity ? NodePolarityEnumList.NodePolarityEnum.INVERSE : NodePolarityEnumList.NodePolarityEnum.NORMAL;
 				fieldDeviceValue.D_NODE_STATUS = newDevice.D_NODE_STATUS;
 				fieldDeviceValue.D_NODE_NOISE_LEVEL.Value = (double)newDevice.D_NODE_NOISE_LEVEL;
 				fieldDeviceValue.D_NODE_JITTER_LEVEL.Value = (double)newDevice.D_NODE_JITTER_LEVEL / 10;

@@ -36,7 +36,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         [NoConstraintsAttribute()]
         public DateTimeDataObject StartTime;
 
-        [NoConstraintsAttribute(), ConstantEnumerationDefaultAttribute(DataObjects.CommissioningResultEnumList.CommissioningResultEnum.Unknown)]
+        [NoConstraintsAttribute(), ConstantEnumerationDefaultAttribute(DataObjects.CommissioningResultEnumList.CommissioningResultEnum.Undefined)]
         public GenericType CommissioningResult;
 
         [NoConstraintsAttribute(), DAWritableAttribute()]

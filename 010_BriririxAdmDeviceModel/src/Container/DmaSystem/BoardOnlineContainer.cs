@@ -2,7 +2,6 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
 {
     using PrireLin.Frameworks.DataObjects;
 
-    using BooleanExpressionTemplates = DataObjects.BooleanExpression;
     using Briririx.Adm.DeviceModel.DataObjects;
     using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
     using PrireLin.Frameworks.DataObjects.Filters;
@@ -16,13 +15,13 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
         /// Physically installed Application board type
         /// </summary>
         [ProcessClassAttributes]
-        public DataObjects.Parameter.System.C_BOARD_TYPE C_BOARD_TYPE;
+        public ParameterTemplates.System.C_BOARD_TYPE C_BOARD_TYPE;
 
         /// <summary>
         /// Physically installed board redundancy status
         /// </summary>
         [ProcessClassAttributes]
-        public DataObjects.Parameter.System.C_BOARD_RED C_BOARD_RED;
+        public ParameterTemplates.System.C_BOARD_RED C_BOARD_RED;
 
         /// <summary>
         /// Determined by hardware 
@@ -55,7 +54,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
         /// </summary>
         [Dependency(typeof(ExtBoardTypeRule), "C_BOARD_TYPE", "C_BOARD_RED")]
         [ProcessClassAttributes]
-        public DataObjects.Parameter.System.C_EXT_BOARD_TYPE C_EXT_BOARD_TYPE;
+        public ParameterTemplates.System.C_EXT_BOARD_TYPE C_EXT_BOARD_TYPE;
 
         /// <summary>
         /// The physical board type + the flag from the parameter block if the connected board is redundant

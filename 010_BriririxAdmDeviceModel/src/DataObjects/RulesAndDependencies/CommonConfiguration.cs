@@ -87,7 +87,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 
             // The fieldbus type is fixed to Foundation Fieldbus and the Boolean is false, so only
             // the board type changes the result.
-            SetEnumEntries(EnumDO, false, FieldbusTypeEnum.FoundationFieldbus, BoardTypeCombined);
+            SetEnumEntries(EnumDO, false, FieldbusTypeEnum.FF, BoardTypeCombined);
         }
     }
 

@@ -38,7 +38,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 		/// </summary>
 		public override void Calculate(object sender)
 		{
-			((IDataObjectStateWritable)this.DataObject).IsNotApplicable = !(((GenericNonExtendableEnumerationDataObject<FieldbusTypeEnum>)this.Arguments[0]).Value == FieldbusTypeEnum.Foundation);
+			((IDataObjectStateWritable)this.DataObject).IsNotApplicable = !(((GenericNonExtendableEnumerationDataObject<FieldbusTypeEnum>)this.Arguments[0]).Value == FieldbusTypeEnum.FF);
 		}
 		#endregion
 	}
@@ -54,7 +54,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 		/// </summary>
 		public override void Calculate(object sender)
 		{
-			((IDataObjectStateWritable)this.DataObject).IsNotApplicable = !(((GenericNonExtendableEnumerationDataObject<FieldbusTypeEnum>)this.Arguments[0]).Value == FieldbusTypeEnum.ProfiBus);
+			((IDataObjectStateWritable)this.DataObject).IsNotApplicable = !(((GenericNonExtendableEnumerationDataObject<FieldbusTypeEnum>)this.Arguments[0]).Value == FieldbusTypeEnum.PA);
 		}
 		#endregion
 	}

@@ -23,7 +23,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 		{
 			byte nodeAddress;
 				
-			if (((GenericNonExtendableEnumerationDataObject<FieldbusTypeEnum>)this.Arguments[0]).Value == FieldbusTypeEnum.CPF)
+			if (((GenericNonExtendableEnumerationDataObject<FieldbusTypeEnum>)this.Arguments[0]).Value == FieldbusTypeEnum.FF)
 			{
 				nodeAddress = (byte)255;
 			}

@@ -88,7 +88,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
             // Only the reasons of the active fieldbus type count; bits left set for the other bus
             // type do not lock the measurement reasons.
             bool allOtherReasonsRO = triggerEvents.CrcError.Value || triggerEvents.FramingError.Value || triggerEvents.InputLevel.Value;
-            if (fieldbusType.Value == FieldbusTypeEnum.ProfibusPA)
+            if (fieldbusType.Value == FieldbusTypeEnum.PA)
                 allOtherReasonsRO |= triggerEvents.PAMissingPassTokenResponseFromAddress.Value || triggerEvents.PAMissingResponseFromAddress.Value || 
                     triggerEvents.PAPassTokenToAddress.Value || triggerEvents.PARequestFromAddress.Value || triggerEvents.PAResponseFromAddress.Value;
             else

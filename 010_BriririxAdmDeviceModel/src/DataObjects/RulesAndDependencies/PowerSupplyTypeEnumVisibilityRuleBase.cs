@@ -1,5 +1,6 @@
 using System.Collections;
 using Briririx.DataTypes;
+using static Briririx.DataTypes.BoardTypeEnumList;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
@@ -76,12 +77,12 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
             enums.Add( 0x06 ); // no interface power /without interface power capability-not supported
             switch( fieldbusType )
             {
-              case FieldbusTypeEnum.Foundation_H1:
+              case FieldbusTypeEnum.FF:
                 enums.Add( 0x0C ); // 24 V DC, 400/130 mA
                 enums.Add( 0x15 ); // 24 V DC, 400/190 
                 enums.Add( 0x0B ); // 24 V DC, 400/230 
                 break;
-              case FieldbusTypeEnum.PROFIBUS_PA:
+              case FieldbusTypeEnum.PA:
                 enums.Add( 0x08 ); // 24 V DC, 400/300,  Profibus PA
                 enums.Add( 0x09 ); // 24 V DC, 150/100,  Profibus PA, redundant realized by double current
                 enums.Add( 0x0A ); // 24 V DC, 300/300,  Profibus PA, with concurrent voltage
@@ -105,12 +106,12 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
             enums.Add( 0x00 );
             switch( fieldbusType )
             {
-              case FieldbusTypeEnum.Foundation_H1:
+              case FieldbusTypeEnum.FF:
                 enums.Add( 0x0C );
                 enums.Add( 0x15 );
                 enums.Add( 0x0B );
                 break;
-              case FieldbusTypeEnum.PROFIBUS_PA:
+              case FieldbusTypeEnum.PA:
                 enums.Add( 0x08 );
                 enums.Add( 0x09 );
                 enums.Add( 0x0A );
@@ -136,12 +137,12 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
         enums.Add( 0x00 ); // 230V AC, max. 190mA & 100mA, LCD
         switch( fieldbusType )
         {
-          case FieldbusTypeEnum.Foundation_H1:
+          case FieldbusTypeEnum.FF:
             enums.Add( 0x0C ); // 24 V DC, 400/130 mA
             enums.Add( 0x15 ); // 24 V DC, 400/190
             enums.Add( 0x0B ); // 24 V DC, 400/230
             break;
-          case FieldbusTypeEnum.PROFIBUS_PA:
+          case FieldbusTypeEnum.PA:
             enums.Add( 0x08 ); // 24 V DC, 400/300,  Profibus PA
             enums.Add( 0x09 ); // 24 V DC, 150/100,  Profibus PA, redundant realized by double current
             enums.Add( 0x0A ); // 24 V DC, 300/300,  Profibus PA, with concurrent voltage

@@ -1,0 +1,10 @@
+namespace Briririx.DataTypes
+{
+    /// <summary>
+    /// The module types of an ADM segment's module slots.
+    /// </summary>
+    public enum ModuleTypeEnum
+    {
+        MODULE_NONE_EN
+    }
+}
