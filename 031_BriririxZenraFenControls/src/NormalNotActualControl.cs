@@ -8,7 +8,6 @@ using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
-using PrireLin.Components.GUI.Xceed.Grid.Editors;
 using BrinoLin.Infrastructure.Localization;
 
 namespace Briririx.ZenraFen.Controls

@@ -27,6 +27,12 @@ namespace PrireLin.Frameworks.GUIBase
         Invisible = Hidden,
 
         /// <summary>The parameter state does not change the control: it stays visible and enabled.</summary>
-        ExcludeParameters
+        ExcludeParameters,
+
+        /// <summary>The same as ExcludeParameters (a control that only shows, enabled and read-only).</summary>
+        EnabledReadOnly = ExcludeParameters,
+
+        /// <summary>The same as READ_ONLY.</summary>
+        ShowDisabled = READ_ONLY
     }
 }

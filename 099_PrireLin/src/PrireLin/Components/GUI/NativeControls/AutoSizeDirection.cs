@@ -35,6 +35,9 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>The same as Vertical.</summary>
         VerticalOnly = Vertical,
 
+        /// <summary>The same as Vertical.</summary>
+        VerticalAutoSize = Vertical,
+
         /// <summary>The same as BOTH_DIRECTIONS.</summary>
         VerticalHorizontal = BOTH_DIRECTIONS
     }

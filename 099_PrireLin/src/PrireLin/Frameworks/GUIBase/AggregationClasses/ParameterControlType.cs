@@ -12,6 +12,9 @@ namespace PrireLin.Frameworks.GUIBase.AggregationClasses
         PICTURE,
         GRID,
         CHECKBOX,
-        RADIOBUTTON
+        RADIOBUTTON,
+
+        /// <summary>A control that shows its content as text, as LABEL.</summary>
+        Standard = LABEL
     }
 }

@@ -204,7 +204,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         /// <summary>The value the control shows.</summary>
-        public abstract object Value { get; set; }
+        public virtual object Value { get; set; }
 
         /// <summary>The control manager the control is connected to, or null.</summary>
         protected IControlManager ControlManager
@@ -217,7 +217,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         protected abstract ParameterControlType GetEditControlType();
 
         /// <summary>Brings the edit control back to showing no value.</summary>
-        protected abstract void ResetControl();
+        protected virtual void ResetControl()
+        {
+        }
 
         /// <summary>The value as the device model takes it (null where the control writes none).</summary>
         protected virtual CoDIAValue GetCurrentValue()
@@ -250,7 +252,22 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         /// <summary>A value of one of the subscriptions arrived.</summary>
-        protected abstract void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged);
+        protected virtual void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged)
+        {
+            validationParamaterChanged = false;
+        }
+
+        /// <summary>Runs once the control is connected and has its resource manager.</summary>
+        protected virtual void OnInitialize()
+        {
+        }
+
+        /// <summary>Whether what the user entered is valid and of the data object's type; only such content is written.</summary>
+        protected virtual void ValidateContent(out bool isValid, out bool isDataTypeCompliant)
+        {
+            isValid = true;
+            isDataTypeCompliant = true;
+        }
 
         /// <summary>The control became enabled/disabled or read-only/writable.</summary>
         protected virtual void ControlStateChanged(bool enabled, bool readOnly)
@@ -274,6 +291,12 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// <summary>Writes the control's current value to its data object.</summary>
         protected void WriteValue()
         {
+            bool isValid, isDataTypeCompliant;
+            ValidateContent(out isValid, out isDataTypeCompliant);
+            if (!isValid || !isDataTypeCompliant)
+            {
+                return;
+            }
             CoDIAValue value = GetCurrentValue();
             if (_controlManager != null && value != null && FullDataPath != null)
             {
@@ -289,6 +312,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 InitializeResourceManager(controlManager.ResourceManager);
             }
+            OnInitialize();
             if (FullDataPath == null)
             {
                 return;
