@@ -19,6 +19,20 @@ namespace Xceed.Grid
 
         public int Width { get; set; }
 
+        /// <summary>Where the cells' content stands across them.</summary>
+        public HorizontalAlignment HorizontalAlignment { get; set; }
+
+        public VerticalAlignment VerticalAlignment { get; set; }
+
+        /// <summary>Whether a click on the title sorts the rows by the column.</summary>
+        public bool CanBeSorted { get; set; } = true;
+
+        /// <summary>Whether a cell's text wraps over several lines.</summary>
+        public bool WordWrap { get; set; }
+
+        /// <summary>How a text too long for its cell is cut.</summary>
+        public System.Drawing.StringTrimming Trimming { get; set; }
+
         public bool Visible
         {
             get { return _visible; }

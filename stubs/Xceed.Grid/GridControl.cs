@@ -312,6 +312,7 @@ namespace Xceed.Grid
                     int width = GetColumnWidth(column, columns);
                     Rectangle cellBounds = new Rectangle(x + 2, bounds.Y, Math.Max(0, width - 4), bounds.Height);
                     string text;
+                    Image image = null;
                     if (row is ColumnManagerRow)
                     {
                         text = column.Title;
@@ -319,9 +320,18 @@ namespace Xceed.Grid
                     else
                     {
                         Cell cell = ((CellRow)row).Cells[column.FieldName];
-                        text = cell == null || cell.Value == null ? string.Empty : cell.Value.ToString();
+                        image = cell == null ? null : cell.Value as Image;
+                        text = cell == null || cell.Value == null || image != null ? string.Empty : cell.Value.ToString();
                     }
-                    TextRenderer.DrawText(g, text, Font, cellBounds, selected ? SystemColors.HighlightText : ForeColor, flags);
+                    TextFormatFlags alignment = column.HorizontalAlignment == HorizontalAlignment.Center ? TextFormatFlags.HorizontalCenter
+                        : column.HorizontalAlignment == HorizontalAlignment.Right ? TextFormatFlags.Right : TextFormatFlags.Left;
+                    if (image != null)
+                    {
+                        int imageX = alignment == TextFormatFlags.HorizontalCenter ? cellBounds.X + (cellBounds.Width - image.Width) / 2
+                            : alignment == TextFormatFlags.Right ? cellBounds.Right - image.Width : cellBounds.X;
+                        g.DrawImage(image, imageX, cellBounds.Y + (cellBounds.Height - image.Height) / 2, image.Width, image.Height);
+                    }
+                    TextRenderer.DrawText(g, text, Font, cellBounds, selected ? SystemColors.HighlightText : ForeColor, flags | alignment);
                     x += width;
                 }
             }

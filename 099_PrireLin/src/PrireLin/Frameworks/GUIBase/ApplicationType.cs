@@ -8,6 +8,12 @@ namespace PrireLin.Frameworks.GUIBase
     {
         Online,
 
-        Offline
+        Offline,
+
+        /// <summary>The GUI runs inside the plant explorer (no simulation).</summary>
+        PlantExplorer,
+
+        /// <summary>The GUI runs inside the resource commander.</summary>
+        ResourceCommander
     }
 }

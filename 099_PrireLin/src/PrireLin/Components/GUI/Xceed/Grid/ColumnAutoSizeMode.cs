@@ -9,6 +9,12 @@ namespace PrireLin.Components.GUI.Xceed.Grid
         LastVisibleColumn,
 
         /// <summary>The AutoSizeColumn wherever it stands.</summary>
-        MaxAvailable
+        MaxAvailable,
+
+        /// <summary>The AutoSizeColumn as wide as its widest cell text (of all rows).</summary>
+        AllRecords,
+
+        /// <summary>The same as MaxAvailable: every column keeps its width except the AutoSizeColumn.</summary>
+        AllExceptOne = MaxAvailable
     }
 }

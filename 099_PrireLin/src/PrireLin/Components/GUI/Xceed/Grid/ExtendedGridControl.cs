@@ -30,6 +30,10 @@ namespace PrireLin.Components.GUI.Xceed.Grid
 
         protected override int GetColumnWidth(global::Xceed.Grid.Column column, IList<global::Xceed.Grid.Column> visibleColumns)
         {
+            if (column == AutoSizeColumn && AutoSizeColumnMode == ColumnAutoSizeMode.AllRecords)
+            {
+                return Math.Max(AutoSizeColumnMinWidth, GetFittedWidth(column));
+            }
             if (column != AutoSizeColumn || visibleColumns.Count == 0
                 || (AutoSizeColumnMode == ColumnAutoSizeMode.LastVisibleColumn && visibleColumns[visibleColumns.Count - 1] != column))
             {
@@ -44,6 +48,23 @@ namespace PrireLin.Components.GUI.Xceed.Grid
                 }
             }
             return Math.Max(AutoSizeColumnMinWidth, ClientSize.Width - others);
+        }
+
+        /// <summary>The width of the column's widest title or cell text.</summary>
+        public int GetFittedWidth(global::Xceed.Grid.Column column)
+        {
+            int width = System.Windows.Forms.TextRenderer.MeasureText(column.Title ?? string.Empty, Font).Width;
+            foreach (global::Xceed.Grid.DataRow row in DataRows)
+            {
+                global::Xceed.Grid.Cell cell = row.Cells[column.FieldName];
+                if (cell != null && cell.Value != null)
+                {
+                    Image image = cell.Value as Image;
+                    int cellWidth = image != null ? image.Width : System.Windows.Forms.TextRenderer.MeasureText(cell.Value.ToString(), Font).Width;
+                    width = Math.Max(width, cellWidth);
+                }
+            }
+            return width + 4;
         }
 
         protected override void OnContentChanged()

@@ -18,5 +18,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
         public bool DataPathValid { get; set; }
 
         public bool ReadOnly { get; set; }
+
+        /// <summary>The width of the line right of the column's cells (0: none).</summary>
+        public int CellRightBorder { get; set; } = 1;
     }
 }

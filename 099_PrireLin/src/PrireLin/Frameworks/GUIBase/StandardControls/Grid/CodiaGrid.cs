@@ -76,6 +76,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
             }
         }
 
+        /// <summary>Makes the column as wide as its widest title or cell text.</summary>
+        public void PerformColumnAutoSize(global::Xceed.Grid.Column column)
+        {
+            column.Width = _innerGridControl.GetFittedWidth(column);
+        }
+
         /// <summary>A new row with a cell for each column, added to the grid.</summary>
         public CodiaRow AddNewRow()
         {
