@@ -112,6 +112,44 @@ namespace Suite.Tests.GuiControls
             Assert.False(manager.Observers.Single().Enabled);
         }
 
+        [Fact]
+        public void ARowWithAControllerIsShownOnlyWhileItsDataIsThereAndAllItsConditionsHold()
+        {
+            CodiaGrid grid = new CodiaGrid();
+            grid.DataPath = new DataPath("Snapshot");
+            grid.DataPathValid = true;
+            grid.AddColumns(new LabelColumn("Label", 130));
+
+            CodiaRow row = grid.AddNewRow();
+            row.DataPath = new DataPath("Segment.H1_U");
+            row.Label = "Voltage";
+            row.RowController = new GridElementVisibilityController();
+            row.RowController.RootPathProvider = grid;
+            row.RowController.DataPath = new DataPath("Segment.H1_U.Actual");
+            row.RowController.AdditionalDataPaths = new[] { new DataPath("System.IsFF") };
+            row.RowController.ConjunctionType = ConjunctionType.And;
+            row.RowController.DataPathValid = true;
+            row.RowController.DefaultVisibility = false;
+            row.EndEdit();
+            Assert.Equal("Voltage", row["Label"].Value);
+
+            Manager manager = new Manager();
+            grid.Initialize(manager, null, null, manager.ResourceManager);
+            Assert.False(row.Visible);
+
+            manager.Publish("Snapshot.Segment.H1_U.Actual", new FloatValue(24.1f));
+            Assert.False(row.Visible);
+            manager.Publish("Snapshot.System.IsFF", new BooleanValue(true));
+            Assert.True(row.Visible);
+            manager.Publish("Snapshot.System.IsFF", new BooleanValue(false));
+            Assert.False(row.Visible);
+
+            // with Or one condition is enough
+            row.RowController.ConjunctionType = ConjunctionType.Or;
+            manager.Publish("Snapshot.System.IsFF", new BooleanValue(false));
+            Assert.True(row.Visible);
+        }
+
         private static CodiaGrid FindGrid(System.Windows.Forms.Control parent)
         {
             foreach (System.Windows.Forms.Control child in parent.Controls)

@@ -229,6 +229,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 ((ParameterControlBase)control).Connect(this);
             }
+            else if (control is StandardControls.Grid.GridElementVisibilityController)
+            {
+                ((StandardControls.Grid.GridElementVisibilityController)control).Connect(this);
+            }
         }
 
         public void RegisterObserver(Observer observer)

@@ -107,6 +107,18 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
         {
             _dataManager = dataManager;
             _resourceManager = resourceManager;
+            IControlManager controlManager = dataManager as IControlManager;
+            if (controlManager != null)
+            {
+                foreach (global::Xceed.Grid.Column column in _innerGridControl.Columns)
+                {
+                    GridElementVisibilityController columnController = column is CodiaColumn ? ((CodiaColumn)column).ColumnController as GridElementVisibilityController : null;
+                    if (columnController != null)
+                    {
+                        columnController.Connect(controlManager);
+                    }
+                }
+            }
             foreach (global::Xceed.Grid.DataRow row in _innerGridControl.DataRows)
             {
                 foreach (global::Xceed.Grid.Cell cell in row.Cells)
@@ -116,6 +128,11 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
                     {
                         ConnectCell(codiaCell);
                     }
+                }
+                CodiaRow codiaRow = row as CodiaRow;
+                if (controlManager != null && codiaRow != null && codiaRow.RowController != null)
+                {
+                    codiaRow.RowController.Connect(controlManager);
                 }
             }
         }
@@ -127,6 +144,14 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
                 adapter.Release();
             }
             _connectedAdapters.Clear();
+            foreach (global::Xceed.Grid.DataRow row in _innerGridControl.DataRows)
+            {
+                CodiaRow codiaRow = row as CodiaRow;
+                if (codiaRow != null && codiaRow.RowController != null)
+                {
+                    codiaRow.RowController.Release();
+                }
+            }
             _dataManager = null;
         }
 

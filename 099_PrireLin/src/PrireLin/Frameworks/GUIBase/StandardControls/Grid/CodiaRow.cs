@@ -32,6 +32,22 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
 
         public CodiaGrid Grid { get; internal set; }
 
+        private GridElementVisibilityController _rowController;
+
+        /// <summary>Shows the row only while its data says so; the grid connects it when the GUI starts.</summary>
+        public GridElementVisibilityController RowController
+        {
+            get { return _rowController; }
+            set
+            {
+                _rowController = value;
+                if (value != null)
+                {
+                    value.Element = this;
+                }
+            }
+        }
+
         public DataPath FullDataPath
         {
             get
