@@ -17,6 +17,8 @@ using BrinoLin.Infrastructure.DesignByContract;
 using Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.DataTypes;
 
+using Briririx.DataTypes.TopologyImportType;
+
 namespace Briririx.Alvatec.DeviceModel.Structure {
 	/// <summary>
 	/// Concrete implementation of the TopologySession class.

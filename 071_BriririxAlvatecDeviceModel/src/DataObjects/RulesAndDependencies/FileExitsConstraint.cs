@@ -5,6 +5,8 @@ using Briririx.DataTypes;
 using Briririx.DataTypes.ALVATECTopology;
 using BrinoLin.Infrastructure.DesignByContract;
 
+using Briririx.DataTypes.TopologyImportType;
+
 namespace Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies
 {
     /// <summary>

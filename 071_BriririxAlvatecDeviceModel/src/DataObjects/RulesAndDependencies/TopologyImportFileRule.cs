@@ -2,6 +2,8 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 
+using Briririx.DataTypes.TopologyImportType;
+
 namespace Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies
 {
     /// <summary>
@@ -10,7 +12,7 @@ namespace Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies
     public class TopologyImportFileRule : TopologyImportSourceRule
     {
         public TopologyImportFileRule()
-            : base(TopologyImportEnum.File)
+            : base(TopologyImportEnumList.TopologyImportEnum.TopologyFromFile)
         {
         }
     }

@@ -3,6 +3,8 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 
+using Briririx.DataTypes.TopologyImportType;
+
 namespace Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies
 {
     /// <summary>
@@ -11,7 +13,7 @@ namespace Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies
     /// </summary>
     public abstract class TopologyImportSourceRule : ArgumentListeningDependencyBase
     {
-        private readonly TopologyImportEnum _source;
+        private readonly TopologyImportEnumList.TopologyImportEnum _source;
 
         /// <summary>
         /// Calculate casts Arguments[0] without a null check, so these contract checks are what
@@ -20,10 +22,10 @@ namespace Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies
         public override void PerformDbCChecks()
         {
             DbC.Require(this, Arguments.Length == 1,"TopologyImportSourceRule requires exactly one argument - the source object");
-            DbC.Require(this, Arguments[0] is GenericNonExtendableEnumerationDataObject<TopologyImportEnum> , "Source data object must be of type TopologyImportDataObject");
+            DbC.Require(this, Arguments[0] is GenericNonExtendableEnumerationDataObject<TopologyImportEnumList.TopologyImportEnum> , "Source data object must be of type TopologyImportDataObject");
         }
 
-        protected TopologyImportSourceRule(TopologyImportEnum source)
+        protected TopologyImportSourceRule(TopologyImportEnumList.TopologyImportEnum source)
         {
             _source = source;
         }
@@ -34,7 +36,7 @@ namespace Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies
         /// </summary>
         public override void Calculate(object sender)
         {
-            (DataObject as IDataObjectStateWritable).IsDAWritable = (Arguments[0] as GenericNonExtendableEnumerationDataObject<TopologyImportEnum>).Value == _source;
+            (DataObject as IDataObjectStateWritable).IsDAWritable = (Arguments[0] as GenericNonExtendableEnumerationDataObject<TopologyImportEnumList.TopologyImportEnum>).Value == _source;
         }
     }
 }

@@ -48,10 +48,10 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Rules
 				translist[i] = new DiagnosticGatewayDeviceItem(sourcelist[i]);
 				if(teAlvatec != null)
 				{
-					// A gateway counts as used when the topology has a PROFIBUS port at its IP
-					// address.
-					PortAddress searchPortAddress = new PortAddress(sourcelist[i].IPAddress, PortAddress.EnumPortType.PROFIBUS);
-					Port port = teAlvatec.FindPortByAddress(searchPortAddress);
+					// A gateway counts as used when the topology has a diagnostic gateway port at
+					// its IP address.
+					PortAddress searchPortAddress = new PortAddress(sourcelist[i].IPAddress, PortAddress.EnumPortType.DiagnosticGateway);
+					TEPort port = teAlvatec.FindPortByAddress(searchPortAddress);
 					translist[i].IsUsedInTopology = !(port is null);
 				}
 				// Check if assigned

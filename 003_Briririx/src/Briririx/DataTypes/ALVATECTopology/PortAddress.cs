@@ -111,5 +111,20 @@ namespace Briririx.DataTypes.ALVATECTopology
 		{
 			return _portType + ":" + _address;
 		}
+
+		/// <summary>
+		/// Same kind of port and same address text (letter case aside).
+		/// </summary>
+		public override bool Equals(object obj)
+		{
+			PortAddress other = obj as PortAddress;
+			return other != null && other._portType == _portType
+				&& string.Equals(other._address, _address, StringComparison.OrdinalIgnoreCase);
+		}
+
+		public override int GetHashCode()
+		{
+			return _portType.GetHashCode() ^ StringComparer.OrdinalIgnoreCase.GetHashCode(_address);
+		}
 	}
 }

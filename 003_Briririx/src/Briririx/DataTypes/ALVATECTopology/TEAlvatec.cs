@@ -54,6 +54,14 @@ namespace Briririx.DataTypes.ALVATECTopology
 		}
 
 		/// <summary>
+		/// The port at the address, or null.
+		/// </summary>
+		public TEPort FindPortByAddress(PortAddress address)
+		{
+			return _ports.Find(port => port.Address.Equals(address));
+		}
+
+		/// <summary>
 		/// The element of the id anywhere in the tree (the ALVATEC itself included), or null.
 		/// </summary>
 		public TopologyElement FindItem(Guid id)
