@@ -4,6 +4,7 @@ using BrinoLin.BasicDataTypes;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using PrireLin.DataTypes;
 using Briririx.DataTypes;
+using static Briririx.Services.Implementation.Communication.DeviceModelCommunicationService.AlvatecCommunicationContext;
 
 namespace Briririx.Alvatec.DeviceModel.OnlineHelperFunctions
 {

@@ -109,7 +109,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
                 }
                 else
                 {
-                    var item = alvatecIIITopology.FindItem(admId, TopologyWalker.WalkingDepth.AnyLevel);
+                    var item = alvatecIIITopology.FindItem(admId, TopologyWalker.WalkingDepth.Full);
 
                     if (item == null)
                     {

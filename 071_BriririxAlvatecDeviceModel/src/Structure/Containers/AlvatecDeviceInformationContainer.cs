@@ -21,7 +21,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers {
 		/// topology tree one level up changes, and it takes its shape from the AlvatecTag template.
 		/// </summary>
 		[PrireLin.Frameworks.DataObjects.RulesAndDependencies.Dependency(typeof (Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies.TopologyTagMirroringRule_UpdateStringDataObject), "^.Topology.Tree")]
-		[PrireLin.Frameworks.DataObjects.Like(typeof(Briririx.Alvatec.DeviceModel.Structure.Containers.ParameterTemplates), "AlvatecTag")]
+		[PrireLin.Frameworks.DataObjects.Like(typeof(Briririx.Alvatec.DeviceModel.Structure.ParameterTemplates), "AlvatecTag")]
 		public StringDataObject TAG;
 	}
 

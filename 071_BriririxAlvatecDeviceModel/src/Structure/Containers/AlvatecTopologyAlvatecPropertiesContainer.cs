@@ -1,6 +1,7 @@
 using BrinoLin.Infrastructure.DesignByContract;
 
 using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 
 using Briririx.DataTypes.ALVATECTopology;
 

@@ -115,24 +115,24 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 			{
 				// An empty port type has no address, so the stored address and its flags stay as
 				// they were.
-				case  (int)PortAddress.EnumPortType.ePortTypeEmpty:
+				case  (int)PortAddress.EnumPortType.Invalid:
 					break;
 
-				case (int)PortAddress.EnumPortType.ePortTypeDiagGateway:
+				case (int)PortAddress.EnumPortType.DiagnosticGateway:
 
 					p.Address.Address = DiagnosticGatewayIpAddress.Value;
 					p.AddressFlags = p.StoreSessionModifiedFlag(DiagnosticGatewayIpAddress.IsSessionModified);
 
 					break;
 
-				case (int)PortAddress.EnumPortType.ePortTypeComPort:
+				case (int)PortAddress.EnumPortType.SerialPort:
 
 					p.Address.Address = ComPortAddress.Value.ToString();
 					p.AddressFlags = p.StoreSessionModifiedFlag(ComPortAddress.IsSessionModified);
 
 					break;
 
-				case (int)PortAddress.EnumPortType.ePortTypeUrl:
+				case (int)PortAddress.EnumPortType.AlvatecComm:
 
 					p.Address.Address = AlvatecCommUrl.Value;
 					p.AddressFlags = p.StoreSessionModifiedFlag(AlvatecCommUrl.IsSessionModified);
@@ -153,7 +153,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 
 			// Precondition: the port must have a non-empty address type, so the empty case in the
 			// switch below is not expected to run.
-			DbC.Require(this, p.Address.PortType != PortAddress.EnumPortType.ePortTypeEmpty, "PortType should not be EnumPortType.Invalid");
+			DbC.Require(this, p.Address.PortType != PortAddress.EnumPortType.Invalid, "PortType should not be EnumPortType.Invalid");
 
 			Tag.Value = p.Tag;
 			Tag.IsSessionModified = p.RestoreSessionModifiedFlag(p.TagFlags);
@@ -173,19 +173,19 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 			
 			switch(p.Address.PortType)
 			{
-				case PortAddress.EnumPortType.ePortTypeEmpty :
+				case PortAddress.EnumPortType.Invalid :
 					break;
-				case PortAddress.EnumPortType.ePortTypeDiagGateway :
+				case PortAddress.EnumPortType.DiagnosticGateway :
 					DiagnosticGatewayIpAddress.Value = p.Address.Address;
 					DiagnosticGatewayIpAddress.IsSessionModified = p.RestoreSessionModifiedFlag(p.AddressFlags);
 					break;
-				case PortAddress.EnumPortType.ePortTypeComPort :
+				case PortAddress.EnumPortType.SerialPort :
 					// The stored address must be a decimal number here; any other string makes
 					// Convert.ToInt32 throw.
 					ComPortAddress.Value = Convert.ToInt32(p.Address.Address);
 					ComPortAddress.IsSessionModified = p.RestoreSessionModifiedFlag(p.AddressFlags);
 					break;
-				case PortAddress.EnumPortType.ePortTypeUrl :
+				case PortAddress.EnumPortType.AlvatecComm :
 					AlvatecCommUrl.Value = p.Address.Address;
 					AlvatecCommUrl.IsSessionModified = p.RestoreSessionModifiedFlag(p.AddressFlags);
 					break;

@@ -1,6 +1,7 @@
 using BrinoLin.Infrastructure.DesignByContract;
 
 using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 
 using Briririx.DataTypes.ALVATECTopology;
 
@@ -84,8 +85,8 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                 this.Tag.IsSessionModified);
             // Channel is limited to 1 through 4 by the min/max attributes, with 1 as the default,
             // so only values in that range reach the segment.
-            seg.Channel = this.Channel.Value;
-            seg.ChannelFlags =
+            seg.Address = this.Channel.Value;
+            seg.AddressFlags =
                 seg.StoreSessionModifiedFlag(
                 this.Channel.IsSessionModified);
         }
@@ -109,10 +110,10 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
             this.Tag.IsSessionModified =
                 seg.RestoreSessionModifiedFlag(
                 seg.TagFlags);
-            this.Channel.Value = seg.Channel;
+            this.Channel.Value = seg.Address;
             this.Channel.IsSessionModified =
                 seg.RestoreSessionModifiedFlag(
-                seg.ChannelFlags);
+                seg.AddressFlags);
         }
 
         #endregion

@@ -51,7 +51,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 				{
 					// Both the first and the second status returned for each index are taken into
 					// account.
-					AdmSystemStatusCalculation.GetSystemStatus(alarm.Status, index, (EAlarmFilter)0, false, DateTime.MinValue, alarm.ErrorInfo, ref statusText, ref statusImage, ref firstStatus, ref secondStatus);
+					AdmSystemStatusCalculation.GetSystemStatus(alarm.Status, index, (EAlarmFilter)0, false, DateTime.MinValue, alarm.ErrorInfo, out statusText, out statusImage, out firstStatus, out secondStatus);
 					summaryStatus = NamurStatus.Worst(summaryStatus, firstStatus);
 					summaryStatus = NamurStatus.Worst(summaryStatus, secondStatus);
 				}

@@ -31,7 +31,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Rules
 
 			switch((enumAlvatecLocation)source)
 			{
-			case enumAlvatecLocation.DeviceModel:
+			case enumAlvatecLocation.Local:
 				// An invalid value changed in this session is reset to its default before locking,
 				// so no locked value is left violating its constraints.
 				if(!target.AreConstraintsSatisfied && target.IsSessionModified)
@@ -39,7 +39,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Rules
 				target.IsDAWritable = false;
 				target.AreConstraintsSatisfied = true;
 				break;
-			case enumAlvatecLocation.GeneralCsProject:
+			case enumAlvatecLocation.Remote:
 				target.IsDAWritable = true;
                 break;
 			}

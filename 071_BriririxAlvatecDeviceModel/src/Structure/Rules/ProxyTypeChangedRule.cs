@@ -44,8 +44,8 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Rules
             
             switch ((enumSoapProxy)proxyType)
             {
-                case enumSoapProxy.LocalProxy:
-                case enumSoapProxy.RemoteProxy:
+                case enumSoapProxy.NoProxy:
+                case enumSoapProxy.DefaultProxy:
                     // An invalid value changed in this session is reset to its default before
                     // locking, since the locked value could no longer be corrected.
                     if ((dataObject.AreConstraintsSatisfied == false) &&
@@ -57,7 +57,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Rules
                     dataObject.AreConstraintsSatisfied = true;
                     break;
 
-                case enumSoapProxy.ZMQProxy:
+                case enumSoapProxy.ManualProxy:
                     dataObject.IsDAWritable = true;
                     break;
 

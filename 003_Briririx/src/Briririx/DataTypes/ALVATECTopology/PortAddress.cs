@@ -24,8 +24,8 @@ namespace Briririx.DataTypes.ALVATECTopology
 			SerialPortOverDME = SerialPort
 		}
 
-		private readonly string _address;
-		private readonly EnumPortType _portType;
+		private string _address;
+		private EnumPortType _portType;
 
 		public PortAddress(string address, EnumPortType portType)
 		{
@@ -57,11 +57,13 @@ namespace Briririx.DataTypes.ALVATECTopology
 		public string Address
 		{
 			get { return _address; }
+			set { _address = value ?? string.Empty; }
 		}
 
 		public EnumPortType PortType
 		{
 			get { return _portType; }
+			set { _portType = value; }
 		}
 
 		/// <summary>

@@ -61,6 +61,7 @@ namespace Briririx.DataTypes.ALVATECTopology
 		public PropertyFlags AddressFlags
 		{
 			get { return _addressFlags; }
+			set { _addressFlags = value; }
 		}
 
 		public override PropertyFlags SumPropertyFlags

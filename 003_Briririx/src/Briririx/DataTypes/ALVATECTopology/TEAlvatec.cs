@@ -62,15 +62,16 @@ namespace Briririx.DataTypes.ALVATECTopology
 		}
 
 		/// <summary>
-		/// The element of the id anywhere in the tree (the ALVATEC itself included), or null.
+		/// The element of the id in the tree down to the depth (the ALVATEC itself included), or
+		/// null.
 		/// </summary>
-		public TopologyElement FindItem(Guid id)
+		public TopologyElement FindItem(Guid id, TopologyWalker.WalkingDepth depth = TopologyWalker.WalkingDepth.Full)
 		{
 			if (Id == id)
 			{
 				return this;
 			}
-			foreach (TopologyElement element in new TopologyWalker(this))
+			foreach (TopologyElement element in new TopologyWalker(this, depth))
 			{
 				if (element.Id == id)
 				{

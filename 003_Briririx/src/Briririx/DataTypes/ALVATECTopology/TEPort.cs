@@ -34,11 +34,13 @@ namespace Briririx.DataTypes.ALVATECTopology
 		public PropertyFlags AddressFlags
 		{
 			get { return _addressFlags; }
+			set { _addressFlags = value; }
 		}
 
 		public PropertyFlags PortTypeFlags
 		{
 			get { return _portTypeFlags; }
+			set { _portTypeFlags = value; }
 		}
 
 		public override PropertyFlags SumPropertyFlags

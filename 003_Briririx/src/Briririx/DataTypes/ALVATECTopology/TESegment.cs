@@ -10,6 +10,7 @@ namespace Briririx.DataTypes.ALVATECTopology
 	{
 		private byte _address;
 		private TENode[] _nodes = new TENode[0];
+		private PropertyFlags _addressFlags;
 
 		public TESegment(int address)
 			: this((byte)address, string.Empty)
@@ -25,6 +26,18 @@ namespace Briririx.DataTypes.ALVATECTopology
 		public byte Address
 		{
 			get { return _address; }
+			set { _address = value; }
+		}
+
+		public PropertyFlags AddressFlags
+		{
+			get { return _addressFlags; }
+			set { _addressFlags = value; }
+		}
+
+		public override PropertyFlags SumPropertyFlags
+		{
+			get { return base.SumPropertyFlags | _addressFlags; }
 		}
 
 		public TENode[] Nodes

@@ -28,13 +28,15 @@ namespace Briririx.DataTypes.ALVATECTopology
 
 		/// <summary>
 		/// State bits of an element's properties (its tag, address, ...): Default is none set;
-		/// HasInvalidStateElements marks a property whose value breaks its constraint.
+		/// HasInvalidStateElements marks a property whose value breaks its constraint, SessionModified
+		/// one changed in the editing session.
 		/// </summary>
 		[Flags]
 		public enum PropertyFlags
 		{
 			Default = 0,
-			HasInvalidStateElements = 0x1
+			HasInvalidStateElements = 0x1,
+			SessionModified = 0x2
 		}
 
 		/// <summary>
@@ -99,6 +101,23 @@ namespace Briririx.DataTypes.ALVATECTopology
 		public PropertyFlags TagFlags
 		{
 			get { return _tagFlags; }
+			set { _tagFlags = value; }
+		}
+
+		/// <summary>
+		/// The flags that keep whether a property was changed in the editing session.
+		/// </summary>
+		public PropertyFlags StoreSessionModifiedFlag(bool isSessionModified)
+		{
+			return isSessionModified ? PropertyFlags.SessionModified : PropertyFlags.Default;
+		}
+
+		/// <summary>
+		/// Whether the flags of a property say it was changed in the editing session.
+		/// </summary>
+		public bool RestoreSessionModifiedFlag(PropertyFlags flags)
+		{
+			return (flags & PropertyFlags.SessionModified) != 0;
 		}
 
 		/// <summary>
