@@ -5,6 +5,7 @@ using BrinoLin.Infrastructure.Localization;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
+using Briririx.Services.Application.SnapshotLocationService;
 
 
 namespace Briririx.Alvatec.DeviceModel.Structure.Rules
@@ -37,6 +38,21 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Rules
                 this,
                 Arguments[0] is EnumerationDataObjectBase,
                 "First argument needs to be an EnumerationDataObjectBase");
+        }
+
+        /// <summary>
+        /// Snapshots kept in an external directory need that directory to exist; kept in the DTM,
+        /// the path does not matter.
+        /// </summary>
+        public override bool Calculate()
+        {
+            int location = ((I32Value)Arguments[0].VariantValue).Value;
+            if ((EnumSnapshotLocation)location != EnumSnapshotLocation.ExternalFile)
+            {
+                return true;
+            }
+            string path = ((StringDataObject)DataObject).Value;
+            return !string.IsNullOrEmpty(path) && System.IO.Directory.Exists(path);
         }
 
         #endregion
