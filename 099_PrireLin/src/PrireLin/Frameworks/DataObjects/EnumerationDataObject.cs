@@ -7,7 +7,8 @@ namespace PrireLin.Frameworks.DataObjects
 	/// <summary>
 	/// Integer data object whose value selects one of its enumeration entries. The entries come from
 	/// the field's enumeration attributes and may be replaced at run time (a dependency rebuilding the
-	/// list); replacing them is no change of the value, so it calculates no rule.
+	/// list); a new list is told to the listeners as a change of the object (as a flag change is), so
+	/// that subscribers of its EnumerationList attribute get it.
 	/// </summary>
 	public class EnumerationDataObject : EnumerationDataObjectBase
 	{
@@ -16,7 +17,13 @@ namespace PrireLin.Frameworks.DataObjects
 		public EnumerationListValue EnumEntries
 		{
 			get { return _enumEntries; }
-			set { _enumEntries = value; }
+			set
+			{
+				if (Equals(_enumEntries, value))
+					return;
+				_enumEntries = value;
+				OnChanged();
+			}
 		}
 
 		protected override void ApplyAttribute(object attribute)

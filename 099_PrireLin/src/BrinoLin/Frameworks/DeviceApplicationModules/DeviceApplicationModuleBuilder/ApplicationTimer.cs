@@ -53,6 +53,8 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
 
         private void Run()
         {
+            // the timer thread runs the modules' sequences: a CoDIA thread (CoDIAThreadHelper)
+            Thread.SetData(Thread.GetNamedDataSlot(PrireLin.Infrastructure.Helper.CoDIAThreadHelper.ThreadMarkerName), true);
             while (true)
             {
                 Action action;
