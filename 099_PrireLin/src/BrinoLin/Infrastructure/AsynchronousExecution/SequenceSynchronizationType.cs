@@ -10,9 +10,10 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		Required,
 		/// <summary>
 		/// The kinds below are named by sequences of the device modules; only Required (and
-		/// Unsynchronized and Message, the same) switches the context to multi-threaded execution,
-		/// the others run it synchronized like NotRequired. Message is continued by an answer that
-		/// another thread posts (the timer's synchronize answer).
+		/// Unsynchronized, Message and WaitForSynchronization, the same) switches the context to
+		/// multi-threaded execution, the others run it synchronized like NotRequired. Message and
+		/// WaitForSynchronization are continued by an answer that another thread posts (the timer's
+		/// synchronize answer).
 		/// </summary>
 		Request,
 		ConcurrentExecution,
@@ -20,9 +21,9 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		SynchronizeSimulatedException,
 		Synchronous,
 		NonBlocking,
-		WaitForSynchronization,
 		GuiThreadCaller,
 		Unsynchronized = Required,
 		Message = Required,
+		WaitForSynchronization = Required,
 	}
 }

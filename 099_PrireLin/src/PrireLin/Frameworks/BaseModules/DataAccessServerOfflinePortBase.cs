@@ -131,9 +131,22 @@ namespace PrireLin.Frameworks.BaseModules
                 };
                 foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
                     entry.Value.Changed += subscription.Changed;
+                foreach (EnumerationDataObject enumeration in EnumerationListsOf(subscription))
+                    enumeration.EnumEntriesChanged += subscription.Changed;
                 _subscriptions[subscriptionId] = subscription;
                 clientReferences = found.ToArray();
                 return subscriptionId;
+            }
+
+            /// <summary>The enumeration objects whose EnumerationList attribute the subscription holds.</summary>
+            private static IEnumerable<EnumerationDataObject> EnumerationListsOf(Subscription subscription)
+            {
+                foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
+                {
+                    string attribute;
+                    if (subscription.Attributes.TryGetValue(entry.Key, out attribute) && attribute == AttributeNames.EnumerationListAttributeName)
+                        yield return (EnumerationDataObject)entry.Value;
+                }
             }
 
             private CoDIAException Unsubscribe(int subscriptionId)
@@ -143,6 +156,8 @@ namespace PrireLin.Frameworks.BaseModules
                     return new CoDIAException("Unknown subscription " + subscriptionId);
                 foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
                     entry.Value.Changed -= subscription.Changed;
+                foreach (EnumerationDataObject enumeration in EnumerationListsOf(subscription))
+                    enumeration.EnumEntriesChanged -= subscription.Changed;
                 _subscriptions.Remove(subscriptionId);
                 return CoDIAException.Success;
             }

@@ -7,8 +7,8 @@ namespace PrireLin.Frameworks.DataObjects
 	/// <summary>
 	/// Integer data object whose value selects one of its enumeration entries. The entries come from
 	/// the field's enumeration attributes and may be replaced at run time (a dependency rebuilding the
-	/// list); a new list is told to the listeners as a change of the object (as a flag change is), so
-	/// that subscribers of its EnumerationList attribute get it.
+	/// list); replacing them is no change of the value, so it calculates no rule: EnumEntriesChanged
+	/// tells the subscribers of the EnumerationList attribute.
 	/// </summary>
 	public class EnumerationDataObject : EnumerationDataObjectBase
 	{
@@ -22,9 +22,14 @@ namespace PrireLin.Frameworks.DataObjects
 				if (Equals(_enumEntries, value))
 					return;
 				_enumEntries = value;
-				OnChanged();
+				EventHandler handler = EnumEntriesChanged;
+				if (handler != null)
+					handler(this, EventArgs.Empty);
 			}
 		}
+
+		/// <summary>Raised when the enumeration entries are replaced.</summary>
+		public event EventHandler EnumEntriesChanged;
 
 		protected override void ApplyAttribute(object attribute)
 		{
