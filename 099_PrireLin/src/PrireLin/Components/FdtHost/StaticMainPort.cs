@@ -23,6 +23,8 @@ namespace PrireLin.Components.FdtHost
     /// class in the namespace of the module's name; it works on the port that the module
     /// configuration names for it (key: the GUI module, value: "instance/port alias") and is
     /// handed to the host's owner (GuiOpened) until it is disposed, which ends the function.
+    /// The host works on the thread that created it (the frame's GUI thread): a request of
+    /// another thread (a module's worker) is handed to that thread and served there.
     /// </summary>
     [ProvidedService(typeof(IMessagingServer), typeof(IMessagingClient))]
     [ProvidedService(typeof(IFunctionExecutionServer), typeof(IFunctionExecutionClient))]
@@ -49,21 +51,27 @@ namespace PrireLin.Components.FdtHost
 
         private sealed class Messaging : IMessagingServer
         {
+            private readonly StaticMainPort _port;
             private readonly IMessagingClient _client;
 
-            public Messaging(IMessagingClient client)
+            public Messaging(StaticMainPort port, IMessagingClient client)
             {
+                _port = port;
                 _client = client;
             }
 
             public void ShowErrorMessageRequest(int requestId, LocalizedStringValue title, LocalizedStringValue description)
             {
+                if (_port.OnGuiThread(delegate { ShowErrorMessageRequest(requestId, title, description); }))
+                    return;
                 MessageBox.Show(Text(description), Text(title), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 _client.ShowErrorMessageResponse(requestId, CoDIAException.Success);
             }
 
             public void ShowInputDialogRequest(int requestId, LocalizedStringValue title, LocalizedStringValue description, InputDialogIcon icon, InputDialogButtons buttons, InputDialogButton defaultButton)
             {
+                if (_port.OnGuiThread(delegate { ShowInputDialogRequest(requestId, title, description, icon, buttons, defaultButton); }))
+                    return;
                 MessageBoxButtons shown = buttons == InputDialogButtons.Ok ? MessageBoxButtons.OK
                     : buttons == InputDialogButtons.OkCancel ? MessageBoxButtons.OKCancel
                     : (MessageBoxButtons)Enum.Parse(typeof(MessageBoxButtons), buttons.ToString());
@@ -97,6 +105,8 @@ namespace PrireLin.Components.FdtHost
 
             public void InvokeFunctionRequest(int requestId, FunctionIdentifier functionIdentifier, FunctionParameters parameters)
             {
+                if (_port.OnGuiThread(delegate { InvokeFunctionRequest(requestId, functionIdentifier, parameters); }))
+                    return;
                 GuiFunctionHandle handle = new GuiFunctionHandle(++_port._key, functionIdentifier.ModuleName);
                 BaseForm gui = _port.CreateGui(functionIdentifier.ModuleName);
                 if (gui == null)
@@ -117,6 +127,8 @@ namespace PrireLin.Components.FdtHost
 
             public void CancelRequest(int requestId, FunctionInstanceHandle functionHandle)
             {
+                if (_port.OnGuiThread(delegate { CancelRequest(requestId, functionHandle); }))
+                    return;
                 BaseForm gui;
                 if (!_running.TryGetValue(functionHandle, out gui))
                 {
@@ -129,6 +141,26 @@ namespace PrireLin.Components.FdtHost
         }
 
         private int _key;
+        // a control of the GUI thread (the thread that created the host), whose handle marshals
+        private readonly Control _guiThread = new Control();
+
+        public StaticMainPort()
+        {
+            // the handle is made on this thread now; InvokeRequired compares against it
+            GC.KeepAlive(_guiThread.Handle);
+        }
+
+        /// <summary>
+        /// Hands the call to the GUI thread and gives true where the current thread is another one;
+        /// false: the caller is on the GUI thread and goes on itself.
+        /// </summary>
+        private bool OnGuiThread(MethodInvoker call)
+        {
+            if (!_guiThread.InvokeRequired)
+                return false;
+            _guiThread.BeginInvoke(call);
+            return true;
+        }
 
         /// <summary>
         /// The application whose modules serve the GUI modules (set by the host).
@@ -152,7 +184,7 @@ namespace PrireLin.Components.FdtHost
         public override IAbstractServer GetService(Type serviceName, IAbstractClient client)
         {
             if (serviceName == typeof(IMessagingServer))
-                return new Messaging((IMessagingClient)client);
+                return new Messaging(this, (IMessagingClient)client);
             if (serviceName == typeof(IFunctionExecutionServer))
                 return new GuiFunctions(this, (IFunctionExecutionClient)client);
             return base.GetService(serviceName, client);
