@@ -3,8 +3,9 @@
 // assemblies beside this program, and its user interface class by the CLSID (Guid) the DTM names.
 //
 //   FdtFrame.exe <ProgId>                 creates the DTM and prints its functions
-//   FdtFrame.exe <ProgId> <functionId>    opens the function: its user interface in a window,
-//                                         or invoked when it has none
+//   FdtFrame.exe <ProgId> <functionId>... opens the functions one after the other: a user
+//                                         interface in a window, or invoked when it has none
+//                                         (a window the DTM opens then is shown as it is)
 //   FdtFrame.exe <ProgId> --itemlist      asks the DTM for its items (IDtmSingleDeviceDataAccess)
 //   FdtFrame.exe <ProgId> --read <id>...  reads those items
 //   FdtFrame.exe <ProgId> --upload        uploads the device's parameters (IDtmOnlineParameter)
@@ -54,8 +55,10 @@ namespace FdtFrame
 				result = frame.Read(dtm, args.Skip(2).ToArray()) ? 0 : 1;
 			else if (args.Length > 1 && args[1] == "--upload")
 				result = frame.Upload(dtm) ? 0 : 1;
-			else if (args.Length > 1)
-				result = frame.OpenFunction(dtm, args[1]) ? 0 : 1;
+			else
+				foreach (string functionId in args.Skip(1))
+					if (!frame.OpenFunction(dtm, functionId))
+						result = 1;
 			dtm.ReleaseDtm();
 			return result;
 		}
@@ -79,7 +82,18 @@ namespace FdtFrame
 			IDtmActiveXInformation activeXInformation = dtm as IDtmActiveXInformation;
 			string clsid = activeXInformation == null ? string.Empty : activeXInformation.GetActiveXGuid(functionCall);
 			if (clsid.Length == 0)
-				return dtm.InvokeFunctionRequest("1", functionCall);
+			{
+				if (System.Environment.GetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN") == "1")
+					Application.Idle += CloseShownWindows;
+				try
+				{
+					return dtm.InvokeFunctionRequest(functionId, functionCall);
+				}
+				finally
+				{
+					Application.Idle -= CloseShownWindows;
+				}
+			}
 			Guid guid = new Guid(clsid);
 			Type guiType = FindType(t => t.IsDefined(typeof(GuidAttribute), false) && t.GUID == guid);
 			Control gui = guiType == null ? null : Activator.CreateInstance(guiType) as Control;
@@ -99,6 +113,28 @@ namespace FdtFrame
 				Application.Run(window);
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// Scripted runs: a window the DTM shows is written out (its title and the text of its text
+		/// boxes) and closed.
+		/// </summary>
+		private static void CloseShownWindows(object sender, EventArgs e)
+		{
+			foreach (Form window in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
+			{
+				Console.WriteLine("window " + window.Text);
+				WriteTexts(window);
+				window.Close();
+			}
+		}
+
+		private static void WriteTexts(Control control)
+		{
+			if (control is TextBoxBase)
+				Console.WriteLine(control.Text);
+			foreach (Control child in control.Controls)
+				WriteTexts(child);
 		}
 
 		public void OnErrorMessage(string systemTag, string errorMessage)
@@ -173,6 +209,11 @@ namespace FdtFrame
 		public void OnDownloadFinished(string systemTag, string invokeId, bool success)
 		{
 			Console.WriteLine(systemTag + ": download " + invokeId + (success ? " done" : " failed"));
+		}
+
+		public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success)
+		{
+			Console.WriteLine(systemTag + ": function " + invokeId + (success ? " done" : " failed"));
 		}
 
 		private static bool HasProgId(Type type, string progId)

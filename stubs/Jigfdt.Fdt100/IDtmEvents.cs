@@ -16,5 +16,8 @@ namespace Jigfdt.Fdt100
 
 		/// <summary>A download the frame started (IDtmOnlineParameter.DownloadRequest) has ended.</summary>
 		void OnDownloadFinished(string systemTag, string invokeId, bool success);
+
+		/// <summary>A function the frame invoked (IDtm.InvokeFunctionRequest) has ended.</summary>
+		void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success);
 	}
 }

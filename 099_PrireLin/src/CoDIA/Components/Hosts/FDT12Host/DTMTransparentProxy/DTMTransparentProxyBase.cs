@@ -16,6 +16,8 @@ using PrireLin.DataTypes;
 using PrireLin.Frameworks.FdtParametersAdapter;
 using PrireLin.Frameworks.FunctionManager;
 using PrireLin.Services.Extensions.Fdt.Helper;
+using PrireLin.Services.Application.DataAccess.PrintService;
+using PrireLin.Services.Application.UserInteraction.FunctionExecutionService;
 using PrireLin.Services.Extensions.Fdt.PersistenceConversion;
 
 namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
@@ -30,7 +32,9 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 	/// A DTM that implements IDtmSingleDeviceDataAccess or IDtmOnlineParameter forwards them to
 	/// the members of the same names here: the item list and reads go to the online access of its
 	/// FDT adapter module, upload and download are its function manager's Upload and Download
-	/// functions; each answer goes to the frame with the request's invokeId.
+	/// functions; each answer goes to the frame with the request's invokeId. A function the frame
+	/// invokes reports its end (IDtmEvents.OnInvokedFunctionFinished); one that ends with a print
+	/// tree (a print function) shows it as a report (DtmPrintReport) to be printed.
 	/// </summary>
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
@@ -79,6 +83,9 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			{
 				if (error != null && !error.IsSuccess())
 					_dtm.ReportError(error);
+				PrintFunctionResult print = functionResult as PrintFunctionResult;
+				if (print != null && print.Result != null)
+					_dtm.ShowPrint(print.Result);
 				ParameterAction action;
 				if (functionHandle == null || !_dtm._runningActions.TryGetValue(functionHandle, out action))
 					return;
@@ -96,12 +103,13 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		}
 
 		/// <summary>
-		/// An upload or download the frame started: its invokeId and which of the two it is.
+		/// An upload, download or function the frame started: its invokeId and which it is.
 		/// </summary>
 		private sealed class ParameterAction
 		{
 			public string InvokeId;
 			public bool Upload;
+			public bool Function;
 		}
 
 		private readonly string _dtmName;
@@ -251,7 +259,9 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			// A function with a user interface is opened by the frame through GetActiveXGuid.
 			if (function == null || function.IsGuiFunction)
 				return false;
-			_functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(function.InternalName), null);
+			int requestId = ++_requestId;
+			_startingActions[requestId] = new ParameterAction { InvokeId = invokeId, Function = true };
+			_functionExecution.InvokeFunctionRequest(requestId, new FunctionIdentifier(function.InternalName), null);
 			return true;
 		}
 
@@ -442,7 +452,9 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			IDtmEvents events = _frame as IDtmEvents;
 			if (events == null)
 				return;
-			if (action.Upload)
+			if (action.Function)
+				events.OnInvokedFunctionFinished(_systemTag, action.InvokeId, success);
+			else if (action.Upload)
 				events.OnUploadFinished(_systemTag, action.InvokeId, success);
 			else
 				events.OnDownloadFinished(_systemTag, action.InvokeId, success);
@@ -472,6 +484,24 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		}
 
 		#endregion
+
+		/// <summary>
+		/// Shows the print tree as a report in a window of its own until the user closes it.
+		/// </summary>
+		private void ShowPrint(PrintTreenode root)
+		{
+			using (Form window = new Form())
+			{
+				window.Text = _dtmName + " - " + root.Name;
+				window.Size = new System.Drawing.Size(800, 600);
+				PerpetuumSoft.Reporting.View.ReportViewer viewer = new PerpetuumSoft.Reporting.View.ReportViewer();
+				viewer.Dock = DockStyle.Fill;
+				window.Controls.Add(viewer);
+				viewer.Source = DtmPrintReport.Create(_dtmName, _systemTag, root);
+				viewer.Source.RenderDocument();
+				window.ShowDialog();
+			}
+		}
 
 		/// <summary>
 		/// The control that shows the function named in the FDT function call, null when the DTM
