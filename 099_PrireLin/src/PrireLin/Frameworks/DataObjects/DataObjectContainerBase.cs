@@ -16,9 +16,12 @@ namespace PrireLin.Frameworks.DataObjects
 	/// the tree has been decorated, the constraints and dependencies the attributes name are connected
 	/// to their arguments and calculated once.
 	/// </summary>
-	public abstract class DataObjectContainerBase
+	public abstract class DataObjectContainerBase : IDataObjectToplevelTreenode
 	{
 		private readonly List<KeyValuePair<DataObjectBase, Attribute>> _rules = new List<KeyValuePair<DataObjectBase, Attribute>>();
+		private readonly List<ArgumentListeningDependencyBase> _dependencies = new List<ArgumentListeningDependencyBase>();
+		private readonly List<DataObjectBase> _constrained = new List<DataObjectBase>();
+		private int _suspension;
 
 		/// <summary>
 		/// The path of the container in its tree; empty for the root.
@@ -35,24 +38,25 @@ namespace PrireLin.Frameworks.DataObjects
 			Name = name ?? string.Empty;
 			foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
-				bool isContainer = typeof(DataObjectContainerBase).IsAssignableFrom(field.FieldType);
-				if (!isContainer && !typeof(DataObjectBase).IsAssignableFrom(field.FieldType))
+				bool isArray = field.FieldType.IsArray;
+				Type elementType = isArray ? field.FieldType.GetElementType() : field.FieldType;
+				if (!typeof(DataObjectContainerBase).IsAssignableFrom(elementType) && !typeof(DataObjectBase).IsAssignableFrom(elementType))
 				{
 					continue;
 				}
-				if (!isSession && field.FieldType.IsDefined(typeof(SessionOnlyContainerAttribute), true))
+				if (!isSession && elementType.IsDefined(typeof(SessionOnlyContainerAttribute), true))
 				{
 					continue;
-				}
-				object child = field.GetValue(this);
-				if (child == null)
-				{
-					child = Activator.CreateInstance(field.FieldType);
-					field.SetValue(this, child);
 				}
 				string childName = Name.Length == 0 ? field.Name : Name + "." + field.Name;
 
-				List<object> attributes = new List<object>(field.GetCustomAttributes(true));
+				List<object> attributes = new List<object>();
+				LikeAttribute like = (LikeAttribute)Attribute.GetCustomAttribute(field, typeof(LikeAttribute));
+				if (like != null)
+				{
+					attributes.AddRange(like.GetTemplateAttributes());
+				}
+				attributes.AddRange(field.GetCustomAttributes(true));
 				if (field.IsDefined(typeof(ProcessClassAttributesAttribute), true))
 				{
 					attributes.AddRange(field.FieldType.GetCustomAttributes(true));
@@ -65,42 +69,229 @@ namespace PrireLin.Frameworks.DataObjects
 					}
 				}
 
-				if (isContainer)
+				if (isArray)
 				{
-					DataObjectContainerBase container = (DataObjectContainerBase)child;
-					container.Parent = this;
-					container.Decorate(childName, forceInternal, null, isSession);
-				}
-				else
-				{
-					DataObjectBase dataObject = (DataObjectBase)child;
-					dataObject.Decorate(childName, attributes.ToArray());
-					foreach (object attribute in attributes)
+					DataObjectContainerArrayAttribute size = (DataObjectContainerArrayAttribute)Attribute.GetCustomAttribute(field, typeof(DataObjectContainerArrayAttribute))
+						?? (DataObjectContainerArrayAttribute)Attribute.GetCustomAttribute(elementType, typeof(DataObjectContainerArrayAttribute));
+					Array array = (Array)field.GetValue(this);
+					if (array == null)
 					{
-						if (attribute is ConstraintAttribute || attribute is DependencyAttribute)
-						{
-							_rules.Add(new KeyValuePair<DataObjectBase, Attribute>(dataObject, (Attribute)attribute));
-						}
+						array = Array.CreateInstance(elementType, size == null ? 0 : size.MaxItems);
+						field.SetValue(this, array);
 					}
+					for (int i = 0; i < array.Length; i++)
+					{
+						if (array.GetValue(i) == null)
+						{
+							array.SetValue(Activator.CreateInstance(elementType), i);
+						}
+						DecorateChild(array.GetValue(i), childName + "[" + i + "]", attributes, forceInternal, isSession);
+					}
+					continue;
 				}
+
+				object child = field.GetValue(this);
+				if (child == null)
+				{
+					child = Activator.CreateInstance(field.FieldType);
+					field.SetValue(this, child);
+				}
+				DecorateChild(child, childName, attributes, forceInternal, isSession);
 			}
 
 			if (Parent == null)
 			{
-				List<ArgumentListeningDependencyBase> dependencies = new List<ArgumentListeningDependencyBase>();
-				List<DataObjectBase> constrained = new List<DataObjectBase>();
-				ConnectRules(dependencies, constrained);
-				foreach (ArgumentListeningDependencyBase dependency in dependencies)
-				{
-					dependency.Recalculate(dependency.DataObject);
-				}
-				foreach (DataObjectBase dataObject in constrained)
-				{
-					dataObject.EvaluateConstraints();
-				}
+				ConnectRules(this);
+				CalculateRules();
 				if (initializationFinished != null)
 				{
 					initializationFinished(this);
+				}
+			}
+		}
+
+		private void DecorateChild(object child, string childName, List<object> attributes, bool forceInternal, bool isSession)
+		{
+			DataObjectContainerBase container = child as DataObjectContainerBase;
+			if (container != null)
+			{
+				container.Parent = this;
+				container.Decorate(childName, forceInternal, null, isSession);
+				return;
+			}
+			DataObjectBase dataObject = (DataObjectBase)child;
+			dataObject.Parent = this;
+			dataObject.Decorate(childName, attributes.ToArray());
+			foreach (object attribute in attributes)
+			{
+				if (attribute is ConstraintAttribute || attribute is DependencyAttribute)
+				{
+					_rules.Add(new KeyValuePair<DataObjectBase, Attribute>(dataObject, (Attribute)attribute));
+				}
+			}
+		}
+
+		/// <summary>
+		/// Calculates every dependency and constraint of the tree once.
+		/// </summary>
+		private void CalculateRules()
+		{
+			foreach (ArgumentListeningDependencyBase dependency in _dependencies)
+			{
+				dependency.Recalculate(dependency.DataObject);
+			}
+			foreach (DataObjectBase dataObject in _constrained)
+			{
+				dataObject.EvaluateConstraints();
+			}
+		}
+
+		/// <summary>
+		/// The tree node of the container: the container itself.
+		/// </summary>
+		public IDataObjectTreeNode Treenode
+		{
+			get { return this; }
+		}
+
+		/// <summary>
+		/// The root of the tree.
+		/// </summary>
+		public IDataObjectToplevelTreenode ToplevelTreenode
+		{
+			get { return Root; }
+		}
+
+		internal DataObjectContainerBase Root
+		{
+			get { return Parent == null ? this : Parent.Root; }
+		}
+
+		/// <summary>
+		/// True while the rules of the tree are held (the tree loads values, or a transaction runs).
+		/// </summary>
+		internal bool RulesSuspended
+		{
+			get { return Root._suspension > 0; }
+		}
+
+		DataObjectContainerBase IDataObjectTreeNode.Container
+		{
+			get { return this; }
+		}
+
+		IDataObjectTreeNode IDataObjectTreeNode.Parent
+		{
+			get { return Parent; }
+		}
+
+		/// <summary>
+		/// While set the dependencies of the tree are not calculated (persisted values are loaded as
+		/// they are); when reset every rule of the tree is calculated once.
+		/// </summary>
+		public bool Decorating
+		{
+			get { return RulesSuspended; }
+			set
+			{
+				if (value)
+				{
+					BeginTransaction();
+				}
+				else if (RulesSuspended)
+				{
+					EndTransaction();
+				}
+			}
+		}
+
+		/// <summary>
+		/// A tree is never taken apart.
+		/// </summary>
+		public bool IsDisposed
+		{
+			get { return false; }
+		}
+
+		/// <summary>
+		/// Holds the rules of the tree until the matching EndTransaction.
+		/// </summary>
+		public void BeginTransaction()
+		{
+			Root._suspension++;
+		}
+
+		/// <summary>
+		/// Ends a transaction; the last one brings every rule of the tree up to date.
+		/// </summary>
+		public void EndTransaction()
+		{
+			DataObjectContainerBase root = Root;
+			DbC.Assert(this, root._suspension > 0, "EndTransaction without BeginTransaction");
+			root._suspension--;
+			if (root._suspension == 0)
+			{
+				root.TransactionFinished();
+			}
+		}
+
+		/// <summary>
+		/// Tells the tree that a set of writes (from the device model, the FDT frame, a loader) is
+		/// complete: every rule of the tree is calculated once.
+		/// </summary>
+		public void TransactionFinished()
+		{
+			Root.CalculateRules();
+		}
+
+		/// <summary>
+		/// The data object or container at the path (as in rule arguments, with "$" for the root and
+		/// "Name[i]" for an element of an array); null where the tree has none.
+		/// </summary>
+		public object FindDataObject(string path)
+		{
+			return Resolve(path);
+		}
+
+		/// <summary>
+		/// Shows the visitor every data object below the container, in the order of the fields; it is
+		/// told when it descends into a child container and ascends from it.
+		/// </summary>
+		public void VisitHierarchy(IDataObjectVisitor visitor)
+		{
+			foreach (object child in Children())
+			{
+				DataObjectContainerBase container = child as DataObjectContainerBase;
+				if (container != null)
+				{
+					visitor.DescendHierarchy(container);
+					container.VisitHierarchy(visitor);
+					visitor.AscendHierarchy(container);
+				}
+				else
+				{
+					visitor.VisitDataObject((IDataObjectBase)child);
+				}
+			}
+		}
+
+		/// <summary>
+		/// The decorated data objects and containers of the fields (and of their arrays), in order.
+		/// </summary>
+		private IEnumerable<object> Children()
+		{
+			foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+			{
+				object value = field.GetValue(this);
+				Array array = value as Array;
+				foreach (object child in array ?? new[] { value })
+				{
+					DataObjectContainerBase container = child as DataObjectContainerBase;
+					DataObjectBase dataObject = child as DataObjectBase;
+					if ((container != null && container.Parent == this) || (dataObject != null && dataObject.Parent == this))
+					{
+						yield return child;
+					}
 				}
 			}
 		}
@@ -111,12 +302,12 @@ namespace PrireLin.Frameworks.DataObjects
 		/// </summary>
 		public virtual void Initialize(IDictionary initData)
 		{
-			foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+			foreach (object child in Children())
 			{
-				DataObjectContainerBase child = field.GetValue(this) as DataObjectContainerBase;
-				if (child != null && child.Parent == this)
+				DataObjectContainerBase container = child as DataObjectContainerBase;
+				if (container != null)
 				{
-					child.Initialize(initData);
+					container.Initialize(initData);
 				}
 			}
 		}
@@ -149,13 +340,29 @@ namespace PrireLin.Frameworks.DataObjects
 					current = container;
 					continue;
 				}
-				FieldInfo field = container.GetType().GetField(part, BindingFlags.Public | BindingFlags.Instance);
+				string fieldName = part;
+				int index = -1;
+				int bracket = part.IndexOf('[');
+				if (bracket > 0 && part.EndsWith("]"))
+				{
+					fieldName = part.Substring(0, bracket);
+					if (!int.TryParse(part.Substring(bracket + 1, part.Length - bracket - 2), out index))
+					{
+						return null;
+					}
+				}
+				FieldInfo field = container.GetType().GetField(fieldName, BindingFlags.Public | BindingFlags.Instance);
 				current = field == null ? null : field.GetValue(container);
+				if (index >= 0)
+				{
+					Array array = current as Array;
+					current = array != null && index < array.Length ? array.GetValue(index) : null;
+				}
 			}
 			return current;
 		}
 
-		private void ConnectRules(List<ArgumentListeningDependencyBase> dependencies, List<DataObjectBase> constrained)
+		private void ConnectRules(DataObjectContainerBase root)
 		{
 			foreach (KeyValuePair<DataObjectBase, Attribute> rule in _rules)
 			{
@@ -191,8 +398,9 @@ namespace PrireLin.Frameworks.DataObjects
 					{
 						((CallContainerFunctionDependency)dependency).Bind(this, call.FunctionName);
 					}
+					dependency.Tree = root;
 					dependency.Connect(rule.Key, arguments);
-					dependencies.Add(dependency);
+					root._dependencies.Add(dependency);
 				}
 				else
 				{
@@ -200,18 +408,18 @@ namespace PrireLin.Frameworks.DataObjects
 					DbC.Assert(this, constraint != null, constraintAttribute.ConstraintType + " is no ConstraintBase");
 					constraint.Connect(rule.Key, arguments);
 					rule.Key.AddConstraint(constraint);
-					if (!constrained.Contains(rule.Key))
+					if (!root._constrained.Contains(rule.Key))
 					{
-						constrained.Add(rule.Key);
+						root._constrained.Add(rule.Key);
 					}
 				}
 			}
-			foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+			foreach (object child in Children())
 			{
-				DataObjectContainerBase child = field.GetValue(this) as DataObjectContainerBase;
-				if (child != null && child.Parent == this)
+				DataObjectContainerBase container = child as DataObjectContainerBase;
+				if (container != null)
 				{
-					child.ConnectRules(dependencies, constrained);
+					container.ConnectRules(root);
 				}
 			}
 		}

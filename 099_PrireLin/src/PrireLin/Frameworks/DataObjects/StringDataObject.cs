@@ -18,5 +18,22 @@ namespace PrireLin.Frameworks.DataObjects
 			get { return ((StringValue)_value).Value; }
 			set { VariantValue = new StringValue(value); }
 		}
+
+		/// <summary>
+		/// The rule valid values follow (ConstantStringValidationRegex); null where the field names none.
+		/// </summary>
+		public ConstantStringValidationRegexAttribute Validation { get; private set; }
+
+		protected override void ApplyAttribute(object attribute)
+		{
+			if (attribute is ConstantStringValidationRegexAttribute)
+			{
+				Validation = (ConstantStringValidationRegexAttribute)attribute;
+			}
+			else
+			{
+				base.ApplyAttribute(attribute);
+			}
+		}
 	}
 }

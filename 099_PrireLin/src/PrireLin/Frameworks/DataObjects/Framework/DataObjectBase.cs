@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
@@ -48,6 +49,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		private readonly List<ISyncSubscriber> _listeningSubscribers = new List<ISyncSubscriber>();
 		private bool _valueChangePending;
 		private CoDIAValue _defaultValue;
+		private readonly Hashtable _context = new Hashtable();
 
 		public event EventHandler Changed;
 
@@ -65,6 +67,40 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// The full name of the data object in its tree, e.g. "Settings.IpAddress".
 		/// </summary>
 		public string Name { get; private set; }
+
+		/// <summary>
+		/// The container whose field holds the data object.
+		/// </summary>
+		public IDataObjectTreeNode Parent { get; internal set; }
+
+		/// <summary>
+		/// The entries of the communication context (ConstantContextEntry attributes, SetContextEntry);
+		/// a key without entry gives null.
+		/// </summary>
+		public IDictionary Context
+		{
+			get { return _context; }
+		}
+
+		/// <summary>
+		/// Sets an entry of the communication context; null removes it.
+		/// </summary>
+		public void SetContextEntry(string key, object value)
+		{
+			if (value == null)
+			{
+				_context.Remove(key);
+			}
+			else
+			{
+				_context[key] = value;
+			}
+		}
+
+		/// <summary>
+		/// Set where a written value goes to the device at once, not through the session.
+		/// </summary>
+		public bool BypassSessionManagement { get; set; }
 
 		public LocalizedStringValue Label { get; private set; }
 
@@ -406,6 +442,11 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			else if (attribute is IsNotApplicableAttribute)
 			{
 				_isNotApplicable = true;
+			}
+			else if (attribute is ConstantContextEntryAttribute)
+			{
+				ConstantContextEntryAttribute entry = (ConstantContextEntryAttribute)attribute;
+				_context[entry.Key] = entry.Value;
 			}
 			else if (attribute is NoApplyOnWriteAttribute)
 			{

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Frameworks.BasicDataObjects.Framework;
 using PrireLin.DataTypes;
@@ -24,5 +25,15 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// A copy of the value the data object started with.
 		/// </summary>
 		CoDIAValue DefaultValue { get; }
+
+		/// <summary>
+		/// The container whose field holds the data object.
+		/// </summary>
+		IDataObjectTreeNode Parent { get; }
+
+		/// <summary>
+		/// The entries of the communication context; a key without entry gives null.
+		/// </summary>
+		IDictionary Context { get; }
 	}
 }

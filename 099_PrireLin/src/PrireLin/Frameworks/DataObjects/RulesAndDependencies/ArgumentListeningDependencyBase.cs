@@ -90,6 +90,11 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 
 		internal bool CalculateWhenDataObjectFiresByAttribute { get; set; }
 
+		/// <summary>
+		/// The root of the tree the dependency is connected in; its rules may be held.
+		/// </summary>
+		internal DataObjectContainerBase Tree { get; set; }
+
 		internal virtual bool ListensToDataObject
 		{
 			get { return CalculateWhenDataObjectFires; }
@@ -140,7 +145,7 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 		internal void Recalculate(object sender)
 		{
 			// A dependency that sets one of its own arguments would call itself again.
-			if (_calculating || !Calculatable())
+			if (_calculating || (Tree != null && Tree.RulesSuspended) || !Calculatable())
 			{
 				return;
 			}
