@@ -10,7 +10,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// (its public data object fields, named "Record.Member"): RecordDeviceValue packs the members into
 	/// the device's value and unpacks it into them.
 	/// </summary>
-	public abstract class SimpleRecordDataObjectBase : DataObjectBase
+	public abstract class SimpleRecordDataObjectBase : DataObjectBase, IRecordDataObjectBase
 	{
 		public abstract CoDIAValue RecordDeviceValue { get; set; }
 
@@ -21,6 +21,50 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				RecordDeviceValue = value;
 				IsSourceSynchronized = true;
+			}
+		}
+
+		/// <summary>
+		/// Applicability of the record and all its members.
+		/// </summary>
+		public bool RecordIsNotApplicable
+		{
+			get { return IsNotApplicable; }
+			set
+			{
+				foreach (DataObjectBase member in Members())
+				{
+					member.IsNotApplicable = value;
+				}
+				IsNotApplicable = value;
+			}
+		}
+
+		/// <summary>
+		/// Whether the source delivered the record and all its members.
+		/// </summary>
+		public bool RecordIsSourceSynchronized
+		{
+			get { return IsSourceSynchronized; }
+			set
+			{
+				foreach (DataObjectBase member in Members())
+				{
+					member.IsSourceSynchronized = value;
+				}
+				IsSourceSynchronized = value;
+			}
+		}
+
+		private IEnumerable<DataObjectBase> Members()
+		{
+			foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+			{
+				DataObjectBase member = field.GetValue(this) as DataObjectBase;
+				if (member != null)
+				{
+					yield return member;
+				}
 			}
 		}
 
