@@ -1,0 +1,190 @@
+using System.Collections.Generic;
+using BrinoLin.BasicDataTypes;
+using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.Filters;
+using PrireLin.Frameworks.DataObjects.Framework;
+using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
+using Xunit;
+
+namespace Suite.Tests.DataObjects
+{
+    /// <summary>
+    /// The rules, filters and tree of the data object framework as a device model declares them on its
+    /// containers: constraints refusing values, dependencies following their sources, device filters
+    /// converting, paths into arrays.
+    /// </summary>
+    public class DataObjectRuleTests
+    {
+        private class Template : DataObjectContainerBase
+        {
+            [ConstantStringDefault("ALVATEC")]
+            [ConstantStringValidationRegex("[A-Z]+", 1, 8)]
+            public StringDataObject Tag;
+        }
+
+        private class Segment : DataObjectContainerBase
+        {
+            [ConstantU8Min(1), ConstantU8Max(32), Constraint(typeof(MinMaxConstraintIfModified))]
+            public U8DataObject Address;
+
+            [Dependency(typeof(VariantValueForwarder), "$.Source")]
+            public U8DataObject Mirror;
+        }
+
+        private class Model : DataObjectContainerBase
+        {
+            public readonly List<object> Calls = new List<object>();
+
+            [ConstantU8Min(10), Constraint(typeof(MinMaxConstraint))]
+            public U8DataObject Source;
+
+            [Like(typeof(Template), "Tag"), Constraint(typeof(StringRegexValidationMatchWhenSessionModifiedConstraint))]
+            public StringDataObject Tag;
+
+            [DAWritable]
+            public BooleanDataObject Enabled;
+
+            [Dependency(typeof(DAWritableIfTrueAndDAWritableRule), "Enabled")]
+            [ConstantDeviceFilter(typeof(U16BitReverse))]
+            public U16DataObject Options;
+
+            [CallContainerFunction("Refresh", "Enabled")]
+            public BooleanDataObject Command;
+
+            [DataObjectContainerArray(2)]
+            public Segment[] Segments;
+
+            public void Refresh(object sender)
+            {
+                Calls.Add(sender);
+            }
+        }
+
+        private static Model Decorated()
+        {
+            Model model = new Model();
+            model.Decorate(string.Empty, false, null, true);
+            return model;
+        }
+
+        [Fact]
+        public void ConstraintsRefuseValuesOutsideTheirRules()
+        {
+            Model model = Decorated();
+
+            model.Source.Value = 9;
+            Assert.False(model.Source.AreConstraintsSatisfied);
+            model.Source.Value = 10;
+            Assert.True(model.Source.AreConstraintsSatisfied);
+
+            // The template gives the default and the validation rule; only a value the user set is judged.
+            Assert.Equal("ALVATEC", model.Tag.Value);
+            model.Tag.Value = "alvatec";
+            Assert.False(model.Tag.AreConstraintsSatisfied);
+            model.Tag.Value = "TOOLONGTAG";
+            Assert.False(model.Tag.AreConstraintsSatisfied);
+            model.Tag.Value = "DGW";
+            Assert.True(model.Tag.AreConstraintsSatisfied);
+
+            // A device value out of range stands until the user changes it.
+            U8DataObject address = model.Segments[1].Address;
+            address.DeviceValue = new U8Value(40);
+            Assert.True(address.AreConstraintsSatisfied);
+            address.Value = 0;
+            Assert.False(address.AreConstraintsSatisfied);
+            address.Value = 33;
+            Assert.False(address.AreConstraintsSatisfied);
+            address.Value = 32;
+            Assert.True(address.AreConstraintsSatisfied);
+        }
+
+        [Fact]
+        public void DependenciesFollowTheirArguments()
+        {
+            Model model = Decorated();
+
+            // Each array element forwards the root's source while that holds a valid value.
+            model.Source.Value = 12;
+            Assert.Equal(12, model.Segments[0].Mirror.Value);
+            Assert.Equal(12, model.Segments[1].Mirror.Value);
+            model.Source.Value = 3;
+            Assert.Equal(12, model.Segments[0].Mirror.Value);
+
+            Assert.False(model.Options.IsDAWritable);
+            int calls = model.Calls.Count;
+            model.Enabled.Value = true;
+            Assert.True(model.Options.IsDAWritable);
+            model.Enabled.IsDAWritable = false;
+            Assert.False(model.Options.IsDAWritable);
+
+            // The container's function hears the argument's changes.
+            Assert.True(model.Calls.Count > calls);
+            Assert.Same(model.Enabled, model.Calls[model.Calls.Count - 1]);
+        }
+
+        [Fact]
+        public void RulesAreHeldWhileTheTreeLoadsAndCalculatedAfter()
+        {
+            Model model = Decorated();
+
+            model.Treenode.Decorating = true;
+            model.Source.Value = 20;
+            Assert.Equal(0, model.Segments[0].Mirror.Value);
+            model.Treenode.Decorating = false;
+            Assert.Equal(20, model.Segments[0].Mirror.Value);
+        }
+
+        [Fact]
+        public void DeviceFiltersConvertBothWays()
+        {
+            Model model = Decorated();
+
+            // The device numbers the bits of a bit string from the most significant one.
+            model.Options.DeviceValue = new U16Value(0x8001);
+            Assert.Equal(0x8001, model.Options.Value);
+            model.Options.DeviceValue = new U16Value(0x4000);
+            Assert.Equal(0x0002, model.Options.Value);
+            Assert.Equal(new U16Value(0x4000), model.Options.DeviceValue);
+
+            Assert.Equal(new BooleanValue(true), new U8ToBoolean().Forward(new U8Value(7)));
+            Assert.Equal(new U8Value(0), new U8ToBoolean().Reverse(new BooleanValue(false)));
+            Assert.Throws<System.OverflowException>(() => new U8ToI32().Reverse(new I32Value(256)));
+        }
+
+        [Fact]
+        public void PathsFindDataObjectsInArraysAndTheVisitorSeesThemAll()
+        {
+            Model model = Decorated();
+
+            Assert.Same(model.Segments[1].Address, model.FindDataObject("Segments[1].Address"));
+            Assert.Same(model.Source, model.Segments[0].Treenode.FindDataObject("$.Source"));
+            Assert.Null(model.FindDataObject("Segments[2].Address"));
+            Assert.Same(model.Segments[0], model.Segments[0].Address.Parent);
+
+            Visitor visitor = new Visitor();
+            model.Treenode.VisitHierarchy(visitor);
+            Assert.Equal(new[] { "Source", "Tag", "Enabled", "Options", "Command", "Segments[0].Address", "Segments[0].Mirror", "Segments[1].Address", "Segments[1].Mirror" }, visitor.Names);
+            Assert.Equal(2, visitor.Descents);
+        }
+
+        private class Visitor : IDataObjectVisitor
+        {
+            public readonly List<string> Names = new List<string>();
+            public int Descents;
+
+            public void VisitDataObject(IDataObjectBase dataObject)
+            {
+                Names.Add(((DataObjectBase)dataObject).Name);
+            }
+
+            public void DescendHierarchy(IDataObjectTreeNode descendingTo)
+            {
+                Descents++;
+            }
+
+            public void AscendHierarchy(IDataObjectTreeNode ascendingFrom)
+            {
+            }
+        }
+    }
+}
