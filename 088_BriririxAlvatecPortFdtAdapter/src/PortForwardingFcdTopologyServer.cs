@@ -1,10 +1,9 @@
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.AsynchronousExecution.Attributes;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Services.AbstractService;
+using BrinoLin.Services.Extension.Fdt.Topology;
 using BrinoLin.Services.Extension.Fdt.Topology.TopologyManagementService;
 using BrinoLin.Services.Implementation;
 using BrinoLin.Services.Implementation.Clients;
@@ -83,12 +82,12 @@ namespace Briririx.AlvatecPort.FdtAdapter
         }
 
         /// <summary>
-        /// Runs as a coroutine. Each BlockBegin/BlockEnd pair is one step. The step whose number
-        /// matches ExecutionPosition yields and sends its request. On the next entry, that
-        /// request's answer is in ExecutionResult and the next block checks its type.
+        /// Runs as a coroutine, one step for each answer: position 0 asks for the parent, 1 takes
+        /// the parent and reserves its instance, 2 takes the instance and forwards the request, 3
+        /// takes the parent's device status and releases the instance, 4 answers the client. A step
+        /// whose request is not sent (an unsuccessful answer) goes on to the next step at once.
         /// </summary>
-        [Sequence()]
-        private void Sequence_GetDeviceStatusRequest(SequenceContext context, int requestId, FcdAdmParameters adm)
+        private void Sequence_GetDeviceStatusRequest_Impl(SequenceContext context, int requestId, FcdAdmParameters adm)
         {
             FcdTopologyClientData.GetDeviceStatusResponse gdsResp = null;
             FcdDeviceStatus status = null;
@@ -98,70 +97,108 @@ namespace Briririx.AlvatecPort.FdtAdapter
             FcdPortParameters fcdParameters = null;
             IFcdTopologyServer topologyServer = null;
 
-            // ReSharper restore RedundantAssignment
+            if (context.ExecutionPosition < 0)
+                throw new ExecutionNotStartedException();
+            if (context.ExecutionPosition > 4)
+                throw new ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition != 0)
+            {
+                topologyServer = (IFcdTopologyServer)context.PopObject();
+                fcdParameters = (FcdPortParameters)context.PopObject();
+                adiResp = (TopologyManagementClientData.AllocateDtmInstanceResponse)context.PopObject();
+                gpdResp = (TopologyManagementClientData.GetParentDtmsResponse)context.PopObject();
+                responseCode = (CoDIAException)context.PopObject();
+                status = (FcdDeviceStatus)context.PopObject();
+                gdsResp = (FcdTopologyClientData.GetDeviceStatusResponse)context.PopObject();
+            }
+            switch (context.ExecutionPosition)
+            {
+                case 0:
+                    _topology.GetParentDtmsRequest(context.RequestIdentifier, null, DtmReference.CurrentDtmReference);
+                    context.Yield();
+                    if (context.WaitForResponse(1))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 1;
+                case 1:
+                    DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.GetParentDtmsResponse));
+                    // responseCode is overwritten at each step. The value reported at the end comes
+                    // from the parent's device status response, not from the release step.
+                    responseCode = context.ExecutionResult.Result.ResponseCode;
+                    if (context.ExecutionResult.IsSuccessful())
+                    {
+                        gpdResp = context.ExecutionResult.Result as TopologyManagementClientData.GetParentDtmsResponse;
+                        _topology.AllocateDtmInstanceRequest(context.RequestIdentifier, null, gpdResp.ParentDtm);
+                        context.Yield();
+                        if (context.WaitForResponse(2))
+                            goto ExitFunction;
+                        context.BreakAfterYield = true;
+                    }
+                    goto case 2;
+                case 2:
+                    DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
+                    responseCode = context.ExecutionResult.Result.ResponseCode;
+                    if (context.ExecutionResult.IsSuccessful())
+                    {
+                        adiResp = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
+                        // A proxy that calls the allocated parent instance directly. It exists only for
+                        // this request.
+                        topologyServer = _directClientFactory.CreateServerProxy(typeof(IFcdTopologyServer), new FcdTopologyClient(), adiResp.DtmInstance, null) as IFcdTopologyServer;
+                        // The port's own parameters replace the null port argument received from the
+                        // caller.
+                        fcdParameters = _dataset.CreateFcdPortParameters();
+                        topologyServer.GetDeviceStatusRequest(context.RequestIdentifier, fcdParameters, adm);
+                        context.Yield();
+                        if (context.WaitForResponse(3))
+                            goto ExitFunction;
+                        context.BreakAfterYield = true;
+                    }
+                    goto case 3;
+                case 3:
+                    DbC.AssertResponseType(this, context, typeof(FcdTopologyClientData.GetDeviceStatusResponse));
+                    gdsResp = context.ExecutionResult.Result as FcdTopologyClientData.GetDeviceStatusResponse;
+                    responseCode = context.ExecutionResult.Result.ResponseCode;
+                    status = gdsResp.Status;
+                    // The parent instance is released only after its status has been read into status
+                    // and responseCode.
+                    _topology.ReleaseDtmInstanceRequest(context.RequestIdentifier, null, adiResp.DtmInstance);
+                    context.Yield();
+                    if (context.WaitForResponse(4))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 4;
+                case 4:
+                    DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
+                    // The release response is type-checked but not inspected. Its result does not
+                    // change what is reported to the client.
+                    _client.GetDeviceStatusResponse(requestId, responseCode, status);
+                    context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+                    return;
+            }
+        ExitFunction:
+            context.PushObject(gdsResp);
+            context.PushObject(status);
+            context.PushObject(responseCode);
+            context.PushObject(gpdResp);
+            context.PushObject(adiResp);
+            context.PushObject(fcdParameters);
+            context.PushObject(topologyServer);
+        }
 
-            context.BlockBegin();
-            if (context.ExecutionPosition == 0)
-            {
-                context.Yield();
-                _topology.GetParentDtmsRequest(context.RequestIdentifier, null, DtmReference.CurrentDtmReference);
-            } 
-            context.BlockEnd();
-            context.BlockBegin();
-            DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.GetParentDtmsResponse));
-            // responseCode is overwritten at each step. The value reported at the end comes from
-            // the parent's device status response, not from the release step.
-            responseCode = context.ExecutionResult.Result.ResponseCode;
-            if (context.ExecutionResult.IsSuccessful())
-            {
-                gpdResp = context.ExecutionResult.Result as TopologyManagementClientData.GetParentDtmsResponse;
-                // The position check keeps a request from being sent again when the sequence is
-                // re-entered for a later step.
-                if (context.ExecutionPosition == 1)
-                {
-                    context.Yield();
-                    _topology.AllocateDtmInstanceRequest(context.RequestIdentifier, null, gpdResp.ParentDtm);
-                }
-            }
-            context.BlockEnd();
-            context.BlockBegin();
-            DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
-            responseCode = context.ExecutionResult.Result.ResponseCode;
-            if (context.ExecutionResult.IsSuccessful())
-            {
-                adiResp = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
-                // A proxy that calls the allocated parent instance directly. It exists only for
-                // this request.
-                topologyServer = _directClientFactory.CreateServerProxy(typeof(IFcdTopologyServer), new FcdTopologyClient(), adiResp.DtmInstance, null) as IFcdTopologyServer;
-                // The port's own parameters replace the null port argument received from the
-                // caller.
-                fcdParameters = _dataset.CreateFcdPortParameters();
-                if (context.ExecutionPosition == 2)
-                {
-                    context.Yield();
-                    topologyServer.GetDeviceStatusRequest(context.RequestIdentifier, fcdParameters, adm);
-                }
-            }
-            context.BlockEnd();
-            context.BlockBegin();
-            DbC.AssertResponseType(this, context, typeof(FcdTopologyClientData.GetDeviceStatusResponse));
-            gdsResp = context.ExecutionResult.Result as FcdTopologyClientData.GetDeviceStatusResponse;
-            responseCode = context.ExecutionResult.Result.ResponseCode;
-            status = gdsResp.Status;
-            // The parent instance is released only after its status has been read into status and
-            // responseCode.
-            if (context.ExecutionPosition == 3)
-            {
-                context.Yield();
-                _topology.ReleaseDtmInstanceRequest(context.RequestIdentifier, null, adiResp.DtmInstance);
-            }
-            context.BlockEnd();
-            context.BlockBegin();
-            DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
-            // The release response is type-checked but not inspected. Its result does not change
-            // what is reported to the client.
-            _client.GetDeviceStatusResponse(requestId, responseCode, status);
-            context.BlockEnd();
+        [SequenceImplementationFound]
+        private void Sequence_GetDeviceStatusRequest_Proxy(SequenceContext context)
+        {
+            object[] parameters = context.SequenceParameters;
+            Sequence_GetDeviceStatusRequest_Impl(context, (int)parameters[0], (FcdAdmParameters)parameters[1]);
+        }
+
+        private void Sequence_GetDeviceStatusRequest(SequenceContext context, int requestId, FcdAdmParameters adm)
+        {
+            if (context == null)
+                context = new SequenceContext();
+            context.ContextInformation.SequenceFunction = Sequence_GetDeviceStatusRequest_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[] { requestId, adm });
         }
 
         void IFcdTopologyServer.LoadedClearTopologyRequest(int requestId)
@@ -176,63 +213,98 @@ namespace Briririx.AlvatecPort.FdtAdapter
             Sequence_PrivateParametersChangedRequest(new SequenceContext(_sequenceDomain), requestId, oldUuid, parameters);
         }
 
-        [Sequence()]
-        void Sequence_PrivateParametersChangedRequest(SequenceContext context, int requestId, Guid oldUuid, FcdDtmParameters parameters)
+        /// <summary>
+        /// The same steps as Sequence_GetDeviceStatusRequest: find the parent (0), reserve its
+        /// instance (1), forward the change (2), release the instance (3), answer the client (4).
+        /// </summary>
+        private void Sequence_PrivateParametersChangedRequest_Impl(SequenceContext context, int requestId, Guid oldUuid, FcdDtmParameters parameters)
         {
             TopologyManagementClientData.GetParentDtmsResponse gpdResp = null;
             TopologyManagementClientData.AllocateDtmInstanceResponse adiResp = null;
             IFcdTopologyServer topologyServer = null;
 
-            // ReSharper restore RedundantAssignment
+            if (context.ExecutionPosition < 0)
+                throw new ExecutionNotStartedException();
+            if (context.ExecutionPosition > 4)
+                throw new ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition != 0)
+            {
+                topologyServer = (IFcdTopologyServer)context.PopObject();
+                adiResp = (TopologyManagementClientData.AllocateDtmInstanceResponse)context.PopObject();
+                gpdResp = (TopologyManagementClientData.GetParentDtmsResponse)context.PopObject();
+            }
+            switch (context.ExecutionPosition)
+            {
+                case 0:
+                    // The current component's parent is the one that receives the forwarded change.
+                    _topology.GetParentDtmsRequest(context.RequestIdentifier, null, DtmReference.CurrentDtmReference);
+                    context.Yield();
+                    if (context.WaitForResponse(1))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 1;
+                case 1:
+                    DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.GetParentDtmsResponse));
+                    if (context.ExecutionResult.IsSuccessful())
+                    {
+                        gpdResp = context.ExecutionResult.Result as TopologyManagementClientData.GetParentDtmsResponse;
+                        _topology.AllocateDtmInstanceRequest(context.RequestIdentifier, null, gpdResp.ParentDtm);
+                        context.Yield();
+                        if (context.WaitForResponse(2))
+                            goto ExitFunction;
+                        context.BreakAfterYield = true;
+                    }
+                    goto case 2;
+                case 2:
+                    DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
+                    if (context.ExecutionResult.IsSuccessful())
+                    {
+                        adiResp = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
+                        topologyServer = _directClientFactory.CreateServerProxy(typeof(IFcdTopologyServer), new FcdTopologyClient(), adiResp.DtmInstance, null) as IFcdTopologyServer;
+                        // oldUuid and parameters are passed to the parent unchanged.
+                        topologyServer.PrivateParametersChangedRequest(context.RequestIdentifier, oldUuid, parameters);
+                        context.Yield();
+                        if (context.WaitForResponse(3))
+                            goto ExitFunction;
+                        context.BreakAfterYield = true;
+                    }
+                    goto case 3;
+                case 3:
+                    DbC.AssertResponseType(this, context, typeof(FcdTopologyClientData.PrivateParametersChangedResponse));
+                    _topology.ReleaseDtmInstanceRequest(context.RequestIdentifier, null, adiResp.DtmInstance);
+                    context.Yield();
+                    if (context.WaitForResponse(4))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 4;
+                case 4:
+                    DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
+                    // Success is always reported here. No response code from the earlier steps is
+                    // passed on.
+                    _client.PrivateParametersChangedResponse(requestId, CoDIAException.Success);
+                    context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+                    return;
+            }
+        ExitFunction:
+            context.PushObject(gpdResp);
+            context.PushObject(adiResp);
+            context.PushObject(topologyServer);
+        }
 
-            context.BlockBegin();
-            if (context.ExecutionPosition == 0)
-            {
-                context.Yield();
-                // The current component's parent is the one that receives the forwarded change.
-                _topology.GetParentDtmsRequest(context.RequestIdentifier, null, DtmReference.CurrentDtmReference);
-            } 
-            context.BlockEnd();
-            context.BlockBegin();
-            DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.GetParentDtmsResponse));
-            if (context.ExecutionResult.IsSuccessful())
-            {
-                gpdResp = context.ExecutionResult.Result as TopologyManagementClientData.GetParentDtmsResponse;
-                if (context.ExecutionPosition == 1)
-                {
-                    context.Yield();
-                    _topology.AllocateDtmInstanceRequest(context.RequestIdentifier, null, gpdResp.ParentDtm);
-                }
-            }
-            context.BlockEnd();
-            context.BlockBegin();
-            DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
-            if (context.ExecutionResult.IsSuccessful())
-            {
-                adiResp = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
-                topologyServer = _directClientFactory.CreateServerProxy(typeof(IFcdTopologyServer), new FcdTopologyClient(), adiResp.DtmInstance, null) as IFcdTopologyServer;
-                if (context.ExecutionPosition == 2)
-                {
-                    context.Yield();
-                    // oldUuid and parameters are passed to the parent unchanged.
-                    topologyServer.PrivateParametersChangedRequest(context.RequestIdentifier, oldUuid, parameters);
-                }
-            }
-            context.BlockEnd();
-            context.BlockBegin();
-            DbC.AssertResponseType(this, context, typeof(FcdTopologyClientData.PrivateParametersChangedResponse));
-            if (context.ExecutionPosition == 3)
-            {
-                context.Yield();
-                _topology.ReleaseDtmInstanceRequest(context.RequestIdentifier, null, adiResp.DtmInstance);
-            }
-            context.BlockEnd();
-            context.BlockBegin();
-            DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
-            // Success is always reported here. No response code from the earlier steps is passed
-            // on.
-            _client.PrivateParametersChangedResponse(requestId, CoDIAException.Success);
-            context.BlockEnd();
+        [SequenceImplementationFound]
+        private void Sequence_PrivateParametersChangedRequest_Proxy(SequenceContext context)
+        {
+            object[] sequenceParameters = context.SequenceParameters;
+            Sequence_PrivateParametersChangedRequest_Impl(context, (int)sequenceParameters[0], (Guid)sequenceParameters[1], (FcdDtmParameters)sequenceParameters[2]);
+        }
+
+        void Sequence_PrivateParametersChangedRequest(SequenceContext context, int requestId, Guid oldUuid, FcdDtmParameters parameters)
+        {
+            if (context == null)
+                context = new SequenceContext();
+            context.ContextInformation.SequenceFunction = Sequence_PrivateParametersChangedRequest_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[] { requestId, oldUuid, parameters });
         }
         #endregion
 

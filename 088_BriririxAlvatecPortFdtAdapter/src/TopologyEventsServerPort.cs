@@ -6,19 +6,15 @@ using BrinoLin.Services.AbstractService;
 using PrireLin.Services.Extensions.Fdt.Implementation.DirectExecution;
 using Briririx.Services.Application.Topology;
 using Briririx.Services.Application.SnapshotLocationService;
-using BrinoLin.Services.Utilities.DataFlow;
 using Briririx.Shared.FdtTopologyAdapter;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
-using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyEventsService;
-using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.DirectExecutionService;
 using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService;
 using BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
 using BrinoLin.Services.Extension.Fdt.Topology.TopologyManagementService;
 using Briririx.Services.Application.NodeTagRepositoryService;
-using Briririx.Services.Application.AlvatecPortTopologyEventsService;
 
 namespace Briririx.AlvatecPort.FdtAdapter
 {

@@ -20,6 +20,6 @@ namespace PrireLin.Frameworks.FdtParametersAdapter
             Decorate(string.Empty, false, null, false);
         }
 
-        public object DataObjectContainer { get { return this; } }
+        public DataObjectContainerBase DataObjectContainer { get { return this; } }
     }
 }

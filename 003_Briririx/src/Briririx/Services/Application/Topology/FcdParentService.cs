@@ -27,6 +27,12 @@ namespace Briririx.Services.Application.Topology
         /// </summary>
         FcdDiagServerDescr,
         /// <summary>
+        /// The children the AlvatecPort DTM's topology servers name: a field device, and a device
+        /// addressed on the port itself.
+        /// </summary>
+        Field,
+        AddressLocal,
+        /// <summary>
         /// The names the FDT topology adapter (093) gives the children by their DTMs' names.
         /// </summary>
         Unknown = Invalid,

@@ -23,7 +23,7 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
 
         public DataObjectContainerBase DataObjectContainer { get { return _dataObjectContainer; } }
 
-        object IModuleDataset.DataObjectContainer { get { return _dataObjectContainer; } }
+        DataObjectContainerBase IModuleDataset.DataObjectContainer { get { return _dataObjectContainer; } }
 
         public int Version { get { return _version; } }
 

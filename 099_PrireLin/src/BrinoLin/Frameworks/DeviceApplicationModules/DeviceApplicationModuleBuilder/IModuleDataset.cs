@@ -1,3 +1,5 @@
+using PrireLin.Frameworks.DataObjects;
+
 namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder
 {
     /// <summary>
@@ -5,6 +7,6 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
     /// </summary>
     public interface IModuleDataset
     {
-        object DataObjectContainer { get; }
+        DataObjectContainerBase DataObjectContainer { get; }
     }
 }
