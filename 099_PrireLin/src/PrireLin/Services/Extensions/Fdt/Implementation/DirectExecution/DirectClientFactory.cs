@@ -19,9 +19,10 @@ namespace PrireLin.Services.Extensions.Fdt.Implementation.DirectExecution
         private readonly ITopologyManagementServer _topologyManagementServer;
         private readonly List<Assembly> _serializationAssemblies = new List<Assembly>();
 
+        /// <param name="topologyManagementServer">null where the DTM is bound to no topology
+        /// management (an online access without one reaches no other DTM)</param>
         public DirectClientFactory(string sequenceDomain, ITopologyManagementServer topologyManagementServer)
         {
-            DbC.RequireParameterNotNull(this, topologyManagementServer);
             _sequenceDomain = sequenceDomain;
             _topologyManagementServer = topologyManagementServer;
         }
