@@ -3,19 +3,10 @@ using System.Drawing.Design;
 
 using BrinoLin.Services.Extension.Fdt.Application.Communication.FdtCommunicationTranslationService;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.FactoryFramework;
-using BrinoLin.Infrastructure.FactoryFramework.Editors;
-using BrinoLin.Infrastructure.Identifier;
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Frameworks.DeviceApplicationModules.AppModInstanceInitialization;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
-using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules.PropertyHandling;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
-using BrinoLin.Frameworks.DeviceApplicationModules.ParameterModel;
-using BrinoLin.Frameworks.DeviceApplicationModules.ParameterModel.ParameterXmlTranslator.IO;
-using BrinoLin.Frameworks.DeviceApplicationModules.StateMachineDataModel;
-using BrinoLin.Frameworks.DeviceApplicationModules.SummaryModel;
 using BrinoLin.Services.AbstractService;
 using PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementService;
 
