@@ -14,13 +14,11 @@ using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Communication;
-using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
-using Briririx.Adm.DeviceModel.Generic;
 using Briririx.DataTypes;
 using Briririx.DataTypes.ZenraFen;
 using Briririx.DataTypes.Snapshot;
@@ -31,7 +29,6 @@ using Briririx.Adm.DeviceModel.Algorithms.Snapshot;
 using Briririx.Adm.DeviceModel.Container.Commissioning;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.Snapshot;
-using Briririx.Adm.PresentationModel.Generic.Condition;
 using Briririx.Services.Snapshot.Converter;
 namespace Briririx.ZenraFen.DeviceModel.Structure
 {

@@ -16,8 +16,6 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.ResourceBlockClassExt;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 
 using Briririx.Adm.DeviceModel;

@@ -1,40 +1,12 @@
-using BrinoLin.Frameworks.Base.TypeAndAttribute.Multiplicity;
-using BrinoLin.Frameworks.Base.TypeAndAttribute.TypeConverter;
-using BrinoLin.Frameworks.Dependency.Types.DirectAccess;
-using BrinoLin.Frameworks.Dependency.Types.DirectAccess.Attribute;
-using BrinoLin.Frameworks.Dependency.Types.RecordOrder.Attribute;
-using BrinoLin.Frameworks.Dependency.Types.RecordOrder;
-using BrinoLin.Infrastructure.TypeAndAttribute.TypeConverter;
-using BrinoLin.Infrastructure.DataTypes;
-using BrinoLin.Services.Test.Simulation.MasterSimulator;
-using Briririx.Adm.DeviceModel.CommunicationHandling;
 
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.CommDTM;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.TransformationHelper;
-using PrireLin.Frameworks.DataObjects.TransformationHelper.Converterfunctions;
-using PrireLin.Frameworks.DataObjects.Parameterset.TransformationHelper;
-using PrireLin.Frameworks.DataObjects.Parameterset.TransformationHelper.Converterfunctions;
-using PrireLin.Frameworks.DataObjects.Parameterset.TransformationHelper.ValueAdapterEnumeration;
-using PrireLin.Frameworks.DataObjects.Parameterset.TransformationHelper.ValueAdapterComplex2UnsignedInteger;
-using PrireLin.Frameworks.DataObjects.Parameterset.TransformationHelper.UniversalConverter;
-using PrireLin.Frameworks.Dependency.Types.ExecutionOrder.Attributes;
-using PrireLin.Frameworks.DataObjects.OfflineDataObjectNavigation;
-using PrireLin.Frameworks.DataObjects.OfflineDataObjectNavigation.ListOfFunctions;
-using PrireLin.Frameworks.DateObjects.DefaultTrees;
-using PrireLin.Frameworks.Multiplicity;
-using PrireLin.Frameworks.DataObjects.Framework.LocalizedDataObject;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.BaseModules.Commissioning;
 
 using Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.Snapshot;
 using Briririx.Adm.DeviceModel.SnapshotExplorer;
-using PrireLin.Frameworks.DataObjects.OfflineValidation;
 using Briririx.Shared.DataObjects;
-using Briririx.ZenraFen.DeviceModel.CommDtm;
-using Briririx.ZenraFen.DeviceModel.Logbook;
 using Briririx.DataTypes;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure {

@@ -3,6 +3,7 @@ using BrinoLin.BasicDataTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
+using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Services.ProtocolSpecific.FF;
 using Xunit;
 
@@ -34,6 +35,11 @@ namespace Suite.Tests.FF
             public SimulationRecord SIMULATION;
 
             public FFResourceBlockOnlineContainer FFResourceBlockParameters;
+
+            [DAWritable]
+            [NoConstraints]
+            [Dependency(typeof(DAWritableIfFeatureWriteLockEnabled), "FFResourceBlockParameters.FEATURES_SEL")]
+            public CommandDataObject ActivateWriteLock;
         }
 
         private static OosOnlyBlock DecoratedBlock()
@@ -105,6 +111,20 @@ namespace Suite.Tests.FF
             simulation.ENABLE_DISABLE.Value = true;
             Assert.Equal(new byte[] { 0x00, 0x00, 0x01, 0x00, 0x80, 0x00, 0x00, 0x02, 0x02 }, ((ByteArrayValue)simulation.DeviceValue).Value);
             Assert.ThrowsAny<Exception>(() => simulation.DeviceValue = new ByteArrayValue(new byte[8]));
+        }
+    
+
+        [Fact]
+        public void WriteLockCanBeSetOnlyWithTheSoftWriteLockFeatureSelected()
+        {
+            OosOnlyBlock block = DecoratedBlock();
+            Assert.False(block.ActivateWriteLock.IsDAWritable);
+
+            block.FFResourceBlockParameters.FEATURES_SEL.DeviceValue = new U32Value((uint)(EResourceFeatures.Reports | EResourceFeatures.SoftWriteLock));
+            Assert.True(block.ActivateWriteLock.IsDAWritable);
+
+            block.FFResourceBlockParameters.FEATURES_SEL.DeviceValue = new U32Value((uint)(EResourceFeatures.Reports | EResourceFeatures.HardWriteLock));
+            Assert.False(block.ActivateWriteLock.IsDAWritable);
         }
     }
 }

@@ -7,6 +7,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container {
   using BrinoLin.BasicDataTypes;
   using Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies;
   using PrireLin.Frameworks.DataObjects.Communication;
+  using Briririx.ZenraFen.DeviceModel.DataObjects.RulesAndDependencies;
 
   /// <summary>
   /// Session-only view of the IO transducer block: display name, a combined status from XD_ERROR

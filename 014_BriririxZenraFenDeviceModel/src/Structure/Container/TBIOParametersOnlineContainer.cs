@@ -354,7 +354,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         ///source block: Transducer Block
         ///help text: CabinetBlocksPersistence Help
         ///</summary>
-        [DAWritableInBlockMode(EBlockMode.OutOfService)]
+        [DAWritableInBlockMode(EBlockMode.OOS)]
         [NoConstraints]
         [DAWritable]
         [OnlinePersistent]
