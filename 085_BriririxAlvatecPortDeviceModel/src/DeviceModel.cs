@@ -218,7 +218,7 @@ namespace Briririx.AlvatecPort.DeviceModel
 			/// PortType starts at Primary. It has no DAWritable attribute, unlike the inherited
 			/// fields.
 			/// </summary>
-			[ConstantEnumerationDefault(AlvatecPortTypeEnum.Primary)]
+			[ConstantEnumerationDefault((int)AlvatecPortTypeEnum.Primary)]
 			[NoConstraints()]
 			public GenericNonExtendableEnumerationDataObject<AlvatecPortTypeEnum> PortType;
  

@@ -13,7 +13,6 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using PrireLin.Services.ProtocolSpecific.FF;
-using AutomaticBreakpoints = BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints;
 
 namespace Briririx.AlvatecPort.DeviceModel
 {
@@ -97,7 +96,7 @@ namespace Briririx.AlvatecPort.DeviceModel
           throw new ExecutionFinishedException();
 
         // Start
-        if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+        if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
         (this.MainPort as StaticMainPort).SetOfflineSessionContext(this.OfflineSessionDataObjectContainer);
 
         session = this.OfflineSessionDataObjectContainer;
@@ -155,7 +154,7 @@ namespace Briririx.AlvatecPort.DeviceModel
         context.BreakAfterYield = true;
       }
 
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
       DbC.AssertResponseType(this, context,
         typeof(WriteMultipleDataObjectsResponse));
 
@@ -197,7 +196,7 @@ namespace Briririx.AlvatecPort.DeviceModel
             throw new ExecutionFinishedException();
 
           // Start
-          if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+          if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
 
           session = this.OfflineSessionDataObjectContainer;
           // Release device
@@ -238,7 +237,7 @@ namespace Briririx.AlvatecPort.DeviceModel
           context.BreakAfterYield = true;
         }
 
-        if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+        if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
         DbC.AssertResponseType(this, context,
           typeof(WriteMultipleDataObjectsResponse));
 
@@ -268,7 +267,7 @@ namespace Briririx.AlvatecPort.DeviceModel
         context.BreakAfterYield = true;
       }
 
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
 
       context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
     }

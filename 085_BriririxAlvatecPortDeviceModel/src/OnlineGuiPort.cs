@@ -7,7 +7,6 @@ namespace Briririx.AlvatecPort.DeviceModel {
     using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
     using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
     using BrinoLin.Infrastructure.AsynchronousExecution;
-	using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
     using BrinoLin.Infrastructure.DesignByContract;
 	using BrinoLin.Services.Application.DataAccess.DataAccessService;
     using PrireLin.Frameworks.BaseModules;
