@@ -47,7 +47,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
         [ConstantDeviceFilter(0, typeof(U16BitReverse))]
         [ConstantContextEntry("RefreshType", DeviceModelCommunicationService.CommunicationContext.RefreshType.Online)]
         [DeviceParameterWritable]
-        [ProtocolSpecific.FF.DAWritableInBlockMode(Services.ProtocolSpecific.FF.EBlockMode.Out)]
+        [ProtocolSpecific.FF.DAWritableInBlockMode(Services.ProtocolSpecific.FF.EBlockMode.OOS)]
         [Persistent]
         [ConstantDeviceFilter(1, typeof(U16ToU32))]
         [NoConstraints]
@@ -60,7 +60,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
         [DeviceParameterWritable]        
         [ConstantHelp("Briririx.ZenraFen.DeviceModel.Strings", "FB_DI.Parameters.STATUS_OPTS.Help", "4273a83a-9e88-48e1-960e-12c8c01b86f1", "STATUS_OPTS", "Help FB_DI Device Parameter STATUS_OPTS")]
         [ConstantContextEntry("RefreshType", DeviceModelCommunicationService.CommunicationContext.RefreshType.Online)]
-        [ProtocolSpecific.FF.DAWritableInBlockMode(Services.ProtocolSpecific.FF.EBlockMode.Out)]
+        [ProtocolSpecific.FF.DAWritableInBlockMode(Services.ProtocolSpecific.FF.EBlockMode.OOS)]
         [ConstantDeviceFilter(0, typeof(U16BitReverse))]
         [Persistent]
         [ConstantLabel("Briririx.ZenraFen.DeviceModel.Strings", "FB_DI.Parameters.STATUS_OPTS", "4021f3fa-baf5-4317-b774-57303d943e33", "STATUS_OPTS", "FB_DI Device Parameter STATUS_OPTS")]        
@@ -78,7 +78,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
         [ConstantLabel("Briririx.ZenraFen.DeviceModel.Strings", "FB_DI.Parameters.PV_FTIME", "4366d360-1610-4ca6-9a71-0cd139ee2d7e", "PV_FTIME", "FB_DI Device Parameter PV_FTIME")]
         [ConstantUnit(UnitEnum.Second)]
         [DeviceParameterWritable]
-        [ProtocolSpecific.FF.DAWritableInBlockMode(Services.ProtocolSpecific.FF.EBlockMode.Out)]
+        [ProtocolSpecific.FF.DAWritableInBlockMode(Services.ProtocolSpecific.FF.EBlockMode.OOS)]
         [Persistent]
         [ConstantDeviceFilter(typeof(FloatToDouble))]
         [Constraint(typeof(MinMaxConstraint))]
@@ -109,12 +109,12 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
 
             // Target and normal mode offer only Out, Man and Auto; any other mode bit is hidden
             // from the user.
-            MODE_BLK.TARGET.SetVisibleMask((uint)(EBlockMode.Out | EBlockMode.Man | EBlockMode.Auto), typeof(EBlockMode));
-            MODE_BLK.NORMAL.SetVisibleMask((uint)(EBlockMode.Out | EBlockMode.Man | EBlockMode.Auto), typeof(EBlockMode));
+            MODE_BLK.TARGET.SetVisibleMask((uint)(EBlockMode.OOS | EBlockMode.Man | EBlockMode.Auto), typeof(EBlockMode));
+            MODE_BLK.NORMAL.SetVisibleMask((uint)(EBlockMode.OOS | EBlockMode.Man | EBlockMode.Auto), typeof(EBlockMode));
             // The permitted default and the initial value are set to the same three modes, so a
             // new block and a reset block agree.
-            MODE_BLK.PERMITTED.Default = (uint)(EBlockMode.Out | EBlockMode.Man | EBlockMode.Auto);
-            MODE_BLK.PERMITTED.InitialVariantValue = new U32Value((uint)(EBlockMode.Out | EBlockMode.Man | EBlockMode.Auto));
+            MODE_BLK.PERMITTED.Default = (uint)(EBlockMode.OOS | EBlockMode.Man | EBlockMode.Auto);
+            MODE_BLK.PERMITTED.InitialVariantValue = new U32Value((uint)(EBlockMode.OOS | EBlockMode.Man | EBlockMode.Auto));
 
             // FB_DI CHANNEL Enums mapping
             CHANNEL.SetVisibleItems(new Int32[] { 0x0001, 0x000B, 0x0069, 201 }, typeof(Structure.DataObjects.FBChannelEnum));
@@ -140,7 +140,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
         /// </summary>
         [ApplyTo("Value", typeof(PersistentAttribute))]
         // Permitted: Out, Man
-        [ApplyTo("Value", typeof(ProtocolSpecific.FF.DAWritableInBlockModeAttribute), Services.ProtocolSpecific.FF.EBlockMode.Out | Services.ProtocolSpecific.FF.EBlockMode.Man)]
+        [ApplyTo("Value", typeof(ProtocolSpecific.FF.DAWritableInBlockModeAttribute), Services.ProtocolSpecific.FF.EBlockMode.OOS | Services.ProtocolSpecific.FF.EBlockMode.Man)]
         [ApplyTo("Value", typeof(DynamicEnumerationEnumAttribute), typeof(DS66_DiscreteStateEnum))]
         public class FBDI_OutParameter : ProtocolSpecific.FF.DS_66_Enum_DataObjectRecord {}
         #endregion

@@ -19,7 +19,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         /// Written only while the block is out of service, since an address change affects
         /// communication with the device. Refreshed at the slow rate.
         /// </summary>
-        [DAWritableInBlockMode(EBlockMode.OutOfService)]
+        [DAWritableInBlockMode(EBlockMode.OOS)]
         [ConstantLabel("Briririx.ZenraFen.DeviceModel.Strings", "TBAdm.Nodes.DEVICE_SET_ADDRESS", "6fc304b6-276f-416d-ad60-1c8fbb9fb7ff", "Device Address", "Label Nodes Device Set Address")]
         [DeviceParameterWritable("DEVICE_{0}_SET_ADDRESS", DeviceAccessFilter = typeof(FDStaticDeviceAccessFilter))]
         [ConstantContextEntry("RefreshType", DeviceModelCommunicationService.CommunicationContext.RefreshType.Slow)]
@@ -31,7 +31,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         /// At most 16 characters. The filters convert device bytes to ASCII and pad or trim to the
         /// 16 byte field. The regex constraint is checked whenever the session is modified.
         /// </summary>
-        [DAWritableInBlockMode(EBlockMode.OutOfService)]
+        [DAWritableInBlockMode(EBlockMode.OOS)]
         [ConstantLabel("Briririx.ZenraFen.DeviceModel.Strings", "TBAdm.Nodes.DEVICE_TAG", "284c2782-cb11-4776-9aff-243ca2983bfa", "Device Tag", "Label Nodes Device Tag")]
         [DeviceParameterWritable("DEVICE_{0}_TAG", DeviceAccessFilter = typeof(FDStaticDeviceAccessFilter))]
         [ConstantStringValidationRegex(".*", 0, 16)]

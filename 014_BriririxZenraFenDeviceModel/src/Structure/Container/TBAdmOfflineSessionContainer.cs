@@ -48,14 +48,14 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 
             // Only Automatic and Out are offered as block modes in the target and normal mode
             // selectors.
-            MODE_BLK.TARGET.SetVisibleMask( (uint)( EBlockMode.Automatic | EBlockMode.Out ), typeof( EBlockMode ) );
-            MODE_BLK.NORMAL.SetVisibleMask( (uint)( EBlockMode.Automatic | EBlockMode.Out ), typeof( EBlockMode ) );
+            MODE_BLK.TARGET.SetVisibleMask( (uint)( EBlockMode.Auto | EBlockMode.OOS ), typeof( EBlockMode ) );
+            MODE_BLK.NORMAL.SetVisibleMask( (uint)( EBlockMode.Auto | EBlockMode.OOS ), typeof( EBlockMode ) );
 
             /* overwrite Default value of PERMITTED BIT-ENUMERATION to Enums: Automatic | Out */
-            MODE_BLK.PERMITTED.Default = (uint)( EBlockMode.Automatic | EBlockMode.Out );
+            MODE_BLK.PERMITTED.Default = (uint)( EBlockMode.Auto | EBlockMode.OOS );
 
             /* overwrite Default value of InitialVariantValue of PERMITTED BIT-ENUMERATION */
-            MODE_BLK.PERMITTED.InitialVariantValue = new BrinoLin.BasicDataTypes.U32Value( (uint)( EBlockMode.Automatic | EBlockMode.Out ) );
+            MODE_BLK.PERMITTED.InitialVariantValue = new BrinoLin.BasicDataTypes.U32Value( (uint)( EBlockMode.Auto | EBlockMode.OOS ) );
 
             #endregion Decorate DIAdem/QuickViewDataDialog
         }

@@ -34,7 +34,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         /// </summary>
         [ConstantDeviceFilter( typeof( U8ToBoolean ) )]
         [DeviceParameterWritable( "IGNORE_TOPOLOGY_SETTINGS" )]
-        [PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.DAWritableInBlockMode( EBlockMode.Out )]
+        [PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.DAWritableInBlockMode( EBlockMode.OOS )]
         [ConstantContextEntry( "RefreshType", DeviceModelCommunicationService.CommunicationContext.RefreshType.Always )]
 
         [NoConstraints]

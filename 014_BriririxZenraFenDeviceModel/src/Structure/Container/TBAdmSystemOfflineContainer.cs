@@ -22,7 +22,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         [ConstantHelp( "Briririx.ZenraFen.DeviceModel.Strings", "TBAdm.System.HISTORY_PERIOD.Help", "c4124975-78ec-4ee4-89ca-875946d45ab5", "HISTORY_PERIOD", "Device Parameter Help" )]
         [DynamicEnumerationEnum( typeof( HistoryPeriodEnumList.HistoryPeriodEnum ) )]
         [ConstantDeviceFilter( typeof( U16ToI32 ) )]
-        [PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.DAWritableInBlockMode( EBlockMode.Out )]
+        [PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.DAWritableInBlockMode( EBlockMode.OOS )]
         [ConstantEnumerationDefault( 1440 )]
         [NoConstraints]
         [Persistent]

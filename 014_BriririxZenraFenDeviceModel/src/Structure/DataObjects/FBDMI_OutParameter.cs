@@ -15,7 +15,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
 	/// <summary>
 	/// Discrete output value, writable in target, manual and automatic block modes and persisted.
 	/// </summary>
-	[ApplyTo("Value", typeof(DAWritableInBlockModeAttribute), EBlockMode.TARGET | EBlockMode.MANUAL | EBlockMode.AUTOMATIC)]
+	[ApplyTo("Value", typeof(DAWritableInBlockModeAttribute), EBlockMode.TARGET | EBlockMode.Man | EBlockMode.Auto)]
     [ApplyTo("Value", typeof(DynamicEnumerationEnumAttribute), typeof(DS66_DiscreteStateEnum))]
 	[ApplyTo("Value", typeof(PersistentAttribute))]
 	public class FBDMI_OutParameter : DS_66_Enum_DataObjectRecord

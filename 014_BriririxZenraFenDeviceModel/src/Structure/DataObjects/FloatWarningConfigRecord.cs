@@ -22,7 +22,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
         public DoubleDataObject Value;
 
         [Persistent]
-        [DAWritableInBlockMode(EBlockMode.OutOfService)]
+        [DAWritableInBlockMode(EBlockMode.OOS)]
         [NoConstraints]
         public BooleanDataObject WarningEnabled;
 

@@ -23,7 +23,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container.AdmSegment {
         [ConstantBooleanDefault(true)]
         [NoConstraints()]
         [ConstantDeviceFilter(typeof(U8ToBoolean))]
-        [DAWritableInBlockMode(EBlockMode.OutOfService)]
+        [DAWritableInBlockMode(EBlockMode.OOS)]
         [Persistent()]
         public BooleanDataObject AlarmHighEnabled;
 

@@ -23,7 +23,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container.AdmSegment {
         [ConstantBooleanDefault(true)]
         [ConstantContextEntry("RefreshType", PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.CommunicationContext.RefreshType.FullRefresh)]
         [ConstantDeviceFilter(typeof(U8ToBoolean))]
-        [DAWritableInBlockMode(EBlockMode.OutOfService)]
+        [DAWritableInBlockMode(EBlockMode.OOS)]
         [Persistent()]
         [NoConstraints()]
         public BooleanDataObject AlarmHighEnabled;

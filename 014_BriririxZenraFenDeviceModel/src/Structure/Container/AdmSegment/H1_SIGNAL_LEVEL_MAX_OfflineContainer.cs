@@ -23,7 +23,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container.AdmSegment {
         [ConstantDeviceFilter(typeof(U8ToBoolean))]
         [DeviceParameterWritable("H1_SIGNAL_LEVEL_HI_HI_OOS")]
         [ConstantContextEntry("RefreshType", PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.CommunicationContext.RefreshType.FullRefresh)]
-        [DAWritableInBlockMode(EBlockMode.OutOfService)]
+        [DAWritableInBlockMode(EBlockMode.OOS)]
         [Persistent()]
         [NoConstraints()]
         public BooleanDataObject AlarmHighEnabled;

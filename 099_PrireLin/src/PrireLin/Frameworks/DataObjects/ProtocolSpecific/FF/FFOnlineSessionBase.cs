@@ -1,0 +1,12 @@
+using PrireLin.Frameworks.DataObjects.DefaultTrees;
+
+namespace PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF
+{
+	/// <summary>
+	/// Root of an online session of an FF device model (its block containers are fields of the
+	/// derived class).
+	/// </summary>
+	public abstract class FFOnlineSessionBase : OnlineSessionBase
+	{
+	}
+}
