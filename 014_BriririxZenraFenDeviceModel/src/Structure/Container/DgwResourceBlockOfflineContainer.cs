@@ -21,7 +21,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
     [Persistent]
     [DAWritable]
     [ConstantI32Default(2)]
-    [ConstantContextEntry("RefreshType", DeviceModelCommunicationService.CommunicationContext.RefreshType.Startup)]
+    [ConstantContextEntry("RefreshType", PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.CommunicationContext.RefreshType.Startup)]
     public GenericNonExtendableEnumerationDataObject<Briririx.DataTypes.ZenraFen.AdmModeEnum> ADM_MODE;
 
     #endregion

@@ -11,7 +11,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
     /// BLOCK_TAG is reread after a write through its low-priority twin below, so refreshing the tag
     /// does not take a high-priority slot.
     /// </summary>
-    [ApplyTo("BLOCK_TAG", typeof(RulesAndDependencies.ReadParametersAfterWriteAttribute), "BLOCK_TAG_LowPrio")]
+    [ApplyTo("BLOCK_TAG", typeof(ReadParametersAfterWriteAttribute), "BLOCK_TAG_LowPrio")]
     [ApplyTo("BLOCK_TAG", typeof(DynamicAttributeAttribute), "Default")]
     public class ZenraFenBlock : FFOnlineBlock
     {

@@ -102,6 +102,7 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
             RefreshWithDataFromBoard,
             RefreshableImmediateOnly,
             SingleRead,
+            Startup,
             SubscriptionBased,
             Update,
         }
