@@ -1,0 +1,20 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace PrireLin.Components.GUI.NativeControls.XPExplorerBar
+{
+    /// <summary>The look of an expando: the padding around its items and its outer margin.</summary>
+    [TypeConverter(typeof(ExpandableObjectConverter))]
+    public class ExpandoSettings
+    {
+        public ExpandoSettings()
+        {
+            SpecialPadding = new Padding(12, 10, 12, 10);
+            Margin = new Padding(0, 0, 0, 12);
+        }
+
+        public Padding SpecialPadding { get; set; }
+
+        public Padding Margin { get; set; }
+    }
+}
