@@ -25,6 +25,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
 
         public DataPath DataPath { get; set; }
 
+        /// <summary>How the command the page waits for ended (set before the page's Next handlers run).</summary>
+        public PrireLin.DataTypes.ECommandState CommandResult { get; internal set; }
+
         public bool DataPathValid { get; set; }
 
         public DataPath FullDataPath

@@ -119,13 +119,26 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
 
         private void ShowPage(int index)
         {
+            foreach (WizardPage each in _pages)
+            {
+                each.OwnerWizard = this;
+            }
+            WizardPage leaving = CurrentPage;
+            if (leaving != null)
+            {
+                PageSwitchEventArgs leave = new PageSwitchEventArgs(_currentIndex, index);
+                leaving.OnPageSwitch(false, leave);
+                index = leave.NewIndex;
+            }
             _panelPage.Controls.Clear();
+            int oldIndex = _currentIndex;
             _currentIndex = index;
             WizardPage page = CurrentPage;
             if (page == null)
             {
                 return;
             }
+            page.OnPageSwitch(true, new PageSwitchEventArgs(oldIndex, index));
             page.Dock = DockStyle.Fill;
             _panelPage.Controls.Add(page);
             _labelTitle.Text = page.StepTitle;
@@ -141,27 +154,40 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
 
         private void GoBack()
         {
-            if (_currentIndex > 0 && Run(CurrentPage.BackAction))
+            if (_currentIndex <= 0)
             {
-                ShowPage(_currentIndex - 1);
+                return;
+            }
+            WizardPage page = CurrentPage;
+            page.OwnerWizard = this;
+            int target = page.OnNext(true);
+            if (target >= 0 && Run(page.BackAction))
+            {
+                ShowPage(target);
             }
         }
 
         private void GoNext()
         {
             WizardPage page = CurrentPage;
-            if (page == null || _currentIndex >= _pages.Count - 1 || !page.OnNext())
+            if (page == null || _currentIndex >= _pages.Count - 1)
+            {
+                return;
+            }
+            page.OwnerWizard = this;
+            int target = page.OnNext(false);
+            if (target < 0 || target >= _pages.Count)
             {
                 return;
             }
             bool commandStarted = page.NextAction.SessionAction == SessionAction.ExecuteCommand && page.NextAction.CommandDataPath != null;
-            if (commandStarted && _pages[_currentIndex + 1] is ProgressWizardPage)
+            if (commandStarted && _pages[target] is ProgressWizardPage)
             {
                 ObserveCommand(page.NextAction.CommandDataPath);
             }
             if (Run(page.NextAction))
             {
-                ShowPage(_currentIndex + 1);
+                ShowPage(target);
             }
         }
 
@@ -239,9 +265,16 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
                 else if (running && (command.State == ECommandState.Success || command.State == ECommandState.Error || command.State == ECommandState.Canceled))
                 {
                     _commandObserver = null;
-                    if (CurrentPage is ProgressWizardPage && _currentIndex < _pages.Count - 1)
+                    ProgressWizardPage progress = CurrentPage as ProgressWizardPage;
+                    if (progress != null && _currentIndex < _pages.Count - 1)
                     {
-                        ShowPage(_currentIndex + 1);
+                        progress.CommandResult = command.State;
+                        progress.OwnerWizard = this;
+                        int target = progress.OnNext(false);
+                        if (target >= 0 && target < _pages.Count)
+                        {
+                            ShowPage(target);
+                        }
                     }
                 }
             });

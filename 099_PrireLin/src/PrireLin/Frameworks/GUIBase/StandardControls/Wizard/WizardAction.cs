@@ -17,6 +17,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
 
         public SessionAction SessionAction { get; set; }
 
+        /// <summary>How the action's command counts when the wizard switches pages.</summary>
+        public CommandBehavior CommandExecution { get; set; }
+
         public bool IsEnabled
         {
             get { return Enabled != BooleanSetting.False && Enabled != BooleanSetting.DISABLED; }

@@ -17,6 +17,22 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
 
         public event ExtActionPageSwitchEventHandler Next;
 
+        public event ExtActionPageSwitchEventHandler Back;
+
+        /// <summary>The wizard shows the page.</summary>
+        public event PageSwitchEventHandler PageEnter;
+
+        /// <summary>The wizard leaves the page for another.</summary>
+        public event PageSwitchEventHandler PageLeave;
+
+        /// <summary>The page's position in its wizard (-1 outside one).</summary>
+        public int Index
+        {
+            get { return OwnerWizard == null ? -1 : OwnerWizard.Pages.IndexOf(this); }
+        }
+
+        internal Wizard OwnerWizard { get; set; }
+
         public string StepTitle { get; set; }
 
         public string StepDescription { get; set; }
@@ -58,16 +74,27 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         public bool RestartVisible { get; set; }
 
         /// <summary>Raises Next; false if a handler cancelled leaving the page.</summary>
-        internal bool OnNext()
+        /// <summary>Asks the Next (or Back) handlers; the page to go to, or -1 to stay.</summary>
+        internal int OnNext(bool back)
         {
-            ExtActionPageSwitchEventHandler handler = Next;
-            if (handler == null)
+            ExtActionPageSwitchEventHandler handler = back ? Back : Next;
+            ExtActionPageSwitchEventArgs args = new ExtActionPageSwitchEventArgs(this, Index, back ? Index - 1 : Index + 1);
+            args.CommandExecution = (back ? BackAction : NextAction).CommandExecution;
+            args.SessionAction = (back ? BackAction : NextAction).SessionAction;
+            if (handler != null)
             {
-                return true;
+                handler(this, args);
             }
-            ExtActionPageSwitchEventArgs args = new ExtActionPageSwitchEventArgs(this);
-            handler(this, args);
-            return !args.Cancel;
+            return args.Cancel ? -1 : args.NewIndex;
+        }
+
+        internal void OnPageSwitch(bool enter, PageSwitchEventArgs args)
+        {
+            PageSwitchEventHandler handler = enter ? PageEnter : PageLeave;
+            if (handler != null)
+            {
+                handler(this, args);
+            }
         }
     }
 }

@@ -1,0 +1,21 @@
+namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
+{
+    /// <summary>How the wizard treats the command of a page action when it switches pages.</summary>
+    public enum CommandBehavior
+    {
+        /// <summary>The command's own result counts.</summary>
+        Default,
+
+        /// <summary>The step counts as not completed.</summary>
+        NoSuccess,
+
+        /// <summary>The command has to have ended before the switch.</summary>
+        MustEnd,
+
+        /// <summary>The wizard stays open while the command runs.</summary>
+        DoNotCloseOnRunning,
+
+        /// <summary>The command has to have succeeded; its data state is checked first.</summary>
+        RequireSuccessPriorCheckDataState
+    }
+}
