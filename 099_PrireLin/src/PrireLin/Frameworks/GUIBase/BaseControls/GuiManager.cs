@@ -57,6 +57,12 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public IInteractionManager InteractionManager { get; private set; }
 
+        /// <summary>The control (the GUI's form) the manager works for.</summary>
+        public Control Owner
+        {
+            get { return _owner; }
+        }
+
         /// <summary>The controls the framework manages, in the order they were marked.</summary>
         public IList<Control> ManagedControls
         {

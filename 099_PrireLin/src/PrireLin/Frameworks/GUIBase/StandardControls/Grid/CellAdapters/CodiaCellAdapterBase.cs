@@ -13,7 +13,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters
         /// <summary>The data type adapters the cell's content comes from.</summary>
         public abstract DataTypeAdapterBaseBase[] DataTypeAdapters { get; }
 
-        public override Components.GUI.Xceed.Grid.ExtendedDataCell AssignedCell
+        public override global::PrireLin.Components.GUI.Xceed.Grid.ExtendedDataCell AssignedCell
         {
             get { return base.AssignedCell; }
             set
