@@ -152,6 +152,28 @@ namespace Suite.Tests.Briririx
         }
     
         [Fact]
+        public void TheMasksOfTheViewersExportChooseTheColumns()
+        {
+            HistoryConverter converter = new HistoryConverter(WriteHistory(7).getXml());
+
+            string csv = converter.ConvertToCSV(1, 0,
+                new HCComplexDataElement[]
+                {
+                    new HCComplexDataElement("D_BOARD_TYPE", HCComplexDataElement.Mask.Skip),
+                    new HCDate("C_ACTUAL_TIME", HCComplexDataElement.Mask.Admlist, HistoryConverter.ConvertADMTime2DateTime)
+                },
+                new HCComplexDataElement[] { new HCComplexDataElement("D_H1_U", "Voltage [V]", HCComplexDataElement.Mask.AdmlistAdmInfo) },
+                new HCComplexDataElement[] { new HCComplexDataElement("D_NODE_SIGNAL_LEVEL", "Signal", HCComplexDataElement.Mask.Value) },
+                ";", CommonFunctions.EAdmTime.UTC);
+
+            string[] lines = csv.Split(new[] { "\r\n" }, StringSplitOptions.None);
+            Assert.Contains("Entry ID;C_ACTUAL_TIME:ACT;Voltage [V]:ACT;Voltage [V]:MIN;Voltage [V]:MAX;Signal:ACT;", lines);
+            // the date without time zone offset, as an OLE date
+            string date = HistoryConverter.ConvertDateTimeToOleString(CommonFunctions.ConvertAdmTimeToUTCTime(3923000000u, CommonFunctions.EAdmTime.UTC));
+            Assert.Contains("7;" + date + ";23.5;22;24;500;", lines);
+        }
+
+        [Fact]
         public void RecordShorterThanItsLayoutIsRefused()
         {
             HistoryWriter writer = NewWriter();

@@ -65,5 +65,20 @@ namespace Suite.Tests.Fdh1Manager
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void AFileThatIsNoProjectIsRefusedWhenOpened()
+        {
+            string file = NewFile();
+            File.WriteAllText(file, "not a project database, just some text that fills more than one page of the file header");
+            try
+            {
+                Assert.ThrowsAny<Exception>(() => new SqlDatabase(file).Open());
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }
