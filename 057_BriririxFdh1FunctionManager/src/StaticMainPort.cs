@@ -4,7 +4,7 @@ using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using BrinoLin.Services.Application.UserInteraction.ProgressInformationService;
-using PrireLin.DataTypes.FunctionDescriptor;
+using FunctionDescriptor = PrireLin.DataTypes.FunctionDescriptor;
 using PrireLin.Frameworks.FunctionManager;
 
 namespace Briririx.Fdh1.FunctionManager

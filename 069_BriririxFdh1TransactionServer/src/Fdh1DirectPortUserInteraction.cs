@@ -3,9 +3,7 @@ using System;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 
 using BrinoLin.Infrastructure.Localization;
-using PrireLin.Services.Application.Implementation.Communication.TransactionManagementService;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.Logging;
 using PrireLin.Services.Infrastructure.ModuleTimerService;

@@ -55,5 +55,10 @@ namespace PrireLin.DataTypes
         /// the ALVATEC's settings and topology requires.
         /// </summary>
         AllowAccess = Simple,
+        /// <summary>
+        /// The name the FDH-1 function manager gives the maintenance user (Full) that firmware
+        /// update, oscilloscope, snapshot upload and commissioning require.
+        /// </summary>
+        AssetManagement = Full,
     }
 }

@@ -84,7 +84,12 @@ namespace PrireLin.DataTypes
             /// <summary>
             /// The DM-AM's own screens (the DM-AM function manager's online GUI).
             /// </summary>
-            Dmam
+            Dmam,
+            /// <summary>
+            /// The names the FDH-1 function manager gives its offline and online parameterization GUIs.
+            /// </summary>
+            IAM_OfflineParameterizationGui = OfflineParameterization,
+            IAM_OnlineParameterizationGui = OnlineParameterize
         }
 
         /// <summary>
