@@ -67,6 +67,58 @@ namespace Suite.Tests.Fdh1Manager
         }
 
         [Fact]
+        public void TreeItemsAreRenamedMovedAndDeletedWithinTheRulesOfTheTree()
+        {
+            string file = NewFile();
+            try
+            {
+                SqlDatabase database = SqlDatabase.CreateNew(file);
+                database.Open();
+                try
+                {
+                    Folder plant = database.GetRoot().GetSubFolders().Single();
+                    UserFolder north = UserFolder.Create(plant, "North");
+                    UserFolder south = UserFolder.Create(plant, "South");
+                    UserSegment segment = UserSegment.Create(north);
+                    UserSegment.Create(south);
+
+                    Assert.Throws<Fdh1DataBaseException>(() => north.Rename("South"));
+                    // segment labels take letters, digits and ()_-$ only
+                    Assert.Throws<Fdh1DataBaseException>(() => segment.Rename("Segment A"));
+                    Assert.Throws<Fdh1DataBaseLabelTooLongException>(() => north.Rename(new string('x', 33)));
+                    Assert.False(plant.CanBeRenamed() || plant.CanBeMoved() || plant.CanBeDeleted());
+                    // a segment of the same label is in the target already
+                    Assert.Throws<Fdh1DataBaseException>(() => south.Add(segment));
+
+                    segment.Rename("Segment_A");
+                    south.Add(segment);
+                    north.Delete();
+                }
+                finally
+                {
+                    database.Close();
+                }
+
+                database = new SqlDatabase(file);
+                database.Open();
+                try
+                {
+                    Folder south = database.GetRoot().GetSubFolders().Single().GetSubFolders().Single();
+                    Assert.Equal("South", south.Label);
+                    Assert.Equal(new[] { "Segment", "Segment_A" }, south.GetSegments().Select(s => s.Label).OrderBy(l => l).ToArray());
+                }
+                finally
+                {
+                    database.Close();
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void AFileThatIsNoProjectIsRefusedWhenOpened()
         {
             string file = NewFile();
