@@ -60,5 +60,10 @@ namespace PrireLin.DataTypes
         /// update, oscilloscope, snapshot upload and commissioning require.
         /// </summary>
         AssetManagement = Full,
+        /// <summary>
+        /// The name the FDH-1 licensing GUI gives the level above maintenance (the service level,
+        /// PFService) that may unlink a licence from its device.
+        /// </summary>
+        AdvancedMaintenance = PFService,
     }
 }
