@@ -16,7 +16,7 @@ namespace Briririx.Fdh1.Gui.Online
     using Briririx.Adm.Controls.Monitoring;
     using Briririx.Adm.Controls.Oscilloscope;
     using Briririx.Fdh1.Shared;
-    using Briririx.Fdh1.Shared.Database.SqlDatabaseDef.Documents;
+    using static Briririx.Fdh1.Shared.Database.SqlDatabaseDef.Documents;
     using Briririx.Fdh1.Shared.Interfaces;
     using Briririx.Services;
 
@@ -358,10 +358,10 @@ namespace Briririx.Fdh1.Gui.Online
                 this.hostFormCallbacks.Database.AddDocument(
                     this.currentSegmentUuid,
                     string.Format(Shared.Database.OscilloscopeRecording.DefaultOscilloscopeRecordingName, e.Data.RecordDate),
-                    documentType: Type_Values.Osci,
-                    content: osciData,
-                    documentDate: e.Data.RecordDate,
-                    showRecordingState: e.ShowRecording);
+                    documentType: Type_Values.Oscilloscope,
+                    data: osciData,
+                    dateAdded: e.Data.RecordDate,
+                    open: e.ShowRecording);
             }
         }
 
