@@ -58,21 +58,21 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 
 	public class NodeFieldDeviceManufacturerRule : NodeFieldDeviceTypeRuleBase
 	{
-		public NodeFieldDeviceManufacturerRule() : base(Services.CommonLibrary.FFDeviceReader.enumFFDeviceInformation.DeviceManufacturer)
+		public NodeFieldDeviceManufacturerRule() : base(Services.CommonLibrary.FFDeviceReader.enumFFDeviceInformation.Manfacturer)
 		{
 		}
 	}
 
 	public class NodeFieldDeviceFunctionRule : NodeFieldDeviceTypeRuleBase
 	{
-		public NodeFieldDeviceFunctionRule() : base(Services.CommonLibrary.FFDeviceReader.enumFFDeviceInformation.DeviceFunction)
+		public NodeFieldDeviceFunctionRule() : base(Services.CommonLibrary.FFDeviceReader.enumFFDeviceInformation.Function)
 	{
 	}
 	}
 
 	public class NodeFieldDeviceTypeRule : NodeFieldDeviceTypeRuleBase
 	{
-		public NodeFieldDeviceTypeRule() : base(Services.CommonLibrary.FFDeviceReader.enumFFDeviceInformation.DeviceType)
+		public NodeFieldDeviceTypeRule() : base(Services.CommonLibrary.FFDeviceReader.enumFFDeviceInformation.Type)
 	{
 	}
 	}
