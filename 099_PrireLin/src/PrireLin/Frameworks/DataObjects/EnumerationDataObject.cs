@@ -7,7 +7,8 @@ namespace PrireLin.Frameworks.DataObjects
 	/// <summary>
 	/// Integer data object whose value selects one of its enumeration entries. The entries come from
 	/// the field's enumeration attributes and may be replaced at run time (a dependency rebuilding the
-	/// list); replacing them is no change of the value, so it calculates no rule.
+	/// list); replacing them is no change of the value, so it calculates no rule: EnumEntriesChanged
+	/// tells the subscribers of the EnumerationList attribute.
 	/// </summary>
 	public class EnumerationDataObject : EnumerationDataObjectBase
 	{
@@ -16,8 +17,19 @@ namespace PrireLin.Frameworks.DataObjects
 		public EnumerationListValue EnumEntries
 		{
 			get { return _enumEntries; }
-			set { _enumEntries = value; }
+			set
+			{
+				if (Equals(_enumEntries, value))
+					return;
+				_enumEntries = value;
+				EventHandler handler = EnumEntriesChanged;
+				if (handler != null)
+					handler(this, EventArgs.Empty);
+			}
 		}
+
+		/// <summary>Raised when the enumeration entries are replaced.</summary>
+		public event EventHandler EnumEntriesChanged;
 
 		protected override void ApplyAttribute(object attribute)
 		{
