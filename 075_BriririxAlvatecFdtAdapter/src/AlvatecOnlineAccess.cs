@@ -248,7 +248,7 @@ namespace Briririx.Alvatec.FdtAdapter
                 DtmItemList.AppendNumberData(xmlItem, "byte", DtmItemList.NamurStatusToPWEnum(resultStatus));
             }
             else
-                DtmItemList.AppendNumberData(xmlItem, "byte", DtmItemList.NamurStatusToPWEnum(ENamurStatus.Unknown));
+                DtmItemList.AppendNumberData(xmlItem, "byte", DtmItemList.NamurStatusToPWEnum(ENamurStatus.None));
             sequenceResult = new object[] { xmlResult };
             context.SetSequenceResult(CoDIAException.Success, sequenceResult);
             context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
