@@ -2,8 +2,10 @@
 // diagnostic devices. It serves the web-service calls of the ALVATEC control center (GetStatus,
 // AttachClient, SetConfiguration, DetachClient) and those the ALVATEC comm server makes to go
 // online and read the server (GetRevision: protocol revision 2.7, RefreshClient,
-// GetMaxRequestTimeout2, GetConfiguration; SOAP 1.1, namespace "urn:alvatec"); no devices are
-// attached to it. It serves on
+// GetMaxRequestTimeout2, GetConfiguration; SOAP 1.1, namespace "urn:alvatec"), and the reads of
+// the DTM's helper functions: GetPorts (the ports of the configuration it keeps),
+// GetAlarmsAndWarnings, FindNeighbours, LocateDiagGateways. No devices are attached to it: it has
+// no alarms, finds no diagnostic gateways and locates none. It serves on
 // 127.0.0.1 at the port of the settings key (HKLM\Software\Dordevel+Quadalio\ALVATEC\Settings,
 // value Port, 25061 if absent). It keeps the configuration it is sent, in the file
 // <temp>/ALVATECService.config.xml (in the config.xml layout). While it serves, the settings
@@ -57,6 +59,7 @@ namespace AlvatecServer
 		private const uint Success = 0;
 		private const uint ErrorInvalidHandle = 6;
 		private const uint ErrorConfigurationFault = 0x20000006;
+		private const uint ErrorHostNotFound = 11001;
 
 		// The protocol revision served (2.7: clients attach, request timeouts by port) and the
 		// request timeout of each port in milliseconds (the stand-in answers at once).
@@ -198,6 +201,23 @@ namespace AlvatecServer
 				case "GetConfiguration":
 					result = new XElement(Ns + "GetConfigurationResponse", StoredConfiguration());
 					break;
+				case "GetPorts":
+					result = new XElement(Ns + "GetPortsResponse", new XElement(Ns + "GetPortsResult", ConfiguredPorts()
+						.Select(p => new XElement(Ns + "item", new XElement(Ns + "name", p.Key), new XElement(Ns + "tag", p.Value)))));
+					break;
+				case "GetAlarmsAndWarnings":
+					result = new XElement(Ns + "GetAlarmsAndWarningsResponse", new XElement(Ns + "GetAlarmsAndWarningsResult"));
+					break;
+				case "FindNeighbours":
+					result = new XElement(Ns + "FindNeighboursResponse", new XElement(Ns + "FindNeighboursResult",
+						new XElement(Ns + "result", Success),
+						new XElement(Ns + "subnets", new[] { Subnet("127.0.0.1", true) }
+							.Concat(ItemsOf(call, "remoteSubnets").Select(subnet => Subnet(subnet, false))))));
+					break;
+				case "LocateDiagGateways":
+					result = new XElement(Ns + "LocateDiagGatewaysResponse", new XElement(Ns + "LocateDiagGatewaysResult",
+						ItemsOf(call, "diagGateways").Select(gateway => new XElement(Ns + "item", ErrorHostNotFound))));
+					break;
 				case "DetachClient":
 					Clients.Remove(UInt32Of(call, "clientId"));
 					result = new XElement(Ns + "DetachClientResponse");
@@ -282,15 +302,41 @@ namespace AlvatecServer
 		}
 
 		/// <summary>
+		/// The ports of the configuration kept, each once: name and tag.
+		/// </summary>
+		private static IEnumerable<KeyValuePair<string, string>> ConfiguredPorts()
+		{
+			if (!File.Exists(ConfigurationFile))
+			{
+				return new KeyValuePair<string, string>[0];
+			}
+			return XElement.Load(ConfigurationFile).Descendants("portHandle")
+				.Select(p => new KeyValuePair<string, string>(((string)p.Element("name") ?? "").Trim(), ((string)p.Element("tag") ?? "").Trim()))
+				.Where(p => p.Key.Length > 0).GroupBy(p => p.Key).Select(g => g.First());
+		}
+
+		/// <summary>
+		/// A subnet searched for diagnostic gateways: none answers.
+		/// </summary>
+		private static XElement Subnet(string name, bool isLocal)
+		{
+			return new XElement(Ns + "item", new XElement(Ns + "name", name), new XElement(Ns + "status", Success),
+				new XElement(Ns + "diagGateways"), new XElement(Ns + "isLocal", isLocal ? "true" : "false"));
+		}
+
+		private static IEnumerable<string> ItemsOf(XElement call, string parameter)
+		{
+			XElement list = call.Element(Ns + parameter);
+			return list == null ? Enumerable.Empty<string>() : list.Elements().Select(e => e.Value);
+		}
+
+		/// <summary>
 		/// Writes the port names of the configuration kept to the settings value usedComPorts,
 		/// separated by ';' (empty for a configuration without ports or none kept).
 		/// </summary>
 		private static void PublishUsedComPorts()
 		{
-			string ports = File.Exists(ConfigurationFile)
-				? string.Join(";", XElement.Load(ConfigurationFile).Descendants("portHandle")
-					.Select(p => ((string)p.Element("name") ?? "").Trim()).Where(n => n.Length > 0).Distinct())
-				: "";
+			string ports = string.Join(";", ConfiguredPorts().Select(p => p.Key));
 			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(SettingsKey))
 			{
 				key.SetValue(UsedComPortsValue, ports);

@@ -77,15 +77,16 @@ namespace Suite.Tests.AlvatecDtm
             return Assert.IsType<T>(_response);
         }
 
-        [Fact]
-        public void TheDeviceModelReadsTheServersIdentificationAndConfigurationOnline()
+        /// <summary>
+        /// Starts the server with the configuration kept, opens the device model communication to
+        /// it and runs the reads.
+        /// </summary>
+        private void Online(string configXml, Action<ConnectionHandle> reads)
         {
             using (new AlvatecTestSetup())
             using (ApplicationTimer timer = new ApplicationTimer())
             {
-                File.WriteAllText(Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml"),
-                    "<config><tagALVATEC>PLANT-B</tagALVATEC><nConfigRevision>4</nConfigRevision><pArrConfig>" +
-                    "<item><portHandle><name>COM3</name><tag>PORT-3</tag></portHandle></item></pArrConfig></config>");
+                File.WriteAllText(Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml"), configXml);
                 new AlvatecServiceCtrl().Start();
                 Assert.True(AlvatecTestSetup.WaitForServer());
 
@@ -103,25 +104,55 @@ namespace Suite.Tests.AlvatecDtm
                     var opened = Run<CommunicationManagementClientData.OpenConnectionResponse>(id => _server.OpenConnectionRequest(id, 1, "ALVATEC",
                         new AlvatecOpenRequestParameters("127.0.0.1", AlvatecTestSetup.Port, "", 0, enumSoapProxy.NoProxy)));
                     Assert.True(opened.ResponseCode.IsSuccess(), opened.ResponseCode.ToString());
-
-                    var read = Run<DeviceModelCommunicationClientData.ReadDeviceParametersResponse>(id => _server.ReadDeviceParametersRequest(id, opened.Handle, 1, new[]
-                        {
-                            new DeviceParameterDescription("PROTOCOL_REVISION", null, 1),
-                            new DeviceParameterDescription("PROTOCOL_SUBREVISION", null, 2),
-                            new DeviceParameterDescription("CONFIGURATION", null, 3)
-                        }));
-                    Assert.True(read.ResponseCode.IsSuccess(), read.ResponseCode.ToString());
-                    Assert.Equal((ushort)2, ((U16Value)read.DeviceParameters[0].Data).Value);
-                    Assert.Equal((ushort)7, ((U16Value)read.DeviceParameters[1].Data).Value);
-                    global::AlleLix.ALVATECConfig config = ((AlvatecConfigValue)read.DeviceParameters[2].Data).Value;
-                    Assert.Equal("PLANT-B", config.AlvatecTag.Trim());
-                    Assert.Equal("COM3", config.Config[0].Port.Name);
+                    reads(opened.Handle);
                 }
                 finally
                 {
                     comm.AbortWorkerThread();
                 }
             }
+        }
+
+        private DeviceModelCommunicationClientData.ReadDeviceParametersResponse Read(ConnectionHandle handle, params string[] parameters)
+        {
+            DeviceParameterDescription[] descriptions = new DeviceParameterDescription[parameters.Length];
+            for (int i = 0; i < parameters.Length; i++)
+            {
+                descriptions[i] = new DeviceParameterDescription(parameters[i], null, i + 1);
+            }
+            var read = Run<DeviceModelCommunicationClientData.ReadDeviceParametersResponse>(id => _server.ReadDeviceParametersRequest(id, handle, 1, descriptions));
+            Assert.True(read.ResponseCode.IsSuccess(), read.ResponseCode.ToString());
+            return read;
+        }
+
+        [Fact]
+        public void TheDeviceModelReadsTheServersIdentificationAndConfigurationOnline()
+        {
+            Online("<config><tagALVATEC>PLANT-B</tagALVATEC><nConfigRevision>4</nConfigRevision><pArrConfig>" +
+                "<item><portHandle><name>COM3</name><tag>PORT-3</tag></portHandle></item></pArrConfig></config>", handle =>
+            {
+                var read = Read(handle, "PROTOCOL_REVISION", "PROTOCOL_SUBREVISION", "CONFIGURATION");
+                Assert.Equal((ushort)2, ((U16Value)read.DeviceParameters[0].Data).Value);
+                Assert.Equal((ushort)7, ((U16Value)read.DeviceParameters[1].Data).Value);
+                global::AlleLix.ALVATECConfig config = ((AlvatecConfigValue)read.DeviceParameters[2].Data).Value;
+                Assert.Equal("PLANT-B", config.AlvatecTag.Trim());
+                Assert.Equal("COM3", config.Config[0].Port.Name);
+            });
+        }
+
+        [Fact]
+        public void TheDeviceModelReadsTheServersPortsAndAlarmsOnline()
+        {
+            Online("<config><tagALVATEC>PLANT-A</tagALVATEC><pArrConfig>" +
+                "<item><portHandle><name>COM4</name><tag>P-NORTH</tag></portHandle><dmaHandle><dmaAddress>7</dmaAddress></dmaHandle></item>" +
+                "<item><portHandle><name>COM4</name><tag>P-NORTH</tag></portHandle><dmaHandle><dmaAddress>8</dmaAddress></dmaHandle></item>" +
+                "<item><portHandle><name>COM5</name><tag>P-SOUTH</tag></portHandle></item></pArrConfig></config>", handle =>
+            {
+                var read = Read(handle, "AVAILABLE_PORTS", "ALARMS");
+                // one entry a port, though the configuration names COM4 once a module
+                Assert.Equal(new[] { "COM4", "COM5" }, ((StringArrayValue)read.DeviceParameters[0].Data).Value);
+                Assert.Empty(((GenericListValue<global::AlleLix.Alarm>)read.DeviceParameters[1].Data).Value);
+            });
         }
     }
 }
