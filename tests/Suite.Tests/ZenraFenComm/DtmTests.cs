@@ -16,8 +16,14 @@ namespace Suite.Tests.ZenraFenComm
     [Collection("PfdcpUdp")]
     public class DtmTests
     {
-        private sealed class Frame : IFdtContainer
+        private sealed class Frame : IFdtContainer, IDtmEvents
         {
+            public readonly System.Collections.Generic.List<string> Finished = new System.Collections.Generic.List<string>();
+
+            public void OnErrorMessage(string systemTag, string errorMessage) { Finished.Add("error " + errorMessage); }
+            public void OnUploadFinished(string systemTag, string invokeId, bool success) { }
+            public void OnDownloadFinished(string systemTag, string invokeId, bool success) { }
+            public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success) { Finished.Add(invokeId + " " + success); }
         }
 
         [Fact]
@@ -44,6 +50,38 @@ namespace Suite.Tests.ZenraFenComm
             }
             finally
             {
+                Assert.True(dtm.ReleaseDtm());
+            }
+        }
+
+        [Fact]
+        public void ThePrintFunctionShowsTheDatasetAsAReport()
+        {
+            Frame frame = new Frame();
+            global::Briririx.ZenraFenComm.Dtm.ZenraFenComm dtm = new global::Briririx.ZenraFenComm.Dtm.ZenraFenComm();
+            Assert.True(dtm.Environment("Tests_1", frame));
+            Assert.True(dtm.InitNew("DTM_ZENRAFEN_COMM.DTMMain"));
+            string shown = null;
+            System.EventHandler closePrint = delegate
+            {
+                foreach (Form window in Application.OpenForms.OfType<Form>().Where(f => f.Visible).ToArray())
+                {
+                    PerpetuumSoft.Reporting.View.ReportViewer viewer = window.Controls.OfType<PerpetuumSoft.Reporting.View.ReportViewer>().Single();
+                    shown = string.Join("\n", viewer.Document.Pages[0]);
+                    window.Close();
+                }
+            };
+            Application.Idle += closePrint;
+            try
+            {
+                Assert.True(dtm.InvokeFunctionRequest("print-1", "<FDT><FunctionCall functionId=\"OfflineGui-print\" /></FDT>"));
+                Assert.Equal(new[] { "print-1 True" }, frame.Finished);
+                Assert.StartsWith("HD2-GT-2AD.FF.IO Comm DTM\nSystem tag: Tests_1", shown);
+                Assert.EndsWith("Parameters" + System.Environment.NewLine + "  DTM Tag: " + System.Environment.NewLine + "  IP Address:", shown);
+            }
+            finally
+            {
+                Application.Idle -= closePrint;
                 Assert.True(dtm.ReleaseDtm());
             }
         }
