@@ -41,6 +41,12 @@ namespace ZenraFenGateway
 		private UdpClient _broadcast;
 		private TcpListener _ffServer;
 
+		/// <summary>
+		/// False: the gateway stands in another subnet, where the broadcasts of this machine do not
+		/// reach it (it answers unicasts only). Set before Start.
+		/// </summary>
+		public bool HearsBroadcasts = true;
+
 		/// <summary>Where the gateway tells what it was asked and what changed (null: nowhere).</summary>
 		public Action<string> Log;
 
@@ -86,11 +92,14 @@ namespace ZenraFenGateway
 		public void Start()
 		{
 			_unicast = Bind(new IPEndPoint(_address, PfdcpClient.PfdcpPort));
-			_broadcast = Bind(new IPEndPoint(System.Net.IPAddress.Broadcast, PfdcpClient.PfdcpPort));
 			_ffServer = new TcpListener(_address, FfServerPort);
 			_ffServer.Start();
 			Run(() => ServePfdcp(_unicast));
-			Run(() => ServePfdcp(_broadcast));
+			if (HearsBroadcasts)
+			{
+				_broadcast = Bind(new IPEndPoint(System.Net.IPAddress.Broadcast, PfdcpClient.PfdcpPort));
+				Run(() => ServePfdcp(_broadcast));
+			}
 			Run(ServeFf);
 		}
 
@@ -230,7 +239,8 @@ namespace ZenraFenGateway
 					return reply;
 				}
 				Set(variable);
-				Tell("PFDCP " + variable.Key + " := " + variable);
+				System.Reflection.PropertyInfo valueProperty = variable.GetType().GetProperty("Value");
+				Tell("PFDCP " + variable.Key + " := " + (valueProperty == null ? variable : valueProperty.GetValue(variable, null)));
 			}
 			return reply;
 		}
