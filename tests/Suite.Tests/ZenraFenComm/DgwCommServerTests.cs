@@ -6,6 +6,7 @@ using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilde
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Services.Application.Communication;
+using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
 using BrinoLin.Services.Implementation.Clients.Application.Communication.CommunicationManagementService;
 using BrinoLin.Services.Implementation.Clients.Application.Communication.TransactionManagementService;
@@ -26,6 +27,7 @@ namespace Suite.Tests.ZenraFenComm
     {
         private ITransactionManagementServer _server;
         private TransactionRequestBase _request;
+        private string _address = "127.0.0.1";
         private readonly ManualResetEvent _finished = new ManualResetEvent(false);
         private CommunicationManagementClientData.OpenConnectionResponse _open;
         private TransactionManagementClientData.ExecuteTransactionsResponse _read;
@@ -55,7 +57,7 @@ namespace Suite.Tests.ZenraFenComm
             context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
             if (context.ExecutionPosition == 0)
             {
-                _server.OpenConnectionRequest(context.RequestIdentifier, 1, "Gateway", new EthernetTunnelOpenRequestParameters("127.0.0.1", null));
+                _server.OpenConnectionRequest(context.RequestIdentifier, 1, "Gateway", new EthernetTunnelOpenRequestParameters(_address, null));
                 context.Yield();
                 if (context.WaitForResponse(1))
                     return;
@@ -63,6 +65,12 @@ namespace Suite.Tests.ZenraFenComm
             if (context.ExecutionPosition == 1)
             {
                 _open = context.GetResult<CommunicationManagementClientData.OpenConnectionResponse>();
+                if (!_open.ResponseCode.IsSuccess())
+                {
+                    context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+                    _finished.Set();
+                    return;
+                }
                 _server.ExecuteTransactionsRequest(context.RequestIdentifier, _open.Handle, null, new TransactionRequestBase[] { _request });
                 context.Yield();
                 if (context.WaitForResponse(2))
@@ -137,6 +145,21 @@ namespace Suite.Tests.ZenraFenComm
 
                 Assert.True(_read.ResponseCode.IsSuccess());
                 Assert.IsType<FFErrorResponse>(Assert.Single(_read.TransactionResponses));
+            }
+        }
+    
+        [Fact]
+        public void AnEmptyAddressIsAutodetectedAndFailsWithTheCodesMessageWhenNoGatewayAnswers()
+        {
+            // the tests' network namespace has no interface to broadcast on: no gateway answers
+            using (StartGateway())
+            {
+                _address = string.Empty;
+                OpenReadClose(new FFFmsReadRequest(7, false, 0x1234, 2));
+
+                Assert.IsType<CannotOpenConnectionException>(_open.ResponseCode);
+                FFOpenResponseParameters parameters = Assert.IsType<FFOpenResponseParameters>(_open.ResponseData);
+                Assert.Equal("IP autodetect failed (either no device or more than one device found)", parameters.ErrorDescription.DefaultText);
             }
         }
     }

@@ -85,5 +85,26 @@ namespace Suite.Tests.ZenraFenComm
                 Assert.True(dtm.ReleaseDtm());
             }
         }
+    
+        [Fact]
+        public void TheServiceModeIsSwitchedForTheFrame()
+        {
+            Frame frame = new Frame();
+            global::Briririx.ZenraFenComm.Dtm.ZenraFenComm dtm = new global::Briririx.ZenraFenComm.Dtm.ZenraFenComm();
+            Assert.True(dtm.Environment("Tests_1", frame));
+            Assert.True(dtm.InitNew("DTM_ZENRAFEN_COMM.DTMMain"));
+            try
+            {
+                Assert.True(dtm.InvokeFunctionRequest("on", "<FDT><FunctionCall functionId=\"ToggleServiceMode\" /></FDT>"));
+                Assert.True(dtm.InvokeFunctionRequest("off", "<FDT><FunctionCall functionId=\"ToggleServiceMode\" /></FDT>"));
+                Assert.Equal(new[] { "on True", "off True" }, frame.Finished);
+                // the offline GUI opens through the function, not as an invoked one
+                Assert.False(dtm.InvokeFunctionRequest("gui", "<FDT><FunctionCall functionId=\"OfflineGui\" /></FDT>"));
+            }
+            finally
+            {
+                Assert.True(dtm.ReleaseDtm());
+            }
+        }
     }
 }
