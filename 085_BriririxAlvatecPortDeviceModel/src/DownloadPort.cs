@@ -10,11 +10,9 @@ using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Communication.ExplicitDataObjectCommunicationClientData;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using PrireLin.Services.ProtocolSpecific.FF;
-using AutomaticBreakpoints = BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints;
 
 namespace Briririx.AlvatecPort.DeviceModel
 {
@@ -98,7 +96,7 @@ namespace Briririx.AlvatecPort.DeviceModel
           throw new ExecutionFinishedException();
 
         // Start
-        if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+        if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
         (this.MainPort as StaticMainPort).SetOfflineSessionContext(this.OfflineSessionDataObjectContainer);
 
         session = this.OfflineSessionDataObjectContainer;
@@ -156,7 +154,7 @@ namespace Briririx.AlvatecPort.DeviceModel
         context.BreakAfterYield = true;
       }
 
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
       DbC.AssertResponseType(this, context,
         typeof(WriteMultipleDataObjectsResponse));
 
@@ -198,7 +196,7 @@ namespace Briririx.AlvatecPort.DeviceModel
             throw new ExecutionFinishedException();
 
           // Start
-          if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+          if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
 
           session = this.OfflineSessionDataObjectContainer;
           // Release device
@@ -239,7 +237,7 @@ namespace Briririx.AlvatecPort.DeviceModel
           context.BreakAfterYield = true;
         }
 
-        if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+        if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
         DbC.AssertResponseType(this, context,
           typeof(WriteMultipleDataObjectsResponse));
 
@@ -269,7 +267,7 @@ namespace Briririx.AlvatecPort.DeviceModel
         context.BreakAfterYield = true;
       }
 
-      if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+      if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
 
       context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
     }

@@ -1,11 +1,8 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Services.Application.Communication.MessageService;
-using PrireLin.Services.Application.Communication.SessionManagementService;
 using PrireLin.Services.Implementation.Application.Communication;
 using PrireLin.Services.Units;
-using Briririx.ZenraFen.DeviceModel.Structure.AreaClasses;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 {
@@ -24,7 +21,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
     [Persistent]
     [DAWritable]
     [ConstantI32Default(2)]
-    [ConstantContextEntry("RefreshType", DeviceModelCommunicationService.CommunicationContext.RefreshType.Startup)]
+    [ConstantContextEntry("RefreshType", PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.CommunicationContext.RefreshType.Startup)]
     public GenericNonExtendableEnumerationDataObject<Briririx.DataTypes.ZenraFen.AdmModeEnum> ADM_MODE;
 
     #endregion

@@ -5,22 +5,12 @@ using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.Helper;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.Security;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.OrganizingStructureAttributes;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.ProcessDataSpecification;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.ProtocolSpecific.FF.BlockStructure;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.ProtocolSpecific.FF.PredefinedBlockAttributes;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.SkeletonizeProperties;
 using PrireLin.Services.ProtocolSpecific.FF;
 using Briririx.DataTypes;
 using Briririx.DataTypes.ZenraFen;
-using Briririx.DataTypes.Namur;
 using Briririx.ZenraFen.DeviceModel.Structure.DataObjects;
-using Briririx.ZenraFen.DeviceModel.Structure.Container.UnitSpecific;
 using Briririx.Shared.DataObjects;
 using Unit = PrireLin.DataTypes.Enumerations.UnitOfMeasureEnumeration;
 
@@ -364,7 +354,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         ///source block: Transducer Block
         ///help text: CabinetBlocksPersistence Help
         ///</summary>
-        [DAWritableInBlockMode(EBlockMode.OutOfService)]
+        [DAWritableInBlockMode(EBlockMode.OOS)]
         [NoConstraints]
         [DAWritable]
         [OnlinePersistent]

@@ -1,4 +1,3 @@
-using PrireLin.Frameworks.BaseModules.DataObjects;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
@@ -24,7 +23,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container.AdmSegment {
         [ConstantBooleanDefault(true)]
         [ConstantContextEntry("RefreshType", PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.CommunicationContext.RefreshType.FullRefresh)]
         [ConstantDeviceFilter(typeof(U8ToBoolean))]
-        [DAWritableInBlockMode(EBlockMode.OutOfService)]
+        [DAWritableInBlockMode(EBlockMode.OOS)]
         [Persistent()]
         [NoConstraints()]
         public BooleanDataObject AlarmHighEnabled;

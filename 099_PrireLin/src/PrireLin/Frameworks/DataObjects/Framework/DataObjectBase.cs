@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
@@ -47,6 +48,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		private readonly List<ISyncSubscriber> _usingSubscribers = new List<ISyncSubscriber>();
 		private readonly List<ISyncSubscriber> _listeningSubscribers = new List<ISyncSubscriber>();
 		private bool _valueChangePending;
+		private CoDIAValue _defaultValue;
+		private readonly Hashtable _context = new Hashtable();
 
 		public event EventHandler Changed;
 
@@ -64,6 +67,40 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// The full name of the data object in its tree, e.g. "Settings.IpAddress".
 		/// </summary>
 		public string Name { get; private set; }
+
+		/// <summary>
+		/// The container whose field holds the data object.
+		/// </summary>
+		public IDataObjectTreeNode Parent { get; internal set; }
+
+		/// <summary>
+		/// The entries of the communication context (ConstantContextEntry attributes, SetContextEntry);
+		/// a key without entry gives null.
+		/// </summary>
+		public IDictionary Context
+		{
+			get { return _context; }
+		}
+
+		/// <summary>
+		/// Sets an entry of the communication context; null removes it.
+		/// </summary>
+		public void SetContextEntry(string key, object value)
+		{
+			if (value == null)
+			{
+				_context.Remove(key);
+			}
+			else
+			{
+				_context[key] = value;
+			}
+		}
+
+		/// <summary>
+		/// Set where a written value goes to the device at once, not through the session.
+		/// </summary>
+		public bool BypassSessionManagement { get; set; }
 
 		public LocalizedStringValue Label { get; private set; }
 
@@ -174,10 +211,44 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			}
 		}
 
+		/// <summary>
+		/// Whether every constraint of the data object holds; a rule that resets the value may set it
+		/// until the constraints are calculated again.
+		/// </summary>
 		public bool AreConstraintsSatisfied
 		{
 			get { return _areConstraintsSatisfied; }
+			set
+			{
+				if (_areConstraintsSatisfied != value)
+				{
+					_areConstraintsSatisfied = value;
+					OnStateChanged();
+				}
+			}
 		}
+
+		/// <summary>
+		/// A copy of the value the data object started with (its type's or its field's default).
+		/// </summary>
+		public CoDIAValue DefaultValue
+		{
+			get
+			{
+				CoDIAValue value = _defaultValue ?? _value;
+				return value == null ? null : (CoDIAValue)value.Clone();
+			}
+		}
+
+		/// <summary>
+		/// Whether the session is frozen before the value is written to the device.
+		/// </summary>
+		public bool FreezeBeforeWrite { get; set; } = true;
+
+		/// <summary>
+		/// Set where a written value is not applied to the device model (NoApplyOnWrite attribute).
+		/// </summary>
+		public bool NoApplyOnWrite { get; set; }
 
 		/// <summary>
 		/// The tree connects a rule only when all its arguments are there, so every connected one can be
@@ -237,6 +308,19 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			IPublishingReasons reason = _valueChangePending ? PublishingReasons.ValueChange : PublishingReasons.FlagsChange;
 			_valueChangePending = false;
 			FireSubscriber(reason, null);
+		}
+
+		/// <summary>
+		/// Tells listeners and subscribers that the result of the constraints changed.
+		/// </summary>
+		private void OnStateChanged()
+		{
+			EventHandler handler = Changed;
+			if (handler != null)
+			{
+				handler(this, EventArgs.Empty);
+			}
+			FireSubscriber(PublishingReasons.FlagsChange, null);
 		}
 
 		/// <summary>
@@ -326,6 +410,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				ApplyAttribute(attribute);
 			}
+			_defaultValue = _value == null ? null : (CoDIAValue)_value.Clone();
 			OnDecorated();
 		}
 
@@ -357,6 +442,15 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			else if (attribute is IsNotApplicableAttribute)
 			{
 				_isNotApplicable = true;
+			}
+			else if (attribute is ConstantContextEntryAttribute)
+			{
+				ConstantContextEntryAttribute entry = (ConstantContextEntryAttribute)attribute;
+				_context[entry.Key] = entry.Value;
+			}
+			else if (attribute is NoApplyOnWriteAttribute)
+			{
+				NoApplyOnWrite = true;
 			}
 			else if (attribute is PersistentAttribute)
 			{
@@ -406,11 +500,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 				if (satisfied != _areConstraintsSatisfied)
 				{
 					_areConstraintsSatisfied = satisfied;
-					EventHandler handler = Changed;
-					if (handler != null)
-					{
-						handler(this, EventArgs.Empty);
-					}
+					OnStateChanged();
 				}
 			}
 			finally
