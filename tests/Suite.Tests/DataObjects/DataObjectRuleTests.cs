@@ -60,6 +60,30 @@ namespace Suite.Tests.DataObjects
             }
         }
 
+        private class Limits : DataObjectContainerBase
+        {
+            public DoubleDataObject Low;
+
+            [ConstantDoubleAbsMin(-5), ConstantDoubleAbsMax(50), Constraint(typeof(MinMaxConstraint))]
+            [AttributeDependency("Min", typeof(MaxCalcDependency), "Low", "High.AbsMin")]
+            public DoubleDataObject High;
+        }
+
+        [Fact]
+        public void AttributeDependenciesSetTheLimitsConstraintsCheck()
+        {
+            Limits limits = new Limits();
+            limits.Decorate(string.Empty, false, null, false);
+
+            limits.Low.Value = 10;
+            Assert.Equal(10, limits.High.Min);
+            limits.High.Value = 5;
+            Assert.False(limits.High.AreConstraintsSatisfied);
+            limits.Low.Value = -10;
+            Assert.Equal(-5, limits.High.Min);
+            Assert.True(limits.High.AreConstraintsSatisfied);
+        }
+
         private static Model Decorated()
         {
             Model model = new Model();

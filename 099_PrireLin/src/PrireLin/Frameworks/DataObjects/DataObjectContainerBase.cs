@@ -124,7 +124,7 @@ namespace PrireLin.Frameworks.DataObjects
 			dataObject.Decorate(childName, attributes.ToArray());
 			foreach (object attribute in attributes)
 			{
-				if (attribute is ConstraintAttribute || attribute is DependencyAttribute)
+				if (attribute is ConstraintAttribute || attribute is DependencyAttribute || attribute is AttributeDependencyAttribute)
 				{
 					_rules.Add(new KeyValuePair<DataObjectBase, Attribute>(dataObject, (Attribute)attribute));
 				}
@@ -321,6 +321,16 @@ namespace PrireLin.Frameworks.DataObjects
 			object current = this;
 			foreach (string part in path.Split('.'))
 			{
+				DataObjectBase dataObject = current as DataObjectBase;
+				if (dataObject != null)
+				{
+					// A member of a record, else an attribute of the data object ("Limit.AbsMax").
+					FieldInfo member = dataObject.GetType().GetField(part, BindingFlags.Public | BindingFlags.Instance);
+					current = member != null && typeof(DataObjectBase).IsAssignableFrom(member.FieldType)
+						? member.GetValue(dataObject)
+						: dataObject.GetAttributeDataObject(part);
+					continue;
+				}
 				DataObjectContainerBase container = current as DataObjectContainerBase;
 				if (container == null)
 				{
@@ -368,6 +378,12 @@ namespace PrireLin.Frameworks.DataObjects
 			{
 				DependencyAttribute dependencyAttribute = rule.Value as DependencyAttribute;
 				ConstraintAttribute constraintAttribute = rule.Value as ConstraintAttribute;
+				AttributeDependencyAttribute attributeDependency = rule.Value as AttributeDependencyAttribute;
+				if (attributeDependency != null)
+				{
+					ConnectAttributeDependency(root, rule.Key, attributeDependency);
+					continue;
+				}
 				string[] paths = dependencyAttribute != null ? dependencyAttribute.Arguments : constraintAttribute.Arguments;
 				IDataObjectBase[] arguments = new IDataObjectBase[paths.Length];
 				bool complete = true;
@@ -422,6 +438,32 @@ namespace PrireLin.Frameworks.DataObjects
 					container.ConnectRules(root);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Connects a dependency that sets an attribute (Min, Max ...) of the data object: its data
+		/// object is the attribute's data object.
+		/// </summary>
+		private void ConnectAttributeDependency(DataObjectContainerBase root, DataObjectBase dataObject, AttributeDependencyAttribute rule)
+		{
+			DataObjectBase target = dataObject.GetAttributeDataObject(rule.AttributeName);
+			IDataObjectBase[] arguments = new IDataObjectBase[rule.Arguments.Length];
+			bool complete = target != null;
+			for (int i = 0; i < arguments.Length; i++)
+			{
+				arguments[i] = Resolve(rule.Arguments[i]) as IDataObjectBase;
+				complete &= arguments[i] != null;
+			}
+			if (!complete)
+			{
+				Log.Debug(this, "Rule of " + dataObject.Name + "." + rule.AttributeName + " not connected: the attribute or an argument is not in this tree.");
+				return;
+			}
+			ArgumentListeningDependencyBase dependency = Activator.CreateInstance(rule.DependencyType) as ArgumentListeningDependencyBase;
+			DbC.Assert(this, dependency != null, rule.DependencyType + " is no ArgumentListeningDependencyBase");
+			dependency.Tree = root;
+			dependency.Connect(target, arguments);
+			root._dependencies.Add(dependency);
 		}
 	}
 }

@@ -44,13 +44,38 @@ namespace PrireLin.Frameworks.DataObjects
 		public double Min
 		{
 			get { return _min ?? _absMin; }
-			set { _min = value; EvaluateConstraints(); }
+			set { _min = value; EvaluateConstraints(); OnAttributeChanged("Min"); }
 		}
 
 		public double Max
 		{
 			get { return _max ?? _absMax; }
-			set { _max = value; EvaluateConstraints(); }
+			set { _max = value; EvaluateConstraints(); OnAttributeChanged("Max"); }
+		}
+
+		protected override CoDIAValue GetAttributeValue(string attributeName)
+		{
+			switch (attributeName)
+			{
+				case "Min": return new DoubleValue(Min);
+				case "Max": return new DoubleValue(Max);
+				case "AbsMin": return new DoubleValue(AbsMin);
+				case "AbsMax": return new DoubleValue(AbsMax);
+				default: return base.GetAttributeValue(attributeName);
+			}
+		}
+
+		protected override void SetAttributeValue(string attributeName, CoDIAValue value)
+		{
+			double v = ((DoubleValue)value).Value;
+			switch (attributeName)
+			{
+				case "Min": _min = v; break;
+				case "Max": _max = v; break;
+				case "AbsMin": _absMin = v; break;
+				case "AbsMax": _absMax = v; break;
+			}
+			EvaluateConstraints();
 		}
 
 		protected override void ApplyAttribute(object attribute)

@@ -23,16 +23,41 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
-		/// The range of valid values (ConstantU16Min/ConstantU16Max; the whole range where the field names none).
+		/// The range of valid values (ConstantU16Min/ConstantU16Max; the whole range where the field names none); a rule may change it.
 		/// </summary>
 		public ushort Min
 		{
 			get { return _min; }
+			set { _min = value; EvaluateConstraints(); OnAttributeChanged("Min"); }
 		}
 
 		public ushort Max
 		{
 			get { return _max; }
+			set { _max = value; EvaluateConstraints(); OnAttributeChanged("Max"); }
+		}
+
+		protected override CoDIAValue GetAttributeValue(string attributeName)
+		{
+			switch (attributeName)
+			{
+				case "Min": return new U16Value(Min);
+				case "Max": return new U16Value(Max);
+				default: return base.GetAttributeValue(attributeName);
+			}
+		}
+
+		protected override void SetAttributeValue(string attributeName, CoDIAValue value)
+		{
+			if (attributeName == "Min")
+			{
+				_min = ((U16Value)value).Value;
+			}
+			else if (attributeName == "Max")
+			{
+				_max = ((U16Value)value).Value;
+			}
+			EvaluateConstraints();
 		}
 
 		protected override void ApplyAttribute(object attribute)

@@ -28,13 +28,36 @@ namespace PrireLin.Frameworks.DataObjects
 		public uint Min
 		{
 			get { return _min; }
-			set { _min = value; EvaluateConstraints(); }
+			set { _min = value; EvaluateConstraints(); OnAttributeChanged("Min"); }
 		}
 
 		public uint Max
 		{
 			get { return _max; }
-			set { _max = value; EvaluateConstraints(); }
+			set { _max = value; EvaluateConstraints(); OnAttributeChanged("Max"); }
+		}
+
+		protected override CoDIAValue GetAttributeValue(string attributeName)
+		{
+			switch (attributeName)
+			{
+				case "Min": return new U32Value(Min);
+				case "Max": return new U32Value(Max);
+				default: return base.GetAttributeValue(attributeName);
+			}
+		}
+
+		protected override void SetAttributeValue(string attributeName, CoDIAValue value)
+		{
+			if (attributeName == "Min")
+			{
+				_min = ((U32Value)value).Value;
+			}
+			else if (attributeName == "Max")
+			{
+				_max = ((U32Value)value).Value;
+			}
+			EvaluateConstraints();
 		}
 
 		protected override void ApplyAttribute(object attribute)

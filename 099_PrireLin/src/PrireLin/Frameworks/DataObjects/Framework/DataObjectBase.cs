@@ -50,6 +50,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		private bool _valueChangePending;
 		private CoDIAValue _defaultValue;
 		private readonly Hashtable _context = new Hashtable();
+		private readonly Dictionary<string, DataObjectBase> _attributeDataObjects = new Dictionary<string, DataObjectBase>();
 
 		public event EventHandler Changed;
 
@@ -308,6 +309,78 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			IPublishingReasons reason = _valueChangePending ? PublishingReasons.ValueChange : PublishingReasons.FlagsChange;
 			_valueChangePending = false;
 			FireSubscriber(reason, null);
+		}
+
+		/// <summary>
+		/// An attribute of the data object (Min, Max, AbsMin, AbsMax ...) as a data object of its own, for
+		/// the rules that read it (a path "Field.Max") or set it (AttributeDependency); a value set to it
+		/// becomes the attribute's. Null where the data object has no such attribute.
+		/// </summary>
+		public DataObjectBase GetAttributeDataObject(string attributeName)
+		{
+			DataObjectBase attribute;
+			if (!_attributeDataObjects.TryGetValue(attributeName, out attribute))
+			{
+				CoDIAValue value = GetAttributeValue(attributeName);
+				if (value == null)
+				{
+					return null;
+				}
+				attribute = CreateAttributeDataObject(value);
+				attribute.Decorate(Name + "." + attributeName, new object[0]);
+				attribute.Parent = Parent;
+				attribute.SetValue(value, false);
+				attribute.Changed += delegate { SetAttributeValue(attributeName, attribute.UnclonedVariantValue); };
+				_attributeDataObjects[attributeName] = attribute;
+			}
+			return attribute;
+		}
+
+		/// <summary>
+		/// The value of the named attribute; null where the data object has none of that name.
+		/// </summary>
+		protected virtual CoDIAValue GetAttributeValue(string attributeName)
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Stores a value set to the attribute's data object.
+		/// </summary>
+		protected virtual void SetAttributeValue(string attributeName, CoDIAValue value)
+		{
+		}
+
+		/// <summary>
+		/// The data object that carries an attribute of the value's type.
+		/// </summary>
+		protected virtual DataObjectBase CreateAttributeDataObject(CoDIAValue value)
+		{
+			if (value is DoubleValue)
+			{
+				return new DoubleDataObject();
+			}
+			if (value is U8Value)
+			{
+				return new U8DataObject();
+			}
+			if (value is U16Value)
+			{
+				return new U16DataObject();
+			}
+			return new U32DataObject();
+		}
+
+		/// <summary>
+		/// Hands an attribute changed by the data object itself on to the attribute's data object.
+		/// </summary>
+		protected void OnAttributeChanged(string attributeName)
+		{
+			DataObjectBase attribute;
+			if (_attributeDataObjects.TryGetValue(attributeName, out attribute))
+			{
+				attribute.SetValue(GetAttributeValue(attributeName), false);
+			}
 		}
 
 		/// <summary>
