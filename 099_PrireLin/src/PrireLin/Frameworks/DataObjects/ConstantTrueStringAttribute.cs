@@ -4,16 +4,17 @@ using BrinoLin.BasicDataTypes;
 namespace PrireLin.Frameworks.DataObjects
 {
 	/// <summary>
-	/// The text a boolean data object field shows for true (resource namespace, id, uuid, default text, meta information).
+	/// The text a boolean data object field shows for true (resource namespace, id, uuid, default text, meta information, format arguments of the text).
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = false)]
 	public sealed class ConstantTrueStringAttribute : Attribute
 	{
 		private readonly LocalizedStringValue _text;
 
-		public ConstantTrueStringAttribute(string namespaceName, string variableName, string guid, string text, string comment)
+		public ConstantTrueStringAttribute(string namespaceName, string variableName, string guid, string text, string comment,
+			params object[] stringArgs)
 		{
-			_text = new LocalizedStringValue(namespaceName, variableName, guid, text, comment);
+			_text = new LocalizedStringValue(namespaceName, variableName, guid, text, comment, stringArgs);
 		}
 
 		public LocalizedStringValue Text

@@ -33,9 +33,30 @@ namespace PrireLin.Frameworks.DataObjects
 		/// </summary>
 		public DataObjectContainerBase Parent { get; private set; }
 
+		/// <summary>
+		/// The configuration of the module the tree belongs to, as handed to the decoration; null where
+		/// none was.
+		/// </summary>
+		protected IDictionary ModuleConfig { get; private set; }
+
+		/// <summary>
+		/// Decorates the container with the module's configuration: keeps it, then decorates as the
+		/// overload without it does (so the overrides of both run).
+		/// </summary>
+		public virtual void Decorate(string name, bool forceInternal, DecorationFinishedHandler initializationFinished, bool isSession, IDictionary moduleConfig)
+		{
+			ModuleConfig = moduleConfig;
+			Decorate(name, forceInternal, initializationFinished, isSession);
+		}
+
 		public virtual void Decorate(string name, bool forceInternal, DecorationFinishedHandler initializationFinished, bool isSession)
 		{
 			Name = name ?? string.Empty;
+			if (initializationFinished == null)
+			{
+				// The containers below subscribe to the handler; the root raises it.
+				initializationFinished = new DecorationFinishedHandler();
+			}
 			foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
 				bool isArray = field.FieldType.IsArray;
@@ -85,7 +106,7 @@ namespace PrireLin.Frameworks.DataObjects
 						{
 							array.SetValue(Activator.CreateInstance(elementType), i);
 						}
-						DecorateChild(array.GetValue(i), childName + "[" + i + "]", attributes, forceInternal, isSession);
+						DecorateChild(array.GetValue(i), childName + "[" + i + "]", attributes, forceInternal, initializationFinished, isSession);
 					}
 					continue;
 				}
@@ -96,27 +117,24 @@ namespace PrireLin.Frameworks.DataObjects
 					child = Activator.CreateInstance(field.FieldType);
 					field.SetValue(this, child);
 				}
-				DecorateChild(child, childName, attributes, forceInternal, isSession);
+				DecorateChild(child, childName, attributes, forceInternal, initializationFinished, isSession);
 			}
 
 			if (Parent == null)
 			{
 				ConnectRules(this);
 				CalculateRules();
-				if (initializationFinished != null)
-				{
-					initializationFinished(this);
-				}
+				initializationFinished.RaiseDecorationFinished();
 			}
 		}
 
-		private void DecorateChild(object child, string childName, List<object> attributes, bool forceInternal, bool isSession)
+		private void DecorateChild(object child, string childName, List<object> attributes, bool forceInternal, DecorationFinishedHandler initializationFinished, bool isSession)
 		{
 			DataObjectContainerBase container = child as DataObjectContainerBase;
 			if (container != null)
 			{
 				container.Parent = this;
-				container.Decorate(childName, forceInternal, null, isSession);
+				container.Decorate(childName, forceInternal, initializationFinished, isSession, ModuleConfig);
 				return;
 			}
 			DataObjectBase dataObject = (DataObjectBase)child;

@@ -336,6 +336,11 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			return attribute;
 		}
 
+		IDataObjectBase IDataObjectBase.GetAttributeDataObject(string attributeName)
+		{
+			return GetAttributeDataObject(attributeName);
+		}
+
 		/// <summary>
 		/// The value of the named attribute; null where the data object has none of that name.
 		/// </summary>
@@ -485,6 +490,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			}
 			_defaultValue = _value == null ? null : (CoDIAValue)_value.Clone();
 			OnDecorated();
+			PrototypeCreationFinished();
 		}
 
 		/// <summary>
@@ -492,6 +498,23 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// </summary>
 		protected virtual void OnDecorated()
 		{
+		}
+
+		/// <summary>
+		/// Called once the data object is complete (named, its attributes applied), for settings a
+		/// subclass makes on every instance.
+		/// </summary>
+		public virtual void PrototypeCreationFinished()
+		{
+		}
+
+		/// <summary>
+		/// The type of value the device holds (that DeviceValue gives and takes): the type the first
+		/// device filter takes, else the type of the value.
+		/// </summary>
+		protected virtual Type DeviceValueType
+		{
+			get { return _deviceFilters.Count > 0 ? _deviceFilters[0].CreateFilter().InputType : (_value == null ? null : _value.GetType()); }
 		}
 
 		/// <summary>
@@ -544,9 +567,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		internal void AddConstraint(ConstraintBase constraint)
 		{
 			_constraints.Add(constraint);
-			foreach (IDataObjectBase argument in constraint.Arguments)
+			foreach (IAttribute attribute in constraint.Arguments)
 			{
-				if (argument != this)
+				IDataObjectBase argument = attribute as IDataObjectBase;
+				if (argument != null && argument != this)
 				{
 					argument.Changed += delegate { EvaluateConstraints(); };
 				}

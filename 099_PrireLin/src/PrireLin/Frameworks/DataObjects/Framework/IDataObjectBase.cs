@@ -35,5 +35,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// The entries of the communication context; a key without entry gives null.
 		/// </summary>
 		IDictionary Context { get; }
+
+		/// <summary>
+		/// An attribute (Min, Max ...) of the data object as a data object of its own; null where it has none.
+		/// </summary>
+		IDataObjectBase GetAttributeDataObject(string attributeName);
 	}
 }

@@ -30,7 +30,7 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 		}
 
 		private IDataObjectBase _dataObject;
-		private IDataObjectBase[] _arguments = new IDataObjectBase[0];
+		private IAttribute[] _arguments = new IAttribute[0];
 		private bool _calculating;
 
 		/// <summary>
@@ -44,9 +44,18 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 		/// <summary>
 		/// The data objects named by the attribute's argument paths, in their order.
 		/// </summary>
-		public IDataObjectBase[] Arguments
+		public IAttribute[] Arguments
 		{
 			get { return _arguments; }
+			protected set { _arguments = value; }
+		}
+
+		/// <summary>
+		/// Called once when the dependency is connected, with the arguments of the attribute's paths already
+		/// there; a subclass adds or replaces arguments (e.g. attributes of the data object).
+		/// </summary>
+		public virtual void AddArguments()
+		{
 		}
 
 		/// <summary>
@@ -103,12 +112,14 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 		internal void Connect(IDataObjectBase dataObject, IDataObjectBase[] arguments)
 		{
 			_dataObject = dataObject;
-			_arguments = arguments;
+			_arguments = Array.ConvertAll(arguments, argument => (IAttribute)argument);
+			AddArguments();
 			PerformDbCChecks();
 			Listener listener = new Listener(this);
-			foreach (IDataObjectBase argument in arguments)
+			foreach (IAttribute attribute in _arguments)
 			{
 				// null: a path of a NonExistingArgumentTolerantDependency that is not in the tree.
+				IDataObjectBase argument = attribute as IDataObjectBase;
 				if (argument != null && argument != dataObject)
 				{
 					Subscribe(argument, listener);

@@ -1,3 +1,4 @@
+using System;
 using PrireLin.Frameworks.DataObjects.Framework;
 
 namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
@@ -10,7 +11,7 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 	public abstract class ConstraintBase
 	{
 		private IDataObjectBase _dataObject;
-		private IDataObjectBase[] _arguments = new IDataObjectBase[0];
+		private IAttribute[] _arguments = new IAttribute[0];
 
 		/// <summary>
 		/// The data object the constraint judges.
@@ -23,9 +24,18 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 		/// <summary>
 		/// The data objects named by the attribute's argument paths, in their order.
 		/// </summary>
-		public IDataObjectBase[] Arguments
+		public IAttribute[] Arguments
 		{
 			get { return _arguments; }
+			protected set { _arguments = value; }
+		}
+
+		/// <summary>
+		/// Called once when the constraint is connected, with the arguments of the attribute's paths already
+		/// there; a subclass adds or replaces arguments (e.g. attributes of the data object).
+		/// </summary>
+		public virtual void AddArguments()
+		{
 		}
 
 		/// <summary>
@@ -41,7 +51,8 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 		internal void Connect(IDataObjectBase dataObject, IDataObjectBase[] arguments)
 		{
 			_dataObject = dataObject;
-			_arguments = arguments;
+			_arguments = Array.ConvertAll(arguments, argument => (IAttribute)argument);
+			AddArguments();
 			PerformDbCChecks();
 		}
 	}
