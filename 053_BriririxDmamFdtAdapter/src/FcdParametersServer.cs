@@ -62,49 +62,93 @@ namespace Briririx.Dmam.FdtAdapter
 
 		#endregion
 
+		/// <summary>
+		/// Resumable sequence: position 0 locks the dataset, 1 takes the lock and writes the
+		/// identifier and starts the model update, 2 unlocks, 3 answers the client.
+		/// </summary>
+		private void Sequence_SetPrivateParametersRequest_Impl(SequenceContext context, int requestId, Briririx.Services.Application.Topology.FcdDtmParameters parameters)
+		{
+			if (context.ExecutionPosition < 0)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+			if (context.ExecutionPosition > 3)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			switch (context.ExecutionPosition)
+			{
+				case 0:
+					BrinoLin.Infrastructure.DesignByContract.DbC.RequireMemberNotNull(this, this._client);
+					BrinoLin.Infrastructure.DesignByContract.DbC.RequireMemberNotNull(this, this._dataSync);
+					BrinoLin.Infrastructure.DesignByContract.DbC.RequireParameterNotNull(this, context);
+					BrinoLin.Infrastructure.DesignByContract.DbC.RequireParameterNotNull(this, parameters);
+
+					// The dataset is locked before any field changes; the response is checked once
+					// it has arrived.
+					_dataSync.LockDatasetRequest(context.RequestIdentifier);
+					context.Yield();
+					if (context.WaitForResponse(1))
+						return;
+					context.BreakAfterYield = true;
+					goto case 1;
+				case 1:
+					BrinoLin.Infrastructure.DesignByContract.DbC.AssertResponseSuccess(this, context);
+					BrinoLin.Infrastructure.DesignByContract.DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+
+					Briririx.Services.Application.Topology.FcdDmamParameters dmamParameters =
+						parameters as Briririx.Services.Application.Topology.FcdDmamParameters;
+					// Only FcdDmamParameters carry the identifier; any other parameter type breaks the
+					// contract after the lock is already held.
+					BrinoLin.Infrastructure.DesignByContract.DbC.Require(this, dmamParameters != null, "parameters.Parameters are no FcdDmamParameters");
+
+					// Only the identifier is written here; the tag in the incoming parameters is not
+					// applied.
+					_dataset.Uuid.Value = dmamParameters.Uuid.ToString();
+					// Closes the transaction so the change is committed before the device model reads the
+					// dataset.
+					_dataset.ToplevelTreenode.TransactionFinished();
+
+					// The model update runs as a child sequence, and the wait lets it finish before
+					// parameters are reported changed.
+					_mainPort.Sequence_UpdateDeviceModel(context.NewChild(), null);
+					context.Yield();
+					if (context.WaitForResponse(2))
+						return;
+					context.BreakAfterYield = true;
+					goto case 2;
+				case 2:
+					_mainPort.OnParametersChanged();
+
+					// Unlock comes only after the model is refreshed, so other writers never see a
+					// half-updated state.
+					_dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+					context.Yield();
+					if (context.WaitForResponse(3))
+						return;
+					context.BreakAfterYield = true;
+					goto case 3;
+				case 3:
+					BrinoLin.Infrastructure.DesignByContract.DbC.AssertResponseSuccess(this, context);
+					BrinoLin.Infrastructure.DesignByContract.DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+
+					// The response code comes from the last completed step, the unlock.
+					_client.SetPrivateParametersResponse(requestId, context.ExecutionResult.Result.ResponseCode);
+					context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+					return;
+			}
+		}
+
+		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		private void Sequence_SetPrivateParametersRequest_Proxy(SequenceContext context)
+		{
+			object[] sequenceParameters = context.SequenceParameters;
+			Sequence_SetPrivateParametersRequest_Impl(context, (int)sequenceParameters[0], (Briririx.Services.Application.Topology.FcdDtmParameters)sequenceParameters[1]);
+		}
+
 		private void Sequence_SetPrivateParametersRequest(SequenceContext context, int requestId, Briririx.Services.Application.Topology.FcdDtmParameters parameters)
 		{
-			BrinoLin.Infrastructure.DesignByContract.DbC.RequireMemberNotNull(this, this._client);
-			BrinoLin.Infrastructure.DesignByContract.DbC.RequireMemberNotNull(this, this._dataSync);
-			BrinoLin.Infrastructure.DesignByContract.DbC.RequireParameterNotNull(this, context);
-			BrinoLin.Infrastructure.DesignByContract.DbC.RequireParameterNotNull(this, parameters);
-
-			// The dataset is locked before any field changes; the response is checked after Yield
-			// because it arrives asynchronously.
-			_dataSync.LockDatasetRequest(context.RequestIdentifier);
-			context.Yield();
-			BrinoLin.Infrastructure.DesignByContract.DbC.AssertResponseSuccess(this, context);
-			BrinoLin.Infrastructure.DesignByContract.DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
-
-			Briririx.Services.Application.Topology.FcdDmamParameters dmamParameters =
-				parameters as Briririx.Services.Application.Topology.FcdDmamParameters;
-			// Only FcdDmamParameters carry the identifier; any other parameter type breaks the
-			// contract after the lock is already held.
-			BrinoLin.Infrastructure.DesignByContract.DbC.Require(this, dmamParameters != null, "parameters.Parameters are no FcdDmamParameters");
-
-			// Only the identifier is written here; the tag in the incoming parameters is not
-			// applied.
-			_dataset.Uuid.Value = dmamParameters.Uuid.ToString();
-			// Closes the transaction so the change is committed before the device model reads the
-			// dataset.
-			_dataset.ToplevelTreenode.TransactionFinished();
-
-			// The model update runs as a child sequence, and the Yield waits for it to finish
-			// before parameters are reported changed.
-			_mainPort.Sequence_UpdateDeviceModel(context.NewChild(), null);
-			context.Yield();
-
-			_mainPort.OnParametersChanged();
-
-			// Unlock comes only after the model is refreshed, so other writers never see a
-			// half-updated state.
-			_dataSync.UnlockDatasetRequest(context.RequestIdentifier);
-			context.Yield();
-			BrinoLin.Infrastructure.DesignByContract.DbC.AssertResponseSuccess(this, context);
-			BrinoLin.Infrastructure.DesignByContract.DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
-
-			// The response code comes from the last completed step, the unlock.
-			_client.SetPrivateParametersResponse(requestId, context.ExecutionResult.Result.ResponseCode);
+			if (context == null)
+				context = new SequenceContext();
+			context.ContextInformation.SequenceFunction = Sequence_SetPrivateParametersRequest_Proxy;
+			CoRoutine.ExecuteSequence(context, new object[] { requestId, parameters });
 		}
 	}
 }
