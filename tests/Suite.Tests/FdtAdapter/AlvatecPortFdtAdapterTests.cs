@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Resources;
 using System.Xml;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.AsynchronousExecution;
@@ -14,6 +16,7 @@ using PrireLin.DataTypes;
 using PrireLin.Frameworks.FdtParametersAdapter;
 using PrireLin.Services.Extensions.Fdt.Helper;
 using PrireLin.Services.Extensions.Fdt.Implementation.DirectExecution;
+using ICSharpCode.SharpZipLib.BZip2;
 using Xunit;
 
 namespace Suite.Tests.FdtAdapter
@@ -68,6 +71,54 @@ namespace Suite.Tests.FdtAdapter
                 set = new FdtXmlDocument("<DtmDevice tag='P-2' busAddress='12' />", "");
                 Assert.True(adapter.SetParameters(set, "P-2").IsSuccess());
                 Assert.Equal("COM12", dataset.Container.ComPort.Value);
+                Assert.True(application.Stop().IsSuccess());
+            }
+        }
+
+        /// <summary>
+        /// The data the port's former DTM saved: compressed resources after a "CW" header.
+        /// </summary>
+        private static Stream OldDtmData(Guid uuid)
+        {
+            MemoryStream resx = new MemoryStream();
+            ResXResourceWriter writer = new ResXResourceWriter(resx);
+            writer.AddResource("_DTM_Tag", "OLDPORT  ");
+            writer.AddResource("_DTM_BusAddress", (byte)5);
+            writer.AddResource("_MAIN_1_UniqueDtmIdentifier", uuid.ToString());
+            writer.Generate();
+            byte[] plain = resx.ToArray();
+            MemoryStream compressed = new MemoryStream();
+            using (BZip2OutputStream bzip = new BZip2OutputStream(compressed))
+                bzip.Write(plain, 0, plain.Length);
+            byte[] packed = compressed.ToArray();
+            MemoryStream saved = new MemoryStream();
+            saved.Write(new byte[] { (byte)'C', (byte)'W', 0, 0 }, 0, 4);
+            saved.Write(BitConverter.GetBytes(packed.Length), 0, 4);
+            saved.Write(BitConverter.GetBytes(plain.Length), 0, 4);
+            saved.Write(new byte[8], 0, 8);
+            saved.Write(packed, 0, packed.Length);
+            saved.Position = 0;
+            return saved;
+        }
+
+        [Fact]
+        public void AnOldProjectsPortDataGoesIntoTheAdaptersDataset()
+        {
+            Guid uuid = Guid.NewGuid();
+            string deviceApplication;
+            byte[] persistence;
+            Assert.Null(((PrireLin.Services.Extensions.Fdt.PersistenceConversion.IPersistentDataConverter)new global::Briririx.AlvatecPort.Dtm.PersistenceConverter())
+                .ConvertPersistData(OldDtmData(uuid), out deviceApplication, out persistence));
+            using (DeviceApplication application = LoadAdapter())
+            {
+                application.GetModule("FdtAdapter").BindRequiredService(null, "TopologyManagement", typeof(ITopologyManagementServer), new Topology { Test = this });
+                Assert.True(application.Start().IsSuccess());
+                application.LoadPreCoDIAPersistence(persistence, null);
+
+                Dataset dataset = (Dataset)application.GetModule("FdtAdapter").MainPort.ModuleDataset;
+                Assert.Equal("OLDPORT", dataset.Container.Tag.Value);
+                Assert.Equal("COM5", dataset.Container.ComPort.Value);
+                Assert.Equal(uuid.ToString(), dataset.Container.Uuid.Value);
                 Assert.True(application.Stop().IsSuccess());
             }
         }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Reflection;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using PrireLin.Frameworks.DataObjects.Framework;
@@ -10,7 +11,7 @@ namespace PrireLin.Frameworks.BaseModules
     /// The dataset of a device model module (the class "Dataset" in the module's namespace): the
     /// decorated offline device model it keeps and persists, with the version of its layout.
     /// </summary>
-    public abstract class DataObjectContainerDatasetBase
+    public abstract class DataObjectContainerDatasetBase : IModuleDataset
     {
         private readonly OfflineDeviceModelBase _dataObjectContainer;
         private readonly int _version;
@@ -23,6 +24,8 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         public OfflineDeviceModelBase DataObjectContainer { get { return _dataObjectContainer; } }
+
+        DataObjectContainerBase IModuleDataset.DataObjectContainer { get { return _dataObjectContainer; } }
 
         public int Version { get { return _version; } }
 

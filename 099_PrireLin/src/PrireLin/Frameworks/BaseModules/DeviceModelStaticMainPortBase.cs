@@ -43,6 +43,7 @@ namespace PrireLin.Frameworks.BaseModules
         protected DeviceModelStaticMainPortBase(Type onlineDeviceModelType)
         {
             _onlineDeviceModelType = onlineDeviceModelType;
+            GC.KeepAlive(ModuleDatasetManager);
             PortConnectClient.PortActivateRequest += PortConnectClient_PortActivateRequest;
             PortConnectClient.PortDeactivateRequest += PortConnectClient_PortDeactivateRequest;
         }
@@ -59,12 +60,14 @@ namespace PrireLin.Frameworks.BaseModules
                     Type datasetType = GetType().Assembly.GetType(GetType().Namespace + ".Dataset");
                     DbC.Assert(this, datasetType != null, "Device model module without Dataset class: " + GetType().Namespace);
                     _moduleDatasetManager = new ModuleDatasetManager((DataObjectContainerDatasetBase)Activator.CreateInstance(datasetType));
+                    // the module's other ports reach it as the port's ModuleDataset
+                    base.ModuleDataset = _moduleDatasetManager.Dataset;
                 }
                 return _moduleDatasetManager;
             }
         }
 
-        public DataObjectContainerDatasetBase ModuleDataset { get { return ModuleDatasetManager.Dataset; } }
+        public new DataObjectContainerDatasetBase ModuleDataset { get { return ModuleDatasetManager.Dataset; } }
 
         /// <summary>
         /// The offline device model (the dataset's data objects).
@@ -92,6 +95,12 @@ namespace PrireLin.Frameworks.BaseModules
         /// </summary>
         public override void OnPersistenceSet()
         {
+        }
+
+        public override void LoadPreCoDIAPersistence(byte[] data, int encodingVersion, int encodingFormat)
+        {
+            ModuleDatasetManager.PersistenceManager.LoadPreCoDIAPersistence(data, encodingVersion, encodingFormat);
+            OnPersistenceSet();
         }
 
         /// <summary>

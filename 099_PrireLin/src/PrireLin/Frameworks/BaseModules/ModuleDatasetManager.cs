@@ -6,16 +6,16 @@ namespace PrireLin.Frameworks.BaseModules
     public class ModuleDatasetManager
     {
         private readonly DataObjectContainerDatasetBase _dataset;
-        private readonly PersistenceManager _persistenceManager;
+        private readonly DataObjectPersistenceManager _persistenceManager;
 
         public ModuleDatasetManager(DataObjectContainerDatasetBase dataset)
         {
             _dataset = dataset;
-            _persistenceManager = new PersistenceManager(dataset);
+            _persistenceManager = new DataObjectPersistenceManager(dataset);
         }
 
         public DataObjectContainerDatasetBase Dataset { get { return _dataset; } }
 
-        public PersistenceManager PersistenceManager { get { return _persistenceManager; } }
+        public DataObjectPersistenceManager PersistenceManager { get { return _persistenceManager; } }
     }
 }

@@ -28,6 +28,16 @@ namespace PrireLin.Frameworks.FdtParametersAdapter
 		/// <summary>
 		/// Handler for PreCoDIAPersistenceLoad: reads the Hashtable from the data.
 		/// </summary>
+		/// <summary>
+		/// Hands the module's old data (of a project saved before CoDIA) to the dataset's loaders.
+		/// </summary>
+		public void LoadPreCoDIAPersistence(byte[] data)
+		{
+			EventHandler<PreCoDIAPersistenceDatasetLoadEventArgs> load = PreCoDIAPersistenceLoad;
+			if (load != null)
+				load(this, new PreCoDIAPersistenceDatasetLoadEventArgs(data));
+		}
+
 		protected void HashtableLoader(object sender, PreCoDIAPersistenceDatasetLoadEventArgs e)
 		{
 			using (MemoryStream stream = new MemoryStream(e.Data))

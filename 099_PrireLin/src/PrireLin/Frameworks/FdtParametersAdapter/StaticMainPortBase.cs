@@ -28,7 +28,7 @@ namespace PrireLin.Frameworks.FdtParametersAdapter
         /// <summary>
         /// The module's dataset (created with the module's first use).
         /// </summary>
-        public IModuleDataset ModuleDataset
+        public new IModuleDataset ModuleDataset
         {
             get
             {
@@ -36,6 +36,8 @@ namespace PrireLin.Frameworks.FdtParametersAdapter
                 {
                     Type datasetType = GetType().Assembly.GetType(GetType().Namespace + ".Dataset");
                     _moduleDataset = datasetType == null ? new TagU8DatasetShadowDataset() : (IModuleDataset)Activator.CreateInstance(datasetType);
+                    // the module's other ports reach it as the port's ModuleDataset
+                    base.ModuleDataset = _moduleDataset;
                 }
                 return _moduleDataset;
             }
@@ -77,6 +79,7 @@ namespace PrireLin.Frameworks.FdtParametersAdapter
 
         protected StaticMainPortBase()
         {
+            GC.KeepAlive(ModuleDataset);
             StatemachineContribution.ModuleActivateRequest += StatemachineContributionModuleActivateRequest;
         }
 
@@ -207,6 +210,16 @@ namespace PrireLin.Frameworks.FdtParametersAdapter
         public CoDIAException SetParameters(XmlDocument doc, string tag)
         {
             return ParametersAdapter.SetParameters(doc, tag);
+        }
+
+        /// <summary>
+        /// The adapter's part of an old project goes to its dataset's loaders.
+        /// </summary>
+        public override void LoadPreCoDIAPersistence(byte[] data, int encodingVersion, int encodingFormat)
+        {
+            PreCoDIAPersistenceDatasetWrapper dataset = ModuleDataset as PreCoDIAPersistenceDatasetWrapper;
+            if (dataset != null)
+                dataset.LoadPreCoDIAPersistence(data);
         }
 
         /// <summary>

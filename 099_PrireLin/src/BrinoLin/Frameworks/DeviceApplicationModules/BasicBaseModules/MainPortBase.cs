@@ -18,5 +18,13 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         public virtual void OnPersistenceSet()
         {
         }
+
+        /// <summary>
+        /// Takes the module's part of a project saved before CoDIA (see
+        /// DeviceApplication.LoadPreCoDIAPersistence); a module without such data ignores it.
+        /// </summary>
+        public virtual void LoadPreCoDIAPersistence(byte[] data, int encodingVersion, int encodingFormat)
+        {
+        }
     }
 }

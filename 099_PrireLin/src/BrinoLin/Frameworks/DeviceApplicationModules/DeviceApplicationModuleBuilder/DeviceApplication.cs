@@ -118,6 +118,30 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
             }
         }
 
+        /// <summary>
+        /// Gives each module its part of a project saved before CoDIA (the transfer persistence a
+        /// DTM's persistence converter makes of it): the part of a module name goes to the modules
+        /// of that name; moduleAliases maps the names of earlier versions to the current ones (to
+        /// null: the module is gone, its part is dropped).
+        /// </summary>
+        public void LoadPreCoDIAPersistence(byte[] transferPersistence, IDictionary moduleAliases)
+        {
+            PreCoDIATransferPersistence.PreCoDIATransferPersistence persistence = new PreCoDIATransferPersistence.Converter().FromByteArray(transferPersistence);
+            if (persistence.PreCoDIAModulePersistence == null)
+                return;
+            foreach (PreCoDIATransferPersistence.PreCoDIATransferPersistencePreCoDIAModulePersistence part in persistence.PreCoDIAModulePersistence)
+            {
+                string moduleName = part.CoDIAModuleName;
+                if (moduleAliases != null && moduleAliases.Contains(moduleName))
+                    moduleName = moduleAliases[moduleName] as string;
+                if (moduleName == null)
+                    continue;
+                foreach (ModuleAppWrapper module in Modules)
+                    if (module.ModuleName == moduleName)
+                        module.MainPort.LoadPreCoDIAPersistence(part.Data, part.Version, part.Format);
+            }
+        }
+
         public ModuleAppWrapper GetModule(string instance)
         {
             ModuleAppWrapper module;

@@ -203,6 +203,33 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		}
 
 		/// <summary>
+		/// Loads a project that the DTM's predecessor saved (the frame's stream of the DTM's data):
+		/// the DTM's persistence converter turns it into each module's old data, which the device
+		/// application (started here, as InitNew does) hands to its modules. False where the DTM
+		/// has no frame or no converter, or the data cannot be converted (reported to the frame).
+		/// </summary>
+		public bool Load(Stream stream)
+		{
+			if (_frame == null || _persistentDataConverter == null)
+				return false;
+			string deviceApplicationName;
+			byte[] persistence;
+			Exception error = _persistentDataConverter.ConvertPersistData(stream, out deviceApplicationName, out persistence);
+			if (error != null)
+			{
+				ReportError(new CoDIAException(error.Message, error));
+				return false;
+			}
+			if (_application == null)
+			{
+				_deviceType = deviceApplicationName;
+				StartDeviceApplication();
+			}
+			_application.LoadPreCoDIAPersistence(persistence, GetModuleAliases());
+			return true;
+		}
+
+		/// <summary>
 		/// The module names that projects saved by earlier versions of the DTM use, mapped to the
 		/// current ones (null: the module is gone). None by default.
 		/// </summary>

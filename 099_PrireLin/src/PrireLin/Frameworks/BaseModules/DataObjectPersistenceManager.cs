@@ -8,12 +8,12 @@ namespace PrireLin.Frameworks.BaseModules
     /// to be saved) unless dirty notification is disabled, e.g. while values are set that do not
     /// come from the user.
     /// </summary>
-    public class PersistenceManager
+    public class DataObjectPersistenceManager
     {
         private int _disabled;
         private bool _isDirty;
 
-        public PersistenceManager(DataObjectContainerDatasetBase dataset)
+        public DataObjectPersistenceManager(DataObjectContainerDatasetBase dataset)
         {
             foreach (DataObjectBase dataObject in DataObjectContainerDatasetBase.DataObjects(dataset.DataObjectContainer).Values)
             {
@@ -26,6 +26,34 @@ namespace PrireLin.Frameworks.BaseModules
         /// Raised when the dataset becomes dirty.
         /// </summary>
         public event EventHandler DirtyNotification;
+
+        /// <summary>
+        /// Takes data the module saved before CoDIA (the module's part of an old project, as the
+        /// DTM's persistence converter gives it) into the dataset.
+        /// </summary>
+        public delegate void PreCoDIAPersistenceLoader(byte[] data, int encodingVersion, int encodingFormat);
+
+        public event PreCoDIAPersistenceLoader PreCoDIAPersistenceLoadEvent;
+
+        /// <summary>
+        /// Hands the module's old data to the dataset's loader; loading it does not make the
+        /// dataset dirty.
+        /// </summary>
+        public void LoadPreCoDIAPersistence(byte[] data, int encodingVersion, int encodingFormat)
+        {
+            PreCoDIAPersistenceLoader load = PreCoDIAPersistenceLoadEvent;
+            if (load == null)
+                return;
+            DisableDirtyNotification();
+            try
+            {
+                load(data, encodingVersion, encodingFormat);
+            }
+            finally
+            {
+                EnableDirtyNotification();
+            }
+        }
 
         public bool IsDirty { get { return _isDirty; } }
 
