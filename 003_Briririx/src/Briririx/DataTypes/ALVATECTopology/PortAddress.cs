@@ -24,8 +24,8 @@ namespace Briririx.DataTypes.ALVATECTopology
 			SerialPortOverDME = SerialPort
 		}
 
-		private readonly string _address;
-		private readonly EnumPortType _portType;
+		private string _address;
+		private EnumPortType _portType;
 
 		public PortAddress(string address, EnumPortType portType)
 		{
@@ -57,11 +57,13 @@ namespace Briririx.DataTypes.ALVATECTopology
 		public string Address
 		{
 			get { return _address; }
+			set { _address = value ?? string.Empty; }
 		}
 
 		public EnumPortType PortType
 		{
 			get { return _portType; }
+			set { _portType = value; }
 		}
 
 		/// <summary>
@@ -110,6 +112,21 @@ namespace Briririx.DataTypes.ALVATECTopology
 		public override string ToString()
 		{
 			return _portType + ":" + _address;
+		}
+
+		/// <summary>
+		/// Same kind of port and same address text (letter case aside).
+		/// </summary>
+		public override bool Equals(object obj)
+		{
+			PortAddress other = obj as PortAddress;
+			return other != null && other._portType == _portType
+				&& string.Equals(other._address, _address, StringComparison.OrdinalIgnoreCase);
+		}
+
+		public override int GetHashCode()
+		{
+			return _portType.GetHashCode() ^ StringComparer.OrdinalIgnoreCase.GetHashCode(_address);
 		}
 	}
 }
