@@ -46,14 +46,6 @@ namespace Briririx.Adm.Gui.Commissioning
 
 		#region System - Page 3 - Voltages Grid
 
-		/// <summary>
-		/// The four enable-box columns share these static paths, so every row binds its boxes
-		/// through the same path instances.
-		/// </summary>
-		private static readonly DataPath _dataPathAlarmLow = new DataPath("LowAlarmConfig");
-		private static readonly DataPath _dataPathAlarmHigh = new DataPath("HighAlarmConfig");
-		private static readonly DataPath _dataPathWarningLow = new DataPath("LowWarningConfig");
-		private static readonly DataPath _dataPathWarningHigh = new DataPath("HighWarningConfig");
 
 		/// <summary>
 		/// Builds the bulk supply voltage grid with one primary row and one secondary row. The

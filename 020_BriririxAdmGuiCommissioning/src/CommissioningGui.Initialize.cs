@@ -31,14 +31,6 @@ namespace Briririx.Adm.Gui.Commissioning
 {
     partial class CommissioningGui
     {
-        /// <summary>
-        /// These paths are static and shared by every instance, and are bound to the four alarm and
-        /// warning check-box columns of the field device grid.
-        /// </summary>
-        private static readonly DataPath _dataPathAlarmLow;
-        private static readonly DataPath _dataPathAlarmHigh;
-        private static readonly DataPath _dataPathWarningLow;
-        private static readonly DataPath _dataPathWarningHigh;
 
         #region "WizardSegmentPage5FieldDeviceSignalLevelLimitValues-Initialize-Section"
 

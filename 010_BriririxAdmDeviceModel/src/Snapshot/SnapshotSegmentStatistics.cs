@@ -57,7 +57,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot {
         /// The description is given in VISU-584.
         /// </summary>
         [VirtualDeviceParameter,
-        ConstantUnit(PrireLin.Services.Units.UnitEnum.Percentage),
+        ConstantUnit(PrireLin.Services.Units.UnitEnum.Percent),
         ConstantHelp("Briririx.Adm.DeviceModel", "SegmentStatistics.D_H1_ERROR_RATE.Help", "64ccb004-251b-41e0-8282-fe334a741774", "Error Rate", "Device Model Parameter D_H1_ERROR_RATE help"),
         ConstantLabel("Briririx.Adm.DeviceModel", "SegmentStatistics.D_H1_ERROR_RATE.Label", "407e1216-03be-4671-a3d9-13206a141cf5", "Error Rate", "Device Model Parameter D_H1_ERROR_RATE"),
         NoConstraints,
@@ -172,6 +172,7 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment {
     }
     #endregion
 
+#if SNAPSHOT_SEGMENT_CONTAINERS_SECOND_COPY // repeats of Container/Snapshot/Segment/*_Container.cs and Adm.DeviceModel.cs (built)
     /// <summary>
     /// 0x87 Snapshot activeseg H1_TRUNKALARM
     /// </summary>
@@ -484,6 +485,7 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment {
         public U32DataObject NodeCouplerFaults;
     }
 
+#endif
     /// <summary>
     /// concepttext: <see cref="LKeys.CPT_Snapshot_SurgeProtector" />
     /// </summary>

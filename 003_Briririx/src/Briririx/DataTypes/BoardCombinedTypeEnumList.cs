@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes
 {
     /// <summary>
@@ -7,8 +9,11 @@ namespace Briririx.DataTypes
     {
         public enum BoardTypeEnum
         {
+            [EnumEntryLabel]
             sneNotSignificant,
+            [EnumEntryLabel]
             Rep780,
+            [EnumEntryLabel]
             I_785
         }
     }

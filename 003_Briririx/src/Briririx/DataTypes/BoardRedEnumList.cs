@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes
 {
     /// <summary>
@@ -7,11 +9,17 @@ namespace Briririx.DataTypes
     {
         public enum BoardRedEnum
         {
+            [EnumEntryLabel]
             NotAvailable,
+            [EnumEntryLabel]
             INVALID,
+            [EnumEntryLabel]
             RED,
+            [EnumEntryLabel]
             RedundantBus,
+            [EnumEntryLabel]
             RedundantIn_AB_Out,
+            [EnumEntryLabel]
             NotRedundant_AB_Out
         }
     }

@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes
 {
     /// <summary>
@@ -7,19 +9,33 @@ namespace Briririx.DataTypes
     {
         public enum BoardTypeEnum
         {
+            [EnumEntryLabel]
             Unknown,
+            [EnumEntryLabel]
             NotAvailable,
+            [EnumEntryLabel]
             INVALID,
+            [EnumEntryLabel]
             BIS,
+            [EnumEntryLabel]
             Uis,
+            [EnumEntryLabel]
             Rev30Bis,
+            [EnumEntryLabel]
             Ps4bis,
+            [EnumEntryLabel]
             ProfiBisCard,
+            [EnumEntryLabel]
             SAA2006,
+            [EnumEntryLabel]
             Dart,
+            [EnumEntryLabel]
             PC3E,
+            [EnumEntryLabel]
             H_HART_USB_MODEM,
+            [EnumEntryLabel]
             NoTrunkModule,
+            [EnumEntryLabel]
             DualSegmentModule
         }
     }

@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes
 {
     /// <summary>
@@ -5,10 +7,15 @@ namespace Briririx.DataTypes
     /// </summary>
     public enum HistoryExportTypeEnum
     {
+        [EnumEntryLabel]
         DIRECTLY_TO_EXCEL,
+        [EnumEntryLabel]
         CSV,
+        [EnumEntryLabel]
         HIS,
+        [EnumEntryLabel]
         TXT,
+        [EnumEntryLabel]
         NONE
     }
 }

@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes
 {
     /// <summary>
@@ -5,6 +7,7 @@ namespace Briririx.DataTypes
     /// </summary>
     public enum ModuleTypeEnum
     {
+        [EnumEntryLabel]
         MODULE_NONE_EN
     }
 }

@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes
 {
     /// <summary>
@@ -7,7 +9,9 @@ namespace Briririx.DataTypes
     {
         public enum NodePolarityEnum
         {
+            [EnumEntryLabel]
             NORMAL,
+            [EnumEntryLabel]
             INVERSE
         }
     }

@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes
 {
     /// <summary>
@@ -5,19 +7,33 @@ namespace Briririx.DataTypes
     /// </summary>
     public enum OsciRecordingState
     {
+        [EnumEntryLabel]
         None,
+        [EnumEntryLabel]
         Initializing,
+        [EnumEntryLabel]
         Started,
+        [EnumEntryLabel]
         WaitForTrigger,
+        [EnumEntryLabel]
         TriggerAndRecord,
+        [EnumEntryLabel]
         Recording,
+        [EnumEntryLabel]
         WaitForMultiRecord,
+        [EnumEntryLabel]
         TransferData,
+        [EnumEntryLabel]
         Finished,
+        [EnumEntryLabel]
         Error,
+        [EnumEntryLabel]
         RecorderRecording,
+        [EnumEntryLabel]
         RecorderFinishing,
+        [EnumEntryLabel]
         RecorderDone,
+        [EnumEntryLabel]
         RecorderCancelled
     }
 }

@@ -31,7 +31,7 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
         [ConstantFormatString("{0:0.0}")]
         [VirtualDeviceParameterAttribute]
         [NoConstraintsAttribute]
-        [ConstantUnit(UnitEnum.Rate)]
+        [ConstantUnit(UnitEnum.dBm)]
         [DependencyAttribute(typeof(DataObjectNotApplicableOnDartBoard), new string[] { "^.^.System.D_BOARD_TYPE" })]
         public DoubleDataObject Actual;
 
@@ -43,7 +43,7 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
         [ConstantDoubleDefaultAttribute(Double.NaN)]
         [ConstantLabelAttribute("Briririx.Adm.DeviceModel", "Snapshot.SegmentDCUnbalanceMaximum.Label", "b16c608f-9d17-45ea-97a0-92745c954102", "Max. Segment DC Unbalance", "Snapshot Parameter")]
         [NoConstraintsAttribute]
-        [ConstantUnit(UnitEnum.Rate)]
+        [ConstantUnit(UnitEnum.dBm)]
         [DependencyAttribute(typeof(DataObjectNotApplicableOnDartBoard), new string[] { "^.^.System.D_BOARD_TYPE" })]
         public DoubleDataObject ActualMaximum;
 
@@ -55,7 +55,7 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
         [ConstantDoubleDefaultAttribute(Double.NaN)]
         [ConstantLabelAttribute("Briririx.Adm.DeviceModel", "Snapshot.SegmentDCUnbalanceMinimum.Label", "b0adf89a-eb87-42e6-bda2-d14f774ab24b", "Min. Segment DC Unbalance", "Snapshot Parameter")]
         [NoConstraintsAttribute]
-        [ConstantUnit(UnitEnum.Rate)]
+        [ConstantUnit(UnitEnum.dBm)]
         [DependencyAttribute(typeof(DataObjectNotApplicableOnDartBoard), new string[] { "^.^.System.D_BOARD_TYPE" })]
         public DoubleDataObject ActualMinimum;
 

@@ -28,7 +28,7 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
         [ConstantFormatString("{0:0.0}")]
         [VirtualDeviceParameterAttribute]
         [NoConstraintsAttribute]
-        [ConstantUnit(UnitEnum.Angle)]
+        [ConstantUnit(UnitEnum.ui)]
         public DoubleDataObject Actual;
 
         /// <summary>
@@ -38,14 +38,14 @@ namespace Briririx.Adm.DeviceModel.Container.Snapshot.Segment
         [ConstantDoubleDefaultAttribute(Double.NaN)]
         [ConstantLabelAttribute("Briririx.Adm.DeviceModel", "Snapshot.SegmentJitterLevelMaximum.Label", "5ede5d56-7663-44c3-8568-df32db5684e8", "Max. Segment Jitter Level", "Snapshot Parameter")]
         [NoConstraintsAttribute]
-        [ConstantUnit(UnitEnum.Angle)]
+        [ConstantUnit(UnitEnum.ui)]
         public DoubleDataObject ActualMaximum;
 
         [ConstantFormatString("{0:0.0}")]
         [ConstantDoubleDefaultAttribute(Double.NaN)]
         [ConstantLabelAttribute("Briririx.Adm.DeviceModel", "Snapshot.SegmentJitterLevelMinimum.Label", "6d28f7ce-0a3a-4318-be4f-4e294900dd2c", "Min. Segment Jitter Level", "Snapshot Parameter")]
         [NoConstraintsAttribute]
-        [ConstantUnit(UnitEnum.Angle)]
+        [ConstantUnit(UnitEnum.ui)]
         public DoubleDataObject ActualMinimum;
 
         /// <summary>
