@@ -6,6 +6,15 @@ namespace PrireLin.Components.GUI.Xceed.Grid
     public enum ColumnAutoSizeMode
     {
         /// <summary>The AutoSizeColumn while it is the last visible column.</summary>
-        LastVisibleColumn
+        LastVisibleColumn,
+
+        /// <summary>The AutoSizeColumn wherever it stands.</summary>
+        MaxAvailable,
+
+        /// <summary>The AutoSizeColumn as wide as its widest cell text (of all rows).</summary>
+        AllRecords,
+
+        /// <summary>The same as MaxAvailable: every column keeps its width except the AutoSizeColumn.</summary>
+        AllExceptOne = MaxAvailable
     }
 }
