@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using Xceed.Grid;
-using Xceed.SmartUI;
 
 using Briririx.Adm.Controls.Monitoring;
 using Briririx.DataTypes.ZenraFen;

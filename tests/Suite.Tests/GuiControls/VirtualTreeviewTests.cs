@@ -89,6 +89,39 @@ namespace Suite.Tests.GuiControls
         }
 
         [Fact]
+        public void TheViewSelectsThroughTheTreeAndKeepsItsSelectionWhenTheSwitchIsCancelled()
+        {
+            using (System.Windows.Forms.Form form = new System.Windows.Forms.Form())
+            using (PrireLin.Components.GUI.Xceed.VirtualXceedTreeview view = new PrireLin.Components.GUI.Xceed.VirtualXceedTreeview())
+            {
+                form.Controls.Add(view);
+                form.Show();
+                XmlDocument document = new XmlDocument();
+                document.LoadXml(Definition);
+                view.VT.LoadTemplate(document);
+
+                VirtualTreeNode dgw = view.VT.RootNode.Nodes[0];
+                VirtualTreeNode segment = dgw.Nodes[0];
+                VirtualTreeNode adm = dgw.Nodes[1];
+                System.Windows.Forms.TreeNode segmentItem = view.GetTreeNode(segment);
+                Assert.Equal("Segment 3", segmentItem.Text);
+                Assert.False(view.GetTreeNode(adm).IsExpanded && adm.Nodes.Count > 0);
+
+                segmentItem.TreeView.SelectedNode = segmentItem;
+                Assert.Same(segment, view.VT.SelectedNode);
+                Assert.Same(segmentItem, segmentItem.TreeView.SelectedNode);
+
+                view.VT.SelectedNodeChanging += (sender, e) => e.Cancel = true;
+                segmentItem.TreeView.SelectedNode = view.GetTreeNode(adm);
+                Assert.Same(segment, view.VT.SelectedNode);
+                Assert.Same(segment, view.GetTreeNode(segment).TreeView.SelectedNode.Tag);
+
+                view.GetTreeNode(dgw).Collapse();
+                Assert.True(dgw.Collapsed);
+            }
+        }
+
+        [Fact]
         public void ASerializedTreeLoadsAgainWithItsChanges()
         {
             VirtualTreeview tree = Load(Definition);

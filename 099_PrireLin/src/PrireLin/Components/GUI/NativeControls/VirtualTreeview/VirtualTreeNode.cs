@@ -65,7 +65,7 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
             set
             {
                 _text = value;
-                NotifyChanged();
+                NotifyChanged("Text");
             }
         }
 
@@ -75,7 +75,7 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
             set
             {
                 _image = value;
-                NotifyChanged();
+                NotifyChanged("Image");
             }
         }
 
@@ -85,7 +85,7 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
             set
             {
                 _collapsed = value;
-                NotifyChanged();
+                NotifyChanged("Collapsed");
             }
         }
 
@@ -107,7 +107,7 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
             set
             {
                 _enabled = value;
-                NotifyChanged();
+                NotifyChanged("Enabled");
             }
         }
 
@@ -158,6 +158,27 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
             return null;
         }
 
+        /// <summary>The first child (with recursive: descendant, depth first) with the name, or null.</summary>
+        public VirtualTreeNode GetNodeByName(string name, bool recursive)
+        {
+            foreach (VirtualTreeNode child in _nodes)
+            {
+                if (child.Name == name)
+                {
+                    return child;
+                }
+                if (recursive)
+                {
+                    VirtualTreeNode found = child.GetNodeByName(name, true);
+                    if (found != null)
+                    {
+                        return found;
+                    }
+                }
+            }
+            return null;
+        }
+
         public override string ToString()
         {
             return _text ?? Name ?? string.Empty;
@@ -172,12 +193,12 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
             }
         }
 
-        private void NotifyChanged()
+        private void NotifyChanged(string propertyName)
         {
             VirtualTreeview tree = TreeView;
             if (tree != null)
             {
-                tree.OnNodeChanged(this);
+                tree.OnNodeChanged(this, propertyName);
             }
         }
     }

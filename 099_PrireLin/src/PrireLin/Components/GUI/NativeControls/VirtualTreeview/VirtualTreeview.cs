@@ -34,6 +34,8 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
 
         public event VirtualTreeNodeChangedEventHandler SelectedNodeChanged;
 
+        public event VirtualTreeNodePropertyChangedEventHandler NodePropertyChanged;
+
         /// <summary>The nodes, their texts, images or states changed (not raised between BeginUpdate and EndUpdate).</summary>
         public event EventHandler TreeChanged;
 
@@ -70,7 +72,6 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
                 }
                 if (changing.Cancel)
                 {
-                    OnTreeChanged();
                     return;
                 }
                 VirtualTreeNode oldNode = _selectedNode;
@@ -79,7 +80,6 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
                 {
                     SelectedNodeChanged(this, new VirtualTreeNodeChangedEventArgs(oldNode, value));
                 }
-                OnTreeChanged();
             }
         }
 
@@ -160,8 +160,12 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
             OnTreeChanged();
         }
 
-        internal void OnNodeChanged(VirtualTreeNode node)
+        internal void OnNodeChanged(VirtualTreeNode node, string propertyName)
         {
+            if (NodePropertyChanged != null)
+            {
+                NodePropertyChanged(this, new VirtualTreeNodePropertyChangedEventArgs(node, propertyName));
+            }
             OnTreeChanged();
         }
 
