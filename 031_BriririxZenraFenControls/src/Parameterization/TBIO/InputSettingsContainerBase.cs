@@ -69,7 +69,7 @@ namespace Briririx.ZenraFen.Controls.Parameterization.TBIO
 		private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
-            this.panelOnlineContent = new Briririx.ZenraFen.Controls.Parameterization.TBIO.DataPathSeparatorPanel();
+            this.panelOnlineContent = new Briririx.ZenraFen.Controls.DataPathSeparatorPanel();
             this.settingsDataPathProvider = new PrireLin.Frameworks.GUIBase.StandardControls.Components.DataPathProviderComponent(
             this.components);
             ((System.ComponentModel.ISupportInitialize)(this.panelOnlineContent)).BeginInit();

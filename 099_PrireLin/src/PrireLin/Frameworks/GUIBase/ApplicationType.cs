@@ -14,6 +14,9 @@ namespace PrireLin.Frameworks.GUIBase
         PlantExplorer,
 
         /// <summary>The GUI runs inside the resource commander.</summary>
-        ResourceCommander
+        ResourceCommander,
+
+        /// <summary>The GUI runs inside the CANFF configuration tool (no online values).</summary>
+        CANFF
     }
 }

@@ -34,6 +34,11 @@ namespace PrireLin.Frameworks.GUIBase
         }
 
         /// <summary>This path followed by the given one, the given one's "^" and "$" resolved.</summary>
+        public bool IsEmpty
+        {
+            get { return _names.Length == 0; }
+        }
+
         public DataPath Append(DataPath path)
         {
             List<string> names = new List<string>(_names);
