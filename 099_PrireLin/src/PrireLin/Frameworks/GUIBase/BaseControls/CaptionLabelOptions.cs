@@ -7,7 +7,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// Whether a parameter control shows its caption label, its size and where its text comes from.
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class CaptionLabelOptions : PrireLin.Components.GUI.NativeControls.LabelOptions
+    public class CaptionLabelOptions : StandardControlLabelOptions
     {
         public CaptionLabelOptions()
         {

@@ -12,7 +12,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// accessibility clients it describes the value as identifier=value pairs (the identifiers
     /// from GetPictureValueAccessibleObjects, their values from GetPictureValueAccessibleObject).
     /// </summary>
-    public abstract class PictureBoxBase : ParameterControlBase
+    public abstract class PictureBoxBase : ManagedStandardControlBase
     {
         private readonly PictureBox _pictureBox = new PictureBox();
         private readonly PictureboxOptions _pictureboxOptions;

@@ -12,7 +12,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// it. ValueChanged is raised when the user changes the value, ValueUpdated when the device
     /// model sends one.
     /// </summary>
-    public class BooleanCheckbox : ParameterControlBase
+    public class BooleanCheckbox : ManagedStandardControlBase
     {
         private readonly CheckBox _checkBox = new CheckBox();
         private readonly CheckboxOptions _checkboxOptions;

@@ -9,26 +9,18 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// The settings of the edit control inside a parameter control (its size).
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class ControlOptions
+    public class ControlOptions : PrireLin.Components.GUI.NativeControls.ControlPropertyClass
     {
-        private readonly Control _control;
-
         public ControlOptions(Control control)
+            : base(control)
         {
-            _control = control;
-        }
-
-        public Size Size
-        {
-            get { return _control.Size; }
-            set { _control.Size = value; }
         }
 
         /// <summary>The control's own Click (e.g. the button of a command button).</summary>
         public event EventHandler Click
         {
-            add { _control.Click += value; }
-            remove { _control.Click -= value; }
+            add { Control.Click += value; }
+            remove { Control.Click -= value; }
         }
     }
 }

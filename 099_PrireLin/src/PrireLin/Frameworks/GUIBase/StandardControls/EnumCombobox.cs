@@ -14,7 +14,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// to the data object; ValueChanged is raised whenever Value changes, from the user or from
     /// the device model.
     /// </summary>
-    public class EnumCombobox : ParameterControlBase
+    public class EnumCombobox : ManagedStandardControlBase
     {
         private readonly ComboBox _comboBox = new ComboBox();
         private readonly ControlOptions _comboboxOptions;

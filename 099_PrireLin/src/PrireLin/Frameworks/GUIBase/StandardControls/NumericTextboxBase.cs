@@ -14,7 +14,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// written when the box is left or Enter is pressed, as a value of the type the data object
     /// last sent (text that is no number of that type brings the shown value back).
     /// </summary>
-    public abstract class NumericTextboxBase : ParameterControlBase
+    public abstract class NumericTextboxBase : ManagedStandardControlBase
     {
         private readonly TextBox _textBox = new TextBox();
         private readonly AdvancedLabel _unitLabel = new AdvancedLabel();
