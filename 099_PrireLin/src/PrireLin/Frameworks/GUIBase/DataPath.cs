@@ -39,6 +39,19 @@ namespace PrireLin.Frameworks.GUIBase
             get { return _names.Length == 0; }
         }
 
+        /// <summary>The path with the names of the parts ("^." stands for "^") put in at the index.</summary>
+        public DataPath Insert(int index, params string[] parts)
+        {
+            List<string> names = new List<string>(_names);
+            List<string> inserted = new List<string>();
+            foreach (string part in parts)
+            {
+                inserted.AddRange(new DataPath(part.TrimEnd('.'))._names);
+            }
+            names.InsertRange(index, inserted);
+            return new DataPath(names.ToArray());
+        }
+
         public DataPath Append(DataPath path)
         {
             List<string> names = new List<string>(_names);

@@ -13,7 +13,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// </summary>
     public class ManagedStandardControlContainerBase : ManagedControlContainerBase, IDataStateProvider
     {
-        private readonly CaptionLabelOptions _labelSettings = new CaptionLabelOptions();
+        private CaptionLabelOptions _labelSettings;
+        private VerticalAlignment? _lineAlignment;
 
         protected readonly AdvancedLabel captionLabel = new AdvancedLabel();
         protected AdvancedPanel panelControl = new AdvancedPanel();
@@ -33,7 +34,28 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public CaptionLabelOptions LabelSettings
         {
-            get { return _labelSettings; }
+            get { return _labelSettings ?? (_labelSettings = DefaultLabelSettings); }
+        }
+
+        /// <summary>Where the caption stands beside a higher content.</summary>
+        public VerticalAlignment LineAlignment
+        {
+            get { return _lineAlignment ?? DefaultLineAlignment; }
+            set
+            {
+                _lineAlignment = value;
+                ApplyLabelSettings();
+            }
+        }
+
+        protected virtual CaptionLabelOptions DefaultLabelSettings
+        {
+            get { return new CaptionLabelOptions(); }
+        }
+
+        protected virtual VerticalAlignment DefaultLineAlignment
+        {
+            get { return VerticalAlignment.Middle; }
         }
 
         public override void Initialize(IControlManager controlManager, IInteractionManager interact, IInformationManager info, IResourceManager resMan)
@@ -51,10 +73,13 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         private void ApplyLabelSettings()
         {
-            captionLabel.Visible = _labelSettings.Visible;
-            captionLabel.Width = _labelSettings.Size.Width + 8;
-            string caption = _labelSettings.FixedText ?? string.Empty;
-            captionLabel.Text = _labelSettings.ShowColon && caption.Length > 0 ? caption + ":" : caption;
+            CaptionLabelOptions labelSettings = LabelSettings;
+            captionLabel.Visible = labelSettings.Visible;
+            captionLabel.Width = labelSettings.Size.Width + 8;
+            string caption = labelSettings.FixedText ?? string.Empty;
+            captionLabel.Text = labelSettings.ShowColon && caption.Length > 0 ? caption + ":" : caption;
+            captionLabel.TextAlign = LineAlignment == VerticalAlignment.Top ? ContentAlignment.TopLeft
+                : LineAlignment == VerticalAlignment.Bottom ? ContentAlignment.BottomLeft : ContentAlignment.MiddleLeft;
         }
     }
 }

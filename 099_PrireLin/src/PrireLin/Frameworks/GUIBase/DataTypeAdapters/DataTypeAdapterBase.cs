@@ -23,6 +23,9 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
 
         public bool ValidationEnabled { get; set; }
 
+        /// <summary>Whether a read-only data object is shown as disabled.</summary>
+        public bool TreatReadonlyAsDisabled { get; set; }
+
         /// <summary>The last value of the data object; null before the first update.</summary>
         public CoDIAValue CurrentValue
         {

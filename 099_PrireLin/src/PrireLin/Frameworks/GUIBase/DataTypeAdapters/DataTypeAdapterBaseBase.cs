@@ -19,6 +19,9 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
 
         protected IResourceManager resourceManager;
 
+        /// <summary>Whether the value has arrived and is of the data object's type.</summary>
+        protected readonly ParameterStateImplementation parameterState = new ParameterStateImplementation();
+
         public event EventHandler ValueChanged;
 
         /// <summary>The path below the root path provider's; null: the root's own path.</summary>
@@ -77,15 +80,39 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
         {
         }
 
+        /// <summary>Whether the adapter's value is valid and of the data object's type.</summary>
+        protected virtual void ValidateContent(out bool isValid, out bool isDataTypeCompliant)
+        {
+            isValid = true;
+            isDataTypeCompliant = true;
+        }
+
         /// <summary>An update of a subscription arrived; true where it changed what the adapter shows.</summary>
         protected abstract bool ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged);
+
+        /// <summary>Tells the adapter's user (the cell) that what the adapter shows changed.</summary>
+        protected void OnValueChanged()
+        {
+            if (ValueChanged != null)
+            {
+                ValueChanged(this, EventArgs.Empty);
+            }
+        }
 
         private void Published(SubscriptionData data)
         {
             bool validationParameterChanged;
-            if (ObserverValueChanged(data, out validationParameterChanged) && ValueChanged != null)
+            bool changed = ObserverValueChanged(data, out validationParameterChanged);
+            if (data.ClientReference == ValueSubscriptionId && data.Value != null)
             {
-                ValueChanged(this, EventArgs.Empty);
+                bool isValid, isDataTypeCompliant;
+                ValidateContent(out isValid, out isDataTypeCompliant);
+                parameterState.IsInitialized = true;
+                parameterState.IsDataTypeCompliant = isDataTypeCompliant;
+            }
+            if (changed)
+            {
+                OnValueChanged();
             }
         }
     }

@@ -9,16 +9,11 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
     /// </summary>
     public class CodiaCell : ExtendedDataCell, IDataPathProvider
     {
-        private CellAdapterBase _cellAdapter;
-
         public DataPath DataPath { get; set; }
 
         public bool DataPathValid { get; set; }
 
         public bool ReadOnly { get; set; }
-
-        /// <summary>The cell whose background this one takes.</summary>
-        public global::Xceed.Grid.Cell BackColorMasterCell { get; set; }
 
         public CodiaColumn ParentColumn
         {
@@ -45,15 +40,14 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
             }
         }
 
-        public CellAdapterBase CellAdapter
+        public override CellAdapterBase CellAdapter
         {
-            get { return _cellAdapter; }
+            get { return base.CellAdapter; }
             set
             {
-                _cellAdapter = value;
+                base.CellAdapter = value;
                 if (value != null)
                 {
-                    value.AssignedCell = this;
                     CodiaRow row = ParentRow as CodiaRow;
                     if (row != null && row.Grid != null)
                     {

@@ -23,6 +23,6 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
         public IManageableControl ColumnController { get; set; }
 
         /// <summary>The width of the line right of the column's cells (0: none).</summary>
-        public int CellRightBorder { get; set; } = 1;
+        public CellBorderStyle CellRightBorder { get; set; } = CellBorderStyle.Solid;
     }
 }

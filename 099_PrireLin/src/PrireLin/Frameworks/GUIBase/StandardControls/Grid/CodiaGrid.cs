@@ -20,6 +20,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
         private readonly DataPathProvider _dataPathProvider;
         private readonly CodiaRow _rowTemplate = new CodiaRow();
         private readonly List<DataTypeAdapterBaseBase> _connectedAdapters = new List<DataTypeAdapterBaseBase>();
+        private readonly CodiaColumn _statusColumn;
         private IDataManager _dataManager;
         private IResourceManager _resourceManager;
 
@@ -29,7 +30,11 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
             _innerGridControl.Dock = DockStyle.Fill;
             _innerGridControl.DataRowTemplate = _rowTemplate;
             Controls.Add(_innerGridControl);
-            StatusColumnVisible = true;
+            _statusColumn = new CodiaColumn("Status", typeof(System.Drawing.Image));
+            _statusColumn.Title = string.Empty;
+            _statusColumn.Width = 20;
+            _statusColumn.ReadOnly = true;
+            AddColumns(_statusColumn);
         }
 
         [Browsable(false)]
@@ -62,8 +67,18 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
             get { return _dataPathProvider.FullDataPath; }
         }
 
-        /// <summary>Whether the column showing each row's data state is shown.</summary>
-        public bool StatusColumnVisible { get; set; }
+        /// <summary>The column for each row's data state (the first one).</summary>
+        public CodiaColumn StatusColumn
+        {
+            get { return _statusColumn; }
+        }
+
+        /// <summary>Whether the column for each row's data state is shown.</summary>
+        public bool StatusColumnVisible
+        {
+            get { return _statusColumn.Visible; }
+            set { _statusColumn.Visible = value; }
+        }
 
         public void AddColumns(params global::Xceed.Grid.Column[] columns)
         {
@@ -103,10 +118,38 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
             _innerGridControl.DataRows.Clear();
         }
 
+        public IResourceManager ResourceManager
+        {
+            get { return _resourceManager; }
+        }
+
+        public IInteractionManager InteractionManager { get; private set; }
+
+        public IInformationManager InformationManager { get; private set; }
+
+        protected IDataManager DataManager
+        {
+            get { return _dataManager; }
+        }
+
+        /// <summary>The GUI's control manager (null before the GUI starts).</summary>
+        protected IControlManager ControlManager
+        {
+            get { return _dataManager as IControlManager; }
+        }
+
+        /// <summary>Runs when the GUI starts, once the managers are set and before the cells are subscribed.</summary>
+        protected virtual void OnInitialize()
+        {
+        }
+
         public void Initialize(IDataManager dataManager, IInteractionManager interactionManager, IInformationManager informationManager, IResourceManager resourceManager)
         {
             _dataManager = dataManager;
             _resourceManager = resourceManager;
+            InteractionManager = interactionManager;
+            InformationManager = informationManager;
+            OnInitialize();
             IControlManager controlManager = dataManager as IControlManager;
             if (controlManager != null)
             {

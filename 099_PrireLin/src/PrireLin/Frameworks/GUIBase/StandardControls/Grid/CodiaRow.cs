@@ -32,6 +32,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
 
         public CodiaGrid Grid { get; internal set; }
 
+        /// <summary>The provider of the path the row's path lies below (its grid).</summary>
+        public IDataPathProvider RootPathProvider
+        {
+            get { return Grid; }
+        }
+
         private GridElementVisibilityController _rowController;
 
         /// <summary>Shows the row only while its data says so; the grid connects it when the GUI starts.</summary>
