@@ -18,7 +18,10 @@ namespace Briririx.Adm.Controls.Parameterization
 		/// <summary>
 		/// Config part.
 		/// </summary>
-		Config
+		Config,
+
+		/// <summary>The same as Config: the column of the limit's enable flag.</summary>
+		Enabled = Config
 	}
 
 	/// <summary>

@@ -9,7 +9,6 @@ using Briririx.DataTypes;
 using Briririx.DataTypes.ZenraFen;
 
 using Xceed.Grid;
-using Xceed.Editors;
 
 using BrinoLin.Infrastructure.DesignByContract;
 

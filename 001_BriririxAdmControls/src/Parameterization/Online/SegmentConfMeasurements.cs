@@ -303,33 +303,6 @@ namespace Briririx.Adm.Controls.Parameterization.Online
             EndInit();
         }
 
-        #region enum SettingsPart
-
-        /// <summary>
-        /// The numbers are explicit, but lookups go only through GetColumnDataPath, which switches
-        /// on the names.
-        /// </summary>
-        protected enum SettingsPart
-        {
-            State = 0,
-            Limit = 1,
-            Config = 2,
-        }
-
-        #endregion // enum SettingsPart
-
-        #region enum SettingsType
-
-        protected enum SettingsType
-        {
-            AlarmLow,
-            WarningLow,
-            WarningHigh,
-            AlarmHigh,
-        }
-
-        #endregion // enum SettingsType
-
         /// <summary>
         /// Builds one measurement row bound to dataPath and fills every column. Each of the four
         /// limit groups is either fully active (state icon, limit text, enable checkbox) or all
