@@ -11,7 +11,6 @@ namespace Briririx.Adm.Controls.Oscilloscope
 	using PrireLin.Frameworks.GUIBase.StandardControls;
 	
 	using PrireLin.Components.GUI.NativeControls;
-	using PrireLin.Components.GUI.Xceed.Nativecontrols;
 
 	/// <summary>
 	/// This control provides pretrigger and trigger timeout options.

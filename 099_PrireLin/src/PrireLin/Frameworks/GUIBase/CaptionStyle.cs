@@ -12,6 +12,9 @@ namespace PrireLin.Frameworks.GUIBase
         None = 2,
 
         /// <summary>The same as None.</summary>
-        Blank = None
+        Blank = None,
+
+        /// <summary>The same as Dynamic: the data object's label.</summary>
+        Label = Dynamic
     }
 }
