@@ -26,6 +26,9 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The same as Hidden.</summary>
         Invisible = Hidden,
 
+        /// <summary>The same as Hidden: the parameter state alone decides whether the control shows.</summary>
+        OnlyParameterState = Hidden,
+
         /// <summary>The parameter state does not change the control: it stays visible and enabled.</summary>
         ExcludeParameters,
 
