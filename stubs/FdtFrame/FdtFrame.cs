@@ -9,6 +9,11 @@
 //   FdtFrame.exe <ProgId> --itemlist      asks the DTM for its items (IDtmSingleDeviceDataAccess)
 //   FdtFrame.exe <ProgId> --read <id>...  reads those items
 //   FdtFrame.exe <ProgId> --upload        uploads the device's parameters (IDtmOnlineParameter)
+//   FdtFrame.exe <ProgId> --child-read <index> <subindex> | --child-identify
+//                                         acts for a child DTM under the DTM (an FF device on its
+//                                         channel): connects on the DTM's communication channel,
+//                                         reads the FF object (after the FMS initiate) or identifies
+//                                         the device, disconnects
 // and prints the answers the DTM sends back.
 using System;
 using System.IO;
@@ -55,6 +60,10 @@ namespace FdtFrame
 				result = frame.Read(dtm, args.Skip(2).ToArray()) ? 0 : 1;
 			else if (args.Length > 1 && args[1] == "--upload")
 				result = frame.Upload(dtm) ? 0 : 1;
+			else if (args.Length > 3 && args[1] == "--child-read")
+				result = new Child(dtm as IFdtCommunication).Read(ushort.Parse(args[2]), byte.Parse(args[3])) ? 0 : 1;
+			else if (args.Length > 1 && args[1] == "--child-identify")
+				result = new Child(dtm as IFdtCommunication).Identify() ? 0 : 1;
 			else
 				foreach (string functionId in args.Skip(1))
 					if (!frame.OpenFunction(dtm, functionId))
@@ -214,6 +223,88 @@ namespace FdtFrame
 		public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success)
 		{
 			Console.WriteLine(systemTag + ": function " + invokeId + (success ? " done" : " failed"));
+		}
+
+		/// <summary>
+		/// A child DTM under the DTM, as the frame holds it: its communication requests (FDT FF H1
+		/// documents) are handed to its parent's channel; the answers are written out.
+		/// </summary>
+		public sealed class Child : IFdtCommunicationEvents
+		{
+			private const string Root = "<FDT xmlns=\"x-schema:FdtFFH1CommunicationSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\" xmlns:fftypes=\"x-schema:FdtFFDataTypesSchema.xml\" xmlns:fms=\"x-schema:FdtFFFmsSchema.xml\">";
+			private const string Address = "<fftypes:DataLinkAddress nodeId=\"20\" linkId=\"0\" selector=\"0\" />";
+			private readonly IFdtCommunication _parent;
+			private readonly System.Collections.Concurrent.BlockingCollection<string> _answers = new System.Collections.Concurrent.BlockingCollection<string>();
+
+			public Child(IFdtCommunication parent)
+			{
+				_parent = parent;
+			}
+
+			public void OnConnectResponse(string invokeId, string response) { _answers.Add(response); }
+			public void OnTransactionResponse(string invokeId, string response) { _answers.Add(response); }
+			public void OnDisconnectResponse(string invokeId, string response) { _answers.Add(response); }
+
+			/// <summary>The answer to the request sent (written out), null where none came.</summary>
+			private string Answer(string what, bool sent)
+			{
+				string answer;
+				if (!sent || !_answers.TryTake(out answer, 20000))
+				{
+					Console.WriteLine(what + ": no answer");
+					return null;
+				}
+				Console.WriteLine(what + ": " + answer);
+				return answer;
+			}
+
+			private static string CommunicationReference(string document)
+			{
+				System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
+				xml.LoadXml(document);
+				System.Xml.XmlAttribute reference = (System.Xml.XmlAttribute)xml.SelectSingleNode("//@*[local-name()='communicationReference']");
+				return reference == null ? null : reference.Value;
+			}
+
+			private string Connect()
+			{
+				if (_parent == null)
+					return null;
+				string connected = Answer("connect", _parent.ConnectRequest(this, "connect", "FF H1", Root + "<ConnectRequest /></FDT>"));
+				return connected == null ? null : CommunicationReference(connected);
+			}
+
+			private void Disconnect(string reference)
+			{
+				Answer("disconnect", _parent.DisconnectRequest(reference, "disconnect",
+					Root + "<DisconnectRequest fftypes:communicationReference=\"" + reference + "\" /></FDT>"));
+			}
+
+			public bool Read(ushort index, byte subIndex)
+			{
+				string reference = Connect();
+				if (reference == null)
+					return false;
+				string initiated = Answer("initiate", _parent.TransactionRequest(reference, "initiate",
+					Root + "<fms:FmsInitiateRequest fdt:tag=\"ZENRAFEN\">" + Address + "</fms:FmsInitiateRequest></FDT>"));
+				string read = initiated != null && initiated.Contains("FmsInitiateResponse")
+					? Answer("read", _parent.TransactionRequest(reference, "read",
+						Root + "<fms:FmsReadRequest><fms:AccessSpecificationVar><fftypes:Index fdt:index=\"" + index + "\" /></fms:AccessSpecificationVar><fftypes:SubIndex subIndex=\"" + subIndex + "\" /></fms:FmsReadRequest></FDT>"))
+					: null;
+				Disconnect(reference);
+				return read != null && read.Contains("FmsReadResponse");
+			}
+
+			public bool Identify()
+			{
+				string reference = Connect();
+				if (reference == null)
+					return false;
+				string identified = Answer("identify", _parent.TransactionRequest(reference, "identify",
+					Root + "<SmIdentifyRequest>" + Address + "</SmIdentifyRequest></FDT>"));
+				Disconnect(reference);
+				return identified != null && identified.Contains("SmIdentifyResponse");
+			}
 		}
 
 		private static bool HasProgId(Type type, string progId)

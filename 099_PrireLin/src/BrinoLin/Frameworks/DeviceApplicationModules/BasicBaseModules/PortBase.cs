@@ -189,8 +189,22 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         public void InitializePort(RequiredServices requiredServices)
         {
             _boundServices = requiredServices;
-            Initialize();
+            InitializeOnce();
             InitializeServicesRequest(requiredServices);
+        }
+
+        private bool _initialized;
+
+        /// <summary>
+        /// Runs the port's own initialization unless it ran already (a port that hands out the
+        /// clients of its required services is initialized before they are connected).
+        /// </summary>
+        public void InitializeOnce()
+        {
+            if (_initialized)
+                return;
+            _initialized = true;
+            Initialize();
         }
 
         protected abstract void Initialize();

@@ -131,7 +131,10 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         /// </summary>
         public IAbstractClient GetServiceClient(string portAlias, string requiredAlias, Type serviceName)
         {
-            return GetPort(portAlias).GetServiceClient(requiredAlias, serviceName);
+            PortBase port = GetPort(portAlias);
+            if (!(port is MainPortBase))
+                port.InitializeOnce();
+            return port.GetServiceClient(requiredAlias, serviceName);
         }
 
         /// <summary>

@@ -34,11 +34,13 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 	/// FDT adapter module, upload and download are its function manager's Upload and Download
 	/// functions; each answer goes to the frame with the request's invokeId. A function the frame
 	/// invokes reports its end (IDtmEvents.OnInvokedFunctionFinished); one that ends with a print
-	/// tree (a print function) shows it as a report (DtmPrintReport) to be printed.
+	/// tree (a print function) shows it as a report (DtmPrintReport) to be printed. Its FDT
+	/// communication channel (IFdtCommunication, for child DTMs) is the port that the Host
+	/// element's attribute "Channel" names (DtmCommunicationChannel); without one it takes no request.
 	/// </summary>
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public abstract class DTMTransparentProxyBase : IDtm, IDtmActiveXInformation
+	public abstract class DTMTransparentProxyBase : IDtm, IDtmActiveXInformation, IFdtCommunication
 	{
 		/// <summary>The operation state in which a frame asks for the functions of a DTM it has not yet connected.</summary>
 		public const string OfflineOperationState = "offline";
@@ -123,6 +125,9 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		private DeviceApplication _application;
 		private IFunctionExecutionServer _functionExecution;
 		private Control _openedGui;
+		// "instance/port alias" of the child DTMs' communication (Host attribute "Channel"), and the channel on it
+		private string _channelPort;
+		private DtmCommunicationChannel _channel;
 		private int _requestId;
 		// The frame's data access requests not yet answered, by invokeId.
 		private readonly Dictionary<string, SequenceContext> _dataAccessRequests = new Dictionary<string, SequenceContext>();
@@ -201,6 +206,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			hostPort.ResourceManager = CodiaResourceManager.GetResourceManager(deviceTypeId, _systemTag);
 			hostPort.GuiOpened += delegate(Control gui) { _openedGui = gui; };
 			_application.AddModule(HostInstance, host);
+			_channelPort = hostConfig["Channel"] as string;
 			CoDIAException result = _application.Start();
 			if (!result.IsSuccess())
 				ReportError(result);
@@ -273,12 +279,51 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 				_application.Stop();
 				_application.Dispose();
 				_application = null;
+				_channel = null;
 				_functions = new FunctionDescriptor[0];
 				CodiaResourceManager.UnregisterDeviceType(GetType().FullName, _systemTag);
 			}
 			_deviceType = null;
 			_frame = null;
 			return true;
+		}
+
+		#endregion
+
+		#region IFdtCommunication
+
+		/// <summary>
+		/// The channel for child DTMs, null where the DTM has none; made on first use.
+		/// </summary>
+		private DtmCommunicationChannel Channel
+		{
+			get
+			{
+				if (_channel == null && _application != null && !string.IsNullOrEmpty(_channelPort))
+				{
+					string[] port = _channelPort.Split('/');
+					ModuleAppWrapper module = _application.GetModule(port[0]);
+					_channel = new DtmCommunicationChannel(_systemTag, client =>
+						(BrinoLin.Services.Application.Communication.TransactionManagementService.ITransactionManagementServer)module.GetService(port[1],
+							typeof(BrinoLin.Services.Application.Communication.TransactionManagementService.ITransactionManagementServer), client));
+				}
+				return _channel;
+			}
+		}
+
+		public bool ConnectRequest(IFdtCommunicationEvents communicationEvents, string invokeId, string protocolId, string xmlDocument)
+		{
+			return Channel != null && Channel.ConnectRequest(communicationEvents, invokeId, protocolId, xmlDocument);
+		}
+
+		public bool TransactionRequest(string communicationReference, string invokeId, string xmlDocument)
+		{
+			return Channel != null && Channel.TransactionRequest(communicationReference, invokeId, xmlDocument);
+		}
+
+		public bool DisconnectRequest(string communicationReference, string invokeId, string xmlDocument)
+		{
+			return Channel != null && Channel.DisconnectRequest(communicationReference, invokeId, xmlDocument);
 		}
 
 		#endregion
