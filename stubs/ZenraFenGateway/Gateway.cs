@@ -9,7 +9,8 @@
 //    gateway's own address.
 //  - Hessian 1.0 over TCP 25063 (IZenraFenServer): Read(index, subIndex) -> status byte + the
 //    object's bytes (status 1 where it holds no such object), Write(index, subIndex, data) -> 0
-//    (the object is stored), Identify() -> status byte + 32 bytes vendor + 32 bytes product type.
+//    (the object is stored), Identify() -> status byte + 32 bytes vendor + 32 bytes product type
+//    (FF visible strings, blank-padded).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -326,7 +327,8 @@ namespace ZenraFenGateway
 			}
 			else if (method == "Identify" && args.Count == 0)
 			{
-				byte[] names = new byte[64];
+				// two FF visible strings of 32 characters, blank-padded
+				byte[] names = Encoding.ASCII.GetBytes(new string(' ', 64));
 				Encoding.UTF8.GetBytes(((PfdcpVarString)Get("Manufacturer")).Value).CopyTo(names, 0);
 				Encoding.UTF8.GetBytes(((PfdcpVarString)Get(PfdcpKeys.ProductType)).Value).CopyTo(names, 32);
 				Tell("FF identify");
