@@ -106,5 +106,57 @@ namespace Suite.Tests.ZenraFenComm
                 Assert.True(dtm.ReleaseDtm());
             }
         }
+    
+        private sealed class Child : IFdtCommunicationEvents
+        {
+            public readonly System.Collections.Concurrent.BlockingCollection<string> Answers = new System.Collections.Concurrent.BlockingCollection<string>();
+
+            public void OnConnectResponse(string invokeId, string response) { Answers.Add(invokeId + ": " + response); }
+            public void OnTransactionResponse(string invokeId, string response) { Answers.Add(invokeId + ": " + response); }
+            public void OnDisconnectResponse(string invokeId, string response) { Answers.Add(invokeId + ": " + response); }
+
+            public string Next()
+            {
+                string answer;
+                Assert.True(Answers.TryTake(out answer, 20000), "no answer");
+                return answer;
+            }
+        }
+
+        [Fact]
+        public void AChildsInitiateGoesThroughTheDtmsChannelToTheGatewayAutodetect()
+        {
+            const string root = "<FDT xmlns=\"x-schema:FdtFFH1CommunicationSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\" xmlns:fftypes=\"x-schema:FdtFFDataTypesSchema.xml\" xmlns:fms=\"x-schema:FdtFFFmsSchema.xml\">";
+            global::Briririx.ZenraFenComm.Dtm.ZenraFenComm dtm = new global::Briririx.ZenraFenComm.Dtm.ZenraFenComm();
+            Assert.True(dtm.Environment("Tests_1", new Frame()));
+            Assert.True(dtm.InitNew("DTM_ZENRAFEN_COMM.DTMMain"));
+            // a gateway that the broadcast of the (loopback-only) test namespace does not reach
+            using (ZenraFenGateway.Gateway gateway = new ZenraFenGateway.Gateway(System.Net.IPAddress.Loopback, "GW-1", "40001234"))
+            {
+                gateway.Start();
+                try
+                {
+                    Child child = new Child();
+                    Assert.True(dtm.ConnectRequest(child, "connect", "FF H1", root + "<ConnectRequest /></FDT>"));
+                    string connected = child.Next();
+                    string reference = System.Text.RegularExpressions.Regex.Match(connected, "communicationReference=\"([^\"]+)\"").Groups[1].Value;
+                    Assert.NotEmpty(reference);
+
+                    Assert.True(dtm.TransactionRequest(reference, "initiate", root + "<fms:FmsInitiateRequest fdt:tag=\"ZENRAFEN\"><fftypes:DataLinkAddress nodeId=\"20\" linkId=\"0\" selector=\"0\" /></fms:FmsInitiateRequest></FDT>"));
+                    string initiated = child.Next();
+                    Assert.StartsWith("initiate: ", initiated);
+                    Assert.Contains("FmsInitiateError", initiated);
+                    Assert.Contains("IP autodetect failed (either no device or more than one device found)", initiated);
+
+                    Assert.True(dtm.DisconnectRequest(reference, "disconnect", root + "<DisconnectRequest fftypes:communicationReference=\"" + reference + "\" /></FDT>"));
+                    Assert.Contains("DisconnectResponse", child.Next());
+                    Assert.False(dtm.TransactionRequest(reference, "again", root + "<SmIdentifyRequest /></FDT>"));
+                }
+                finally
+                {
+                    Assert.True(dtm.ReleaseDtm());
+                }
+            }
+        }
     }
 }
