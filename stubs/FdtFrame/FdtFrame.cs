@@ -9,11 +9,12 @@
 //   FdtFrame.exe <ProgId> --itemlist      asks the DTM for its items (IDtmSingleDeviceDataAccess)
 //   FdtFrame.exe <ProgId> --read <id>...  reads those items
 //   FdtFrame.exe <ProgId> --upload        uploads the device's parameters (IDtmOnlineParameter)
-//   FdtFrame.exe <ProgId> --child-read <index> <subindex> | --child-identify
+//   FdtFrame.exe <ProgId> ... --child-read <index> <subindex> | --child-write <index> <subindex> <hex>
+//                         | --child-identify   (in a row with functions, e.g. after OfflineGui)
 //                                         acts for a child DTM under the DTM (an FF device on its
 //                                         channel): connects on the DTM's communication channel,
-//                                         reads the FF object (after the FMS initiate) or identifies
-//                                         the device, disconnects
+//                                         reads or writes the FF object (after the FMS initiate) or
+//                                         identifies the device, disconnects
 // and prints the answers the DTM sends back.
 using System;
 using System.IO;
@@ -60,14 +61,21 @@ namespace FdtFrame
 				result = frame.Read(dtm, args.Skip(2).ToArray()) ? 0 : 1;
 			else if (args.Length > 1 && args[1] == "--upload")
 				result = frame.Upload(dtm) ? 0 : 1;
-			else if (args.Length > 3 && args[1] == "--child-read")
-				result = new Child(dtm as IFdtCommunication).Read(ushort.Parse(args[2]), byte.Parse(args[3])) ? 0 : 1;
-			else if (args.Length > 1 && args[1] == "--child-identify")
-				result = new Child(dtm as IFdtCommunication).Identify() ? 0 : 1;
 			else
-				foreach (string functionId in args.Skip(1))
-					if (!frame.OpenFunction(dtm, functionId))
+				for (int i = 1; i < args.Length; i++)
+				{
+					bool done;
+					if (args[i] == "--child-read" && i + 2 < args.Length)
+						done = new Child(dtm as IFdtCommunication).Read(ushort.Parse(args[++i]), byte.Parse(args[++i]));
+					else if (args[i] == "--child-write" && i + 3 < args.Length)
+						done = new Child(dtm as IFdtCommunication).Write(ushort.Parse(args[++i]), byte.Parse(args[++i]), args[++i]);
+					else if (args[i] == "--child-identify")
+						done = new Child(dtm as IFdtCommunication).Identify();
+					else
+						done = frame.OpenFunction(dtm, args[i]);
+					if (!done)
 						result = 1;
+				}
 			dtm.ReleaseDtm();
 			return result;
 		}
@@ -282,17 +290,27 @@ namespace FdtFrame
 
 			public bool Read(ushort index, byte subIndex)
 			{
+				return Fms("read", "<fms:FmsReadRequest><fms:AccessSpecificationVar><fftypes:Index fdt:index=\"" + index + "\" /></fms:AccessSpecificationVar><fftypes:SubIndex subIndex=\"" + subIndex + "\" /></fms:FmsReadRequest>", "FmsReadResponse");
+			}
+
+			public bool Write(ushort index, byte subIndex, string hexBytes)
+			{
+				return Fms("write", "<fms:FmsWriteRequest><fms:AccessSpecificationVar><fftypes:Index fdt:index=\"" + index + "\" /></fms:AccessSpecificationVar><fftypes:SubIndex subIndex=\"" + subIndex + "\" /><fdt:CommunicationData byteArray=\"" + hexBytes + "\" /></fms:FmsWriteRequest>", "FmsStandardResponse");
+			}
+
+			/// <summary>Connect, FMS initiate, the FMS request, disconnect; true where it was answered with the response expected.</summary>
+			private bool Fms(string what, string request, string expected)
+			{
 				string reference = Connect();
 				if (reference == null)
 					return false;
 				string initiated = Answer("initiate", _parent.TransactionRequest(reference, "initiate",
 					Root + "<fms:FmsInitiateRequest fdt:tag=\"ZENRAFEN\">" + Address + "</fms:FmsInitiateRequest></FDT>"));
-				string read = initiated != null && initiated.Contains("FmsInitiateResponse")
-					? Answer("read", _parent.TransactionRequest(reference, "read",
-						Root + "<fms:FmsReadRequest><fms:AccessSpecificationVar><fftypes:Index fdt:index=\"" + index + "\" /></fms:AccessSpecificationVar><fftypes:SubIndex subIndex=\"" + subIndex + "\" /></fms:FmsReadRequest></FDT>"))
+				string answer = initiated != null && initiated.Contains("FmsInitiateResponse")
+					? Answer(what, _parent.TransactionRequest(reference, what, Root + request + "</FDT>"))
 					: null;
 				Disconnect(reference);
-				return read != null && read.Contains("FmsReadResponse");
+				return answer != null && answer.Contains(expected);
 			}
 
 			public bool Identify()
