@@ -17,7 +17,24 @@ namespace PrireLin.Frameworks.DataObjects
 		public EnumerationListValue EnumEntries
 		{
 			get { return _enumEntries; }
-			set { _enumEntries = value; }
+			set { _enumEntries = value; OnAttributeChanged("EnumerationList"); }
+		}
+
+		protected override BrinoLin.BasicDataTypes.CoDIAValue GetAttributeValue(string attributeName)
+		{
+			return attributeName == "EnumerationList" ? _enumEntries : base.GetAttributeValue(attributeName);
+		}
+
+		protected override void SetAttributeValue(string attributeName, BrinoLin.BasicDataTypes.CoDIAValue value)
+		{
+			if (attributeName == "EnumerationList")
+			{
+				EnumEntries = (EnumerationListValue)value;
+			}
+			else
+			{
+				base.SetAttributeValue(attributeName, value);
+			}
 		}
 
 		protected override void ApplyAttribute(object attribute)

@@ -12,5 +12,13 @@ namespace PrireLin.Frameworks.DataObjects
 			: base(new I32Value(defaultValue))
 		{
 		}
+
+		/// <summary>
+		/// The default as a member of the enumeration's enum.
+		/// </summary>
+		public ConstantEnumerationDefaultAttribute(object defaultValue)
+			: base(new I32Value(System.Convert.ToInt32(defaultValue)))
+		{
+		}
 	}
 }

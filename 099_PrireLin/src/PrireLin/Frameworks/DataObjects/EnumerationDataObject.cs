@@ -22,6 +22,7 @@ namespace PrireLin.Frameworks.DataObjects
 				if (Equals(_enumEntries, value))
 					return;
 				_enumEntries = value;
+				OnAttributeChanged("EnumerationList");
 				EventHandler handler = EnumEntriesChanged;
 				if (handler != null)
 					handler(this, EventArgs.Empty);
@@ -30,6 +31,23 @@ namespace PrireLin.Frameworks.DataObjects
 
 		/// <summary>Raised when the enumeration entries are replaced.</summary>
 		public event EventHandler EnumEntriesChanged;
+
+		protected override BrinoLin.BasicDataTypes.CoDIAValue GetAttributeValue(string attributeName)
+		{
+			return attributeName == "EnumerationList" ? _enumEntries : base.GetAttributeValue(attributeName);
+		}
+
+		protected override void SetAttributeValue(string attributeName, BrinoLin.BasicDataTypes.CoDIAValue value)
+		{
+			if (attributeName == "EnumerationList")
+			{
+				EnumEntries = (EnumerationListValue)value;
+			}
+			else
+			{
+				base.SetAttributeValue(attributeName, value);
+			}
+		}
 
 		protected override void ApplyAttribute(object attribute)
 		{

@@ -13,6 +13,11 @@ namespace PrireLin.Frameworks.DataObjects
 			_value = new I32Value(0);
 		}
 
+		public I32DataObject(int value)
+		{
+			_value = new I32Value(value);
+		}
+
 		public int Value
 		{
 			get { return ((I32Value)_value).Value; }

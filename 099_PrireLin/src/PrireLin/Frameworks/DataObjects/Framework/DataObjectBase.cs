@@ -365,6 +365,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				return new DoubleDataObject();
 			}
+			if (value is PrireLin.DataTypes.EnumerationListValue)
+			{
+				return new EnumerationListAttributeDataObject();
+			}
 			if (value is U8Value)
 			{
 				return new U8DataObject();

@@ -21,6 +21,14 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 			_arguments = arguments ?? new string[0];
 		}
 
+		public AttributeDependencyAttribute(string attributeName, Type dependencyType, EConstraintDependencyUsage usage, params string[] arguments)
+			: this(attributeName, dependencyType, arguments)
+		{
+			Usage = usage;
+		}
+
+		public EConstraintDependencyUsage Usage { get; set; }
+
 		public string AttributeName
 		{
 			get { return _attributeName; }
