@@ -377,6 +377,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				return new U16DataObject();
 			}
+			if (value is I16Value)
+			{
+				return new I16DataObject();
+			}
 			return new U32DataObject();
 		}
 

@@ -10,7 +10,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// (its public data object fields, named "Record.Member"): RecordDeviceValue packs the members into
 	/// the device's value and unpacks it into them.
 	/// </summary>
-	public abstract class SimpleRecordDataObjectBase : DataObjectBase, IRecordDataObjectBase
+	public abstract class SimpleRecordDataObjectBase : RecordDataObjectBase, IRecordDataObjectBase
 	{
 		public abstract CoDIAValue RecordDeviceValue { get; set; }
 

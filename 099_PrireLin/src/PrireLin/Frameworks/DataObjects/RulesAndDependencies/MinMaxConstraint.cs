@@ -4,14 +4,14 @@ using PrireLin.Frameworks.DataObjects.Framework;
 namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 {
 	/// <summary>
-	/// Holds when the value of a double, U8, U16 or U32 data object lies within its Min and Max; a
+	/// Holds when the value of a double, U8, U16, I16 or U32 data object lies within its Min and Max; a
 	/// double value that is not a number (not yet known) holds too.
 	/// </summary>
 	public class MinMaxConstraint : ConstraintBase
 	{
 		public override void PerformDbCChecks()
 		{
-			DbC.Require(this, IsInRange(DataObject).HasValue, "MinMaxConstraint needs a Double, U8, U16 or U32 data object");
+			DbC.Require(this, IsInRange(DataObject).HasValue, "MinMaxConstraint needs a Double, U8, U16, I16 or U32 data object");
 		}
 
 		public override bool Calculate()
@@ -38,6 +38,11 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 			if (u16 != null)
 			{
 				return u16.Value >= u16.Min && u16.Value <= u16.Max;
+			}
+			I16DataObject i16 = dataObject as I16DataObject;
+			if (i16 != null)
+			{
+				return i16.Value >= i16.Min && i16.Value <= i16.Max;
 			}
 			U32DataObject u32 = dataObject as U32DataObject;
 			if (u32 != null)
