@@ -17,6 +17,14 @@ namespace PrireLin.Frameworks.DataObjects
 			_help = new LocalizedStringValue(namespaceName, variableName, guid, text, comment, stringArgs);
 		}
 
+		/// <summary>
+		/// A help text without meta information.
+		/// </summary>
+		public ConstantHelpAttribute(string namespaceName, string variableName, string guid, string text)
+			: this(namespaceName, variableName, guid, text, string.Empty)
+		{
+		}
+
 		public LocalizedStringValue Help
 		{
 			get { return _help; }

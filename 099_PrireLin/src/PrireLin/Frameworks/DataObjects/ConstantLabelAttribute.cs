@@ -20,6 +20,30 @@ namespace PrireLin.Frameworks.DataObjects
 			_label = new LocalizedStringValue(namespaceName, variableName, guid, text, comment, stringArgs);
 		}
 
+		/// <summary>
+		/// A label without meta information.
+		/// </summary>
+		public ConstantLabelAttribute(string namespaceName, string variableName, string guid, string text)
+			: this(namespaceName, variableName, guid, text, string.Empty)
+		{
+		}
+
+		/// <summary>
+		/// A label of its default text only (no resource).
+		/// </summary>
+		public ConstantLabelAttribute(string text)
+			: this(string.Empty, string.Empty, string.Empty, text, string.Empty)
+		{
+		}
+
+		/// <summary>
+		/// The resource namespace, id, uuid, default text and meta information in one array.
+		/// </summary>
+		public ConstantLabelAttribute(string[] label)
+			: this(label[0], label[1], label[2], label[3], label[4])
+		{
+		}
+
 		public LocalizedStringValue Label
 		{
 			get { return _label; }

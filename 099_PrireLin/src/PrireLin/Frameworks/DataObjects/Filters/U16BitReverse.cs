@@ -2,6 +2,7 @@ using System;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.DataObjects.Framework;
+using PrireLin.Infrastructure.Helper;
 
 namespace PrireLin.Frameworks.DataObjects.Filters
 {
@@ -14,14 +15,14 @@ namespace PrireLin.Frameworks.DataObjects.Filters
 		{
 			DbC.Require(this, value is U16Value, "Forward: Input object type incorrect");
 			var v = ((U16Value)value).Value;
-			return new U16Value(Mirror(v));
+			return new U16Value(BitShifter.ReverseBits(v));
 		}
 
 		public override CoDIAValue Reverse(CoDIAValue value)
 		{
 			DbC.Require(this, value is U16Value, "Reverse: Input object type incorrect");
 			var v = ((U16Value)value).Value;
-			return new U16Value(Mirror(v));
+			return new U16Value(BitShifter.ReverseBits(v));
 		}
 
 		public override Type InputType
@@ -34,17 +35,5 @@ namespace PrireLin.Frameworks.DataObjects.Filters
 			get { return typeof(U16Value); }
 		}
 
-		private static ushort Mirror(ushort value)
-		{
-			ushort mirrored = 0;
-			for (int bit = 0; bit < 16; bit++)
-			{
-				if ((value & (1u << bit)) != 0)
-				{
-					mirrored |= (ushort)(1u << (15 - bit));
-				}
-			}
-			return mirrored;
-		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.DataObjects.Framework;
+using PrireLin.Infrastructure.Helper;
 
 namespace PrireLin.Frameworks.DataObjects.Filters
 {
@@ -14,14 +15,14 @@ namespace PrireLin.Frameworks.DataObjects.Filters
 		{
 			DbC.Require(this, value is U32Value, "Forward: Input object type incorrect");
 			var v = ((U32Value)value).Value;
-			return new U32Value(Mirror(v));
+			return new U32Value(BitShifter.ReverseBits(v));
 		}
 
 		public override CoDIAValue Reverse(CoDIAValue value)
 		{
 			DbC.Require(this, value is U32Value, "Reverse: Input object type incorrect");
 			var v = ((U32Value)value).Value;
-			return new U32Value(Mirror(v));
+			return new U32Value(BitShifter.ReverseBits(v));
 		}
 
 		public override Type InputType
@@ -34,17 +35,5 @@ namespace PrireLin.Frameworks.DataObjects.Filters
 			get { return typeof(U32Value); }
 		}
 
-		private static uint Mirror(uint value)
-		{
-			uint mirrored = 0;
-			for (int bit = 0; bit < 32; bit++)
-			{
-				if ((value & (1u << bit)) != 0)
-				{
-					mirrored |= (uint)(1u << (31 - bit));
-				}
-			}
-			return mirrored;
-		}
 	}
 }
