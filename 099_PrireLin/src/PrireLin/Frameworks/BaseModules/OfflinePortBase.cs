@@ -19,7 +19,7 @@ namespace PrireLin.Frameworks.BaseModules
     /// into the dataset, Rollback takes the dataset's again. The port's offline sequences run as
     /// it is activated and deactivated.
     /// </summary>
-    public abstract class OfflinePortBase : DynamicPortBase
+    public abstract class OfflinePortBase : DeviceModelDynamicPortBase
     {
         private readonly OfflineSessionBase _session;
         private bool _sessionReady;
@@ -28,8 +28,6 @@ namespace PrireLin.Frameworks.BaseModules
             : base(instancePerConnection)
         {
             _session = session;
-            PortConnectClient.PortActivateRequest += delegate(int requestId) { RunOfflineSequence(Sequence_ActivateOfflinePort, true, requestId); };
-            PortConnectClient.PortDeactivateRequest += delegate(int requestId) { RunOfflineSequence(Sequence_DeactivateOfflinePort, false, requestId); };
         }
 
         /// <summary>
@@ -45,7 +43,7 @@ namespace PrireLin.Frameworks.BaseModules
             }
         }
 
-        public DataObjectContainerDatasetBase ModuleDataset { get { return DeviceModel.ModuleDataset; } }
+        public new DataObjectContainerDatasetBase ModuleDataset { get { return DeviceModel.ModuleDataset; } }
 
         /// <summary>
         /// The session's data objects (decorated and started with the dataset's values as the port
@@ -67,9 +65,7 @@ namespace PrireLin.Frameworks.BaseModules
             _sessionReady = true;
             _session.Decorate(string.Empty, false, null, true);
             Hashtable initData = new Hashtable();
-            initData["SequenceDomain"] = SequenceDomain;
-            initData["ModuleTimerServer"] = ModuleTimerServer;
-            initData["MessagingService"] = MainPort.BoundServices.GetOptionalService("Messaging", typeof(IMessagingServer));
+            GetSessionInitData(BoundServices, initData);
             _session.Initialize(initData);
             Rollback();
         }
@@ -105,9 +101,40 @@ namespace PrireLin.Frameworks.BaseModules
             }
         }
 
-        protected abstract void Sequence_ActivateOfflinePort(SequenceContext context);
+        /// <summary>
+        /// The port's own activation (the session exists from then on); a port without any ends
+        /// it at once.
+        /// </summary>
+        protected virtual void Sequence_ActivateOfflinePort(SequenceContext context)
+        {
+            FinishAtOnce(context);
+        }
 
-        protected abstract void Sequence_DeactivateOfflinePort(SequenceContext context);
+        protected virtual void Sequence_DeactivateOfflinePort(SequenceContext context)
+        {
+            FinishAtOnce(context);
+        }
+
+        /// <summary>
+        /// The port's activation sequence is started and the port is active at once (the sequence
+        /// may run on, e.g. a gateway scan); the session lives from then on.
+        /// </summary>
+        protected override void Sequence_ActivatePort(SequenceContext context)
+        {
+            EnsureSession();
+            Sequence_ActivateOfflinePort(new SequenceContext(SequenceDomain));
+            FinishAtOnce(context);
+        }
+
+        /// <summary>
+        /// The port's deactivation sequence is started; the port is inactive once no sequence of
+        /// the module runs any more.
+        /// </summary>
+        protected override void Sequence_DeactivatePort(SequenceContext context)
+        {
+            Sequence_DeactivateOfflinePort(new SequenceContext(SequenceDomain));
+            FinishAtOnce(context);
+        }
 
         /// <summary>
         /// The data object of the session at the path ("Settings.IpAddress", "$." may lead), null
@@ -120,19 +147,6 @@ namespace PrireLin.Frameworks.BaseModules
             DataObjectBase dataObject;
             DataObjectContainerDatasetBase.DataObjects(SessionDataObjectContainer).TryGetValue(path, out dataObject);
             return dataObject;
-        }
-
-        private void RunOfflineSequence(Action<SequenceContext> sequence, bool activate, int requestId)
-        {
-            // the session lives from the port's activation on (e.g. its gateway scan runs)
-            if (activate)
-                EnsureSession();
-            SequenceContext context = new SequenceContext(SequenceDomain);
-            sequence(context);
-            if (activate)
-                PortConnectClient.PortActivateResponse(requestId, CoDIAException.Success);
-            else
-                DeactivateWhenNoRunningCoRoutines(requestId);
         }
     }
 }

@@ -123,13 +123,12 @@ namespace PrireLin.Frameworks.FdtParametersAdapter
 
         protected override void Initialize()
         {
-            InitializeInternal();
         }
 
         /// <summary>
         /// The module's own initialization: the channel parameters servers are registered.
         /// </summary>
-        protected virtual void InitializeInternal()
+        protected override void InitializeInternal()
         {
             _parametersServerProxy = new ParametersServerProxy();
             RegisterChannelParametersAdapters(_parametersServerProxy);

@@ -189,8 +189,16 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         public void InitializePort(RequiredServices requiredServices)
         {
             _boundServices = requiredServices;
+            InitializeInternal();
             Initialize();
             InitializeServicesRequest(requiredServices);
+        }
+
+        /// <summary>
+        /// The initialization a port base does for its derived ports, before their Initialize.
+        /// </summary>
+        protected virtual void InitializeInternal()
+        {
         }
 
         protected abstract void Initialize();
