@@ -7,6 +7,10 @@ using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilde
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.AbstractService;
+using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
+using BrinoLin.Services.Application.UserInteraction.MessagingService;
+using BrinoLin.Services.Extension.Fdt.Topology.DirectExecutionService;
+using BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Services.Extension.Fdt.Topology;
 using BrinoLin.Services.Extension.Fdt.Topology.TopologyManagementService;
 using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService;
@@ -205,6 +209,70 @@ namespace Suite.Tests.FdtAdapter
             public void GetDtmTypesRequest(int requestId, NestedCallHandle nestedCallHandle) { throw new NotSupportedException(); }
             public void CreateChildDtmRequest(int requestId, NestedCallHandle nestedCallHandle, DtmChannel channel, DtmType dtmType) { throw new NotSupportedException(); }
             public void DeleteChildDtmRequest(int requestId, NestedCallHandle nestedCallHandle, DtmReference dtm, DtmChannel channel) { throw new NotSupportedException(); }
+        }
+
+        private sealed class DataSync : IDataSynchronizationServer
+        {
+            public AlvatecPortFdtAdapterTests Test;
+            private readonly DataSynchronizationClient _client = new DataSynchronizationClient();
+            public int Locked;
+            public int Locks;
+            public void LockDatasetRequest(int requestId) { Locked++; Locks++; Test._pending.Enqueue(() => _client.LockDatasetResponse(requestId, CoDIAException.Success)); }
+            public void UnlockDatasetRequest(int requestId) { Locked--; Test._pending.Enqueue(() => _client.UnlockDatasetResponse(requestId, CoDIAException.Success)); }
+        }
+
+        private sealed class Messaging : IMessagingServer
+        {
+            public void ShowErrorMessageRequest(int requestId, BrinoLin.BasicDataTypes.LocalizedStringValue title, BrinoLin.BasicDataTypes.LocalizedStringValue description) { throw new NotSupportedException(); }
+            public void ShowInputDialogRequest(int requestId, BrinoLin.BasicDataTypes.LocalizedStringValue title, BrinoLin.BasicDataTypes.LocalizedStringValue description, InputDialogIcon icon, InputDialogButtons buttons, InputDialogButton defaultButton) { throw new NotSupportedException(); }
+        }
+
+        private sealed class ParametersClient : IFcdParametersClient
+        {
+            public CoDIAException Result;
+            public FcdDtmParameters Parameters;
+            public void GetPrivateParametersResponse(int requestId, CoDIAException result, FcdDtmParameters parameters) { Result = result; Parameters = parameters; }
+            public void SetPrivateParametersResponse(int requestId, CoDIAException result) { Result = result; }
+        }
+
+        [Fact]
+        public void AnotherDtmReadsAndSetsThePortsParametersThroughItsDirectServerUnderTheDatasetLock()
+        {
+            XmlDocument configuration = new XmlDocument();
+            configuration.LoadXml("<DeviceApplication><Module instance='FdtAdapter' name='Briririx.AlvatecPort.FdtAdapter'>"
+                + "<Attribute name='SelectedFrames' value='' /><Port alias='Topology' type='TopologyEventsServerPort' /></Module></DeviceApplication>");
+            using (DeviceApplication application = DeviceApplication.Load(configuration))
+            {
+                ModuleAppWrapper module = application.GetModule("FdtAdapter");
+                Topology topology = new Topology { Test = this };
+                DataSync dataSync = new DataSync { Test = this };
+                module.BindRequiredService(null, "TopologyManagement", typeof(ITopologyManagementServer), topology);
+                module.BindRequiredService("Topology", "TopologyManagement", typeof(ITopologyManagementServer), topology);
+                module.BindRequiredService("Topology", "DataSync", typeof(IDataSynchronizationServer), dataSync);
+                module.BindRequiredService("Topology", "Messaging", typeof(IMessagingServer), new Messaging());
+                Assert.True(application.Start().IsSuccess());
+
+                IDirectExecutionServer direct = (IDirectExecutionServer)module.GetService("Topology", typeof(IDirectExecutionServer), null);
+                ParametersClient client = new ParametersClient();
+                IFcdParametersServer parameters = (IFcdParametersServer)direct.GetDirectServer(typeof(IFcdParametersServer), client, null);
+
+                parameters.GetPrivateParametersRequest(1);
+                FcdPortParameters port = Assert.IsType<FcdPortParameters>(client.Parameters);
+                Assert.Equal("PORT001", port.Tag);
+                Assert.Equal("fdsh://", port.Address);
+
+                Guid uuid = Guid.NewGuid();
+                parameters.SetPrivateParametersRequest(2, new FcdPortParameters(uuid, "P-9", "COM2"));
+                RunPending();
+                Assert.True(client.Result.IsSuccess());
+                Dataset dataset = (Dataset)module.MainPort.ModuleDataset;
+                Assert.Equal("P-9", dataset.Container.Tag.Value);
+                Assert.Equal("COM2", dataset.Container.ComPort.Value);
+                Assert.Equal(uuid.ToString(), dataset.Container.Uuid.Value);
+                Assert.Equal(1, dataSync.Locks);
+                Assert.Equal(0, dataSync.Locked);
+                Assert.True(application.Stop().IsSuccess());
+            }
         }
 
         [Fact]
