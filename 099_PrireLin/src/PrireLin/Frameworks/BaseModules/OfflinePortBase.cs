@@ -1,5 +1,6 @@
 using System;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
@@ -56,6 +57,28 @@ namespace PrireLin.Frameworks.BaseModules
                 EnsureSession();
                 return _session;
             }
+        }
+
+        private DatasetSessionManager _sessionManager;
+
+        /// <summary>
+        /// The session manager of the port's session: applying writes the session into the
+        /// dataset, resetting gives the session the dataset's values again.
+        /// </summary>
+        public DatasetSessionManager SessionManager
+        {
+            get
+            {
+                if (_sessionManager == null)
+                    _sessionManager = new DatasetSessionManager(SessionDataObjectContainer, Commit, Rollback);
+                return _sessionManager;
+            }
+        }
+
+        protected override void GetSessionInitData(RequiredServices requiredServices, IDictionary initData)
+        {
+            base.GetSessionInitData(requiredServices, initData);
+            initData[PrireLinConst.DataObjectContainerServicesIdentifier.SessionManager] = SessionManager;
         }
 
         private void EnsureSession()

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.AsynchronousExecution;
+using PrireLin;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 
 namespace PrireLin.Frameworks.BaseModules
@@ -38,6 +40,28 @@ namespace PrireLin.Frameworks.BaseModules
                 }
                 return _session;
             }
+        }
+
+        private DatasetSessionManager _sessionManager;
+
+        /// <summary>
+        /// The session manager of the port's session: the online session's values are the
+        /// device's, so applying and resetting leave them as they are.
+        /// </summary>
+        public DatasetSessionManager SessionManager
+        {
+            get
+            {
+                if (_sessionManager == null)
+                    _sessionManager = new DatasetSessionManager(SessionDataObjectContainer, delegate { }, delegate { });
+                return _sessionManager;
+            }
+        }
+
+        protected override void GetSessionInitData(RequiredServices requiredServices, IDictionary initData)
+        {
+            base.GetSessionInitData(requiredServices, initData);
+            initData[PrireLinConst.DataObjectContainerServicesIdentifier.SessionManager] = SessionManager;
         }
 
         protected abstract void Sequence_ActivateOnlinePort(SequenceContext context);

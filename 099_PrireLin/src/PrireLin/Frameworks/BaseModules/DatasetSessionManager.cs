@@ -1,0 +1,99 @@
+using System;
+using BrinoLin.Infrastructure.DesignByContract;
+using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
+
+namespace PrireLin.Frameworks.BaseModules
+{
+    /// <summary>
+    /// The session manager of a port's session: freezing holds the user's changes, applying hands
+    /// them on (the offline port writes them into the dataset), resetting takes the values they
+    /// started from again; the listeners hear before and after each step.
+    /// </summary>
+    public class DatasetSessionManager : IDatasetSessionManager
+    {
+        private readonly DataObjectSession _session;
+
+        public DatasetSessionManager(DataObjectContainerBase session, Action apply, Action reset)
+        {
+            _session = new DataObjectSession(session, apply, reset);
+        }
+
+        public IDataObjectSession SessionManager
+        {
+            get { return _session; }
+        }
+
+        public event DataObjectSessionEventDelegate PreApplyEvent
+        {
+            add { _session.PreApplyEvent += value; }
+            remove { _session.PreApplyEvent -= value; }
+        }
+
+        private sealed class DataObjectSession : IDataObjectSession
+        {
+            private readonly DataObjectContainerBase _session;
+            private readonly Action _apply;
+            private readonly Action _reset;
+            private bool _frozen;
+
+            public DataObjectSession(DataObjectContainerBase session, Action apply, Action reset)
+            {
+                DbC.RequireParameterNotNull(this, session, apply, reset);
+                _session = session;
+                _apply = apply;
+                _reset = reset;
+            }
+
+            public object Session
+            {
+                get { return _session.Treenode; }
+            }
+
+            public bool Frozen
+            {
+                get { return _frozen; }
+            }
+
+            public void Freeze()
+            {
+                _frozen = true;
+                Raise(PostFreezeEvent);
+            }
+
+            public void Unfreeze()
+            {
+                _frozen = false;
+            }
+
+            public void Apply()
+            {
+                Raise(PreApplyEvent);
+                _apply();
+                _frozen = false;
+                Raise(PostApplyEvent);
+            }
+
+            public void Reset()
+            {
+                _reset();
+                _frozen = false;
+                Raise(PostRevertEvent);
+            }
+
+            private void Raise(DataObjectSessionEventDelegate handler)
+            {
+                if (handler != null)
+                    handler(this);
+            }
+
+            public event DataObjectSessionEventDelegate PreApplyEvent;
+
+            public event DataObjectSessionEventDelegate PostApplyEvent;
+
+            public event DataObjectSessionEventDelegate PostFreezeEvent;
+
+            public event DataObjectSessionEventDelegate PostRevertEvent;
+        }
+    }
+}
