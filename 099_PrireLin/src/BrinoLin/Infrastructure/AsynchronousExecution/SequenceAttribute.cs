@@ -25,6 +25,20 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
       }
 
       /// <summary>
+      /// Creates a sequence attribute of a sequence named (an empty name: the method's own), whose
+      /// ContextParameters name the parameters the sequence keeps in its context.
+      /// </summary>
+      public SequenceAttribute( string name )
+      {
+         DbC.Fail( this, "Please use CoRoutine Compiler utility in Post Build Step to enable CoRoutines support." );
+      }
+
+      /// <summary>
+      /// The parameters the sequence keeps in its context (by name).
+      /// </summary>
+      public object[] ContextParameters { get; set; }
+
+      /// <summary>
       /// Creates a sequence attribute, given the synchronization type.
       /// </summary>      
       /// <param name="sequenceSynchronizationType">How should the invocation be synchronized?</param>

@@ -251,6 +251,43 @@ namespace PrireLin.Frameworks.BaseModules
 
         #endregion
 
+        /// <summary>
+        /// Takes the persistent values of the online device model into the dataset (the data
+        /// objects of the same path).
+        /// </summary>
+        protected virtual void CopyOnlinePersistenceToOfflineDeviceModel()
+        {
+            System.Collections.Generic.Dictionary<string, DataObjectBase> offline = DataObjectContainerDatasetBase.DataObjects(Dataset);
+            foreach (System.Collections.Generic.KeyValuePair<string, DataObjectBase> online in DataObjectContainerDatasetBase.DataObjects(OnlineDeviceModel))
+            {
+                DataObjectBase target;
+                if (online.Value.IsPersistent && online.Value.UnclonedVariantValue != null && offline.TryGetValue(online.Key, out target))
+                    target.VariantValue = online.Value.VariantValue;
+            }
+        }
+
+        /// <summary>
+        /// Brings dataset and device together after the device went online (messageOnly: only tell
+        /// the user how they differ). The base has nothing of its own to bring together; a device
+        /// model that compares its dataset with the device does it here.
+        /// </summary>
+        protected virtual void Sequence_DatasetDeviceSynchronization(SequenceContext context, bool messageOnly)
+        {
+            if (context == null)
+                context = new SequenceContext(SequenceDomain);
+            context.ContextInformation.SequenceFunction = Sequence_NothingToDo;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
+
+        [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        private static void Sequence_NothingToDo(SequenceContext context)
+        {
+            if (context.ExecutionPosition > 0)
+                throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+        }
+
         #region what the device model hands the communication
 
         /// <summary>
