@@ -204,7 +204,15 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
             if (_initialized)
                 return;
             _initialized = true;
+            InitializeInternal();
             Initialize();
+        }
+
+        /// <summary>
+        /// The initialization a port base does for its derived ports, before their Initialize.
+        /// </summary>
+        protected virtual void InitializeInternal()
+        {
         }
 
         protected abstract void Initialize();
