@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes.AlvatecPort
 {
     /// <summary>
@@ -8,10 +10,15 @@ namespace Briririx.DataTypes.AlvatecPort
     /// </summary>
     public enum AlvatecPortTypeEnum
     {
+        [EnumEntryLabel("Unknown")]
         Unknown = 0,
+        [EnumEntryLabel("Primary")]
         Primary = 1,
+        [EnumEntryLabel("Virtual")]
         Virtual = 2,
+        [EnumEntryLabel("Standard")]
         Standard = 3,
+        [EnumEntryLabel("COM")]
         COM = 4
     }
 }

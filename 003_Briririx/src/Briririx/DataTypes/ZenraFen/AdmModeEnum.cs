@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes.ZenraFen
 {
     /// <summary>
@@ -6,9 +8,13 @@ namespace Briririx.DataTypes.ZenraFen
     /// </summary>
     public enum AdmModeEnum
     {
+        [EnumEntryLabel("Service")]
         Service = 0,
+        [EnumEntryLabel("Commissioning")]
         Commissioning = 1,
+        [EnumEntryLabel("AlvatecMode")]
         AlvatecMode = 2,
+        [EnumEntryLabel("OffSpec")]
         OffSpec = 3
     }
 }

@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes.ZenraFen
 {
     /// <summary>
@@ -6,15 +8,25 @@ namespace Briririx.DataTypes.ZenraFen
     /// </summary>
     public enum BlockOverallStatusEnum
     {
+        [EnumEntryLabel("None")]
         None = 0,
+        [EnumEntryLabel("SingleFail")]
         SingleFail = 1,
+        [EnumEntryLabel("MultiFail")]
         MultiFail = 2,
+        [EnumEntryLabel("PVFD")]
         PVFD = 3,
+        [EnumEntryLabel("MinPVFD")]
         MinPVFD = 4,
+        [EnumEntryLabel("Other")]
         Other = 6,
+        [EnumEntryLabel("SensorFailureDetected")]
         SensorFailureDetected = 7,
+        [EnumEntryLabel("OutOfService")]
         OutOfService = 8,
+        [EnumEntryLabel("ConfigError")]
         ConfigError = 9,
+        [EnumEntryLabel("Bit31")]
         Bit31 = int.MaxValue
     }
 }

@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes.ZenraFen
 {
     /// <summary>
@@ -6,11 +8,17 @@ namespace Briririx.DataTypes.ZenraFen
     /// </summary>
     public enum DirectCommAdmStatusEnum
     {
+        [EnumEntryLabel("NOT_TESTED")]
         NOT_TESTED = 0,
+        [EnumEntryLabel("IN_PROGRESS")]
         IN_PROGRESS = 1,
+        [EnumEntryLabel("REACHABLE")]
         REACHABLE = 2,
+        [EnumEntryLabel("NOT_REACHABLE")]
         NOT_REACHABLE = 3,
+        [EnumEntryLabel("Disconnected")]
         Disconnected = 4,
+        [EnumEntryLabel("Reconnecting")]
         Reconnecting = 5
     }
 }

@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes.ZenraFen
 {
     /// <summary>
@@ -7,14 +9,23 @@ namespace Briririx.DataTypes.ZenraFen
     /// </summary>
     public enum FDDiagnosticStateEnum
     {
+        [EnumEntryLabel("NOT_SUPPORTED")]
         NOT_SUPPORTED = 0,
+        [EnumEntryLabel("AVAILABLE")]
         AVAILABLE = 1,
+        [EnumEntryLabel("ADVISORY")]
         ADVISORY = 2,
+        [EnumEntryLabel("MAINTENANCE")]
         MAINTENANCE = 3,
+        [EnumEntryLabel("FAILED")]
         FAILED = 4,
+        [EnumEntryLabel("SingleFail")]
         SingleFail = 5,
+        [EnumEntryLabel("MultiFail")]
         MultiFail = 6,
+        [EnumEntryLabel("PVFD")]
         PVFD = 7,
+        [EnumEntryLabel("MinPVFD")]
         MinPVFD = 8
     }
 }

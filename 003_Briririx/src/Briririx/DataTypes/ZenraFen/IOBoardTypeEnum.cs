@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes.ZenraFen
 {
     /// <summary>
@@ -6,6 +8,7 @@ namespace Briririx.DataTypes.ZenraFen
     /// </summary>
     public enum IOBoardTypeEnum
     {
+        [EnumEntryLabel("Supported")]
         Supported = 2
     }
 }

@@ -3,13 +3,11 @@ using PrireLin.Frameworks.DataObjects.DefaultTrees;
 namespace PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF
 {
 	/// <summary>
-	/// Root of the offline dataset of an FF device: its blocks (fields of the derived class), the
-	/// connection state and what the last upload or download found.
+	/// Root of the offline dataset of an FF device: its blocks (fields of the derived class) and
+	/// what the last upload or download found.
 	/// </summary>
 	public abstract class FFOfflineDeviceModelBase : OfflineDeviceModelBase
 	{
-		public FFCommunicationInformationContainer CommunicationInformation;
-
 		public FFOnlineOfflineDatasetSyncContainer OnlineOfflineDatasetSync;
 	}
 }
