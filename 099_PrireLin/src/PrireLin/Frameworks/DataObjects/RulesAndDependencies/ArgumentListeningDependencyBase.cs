@@ -30,7 +30,7 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 		}
 
 		private IDataObjectBase _dataObject;
-		private IDataObjectBase[] _arguments = new IDataObjectBase[0];
+		private IAttribute[] _arguments = new IAttribute[0];
 		private bool _calculating;
 
 		/// <summary>
@@ -44,9 +44,18 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 		/// <summary>
 		/// The data objects named by the attribute's argument paths, in their order.
 		/// </summary>
-		public IDataObjectBase[] Arguments
+		public IAttribute[] Arguments
 		{
 			get { return _arguments; }
+			protected set { _arguments = value; }
+		}
+
+		/// <summary>
+		/// Called once when the dependency is connected, with the arguments of the attribute's paths already
+		/// there; a subclass adds or replaces arguments (e.g. attributes of the data object).
+		/// </summary>
+		public virtual void AddArguments()
+		{
 		}
 
 		/// <summary>
@@ -90,6 +99,11 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 
 		internal bool CalculateWhenDataObjectFiresByAttribute { get; set; }
 
+		/// <summary>
+		/// The root of the tree the dependency is connected in; its rules may be held.
+		/// </summary>
+		internal DataObjectContainerBase Tree { get; set; }
+
 		internal virtual bool ListensToDataObject
 		{
 			get { return CalculateWhenDataObjectFires; }
@@ -98,12 +112,14 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 		internal void Connect(IDataObjectBase dataObject, IDataObjectBase[] arguments)
 		{
 			_dataObject = dataObject;
-			_arguments = arguments;
+			_arguments = Array.ConvertAll(arguments, argument => (IAttribute)argument);
+			AddArguments();
 			PerformDbCChecks();
 			Listener listener = new Listener(this);
-			foreach (IDataObjectBase argument in arguments)
+			foreach (IAttribute attribute in _arguments)
 			{
 				// null: a path of a NonExistingArgumentTolerantDependency that is not in the tree.
+				IDataObjectBase argument = attribute as IDataObjectBase;
 				if (argument != null && argument != dataObject)
 				{
 					Subscribe(argument, listener);
@@ -140,7 +156,7 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 		internal void Recalculate(object sender)
 		{
 			// A dependency that sets one of its own arguments would call itself again.
-			if (_calculating || !Calculatable())
+			if (_calculating || (Tree != null && Tree.RulesSuspended) || !Calculatable())
 			{
 				return;
 			}
