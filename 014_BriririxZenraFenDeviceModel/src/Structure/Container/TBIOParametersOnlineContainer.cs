@@ -12,7 +12,6 @@ using Briririx.DataTypes;
 using Briririx.DataTypes.ZenraFen;
 using Briririx.ZenraFen.DeviceModel.Structure.DataObjects;
 using Briririx.Shared.DataObjects;
-using Unit = PrireLin.DataTypes.Enumerations.UnitOfMeasureEnumeration;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 {
