@@ -2,12 +2,9 @@ using System;
 
 
 
-using PrireLin.Frameworks.DataObjects.OfflineDeviceModel;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Frameworks.DataObjects.OfflineDevice;
 using Briririx.AlvatecPort.DeviceModel;
 using Briririx.Services.CommonLibrary;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using BrinoLin.BasicDataTypes;
 
