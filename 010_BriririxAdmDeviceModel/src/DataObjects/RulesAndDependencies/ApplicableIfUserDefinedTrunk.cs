@@ -21,8 +21,8 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
         #region Implementations
         public override void Calculate(object sender)
         {
-            DeviceModel.DataTypes.I32EnumValues.TrunkTypes trunk = (DeviceModel.DataTypes.I32EnumValues.TrunkTypes)((EnumerationDataObject)this.Arguments[0]).Value;
-            ((IDataObjectStateWritable)this.DataObject).IsNotApplicable = (trunk != DeviceModel.DataTypes.I32EnumValues.TrunkTypes.UserDefined);
+            DataTypes.I32EnumValues.TrunkTypes trunk = (DataTypes.I32EnumValues.TrunkTypes)((EnumerationDataObject)this.Arguments[0]).Value;
+            ((IDataObjectStateWritable)this.DataObject).IsNotApplicable = (trunk != DataTypes.I32EnumValues.TrunkTypes.UserDefined);
         }
         #endregion
     }

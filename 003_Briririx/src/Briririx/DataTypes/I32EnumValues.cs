@@ -1,4 +1,4 @@
-namespace Briririx.Adm.DeviceModel.DataTypes
+namespace Briririx.DataTypes
 {
     /// <summary>
     /// Value sets of the ADM device model's I32 enumeration parameters.
