@@ -33,9 +33,30 @@ namespace PrireLin.Frameworks.DataObjects
 		/// </summary>
 		public DataObjectContainerBase Parent { get; private set; }
 
+		/// <summary>
+		/// The configuration of the module the tree belongs to, as handed to the decoration; null where
+		/// none was.
+		/// </summary>
+		protected IDictionary ModuleConfig { get; private set; }
+
+		/// <summary>
+		/// Decorates the container with the module's configuration: keeps it, then decorates as the
+		/// overload without it does (so the overrides of both run).
+		/// </summary>
+		public virtual void Decorate(string name, bool forceInternal, DecorationFinishedHandler initializationFinished, bool isSession, IDictionary moduleConfig)
+		{
+			ModuleConfig = moduleConfig;
+			Decorate(name, forceInternal, initializationFinished, isSession);
+		}
+
 		public virtual void Decorate(string name, bool forceInternal, DecorationFinishedHandler initializationFinished, bool isSession)
 		{
 			Name = name ?? string.Empty;
+			if (initializationFinished == null)
+			{
+				// The containers below subscribe to the handler; the root raises it.
+				initializationFinished = new DecorationFinishedHandler();
+			}
 			foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
 				bool isArray = field.FieldType.IsArray;
@@ -85,7 +106,7 @@ namespace PrireLin.Frameworks.DataObjects
 						{
 							array.SetValue(Activator.CreateInstance(elementType), i);
 						}
-						DecorateChild(array.GetValue(i), childName + "[" + i + "]", attributes, forceInternal, isSession);
+						DecorateChild(array.GetValue(i), childName + "[" + i + "]", attributes, forceInternal, initializationFinished, isSession);
 					}
 					continue;
 				}
@@ -96,27 +117,24 @@ namespace PrireLin.Frameworks.DataObjects
 					child = Activator.CreateInstance(field.FieldType);
 					field.SetValue(this, child);
 				}
-				DecorateChild(child, childName, attributes, forceInternal, isSession);
+				DecorateChild(child, childName, attributes, forceInternal, initializationFinished, isSession);
 			}
 
 			if (Parent == null)
 			{
 				ConnectRules(this);
 				CalculateRules();
-				if (initializationFinished != null)
-				{
-					initializationFinished(this);
-				}
+				initializationFinished.RaiseDecorationFinished();
 			}
 		}
 
-		private void DecorateChild(object child, string childName, List<object> attributes, bool forceInternal, bool isSession)
+		private void DecorateChild(object child, string childName, List<object> attributes, bool forceInternal, DecorationFinishedHandler initializationFinished, bool isSession)
 		{
 			DataObjectContainerBase container = child as DataObjectContainerBase;
 			if (container != null)
 			{
 				container.Parent = this;
-				container.Decorate(childName, forceInternal, null, isSession);
+				container.Decorate(childName, forceInternal, initializationFinished, isSession, ModuleConfig);
 				return;
 			}
 			DataObjectBase dataObject = (DataObjectBase)child;
@@ -124,7 +142,7 @@ namespace PrireLin.Frameworks.DataObjects
 			dataObject.Decorate(childName, attributes.ToArray());
 			foreach (object attribute in attributes)
 			{
-				if (attribute is ConstraintAttribute || attribute is DependencyAttribute)
+				if (attribute is ConstraintAttribute || attribute is DependencyAttribute || attribute is AttributeDependencyAttribute)
 				{
 					_rules.Add(new KeyValuePair<DataObjectBase, Attribute>(dataObject, (Attribute)attribute));
 				}
@@ -321,6 +339,16 @@ namespace PrireLin.Frameworks.DataObjects
 			object current = this;
 			foreach (string part in path.Split('.'))
 			{
+				DataObjectBase dataObject = current as DataObjectBase;
+				if (dataObject != null)
+				{
+					// A member of a record, else an attribute of the data object ("Limit.AbsMax").
+					FieldInfo member = dataObject.GetType().GetField(part, BindingFlags.Public | BindingFlags.Instance);
+					current = member != null && typeof(DataObjectBase).IsAssignableFrom(member.FieldType)
+						? member.GetValue(dataObject)
+						: dataObject.GetAttributeDataObject(part);
+					continue;
+				}
 				DataObjectContainerBase container = current as DataObjectContainerBase;
 				if (container == null)
 				{
@@ -368,6 +396,12 @@ namespace PrireLin.Frameworks.DataObjects
 			{
 				DependencyAttribute dependencyAttribute = rule.Value as DependencyAttribute;
 				ConstraintAttribute constraintAttribute = rule.Value as ConstraintAttribute;
+				AttributeDependencyAttribute attributeDependency = rule.Value as AttributeDependencyAttribute;
+				if (attributeDependency != null)
+				{
+					ConnectAttributeDependency(root, rule.Key, attributeDependency);
+					continue;
+				}
 				string[] paths = dependencyAttribute != null ? dependencyAttribute.Arguments : constraintAttribute.Arguments;
 				IDataObjectBase[] arguments = new IDataObjectBase[paths.Length];
 				bool complete = true;
@@ -422,6 +456,32 @@ namespace PrireLin.Frameworks.DataObjects
 					container.ConnectRules(root);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Connects a dependency that sets an attribute (Min, Max ...) of the data object: its data
+		/// object is the attribute's data object.
+		/// </summary>
+		private void ConnectAttributeDependency(DataObjectContainerBase root, DataObjectBase dataObject, AttributeDependencyAttribute rule)
+		{
+			DataObjectBase target = dataObject.GetAttributeDataObject(rule.AttributeName);
+			IDataObjectBase[] arguments = new IDataObjectBase[rule.Arguments.Length];
+			bool complete = target != null;
+			for (int i = 0; i < arguments.Length; i++)
+			{
+				arguments[i] = Resolve(rule.Arguments[i]) as IDataObjectBase;
+				complete &= arguments[i] != null;
+			}
+			if (!complete)
+			{
+				Log.Debug(this, "Rule of " + dataObject.Name + "." + rule.AttributeName + " not connected: the attribute or an argument is not in this tree.");
+				return;
+			}
+			ArgumentListeningDependencyBase dependency = Activator.CreateInstance(rule.DependencyType) as ArgumentListeningDependencyBase;
+			DbC.Assert(this, dependency != null, rule.DependencyType + " is no ArgumentListeningDependencyBase");
+			dependency.Tree = root;
+			dependency.Connect(target, arguments);
+			root._dependencies.Add(dependency);
 		}
 	}
 }
