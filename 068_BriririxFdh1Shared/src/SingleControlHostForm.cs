@@ -52,7 +52,7 @@ namespace Briririx.Fdh1.Shared
     /// <summary>
     /// Defines the host form for the FDH1 device
     /// </summary>
-    public class SingleControlHostForm : Form, IContainerFormBase, IHostFormCallbacks
+    public class SingleControlHostForm : Form, IContainerFormBase, IHostFormCallbacks, IResourceManagerProvider
     {
         /// <summary>
         /// Title of the application, used in window title and messages.
@@ -252,6 +252,16 @@ namespace Briririx.Fdh1.Shared
             Briririx.Adm.Controls.Reporting.ReportViewer.PrecompileReportsInLowPrioThread(this._hostManager.HostRuntimeInformation.HostPaths.ResourcesPath, SnapshotReportArgs.StaticTemplates, SnapshotReportArgsBase.StaticReferencedAssemblies);
             Briririx.Adm.Controls.Reporting.ReportViewer.PrecompileReportsInLowPrioThread(this._hostManager.HostRuntimeInformation.HostPaths.ResourcesPath, FailureMarginReportArgs.StaticTemplates, SnapshotReportArgsBase.StaticReferencedAssemblies);
         }
+
+        /// <summary>
+        /// The host's resource manager; the dialogs shown over the form through a ModalDialogManager get it.
+        /// </summary>
+        public IResourceManager ResourceManager => this._resourceManager;
+
+        public bool Initialized => this._resourceManager != null;
+
+        /// <summary>Never raised: the resource manager is set in the constructor.</summary>
+        public event EventHandler Initialize { add { } remove { } }
 
         /// <summary>
         /// Gets the central exceptions handler.

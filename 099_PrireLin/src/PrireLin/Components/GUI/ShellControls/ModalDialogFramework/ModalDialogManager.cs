@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using BrinoLin.Infrastructure.Localization;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 
 namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework
@@ -35,7 +36,7 @@ namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework
         /// </summary>
         public void ShowCustomDialog(CustomDialogTemplate dialog)
         {
-            new InteractionManager(Owner).ShowCustomDialog(dialog, null);
+            CreateInteractionManager().ShowCustomDialog(dialog, null);
         }
 
         /// <summary>
@@ -49,7 +50,7 @@ namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework
 
         public void ShowCustomDialog(CustomDialogTemplate dialog, bool nonModal, CustomDialogClosedEventHandler closed)
         {
-            InteractionManager interactionManager = new InteractionManager(Owner);
+            InteractionManager interactionManager = CreateInteractionManager();
             if (nonModal && _owner != null && _owner.IsHandleCreated)
             {
                 _owner.BeginInvoke(new MethodInvoker(delegate { interactionManager.ShowCustomDialog(dialog, closed); }));
@@ -58,6 +59,21 @@ namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework
             {
                 interactionManager.ShowCustomDialog(dialog, closed);
             }
+        }
+
+        /// <summary>
+        /// The interaction manager the dialogs are shown through; where the owner's form provides a
+        /// resource manager, a managed dialog gets it.
+        /// </summary>
+        private InteractionManager CreateInteractionManager()
+        {
+            InteractionManager interactionManager = new InteractionManager(Owner);
+            IResourceManagerProvider provider = (_owner == null ? null : _owner.FindForm()) as IResourceManagerProvider;
+            if (provider != null)
+            {
+                new GuiManager(_owner, interactionManager) { ResourceManager = provider.ResourceManager };
+            }
+            return interactionManager;
         }
 
         /// <summary>
