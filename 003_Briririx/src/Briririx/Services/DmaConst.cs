@@ -20,7 +20,8 @@ namespace Briririx.Services
             XGK,
             VariosSplitter,
             eProductChangeOver,
-            None
+            None,
+            Hydraulik
         }
 
         /// PRODUCT CODES & TYPENAMES
