@@ -50,6 +50,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		private bool _valueChangePending;
 		private CoDIAValue _defaultValue;
 		private readonly Hashtable _context = new Hashtable();
+		private readonly Dictionary<string, DataObjectBase> _attributeDataObjects = new Dictionary<string, DataObjectBase>();
 
 		public event EventHandler Changed;
 
@@ -311,6 +312,91 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		}
 
 		/// <summary>
+		/// An attribute of the data object (Min, Max, AbsMin, AbsMax ...) as a data object of its own, for
+		/// the rules that read it (a path "Field.Max") or set it (AttributeDependency); a value set to it
+		/// becomes the attribute's. Null where the data object has no such attribute.
+		/// </summary>
+		public DataObjectBase GetAttributeDataObject(string attributeName)
+		{
+			DataObjectBase attribute;
+			if (!_attributeDataObjects.TryGetValue(attributeName, out attribute))
+			{
+				CoDIAValue value = GetAttributeValue(attributeName);
+				if (value == null)
+				{
+					return null;
+				}
+				attribute = CreateAttributeDataObject(value);
+				attribute.Decorate(Name + "." + attributeName, new object[0]);
+				attribute.Parent = Parent;
+				attribute.SetValue(value, false);
+				attribute.Changed += delegate { SetAttributeValue(attributeName, attribute.UnclonedVariantValue); };
+				_attributeDataObjects[attributeName] = attribute;
+			}
+			return attribute;
+		}
+
+		IDataObjectBase IDataObjectBase.GetAttributeDataObject(string attributeName)
+		{
+			return GetAttributeDataObject(attributeName);
+		}
+
+		/// <summary>
+		/// The value of the named attribute; null where the data object has none of that name.
+		/// </summary>
+		protected virtual CoDIAValue GetAttributeValue(string attributeName)
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Stores a value set to the attribute's data object.
+		/// </summary>
+		protected virtual void SetAttributeValue(string attributeName, CoDIAValue value)
+		{
+		}
+
+		/// <summary>
+		/// The data object that carries an attribute of the value's type.
+		/// </summary>
+		protected virtual DataObjectBase CreateAttributeDataObject(CoDIAValue value)
+		{
+			if (value is DoubleValue)
+			{
+				return new DoubleDataObject();
+			}
+			if (value is PrireLin.DataTypes.EnumerationListValue)
+			{
+				return new EnumerationListAttributeDataObject();
+			}
+			if (value is U8Value)
+			{
+				return new U8DataObject();
+			}
+			if (value is U16Value)
+			{
+				return new U16DataObject();
+			}
+			if (value is I16Value)
+			{
+				return new I16DataObject();
+			}
+			return new U32DataObject();
+		}
+
+		/// <summary>
+		/// Hands an attribute changed by the data object itself on to the attribute's data object.
+		/// </summary>
+		protected void OnAttributeChanged(string attributeName)
+		{
+			DataObjectBase attribute;
+			if (_attributeDataObjects.TryGetValue(attributeName, out attribute))
+			{
+				attribute.SetValue(GetAttributeValue(attributeName), false);
+			}
+		}
+
+		/// <summary>
 		/// Tells listeners and subscribers that the result of the constraints changed.
 		/// </summary>
 		private void OnStateChanged()
@@ -412,6 +498,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			}
 			_defaultValue = _value == null ? null : (CoDIAValue)_value.Clone();
 			OnDecorated();
+			PrototypeCreationFinished();
 		}
 
 		/// <summary>
@@ -419,6 +506,23 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// </summary>
 		protected virtual void OnDecorated()
 		{
+		}
+
+		/// <summary>
+		/// Called once the data object is complete (named, its attributes applied), for settings a
+		/// subclass makes on every instance.
+		/// </summary>
+		public virtual void PrototypeCreationFinished()
+		{
+		}
+
+		/// <summary>
+		/// The type of value the device holds (that DeviceValue gives and takes): the type the first
+		/// device filter takes, else the type of the value.
+		/// </summary>
+		protected virtual Type DeviceValueType
+		{
+			get { return _deviceFilters.Count > 0 ? _deviceFilters[0].CreateFilter().InputType : (_value == null ? null : _value.GetType()); }
 		}
 
 		/// <summary>
@@ -471,9 +575,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		internal void AddConstraint(ConstraintBase constraint)
 		{
 			_constraints.Add(constraint);
-			foreach (IDataObjectBase argument in constraint.Arguments)
+			foreach (IAttribute attribute in constraint.Arguments)
 			{
-				if (argument != this)
+				IDataObjectBase argument = attribute as IDataObjectBase;
+				if (argument != null && argument != this)
 				{
 					argument.Changed += delegate { EvaluateConstraints(); };
 				}
