@@ -70,7 +70,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure
         [NoConstraints]
         public NonExtendableEnumerationDataObject AlarmFilter;
 
-        [ConstantBooleanThreeStateDefault(EBooleanThreeState.eBST_UNKNOWN)]
+        [ConstantBooleanThreeStateDefault(EBooleanThreeState.Intermediate)]
         [ConstantHelp("Alvatec.Strings", "AlvatecConfigDifferent.Text", "f8ca840d-62eb-444e-b417-a818d14e24e1",
             "The configuration of ALVATEC server is different to project config. Some values in the table below may be not current anymore.",
             "Text shown in ALVATEC DTM Diagnostic GUI when the config of the server is not in sync with device model config.")]

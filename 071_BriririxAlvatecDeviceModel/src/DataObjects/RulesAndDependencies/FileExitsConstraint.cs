@@ -25,9 +25,9 @@ namespace Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies
 
         public override bool Calculate()
         {
-            // With an online topology import the file is never opened, so the check passes even
+            // With a topology import from another source than a file the file is never opened, so the check passes even
             // for an empty or missing path.
-            if((this.Arguments[0] as GenericNonExtendableEnumerationDataObject<TopologyImportEnumList.TopologyImportEnum>).Value == TopologyImportEnumList.TopologyImportEnum.OnlineTopology)
+            if((this.Arguments[0] as GenericNonExtendableEnumerationDataObject<TopologyImportEnumList.TopologyImportEnum>).Value != TopologyImportEnumList.TopologyImportEnum.TopologyFromFile)
                 return true;
             return base.Calculate();
         }

@@ -3,9 +3,7 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using System.IO;
 
-using cpp = PrireLin.Frameworks.DataObjects.ParameterHandlingParameters;
 using cf = PrireLin.Frameworks.DataObjects.Framework;
-using pvc = PrireLin.Frameworks.DataObjects.CommonDataTypes.PersistentVersionConverter;
 using Briririx.Services.Implementation.Application;
 
 namespace Briririx.Alvatec.DeviceModel.Structure.Containers

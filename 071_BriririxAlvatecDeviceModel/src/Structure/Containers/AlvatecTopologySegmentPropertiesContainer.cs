@@ -85,8 +85,8 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                 this.Tag.IsSessionModified);
             // Channel is limited to 1 through 4 by the min/max attributes, with 1 as the default,
             // so only values in that range reach the segment.
-            seg.Address = this.Channel.Value;
-            seg.AddressFlags =
+            seg.Channel = this.Channel.Value;
+            seg.ChannelFlags =
                 seg.StoreSessionModifiedFlag(
                 this.Channel.IsSessionModified);
         }
@@ -110,10 +110,10 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
             this.Tag.IsSessionModified =
                 seg.RestoreSessionModifiedFlag(
                 seg.TagFlags);
-            this.Channel.Value = seg.Address;
+            this.Channel.Value = seg.Channel;
             this.Channel.IsSessionModified =
                 seg.RestoreSessionModifiedFlag(
-                seg.AddressFlags);
+                seg.ChannelFlags);
         }
 
         #endregion

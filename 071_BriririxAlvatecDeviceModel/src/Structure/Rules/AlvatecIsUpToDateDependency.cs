@@ -47,8 +47,8 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Rules
             // a never-configured unit.
             bool isConfigured = !(alvatecConfig.ConfigRevision == 0 && alvatecConfig.AlvatecTag != null) || alvatecConfig.AlvatecTag.Trim().Length > 0;
 
-            if ((connectionState == EConnectionState.Busy) ||
-				(connectionState == EConnectionState.NotConnected))
+            if ((connectionState == EConnectionState.Disturbed) ||
+				(connectionState == EConnectionState.Disconnected))
             {
                 // An unconfigured unit has nothing that could have been left half-written, so the
                 // config is kept as is.
@@ -72,7 +72,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Rules
                 if ((alvatecConfig.ConfigRevision == 0 && alvatecConfig.AlvatecTag != null) &&
                     (alvatecConfig.AlvatecTag.Trim().Length == 0))
                 {
-                    (DataObject as GenericEnumDataObject<EBooleanThreeState>).Value = EBooleanThreeState.BooleanThreeState2;
+                    (DataObject as GenericEnumDataObject<EBooleanThreeState>).Value = EBooleanThreeState.Intermediate;
                     return;
                 }
 
@@ -83,7 +83,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Rules
                 TEAlvatec alvatecConfigTopology = TopologyImporter.CreateFromAlvatecConfig(topology, alvatecConfig);
                 
                 // Walks elements so that a change flag on any port, ADM or segment is seen.
-                TopologyWalker walker = new TopologyWalker(alvatecConfigTopology, TopologyWalker.WalkingDepth.Element);
+                TopologyWalker walker = new TopologyWalker(alvatecConfigTopology, TopologyWalker.WalkingDepth.Full);
 
                 foreach (TopologyElement topologyElem in walker)
                 {
@@ -96,11 +96,11 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Rules
 
                 if (topologiesDifferent)
                 {
-                    (DataObject as GenericEnumDataObject<EBooleanThreeState>).Value = EBooleanThreeState.BooleanThreeState1;
+                    (DataObject as GenericEnumDataObject<EBooleanThreeState>).Value = EBooleanThreeState.True;
                     return;
                 }
 
-                (DataObject as GenericEnumDataObject<EBooleanThreeState>).Value = EBooleanThreeState.BooleanThreeState0;
+                (DataObject as GenericEnumDataObject<EBooleanThreeState>).Value = EBooleanThreeState.False;
             }
         }
 

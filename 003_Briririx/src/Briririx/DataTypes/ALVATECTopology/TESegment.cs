@@ -3,41 +3,41 @@ using System;
 namespace Briririx.DataTypes.ALVATECTopology
 {
 	/// <summary>
-	/// A segment of an ADM (address 1 to 4) with the field devices on it.
+	/// A segment of an ADM (its channel, 1 to 4) with the field devices on it.
 	/// </summary>
 	[Serializable]
 	public class TESegment : TopologyElement
 	{
-		private byte _address;
+		private byte _channel;
 		private TENode[] _nodes = new TENode[0];
-		private PropertyFlags _addressFlags;
+		private PropertyFlags _channelFlags;
 
-		public TESegment(int address)
-			: this((byte)address, string.Empty)
+		public TESegment(int channel)
+			: this((byte)channel, string.Empty)
 		{
 		}
 
-		public TESegment(byte address, string tag)
+		public TESegment(byte channel, string tag)
 		{
-			_address = address;
+			_channel = channel;
 			Tag = tag;
 		}
 
-		public byte Address
+		public byte Channel
 		{
-			get { return _address; }
-			set { _address = value; }
+			get { return _channel; }
+			set { _channel = value; }
 		}
 
-		public PropertyFlags AddressFlags
+		public PropertyFlags ChannelFlags
 		{
-			get { return _addressFlags; }
-			set { _addressFlags = value; }
+			get { return _channelFlags; }
+			set { _channelFlags = value; }
 		}
 
 		public override PropertyFlags SumPropertyFlags
 		{
-			get { return base.SumPropertyFlags | _addressFlags; }
+			get { return base.SumPropertyFlags | _channelFlags; }
 		}
 
 		public TENode[] Nodes

@@ -84,6 +84,7 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
             AllExceptLithiumAndBattery,
             AllParameters,
             CLICK_UPDATE,
+            DataObjects,
             DeviceValues,
             EConfigDevice,
             FirstTime,
