@@ -31,6 +31,23 @@ namespace Suite.Tests.DataObjects
             public U8DataObject Mirror;
         }
 
+        private class Limit : SimpleRecordDataObjectBase
+        {
+            public BooleanDataObject Enabled;
+
+            [DAWritable(Initial = false), Dependency(typeof(DAWritableIfTrueRule), "Enabled")]
+            public DoubleDataObject Value;
+
+            [Dependency(typeof(VariantValueForwarder), "^.Source")]
+            public U8DataObject Copy;
+
+            public override CoDIAValue RecordDeviceValue
+            {
+                get { return Value.VariantValue; }
+                set { Value.VariantValue = value; }
+            }
+        }
+
         private class Model : DataObjectContainerBase
         {
             public readonly List<object> Calls = new List<object>();
@@ -53,6 +70,8 @@ namespace Suite.Tests.DataObjects
 
             [DataObjectContainerArray(2)]
             public Segment[] Segments;
+
+            public Limit Limit;
 
             public void Refresh(object sender)
             {
@@ -147,6 +166,21 @@ namespace Suite.Tests.DataObjects
         }
 
         [Fact]
+        public void RulesOfRecordMembersFindSiblingsAndTheRecordsContainer()
+        {
+            Model model = Decorated();
+
+            Assert.False(model.Limit.Value.IsDAWritable);
+            model.Limit.Enabled.Value = true;
+            Assert.True(model.Limit.Value.IsDAWritable);
+
+            model.Source.Value = 15;
+            Assert.Equal(15, model.Limit.Copy.Value);
+            Assert.Same(model.Limit.Value, model.Limit.Treenode.FindDataObject("Value"));
+            Assert.Equal("Copy", ((IDataObjectName)model.Limit.Copy).Name);
+        }
+
+        [Fact]
         public void RulesAreHeldWhileTheTreeLoadsAndCalculatedAfter()
         {
             Model model = Decorated();
@@ -187,7 +221,7 @@ namespace Suite.Tests.DataObjects
 
             Visitor visitor = new Visitor();
             model.Treenode.VisitHierarchy(visitor);
-            Assert.Equal(new[] { "Source", "Tag", "Enabled", "Options", "Command", "Segments[0].Address", "Segments[0].Mirror", "Segments[1].Address", "Segments[1].Mirror" }, visitor.Names);
+            Assert.Equal(new[] { "Source", "Tag", "Enabled", "Options", "Command", "Segments[0].Address", "Segments[0].Mirror", "Segments[1].Address", "Segments[1].Mirror", "Limit" }, visitor.Names);
             Assert.Equal(2, visitor.Descents);
         }
 

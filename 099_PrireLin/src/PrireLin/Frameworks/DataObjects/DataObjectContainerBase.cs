@@ -16,9 +16,19 @@ namespace PrireLin.Frameworks.DataObjects
 	/// the tree has been decorated, the constraints and dependencies the attributes name are connected
 	/// to their arguments and calculated once.
 	/// </summary>
-	public abstract class DataObjectContainerBase : IDataObjectToplevelTreenode
+	public abstract class DataObjectContainerBase : IDataObjectToplevelTreenode, IDataObjectName
 	{
-		private readonly List<KeyValuePair<DataObjectBase, Attribute>> _rules = new List<KeyValuePair<DataObjectBase, Attribute>>();
+		/// <summary>
+		/// A rule attribute of a data object field, with the record its paths start from (null: this container).
+		/// </summary>
+		private sealed class Rule
+		{
+			public DataObjectBase Key;
+			public Attribute Value;
+			public SimpleRecordDataObjectBase Record;
+		}
+
+		private readonly List<Rule> _rules = new List<Rule>();
 		private readonly List<ArgumentListeningDependencyBase> _dependencies = new List<ArgumentListeningDependencyBase>();
 		private readonly List<DataObjectBase> _constrained = new List<DataObjectBase>();
 		private int _suspension;
@@ -140,11 +150,24 @@ namespace PrireLin.Frameworks.DataObjects
 			DataObjectBase dataObject = (DataObjectBase)child;
 			dataObject.Parent = this;
 			dataObject.Decorate(childName, attributes.ToArray());
+			AddRules(dataObject, attributes, null);
+			SimpleRecordDataObjectBase record = dataObject as SimpleRecordDataObjectBase;
+			if (record != null)
+			{
+				foreach (KeyValuePair<DataObjectBase, object[]> member in record.MemberAttributes)
+				{
+					AddRules(member.Key, member.Value, record);
+				}
+			}
+		}
+
+		private void AddRules(DataObjectBase dataObject, IEnumerable<object> attributes, SimpleRecordDataObjectBase record)
+		{
 			foreach (object attribute in attributes)
 			{
 				if (attribute is ConstraintAttribute || attribute is DependencyAttribute || attribute is AttributeDependencyAttribute)
 				{
-					_rules.Add(new KeyValuePair<DataObjectBase, Attribute>(dataObject, (Attribute)attribute));
+					_rules.Add(new Rule { Key = dataObject, Value = (Attribute)attribute, Record = record });
 				}
 			}
 		}
@@ -191,6 +214,11 @@ namespace PrireLin.Frameworks.DataObjects
 		internal bool RulesSuspended
 		{
 			get { return Root._suspension > 0; }
+		}
+
+		string IDataObjectName.Name
+		{
+			get { return Name.Substring(Name.LastIndexOf('.') + 1); }
 		}
 
 		DataObjectContainerBase IDataObjectTreeNode.Container
@@ -331,6 +359,15 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
+		/// The argument at a rule's path: relative to the record for a rule of a record's member, else to
+		/// this container.
+		/// </summary>
+		private object Resolve(Rule rule, string path)
+		{
+			return rule.Record != null ? rule.Record.FindDataObject(path) : Resolve(path);
+		}
+
+		/// <summary>
 		/// The container or data object at the path, relative to this container; null when the tree has
 		/// none there.
 		/// </summary>
@@ -392,14 +429,14 @@ namespace PrireLin.Frameworks.DataObjects
 
 		private void ConnectRules(DataObjectContainerBase root)
 		{
-			foreach (KeyValuePair<DataObjectBase, Attribute> rule in _rules)
+			foreach (Rule rule in _rules)
 			{
 				DependencyAttribute dependencyAttribute = rule.Value as DependencyAttribute;
 				ConstraintAttribute constraintAttribute = rule.Value as ConstraintAttribute;
 				AttributeDependencyAttribute attributeDependency = rule.Value as AttributeDependencyAttribute;
 				if (attributeDependency != null)
 				{
-					ConnectAttributeDependency(root, rule.Key, attributeDependency);
+					ConnectAttributeDependency(root, rule, attributeDependency);
 					continue;
 				}
 				string[] paths = dependencyAttribute != null ? dependencyAttribute.Arguments : constraintAttribute.Arguments;
@@ -407,7 +444,7 @@ namespace PrireLin.Frameworks.DataObjects
 				bool complete = true;
 				for (int i = 0; i < paths.Length; i++)
 				{
-					arguments[i] = Resolve(paths[i]) as IDataObjectBase;
+					arguments[i] = Resolve(rule, paths[i]) as IDataObjectBase;
 					complete &= arguments[i] != null;
 				}
 				if (!complete && !(dependencyAttribute is NonExistingArgumentTolerantDependencyAttribute))
@@ -462,14 +499,15 @@ namespace PrireLin.Frameworks.DataObjects
 		/// Connects a dependency that sets an attribute (Min, Max ...) of the data object: its data
 		/// object is the attribute's data object.
 		/// </summary>
-		private void ConnectAttributeDependency(DataObjectContainerBase root, DataObjectBase dataObject, AttributeDependencyAttribute rule)
+		private void ConnectAttributeDependency(DataObjectContainerBase root, Rule attributeRule, AttributeDependencyAttribute rule)
 		{
+			DataObjectBase dataObject = attributeRule.Key;
 			DataObjectBase target = dataObject.GetAttributeDataObject(rule.AttributeName);
 			IDataObjectBase[] arguments = new IDataObjectBase[rule.Arguments.Length];
 			bool complete = target != null;
 			for (int i = 0; i < arguments.Length; i++)
 			{
-				arguments[i] = Resolve(rule.Arguments[i]) as IDataObjectBase;
+				arguments[i] = Resolve(attributeRule, rule.Arguments[i]) as IDataObjectBase;
 				complete &= arguments[i] != null;
 			}
 			if (!complete)

@@ -13,7 +13,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// attributes of its field; constraints attached to it are evaluated again whenever it or one of the
 	/// constraints' arguments changes.
 	/// </summary>
-	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable
+	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable, IDataObjectName
 	{
 		private class Template : DataObjectTemplate
 		{
@@ -70,9 +70,14 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		public string Name { get; private set; }
 
 		/// <summary>
-		/// The container whose field holds the data object.
+		/// The container (or record) whose field holds the data object.
 		/// </summary>
-		public IDataObjectTreeNode Parent { get; internal set; }
+		public IDataObjectNavigation Parent { get; internal set; }
+
+		string IDataObjectName.Name
+		{
+			get { return Name == null ? null : Name.Substring(Name.LastIndexOf('.') + 1); }
+		}
 
 		/// <summary>
 		/// The entries of the communication context (ConstantContextEntry attributes, SetContextEntry);

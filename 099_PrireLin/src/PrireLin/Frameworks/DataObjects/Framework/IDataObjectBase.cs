@@ -27,9 +27,9 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		CoDIAValue DefaultValue { get; }
 
 		/// <summary>
-		/// The container whose field holds the data object.
+		/// The container (or record) whose field holds the data object.
 		/// </summary>
-		IDataObjectTreeNode Parent { get; }
+		IDataObjectNavigation Parent { get; }
 
 		/// <summary>
 		/// The entries of the communication context; a key without entry gives null.

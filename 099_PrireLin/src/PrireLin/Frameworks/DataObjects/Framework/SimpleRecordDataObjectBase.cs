@@ -10,9 +10,48 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// (its public data object fields, named "Record.Member"): RecordDeviceValue packs the members into
 	/// the device's value and unpacks it into them.
 	/// </summary>
-	public abstract class SimpleRecordDataObjectBase : RecordDataObjectBase, IRecordDataObjectBase
+	public abstract class SimpleRecordDataObjectBase : RecordDataObjectBase, IRecordDataObjectBase, IDataObjectNavigation
 	{
+		private readonly List<KeyValuePair<DataObjectBase, object[]>> _memberAttributes = new List<KeyValuePair<DataObjectBase, object[]>>();
+
 		public abstract CoDIAValue RecordDeviceValue { get; set; }
+
+		/// <summary>
+		/// The record as a node its members' rules find their arguments in.
+		/// </summary>
+		public IDataObjectNavigation Treenode
+		{
+			get { return this; }
+		}
+
+		/// <summary>
+		/// The members and the attributes of their fields (the container connects their rules).
+		/// </summary>
+		internal IEnumerable<KeyValuePair<DataObjectBase, object[]>> MemberAttributes
+		{
+			get { return _memberAttributes; }
+		}
+
+		/// <summary>
+		/// A member ("Value"), its attribute ("Value.Max"), or, after "^", what the record's container
+		/// finds at the rest of the path.
+		/// </summary>
+		public virtual object FindDataObject(string path)
+		{
+			if (path == "^" || path.StartsWith("^."))
+			{
+				return Parent == null ? null : (path == "^" ? Parent : Parent.FindDataObject(path.Substring(2)));
+			}
+			string[] parts = path.Split(new[] { '.' }, 2);
+			FieldInfo field = GetType().GetField(parts[0], BindingFlags.Public | BindingFlags.Instance);
+			DataObjectBase member = field == null ? null : field.GetValue(this) as DataObjectBase;
+			if (member == null || parts.Length == 1)
+			{
+				return member;
+			}
+			SimpleRecordDataObjectBase record = member as SimpleRecordDataObjectBase;
+			return record != null ? record.FindDataObject(parts[1]) : member.GetAttributeDataObject(parts[1]);
+		}
 
 		public override CoDIAValue DeviceValue
 		{
@@ -90,7 +129,9 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 						attributes.Add(applyTo.CreateAttribute());
 					}
 				}
+				member.Parent = this;
 				member.Decorate(Name + "." + field.Name, attributes.ToArray());
+				_memberAttributes.Add(new KeyValuePair<DataObjectBase, object[]>(member, attributes.ToArray()));
 				member.Changed += delegate { OnChanged(); };
 			}
 		}
