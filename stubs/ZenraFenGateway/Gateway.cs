@@ -9,7 +9,8 @@
 //    gateway's own address.
 //  - Hessian 1.0 over TCP 25063 (IZenraFenServer): Read(index, subIndex) -> status byte + the
 //    object's bytes (status 1 where it holds no such object), Write(index, subIndex, data) -> 0
-//    (the object is stored), Identify() -> status byte + 32 bytes vendor + 32 bytes product type.
+//    (the object is stored), Identify() -> status byte + 32 bytes vendor + 32 bytes product type
+//    (FF visible strings, blank-padded).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,6 +41,12 @@ namespace ZenraFenGateway
 		private UdpClient _unicast;
 		private UdpClient _broadcast;
 		private TcpListener _ffServer;
+
+		/// <summary>
+		/// False: the gateway stands in another subnet, where the broadcasts of this machine do not
+		/// reach it (it answers unicasts only). Set before Start.
+		/// </summary>
+		public bool HearsBroadcasts = true;
 
 		/// <summary>Where the gateway tells what it was asked and what changed (null: nowhere).</summary>
 		public Action<string> Log;
@@ -86,11 +93,14 @@ namespace ZenraFenGateway
 		public void Start()
 		{
 			_unicast = Bind(new IPEndPoint(_address, PfdcpClient.PfdcpPort));
-			_broadcast = Bind(new IPEndPoint(System.Net.IPAddress.Broadcast, PfdcpClient.PfdcpPort));
 			_ffServer = new TcpListener(_address, FfServerPort);
 			_ffServer.Start();
 			Run(() => ServePfdcp(_unicast));
-			Run(() => ServePfdcp(_broadcast));
+			if (HearsBroadcasts)
+			{
+				_broadcast = Bind(new IPEndPoint(System.Net.IPAddress.Broadcast, PfdcpClient.PfdcpPort));
+				Run(() => ServePfdcp(_broadcast));
+			}
 			Run(ServeFf);
 		}
 
@@ -230,7 +240,8 @@ namespace ZenraFenGateway
 					return reply;
 				}
 				Set(variable);
-				Tell("PFDCP " + variable.Key + " := " + variable);
+				System.Reflection.PropertyInfo valueProperty = variable.GetType().GetProperty("Value");
+				Tell("PFDCP " + variable.Key + " := " + (valueProperty == null ? variable : valueProperty.GetValue(variable, null)));
 			}
 			return reply;
 		}
@@ -316,7 +327,8 @@ namespace ZenraFenGateway
 			}
 			else if (method == "Identify" && args.Count == 0)
 			{
-				byte[] names = new byte[64];
+				// two FF visible strings of 32 characters, blank-padded
+				byte[] names = Encoding.ASCII.GetBytes(new string(' ', 64));
 				Encoding.UTF8.GetBytes(((PfdcpVarString)Get("Manufacturer")).Value).CopyTo(names, 0);
 				Encoding.UTF8.GetBytes(((PfdcpVarString)Get(PfdcpKeys.ProductType)).Value).CopyTo(names, 32);
 				Tell("FF identify");

@@ -1,10 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Resources;
 using System.Xml;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.AbstractService;
+using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
+using BrinoLin.Services.Application.UserInteraction.MessagingService;
+using BrinoLin.Services.Extension.Fdt.Topology.DirectExecutionService;
+using BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Services.Extension.Fdt.Topology;
 using BrinoLin.Services.Extension.Fdt.Topology.TopologyManagementService;
 using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService;
@@ -14,6 +20,7 @@ using PrireLin.DataTypes;
 using PrireLin.Frameworks.FdtParametersAdapter;
 using PrireLin.Services.Extensions.Fdt.Helper;
 using PrireLin.Services.Extensions.Fdt.Implementation.DirectExecution;
+using ICSharpCode.SharpZipLib.BZip2;
 using Xunit;
 
 namespace Suite.Tests.FdtAdapter
@@ -68,6 +75,54 @@ namespace Suite.Tests.FdtAdapter
                 set = new FdtXmlDocument("<DtmDevice tag='P-2' busAddress='12' />", "");
                 Assert.True(adapter.SetParameters(set, "P-2").IsSuccess());
                 Assert.Equal("COM12", dataset.Container.ComPort.Value);
+                Assert.True(application.Stop().IsSuccess());
+            }
+        }
+
+        /// <summary>
+        /// The data the port's former DTM saved: compressed resources after a "CW" header.
+        /// </summary>
+        private static Stream OldDtmData(Guid uuid)
+        {
+            MemoryStream resx = new MemoryStream();
+            ResXResourceWriter writer = new ResXResourceWriter(resx);
+            writer.AddResource("_DTM_Tag", "OLDPORT  ");
+            writer.AddResource("_DTM_BusAddress", (byte)5);
+            writer.AddResource("_MAIN_1_UniqueDtmIdentifier", uuid.ToString());
+            writer.Generate();
+            byte[] plain = resx.ToArray();
+            MemoryStream compressed = new MemoryStream();
+            using (BZip2OutputStream bzip = new BZip2OutputStream(compressed))
+                bzip.Write(plain, 0, plain.Length);
+            byte[] packed = compressed.ToArray();
+            MemoryStream saved = new MemoryStream();
+            saved.Write(new byte[] { (byte)'C', (byte)'W', 0, 0 }, 0, 4);
+            saved.Write(BitConverter.GetBytes(packed.Length), 0, 4);
+            saved.Write(BitConverter.GetBytes(plain.Length), 0, 4);
+            saved.Write(new byte[8], 0, 8);
+            saved.Write(packed, 0, packed.Length);
+            saved.Position = 0;
+            return saved;
+        }
+
+        [Fact]
+        public void AnOldProjectsPortDataGoesIntoTheAdaptersDataset()
+        {
+            Guid uuid = Guid.NewGuid();
+            string deviceApplication;
+            byte[] persistence;
+            Assert.Null(((PrireLin.Services.Extensions.Fdt.PersistenceConversion.IPersistentDataConverter)new global::Briririx.AlvatecPort.Dtm.PersistenceConverter())
+                .ConvertPersistData(OldDtmData(uuid), out deviceApplication, out persistence));
+            using (DeviceApplication application = LoadAdapter())
+            {
+                application.GetModule("FdtAdapter").BindRequiredService(null, "TopologyManagement", typeof(ITopologyManagementServer), new Topology { Test = this });
+                Assert.True(application.Start().IsSuccess());
+                application.LoadPreCoDIAPersistence(persistence, null);
+
+                Dataset dataset = (Dataset)application.GetModule("FdtAdapter").MainPort.ModuleDataset;
+                Assert.Equal("OLDPORT", dataset.Container.Tag.Value);
+                Assert.Equal("COM5", dataset.Container.ComPort.Value);
+                Assert.Equal(uuid.ToString(), dataset.Container.Uuid.Value);
                 Assert.True(application.Stop().IsSuccess());
             }
         }
@@ -154,6 +209,70 @@ namespace Suite.Tests.FdtAdapter
             public void GetDtmTypesRequest(int requestId, NestedCallHandle nestedCallHandle) { throw new NotSupportedException(); }
             public void CreateChildDtmRequest(int requestId, NestedCallHandle nestedCallHandle, DtmChannel channel, DtmType dtmType) { throw new NotSupportedException(); }
             public void DeleteChildDtmRequest(int requestId, NestedCallHandle nestedCallHandle, DtmReference dtm, DtmChannel channel) { throw new NotSupportedException(); }
+        }
+
+        private sealed class DataSync : IDataSynchronizationServer
+        {
+            public AlvatecPortFdtAdapterTests Test;
+            private readonly DataSynchronizationClient _client = new DataSynchronizationClient();
+            public int Locked;
+            public int Locks;
+            public void LockDatasetRequest(int requestId) { Locked++; Locks++; Test._pending.Enqueue(() => _client.LockDatasetResponse(requestId, CoDIAException.Success)); }
+            public void UnlockDatasetRequest(int requestId) { Locked--; Test._pending.Enqueue(() => _client.UnlockDatasetResponse(requestId, CoDIAException.Success)); }
+        }
+
+        private sealed class Messaging : IMessagingServer
+        {
+            public void ShowErrorMessageRequest(int requestId, BrinoLin.BasicDataTypes.LocalizedStringValue title, BrinoLin.BasicDataTypes.LocalizedStringValue description) { throw new NotSupportedException(); }
+            public void ShowInputDialogRequest(int requestId, BrinoLin.BasicDataTypes.LocalizedStringValue title, BrinoLin.BasicDataTypes.LocalizedStringValue description, InputDialogIcon icon, InputDialogButtons buttons, InputDialogButton defaultButton) { throw new NotSupportedException(); }
+        }
+
+        private sealed class ParametersClient : IFcdParametersClient
+        {
+            public CoDIAException Result;
+            public FcdDtmParameters Parameters;
+            public void GetPrivateParametersResponse(int requestId, CoDIAException result, FcdDtmParameters parameters) { Result = result; Parameters = parameters; }
+            public void SetPrivateParametersResponse(int requestId, CoDIAException result) { Result = result; }
+        }
+
+        [Fact]
+        public void AnotherDtmReadsAndSetsThePortsParametersThroughItsDirectServerUnderTheDatasetLock()
+        {
+            XmlDocument configuration = new XmlDocument();
+            configuration.LoadXml("<DeviceApplication><Module instance='FdtAdapter' name='Briririx.AlvatecPort.FdtAdapter'>"
+                + "<Attribute name='SelectedFrames' value='' /><Port alias='Topology' type='TopologyEventsServerPort' /></Module></DeviceApplication>");
+            using (DeviceApplication application = DeviceApplication.Load(configuration))
+            {
+                ModuleAppWrapper module = application.GetModule("FdtAdapter");
+                Topology topology = new Topology { Test = this };
+                DataSync dataSync = new DataSync { Test = this };
+                module.BindRequiredService(null, "TopologyManagement", typeof(ITopologyManagementServer), topology);
+                module.BindRequiredService("Topology", "TopologyManagement", typeof(ITopologyManagementServer), topology);
+                module.BindRequiredService("Topology", "DataSync", typeof(IDataSynchronizationServer), dataSync);
+                module.BindRequiredService("Topology", "Messaging", typeof(IMessagingServer), new Messaging());
+                Assert.True(application.Start().IsSuccess());
+
+                IDirectExecutionServer direct = (IDirectExecutionServer)module.GetService("Topology", typeof(IDirectExecutionServer), null);
+                ParametersClient client = new ParametersClient();
+                IFcdParametersServer parameters = (IFcdParametersServer)direct.GetDirectServer(typeof(IFcdParametersServer), client, null);
+
+                parameters.GetPrivateParametersRequest(1);
+                FcdPortParameters port = Assert.IsType<FcdPortParameters>(client.Parameters);
+                Assert.Equal("PORT001", port.Tag);
+                Assert.Equal("fdsh://", port.Address);
+
+                Guid uuid = Guid.NewGuid();
+                parameters.SetPrivateParametersRequest(2, new FcdPortParameters(uuid, "P-9", "COM2"));
+                RunPending();
+                Assert.True(client.Result.IsSuccess());
+                Dataset dataset = (Dataset)module.MainPort.ModuleDataset;
+                Assert.Equal("P-9", dataset.Container.Tag.Value);
+                Assert.Equal("COM2", dataset.Container.ComPort.Value);
+                Assert.Equal(uuid.ToString(), dataset.Container.Uuid.Value);
+                Assert.Equal(1, dataSync.Locks);
+                Assert.Equal(0, dataSync.Locked);
+                Assert.True(application.Stop().IsSuccess());
+            }
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
@@ -19,7 +20,7 @@ namespace PrireLin.Frameworks.BaseModules
     /// into the dataset, Rollback takes the dataset's again. The port's offline sequences run as
     /// it is activated and deactivated.
     /// </summary>
-    public abstract class OfflinePortBase : DynamicPortBase
+    public abstract class OfflinePortBase : DeviceModelDynamicPortBase
     {
         private readonly OfflineSessionBase _session;
         private bool _sessionReady;
@@ -28,8 +29,6 @@ namespace PrireLin.Frameworks.BaseModules
             : base(instancePerConnection)
         {
             _session = session;
-            PortConnectClient.PortActivateRequest += delegate(int requestId) { RunOfflineSequence(Sequence_ActivateOfflinePort, true, requestId); };
-            PortConnectClient.PortDeactivateRequest += delegate(int requestId) { RunOfflineSequence(Sequence_DeactivateOfflinePort, false, requestId); };
         }
 
         /// <summary>
@@ -45,7 +44,7 @@ namespace PrireLin.Frameworks.BaseModules
             }
         }
 
-        public DataObjectContainerDatasetBase ModuleDataset { get { return DeviceModel.ModuleDataset; } }
+        public new DataObjectContainerDatasetBase ModuleDataset { get { return DeviceModel.ModuleDataset; } }
 
         /// <summary>
         /// The session's data objects (decorated and started with the dataset's values as the port
@@ -60,6 +59,28 @@ namespace PrireLin.Frameworks.BaseModules
             }
         }
 
+        private DatasetSessionManager _sessionManager;
+
+        /// <summary>
+        /// The session manager of the port's session: applying writes the session into the
+        /// dataset, resetting gives the session the dataset's values again.
+        /// </summary>
+        public DatasetSessionManager SessionManager
+        {
+            get
+            {
+                if (_sessionManager == null)
+                    _sessionManager = new DatasetSessionManager(SessionDataObjectContainer, Commit, Rollback);
+                return _sessionManager;
+            }
+        }
+
+        protected override void GetSessionInitData(RequiredServices requiredServices, IDictionary initData)
+        {
+            base.GetSessionInitData(requiredServices, initData);
+            initData[PrireLinConst.DataObjectContainerServicesIdentifier.SessionManager] = SessionManager;
+        }
+
         private void EnsureSession()
         {
             if (_sessionReady)
@@ -67,9 +88,7 @@ namespace PrireLin.Frameworks.BaseModules
             _sessionReady = true;
             _session.Decorate(string.Empty, false, null, true);
             Hashtable initData = new Hashtable();
-            initData["SequenceDomain"] = SequenceDomain;
-            initData["ModuleTimerServer"] = ModuleTimerServer;
-            initData["MessagingService"] = MainPort.BoundServices.GetOptionalService("Messaging", typeof(IMessagingServer));
+            GetSessionInitData(BoundServices, initData);
             _session.Initialize(initData);
             Rollback();
         }
@@ -105,9 +124,40 @@ namespace PrireLin.Frameworks.BaseModules
             }
         }
 
-        protected abstract void Sequence_ActivateOfflinePort(SequenceContext context);
+        /// <summary>
+        /// The port's own activation (the session exists from then on); a port without any ends
+        /// it at once.
+        /// </summary>
+        protected virtual void Sequence_ActivateOfflinePort(SequenceContext context)
+        {
+            FinishAtOnce(context);
+        }
 
-        protected abstract void Sequence_DeactivateOfflinePort(SequenceContext context);
+        protected virtual void Sequence_DeactivateOfflinePort(SequenceContext context)
+        {
+            FinishAtOnce(context);
+        }
+
+        /// <summary>
+        /// The port's activation sequence is started and the port is active at once (the sequence
+        /// may run on, e.g. a gateway scan); the session lives from then on.
+        /// </summary>
+        protected override void Sequence_ActivatePort(SequenceContext context)
+        {
+            EnsureSession();
+            Sequence_ActivateOfflinePort(new SequenceContext(SequenceDomain));
+            FinishAtOnce(context);
+        }
+
+        /// <summary>
+        /// The port's deactivation sequence is started; the port is inactive once no sequence of
+        /// the module runs any more.
+        /// </summary>
+        protected override void Sequence_DeactivatePort(SequenceContext context)
+        {
+            Sequence_DeactivateOfflinePort(new SequenceContext(SequenceDomain));
+            FinishAtOnce(context);
+        }
 
         /// <summary>
         /// The data object of the session at the path ("Settings.IpAddress", "$." may lead), null
@@ -120,19 +170,6 @@ namespace PrireLin.Frameworks.BaseModules
             DataObjectBase dataObject;
             DataObjectContainerDatasetBase.DataObjects(SessionDataObjectContainer).TryGetValue(path, out dataObject);
             return dataObject;
-        }
-
-        private void RunOfflineSequence(Action<SequenceContext> sequence, bool activate, int requestId)
-        {
-            // the session lives from the port's activation on (e.g. its gateway scan runs)
-            if (activate)
-                EnsureSession();
-            SequenceContext context = new SequenceContext(SequenceDomain);
-            sequence(context);
-            if (activate)
-                PortConnectClient.PortActivateResponse(requestId, CoDIAException.Success);
-            else
-                DeactivateWhenNoRunningCoRoutines(requestId);
         }
     }
 }
