@@ -17,6 +17,12 @@ namespace PrireLin.Frameworks.DataObjects
 		public T[] Value
 		{
 			get { return ((GenericListValue<T>)_value).Value; }
+			set { VariantValue = new GenericListValue<T>(value); }
+		}
+
+		public int Length
+		{
+			get { return Value.Length; }
 		}
 	}
 }

@@ -13,7 +13,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// attributes of its field; constraints attached to it are evaluated again whenever it or one of the
 	/// constraints' arguments changes.
 	/// </summary>
-	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable, IDataObjectName
+	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable, IDataObjectName, IRefreshRelation
 	{
 		private class Template : DataObjectTemplate
 		{
@@ -49,6 +49,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		private readonly List<ISyncSubscriber> _listeningSubscribers = new List<ISyncSubscriber>();
 		private bool _valueChangePending;
 		private CoDIAValue _defaultValue;
+		private int _refreshCauses;
 		private readonly Hashtable _context = new Hashtable();
 		private readonly Dictionary<string, DataObjectBase> _attributeDataObjects = new Dictionary<string, DataObjectBase>();
 
@@ -454,6 +455,46 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		public void RemoveUsingSubscriber(ISyncSubscriber subscriber)
 		{
 			_usingSubscribers.Remove(subscriber);
+		}
+
+		/// <summary>
+		/// The full name of the data object in its tree (its Name).
+		/// </summary>
+		public string FullQualifiedName
+		{
+			get { return Name; }
+		}
+
+		/// <summary>
+		/// Whether the value is to be kept refreshed from its source: a using subscriber holds it, or
+		/// someone asked for it (RefreshDesired) and has not taken it back.
+		/// </summary>
+		public bool RefreshEnabled
+		{
+			get { return _refreshCauses > 0 || _usingSubscribers.Count > 0; }
+		}
+
+		/// <summary>
+		/// Asks for the value to be kept refreshed; the subscribers hear of the first request.
+		/// </summary>
+		public void RefreshDesired()
+		{
+			_refreshCauses++;
+			if (_refreshCauses == 1)
+			{
+				FireSubscriber(PublishingReasons.AddRefresh, null);
+			}
+		}
+
+		/// <summary>
+		/// Takes a request for refreshing back; the subscribers hear when the last is gone.
+		/// </summary>
+		public void NoRefreshDesired()
+		{
+			if (_refreshCauses > 0 && --_refreshCauses == 0)
+			{
+				FireSubscriber(PublishingReasons.RemoveRefresh, null);
+			}
 		}
 
 		/// <summary>
