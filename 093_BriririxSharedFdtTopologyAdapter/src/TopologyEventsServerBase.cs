@@ -529,100 +529,205 @@ namespace Briririx.Shared.FdtTopologyAdapter
         }
 
         /// <summary>
-        /// Removes the child DTM and its UUID from the cache.
+        /// Removes the child DTM and its UUID from the cache. Steps: 0 lock the dataset, 1 fill the
+        /// cache, 2 read an unknown UUID, 3 remove the child, 4 take the derived remove step's
+        /// result, 5 answer after the unlock.
         /// </summary>
-        [Sequence]
-        private void Sequence_RemoveChildDtm(SequenceContext context, int requestId, NestedCallHandle nestedCallHandle, DtmReference dtmReference)
+        private void Sequence_RemoveChildDtm_Impl(SequenceContext context, int requestId, NestedCallHandle nestedCallHandle, DtmReference dtmReference)
         {
-            DbC.RequireMemberNotNull(this, _topologyManagementServer);
-
-            _dataSync.LockDatasetRequest(context.RequestIdentifier);
-            context.Yield();
-            DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
-            CoDIAException result = context.ExecutionResult.Result.ResponseCode;
-            if (result.IsSuccess())
+            CoDIAException result = null;
+            Guid childUuid = Guid.Empty;
+            if (context.ExecutionPosition < 0)
+                throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+            if (context.ExecutionPosition > 5)
+                throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition != 0)
             {
-                _uuid2DtmReference.Sequence_Initialize(context.NewChild(), nestedCallHandle);
-                context.Yield();
+                childUuid = (Guid)context.PopObject();
+                result = (CoDIAException)context.PopObject();
+            }
+            switch (context.ExecutionPosition)
+            {
+                case 0:
+                    DbC.RequireMemberNotNull(this, _topologyManagementServer);
 
-                // A child missing from the cache is looked up through its private parameters, then
-                // the cache is queried again; it may still be empty if that read failed.
-                Guid childUuid = _uuid2DtmReference.GetUuid(dtmReference);
-                if (childUuid == Guid.Empty)
-                {
-                    Sequence_ReadUnknownUuid(context.NewChild(), dtmReference, nestedCallHandle);
+                    _dataSync.LockDatasetRequest(context.RequestIdentifier);
                     context.Yield();
+                    if (context.WaitForResponse(1))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 1;
+                case 1:
+                    DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+                    result = context.ExecutionResult.Result.ResponseCode;
+                    if (!result.IsSuccess())
+                        goto Respond;
+                    _uuid2DtmReference.Sequence_Initialize(context.NewChild(), nestedCallHandle);
+                    context.Yield();
+                    if (context.WaitForResponse(2))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 2;
+                case 2:
+                    // A child missing from the cache is looked up through its private parameters, then
+                    // the cache is queried again; it may still be empty if that read failed.
                     childUuid = _uuid2DtmReference.GetUuid(dtmReference);
-                }
-
-                // Without a UUID the child cannot be matched to anything, so removal fails and the
-                // cache is left untouched.
-                if (childUuid == Guid.Empty)
-                {
-                    Log.Warn(this, "Child has not UUID set");
-                    result = new CoDIAException("Child has not UUID set");
-                }
-                else
-                {
+                    if (childUuid == Guid.Empty)
+                    {
+                        Sequence_ReadUnknownUuid(context.NewChild(), dtmReference, nestedCallHandle);
+                        context.Yield();
+                        if (context.WaitForResponse(3))
+                            goto ExitFunction;
+                        context.BreakAfterYield = true;
+                    }
+                    goto case 3;
+                case 3:
+                    childUuid = _uuid2DtmReference.GetUuid(dtmReference);
+                    // Without a UUID the child cannot be matched to anything, so removal fails and the
+                    // cache is left untouched.
+                    if (childUuid == Guid.Empty)
+                    {
+                        Log.Warn(this, "Child has not UUID set");
+                        result = new CoDIAException("Child has not UUID set");
+                        goto Unlock;
+                    }
                     if (IsSingleInstanceChild(childUuid))
                     {
                         result = SingleInstanceChildRemoved(childUuid);
+                        goto Removed;
                     }
-                    else
-                    {
-                        Sequence_ExecuteChildRemovedRequest(context.NewChild(), childUuid, nestedCallHandle);
-                        context.Yield();
-                        result = context.ExecutionResult.Result.ResponseCode;
-                    }
-
-                    // The cache entry is removed and the hook runs even when the derived remove
-                    // step reported a failure.
-                    _uuid2DtmReference.Remove(childUuid);
-                    ChildRemoved();
-                }
-
-                _dataSync.UnlockDatasetRequest(context.RequestIdentifier);
-                context.Yield();
-                DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
-                DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+                    Sequence_ExecuteChildRemovedRequest(context.NewChild(), childUuid, nestedCallHandle);
+                    context.Yield();
+                    if (context.WaitForResponse(4))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 4;
+                case 4:
+                    result = context.ExecutionResult.Result.ResponseCode;
+                    goto Removed;
+                case 5:
+                    DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+                    DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+                    goto Respond;
             }
-
+        Removed:
+            // The cache entry is removed and the hook runs even when the derived remove step
+            // reported a failure.
+            _uuid2DtmReference.Remove(childUuid);
+            ChildRemoved();
+        Unlock:
+            _dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+            context.Yield();
+            if (context.WaitForResponse(5))
+                goto ExitFunction;
+            context.BreakAfterYield = true;
+            DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+            DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+        Respond:
             _client.RemoveChildDtmResponse(requestId, result);
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+            return;
+        ExitFunction:
+            context.PushObject(result);
+            context.PushObject(childUuid);
+        }
+
+        [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        private void Sequence_RemoveChildDtm_Proxy(SequenceContext context)
+        {
+            object[] parameters = context.SequenceParameters;
+            Sequence_RemoveChildDtm_Impl(context, (int)parameters[0], (NestedCallHandle)parameters[1], (DtmReference)parameters[2]);
+        }
+
+        private void Sequence_RemoveChildDtm(SequenceContext context, int requestId, NestedCallHandle nestedCallHandle, DtmReference dtmReference)
+        {
+            if (context == null)
+                context = new SequenceContext();
+            context.ContextInformation.SequenceFunction = Sequence_RemoveChildDtm_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[] { requestId, nestedCallHandle, dtmReference });
         }
 
         /// <summary>
         /// Reads the UUID of a child which is not in the cache from the child's private parameters and adds it to the cache.
+        /// Steps: 0 reserve the child's instance, 1 ask for its private parameters, 2 take its
+        /// UUID and release the instance, 3 end.
         /// </summary>
-        [Sequence]
+        private void Sequence_ReadUnknownUuid_Impl(SequenceContext context, DtmReference dtmReference, NestedCallHandle nestedCallHandle)
+        {
+            DtmInstance childDtmInstance = null;
+            if (context.ExecutionPosition < 0)
+                throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+            if (context.ExecutionPosition > 3)
+                throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition != 0)
+                childDtmInstance = (DtmInstance)context.PopObject();
+            switch (context.ExecutionPosition)
+            {
+                case 0:
+                    Log.Debug(this, "Uuid not found in cache for DtmReference \"" + dtmReference + "\". Is this FieldCare?");
+
+                    _topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, dtmReference);
+                    context.Yield();
+                    if (context.WaitForResponse(1))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 1;
+                case 1:
+                    DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
+                    if (!context.ExecutionResult.IsSuccessful())
+                        break;
+                    TopologyManagementClientData.AllocateDtmInstanceResponse allocateResponse = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
+                    childDtmInstance = allocateResponse.DtmInstance;
+
+                    IFcdParametersServer parametersServer = CreateDirectFcdParametersServerProxy(childDtmInstance, nestedCallHandle);
+                    parametersServer.GetPrivateParametersRequest(context.RequestIdentifier);
+                    context.Yield();
+                    if (context.WaitForResponse(2))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 2;
+                case 2:
+                    DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.GetPrivateParametersResponse));
+                    if (context.ExecutionResult.IsSuccessful())
+                    {
+                        FcdParametersClientData.GetPrivateParametersResponse privateParametersResponse = context.ExecutionResult.Result as FcdParametersClientData.GetPrivateParametersResponse;
+                        ((IUuid2DtmReferenceTable)_uuid2DtmReference)[privateParametersResponse.Parameters.Uuid] = dtmReference;
+                    }
+
+                    _topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, childDtmInstance);
+                    context.Yield();
+                    if (context.WaitForResponse(3))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 3;
+                case 3:
+                    DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
+                    // Failures inside this sequence are only logged; the caller detects them by
+                    // finding no UUID in the cache afterwards.
+                    DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
+                    break;
+            }
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+            return;
+        ExitFunction:
+            context.PushObject(childDtmInstance);
+        }
+
+        [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        private void Sequence_ReadUnknownUuid_Proxy(SequenceContext context)
+        {
+            object[] parameters = context.SequenceParameters;
+            Sequence_ReadUnknownUuid_Impl(context, (DtmReference)parameters[0], (NestedCallHandle)parameters[1]);
+        }
+
         private void Sequence_ReadUnknownUuid(SequenceContext context, DtmReference dtmReference, NestedCallHandle nestedCallHandle)
         {
-            Log.Debug(this, "Uuid not found in cache for DtmReference \"" + dtmReference + "\". Is this FieldCare?");
-
-            _topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, dtmReference);
-            context.Yield();
-            DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
-            if (context.ExecutionResult.IsSuccessful())
-            {
-                TopologyManagementClientData.AllocateDtmInstanceResponse allocateResponse = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
-                DtmInstance childDtmInstance = allocateResponse.DtmInstance;
-
-                IFcdParametersServer parametersServer = CreateDirectFcdParametersServerProxy(childDtmInstance, nestedCallHandle);
-                parametersServer.GetPrivateParametersRequest(context.RequestIdentifier);
-                context.Yield();
-                DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.GetPrivateParametersResponse));
-                if (context.ExecutionResult.IsSuccessful())
-                {
-                    FcdParametersClientData.GetPrivateParametersResponse privateParametersResponse = context.ExecutionResult.Result as FcdParametersClientData.GetPrivateParametersResponse;
-                    ((IUuid2DtmReferenceTable)_uuid2DtmReference)[privateParametersResponse.Parameters.Uuid] = dtmReference;
-                }
-
-                _topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, childDtmInstance);
-                context.Yield();
-                DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
-                // Failures inside this sequence are only logged; the caller detects them by
-                // finding no UUID in the cache afterwards.
-                DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
-            }
+            if (context == null)
+                context = new SequenceContext();
+            context.ContextInformation.SequenceFunction = Sequence_ReadUnknownUuid_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[] { dtmReference, nestedCallHandle });
         }
 
         /// <summary>
