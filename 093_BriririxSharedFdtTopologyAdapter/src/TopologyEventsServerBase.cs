@@ -210,125 +210,209 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
         /// <summary>
         /// Checks whether the child DTM can be added. Shows an error message if it cannot.
+        /// Steps (the positions a response resumes at): 1 lock, 2 cache filled, 3 child's instance
+        /// reserved, 4 its parameters, 5 its sub-children, 6 the derived add check, 7 released,
+        /// 8 error message shown, 9 unlocked; the steps between go on at once (cases 20 to 24).
         /// </summary>
-        [Sequence]
-        private void Sequence_ValidateAddChildDtm(SequenceContext context, int requestId, NestedCallHandle nestedCallHandle, DtmReference dtmReference)
+        private void Sequence_ValidateAddChildDtm_Impl(SequenceContext context, int requestId, NestedCallHandle nestedCallHandle, DtmReference dtmReference)
         {
-            // The management server must be set; the data sync and client servers are used without
-            // a check.
-            DbC.RequireMemberNotNull(this, _topologyManagementServer);
             LocalizedString errorMessage = null;
-
-            _dataSync.LockDatasetRequest(context.RequestIdentifier);
-            context.Yield();
-            DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
-            CoDIAException result = context.ExecutionResult.Result.ResponseCode;
-            if (result.IsSuccess())
+            CoDIAException result = null;
+            DtmInstance childDtmInstance = null;
+            EnumFcdChildDescription childType = EnumFcdChildDescription.Invalid;
+            EnumFcdChildDescription[] children = null;
+            if (context.ExecutionPosition < 0)
+                throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+            if (context.ExecutionPosition > 9)
+                throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition != 0)
             {
-                // The cache is initialized inside the locked section before any lookup, in all
-                // three sequences.
-                _uuid2DtmReference.Sequence_Initialize(context.NewChild(), nestedCallHandle);
-                context.Yield();
-
-                _topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, dtmReference);
-                context.Yield();
-                DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
-                result = context.ExecutionResult.Result.ResponseCode;
-                if (result.IsSuccess())
-                {
+                children = (EnumFcdChildDescription[])context.PopObject();
+                childType = (EnumFcdChildDescription)context.PopObject();
+                childDtmInstance = (DtmInstance)context.PopObject();
+                result = (CoDIAException)context.PopObject();
+                errorMessage = (LocalizedString)context.PopObject();
+            }
+            switch (context.ExecutionPosition)
+            {
+                case 0:
+                    // The management server must be set; the data sync and client servers are used without
+                    // a check.
+                    DbC.RequireMemberNotNull(this, _topologyManagementServer);
+                    _dataSync.LockDatasetRequest(context.RequestIdentifier);
+                    context.Yield();
+                    if (context.WaitForResponse(1))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 1;
+                case 1:
+                    DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+                    result = context.ExecutionResult.Result.ResponseCode;
+                    if (!result.IsSuccess())
+                        goto case 24;
+                    // The cache is initialized inside the locked section before any lookup, in all
+                    // three sequences.
+                    _uuid2DtmReference.Sequence_Initialize(context.NewChild(), nestedCallHandle);
+                    context.Yield();
+                    if (context.WaitForResponse(2))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 2;
+                case 2:
+                    _topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, dtmReference);
+                    context.Yield();
+                    if (context.WaitForResponse(3))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 3;
+                case 3:
+                    DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
+                    result = context.ExecutionResult.Result.ResponseCode;
+                    if (!result.IsSuccess())
+                        goto case 22;
                     TopologyManagementClientData.AllocateDtmInstanceResponse allocateResponse = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
-                    DtmInstance childDtmInstance = allocateResponse.DtmInstance;
+                    childDtmInstance = allocateResponse.DtmInstance;
 
                     _topologyManagementServer.GetDtmParametersRequest(context.RequestIdentifier, nestedCallHandle, childDtmInstance, string.Empty);
                     context.Yield();
+                    if (context.WaitForResponse(4))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 4;
+                case 4:
                     // A failed parameter read leaves result as that failure and skips all type
                     // checks, but the instance is still released below.
                     result = context.ExecutionResult.Result.ResponseCode;
-                    if (result.IsSuccess())
+                    if (!result.IsSuccess())
+                        goto case 21;
+                    TopologyManagementClientData.GetDtmParametersResponse parametersResponse = context.ExecutionResult.Result as TopologyManagementClientData.GetDtmParametersResponse;
+                    childType = ChildTypeHelper.GetChildType(parametersResponse.FdtDtmParametersDocument);
+
+                    if (!IsChildTypeSupported(childType))
                     {
-                        TopologyManagementClientData.GetDtmParametersResponse parametersResponse = context.ExecutionResult.Result as TopologyManagementClientData.GetDtmParametersResponse;
-                        EnumFcdChildDescription childType = ChildTypeHelper.GetChildType(parametersResponse.FdtDtmParametersDocument);
-
-                        if (IsChildTypeSupported(childType))
-                        {
-                            if (IsSingleInstanceChildType(childType))
-                            {
-                                // Single-instance types skip the derived add check entirely; only
-                                // CanAddSingleInstanceChildType decides.
-                                result = CanAddSingleInstanceChildType(childType);
-                                if (!result.IsSuccess())
-                                {
-                                    errorMessage = new LocalizedString("Briririx.Services.Strings", "CannotAddChildSingleInstanceOnly", "00000000-0003-0000-001A-000000000001",
-                                        "Only one child of this type is supported",
-                                        "Error message shown when a child cannot be added because only one child of this type is supported");
-                                }
-                            }
-                            else
-                            {
-                                // For a type without sub-children the array holds only the child
-                                // itself; with sub-children it becomes the child at index 0
-                                // followed by its sub-children, e.g. 2 sub-children give an array
-                                // of length 3.
-                                EnumFcdChildDescription[] children = new EnumFcdChildDescription[] { childType };
-                                if (CanChildTypeHaveSubChildren(childType))
-                                {
-                                    IFcdParentServer parentServer = CreateDirectFcdParentServerProxy(childDtmInstance, nestedCallHandle);
-                                    parentServer.GetChildrenRequest(context.RequestIdentifier);
-                                    context.Yield();
-                                    DbC.AssertResponseType(this, context, typeof(FcdParentClientData.GetChildrenResponse));
-                                    FcdParentClientData.GetChildrenResponse childrenResponse = context.ExecutionResult.Result as FcdParentClientData.GetChildrenResponse;
-                                    DbC.Assert(this, childrenResponse.Children != null, "Failed to get subChildren");
-
-                                    EnumFcdChildDescription[] subChildren = childrenResponse.Children;
-                                    children = new EnumFcdChildDescription[subChildren.Length + 1];
-                                    children[0] = childType;
-                                    subChildren.CopyTo(children, 1);
-                                }
-
-                                Sequence_ExecuteCanAddChildRequest(context.NewChild(), children, nestedCallHandle);
-                                context.Yield();
-                                result = context.ExecutionResult.Result.ResponseCode;
-                            }
-                        }
-                        else
-                        {
-                            errorMessage = new LocalizedString("Briririx.Services.Strings", "CannotAddChildWrongChildType", "00000000-0003-0000-001A-000000000002",
-                                "This DTM is not supported as child DTM",
-                                "Error message shown when a child cannot be added because of wrong child type");
-                            // An unsupported type sets both a user message and a failure result;
-                            // the single-instance case sets only the message and keeps the failure
-                            // code from CanAddSingleInstanceChildType.
-                            result = new CoDIAException("Invalid child type: " + childType);
-                        }
+                        errorMessage = new LocalizedString("Briririx.Services.Strings", "CannotAddChildWrongChildType", "00000000-0003-0000-001A-000000000002",
+                            "This DTM is not supported as child DTM",
+                            "Error message shown when a child cannot be added because of wrong child type");
+                        // An unsupported type sets both a user message and a failure result;
+                        // the single-instance case sets only the message and keeps the failure
+                        // code from CanAddSingleInstanceChildType.
+                        result = new CoDIAException("Invalid child type: " + childType);
+                        goto case 21;
                     }
+                    if (IsSingleInstanceChildType(childType))
+                    {
+                        // Single-instance types skip the derived add check entirely; only
+                        // CanAddSingleInstanceChildType decides.
+                        result = CanAddSingleInstanceChildType(childType);
+                        if (!result.IsSuccess())
+                        {
+                            errorMessage = new LocalizedString("Briririx.Services.Strings", "CannotAddChildSingleInstanceOnly", "00000000-0003-0000-001A-000000000001",
+                                "Only one child of this type is supported",
+                                "Error message shown when a child cannot be added because only one child of this type is supported");
+                        }
+                        goto case 21;
+                    }
+                    // For a type without sub-children the array holds only the child itself; with
+                    // sub-children it becomes the child at index 0 followed by its sub-children,
+                    // e.g. 2 sub-children give an array of length 3.
+                    children = new EnumFcdChildDescription[] { childType };
+                    if (!CanChildTypeHaveSubChildren(childType))
+                        goto case 20;
+                    IFcdParentServer parentServer = CreateDirectFcdParentServerProxy(childDtmInstance, nestedCallHandle);
+                    parentServer.GetChildrenRequest(context.RequestIdentifier);
+                    context.Yield();
+                    if (context.WaitForResponse(5))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 5;
+                case 5:
+                    DbC.AssertResponseType(this, context, typeof(FcdParentClientData.GetChildrenResponse));
+                    FcdParentClientData.GetChildrenResponse childrenResponse = context.ExecutionResult.Result as FcdParentClientData.GetChildrenResponse;
+                    DbC.Assert(this, childrenResponse.Children != null, "Failed to get subChildren");
 
+                    EnumFcdChildDescription[] subChildren = childrenResponse.Children;
+                    children = new EnumFcdChildDescription[subChildren.Length + 1];
+                    children[0] = childType;
+                    subChildren.CopyTo(children, 1);
+                    goto case 20;
+                case 20:
+                    Sequence_ExecuteCanAddChildRequest(context.NewChild(), children, nestedCallHandle);
+                    context.Yield();
+                    if (context.WaitForResponse(6))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 6;
+                case 6:
+                    result = context.ExecutionResult.Result.ResponseCode;
+                    goto case 21;
+                case 21:
                     // The instance is released whenever allocation succeeded, whether or not the
                     // parameter read or the checks succeeded, so every allocated instance is
                     // matched by one release.
                     _topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, childDtmInstance);
                     context.Yield();
+                    if (context.WaitForResponse(7))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 7;
+                case 7:
                     DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
-                }
-
-                if (errorMessage != null)
-                {
+                    goto case 22;
+                case 22:
+                    if (errorMessage == null)
+                        goto case 23;
                     // The message is shown at most once, for whichever check produced it.
                     MessagingServer.ShowErrorMessageRequest(context.RequestIdentifier, LocalizedStringValue.Empty, new LocalizedStringValue(errorMessage));
                     context.Yield();
+                    if (context.WaitForResponse(8))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 8;
+                case 8:
                     DbC.AssertResponseType(this, context, typeof(MessagingClientData.ShowErrorMessageResponse));
-                }
-
-                // Unlock is reached after the error message is shown, so the dataset stays locked
-                // while the message is displayed.
-                _dataSync.UnlockDatasetRequest(context.RequestIdentifier);
-                context.Yield();
-                DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
-                DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+                    goto case 23;
+                case 23:
+                    // Unlock is reached after the error message is shown, so the dataset stays locked
+                    // while the message is displayed.
+                    _dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+                    context.Yield();
+                    if (context.WaitForResponse(9))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 9;
+                case 9:
+                    DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+                    DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+                    goto case 24;
+                case 24:
+                    // The response is always sent, also when locking failed; result then carries the lock
+                    // failure code.
+                    _client.ValidateAddChildDtmResponse(requestId, result);
+                    context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+                    return;
             }
+        ExitFunction:
+            context.PushObject(errorMessage);
+            context.PushObject(result);
+            context.PushObject(childDtmInstance);
+            context.PushObject(childType);
+            context.PushObject(children);
+        }
 
-            // The response is always sent, also when locking failed; result then carries the lock
-            // failure code.
-            _client.ValidateAddChildDtmResponse(requestId, result);
+        [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        private void Sequence_ValidateAddChildDtm_Proxy(SequenceContext context)
+        {
+            object[] parameters = context.SequenceParameters;
+            Sequence_ValidateAddChildDtm_Impl(context, (int)parameters[0], (NestedCallHandle)parameters[1], (DtmReference)parameters[2]);
+        }
+
+        private void Sequence_ValidateAddChildDtm(SequenceContext context, int requestId, NestedCallHandle nestedCallHandle, DtmReference dtmReference)
+        {
+            if (context == null)
+                context = new SequenceContext();
+            context.ContextInformation.SequenceFunction = Sequence_ValidateAddChildDtm_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[] { requestId, nestedCallHandle, dtmReference });
         }
 
         /// <summary>
