@@ -417,199 +417,306 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
         /// <summary>
         /// Adds the child DTM and its sub-children and stores the UUID of the child in the cache.
+        /// Steps (the positions a response resumes at): 1 lock, 2 cache filled, 3 child's instance
+        /// reserved, 4 its private parameters, 5 the derived child-added step, 6 parameters written
+        /// back, 7 sub-children's parameters, 8 a sub-child added, 9 sub-children written back,
+        /// 10 released, 11 unlocked; the steps between go on at once (cases 20 to 27).
         /// </summary>
-        [Sequence]
-        private void Sequence_AddChildDtm(SequenceContext context, int requestId, NestedCallHandle nestedCallHandle, DtmReference dtmReference)
+        private void Sequence_AddChildDtm_Impl(SequenceContext context, int requestId, NestedCallHandle nestedCallHandle, DtmReference dtmReference)
         {
-            DbC.RequireMemberNotNull(this, _topologyManagementServer);
-
-            _dataSync.LockDatasetRequest(context.RequestIdentifier);
-            context.Yield();
-            DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
-            CoDIAException result = context.ExecutionResult.Result.ResponseCode;
-            if (result.IsSuccess())
+            CoDIAException result = null;
+            DtmInstance childDtmInstance = null;
+            FcdDtmParameters childParameters = null;
+            EnumFcdChildDescription childType = EnumFcdChildDescription.Invalid;
+            FcdDtmParameters newParameters = null;
+            IFcdParametersServer parametersServer = null;
+            IFcdParentServer parentServer = null;
+            FcdDtmParameters[] subChildren = null;
+            FcdDtmParameters[] newSubChildParameters = null;
+            bool subChildParametersChanged = false;
+            int index = 0;
+            if (context.ExecutionPosition < 0)
+                throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+            if (context.ExecutionPosition > 11)
+                throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition != 0)
             {
-                _uuid2DtmReference.Sequence_Initialize(context.NewChild(), nestedCallHandle);
-                context.Yield();
+                index = (int)context.PopObject();
+                subChildParametersChanged = (bool)context.PopObject();
+                newSubChildParameters = (FcdDtmParameters[])context.PopObject();
+                subChildren = (FcdDtmParameters[])context.PopObject();
+                parentServer = (IFcdParentServer)context.PopObject();
+                parametersServer = (IFcdParametersServer)context.PopObject();
+                newParameters = (FcdDtmParameters)context.PopObject();
+                childType = (EnumFcdChildDescription)context.PopObject();
+                childParameters = (FcdDtmParameters)context.PopObject();
+                childDtmInstance = (DtmInstance)context.PopObject();
+                result = (CoDIAException)context.PopObject();
+            }
+            switch (context.ExecutionPosition)
+            {
+                case 0:
+                    DbC.RequireMemberNotNull(this, _topologyManagementServer);
 
-                // For one specific frame name, a reference already present in the cache is taken
-                // as an add that was already handled, so the allocation is skipped and only a
-                // warning is logged; for every other frame name the child is always processed.
-                if (_frameName != "DRAVEVIO800xA" || _uuid2DtmReference.GetUuid(dtmReference) == Guid.Empty)
-                {
+                    _dataSync.LockDatasetRequest(context.RequestIdentifier);
+                    context.Yield();
+                    if (context.WaitForResponse(1))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 1;
+                case 1:
+                    DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+                    result = context.ExecutionResult.Result.ResponseCode;
+                    if (!result.IsSuccess())
+                        goto case 27;
+                    _uuid2DtmReference.Sequence_Initialize(context.NewChild(), nestedCallHandle);
+                    context.Yield();
+                    if (context.WaitForResponse(2))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 2;
+                case 2:
+                    // For one specific frame name, a reference already present in the cache is taken
+                    // as an add that was already handled, so the allocation is skipped and only a
+                    // warning is logged; for every other frame name the child is always processed.
+                    if (_frameName == "DRAVEVIO800xA" && _uuid2DtmReference.GetUuid(dtmReference) != Guid.Empty)
+                    {
+                        Log.Warn(this, "OnAddChild: DTM reference \"" + dtmReference + "\" is already in cache (OnAddChild called more than once?). Ignoring call.");
+                        goto case 26;
+                    }
                     _topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, dtmReference);
                     context.Yield();
+                    if (context.WaitForResponse(3))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 3;
+                case 3:
                     DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
                     result = context.ExecutionResult.Result.ResponseCode;
-                    if (result.IsSuccess())
+                    if (!result.IsSuccess())
+                        goto case 26;
+                    TopologyManagementClientData.AllocateDtmInstanceResponse allocateResponse = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
+                    childDtmInstance = allocateResponse.DtmInstance;
+
+                    parametersServer = CreateDirectFcdParametersServerProxy(childDtmInstance, nestedCallHandle);
+                    parametersServer.GetPrivateParametersRequest(context.RequestIdentifier);
+                    context.Yield();
+                    if (context.WaitForResponse(4))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 4;
+                case 4:
+                    DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.GetPrivateParametersResponse));
+                    result = context.ExecutionResult.Result.ResponseCode;
+                    if (!context.ExecutionResult.IsSuccessful())
+                        goto case 25;
+                    FcdParametersClientData.GetPrivateParametersResponse privateParametersResponse = context.ExecutionResult.Result as FcdParametersClientData.GetPrivateParametersResponse;
+                    childParameters = privateParametersResponse.Parameters;
+                    childType = childParameters.ChildType;
+
+                    if (!IsChildTypeSupported(childType))
                     {
-                        TopologyManagementClientData.AllocateDtmInstanceResponse allocateResponse = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
-                        DtmInstance childDtmInstance = allocateResponse.DtmInstance;
-
-                        IFcdParametersServer parametersServer = CreateDirectFcdParametersServerProxy(childDtmInstance, nestedCallHandle);
-                        parametersServer.GetPrivateParametersRequest(context.RequestIdentifier);
-                        context.Yield();
-                        DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.GetPrivateParametersResponse));
-                        result = context.ExecutionResult.Result.ResponseCode;
-                        if (context.ExecutionResult.IsSuccessful())
-                        {
-                            FcdParametersClientData.GetPrivateParametersResponse privateParametersResponse = context.ExecutionResult.Result as FcdParametersClientData.GetPrivateParametersResponse;
-                            FcdDtmParameters childParameters = privateParametersResponse.Parameters;
-                            EnumFcdChildDescription childType = childParameters.ChildType;
-
-                            if (IsChildTypeSupported(childType))
-                            {
-                                FcdDtmParameters newParameters;
-                                if (IsSingleInstanceChildType(childType))
-                                {
-                                    // A single-instance child gets a freshly generated UUID here,
-                                    // and its parameters come from the derived class rather than
-                                    // from the child-added sequence.
-                                    Guid uuid = Guid.NewGuid();
-                                    newParameters = SingleInstanceChildAdded(childType, uuid);
-                                    result = CoDIAException.Success;
-                                }
-                                else
-                                {
-                                    FcdDtmParameters parametersToAdd = childParameters;
-                                    // Preset parameters are only used for a child that has no UUID
-                                    // yet; a child that already has one keeps its own parameters,
-                                    // and the preset for that type stays in the collection for a
-                                    // later child.
-                                    if (childParameters.Uuid == Guid.Empty)
-                                    {
-                                        FcdDtmParameters presetParameters;
-                                        // Taking the preset also removes it, so one
-                                        // SetParametersForNextNewChild call serves at most one new
-                                        // child of that type.
-                                        bool havePresetParameters = HavePresetParametersForChild(childType, out presetParameters);
-                                        if (havePresetParameters)
-                                        {
-                                            DbC.Assert(this, presetParameters != null, "No presetParameters received");
-                                            parametersToAdd = presetParameters;
-                                        }
-                                    }
-
-                                    // Guid.Empty as parent UUID marks a top-level child;
-                                    // sub-children below pass the new child's UUID instead.
-                                    Sequence_ExecuteChildAddedRequest(context.NewChild(), childType, Guid.Empty, parametersToAdd, nestedCallHandle);
-                                    context.Yield();
-                                    DbC.AssertResponseType(this, context, typeof(FcdTopologyClientData.ChildAddedResponse));
-                                    result = context.ExecutionResult.Result.ResponseCode;
-                                    if (context.ExecutionResult.IsSuccessful())
-                                    {
-                                        FcdTopologyClientData.ChildAddedResponse childAddedResponse = context.ExecutionResult.Result as FcdTopologyClientData.ChildAddedResponse;
-                                        newParameters = childAddedResponse.NewParameters;
-                                    }
-                                    else
-                                    {
-                                        newParameters = null;
-                                    }
-                                }
-
-                                if (result.IsSuccess())
-                                {
-                                    ((IUuid2DtmReferenceTable)_uuid2DtmReference)[newParameters.Uuid] = dtmReference;
-
-                                    // Parameters are written back only when they changed; a failed
-                                    // write is only logged as a warning and does not change
-                                    // result.
-                                    if (!childParameters.Equals(newParameters))
-                                    {
-                                        parametersServer.SetPrivateParametersRequest(context.RequestIdentifier, newParameters);
-                                        context.Yield();
-                                        DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.SetPrivateParametersResponse));
-                                        DbC.WarnIfNotSuccess(this, context, "SetPrivateParametersRequest");
-                                    }
-
-                                    if (CanChildTypeHaveSubChildren(childType))
-                                    {
-                                        IFcdParentServer parentServer = CreateDirectFcdParentServerProxy(childDtmInstance, nestedCallHandle);
-                                        parentServer.GetChildPrivateParametersRequest(context.RequestIdentifier);
-                                        context.Yield();
-                                        DbC.AssertResponseType(this, context, typeof(FcdParentClientData.GetChildPrivateParametersResponse));
-                                        if (context.ExecutionResult.Result.IsSuccessful())
-                                        {
-                                            FcdParentClientData.GetChildPrivateParametersResponse childParametersResponse = context.ExecutionResult.Result as FcdParentClientData.GetChildPrivateParametersResponse;
-                                            // An empty sub-child list skips both the loop and the
-                                            // write-back.
-                                            if (childParametersResponse.ChildParameters.Length > 0)
-                                            {
-                                                bool subChildParametersChanged = false;
-                                                FcdDtmParameters[] newSubChildParameters = new FcdDtmParameters[childParametersResponse.ChildParameters.Length];
-                                                for (int index = 0; index < childParametersResponse.ChildParameters.Length; index++)
-                                                {
-                                                    FcdDtmParameters subChildParameters = childParametersResponse.ChildParameters[index];
-                                                    // Each sub-child is registered under the new
-                                                    // parent's UUID, in the order the parent server
-                                                    // returned them.
-                                                    Sequence_ExecuteChildAddedRequest(context.NewChild(), subChildParameters.ChildType, newParameters.Uuid, subChildParameters, nestedCallHandle);
-                                                    context.Yield();
-                                                    DbC.AssertResponseType(this, context, typeof(FcdTopologyClientData.ChildAddedResponse));
-                                                    result = context.ExecutionResult.Result.ResponseCode;
-                                                    // On the first failing sub-child the loop stops and
-                                                    // the changed flag is cleared, so no partial array
-                                                    // is written back and result keeps the failure.
-                                                    if (!result.IsSuccess())
-                                                    {
-                                                        subChildParametersChanged = false;
-                                                        break;
-                                                    }
-
-                                                    FcdTopologyClientData.ChildAddedResponse subChildAddedResponse = context.ExecutionResult.Result as FcdTopologyClientData.ChildAddedResponse;
-                                                    newSubChildParameters[index] = subChildAddedResponse.NewParameters;
-                                                    DbC.Assert(this, newSubChildParameters[index] != null, "NewParameters are null");
-                                                    // One changed sub-child is enough to write back the
-                                                    // whole array, including entries that stayed the
-                                                    // same.
-                                                    if (!subChildParameters.Equals(subChildAddedResponse.NewParameters))
-                                                        subChildParametersChanged = true;
-                                                }
-
-                                                if (subChildParametersChanged)
-                                                {
-                                                    parentServer.SetChildPrivateParametersRequest(context.RequestIdentifier, newSubChildParameters);
-                                                    context.Yield();
-                                                    DbC.AssertResponseType(this, context, typeof(FcdParentClientData.SetChildPrivateParametersResponse));
-                                                    result = context.ExecutionResult.Result.ResponseCode;
-                                                }
-                                            }
-                                        }
-                                    }
-
-                                    // The hook runs after a successful add even if a sub-child
-                                    // registration or the sub-child write-back failed.
-                                    ChildAdded();
-                                }
-                            }
-                            else
-                            {
-                                result = new CoDIAException("Invalid child type: " + childType);
-                            }
-                        }
-
-                        // Release runs on every path after a successful allocation, including an
-                        // unsupported child type or a failed private-parameter read.
-                        _topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, childDtmInstance);
-                        context.Yield();
-                        DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
+                        result = new CoDIAException("Invalid child type: " + childType);
+                        goto case 25;
                     }
-                }
-                else
-                {
-                    Log.Warn(this, "OnAddChild: DTM reference \"" + dtmReference + "\" is already in cache (OnAddChild called more than once?). Ignoring call.");
-                }
+                    if (IsSingleInstanceChildType(childType))
+                    {
+                        // A single-instance child gets a freshly generated UUID here, and its
+                        // parameters come from the derived class rather than from the child-added
+                        // sequence.
+                        Guid uuid = Guid.NewGuid();
+                        newParameters = SingleInstanceChildAdded(childType, uuid);
+                        result = CoDIAException.Success;
+                        goto case 20;
+                    }
+                    FcdDtmParameters parametersToAdd = childParameters;
+                    // Preset parameters are only used for a child that has no UUID yet; a child that
+                    // already has one keeps its own parameters, and the preset for that type stays in
+                    // the collection for a later child.
+                    if (childParameters.Uuid == Guid.Empty)
+                    {
+                        FcdDtmParameters presetParameters;
+                        // Taking the preset also removes it, so one SetParametersForNextNewChild call
+                        // serves at most one new child of that type.
+                        bool havePresetParameters = HavePresetParametersForChild(childType, out presetParameters);
+                        if (havePresetParameters)
+                        {
+                            DbC.Assert(this, presetParameters != null, "No presetParameters received");
+                            parametersToAdd = presetParameters;
+                        }
+                    }
 
-                // Unlock runs on every path once the lock succeeded, including the
-                // cached-reference branch; an unlock failure is asserted rather than reported
-                // through result.
-                _dataSync.UnlockDatasetRequest(context.RequestIdentifier);
-                context.Yield();
-                DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
-                DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+                    // Guid.Empty as parent UUID marks a top-level child; sub-children below pass the
+                    // new child's UUID instead.
+                    Sequence_ExecuteChildAddedRequest(context.NewChild(), childType, Guid.Empty, parametersToAdd, nestedCallHandle);
+                    context.Yield();
+                    if (context.WaitForResponse(5))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 5;
+                case 5:
+                    DbC.AssertResponseType(this, context, typeof(FcdTopologyClientData.ChildAddedResponse));
+                    result = context.ExecutionResult.Result.ResponseCode;
+                    if (context.ExecutionResult.IsSuccessful())
+                    {
+                        FcdTopologyClientData.ChildAddedResponse childAddedResponse = context.ExecutionResult.Result as FcdTopologyClientData.ChildAddedResponse;
+                        newParameters = childAddedResponse.NewParameters;
+                    }
+                    else
+                    {
+                        newParameters = null;
+                    }
+                    goto case 20;
+                case 20:
+                    if (!result.IsSuccess())
+                        goto case 25;
+                    ((IUuid2DtmReferenceTable)_uuid2DtmReference)[newParameters.Uuid] = dtmReference;
+
+                    // Parameters are written back only when they changed; a failed write is only
+                    // logged as a warning and does not change result.
+                    if (childParameters.Equals(newParameters))
+                        goto case 21;
+                    parametersServer.SetPrivateParametersRequest(context.RequestIdentifier, newParameters);
+                    context.Yield();
+                    if (context.WaitForResponse(6))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 6;
+                case 6:
+                    DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.SetPrivateParametersResponse));
+                    DbC.WarnIfNotSuccess(this, context, "SetPrivateParametersRequest");
+                    goto case 21;
+                case 21:
+                    if (!CanChildTypeHaveSubChildren(childType))
+                        goto case 24;
+                    parentServer = CreateDirectFcdParentServerProxy(childDtmInstance, nestedCallHandle);
+                    parentServer.GetChildPrivateParametersRequest(context.RequestIdentifier);
+                    context.Yield();
+                    if (context.WaitForResponse(7))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 7;
+                case 7:
+                    DbC.AssertResponseType(this, context, typeof(FcdParentClientData.GetChildPrivateParametersResponse));
+                    if (!context.ExecutionResult.Result.IsSuccessful())
+                        goto case 24;
+                    FcdParentClientData.GetChildPrivateParametersResponse childParametersResponse = context.ExecutionResult.Result as FcdParentClientData.GetChildPrivateParametersResponse;
+                    // An empty sub-child list skips both the loop and the write-back.
+                    if (childParametersResponse.ChildParameters.Length == 0)
+                        goto case 24;
+                    subChildren = childParametersResponse.ChildParameters;
+                    subChildParametersChanged = false;
+                    newSubChildParameters = new FcdDtmParameters[subChildren.Length];
+                    index = 0;
+                    goto case 22;
+                case 22:
+                    if (index >= subChildren.Length)
+                        goto case 23;
+                    // Each sub-child is registered under the new parent's UUID, in the order the
+                    // parent server returned them.
+                    Sequence_ExecuteChildAddedRequest(context.NewChild(), subChildren[index].ChildType, newParameters.Uuid, subChildren[index], nestedCallHandle);
+                    context.Yield();
+                    if (context.WaitForResponse(8))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 8;
+                case 8:
+                    DbC.AssertResponseType(this, context, typeof(FcdTopologyClientData.ChildAddedResponse));
+                    result = context.ExecutionResult.Result.ResponseCode;
+                    // On the first failing sub-child the loop stops and the changed flag is cleared,
+                    // so no partial array is written back and result keeps the failure.
+                    if (!result.IsSuccess())
+                    {
+                        subChildParametersChanged = false;
+                        goto case 23;
+                    }
+
+                    FcdTopologyClientData.ChildAddedResponse subChildAddedResponse = context.ExecutionResult.Result as FcdTopologyClientData.ChildAddedResponse;
+                    newSubChildParameters[index] = subChildAddedResponse.NewParameters;
+                    DbC.Assert(this, newSubChildParameters[index] != null, "NewParameters are null");
+                    // One changed sub-child is enough to write back the whole array, including
+                    // entries that stayed the same.
+                    if (!subChildren[index].Equals(subChildAddedResponse.NewParameters))
+                        subChildParametersChanged = true;
+                    index++;
+                    goto case 22;
+                case 23:
+                    if (!subChildParametersChanged)
+                        goto case 24;
+                    parentServer.SetChildPrivateParametersRequest(context.RequestIdentifier, newSubChildParameters);
+                    context.Yield();
+                    if (context.WaitForResponse(9))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 9;
+                case 9:
+                    DbC.AssertResponseType(this, context, typeof(FcdParentClientData.SetChildPrivateParametersResponse));
+                    result = context.ExecutionResult.Result.ResponseCode;
+                    goto case 24;
+                case 24:
+                    // The hook runs after a successful add even if a sub-child registration or the
+                    // sub-child write-back failed.
+                    ChildAdded();
+                    goto case 25;
+                case 25:
+                    // Release runs on every path after a successful allocation, including an
+                    // unsupported child type or a failed private-parameter read.
+                    _topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, childDtmInstance);
+                    context.Yield();
+                    if (context.WaitForResponse(10))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 10;
+                case 10:
+                    DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
+                    goto case 26;
+                case 26:
+                    // Unlock runs on every path once the lock succeeded, including the
+                    // cached-reference branch; an unlock failure is asserted rather than reported
+                    // through result.
+                    _dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+                    context.Yield();
+                    if (context.WaitForResponse(11))
+                        goto ExitFunction;
+                    context.BreakAfterYield = true;
+                    goto case 11;
+                case 11:
+                    DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+                    DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+                    goto case 27;
+                case 27:
+                    _client.AddChildDtmResponse(requestId, result);
+                    context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+                    return;
             }
+        ExitFunction:
+            context.PushObject(result);
+            context.PushObject(childDtmInstance);
+            context.PushObject(childParameters);
+            context.PushObject(childType);
+            context.PushObject(newParameters);
+            context.PushObject(parametersServer);
+            context.PushObject(parentServer);
+            context.PushObject((object)subChildren);
+            context.PushObject((object)newSubChildParameters);
+            context.PushObject(subChildParametersChanged);
+            context.PushObject(index);
+        }
 
-            _client.AddChildDtmResponse(requestId, result);
+        [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        private void Sequence_AddChildDtm_Proxy(SequenceContext context)
+        {
+            object[] parameters = context.SequenceParameters;
+            Sequence_AddChildDtm_Impl(context, (int)parameters[0], (NestedCallHandle)parameters[1], (DtmReference)parameters[2]);
+        }
+
+        private void Sequence_AddChildDtm(SequenceContext context, int requestId, NestedCallHandle nestedCallHandle, DtmReference dtmReference)
+        {
+            if (context == null)
+                context = new SequenceContext();
+            context.ContextInformation.SequenceFunction = Sequence_AddChildDtm_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[] { requestId, nestedCallHandle, dtmReference });
         }
 
         /// <summary>
