@@ -365,6 +365,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				return new DoubleDataObject();
 			}
+			if (value is PrireLin.DataTypes.EnumerationListValue)
+			{
+				return new EnumerationListAttributeDataObject();
+			}
 			if (value is U8Value)
 			{
 				return new U8DataObject();
@@ -372,6 +376,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			if (value is U16Value)
 			{
 				return new U16DataObject();
+			}
+			if (value is I16Value)
+			{
+				return new I16DataObject();
 			}
 			return new U32DataObject();
 		}
