@@ -11,7 +11,7 @@ namespace Suite.Tests.FF
 {
     /// <summary>
     /// The FF block data objects: the records exchanged with the device as byte strings (MODE_BLK,
-    /// ALARM_SUM, FD_SIMULATE) and the online block's rule that parameters marked
+    /// ALARM_SUM, FD_SIMULATE, a DS-65 value and status) and the online block's rule that parameters marked
     /// DAWritableInBlockMode are writable only in their block modes.
     /// </summary>
     public class FFBlockTests
@@ -33,6 +33,8 @@ namespace Suite.Tests.FF
             }
 
             public SimulationRecord SIMULATION;
+
+            public DS_65_DataObjectRecord OUT;
 
             public FFResourceBlockOnlineContainer FFResourceBlockParameters;
 
@@ -91,7 +93,7 @@ namespace Suite.Tests.FF
         }
 
         [Fact]
-        public void AlarmSummaryAndDiagnosticSimulationUseTheDeviceByteLayout()
+        public void RecordsUseTheDeviceByteLayout()
         {
             OosOnlyBlock block = DecoratedBlock();
             FFAlarmSummaryRecord alarms = block.FFResourceBlockParameters.ALARM_SUM;
@@ -111,6 +113,12 @@ namespace Suite.Tests.FF
             simulation.ENABLE_DISABLE.Value = true;
             Assert.Equal(new byte[] { 0x00, 0x00, 0x01, 0x00, 0x80, 0x00, 0x00, 0x02, 0x02 }, ((ByteArrayValue)simulation.DeviceValue).Value);
             Assert.ThrowsAny<Exception>(() => simulation.DeviceValue = new ByteArrayValue(new byte[8]));
+
+            block.OUT.DeviceValue = new ByteArrayValue(new byte[] { 0x80, 0x41, 0x20, 0x00, 0x00 });
+            Assert.Equal(0x80, (int)block.OUT.Status.Value);
+            Assert.Equal(10.0, block.OUT.Value.Value);
+            block.OUT.Value.Value = -2.5;
+            Assert.Equal(new byte[] { 0x80, 0xC0, 0x20, 0x00, 0x00 }, ((ByteArrayValue)block.OUT.DeviceValue).Value);
         }
     
 
