@@ -37,7 +37,7 @@ namespace Briririx.Fdh1.DeviceModel.Online
       InternalMasterEnabled.Value = snapshot.Segment.Actual.InternalMasterEnabled;
       InternalMasterPrimaryMode.Value = snapshot.Segment.Actual.InternalMasterPrimaryMode;
       ChangeDefaultAddresses.Value = snapshot.Segment.Actual.ChangeDefaultAddresses;
-      PowerMode.Value = (Fdh1BaseDataTypes.Fdh1PowerModes)snapshot.System.PowerMode;
+      PowerMode.Value = (Fdh1PowerModeEnum)snapshot.System.PowerMode;
       WrongFieldbusType.Value = wrongFieldbusType;
       // Below 8.9 the panel shows that communication cannot be enabled. For example, 8.8 gives
       // true and 8.9 gives false.

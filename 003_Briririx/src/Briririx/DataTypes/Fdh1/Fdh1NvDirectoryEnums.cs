@@ -1,0 +1,45 @@
+namespace Briririx.DataTypes.Fdh1
+{
+	/// <summary>
+	/// The codes of the FDH-1's non-volatile memory directory: the storage a directory is read from
+	/// and the type of each section in it, each a byte on the wire. The device's own numbers are not
+	/// in the repository: the members stand under the names the callers use, numbered in that order.
+	/// </summary>
+	public static class Fdh1NvDirectoryEnums
+	{
+		public enum EStorageType : byte
+		{
+			Normal,
+			ESTORAGE_TYPE_SYSTEM,
+			STORAGE_TYPE_FRAM,
+			Flash1,
+			FbfFlash
+		}
+
+		public enum ESectionType : byte
+		{
+			Free,
+			Erased,
+			NotEmpty,
+			OperationalSegment,
+			HistoricSegment,
+			SnapshotReport,
+			SnapshotReport_Filled,
+			SnapshotPart2,
+			SnapshotInclusion,
+			ScalingReport,
+			FailureMarginReport,
+			HistoryRecording,
+			OscilloscopeRecording,
+			SECTION_TYPE_SNAPSHOT,
+			SECTION_TYPE_OSCILLOSCOPE,
+			SECTION_TYPE_OSCILLOSCOPE_TPR,
+			SECTION_TYPE_OSCILLOSCOPE_PD,
+			SECTION_TYPE_SCOPADDATA,
+			SECTION_TYPE_HISTORY_BUFFER,
+			SECTION_TYPE_FAILURE_MARGIN,
+			SECTION_TYPE_FAILURE_PROTOCOL,
+			SECTION_TYPE_EXCESS
+		}
+	}
+}
