@@ -9,6 +9,12 @@
 //   FdtFrame.exe <ProgId> --itemlist      asks the DTM for its items (IDtmSingleDeviceDataAccess)
 //   FdtFrame.exe <ProgId> --read <id>...  reads those items
 //   FdtFrame.exe <ProgId> --upload        uploads the device's parameters (IDtmOnlineParameter)
+//   FdtFrame.exe <ProgId> ... --child-read <index> <subindex> | --child-write <index> <subindex> <hex>
+//                         | --child-identify   (in a row with functions, e.g. after OfflineGui)
+//                                         acts for a child DTM under the DTM (an FF device on its
+//                                         channel): connects on the DTM's communication channel,
+//                                         reads or writes the FF object (after the FMS initiate) or
+//                                         identifies the device, disconnects
 // and prints the answers the DTM sends back.
 using System;
 using System.IO;
@@ -56,9 +62,20 @@ namespace FdtFrame
 			else if (args.Length > 1 && args[1] == "--upload")
 				result = frame.Upload(dtm) ? 0 : 1;
 			else
-				foreach (string functionId in args.Skip(1))
-					if (!frame.OpenFunction(dtm, functionId))
+				for (int i = 1; i < args.Length; i++)
+				{
+					bool done;
+					if (args[i] == "--child-read" && i + 2 < args.Length)
+						done = new Child(dtm as IFdtCommunication).Read(ushort.Parse(args[++i]), byte.Parse(args[++i]));
+					else if (args[i] == "--child-write" && i + 3 < args.Length)
+						done = new Child(dtm as IFdtCommunication).Write(ushort.Parse(args[++i]), byte.Parse(args[++i]), args[++i]);
+					else if (args[i] == "--child-identify")
+						done = new Child(dtm as IFdtCommunication).Identify();
+					else
+						done = frame.OpenFunction(dtm, args[i]);
+					if (!done)
 						result = 1;
+				}
 			dtm.ReleaseDtm();
 			return result;
 		}
@@ -214,6 +231,98 @@ namespace FdtFrame
 		public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success)
 		{
 			Console.WriteLine(systemTag + ": function " + invokeId + (success ? " done" : " failed"));
+		}
+
+		/// <summary>
+		/// A child DTM under the DTM, as the frame holds it: its communication requests (FDT FF H1
+		/// documents) are handed to its parent's channel; the answers are written out.
+		/// </summary>
+		public sealed class Child : IFdtCommunicationEvents
+		{
+			private const string Root = "<FDT xmlns=\"x-schema:FdtFFH1CommunicationSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\" xmlns:fftypes=\"x-schema:FdtFFDataTypesSchema.xml\" xmlns:fms=\"x-schema:FdtFFFmsSchema.xml\">";
+			private const string Address = "<fftypes:DataLinkAddress nodeId=\"20\" linkId=\"0\" selector=\"0\" />";
+			private readonly IFdtCommunication _parent;
+			private readonly System.Collections.Concurrent.BlockingCollection<string> _answers = new System.Collections.Concurrent.BlockingCollection<string>();
+
+			public Child(IFdtCommunication parent)
+			{
+				_parent = parent;
+			}
+
+			public void OnConnectResponse(string invokeId, string response) { _answers.Add(response); }
+			public void OnTransactionResponse(string invokeId, string response) { _answers.Add(response); }
+			public void OnDisconnectResponse(string invokeId, string response) { _answers.Add(response); }
+
+			/// <summary>The answer to the request sent (written out), null where none came.</summary>
+			private string Answer(string what, bool sent)
+			{
+				string answer;
+				if (!sent || !_answers.TryTake(out answer, 20000))
+				{
+					Console.WriteLine(what + ": no answer");
+					return null;
+				}
+				Console.WriteLine(what + ": " + answer);
+				return answer;
+			}
+
+			private static string CommunicationReference(string document)
+			{
+				System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
+				xml.LoadXml(document);
+				System.Xml.XmlAttribute reference = (System.Xml.XmlAttribute)xml.SelectSingleNode("//@*[local-name()='communicationReference']");
+				return reference == null ? null : reference.Value;
+			}
+
+			private string Connect()
+			{
+				if (_parent == null)
+					return null;
+				string connected = Answer("connect", _parent.ConnectRequest(this, "connect", "FF H1", Root + "<ConnectRequest /></FDT>"));
+				return connected == null ? null : CommunicationReference(connected);
+			}
+
+			private void Disconnect(string reference)
+			{
+				Answer("disconnect", _parent.DisconnectRequest(reference, "disconnect",
+					Root + "<DisconnectRequest fftypes:communicationReference=\"" + reference + "\" /></FDT>"));
+			}
+
+			public bool Read(ushort index, byte subIndex)
+			{
+				return Fms("read", "<fms:FmsReadRequest><fms:AccessSpecificationVar><fftypes:Index fdt:index=\"" + index + "\" /></fms:AccessSpecificationVar><fftypes:SubIndex subIndex=\"" + subIndex + "\" /></fms:FmsReadRequest>", "FmsReadResponse");
+			}
+
+			public bool Write(ushort index, byte subIndex, string hexBytes)
+			{
+				return Fms("write", "<fms:FmsWriteRequest><fms:AccessSpecificationVar><fftypes:Index fdt:index=\"" + index + "\" /></fms:AccessSpecificationVar><fftypes:SubIndex subIndex=\"" + subIndex + "\" /><fdt:CommunicationData byteArray=\"" + hexBytes + "\" /></fms:FmsWriteRequest>", "FmsStandardResponse");
+			}
+
+			/// <summary>Connect, FMS initiate, the FMS request, disconnect; true where it was answered with the response expected.</summary>
+			private bool Fms(string what, string request, string expected)
+			{
+				string reference = Connect();
+				if (reference == null)
+					return false;
+				string initiated = Answer("initiate", _parent.TransactionRequest(reference, "initiate",
+					Root + "<fms:FmsInitiateRequest fdt:tag=\"ZENRAFEN\">" + Address + "</fms:FmsInitiateRequest></FDT>"));
+				string answer = initiated != null && initiated.Contains("FmsInitiateResponse")
+					? Answer(what, _parent.TransactionRequest(reference, what, Root + request + "</FDT>"))
+					: null;
+				Disconnect(reference);
+				return answer != null && answer.Contains(expected);
+			}
+
+			public bool Identify()
+			{
+				string reference = Connect();
+				if (reference == null)
+					return false;
+				string identified = Answer("identify", _parent.TransactionRequest(reference, "identify",
+					Root + "<SmIdentifyRequest>" + Address + "</SmIdentifyRequest></FDT>"));
+				Disconnect(reference);
+				return identified != null && identified.Contains("SmIdentifyResponse");
+			}
 		}
 
 		private static bool HasProgId(Type type, string progId)
