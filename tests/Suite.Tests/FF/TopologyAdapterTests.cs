@@ -37,8 +37,9 @@ namespace Suite.Tests.FF
         {
             public CoDIAException Result;
             public EnumFcdChildDescription[] Children;
+            public FcdDtmParameters[] ChildParameters;
             public void GetChildrenResponse(int requestId, CoDIAException result, EnumFcdChildDescription[] children) { Result = result; Children = children; }
-            public void GetChildPrivateParametersResponse(int requestId, CoDIAException result, FcdDtmParameters[] childParameters) { }
+            public void GetChildPrivateParametersResponse(int requestId, CoDIAException result, FcdDtmParameters[] childParameters) { Result = result; ChildParameters = childParameters; }
             public void SetChildPrivateParametersResponse(int requestId, CoDIAException result) { }
             public void AddChildResponse(int requestId, CoDIAException result) { }
             public void RemoveChildResponse(int requestId, CoDIAException result) { }
@@ -137,6 +138,34 @@ namespace Suite.Tests.FF
 
             Assert.True(client.Result.IsSuccess());
             Assert.Equal(new[] { EnumFcdChildDescription.Port, EnumFcdChildDescription.Adm }, client.Children);
+            Assert.Equal(0, topology.Allocated);
+            Assert.Equal(0, dataSync.Locked);
+        }
+
+        [Fact]
+        public void TheChildParametersAreThoseOfEachDtmOnTheChannel()
+        {
+            Topology topology = new Topology { Test = this };
+            FcdPortParameters port = new FcdPortParameters(Guid.NewGuid(), "Port 1", "COM1");
+            FcdAdmParameters adm = new FcdAdmParameters(Guid.NewGuid(), "ADM 1", 3, new string[0]);
+            topology.Children.Add(new DtmReference("PORT1"), port);
+            topology.Children.Add(new DtmReference("ADM1"), adm);
+            DataSync dataSync = new DataSync { Test = this };
+            Client client = new Client();
+            Uuid2DtmReferenceCache cache = new Uuid2DtmReferenceCache(new Uuid2DtmReferenceDataObject(), new StringDataObject());
+            cache.SetSelectedFrames("");
+            cache.SetFrameName("FdtFrame");
+            ParentServer server = new ParentServer(cache);
+            server.SetClient(client);
+            server.SetDataSyncServer(dataSync);
+            server.SetTopologyManagementServer(topology);
+
+            ((IFcdParentServer)server).GetChildPrivateParametersRequest(1);
+            while (_pending.Count > 0)
+                _pending.Dequeue()();
+
+            Assert.True(client.Result.IsSuccess());
+            Assert.Equal(new FcdDtmParameters[] { port, adm }, client.ChildParameters);
             Assert.Equal(0, topology.Allocated);
             Assert.Equal(0, dataSync.Locked);
         }
