@@ -651,6 +651,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		/// <param name="context">Threading context to use</param>
 		/// <param name="requestId">Identifier for request</param>
 		/// <param name="childParameters">Private parameters of the children</param>
+#if COROUTINE_COMPILER_INPUT_FORM
 		[Sequence]
 		private void Sequence_SetChildPrivateParameters(SequenceContext context, int requestId, FcdDtmParameters[] childParameters)
 		{
@@ -744,6 +745,149 @@ namespace Briririx.Shared.FdtTopologyAdapter
 			DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
 		Done:
 			_client.SetChildPrivateParametersResponse(requestId, exception);
+		}
+#endif
+
+		// Sequence_SetChildPrivateParameters above is the co-routine compiler's input form; it runs
+		// in this step form (position n resumes after the n-th wait of the input form).
+		private sealed class SetChildPrivateParametersLocals
+		{
+			public CoDIAException exception;
+			public NestedCallHandle nestedCallHandle;
+			public TopologyManagementClientData.GetChildDtmsResponse response;
+			public TopologyManagementClientData.AllocateDtmInstanceResponse dtm;
+			public int i;
+		}
+
+		private void Sequence_SetChildPrivateParameters(SequenceContext context, int requestId, FcdDtmParameters[] childParameters)
+		{
+			context.ContextInformation.SequenceFunction = Sequence_SetChildPrivateParameters_Proxy;
+			CoRoutine.ExecuteSequence(context, new object[] { requestId, childParameters });
+		}
+
+		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		private void Sequence_SetChildPrivateParameters_Proxy(SequenceContext context)
+		{
+			Sequence_SetChildPrivateParameters_Impl(context, (int)context.SequenceParameters[0], (FcdDtmParameters[])context.SequenceParameters[1]);
+		}
+
+		private void Sequence_SetChildPrivateParameters_Impl(SequenceContext context, int requestId, FcdDtmParameters[] childParameters)
+		{
+			SetChildPrivateParametersLocals l;
+			if (context.ExecutionPosition < 0)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			if (context.ExecutionPosition > 8)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+			int step = context.ExecutionPosition;
+			l = step == 0 ? new SetChildPrivateParametersLocals() : (SetChildPrivateParametersLocals)context.PopObject();
+			while (true)
+			{
+				int wait;
+				switch (step)
+				{
+					case 0:
+						DbC.RequireMemberNotNull(this, _topologyManagementServer);
+						// 'parent' node's DTM in special case has no uuid, so allocate an independent one
+						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						_dataSync.LockDatasetRequest(context.RequestIdentifier);
+						wait = 1;
+						break;
+					case 1:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 9; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						wait = 2;
+						break;
+					case 2:
+						Sequence_GetFirstChannelCached(context.NewChild(), l.nestedCallHandle);
+						wait = 3;
+						break;
+					case 3:
+						// If there are no channels, there is nothing to do in this object
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 10; continue; }
+						DtmChannel channel = context.ExecutionResult.Result.ToObject() as DtmChannel;
+						DbC.RequireParameterNotNull(this, channel);
+						_topologyManagementServer.GetChildDtmsRequest(context.RequestIdentifier, l.nestedCallHandle, channel);
+						wait = 4;
+						break;
+					case 4:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.GetChildDtmsResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 10; continue; }
+						l.response = context.ExecutionResult.Result as TopologyManagementClientData.GetChildDtmsResponse;
+						// Children and parameters are paired by position, so the counts must match. For
+						// example, 3 child DTMs and 2 parameter sets give an error and nothing is set.
+						if (l.response.ChildDtms.Length != childParameters.Length)
+						{
+							l.exception = new CoDIAException("Number of childParameters does not match number of actual child DTMs");
+							step = 10;
+							continue;
+						}
+						l.i = 0;
+						step = 11;
+						continue;
+					case 11:
+						// the next child, else unlock
+						if (l.i >= childParameters.Length) { step = 10; continue; }
+						// relate the software UUID to the software instance (for next channel stage protocol pass)
+						((IUuid2DtmReferenceTable)_uuid2DtmReference)[childParameters[l.i].Uuid] = l.response.ChildDtms[l.i];
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.response.ChildDtms[l.i]);
+						wait = 5;
+						break;
+					case 5:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						// An allocation failure skips this child and continues with the next one. The
+						// reported exception is the last allocation result.
+						if (!l.exception.IsSuccess()) { l.i++; step = 11; continue; }
+						l.dtm = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
+						IFcdParametersServer paramSvc = CreateDirectFcdParametersServerProxy(l.dtm.DtmInstance, l.nestedCallHandle);
+						paramSvc.SetPrivateParametersRequest(context.RequestIdentifier, childParameters[l.i]);
+						wait = 6;
+						break;
+					case 6:
+						DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.SetPrivateParametersResponse));
+						// A failed set on one child is only logged and does not stop the others.
+						DbC.WarnIfNotSuccess(this, context, "SetPrivateParametersRequest");
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.dtm.DtmInstance);
+						wait = 7;
+						break;
+					case 7:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
+						DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
+						l.i++;
+						step = 11;
+						continue;
+					case 10:
+						// Error: unlock the dataset
+						_dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+						wait = 8;
+						break;
+					case 8:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+						DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+						step = 9;
+						continue;
+					default:
+						// Done
+						_client.SetChildPrivateParametersResponse(requestId, l.exception);
+						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+						return;
+				}
+				context.Yield();
+				if (context.WaitForResponse(wait))
+				{
+					context.PushObject(l);
+					context.SequenceParameters[0] = requestId;
+					context.SequenceParameters[1] = childParameters;
+					return;
+				}
+				context.BreakAfterYield = true;
+				step = wait;
+			}
 		}
 
 		#endregion
