@@ -13,7 +13,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// attributes of its field; constraints attached to it are evaluated again whenever it or one of the
 	/// constraints' arguments changes.
 	/// </summary>
-	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable
+	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable, IDataObjectName, IRefreshRelation
 	{
 		private class Template : DataObjectTemplate
 		{
@@ -49,6 +49,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		private readonly List<ISyncSubscriber> _listeningSubscribers = new List<ISyncSubscriber>();
 		private bool _valueChangePending;
 		private CoDIAValue _defaultValue;
+		private int _refreshCauses;
 		private readonly Hashtable _context = new Hashtable();
 		private readonly Dictionary<string, DataObjectBase> _attributeDataObjects = new Dictionary<string, DataObjectBase>();
 
@@ -70,9 +71,14 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		public string Name { get; private set; }
 
 		/// <summary>
-		/// The container whose field holds the data object.
+		/// The container (or record) whose field holds the data object.
 		/// </summary>
-		public IDataObjectTreeNode Parent { get; internal set; }
+		public IDataObjectNavigation Parent { get; internal set; }
+
+		string IDataObjectName.Name
+		{
+			get { return Name == null ? null : Name.Substring(Name.LastIndexOf('.') + 1); }
+		}
 
 		/// <summary>
 		/// The entries of the communication context (ConstantContextEntry attributes, SetContextEntry);
@@ -449,6 +455,46 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		public void RemoveUsingSubscriber(ISyncSubscriber subscriber)
 		{
 			_usingSubscribers.Remove(subscriber);
+		}
+
+		/// <summary>
+		/// The full name of the data object in its tree (its Name).
+		/// </summary>
+		public string FullQualifiedName
+		{
+			get { return Name; }
+		}
+
+		/// <summary>
+		/// Whether the value is to be kept refreshed from its source: a using subscriber holds it, or
+		/// someone asked for it (RefreshDesired) and has not taken it back.
+		/// </summary>
+		public bool RefreshEnabled
+		{
+			get { return _refreshCauses > 0 || _usingSubscribers.Count > 0; }
+		}
+
+		/// <summary>
+		/// Asks for the value to be kept refreshed; the subscribers hear of the first request.
+		/// </summary>
+		public void RefreshDesired()
+		{
+			_refreshCauses++;
+			if (_refreshCauses == 1)
+			{
+				FireSubscriber(PublishingReasons.AddRefresh, null);
+			}
+		}
+
+		/// <summary>
+		/// Takes a request for refreshing back; the subscribers hear when the last is gone.
+		/// </summary>
+		public void NoRefreshDesired()
+		{
+			if (_refreshCauses > 0 && --_refreshCauses == 0)
+			{
+				FireSubscriber(PublishingReasons.RemoveRefresh, null);
+			}
 		}
 
 		/// <summary>
