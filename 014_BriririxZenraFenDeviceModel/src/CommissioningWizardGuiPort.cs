@@ -4,6 +4,7 @@ using System.Diagnostics;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Services.Application.UserInteraction;
 using BrinoLin.Frameworks.DeviceApplicationModules;

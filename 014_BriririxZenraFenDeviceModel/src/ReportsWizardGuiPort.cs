@@ -8,6 +8,7 @@ using PrireLin.Frameworks.Communication;
 using BrinoLin.Services.Application.Communication;
 using BrinoLin.Infrastructure.Logging;
 using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using Briririx.ZenraFen.DeviceModel.Structure;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;

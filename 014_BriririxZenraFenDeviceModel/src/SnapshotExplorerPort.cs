@@ -11,6 +11,7 @@ namespace Briririx.ZenraFen.DeviceModel
   using PrireLin.Frameworks.BaseModules;
   using PrireLin.Frameworks.DataObjects;
   using PrireLin.Frameworks.DataObjects.DefaultTrees;
+  using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
   using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
   using BrinoLin.Services.Application.DataAccess.DataAccessService;
   using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;

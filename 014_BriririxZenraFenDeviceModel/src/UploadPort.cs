@@ -13,6 +13,7 @@ using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;

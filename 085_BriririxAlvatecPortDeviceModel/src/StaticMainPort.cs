@@ -17,6 +17,7 @@ using PrireLin.DataTypes;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Communication;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
 using PrireLin.Services.Application.Communication.TransactionManagementService;

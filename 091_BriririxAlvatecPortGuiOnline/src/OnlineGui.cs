@@ -11,6 +11,7 @@ using Briririx.ZenraFen.Controls;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using PrireLin.Components.GUI.NativeControls.MessageArea;
 using BrinoLin.Infrastructure.Localization;
+using PrireLin.Components.GUI.NativeControls.XPExplorerBar;
 using System.Drawing;
 #endregion
 

@@ -1,5 +1,6 @@
 using Briririx.ZenraFen.DeviceModel.Structure.Container;
 using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure

@@ -6,6 +6,7 @@ using PrireLin.Frameworks.DataObjects;
 using BrinoLin.BasicDataTypes;
 using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Frameworks.DataObjects.Framework;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser;
