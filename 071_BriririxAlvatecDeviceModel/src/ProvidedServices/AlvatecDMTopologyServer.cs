@@ -86,7 +86,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 
 			TEPort port = null;
 			bool addingPort = false;
-			if(childTypes[0] == EnumFcdChildDescription.DMAM)
+			if(childTypes[0] == EnumFcdChildDescription.Dmam)
 			{
 				DbC.Assert(this, parentUuid == Guid.Empty
 					, "when adding a port, parentUuid must not be given");
@@ -104,7 +104,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 				}
 				// Stands in for the port being added, so the per-port check below sees zero
 				// existing ADMs and the SerialStandard limit of 32.
-				port = new TEPort(new PortAddress("1", PortAddress.EnumPortType.SerialStandard), "Port");
+				port = new TEPort(new PortAddress("1", PortAddress.EnumPortType.SerialPort), "Port");
 
 				addingPort = true;
 			}
@@ -258,7 +258,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 						// The old UUID is kept only if no element in the tree already has it, so
 						// IDs stay unique.
 						if(oldParameters.Uuid != Guid.Empty
-							&& topology.FindItem(oldParameters.Uuid, TopologyWalker.WalkingDepth.AllItems) == null)
+							&& topology.FindItem(oldParameters.Uuid, TopologyWalker.WalkingDepth.Full) == null)
 							child.Id = oldParameters.Uuid;
 						if(oldAdmParameters != null)
 						{
@@ -285,7 +285,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 
 				break;
 
-			case EnumFcdChildDescription.DMAM:
+			case EnumFcdChildDescription.Dmam:
 				if(parentUuid != Guid.Empty)
 					exception = new CoDIAException("parentUuid not valid for Dmam");
 				else
@@ -306,13 +306,13 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 					// keep the old address even if it is already in use.
 					if(portAddress == null)
 						portAddress = new PortAddress(String.Empty);
-					else if(portAddress.PortType == PortAddress.EnumPortType.SerialStandard
+					else if(portAddress.PortType == PortAddress.EnumPortType.SerialPort
 						&& topology.FindPortByAddress(portAddress) != null)
 						portAddress.Address = topology.GetNextFreePortAddress();
 
 					TEPort newPort = new TEPort(portAddress, portTag);
 					if(oldParameters.Uuid != Guid.Empty
-						&& topology.FindItem(oldParameters.Uuid, TopologyWalker.WalkingDepth.AllItems) == null)
+						&& topology.FindItem(oldParameters.Uuid, TopologyWalker.WalkingDepth.Full) == null)
 						newPort.Id = oldParameters.Uuid;
 
 					topology.AddPort(newPort);
@@ -338,7 +338,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 		{
 			TEAlvatec topology = Topology;
 
-			TopologyElement item = topology.FindItem(uuid, TopologyWalker.WalkingDepth.AttributesOnly);
+			TopologyElement item = topology.FindItem(uuid, TopologyWalker.WalkingDepth.Full);
 			// Captured before removal. Siblings are recomputed only when the removed item was
 			// violating a constraint.
 			bool originallySatisfied = item == null || item.AllConstraintsSatisfied();
@@ -375,7 +375,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 
 			TEAlvatec topology = Topology;
 
-			TopologyElement item = topology.FindItem(oldUuid, TopologyWalker.WalkingDepth.AttributesOnly);
+			TopologyElement item = topology.FindItem(oldUuid, TopologyWalker.WalkingDepth.Full);
 			if(item != null)
 			{
 				if(item is TEPort)

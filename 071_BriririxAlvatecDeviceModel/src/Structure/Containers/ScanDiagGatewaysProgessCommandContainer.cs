@@ -8,7 +8,6 @@ using PrireLin.Frameworks.DataObjects.Framework;
 using AlleLix;
 using System.Collections;
 using Briririx.DataTypes;
-using DataTypes;
 
 
 namespace Briririx.Alvatec.DeviceModel.Structure.Containers

@@ -7,7 +7,6 @@ using Briririx.DataTypes.ALVATECTopology;
 using PrireLin.Frameworks.DataObjects.Framework;
 
 using AlleLix;
-using DataTypes;
 
 
 namespace Briririx.Alvatec.DeviceModel.Structure.Containers

@@ -19,6 +19,39 @@ namespace Briririx.DataTypes.ALVATECTopology
 			Segments = segments;
 		}
 
+		/// <summary>
+		/// A new ADM for the port: the lowest address and the first tag "ADM n" the port has free,
+		/// with its four segments.
+		/// </summary>
+		public TEAdm(TEPort port)
+			: this(0, string.Empty, new[] { new TESegment(1), new TESegment(2), new TESegment(3), new TESegment(4) })
+		{
+			for (byte address = 1; address <= 247; address++)
+			{
+				if (port.IsUniqueAdmAddress(address))
+				{
+					_address = address;
+					break;
+				}
+			}
+			for (int n = 1; Tag.Length == 0; n++)
+			{
+				string tag = "ADM " + n.ToString(System.Globalization.CultureInfo.InvariantCulture);
+				if (port.IsUniqueAdmTag(tag))
+				{
+					Tag = tag;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The tags of the segments in order.
+		/// </summary>
+		public string[] SegmentTags
+		{
+			get { return Array.ConvertAll(_segments, segment => segment.Tag); }
+		}
+
 		public TEAdm(Guid id, byte address, string tag, TESegment[] segments)
 			: this(address, tag, segments)
 		{

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 
 namespace Briririx.DataTypes.ALVATECTopology
 {
@@ -27,6 +29,78 @@ namespace Briririx.DataTypes.ALVATECTopology
 		public TEPort[] Ports
 		{
 			get { return _ports.ToArray(); }
+			set
+			{
+				_ports.Clear();
+				foreach (TEPort port in value ?? new TEPort[0])
+				{
+					AddPort(port);
+				}
+			}
+		}
+
+		/// <summary>
+		/// The number of ADMs on all ports.
+		/// </summary>
+		public int TotalAdmCount
+		{
+			get { return _ports.Sum(port => port.ADMs.Length); }
+		}
+
+		/// <summary>
+		/// The port of the tag, or null.
+		/// </summary>
+		public TEPort FindPortByTag(string tag)
+		{
+			return _ports.Find(port => port.Tag == tag);
+		}
+
+		/// <summary>
+		/// The first tag "Port n" (n from 1) that no port has.
+		/// </summary>
+		public string GetNextFreePortTag()
+		{
+			for (int n = 1; ; n++)
+			{
+				string tag = "Port " + n.ToString(CultureInfo.InvariantCulture);
+				if (FindPortByTag(tag) == null)
+				{
+					return tag;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The lowest serial port number (1 to 255) that no serial port of the ALVATEC has, as
+		/// address text; null when all are taken.
+		/// </summary>
+		public string GetNextFreePortAddress()
+		{
+			for (int n = 1; n <= 255; n++)
+			{
+				string address = n.ToString(CultureInfo.InvariantCulture);
+				if (FindPortByAddress(new PortAddress(address, PortAddress.EnumPortType.SerialPort)) == null)
+				{
+					return address;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Takes a port, or an ADM from its port, out of the tree; false for any other element or one
+		/// not in the tree.
+		/// </summary>
+		public bool RemoveItem(TopologyElement item)
+		{
+			TEPort port = item as TEPort;
+			if (port != null)
+			{
+				return _ports.Remove(port);
+			}
+			TEAdm adm = item as TEAdm;
+			TEPort parent = adm != null ? adm.Parent as TEPort : null;
+			return parent != null && _ports.Contains(parent) && parent.RemoveAdm(adm);
 		}
 
 		public override TopologyElement[] ChildElements

@@ -71,6 +71,19 @@ namespace Briririx.DataTypes.ALVATECTopology
 			_adms.Add(adm);
 		}
 
+		public bool RemoveAdm(TEAdm adm)
+		{
+			return _adms.Remove(adm);
+		}
+
+		/// <summary>
+		/// Whether no ADM of the port has the tag.
+		/// </summary>
+		public bool IsUniqueAdmTag(string tag)
+		{
+			return !_adms.Exists(adm => adm.Tag == tag);
+		}
+
 		/// <summary>
 		/// The ADM of the id, or null.
 		/// </summary>

@@ -129,6 +129,14 @@ namespace Briririx.DataTypes.ALVATECTopology
 		}
 
 		/// <summary>
+		/// Whether no property of the element breaks its constraint (as last marked).
+		/// </summary>
+		public bool AllConstraintsSatisfied()
+		{
+			return (SumPropertyFlags & PropertyFlags.HasInvalidStateElements) == 0;
+		}
+
+		/// <summary>
 		/// Marks each property whose value breaks its constraint (HasInvalidStateElements), and
 		/// clears the mark of the others.
 		/// </summary>
