@@ -4,6 +4,7 @@ using PrireLin.Frameworks.DataObjects.Filters;
 using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_I;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 
 namespace Briririx.Adm.DeviceModel
 {

@@ -9,6 +9,7 @@ using DeviceModelCommunicationService = PrireLin.Services.Implementation.Applica
 
 namespace Briririx.Adm.DeviceModel
 {
+#if H1_I_SECOND_COPY // repeat of DmaSegment_H1_I.cs, which names the limit rules that exist (WarningMinLimitMaxRule, WarningMaxLimitMinRule)
     /// <summary>
     /// Segment current has warning and alarm limits on both sides. The warning limits take both a
     /// min and a max constraint from their arguments.
@@ -68,6 +69,7 @@ namespace Briririx.Adm.DeviceModel
         public AlarmLowLimit AlarmLowLimit;
 
     }
+#endif
 
     /// <summary>
     /// Offline alarm configuration is not applicable on DART or standalone boards.
