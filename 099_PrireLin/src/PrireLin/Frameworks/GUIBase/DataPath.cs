@@ -34,6 +34,24 @@ namespace PrireLin.Frameworks.GUIBase
         }
 
         /// <summary>This path followed by the given one, the given one's "^" and "$" resolved.</summary>
+        public bool IsEmpty
+        {
+            get { return _names.Length == 0; }
+        }
+
+        /// <summary>The path with the names of the parts ("^." stands for "^") put in at the index.</summary>
+        public DataPath Insert(int index, params string[] parts)
+        {
+            List<string> names = new List<string>(_names);
+            List<string> inserted = new List<string>();
+            foreach (string part in parts)
+            {
+                inserted.AddRange(new DataPath(part.TrimEnd('.'))._names);
+            }
+            names.InsertRange(index, inserted);
+            return new DataPath(names.ToArray());
+        }
+
         public DataPath Append(DataPath path)
         {
             List<string> names = new List<string>(_names);
