@@ -18,6 +18,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     {
         private readonly ComboBox _comboBox = new ComboBox();
         private readonly ControlOptions _comboboxOptions;
+        private readonly PrireLin.Components.GUI.NativeControls.AdvancedLabel _unitLabel = new PrireLin.Components.GUI.NativeControls.AdvancedLabel();
+        private readonly CaptionLabelOptions _unitSettings = new CaptionLabelOptions();
         private EnumerationListEntry[] _entries = new EnumerationListEntry[0];
         private int _value;
         private bool _hasValue;
@@ -31,7 +33,25 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             _comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             _comboBox.Dock = DockStyle.Left;
             _comboBox.SelectedIndexChanged += ComboBoxSelectedIndexChanged;
+            _unitSettings.Visible = false;
+            _unitLabel.AutoSize = false;
+            _unitLabel.Dock = DockStyle.Left;
+            _unitLabel.Visible = false;
+            Controls.Add(_unitLabel);
             Controls.Add(_comboBox);
+        }
+
+        /// <summary>The label of the data object's unit right of the combo box.</summary>
+        public CaptionLabelOptions UnitSettings
+        {
+            get { return _unitSettings; }
+        }
+
+        public override void EndInit()
+        {
+            base.EndInit();
+            _unitLabel.Visible = _unitSettings.Visible;
+            _unitLabel.Width = _unitSettings.Size.Width;
         }
 
         public ControlOptions ComboboxOptions
@@ -121,6 +141,10 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         protected override void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged)
         {
             validationParamaterChanged = false;
+            if (updateEvent.ClientReference == UnitSubscriptionId)
+            {
+                _unitLabel.Text = TextOf(updateEvent.Value);
+            }
             if (updateEvent.ClientReference == EnumerationListSubscriptionId && updateEvent.Value is EnumerationListValue)
             {
                 _entries = ((EnumerationListValue)updateEvent.Value).Value;

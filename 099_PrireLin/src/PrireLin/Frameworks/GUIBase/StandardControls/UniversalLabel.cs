@@ -45,7 +45,13 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         }
 
         /// <summary>The kind of data object the label shows (Auto: taken from the value).</summary>
+        private string _valueText = string.Empty;
+        private string _unitText = string.Empty;
+
         public DataObjectType DataType { get; set; }
+
+        /// <summary>Whether the data object's unit follows the value ("24.1 V").</summary>
+        public bool AddUnitToValue { get; set; }
 
         public LabelOptions LabelOptions
         {
@@ -83,8 +89,17 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             validationParamaterChanged = false;
             if (updateEvent.ClientReference == ValueSubscriptionId)
             {
-                Value = TextOf(updateEvent.Value);
+                _valueText = TextOf(updateEvent.Value);
             }
+            else if (updateEvent.ClientReference == UnitSubscriptionId)
+            {
+                _unitText = TextOf(updateEvent.Value);
+            }
+            else
+            {
+                return;
+            }
+            Value = AddUnitToValue && _unitText.Length > 0 ? _valueText + " " + _unitText : _valueText;
         }
     }
 }
