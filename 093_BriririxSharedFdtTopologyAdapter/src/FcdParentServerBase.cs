@@ -908,6 +908,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		/// <param name="requestId">Identifier for request</param>
 		/// <param name="childType">FCD type of the child to add</param>
 		/// <param name="parameters">Parameters of the child to add</param>
+#if COROUTINE_COMPILER_INPUT_FORM
 		[Sequence]
 		private void Sequence_CreateChild(SequenceContext context, int requestId, EnumFcdChildDescription childType, FcdDtmParameters parameters)
 		{
@@ -1053,6 +1054,188 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		Done:
 			_client.AddChildResponse(requestId, exception);
 		}
+#endif
+
+		// Sequence_CreateChild above is the co-routine compiler's input form; it runs in this step
+		// form (position n resumes after the n-th wait of the input form).
+		private sealed class CreateChildLocals
+		{
+			public CoDIAException exception;
+			public NestedCallHandle nestedCallHandle;
+			public DtmChannel channel;
+			public bool addAsNormalChild;
+			public DtmInstance dtmInstance;
+			public IFcdParametersServer paramSvc;
+			public Guid parentUuid;
+		}
+
+		private void Sequence_CreateChild(SequenceContext context, int requestId, EnumFcdChildDescription childType, FcdDtmParameters parameters)
+		{
+			context.ContextInformation.SequenceFunction = Sequence_CreateChild_Proxy;
+			CoRoutine.ExecuteSequence(context, new object[] { requestId, childType, parameters });
+		}
+
+		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		private void Sequence_CreateChild_Proxy(SequenceContext context)
+		{
+			Sequence_CreateChild_Impl(context, (int)context.SequenceParameters[0], (EnumFcdChildDescription)context.SequenceParameters[1], (FcdDtmParameters)context.SequenceParameters[2]);
+		}
+
+		private void Sequence_CreateChild_Impl(SequenceContext context, int requestId, EnumFcdChildDescription childType, FcdDtmParameters parameters)
+		{
+			CreateChildLocals l;
+			if (context.ExecutionPosition < 0)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			if (context.ExecutionPosition > 11)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+			int step = context.ExecutionPosition;
+			l = step == 0 ? new CreateChildLocals() : (CreateChildLocals)context.PopObject();
+			while (true)
+			{
+				int wait;
+				switch (step)
+				{
+					case 0:
+						DbC.RequireMemberNotNull(this, _topologyManagementServer);
+						// 'parent' node's DTM in special case has no uuid, so allocate an independent one
+						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						_dataSync.LockDatasetRequest(context.RequestIdentifier);
+						wait = 1;
+						break;
+					case 1:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 12; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						wait = 2;
+						break;
+					case 2:
+						// Test if child is supported
+						if (!IsChildTypeSupported(childType))
+						{
+							l.exception = new CoDIAException("Invalid child type to add: " + childType);
+							step = 13;
+							continue;
+						}
+						// Get the single channel for the FDT topology
+						Sequence_GetFirstChannelCached(context.NewChild(), l.nestedCallHandle);
+						wait = 3;
+						break;
+					case 3:
+						// If there are no channels, there is nothing to do in this object
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 13; continue; }
+						l.channel = context.ExecutionResult.Result.ToObject() as DtmChannel;
+						DbC.RequireParameterNotNull(this, l.channel);
+						// Obtain the software reference using a Canonical name
+						Sequence_GetChildTypeCached(context.NewChild(), ChildTypeHelper.GetDtmName(childType), "OBNEREL GmbH");
+						wait = 4;
+						break;
+					case 4:
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 13; continue; }
+						DtmType dtmType = context.ExecutionResult.Result.ToObject() as DtmType;
+						if (dtmType == null)
+						{
+							Log.Warn(this, "DtmType not found!");
+							l.exception = new CoDIAException("DtmType not found!");
+							step = 13;
+							continue;
+						}
+						// create child DTM and obtain an 'edit' channel for it
+						DbC.RequireMemberNotNull(this, _myownTopologyEventsServer);
+						l.addAsNormalChild = _myownTopologyEventsServer.SetParametersForNextNewChild(childType, parameters);
+						_topologyManagementServer.CreateChildDtmRequest(context.RequestIdentifier, l.nestedCallHandle, l.channel, dtmType);
+						wait = 5;
+						break;
+					case 5:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.CreateChildDtmResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 13; continue; }
+						if (l.addAsNormalChild)
+						{
+							// 'myOwn' TEs have already stored the UUID, so now check
+							DbC.Assert(this, _uuid2DtmReference.Contains(parameters.Uuid), "UUID not saved by TopologyEventsServer");
+							step = 13;
+							continue;
+						}
+						TopologyManagementClientData.CreateChildDtmResponse response = context.ExecutionResult.Result as TopologyManagementClientData.CreateChildDtmResponse;
+						((IUuid2DtmReferenceTable)_uuid2DtmReference)[parameters.Uuid] = response.DtmReference;
+						// instantiate the child DTM to obtain the actual UUID and parameters
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, response.DtmReference);
+						wait = 6;
+						break;
+					case 6:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 13; continue; }
+						l.dtmInstance = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						l.paramSvc = CreateDirectFcdParametersServerProxy(l.dtmInstance, l.nestedCallHandle);
+						l.paramSvc.GetPrivateParametersRequest(context.RequestIdentifier);
+						wait = 7;
+						break;
+					case 7:
+						DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.GetPrivateParametersResponse));
+						FcdParametersClientData.GetPrivateParametersResponse paramResult = context.ExecutionResult.Result as FcdParametersClientData.GetPrivateParametersResponse;
+						l.parentUuid = paramResult.Parameters.Uuid;
+						// if parent's software (field device) is different, remove reference
+						if (_uuid2DtmReference.Contains(l.parentUuid)) _uuid2DtmReference.Remove(l.parentUuid);
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 131; continue; }
+						l.paramSvc.SetPrivateParametersRequest(context.RequestIdentifier, parameters);
+						wait = 8;
+						break;
+					case 8:
+						DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.SetPrivateParametersResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 131; continue; }
+						Sequence_ExecutePrivateParametersChanged(context.NewChild(), l.parentUuid, parameters);
+						wait = 9;
+						break;
+					case 9:
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						step = 131;
+						continue;
+					case 131:
+						// Error1: close 2nd stage DTM's instance
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.dtmInstance);
+						wait = 10;
+						break;
+					case 10:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
+						DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
+						step = 13;
+						continue;
+					case 13:
+						// Error: unlock the dataset
+						_dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+						wait = 11;
+						break;
+					case 11:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+						DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+						step = 12;
+						continue;
+					default:
+						// Done
+						_client.AddChildResponse(requestId, l.exception);
+						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+						return;
+				}
+				context.Yield();
+				if (context.WaitForResponse(wait))
+				{
+					context.PushObject(l);
+					context.SequenceParameters[0] = requestId;
+					context.SequenceParameters[1] = childType;
+					context.SequenceParameters[2] = parameters;
+					return;
+				}
+				context.BreakAfterYield = true;
+				step = wait;
+			}
+		}
 
 		/// <summary>
 		/// This sequence accepts a secondary invocation of the add child command for a child
@@ -1064,6 +1247,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		/// <param name="parentUuid">Uuid of incoming child to specified DTM</param>
 		/// <param name="childType">FCD type of the child to add to the specified DTM</param>
 		/// <param name="parameters">Parameters string of child to add to the specified DTM</param>
+#if COROUTINE_COMPILER_INPUT_FORM
 		[Sequence]
 		private void Sequence_AddChildOnChild(SequenceContext context, int requestId, Guid parentUuid, EnumFcdChildDescription childType, FcdDtmParameters parameters)
 		{
@@ -1142,6 +1326,128 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		Done:
 			_client.AddChildResponse(requestId, exception);
 		}
+#endif
+
+		// Sequence_AddChildOnChild above is the co-routine compiler's input form; it runs in this step
+		// form (position n resumes after the n-th wait of the input form).
+		private sealed class AddChildOnChildLocals
+		{
+			public CoDIAException exception;
+			public NestedCallHandle nestedCallHandle;
+			public DtmInstance parentDtm;
+		}
+
+		private void Sequence_AddChildOnChild(SequenceContext context, int requestId, Guid parentUuid, EnumFcdChildDescription childType, FcdDtmParameters parameters)
+		{
+			context.ContextInformation.SequenceFunction = Sequence_AddChildOnChild_Proxy;
+			CoRoutine.ExecuteSequence(context, new object[] { requestId, parentUuid, childType, parameters });
+		}
+
+		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		private void Sequence_AddChildOnChild_Proxy(SequenceContext context)
+		{
+			Sequence_AddChildOnChild_Impl(context, (int)context.SequenceParameters[0], (Guid)context.SequenceParameters[1], (EnumFcdChildDescription)context.SequenceParameters[2], (FcdDtmParameters)context.SequenceParameters[3]);
+		}
+
+		private void Sequence_AddChildOnChild_Impl(SequenceContext context, int requestId, Guid parentUuid, EnumFcdChildDescription childType, FcdDtmParameters parameters)
+		{
+			AddChildOnChildLocals l;
+			if (context.ExecutionPosition < 0)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			if (context.ExecutionPosition > 7)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+			int step = context.ExecutionPosition;
+			l = step == 0 ? new AddChildOnChildLocals() : (AddChildOnChildLocals)context.PopObject();
+			while (true)
+			{
+				int wait;
+				switch (step)
+				{
+					case 0:
+						DbC.RequireParameterNotNull(this, parentUuid);
+						// 'parent' node's DTM in special case has no uuid, so allocate an independent one
+						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						_dataSync.LockDatasetRequest(context.RequestIdentifier);
+						wait = 1;
+						break;
+					case 1:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 8; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						wait = 2;
+						break;
+					case 2:
+						// Deconstruct parent UUID to DtmReference
+						Sequence_FindChildReference(context.NewChild(), parentUuid, l.nestedCallHandle);
+						wait = 3;
+						break;
+					case 3:
+						DtmReference parentDtmReference = context.ExecutionResult.Result.ToObject() as DtmReference;
+						if (parentDtmReference == null)
+						{
+							Log.Warn(this, "parentUuid not found in cache: " + parentUuid);
+							l.exception = new CoDIAException("parentUuid not found in cache: " + parentUuid);
+							step = 9;
+							continue;
+						}
+						// Allocate the parent DTM's instance
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, parentDtmReference);
+						wait = 4;
+						break;
+					case 4:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 9; continue; }
+						l.parentDtm = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						IFcdParentServer paramSvc = CreateDirectFcdParentServerProxy(l.parentDtm, l.nestedCallHandle);
+						// The request is forwarded with Guid.Empty, so the receiving DTM handles it as its own child.
+						paramSvc.AddChildRequest(context.RequestIdentifier, Guid.Empty, childType, parameters);
+						wait = 5;
+						break;
+					case 5:
+						DbC.AssertResponseType(this, context, typeof(FcdParentClientData.AddChildResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						// close 2nd stage DTM's instance
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.parentDtm);
+						wait = 6;
+						break;
+					case 6:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
+						DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
+						step = 9;
+						continue;
+					case 9:
+						// Error: unlock the dataset
+						_dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+						wait = 7;
+						break;
+					case 7:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+						DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+						step = 8;
+						continue;
+					default:
+						// Done
+						_client.AddChildResponse(requestId, l.exception);
+						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+						return;
+				}
+				context.Yield();
+				if (context.WaitForResponse(wait))
+				{
+					context.PushObject(l);
+					context.SequenceParameters[0] = requestId;
+					context.SequenceParameters[1] = parentUuid;
+					context.SequenceParameters[2] = childType;
+					context.SequenceParameters[3] = parameters;
+					return;
+				}
+				context.BreakAfterYield = true;
+				step = wait;
+			}
+		}
 
 		/// <summary>
 		/// This sequence first looks up the child <paramref name="childUuid"/> using
@@ -1151,6 +1457,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		/// <param name="context">Threading context to use</param>
 		/// <param name="requestId">Identifier for request</param>
 		/// <param name="childUuid">Uuid of the child to remove</param>
+#if COROUTINE_COMPILER_INPUT_FORM
 		[Sequence]
 		private void Sequence_RemoveChild(SequenceContext context, int requestId, Guid childUuid)
 		{
@@ -1216,6 +1523,121 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		Done:
 			_client.RemoveChildResponse(requestId, exception);
 		}
+#endif
+
+		// Sequence_RemoveChild above is the co-routine compiler's input form; it runs in this step
+		// form (position n resumes after the n-th wait of the input form).
+		private sealed class RemoveChildLocals
+		{
+			public CoDIAException exception;
+			public NestedCallHandle nestedCallHandle;
+			public DtmReference dtmReference;
+		}
+
+		private void Sequence_RemoveChild(SequenceContext context, int requestId, Guid childUuid)
+		{
+			context.ContextInformation.SequenceFunction = Sequence_RemoveChild_Proxy;
+			CoRoutine.ExecuteSequence(context, new object[] { requestId, childUuid });
+		}
+
+		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		private void Sequence_RemoveChild_Proxy(SequenceContext context)
+		{
+			Sequence_RemoveChild_Impl(context, (int)context.SequenceParameters[0], (Guid)context.SequenceParameters[1]);
+		}
+
+		private void Sequence_RemoveChild_Impl(SequenceContext context, int requestId, Guid childUuid)
+		{
+			RemoveChildLocals l;
+			if (context.ExecutionPosition < 0)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			if (context.ExecutionPosition > 6)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+			int step = context.ExecutionPosition;
+			l = step == 0 ? new RemoveChildLocals() : (RemoveChildLocals)context.PopObject();
+			while (true)
+			{
+				int wait;
+				switch (step)
+				{
+					case 0:
+						DbC.RequireMemberNotNull(this, _topologyManagementServer);
+						// 'parent' node's DTM in special case has no uuid, so allocate an independent one
+						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						_dataSync.LockDatasetRequest(context.RequestIdentifier);
+						wait = 1;
+						break;
+					case 1:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 7; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						wait = 2;
+						break;
+					case 2:
+						// Deconstruct child UUID to DtmReference
+						Sequence_FindChildReference(context.NewChild(), childUuid, l.nestedCallHandle);
+						wait = 3;
+						break;
+					case 3:
+						l.dtmReference = context.ExecutionResult.Result.ToObject() as DtmReference;
+						if (l.dtmReference == null)
+						{
+							Log.Warn(this, "parentUuid not found in cache: " + childUuid);
+							l.exception = new CoDIAException("ChildUuid not found: " + childUuid);
+							step = 8;
+							continue;
+						}
+						// Get the single channel for the FDT topology
+						Sequence_GetFirstChannelCached(context.NewChild(), l.nestedCallHandle);
+						wait = 4;
+						break;
+					case 4:
+						// If there are no channels, there is nothing to do in this object
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 8; continue; }
+						// Delete the child DTM from the 'parent' DTM's channel
+						DtmChannel channel = context.ExecutionResult.Result.ToObject() as DtmChannel;
+						DbC.RequireParameterNotNull(this, channel);
+						_topologyManagementServer.DeleteChildDtmRequest(context.RequestIdentifier, l.nestedCallHandle, l.dtmReference, channel);
+						wait = 5;
+						break;
+					case 5:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.DeleteChildDtmResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						// The cache entry is removed whatever the delete response says.
+						_uuid2DtmReference.Remove(childUuid);
+						step = 8;
+						continue;
+					case 8:
+						// Error: unlock the dataset
+						_dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+						wait = 6;
+						break;
+					case 6:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+						DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+						step = 7;
+						continue;
+					default:
+						// Done
+						_client.RemoveChildResponse(requestId, l.exception);
+						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+						return;
+				}
+				context.Yield();
+				if (context.WaitForResponse(wait))
+				{
+					context.PushObject(l);
+					context.SequenceParameters[0] = requestId;
+					context.SequenceParameters[1] = childUuid;
+					return;
+				}
+				context.BreakAfterYield = true;
+				step = wait;
+			}
+		}
 
 		/// <summary>
 		/// This sequence accepts a secondary invocation of the remove child command
@@ -1232,6 +1654,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		/// will determine its DTM name (they're the same). Hence an 'Enum' describing the DTM type
 		/// is redundant.
 		/// </remarks>
+#if COROUTINE_COMPILER_INPUT_FORM
 		[Sequence]
 		private void Sequence_RemoveChildOnChild(SequenceContext context, int requestId, Guid parentUuid, Guid childUuid)
 		{
@@ -1303,6 +1726,127 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		Done:
 			_client.RemoveChildResponse(requestId, exception);
 		}
+#endif
+
+		// Sequence_RemoveChildOnChild above is the co-routine compiler's input form; it runs in this step
+		// form (position n resumes after the n-th wait of the input form).
+		private sealed class RemoveChildOnChildLocals
+		{
+			public CoDIAException exception;
+			public NestedCallHandle nestedCallHandle;
+			public DtmInstance parentDtm;
+		}
+
+		private void Sequence_RemoveChildOnChild(SequenceContext context, int requestId, Guid parentUuid, Guid childUuid)
+		{
+			context.ContextInformation.SequenceFunction = Sequence_RemoveChildOnChild_Proxy;
+			CoRoutine.ExecuteSequence(context, new object[] { requestId, parentUuid, childUuid });
+		}
+
+		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		private void Sequence_RemoveChildOnChild_Proxy(SequenceContext context)
+		{
+			Sequence_RemoveChildOnChild_Impl(context, (int)context.SequenceParameters[0], (Guid)context.SequenceParameters[1], (Guid)context.SequenceParameters[2]);
+		}
+
+		private void Sequence_RemoveChildOnChild_Impl(SequenceContext context, int requestId, Guid parentUuid, Guid childUuid)
+		{
+			RemoveChildOnChildLocals l;
+			if (context.ExecutionPosition < 0)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			if (context.ExecutionPosition > 7)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+			int step = context.ExecutionPosition;
+			l = step == 0 ? new RemoveChildOnChildLocals() : (RemoveChildOnChildLocals)context.PopObject();
+			while (true)
+			{
+				int wait;
+				switch (step)
+				{
+					case 0:
+						DbC.RequireParameterNotNull(this, parentUuid);
+						// 'parent' node's DTM in special case has no uuid, so allocate an independent one
+						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						_dataSync.LockDatasetRequest(context.RequestIdentifier);
+						wait = 1;
+						break;
+					case 1:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 8; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						wait = 2;
+						break;
+					case 2:
+						// Deconstruct parent UUID to DtmReference
+						Sequence_FindChildReference(context.NewChild(), parentUuid, l.nestedCallHandle);
+						wait = 3;
+						break;
+					case 3:
+						DtmReference parentDtmReference = context.ExecutionResult.Result.ToObject() as DtmReference;
+						if (parentDtmReference == null)
+						{
+							Log.Warn(this, "parentUuid not found in cache: " + parentUuid);
+							l.exception = new CoDIAException("parentUuid not found in cache: " + parentUuid);
+							step = 9;
+							continue;
+						}
+						// Allocate the parent DTM's instance
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, parentDtmReference);
+						wait = 4;
+						break;
+					case 4:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 9; continue; }
+						l.parentDtm = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						IFcdParentServer paramSvc = CreateDirectFcdParentServerProxy(l.parentDtm, l.nestedCallHandle);
+						// Guid.Empty makes the parent DTM remove its own direct child.
+						paramSvc.RemoveChildRequest(context.RequestIdentifier, Guid.Empty, childUuid);
+						wait = 5;
+						break;
+					case 5:
+						DbC.AssertResponseType(this, context, typeof(FcdParentClientData.RemoveChildResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						// close 2nd stage DTM's instance
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.parentDtm);
+						wait = 6;
+						break;
+					case 6:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
+						DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
+						step = 9;
+						continue;
+					case 9:
+						// Error: unlock the dataset
+						_dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+						wait = 7;
+						break;
+					case 7:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+						DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+						step = 8;
+						continue;
+					default:
+						// Done
+						_client.RemoveChildResponse(requestId, l.exception);
+						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+						return;
+				}
+				context.Yield();
+				if (context.WaitForResponse(wait))
+				{
+					context.PushObject(l);
+					context.SequenceParameters[0] = requestId;
+					context.SequenceParameters[1] = parentUuid;
+					context.SequenceParameters[2] = childUuid;
+					return;
+				}
+				context.BreakAfterYield = true;
+				step = wait;
+			}
+		}
 
 		/// <summary>
 		/// This sequence first looks up the child <paramref name="childUuid"/> using
@@ -1314,6 +1858,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		/// <param name="requestId">Identifier for request</param>
 		/// <param name="childUuid">Uuid of the child to change</param>
 		/// <param name="newParameters">New parameters of the child</param>
+#if COROUTINE_COMPILER_INPUT_FORM
 		[Sequence]
 		private void Sequence_ChangeChildParameters(SequenceContext context, int requestId, Guid childUuid, FcdDtmParameters newParameters)
 		{
@@ -1389,6 +1934,130 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		Done:
 			_client.ChangeParametersResponse(requestId, exception);
 		}
+#endif
+
+		// Sequence_ChangeChildParameters above is the co-routine compiler's input form; it runs in this step
+		// form (position n resumes after the n-th wait of the input form).
+		private sealed class ChangeChildParametersLocals
+		{
+			public CoDIAException exception;
+			public NestedCallHandle nestedCallHandle;
+			public DtmReference dtmReference;
+			public DtmInstance dtmInstance;
+		}
+
+		private void Sequence_ChangeChildParameters(SequenceContext context, int requestId, Guid childUuid, FcdDtmParameters newParameters)
+		{
+			context.ContextInformation.SequenceFunction = Sequence_ChangeChildParameters_Proxy;
+			CoRoutine.ExecuteSequence(context, new object[] { requestId, childUuid, newParameters });
+		}
+
+		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		private void Sequence_ChangeChildParameters_Proxy(SequenceContext context)
+		{
+			Sequence_ChangeChildParameters_Impl(context, (int)context.SequenceParameters[0], (Guid)context.SequenceParameters[1], (FcdDtmParameters)context.SequenceParameters[2]);
+		}
+
+		private void Sequence_ChangeChildParameters_Impl(SequenceContext context, int requestId, Guid childUuid, FcdDtmParameters newParameters)
+		{
+			ChangeChildParametersLocals l;
+			if (context.ExecutionPosition < 0)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			if (context.ExecutionPosition > 7)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+			int step = context.ExecutionPosition;
+			l = step == 0 ? new ChangeChildParametersLocals() : (ChangeChildParametersLocals)context.PopObject();
+			while (true)
+			{
+				int wait;
+				switch (step)
+				{
+					case 0:
+						DbC.RequireMemberNotNull(this, _topologyManagementServer);
+						// 'parent' node's DTM in special case has no uuid, so allocate an independent one
+						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						_dataSync.LockDatasetRequest(context.RequestIdentifier);
+						wait = 1;
+						break;
+					case 1:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 8; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						wait = 2;
+						break;
+					case 2:
+						// Deconstruct child UUID to DtmReference
+						Sequence_FindChildReference(context.NewChild(), childUuid, l.nestedCallHandle);
+						wait = 3;
+						break;
+					case 3:
+						l.dtmReference = context.ExecutionResult.Result.ToObject() as DtmReference;
+						if (l.dtmReference == null)
+						{
+							Log.Warn(this, "ChildUuid not found: " + childUuid);
+							l.exception = new CoDIAException("ChildUuid not found: " + childUuid);
+							step = 9;
+							continue;
+						}
+						// Allocate the child DTM's instance
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.dtmReference);
+						wait = 4;
+						break;
+					case 4:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 9; continue; }
+						l.dtmInstance = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						IFcdParametersServer paramSvc = CreateDirectFcdParametersServerProxy(l.dtmInstance, l.nestedCallHandle);
+						paramSvc.SetPrivateParametersRequest(context.RequestIdentifier, newParameters);
+						wait = 5;
+						break;
+					case 5:
+						DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.SetPrivateParametersResponse));
+						// The outcome of the set becomes the reported result.
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						// relate the child's reference to its new UUID
+						_uuid2DtmReference.Remove(childUuid);
+						((IUuid2DtmReferenceTable)_uuid2DtmReference)[newParameters.Uuid] = l.dtmReference;
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.dtmInstance);
+						wait = 6;
+						break;
+					case 6:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
+						DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
+						step = 9;
+						continue;
+					case 9:
+						// Error: unlock the dataset
+						_dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+						wait = 7;
+						break;
+					case 7:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+						DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+						step = 8;
+						continue;
+					default:
+						// Done
+						_client.ChangeParametersResponse(requestId, l.exception);
+						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+						return;
+				}
+				context.Yield();
+				if (context.WaitForResponse(wait))
+				{
+					context.PushObject(l);
+					context.SequenceParameters[0] = requestId;
+					context.SequenceParameters[1] = childUuid;
+					context.SequenceParameters[2] = newParameters;
+					return;
+				}
+				context.BreakAfterYield = true;
+				step = wait;
+			}
+		}
 
 		/// <summary>
 		/// This sequence accepts a secondary invocation of the change parameters command
@@ -1401,6 +2070,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		/// <param name="parentUuid">Uuid of incoming child to specified DTM</param>
 		/// <param name="childUuid">Uuid of the child of the specified DTM to change</param>
 		/// <param name="newParameters">New parameters of the child</param>
+#if COROUTINE_COMPILER_INPUT_FORM
 		[Sequence]
 		private void Sequence_ChangeChildParametersOnChild(SequenceContext context, int requestId, Guid parentUuid, Guid childUuid, FcdDtmParameters newParameters)
 		{
@@ -1472,6 +2142,128 @@ namespace Briririx.Shared.FdtTopologyAdapter
 			DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
 		Done:
 			_client.ChangeParametersResponse(requestId, exception);
+		}
+#endif
+
+		// Sequence_ChangeChildParametersOnChild above is the co-routine compiler's input form; it runs in this step
+		// form (position n resumes after the n-th wait of the input form).
+		private sealed class ChangeChildParametersOnChildLocals
+		{
+			public CoDIAException exception;
+			public NestedCallHandle nestedCallHandle;
+			public DtmInstance parentDtm;
+		}
+
+		private void Sequence_ChangeChildParametersOnChild(SequenceContext context, int requestId, Guid parentUuid, Guid childUuid, FcdDtmParameters newParameters)
+		{
+			context.ContextInformation.SequenceFunction = Sequence_ChangeChildParametersOnChild_Proxy;
+			CoRoutine.ExecuteSequence(context, new object[] { requestId, parentUuid, childUuid, newParameters });
+		}
+
+		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		private void Sequence_ChangeChildParametersOnChild_Proxy(SequenceContext context)
+		{
+			Sequence_ChangeChildParametersOnChild_Impl(context, (int)context.SequenceParameters[0], (Guid)context.SequenceParameters[1], (Guid)context.SequenceParameters[2], (FcdDtmParameters)context.SequenceParameters[3]);
+		}
+
+		private void Sequence_ChangeChildParametersOnChild_Impl(SequenceContext context, int requestId, Guid parentUuid, Guid childUuid, FcdDtmParameters newParameters)
+		{
+			ChangeChildParametersOnChildLocals l;
+			if (context.ExecutionPosition < 0)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			if (context.ExecutionPosition > 7)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+			int step = context.ExecutionPosition;
+			l = step == 0 ? new ChangeChildParametersOnChildLocals() : (ChangeChildParametersOnChildLocals)context.PopObject();
+			while (true)
+			{
+				int wait;
+				switch (step)
+				{
+					case 0:
+						DbC.RequireParameterNotNull(this, parentUuid);
+						// 'parent' node's DTM in special case has no uuid, so allocate an independent one
+						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						_dataSync.LockDatasetRequest(context.RequestIdentifier);
+						wait = 1;
+						break;
+					case 1:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 8; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						wait = 2;
+						break;
+					case 2:
+						// Deconstruct parent UUID to DtmReference
+						Sequence_FindChildReference(context.NewChild(), parentUuid, l.nestedCallHandle);
+						wait = 3;
+						break;
+					case 3:
+						DtmReference parentDtmReference = context.ExecutionResult.Result.ToObject() as DtmReference;
+						if (parentDtmReference == null)
+						{
+							Log.Warn(this, "parentUuid not found: " + parentUuid);
+							l.exception = new CoDIAException("parentUuid not found in cache: " + parentUuid);
+							step = 9;
+							continue;
+						}
+						// Allocate the parent DTM's instance
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, parentDtmReference);
+						wait = 4;
+						break;
+					case 4:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 9; continue; }
+						l.parentDtm = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						IFcdParentServer paramSvc = CreateDirectFcdParentServerProxy(l.parentDtm, l.nestedCallHandle);
+						// The change is forwarded with Guid.Empty, so the parent DTM applies it to its own child.
+						paramSvc.ChangeParametersRequest(context.RequestIdentifier, Guid.Empty, childUuid, newParameters);
+						wait = 5;
+						break;
+					case 5:
+						DbC.AssertResponseType(this, context, typeof(FcdParentClientData.ChangeParametersResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						// close 2nd stage DTM's instance
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.parentDtm);
+						wait = 6;
+						break;
+					case 6:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
+						DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
+						step = 9;
+						continue;
+					case 9:
+						// Error: unlock the dataset
+						_dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+						wait = 7;
+						break;
+					case 7:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+						DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+						step = 8;
+						continue;
+					default:
+						// Done
+						_client.ChangeParametersResponse(requestId, l.exception);
+						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+						return;
+				}
+				context.Yield();
+				if (context.WaitForResponse(wait))
+				{
+					context.PushObject(l);
+					context.SequenceParameters[0] = requestId;
+					context.SequenceParameters[1] = parentUuid;
+					context.SequenceParameters[2] = childUuid;
+					context.SequenceParameters[3] = newParameters;
+					return;
+				}
+				context.BreakAfterYield = true;
+				step = wait;
+			}
 		}
 
 		#endregion
@@ -1656,6 +2448,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		/// <param name="childUuid">Child component to execute function on</param>
 		/// <param name="functionName">Name of function</param>
 		/// <param name="parameters">Function parameters</param>
+#if COROUTINE_COMPILER_INPUT_FORM
 		[Sequence]
 		private void Sequence_ExecuteFunction(SequenceContext context,
 			int requestId,
@@ -1779,6 +2572,150 @@ namespace Briririx.Shared.FdtTopologyAdapter
 			DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
 		Done:
 			_client.ExecuteFunctionResponse(requestId, exception);
+		}
+#endif
+
+		// Sequence_ExecuteFunction above is the co-routine compiler's input form; it runs in this step
+		// form (position n resumes after the n-th wait of the input form).
+		private sealed class ExecuteFunctionLocals
+		{
+			public CoDIAException exception;
+			public NestedCallHandle nestedCallHandle;
+			public DtmInstance tempInst;
+		}
+
+		private void Sequence_ExecuteFunction(SequenceContext context, int requestId, Guid parentUuid, Guid childUuid, string functionName, FunctionParameters parameters)
+		{
+			context.ContextInformation.SequenceFunction = Sequence_ExecuteFunction_Proxy;
+			CoRoutine.ExecuteSequence(context, new object[] { requestId, parentUuid, childUuid, functionName, parameters });
+		}
+
+		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		private void Sequence_ExecuteFunction_Proxy(SequenceContext context)
+		{
+			Sequence_ExecuteFunction_Impl(context, (int)context.SequenceParameters[0], (Guid)context.SequenceParameters[1], (Guid)context.SequenceParameters[2], (string)context.SequenceParameters[3], (FunctionParameters)context.SequenceParameters[4]);
+		}
+
+		private void Sequence_ExecuteFunction_Impl(SequenceContext context, int requestId, Guid parentUuid, Guid childUuid, string functionName, FunctionParameters parameters)
+		{
+			ExecuteFunctionLocals l;
+			if (context.ExecutionPosition < 0)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			if (context.ExecutionPosition > 11)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+			int step = context.ExecutionPosition;
+			l = step == 0 ? new ExecuteFunctionLocals() : (ExecuteFunctionLocals)context.PopObject();
+			while (true)
+			{
+				int wait;
+				switch (step)
+				{
+					case 0:
+						DbC.RequireMemberNotNull(this, _uuid2DtmReference);
+						// 'parent' node's DTM may lack a Uuid, so allocate an independent NestedCallHandle
+						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						_dataSync.LockDatasetRequest(context.RequestIdentifier);
+						wait = 1;
+						break;
+					case 1:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 12; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						wait = 2;
+						break;
+					case 2:
+						// Handle the child call down the tree: deconstruct parent UUID to DtmReference, else find
+						// child reference from UUID cache
+						Sequence_FindChildReference(context.NewChild(), parentUuid != Guid.Empty ? parentUuid : childUuid, l.nestedCallHandle);
+						wait = parentUuid != Guid.Empty ? 3 : 7;
+						break;
+					case 3:
+					case 7:
+						DtmReference tempRef = context.ExecutionResult.Result.ToObject() as DtmReference;
+						if (tempRef == null)
+						{
+							string name = step == 3 ? "parentUuid" : "childUuid";
+							Guid uuid = step == 3 ? parentUuid : childUuid;
+							Log.Warn(this, name + " not found: " + uuid);
+							l.exception = new CoDIAException(name + " not found in cache: " + uuid);
+							step = 13;
+							continue;
+						}
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, tempRef);
+						wait = step + 1;
+						break;
+					case 4:
+					case 8:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!l.exception.IsSuccess()) { step = 13; continue; }
+						l.tempInst = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						if (step == 4)
+						{
+							// Execute the command on the child; Guid.Empty makes the parent run the function on
+							// its own child, taking the else branch there.
+							IFcdParentServer parentProxy = CreateDirectFcdParentServerProxy(l.tempInst, l.nestedCallHandle);
+							parentProxy.ExecuteFunctionRequest(context.RequestIdentifier, Guid.Empty, childUuid, functionName, parameters);
+						}
+						else
+						{
+							// Directly execute the function (as delegated from local channel)
+							IFunctionExecutionServer functionSvcServer = _directClientFactory.CreateServerProxy(typeof(IFunctionExecutionServer),
+								new FunctionExecutionClient(), l.tempInst, l.nestedCallHandle) as IFunctionExecutionServer;
+							functionSvcServer.InvokeFunctionRequest(context.RequestIdentifier, new FunctionIdentifier(functionName), parameters);
+						}
+						wait = step + 1;
+						break;
+					case 5:
+					case 9:
+						if (step == 5)
+							DbC.AssertResponseType(this, context, typeof(FcdParentClientData.ExecuteFunctionResponse));
+						else
+							DbC.AssertResponseType(this, context, typeof(FunctionExecutionClientData.InvokeFunctionResponse));
+						// The result is reported even if the release below fails.
+						l.exception = context.ExecutionResult.Result.ResponseCode;
+						// close 2nd stage DTM's instance
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.tempInst);
+						wait = step + 1;
+						break;
+					case 6:
+					case 10:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
+						DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
+						step = 13;
+						continue;
+					case 13:
+						// Error: unlock the dataset
+						_dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+						wait = 11;
+						break;
+					case 11:
+						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+						DbC.AssertResponseSuccess(this, context, "Unlock dataset failed");
+						step = 12;
+						continue;
+					default:
+						// Done
+						_client.ExecuteFunctionResponse(requestId, l.exception);
+						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+						return;
+				}
+				context.Yield();
+				if (context.WaitForResponse(wait))
+				{
+					context.PushObject(l);
+					context.SequenceParameters[0] = requestId;
+					context.SequenceParameters[1] = parentUuid;
+					context.SequenceParameters[2] = childUuid;
+					context.SequenceParameters[3] = functionName;
+					context.SequenceParameters[4] = parameters;
+					return;
+				}
+				context.BreakAfterYield = true;
+				step = wait;
+			}
 		}
 
 		#endregion
@@ -1960,6 +2897,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		/// <param name="childDtmName">Name of the child DTM</param>
 		/// <param name="vendor">Vendor of the child DTM</param>
 		/// <returns>Dtm type for the child DTM to create.</returns>
+#if COROUTINE_COMPILER_INPUT_FORM
 		[Sequence]
 		public void Sequence_GetChildTypeCached(SequenceContext context, string childDtmName, string vendor)
 		{
@@ -2031,6 +2969,109 @@ namespace Briririx.Shared.FdtTopologyAdapter
 				else context.SetSequenceResult(context.ExecutionResult.Result.ResponseCode);
 			}
 		}
+#endif
+
+		// Sequence_GetChildTypeCached above is the co-routine compiler's input form; it runs in this step
+		// form (position n resumes after the n-th wait of the input form).
+		private sealed class GetChildTypeCachedLocals
+		{
+			public string fullName;
+		}
+
+		public void Sequence_GetChildTypeCached(SequenceContext context, string childDtmName, string vendor)
+		{
+			context.ContextInformation.SequenceFunction = Sequence_GetChildTypeCached_Proxy;
+			CoRoutine.ExecuteSequence(context, new object[] { childDtmName, vendor });
+		}
+
+		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		private void Sequence_GetChildTypeCached_Proxy(SequenceContext context)
+		{
+			Sequence_GetChildTypeCached_Impl(context, (string)context.SequenceParameters[0], (string)context.SequenceParameters[1]);
+		}
+
+		private void Sequence_GetChildTypeCached_Impl(SequenceContext context, string childDtmName, string vendor)
+		{
+			GetChildTypeCachedLocals l;
+			if (context.ExecutionPosition < 0)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			if (context.ExecutionPosition > 1)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+			int step = context.ExecutionPosition;
+			l = step == 0 ? new GetChildTypeCachedLocals() : (GetChildTypeCachedLocals)context.PopObject();
+			while (true)
+			{
+				int wait;
+				switch (step)
+				{
+					case 0:
+						DbC.RequireMemberNotNull(this, _topologyManagementServer);
+						l.fullName = childDtmName + vendor;
+						if (_dtmTypes.Contains(l.fullName))
+						{
+							// A cache hit answers without yielding
+							context.SetSequenceResult(CoDIAException.Success, _dtmTypes[l.fullName] as DtmType);
+							step = 2;
+							continue;
+						}
+						_topologyManagementServer.GetDtmTypesRequest(context.RequestIdentifier, null);
+						wait = 1;
+						break;
+					case 1:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.GetDtmTypesResponse));
+						if (context.ExecutionResult.IsSuccessful())
+						{
+							TopologyManagementClientData.GetDtmTypesResponse dtmTypesResponse = context.ExecutionResult.Result as TopologyManagementClientData.GetDtmTypesResponse;
+							IList<DtmType> dtmTypes = DtmTypeParser.GetDtmTypes(dtmTypesResponse.DtmTypes, childDtmName, vendor, null);
+							DtmType childDtm = null;
+							if (dtmTypes != null && dtmTypes.Count > 0)
+							{
+								if (dtmTypes.Count == 1) childDtm = dtmTypes[0];
+								else
+								{
+									// use the first type that is not of an excluded version
+									foreach (DtmType tempDtmType in dtmTypes)
+									{
+										if (tempDtmType.Version != null && !tempDtmType.Version.StartsWith("1.23") &&
+											!tempDtmType.Version.StartsWith("1.25"))
+										{
+											childDtm = tempDtmType;
+											break;
+										}
+									}
+								}
+							}
+							if (childDtm != null)
+							{
+								_dtmTypes[l.fullName] = childDtm;
+								context.SetSequenceResult(CoDIAException.Success, childDtm);
+							}
+							else
+							{
+								// No logger because this means a programming error
+								context.SetSequenceResult(new CoDIAException("DtmType not found (name=\"" + childDtmName + "\"; vendor=\"" + vendor + "\")"));
+							}
+						}
+						else context.SetSequenceResult(context.ExecutionResult.Result.ResponseCode);
+						step = 2;
+						continue;
+					default:
+						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+						return;
+				}
+				context.Yield();
+				if (context.WaitForResponse(wait))
+				{
+					context.PushObject(l);
+					context.SequenceParameters[0] = childDtmName;
+					context.SequenceParameters[1] = vendor;
+					return;
+				}
+				context.BreakAfterYield = true;
+				step = wait;
+			}
+		}
 
 		#endregion
 
@@ -2046,6 +3087,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		/// <param name="uuid">UUID to look up</param>
 		/// <param name="nestedCallHandle">client's call handle</param>
 		/// <returns>DtmReference object or <b>null</b>.</returns>
+#if COROUTINE_COMPILER_INPUT_FORM
 		[Sequence]
 		private void Sequence_FindChildReference(SequenceContext context, Guid uuid, NestedCallHandle nestedCallHandle)
 		{
@@ -2141,6 +3183,139 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
 		Error:
 			context.SetSequenceResult(CoDIAException.Success, dtmReference);
+		}
+#endif
+
+		// Sequence_FindChildReference above is the co-routine compiler's input form; it runs in this step
+		// form (position n resumes after the n-th wait of the input form).
+		private sealed class FindChildReferenceLocals
+		{
+			public DtmReference dtmReference;
+			public DtmReference[] childDtms;
+			public int i;
+			public bool matchFound;
+			public DtmReference resultRef;
+			public DtmInstance dtmInstance;
+		}
+
+		private void Sequence_FindChildReference(SequenceContext context, Guid uuid, NestedCallHandle nestedCallHandle)
+		{
+			context.ContextInformation.SequenceFunction = Sequence_FindChildReference_Proxy;
+			CoRoutine.ExecuteSequence(context, new object[] { uuid, nestedCallHandle });
+		}
+
+		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		private void Sequence_FindChildReference_Proxy(SequenceContext context)
+		{
+			Sequence_FindChildReference_Impl(context, (Guid)context.SequenceParameters[0], (NestedCallHandle)context.SequenceParameters[1]);
+		}
+
+		private void Sequence_FindChildReference_Impl(SequenceContext context, Guid uuid, NestedCallHandle nestedCallHandle)
+		{
+			FindChildReferenceLocals l;
+			if (context.ExecutionPosition < 0)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			if (context.ExecutionPosition > 5)
+				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+			int step = context.ExecutionPosition;
+			l = step == 0 ? new FindChildReferenceLocals() : (FindChildReferenceLocals)context.PopObject();
+			while (true)
+			{
+				int wait;
+				switch (step)
+				{
+					case 0:
+						// Uuid cache contains childrens' UUIDs and their DTM handles
+						l.dtmReference = _uuid2DtmReference[uuid];
+						if (l.dtmReference != null) { step = 6; continue; }
+						Log.Debug(this, "child Uuid not found in cache: " + uuid);
+						// Perform a lookup
+						Sequence_GetFirstChannelCached(context.NewChild(), nestedCallHandle);
+						wait = 1;
+						break;
+					case 1:
+						// Without a channel the sequence ends with Success and a null reference.
+						if (!context.ExecutionResult.IsSuccessful()) { step = 6; continue; }
+						DtmChannel dtmChannel = (DtmChannel)context.ExecutionResult.Result.ToObject();
+						_topologyManagementServer.GetChildDtmsRequest(context.RequestIdentifier, nestedCallHandle, dtmChannel);
+						wait = 2;
+						break;
+					case 2:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.GetChildDtmsResponse));
+						l.childDtms = (context.ExecutionResult.Result as TopologyManagementClientData.GetChildDtmsResponse).ChildDtms;
+						l.i = 0;
+						step = 7;
+						continue;
+					case 7:
+						// the next child, else read the cache again
+						if (l.i >= l.childDtms.Length) { step = 8; continue; }
+						l.matchFound = false;
+						l.resultRef = l.childDtms[l.i];
+						// Get the private parameters (uuid) of the child and cache with reference
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, l.resultRef);
+						wait = 3;
+						break;
+					case 3:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
+						if (!context.ExecutionResult.IsSuccessful()) { l.i++; step = 7; continue; }
+						l.dtmInstance = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						IFcdParametersServer fcdParameters = CreateDirectFcdParametersServerProxy(l.dtmInstance, nestedCallHandle);
+						fcdParameters.GetPrivateParametersRequest(context.RequestIdentifier);
+						wait = 4;
+						break;
+					case 4:
+						DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.GetPrivateParametersResponse));
+						if (context.ExecutionResult.IsSuccessful())
+						{
+							FcdParametersClientData.GetPrivateParametersResponse fcdParametersResponse = context.ExecutionResult.Result as FcdParametersClientData.GetPrivateParametersResponse;
+							Guid swUuid = fcdParametersResponse.Parameters.Uuid;
+							// Test if an instance uuid
+							if (swUuid != Guid.Empty)
+							{
+								// Check if software UUID has changed - remove the reference from the
+								// incompatible, partially defunct software
+								Guid fdUuid = _uuid2DtmReference.GetUuid(l.resultRef);
+								if (fdUuid != Guid.Empty && fdUuid != swUuid) _uuid2DtmReference.Remove(fdUuid);
+								// If not found, or not here, then update
+								if (!_uuid2DtmReference.Contains(swUuid) || _uuid2DtmReference[swUuid].SystemTag != l.resultRef.SystemTag)
+									((IUuid2DtmReferenceTable)_uuid2DtmReference)[swUuid] = l.resultRef;
+								if (swUuid == uuid) l.matchFound = true;
+							}
+						}
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, l.dtmInstance);
+						wait = 5;
+						break;
+					case 5:
+						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
+						DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
+						if (l.matchFound) { step = 8; continue; }
+						l.i++;
+						step = 7;
+						continue;
+					case 8:
+						// The cache is read again after the scan
+						l.dtmReference = _uuid2DtmReference[uuid];
+						if (l.dtmReference == null) Log.Warn(this, "Child Uuid not found in children list from IFdtTopology.GetChildNodes: " + uuid);
+						step = 6;
+						continue;
+					default:
+						// Error: return result
+						context.SetSequenceResult(CoDIAException.Success, l.dtmReference);
+						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+						return;
+				}
+				context.Yield();
+				if (context.WaitForResponse(wait))
+				{
+					context.PushObject(l);
+					context.SequenceParameters[0] = uuid;
+					context.SequenceParameters[1] = nestedCallHandle;
+					return;
+				}
+				context.BreakAfterYield = true;
+				step = wait;
+			}
 		}
 
 		#endregion
