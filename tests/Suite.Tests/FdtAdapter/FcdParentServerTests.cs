@@ -76,13 +76,13 @@ namespace Suite.Tests.FdtAdapter
 
         private sealed class Client : IFcdParentClient
         {
-            public CoDIAException Added, Removed;
+            public CoDIAException Added, Removed, Changed;
             public void GetChildrenResponse(int requestId, CoDIAException result, EnumFcdChildDescription[] children) { }
             public void GetChildPrivateParametersResponse(int requestId, CoDIAException result, FcdDtmParameters[] childParameters) { }
             public void SetChildPrivateParametersResponse(int requestId, CoDIAException result) { }
             public void AddChildResponse(int requestId, CoDIAException result) { Added = result; }
             public void RemoveChildResponse(int requestId, CoDIAException result) { Removed = result; }
-            public void ChangeParametersResponse(int requestId, CoDIAException result) { }
+            public void ChangeParametersResponse(int requestId, CoDIAException result) { Changed = result; }
             public void ExecuteFunctionResponse(int requestId, CoDIAException result) { }
         }
 
@@ -232,6 +232,44 @@ namespace Suite.Tests.FdtAdapter
             Assert.True(client.Removed.IsSuccess());
             Assert.Equal(new[] { child }, topology.Deleted);
             Assert.False(((IUuid2DtmReferenceCache)cache).Contains(port.Uuid));
+            Assert.Equal(0, dataSync.Locked);
+        }
+
+        [Fact]
+        public void AChildNotYetCachedIsFoundOnTheChannelByItsUuidAndGetsNewParameters()
+        {
+            Topology topology = new Topology { Test = this };
+            FcdPortParameters port1 = new FcdPortParameters(Guid.NewGuid(), "PORT1", "COM1");
+            FcdPortParameters port2 = new FcdPortParameters(Guid.NewGuid(), "PORT2", "COM2");
+            DtmReference child1 = new DtmReference("PORT1"), child2 = new DtmReference("PORT2");
+            topology.Children.Add(child1, new Child { Test = this, Parameters = port1 });
+            topology.Children.Add(child2, new Child { Test = this, Parameters = port2 });
+            DataSync dataSync = new DataSync { Test = this };
+            Uuid2DtmReferenceCache cache = new Uuid2DtmReferenceCache(new Uuid2DtmReferenceDataObject(), new StringDataObject());
+            cache.SetSelectedFrames("");
+            cache.SetFrameName("FdtFrame");
+            ParentServer server = new ParentServer(cache);
+            Client client = new Client();
+            server.SetClient(client);
+            server.SetDataSyncServer(dataSync);
+            server.SetTopologyManagementServer(topology);
+            FcdPortParameters changed = new FcdPortParameters(Guid.NewGuid(), "PORT2", "COM3");
+
+            ((IFcdParentServer)server).ChangeParametersRequest(1, Guid.Empty, port2.Uuid, changed);
+            RunPending();
+            Assert.True(client.Changed.IsSuccess());
+            Assert.Equal(port1, topology.Children[child1].Parameters);
+            Assert.Equal(changed, topology.Children[child2].Parameters);
+            Assert.Equal(changed.Uuid, ((IUuid2DtmReferenceCache)cache).GetUuid(child2));
+            Assert.False(((IUuid2DtmReferenceCache)cache).Contains(port2.Uuid));
+            Assert.Equal(0, topology.Allocated);
+            Assert.Equal(0, dataSync.Locked);
+
+            Guid unknown = Guid.NewGuid();
+            ((IFcdParentServer)server).ChangeParametersRequest(2, Guid.Empty, unknown, changed);
+            RunPending();
+            Assert.Equal("ChildUuid not found: " + unknown, client.Changed.Message);
+            Assert.Equal(0, topology.Allocated);
             Assert.Equal(0, dataSync.Locked);
         }
     }
