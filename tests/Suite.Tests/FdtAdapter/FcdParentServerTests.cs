@@ -4,6 +4,7 @@ using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
+using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Services.Extension.Fdt.Topology;
 using BrinoLin.Services.Extension.Fdt.Topology.TopologyEventsService;
 using BrinoLin.Services.Extension.Fdt.Topology.TopologyManagementService;
@@ -76,14 +77,14 @@ namespace Suite.Tests.FdtAdapter
 
         private sealed class Client : IFcdParentClient
         {
-            public CoDIAException Added, Removed, Changed;
+            public CoDIAException Added, Removed, Changed, Executed;
             public void GetChildrenResponse(int requestId, CoDIAException result, EnumFcdChildDescription[] children) { }
             public void GetChildPrivateParametersResponse(int requestId, CoDIAException result, FcdDtmParameters[] childParameters) { }
             public void SetChildPrivateParametersResponse(int requestId, CoDIAException result) { }
             public void AddChildResponse(int requestId, CoDIAException result) { Added = result; }
             public void RemoveChildResponse(int requestId, CoDIAException result) { Removed = result; }
             public void ChangeParametersResponse(int requestId, CoDIAException result) { Changed = result; }
-            public void ExecuteFunctionResponse(int requestId, CoDIAException result) { }
+            public void ExecuteFunctionResponse(int requestId, CoDIAException result) { Executed = result; }
         }
 
         /// <summary>
@@ -109,10 +110,31 @@ namespace Suite.Tests.FdtAdapter
             public void UnlockDatasetRequest(int requestId) { Locked--; Test._pending.Enqueue(() => _client.UnlockDatasetResponse(requestId, CoDIAException.Success)); }
         }
 
-        private sealed class Child : IFcdParametersServer
+        /// <summary>
+        /// A child DTM: its private parameters, its functions, and its own children's functions.
+        /// </summary>
+        private sealed class Child : IFcdParametersServer, IFunctionExecutionServer, IFcdParentServer
         {
             public FcdParentServerTests Test;
             public IFcdParametersClient Client;
+            public IFunctionExecutionClient FunctionClient;
+            public IFcdParentClient ParentClient;
+            public readonly List<string> Invoked = new List<string>();
+            public void InvokeFunctionRequest(int requestId, FunctionIdentifier functionIdentifier, FunctionParameters parameters) { Invoked.Add(functionIdentifier.FunctionName); IFunctionExecutionClient client = FunctionClient; Test._pending.Enqueue(() => client.InvokeFunctionResponse(requestId, CoDIAException.Success, null)); }
+            public void CancelRequest(int requestId, FunctionInstanceHandle functionHandle) { throw new NotSupportedException(); }
+            public void ExecuteFunctionRequest(int requestId, Guid parentUuid, Guid childUuid, string functionName, FunctionParameters parameters)
+            {
+                Assert.Equal(Guid.Empty, parentUuid);
+                Invoked.Add(childUuid + " " + functionName);
+                IFcdParentClient client = ParentClient;
+                Test._pending.Enqueue(() => client.ExecuteFunctionResponse(requestId, new CoDIAException("no such child")));
+            }
+            public void GetChildrenRequest(int requestId) { throw new NotSupportedException(); }
+            public void GetChildPrivateParametersRequest(int requestId) { throw new NotSupportedException(); }
+            public void SetChildPrivateParametersRequest(int requestId, FcdDtmParameters[] childParameters) { throw new NotSupportedException(); }
+            public void AddChildRequest(int requestId, Guid parentUuid, EnumFcdChildDescription childType, FcdDtmParameters parameters) { throw new NotSupportedException(); }
+            public void RemoveChildRequest(int requestId, Guid parentUuid, Guid childUuid) { throw new NotSupportedException(); }
+            public void ChangeParametersRequest(int requestId, Guid parentUuid, Guid childUuid, FcdDtmParameters newParameters) { throw new NotSupportedException(); }
             public FcdDtmParameters Parameters = new FcdPortParameters(Guid.Empty, "", "");
             public void GetPrivateParametersRequest(int requestId) { IFcdParametersClient client = Client; Test._pending.Enqueue(() => client.GetPrivateParametersResponse(requestId, CoDIAException.Success, Parameters)); }
             public void SetPrivateParametersRequest(int requestId, FcdDtmParameters parameters) { Parameters = parameters; IFcdParametersClient client = Client; Test._pending.Enqueue(() => client.SetPrivateParametersResponse(requestId, CoDIAException.Success)); }
@@ -142,8 +164,10 @@ namespace Suite.Tests.FdtAdapter
                 Children.TryGetValue(dtm, out child);
                 DtmInstance instance = new DtmInstance(dtm, (type, client) =>
                 {
-                    if (type != typeof(IFcdParametersServer) || child == null) return null;
-                    child.Client = (IFcdParametersClient)client;
+                    if (child == null) return null;
+                    if (type == typeof(IFcdParametersServer)) child.Client = (IFcdParametersClient)client;
+                    else if (type == typeof(IFunctionExecutionServer)) child.FunctionClient = (IFunctionExecutionClient)client;
+                    else child.ParentClient = (IFcdParentClient)client;
                     return child;
                 });
                 Answer(() => _client.AllocateDtmInstanceResponse(requestId, CoDIAException.Success, instance));
@@ -270,6 +294,42 @@ namespace Suite.Tests.FdtAdapter
             RunPending();
             Assert.Equal("ChildUuid not found: " + unknown, client.Changed.Message);
             Assert.Equal(0, topology.Allocated);
+            Assert.Equal(0, dataSync.Locked);
+        }
+
+        [Fact]
+        public void AFunctionRunsOnTheChildNamedOrIsPassedToItsParent()
+        {
+            Topology topology = new Topology { Test = this };
+            FcdPortParameters port = new FcdPortParameters(Guid.NewGuid(), "PORT1", "COM1");
+            DtmReference child = new DtmReference("PORT1");
+            topology.Children.Add(child, new Child { Test = this, Parameters = port });
+            DataSync dataSync = new DataSync { Test = this };
+            Uuid2DtmReferenceCache cache = new Uuid2DtmReferenceCache(new Uuid2DtmReferenceDataObject(), new StringDataObject());
+            cache.SetSelectedFrames("");
+            cache.SetFrameName("FdtFrame");
+            ParentServer server = new ParentServer(cache);
+            Client client = new Client();
+            server.SetClient(client);
+            server.SetDataSyncServer(dataSync);
+            server.SetTopologyManagementServer(topology);
+
+            ((IFcdParentServer)server).ExecuteFunctionRequest(1, Guid.Empty, port.Uuid, "Diagnostics", null);
+            RunPending();
+            Assert.True(client.Executed.IsSuccess());
+            Guid grandChild = Guid.NewGuid();
+            ((IFcdParentServer)server).ExecuteFunctionRequest(2, port.Uuid, grandChild, "Locate", null);
+            RunPending();
+            Assert.Equal("no such child", client.Executed.Message);
+            Assert.Equal(new[] { "Diagnostics", grandChild + " Locate" }, topology.Children[child].Invoked);
+            Assert.Equal(0, topology.Allocated);
+            Assert.Equal(0, dataSync.Locked);
+
+            Guid unknown = Guid.NewGuid();
+            ((IFcdParentServer)server).ExecuteFunctionRequest(3, unknown, grandChild, "Locate", null);
+            RunPending();
+            Assert.Equal("parentUuid not found in cache: " + unknown, client.Executed.Message);
+            Assert.Equal(2, topology.Children[child].Invoked.Count);
             Assert.Equal(0, dataSync.Locked);
         }
     }
