@@ -49,5 +49,21 @@ namespace Suite.Tests.AlvatecDtm
             Assert.Equal(TopologyElement.ModificationFlags.Deleted, com5.ModificationState);
             Assert.Equal(TopologyElement.ModificationFlags.Deleted, com5.ADMs[0].Segments[3].ModificationState);
         }
+
+        [Fact]
+        public void TopologyGivesBackTheConfigurationItWasImportedFrom()
+        {
+            TEAlvatec topology = TopologyImporter.AlvatecConfig2TEAlvatec(3,
+                Config(Port("COM4", "P-NORTH", Adm(7), Adm(8)), Port("COM5", "P-SOUTH", Adm(9))));
+
+            ALVATECConfig config = topology.GetALVATECConfiguration();
+
+            Assert.Equal("PLANT", config.AlvatecTag.Trim());
+            Assert.Equal(4u, config.ConfigRevision);
+            Assert.Equal(new[] { "COM4", "COM5" }, System.Array.ConvertAll(config.Config, p => p.Port.Name));
+            Assert.Equal("P-SOUTH", config.Config[1].Port.Tag.Trim());
+            Assert.Equal(8, config.Config[0].Dmas[1].DmaAddress);
+            Assert.Equal("S3", config.Config[1].Dmas[0].TagSeg3.Trim());
+        }
     }
 }

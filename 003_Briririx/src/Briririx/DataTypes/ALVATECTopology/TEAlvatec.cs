@@ -156,6 +156,32 @@ namespace Briririx.DataTypes.ALVATECTopology
 		}
 
 		/// <summary>
+		/// The topology as the ALVATEC server's configuration: its tag and revision, a port entry
+		/// for each port (name "COMn", URL or IP address) with its ADMs, their segment tags and the
+		/// field devices of each segment.
+		/// </summary>
+		public AlleLix.ALVATECConfig GetALVATECConfiguration()
+		{
+			List<AlleLix.ConfigPort> ports = new List<AlleLix.ConfigPort>();
+			foreach (TEPort port in _ports)
+			{
+				List<AlleLix.DmaHandle> dmas = new List<AlleLix.DmaHandle>();
+				foreach (TEAdm adm in port.ADMs)
+				{
+					AlleLix.Node[][] nodes = new AlleLix.Node[4][];
+					for (int i = 0; i < nodes.Length; i++)
+					{
+						TENode[] segmentNodes = i < adm.Segments.Length ? adm.Segments[i].Nodes : new TENode[0];
+						nodes[i] = Array.ConvertAll(segmentNodes, node => new AlleLix.Node(node.Address, node.Tag, node.DeviceId, (uint)node.DeviceStatus));
+					}
+					dmas.Add(new AlleLix.DmaHandle(adm.Address, adm.Tag, adm.SegmentTags, nodes[0], nodes[1], nodes[2], nodes[3]));
+				}
+				ports.Add(new AlleLix.ConfigPort(new AlleLix.PortHandle(port.Address.CombinedAddress, port.Tag), dmas.ToArray()));
+			}
+			return new AlleLix.ALVATECConfig(Tag, _revision, AlleLix.ConfigType.Default, ports.ToArray());
+		}
+
+		/// <summary>
 		/// The context of the ALVATEC in this revision.
 		/// </summary>
 		public TopologyContext GetContext()
