@@ -60,7 +60,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 
         /// <summary>
         /// When true, a detected difference only produces an information box with an OK button. The
-        /// user is then never asked whether to download, and the result is always UseNewConfig.
+        /// user is then never asked whether to download, and the result is always GoOnWithOldConfiguration.
         /// </summary>
         public bool WarnOnly { get; set; }
 
@@ -228,10 +228,10 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
                 dialogPosition = ShowCheckConfigurationDialog(context, configuration);
                 // Code 0 means no dialog was needed: evaluation is disabled, the difference was
                 // already accepted, or there is no difference. The client is answered immediately
-                // with UseNewConfig and a null config.
+                // with GoOnWithOldConfiguration and a null config.
                 if (dialogPosition == 0)
                 {
-                    resultAction = enumCheckConfigAction.UseNewConfig;
+                    resultAction = enumCheckConfigAction.GoOnWithOldConfiguration;
                     cex = CoDIAException.Success;
                     _alvatecConfigClient.CheckConfigurationResponse(requestId, cex, resultAction, newConfig);
                     context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
@@ -262,9 +262,9 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
             DbC.AssertResponseType(this, context, typeof(MessagingClientData.ShowInputDialogResponse));
 
             // The dialog's response code is forwarded as is. For the information-only dialogs
-            // (codes 1 to 3) the action is always UseNewConfig.
+            // (codes 1 to 3) the action is always GoOnWithOldConfiguration.
             cex = context.ExecutionResult.Result.ResponseCode;
-            resultAction = enumCheckConfigAction.UseNewConfig;
+            resultAction = enumCheckConfigAction.GoOnWithOldConfiguration;
 
             // Only the download question (code 4) can change the action. Answering Yes sends the
             // project topology converted to an ALVATEC configuration as the new config.
@@ -274,11 +274,11 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
                     context.ExecutionResult.Result as MessagingClientData.ShowInputDialogResponse;
                 if (response.MessageBoxButton == InputDialogButton.Yes)
                 {
-                    resultAction = enumCheckConfigAction.UseServerConfig;
+                    resultAction = enumCheckConfigAction.SetNewConfiguration;
                     newConfig = _topology.TopologyTree.Value.GetALVATECConfiguration();
                 }
                 else
-                    resultAction = enumCheckConfigAction.UseNewConfig;
+                    resultAction = enumCheckConfigAction.GoOnWithOldConfiguration;
             }
 
             // Whatever the answer, the current project tree is remembered and prompting is
@@ -346,7 +346,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
                                              "The DTM will now try to establish a connection to the ADM anyway.",
                                              "MessageBox text Check Config is Different"),
                     InputDialogIcon.Information,
-                    InputDialogButtons.Okay,
+                    InputDialogButtons.Ok,
                     InputDialogButton.Default);
                 return 1;
             }
@@ -392,7 +392,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
                                              + "The DTM will now try to establish a connection to the ADM anyway.",
                                              "Messagebox text when frame config is invalid"),
                     InputDialogIcon.Information,
-                    InputDialogButtons.Okay,
+                    InputDialogButtons.Ok,
                     InputDialogButton.Default);
                 return 2;
             }
@@ -410,7 +410,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
                                              + "The DTM will now try to establish a connection to the ADM anyway.",
                                              "Messagebox text when frame config is invalid"),
                     InputDialogIcon.Information,
-                    InputDialogButtons.Okay,
+                    InputDialogButtons.Ok,
                     InputDialogButton.Default);
                 return 3;
             }

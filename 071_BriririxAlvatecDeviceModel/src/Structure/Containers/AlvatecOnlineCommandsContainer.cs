@@ -241,7 +241,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 								new LocalizedStringValue("Alvatec.Strings", "MessageBox.SetTopology.InvalidSession.Text", "ad17e688-2a56-40bf-a2cd-9faabbe84b8a", 
 									"The given ALVATEC Topology is invalid and contains not allowed tags or addresses.\r\nPlease correct the ALVATEC Topology before setting topology.", "Error Message text when set topology failed because of invalid session"),
 								BrinoLin.Services.Application.UserInteraction.MessagingService.InputDialogIcon.Error,
-								BrinoLin.Services.Application.UserInteraction.MessagingService.InputDialogButtons.OK,
+								BrinoLin.Services.Application.UserInteraction.MessagingService.InputDialogButtons.Ok,
 								BrinoLin.Services.Application.UserInteraction.MessagingService.InputDialogButton.None);
 						context.Yield();
 						if (context.WaitForResponse(3))
@@ -297,7 +297,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 							new LocalizedStringValue("Alvatec.Strings", "MessageBox.SetTopology.NoCommunicationSet.Text", "1de752c6-3b39-4fae-a39c-9758d1a3dc7d",
 								"No communication allowed.\r\nPlease enable communication of the ALVATEC DTM.", "Error Message text when set topology failed because of communication not set"),
 							BrinoLin.Services.Application.UserInteraction.MessagingService.InputDialogIcon.Information,
-							BrinoLin.Services.Application.UserInteraction.MessagingService.InputDialogButtons.OK,
+							BrinoLin.Services.Application.UserInteraction.MessagingService.InputDialogButtons.Ok,
 							BrinoLin.Services.Application.UserInteraction.MessagingService.InputDialogButton.None);
 					context.Yield();
 					// Position 2 resumes after this dialog and reports the error there, so the
