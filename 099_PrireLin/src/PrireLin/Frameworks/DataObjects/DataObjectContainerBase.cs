@@ -16,9 +16,19 @@ namespace PrireLin.Frameworks.DataObjects
 	/// the tree has been decorated, the constraints and dependencies the attributes name are connected
 	/// to their arguments and calculated once.
 	/// </summary>
-	public abstract class DataObjectContainerBase : IDataObjectToplevelTreenode
+	public abstract class DataObjectContainerBase : IDataObjectToplevelTreenode, IDataObjectName
 	{
-		private readonly List<KeyValuePair<DataObjectBase, Attribute>> _rules = new List<KeyValuePair<DataObjectBase, Attribute>>();
+		/// <summary>
+		/// A rule attribute of a data object field, with the record its paths start from (null: this container).
+		/// </summary>
+		private sealed class Rule
+		{
+			public DataObjectBase Key;
+			public Attribute Value;
+			public SimpleRecordDataObjectBase Record;
+		}
+
+		private readonly List<Rule> _rules = new List<Rule>();
 		private readonly List<ArgumentListeningDependencyBase> _dependencies = new List<ArgumentListeningDependencyBase>();
 		private readonly List<DataObjectBase> _constrained = new List<DataObjectBase>();
 		private int _suspension;
@@ -33,9 +43,30 @@ namespace PrireLin.Frameworks.DataObjects
 		/// </summary>
 		public DataObjectContainerBase Parent { get; private set; }
 
+		/// <summary>
+		/// The configuration of the module the tree belongs to, as handed to the decoration; null where
+		/// none was.
+		/// </summary>
+		protected IDictionary ModuleConfig { get; private set; }
+
+		/// <summary>
+		/// Decorates the container with the module's configuration: keeps it, then decorates as the
+		/// overload without it does (so the overrides of both run).
+		/// </summary>
+		public virtual void Decorate(string name, bool forceInternal, DecorationFinishedHandler initializationFinished, bool isSession, IDictionary moduleConfig)
+		{
+			ModuleConfig = moduleConfig;
+			Decorate(name, forceInternal, initializationFinished, isSession);
+		}
+
 		public virtual void Decorate(string name, bool forceInternal, DecorationFinishedHandler initializationFinished, bool isSession)
 		{
 			Name = name ?? string.Empty;
+			if (initializationFinished == null)
+			{
+				// The containers below subscribe to the handler; the root raises it.
+				initializationFinished = new DecorationFinishedHandler();
+			}
 			foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
 				bool isArray = field.FieldType.IsArray;
@@ -85,7 +116,7 @@ namespace PrireLin.Frameworks.DataObjects
 						{
 							array.SetValue(Activator.CreateInstance(elementType), i);
 						}
-						DecorateChild(array.GetValue(i), childName + "[" + i + "]", attributes, forceInternal, isSession);
+						DecorateChild(array.GetValue(i), childName + "[" + i + "]", attributes, forceInternal, initializationFinished, isSession);
 					}
 					continue;
 				}
@@ -96,37 +127,47 @@ namespace PrireLin.Frameworks.DataObjects
 					child = Activator.CreateInstance(field.FieldType);
 					field.SetValue(this, child);
 				}
-				DecorateChild(child, childName, attributes, forceInternal, isSession);
+				DecorateChild(child, childName, attributes, forceInternal, initializationFinished, isSession);
 			}
 
 			if (Parent == null)
 			{
 				ConnectRules(this);
 				CalculateRules();
-				if (initializationFinished != null)
-				{
-					initializationFinished(this);
-				}
+				initializationFinished.RaiseDecorationFinished();
 			}
 		}
 
-		private void DecorateChild(object child, string childName, List<object> attributes, bool forceInternal, bool isSession)
+		private void DecorateChild(object child, string childName, List<object> attributes, bool forceInternal, DecorationFinishedHandler initializationFinished, bool isSession)
 		{
 			DataObjectContainerBase container = child as DataObjectContainerBase;
 			if (container != null)
 			{
 				container.Parent = this;
-				container.Decorate(childName, forceInternal, null, isSession);
+				container.Decorate(childName, forceInternal, initializationFinished, isSession, ModuleConfig);
 				return;
 			}
 			DataObjectBase dataObject = (DataObjectBase)child;
 			dataObject.Parent = this;
 			dataObject.Decorate(childName, attributes.ToArray());
+			AddRules(dataObject, attributes, null);
+			SimpleRecordDataObjectBase record = dataObject as SimpleRecordDataObjectBase;
+			if (record != null)
+			{
+				foreach (KeyValuePair<DataObjectBase, object[]> member in record.MemberAttributes)
+				{
+					AddRules(member.Key, member.Value, record);
+				}
+			}
+		}
+
+		private void AddRules(DataObjectBase dataObject, IEnumerable<object> attributes, SimpleRecordDataObjectBase record)
+		{
 			foreach (object attribute in attributes)
 			{
-				if (attribute is ConstraintAttribute || attribute is DependencyAttribute)
+				if (attribute is ConstraintAttribute || attribute is DependencyAttribute || attribute is AttributeDependencyAttribute)
 				{
-					_rules.Add(new KeyValuePair<DataObjectBase, Attribute>(dataObject, (Attribute)attribute));
+					_rules.Add(new Rule { Key = dataObject, Value = (Attribute)attribute, Record = record });
 				}
 			}
 		}
@@ -173,6 +214,11 @@ namespace PrireLin.Frameworks.DataObjects
 		internal bool RulesSuspended
 		{
 			get { return Root._suspension > 0; }
+		}
+
+		string IDataObjectName.Name
+		{
+			get { return Name.Substring(Name.LastIndexOf('.') + 1); }
 		}
 
 		DataObjectContainerBase IDataObjectTreeNode.Container
@@ -313,6 +359,15 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
+		/// The argument at a rule's path: relative to the record for a rule of a record's member, else to
+		/// this container.
+		/// </summary>
+		private object Resolve(Rule rule, string path)
+		{
+			return rule.Record != null ? rule.Record.FindDataObject(path) : Resolve(path);
+		}
+
+		/// <summary>
 		/// The container or data object at the path, relative to this container; null when the tree has
 		/// none there.
 		/// </summary>
@@ -321,6 +376,16 @@ namespace PrireLin.Frameworks.DataObjects
 			object current = this;
 			foreach (string part in path.Split('.'))
 			{
+				DataObjectBase dataObject = current as DataObjectBase;
+				if (dataObject != null)
+				{
+					// A member of a record, else an attribute of the data object ("Limit.AbsMax").
+					FieldInfo member = dataObject.GetType().GetField(part, BindingFlags.Public | BindingFlags.Instance);
+					current = member != null && typeof(DataObjectBase).IsAssignableFrom(member.FieldType)
+						? member.GetValue(dataObject)
+						: dataObject.GetAttributeDataObject(part);
+					continue;
+				}
 				DataObjectContainerBase container = current as DataObjectContainerBase;
 				if (container == null)
 				{
@@ -364,16 +429,22 @@ namespace PrireLin.Frameworks.DataObjects
 
 		private void ConnectRules(DataObjectContainerBase root)
 		{
-			foreach (KeyValuePair<DataObjectBase, Attribute> rule in _rules)
+			foreach (Rule rule in _rules)
 			{
 				DependencyAttribute dependencyAttribute = rule.Value as DependencyAttribute;
 				ConstraintAttribute constraintAttribute = rule.Value as ConstraintAttribute;
+				AttributeDependencyAttribute attributeDependency = rule.Value as AttributeDependencyAttribute;
+				if (attributeDependency != null)
+				{
+					ConnectAttributeDependency(root, rule, attributeDependency);
+					continue;
+				}
 				string[] paths = dependencyAttribute != null ? dependencyAttribute.Arguments : constraintAttribute.Arguments;
 				IDataObjectBase[] arguments = new IDataObjectBase[paths.Length];
 				bool complete = true;
 				for (int i = 0; i < paths.Length; i++)
 				{
-					arguments[i] = Resolve(paths[i]) as IDataObjectBase;
+					arguments[i] = Resolve(rule, paths[i]) as IDataObjectBase;
 					complete &= arguments[i] != null;
 				}
 				if (!complete && !(dependencyAttribute is NonExistingArgumentTolerantDependencyAttribute))
@@ -422,6 +493,33 @@ namespace PrireLin.Frameworks.DataObjects
 					container.ConnectRules(root);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Connects a dependency that sets an attribute (Min, Max ...) of the data object: its data
+		/// object is the attribute's data object.
+		/// </summary>
+		private void ConnectAttributeDependency(DataObjectContainerBase root, Rule attributeRule, AttributeDependencyAttribute rule)
+		{
+			DataObjectBase dataObject = attributeRule.Key;
+			DataObjectBase target = dataObject.GetAttributeDataObject(rule.AttributeName);
+			IDataObjectBase[] arguments = new IDataObjectBase[rule.Arguments.Length];
+			bool complete = target != null;
+			for (int i = 0; i < arguments.Length; i++)
+			{
+				arguments[i] = Resolve(attributeRule, rule.Arguments[i]) as IDataObjectBase;
+				complete &= arguments[i] != null;
+			}
+			if (!complete)
+			{
+				Log.Debug(this, "Rule of " + dataObject.Name + "." + rule.AttributeName + " not connected: the attribute or an argument is not in this tree.");
+				return;
+			}
+			ArgumentListeningDependencyBase dependency = Activator.CreateInstance(rule.DependencyType) as ArgumentListeningDependencyBase;
+			DbC.Assert(this, dependency != null, rule.DependencyType + " is no ArgumentListeningDependencyBase");
+			dependency.Tree = root;
+			dependency.Connect(target, arguments);
+			root._dependencies.Add(dependency);
 		}
 	}
 }

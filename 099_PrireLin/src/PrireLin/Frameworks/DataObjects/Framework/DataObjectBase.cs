@@ -13,7 +13,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// attributes of its field; constraints attached to it are evaluated again whenever it or one of the
 	/// constraints' arguments changes.
 	/// </summary>
-	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable
+	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable, IDataObjectName, IRefreshRelation
 	{
 		private class Template : DataObjectTemplate
 		{
@@ -49,7 +49,9 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		private readonly List<ISyncSubscriber> _listeningSubscribers = new List<ISyncSubscriber>();
 		private bool _valueChangePending;
 		private CoDIAValue _defaultValue;
+		private int _refreshCauses;
 		private readonly Hashtable _context = new Hashtable();
+		private readonly Dictionary<string, DataObjectBase> _attributeDataObjects = new Dictionary<string, DataObjectBase>();
 
 		public event EventHandler Changed;
 
@@ -69,9 +71,14 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		public string Name { get; private set; }
 
 		/// <summary>
-		/// The container whose field holds the data object.
+		/// The container (or record) whose field holds the data object.
 		/// </summary>
-		public IDataObjectTreeNode Parent { get; internal set; }
+		public IDataObjectNavigation Parent { get; internal set; }
+
+		string IDataObjectName.Name
+		{
+			get { return Name == null ? null : Name.Substring(Name.LastIndexOf('.') + 1); }
+		}
 
 		/// <summary>
 		/// The entries of the communication context (ConstantContextEntry attributes, SetContextEntry);
@@ -311,6 +318,91 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		}
 
 		/// <summary>
+		/// An attribute of the data object (Min, Max, AbsMin, AbsMax ...) as a data object of its own, for
+		/// the rules that read it (a path "Field.Max") or set it (AttributeDependency); a value set to it
+		/// becomes the attribute's. Null where the data object has no such attribute.
+		/// </summary>
+		public DataObjectBase GetAttributeDataObject(string attributeName)
+		{
+			DataObjectBase attribute;
+			if (!_attributeDataObjects.TryGetValue(attributeName, out attribute))
+			{
+				CoDIAValue value = GetAttributeValue(attributeName);
+				if (value == null)
+				{
+					return null;
+				}
+				attribute = CreateAttributeDataObject(value);
+				attribute.Decorate(Name + "." + attributeName, new object[0]);
+				attribute.Parent = Parent;
+				attribute.SetValue(value, false);
+				attribute.Changed += delegate { SetAttributeValue(attributeName, attribute.UnclonedVariantValue); };
+				_attributeDataObjects[attributeName] = attribute;
+			}
+			return attribute;
+		}
+
+		IDataObjectBase IDataObjectBase.GetAttributeDataObject(string attributeName)
+		{
+			return GetAttributeDataObject(attributeName);
+		}
+
+		/// <summary>
+		/// The value of the named attribute; null where the data object has none of that name.
+		/// </summary>
+		protected virtual CoDIAValue GetAttributeValue(string attributeName)
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Stores a value set to the attribute's data object.
+		/// </summary>
+		protected virtual void SetAttributeValue(string attributeName, CoDIAValue value)
+		{
+		}
+
+		/// <summary>
+		/// The data object that carries an attribute of the value's type.
+		/// </summary>
+		protected virtual DataObjectBase CreateAttributeDataObject(CoDIAValue value)
+		{
+			if (value is DoubleValue)
+			{
+				return new DoubleDataObject();
+			}
+			if (value is PrireLin.DataTypes.EnumerationListValue)
+			{
+				return new EnumerationListAttributeDataObject();
+			}
+			if (value is U8Value)
+			{
+				return new U8DataObject();
+			}
+			if (value is U16Value)
+			{
+				return new U16DataObject();
+			}
+			if (value is I16Value)
+			{
+				return new I16DataObject();
+			}
+			return new U32DataObject();
+		}
+
+		/// <summary>
+		/// Hands an attribute changed by the data object itself on to the attribute's data object.
+		/// </summary>
+		protected void OnAttributeChanged(string attributeName)
+		{
+			DataObjectBase attribute;
+			if (_attributeDataObjects.TryGetValue(attributeName, out attribute))
+			{
+				attribute.SetValue(GetAttributeValue(attributeName), false);
+			}
+		}
+
+		/// <summary>
 		/// Tells listeners and subscribers that the result of the constraints changed.
 		/// </summary>
 		private void OnStateChanged()
@@ -366,6 +458,46 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		}
 
 		/// <summary>
+		/// The full name of the data object in its tree (its Name).
+		/// </summary>
+		public string FullQualifiedName
+		{
+			get { return Name; }
+		}
+
+		/// <summary>
+		/// Whether the value is to be kept refreshed from its source: a using subscriber holds it, or
+		/// someone asked for it (RefreshDesired) and has not taken it back.
+		/// </summary>
+		public bool RefreshEnabled
+		{
+			get { return _refreshCauses > 0 || _usingSubscribers.Count > 0; }
+		}
+
+		/// <summary>
+		/// Asks for the value to be kept refreshed; the subscribers hear of the first request.
+		/// </summary>
+		public void RefreshDesired()
+		{
+			_refreshCauses++;
+			if (_refreshCauses == 1)
+			{
+				FireSubscriber(PublishingReasons.AddRefresh, null);
+			}
+		}
+
+		/// <summary>
+		/// Takes a request for refreshing back; the subscribers hear when the last is gone.
+		/// </summary>
+		public void NoRefreshDesired()
+		{
+			if (_refreshCauses > 0 && --_refreshCauses == 0)
+			{
+				FireSubscriber(PublishingReasons.RemoveRefresh, null);
+			}
+		}
+
+		/// <summary>
 		/// A subscriber that is only told of changes.
 		/// </summary>
 		public void AddListeningSubscriber(ISyncSubscriber subscriber)
@@ -412,6 +544,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			}
 			_defaultValue = _value == null ? null : (CoDIAValue)_value.Clone();
 			OnDecorated();
+			PrototypeCreationFinished();
 		}
 
 		/// <summary>
@@ -419,6 +552,23 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// </summary>
 		protected virtual void OnDecorated()
 		{
+		}
+
+		/// <summary>
+		/// Called once the data object is complete (named, its attributes applied), for settings a
+		/// subclass makes on every instance.
+		/// </summary>
+		public virtual void PrototypeCreationFinished()
+		{
+		}
+
+		/// <summary>
+		/// The type of value the device holds (that DeviceValue gives and takes): the type the first
+		/// device filter takes, else the type of the value.
+		/// </summary>
+		protected virtual Type DeviceValueType
+		{
+			get { return _deviceFilters.Count > 0 ? _deviceFilters[0].CreateFilter().InputType : (_value == null ? null : _value.GetType()); }
 		}
 
 		/// <summary>
@@ -471,9 +621,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		internal void AddConstraint(ConstraintBase constraint)
 		{
 			_constraints.Add(constraint);
-			foreach (IDataObjectBase argument in constraint.Arguments)
+			foreach (IAttribute attribute in constraint.Arguments)
 			{
-				if (argument != this)
+				IDataObjectBase argument = attribute as IDataObjectBase;
+				if (argument != null && argument != this)
 				{
 					argument.Changed += delegate { EvaluateConstraints(); };
 				}

@@ -27,13 +27,18 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		CoDIAValue DefaultValue { get; }
 
 		/// <summary>
-		/// The container whose field holds the data object.
+		/// The container (or record) whose field holds the data object.
 		/// </summary>
-		IDataObjectTreeNode Parent { get; }
+		IDataObjectNavigation Parent { get; }
 
 		/// <summary>
 		/// The entries of the communication context; a key without entry gives null.
 		/// </summary>
 		IDictionary Context { get; }
+
+		/// <summary>
+		/// An attribute (Min, Max ...) of the data object as a data object of its own; null where it has none.
+		/// </summary>
+		IDataObjectBase GetAttributeDataObject(string attributeName);
 	}
 }

@@ -57,6 +57,12 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public IInteractionManager InteractionManager { get; private set; }
 
+        /// <summary>The control (the GUI's form) the manager works for.</summary>
+        public Control Owner
+        {
+            get { return _owner; }
+        }
+
         /// <summary>The controls the framework manages, in the order they were marked.</summary>
         public IList<Control> ManagedControls
         {
@@ -228,6 +234,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             else if (control is ParameterControlBase)
             {
                 ((ParameterControlBase)control).Connect(this);
+            }
+            else if (control is StandardControls.Grid.GridElementVisibilityController)
+            {
+                ((StandardControls.Grid.GridElementVisibilityController)control).Connect(this);
             }
         }
 
