@@ -100,8 +100,8 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 				if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context))
 					System.Diagnostics.Debugger.Break();
 				
-                // Shows NoAlvatecDefined until a response arrives.
-                this.CheckResult.Value = enumCheckAlvatec.NoAlvatecDefined;
+                // Shows CheckingInProgress until a response arrives.
+                this.CheckResult.Value = enumCheckAlvatec.CheckingInProgress;
                 // Falls back to the default address with proxy type 0 unless AlvatecLocation is 1,
                 // which selects the configured address and proxy.
                 ipAddress = (string)this._commSettings.IpAddress.DefaultValue.BoxedValue;
