@@ -11,6 +11,13 @@ namespace PrireLin.Frameworks.DataObjects
 	{
 		private readonly Type _enumType;
 
+		/// <summary>
+		/// No first entries: a dependency gives them.
+		/// </summary>
+		public DynamicEnumerationEnumAttribute()
+		{
+		}
+
 		public DynamicEnumerationEnumAttribute(Type enumType)
 		{
 			_enumType = enumType;

@@ -54,7 +54,10 @@ namespace PrireLin.Frameworks.DataObjects
 			if (attribute is DynamicEnumerationEnumAttribute)
 			{
 				Type enumType = ((DynamicEnumerationEnumAttribute)attribute).EnumType;
-				_enumEntries = new EnumerationListValue(EnumListGenerator.CreateEnumerationList(enumType));
+				if (enumType != null)
+				{
+					_enumEntries = new EnumerationListValue(EnumListGenerator.CreateEnumerationList(enumType));
+				}
 			}
 			else if (attribute is ConstantEnumerationEnumAttribute)
 			{

@@ -14,10 +14,10 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 		private readonly Type _dependencyType;
 		private readonly string[] _arguments;
 
-		public DependencyAttribute(Type dependencyType, params string[] arguments)
+		public DependencyAttribute(Type ruleType, params string[] argumentMap)
 		{
-			_dependencyType = dependencyType;
-			_arguments = arguments ?? new string[0];
+			_dependencyType = ruleType;
+			_arguments = argumentMap ?? new string[0];
 		}
 
 		public DependencyAttribute(Type dependencyType, EConstraintDependencyUsage usage, params string[] arguments)
