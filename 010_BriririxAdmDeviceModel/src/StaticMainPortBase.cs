@@ -18,6 +18,7 @@ using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 
 using Briririx.Adm.DeviceModel.Persistence;
 using Briririx.DataTypes.Snapshot;

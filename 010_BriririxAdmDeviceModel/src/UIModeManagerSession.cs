@@ -13,6 +13,7 @@ namespace Briririx.Adm.DeviceModel
 
     using PrireLin.DataTypes;
     using PrireLin.Frameworks.DataObjects;
+    using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
     using PrireLin.Frameworks.DataObjects.Framework;
     using PrireLin.Services.Infrastructure.ModuleTimerService;
 

@@ -16,6 +16,7 @@ using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Infrastructure.Localization;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Components.GUI.NativeControls.Oscilloscope;
 using PrireLin.Components.GUI.NativeControls.Oscilloscope.Analysis;

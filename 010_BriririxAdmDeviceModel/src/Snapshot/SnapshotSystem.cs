@@ -8,6 +8,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
   using PrireLin;
   using PrireLin.Frameworks.DataObjects;
   using PrireLin.Frameworks.DataObjects.Framework;
+  using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
   using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
   using PrireLin.Frameworks.DataObjects.DefaultTrees;
   using PrireLin.Services.Infrastructure.ModuleTimerService;

@@ -16,6 +16,7 @@ using BrinoLin.Infrastructure.Logging;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 
 using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;

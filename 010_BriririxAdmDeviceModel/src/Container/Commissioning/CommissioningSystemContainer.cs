@@ -7,6 +7,7 @@ using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 using PrireLin.Frameworks.DataObjects.Communication;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.Algorithms.Commissioning.AlarmLimitCalculator;

@@ -4,6 +4,7 @@ using BrinoLin.BasicDataTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using BrinoLin.Infrastructure.DesignByContract;
 using Briririx.Adm.DeviceModel.DataObjects;
 

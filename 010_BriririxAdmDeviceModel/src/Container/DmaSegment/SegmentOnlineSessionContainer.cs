@@ -1,6 +1,7 @@
 using System.Collections;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;

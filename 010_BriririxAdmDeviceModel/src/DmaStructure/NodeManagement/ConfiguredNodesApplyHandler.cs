@@ -1,5 +1,6 @@
 using System;
 using BrinoLin.Infrastructure.DesignByContract;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.Communication;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using PrireLin.Frameworks.DataObjects.Framework;
