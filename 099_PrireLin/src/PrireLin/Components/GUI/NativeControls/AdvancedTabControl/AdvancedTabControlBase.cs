@@ -189,6 +189,20 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTabControl
             return null;
         }
 
+        /// <summary>
+        /// The area the pages dock into: the client area less the padding that holds the tab strip
+        /// (Mono's docking layout does not take the padding off by itself).
+        /// </summary>
+        public override Rectangle DisplayRectangle
+        {
+            get
+            {
+                Rectangle client = ClientRectangle;
+                return new Rectangle(client.Left + Padding.Left, client.Top + Padding.Top,
+                    Math.Max(0, client.Width - Padding.Horizontal), Math.Max(0, client.Height - Padding.Vertical));
+            }
+        }
+
         protected override void OnControlAdded(ControlEventArgs e)
         {
             base.OnControlAdded(e);
