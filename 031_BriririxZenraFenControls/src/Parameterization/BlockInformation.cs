@@ -68,7 +68,7 @@ namespace Briririx.ZenraFen.Controls.Parameterization
             this.stringTagDesc = new PrireLin.Frameworks.GUIBase.StandardControls.StringTextbox();
             this.stringInformationTag = new PrireLin.Frameworks.GUIBase.StandardControls.StringTextbox();
             this.sectionModeBlock = new PrireLin.Frameworks.GUIBase.StandardControls.ParameterSection();
-            this.flagsModeBlockNormal = new Briririx.ZenraFen.Controls.Parameterization.FFNormalModeSelector();
+            this.flagsModeBlockNormal = new Briririx.ZenraFen.Controls.FFNormalModeSelector();
             ((System.ComponentModel.ISupportInitialize)(this.sectionInformation)).BeginInit();
             this.sectionInformation.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.labelStRev)).BeginInit();

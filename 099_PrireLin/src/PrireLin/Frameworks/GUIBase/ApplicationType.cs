@@ -8,6 +8,9 @@ namespace PrireLin.Frameworks.GUIBase
     {
         Online,
 
+        /// <summary>The device application itself (with a device to talk to).</summary>
+        Device = Online,
+
         Offline,
 
         /// <summary>The GUI runs inside the plant explorer (no simulation).</summary>

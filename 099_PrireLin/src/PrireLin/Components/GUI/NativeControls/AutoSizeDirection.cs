@@ -20,6 +20,8 @@ namespace PrireLin.Components.GUI.NativeControls
         /// </summary>
         BOTH_DIRECTIONS = 2,
 
+        Both = BOTH_DIRECTIONS,
+
         /// <summary>
         /// The control grows in width (the name the project builder's dialogs use for Horizontal).
         /// </summary>

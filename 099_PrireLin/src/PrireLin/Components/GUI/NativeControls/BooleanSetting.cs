@@ -14,9 +14,18 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>The same as UNDEFINED.</summary>
         UseDefault = UNDEFINED,
 
+        NotSet = UNDEFINED,
+
+        /// <summary>The designer's preset holds at design time only; at run time the data decides.</summary>
+        DesignOnly = UNDEFINED,
+
         DISABLED = 1,
 
         True = -1,
+
+        IsSet = True,
+
+        Override = True,
 
         False = 2
     }

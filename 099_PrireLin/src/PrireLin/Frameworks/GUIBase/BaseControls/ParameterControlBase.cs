@@ -45,6 +45,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         protected AdvancedTooltip tooltipProxy = new AdvancedTooltip();
         protected IInteractionManager interactionManager;
         protected IResourceManager resourceManager;
+        /// <summary>Whether the control's data has arrived (derived controls set it once they can show a value).</summary>
+        protected readonly ParameterStateImplementation parameterState = new ParameterStateImplementation();
 
         public event EventHandler ControlValueChanged;
 
