@@ -86,6 +86,10 @@ namespace Suite.Tests.DataObjects
             [ConstantDoubleAbsMin(-5), ConstantDoubleAbsMax(50), Constraint(typeof(MinMaxConstraint))]
             [AttributeDependency("Min", typeof(MaxCalcDependency), "Low", "High.AbsMin")]
             public DoubleDataObject High;
+
+            [ConstantDeviceFilter(DeviceDataFilterEvent.Set, typeof(StringPadAndTrimRight), 4)]
+            [ConstantDeviceFilter(DeviceDataFilterEvent.Get, typeof(ByteArrayToASCIIString))]
+            public StringDataObject Tag;
         }
 
         [Fact]
@@ -207,6 +211,13 @@ namespace Suite.Tests.DataObjects
             Assert.Equal(new BooleanValue(true), new U8ToBoolean().Forward(new U8Value(7)));
             Assert.Equal(new U8Value(0), new U8ToBoolean().Reverse(new BooleanValue(false)));
             Assert.Throws<System.OverflowException>(() => new U8ToI32().Reverse(new I32Value(256)));
+
+            // One-way filters: read as bytes, written as a padded string.
+            Limits limits = new Limits();
+            limits.Decorate(string.Empty, false, null, false);
+            limits.Tag.DeviceValue = new ByteArrayValue(new byte[] { 65, 66, 0, 0 }, false);
+            Assert.Equal("AB", limits.Tag.Value);
+            Assert.Equal(new StringValue("AB  "), limits.Tag.DeviceValue);
         }
 
         [Fact]

@@ -27,6 +27,20 @@ namespace PrireLin.Frameworks.DataObjects
 			_arguments = arguments ?? new object[0];
 		}
 
+		/// <summary>
+		/// A filter that works in one direction only (chained at index 0).
+		/// </summary>
+		public ConstantDeviceFilterAttribute(DeviceDataFilterEvent filterEvent, Type filterType, params object[] arguments)
+			: this(0, filterType, arguments)
+		{
+			Event = filterEvent;
+		}
+
+		/// <summary>
+		/// The one direction the filter works in; null for both.
+		/// </summary>
+		public DeviceDataFilterEvent? Event { get; private set; }
+
 		public int Index
 		{
 			get { return _index; }

@@ -25,6 +25,14 @@ namespace PrireLin.Frameworks.DataObjects
 		{
 		}
 
+		/// <summary>
+		/// A help text of its default text only (no resource).
+		/// </summary>
+		public ConstantHelpAttribute(string text)
+			: this(string.Empty, string.Empty, string.Empty, text, string.Empty)
+		{
+		}
+
 		public LocalizedStringValue Help
 		{
 			get { return _help; }

@@ -7,7 +7,7 @@ namespace PrireLin.Frameworks.DataObjects
 	/// dependency may replace the entries later.
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = false)]
-	public sealed class DynamicEnumerationEnumAttribute : Attribute
+	public class DynamicEnumerationEnumAttribute : Attribute
 	{
 		private readonly Type _enumType;
 

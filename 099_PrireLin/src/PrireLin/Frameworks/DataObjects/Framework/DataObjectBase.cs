@@ -248,6 +248,15 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		}
 
 		/// <summary>
+		/// Sets the value back to the one the data object started with (as a rule does: not session
+		/// modified).
+		/// </summary>
+		public void ResetToDefault()
+		{
+			SetValue(DefaultValue, false);
+		}
+
+		/// <summary>
 		/// Whether the session is frozen before the value is written to the device.
 		/// </summary>
 		public bool FreezeBeforeWrite { get; set; } = true;
@@ -417,7 +426,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 
 		/// <summary>
 		/// The value as the device holds it: the value passed back through the device filters of the
-		/// field (the highest index first). Setting it passes the device's value forward through them
+		/// field (the highest index first; a filter for reading only left out). Setting it passes the device's value forward through them
 		/// and stores it as coming from the source: not session modified, synchronized.
 		/// </summary>
 		public virtual CoDIAValue DeviceValue
@@ -427,7 +436,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 				CoDIAValue value = VariantValue;
 				for (int i = _deviceFilters.Count - 1; i >= 0; i--)
 				{
-					value = _deviceFilters[i].CreateFilter().Reverse(value);
+					if (_deviceFilters[i].Event != DeviceDataFilterEvent.Get)
+					{
+						value = _deviceFilters[i].CreateFilter().Reverse(value);
+					}
 				}
 				return value;
 			}
@@ -436,7 +448,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 				CoDIAValue converted = value;
 				foreach (ConstantDeviceFilterAttribute filter in _deviceFilters)
 				{
-					converted = filter.CreateFilter().Forward(converted);
+					if (filter.Event != DeviceDataFilterEvent.Set)
+					{
+						converted = filter.CreateFilter().Forward(converted);
+					}
 				}
 				SetValue(converted, false);
 				IsSourceSynchronized = true;
@@ -477,7 +492,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// <summary>
 		/// Asks for the value to be kept refreshed; the subscribers hear of the first request.
 		/// </summary>
-		public void RefreshDesired()
+		public virtual void RefreshDesired()
 		{
 			_refreshCauses++;
 			if (_refreshCauses == 1)
@@ -489,7 +504,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// <summary>
 		/// Takes a request for refreshing back; the subscribers hear when the last is gone.
 		/// </summary>
-		public void NoRefreshDesired()
+		public virtual void NoRefreshDesired()
 		{
 			if (_refreshCauses > 0 && --_refreshCauses == 0)
 			{

@@ -6,7 +6,7 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 	/// Attaches a constraint (a class derived from ConstraintBase) to a data object field; the
 	/// arguments are paths as for DependencyAttribute.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class ConstraintAttribute : Attribute
 	{
 		private readonly Type _constraintType;
