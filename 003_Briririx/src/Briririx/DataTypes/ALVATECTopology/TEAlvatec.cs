@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 
 namespace Briririx.DataTypes.ALVATECTopology
 {
@@ -27,6 +29,78 @@ namespace Briririx.DataTypes.ALVATECTopology
 		public TEPort[] Ports
 		{
 			get { return _ports.ToArray(); }
+			set
+			{
+				_ports.Clear();
+				foreach (TEPort port in value ?? new TEPort[0])
+				{
+					AddPort(port);
+				}
+			}
+		}
+
+		/// <summary>
+		/// The number of ADMs on all ports.
+		/// </summary>
+		public int TotalAdmCount
+		{
+			get { return _ports.Sum(port => port.ADMs.Length); }
+		}
+
+		/// <summary>
+		/// The port of the tag, or null.
+		/// </summary>
+		public TEPort FindPortByTag(string tag)
+		{
+			return _ports.Find(port => port.Tag == tag);
+		}
+
+		/// <summary>
+		/// The first tag "Port n" (n from 1) that no port has.
+		/// </summary>
+		public string GetNextFreePortTag()
+		{
+			for (int n = 1; ; n++)
+			{
+				string tag = "Port " + n.ToString(CultureInfo.InvariantCulture);
+				if (FindPortByTag(tag) == null)
+				{
+					return tag;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The lowest serial port number (1 to 255) that no serial port of the ALVATEC has, as
+		/// address text; null when all are taken.
+		/// </summary>
+		public string GetNextFreePortAddress()
+		{
+			for (int n = 1; n <= 255; n++)
+			{
+				string address = n.ToString(CultureInfo.InvariantCulture);
+				if (FindPortByAddress(new PortAddress(address, PortAddress.EnumPortType.SerialPort)) == null)
+				{
+					return address;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Takes a port, or an ADM from its port, out of the tree; false for any other element or one
+		/// not in the tree.
+		/// </summary>
+		public bool RemoveItem(TopologyElement item)
+		{
+			TEPort port = item as TEPort;
+			if (port != null)
+			{
+				return _ports.Remove(port);
+			}
+			TEAdm adm = item as TEAdm;
+			TEPort parent = adm != null ? adm.Parent as TEPort : null;
+			return parent != null && _ports.Contains(parent) && parent.RemoveAdm(adm);
 		}
 
 		public override TopologyElement[] ChildElements
@@ -79,6 +153,32 @@ namespace Briririx.DataTypes.ALVATECTopology
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The topology as the ALVATEC server's configuration: its tag and revision, a port entry
+		/// for each port (name "COMn", URL or IP address) with its ADMs, their segment tags and the
+		/// field devices of each segment.
+		/// </summary>
+		public AlleLix.ALVATECConfig GetALVATECConfiguration()
+		{
+			List<AlleLix.ConfigPort> ports = new List<AlleLix.ConfigPort>();
+			foreach (TEPort port in _ports)
+			{
+				List<AlleLix.DmaHandle> dmas = new List<AlleLix.DmaHandle>();
+				foreach (TEAdm adm in port.ADMs)
+				{
+					AlleLix.Node[][] nodes = new AlleLix.Node[4][];
+					for (int i = 0; i < nodes.Length; i++)
+					{
+						TENode[] segmentNodes = i < adm.Segments.Length ? adm.Segments[i].Nodes : new TENode[0];
+						nodes[i] = Array.ConvertAll(segmentNodes, node => new AlleLix.Node(node.Address, node.Tag, node.DeviceId, (uint)node.DeviceStatus));
+					}
+					dmas.Add(new AlleLix.DmaHandle(adm.Address, adm.Tag, adm.SegmentTags, nodes[0], nodes[1], nodes[2], nodes[3]));
+				}
+				ports.Add(new AlleLix.ConfigPort(new AlleLix.PortHandle(port.Address.CombinedAddress, port.Tag), dmas.ToArray()));
+			}
+			return new AlleLix.ALVATECConfig(Tag, _revision, AlleLix.ConfigType.Default, ports.ToArray());
 		}
 
 		/// <summary>
