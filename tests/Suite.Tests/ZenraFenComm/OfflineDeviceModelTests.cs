@@ -82,7 +82,11 @@ namespace Suite.Tests.ZenraFenComm
             {
                 foreach (PublishNotificationData notification in data)
                     foreach (SubscriptionData value in notification.Data)
+                    {
                         Published.Add(value.Name + "=" + value.Value);
+                        if (value.Flags != null)
+                            Published.Add(value.Name + " applicable " + value.Flags.IsApplicable);
+                    }
             }
 
             public void SubscribeResponse(int requestId, CoDIAException result, int[] clientReferences, int subscriptionId)
@@ -176,6 +180,27 @@ namespace Suite.Tests.ZenraFenComm
                 Assert.Equal("DTM Tag", tag.Label);
                 Assert.Equal(new StringValue("GW-Hall-1"), tag.Value);
 
+                Assert.True(application.Stop().IsSuccess());
+            }
+        }
+
+        [Fact]
+        public void TheGatewayListTurnsApplicableForTheGuiOnceTheFirstScanIsDone()
+        {
+            XmlDocument configuration = new XmlDocument();
+            configuration.LoadXml(Configuration);
+            using (DeviceApplication application = DeviceApplication.Load(configuration))
+            {
+                Assert.True(application.Start().IsSuccess());
+                GuiClient gui = new GuiClient();
+                IExtendedBaseSubscriptionServer subscriptions = (IExtendedBaseSubscriptionServer)application.GetModule("DeviceModel").GetService("OfflineGui", typeof(IExtendedBaseSubscriptionServer), gui);
+                subscriptions.SubscribeRequest(1, new[] { new DataReference(new DataObjectReferenceValue("DgwScan.DgwList"), 7) });
+                subscriptions.PublishRequest(2, 1);
+                // the scan has not ended yet: the GUI keeps its "Performing initial scan..." row
+                Assert.Contains("DgwScan.DgwList applicable False", gui.Published);
+                for (int i = 0; i < 100 && !gui.Published.Contains("DgwScan.DgwList applicable True"); i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.Contains("DgwScan.DgwList applicable True", gui.Published);
                 Assert.True(application.Stop().IsSuccess());
             }
         }

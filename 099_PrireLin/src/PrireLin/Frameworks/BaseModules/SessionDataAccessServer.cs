@@ -30,6 +30,33 @@ namespace PrireLin.Frameworks.BaseModules
             public EventHandler Changed;
         }
 
+        /// <summary>
+        /// The parameter state of a data object as the GUI reads it: applicable only once its source
+        /// has delivered (an unsynchronized object's applicability is not known yet).
+        /// </summary>
+        private sealed class Flags : IBasicDataObjectFlagsValue
+        {
+            private readonly int _bits;
+
+            public Flags(DataObjectBase dataObject)
+            {
+                _bits = (dataObject.IsDAWritable ? 1 : 0) | (dataObject.IsNotApplicable ? 2 : 0)
+                    | (dataObject.IsApplicable && dataObject.IsSourceSynchronized ? 4 : 0);
+            }
+
+            public bool IsDAWritable { get { return (_bits & 1) != 0; } }
+            public bool IsNotApplicable { get { return (_bits & 2) != 0; } }
+            public bool IsApplicable { get { return (_bits & 4) != 0; } }
+
+            public bool TestBinaryAnd(IBasicDataObjectFlagsValue other)
+            {
+                Flags flags = other as Flags;
+                return flags != null && (_bits & flags._bits) != 0;
+            }
+
+            public IBasicDataObjectFlagsValue Clone() { return this; }
+        }
+
         private readonly ISessionDataAccessPort _port;
         private readonly IAbstractClient _client;
         private readonly Dictionary<int, Subscription> _subscriptions = new Dictionary<int, Subscription>();
@@ -46,7 +73,7 @@ namespace PrireLin.Frameworks.BaseModules
 
         private static SubscriptionData Data(int clientReference, DataObjectBase dataObject, bool changed)
         {
-            return new SubscriptionData(null, clientReference, dataObject.VariantValue, changed, false, dataObject.Name);
+            return new SubscriptionData(new Flags(dataObject), clientReference, dataObject.VariantValue, changed, changed, dataObject.Name);
         }
 
         private static SubscriptionData Data(Subscription subscription, KeyValuePair<int, DataObjectBase> entry, bool changed)
