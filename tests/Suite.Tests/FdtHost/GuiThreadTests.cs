@@ -37,14 +37,18 @@ namespace Suite.Tests.FdtHost
         {
             DeviceApplication application = null;
             ManualResetEvent started = new ManualResetEvent(false);
+            // the GUI thread's main window: closing it on that thread ends its message loop (Mono's
+            // Application.Exit from another thread neither ends it nor leaves the queues clean)
+            Form window = null;
             Thread gui = new Thread(delegate()
             {
                 XmlDocument configuration = new XmlDocument();
                 configuration.LoadXml("<DeviceApplication><Module instance='Host' name='PrireLin.Components.FdtHost' /></DeviceApplication>");
                 application = DeviceApplication.Load(configuration);
                 application.Start();
-                started.Set();
-                Application.Run();
+                window = new Form();
+                window.Load += delegate { started.Set(); };
+                Application.Run(window);
             });
             gui.SetApartmentState(ApartmentState.STA);
             gui.Start();
@@ -61,7 +65,10 @@ namespace Suite.Tests.FdtHost
             }
             finally
             {
-                Application.Exit();
+                if (window != null)
+                {
+                    window.Invoke(new MethodInvoker(window.Close));
+                }
                 gui.Join(10000);
                 application.Dispose();
             }
