@@ -324,6 +324,16 @@ namespace PrireLin.Frameworks.BaseModules
             return transactions;
         }
 
+        public virtual DeviceParameterDescription[] TransformReadDeviceParametersRequest(DeviceParameterDescription[] transactions, ConnectionHandle handle)
+        {
+            return transactions;
+        }
+
+        public virtual DeviceParameterValue[] TransformWriteDeviceParametersRequest(DeviceParameterValue[] transactions, ConnectionHandle handle)
+        {
+            return transactions;
+        }
+
         #endregion
     }
 }

@@ -13,7 +13,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// attributes of its field; constraints attached to it are evaluated again whenever it or one of the
 	/// constraints' arguments changes.
 	/// </summary>
-	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable, IDataObjectName, IRefreshRelation
+	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable, IDataObjectName, IDataObjectContext, IRefreshRelation
 	{
 		private class Template : DataObjectTemplate
 		{
@@ -177,6 +177,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		public bool IsApplicable
 		{
 			get { return !IsNotApplicable; }
+			set { IsNotApplicable = !value; }
 		}
 
 		/// <summary>
@@ -254,6 +255,20 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		public void ResetToDefault()
 		{
 			SetValue(DefaultValue, false);
+		}
+
+		/// <summary>
+		/// The value the data object starts with (a dataset's stored value, a block's default):
+		/// setting it sets the value, not session modified, and is what ResetToDefault goes back to.
+		/// </summary>
+		public CoDIAValue InitialVariantValue
+		{
+			get { return DefaultValue; }
+			set
+			{
+				_defaultValue = value == null ? null : (CoDIAValue)value.Clone();
+				SetValue(value, false);
+			}
 		}
 
 		/// <summary>
