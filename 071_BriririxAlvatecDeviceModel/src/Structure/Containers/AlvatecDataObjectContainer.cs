@@ -4,7 +4,7 @@ using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using System.IO;
 
 using cf = PrireLin.Frameworks.DataObjects.Framework;
-using Briririx.Services.Implementation.Application;
+using SnapshotLocationService = Briririx.Services.Implementation.Application.SnapshotLocationService;
 
 namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 {

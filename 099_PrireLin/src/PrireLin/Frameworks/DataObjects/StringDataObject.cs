@@ -20,6 +20,15 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
+		/// The text the data object started with; setting it sets the default only, not the value.
+		/// </summary>
+		public string Default
+		{
+			get { return ((StringValue)DefaultValue).Value; }
+			set { DefaultValue = new StringValue(value); }
+		}
+
+		/// <summary>
 		/// The rule valid values follow (ConstantStringValidationRegex); null where the field names none.
 		/// </summary>
 		public ConstantStringValidationRegexAttribute Validation { get; private set; }

@@ -246,6 +246,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 				CoDIAValue value = _defaultValue ?? _value;
 				return value == null ? null : (CoDIAValue)value.Clone();
 			}
+			protected set { _defaultValue = value == null ? null : (CoDIAValue)value.Clone(); }
 		}
 
 		/// <summary>
