@@ -1,7 +1,8 @@
+extern alias jet;
 using System;
 using System.IO;
 using System.Reflection;
-using System.Data.OleDb;
+using jet::System.Data.OleDb;
 using System.Data;
 using BrinoLin.Infrastructure.Logging;
 using Briririx.DataTypes;
