@@ -221,13 +221,13 @@ namespace Briririx.Alvatec.DeviceModel
 
                     // Set location dependent on IpAddress
                     tempString = AlvatecDatasetBase.CommSettings.IpAddress.Value.ToLower().Trim();
-                    if (tempString != "localhost" && tempString != "127.0.0.1") ((I32DataObject)AlvatecDatasetBase.CommSettings.AlvatecLocation).Value = (int)AlvatecLocations.Extern;
+                    if (tempString != "localhost" && tempString != "127.0.0.1") ((I32DataObject)AlvatecDatasetBase.CommSettings.AlvatecLocation).Value = (int)Briririx.Services.Communication.AlvatecCommunicationService.enumAlvatecLocation.Remote;
 
                     // Set proxy type dependent on proxy address
                     tempString = AlvatecDatasetBase.CommSettings.ProxyAddress.Value.ToLower().Trim();
                     // Likewise, a non-loopback proxy address overrides whatever ProxyType the
                     // registry supplied with an HTTP proxy.
-                    if (tempString != "localhost" && tempString != "127.0.0.1") ((I32DataObject)AlvatecDatasetBase.CommSettings.ProxyType).Value = (int)AlvatecProxyTypes.HttpProxy;
+                    if (tempString != "localhost" && tempString != "127.0.0.1") ((I32DataObject)AlvatecDatasetBase.CommSettings.ProxyType).Value = (int)Briririx.Services.Communication.AlvatecCommunicationService.enumSoapProxy.ManualProxy;
 
                     ModuleDatasetManager.PersistenceManager.EnableDirtyNotification();
                 }

@@ -11,6 +11,7 @@ using Briririx.Services.Communication.AlvatecCommunicationService;
 using Briririx.Shared.DataObjects;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Services.Implementation.Application.UserInteraction;
+using FunctionExecutionService = PrireLin.Services.Implementation.Application.UserInteraction.FunctionExecutionService;
 using Briririx.Services.CommonLibrary;
 using Briririx.Services.Implementation.Communication.DeviceModelCommunicationService;
 using DiagGateway = AlleLix.DiagGateway;
