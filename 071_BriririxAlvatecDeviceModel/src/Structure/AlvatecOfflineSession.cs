@@ -11,6 +11,7 @@ using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
