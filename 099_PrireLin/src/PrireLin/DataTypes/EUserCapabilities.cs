@@ -46,6 +46,8 @@ namespace PrireLin.DataTypes
         /// </summary>
         UserMode = 5,
         ServiceMode = 6,
+
+        Service = ServiceMode,
         /// <summary>
         /// Service user of the equipment's manufacturer
         /// </summary>

@@ -9,6 +9,8 @@ namespace PrireLin.Frameworks.GUIBase
 
         Static = 1,
 
+        UseFixedText = Static,
+
         None = 2,
 
         /// <summary>The same as None.</summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using BrinoLin.BasicDataTypes;
+using PrireLin.DataTypes;
 
 namespace PrireLin.Frameworks.GUIBase
 {
@@ -14,6 +15,12 @@ namespace PrireLin.Frameworks.GUIBase
 
         ApplicationType ApplicationType { get; }
 
+        /// <summary>The capabilities of the GUI's user (service mode and the like).</summary>
+        EUserCapabilities UserCapabilities { get; }
+
         event UserCapabilitiesChangedEventHandler UserCapabilitiesChanged;
+
+        /// <summary>Whether the GUI's session holds changes not yet applied.</summary>
+        SessionState SessionState { get; }
     }
 }

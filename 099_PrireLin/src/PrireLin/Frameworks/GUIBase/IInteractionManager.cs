@@ -20,5 +20,14 @@ namespace PrireLin.Frameworks.GUIBase
 
         DialogResult ShowFdtMessageBox(LocalizedString text, LocalizedString caption, MessageBoxIcon icon,
                                        MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, string helpKeyword);
+
+        /// <summary>
+        /// Makes sure the session holds no unapplied changes before an action that needs the applied
+        /// dataset: with changes the user is asked (title, validModified) whether to apply them;
+        /// done hears whether the action may go on. invalidModified and insecure are the texts for
+        /// changes that cannot be applied.
+        /// </summary>
+        void EnsureUnmodifiedSession(SequenceResultDelegate done, LocalizedString title, LocalizedString validModified,
+                                     LocalizedString invalidModified, LocalizedString insecure);
     }
 }

@@ -13,6 +13,12 @@ namespace PrireLin.Frameworks.GUIBase
             UserCapabilities = userCapabilities;
         }
 
+        /// <summary>The capabilities before the change and now (the handlers look at the new ones).</summary>
+        public UserCapabilitiesChangedEventArgs(EUserCapabilities oldUserCapabilities, EUserCapabilities userCapabilities)
+            : this(userCapabilities)
+        {
+        }
+
         public EUserCapabilities UserCapabilities { get; private set; }
     }
 }

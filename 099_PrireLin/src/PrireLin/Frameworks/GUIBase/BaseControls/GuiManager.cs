@@ -8,6 +8,7 @@ using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Services.Application.DataAccess;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
+using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Services.Application.DataAccess;
@@ -36,6 +37,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private IExtendedBaseSubscriptionServer _subscriptionServer;
         private IDataAccessServer _dataAccessServer;
         private int _requestId;
+        private EUserCapabilities _userCapabilities;
+        private SessionState _sessionState;
+        private readonly Dictionary<int, SequenceResultDelegate> _pendingCommits = new Dictionary<int, SequenceResultDelegate>();
 
         public GuiManager(Control owner, InteractionManager interactionManager)
         {
@@ -172,7 +176,31 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public ApplicationType ApplicationType { get; set; }
 
+        /// <summary>
+        /// The capabilities of the GUI's user, as the host hands them on (e.g. when the DTM's
+        /// service mode is switched); a change is told to the controls through UserCapabilitiesChanged.
+        /// </summary>
+        public EUserCapabilities UserCapabilities
+        {
+            get { return _userCapabilities; }
+            set
+            {
+                EUserCapabilities old = _userCapabilities;
+                _userCapabilities = value;
+                UserCapabilitiesChangedEventHandler handler = UserCapabilitiesChanged;
+                if (old != value && handler != null)
+                {
+                    OnGuiThread(delegate { handler(this, new UserCapabilitiesChangedEventArgs(old, value)); });
+                }
+            }
+        }
+
         public event UserCapabilitiesChangedEventHandler UserCapabilitiesChanged;
+
+        public SessionState SessionState
+        {
+            get { return _sessionState; }
+        }
 
         #endregion
 
@@ -280,10 +308,26 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// <summary>Takes the changes made in the GUI over into the dataset.</summary>
         public void Commit()
         {
-            if (_dataAccessServer != null)
+            Commit(null);
+        }
+
+        /// <summary>Takes the changes over into the dataset; done (may be null) hears whether that succeeded.</summary>
+        public void Commit(SequenceResultDelegate done)
+        {
+            if (_dataAccessServer == null)
             {
-                _dataAccessServer.CommitRequest(++_requestId);
+                if (done != null)
+                {
+                    done(false);
+                }
+                return;
             }
+            int requestId = ++_requestId;
+            if (done != null)
+            {
+                _pendingCommits[requestId] = done;
+            }
+            _dataAccessServer.CommitRequest(requestId);
         }
 
         /// <summary>Drops the changes made in the GUI.</summary>
@@ -411,15 +455,32 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             if (result != null && !result.IsSuccess())
             {
                 Log.Error(this, "Write failed: " + result.Message);
+                return;
             }
+            _sessionState |= SessionState.Modified;
         }
 
         public void CommitResponse(int requestId, CoDIAException result)
         {
+            bool success = result == null || result.IsSuccess();
+            if (success)
+            {
+                _sessionState &= ~SessionState.Modified;
+            }
+            SequenceResultDelegate done;
+            if (_pendingCommits.TryGetValue(requestId, out done))
+            {
+                _pendingCommits.Remove(requestId);
+                OnGuiThread(delegate { done(success); });
+            }
         }
 
         public void RollbackResponse(int requestId, CoDIAException result)
         {
+            if (result == null || result.IsSuccess())
+            {
+                _sessionState &= ~SessionState.Modified;
+            }
         }
 
         public void FreezeResponse(int requestId, CoDIAException result)

@@ -111,5 +111,27 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             IWin32Window owner = _owner == null ? null : _owner.FindForm();
             return MessageBox.Show(owner, textString, captionString, buttons, icon, defaultButton);
         }
+
+        /// <summary>
+        /// Without unapplied changes done hears true at once; with some the user is asked whether
+        /// to apply them: yes applies them and done hears whether that succeeded, no gives false.
+        /// </summary>
+        public void EnsureUnmodifiedSession(SequenceResultDelegate done, LocalizedString title, LocalizedString validModified,
+                                            LocalizedString invalidModified, LocalizedString insecure)
+        {
+            GuiManager manager = ControlManager as GuiManager;
+            if (manager == null || (manager.SessionState & SessionState.Modified) == 0)
+            {
+                done(true);
+                return;
+            }
+            if (ShowFdtMessageBox(validModified, title, MessageBoxIcon.Question, MessageBoxButtons.YesNo,
+                                  MessageBoxDefaultButton.Button1, null) != DialogResult.Yes)
+            {
+                done(false);
+                return;
+            }
+            manager.Commit(done);
+        }
     }
 }

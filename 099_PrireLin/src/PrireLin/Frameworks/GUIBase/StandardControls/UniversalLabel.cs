@@ -30,7 +30,15 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
             Bool,
 
-            CoDIANumericType
+            CoDIANumericType,
+
+            /// <summary>An enumeration value, shown by its label.</summary>
+            DiscreteVariable = Auto,
+
+            FloatVariable = Float,
+
+            /// <summary>Information about the object (revisions, versions), shown as it comes.</summary>
+            ObjectInformation = Auto
         }
 
         private readonly AdvancedLabel _label = new AdvancedLabel();
