@@ -14,6 +14,9 @@ namespace PrireLin.Frameworks.GUIBase.AggregationClasses
         CHECKBOX,
         RADIOBUTTON,
 
+        /// <summary>The control takes input for a writable data object (Standard: shows a read-only one).</summary>
+        InputField,
+
         /// <summary>A control that shows its content as text, as LABEL.</summary>
         Standard = LABEL
     }

@@ -242,8 +242,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             _dataPathValid = newPathValid;
         }
 
-        /// <summary>Adds the control's subscriptions to the observer.</summary>
+        /// <summary>
+        /// Adds further subscriptions of the control to the observer, which holds the standard
+        /// ones (value, label, unit, help, enumeration list) already; a control may also change or
+        /// remove those.
+        /// </summary>
         protected virtual void AddObserver(Observer paramObserver)
+        {
+        }
+
+        private void AddStandardSubscriptions(Observer paramObserver)
         {
             DataPath path = FullDataPath;
             paramObserver.AddSubscription(ValueSubscriptionId, path);
@@ -290,6 +298,12 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
+        /// <summary>The user left the control: what was entered is written.</summary>
+        protected virtual void OnControlLeave(object sender, EventArgs e)
+        {
+            WriteValue();
+        }
+
         /// <summary>Writes the control's current value to its data object.</summary>
         protected void WriteValue()
         {
@@ -320,6 +334,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 return;
             }
             Observer observer = new Observer(ObserverPublished);
+            AddStandardSubscriptions(observer);
             AddObserver(observer);
             controlManager.RegisterObserver(observer);
         }
@@ -333,6 +348,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     {
                         _applicable = data.Flags.IsApplicable;
                         _writable = data.Flags.IsDAWritable;
+                        parameterState.ParameterControl = _writable ? ParameterControlType.InputField : ParameterControlType.Standard;
                         ApplyState();
                     }
                     break;

@@ -1,8 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+using PrireLin.Components.GUI.NativeControls;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
 using PrireLin.Frameworks.GUIBase.BaseControls;
@@ -10,72 +10,104 @@ using PrireLin.Frameworks.GUIBase.BaseControls;
 namespace PrireLin.Frameworks.GUIBase.StandardControls
 {
     /// <summary>
-    /// Shows an enumeration data object as one radio button a visible entry of its enumeration
-    /// list; Value is the chosen entry's number (a boxed int). A choice of the user is written to
-    /// the data object.
+    /// Shows an enumeration data object as one radio button a visible entry of its (bit)
+    /// enumeration list; Value is the chosen entry's number. A choice of the user is written to
+    /// the data object. Each item's Tag is its list entry.
     /// </summary>
     public class EnumRadioGroup : ParameterControlBase
     {
-        private readonly FlowLayoutPanel _group = new FlowLayoutPanel();
-        private readonly List<RadioButton> _buttons = new List<RadioButton>();
-        private int _value;
-        private bool _updating;
+        protected RadioButtonGroup radioGroupValue = new RadioButtonGroup();
+        private readonly ControlOptions _groupOptions;
+        private long _value;
 
         public EnumRadioGroup()
         {
-            _group.FlowDirection = FlowDirection.TopDown;
-            _group.WrapContents = false;
-            _group.AutoSize = true;
-            _group.Dock = DockStyle.Left;
-            Controls.Add(_group);
+            _groupOptions = new ControlOptions(radioGroupValue);
+            radioGroupValue.Dock = DockStyle.Left;
+            radioGroupValue.CheckedChanged += new CheckedChangedEventHandler(OnRadioGroupValue_CheckedChanged);
+            Controls.Add(radioGroupValue);
+        }
+
+        /// <summary>The settings of the group of buttons (its size).</summary>
+        public ControlOptions GroupOptions
+        {
+            get { return _groupOptions; }
         }
 
         public override object Value
         {
-            get { return _value; }
+            get { return (int)_value; }
             set
             {
-                _value = Convert.ToInt32(value);
+                _value = Convert.ToInt64(value);
                 ShowValue();
             }
         }
 
+        /// <summary>Checks the item whose entry has the value, without handling it as a choice.</summary>
         private void ShowValue()
         {
-            _updating = true;
+            radioGroupValue.CheckedChanged -= new CheckedChangedEventHandler(OnRadioGroupValue_CheckedChanged);
             try
             {
-                foreach (RadioButton button in _buttons)
+                foreach (RadioButtonGroupItem item in radioGroupValue.Items)
                 {
-                    button.Checked = ((EnumerationListEntry)button.Tag).Value.Value == _value;
+                    if (EntryValue(item.Tag) == _value)
+                    {
+                        item.Checked = true;
+                    }
                 }
             }
             finally
             {
-                _updating = false;
+                radioGroupValue.CheckedChanged += new CheckedChangedEventHandler(OnRadioGroupValue_CheckedChanged);
             }
         }
 
-        private void ButtonCheckedChanged(object sender, EventArgs e)
+        private static long EntryValue(object entry)
         {
-            RadioButton button = (RadioButton)sender;
-            if (_updating || !button.Checked)
+            if (entry is BitEnumerationListEntry)
+            {
+                return ((BitEnumerationListEntry)entry).Value.Value;
+            }
+            return entry is EnumerationListEntry ? ((EnumerationListEntry)entry).Value.Value : -1;
+        }
+
+        /// <summary>An item was checked or unchecked by the user: a checked one is the new value, written to the data object.</summary>
+        protected virtual void OnRadioGroupValue_CheckedChanged(object sender, CheckedChangedEventArgs e)
+        {
+            RadioButtonGroupItem item = radioGroupValue.Items[e.ChangedItemIndex];
+            if (!item.Checked)
             {
                 return;
             }
-            _value = ((EnumerationListEntry)button.Tag).Value.Value;
+            _value = EntryValue(item.Tag);
             OnControlValueChanged(this, EventArgs.Empty);
             WriteValue();
         }
 
+        /// <summary>The entries are about to be replaced (the selection is lost with them).</summary>
+        protected virtual void ObserverUpdateStarted(int updateEventCount)
+        {
+        }
+
+        /// <summary>The entries were replaced and the last value shown again.</summary>
+        protected virtual void ObserverUpdateFinished()
+        {
+        }
+
         protected override CoDIAValue GetCurrentValue()
         {
-            return new I32Value(_value);
+            if (radioGroupValue.SelectedItems.Count > 0 && radioGroupValue.SelectedItems[0].Tag is BitEnumerationListEntry)
+            {
+                return new U32Value((uint)_value);
+            }
+            return new I32Value((int)_value);
         }
 
         protected override Control GetEditControl()
         {
-            return _group;
+            return radioGroupValue;
         }
 
         protected override ParameterControlType GetEditControlType()
@@ -85,35 +117,62 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
         protected override void ResetControl()
         {
-            _group.Controls.Clear();
-            _buttons.Clear();
+            radioGroupValue.Items.Clear();
         }
 
         protected override void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged)
         {
             validationParamaterChanged = false;
-            if (updateEvent.ClientReference == EnumerationListSubscriptionId && updateEvent.Value is EnumerationListValue)
+            EnumerationListValue entries = updateEvent.Value as EnumerationListValue;
+            BitEnumerationListValue bitEntries = updateEvent.Value as BitEnumerationListValue;
+            if (entries != null || bitEntries != null)
             {
-                ResetControl();
-                foreach (EnumerationListEntry entry in ((EnumerationListValue)updateEvent.Value).Value)
+                ObserverUpdateStarted(1);
+                radioGroupValue.CheckedChanged -= new CheckedChangedEventHandler(OnRadioGroupValue_CheckedChanged);
+                try
                 {
-                    if (entry != null && entry.Visible)
+                    radioGroupValue.SuspendLayout();
+                    ResetControl();
+                    if (entries != null)
                     {
-                        RadioButton button = new RadioButton();
-                        button.AutoSize = true;
-                        button.Text = TextOf(entry.Label);
-                        button.Tag = entry;
-                        button.CheckedChanged += ButtonCheckedChanged;
-                        _buttons.Add(button);
-                        _group.Controls.Add(button);
+                        foreach (EnumerationListEntry entry in entries.Value)
+                        {
+                            if (entry != null && entry.Visible)
+                            {
+                                radioGroupValue.Items.Add(new RadioButtonGroupItem(TextOf(entry.Label), true, false, entry, null, false));
+                            }
+                        }
                     }
+                    else
+                    {
+                        foreach (BitEnumerationListEntry entry in bitEntries.Value)
+                        {
+                            if (entry != null && entry.Visible)
+                            {
+                                radioGroupValue.Items.Add(new RadioButtonGroupItem(TextOf(entry.Label), entry.Selectable, false, entry, null, false));
+                            }
+                        }
+                    }
+                    radioGroupValue.ResumeLayout(true);
                 }
+                finally
+                {
+                    radioGroupValue.CheckedChanged += new CheckedChangedEventHandler(OnRadioGroupValue_CheckedChanged);
+                }
+                parameterState.IsInitialized = true;
                 ShowValue();
+                ObserverUpdateFinished();
                 validationParamaterChanged = true;
             }
             else if (updateEvent.ClientReference == ValueSubscriptionId && updateEvent.Value is I32Value)
             {
-                Value = ((I32Value)updateEvent.Value).Value;
+                _value = ((I32Value)updateEvent.Value).Value;
+                ShowValue();
+            }
+            else if (updateEvent.ClientReference == ValueSubscriptionId && updateEvent.Value is U32Value)
+            {
+                _value = ((U32Value)updateEvent.Value).Value;
+                ShowValue();
             }
         }
     }

@@ -5,13 +5,14 @@ using Briririx.ZenraFen.Controls;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+using PrireLin.Components.GUI.NativeControls;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase;
 using Xunit;
 
 namespace Suite.Tests.GuiControls
 {
-    public class ComboboxTests
+    public class ModeSelectorTests
     {
         /// <summary>The GUI's control manager as the mode selector sees it: keeps its observer and the values written.</summary>
         private class Manager : IControlManager
@@ -30,7 +31,7 @@ namespace Suite.Tests.GuiControls
 
             public IInteractionManager InteractionManager
             {
-                get { return null; }
+                get { return new PrireLin.Frameworks.GUIBase.BaseControls.InteractionManager(null); }
             }
 
             public void RegisterManageableControl(IManageableControl control) { }
@@ -41,10 +42,27 @@ namespace Suite.Tests.GuiControls
 
             public void Publish(string path, CoDIAValue value)
             {
+                Publish(path, value, null);
+            }
+
+            public void Publish(string path, CoDIAValue value, IBasicDataObjectFlagsValue flags)
+            {
                 Observer observer = Observers.Single(o => o.Subscriptions.Values.Any(p => p.ToString() == path));
                 int reference = observer.Subscriptions.Single(s => s.Value.ToString() == path).Key;
-                observer.Publish(new SubscriptionData(null, reference, value, true, false, path));
+                observer.Publish(new SubscriptionData(flags, reference, value, true, false, path));
             }
+        }
+
+        private sealed class Flags : IBasicDataObjectFlagsValue
+        {
+            private readonly bool _writable;
+
+            public Flags(bool writable) { _writable = writable; }
+            public bool IsDAWritable { get { return _writable; } }
+            public bool IsNotApplicable { get { return false; } }
+            public bool IsApplicable { get { return true; } }
+            public bool TestBinaryAnd(IBasicDataObjectFlagsValue other) { return true; }
+            public IBasicDataObjectFlagsValue Clone() { return this; }
         }
 
         private static LocalizedStringValue Text(string text)
@@ -86,6 +104,61 @@ namespace Suite.Tests.GuiControls
                 KeyValuePair<string, CoDIAValue> written = Assert.Single(manager.Written);
                 Assert.Equal("MODE_BLK.NORMAL", written.Key);
                 Assert.Equal(8u, ((U32Value)written.Value).Value);
+            }
+        }
+
+        private static BitEnumerationListValue Modes()
+        {
+            return new BitEnumerationListValue(new[]
+            {
+                new BitEnumerationListEntry(Text("Auto"), Text(string.Empty), 0x08),
+                new BitEnumerationListEntry(Text("Man"), Text(string.Empty), 0x10),
+                new BitEnumerationListEntry(Text("OOS"), Text(string.Empty), 0x80),
+            });
+        }
+
+        [Fact]
+        public void TheTargetModeSelectorShowsTheBlocksModeAndWritesTheModeSetByTheUserOrTheGui()
+        {
+            using (FFTargetModeSelector selector = new FFTargetModeSelector())
+            {
+                selector.DataPath = new DataPath("MODE_BLK.TARGET");
+                Manager manager = new Manager();
+                selector.Connect(manager);
+                RadioButtonGroup group = selector.Controls.OfType<RadioButtonGroup>().Single();
+
+                manager.Publish("MODE_BLK.TARGET", new U32Value(0x08), new Flags(true));
+                manager.Publish("MODE_BLK.TARGET.BitEnumerationList", Modes());
+                Assert.Equal(new[] { "Auto", "Man", "OOS" }, group.Items.Select(i => i.Text).ToArray());
+                Assert.Equal("Auto", group.SelectedItems.Single().Text);
+                Assert.Empty(manager.Written);
+
+                // a mode of several bits set by the GUI chooses its highest bit and is written
+                selector.Value = 0x18u;
+                Assert.Equal("Man", group.SelectedItems.Single().Text);
+                Assert.Equal(0x10u, ((U32Value)manager.Written.Last().Value).Value);
+
+                // the user's choice is written once the session holds no unapplied changes
+                group.Items[2].Checked = true;
+                Assert.Equal("MODE_BLK.TARGET", manager.Written.Last().Key);
+                Assert.Equal(0x80u, ((U32Value)manager.Written.Last().Value).Value);
+                Assert.Equal(2, manager.Written.Count);
+            }
+        }
+
+        [Fact]
+        public void TheGuiCannotSetTheModeOfAReadOnlyBlock()
+        {
+            using (FFTargetModeSelector selector = new FFTargetModeSelector())
+            {
+                selector.DataPath = new DataPath("MODE_BLK.TARGET");
+                Manager manager = new Manager();
+                selector.Connect(manager);
+                manager.Publish("MODE_BLK.TARGET", new U32Value(0x08), new Flags(false));
+                manager.Publish("MODE_BLK.TARGET.BitEnumerationList", Modes());
+
+                Assert.Throws<System.InvalidOperationException>(() => selector.Value = 0x10u);
+                Assert.Empty(manager.Written);
             }
         }
     }
