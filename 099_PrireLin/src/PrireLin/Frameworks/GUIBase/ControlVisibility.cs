@@ -23,6 +23,8 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The control is hidden.</summary>
         Hidden,
 
+        HideWhenStateInvalid = Hidden,
+
         /// <summary>The same as Hidden.</summary>
         Invisible = Hidden,
 
@@ -34,6 +36,12 @@ namespace PrireLin.Frameworks.GUIBase
 
         /// <summary>The same as ExcludeParameters (a control that only shows, enabled and read-only).</summary>
         EnabledReadOnly = ExcludeParameters,
+
+        /// <summary>The data object's state is never shown (the control is neither hidden nor disabled by it).</summary>
+        Never = ExcludeParameters,
+
+        /// <summary>The state is shown as by default; a control without a value stays empty.</summary>
+        Empty = READ_ONLY,
 
         /// <summary>The same as READ_ONLY.</summary>
         ShowDisabled = READ_ONLY

@@ -10,6 +10,7 @@ namespace PrireLin.Components.GUI.NativeControls
     public class AdvancedPanel : Panel
     {
         private AutoSizeDirection _autoSizeDirection = AutoSizeDirection.BOTH_DIRECTIONS;
+        private bool _autoHide;
 
         public AdvancedPanel()
         {
@@ -27,6 +28,37 @@ namespace PrireLin.Components.GUI.NativeControls
                 _autoSizeDirection = value;
                 PerformLayout();
             }
+        }
+
+        /// <summary>The panel shows only while it holds controls.</summary>
+        public bool AutoHide
+        {
+            get { return _autoHide; }
+            set
+            {
+                _autoHide = value;
+                ApplyAutoHide();
+            }
+        }
+
+        private void ApplyAutoHide()
+        {
+            if (_autoHide)
+            {
+                Visible = Controls.Count > 0;
+            }
+        }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            ApplyAutoHide();
+        }
+
+        protected override void OnControlRemoved(ControlEventArgs e)
+        {
+            base.OnControlRemoved(e);
+            ApplyAutoHide();
         }
 
         public override Size GetPreferredSize(Size proposedSize)

@@ -27,6 +27,9 @@ namespace PrireLin.Components.GUI.NativeControls
 
         Override = True,
 
-        False = 2
+        False = 2,
+
+        /// <summary>The user chose not to see it.</summary>
+        PreventedByUser = False
     }
 }

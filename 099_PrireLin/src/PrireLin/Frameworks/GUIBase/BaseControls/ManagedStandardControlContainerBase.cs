@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -19,6 +20,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         protected readonly AdvancedLabel captionLabel = new AdvancedLabel();
         protected AdvancedPanel panelControl = new AdvancedPanel();
         protected IResourceManager resourceManager;
+        private readonly List<Control> _autoHideStaticControls = new List<Control>();
 
         public ManagedStandardControlContainerBase()
         {
@@ -29,6 +31,38 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             Controls.Add(panelControl);
             Controls.Add(captionLabel);
             ApplyLabelSettings();
+        }
+
+        /// <summary>
+        /// Controls of the row that show no value of their own (state, icon): they are shown only
+        /// while another control of the row's panel has something to show (an auto-hiding panel only
+        /// while it holds controls).
+        /// </summary>
+        [Browsable(false)]
+        public List<Control> AutoHideStaticControls
+        {
+            get { return _autoHideStaticControls; }
+        }
+
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            if (_autoHideStaticControls.Count > 0)
+            {
+                bool hasValue = false;
+                foreach (Control control in panelControl.Controls)
+                {
+                    AdvancedPanel panel = control as AdvancedPanel;
+                    if (!_autoHideStaticControls.Contains(control) && (panel == null || !panel.AutoHide || panel.Controls.Count > 0))
+                    {
+                        hasValue = true;
+                    }
+                }
+                foreach (Control control in _autoHideStaticControls)
+                {
+                    control.Visible = hasValue;
+                }
+            }
+            base.OnLayout(e);
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]

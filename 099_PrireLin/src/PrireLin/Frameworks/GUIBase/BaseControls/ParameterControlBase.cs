@@ -20,7 +20,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// flags enable the control (not applicable: disabled or hidden, as ParameterStateVisibility
     /// says; not writable: read-only). Every value goes to ObserverValueChanged.
     /// </summary>
-    public abstract class ParameterControlBase : UserControl, ISupportInitialize, IDataPathProvider, IManageableControl
+    public abstract class ParameterControlBase : StandardControlBase, ISupportInitialize, IDataPathProvider, IManageableControl
     {
         public const int ValueSubscriptionId = int.MinValue + 1;
         public const int LabelSubscriptionId = int.MinValue + 2;
