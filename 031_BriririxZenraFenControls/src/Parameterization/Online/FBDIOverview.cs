@@ -95,13 +95,13 @@ namespace Briririx.ZenraFen.Controls.Parameterization.Online
 		private void InitializeComponent()
 		{
             this.sectionParameters = new PrireLin.Frameworks.GUIBase.StandardControls.ParameterSection();
-            this.paramOutD = new Briririx.ZenraFen.Controls.Parameterization.Online.DSParameterEnumControl();
-            this.paramPVD = new Briririx.ZenraFen.Controls.Parameterization.Online.DSParameterEnumControl();
+            this.paramOutD = new Briririx.ZenraFen.Controls.Parameterization.DSParameterEnumControl();
+            this.paramPVD = new Briririx.ZenraFen.Controls.Parameterization.DSParameterEnumControl();
             this.paramFieldValueD = new DSParameterEnumControl();
             this.sectionInfo = new PrireLin.Frameworks.GUIBase.StandardControls.ParameterSection();
-            this.normalNotActualControl = new Briririx.ZenraFen.Controls.Parameterization.Online.NormalNotActualControl();
+            this.normalNotActualControl = new Briririx.ZenraFen.Controls.NormalNotActualControl();
             this.flagsBlockErrDesc1 = new PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel();
-            this.labelBlockError = new Briririx.ZenraFen.Controls.Parameterization.Online.BlockErrorControl();
+            this.labelBlockError = new Briririx.ZenraFen.Controls.BlockErrorControl();
             this.universalLabel1 = new PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel();
             this.enumChannel = new PrireLin.Frameworks.GUIBase.StandardControls.EnumCombobox();
             this.textboxBlockTag = new PrireLin.Frameworks.GUIBase.StandardControls.StringTextbox();

@@ -84,14 +84,14 @@ namespace Briririx.ZenraFen.Controls.Parameterization.Online
 		private void InitializeComponent()
 		{
 			this.sectionParameters = new PrireLin.Frameworks.GUIBase.StandardControls.ParameterSection();
-			this.ffParameterFloatValueAndStatus8 = new Briririx.ZenraFen.Controls.DSParameterFloatControl();
-			this.ffParameterFloatValueAndStatus7 = new Briririx.ZenraFen.Controls.DSParameterFloatControl();
-			this.ffParameterFloatValueAndStatus6 = new Briririx.ZenraFen.Controls.DSParameterFloatControl();
-			this.ffParameterFloatValueAndStatus5 = new Briririx.ZenraFen.Controls.DSParameterFloatControl();
-			this.ffParameterFloatValueAndStatus4 = new Briririx.ZenraFen.Controls.DSParameterFloatControl();
-			this.ffParameterFloatValueAndStatus3 = new Briririx.ZenraFen.Controls.DSParameterFloatControl();
-			this.ffParameterFloatValueAndStatus2 = new Briririx.ZenraFen.Controls.DSParameterFloatControl();
-			this.ffParameterFloatValueAndStatus1 = new Briririx.ZenraFen.Controls.DSParameterFloatControl();
+			this.ffParameterFloatValueAndStatus8 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterFloatControl();
+			this.ffParameterFloatValueAndStatus7 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterFloatControl();
+			this.ffParameterFloatValueAndStatus6 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterFloatControl();
+			this.ffParameterFloatValueAndStatus5 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterFloatControl();
+			this.ffParameterFloatValueAndStatus4 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterFloatControl();
+			this.ffParameterFloatValueAndStatus3 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterFloatControl();
+			this.ffParameterFloatValueAndStatus2 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterFloatControl();
+			this.ffParameterFloatValueAndStatus1 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterFloatControl();
 			this.sectionInfo = new PrireLin.Frameworks.GUIBase.StandardControls.ParameterSection();
 			this.normalNotActualControl = new Briririx.ZenraFen.Controls.NormalNotActualControl();
 			this.flagsBlockErrDesc1 = new PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel();

@@ -16,14 +16,14 @@ namespace Briririx.ZenraFen.Controls.Parameterization.Online
         private void InitializeComponent()
         {
             this.sectionParameters = new PrireLin.Frameworks.GUIBase.StandardControls.ParameterSection();
-            this.parameterOutD8 = new Briririx.ZenraFen.Controls.DSParameterEnumControl();
-            this.parameterOutD7 = new Briririx.ZenraFen.Controls.DSParameterEnumControl();
-            this.parameterOutD6 = new Briririx.ZenraFen.Controls.DSParameterEnumControl();
-            this.parameterOutD5 = new Briririx.ZenraFen.Controls.DSParameterEnumControl();
-            this.parameterOutD4 = new Briririx.ZenraFen.Controls.DSParameterEnumControl();
-            this.parameterOutD3 = new Briririx.ZenraFen.Controls.DSParameterEnumControl();
-            this.parameterOutD2 = new Briririx.ZenraFen.Controls.DSParameterEnumControl();
-            this.parameterOutD1 = new Briririx.ZenraFen.Controls.DSParameterEnumControl();
+            this.parameterOutD8 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterEnumControl();
+            this.parameterOutD7 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterEnumControl();
+            this.parameterOutD6 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterEnumControl();
+            this.parameterOutD5 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterEnumControl();
+            this.parameterOutD4 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterEnumControl();
+            this.parameterOutD3 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterEnumControl();
+            this.parameterOutD2 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterEnumControl();
+            this.parameterOutD1 = new Briririx.ZenraFen.Controls.Parameterization.DSParameterEnumControl();
             this.sectionInfo = new PrireLin.Frameworks.GUIBase.StandardControls.ParameterSection();
             this.normalNotActualControl = new Briririx.ZenraFen.Controls.NormalNotActualControl();
             this.flagsBlockErrDesc1 = new PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel();

@@ -11,6 +11,8 @@ namespace PrireLin.Frameworks.GUIBase
 
         Right,
 
+        Far = Right,
+
         /// <summary>The same as Center.</summary>
         Centered = Center
     }

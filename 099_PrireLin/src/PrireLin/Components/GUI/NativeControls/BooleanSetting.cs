@@ -16,6 +16,9 @@ namespace PrireLin.Components.GUI.NativeControls
 
         NotSet = UNDEFINED,
 
+        /// <summary>The setting is left to the control's default.</summary>
+        Unused = UNDEFINED,
+
         /// <summary>The designer's preset holds at design time only; at run time the data decides.</summary>
         DesignOnly = UNDEFINED,
 
@@ -30,6 +33,8 @@ namespace PrireLin.Components.GUI.NativeControls
         False = 2,
 
         /// <summary>The user chose not to see it.</summary>
-        PreventedByUser = False
+        PreventedByUser = False,
+
+        No = False
     }
 }

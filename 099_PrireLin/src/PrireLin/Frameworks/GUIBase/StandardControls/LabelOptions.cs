@@ -9,7 +9,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// whether its text may wrap over several lines.
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class LabelOptions : ControlOptions
+    public class LabelOptions : AdvancedLabelOptions
     {
         private readonly AdvancedLabel _label;
 
@@ -17,12 +17,6 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             : base(label)
         {
             _label = label;
-        }
-
-        public bool MultiLine
-        {
-            get { return !_label.ForceSingleLine; }
-            set { _label.ForceSingleLine = !value; }
         }
 
         public ExtendedHorizontalAlignment TextAlign

@@ -1,6 +1,10 @@
+using System.Collections.Generic;
 using System.Windows.Forms;
+using BrinoLin.BasicDataTypes;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
 using PrireLin.Components.GUI.NativeControls;
+using PrireLin.DataTypes;
+using PrireLin.Services.Application.DataAccess;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 
@@ -38,8 +42,19 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             FloatVariable = Float,
 
             /// <summary>Information about the object (revisions, versions), shown as it comes.</summary>
-            ObjectInformation = Auto
+            ObjectInformation = Auto,
+
+            /// <summary>A bit field shown by the labels of its set bits (from the data object's bit enumeration list).</summary>
+            BitEnumeration,
+
+            Bitfield32Enumeration = BitEnumeration,
+
+            uint64 = Integer,
+
+            Unsigned32 = Integer
         }
+
+        public const int BitEnumerationListSubscriptionId = int.MinValue + 11;
 
         private readonly AdvancedLabel _label = new AdvancedLabel();
         private readonly LabelOptions _labelOptions;
@@ -55,11 +70,21 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         /// <summary>The kind of data object the label shows (Auto: taken from the value).</summary>
         private string _valueText = string.Empty;
         private string _unitText = string.Empty;
+        private CoDIAValue _value;
+        private BitEnumerationListValue _bitEntries;
+        private string _bitEnumerationSeparator = ", ";
 
         public DataObjectType DataType { get; set; }
 
         /// <summary>Whether the data object's unit follows the value ("24.1 V").</summary>
         public bool AddUnitToValue { get; set; }
+
+        /// <summary>What stands between the labels of the set bits of a bit enumeration.</summary>
+        public string BitEnumerationSeparator
+        {
+            get { return _bitEnumerationSeparator; }
+            set { _bitEnumerationSeparator = value ?? string.Empty; }
+        }
 
         public LabelOptions LabelOptions
         {
@@ -92,12 +117,50 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             _label.Enabled = enabled;
         }
 
+        protected override void AddObserver(Observer paramObserver)
+        {
+            if (DataType == DataObjectType.BitEnumeration)
+            {
+                paramObserver.AddSubscription(BitEnumerationListSubscriptionId, FullDataPath.Append(new DataPath(AttributeNames.BitEnumerationListAttributeName)));
+            }
+        }
+
+        /// <summary>The labels of the entries whose bits are all set in the value, in the list's order.</summary>
+        private string BitEnumerationText(U32Value value)
+        {
+            List<string> labels = new List<string>();
+            foreach (BitEnumerationListEntry entry in _bitEntries.Value)
+            {
+                uint bits = entry.Value.Value;
+                if (bits == 0 ? value.Value == 0 : (value.Value & bits) == bits)
+                {
+                    labels.Add(TextOf(entry.Label));
+                }
+            }
+            return string.Join(_bitEnumerationSeparator, labels.ToArray());
+        }
+
+        private string ValueText()
+        {
+            if (DataType == DataObjectType.BitEnumeration && _bitEntries != null && _value is U32Value)
+            {
+                return BitEnumerationText((U32Value)_value);
+            }
+            return TextOf(_value);
+        }
+
         protected override void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged)
         {
             validationParamaterChanged = false;
             if (updateEvent.ClientReference == ValueSubscriptionId)
             {
-                _valueText = TextOf(updateEvent.Value);
+                _value = updateEvent.Value;
+                _valueText = ValueText();
+            }
+            else if (updateEvent.ClientReference == BitEnumerationListSubscriptionId)
+            {
+                _bitEntries = updateEvent.Value as BitEnumerationListValue;
+                _valueText = ValueText();
             }
             else if (updateEvent.ClientReference == UnitSubscriptionId)
             {
