@@ -8,11 +8,12 @@ using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase;
+using PrireLin.Frameworks.GUIBase.StandardControls;
 using Xunit;
 
 namespace Suite.Tests.GuiControls
 {
-    public class ModeSelectorTests
+    public class BitEnumerationControlsTests
     {
         /// <summary>The GUI's control manager as the mode selector sees it: keeps its observer and the values written.</summary>
         private class Manager : IControlManager
@@ -159,6 +160,32 @@ namespace Suite.Tests.GuiControls
 
                 Assert.Throws<System.InvalidOperationException>(() => selector.Value = 0x10u);
                 Assert.Empty(manager.Written);
+            }
+        }
+
+        [Fact]
+        public void TheBlockErrorDescriptionShowsTheLabelsOfItsSetBitsOneALine()
+        {
+            using (UniversalLabel label = new UniversalLabel())
+            {
+                label.DataPath = new DataPath("BLOCK_ERR_DESC_1");
+                label.DataType = UniversalLabel.DataObjectType.Bitfield32Enumeration;
+                label.BitEnumerationSeparator = "\n";
+                Manager manager = new Manager();
+                label.Connect(manager);
+
+                manager.Publish("BLOCK_ERR_DESC_1", new U32Value(0x05));
+                manager.Publish("BLOCK_ERR_DESC_1.BitEnumerationList", new BitEnumerationListValue(new[]
+                {
+                    new BitEnumerationListEntry(Text("No error"), Text(string.Empty), 0x00),
+                    new BitEnumerationListEntry(Text("Sensor failure"), Text(string.Empty), 0x01),
+                    new BitEnumerationListEntry(Text("Simulation active"), Text(string.Empty), 0x02),
+                    new BitEnumerationListEntry(Text("Output failure"), Text(string.Empty), 0x04),
+                }));
+                Assert.Equal("Sensor failure\nOutput failure", label.Value);
+
+                manager.Publish("BLOCK_ERR_DESC_1", new U32Value(0));
+                Assert.Equal("No error", label.Value);
             }
         }
     }
