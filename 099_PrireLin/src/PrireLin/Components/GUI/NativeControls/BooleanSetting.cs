@@ -16,6 +16,9 @@ namespace PrireLin.Components.GUI.NativeControls
 
         NotSet = UNDEFINED,
 
+        /// <summary>The setting is left to the control's default.</summary>
+        Unused = UNDEFINED,
+
         /// <summary>The designer's preset holds at design time only; at run time the data decides.</summary>
         DesignOnly = UNDEFINED,
 
@@ -27,6 +30,11 @@ namespace PrireLin.Components.GUI.NativeControls
 
         Override = True,
 
-        False = 2
+        False = 2,
+
+        /// <summary>The user chose not to see it.</summary>
+        PreventedByUser = False,
+
+        No = False
     }
 }
