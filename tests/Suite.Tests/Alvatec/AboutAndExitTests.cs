@@ -45,7 +45,11 @@ namespace Suite.Tests.Alvatec
                     AlvatecTestSetup.Field<ToolStripMenuItem>(window, "menuItemOpen").PerformClick();
                     Assert.True(window.Visible);
 
-                    AlvatecTestSetup.Field<Button>(window, "buttonExit").PerformClick();
+                    // in the window's message loop, as Entry.Start runs it: Application.Exit ends that loop
+                    // (outside one, Mono queues its WM_QUIT on the thread owning the foster parent window,
+                    // where it ends a later test's modal dialog at once)
+                    window.BeginInvoke(new MethodInvoker(AlvatecTestSetup.Field<Button>(window, "buttonExit").PerformClick));
+                    Application.Run(window);
                     Assert.True(AlvatecTestSetup.WaitFor(() => window.IsDisposed, 5000));
                 }
                 finally
