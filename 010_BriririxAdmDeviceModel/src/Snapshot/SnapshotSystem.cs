@@ -28,7 +28,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
   //------------------------------------------------------------
   //
   [SessionOnlyContainer]
-  public class SnapshotSystem : DefaultTrees.ProgessStatusCommandContainer
+  public class SnapshotSystem : PrireLin.Frameworks.DataObjects.DefaultTrees.ProgessStatusCommandContainer
   {
     //------------------------------------------------------------
     //

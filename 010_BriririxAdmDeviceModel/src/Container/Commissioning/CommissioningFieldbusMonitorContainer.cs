@@ -45,7 +45,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         private int _monitorRequestIdentifier = -1;
 
         #region Public DataObjects
-        public DefaultTrees.ProgessStatusCommandContainer Monitoring;
+        public PrireLin.Frameworks.DataObjects.DefaultTrees.ProgessStatusCommandContainer Monitoring;
 
         [ConstantHelp("Briririx.Adm.DeviceModel", "C_MONITOR_ENABLE.Help", "ae1752e3-4ce1-487c-8cfc-78fe8e4845a1", "Enable Fieldbus Monitor", "Device Model Parameter")]
         [ConstantLabel("Briririx.Adm.DeviceModel", "C_MONITOR_ENABLE.Label", "dcdd2e55-c53b-4d2e-be8f-83dc9f11dcc2", "Enable Fieldbus Monitor", "Device Model Parameter")]

@@ -15,7 +15,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem {
         /// <summary>
         /// Data object for collector [DataTypeDefinition: GenericNonExtendableEnumerationDataObject&lt;&gt;]
         /// </summary>
-        [PrireLin.Frameworks.DataObjects.RulesAndDependencies.ReadParametersAfterWriteAttribute(new string[] {
+        [PrireLin.Frameworks.DataObjects.ReadParametersAfterWriteAttribute(new string[] {
                 "D_FIELDBUS_TYPE"})]
         [PrireLin.Frameworks.DataObjects.ProcessClassAttributesAttribute()]
         public ParameterTemplates.System.C_FIELDBUS_TYPE C_FIELDBUS_TYPE;

@@ -456,14 +456,8 @@ namespace PrireLin.Frameworks.DataObjects
 				}
 				if (dependencyAttribute != null)
 				{
-					ArgumentListeningDependencyBase dependency = Activator.CreateInstance(dependencyAttribute.DependencyType) as ArgumentListeningDependencyBase;
+					ArgumentListeningDependencyBase dependency = dependencyAttribute.Create(rule.Key, root) as ArgumentListeningDependencyBase;
 					DbC.Assert(this, dependency != null, dependencyAttribute.DependencyType + " is no ArgumentListeningDependencyBase");
-					ParameterDependencyAttribute parameterAttribute = dependencyAttribute as ParameterDependencyAttribute;
-					if (parameterAttribute != null)
-					{
-						((ParameterDependencyBase)dependency).Attribute = parameterAttribute;
-					}
-					dependency.CalculateWhenDataObjectFiresByAttribute = dependencyAttribute.CalculateWhenDataObjectFires;
 					CallContainerFunctionAttribute call = dependencyAttribute as CallContainerFunctionAttribute;
 					if (call != null)
 					{

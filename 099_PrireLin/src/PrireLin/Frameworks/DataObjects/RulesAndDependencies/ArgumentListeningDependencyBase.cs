@@ -9,7 +9,7 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 	/// it is calculated, if Calculatable allows it. A change of the data object itself calculates it
 	/// too while CalculateWhenDataObjectFires is set.
 	/// </summary>
-	public abstract class ArgumentListeningDependencyBase
+	public abstract class ArgumentListeningDependencyBase : ConstraintAndDependencyBase
 	{
 		/// <summary>
 		/// Hears the changes of the arguments and of the data object on the dependency's behalf.

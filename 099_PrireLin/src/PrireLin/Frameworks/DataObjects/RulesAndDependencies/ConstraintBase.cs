@@ -8,7 +8,7 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 	/// arguments. The data object calculates it again whenever it or an argument changes, and is valid
 	/// when all its constraints hold.
 	/// </summary>
-	public abstract class ConstraintBase
+	public abstract class ConstraintBase : ConstraintAndDependencyBase
 	{
 		private IDataObjectBase _dataObject;
 		private IAttribute[] _arguments = new IAttribute[0];

@@ -1,4 +1,5 @@
 using System;
+using PrireLin.Frameworks.DataObjects.Framework;
 
 namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 {
@@ -42,5 +43,25 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 		/// Whether a change of the data object itself calculates the dependency too.
 		/// </summary>
 		public bool CalculateWhenDataObjectFires { get; set; }
+
+		/// <summary>
+		/// Creates the dependency of the data object in the tree (before it is connected to its
+		/// arguments); a subclass hands its own settings on to the rule it created.
+		/// </summary>
+		public virtual ConstraintAndDependencyBase Create(IAttribute dataObject, IDataObjectTreeNode tree)
+		{
+			ArgumentListeningDependencyBase dependency = Activator.CreateInstance(_dependencyType) as ArgumentListeningDependencyBase;
+			if (dependency == null)
+			{
+				return null;
+			}
+			ParameterDependencyAttribute parameterAttribute = this as ParameterDependencyAttribute;
+			if (parameterAttribute != null)
+			{
+				((ParameterDependencyBase)dependency).Attribute = parameterAttribute;
+			}
+			dependency.CalculateWhenDataObjectFiresByAttribute = CalculateWhenDataObjectFires;
+			return dependency;
+		}
 	}
 }
