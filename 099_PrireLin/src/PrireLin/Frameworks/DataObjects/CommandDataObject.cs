@@ -40,6 +40,14 @@ namespace PrireLin.Frameworks.DataObjects
 			}
 		}
 
+		/// <summary>
+		/// Starts the command with the arguments: the handlers of ExecuteCommandEvent run it.
+		/// </summary>
+		public void StartCommand(params string[] arguments)
+		{
+			SetVariantValueAndFlags(new CommandValue(ECommandState.Start, arguments), EDataObjectFlags.None, EDataObjectFlags.None);
+		}
+
 		public void ExecutionFinishedWithSuccess(params string[] results)
 		{
 			SetVariantValueAndFlags(new CommandValue(ECommandState.Success, results), EDataObjectFlags.None, EDataObjectFlags.None);

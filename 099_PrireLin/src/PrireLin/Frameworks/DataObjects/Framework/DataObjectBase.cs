@@ -115,6 +115,19 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 
 		public bool IsPersistent { get; private set; }
 
+		public LocalizedStringValue ErrorHelp { get; set; }
+
+		public bool IsRecord
+		{
+			get { return this is IRecordDataObjectBase; }
+		}
+
+		public bool IsDeviceParameter { get; set; }
+
+		public bool IsVirtualDeviceParameter { get; private set; }
+
+		public bool IsDeviceAccessDenied { get; set; }
+
 		public EDataObjectFlags Flags
 		{
 			get { return _flags; }
@@ -599,6 +612,18 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			else if (attribute is ConstantHelpAttribute)
 			{
 				Help = ((ConstantHelpAttribute)attribute).Help;
+			}
+			else if (attribute is ConstantErrorHelpAttribute)
+			{
+				ErrorHelp = ((ConstantErrorHelpAttribute)attribute).ErrorHelp;
+			}
+			else if (attribute is DeviceParameterAttribute)
+			{
+				IsDeviceParameter = true;
+			}
+			else if (attribute is VirtualDeviceParameterAttribute)
+			{
+				IsVirtualDeviceParameter = true;
 			}
 			else if (attribute is DAWritableAttribute)
 			{

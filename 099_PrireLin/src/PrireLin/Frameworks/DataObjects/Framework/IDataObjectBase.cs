@@ -40,5 +40,30 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// An attribute (Min, Max ...) of the data object as a data object of its own; null where it has none.
 		/// </summary>
 		IDataObjectBase GetAttributeDataObject(string attributeName);
+
+		/// <summary>
+		/// The help text shown while the value is not valid; a constraint sets the reason it found.
+		/// </summary>
+		LocalizedStringValue ErrorHelp { get; set; }
+
+		/// <summary>
+		/// Whether the data object is a record of data objects.
+		/// </summary>
+		bool IsRecord { get; }
+
+		/// <summary>
+		/// Whether the value stands for a parameter of the device (its field is a DeviceParameter).
+		/// </summary>
+		bool IsDeviceParameter { get; set; }
+
+		/// <summary>
+		/// Whether the device parameter is calculated by the model, not read from the device.
+		/// </summary>
+		bool IsVirtualDeviceParameter { get; }
+
+		/// <summary>
+		/// Whether the device parameter may not be read or written now (e.g. while not applicable).
+		/// </summary>
+		bool IsDeviceAccessDenied { get; set; }
 	}
 }
