@@ -14,10 +14,27 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>The same as UNDEFINED.</summary>
         UseDefault = UNDEFINED,
 
+        NotSet = UNDEFINED,
+
+        /// <summary>The setting is left to the control's default.</summary>
+        Unused = UNDEFINED,
+
+        /// <summary>The designer's preset holds at design time only; at run time the data decides.</summary>
+        DesignOnly = UNDEFINED,
+
         DISABLED = 1,
 
         True = -1,
 
-        False = 2
+        IsSet = True,
+
+        Override = True,
+
+        False = 2,
+
+        /// <summary>The user chose not to see it.</summary>
+        PreventedByUser = False,
+
+        No = False
     }
 }
