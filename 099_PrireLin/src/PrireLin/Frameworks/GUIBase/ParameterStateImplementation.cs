@@ -13,5 +13,7 @@ namespace PrireLin.Frameworks.GUIBase
         public bool IsDataTypeCompliant { get; set; }
 
         public ParameterControlType ParameterControl { get; set; }
+
+        public bool IgnoreUserCapabilityLock { get; set; }
     }
 }

@@ -255,6 +255,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 ((CommandAdapter)control).Connect(this);
             }
+            else if (control is StandardControls.Components.CommandExecuter)
+            {
+                ((StandardControls.Components.CommandExecuter)control).Connect(this);
+            }
             else if (control is ActionArea)
             {
                 ((ActionArea)control).Connect(this);

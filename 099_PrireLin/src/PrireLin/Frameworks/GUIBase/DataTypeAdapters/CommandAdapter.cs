@@ -14,6 +14,12 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
         private readonly IDataPathProvider _rootPathProvider;
         private IControlManager _controlManager;
         private bool _enabled;
+        private bool _visible;
+        private ECommandState _commandState = ECommandState.Inactive;
+        private string[] _arguments = new string[0];
+        private readonly ParameterStateImplementation _parameterState = new ParameterStateImplementation();
+
+        public event CommandStateChangedEventHandler CommandStateChanged;
 
         public CommandAdapter(DataPath dataPath, IDataPathProvider rootPathProvider)
         {
@@ -38,6 +44,27 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
             get { return _enabled; }
         }
 
+        public bool IsVisible
+        {
+            get { return _visible; }
+        }
+
+        public ECommandState CommandState
+        {
+            get { return _commandState; }
+        }
+
+        /// <summary>The arguments (or, once ended, the results) the command last published.</summary>
+        public string[] Arguments
+        {
+            get { return _arguments; }
+        }
+
+        public ParameterStateImplementation ParameterState
+        {
+            get { return _parameterState; }
+        }
+
         public void Connect(IControlManager controlManager)
         {
             _controlManager = controlManager;
@@ -48,10 +75,29 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
 
         private void Published(SubscriptionData data)
         {
+            bool visible = _visible, enabled = _enabled;
+            ECommandState state = _commandState;
             if (data.Flags != null)
             {
+                _visible = data.Flags.IsApplicable;
                 _enabled = data.Flags.IsApplicable && data.Flags.IsDAWritable;
             }
+            CommandValue command = data.Value as CommandValue;
+            if (command != null)
+            {
+                _commandState = command.State;
+                _arguments = command.Arguments;
+            }
+            CommandStateChangedEventHandler handler = CommandStateChanged;
+            if (handler != null && (visible != _visible || enabled != _enabled || state != _commandState))
+            {
+                handler(this, new CommandStateChangedEventArgs(_visible, _enabled, IsBusy));
+            }
+        }
+
+        private bool IsBusy
+        {
+            get { return _commandState == ECommandState.Start || _commandState == ECommandState.Active; }
         }
 
         public void ExecuteCommand(string[] args)

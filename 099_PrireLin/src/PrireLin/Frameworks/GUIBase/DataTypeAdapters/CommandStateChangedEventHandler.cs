@@ -1,0 +1,4 @@
+namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
+{
+    public delegate void CommandStateChangedEventHandler(object sender, CommandStateChangedEventArgs e);
+}
