@@ -107,6 +107,32 @@ namespace Suite.Tests.ZenraFenComm
             }
         }
     
+        [Fact]
+        public void TheServiceModeIsHandedOnToTheOpenedGui()
+        {
+            const string offlineGui = "<FDT><FunctionCall functionId=\"OfflineGui\" /></FDT>";
+            global::Briririx.ZenraFenComm.Dtm.ZenraFenComm dtm = new global::Briririx.ZenraFenComm.Dtm.ZenraFenComm();
+            Assert.True(dtm.Environment("Tests_1", new Frame()));
+            Assert.True(dtm.InitNew("DTM_ZENRAFEN_COMM.DTMMain"));
+            try
+            {
+                using (ZenraFenCommGui gui = new ZenraFenCommGui())
+                {
+                    Assert.True(gui.Init(dtm, offlineGui));
+                    OfflineGui shown = gui.Controls.OfType<OfflineGui>().Single();
+                    Assert.True(dtm.InvokeFunctionRequest("on", "<FDT><FunctionCall functionId=\"ToggleServiceMode\" /></FDT>"));
+                    Assert.Equal(global::PrireLin.DataTypes.EUserCapabilities.Service, shown.GuiManager.UserCapabilities);
+                    Assert.True(dtm.InvokeFunctionRequest("off", "<FDT><FunctionCall functionId=\"ToggleServiceMode\" /></FDT>"));
+                    Assert.Equal(global::PrireLin.DataTypes.EUserCapabilities.None, shown.GuiManager.UserCapabilities);
+                    Assert.True(gui.PrepareToRelease());
+                }
+            }
+            finally
+            {
+                Assert.True(dtm.ReleaseDtm());
+            }
+        }
+
         private sealed class Child : IFdtCommunicationEvents
         {
             public readonly System.Collections.Concurrent.BlockingCollection<string> Answers = new System.Collections.Concurrent.BlockingCollection<string>();

@@ -12,6 +12,7 @@ using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
+using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 
@@ -141,6 +142,8 @@ namespace PrireLin.Components.FdtHost
         }
 
         private int _key;
+        private EUserCapabilities _userCapabilities;
+        private readonly List<BaseForm> _guis = new List<BaseForm>();
         // a control of the GUI thread (the thread that created the host), whose handle marshals
         private readonly Control _guiThread = new Control();
 
@@ -171,6 +174,21 @@ namespace PrireLin.Components.FdtHost
         /// Raised with each GUI module the host opened, to be shown by the host's owner.
         /// </summary>
         public event Action<Control> GuiOpened;
+
+        /// <summary>
+        /// The user capabilities the host hands on to the GUI modules it opens and has open
+        /// (e.g. the service level while the DTM's service mode is switched on).
+        /// </summary>
+        public EUserCapabilities UserCapabilities
+        {
+            get { return _userCapabilities; }
+            set
+            {
+                _userCapabilities = value;
+                foreach (BaseForm gui in _guis.ToArray())
+                    gui.GuiManager.UserCapabilities = value;
+            }
+        }
 
         protected override void Initialize()
         {
@@ -225,6 +243,9 @@ namespace PrireLin.Components.FdtHost
             IExtendedBaseSubscriptionServer subscriptions = (IExtendedBaseSubscriptionServer)module.GetService(port[1], typeof(IExtendedBaseSubscriptionServer), gui.GuiManager);
             IDataAccessServer dataAccess = (IDataAccessServer)module.GetService(port[1], typeof(IDataAccessServer), gui.GuiManager);
             gui.Initialize(ResourceManager, subscriptions, dataAccess);
+            gui.GuiManager.UserCapabilities = _userCapabilities;
+            _guis.Add(gui);
+            gui.Disposed += delegate { _guis.Remove(gui); };
             return gui;
         }
     }

@@ -102,6 +102,11 @@ namespace PrireLin.Frameworks.FunctionManager
         /// </summary>
         public bool ServiceMode { get { return _serviceMode; } }
 
+        /// <summary>
+        /// Raised each time the service mode is switched, for the host to hand it on to its GUIs.
+        /// </summary>
+        public event EventHandler ServiceModeChanged;
+
         protected override void Initialize()
         {
         }
@@ -154,6 +159,8 @@ namespace PrireLin.Frameworks.FunctionManager
             if (descriptor.InternalName == PrireLinFunctionDescriptor.ToggleServiceModeFunctionName)
             {
                 _serviceMode = !_serviceMode;
+                if (ServiceModeChanged != null)
+                    ServiceModeChanged(this, EventArgs.Empty);
                 Finished(running, CoDIAException.Success, null);
                 return running;
             }

@@ -181,7 +181,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		/// Registers the DTM's texts and images (its device type, with each EmbeddedResX resource of
 		/// its assembly), loads its device application, adds the host module (whose GUI modules
 		/// work on the ports that the configuration's Host element names), starts it and takes
-		/// the functions of its function manager.
+		/// the functions of its function manager, whose service mode the host hands on to its GUIs.
 		/// </summary>
 		private void StartDeviceApplication()
 		{
@@ -213,6 +213,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 
 			FunctionManagerStaticMainPortBase functionManager = (FunctionManagerStaticMainPortBase)_application.GetModule(FunctionManagerInstance).MainPort;
 			_functions = functionManager.GetFunctions();
+			functionManager.ServiceModeChanged += delegate { hostPort.UserCapabilities = functionManager.ServiceMode ? EUserCapabilities.Service : EUserCapabilities.None; };
 			_functionExecution = (IFunctionExecutionServer)functionManager.GetService(typeof(IFunctionExecutionServer), new FunctionClient(this));
 		}
 
