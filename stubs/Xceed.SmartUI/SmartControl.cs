@@ -1,0 +1,148 @@
+// Stand-in for the Xceed SmartUI for .NET library (Xceed.SmartUI.SmartControl), which cannot be had
+// here: a plain owner-drawn control that shows its items and their children as an indented list (one
+// line an item, image then text; disabled items grey). A click on an enabled item selects it and
+// raises its Click; SuspendUpdate/ResumeUpdate hold the repaint while many items change.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Xceed.SmartUI
+{
+    public class SmartControl : Control, ISupportInitialize
+    {
+        private const int Indent = 16;
+        private readonly SmartItemCollection _items;
+        private readonly List<KeyValuePair<SmartItem, int>> _lines = new List<KeyValuePair<SmartItem, int>>();
+        private SmartItem _selectedItem;
+        private int _suspendCount;
+
+        public SmartControl()
+        {
+            _items = new SmartItemCollection(this);
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
+            BackColor = SystemColors.Window;
+        }
+
+        public SmartControl(IContainer container)
+            : this()
+        {
+            if (container != null) container.Add(this);
+        }
+
+        public event EventHandler SelectedItemChanged;
+
+        public SmartItemCollection Items { get { return _items; } }
+        public Xceed.SmartUI.UIStyle.UIStyle UIStyle { get; set; }
+
+        public SmartItem SelectedItem
+        {
+            get { return _selectedItem; }
+            set
+            {
+                if (_selectedItem == value) return;
+                _selectedItem = value;
+                RefreshItems();
+                OnSelectedItemChanged(EventArgs.Empty);
+            }
+        }
+
+        public void SuspendUpdate()
+        {
+            _suspendCount++;
+        }
+
+        public void ResumeUpdate()
+        {
+            if (_suspendCount > 0) _suspendCount--;
+            RefreshItems();
+        }
+
+        /// <summary>The visible item drawn at the point (client coordinates), null on empty space.</summary>
+        public SmartItem GetItemAtPoint(Point point)
+        {
+            Layout();
+            int line = point.Y / LineHeight;
+            return point.Y >= 0 && line < _lines.Count ? _lines[line].Key : null;
+        }
+
+        void ISupportInitialize.BeginInit()
+        {
+            SuspendUpdate();
+        }
+
+        void ISupportInitialize.EndInit()
+        {
+            ResumeUpdate();
+        }
+
+        protected virtual void OnSelectedItemChanged(EventArgs e)
+        {
+            if (SelectedItemChanged != null) SelectedItemChanged(this, e);
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (e.Button != MouseButtons.Left) return;
+            SmartItem item = GetItemAtPoint(e.Location);
+            if (item == null || !item.Enabled) return;
+            SelectedItem = item;
+            item.PerformClick();
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            Layout();
+            for (int i = 0; i < _lines.Count; i++)
+            {
+                SmartItem item = _lines[i].Key;
+                int x = 2 + _lines[i].Value * Indent;
+                var bounds = new Rectangle(0, i * LineHeight, ClientSize.Width, LineHeight);
+                Color fore = item.Enabled ? ForeColor : SystemColors.GrayText;
+                if (item == _selectedItem)
+                {
+                    e.Graphics.FillRectangle(SystemBrushes.Highlight, bounds);
+                    fore = SystemColors.HighlightText;
+                }
+                if (item.Image != null)
+                {
+                    e.Graphics.DrawImage(item.Image, new Rectangle(x, bounds.Y + 1, LineHeight - 2, LineHeight - 2));
+                    x += LineHeight;
+                }
+                TextRenderer.DrawText(e.Graphics, item.Text, Font, new Point(x, bounds.Y + 1), fore);
+            }
+            if (_items.Borders != null)
+                using (var pen = new Pen(_items.Borders.Color))
+                    e.Graphics.DrawRectangle(pen, 0, 0, ClientSize.Width - 1, ClientSize.Height - 1);
+        }
+
+        internal void RefreshItems()
+        {
+            if (_suspendCount == 0) Invalidate();
+        }
+
+        private int LineHeight
+        {
+            get { return Math.Max(Font.Height + 2, 18); }
+        }
+
+        private new void Layout()
+        {
+            _lines.Clear();
+            AddLines(_items, 0);
+        }
+
+        private void AddLines(SmartItemCollection items, int depth)
+        {
+            foreach (SmartItem item in items)
+            {
+                if (!item.Visible) continue;
+                _lines.Add(new KeyValuePair<SmartItem, int>(item, depth));
+                AddLines(item.Items, depth + 1);
+            }
+        }
+    }
+}
