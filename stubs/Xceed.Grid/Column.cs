@@ -24,6 +24,12 @@ namespace Xceed.Grid
 
         public VerticalAlignment VerticalAlignment { get; set; }
 
+        /// <summary>What shows the cells' values (the grid paints through it; null: the value's own text).</summary>
+        public Viewers.CellViewerManager CellViewerManager { get; set; }
+
+        /// <summary>What edits the cells' values, null where they are not edited.</summary>
+        public Editors.CellEditorManager CellEditorManager { get; set; }
+
         /// <summary>Whether a click on the title sorts the rows by the column.</summary>
         public bool CanBeSorted { get; set; } = true;
 

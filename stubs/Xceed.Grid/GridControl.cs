@@ -21,6 +21,7 @@ namespace Xceed.Grid
         private readonly List<Row> _selectedRows = new List<Row>();
         private readonly Pane _fixedColumnSplitter = new Pane();
         private readonly Pane _rowSelectorPane = new Pane();
+        private static readonly Viewers.CellViewerManager DefaultViewer = new Viewers.CellViewerManager();
         private Row _currentRow;
         private int _initCount;
         private BorderStyle _borderStyle = BorderStyle.Fixed3D;
@@ -320,8 +321,9 @@ namespace Xceed.Grid
                     else
                     {
                         Cell cell = ((CellRow)row).Cells[column.FieldName];
-                        image = cell == null ? null : cell.Value as Image;
-                        text = cell == null || cell.Value == null || image != null ? string.Empty : cell.Value.ToString();
+                        Viewers.CellViewerManager viewer = column.CellViewerManager ?? DefaultViewer;
+                        image = cell == null ? null : viewer.GetImage(cell.Value);
+                        text = cell == null ? string.Empty : viewer.GetText(cell.Value);
                     }
                     TextFormatFlags alignment = column.HorizontalAlignment == HorizontalAlignment.Center ? TextFormatFlags.HorizontalCenter
                         : column.HorizontalAlignment == HorizontalAlignment.Right ? TextFormatFlags.Right : TextFormatFlags.Left;

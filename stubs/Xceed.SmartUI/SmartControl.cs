@@ -1,7 +1,7 @@
 // Stand-in for the Xceed SmartUI for .NET library (Xceed.SmartUI.SmartControl), which cannot be had
 // here: a plain owner-drawn control that shows its items and their children as an indented list (one
 // line an item, image then text; disabled items grey). A click on an enabled item selects it and
-// raises its Click; SuspendUpdate/ResumeUpdate hold the repaint while many items change.
+// raises its Click; the wheel and EnsureVisible scroll the lines; SuspendUpdate/ResumeUpdate hold the repaint while many items change.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -17,6 +17,7 @@ namespace Xceed.SmartUI
         private readonly List<KeyValuePair<SmartItem, int>> _lines = new List<KeyValuePair<SmartItem, int>>();
         private SmartItem _selectedItem;
         private int _suspendCount;
+        private int _topLine;
 
         public SmartControl()
         {
@@ -63,7 +64,7 @@ namespace Xceed.SmartUI
         public SmartItem GetItemAtPoint(Point point)
         {
             Layout();
-            int line = point.Y / LineHeight;
+            int line = point.Y / LineHeight + _topLine;
             return point.Y >= 0 && line < _lines.Count ? _lines[line].Key : null;
         }
 
@@ -96,11 +97,12 @@ namespace Xceed.SmartUI
         {
             base.OnPaint(e);
             Layout();
-            for (int i = 0; i < _lines.Count; i++)
+            _topLine = Math.Max(0, Math.Min(_topLine, _lines.Count - 1));
+            for (int i = _topLine; i < _lines.Count; i++)
             {
                 SmartItem item = _lines[i].Key;
                 int x = 2 + _lines[i].Value * Indent;
-                var bounds = new Rectangle(0, i * LineHeight, ClientSize.Width, LineHeight);
+                var bounds = new Rectangle(0, (i - _topLine) * LineHeight, ClientSize.Width, LineHeight);
                 Color fore = item.Enabled ? ForeColor : SystemColors.GrayText;
                 if (item == _selectedItem)
                 {
@@ -117,6 +119,24 @@ namespace Xceed.SmartUI
             if (_items.Borders != null)
                 using (var pen = new Pen(_items.Borders.Color))
                     e.Graphics.DrawRectangle(pen, 0, 0, ClientSize.Width - 1, ClientSize.Height - 1);
+        }
+
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            base.OnMouseWheel(e);
+            _topLine = Math.Max(0, _topLine - Math.Sign(e.Delta) * 3);
+            Invalidate();
+        }
+
+        internal void ScrollIntoView(SmartItem item)
+        {
+            Layout();
+            int line = _lines.FindIndex(l => l.Key == item);
+            if (line < 0) return;
+            int shown = Math.Max(1, ClientSize.Height / LineHeight);
+            if (line < _topLine) _topLine = line;
+            else if (line >= _topLine + shown) _topLine = line - shown + 1;
+            Invalidate();
         }
 
         internal void RefreshItems()

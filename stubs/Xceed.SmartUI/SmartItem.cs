@@ -106,6 +106,19 @@ namespace Xceed.SmartUI
             }
         }
 
+        /// <summary>Makes this item the selected item of the control that shows it.</summary>
+        public void Select()
+        {
+            Selected = true;
+        }
+
+        /// <summary>Scrolls the control that shows this item until the item's line is in view.</summary>
+        public void EnsureVisible()
+        {
+            var c = ParentSmartControl;
+            if (c != null) c.ScrollIntoView(this);
+        }
+
         /// <summary>Raises Click as a click by the user does (only while the item is enabled).</summary>
         public void PerformClick()
         {

@@ -11,7 +11,6 @@ using Briririx.DataTypes.Snapshot;
 using BrinoLin.Services.Application.DataAccess;
 using BrinoLin.BasicDataTypes;
 using Xceed.Grid;
-using Xceed.Utils;
 using PrireLin.Components.GUI.Xceed;
 
 namespace Briririx.Adm.Controls.Monitoring

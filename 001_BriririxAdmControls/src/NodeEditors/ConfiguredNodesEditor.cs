@@ -21,7 +21,6 @@ using Xceed.Grid;
 using Xceed.Grid.Editors;
 using Xceed.Grid.Viewers;
 using Xceed.Grid.Collections;
-using Xceed.SmartUI.Controls.ButtonEdit;
 
 
 namespace Briririx.Adm.Controls.NodeEditors

@@ -11,7 +11,6 @@ using Microsoft.Win32;
 using Xceed.Grid;
 
 using Briririx.DataTypes.ZenraFen;
-using Xceed.SmartUI.Controls.ExplorerBar;
 
 
 namespace Briririx.ZenraFen.Controls.Parameterization.TBIO

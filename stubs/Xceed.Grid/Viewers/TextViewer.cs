@@ -1,0 +1,34 @@
+// Stand-in for the Xceed Grid for .NET library (Xceed.Grid.Viewers.TextViewer), which cannot be had here:
+// shows a cell's value as text, through FormatSpecifier (a .NET format string such as "0.00") when set.
+using System;
+using System.Globalization;
+
+namespace Xceed.Grid.Viewers
+{
+    public class TextViewer : CellViewerManager
+    {
+        public TextViewer()
+        {
+        }
+
+        public TextViewer(string formatSpecifier)
+        {
+            FormatSpecifier = formatSpecifier;
+        }
+
+        public string FormatSpecifier { get; set; }
+
+        public override string GetText(object value)
+        {
+            IFormattable formattable = value as IFormattable;
+            if (formattable != null && !string.IsNullOrEmpty(FormatSpecifier))
+                return formattable.ToString(FormatSpecifier, CultureInfo.CurrentCulture);
+            return base.GetText(value);
+        }
+
+        public override System.Drawing.Image GetImage(object value)
+        {
+            return null;
+        }
+    }
+}
