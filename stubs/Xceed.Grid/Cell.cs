@@ -1,9 +1,10 @@
-// Stand-in for the Xceed Grid for .NET library (Xceed.Grid.Cell): the cell of a row for one column.
+// Stand-in for the Xceed Grid for .NET library (Xceed.Grid.Cell): the cell of a row for one column,
+// with its own colours and font (see GridElement).
 using System;
 
 namespace Xceed.Grid
 {
-    public abstract class Cell
+    public abstract class Cell : GridElement
     {
         private object _value;
 
@@ -12,6 +13,9 @@ namespace Xceed.Grid
         public string FieldName { get; private set; }
 
         public CellRow ParentRow { get; internal set; }
+
+        /// <summary>Where the grid last painted the cell (client coordinates).</summary>
+        public System.Drawing.Rectangle DisplayRectangle { get; internal set; }
 
         /// <summary>The template cell this cell was made from: its handlers are called too.</summary>
         internal Cell Template { get; set; }

@@ -322,8 +322,29 @@ namespace Xceed.Grid
                     {
                         Cell cell = ((CellRow)row).Cells[column.FieldName];
                         Viewers.CellViewerManager viewer = column.CellViewerManager ?? DefaultViewer;
-                        image = cell == null ? null : viewer.GetImage(cell.Value);
-                        text = cell == null ? string.Empty : viewer.GetText(cell.Value);
+                        if (cell != null)
+                        {
+                            cell.DisplayRectangle = cellBounds;
+                            if (viewer.PaintForeground(cell, new GridPaintEventArgs(g, cellBounds)))
+                            {
+                                x += width;
+                                continue;
+                            }
+                        }
+                        Color cellFore = cell == null || cell.ForeColor.IsEmpty ? ForeColor : cell.ForeColor;
+                        Color cellBack = cell == null || cell.BackColor.IsEmpty ? BackColor : cell.BackColor;
+                        image = cell == null ? null : viewer.GetImage(cell, cellFore, cellBack);
+                        text = cell == null ? string.Empty : viewer.GetText(cell, cellFore, cellBack, cell.Font ?? Font);
+                        if (image != null && !string.IsNullOrEmpty(text) && viewer.ImageArea != Viewers.ImageArea.Center)
+                        {
+                            // the image takes its side of the cell, the text the rest
+                            int imageX = viewer.ImageArea == Viewers.ImageArea.Left ? cellBounds.X : cellBounds.Right - image.Width;
+                            g.DrawImage(image, imageX, cellBounds.Y + (cellBounds.Height - image.Height) / 2, image.Width, image.Height);
+                            cellBounds = viewer.ImageArea == Viewers.ImageArea.Left
+                                ? new Rectangle(cellBounds.X + image.Width + 2, cellBounds.Y, Math.Max(0, cellBounds.Width - image.Width - 2), cellBounds.Height)
+                                : new Rectangle(cellBounds.X, cellBounds.Y, Math.Max(0, cellBounds.Width - image.Width - 2), cellBounds.Height);
+                            image = null;
+                        }
                     }
                     TextFormatFlags alignment = column.HorizontalAlignment == HorizontalAlignment.Center ? TextFormatFlags.HorizontalCenter
                         : column.HorizontalAlignment == HorizontalAlignment.Right ? TextFormatFlags.Right : TextFormatFlags.Left;

@@ -6,12 +6,12 @@ namespace Xceed.Grid.Viewers
 {
     public class ImageViewer : CellViewerManager
     {
-        public override string GetText(object value)
+        protected override string GetTextCore(object value, CellTextFormatInfo formatInfo, GridElement gridElement)
         {
             return string.Empty;
         }
 
-        public override Image GetImage(object value)
+        protected override Image GetImageCore(object value, CellImageFormatInfo formatInfo, GridElement gridElement)
         {
             return value as Image;
         }

@@ -18,15 +18,15 @@ namespace Xceed.Grid.Viewers
 
         public string FormatSpecifier { get; set; }
 
-        public override string GetText(object value)
+        protected override string GetTextCore(object value, CellTextFormatInfo formatInfo, GridElement gridElement)
         {
             IFormattable formattable = value as IFormattable;
             if (formattable != null && !string.IsNullOrEmpty(FormatSpecifier))
                 return formattable.ToString(FormatSpecifier, CultureInfo.CurrentCulture);
-            return base.GetText(value);
+            return base.GetTextCore(value, formatInfo, gridElement);
         }
 
-        public override System.Drawing.Image GetImage(object value)
+        protected override System.Drawing.Image GetImageCore(object value, CellImageFormatInfo formatInfo, GridElement gridElement)
         {
             return null;
         }

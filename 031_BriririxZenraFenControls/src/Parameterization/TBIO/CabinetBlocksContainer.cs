@@ -22,7 +22,6 @@ namespace Briririx.ZenraFen.Controls.Parameterization.TBIO {
     using Xceed.Grid;
     using Xceed.Grid.Editors;
     using Xceed.Grid.Viewers;
-    using Xceed.Utils.Collections;
 
     /// <summary>
     /// Grid editor for the cabinet's logic blocks, one row per block. The serialized manager state
