@@ -24,7 +24,7 @@ namespace Xceed.Editors
             AllowFreeText = true;
             MaxDropDownItems = 8;
             DropDownButton.Visible = true;
-            TextBoxArea.TextChanged += (s, e) => { if (AllowFreeText) SelectedItem = _items.Contains(Text) ? Text : null; };
+            TextBoxArea.TextChanged += (s, e) => TextTyped();
         }
 
         public event EventHandler SelectedValueChanged;
@@ -54,6 +54,16 @@ namespace Xceed.Editors
         {
             get { return _selectedItem; }
             set { SelectedItem = value; }
+        }
+
+        /// <summary>Typed free text picks the item of that text (none when no item has it).</summary>
+        private void TextTyped()
+        {
+            if (!AllowFreeText || (_selectedItem != null && _selectedItem.ToString() == Text)) return;
+            object match = null;
+            foreach (object item in _items)
+                if (item != null && item.ToString() == Text) { match = item; break; }
+            SelectedItem = match;
         }
 
         /// <summary>A new combo box with the settings and items of this one.</summary>

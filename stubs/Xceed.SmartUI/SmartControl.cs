@@ -63,7 +63,7 @@ namespace Xceed.SmartUI
         /// <summary>The visible item drawn at the point (client coordinates), null on empty space.</summary>
         public SmartItem GetItemAtPoint(Point point)
         {
-            Layout();
+            BuildLines();
             int line = point.Y / LineHeight + _topLine;
             return point.Y >= 0 && line < _lines.Count ? _lines[line].Key : null;
         }
@@ -96,7 +96,7 @@ namespace Xceed.SmartUI
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            Layout();
+            BuildLines();
             _topLine = Math.Max(0, Math.Min(_topLine, _lines.Count - 1));
             for (int i = _topLine; i < _lines.Count; i++)
             {
@@ -130,7 +130,7 @@ namespace Xceed.SmartUI
 
         internal void ScrollIntoView(SmartItem item)
         {
-            Layout();
+            BuildLines();
             int line = _lines.FindIndex(l => l.Key == item);
             if (line < 0) return;
             int shown = Math.Max(1, ClientSize.Height / LineHeight);
@@ -149,7 +149,7 @@ namespace Xceed.SmartUI
             get { return Math.Max(Font.Height + 2, 18); }
         }
 
-        private new void Layout()
+        private void BuildLines()
         {
             _lines.Clear();
             AddLines(_items, 0);
