@@ -21,6 +21,7 @@ namespace Xceed.Grid
         private readonly List<Row> _selectedRows = new List<Row>();
         private readonly Pane _fixedColumnSplitter = new Pane();
         private readonly Pane _rowSelectorPane = new Pane();
+        private static readonly Viewers.CellViewerManager DefaultViewer = new Viewers.CellViewerManager();
         private Row _currentRow;
         private int _initCount;
         private BorderStyle _borderStyle = BorderStyle.Fixed3D;
@@ -320,8 +321,30 @@ namespace Xceed.Grid
                     else
                     {
                         Cell cell = ((CellRow)row).Cells[column.FieldName];
-                        image = cell == null ? null : cell.Value as Image;
-                        text = cell == null || cell.Value == null || image != null ? string.Empty : cell.Value.ToString();
+                        Viewers.CellViewerManager viewer = column.CellViewerManager ?? DefaultViewer;
+                        if (cell != null)
+                        {
+                            cell.DisplayRectangle = cellBounds;
+                            if (viewer.PaintForeground(cell, new GridPaintEventArgs(g, cellBounds)))
+                            {
+                                x += width;
+                                continue;
+                            }
+                        }
+                        Color cellFore = cell == null || cell.ForeColor.IsEmpty ? ForeColor : cell.ForeColor;
+                        Color cellBack = cell == null || cell.BackColor.IsEmpty ? BackColor : cell.BackColor;
+                        image = cell == null ? null : viewer.GetImage(cell, cellFore, cellBack);
+                        text = cell == null ? string.Empty : viewer.GetText(cell, cellFore, cellBack, cell.Font ?? Font);
+                        if (image != null && !string.IsNullOrEmpty(text) && viewer.ImageArea != Viewers.ImageArea.Center)
+                        {
+                            // the image takes its side of the cell, the text the rest
+                            int imageX = viewer.ImageArea == Viewers.ImageArea.Left ? cellBounds.X : cellBounds.Right - image.Width;
+                            g.DrawImage(image, imageX, cellBounds.Y + (cellBounds.Height - image.Height) / 2, image.Width, image.Height);
+                            cellBounds = viewer.ImageArea == Viewers.ImageArea.Left
+                                ? new Rectangle(cellBounds.X + image.Width + 2, cellBounds.Y, Math.Max(0, cellBounds.Width - image.Width - 2), cellBounds.Height)
+                                : new Rectangle(cellBounds.X, cellBounds.Y, Math.Max(0, cellBounds.Width - image.Width - 2), cellBounds.Height);
+                            image = null;
+                        }
                     }
                     TextFormatFlags alignment = column.HorizontalAlignment == HorizontalAlignment.Center ? TextFormatFlags.HorizontalCenter
                         : column.HorizontalAlignment == HorizontalAlignment.Right ? TextFormatFlags.Right : TextFormatFlags.Left;
