@@ -13,7 +13,8 @@ namespace Suite.Tests.ZenraFenComm
 {
     /// <summary>
     /// The DTM's jobs on a gateway, as the FDT frame runs them: the offline GUI connects to the
-    /// subnet of a gateway that broadcasts do not reach and locates it.
+    /// subnet of a gateway that broadcasts do not reach, locates it, and a child's read goes
+    /// through the DTM's channel to the gateway chosen in the list.
     /// </summary>
     [Collection("PfdcpUdp")]
     public class DtmGatewayJobsTests
@@ -118,6 +119,56 @@ namespace Suite.Tests.ZenraFenComm
                 {
                     Application.Idle -= stop;
                 }
+            });
+        }
+
+        private sealed class Child : IFdtCommunicationEvents
+        {
+            public readonly System.Collections.Concurrent.ConcurrentQueue<string> Answers = new System.Collections.Concurrent.ConcurrentQueue<string>();
+
+            public void OnConnectResponse(string invokeId, string response) { Answers.Enqueue(invokeId + ": " + response); }
+            public void OnTransactionResponse(string invokeId, string response) { Answers.Enqueue(invokeId + ": " + response); }
+            public void OnDisconnectResponse(string invokeId, string response) { Answers.Enqueue(invokeId + ": " + response); }
+
+            public string Next()
+            {
+                string answer = null;
+                Until(() => Answers.TryDequeue(out answer), "no answer");
+                return answer;
+            }
+        }
+
+        [Fact]
+        public void AChildsReadIsAnsweredByTheGatewayChosenInTheList()
+        {
+            const string root = "<FDT xmlns=\"x-schema:FdtFFH1CommunicationSchema.xml\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\" xmlns:fftypes=\"x-schema:FdtFFDataTypesSchema.xml\" xmlns:fms=\"x-schema:FdtFFFmsSchema.xml\">";
+            WithListedGateway((dtm, list, row, gateway) =>
+            {
+                Control shown = list;
+                while (!(shown is OfflineGui))
+                    shown = shown.Parent;
+                ComboBox addresses = Field<Control>(shown, "comboboxIpAddress").Controls.OfType<ComboBox>().Single();
+                Until(() => addresses.Items.Cast<object>().Any(i => Convert.ToString(i).Contains(gateway.Address.ToString())), "the IP address list lacks the gateway");
+                // as a double click on the gateway's row: its IP address goes into the dataset
+                object select = list.GetType().GetField("selectDeviceCommandObject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+                select.GetType().GetMethod("ExecuteCommand").Invoke(select, new object[] { new[] { row.Tag.ToString() } });
+                Until(() => addresses.Text.Contains(gateway.Address.ToString()), "the gateway is not chosen");
+                // Apply: the choice goes from the GUI's session into the dataset
+                Field<Button>(Field<ActionArea>(shown, "actionArea"), "_buttonApply").PerformClick();
+                Application.DoEvents();
+
+                Child child = new Child();
+                Assert.True(dtm.ConnectRequest(child, "connect", "FF H1", root + "<ConnectRequest /></FDT>"));
+                string reference = System.Text.RegularExpressions.Regex.Match(child.Next(), "communicationReference=\"([^\"]+)\"").Groups[1].Value;
+                Assert.True(dtm.TransactionRequest(reference, "initiate", root + "<fms:FmsInitiateRequest fdt:tag=\"ZENRAFEN\"><fftypes:DataLinkAddress nodeId=\"20\" linkId=\"0\" selector=\"0\" /></fms:FmsInitiateRequest></FDT>"));
+                string initiated = child.Next();
+                Assert.True(initiated.Contains("FmsInitiateResponse"), initiated);
+                Assert.True(dtm.TransactionRequest(reference, "read", root + "<fms:FmsReadRequest><fms:AccessSpecificationVar><fftypes:Index fdt:index=\"4660\" /></fms:AccessSpecificationVar><fftypes:SubIndex subIndex=\"2\" /></fms:FmsReadRequest></FDT>"));
+                string read = child.Next();
+                Assert.Contains("FmsReadResponse", read);
+                Assert.Contains("3412025A", read);
+                Assert.True(dtm.DisconnectRequest(reference, "disconnect", root + "<DisconnectRequest fftypes:communicationReference=\"" + reference + "\" /></FDT>"));
+                Assert.Contains("DisconnectResponse", child.Next());
             });
         }
     }
