@@ -15,6 +15,18 @@ namespace PrireLin.DataTypes
 		Active,
 		Success,
 		Error,
-		Canceled
+		Canceled,
+		/// <summary>
+		/// Names of Success, Error and Canceled that the device models' command handling writes.
+		/// </summary>
+		CS_DONE = Success,
+		Finished = Success,
+		FinishedWithSuccess = Success,
+		ExecutionFinishedWithSuccess = Success,
+		CS_FAILED = Error,
+		Failed = Error,
+		FinishedWithError = Error,
+		ExecutionFinishedWithError = Error,
+		Aborted = Canceled
 	}
 }

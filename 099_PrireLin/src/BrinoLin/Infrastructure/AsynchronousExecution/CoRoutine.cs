@@ -198,6 +198,16 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
             // The context is resolved before logging because an unknown identifier must fail here
             // rather than inside the lock.
             LogTrace.Method.Enter(typeof(CoRoutine), "ContinueSequence", new LazyString(context.ContextInformation.SequenceFunction.Method.Name, ": at Yield-", context.ExecutionPosition, "; RequestIdentifier: ", context.RequestIdentifier));
+			InPlaceSequence inPlace = getInPlaceSequence(context);
+			if (inPlace != null)
+			{
+				// the sequence, run in one piece, goes on once this continuation has left
+				lock (inPlace)
+				{
+					continueSequence(requestIdentifier, context, asyncResult);
+				}
+				return;
+			}
 			if (!context.ContextInformation.IsSynchronized)
 			{
 				lock (context.ContextInformation.SyncRoot)
@@ -838,6 +848,122 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			// not removed from one.
 			unregisterExecutionContext(context.RequestIdentifier, context.ExecutionState != SequenceContext.SequenceExecutionState.Created);
 			context.Dispose();
+		}
+		//-----------------------------------------------------------------------------
+		// Sequences written in the CoRoutine Compiler's input form with their frame calls
+		// (BeginSequenceImplementation, PersistentVariable, EnterSequence, After, ExitSequence):
+		// with no compiler to cut them into steps, such a sequence runs in one piece on the
+		// thread that starts it, and waits at each yield (After) until it is continued.
+		//-----------------------------------------------------------------------------
+		private sealed class InPlaceSequence
+		{
+			public readonly System.Threading.AutoResetEvent Resumed = new System.Threading.AutoResetEvent(false);
+			public bool WasSuspended;
+		}
+
+		private static readonly Dictionary<SequenceContext, InPlaceSequence> _InPlaceSequences = new Dictionary<SequenceContext, InPlaceSequence>();
+
+		[ThreadStatic]
+		private static Stack<SequenceContext> _InPlaceStack;
+
+		private static InPlaceSequence getInPlaceSequence(SequenceContext context)
+		{
+			InPlaceSequence sequence;
+			lock (_InPlaceSequences)
+			{
+				_InPlaceSequences.TryGetValue(context, out sequence);
+			}
+			return sequence;
+		}
+
+		/// <summary>
+		/// Starts a sequence written with the frame calls in the context given with its parameters.
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public static void BeginSequenceImplementation(SequenceContext context, params object[] sequenceParameters)
+		{
+			DbC.RequireParameterNotNull(typeof(CoRoutine), context);
+			context.Reset();
+			registerExecutionContextInSequenceDomain(context);
+			context.SetSequenceResult(CoDIAException.Success);
+			context.ContextInformation.SequenceFunction = Sequence_ResumeInPlace;
+			context.SequenceParameters = sequenceParameters;
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			lock (_InPlaceSequences)
+			{
+				_InPlaceSequences[context] = new InPlaceSequence();
+			}
+			if (_InPlaceStack == null)
+				_InPlaceStack = new Stack<SequenceContext>();
+			_InPlaceStack.Push(context);
+		}
+
+		/// <summary>
+		/// A local the sequence keeps across its yields; run in one piece it keeps them all.
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public static void PersistentVariable<T>(out T variable)
+		{
+			variable = default(T);
+		}
+
+		/// <summary>
+		/// Where a sequence cut into steps would go on at its last yield; run in one piece it goes
+		/// straight on.
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public static void EnterSequence()
+		{
+			DbC.Require(typeof(CoRoutine), _InPlaceStack != null && _InPlaceStack.Count > 0, "EnterSequence without BeginSequenceImplementation");
+		}
+
+		/// <summary>
+		/// The sequence is suspended at its yield: waits until it is continued (the thread's
+		/// window messages are handled meanwhile, so that a continuation from them can come), and
+		/// until the continuation has left the co-routine.
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public static void After(SequenceContext context)
+		{
+			InPlaceSequence sequence = getInPlaceSequence(context);
+			sequence.WasSuspended = true;
+			if (System.Windows.Forms.Application.MessageLoop)
+			{
+				while (!sequence.Resumed.WaitOne(20))
+					System.Windows.Forms.Application.DoEvents();
+			}
+			else
+			{
+				sequence.Resumed.WaitOne();
+			}
+			lock (sequence)
+			{
+			}
+		}
+
+		/// <summary>
+		/// Ends the sequence started last on this thread; a parent that waits on it is continued.
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public static void ExitSequence()
+		{
+			SequenceContext context = _InPlaceStack.Pop();
+			InPlaceSequence sequence = getInPlaceSequence(context);
+			lock (_InPlaceSequences)
+			{
+				_InPlaceSequences.Remove(context);
+			}
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+			finalizeExecution(context);
+			updateParentContext(context, sequence.WasSuspended);
+		}
+
+		[SequenceImplementationFound]
+		[SynchronousExecutionAllowed]
+		private static void Sequence_ResumeInPlace(SequenceContext context)
+		{
+			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+			getInPlaceSequence(context).Resumed.Set();
 		}
 		//-----------------------------------------------------------------------------
 		public static void LateStartDiagThreads()

@@ -39,6 +39,17 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
       public object[] ContextParameters { get; set; }
 
       /// <summary>
+      /// A sequence marked with its flags is written in the step form already (it tests
+      /// ExecutionPosition itself), so it runs as it stands.
+      /// </summary>
+      public SequenceAttribute( eSequenceFlags flags )
+      {
+         Flags = flags;
+      }
+
+      public eSequenceFlags Flags { get; private set; }
+
+      /// <summary>
       /// Creates a sequence attribute, given the synchronization type.
       /// </summary>      
       /// <param name="sequenceSynchronizationType">How should the invocation be synchronized?</param>

@@ -111,7 +111,9 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			rSequenceExecutionFinished = Finished,
 			sesFinished = Finished,
 			Flushed = Finished,
-			SUSPENDED = Finished
+			SUSPENDED = Finished,
+			FINISH_SUSPENDED = Finished,
+			finished = Finished
 		}
 
 		/// <summary>

@@ -88,6 +88,34 @@ namespace PrireLin.Frameworks.BaseModules
             {
                 return new Scope(context);
             }
+
+            /// <summary>
+            /// The frame calls of a sequence run in one piece (see the co-routine's).
+            /// </summary>
+            public static void BeginSequenceImplementation(SequenceContext context, params object[] sequenceParameters)
+            {
+                BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.BeginSequenceImplementation(context, sequenceParameters);
+            }
+
+            public static void PersistentVariable<T>(out T variable)
+            {
+                BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.PersistentVariable(out variable);
+            }
+
+            public static void EnterSequence()
+            {
+                BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.EnterSequence();
+            }
+
+            public static void After(SequenceContext context)
+            {
+                BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.After(context);
+            }
+
+            public static void ExitSequence()
+            {
+                BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExitSequence();
+            }
         }
     }
 }

@@ -206,8 +206,16 @@ namespace PrireLin.Frameworks.BaseModules
         /// </summary>
         public abstract void Sequence_DeviceIdentification(SequenceContext context, IExplicitDataObjectCommunicationServer explicitComm, int numberOfOpenConnections, OpenRequestParameters parameters);
 
+        private bool _datasetInitializedFull;
+
         private void PortConnectClient_PortActivateRequest(int requestId)
         {
+            if (!_datasetInitializedFull)
+            {
+                // the services of all ports are initialized before the module is activated
+                _datasetInitializedFull = true;
+                Dataset.InitializeFull(string.Empty, false, ModuleConfig);
+            }
             RunSteps(new Action<SequenceContext>[] { Sequence_ActivateModule, Sequence_ActivateOfflineServices }, 0,
                 delegate(CoDIAException result) { PortConnectClient.PortActivateResponse(requestId, result); });
         }

@@ -10,7 +10,7 @@ namespace PrireLin.Frameworks.DataObjects
 	/// once or later, ends it with ExecutionFinishedWithSuccess or ExecutionFinishedWithError, which set
 	/// the state and the results.
 	/// </summary>
-	public class CommandDataObject : DataObjectBase
+	public class CommandDataObject : CommandDataObjectBase
 	{
 		public event EventHandler<CommandExecutionEventArgs> ExecuteCommandEvent;
 

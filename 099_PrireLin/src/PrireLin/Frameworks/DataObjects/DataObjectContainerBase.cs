@@ -359,6 +359,43 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
+		/// Whether the constraints of every data object of the container (and of its child
+		/// containers) are satisfied.
+		/// </summary>
+		public bool AllMembersConstraintsSatisfied
+		{
+			get
+			{
+				foreach (object child in Children())
+				{
+					DataObjectContainerBase container = child as DataObjectContainerBase;
+					DataObjectBase dataObject = child as DataObjectBase;
+					if ((container != null && !container.AllMembersConstraintsSatisfied) || (dataObject != null && !dataObject.AreConstraintsSatisfied))
+					{
+						return false;
+					}
+				}
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// The full initialization of a device model's tree (not of a session's), once the module's
+		/// services are initialized: handed on to the child containers.
+		/// </summary>
+		public virtual void InitializeFull(string name, bool isSession, IDictionary moduleConfig)
+		{
+			foreach (object child in Children())
+			{
+				DataObjectContainerBase container = child as DataObjectContainerBase;
+				if (container != null)
+				{
+					container.InitializeFull(container.Name, isSession, moduleConfig);
+				}
+			}
+		}
+
+		/// <summary>
 		/// The argument at a rule's path: relative to the record for a rule of a record's member, else to
 		/// this container.
 		/// </summary>

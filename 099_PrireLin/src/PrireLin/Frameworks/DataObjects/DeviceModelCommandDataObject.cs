@@ -1,5 +1,3 @@
-using PrireLin.DataTypes;
-
 namespace PrireLin.Frameworks.DataObjects
 {
 	/// <summary>
@@ -8,9 +6,5 @@ namespace PrireLin.Frameworks.DataObjects
 	/// </summary>
 	public class DeviceModelCommandDataObject : CommandDataObject
 	{
-		public ECommandState State
-		{
-			get { return Value.State; }
-		}
 	}
 }

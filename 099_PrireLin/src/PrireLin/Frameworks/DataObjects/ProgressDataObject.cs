@@ -18,5 +18,49 @@ namespace PrireLin.Frameworks.DataObjects
 			get { return ((U32Value)_value).Value; }
 			set { VariantValue = new U32Value(value); }
 		}
+
+		private uint _min;
+		private uint _max = 100;
+
+		/// <summary>
+		/// The values the progress runs from and to (0 and 100 where nobody sets them).
+		/// </summary>
+		public uint Min
+		{
+			get { return _min; }
+			set { _min = value; OnAttributeChanged("Min"); }
+		}
+
+		public uint Max
+		{
+			get { return _max; }
+			set { _max = value; OnAttributeChanged("Max"); }
+		}
+
+		protected override CoDIAValue GetAttributeValue(string attributeName)
+		{
+			switch (attributeName)
+			{
+				case "Min": return new U32Value(Min);
+				case "Max": return new U32Value(Max);
+				default: return base.GetAttributeValue(attributeName);
+			}
+		}
+
+		protected override void SetAttributeValue(string attributeName, CoDIAValue value)
+		{
+			if (attributeName == "Min")
+			{
+				_min = ((U32Value)value).Value;
+			}
+			else if (attributeName == "Max")
+			{
+				_max = ((U32Value)value).Value;
+			}
+			else
+			{
+				base.SetAttributeValue(attributeName, value);
+			}
+		}
 	}
 }

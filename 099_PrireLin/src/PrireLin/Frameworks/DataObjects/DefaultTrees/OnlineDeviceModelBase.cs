@@ -1,3 +1,6 @@
+using System.Collections;
+using PrireLin.DataTypes;
+
 namespace PrireLin.Frameworks.DataObjects.DefaultTrees
 {
 	/// <summary>
@@ -5,5 +8,15 @@ namespace PrireLin.Frameworks.DataObjects.DefaultTrees
 	/// </summary>
 	public abstract class OnlineDeviceModelBase : DataObjectContainerBase
 	{
+		private readonly ContextDictionary _context = new ContextDictionary();
+
+		/// <summary>
+		/// The communication context of the device model as a whole (the entries its open and
+		/// close requests start from).
+		/// </summary>
+		public IDictionary Context
+		{
+			get { return _context; }
+		}
 	}
 }

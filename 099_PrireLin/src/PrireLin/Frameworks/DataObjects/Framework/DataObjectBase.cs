@@ -550,6 +550,14 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		}
 
 		/// <summary>
+		/// A subscriber of the device model's own algorithms: told of changes as a listening one.
+		/// </summary>
+		public void AddAlgorithmSubscriber(ISyncSubscriber subscriber)
+		{
+			AddListeningSubscriber(subscriber);
+		}
+
+		/// <summary>
 		/// Adds a listening subscriber and tells it the present value at once.
 		/// </summary>
 		public void AddListeningSubscriberFireUpdate(ISyncSubscriber subscriber)
