@@ -63,5 +63,17 @@ namespace PrireLin.DataTypes
         [EnumEntryImageEntry("12px", "DataTypes.Namur.Icons", "DeviceStatus.Failure.12px")]
         [EnumEntryImageEntry("32px", "DataTypes.Namur.Icons", "DeviceStatus.Failure.32px")]
         Failure = 5,
+
+        /// <summary>
+        /// A device found in the configuration that does not answer (the ALVATEC FDT adapter's
+        /// topology server); 6 is the next free value.
+        /// </summary>
+        [EnumEntryLabel]
+        NOT_CONNECTED = 6,
+
+        /// <summary>
+        /// The name of Ok that the ALVATEC FDT adapter writes.
+        /// </summary>
+        OK = Ok,
     }
 }

@@ -18,5 +18,13 @@ namespace PrireLin.Frameworks.DataObjects
 			get { return (LocalizedStringValue)_value; }
 			set { VariantValue = value; }
 		}
+
+		/// <summary>
+		/// The text the data object started with (ConstantLocalizedStringDefault).
+		/// </summary>
+		public LocalizedStringValue Default
+		{
+			get { return (LocalizedStringValue)DefaultValue; }
+		}
 	}
 }

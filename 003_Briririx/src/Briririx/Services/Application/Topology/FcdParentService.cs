@@ -38,7 +38,13 @@ namespace Briririx.Services.Application.Topology
         Unknown = Invalid,
         AlvatecPort = Port,
         Hd2DmA = Adm,
-        DmAm = Dmam
+        DmAm = Dmam,
+        /// <summary>
+        /// The names the ALVATEC FDT adapter (075) gives its children: its channels (the ports) and
+        /// the DM-AM.
+        /// </summary>
+        EnumDtmChildChannel = Port,
+        EnumDtmChildDmam = Dmam
     };
 
 

@@ -112,6 +112,14 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         }
 
         /// <summary>
+        /// A timer of its own for a server the port creates (over the application's timer).
+        /// </summary>
+        protected IModuleTimerServer CreateTimer()
+        {
+            return new ModuleTimerServer(_sequenceDomain, _sequenceDomain, new ModuleTimerClient(), ApplicationTimer);
+        }
+
+        /// <summary>
         /// The application's server that the module's timers run on (the application timer), also
         /// the broker of the application's ports' services.
         /// </summary>
@@ -276,6 +284,8 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
             else
                 timer.Post(delegate { DeactivateWhenNoRunningCoRoutines(requestId); });
         }
+
+        protected bool IsDisposed { get { return _disposed; } }
 
         public void Dispose()
         {
