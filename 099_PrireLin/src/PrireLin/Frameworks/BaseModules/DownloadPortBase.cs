@@ -11,7 +11,8 @@ namespace PrireLin.Frameworks.BaseModules
     /// <summary>
     /// The port of the "Download" function (dataset to device): the offline session takes the
     /// dataset's values, Sequence_PreDownloadHook runs, the data objects GetDataObjects names go
-    /// to the online session's data objects of the same path (the device's), then
+    /// to the online session's data objects of the same path (the device's; the writable device
+    /// parameters among them are written to the device, where the module communicates with it), then
     /// Sequence_PostDownloadHook runs.
     /// </summary>
     public abstract class DownloadPortBase : UpDownloadPortBase
@@ -53,6 +54,16 @@ namespace PrireLin.Frameworks.BaseModules
             return dataObjects.ToArray();
         }
 
+        private readonly List<DataObjectBase> _written = new List<DataObjectBase>();
+
+        /// <summary>
+        /// The device parameters the transfer gave the online session are written to the device.
+        /// </summary>
+        protected override void Sequence_TransferToDevice(SequenceContext context)
+        {
+            Sequence_DeviceStep(context, DeviceParameters(_written, true), true);
+        }
+
         protected override CoDIAException Transfer(FunctionInstanceHandle handle)
         {
             Dictionary<DataObjectBase, string> paths = new Dictionary<DataObjectBase, string>();
@@ -60,6 +71,7 @@ namespace PrireLin.Frameworks.BaseModules
                 paths[entry.Value] = entry.Key;
             Dictionary<string, DataObjectBase> online = DataObjectContainerDatasetBase.DataObjects(SessionDataObjectContainer);
             IDataObjectBase[] dataObjects = GetDataObjects();
+            _written.Clear();
             int written = 0;
             foreach (IDataObjectBase dataObject in dataObjects)
             {
@@ -67,7 +79,10 @@ namespace PrireLin.Frameworks.BaseModules
                 DataObjectBase target;
                 DataObjectBase source = dataObject as DataObjectBase;
                 if (source != null && paths.TryGetValue(source, out path) && online.TryGetValue(path, out target))
+                {
                     target.VariantValue = source.VariantValue;
+                    _written.Add(target);
+                }
                 ReportProgress(handle, dataObjects.Length, ++written);
             }
             return CoDIAException.Success;

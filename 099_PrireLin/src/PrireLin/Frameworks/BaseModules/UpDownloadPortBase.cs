@@ -6,6 +6,7 @@ using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Services.Implementation.Application.UserInteraction.FunctionExecutionService;
@@ -14,10 +15,12 @@ namespace PrireLin.Frameworks.BaseModules
 {
     /// <summary>
     /// The common part of the upload and the download port: the function (named by the derived
-    /// port) runs the pre hook, the transfer between the online session (the device's values) and
-    /// the offline session (a session copy of the dataset), then the post hook; its end is told
-    /// with the result of the first step that fails, and a successful one marks the dataset equal
-    /// to the device.
+    /// port) runs the pre hook, the device step before the transfer (the upload reads the device),
+    /// the transfer between the online session (the device's values) and the offline session (a
+    /// session copy of the dataset), the device step after it (the download writes the device),
+    /// then the post hook; its end is told with the result of the first step that fails, and a
+    /// successful one marks the dataset equal to the device. The device steps go through the main
+    /// port's explicit data object communication; while there is none, they end at once.
     /// </summary>
     public abstract class UpDownloadPortBase : OnlineFunctionExecutionPortBase
     {
@@ -62,6 +65,61 @@ namespace PrireLin.Frameworks.BaseModules
         protected abstract CoDIAException Transfer(FunctionInstanceHandle handle);
 
         /// <summary>
+        /// The device step before the transfer; ends at once unless the port overrides it.
+        /// </summary>
+        protected virtual void Sequence_TransferFromDevice(SequenceContext context)
+        {
+            Sequence_DeviceStep(context, null, false);
+        }
+
+        /// <summary>
+        /// The device step after the transfer; ends at once unless the port overrides it.
+        /// </summary>
+        protected virtual void Sequence_TransferToDevice(SequenceContext context)
+        {
+            Sequence_DeviceStep(context, null, false);
+        }
+
+        /// <summary>
+        /// Reads (or writes) the data objects through the explicit data object communication; with
+        /// none to move, or no communication, the step ends at once.
+        /// </summary>
+        protected void Sequence_DeviceStep(SequenceContext context, IDataObjectBase[] dataObjects, bool write)
+        {
+            IExplicitDataObjectCommunicationServer communication = ExplicitDataObjectCommunicationServer;
+            if (communication == null || dataObjects == null || dataObjects.Length == 0)
+            {
+                context.ContextInformation.SequenceFunction = Sequence_NoDeviceStep;
+                CoRoutine.ExecuteSequence(context, new object[0]);
+            }
+            else if (write)
+                communication.Sequence_WriteMultipleDataObjectsRequest(context, 0, dataObjects);
+            else
+                communication.Sequence_ReadMultipleDataObjectsRequest(context, 0, dataObjects);
+        }
+
+        [SequenceImplementationFound]
+        private static void Sequence_NoDeviceStep(SequenceContext context)
+        {
+            if (context.ExecutionPosition > 0)
+                throw new ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+        }
+
+        /// <summary>
+        /// The device parameters among the data objects (the writable ones only, to write).
+        /// </summary>
+        protected static IDataObjectBase[] DeviceParameters(IEnumerable<DataObjectBase> dataObjects, bool write)
+        {
+            List<IDataObjectBase> parameters = new List<IDataObjectBase>();
+            foreach (DataObjectBase dataObject in dataObjects)
+                if (write ? dataObject.IsDeviceParameterWritable : dataObject.IsDeviceParameter)
+                    parameters.Add(dataObject);
+            return parameters.ToArray();
+        }
+
+        /// <summary>
         /// The progress the function reports after finishedTransactions of totalTransactions.
         /// </summary>
         protected virtual uint GetProgressPercentage(int totalTransactions, int finishedTransactions)
@@ -95,7 +153,7 @@ namespace PrireLin.Frameworks.BaseModules
             FunctionInstanceHandle handle = (FunctionInstanceHandle)context.SequenceParameters[0];
             if (context.ExecutionPosition < 0)
                 throw new ExecutionNotStartedException();
-            if (context.ExecutionPosition > 2)
+            if (context.ExecutionPosition > 4)
                 throw new ExecutionFinishedException();
             context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
             CoDIAException result;
@@ -110,6 +168,19 @@ namespace PrireLin.Frameworks.BaseModules
                     goto case 1;
                 case 1:
                     result = ResultOf(context);
+                    if (!result.IsSuccess())
+                    {
+                        Finish(context, handle, result);
+                        return;
+                    }
+                    Sequence_TransferFromDevice(context.NewChild());
+                    context.Yield();
+                    if (context.WaitForResponse(2))
+                        return;
+                    context.BreakAfterYield = true;
+                    goto case 2;
+                case 2:
+                    result = ResultOf(context);
                     if (result.IsSuccess())
                         result = Transfer(handle);
                     if (!result.IsSuccess())
@@ -117,13 +188,26 @@ namespace PrireLin.Frameworks.BaseModules
                         Finish(context, handle, result);
                         return;
                     }
-                    Sequence_PostHook(context.NewChild());
+                    Sequence_TransferToDevice(context.NewChild());
                     context.Yield();
-                    if (context.WaitForResponse(2))
+                    if (context.WaitForResponse(3))
                         return;
                     context.BreakAfterYield = true;
-                    goto case 2;
-                case 2:
+                    goto case 3;
+                case 3:
+                    result = ResultOf(context);
+                    if (!result.IsSuccess())
+                    {
+                        Finish(context, handle, result);
+                        return;
+                    }
+                    Sequence_PostHook(context.NewChild());
+                    context.Yield();
+                    if (context.WaitForResponse(4))
+                        return;
+                    context.BreakAfterYield = true;
+                    goto case 4;
+                case 4:
                     result = ResultOf(context);
                     if (result.IsSuccess())
                         MainPort.OnUpDownloadFinished();

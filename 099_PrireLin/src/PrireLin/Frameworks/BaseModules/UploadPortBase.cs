@@ -10,7 +10,8 @@ namespace PrireLin.Frameworks.BaseModules
     /// <summary>
     /// The port of the "Upload" function (device to dataset): after Sequence_PreUploadHook the
     /// online session's values (the device's) go into the offline session and from there into
-    /// the dataset; then Sequence_PostUploadHook runs.
+    /// the dataset (the session's device parameters read from the device first, where the module
+    /// communicates with it); then Sequence_PostUploadHook runs.
     /// </summary>
     public abstract class UploadPortBase : UpDownloadPortBase
     {
@@ -36,6 +37,14 @@ namespace PrireLin.Frameworks.BaseModules
         protected sealed override void Sequence_PostHook(SequenceContext context)
         {
             Sequence_PostUploadHook(context);
+        }
+
+        /// <summary>
+        /// The online session's device parameters are read from the device first.
+        /// </summary>
+        protected override void Sequence_TransferFromDevice(SequenceContext context)
+        {
+            Sequence_DeviceStep(context, DeviceParameters(DataObjectContainerDatasetBase.DataObjects(SessionDataObjectContainer).Values, false), false);
         }
 
         protected override CoDIAException Transfer(FunctionInstanceHandle handle)

@@ -124,6 +124,17 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 
 		public bool IsDeviceParameter { get; set; }
 
+		/// <summary>
+		/// The name of the device parameter the field's DeviceParameter attribute gives; null for the
+		/// name of the field.
+		/// </summary>
+		public string DeviceParameterName { get; private set; }
+
+		/// <summary>
+		/// Whether the device parameter is written to the device too (DeviceParameterWritable).
+		/// </summary>
+		public bool IsDeviceParameterWritable { get; private set; }
+
 		public bool IsVirtualDeviceParameter { get; private set; }
 
 		public bool IsDeviceAccessDenied { get; set; }
@@ -644,6 +655,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			else if (attribute is DeviceParameterAttribute)
 			{
 				IsDeviceParameter = true;
+				DeviceParameterName = ((DeviceParameterAttribute)attribute).ParameterName;
+				IsDeviceParameterWritable = attribute is DeviceParameterWritableAttribute;
 			}
 			else if (attribute is VirtualDeviceParameterAttribute)
 			{
