@@ -1,31 +1,18 @@
 using System;
 using Briririx.Services.Application.Topology;
-using Briririx.Services.Ports.ApplicationServices;
 using Briririx.Services.Implementation.Application.Topology;
-using Briririx.DataTypes.CIP2LayerInformationTypes;
 using Briririx.Shared.FdtTopologyAdapter;
 using CoDIA;
 using AlleLix;
 using BrinoLin.Services.Extension.Fdt.Topology;
-using BrinoLin.Services.Extension.Fdt.Topology.Ports.Frame;
-using BrinoLin.Services.Extension.Fdt.Topology.Implementation.Frame;
 using BrinoLin.Infrastructure.Exceptions;
-using BrinoLin.Services.Extension.Fdt.Parameters;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
-using PrireLin.Services.Extensions.Fdt.Service;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Infrastructure.DesignByContract;
-using Briririx.Services.Implementation.Application.Topology.FcdTopologyClientData;
-using BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataSynchronizationService.DataSynchronizationClientData;
 
-using BrinoLin.Services.Ports.ApplicationServices;
-using Briririx.Shared.BasicDataObject;
-using Services.DataAccess.DataSynchronizationService;
 using Briririx.DataTypes;
-using BrinoLin.Services.Extension.Fdt.Topology.Implementation.Settings;
 using Briririx.Alvatec.FdtAdapter;
-using Briririx.Services.DataObjectDictionaryCache;
 
 namespace Briririx.Alvatec.FdtAdapter
 {

@@ -225,11 +225,11 @@ namespace Briririx.Alvatec.FdtAdapter
         // Four segment slots are used here; ConvertToNamurStatus fills exactly as many as this
         // array holds.
         childStatus = new ENamurStatus[4];
-        systemStatus = ENamurStatus.OK;
+        systemStatus = ENamurStatus.Ok;
 
         for (index = 0; index < childStatus.Length; index++)
         {
-          childStatus[index] = ENamurStatus.OK; // All segments are ok
+          childStatus[index] = ENamurStatus.Ok; // All segments are ok
         }
 
         Alarm[] alarms;
@@ -250,7 +250,7 @@ namespace Briririx.Alvatec.FdtAdapter
 
           // Still OK here means either no alarm matched this port and module, or the matched alarm
           // converted to OK; both cases fall through to the configuration check below.
-          if (systemStatus == ENamurStatus.OK)
+          if (systemStatus == ENamurStatus.Ok)
           {
             ConfigPort[] configs = response.Config.Config;
             
@@ -265,10 +265,10 @@ namespace Briririx.Alvatec.FdtAdapter
                     // Any DMA of this port found in the configuration but raising no alarm of its
                     // own is reported as not connected, for the whole module and all four
                     // segments.
-                    systemStatus = ENamurStatus.NOT_CONNECTED;
+                    systemStatus = ENamurStatus.None;
                     for (index = 0; index < childStatus.Length; index++)
                     {
-                      childStatus[index] = ENamurStatus.NOT_CONNECTED; // All segments are not connected
+                      childStatus[index] = ENamurStatus.None; // All segments are not connected
                     }
                     break;
                   }
@@ -316,7 +316,7 @@ namespace Briririx.Alvatec.FdtAdapter
           }
           else // external switch only - no status available
           {
-            systemStatus = ENamurStatus.OK;
+            systemStatus = ENamurStatus.Ok;
           }
         }
         else // get overal device status
@@ -349,7 +349,7 @@ namespace Briririx.Alvatec.FdtAdapter
     /// </summary>
     private void ConvertToNamurStatus(uint alarmStatus, out ENamurStatus systemStatus, ENamurStatus[] segmentStatus)
     {
-        systemStatus = ENamurStatus.OK;
+        systemStatus = ENamurStatus.Ok;
         for (int index = 0; index < segmentStatus.Length; index++)
         {
             LocalizedString localizedAlarmText;

@@ -32,7 +32,6 @@ using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataSynchronizationService;
 
 using BrinoLin.Services.Extension.Fdt.Topology.DirectExecutionService;
-using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.DirectExecutionService;
 
 using PrireLin;
 using PrireLin.Services.Extensions.Fdt.Implementation.DirectExecution;

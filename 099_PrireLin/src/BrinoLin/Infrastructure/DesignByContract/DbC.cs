@@ -421,12 +421,12 @@ namespace BrinoLin.Infrastructure.DesignByContract
 
 		#region AssertResponse Methods
 
-		public static void AssertResponseType(object o, SequenceContext context, Type expectedResponseType)
+		public static void AssertResponseType(this object o, SequenceContext context, Type expectedResponseType)
 		{
 			AssertResponseType(o, context, expectedResponseType, null);
 		}
 
-		public static void AssertResponseType(object o, SequenceContext context, Type expectedResponseType, object additionalMessage)
+		public static void AssertResponseType(this object o, SequenceContext context, Type expectedResponseType, object additionalMessage)
 		{
 			// IsInstanceOfType returns false for a null Result, so a missing response also fails
 			// and is reported as "null".
@@ -452,12 +452,12 @@ namespace BrinoLin.Infrastructure.DesignByContract
 			}
 		}
 
-		public static void AssertResponseSuccess(object o, SequenceContext context)
+		public static void AssertResponseSuccess(this object o, SequenceContext context)
 		{
 			AssertResponseSuccess(o, context, null);
 		}
 
-		public static void AssertResponseSuccess(object o, SequenceContext context, object additionalMessage)
+		public static void AssertResponseSuccess(this object o, SequenceContext context, object additionalMessage)
 		{
 			if (!context.ExecutionResult.IsSuccessful())
 			{
@@ -482,7 +482,7 @@ namespace BrinoLin.Infrastructure.DesignByContract
 		/// <summary>
 		/// This only warns; it never breaks into the debugger or throws.
 		/// </summary>
-		public static void WarnIfNotSuccess(object o, SequenceContext context, object additionalFunctionName)
+		public static void WarnIfNotSuccess(this object o, SequenceContext context, object additionalFunctionName)
 		{
 			if (!context.ExecutionResult.IsSuccessful())
 			{

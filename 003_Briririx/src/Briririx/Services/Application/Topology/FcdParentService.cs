@@ -38,7 +38,12 @@ namespace Briririx.Services.Application.Topology
         Unknown = Invalid,
         AlvatecPort = Port,
         Hd2DmA = Adm,
-        DmAm = Dmam
+        DmAm = Dmam,
+        /// <summary>
+        /// The names the ALVATEC FDT adapter (075) gives them: its channel children are the ports.
+        /// </summary>
+        EnumDtmChildChannel = Port,
+        EnumDtmChildDmam = Dmam
     };
 
 
