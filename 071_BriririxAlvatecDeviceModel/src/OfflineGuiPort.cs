@@ -120,10 +120,10 @@ namespace Briririx.Alvatec.DeviceModel
                 if (sender == (this._session.CheckAlvatecCommand.CheckCommand))
                 {
                     // The gateway list update starts only when the check finished with
-                    // SelectedDownloadableCorrect, the update command is ready and communication
+                    // Success, the update command is ready and communication
                     // is enabled. A failed check never triggers it.
                     if (this._session.CheckAlvatecCommand.CheckCommand.State == PrireLin.DataTypes.ECommandState.CS_DONE &&
-                        this._session.CheckAlvatecCommand.CheckResult.Value == enumCheckAlvatec.SelectedDownloadableCorrect &&
+                        this._session.CheckAlvatecCommand.CheckResult.Value == enumCheckAlvatec.Success &&
                         (this.Dataset as AlvatecOfflineDeviceModel).DiagnosticGatewayProperties.UpdateGatewayListCommand.IsReady &&
                         (this.Dataset as AlvatecOfflineDeviceModel).CommunicationInformation.CommunicationEnabled.Value)
                     {

@@ -9,6 +9,8 @@ using AlleLix;
 using Briririx.Services.Application.Topology;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
+using ShowInputDialogResponse = BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService.MessagingClientData.ShowInputDialogResponse;
+using ChangeParametersResponse = Briririx.Services.Implementation.Application.Topology.FcdParentClientData.ChangeParametersResponse;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;

@@ -7,6 +7,7 @@ using Briririx.DataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
+using ShowInputDialogResponse = BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService.MessagingClientData.ShowInputDialogResponse;
 
 namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 {

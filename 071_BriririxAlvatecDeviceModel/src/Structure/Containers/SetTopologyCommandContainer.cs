@@ -12,6 +12,8 @@ using Briririx.Services.Application.Topology;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
+using BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService;
+using Briririx.Services.Implementation.Application.Topology;
 using Briririx.DataTypes.ALVATECTopology;
 using PrireLin.DataTypes;
 using AlleLix;

@@ -21,7 +21,10 @@ namespace Briririx.DataTypes.ALVATECTopology
 			/// <summary>A port of a control system's field bus card (the project builder's CENTUM and STARDOM devices).</summary>
 			PE = 5,
 			/// <summary>A serial port of the ALVATEC server's machine (the project builder's name for SerialPort).</summary>
-			SerialPortOverDME = SerialPort
+			SerialPortOverDME = SerialPort,
+			// the names the device model gives a gateway's address
+			DiagGateway = DiagnosticGateway,
+			NetworkPort = DiagnosticGateway
 		}
 
 		private string _address;

@@ -17,7 +17,18 @@ namespace Briririx.DataTypes.ALVATECTopology
 			None,
 			Modified,
 			Inserted,
-			Deleted
+			Deleted,
+			/// <summary>
+			/// Unchanged itself, but an element below it has changed.
+			/// </summary>
+			OnlyChildHasChanged,
+			/// <summary>
+			/// Brought in line with the server's topology.
+			/// </summary>
+			Synced,
+			// the names the device model's sessions and set-topology command give the states
+			New = Inserted,
+			ChangedAddress = Modified
 		}
 
 		public enum CheckBoxState
@@ -36,7 +47,11 @@ namespace Briririx.DataTypes.ALVATECTopology
 		{
 			Default = 0,
 			HasInvalidStateElements = 0x1,
-			SessionModified = 0x2
+			SessionModified = 0x2,
+			/// <summary>
+			/// The element is marked to be deleted.
+			/// </summary>
+			Delete = 0x4
 		}
 
 		/// <summary>
@@ -123,6 +138,14 @@ namespace Briririx.DataTypes.ALVATECTopology
 		/// <summary>
 		/// The state bits of all properties of the element together.
 		/// </summary>
+		/// <summary>
+		/// Sets the flags of setFlags, then clears those of resetFlags.
+		/// </summary>
+		public void SetAndResetPropertiesFlags(PropertyFlags setFlags, PropertyFlags resetFlags)
+		{
+			_tagFlags = (_tagFlags | setFlags) & ~resetFlags;
+		}
+
 		public virtual PropertyFlags SumPropertyFlags
 		{
 			get { return _tagFlags; }
@@ -156,6 +179,27 @@ namespace Briririx.DataTypes.ALVATECTopology
 		/// <summary>
 		/// Clears the modification state and check box of the element and all below it.
 		/// </summary>
+		/// <summary>
+		/// UpdateConstraintsFlags of this element and of every element below it.
+		/// </summary>
+		public void UpdateAllConstraintsFlags()
+		{
+			UpdateConstraintsFlags();
+			foreach (TopologyElement child in ChildElements)
+			{
+				child.UpdateAllConstraintsFlags();
+			}
+		}
+
+		/// <summary>
+		/// Clears the modification state and check box of this element only.
+		/// </summary>
+		public void ResetModificationStates()
+		{
+			_modificationState = ModificationFlags.None;
+			_modificationCheckBoxState = CheckBoxState.Unchecked;
+		}
+
 		public void ResetModificationStatesRecursily()
 		{
 			_modificationState = ModificationFlags.None;

@@ -13,7 +13,10 @@ namespace Briririx.DataTypes.ALVATECTopology
 		public enum WalkingDepth
 		{
 			Ports,
-			Full
+			Full,
+			// the names the device model's sessions give the walk of all levels
+			All = Full,
+			recursive = Full
 		}
 
 		private readonly TopologyElement _start;

@@ -15,7 +15,15 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         No,
         // the names the stand-alone host's messaging writes
         None = NoButton,
-        OK = Ok
+        OK = Ok,
+        /// <summary>
+        /// The dialog's buttons by position, as a default button.
+        /// </summary>
+        Button1,
+        Button2,
+        Button3,
+        Button_1 = Button1,
+        Default = Button1
     }
 
     /// <summary>
@@ -28,7 +36,8 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         OkCancel,
         RetryCancel,
         YesNo,
-        YesNoCancel
+        YesNoCancel,
+        OK = Ok
     }
 
     public enum InputDialogIcon
@@ -37,6 +46,8 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         Exclamation,
         Error,
         Question,
-        Warning = Exclamation
+        Warning = Exclamation,
+        None,
+        QuestionMark = Question
     }
 }
