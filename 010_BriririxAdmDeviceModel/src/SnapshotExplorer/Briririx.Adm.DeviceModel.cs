@@ -639,25 +639,25 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 		{
 			get
 			{
-				// AlarmSummary is always set, whatever ALARM_ON_OFF holds. Only AlarmDisplay
+				// AlarmSummary is always set, whatever ALARM_ON_OFF holds. Only AlarmOnOff
 				// follows the enable value, so the word written with the alarm off is AlarmSummary
 				// alone.
 				EnumAlarmConfigFlags v = EnumAlarmConfigFlags.AlarmSummary;
 				if (ALARM_ON_OFF.Value)
 				{
-					v = v | EnumAlarmConfigFlags.AlarmDisplay;
+					v = v | EnumAlarmConfigFlags.AlarmOnOff;
 				}
 				
 				return new U16Value((ushort)v);
 			}
 			set
 			{
-				// The incoming value must be a U16Value, or the cast throws. Only the AlarmDisplay
+				// The incoming value must be a U16Value, or the cast throws. Only the AlarmOnOff
 				// bit is read back. AlarmSummary and any other bits in the word are ignored.
 				EnumAlarmConfigFlags v = (EnumAlarmConfigFlags)((U16Value)value).Value;
 				// Writes DeviceValue rather than Value, so the read-back lands as the device's
 				// value for ALARM_ON_OFF.
-				ALARM_ON_OFF.DeviceValue = new BooleanValue((v & EnumAlarmConfigFlags.AlarmDisplay) != 0);
+				ALARM_ON_OFF.DeviceValue = new BooleanValue((v & EnumAlarmConfigFlags.AlarmOnOff) != 0);
 			}
 		}
 		#endregion
@@ -765,9 +765,9 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 		{
 			get
 			{
-				// Starts from the flags the offline base builds, so AlarmSummary and AlarmDisplay
+				// Starts from the flags the offline base builds, so AlarmSummary and AlarmOnOff
 				// stay as computed there and only the reset bit is added here. If ALARM_ON_OFF is
-				// set and RESET holds true, the word is AlarmSummary | AlarmDisplay | AlarmReset.
+				// set and RESET holds true, the word is AlarmSummary | AlarmOnOff | AlarmReset.
 				EnumAlarmConfigFlags v = (EnumAlarmConfigFlags)((U16Value)base.RecordDeviceValue).Value;
 				// RESET.DeviceValue is cast straight to BooleanValue, so this getter throws if
 				// RESET has no boolean device value yet.
@@ -822,12 +822,12 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 				EnumAlarmDataFlags v = 0;
 				if (ALARM_STATE.Value)
 				{
-					v = v | EnumAlarmDataFlags.AlarmStatus;
+					v = v | EnumAlarmDataFlags.AlarmState;
 				}
 				
 				if (UNACKNOWLEDGED_ALARM.Value)
 				{
-					v = v | EnumAlarmDataFlags.IsUnacknowledgedAlarm;
+					v = v | EnumAlarmDataFlags.UnacknowledgedAlarm;
 				}
 				
 				return new U16Value((ushort)v);
@@ -835,11 +835,11 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 			set
 			{
 				// Each boolean takes its own bit from the register word. Bits other than
-				// AlarmStatus and IsUnacknowledgedAlarm are dropped, and the getter does not send
+				// AlarmState and UnacknowledgedAlarm are dropped, and the getter does not send
 				// them back.
 				EnumAlarmDataFlags v = (EnumAlarmDataFlags)((U16Value)value).Value;
-				ALARM_STATE.DeviceValue = new BooleanValue((v & EnumAlarmDataFlags.AlarmStatus) != 0);
-				UNACKNOWLEDGED_ALARM.DeviceValue = new BooleanValue((v & EnumAlarmDataFlags.IsUnacknowledgedAlarm) != 0);
+				ALARM_STATE.DeviceValue = new BooleanValue((v & EnumAlarmDataFlags.AlarmState) != 0);
+				UNACKNOWLEDGED_ALARM.DeviceValue = new BooleanValue((v & EnumAlarmDataFlags.UnacknowledgedAlarm) != 0);
 			}
 		}
 		#endregion

@@ -3,6 +3,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
     using PrireLin.Frameworks.DataObjects;
 
     using Briririx.Adm.DeviceModel.DataObjects;
+    using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
     using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
     using PrireLin.Frameworks.DataObjects.Filters;
 
@@ -42,12 +43,12 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
         /// <summary>
         /// No physical Application board detected
         /// </summary>
-        public Briririx.Adm.DeviceModel.Container.DmaSystem.DmaSystemOnline_BOARD_CFG_MISMATCH A_BOARD_CFG_MISMATCH;
+        public Briririx.Adm.DeviceModel.DmaSystemOnline_BOARD_CFG_MISMATCH A_BOARD_CFG_MISMATCH;
 
         /// <summary>
         /// Application board redundancy mismatch
         /// </summary>
-        public Briririx.Adm.DeviceModel.Container.DmaSystem.DmaSystemOnline_BOARD_RED_MISMATCH A_BOARD_RED_MISMATCH;
+        public Briririx.Adm.DeviceModel.DmaSystemOnline_BOARD_RED_MISMATCH A_BOARD_RED_MISMATCH;
 
         /// <summary>
         /// External Board Type

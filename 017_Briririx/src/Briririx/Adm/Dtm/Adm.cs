@@ -3,6 +3,7 @@ using PrireLin.Services.Extensions.Fdt;
 using System;
 using System.Runtime.InteropServices;
 using Jigfdt.Fdt100;
+using RuntimeInformation = CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy.RuntimeInformation;
 
 namespace Briririx.Adm.Dtm
 {

@@ -135,6 +135,9 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		private readonly Dictionary<int, ParameterAction> _startingActions = new Dictionary<int, ParameterAction>();
 		private readonly Dictionary<FunctionInstanceHandle, ParameterAction> _runningActions = new Dictionary<FunctionInstanceHandle, ParameterAction>();
 
+		/// <summary>Where the DTM runs (system tag, frame, FDT host); null until it starts its device application.</summary>
+		protected RuntimeInformation _runtimeInformation;
+
 		/// <summary>
 		/// Binds the DTM to its display name, its user interface class and the converter of data
 		/// that older DTMs of the same ProgId saved (null: there is no older data to convert).
@@ -204,6 +207,8 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			PrireLin.Components.FdtHost.StaticMainPort hostPort = (PrireLin.Components.FdtHost.StaticMainPort)host.MainPort;
 			hostPort.Application = _application;
 			hostPort.ResourceManager = CodiaResourceManager.GetResourceManager(deviceTypeId, _systemTag);
+			_runtimeInformation = new RuntimeInformation(_systemTag, _frame,
+				new ActiveFDT12Host(new FDT12Host(new HostRuntimeInformation(new FrameApplicationInformation(null), hostPort.ResourceManager))));
 			hostPort.GuiOpened += delegate(Control gui) { _openedGui = gui; };
 			_application.AddModule(HostInstance, host);
 			_channelPort = hostConfig["Channel"] as string;
@@ -317,6 +322,15 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The DTM's communication with its device through its parent DTM's channel (parentDtm); a
+		/// DTM may give callbacks of its own that check a request before it goes on.
+		/// </summary>
+		protected virtual IFdtCommunication GetCommunicationCallbacks(IFdtCommunication parentDtm)
+		{
+			return new DTMCommunicationCallbacks(parentDtm, this);
+		}
 
 		#region IFdtCommunication
 

@@ -1,0 +1,16 @@
+namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
+{
+	/// <summary>
+	/// The frame application a DTM runs in; its name is null where the frame does not tell it
+	/// (the frame interface, IFdtContainer, names none).
+	/// </summary>
+	public class FrameApplicationInformation
+	{
+		public FrameApplicationInformation(string applicationFrameName)
+		{
+			ApplicationFrameName = applicationFrameName;
+		}
+
+		public string ApplicationFrameName { get; private set; }
+	}
+}
