@@ -67,5 +67,10 @@ namespace PrireLin.DataTypes
         /// PFService) that may unlink a licence from its device.
         /// </summary>
         AdvancedMaintenance = PFService,
+        /// <summary>
+        /// The name the ADM oscilloscope gives the service mode, in which the service settings of
+        /// the recording are open.
+        /// </summary>
+        ServiceDataAccess = ServiceMode,
     }
 }

@@ -27,7 +27,9 @@ namespace Briririx.Services.CommonLibrary
             Local,
             Date,
             eAdmMs,
-            ADM_TIME_UTC
+            ADM_TIME_UTC,
+            // the mode the ADM history export hands its sessions
+            G
         }
 
         public static uint ConvertUTCTimeToAdmTime(DateTime utcTime)

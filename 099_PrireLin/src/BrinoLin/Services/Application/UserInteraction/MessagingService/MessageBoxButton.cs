@@ -15,7 +15,9 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         No,
         // the names the stand-alone host's messaging writes
         None = NoButton,
-        OK = Ok
+        OK = Ok,
+        // the name the ADM segment checker gives the default button of its Okay dialog, the first and only one
+        FirstButton = Ok
     }
 
     /// <summary>
@@ -28,7 +30,9 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         OkCancel,
         RetryCancel,
         YesNo,
-        YesNoCancel
+        YesNoCancel,
+        // the name the ADM segment checker gives
+        Okay = Ok
     }
 
     public enum InputDialogIcon
@@ -37,6 +41,8 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         Exclamation,
         Error,
         Question,
-        Warning = Exclamation
+        Warning = Exclamation,
+        // the name the ADM segment checker gives
+        Stop = Error
     }
 }
