@@ -7,7 +7,7 @@ using PrireLin.Components.GUI.NativeControls.MessageArea;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
-using PrireLin.Frameworks.GuiBaseModule;
+using PrireLin.Frameworks.GUIBaseModule;
 
 [assembly: BrinoLin.Infrastructure.Localization.EmbeddedResX("ZenraFenComm.OfflineGui.Images.resources")]
 

@@ -37,6 +37,8 @@ namespace Suite.Tests.GuiControls
 
             public void AddObserver(Observer observer) { Observers.Add(observer); }
 
+            public void AddObserver(ObserverCollection observers) { Observers.AddRange(observers); }
+
             public void Write(DataPath dataPath, CoDIAValue value) { }
 
             public void Write(int clientReference, DataPath dataPath, CoDIAValue value) { }

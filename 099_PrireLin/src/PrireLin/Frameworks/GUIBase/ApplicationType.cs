@@ -20,6 +20,12 @@ namespace PrireLin.Frameworks.GUIBase
         ResourceCommander,
 
         /// <summary>The GUI runs inside the CANFF configuration tool (no online values).</summary>
-        CANFF
+        CANFF,
+
+        /// <summary>The configuration client (the topology is loaded from a segment checker file there).</summary>
+        ClientConfiguration,
+
+        /// <summary>A GUI of its own window, outside a frame application.</summary>
+        Standalone
     }
 }

@@ -44,6 +44,8 @@ namespace PrireLin.Frameworks.GUIBase
         Empty = READ_ONLY,
 
         /// <summary>The same as READ_ONLY.</summary>
-        ShowDisabled = READ_ONLY
+        ShowDisabled = READ_ONLY,
+
+        VisibleAndDisabled = READ_ONLY
     }
 }

@@ -11,6 +11,9 @@ namespace PrireLin.Frameworks.GUIBase
     {
         void AddObserver(Observer observer);
 
+        /// <summary>Adds each observer of the collection.</summary>
+        void AddObserver(ObserverCollection observers);
+
         void Write(int clientReference, DataPath dataPath, CoDIAValue value);
     }
 }

@@ -22,5 +22,18 @@ namespace PrireLin.Frameworks.GUIBase
 
         /// <summary>Whether the GUI's session holds changes not yet applied.</summary>
         SessionState SessionState { get; }
+
+        event SessionStateChangedEventHandler SessionStateChanged;
+
+        /// <summary>Whether the GUI's DTM is connected to its device.</summary>
+        ConnectionState ConnectionState { get; }
+
+        event ConnectionStateChangedEventHandler ConnectionStateChanged;
+
+        /// <summary>The DTM's function of that internal name, or null if it has none.</summary>
+        FunctionDescriptor GetDtmFunction(string internalName);
+
+        /// <summary>Raised when a function of the DTM changes (e.g. is enabled or disabled).</summary>
+        event DtmFunctionChangedEventHandler DtmFunctionChanged;
     }
 }

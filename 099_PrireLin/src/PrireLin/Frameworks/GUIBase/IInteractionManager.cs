@@ -27,6 +27,12 @@ namespace PrireLin.Frameworks.GUIBase
         /// done hears whether the action may go on. invalidModified and insecure are the texts for
         /// changes that cannot be applied.
         /// </summary>
+        /// <summary>Asks the GUI's host to run the DTM's function of that internal name with the arguments.</summary>
+        /// <summary>Shows the common dialog (e.g. a file dialog) over the GUI; closed hears its result.</summary>
+        void ShowCommonDialog(CommonDialog dialog, CommonDialogClosedEventHandler closed);
+
+        void InvokeDtmFunction(string functionName, params string[] arguments);
+
         void EnsureUnmodifiedSession(SequenceResultDelegate done, LocalizedString title, LocalizedString validModified,
                                      LocalizedString invalidModified, LocalizedString insecure);
     }

@@ -18,6 +18,9 @@ namespace PrireLin.Frameworks.GUIBase
         FixedText = Static,
 
         /// <summary>The same as Static.</summary>
-        FixedString = Static
+        FixedString = Static,
+
+        /// <summary>The fixed text, shown as plain text.</summary>
+        PlainText = Static
     }
 }

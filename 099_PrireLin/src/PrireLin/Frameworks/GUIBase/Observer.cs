@@ -16,6 +16,7 @@ namespace PrireLin.Frameworks.GUIBase
         private readonly Dictionary<int, DataPath> _subscriptions = new Dictionary<int, DataPath>();
         private readonly ValueChangedHandler _handler;
         private readonly object _owner;
+        private readonly Dictionary<int, SubscriptionData> _lastPublished = new Dictionary<int, SubscriptionData>();
 
         public event ObserverUpdateEventHandler Update;
 
@@ -25,6 +26,26 @@ namespace PrireLin.Frameworks.GUIBase
             Enabled = true;
         }
 
+        /// <summary>An observer whose Update names the observer itself as sender.</summary>
+        public Observer()
+        {
+            Enabled = true;
+        }
+
+        /// <summary>Hands the last published value of each subscription on again (Update with all of them).</summary>
+        public void Refresh()
+        {
+            if (!Enabled || _lastPublished.Count == 0)
+            {
+                return;
+            }
+            ObserverUpdateEventHandler update = Update;
+            if (update != null)
+            {
+                update(_owner ?? this, new ObserverUpdateEventArgs(new List<SubscriptionData>(_lastPublished.Values).ToArray()));
+            }
+        }
+
         public Observer(object owner)
         {
             _owner = owner;
@@ -32,6 +53,9 @@ namespace PrireLin.Frameworks.GUIBase
         }
 
         public bool Enabled { get; set; }
+
+        /// <summary>What the owner keeps with the observer.</summary>
+        public object Tag { get; set; }
 
         /// <summary>The subscribed data paths by client reference.</summary>
         public IDictionary<int, DataPath> Subscriptions
@@ -69,6 +93,7 @@ namespace PrireLin.Frameworks.GUIBase
             {
                 return;
             }
+            _lastPublished[data.ClientReference] = data;
             if (_handler != null)
             {
                 _handler(data);

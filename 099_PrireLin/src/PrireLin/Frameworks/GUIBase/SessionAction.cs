@@ -12,6 +12,15 @@ namespace PrireLin.Frameworks.GUIBase
         ExecuteCommand,
 
         /// <summary>Closes the GUI's session (the GUI).</summary>
-        CloseSession
+        CloseSession,
+
+        /// <summary>Discards the session's changes not yet applied.</summary>
+        Cancel,
+
+        /// <summary>Discards the session's changes not yet applied (the session is unmodified again).</summary>
+        Unmodify,
+
+        /// <summary>Starts the action's command and keeps the page while the command runs.</summary>
+        IndicateIsRunning
     }
 }

@@ -41,6 +41,9 @@ namespace PrireLin.Components.GUI.NativeControls
         VerticalAutoSize = Vertical,
 
         /// <summary>The same as BOTH_DIRECTIONS.</summary>
-        VerticalHorizontal = BOTH_DIRECTIONS
+        VerticalHorizontal = BOTH_DIRECTIONS,
+
+        /// <summary>The height follows the content, growing and shrinking.</summary>
+        VerticalShrink = Vertical
     }
 }

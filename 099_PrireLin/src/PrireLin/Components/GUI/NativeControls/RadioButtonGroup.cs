@@ -22,6 +22,19 @@ namespace PrireLin.Components.GUI.NativeControls
             AutoSizeDirection = AutoSizeDirection.Vertical;
         }
 
+        /// <summary>The space below each item.</summary>
+        public int ItemSpacing
+        {
+            get { return _itemSpacing; }
+            set
+            {
+                _itemSpacing = value;
+                ShowItems();
+            }
+        }
+
+        private int _itemSpacing;
+
         public RadioButtonGroupItemCollection Items
         {
             get { return _items; }
@@ -98,6 +111,8 @@ namespace PrireLin.Components.GUI.NativeControls
                 button.Enabled = item.Enabled;
                 button.Checked = item.Checked;
                 button.Tag = item;
+                button.Margin = new Padding(0, 0, 0, _itemSpacing);
+                button.Padding = new Padding(0, 0, 0, _itemSpacing);
             }
             ResumeLayout(true);
         }

@@ -18,6 +18,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// </summary>
     public class BaseForm : UserControl
     {
+        /// <summary>The components (not controls) of the GUI, disposed with it.</summary>
+        protected System.ComponentModel.IContainer components = new System.ComponentModel.Container();
         protected ResourceManagerProvider resourceManagerProvider;
         protected InteractionManager interactionManager;
         protected GuiManager guiManager;
@@ -131,6 +133,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 {
                     component.Initialize(guiManager, interactionManager, guiManager, resourceManager);
                 }
+                IManagedSessionController sessionController = control as IManagedSessionController;
+                if (sessionController != null)
+                {
+                    sessionController.Initialize(guiManager, interactionManager, guiManager, resourceManager);
+                }
                 IManageableControl manageable = control as IManageableControl;
                 if (manageable != null)
                 {
@@ -167,6 +174,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     if (component != null)
                     {
                         component.Release(ReleaseReason.Destruction);
+                    }
+                    IManagedSessionController sessionController = control as IManagedSessionController;
+                    if (sessionController != null && component == null)
+                    {
+                        sessionController.Release(ReleaseReason.Destruction);
                     }
                 }
                 guiManager.Dispose();

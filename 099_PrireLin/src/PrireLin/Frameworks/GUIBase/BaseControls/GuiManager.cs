@@ -24,7 +24,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// server, OK/Apply commit and Cancel rolls back.
     /// </summary>
     [ProvideProperty("ManagedByGuiFramework", typeof(Control))]
-    public class GuiManager : Component, IExtenderProvider, IControlManager, IDataAccessManager, IInformationManager, IExtendedBaseSubscriptionClient, IDataAccessClient
+    public class GuiManager : Component, IExtenderProvider, IControlManager, IDataAccessManager, IInformationManager, ISessionManager, IExtendedBaseSubscriptionClient, IDataAccessClient
     {
         private readonly Control _owner;
         private readonly List<Control> _managedControls = new List<Control>();
@@ -39,6 +39,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private int _requestId;
         private EUserCapabilities _userCapabilities;
         private SessionState _sessionState;
+        private ConnectionState _connectionState;
+        private readonly Dictionary<object, int> _suspensions = new Dictionary<object, int>();
+        private readonly List<Observer> _heldObservers = new List<Observer>();
+        private readonly Dictionary<string, FunctionDescriptor> _dtmFunctions = new Dictionary<string, FunctionDescriptor>();
         private readonly Dictionary<int, SequenceResultDelegate> _pendingCommits = new Dictionary<int, SequenceResultDelegate>();
 
         public GuiManager(Control owner, InteractionManager interactionManager)
@@ -176,6 +180,14 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public ApplicationType ApplicationType { get; set; }
 
+        /// <summary>The kind of GUI, as the GUIs' designer code sets it.</summary>
+        [Browsable(false)]
+        public ApplicationType ApplicationType_
+        {
+            get { return ApplicationType; }
+            set { ApplicationType = value; }
+        }
+
         /// <summary>
         /// The capabilities of the GUI's user, as the host hands them on (e.g. when the DTM's
         /// service mode is switched); a change is told to the controls through UserCapabilitiesChanged.
@@ -201,6 +213,64 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         {
             get { return _sessionState; }
         }
+
+        public event SessionStateChangedEventHandler SessionStateChanged;
+
+        /// <summary>Keeps the new session state; a change is told through SessionStateChanged.</summary>
+        private void SetSessionState(SessionState state)
+        {
+            bool changed = state != _sessionState;
+            _sessionState = state;
+            SessionStateChangedEventHandler handler = SessionStateChanged;
+            if (changed && handler != null)
+            {
+                OnGuiThread(delegate { handler(this, new SessionStateChangedEventArgs(state)); });
+            }
+        }
+
+        /// <summary>
+        /// Whether the DTM is connected to its device, as the host hands it on; a change is told
+        /// through ConnectionStateChanged.
+        /// </summary>
+        public ConnectionState ConnectionState
+        {
+            get { return _connectionState; }
+            set
+            {
+                ConnectionState old = _connectionState;
+                _connectionState = value;
+                ConnectionStateChangedEventHandler handler = ConnectionStateChanged;
+                if (old != value && handler != null)
+                {
+                    OnGuiThread(delegate { handler(this, new ConnectionStateChangedEventArgs(value, old)); });
+                }
+            }
+        }
+
+        public event ConnectionStateChangedEventHandler ConnectionStateChanged;
+
+        /// <summary>The functions of the DTM, by internal name, or null for one it does not have.</summary>
+        public FunctionDescriptor GetDtmFunction(string internalName)
+        {
+            FunctionDescriptor function;
+            return internalName != null && _dtmFunctions.TryGetValue(internalName, out function) ? function : null;
+        }
+
+        /// <summary>
+        /// Keeps the DTM's function (as the host hands it on, e.g. when it is enabled or disabled);
+        /// the controls hear of it through DtmFunctionChanged.
+        /// </summary>
+        public void SetDtmFunction(FunctionDescriptor function)
+        {
+            _dtmFunctions[function.InternalName] = function;
+            DtmFunctionChangedEventHandler handler = DtmFunctionChanged;
+            if (handler != null)
+            {
+                OnGuiThread(delegate { handler(this, new DtmFunctionChangedEventArgs(function)); });
+            }
+        }
+
+        public event DtmFunctionChangedEventHandler DtmFunctionChanged;
 
         #endregion
 
@@ -276,7 +346,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public void RegisterObserver(Observer observer)
         {
             _observers.Add(observer);
-            if (_subscriptionServer != null)
+            if (_suspensions.Count > 0)
+            {
+                _heldObservers.Add(observer);
+            }
+            else if (_subscriptionServer != null)
             {
                 Subscribe(observer);
             }
@@ -300,6 +374,64 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public void AddObserver(Observer observer)
         {
             RegisterObserver(observer);
+        }
+
+        public void AddObserver(ObserverCollection observers)
+        {
+            foreach (Observer observer in observers)
+            {
+                RegisterObserver(observer);
+            }
+        }
+
+        #endregion
+
+        #region ISessionManager
+
+        public void SuspendObserverRegistration(object holder)
+        {
+            _suspensions[holder] = GetObserverRegistrationSuspendedCount(holder) + 1;
+        }
+
+        public void ResumeObserverRegistration(object holder)
+        {
+            int count = GetObserverRegistrationSuspendedCount(holder);
+            if (count <= 1)
+            {
+                _suspensions.Remove(holder);
+            }
+            else
+            {
+                _suspensions[holder] = count - 1;
+            }
+            if (_suspensions.Count == 0 && _subscriptionServer != null)
+            {
+                List<Observer> held = new List<Observer>(_heldObservers);
+                _heldObservers.Clear();
+                foreach (Observer observer in held)
+                {
+                    Subscribe(observer);
+                }
+            }
+        }
+
+        public int GetObserverRegistrationSuspendedCount(object holder)
+        {
+            int count;
+            return _suspensions.TryGetValue(holder, out count) ? count : 0;
+        }
+
+        /// <summary>Cancel and Unmodify discard the changes not yet applied; CloseSession closes the GUI.</summary>
+        public void PerformSessionAction(SessionAction action)
+        {
+            if (action == SessionAction.Cancel || action == SessionAction.Unmodify)
+            {
+                Rollback();
+            }
+            else if (action == SessionAction.CloseSession)
+            {
+                CloseSession();
+            }
         }
 
         public void Write(int clientReference, DataPath dataPath, CoDIAValue value)
@@ -461,7 +593,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 Log.Error(this, "Write failed: " + result.Message);
                 return;
             }
-            _sessionState |= SessionState.Modified;
+            SetSessionState(_sessionState | SessionState.Modified);
         }
 
         public void CommitResponse(int requestId, CoDIAException result)
@@ -469,7 +601,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             bool success = result == null || result.IsSuccess();
             if (success)
             {
-                _sessionState &= ~SessionState.Modified;
+                SetSessionState(_sessionState & ~SessionState.Modified);
             }
             SequenceResultDelegate done;
             if (_pendingCommits.TryGetValue(requestId, out done))
@@ -483,7 +615,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         {
             if (result == null || result.IsSuccess())
             {
-                _sessionState &= ~SessionState.Modified;
+                SetSessionState(_sessionState & ~SessionState.Modified);
             }
         }
 

@@ -25,6 +25,18 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public Control DefaultControl { get; set; }
 
+        /// <summary>Raised when the GUI asks to run a function of its DTM; the host runs it.</summary>
+        public event EventHandler<DtmFunctionInvokedEventArgs> DtmFunctionInvoked;
+
+        public void InvokeDtmFunction(string functionName, params string[] arguments)
+        {
+            EventHandler<DtmFunctionInvokedEventArgs> handler = DtmFunctionInvoked;
+            if (handler != null)
+            {
+                handler(this, new DtmFunctionInvokedEventArgs(functionName, arguments ?? new string[0]));
+            }
+        }
+
         public void ShowCustomDialog(CustomManagedDialogTemplate dialog, CustomDialogClosedEventHandler closed)
         {
             ShowCustomDialog((CustomDialogTemplate)dialog, closed);

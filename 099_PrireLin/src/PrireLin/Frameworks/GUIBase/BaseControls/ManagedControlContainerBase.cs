@@ -37,13 +37,30 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 _dataPath = value;
                 OnDataPathChanged(_dataPath, _dataPathValid);
+                OnFullDataPathChanged();
             }
         }
 
         public bool DataPathValid
         {
             get { return _dataPathValid; }
-            set { _dataPathValid = value; }
+            set
+            {
+                _dataPathValid = value;
+                OnFullDataPathChanged();
+            }
+        }
+
+        /// <summary>Raised when the data path or its validity is set.</summary>
+        public event DataPathChangedEventHandler FullDataPathChanged;
+
+        private void OnFullDataPathChanged()
+        {
+            DataPathChangedEventHandler handler = FullDataPathChanged;
+            if (handler != null)
+            {
+                handler(this, new DataPathChangedEventArgs(FullDataPath, _dataPathValid));
+            }
         }
 
         /// <summary>The provider relative data paths are resolved against, or null.</summary>
@@ -86,7 +103,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         /// <summary>Runs when the GUI releases the container, before its children.</summary>
-        protected virtual void OnRelease(ReleaseReason reason)
+        protected virtual void OnRelease()
         {
         }
 
@@ -136,7 +153,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public virtual void Release(ReleaseReason reason)
         {
-            OnRelease(reason);
+            OnRelease();
             ReleaseChildren(this, reason);
         }
 

@@ -377,8 +377,15 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             return value == null ? string.Empty : value.ToString();
         }
 
+        /// <summary>Whether the data object shown is applicable (true until the device model tells otherwise).</summary>
+        internal bool IsApplicable
+        {
+            get { return _applicable; }
+        }
+
         private void ApplyState()
         {
+            StandardControls.AutoHideController.ApplicabilityChanged(this);
             if (ParameterStateVisibility == ControlVisibility.ExcludeParameters)
             {
                 return;

@@ -58,6 +58,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
         public DialogResult DialogResult { get; set; }
 
+        /// <summary>The argument the command is started with (none while null, unless QueryCommandArgs gives one).</summary>
+        public string CommandArgument { get; set; }
+
         public void NotifyDefault(bool value)
         {
         }
@@ -65,6 +68,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         public void PerformClick()
         {
             QueryCommandArgsEventArgs args = new QueryCommandArgsEventArgs();
+            args.CommandArgs = CommandArgument;
             QueryCommandArgsEventHandler query = QueryCommandArgs;
             if (query != null)
             {

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using PrireLin.Components.GUI.NativeControls;
 
 namespace PrireLin.Frameworks.GUIBase.StandardControls
 {
@@ -17,6 +18,58 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         }
 
         /// <summary>The control's own Click (e.g. the button of a command button).</summary>
+        /// <summary>The number of items the drop-down of a combo box shows.</summary>
+        public int MaxDropDownItems
+        {
+            get { return Control is ComboBox ? ((ComboBox)Control).MaxDropDownItems : 8; }
+            set
+            {
+                if (Control is ComboBox)
+                {
+                    ((ComboBox)Control).MaxDropDownItems = value;
+                }
+            }
+        }
+
+        /// <summary>The space between the items of a group of radio buttons.</summary>
+        public int ItemSpacing
+        {
+            get { return Control is RadioButtonGroup ? ((RadioButtonGroup)Control).ItemSpacing : 0; }
+            set
+            {
+                if (Control is RadioButtonGroup)
+                {
+                    ((RadioButtonGroup)Control).ItemSpacing = value;
+                }
+            }
+        }
+
+        /// <summary>Whether a text box takes several lines.</summary>
+        public bool MultiLine
+        {
+            get { return Control is TextBoxBase && ((TextBoxBase)Control).Multiline; }
+            set
+            {
+                if (Control is TextBoxBase)
+                {
+                    ((TextBoxBase)Control).Multiline = value;
+                }
+            }
+        }
+
+        /// <summary>The scroll bars of a (multi-line) text box.</summary>
+        public ScrollBars Scrollbars
+        {
+            get { return Control is TextBox ? ((TextBox)Control).ScrollBars : ScrollBars.None; }
+            set
+            {
+                if (Control is TextBox)
+                {
+                    ((TextBox)Control).ScrollBars = value;
+                }
+            }
+        }
+
         public event EventHandler Click
         {
             add { Control.Click += value; }

@@ -12,6 +12,22 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// </summary>
     public class ParameterSection : GroupingSection, IDataPathProvider
     {
+        private bool _autoHide;
+
+        /// <summary>Whether the control hides itself while none of the parameter controls in it shows an applicable data object.</summary>
+        public bool AutoHide
+        {
+            get { return _autoHide; }
+            set
+            {
+                _autoHide = value;
+                if (value)
+                {
+                    AutoHideController.Update(this);
+                }
+            }
+        }
+
         private AutoSizeDirection _autoSizeDirection = AutoSizeDirection.BOTH_DIRECTIONS;
         private Padding _paddingInner;
 

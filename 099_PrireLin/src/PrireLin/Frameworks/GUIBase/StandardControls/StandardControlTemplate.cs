@@ -11,6 +11,22 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// </summary>
     public class StandardControlTemplate : UserControl, ISupportInitialize
     {
+        private bool _autoHide;
+
+        /// <summary>Whether the control hides itself while none of the parameter controls in it shows an applicable data object.</summary>
+        public bool AutoHide
+        {
+            get { return _autoHide; }
+            set
+            {
+                _autoHide = value;
+                if (value)
+                {
+                    AutoHideController.Update(this);
+                }
+            }
+        }
+
         private readonly AdvancedLabel _captionLabel = new AdvancedLabel();
         private readonly CaptionLabelOptions _labelSettings = new CaptionLabelOptions();
 

@@ -10,7 +10,6 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
     /// </summary>
     public class MessageArea : Control
     {
-        private const int Spacing = 4;
 
         private readonly MessageCollection _messages = new MessageCollection();
 
@@ -31,6 +30,37 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             get { return _messages; }
         }
 
+        /// <summary>The layout of the area's messages that name none of their own.</summary>
+        public virtual MessageLayout DefaultDefaultMessageLayout
+        {
+            get { return MessageLayout.Heading; }
+        }
+
+        /// <summary>The space between two messages, and between a message's image and its text.</summary>
+        public virtual int DefaultMessageSpacing
+        {
+            get { return 4; }
+        }
+
+        /// <summary>The space between two messages (DefaultMessageSpacing until set).</summary>
+        public int MessageSpacing
+        {
+            get { return _messageSpacing ?? DefaultMessageSpacing; }
+            set
+            {
+                _messageSpacing = value;
+                MessagesChanged(this, EventArgs.Empty);
+            }
+        }
+
+        private int? _messageSpacing;
+
+        /// <summary>The message's image as laid out: none for the layouts without one.</summary>
+        private static Image ImageOf(MessageTemplate message)
+        {
+            return message.Layout == MessageLayout.TextOnly || message.Layout == MessageLayout.NoIcon ? null : message.Image;
+        }
+
         private void MessagesChanged(object sender, EventArgs e)
         {
             if (AutoSize)
@@ -46,7 +76,7 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
 
         private int TextLeft(MessageTemplate message)
         {
-            return message.Image == null ? Padding.Left : Padding.Left + message.Image.Width + Spacing;
+            return ImageOf(message) == null ? Padding.Left : Padding.Left + message.Image.Width + DefaultMessageSpacing;
         }
 
         private Size MeasureMessage(MessageTemplate message, int width)
@@ -64,7 +94,7 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             {
                 height += TextRenderer.MeasureText(message.Text, Font, new Size(textWidth, int.MaxValue), TextFormatFlags.WordBreak).Height;
             }
-            if (message.Image != null)
+            if (ImageOf(message) != null)
             {
                 height = Math.Max(height, message.Image.Height);
             }
@@ -76,7 +106,7 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             int height = 0;
             foreach (MessageTemplate message in _messages)
             {
-                height += MeasureMessage(message, Width).Height + Spacing;
+                height += MeasureMessage(message, Width).Height + MessageSpacing;
             }
             return new Size(Width, height == 0 ? 0 : height + Padding.Vertical);
         }
@@ -88,7 +118,7 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             foreach (MessageTemplate message in _messages)
             {
                 Size size = MeasureMessage(message, Width);
-                if (message.Image != null)
+                if (ImageOf(message) != null)
                 {
                     e.Graphics.DrawImage(message.Image, Padding.Left, y, message.Image.Width, message.Image.Height);
                 }
@@ -109,7 +139,7 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
                     Rectangle bounds = new Rectangle(left, textY, textWidth, size.Height);
                     TextRenderer.DrawText(e.Graphics, message.Text, Font, bounds, ForeColor, TextFormatFlags.WordBreak);
                 }
-                y += size.Height + Spacing;
+                y += size.Height + MessageSpacing;
             }
         }
     }

@@ -11,12 +11,20 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
     {
         internal event EventHandler Changed;
 
+        /// <summary>Raised when a message is added, removed or replaced, or all are removed.</summary>
+        public event EventHandler<MessageTemplateCollectionChangedEventArgs> CollectionChanged;
+
         private void OnChanged()
         {
             EventHandler handler = Changed;
             if (handler != null)
             {
                 handler(this, EventArgs.Empty);
+            }
+            EventHandler<MessageTemplateCollectionChangedEventArgs> collectionChanged = CollectionChanged;
+            if (collectionChanged != null)
+            {
+                collectionChanged(this, new MessageTemplateCollectionChangedEventArgs(Count));
             }
         }
 

@@ -8,6 +8,21 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         /// <summary>
         /// The image on the left; beside it the title (bold, if there is one) above the text.
         /// </summary>
-        Heading
+        Heading,
+
+        /// <summary>The message by itself, laid out as Heading.</summary>
+        MessageAlone,
+
+        /// <summary>The message with its (larger) image on the left, laid out as Heading.</summary>
+        ExtendedIcon,
+
+        /// <summary>Title and text without the image.</summary>
+        TextOnly,
+
+        /// <summary>Title and text without the image.</summary>
+        NoIcon,
+
+        /// <summary>The title as a header above the text, laid out as Heading.</summary>
+        HeaderAndText
     }
 }

@@ -25,6 +25,24 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
 
         public DataPath DataPath { get; set; }
 
+        /// <summary>
+        /// The command (relative to the page's data path) the page starts when it is shown; the
+        /// wizard moves on once it has ended. None while null.
+        /// </summary>
+        public DataPath StartCommandDataPath { get; set; }
+
+        /// <summary>What the wizard does when the connection to the device breaks while the page is shown.</summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public WizardAction ConnectionBreakAction
+        {
+            get { return _connectionBreakAction; }
+        }
+
+        private readonly WizardAction _connectionBreakAction = new WizardAction();
+
+        /// <summary>Whether the page tells the time the command is estimated to take yet.</summary>
+        public bool ShowEstimatedRemainingTime { get; set; }
+
         /// <summary>How the command the page waits for ended (set before the page's Next handlers run).</summary>
         public PrireLin.DataTypes.ECommandState CommandResult { get; internal set; }
 

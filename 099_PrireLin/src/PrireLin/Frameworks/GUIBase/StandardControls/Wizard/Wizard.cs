@@ -139,6 +139,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
                 return;
             }
             page.OnPageSwitch(true, new PageSwitchEventArgs(oldIndex, index));
+            StartCommand(page as ProgressWizardPage);
             page.Dock = DockStyle.Fill;
             _panelPage.Controls.Add(page);
             _labelTitle.Text = page.StepTitle;
@@ -218,7 +219,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         private bool Run(WizardAction action)
         {
             if (action.CommandDataPath != null && _controlManager != null
-                && (action.SessionAction == SessionAction.ExecuteCommand || action.SessionAction == SessionAction.None))
+                && (action.SessionAction == SessionAction.ExecuteCommand || action.SessionAction == SessionAction.None
+                    || action.SessionAction == SessionAction.IndicateIsRunning))
             {
                 _controlManager.Write(action.CommandDataPath, new CommandValue(ECommandState.Start));
             }
@@ -237,6 +239,18 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             {
                 guiManager.CloseSession();
             }
+        }
+
+        /// <summary>A progress page with a start command starts it when shown, and the wizard watches it.</summary>
+        private void StartCommand(ProgressWizardPage progress)
+        {
+            if (progress == null || progress.StartCommandDataPath == null || progress.FullDataPath == null || _controlManager == null)
+            {
+                return;
+            }
+            DataPath command = progress.FullDataPath.Append(progress.StartCommandDataPath);
+            ObserveCommand(command);
+            _controlManager.Write(command, new CommandValue(ECommandState.Start));
         }
 
         /// <summary>

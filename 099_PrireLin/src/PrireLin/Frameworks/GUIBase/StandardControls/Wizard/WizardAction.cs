@@ -20,6 +20,28 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         /// <summary>How the action's command counts when the wizard switches pages.</summary>
         public CommandBehavior CommandExecution { get; set; }
 
+        /// <summary>The page the action switches to.</summary>
+        public PageSelection SwitchTo { get; set; }
+
+        /// <summary>The index of the page SwitchTo = SpecifiedPage names.</summary>
+        public int SpecifiedPage { get; set; }
+
+        /// <summary>The page the action switches to from the page at index, of count pages (going back or forth).</summary>
+        internal int Target(int index, int count, bool back)
+        {
+            switch (SwitchTo)
+            {
+                case PageSelection.SpecifiedPage:
+                    return SpecifiedPage;
+                case PageSelection.FirstPage:
+                    return 0;
+                case PageSelection.Last:
+                    return count - 1;
+                default:
+                    return back ? index - 1 : index + 1;
+            }
+        }
+
         public bool IsEnabled
         {
             get { return Enabled != BooleanSetting.False && Enabled != BooleanSetting.DISABLED; }

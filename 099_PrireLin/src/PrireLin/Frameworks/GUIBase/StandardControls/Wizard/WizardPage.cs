@@ -78,7 +78,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         internal int OnNext(bool back)
         {
             ExtActionPageSwitchEventHandler handler = back ? Back : Next;
-            ExtActionPageSwitchEventArgs args = new ExtActionPageSwitchEventArgs(this, Index, back ? Index - 1 : Index + 1);
+            WizardAction action = back ? BackAction : NextAction;
+            ExtActionPageSwitchEventArgs args = new ExtActionPageSwitchEventArgs(this, Index,
+                action.Target(Index, OwnerWizard == null ? 0 : OwnerWizard.Pages.Count, back));
             args.CommandExecution = (back ? BackAction : NextAction).CommandExecution;
             args.SessionAction = (back ? BackAction : NextAction).SessionAction;
             if (handler != null)

@@ -1,4 +1,4 @@
-namespace PrireLin.Frameworks.GuiBaseModule
+namespace PrireLin.Frameworks.GUIBaseModule
 {
     /// <summary>
     /// The port of the GUI framework module. GUI modules call ForceRealReference so that their

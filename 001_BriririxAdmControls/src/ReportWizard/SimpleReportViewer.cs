@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Soap;
+using System.Windows.Forms;
+using BrinoLin.BasicDataTypes;
+using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+using Briririx.Adm.Controls.Reporting;
+using Briririx.DataTypes.Reports;
+using PrireLin.Frameworks.GUIBase;
+using PrireLin.Frameworks.GUIBase.AggregationClasses;
+using PrireLin.Frameworks.GUIBase.BaseControls;
+
+namespace Briririx.Adm.Controls.ReportWizard
+{
+    /// <summary>
+    /// Shows the report the report wizard created: it observes the wizard's ReportData (below its
+    /// data path: the report result, SOAP serialized, in base 64) and shows a result that is a
+    /// report's data source in the report viewer, with the source's default template. An empty
+    /// ReportData removes the report shown.
+    /// </summary>
+    public class SimpleReportViewer : ParameterControlBase
+    {
+        private readonly ReportViewer reportViewer = new ReportViewer();
+
+        public SimpleReportViewer()
+        {
+            reportViewer.Dock = DockStyle.Fill;
+            Controls.Add(reportViewer);
+            LabelSettings.Visible = false;
+        }
+
+        /// <summary>The report shown, or null.</summary>
+        public ReportResult Report { get; private set; }
+
+        public override DataPath FullDataPath
+        {
+            get
+            {
+                DataPath wizardPath = base.FullDataPath;
+                return wizardPath == null ? null : wizardPath.Append(new DataPath("ReportData"));
+            }
+        }
+
+        public override void Connect(IControlManager controlManager)
+        {
+            reportViewer.Initialize(controlManager.InteractionManager, null, controlManager.ResourceManager);
+            base.Connect(controlManager);
+        }
+
+        protected override Control GetEditControl()
+        {
+            return reportViewer;
+        }
+
+        protected override ParameterControlType GetEditControlType()
+        {
+            return ParameterControlType.LABEL;
+        }
+
+        protected override void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged)
+        {
+            validationParamaterChanged = false;
+            StringValue data = updateEvent.Value as StringValue;
+            if (updateEvent.ClientReference != ValueSubscriptionId || data == null)
+            {
+                return;
+            }
+            if (string.IsNullOrEmpty(data.Value))
+            {
+                Report = null;
+                reportViewer.RemoveDisplayedReport();
+                return;
+            }
+            using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(data.Value)))
+            {
+                Report = (ReportResult)new SoapFormatter().Deserialize(stream);
+            }
+            ReportArgsBase args = (object)Report as ReportArgsBase;
+            if (args != null)
+            {
+                reportViewer.ShowReport(args, args.DefaultReportTemplate.Name, null);
+            }
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace PrireLin.Frameworks.GUIBase
+{
+    public delegate void SessionStateChangedEventHandler(object sender, SessionStateChangedEventArgs e);
+}
