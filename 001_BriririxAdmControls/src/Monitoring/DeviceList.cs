@@ -333,8 +333,8 @@ namespace Briririx.Adm.Controls.Monitoring
       // grid is emptied so stale nodes are not shown.
       if (base.FullDataPathValid && 
           _informationManager != null &&
-         (_informationManager.SessionState & SessionStates.DataForGUI)   != SessionStates.None && 
-         (_informationManager.SessionState & SessionStates.DataErrorMask) == SessionStates.None)
+         (_informationManager.SessionState & SessionState.DataForGUI)   != SessionState.None && 
+         (_informationManager.SessionState & SessionState.DataErrorMask) == SessionState.None)
       {
         _dataObserver.Enabled = true;
       }

@@ -43,6 +43,8 @@ namespace Suite.Tests.GuiControls
 
             public void Write(int clientReference, DataPath dataPath, CoDIAValue value) { }
 
+            public void Write(int clientReference, DataPath dataPath, CoDIAValue value, WriteCompleteNotificationDelegate done) { }
+
             public Observer ObserverOf(string path)
             {
                 return Observers.Single(o => o.Subscriptions.Values.Any(p => p.ToString() == path));

@@ -15,6 +15,9 @@ namespace PrireLin.DataTypes
 		Active,
 		Success,
 		Error,
-		Canceled
+		Canceled,
+
+		/// <summary>Starts the command (as Start).</summary>
+		Initiate = Start
 	}
 }

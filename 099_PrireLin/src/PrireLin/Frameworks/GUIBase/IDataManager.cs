@@ -15,5 +15,8 @@ namespace PrireLin.Frameworks.GUIBase
         void AddObserver(ObserverCollection observers);
 
         void Write(int clientReference, DataPath dataPath, CoDIAValue value);
+
+        /// <summary>Writes the value; done (may be null) hears the answer.</summary>
+        void Write(int clientReference, DataPath dataPath, CoDIAValue value, WriteCompleteNotificationDelegate done);
     }
 }

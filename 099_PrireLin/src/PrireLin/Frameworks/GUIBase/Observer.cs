@@ -63,6 +63,12 @@ namespace PrireLin.Frameworks.GUIBase
             get { return _subscriptions; }
         }
 
+        /// <summary>The number of subscriptions.</summary>
+        public int SubscriptionCount
+        {
+            get { return _subscriptions.Count; }
+        }
+
         public void AddSubscription(int clientReference, DataPath dataPath)
         {
             _subscriptions[clientReference] = dataPath;

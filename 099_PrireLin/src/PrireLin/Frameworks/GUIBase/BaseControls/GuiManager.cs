@@ -42,6 +42,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private ConnectionState _connectionState;
         private readonly Dictionary<object, int> _suspensions = new Dictionary<object, int>();
         private readonly List<Observer> _heldObservers = new List<Observer>();
+        private readonly Dictionary<int, WriteCompleteNotificationDelegate> _pendingWrites = new Dictionary<int, WriteCompleteNotificationDelegate>();
         private readonly Dictionary<string, FunctionDescriptor> _dtmFunctions = new Dictionary<string, FunctionDescriptor>();
         private readonly Dictionary<int, SequenceResultDelegate> _pendingCommits = new Dictionary<int, SequenceResultDelegate>();
 
@@ -117,9 +118,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
-        /// <summary>Raises Initialized (the GUI has been initialized and connected).</summary>
+        /// <summary>Raises Initialized (the GUI has been initialized and connected); the session state tells it from now on.</summary>
         internal void OnInitialized()
         {
+            SetSessionState(_sessionState | SessionState.Initialized | (_dataAccessServer != null ? SessionState.DataAccessStarted : SessionState.None));
             EventHandler handler = Initialized;
             if (handler != null)
             {
@@ -239,6 +241,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 ConnectionState old = _connectionState;
                 _connectionState = value;
+                SetSessionState(value == ConnectionState.Connected ? _sessionState | SessionState.Online : _sessionState & ~SessionState.Online);
                 ConnectionStateChangedEventHandler handler = ConnectionStateChanged;
                 if (old != value && handler != null)
                 {
@@ -439,6 +442,22 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             Write(dataPath, value);
         }
 
+        public void Write(int clientReference, DataPath dataPath, CoDIAValue value, WriteCompleteNotificationDelegate done)
+        {
+            if (_dataAccessServer == null)
+            {
+                Log.Error(this, "Write of " + dataPath + " while the GUI is not connected");
+                return;
+            }
+            int requestId = ++_requestId;
+            if (done != null)
+            {
+                _pendingWrites[requestId] = done;
+            }
+            _dataAccessServer.WriteDataObjectsRequest(requestId,
+                new WriteRequestData[] { new WriteRequestData(new DataObjectReferenceValue(dataPath.ToString()), clientReference, value) });
+        }
+
         #endregion
 
         /// <summary>Takes the changes made in the GUI over into the dataset.</summary>
@@ -588,6 +607,12 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public void WriteDataObjectsResponse(int requestId, CoDIAException result, int[] clientReferences)
         {
+            WriteCompleteNotificationDelegate done;
+            if (_pendingWrites.TryGetValue(requestId, out done))
+            {
+                _pendingWrites.Remove(requestId);
+                OnGuiThread(delegate { done(result, clientReferences); });
+            }
             if (result != null && !result.IsSuccess())
             {
                 Log.Error(this, "Write failed: " + result.Message);

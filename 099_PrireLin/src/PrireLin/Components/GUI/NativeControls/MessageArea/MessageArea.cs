@@ -1,17 +1,20 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace PrireLin.Components.GUI.NativeControls.MessageArea
 {
     /// <summary>
-    /// Shows a list of messages one below the other. While auto-sized it keeps its width and
+    /// Shows a list of messages one below the other, each with the commands it offers (a click runs one). While auto-sized it keeps its width and
     /// takes the height of its messages, so it has no height while it holds none.
     /// </summary>
     public class MessageArea : Control
     {
 
         private readonly MessageCollection _messages = new MessageCollection();
+        private readonly List<KeyValuePair<Rectangle, MessageCommand>> _commandBounds = new List<KeyValuePair<Rectangle, MessageCommand>>();
+        private MessageCommand _hotCommand;
 
         public MessageArea()
         {
@@ -41,6 +44,19 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         {
             get { return 4; }
         }
+
+        /// <summary>While read-only the commands are shown disabled and none runs.</summary>
+        public bool ReadOnly
+        {
+            get { return _readOnly; }
+            set
+            {
+                _readOnly = value;
+                Invalidate();
+            }
+        }
+
+        private bool _readOnly;
 
         /// <summary>The space between two messages (DefaultMessageSpacing until set).</summary>
         public int MessageSpacing
@@ -74,6 +90,42 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             Invalidate();
         }
 
+        /// <summary>The command shown at the point, or null.</summary>
+        private MessageCommand CommandAt(Point point)
+        {
+            foreach (KeyValuePair<Rectangle, MessageCommand> command in _commandBounds)
+            {
+                if (command.Key.Contains(point))
+                {
+                    return command.Value;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>A click on an (enabled) command runs it.</summary>
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            MessageCommand command = CommandAt(e.Location);
+            if (command != null && !_readOnly)
+            {
+                command.Execute();
+            }
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            MessageCommand command = CommandAt(e.Location);
+            Cursor = command != null && command.Enabled ? Cursors.Hand : Cursors.Default;
+            if (command != _hotCommand)
+            {
+                _hotCommand = command;
+                Invalidate();
+            }
+        }
+
         private int TextLeft(MessageTemplate message)
         {
             return ImageOf(message) == null ? Padding.Left : Padding.Left + message.Image.Width + DefaultMessageSpacing;
@@ -94,6 +146,7 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             {
                 height += TextRenderer.MeasureText(message.Text, Font, new Size(textWidth, int.MaxValue), TextFormatFlags.WordBreak).Height;
             }
+            height += message.Commands.Count * Font.Height;
             if (ImageOf(message) != null)
             {
                 height = Math.Max(height, message.Image.Height);
@@ -114,6 +167,7 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
+            _commandBounds.Clear();
             int y = Padding.Top;
             foreach (MessageTemplate message in _messages)
             {
@@ -138,6 +192,18 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
                 {
                     Rectangle bounds = new Rectangle(left, textY, textWidth, size.Height);
                     TextRenderer.DrawText(e.Graphics, message.Text, Font, bounds, ForeColor, TextFormatFlags.WordBreak);
+                    textY += TextRenderer.MeasureText(message.Text, Font, new Size(textWidth, int.MaxValue), TextFormatFlags.WordBreak).Height;
+                }
+                foreach (MessageCommand command in message.Commands)
+                {
+                    using (Font font = new Font(Font, command == _hotCommand ? message.CommandStyleHot : message.CommandStyle))
+                    {
+                        Size commandSize = TextRenderer.MeasureText(command.Text ?? string.Empty, font);
+                        Rectangle bounds = new Rectangle(left, textY, Math.Min(textWidth, commandSize.Width), Font.Height);
+                        TextRenderer.DrawText(e.Graphics, command.Text, font, bounds, command.Enabled && !_readOnly ? Color.Blue : SystemColors.GrayText, TextFormatFlags.Left);
+                        _commandBounds.Add(new KeyValuePair<Rectangle, MessageCommand>(bounds, command));
+                    }
+                    textY += Font.Height;
                 }
                 y += size.Height + MessageSpacing;
             }

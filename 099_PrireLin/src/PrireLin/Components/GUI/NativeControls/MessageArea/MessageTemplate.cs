@@ -3,7 +3,7 @@ using System.Drawing;
 namespace PrireLin.Components.GUI.NativeControls.MessageArea
 {
     /// <summary>
-    /// A message a <see cref="MessageArea"/> shows: title, text, layout and image. It is built
+    /// A message a <see cref="MessageArea"/> shows: title, text, layout, image and the commands it offers. It is built
     /// once and can be added to and removed from a message area again and again.
     /// </summary>
     public class MessageTemplate
@@ -21,12 +21,31 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         {
         }
 
-        public string Title { get; private set; }
+        public MessageTemplate(string title, string text)
+            : this(title, text, MessageLayout.Heading, null)
+        {
+        }
 
-        public string Text { get; private set; }
+        public string Title { get; set; }
 
-        public MessageLayout Layout { get; private set; }
+        public string Text { get; set; }
 
-        public Image Image { get; private set; }
+        public MessageLayout Layout { get; set; }
+
+        public Image Image { get; set; }
+
+        /// <summary>The commands the message offers, shown below its text.</summary>
+        public MessageCommandCollection Commands
+        {
+            get { return _commands; }
+        }
+
+        private readonly MessageCommandCollection _commands = new MessageCommandCollection();
+
+        /// <summary>The font style of the commands.</summary>
+        public FontStyle CommandStyle { get; set; }
+
+        /// <summary>The font style of a command under the mouse.</summary>
+        public FontStyle CommandStyleHot { get; set; }
     }
 }
