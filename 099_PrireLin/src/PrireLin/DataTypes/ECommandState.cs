@@ -27,6 +27,9 @@ namespace PrireLin.DataTypes
 		Failed = Error,
 		FinishedWithError = Error,
 		ExecutionFinishedWithError = Error,
-		Aborted = Canceled
+		Aborted = Canceled,
+
+		/// <summary>Starts the command (as Start).</summary>
+		Initiate = Start
 	}
 }
