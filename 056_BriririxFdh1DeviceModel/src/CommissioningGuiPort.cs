@@ -1,26 +1,11 @@
 using System;
-using CoDIA.Components.GUI.Dialog;
-using CoDIA.Components.GUI.NativeControls;
-using CoDIA.DataTypes.Text;
-using BrinoLin.Frameworks.BaseModules;
-using BrinoLin.Frameworks.DataObjects;
-using BrinoLin.Frameworks.DataObjects.Attributes;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
-using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Builder;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
-using BrinoLin.Services.Application.Dialog;
-using BrinoLin.Services.Application.DiagnosticObject;
-using BrinoLin.Services.Application.InformationShare;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Attributes;
-using PrireLin.Rapebi.DataObjects;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
-using PrireLin.Services.Application.FileAccess.FileUpDownloadService;
-using PrireLin.Utils;
-using PrireLin.Utils.Settings;
 
 namespace Briririx.Fdh1.DeviceModel
 {

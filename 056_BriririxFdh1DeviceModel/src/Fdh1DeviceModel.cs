@@ -1,22 +1,15 @@
 using System;
 using PrireLin.Infrastructure.Helper;
-using PrireLin.Infrastructure.XmlHelper;
-using PrireLin.Infrastructure.Serialization;
-using PrireLin.Infrastructure.DispatchingQueues;
-using PrireLin.Infrastructure.Timing;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using BrinoLin.Infrastructure;
-using BrinoLin.Infrastructure.Helper;
-using BrinoLin.Infrastructure.Interactions;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.DesignByContract;
 using System.Diagnostics;
-using PrireLin.Components.GUI.NativeControls.Net2;
 namespace Briririx.Fdh1.DeviceModel
 {
 	namespace FirmwareUpdate

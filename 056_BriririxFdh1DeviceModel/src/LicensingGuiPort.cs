@@ -1,17 +1,12 @@
 using BrinoLin.BasicDataTypes;
-using BrinoLin.Frameworks.DataObjects;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
-using BrinoLin.Infrastructure.AsynchronousExecution.Implementation.Substeps;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Infrastructure.Utilities.Serialization.XmlSerializer.Serializers;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
-using BrinoLin.Services.Application.UserManagement.UserManagementService;
-using BrinoLin.Services.Communication.ServiceMessage.StdMessageService;
 using Briririx.Services;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;

@@ -17,21 +17,15 @@ using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.Communication;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
-using BrinoLin.Services.Application.Communication.CommunicationManagementService.ErrorService;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
-using BrinoLin.Services.Application.DataAccess.DataAccessService.BlockDataAccessService;
-using BrinoLin.Services.Application.DataAccess.DataAccessService.DataSetQueryService;
-using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService.CommonFunctions;
 using Briririx.DataTypes;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Components.GeneralReadWriteMechanisms.TreeDataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
 using CommunicationEventArgs = PrireLin.Frameworks.DataObjects.Communication.CommunicationEventArgs;
-using PrireLin.Services.Implementation.Application.Communication.CommunicationManagementService.CommunicationStateService.codianetcommunication;
 
 namespace Briririx.Fdh1.DeviceModel
 {

@@ -8,7 +8,6 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.Persistence;
 using Briririx.Adm.DeviceModel;
 using Briririx.Adm.DeviceModel.Container.Commissioning;
 using System.Collections.Generic;

@@ -1,10 +1,6 @@
 using System.Xml.Serialization;
-using BrinoLin.Frameworks.BaseModules;
-using BrinoLin.Frameworks.DataObjects;
-using BrinoLin.Frameworks.DataObjects.Attributes;
 using PrireLin.Frameworks.DataObjects;
 using Debugger = System.Diagnostics.Debugger;
-using OsciTemporaryState = Briririx.Fdh1.DeviceModel.Structure.OsciTemporaryState;
 
 // ReSharper disable CheckNamespace
 

@@ -2,7 +2,6 @@ namespace Briririx.Fdh1.DeviceModel.CustomizedSegment
 {
   using System;
   using PrireLin.Frameworks.DataObjects;
-  using PrireLin.Frameworks.DataObjects.ObaExtensions;
   using Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser;
   using Briririx.Adm.DeviceModel.DataObjects;
   using Briririx.Fdh1.DeviceModel.Offline;

@@ -3,16 +3,9 @@ using Briririx.DataTypes;
 using Briririx.Fdh1.DeviceModel.Online;
 using Briririx.Services;
 using Briririx.Services.CommonLibrary;
-using Briririx.Services.GUI;
-using CoDIA.Box.Communication.Protocol;
-using CoDIA.Box.Communication.Protocol.Definition;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.Logging;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Infrastructure.Management;
-using PrireLin.Infrastructure.Workfolders;
-using PrireLin.Infrastructure.Workfolders.Repositories;
-using PrireLin.Services.Local.DataObject.DefaultTrees;
 
 namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
 {

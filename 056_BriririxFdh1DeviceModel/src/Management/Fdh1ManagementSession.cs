@@ -1,11 +1,6 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
-using PrireLin.Frameworks.DataObjects.BaseDataObjects;
 
-using Briririx.Adm.DeviceModel.Management;
-using Briririx.Adm.DeviceModel.Structure.SegmentManagement;
-using Briririx.Adm.DeviceModel.Structure.CommunicationInformation;
-using Briririx.Adm.DeviceModel.Online;
 using Briririx.Fdh1.DeviceModel.Structure;
 using Briririx.Fdh1.DeviceModel.Online;
 using Briririx.Fdh1.DeviceModel.Upload;

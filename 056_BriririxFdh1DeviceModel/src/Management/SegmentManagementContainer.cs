@@ -17,7 +17,7 @@ using BrinoLin.Services.Application.Communication;
 using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 
-using Briririx.Fdh1.DeviceModel.MeiHelper.Fdh1NvMeiHelper;
+using static Briririx.Fdh1.DeviceModel.MeiHelper.Fdh1NvMeiHelper;
 using Briririx.DataTypes.Fdh1;
 using Briririx.DataTypes.Snapshot;
 using static Briririx.Services.Fdh1Const;

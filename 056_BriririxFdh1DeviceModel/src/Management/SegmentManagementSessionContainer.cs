@@ -1,16 +1,10 @@
  
-using Briririx.Adm.DeviceModel.DataObjects.ArrayElements;
-using Briririx.Adm.DeviceModel.Management;
-using Briririx.Adm.DeviceModel.Structure.CommunicationInformation;
 
 using PrireLin.DataTypes;
-using PrireLin.Frameworks.BaseModules.Helpers;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.Filters;
-using PrireLin.Frameworks.DataObjects.Archiving;
-using PrireLin.Frameworks.DataObjects.Decorators;
 
 namespace Briririx.Fdh1.DeviceModel.Management
 {

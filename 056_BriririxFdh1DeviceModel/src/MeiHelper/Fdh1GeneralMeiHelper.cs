@@ -4,7 +4,7 @@ using System.Text;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Infrastructure.Helper;
 using Briririx.DataTypes.Snapshot;
-using Briririx.DataTypes.SegmentQuality;
+using STEQuality = Briririx.DataTypes.SegmentQuality.STEQuality;
 
 namespace Briririx.Fdh1.DeviceModel.MeiHelper
 {

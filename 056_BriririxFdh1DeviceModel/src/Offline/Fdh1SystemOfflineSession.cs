@@ -5,7 +5,6 @@ using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.Framework;
-using Briririx.Adm.DeviceModel.Algorithms.TopologyAnalyser;
 using Briririx.Adm.DeviceModel.Snapshot;
 using Briririx.DataTypes;
 using Briririx.DataTypes.Fdh1;

@@ -3,15 +3,11 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.Filters;
-using PrireLin.Frameworks.DataObjects.Archiving;
-using PrireLin.Frameworks.DataObjects.Decorators;
-using PrireLin.Frameworks.BaseModules.Helpers;
 using PrireLin.Services.Implementation.Application.Communication;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 using Briririx.DataTypes;
 using Briririx.DataTypes.Fdh1;
-using Briririx.Adm.DeviceModel.Online;
 using Briririx.Adm.DeviceModel.DataObjects;
-using Briririx.Adm.DeviceModel.Services.DeviceBehavior;
 
 namespace Briririx.Fdh1.DeviceModel.Online
 {
@@ -25,7 +21,7 @@ namespace Briririx.Fdh1.DeviceModel.Online
         /// defines the selected fieldbus type
         /// </summary>
         [NoConstraints()]
-        [ConstantEnumerationDefault((int)FieldbusTypeEnum.PROFIBUS)]
+        [ConstantEnumerationDefault((int)FieldbusTypeEnum.PA)]
         public GenericNonExtendableEnumerationDataObject<FieldbusTypeEnum> C_FIELDBUS_TYPE;
 
         #region Snapshot

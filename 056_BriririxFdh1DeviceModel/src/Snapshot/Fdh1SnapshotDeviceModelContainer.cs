@@ -1,13 +1,11 @@
 using System;
 
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Decorators;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.DataTypes;
 
 using Briririx.Adm.DeviceModel.DataObjects;
-using Briririx.Adm.DeviceModel.DataObjects.ArrayElements;
 
 namespace Briririx.Fdh1.DeviceModel.Snapshot
 {

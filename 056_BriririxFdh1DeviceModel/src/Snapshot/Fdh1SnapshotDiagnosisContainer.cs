@@ -1,16 +1,8 @@
 using System;
 
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Decorators;
-using PrireLin.SignalModel.DataObjects.ParameterLayout;
-using PrireLin.SignalModel.DataObjects.NetworkLayout;
-using PrireLin.SignalModel.DataObjects.NetworkLayout.Actions;
-using PrireLin.SignalModel.DataObjects.NetworkLayout.States;
-using PrireLin.SignalModel.DataObjects.Archiving;
-using PrireLin.Frameworks.DataObjects.Archiving;
 
 using Briririx.Adm.DeviceModel.DataObjects;
-using Briririx.Adm.DeviceModel.DataObjects.ArrayElements;
 
 namespace Briririx.Fdh1.DeviceModel.Snapshot
 {

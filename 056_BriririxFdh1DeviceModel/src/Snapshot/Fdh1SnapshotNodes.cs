@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment;
 using Briririx.Fdh1.DeviceModel.MeiHelper;
 
 namespace Briririx.Fdh1.DeviceModel.Snapshot

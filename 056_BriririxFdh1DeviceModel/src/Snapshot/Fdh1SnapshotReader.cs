@@ -5,15 +5,10 @@ using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
-using BrinoLin.Infrastructure.DataOperation;
-using BrinoLin.Infrastructure.DataOperation.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
-using CoDIA.ObjectAggregation;
-using CoDIA.ObjectAggregation.Implementation.Services;
 using BrinoLin.Services;
 using BrinoLin.Services.Application.Communication;
-using BrinoLin.Services.Application.DataObject;
 
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;

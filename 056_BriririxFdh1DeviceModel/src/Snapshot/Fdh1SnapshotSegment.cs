@@ -2,7 +2,6 @@ using BrinoLin.Infrastructure.DesignByContract;
 
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Decorators;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 
 using Briririx.Adm.DeviceModel.Snapshot;

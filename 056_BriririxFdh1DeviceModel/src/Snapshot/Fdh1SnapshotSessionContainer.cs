@@ -1,8 +1,6 @@
 using PrireLin.DataTypes;
-using PrireLin.Frameworks.BaseModules.Helpers;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.Decorators;
 
 using Briririx.DataTypes;
 using Briririx.DataTypes.Snapshot;

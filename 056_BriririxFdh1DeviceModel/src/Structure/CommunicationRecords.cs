@@ -1,13 +1,7 @@
 using BrinoLin.BasicDataTypes;
-using BrinoLin.BasicDataTypes.Definition;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.Implementation;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.DataObjectConversion;
-using PrireLin.Frameworks.DataObjects.Implementation.Design;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.Framework.Integrity;
-using PrireLin.Frameworks.DataObjects.Framework.DescriptionProvider;
 
 namespace Briririx.Fdh1.DeviceModel.Structure
 {

@@ -1,38 +1,16 @@
 using System.Collections;
 
-using PrireLin.Infrastructure.ExportAttributes;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.BaseModules.Implementation;  //only BaseModule developers
 using PrireLin.Frameworks.BaseModules.Implementation.BaseReferences;  //only BaseModule developers
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
-using PrireLin.Frameworks.GUI.RtmFramework;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Components.GUI.NativeControls;
-using PrireLin.Components.GUI.NativeControls.Net2;
-using PrireLin.Components.GUI.NativeControls.Net2.Controls;
-using PrireLin.Components.GUI.NativeControls.Components;
-using PrireLin.Components.GUI.NativeControls.Net2.DialogStuff;
-using PrireLin.Components.GUI.Net2Controls;
-using PrireLin.Components.GUI.Net2Controls.Net2.ActionDefinition;
-using PrireLin.Components.GUI.Net2Controls.Net2.Net2Pm;
-using PrireLin.Components.GUI.Net2Controls.Net2.Net2Pm.DataObjectPresentationAdapters;
-using PrireLin.Components.GUI.Net2Controls.Net2.Net2PresentationAdaption;
-using PrireLin.Components.GUI.Net2Controls.Net2.CommandButtonProvisions;
-using PrireLin.Components.GUI.Net2Controls.Net2.Net2NameTranslation;
-using PrireLin.Components.GUI.Net2Controls.Net2.Net2Forms;
-using PrireLin.Components.GUI.Utilities.MenuHelpers;
-using PrireLin.Infrastructure.AsynchronousExecution;
-using PrireLin.Components.GUI.Widgets;
-using CoDIA.Base.DeviceApplication;
 using BrinoLin.Infrastructure.Logging;
 using Briririx.DataTypes.Fdh1;
-using PrireLin.CommandConfiguration;
 
 using PrireLin.Frameworks.DataObjects.Communication;
 
-using Briririx.Exceptions;
-using Briririx.Namur;
 using BrinoLin.Infrastructure;
 using Briririx.Adm;
 using BrinoLin.Infrastructure.AsynchronousExecution;

@@ -1,6 +1,6 @@
 using Briririx.Adm.DeviceModel;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Topology;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Topology;
 using Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser;
 using Briririx.DataTypes;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;

@@ -1,8 +1,4 @@
-using PrireLin.Infrastructure.ExportAttributes;
 using PrireLin.Frameworks.BaseModules;
-using PrireLin.Frameworks.BaseModules.Implementation;
-using PrireLin.Frameworks.BaseModules.Implementation.BaseReferences;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
 using PrireLin.Frameworks.DataObjects;
 
 namespace Briririx.Fdh1.DeviceModel.Structure

@@ -1,8 +1,7 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.DataTypes.FdhX;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Node.SIGNAL_LEVEL;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Node.SIGNAL_LEVEL;
 using Briririx.DataTypes;
 
 namespace Briririx.Fdh1.DeviceModel.Structure

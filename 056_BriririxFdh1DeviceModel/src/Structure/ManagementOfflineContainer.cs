@@ -1,5 +1,5 @@
 using PrireLin.Frameworks.DataObjects;
-using Briririx.Adm.DeviceModel.ParameterTemplates.System;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.System;
 
 namespace Briririx.Fdh1.DeviceModel.Structure
 {

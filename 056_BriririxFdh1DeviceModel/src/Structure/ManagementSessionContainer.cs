@@ -2,21 +2,12 @@ using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.BaseDataObjects;
 using PrireLin.Frameworks.DataObjects.Filters;
-using PrireLin.Frameworks.DataObjects.Archiving;
-using PrireLin.Frameworks.DataObjects.Decorators;
-using PrireLin.SignalModel.DataObjects.NetworkLayout;
-using PrireLin.SignalModel.DataObjects.ParameterLayout;
-using PrireLin.SignalModel.DataObjects.NetworkLayout.Actions;
 
-using Briririx.Services.DisplaySettings;
 using Briririx.DataTypes;
 using Briririx.DataTypes.Fdh1;
-using Briririx.Adm.DeviceModel.Structure.CommunicationInformation;
 using Briririx.Adm.DeviceModel.DataObjects;
-using Briririx.Adm.DeviceModel.Constants;
-using Briririx.Adm.DeviceModel.ParameterTemplates.System;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.System;
 
 namespace Briririx.Fdh1.DeviceModel.Structure
 {

@@ -5,8 +5,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 
 
-using CoDIA.Support;
-using CoDIA.UserDescriptions;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.DesignByContract;
@@ -17,31 +15,16 @@ using BrinoLin.Services.Application.Communication;
 using PrireLin;
 using PrireLin.DataTypes;
 using PrireLin.Infrastructure;
-using PrireLin.Infrastructure.Executable;
 
 using PrireLin.Infrastructure.Helper;
 
 using PrireLin.Frameworks.BaseModules;
-using PrireLin.Frameworks.BaseModules.Transaction;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.Communication;
-using PrireLin.Frameworks.DataObjects.Editor;
-using PrireLin.Frameworks.DataObjects.Variants;
-using PrireLin.Frameworks.DataObjects.Documents;
-using PrireLin.Frameworks.DataObjects.Context;
-using PrireLin.Frameworks.DataObjects.Interpretation;
-using PrireLin.Frameworks.DataObjects.Implementation;
-using PrireLin.Frameworks.DataObjects.Implementation.Datatypes;
-using PrireLin.Frameworks.DataObjects.Implementation.Synchronization;
-using PrireLin.Frameworks.DataObjects.Interface;
 
-using PrireLin.Frameworks.ModuleBase.DataObject;
-using PrireLin.Frameworks.ModuleBase;
 using PrireLin.Services;
-using PrireLin.Services.Application.ModuleManagement;
 using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
-using PrireLin.Services.Application.Editor.NvManagement;
 
 using Briririx.Services.Exceptions;
 using Briririx.Services.Implementation.Communication.DeviceModelCommunicationService;

@@ -1,4 +1,4 @@
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_I;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_I;
 using PrireLin.Frameworks.DataObjects;
 
 namespace Briririx.Fdh1.DeviceModel.Structure

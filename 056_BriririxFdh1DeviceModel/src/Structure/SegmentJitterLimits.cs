@@ -1,6 +1,6 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_JITTER_LEVEL;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_JITTER_LEVEL;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using PrireLin.Services.Units;  
 

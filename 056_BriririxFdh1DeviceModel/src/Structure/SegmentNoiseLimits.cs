@@ -1,6 +1,6 @@
 using Briririx.Adm.DeviceModel;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_NOISE_LEVEL;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_NOISE_LEVEL;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Services.Units;

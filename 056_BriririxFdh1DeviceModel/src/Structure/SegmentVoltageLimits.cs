@@ -1,6 +1,6 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_U;
+using static Briririx.Adm.DeviceModel.ParameterTemplates.Segment.H1_U;
 using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies; 
 
 

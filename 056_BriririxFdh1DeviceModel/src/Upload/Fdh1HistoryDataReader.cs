@@ -5,13 +5,9 @@ using Briririx.DataTypes;
 using Briririx.Fdh1.DeviceModel.Upload;
 using Briririx.Services;
 using Briririx.Services.History;
-using Briririx.Services.History.File;
 using Briririx.Services.History.Writer;
-using BrinoLin.Infrastructure.Communication;
 using BrinoLin.Infrastructure.Localization;
-using PrireLin.Frameworks.DataObjects.DataTypes.ObjectData;
 using PrireLin.Infrastructure.Helper;
-using PrireLin.Services.Helper;
 
 namespace Briririx.Fdh1.DeviceModel.Upload
 {

@@ -4,12 +4,10 @@ using PrireLin.Infrastructure.Helper;
 using System.IO;
 using Briririx.Adm.DeviceModel.DataObjects;
 using BrinoLin.Infrastructure.Localization;
-using PrireLin.Infrastructure.DataAcess.OscilloscopeXmlFormat;
 using System.Xml;
 using BrinoLin.Infrastructure.Logging;
 using PrireLin.Frameworks.DataObjects;
 using Briririx.Services.CommonLibrary;
-using CoDIA.Box.Communication.Protocol;
 
 namespace Briririx.Fdh1.DeviceModel.Upload
 {

@@ -1,7 +1,6 @@
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
-using PrireLin.Frameworks.DataObjects.Persistence;
 
 using Briririx.Adm.DeviceModel;
 using Briririx.Services;

@@ -1,12 +1,8 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Frameworks.DataObjects.Archiving;
-using PrireLin.Frameworks.DataObjects.Decorators;
 using PrireLin.DataTypes;
 using Briririx.DataTypes;
-using Briririx.Adm.DeviceModel.Upload;
-using Briririx.Adm.DeviceModel.Upload.ProcedureLayout;
 
 namespace Briririx.Fdh1.DeviceModel.Upload
 {

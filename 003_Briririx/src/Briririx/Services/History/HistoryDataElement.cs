@@ -20,7 +20,17 @@ namespace Briririx.Services.History
             MIN = 0x2,        
             MAX = 0x4,
             ALL = ACT | MIN | MAX,
-            MIN_MAX = MIN | MAX
+            MIN_MAX = MIN | MAX,
+            /// <summary>
+            /// The names the FDH-1 history records (056) give them: the value of the report
+            /// period, its minimum, its maximum, both, and the state that held in the period (one
+            /// value).
+            /// </summary>
+            Report = ACT,
+            ReportMin = MIN,
+            ReportMax = MAX,
+            ReportMinMax = MIN_MAX,
+            ReportMode = ACT
         };
                
         public HistoryDataElement(string _tag, HT_Common _protoType, HistoryDataElement.Mask _mask, string _unit, double _sFactor)

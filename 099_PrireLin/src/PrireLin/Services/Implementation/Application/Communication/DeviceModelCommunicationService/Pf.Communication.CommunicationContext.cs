@@ -106,6 +106,13 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
             Startup,
             SubscriptionBased,
             Update,
+            /// <summary>
+            /// The refresh types the FDH-1 device model (056) names.
+            /// </summary>
+            Burst,
+            DeviceReboot,
+            OnDemand,
+            ValueBased,
         }
     }//CommunicationContext
 }
