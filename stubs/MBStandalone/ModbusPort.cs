@@ -1,26 +1,102 @@
 // Stand-in for the MBStandalone library: the direct MODBUS connection to a device on a serial
 // (COM/USB) port, which the ALVATEC comm server's direct port uses when no ALVATEC server is in
-// between. No such device is attached here: the port is opened as the operating system has it
-// (opening a port that does not exist fails as with the library), and the MODBUS RTU framing of
-// the device is not part of the stand-in, so a request on an opened port fails with an IOException.
+// between. A serial port is opened as the operating system has it (opening a port that does not
+// exist fails as with the library); no device is attached there, and the MODBUS RTU framing of the
+// device is not part of the stand-in, so a request on an opened serial port fails with an
+// IOException. A USB port ("USB_VID=<vid>_PID=<pid>_SERNR=<serial>") is the USBXpress device of
+// that serial number (SiUSBXp.dll, under Mono the FDH-1 device stand-in of stubs/SiUSBXp): an
+// encapsulated interface transport request goes to it as one PDU (address, function code, MEI
+// type, MEI data) and its answer comes back as the response.
 // Built into Suite (it takes AlleLix's MODBUS types), not into Stubs.
 using System;
 using System.IO;
 using System.IO.Ports;
+using System.Text;
 using AlleLix;
+using SIUSBXP_DLL;
 
 namespace MBStandalone
 {
     public class ModbusPort : IDisposable
     {
+        private const string UsbPortPrefix = "USB_VID=";
+
         private SerialPort _port;
+        private IntPtr _usbHandle = IntPtr.Zero;
+        private readonly string _portName;
 
         /// <param name="comPortName">the serial port the device is on (e.g. "COM3")</param>
         /// <param name="bypassZenraFenBlockModeChecks">skip the device's block mode checks</param>
         public ModbusPort(string comPortName, bool bypassZenraFenBlockModeChecks)
         {
+            _portName = comPortName;
+            if (comPortName.StartsWith(UsbPortPrefix, StringComparison.Ordinal))
+            {
+                _usbHandle = OpenUsbDevice(comPortName);
+                return;
+            }
             _port = new SerialPort(comPortName);
             _port.Open();
+        }
+
+        /// <summary>
+        /// Opens the USBXpress device whose vendor id, product id and serial number the port name
+        /// gives.
+        /// </summary>
+        private static IntPtr OpenUsbDevice(string portName)
+        {
+            string[] parts = portName.Split('_');
+            string vid = null, pid = null, serial = null;
+            foreach (string part in parts)
+            {
+                if (part.StartsWith("VID=")) vid = part.Substring(4);
+                else if (part.StartsWith("PID=")) pid = part.Substring(4);
+                else if (part.StartsWith("SERNR=")) serial = portName.Substring(portName.IndexOf("SERNR=", StringComparison.Ordinal) + 6);
+            }
+            uint count = 0;
+            if (SIUSBXP.SI_GetNumDevices(ref count) == 0)
+            {
+                for (uint i = 0; i < count; i++)
+                {
+                    if (ProductString(i, 3) == vid && ProductString(i, 4) == pid && ProductString(i, 0) == serial)
+                    {
+                        IntPtr handle = IntPtr.Zero;
+                        if (SIUSBXP.SI_Open(i, ref handle) == 0)
+                            return handle;
+                        break;
+                    }
+                }
+            }
+            throw new IOException("The USB device " + portName + " is not attached");
+        }
+
+        private static string ProductString(uint device, uint flags)
+        {
+            StringBuilder sb = new StringBuilder(128);
+            return SIUSBXP.SI_GetProductString(device, sb, flags) == 0 ? sb.ToString() : null;
+        }
+
+        private ModbusResponse UsbRequestResponse(ModbusRequest request)
+        {
+            MBReadEncapsulatedReq mei = request as MBReadEncapsulatedReq;
+            if (mei == null)
+                throw new IOException("No MODBUS device answers " + request + " on " + _portName);
+            byte[] meiData = mei.MeiData ?? new byte[0];
+            byte[] pdu = new byte[3 + meiData.Length];
+            pdu[0] = mei.ModbusAddress;
+            pdu[1] = 0x2B;
+            pdu[2] = mei.MeiType;
+            meiData.CopyTo(pdu, 3);
+            uint written = 0, read = 0;
+            byte[] answer = new byte[260];
+            if (SIUSBXP.SI_Write(_usbHandle, pdu, (uint)pdu.Length, ref written, IntPtr.Zero) != 0
+                || SIUSBXP.SI_Read(_usbHandle, answer, (uint)answer.Length, ref read, IntPtr.Zero) != 0 || read < 3)
+                throw new IOException("The USB device " + _portName + " does not answer");
+            if ((answer[1] & 0x80) != 0)
+                throw new IOException("The USB device " + _portName + " answers with the MODBUS exception " + answer[2]);
+            byte[] data = new byte[read - 3];
+            Array.Copy(answer, 3, data, 0, data.Length);
+            return new MBReadEncapsulatedRes(answer[0], mei.Reference, answer[2], data);
         }
 
         /// <summary>
@@ -43,8 +119,15 @@ namespace MBStandalone
 
         public ModbusResponse[] ModbusRequestResponse(ModbusRequest[] requests)
         {
-            if (_port == null)
+            if (_port == null && _usbHandle == IntPtr.Zero)
                 throw new ObjectDisposedException("ModbusPort");
+            if (_usbHandle != IntPtr.Zero)
+            {
+                ModbusResponse[] responses = new ModbusResponse[requests.Length];
+                for (int i = 0; i < requests.Length; i++)
+                    responses[i] = UsbRequestResponse(requests[i]);
+                return responses;
+            }
             throw new IOException("No MODBUS device answers on " + _port.PortName);
         }
 
@@ -54,6 +137,11 @@ namespace MBStandalone
             {
                 _port.Dispose();
                 _port = null;
+            }
+            if (_usbHandle != IntPtr.Zero)
+            {
+                SIUSBXP.SI_Close(_usbHandle);
+                _usbHandle = IntPtr.Zero;
             }
         }
     }
