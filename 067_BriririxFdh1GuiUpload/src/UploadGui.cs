@@ -21,7 +21,7 @@ using Briririx.Fdh1.Shared.Controls;
 using Briririx.Fdh1.Shared.Database;
 using Briririx.Fdh1.Shared.Interfaces;
 using Briririx.DataTypes.Fdh1;
-using Briririx.DataTypes.MeasurePositionEnumList;
+using static Briririx.DataTypes.MeasurePositionEnumList;
 using Briririx.DataTypes.Snapshot.DataStore;
 
 namespace Briririx.Fdh1.Gui.Upload

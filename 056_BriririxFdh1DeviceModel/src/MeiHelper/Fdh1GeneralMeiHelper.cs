@@ -4,7 +4,6 @@ using System.Text;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Infrastructure.Helper;
 using Briririx.DataTypes.Snapshot;
-using STEQuality = Briririx.DataTypes.SegmentQuality.STEQuality;
 
 namespace Briririx.Fdh1.DeviceModel.MeiHelper
 {

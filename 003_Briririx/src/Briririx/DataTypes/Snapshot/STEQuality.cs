@@ -13,6 +13,18 @@ namespace Briririx.DataTypes.Snapshot
 		Unknown,
 		Good,
 		MaintenanceRequired,
-		OutOfSpec
+		OutOfSpec,
+
+		/// <summary>
+		/// The quality states of the FDH-1's snapshots (QS4/QS2, parsed by 056's
+		/// Fdh1GeneralMeiHelper), in the order of the device's QS4 codes.
+		/// </summary>
+		Normal,
+		Suspect,
+		Failed,
+		Bad,
+		Alternative,
+		Blinking,
+		NoValue
 	}
 }
