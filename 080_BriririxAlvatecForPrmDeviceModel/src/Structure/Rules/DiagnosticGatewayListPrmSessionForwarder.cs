@@ -1,7 +1,6 @@
 using System;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using Briririx.Shared.DataObjects.Containers;
 using PrireLin.Frameworks.DataObjects;
 using System.Xml;
 using PrireLin.Frameworks.DataObjects.Framework;
@@ -72,8 +71,8 @@ namespace Briririx.AlvatecForPrm.DeviceModel.Structure.Rules
                 if (tokenElement != null)
                 {
                     // A gateway counts as used when the topology has a Port whose Address equals
-                    // its IP combined as a HART port address.
-                    PortAddress portAddress = new PortAddress(sourceValues[i].IPAddress, PortAddress.EnumPortType.HART);
+                    // its IP combined as a diagnostic gateway port address.
+                    PortAddress portAddress = new PortAddress(sourceValues[i].IPAddress, PortAddress.EnumPortType.DiagnosticGateway);
 
                     values[i].IsUsedInTopology = tokenElement.SelectSingleNode(string.Format("Port[@Address='{0}']",
                         portAddress.CombinedAddress)) == null ? false : true;

@@ -94,7 +94,7 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Builder
 			const string NODE_ASSET = "Node_asset";
 
 			XmlDocument workingCopy = new XmlDocument();
-			Stream stream = BrinoLin.Infrastructure.Localization.ResourceManager.GetEmbeddedResourceFromAssembly(typeof(Briririx.AlvatecForPrm.ProjectBuilder.Controls.PRMControl), "Briririx.AlvatecForPrm.OfflineGui.Resources.mimosa_template.xml");
+			Stream stream = BrinoLin.Infrastructure.Localization.ResourceManager.GetEmbeddedResourceFromAssembly(typeof(MimosaBuilder), "Briririx.AlvatecForPrm.OfflineGui.Resources.mimosa_template.xml");
 			workingCopy.Load(stream);
 			_nsManager = new XmlNamespaceManager(workingCopy.NameTable);
 			_nsManager.AddNamespace("ns", workingCopy.DocumentElement.NamespaceURI);

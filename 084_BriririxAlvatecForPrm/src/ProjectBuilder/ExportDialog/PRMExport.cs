@@ -12,6 +12,8 @@ using Briririx.Shared.Gui.ProjectBuilder.Builder;
 
 namespace Briririx.AlvatecForPrm.ProjectBuilder.ExportDialog
 {
+	// The class, not the root namespace of the same name (one assembly holds both here).
+	using ALVATEC = Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC;
 	/// <summary>
 	/// Export dialog that runs the Mimosa, report and bitmap builders for one ALVATEC and shows the
 	/// settings of the first two in property grids.
