@@ -1,9 +1,11 @@
 // Stand-in for the PerpetuumSoft Reporting library (PerpetuumSoft.Reporting.Components.ReportSlot):
 // a report template and its rendering. The stand-in renderer does no layout or scripting: the
 // document lists the template's lines, each "[name]" in them replaced by the text of the manager's
-// data source of that name.
+// data source of that name ("[name.Member...]": of that member path on it).
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Text.RegularExpressions;
 using PerpetuumSoft.Reporting.DOM;
 using PerpetuumSoft.Reporting.Rendering;
 
@@ -96,12 +98,25 @@ namespace PerpetuumSoft.Reporting.Components
         {
             if (Manager == null || Manager.DataSources == null)
                 return line;
-            foreach (string name in Manager.DataSources.Names)
+            // "[name]" is the data source's text, "[name.Member.Member]" that of a property or field
+            // path on it; a name that is no data source stays as it is.
+            return Regex.Replace(line, @"\[([^\[\].]+)((\.\w+)*)\]", delegate(Match m)
             {
-                object value = Manager.DataSources[name];
-                line = line.Replace("[" + name + "]", value == null ? string.Empty : value.ToString());
-            }
-            return line;
+                if (Array.IndexOf(Manager.DataSources.Names, m.Groups[1].Value) < 0)
+                    return m.Value;
+                object value = Manager.DataSources[m.Groups[1].Value];
+                foreach (string member in m.Groups[2].Value.Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    if (value == null)
+                        break;
+                    PropertyInfo property = value.GetType().GetProperty(member);
+                    FieldInfo field = property == null ? value.GetType().GetField(member) : null;
+                    if (property == null && field == null)
+                        throw new InvalidOperationException("The report's data source has no member " + m.Value + ".");
+                    value = property != null ? property.GetValue(value, null) : field.GetValue(value);
+                }
+                return value == null ? string.Empty : value.ToString();
+            });
         }
     }
 }
