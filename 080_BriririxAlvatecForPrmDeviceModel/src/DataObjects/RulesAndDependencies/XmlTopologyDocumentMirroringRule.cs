@@ -39,7 +39,7 @@ namespace Briririx.AlvatecForPrm.DeviceModel.DataObjects.RulesAndDependencies
       XmlDocumentDataObject xmlTopologyDocumentObject = Arguments[0] as XmlDocumentDataObject;
       AlvatecTopologyObject targetObject = DataObject as AlvatecTopologyObject;
       TEAlvatec alvatec = targetObject.Value;
-      alvatec.ConfigType = ConfigType.CONFIG_DNA;
+      alvatec.ConfigType = ConfigType.Prm;
       XmlDocument doc = xmlTopologyDocumentObject.Value;
 
       // The tree is rebuilt from scratch, so ports removed from the XML also disappear from the

@@ -21,6 +21,12 @@ namespace Briririx.DataTypes.ALVATECTopology
 			set { _revision = value; }
 		}
 
+		/// <summary>
+		/// The configuration type the ALVATEC server is given with the topology (Default unless set,
+		/// e.g. the PRM settings of the AlvatecForPrm device model).
+		/// </summary>
+		public AlleLix.ConfigType ConfigType { get; set; }
+
 		public void IncreaseRevision()
 		{
 			_revision++;
@@ -178,7 +184,7 @@ namespace Briririx.DataTypes.ALVATECTopology
 				}
 				ports.Add(new AlleLix.ConfigPort(new AlleLix.PortHandle(port.Address.CombinedAddress, port.Tag), dmas.ToArray()));
 			}
-			return new AlleLix.ALVATECConfig(Tag, _revision, AlleLix.ConfigType.Default, ports.ToArray());
+			return new AlleLix.ALVATECConfig(Tag, _revision, ConfigType, ports.ToArray());
 		}
 
 		/// <summary>
