@@ -29,8 +29,9 @@ using Briririx.Shared.Gui.ProjectBuilder.Settings;
 
 namespace Briririx.Shared.Gui.ProjectBuilder.Controls
 {
-    // The class, not the root namespace of the same name (one assembly holds both here).
+    // The classes, not the namespaces of the same names (one assembly holds both here).
     using ALVATEC = Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC;
+    using Adm = Briririx.Shared.Gui.ProjectBuilder.Data.Adm;
 
     /// <summary>
     /// Base editor for an ALVATEC topology shown as a tree of ports, modules and tags. It is

@@ -37,6 +37,9 @@ using PrireLin.Frameworks.GUIBase.StandardControls;
 
 namespace Briririx.AlvatecForPrm.ProjectBuilder.Controls
 {
+	// The classes, not the namespaces of the same names (one assembly holds both here).
+	using ALVATEC = Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC;
+	using Adm = Briririx.Shared.Gui.ProjectBuilder.Data.Adm;
 	/// <summary>
 	///   Main documentation class.
 	/// </summary>
