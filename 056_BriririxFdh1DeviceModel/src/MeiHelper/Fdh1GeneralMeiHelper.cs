@@ -4,7 +4,6 @@ using System.Text;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Infrastructure.Helper;
 using Briririx.DataTypes.Snapshot;
-using Briririx.DataTypes.SegmentQuality;
 
 namespace Briririx.Fdh1.DeviceModel.MeiHelper
 {
