@@ -858,7 +858,6 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		private sealed class InPlaceSequence
 		{
 			public readonly System.Threading.AutoResetEvent Resumed = new System.Threading.AutoResetEvent(false);
-			public bool WasSuspended;
 		}
 
 		private static readonly Dictionary<SequenceContext, InPlaceSequence> _InPlaceSequences = new Dictionary<SequenceContext, InPlaceSequence>();
@@ -926,7 +925,6 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		public static void After(SequenceContext context)
 		{
 			InPlaceSequence sequence = getInPlaceSequence(context);
-			sequence.WasSuspended = true;
 			if (System.Windows.Forms.Application.MessageLoop)
 			{
 				while (!sequence.Resumed.WaitOne(20))
@@ -942,20 +940,26 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		}
 
 		/// <summary>
-		/// Ends the sequence started last on this thread; a parent that waits on it is continued.
+		/// Ends the sequence started last on this thread. Its parent, whose step is still running
+		/// below it on this thread, takes its result and does not stop at its yield, as after a
+		/// child that ended at once.
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static void ExitSequence()
 		{
 			SequenceContext context = _InPlaceStack.Pop();
-			InPlaceSequence sequence = getInPlaceSequence(context);
 			lock (_InPlaceSequences)
 			{
 				_InPlaceSequences.Remove(context);
 			}
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+			SequenceContext parentContext = context.ContextInformation.ParentSequenceContext;
 			finalizeExecution(context);
-			updateParentContext(context, sequence.WasSuspended);
+			updateParentContext(context, false);
+			if (parentContext != null)
+			{
+				parentContext.BreakAfterYield = false;
+			}
 		}
 
 		[SequenceImplementationFound]
