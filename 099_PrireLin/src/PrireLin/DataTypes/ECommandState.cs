@@ -17,7 +17,7 @@ namespace PrireLin.DataTypes
 		Error,
 		Canceled,
 		/// <summary>
-		/// Names of Success, Error and Canceled that the device models' command handling writes.
+		/// Names of Success, Error, Canceled and Active that the device models' command handling writes.
 		/// </summary>
 		CS_DONE = Success,
 		Finished = Success,
@@ -28,6 +28,7 @@ namespace PrireLin.DataTypes
 		FinishedWithError = Error,
 		ExecutionFinishedWithError = Error,
 		Aborted = Canceled,
+		Running = Active,
 
 		/// <summary>Starts the command (as Start).</summary>
 		Initiate = Start

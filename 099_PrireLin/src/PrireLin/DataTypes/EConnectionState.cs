@@ -42,5 +42,6 @@ namespace PrireLin.DataTypes
         /// The name the ADM firmware update session gives the Disconnected state.
         /// </summary>
         NotConnected = Disconnected,
+        Online = Connected,
     }
 }

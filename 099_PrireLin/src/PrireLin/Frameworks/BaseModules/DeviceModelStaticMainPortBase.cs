@@ -33,7 +33,9 @@ namespace PrireLin.Frameworks.BaseModules
         public enum EDeviceDataState
         {
             Equal,
-            Different
+            Different,
+            NotChanged = Equal,
+            Changed = Different
         }
 
         private readonly Type _onlineDeviceModelType;
@@ -108,7 +110,29 @@ namespace PrireLin.Frameworks.BaseModules
         /// communication), and the direct one (past the communication's queue); null while the
         /// device model is offline.
         /// </summary>
-        public IExplicitDataObjectCommunicationServer ExplicitDataObjectCommunicationServer { get; protected set; }
+        public IExplicitDataObjectCommunicationServer ExplicitDataObjectCommunicationServer
+        {
+            get { return _explicitDataObjectCommunicationServer; }
+            protected set
+            {
+                ExplicitDataObjectCommunicationServer old = _explicitDataObjectCommunicationServer as ExplicitDataObjectCommunicationServer;
+                if (old != null)
+                    old.DataObjectsWritten -= DeviceDataObjectsWritten;
+                _explicitDataObjectCommunicationServer = value;
+                ExplicitDataObjectCommunicationServer written = value as ExplicitDataObjectCommunicationServer;
+                if (written != null)
+                    written.DataObjectsWritten += DeviceDataObjectsWritten;
+            }
+        }
+
+        private IExplicitDataObjectCommunicationServer _explicitDataObjectCommunicationServer;
+
+        /// <summary>
+        /// The device took the values of data objects the explicit communication wrote.
+        /// </summary>
+        protected virtual void DeviceDataObjectsWritten(object sender, DataObjectsWrittenEventArgs e)
+        {
+        }
 
         public IExplicitDataObjectCommunicationServer DirectExplicitDataObjectCommunicationServer { get; protected set; }
 
@@ -154,7 +178,16 @@ namespace PrireLin.Frameworks.BaseModules
         /// </summary>
         public void OnUpDownloadFinished()
         {
-            _offlineDatasetChangedSinceLastUpDownload = false;
+            _offlineDatasetChangedSinceLastUpDownload = IsOfflineDatasetChanged();
+        }
+
+        /// <summary>
+        /// Whether the dataset still differs from the device after an upload or download (it does
+        /// not, unless the device model says otherwise).
+        /// </summary>
+        protected virtual bool IsOfflineDatasetChanged()
+        {
+            return false;
         }
 
         public override IAbstractClient GetServiceClient(string portAliasName, Type requestedService)

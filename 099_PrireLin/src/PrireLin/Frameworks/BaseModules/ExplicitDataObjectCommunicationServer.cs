@@ -32,6 +32,19 @@ namespace PrireLin.Frameworks.BaseModules
             _handle = handle;
         }
 
+        /// <summary>
+        /// The device took the values of the data objects written.
+        /// </summary>
+        public event EventHandler<DataObjectsWrittenEventArgs> DataObjectsWritten;
+
+        private AsyncResult Written(AsyncResult result, IDataObjectBase[] dataObjects)
+        {
+            EventHandler<DataObjectsWrittenEventArgs> handler = DataObjectsWritten;
+            if (handler != null && ResultOf(result).IsSuccess())
+                handler(this, new DataObjectsWrittenEventArgs(dataObjects));
+            return result;
+        }
+
         private sealed class Step
         {
             public Action<int> Send;
@@ -152,6 +165,7 @@ namespace PrireLin.Frameworks.BaseModules
         {
             Write(context, 0, new[] { Value(dataObject, ((DataObjectBase)dataObject).DeviceValue, 1) }, delegate(AsyncResult result)
             {
+                Written(result, new[] { dataObject });
                 return new ExplicitDataObjectCommunicationClientData.WriteDataObjectResponse(result.RequestIdentifier, ResultOf(result), dataObject);
             });
         }
@@ -189,6 +203,7 @@ namespace PrireLin.Frameworks.BaseModules
                 parameters[i] = Value(dataObjects[i], values[i], i + 1);
             Write(context, clientRef, parameters, delegate(AsyncResult result)
             {
+                Written(result, dataObjects);
                 return new ExplicitDataObjectCommunicationClientData.WriteMultipleDataObjectsResponse(result.RequestIdentifier, ResultOf(result), clientRef, dataObjects);
             });
         }

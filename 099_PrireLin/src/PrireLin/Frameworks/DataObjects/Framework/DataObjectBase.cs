@@ -648,6 +648,14 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				Help = ((ConstantHelpAttribute)attribute).Help;
 			}
+			else if (attribute is Documentation.Labels.LabelAttribute)
+			{
+				Label = ((Documentation.Labels.LabelAttribute)attribute).Text;
+			}
+			else if (attribute is Documentation.Labels.HelpTextAttribute)
+			{
+				Help = ((Documentation.Labels.HelpTextAttribute)attribute).Text;
+			}
 			else if (attribute is ConstantErrorHelpAttribute)
 			{
 				ErrorHelp = ((ConstantErrorHelpAttribute)attribute).ErrorHelp;
