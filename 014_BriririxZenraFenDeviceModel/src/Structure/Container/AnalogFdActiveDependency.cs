@@ -44,11 +44,11 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
             // When both limits are infinite, no limit is configured and the status is NA. If only
             // one limit is infinite, the active bit still decides.
             if (double.IsInfinity(lolo.Value) && double.IsInfinity(hihi.Value))
-                status.Value = ENamurStatus.NA;
+                status.Value = ENamurStatus.Disabled;
             else
                 if (thresholdField.Value)
                     status.Value = failure;
-                else status.Value = ENamurStatus.OK;
+                else status.Value = ENamurStatus.Ok;
             // The status is synchronized only when the bitfield and both limits are synchronized.
             status.IsSourceSynchronized = activeList.IsSourceSynchronized && lolo.IsSourceSynchronized && hihi.IsSourceSynchronized;
         }

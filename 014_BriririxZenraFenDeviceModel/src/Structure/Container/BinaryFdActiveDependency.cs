@@ -47,10 +47,10 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
             // An unmapped signal is NA regardless of its active bit. A mapped signal reports
             // failure when active and OK otherwise.
             if( !mapField.Value )
-                status.Value = ENamurStatus.NA;
+                status.Value = ENamurStatus.Disabled;
             else if (thresholdField.Value)
                 status.Value = failure;
-            else status.Value = ENamurStatus.OK;
+            else status.Value = ENamurStatus.Ok;
             // The status is synchronized only when both bitfields are.
             status.IsSourceSynchronized = signalmap.IsSourceSynchronized && supervisioned_signal.IsSourceSynchronized; 
         }

@@ -38,7 +38,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         public override void Calculate(object sender)
         {
             GenericNonExtendableEnumerationDataObject<ENamurStatus> sourceWorst = (GenericNonExtendableEnumerationDataObject<ENamurStatus>)DataObject;
-            ENamurStatus worst = ENamurStatus.normal; 
+            ENamurStatus worst = ENamurStatus.None; 
             for(int i = 0; i < Arguments.Length; i++)
             {
                 GenericNonExtendableEnumerationDataObject<ENamurStatus> ns = (GenericNonExtendableEnumerationDataObject<ENamurStatus>)Arguments[i];

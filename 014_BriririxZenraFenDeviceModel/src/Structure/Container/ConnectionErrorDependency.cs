@@ -43,11 +43,11 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
             // When no masked bit is set, the status is NA. For example, with mask 0x4 and code
             // 0x3, it is NA whatever the flag says.
             if ((code.Value & mask) == 0)
-                target.Value = ENamurStatus.NA;
+                target.Value = ENamurStatus.Disabled;
             else if (errorFlag.Value)
                 target.Value = ENamurStatus.SimulationMode;
             else
-                target.Value = ENamurStatus.OK;
+                target.Value = ENamurStatus.Ok;
             // The target counts as synchronized only when both the code and the flag are.
             target.IsSourceSynchronized = code.IsSourceSynchronized && errorFlag.IsSourceSynchronized;
         }

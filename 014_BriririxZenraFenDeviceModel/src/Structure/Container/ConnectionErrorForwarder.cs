@@ -54,7 +54,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
             // True maps to M and false maps to A; there is no third outcome.
             if (source.Value)
             {
-                destinationDO.Value = ENamurStatus.M;
+                destinationDO.Value = ENamurStatus.MaintenanceRequired;
             }
             else
             {

@@ -11,7 +11,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
     /// Base for both frequency inputs. Value always shows in the frequency unit with a dynamic
     /// label. Subclasses add the MR and OOS limit paths.
     /// </summary>
-    [ProcessClassAttributes, ApplyTo("Value", typeof(DynamicAttributeAttribute), "Label"), ApplyTo("Value", typeof(ConstantUnitAttribute), UnitEnum.Frequency)]
+    [ProcessClassAttributes, ApplyTo("Value", typeof(DynamicAttributeAttribute), "Label"), ApplyTo("Value", typeof(ConstantUnitAttribute), UnitEnum.Hz)]
     public class FreqInputDS65DataObject : FormatedDS65DataObject
     { 
         #region Label

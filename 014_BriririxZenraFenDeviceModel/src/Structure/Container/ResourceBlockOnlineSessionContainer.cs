@@ -200,14 +200,14 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         void ActivateWriteLock_ExecuteCommandEvent(object sender, CommandExecutionEventArgs e)
         {
             SequenceContext context = new SequenceContext(_sequenceDomain);
-            ((FFResourceBlockOfflineContainer)FFResourceBlockParameters).WRITE_LOCK.Value = EResourceWriteLock.cLockEnabled;
+            ((FFResourceBlockOfflineContainer)FFResourceBlockParameters).WRITE_LOCK.Value = EResourceWriteLock.Locked;
             Sequence_WriteParameter(context, ((FFResourceBlockOfflineContainer)FFResourceBlockParameters).WRITE_LOCK, e.Command);
         }
 
         void RemoveWriteLock_ExecuteCommandEvent(object sender, CommandExecutionEventArgs e)
         {
             SequenceContext context = new SequenceContext(_sequenceDomain);
-            ((FFResourceBlockOfflineContainer)FFResourceBlockParameters).WRITE_LOCK.Value = EResourceWriteLock.cLockDisabled;
+            ((FFResourceBlockOfflineContainer)FFResourceBlockParameters).WRITE_LOCK.Value = EResourceWriteLock.Unlocked;
             Sequence_WriteParameter(context, ((FFResourceBlockOfflineContainer)FFResourceBlockParameters).WRITE_LOCK, e.Command);
         }
 
@@ -306,7 +306,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
                     new BrinoLin.BasicDataTypes.LocalizedStringValue("Briririx.ZenraFen.DeviceModel.Strings", "ResourceBlock.ActivateFDSimulate.Errortitle", "c8cda403-a16d-4acf-b055-f367f267301c", "Activating ENABLE_DISABLE not allowed", "Messagetitle when Activate FD_SIMULATE.ENABLE_DISABLE is not allowed"),
                     new BrinoLin.BasicDataTypes.LocalizedStringValue("Briririx.ZenraFen.DeviceModel.Strings", "ResourceBlock.ActivateFDSimulate.Errormessage", "0838165b-b029-488b-aaab-d6321c655196", "Activating FD_SIMULATE.ENABLE_DISABLE is not allowed. Activate the simulate switch on the IO Board and ensure that the BLOCK_ERR.SimulateActive bit is set.", "Messagetext when Activate FD_SIMULATE.ENABLE_DISABLE is not allowed."),
                     InputDialogIcon.Information,
-                    InputDialogButtons.OK,
+                    InputDialogButtons.Ok,
                     InputDialogButton.OK);
                 context.Yield();
                 if (context.WaitForResponse(1))

@@ -12,16 +12,19 @@ using System;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
 {
+	using ProtocolSpecific = PrireLin.Frameworks.DataObjects.ProtocolSpecific;
+	using RulesAndDependencies = PrireLin.Frameworks.DataObjects.RulesAndDependencies;
+	using Filters = PrireLin.Frameworks.DataObjects.Filters;
 	// Device Parameter LC_IO_CONFIG_SETTINGS.BINARY_INPUT_1_SETTINGS   ID 4205 CP T R 
 
-	[ApplyToAttribute("HI_MR", typeof(ConstantUnitAttribute), new Object[] { UnitEnum.UNITLESS })]
+	[ApplyToAttribute("HI_MR", typeof(ConstantUnitAttribute), new Object[] { UnitEnum.Undefined })]
 	[ApplyToAttribute("HI_HI_OOS", typeof(RulesAndDependencies.ApplicableIfArgumentsAndParametersEqualAttribute), new Object[] { EConstraintDependencyUsage.IfOneIsTrue, "PORT_USAGE", true })]
-	[ApplyToAttribute("LO_MR", typeof(ConstantUnitAttribute), new Object[] { UnitEnum.UNITLESS })]
+	[ApplyToAttribute("LO_MR", typeof(ConstantUnitAttribute), new Object[] { UnitEnum.Undefined })]
 	[ApplyToAttribute("HYSTERESIS", typeof(RulesAndDependencies.ApplicableIfArgumentsAndParametersEqualAttribute), new Object[] { EConstraintDependencyUsage.IfOneIsTrue, "PORT_USAGE", true })]
 	[ApplyToAttribute("LO_LO_OOS", typeof(RulesAndDependencies.ApplicableIfArgumentsAndParametersEqualAttribute), new Object[] { EConstraintDependencyUsage.IfOneIsTrue, "PORT_USAGE", true })]
-	[ApplyToAttribute("HI_HI_OOS", typeof(ConstantUnitAttribute), new Object[] { UnitEnum.UNITLESS })]
-	[ApplyToAttribute("LO_LO_OOS", typeof(ConstantUnitAttribute), new Object[] { UnitEnum.UNITLESS })]
-	[ApplyToAttribute("HYSTERESIS", typeof(ConstantUnitAttribute), new Object[] { UnitEnum.UNITLESS })]
+	[ApplyToAttribute("HI_HI_OOS", typeof(ConstantUnitAttribute), new Object[] { UnitEnum.Undefined })]
+	[ApplyToAttribute("LO_LO_OOS", typeof(ConstantUnitAttribute), new Object[] { UnitEnum.Undefined })]
+	[ApplyToAttribute("HYSTERESIS", typeof(ConstantUnitAttribute), new Object[] { UnitEnum.Undefined })]
 	[ApplyToAttribute("HI_MR", typeof(RulesAndDependencies.ApplicableIfArgumentsAndParametersEqualAttribute), new Object[] { EConstraintDependencyUsage.IfOneIsTrue, "PORT_USAGE", true })]
 	[ApplyToAttribute("LO_MR", typeof(RulesAndDependencies.ApplicableIfArgumentsAndParametersEqualAttribute), new Object[] { EConstraintDependencyUsage.IfOneIsTrue, "PORT_USAGE", true })]
 	[ProcessClassAttributesAttribute()]
@@ -86,7 +89,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
 				// such as "BI1" becomes "BI1" followed by 13 spaces and still covers the whole
 				// slot.
 				string tag = this.TAG.Value.PadRight(16);
-				byte[] tagValue = (Filters.ByteArrayToASCIIString.Reverse(new StringValue(tag))).Value;
+				byte[] tagValue = ((ByteArrayValue)new Filters.ByteArrayToASCIIString().Reverse(new StringValue(tag))).Value;
 
 				// The copy length is the converted length, so a tag longer than 16 characters
 				// would run into byte 16 or past the array end; the 16-character validation on TAG
@@ -113,7 +116,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
 				// A shorter buffer is rejected; any bytes past index 36 are ignored.
 				DbC.Require(this, byteValue.Length >= 37, message: "Expected 37 bytes, but received "+byteValue.Length);
 
-				this.TAG.DeviceValue = new StringValue(Filters.ByteArrayToASCIIString.Forward(new ByteArrayValue(byteValue.GetRangeL(0, 16))).Value.TrimEnd(new char[] { }));
+				this.TAG.DeviceValue = new StringValue(((StringValue)new Filters.ByteArrayToASCIIString().Forward(new ByteArrayValue(byteValue.GetRangeL(0, 16)))).Value.TrimEnd(new char[] { }));
 				// The option byte is reversed again before masking, so the masks match those used
 				// when writing. OPTIONS keeps only bits 0-1 here (0x03), while record 3 keeps bits
 				// 0-3.

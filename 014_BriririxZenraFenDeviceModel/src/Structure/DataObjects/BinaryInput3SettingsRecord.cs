@@ -11,6 +11,9 @@ using System;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
 {
+	using ProtocolSpecific = PrireLin.Frameworks.DataObjects.ProtocolSpecific;
+	using RulesAndDependencies = PrireLin.Frameworks.DataObjects.RulesAndDependencies;
+	using Filters = PrireLin.Frameworks.DataObjects.Filters;
 	// Device Parameter LC_IO_CONFIG_SETTINGS.BINARY_INPUT_3_SETTINGS   ID 4207 CP T R 
 
 	public class BinaryInput3SettingsRecord : PrireLin.Frameworks.DataObjects.Framework.SimpleRecordDataObjectBase
@@ -59,7 +62,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
 				byte[] transformed = new byte[17];
 
 				string tag = this.TAG.Value.PadRight(16);
-				byte[] tagValue = (Filters.ByteArrayToASCIIString.Reverse(new BrinoLin.BasicDataTypes.StringValue(tag))).Value;
+				byte[] tagValue = ((ByteArrayValue)new Filters.ByteArrayToASCIIString().Reverse(new BrinoLin.BasicDataTypes.StringValue(tag))).Value;
 
 				// The copy length is the converted length, so the 16-character limit on TAG is
 				// what keeps the tag out of the option byte.
@@ -80,7 +83,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
 				// Any bytes past index 16 are ignored.
 				DbC.Require(this, byteValue.Length >= 17, message: "Require 17 bytes, but received "+byteValue.Length);
 
-				this.TAG.DeviceValue = new StringValue(Filters.ByteArrayToASCIIString.Forward(new ByteArrayValue(byteValue.GetRangeL(0, 16))).Value.TrimEnd(new char[] { }));
+				this.TAG.DeviceValue = new StringValue(((StringValue)new Filters.ByteArrayToASCIIString().Forward(new ByteArrayValue(byteValue.GetRangeL(0, 16)))).Value.TrimEnd(new char[] { }));
 				// OPTIONS takes bits 0-3 (0x0F) here. In record 1, bit 3 is the separate
 				// frequency-input flag instead.
 				this.OPTIONS.DeviceValue = new U32Value((uint)(BitShifter.ReverseBits(byteValue.Value[16]) & 0x0F));

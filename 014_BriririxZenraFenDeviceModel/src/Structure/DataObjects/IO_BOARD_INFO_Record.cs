@@ -33,7 +33,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
                             byte[] values = new byte[17];
                             values[0] = Convert.ToByte((BOARD_TYPE.DeviceValue as I32Value).Value);
 
-                            var board_sw_rev_bytes = (ByteArrayToASCIIString.Reverse(BOARD_SW_REVISION.DeviceValue as StringValue) as ByteArrayValue)
+                            var board_sw_rev_bytes = (new ByteArrayToASCIIString().Reverse(BOARD_SW_REVISION.DeviceValue as StringValue) as ByteArrayValue)
                                 .Value;
                             // The revision string is copied at its encoded length. The unused
                             // bytes of the 16-byte field stay zero, and a string longer than 16
@@ -50,7 +50,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
 
                             BOARD_TYPE.DeviceValue = new I32Value(byteArray.Value[0]);
                             // Bytes 1 to 16 are decoded as ASCII to give the revision text.
-                            BOARD_SW_REVISION.DeviceValue = ByteArrayToASCIIString.Forward(new ByteArrayValue(byteArray.GetRangeL(1, 16), false));
+                            BOARD_SW_REVISION.DeviceValue = new ByteArrayToASCIIString().Forward(new ByteArrayValue(byteArray.GetRangeL(1, 16), false));
 			}
 		}
 	}

@@ -49,7 +49,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
                 string LocalTag = TAG.Value.PadRight(16);
 
                 // Fill Tag
-                byte[] ReturnTag = ((ByteArrayValue)ByteArrayToASCIIString.Reverse(new StringValue(LocalTag))).Value;
+                byte[] ReturnTag = ((ByteArrayValue)new ByteArrayToASCIIString().Reverse(new StringValue(LocalTag))).Value;
                 Array.Copy(ReturnTag, 0, Return, 0, ReturnTag.Length);
 
 
@@ -65,7 +65,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
 
                 // TrimEnd drops the padding spaces, so a tag that really ends in spaces does not
                 // survive a round trip.
-                TAG.DeviceValue = new StringValue(((StringValue)ByteArrayToASCIIString.Forward(new ByteArrayValue(Value.GetRangeL(0, 16), false))).Value.TrimEnd());
+                TAG.DeviceValue = new StringValue(((StringValue)new ByteArrayToASCIIString().Forward(new ByteArrayValue(Value.GetRangeL(0, 16), false))).Value.TrimEnd());
              
                 OPTIONS.DeviceValue = new U32Value ( BitShifter.ReverseBits( Value.Value[ 16 ] ) );
             }

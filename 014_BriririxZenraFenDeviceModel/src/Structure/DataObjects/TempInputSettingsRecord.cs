@@ -98,7 +98,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
                 string LocalTag = TAG.Value.PadRight(16);
 
                 // Fill Tag
-                byte[] ReturnTag = ((ByteArrayValue)ByteArrayToASCIIString.Reverse(new StringValue(LocalTag))).Value;
+                byte[] ReturnTag = ((ByteArrayValue)new ByteArrayToASCIIString().Reverse(new StringValue(LocalTag))).Value;
                 Array.Copy(ReturnTag, 0, Return, 0, ReturnTag.Length);
                 // Bit value 8 carries PORT_USAGE in the unreversed byte; the setter reads it back
                 // from the same position.
@@ -130,7 +130,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
 
                 // Trailing spaces added by the getter's padding are trimmed, so a round trip
                 // returns the tag the user typed.
-                TAG.DeviceValue = new StringValue(((StringValue)ByteArrayToASCIIString.Forward(new ByteArrayValue(Value.GetRangeL(0, 16), false))).Value.TrimEnd());
+                TAG.DeviceValue = new StringValue(((StringValue)new ByteArrayToASCIIString().Forward(new ByteArrayValue(Value.GetRangeL(0, 16), false))).Value.TrimEnd());
                 PORT_USAGE.DeviceValue = new BooleanValue((BitShifter.ReverseBits(Value.Value[16]) & 8 ) > 0 );
                 // Mask 243 (binary 11110011) keeps every bit except 4 and 8, so the PORT_USAGE bit
                 // never shows up as a binary option.

@@ -97,7 +97,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies
 
         public override CoDIAValue GetDisabledValue()
         {
-            return new U32Value((uint)EBlockStatus.BlockStat_Bad_OutOfService);
+            return new U32Value((uint)Briririx.DataTypes.ZenraFen.BlockOverallStatusBitEnum.OutOfService);
         }
         
         public override CoDIAValue GetEnabledValue()

@@ -63,5 +63,18 @@ namespace PrireLin.DataTypes
         [EnumEntryImageEntry("12px", "DataTypes.Namur.Icons", "DeviceStatus.Failure.12px")]
         [EnumEntryImageEntry("32px", "DataTypes.Namur.Icons", "DeviceStatus.Failure.32px")]
         Failure = 5,
+
+        /// <summary>
+        /// The IO board's limit, simulation and connection states (014's NAMUR states of its inputs); numbers chosen
+        /// here, after Failure.
+        /// </summary>
+        [EnumEntryLabel]
+        LimitBreach1 = 6,
+        [EnumEntryLabel]
+        LimitBreach2 = 7,
+        [EnumEntryLabel]
+        SimulationMode = 8,
+        [EnumEntryLabel]
+        A = 9,
     }
 }

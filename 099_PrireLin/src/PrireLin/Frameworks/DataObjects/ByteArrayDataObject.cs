@@ -13,6 +13,14 @@ namespace PrireLin.Frameworks.DataObjects
 			_value = new ByteArrayValue(new byte[0]);
 		}
 
+		/// <summary>
+		/// Number of bytes of the value.
+		/// </summary>
+		public int Length
+		{
+			get { return Value.Length; }
+		}
+
 		public byte[] Value
 		{
 			get { return ((ByteArrayValue)_value).Value; }

@@ -6,7 +6,7 @@ namespace PrireLin.Frameworks.DataObjects
 	/// The image (resource namespace, id, uuid) a boolean data object field shows while false.
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = false)]
-	public sealed class ConstantFalseImageAttribute : Attribute
+	public sealed class ConstantFalseImageAttribute : Framework.DataObjectDecoratorAttributeBase
 	{
 		private readonly string _namespaceName;
 		private readonly string _id;

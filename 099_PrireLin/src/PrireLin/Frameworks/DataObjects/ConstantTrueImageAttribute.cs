@@ -6,7 +6,7 @@ namespace PrireLin.Frameworks.DataObjects
 	/// The image (resource namespace, id, uuid) a boolean data object field shows while true.
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = false)]
-	public sealed class ConstantTrueImageAttribute : Attribute
+	public sealed class ConstantTrueImageAttribute : Framework.DataObjectDecoratorAttributeBase
 	{
 		private readonly string _namespaceName;
 		private readonly string _id;

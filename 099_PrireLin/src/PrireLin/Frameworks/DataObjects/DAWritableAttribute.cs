@@ -7,7 +7,7 @@ namespace PrireLin.Frameworks.DataObjects
 	/// (the code enables it later).
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = false)]
-	public sealed class DAWritableAttribute : Attribute
+	public sealed class DAWritableAttribute : Framework.DataObjectDecoratorAttributeBase
 	{
 		private bool _initial = true;
 		private bool _freezeSessionBeforeWrite = true;

@@ -19,6 +19,15 @@ namespace PrireLin.Frameworks.DataObjects
 			_value = new DoubleValue(0);
 		}
 
+		/// <summary>
+		/// The value the data object started with; setting it sets the default only, not the value.
+		/// </summary>
+		public double Default
+		{
+			get { return ((DoubleValue)DefaultValue).Value; }
+			set { DefaultValue = new DoubleValue(value); }
+		}
+
 		public double Value
 		{
 			get { return ((DoubleValue)_value).Value; }

@@ -23,6 +23,17 @@ namespace PrireLin.Frameworks.DataObjects
 			_enumType = enumType;
 		}
 
+		/// <summary>
+		/// Only the members of these values are shown.
+		/// </summary>
+		public DynamicEnumerationEnumAttribute(Type enumType, params int[] visibleItems)
+		{
+			_enumType = enumType;
+			VisibleItems = visibleItems;
+		}
+
+		public int[] VisibleItems { get; private set; }
+
 		public Type EnumType
 		{
 			get { return _enumType; }

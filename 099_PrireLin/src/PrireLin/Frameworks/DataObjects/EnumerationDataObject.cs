@@ -56,7 +56,8 @@ namespace PrireLin.Frameworks.DataObjects
 				Type enumType = ((DynamicEnumerationEnumAttribute)attribute).EnumType;
 				if (enumType != null)
 				{
-					_enumEntries = new EnumerationListValue(EnumListGenerator.CreateEnumerationList(enumType));
+					int[] visibleItems = ((DynamicEnumerationEnumAttribute)attribute).VisibleItems;
+					_enumEntries = new EnumerationListValue(visibleItems == null ? EnumListGenerator.CreateEnumerationList(enumType) : EnumListGenerator.CreateEnumerationList(enumType, visibleItems));
 				}
 			}
 			else if (attribute is ConstantEnumerationEnumAttribute)

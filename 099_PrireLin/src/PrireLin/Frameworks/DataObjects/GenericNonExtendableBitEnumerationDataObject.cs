@@ -9,6 +9,15 @@ namespace PrireLin.Frameworks.DataObjects
 	public class GenericNonExtendableBitEnumerationDataObject<T> : BitEnumerationDataObjectBase
 		where T : struct
 	{
+		/// <summary>
+		/// The bits the data object started with; setting it sets the default only, not the value.
+		/// </summary>
+		public T Default
+		{
+			get { return (T)Enum.ToObject(typeof(T), ((BrinoLin.BasicDataTypes.U32Value)DefaultValue).Value); }
+			set { DefaultValue = new BrinoLin.BasicDataTypes.U32Value(Convert.ToUInt32(value)); }
+		}
+
 		public new T Value
 		{
 			get { return (T)Enum.ToObject(typeof(T), base.Value); }

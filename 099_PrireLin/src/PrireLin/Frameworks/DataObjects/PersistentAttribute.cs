@@ -6,7 +6,7 @@ namespace PrireLin.Frameworks.DataObjects
 	/// Marks a data object field whose value is stored with the dataset.
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = false)]
-	public sealed class PersistentAttribute : Attribute
+	public sealed class PersistentAttribute : Framework.DataObjectDecoratorAttributeBase
 	{
 	}
 }

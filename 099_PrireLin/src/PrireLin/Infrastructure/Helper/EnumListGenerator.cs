@@ -136,7 +136,7 @@ namespace PrireLin.Infrastructure.Helper {
 		/// <param name="visibleItems"> Visible items. </param>
 		/// <returns> List of enumeration list entries </returns>
 		[SuppressMessage("Microsoft.Usage", "CA2233:OperationsShouldNotOverflow", MessageId = "i+1"), SuppressMessage("Microsoft.Reliability", "CA2001:AvoidCallingProblematicMethods", MessageId = "System.Reflection.Assembly.LoadWithPartialName")]
-		public static IList<EnumerationListEntry> CreateEnumerationList(Type enumerationType, int[] visibleItems) {
+		public static IList<EnumerationListEntry> CreateEnumerationList(Type enumerationType, params int[] visibleItems) {
 			IList<EnumerationListEntry> entries = CreateEnumerationList(enumerationType);
 			foreach (EnumerationListEntry entryItem in entries) {
 				// Visibility comes only from membership in the array, and any visible attribute is

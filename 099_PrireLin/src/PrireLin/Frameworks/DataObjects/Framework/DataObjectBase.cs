@@ -109,7 +109,20 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// </summary>
 		public bool BypassSessionManagement { get; set; }
 
-		public LocalizedStringValue Label { get; private set; }
+		public LocalizedStringValue Label { get; set; }
+
+		/// <summary>
+		/// The text of the value's unit (rules set it from a unit enumeration).
+		/// </summary>
+		public LocalizedStringValue Unit { get; set; }
+
+		/// <summary>
+		/// A contract check of a rule on this data object: fails (DbC) when the condition is false.
+		/// </summary>
+		public void Require(object sender, bool condition, string message)
+		{
+			DbC.Require(sender, condition, message);
+		}
 
 		public LocalizedStringValue Help { get; private set; }
 

@@ -42,6 +42,11 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		IDataObjectBase GetAttributeDataObject(string attributeName);
 
 		/// <summary>
+		/// A contract check of a rule on this data object: fails (DbC) when the condition is false.
+		/// </summary>
+		void Require(object sender, bool condition, string message);
+
+		/// <summary>
 		/// The help text shown while the value is not valid; a constraint sets the reason it found.
 		/// </summary>
 		LocalizedStringValue ErrorHelp { get; set; }

@@ -8,7 +8,7 @@ namespace PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF
 	/// modes (the FF device refuses the write in any other mode); FFOnlineBlock applies it.
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
-	public sealed class DAWritableInBlockModeAttribute : Attribute
+	public sealed class DAWritableInBlockModeAttribute : PrireLin.Frameworks.DataObjects.Framework.DataObjectDecoratorAttributeBase
 	{
 		private readonly EBlockMode _modes;
 
