@@ -48,7 +48,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
             else
                 if (thresholdField.Value)
                     status.Value = failure;
-                else status.Value = ENamurStatus.Ok;
+                else status.Value = ENamurStatus.OK;
             // The status is synchronized only when the bitfield and both limits are synchronized.
             status.IsSourceSynchronized = activeList.IsSourceSynchronized && lolo.IsSourceSynchronized && hihi.IsSourceSynchronized;
         }

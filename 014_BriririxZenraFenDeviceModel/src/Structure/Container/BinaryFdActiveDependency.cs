@@ -50,7 +50,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
                 status.Value = ENamurStatus.Disabled;
             else if (thresholdField.Value)
                 status.Value = failure;
-            else status.Value = ENamurStatus.Ok;
+            else status.Value = ENamurStatus.OK;
             // The status is synchronized only when both bitfields are.
             status.IsSourceSynchronized = signalmap.IsSourceSynchronized && supervisioned_signal.IsSourceSynchronized; 
         }

@@ -47,7 +47,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
             else if (errorFlag.Value)
                 target.Value = ENamurStatus.SimulationMode;
             else
-                target.Value = ENamurStatus.Ok;
+                target.Value = ENamurStatus.OK;
             // The target counts as synchronized only when both the code and the flag are.
             target.IsSourceSynchronized = code.IsSourceSynchronized && errorFlag.IsSourceSynchronized;
         }

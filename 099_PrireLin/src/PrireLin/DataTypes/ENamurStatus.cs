@@ -65,16 +65,28 @@ namespace PrireLin.DataTypes
         Failure = 5,
 
         /// <summary>
-        /// The IO board's limit, simulation and connection states (014's NAMUR states of its inputs); numbers chosen
-        /// here, after Failure.
+        /// A device found in the configuration that does not answer (the ALVATEC FDT adapter's
+        /// topology server); 6 is the next free value.
         /// </summary>
         [EnumEntryLabel]
-        LimitBreach1 = 6,
+        NOT_CONNECTED = 6,
+
+        /// <summary>
+        /// The name of Ok that the ALVATEC FDT adapter writes.
+        /// </summary>
+        OK = Ok,
+
+        /// <summary>
+        /// The IO board's limit, simulation and connection states (014's NAMUR states of its inputs); numbers chosen
+        /// here, after NOT_CONNECTED.
+        /// </summary>
         [EnumEntryLabel]
-        LimitBreach2 = 7,
+        LimitBreach1 = 7,
         [EnumEntryLabel]
-        SimulationMode = 8,
+        LimitBreach2 = 8,
         [EnumEntryLabel]
-        A = 9,
+        SimulationMode = 9,
+        [EnumEntryLabel]
+        A = 10,
     }
 }

@@ -11,6 +11,12 @@ namespace PrireLin.Frameworks.GUIBase
     {
         void AddObserver(Observer observer);
 
+        /// <summary>Adds each observer of the collection.</summary>
+        void AddObserver(ObserverCollection observers);
+
         void Write(int clientReference, DataPath dataPath, CoDIAValue value);
+
+        /// <summary>Writes the value; done (may be null) hears the answer.</summary>
+        void Write(int clientReference, DataPath dataPath, CoDIAValue value, WriteCompleteNotificationDelegate done);
     }
 }

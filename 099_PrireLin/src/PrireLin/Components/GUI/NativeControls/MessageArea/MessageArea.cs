@@ -1,18 +1,20 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace PrireLin.Components.GUI.NativeControls.MessageArea
 {
     /// <summary>
-    /// Shows a list of messages one below the other. While auto-sized it keeps its width and
+    /// Shows a list of messages one below the other, each with the commands it offers (a click runs one). While auto-sized it keeps its width and
     /// takes the height of its messages, so it has no height while it holds none.
     /// </summary>
     public class MessageArea : Control
     {
-        private const int Spacing = 4;
 
         private readonly MessageCollection _messages = new MessageCollection();
+        private readonly List<KeyValuePair<Rectangle, MessageCommand>> _commandBounds = new List<KeyValuePair<Rectangle, MessageCommand>>();
+        private MessageCommand _hotCommand;
 
         public MessageArea()
         {
@@ -31,6 +33,50 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             get { return _messages; }
         }
 
+        /// <summary>The layout of the area's messages that name none of their own.</summary>
+        public virtual MessageLayout DefaultDefaultMessageLayout
+        {
+            get { return MessageLayout.Heading; }
+        }
+
+        /// <summary>The space between two messages, and between a message's image and its text.</summary>
+        public virtual int DefaultMessageSpacing
+        {
+            get { return 4; }
+        }
+
+        /// <summary>While read-only the commands are shown disabled and none runs.</summary>
+        public bool ReadOnly
+        {
+            get { return _readOnly; }
+            set
+            {
+                _readOnly = value;
+                Invalidate();
+            }
+        }
+
+        private bool _readOnly;
+
+        /// <summary>The space between two messages (DefaultMessageSpacing until set).</summary>
+        public int MessageSpacing
+        {
+            get { return _messageSpacing ?? DefaultMessageSpacing; }
+            set
+            {
+                _messageSpacing = value;
+                MessagesChanged(this, EventArgs.Empty);
+            }
+        }
+
+        private int? _messageSpacing;
+
+        /// <summary>The message's image as laid out: none for the layouts without one.</summary>
+        private static Image ImageOf(MessageTemplate message)
+        {
+            return message.Layout == MessageLayout.TextOnly || message.Layout == MessageLayout.NoIcon ? null : message.Image;
+        }
+
         private void MessagesChanged(object sender, EventArgs e)
         {
             if (AutoSize)
@@ -44,9 +90,45 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             Invalidate();
         }
 
+        /// <summary>The command shown at the point, or null.</summary>
+        private MessageCommand CommandAt(Point point)
+        {
+            foreach (KeyValuePair<Rectangle, MessageCommand> command in _commandBounds)
+            {
+                if (command.Key.Contains(point))
+                {
+                    return command.Value;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>A click on an (enabled) command runs it.</summary>
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            MessageCommand command = CommandAt(e.Location);
+            if (command != null && !_readOnly)
+            {
+                command.Execute();
+            }
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            MessageCommand command = CommandAt(e.Location);
+            Cursor = command != null && command.Enabled ? Cursors.Hand : Cursors.Default;
+            if (command != _hotCommand)
+            {
+                _hotCommand = command;
+                Invalidate();
+            }
+        }
+
         private int TextLeft(MessageTemplate message)
         {
-            return message.Image == null ? Padding.Left : Padding.Left + message.Image.Width + Spacing;
+            return ImageOf(message) == null ? Padding.Left : Padding.Left + message.Image.Width + DefaultMessageSpacing;
         }
 
         private Size MeasureMessage(MessageTemplate message, int width)
@@ -64,7 +146,8 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             {
                 height += TextRenderer.MeasureText(message.Text, Font, new Size(textWidth, int.MaxValue), TextFormatFlags.WordBreak).Height;
             }
-            if (message.Image != null)
+            height += message.Commands.Count * Font.Height;
+            if (ImageOf(message) != null)
             {
                 height = Math.Max(height, message.Image.Height);
             }
@@ -76,7 +159,7 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             int height = 0;
             foreach (MessageTemplate message in _messages)
             {
-                height += MeasureMessage(message, Width).Height + Spacing;
+                height += MeasureMessage(message, Width).Height + MessageSpacing;
             }
             return new Size(Width, height == 0 ? 0 : height + Padding.Vertical);
         }
@@ -84,11 +167,12 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
+            _commandBounds.Clear();
             int y = Padding.Top;
             foreach (MessageTemplate message in _messages)
             {
                 Size size = MeasureMessage(message, Width);
-                if (message.Image != null)
+                if (ImageOf(message) != null)
                 {
                     e.Graphics.DrawImage(message.Image, Padding.Left, y, message.Image.Width, message.Image.Height);
                 }
@@ -108,8 +192,20 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
                 {
                     Rectangle bounds = new Rectangle(left, textY, textWidth, size.Height);
                     TextRenderer.DrawText(e.Graphics, message.Text, Font, bounds, ForeColor, TextFormatFlags.WordBreak);
+                    textY += TextRenderer.MeasureText(message.Text, Font, new Size(textWidth, int.MaxValue), TextFormatFlags.WordBreak).Height;
                 }
-                y += size.Height + Spacing;
+                foreach (MessageCommand command in message.Commands)
+                {
+                    using (Font font = new Font(Font, command == _hotCommand ? message.CommandStyleHot : message.CommandStyle))
+                    {
+                        Size commandSize = TextRenderer.MeasureText(command.Text ?? string.Empty, font);
+                        Rectangle bounds = new Rectangle(left, textY, Math.Min(textWidth, commandSize.Width), Font.Height);
+                        TextRenderer.DrawText(e.Graphics, command.Text, font, bounds, command.Enabled && !_readOnly ? Color.Blue : SystemColors.GrayText, TextFormatFlags.Left);
+                        _commandBounds.Add(new KeyValuePair<Rectangle, MessageCommand>(bounds, command));
+                    }
+                    textY += Font.Height;
+                }
+                y += size.Height + MessageSpacing;
             }
         }
     }
