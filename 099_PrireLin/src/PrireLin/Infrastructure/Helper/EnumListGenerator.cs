@@ -74,6 +74,8 @@ namespace PrireLin.Infrastructure.Helper {
 					index = value;
 				}
 
+				// A second name of a listed value (an alias without label) is not listed again.
+				if (entry.LabelAttr == null && resultList.ContainsKey(index)) continue;
 				DbC.Assert(typeof(EnumListGenerator), entry.LabelAttr != null, "No label found for enum member (missing EnumEntryLabelAttribute)");
 				LocalizedStringValue labelStr = entry.Label;
 				// A label attribute without text falls back to the member name, so no entry is
