@@ -38,6 +38,11 @@ namespace PrireLin.DataTypes
         OperationRequired = Simple,
         EngineeringRequired = Full,
         /// <summary>
+        /// The name the ZenraFen function manager gives the level its oscilloscope, history export and
+        /// commissioning need (the ADM's Maintenance).
+        /// </summary>
+        CAP_CAPABILITY_EDIT_ENTRIES = Full,
+        /// <summary>
         /// Expert user (the stand-alone host's user)
         /// </summary>
         Expert = 4,

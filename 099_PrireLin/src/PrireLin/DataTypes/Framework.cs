@@ -6,7 +6,13 @@ using BrinoLin.Infrastructure.Localization;
 namespace PrireLin.DataTypes
 {
     [Serializable]
-    public abstract class MenuEntry : CustomHashDataServiceParameterBase { }
+    public abstract class MenuEntry : CustomHashDataServiceParameterBase
+    {
+        /// <summary>
+        /// The lowest capability that sees an entry given no other (FunctionReferenceMenuEntry's default).
+        /// </summary>
+        public const EUserCapabilities DefaultUserCapabilityVisibility = EUserCapabilities.Simple;
+    }
 
     [Serializable]
     public class FunctionReferenceMenuEntry : MenuEntry

@@ -89,7 +89,17 @@ namespace PrireLin.DataTypes
             /// The names the FDH-1 function manager gives its offline and online parameterization GUIs.
             /// </summary>
             IAM_OfflineParameterizationGui = OfflineParameterization,
-            IAM_OnlineParameterizationGui = OnlineParameterize
+            IAM_OnlineParameterizationGui = OnlineParameterize,
+            /// <summary>
+            /// The names the ZenraFen function manager gives (its GUIs OR the manufacturer specific
+            /// application into theirs, which adds nothing here).
+            /// </summary>
+            NONE = None,
+            CP_PARAMETERIZATION = OnlineParameterize,
+            DTM_PARAMETERIZATION = OfflineParameterize,
+            CP_MEASUREMENT = Observe,
+            CP_DIAGNOSTIC = Diagnosis,
+            CP_MANUFACTURER_SPECIFIC_APPLICATION = None
         }
 
         /// <summary>

@@ -29,6 +29,11 @@ namespace PrireLin.Frameworks.FunctionManager
         public const string ToggleServiceModeFunctionName = "ToggleServiceMode";
 
         /// <summary>
+        /// Internal name of the function that crashes the DTM.
+        /// </summary>
+        public const string CrashDtmFunctionName = "CrashDtm";
+
+        /// <summary>
         /// Internal names of the upload and download functions (as the executing port offers them).
         /// </summary>
         public const string UploadFunctionName = "Upload";
@@ -118,6 +123,16 @@ namespace PrireLin.Frameworks.FunctionManager
         {
             return new PrireLinFunctionDescriptor(printedFunction.InternalName + PrintFunctionSuffix, printedFunction.Name, printedFunction.Help,
                 id, printedFunction.ApplicationId, false, false, printPortAlias);
+        }
+
+        /// <summary>
+        /// The developers' function that crashes the DTM (its function manager lists it; starting it
+        /// is not handled here).
+        /// </summary>
+        public static PrireLinFunctionDescriptor CreateCrashDtmFunctionDescriptor(int id)
+        {
+            return new PrireLinFunctionDescriptor(CrashDtmFunctionName, new UnlocalizedString("Crash DTM"),
+                new UnlocalizedString("Debug function"), id, EApplicationId.None, false, false, null);
         }
 
         /// <summary>

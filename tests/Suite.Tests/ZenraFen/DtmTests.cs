@@ -1,0 +1,38 @@
+using Jigfdt.Fdt100;
+using Xunit;
+
+namespace Suite.Tests.ZenraFen
+{
+    /// <summary>
+    /// The ZenraFen DTM (032) as an FDT frame uses it: it starts its device application and lists the
+    /// functions of its function manager (034); the GUI functions name the DTM's GUI class, upload
+    /// and the communication info have no user interface.
+    /// </summary>
+    public class DtmTests
+    {
+        private sealed class Frame : IFdtContainer
+        {
+        }
+
+        [Fact]
+        public void TheDtmListsTheFunctionsOfItsFunctionManager()
+        {
+            global::Briririx.ZenraFen.Dtm.ZenraFen dtm = new global::Briririx.ZenraFen.Dtm.ZenraFen();
+            Assert.True(dtm.Environment("Tests_1", new Frame()));
+            Assert.True(dtm.InitNew("DTM_ZENRAFEN.DTMMain"));
+            try
+            {
+                string functions = dtm.GetFunctions("offline");
+                Assert.Contains("<Function functionId=\"OnlineGui\" name=\"Online Parameterization\" userInterface=\"true\" />", functions);
+                Assert.Contains("<Function functionId=\"CommissioningWizard\" name=\"Commissioning Wizard\" userInterface=\"true\" />", functions);
+                Assert.Contains("<Function functionId=\"DumpMonitoredParameters\" name=\"Communication Info\" userInterface=\"false\" />", functions);
+                Assert.Equal("DTM_ZENRAFEN.Gui", dtm.GetActiveXProgId("<FDT><FunctionCall functionId=\"OfflineGui\" /></FDT>"));
+                Assert.Equal(string.Empty, dtm.GetActiveXProgId("<FDT><FunctionCall functionId=\"DumpMonitoredParameters\" /></FDT>"));
+            }
+            finally
+            {
+                Assert.True(dtm.ReleaseDtm());
+            }
+        }
+    }
+}
