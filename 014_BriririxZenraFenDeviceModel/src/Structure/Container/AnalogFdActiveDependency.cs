@@ -44,7 +44,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
             // When both limits are infinite, no limit is configured and the status is NA. If only
             // one limit is infinite, the active bit still decides.
             if (double.IsInfinity(lolo.Value) && double.IsInfinity(hihi.Value))
-                status.Value = ENamurStatus.NA;
+                status.Value = ENamurStatus.Disabled;
             else
                 if (thresholdField.Value)
                     status.Value = failure;

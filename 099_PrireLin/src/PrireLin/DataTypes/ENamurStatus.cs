@@ -75,5 +75,18 @@ namespace PrireLin.DataTypes
         /// The name of Ok that the ALVATEC FDT adapter writes.
         /// </summary>
         OK = Ok,
+
+        /// <summary>
+        /// The IO board's limit, simulation and connection states (014's NAMUR states of its inputs); numbers chosen
+        /// here, after NOT_CONNECTED.
+        /// </summary>
+        [EnumEntryLabel]
+        LimitBreach1 = 7,
+        [EnumEntryLabel]
+        LimitBreach2 = 8,
+        [EnumEntryLabel]
+        SimulationMode = 9,
+        [EnumEntryLabel]
+        A = 10,
     }
 }
