@@ -37,6 +37,8 @@ namespace Suite.Tests.GuiControls
 
             public void RegisterManageableControl(IManageableControl control) { }
 
+            public void UnregisterManageableControl(IManageableControl control) { }
+
             public void RegisterObserver(Observer observer) { Observers.Add(observer); }
 
             public void Write(DataPath dataPath, CoDIAValue value) { Written.Add(new KeyValuePair<string, CoDIAValue>(dataPath.ToString(), value)); }

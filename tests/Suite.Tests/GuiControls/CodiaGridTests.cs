@@ -33,6 +33,8 @@ namespace Suite.Tests.GuiControls
 
             public void RegisterManageableControl(IManageableControl control) { }
 
+            public void UnregisterManageableControl(IManageableControl control) { }
+
             public void RegisterObserver(Observer observer) { Observers.Add(observer); }
 
             public void AddObserver(Observer observer) { Observers.Add(observer); }

@@ -80,6 +80,12 @@ namespace PrireLin.Frameworks.GUIBase
             return new DataPath(names.ToArray());
         }
 
+        /// <summary>The path with its "^" and "$" resolved.</summary>
+        public DataPath GetResolvedPath()
+        {
+            return Empty.Append(this);
+        }
+
         public override string ToString()
         {
             return string.Join(".", _names);

@@ -18,6 +18,9 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>Connects a control that is not itself managed by the GUI framework.</summary>
         void RegisterManageableControl(IManageableControl control);
 
+        /// <summary>Disconnects the control again: its observers pass nothing more on.</summary>
+        void UnregisterManageableControl(IManageableControl control);
+
         /// <summary>Subscribes the observer's data paths; their values reach it from now on.</summary>
         void RegisterObserver(Observer observer);
 

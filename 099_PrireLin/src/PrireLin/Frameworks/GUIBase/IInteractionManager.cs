@@ -33,6 +33,12 @@ namespace PrireLin.Frameworks.GUIBase
 
         void InvokeDtmFunction(string functionName, params string[] arguments);
 
+        /// <summary>
+        /// Before the view switches to other data: with changes not yet applied the user is asked
+        /// whether to apply them; done hears whether the switch may go on.
+        /// </summary>
+        void EnsureUnmodifiedSessionOnViewSwitch(SequenceResultDelegate done);
+
         void EnsureUnmodifiedSession(SequenceResultDelegate done, LocalizedString title, LocalizedString validModified,
                                      LocalizedString invalidModified, LocalizedString insecure);
     }

@@ -69,6 +69,11 @@ namespace PrireLin.Frameworks.GUIBase
             get { return _subscriptions.Count; }
         }
 
+        public void AddSubscription(uint clientReference, DataPath dataPath)
+        {
+            AddSubscription((int)clientReference, dataPath);
+        }
+
         public void AddSubscription(int clientReference, DataPath dataPath)
         {
             _subscriptions[clientReference] = dataPath;

@@ -31,10 +31,21 @@ namespace PrireLin.Components.GUI.NativeControls
         {
             if (_autoSizeDirection == AutoSizeDirection.Vertical)
             {
-                Size text = TextRenderer.MeasureText(Text, Font, new Size(Width - Padding.Horizontal, int.MaxValue), TextFormatFlags.WordBreak);
+                Size text = TextRenderer.MeasureText(Text, Font, new Size(Width - Padding.Horizontal, int.MaxValue),
+                    ForceSingleLine ? TextFormatFlags.SingleLine : TextFormatFlags.WordBreak);
                 return new Size(Width, text.Height + Padding.Vertical);
             }
             return base.GetPreferredSize(proposedSize);
+        }
+
+        /// <summary>Whether the text is kept on one line (growing vertically it takes one line's height).</summary>
+        public bool ForceSingleLine { get; set; }
+
+        /// <summary>How a text too long for the label is cut: with an ellipsis unless None.</summary>
+        public AdvancedLabelEllipsis Ellipsis
+        {
+            get { return AutoEllipsis ? AdvancedLabelEllipsis.Auto : AdvancedLabelEllipsis.None; }
+            set { AutoEllipsis = value != AdvancedLabelEllipsis.None; }
         }
 
         /// <summary>

@@ -42,6 +42,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private ConnectionState _connectionState;
         private readonly Dictionary<object, int> _suspensions = new Dictionary<object, int>();
         private readonly List<Observer> _heldObservers = new List<Observer>();
+        private readonly Dictionary<IManageableControl, List<Observer>> _controlObservers = new Dictionary<IManageableControl, List<Observer>>();
+        private IManageableControl _registering;
         private readonly Dictionary<int, WriteCompleteNotificationDelegate> _pendingWrites = new Dictionary<int, WriteCompleteNotificationDelegate>();
         private readonly Dictionary<string, FunctionDescriptor> _dtmFunctions = new Dictionary<string, FunctionDescriptor>();
         private readonly Dictionary<int, SequenceResultDelegate> _pendingCommits = new Dictionary<int, SequenceResultDelegate>();
@@ -322,7 +324,36 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// and parameter controls connect themselves to the manager here, others keep their own
         /// initialization (IManagedControlContainer, IManagedDataComponent).
         /// </summary>
+        public void UnregisterManageableControl(IManageableControl control)
+        {
+            List<Observer> observers;
+            if (control != null && _controlObservers.TryGetValue(control, out observers))
+            {
+                _controlObservers.Remove(control);
+                foreach (Observer observer in observers)
+                {
+                    observer.Release();
+                    _observers.Remove(observer);
+                    _heldObservers.Remove(observer);
+                }
+            }
+        }
+
         public void RegisterManageableControl(IManageableControl control)
+        {
+            IManageableControl outer = _registering;
+            _registering = control;
+            try
+            {
+                ConnectManageableControl(control);
+            }
+            finally
+            {
+                _registering = outer;
+            }
+        }
+
+        private void ConnectManageableControl(IManageableControl control)
         {
             if (control is CommandAdapter)
             {
@@ -349,6 +380,15 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public void RegisterObserver(Observer observer)
         {
             _observers.Add(observer);
+            if (_registering != null)
+            {
+                List<Observer> observers;
+                if (!_controlObservers.TryGetValue(_registering, out observers))
+                {
+                    _controlObservers[_registering] = observers = new List<Observer>();
+                }
+                observers.Add(observer);
+            }
             if (_suspensions.Count > 0)
             {
                 _heldObservers.Add(observer);

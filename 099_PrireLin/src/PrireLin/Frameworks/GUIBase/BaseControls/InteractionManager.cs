@@ -128,6 +128,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// Without unapplied changes done hears true at once; with some the user is asked whether
         /// to apply them: yes applies them and done hears whether that succeeded, no gives false.
         /// </summary>
+        public void EnsureUnmodifiedSessionOnViewSwitch(SequenceResultDelegate done)
+        {
+            EnsureUnmodifiedSession(done, LocalizedString.Empty, LocalizedString.Empty, LocalizedString.Empty, LocalizedString.Empty);
+        }
+
         public void EnsureUnmodifiedSession(SequenceResultDelegate done, LocalizedString title, LocalizedString validModified,
                                             LocalizedString invalidModified, LocalizedString insecure)
         {

@@ -51,6 +51,13 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
+        /// <summary>Whether the data path is valid and resolves to a full path.</summary>
+        [Browsable(false)]
+        public bool FullDataPathValid
+        {
+            get { return _dataPathValid && FullDataPath != null; }
+        }
+
         /// <summary>Raised when the data path or its validity is set.</summary>
         public event DataPathChangedEventHandler FullDataPathChanged;
 

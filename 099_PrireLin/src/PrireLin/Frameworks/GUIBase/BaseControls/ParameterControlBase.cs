@@ -142,6 +142,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// <summary>The control keeps its designed size while it has no data path to subscribe.</summary>
         public bool KeepSizeWhenNotSubscribed { get; set; }
 
+        /// <summary>Whether the data object is one of the DTM's own (not a parameter of the device).</summary>
+        public bool VirtualDeviceParameter { get; set; }
+
         /// <summary>A data object that is not writable disables the control instead of making it read-only.</summary>
         public bool TreatReadonlyAsDisabled { get; set; }
 

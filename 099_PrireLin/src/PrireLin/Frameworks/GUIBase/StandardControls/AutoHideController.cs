@@ -21,6 +21,11 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
                 {
                     Update(parent);
                 }
+                if (template != null && template.ObserveSubControlsDataState)
+                {
+                    int controls = 0;
+                    template.Enabled = AnyApplicable(template, ref controls) || controls == 0;
+                }
             }
         }
 

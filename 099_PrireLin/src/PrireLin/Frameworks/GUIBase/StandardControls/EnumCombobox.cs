@@ -59,6 +59,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             get { return _comboboxOptions; }
         }
 
+        /// <summary>The text of the chosen entry (empty while none is chosen).</summary>
+        public string StringValue
+        {
+            get { return _comboBox.SelectedItem == null ? string.Empty : _comboBox.SelectedItem.ToString(); }
+        }
+
         public override object Value
         {
             get { return _value; }

@@ -31,9 +31,40 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         private AutoSizeDirection _autoSizeDirection = AutoSizeDirection.BOTH_DIRECTIONS;
         private Padding _paddingInner;
 
-        public DataPath DataPath { get; set; }
+        private DataPath _dataPath;
+        private bool _dataPathValid;
 
-        public bool DataPathValid { get; set; }
+        public DataPath DataPath
+        {
+            get { return _dataPath; }
+            set
+            {
+                _dataPath = value;
+                OnFullDataPathChanged();
+            }
+        }
+
+        public bool DataPathValid
+        {
+            get { return _dataPathValid; }
+            set
+            {
+                _dataPathValid = value;
+                OnFullDataPathChanged();
+            }
+        }
+
+        /// <summary>Raised when the data path or its validity is set.</summary>
+        public event DataPathChangedEventHandler FullDataPathChanged;
+
+        private void OnFullDataPathChanged()
+        {
+            DataPathChangedEventHandler handler = FullDataPathChanged;
+            if (handler != null)
+            {
+                handler(this, new DataPathChangedEventArgs(FullDataPath, _dataPathValid));
+            }
+        }
 
         public IDataPathProvider RootPathProvider { get; set; }
 

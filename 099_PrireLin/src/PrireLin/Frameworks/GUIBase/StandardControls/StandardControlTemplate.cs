@@ -13,6 +13,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     {
         private bool _autoHide;
 
+        /// <summary>Whether the template is enabled only while a parameter control in it shows an applicable data object.</summary>
+        public bool ObserveSubControlsDataState { get; set; }
+
         /// <summary>Whether the control hides itself while none of the parameter controls in it shows an applicable data object.</summary>
         public bool AutoHide
         {

@@ -39,6 +39,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             /// <summary>An enumeration value, shown by its label.</summary>
             DiscreteVariable = Auto,
 
+            Enumeration = Auto,
+
             FloatVariable = Float,
 
             /// <summary>Information about the object (revisions, versions), shown as it comes.</summary>

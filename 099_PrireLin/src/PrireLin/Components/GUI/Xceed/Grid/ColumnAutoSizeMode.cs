@@ -15,6 +15,27 @@ namespace PrireLin.Components.GUI.Xceed.Grid
         AllRecords,
 
         /// <summary>The same as MaxAvailable: every column keeps its width except the AutoSizeColumn.</summary>
-        AllExceptOne = MaxAvailable
+        AllExceptOne = MaxAvailable,
+
+        /// <summary>The auto-size column keeps its own width.</summary>
+        None,
+
+        Fill = MaxAvailable,
+        FillWidth = MaxAvailable,
+        FillAvailableSpace = MaxAvailable,
+        FillAvailableWidth = MaxAvailable,
+        FillWithinAvailableSize = MaxAvailable,
+        FillHeight = MaxAvailable,
+        ColumnFirstFill = MaxAvailable,
+        FlexibleColumn = MaxAvailable,
+        ControlWidth = MaxAvailable,
+        AllColumnsExceptAutoSizeColumn = MaxAvailable,
+        StackingSize = MaxAvailable,
+        UpdateResize = MaxAvailable,
+
+        ExpandContents = AllRecords,
+        AllRows = AllRecords,
+        CellsAndHeader = AllRecords,
+        AutoSizeByCharacters = AllRecords
     }
 }

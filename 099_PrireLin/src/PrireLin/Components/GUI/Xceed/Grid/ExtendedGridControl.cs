@@ -34,7 +34,7 @@ namespace PrireLin.Components.GUI.Xceed.Grid
             {
                 return Math.Max(AutoSizeColumnMinWidth, GetFittedWidth(column));
             }
-            if (column != AutoSizeColumn || visibleColumns.Count == 0
+            if (column != AutoSizeColumn || visibleColumns.Count == 0 || AutoSizeColumnMode == ColumnAutoSizeMode.None
                 || (AutoSizeColumnMode == ColumnAutoSizeMode.LastVisibleColumn && visibleColumns[visibleColumns.Count - 1] != column))
             {
                 return column.Width;

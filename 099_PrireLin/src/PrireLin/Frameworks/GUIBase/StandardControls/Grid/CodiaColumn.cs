@@ -20,7 +20,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
         public bool ReadOnly { get; set; }
 
         /// <summary>Shows the column only while its data says so (registered with the control manager, or connected by the grid).</summary>
-        public IManageableControl ColumnController { get; set; }
+        public GridElementVisibilityController ColumnController { get; set; }
 
         /// <summary>The width of the line right of the column's cells (0: none).</summary>
         public CellBorderStyle CellRightBorder { get; set; } = CellBorderStyle.Solid;

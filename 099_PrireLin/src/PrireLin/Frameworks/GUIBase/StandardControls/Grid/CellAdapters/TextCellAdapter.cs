@@ -10,6 +10,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters
 
         private readonly DataTypeAdapterBase _adapter;
 
+        /// <summary>A cell adapter whose cell the user can edit.</summary>
+        public TextCellAdapter(DataTypeAdapterBase adapter)
+            : this(adapter, true)
+        {
+        }
+
         public TextCellAdapter(DataTypeAdapterBase adapter, bool editable)
         {
             _adapter = adapter;
