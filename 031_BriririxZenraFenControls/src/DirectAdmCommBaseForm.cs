@@ -18,6 +18,7 @@ using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GUIBase.StandardControls.Components;
 using Briririx.DataTypes;
+using Briririx.DataTypes.ZenraFen;
 using Briririx.ZenraFen.Controls.DeviceNavigation;
 
 

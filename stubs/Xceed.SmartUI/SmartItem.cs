@@ -6,7 +6,7 @@ using System.Drawing;
 
 namespace Xceed.SmartUI
 {
-    public class SmartItem
+    public class SmartItem : System.ComponentModel.Component
     {
         private readonly SmartItemCollection _items;
         private string _text = string.Empty;

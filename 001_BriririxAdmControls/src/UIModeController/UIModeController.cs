@@ -7,6 +7,7 @@ using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.Text;
 using BrinoLin.Services.Application.DataAccess;
+using DataAccessService = BrinoLin.Services.Application.DataAccess.DataAccessService;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Components.GUI.NativeControls;

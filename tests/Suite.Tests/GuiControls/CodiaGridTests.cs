@@ -41,6 +41,8 @@ namespace Suite.Tests.GuiControls
 
             public void AddObserver(ObserverCollection observers) { Observers.AddRange(observers); }
 
+            public void Read(int clientReference, DataPath dataPath, ReadCompleteNotificationDelegate done) { }
+
             public void Write(DataPath dataPath, CoDIAValue value) { }
 
             public void Write(int clientReference, DataPath dataPath, CoDIAValue value) { }

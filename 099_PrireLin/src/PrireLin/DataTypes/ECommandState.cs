@@ -18,6 +18,12 @@ namespace PrireLin.DataTypes
 		Canceled,
 
 		/// <summary>Starts the command (as Start).</summary>
-		Initiate = Start
+		Initiate = Start,
+
+		/// <summary>The command is running (as Active).</summary>
+		Executing = Active,
+
+		/// <summary>Starts the command (as Start).</summary>
+		Execute = Start
 	}
 }

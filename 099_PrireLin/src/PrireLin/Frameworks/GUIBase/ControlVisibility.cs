@@ -46,6 +46,8 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The same as READ_ONLY.</summary>
         ShowDisabled = READ_ONLY,
 
-        VisibleAndDisabled = READ_ONLY
+        VisibleAndDisabled = READ_ONLY,
+
+        VisibleIfNoValue = READ_ONLY
     }
 }

@@ -27,6 +27,12 @@ namespace PrireLin.Frameworks.GUIBase
             _names = names;
         }
 
+        /// <summary>The name at the index.</summary>
+        public string this[int index]
+        {
+            get { return _names[index]; }
+        }
+
         /// <summary>The number of names in the path.</summary>
         public int Length
         {

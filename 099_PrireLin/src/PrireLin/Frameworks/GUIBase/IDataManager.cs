@@ -11,6 +11,9 @@ namespace PrireLin.Frameworks.GUIBase
     {
         void AddObserver(Observer observer);
 
+        /// <summary>Reads the data object; done hears the answer.</summary>
+        void Read(int clientReference, DataPath dataPath, ReadCompleteNotificationDelegate done);
+
         /// <summary>Adds each observer of the collection.</summary>
         void AddObserver(ObserverCollection observers);
 

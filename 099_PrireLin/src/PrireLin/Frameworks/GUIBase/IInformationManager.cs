@@ -15,6 +15,9 @@ namespace PrireLin.Frameworks.GUIBase
 
         ApplicationType ApplicationType { get; }
 
+        /// <summary>The attributes the host hands the GUI, by attribute id (null for one it did not hand on).</summary>
+        System.Collections.Hashtable UserAttributes { get; }
+
         /// <summary>The capabilities of the GUI's user (service mode and the like).</summary>
         EUserCapabilities UserCapabilities { get; }
 

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using BrinoLin.Infrastructure.Localization;
+using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Components.GUI.ShellControls.ModalDialogFramework;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 
@@ -18,7 +19,7 @@ namespace PrireLin.Frameworks.GUIBase
         /// </summary>
         void ShowCustomDialog(CustomManagedDialogTemplate dialog, CustomDialogClosedEventHandler closed);
 
-        DialogResult ShowFdtMessageBox(LocalizedString text, LocalizedString caption, MessageBoxIcon icon,
+        DialogResult ShowFdtMessageBox(LocalizedString caption, LocalizedString text, MessageBoxIcon icon,
                                        MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, string helpKeyword);
 
         /// <summary>
@@ -27,6 +28,10 @@ namespace PrireLin.Frameworks.GUIBase
         /// done hears whether the action may go on. invalidModified and insecure are the texts for
         /// changes that cannot be applied.
         /// </summary>
+        /// <summary>Shows the message box over the GUI and tells closed (may be null) how it was closed.</summary>
+        void ShowFdtMessageBoxSure(LocalizedString caption, LocalizedString text, MessageBoxIcon icon,
+                                   MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, DialogClosedEventHandler closed);
+
         /// <summary>Asks the GUI's host to run the DTM's function of that internal name with the arguments.</summary>
         /// <summary>Shows the common dialog (e.g. a file dialog) over the GUI; closed hears its result.</summary>
         void ShowCommonDialog(CommonDialog dialog, CommonDialogClosedEventHandler closed);

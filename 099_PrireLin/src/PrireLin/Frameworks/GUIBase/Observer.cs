@@ -20,6 +20,20 @@ namespace PrireLin.Frameworks.GUIBase
 
         public event ObserverUpdateEventHandler Update;
 
+        /// <summary>Raised when the observer fails (e.g. its subscriptions cannot be bound).</summary>
+        public event ObserverErrorEventHandler Error;
+
+        /// <summary>Tells of a failure of the observer; true if a handler dealt with it.</summary>
+        public bool OnError(ObserverErrorEventArgs e)
+        {
+            ObserverErrorEventHandler error = Error;
+            if (error != null)
+            {
+                error(_owner ?? this, e);
+            }
+            return e.Handled;
+        }
+
         public Observer(ValueChangedHandler handler)
         {
             _handler = handler;

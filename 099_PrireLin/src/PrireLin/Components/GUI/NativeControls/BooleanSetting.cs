@@ -35,6 +35,10 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>The user chose not to see it.</summary>
         PreventedByUser = False,
 
-        No = False
+        No = False,
+
+        All = True,
+
+        None = False
     }
 }

@@ -4,6 +4,7 @@ using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Frameworks.GUIBase.ControlServices;
+using PrireLin.Frameworks.GUIBase.StandardControls.Components;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 
 namespace PrireLin.Frameworks.GUIBase.BaseControls

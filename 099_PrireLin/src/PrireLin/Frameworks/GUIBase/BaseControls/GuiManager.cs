@@ -184,6 +184,13 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public ApplicationType ApplicationType { get; set; }
 
+        public System.Collections.Hashtable UserAttributes
+        {
+            get { return _userAttributes; }
+        }
+
+        private readonly System.Collections.Hashtable _userAttributes = new System.Collections.Hashtable();
+
         /// <summary>The kind of GUI, as the GUIs' designer code sets it.</summary>
         [Browsable(false)]
         public ApplicationType ApplicationType_
@@ -593,7 +600,14 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             _pendingSubscriptions.Remove(requestId);
             if (result != null && !result.IsSuccess())
             {
-                Log.Error(this, "Subscription failed: " + result.Message);
+                ObserverErrorEventArgs error = new ObserverErrorEventArgs(ObserverAction.Binding, result.Message);
+                OnGuiThread(delegate
+                {
+                    if (!observer.OnError(error))
+                    {
+                        Log.Error(this, "Subscription failed: " + error.Message);
+                    }
+                });
                 return;
             }
             _subscriptions[subscriptionId] = observer;

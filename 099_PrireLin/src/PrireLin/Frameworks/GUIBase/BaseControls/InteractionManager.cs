@@ -114,7 +114,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
-        public DialogResult ShowFdtMessageBox(LocalizedString text, LocalizedString caption, MessageBoxIcon icon,
+        public DialogResult ShowFdtMessageBox(LocalizedString caption, LocalizedString text, MessageBoxIcon icon,
                                               MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, string helpKeyword)
         {
             IResourceManager resourceManager = ControlManager == null ? null : ControlManager.ResourceManager;
@@ -128,6 +128,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// Without unapplied changes done hears true at once; with some the user is asked whether
         /// to apply them: yes applies them and done hears whether that succeeded, no gives false.
         /// </summary>
+        public void ShowFdtMessageBoxSure(LocalizedString caption, LocalizedString text, MessageBoxIcon icon,
+                                          MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, DialogClosedEventHandler closed)
+        {
+            DialogResult result = ShowFdtMessageBox(caption, text, icon, buttons, defaultButton, null);
+            if (closed != null)
+            {
+                closed(this, new DialogClosedEventArgs(result));
+            }
+        }
+
         public void EnsureUnmodifiedSessionOnViewSwitch(SequenceResultDelegate done)
         {
             EnsureUnmodifiedSession(done, LocalizedString.Empty, LocalizedString.Empty, LocalizedString.Empty, LocalizedString.Empty);
@@ -142,7 +152,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 done(true);
                 return;
             }
-            if (ShowFdtMessageBox(validModified, title, MessageBoxIcon.Question, MessageBoxButtons.YesNo,
+            if (ShowFdtMessageBox(title, validModified, MessageBoxIcon.Question, MessageBoxButtons.YesNo,
                                   MessageBoxDefaultButton.Button1, null) != DialogResult.Yes)
             {
                 done(false);

@@ -56,6 +56,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// <summary>Raised when the caption changes (the label arrived, or a fixed text was set).</summary>
         public event EventHandler CaptionChanged;
 
+        /// <summary>Raised when the control's observer fails (e.g. its data path is not in the device model).</summary>
+        public event ObserverErrorEventHandler ObserverError;
+
         protected ParameterControlBase()
         {
             captionLabel.Dock = DockStyle.Left;
@@ -337,6 +340,14 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 return;
             }
             Observer observer = new Observer(ObserverPublished);
+            observer.Error += delegate(object sender, ObserverErrorEventArgs e)
+            {
+                ObserverErrorEventHandler handler = ObserverError;
+                if (handler != null)
+                {
+                    handler(this, e);
+                }
+            };
             AddStandardSubscriptions(observer);
             AddObserver(observer);
             controlManager.RegisterObserver(observer);

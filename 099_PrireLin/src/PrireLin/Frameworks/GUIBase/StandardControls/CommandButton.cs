@@ -6,6 +6,7 @@ using PrireLin.Components.GUI.NativeControls;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
 using PrireLin.Frameworks.GUIBase.BaseControls;
+using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 
 namespace PrireLin.Frameworks.GUIBase.StandardControls
 {
@@ -25,6 +26,11 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         public event QueryCommandArgsEventHandler QueryCommandArgs;
 
         public event EventHandler ButtonClick;
+
+        /// <summary>Raised once a command the button started answers (running, done, failed or cancelled).</summary>
+        public event CommandExecutionFinishedEventHandler CommandExecutionFinished;
+
+        private bool _started;
 
         public CommandButton()
         {
@@ -80,6 +86,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             }
             if (ControlManager != null && FullDataPath != null)
             {
+                _started = true;
                 ControlManager.Write(FullDataPath, args.CommandArgs == null
                     ? new CommandValue(ECommandState.Start)
                     : new CommandValue(ECommandState.Start, args.CommandArgs));
@@ -120,6 +127,17 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         protected override void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged)
         {
             validationParamaterChanged = false;
+            CommandValue command = updateEvent.Value as CommandValue;
+            if (updateEvent.ClientReference == ValueSubscriptionId && command != null && _started
+                && command.State != ECommandState.Start && command.State != ECommandState.Inactive && command.State != ECommandState.None)
+            {
+                _started = false;
+                CommandExecutionFinishedEventHandler finished = CommandExecutionFinished;
+                if (finished != null)
+                {
+                    finished(this, new CommandExecutionFinishedEventArgs(command.State, command.Arguments));
+                }
+            }
             if (updateEvent.ClientReference == LabelSubscriptionId)
             {
                 _button.Text = TextOf(updateEvent.Value);

@@ -33,7 +33,16 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             get { return _messages; }
         }
 
-        /// <summary>The layout of the area's messages that name none of their own.</summary>
+        /// <summary>The layout of the area's messages that name none of their own (DefaultDefaultMessageLayout until set).</summary>
+        public MessageLayout DefaultMessageLayout
+        {
+            get { return _defaultMessageLayout ?? DefaultDefaultMessageLayout; }
+            set { _defaultMessageLayout = value; }
+        }
+
+        private MessageLayout? _defaultMessageLayout;
+
+        /// <summary>The layout the area's messages take while DefaultMessageLayout is not set.</summary>
         public virtual MessageLayout DefaultDefaultMessageLayout
         {
             get { return MessageLayout.Heading; }
@@ -72,9 +81,10 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         private int? _messageSpacing;
 
         /// <summary>The message's image as laid out: none for the layouts without one.</summary>
-        private static Image ImageOf(MessageTemplate message)
+        private Image ImageOf(MessageTemplate message)
         {
-            return message.Layout == MessageLayout.TextOnly || message.Layout == MessageLayout.NoIcon ? null : message.Image;
+            MessageLayout layout = message.Layout == MessageLayout.Heading ? DefaultMessageLayout : message.Layout;
+            return layout == MessageLayout.TextOnly || layout == MessageLayout.NoIcon ? null : message.Image;
         }
 
         private void MessagesChanged(object sender, EventArgs e)
@@ -159,6 +169,10 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             int height = 0;
             foreach (MessageTemplate message in _messages)
             {
+                if (!message.Visible)
+                {
+                    continue;
+                }
                 height += MeasureMessage(message, Width).Height + MessageSpacing;
             }
             return new Size(Width, height == 0 ? 0 : height + Padding.Vertical);
@@ -169,8 +183,13 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             base.OnPaint(e);
             _commandBounds.Clear();
             int y = Padding.Top;
-            foreach (MessageTemplate message in _messages)
+            for (int index = 0; index < _messages.Count; index++)
             {
+                MessageTemplate message = _messages[index];
+                if (!message.Visible)
+                {
+                    continue;
+                }
                 Size size = MeasureMessage(message, Width);
                 if (ImageOf(message) != null)
                 {
@@ -200,13 +219,22 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
                     {
                         Size commandSize = TextRenderer.MeasureText(command.Text ?? string.Empty, font);
                         Rectangle bounds = new Rectangle(left, textY, Math.Min(textWidth, commandSize.Width), Font.Height);
-                        TextRenderer.DrawText(e.Graphics, command.Text, font, bounds, command.Enabled && !_readOnly ? Color.Blue : SystemColors.GrayText, TextFormatFlags.Left);
-                        _commandBounds.Add(new KeyValuePair<Rectangle, MessageCommand>(bounds, command));
+                        TextRenderer.DrawText(e.Graphics, command.Text, font, bounds, command.Enabled && message.Enabled && !_readOnly ? Color.Blue : SystemColors.GrayText, TextFormatFlags.Left);
+                        if (message.Enabled)
+                        {
+                            _commandBounds.Add(new KeyValuePair<Rectangle, MessageCommand>(bounds, command));
+                        }
                     }
                     textY += Font.Height;
                 }
+                OnMessagePainted(e, message, y + size.Height, index == _messages.Count - 1);
                 y += size.Height + MessageSpacing;
             }
+        }
+
+        /// <summary>A message has been painted; bottom is its lower edge, last whether it is the area's last message.</summary>
+        protected virtual void OnMessagePainted(PaintEventArgs e, MessageTemplate message, int bottom, bool last)
+        {
         }
     }
 }

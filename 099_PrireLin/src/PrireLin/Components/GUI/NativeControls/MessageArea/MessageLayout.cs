@@ -23,6 +23,9 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         NoIcon,
 
         /// <summary>The title as a header above the text, laid out as Heading.</summary>
-        HeaderAndText
+        HeaderAndText,
+
+        /// <summary>The image on the left of the text, laid out as Heading.</summary>
+        ImageAndText
     }
 }

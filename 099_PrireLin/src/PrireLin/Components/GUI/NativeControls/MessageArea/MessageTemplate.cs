@@ -6,7 +6,7 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
     /// A message a <see cref="MessageArea"/> shows: title, text, layout, image and the commands it offers. It is built
     /// once and can be added to and removed from a message area again and again.
     /// </summary>
-    public class MessageTemplate
+    public class MessageTemplate : IMessageTemplate
     {
         public MessageTemplate(string title, string text, MessageLayout layout, Image image)
         {
@@ -41,6 +41,27 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         }
 
         private readonly MessageCommandCollection _commands = new MessageCommandCollection();
+
+        /// <summary>Whether the area shows the message (a hidden one takes no room).</summary>
+        public bool Visible
+        {
+            get { return _visible; }
+            set { _visible = value; }
+        }
+
+        private bool _visible = true;
+
+        /// <summary>Whether the message's commands can be run (they are shown disabled otherwise).</summary>
+        public bool Enabled
+        {
+            get { return _enabled; }
+            set { _enabled = value; }
+        }
+
+        private bool _enabled = true;
+
+        /// <summary>What the message's owner keeps with it.</summary>
+        public object Tag { get; set; }
 
         /// <summary>The font style of the commands.</summary>
         public FontStyle CommandStyle { get; set; }

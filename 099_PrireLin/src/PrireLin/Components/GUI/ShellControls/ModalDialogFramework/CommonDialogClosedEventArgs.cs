@@ -1,3 +1,4 @@
+using PrireLin.Components.GUI.NativeControls;
 using System.Windows.Forms;
 
 namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework

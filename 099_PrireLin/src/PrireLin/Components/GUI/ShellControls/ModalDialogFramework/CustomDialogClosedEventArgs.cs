@@ -1,3 +1,4 @@
+using PrireLin.Components.GUI.NativeControls;
 using System;
 using System.Windows.Forms;
 using PrireLin.Frameworks.GUIBase.BaseControls;

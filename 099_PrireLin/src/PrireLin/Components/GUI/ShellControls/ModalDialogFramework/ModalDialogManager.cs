@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using BrinoLin.Infrastructure.Localization;
+using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 
 namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework

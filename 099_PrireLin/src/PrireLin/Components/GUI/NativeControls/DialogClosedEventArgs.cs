@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework
+namespace PrireLin.Components.GUI.NativeControls
 {
     /// <summary>
     /// How a message box or dialog shown by the <see cref="ModalDialogManager"/> closed.

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using BrinoLin.Infrastructure.Localization;
 
-namespace PrireLin.Frameworks.GUIBase.BaseControls
+namespace PrireLin.Frameworks.GUIBase.StandardControls.Components
 {
     /// <summary>
     /// Hands a GUI its resource manager; Initialize is raised once the GUI has been given it.

@@ -1,4 +1,4 @@
-namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework
+namespace PrireLin.Components.GUI.NativeControls
 {
     /// <summary>
     /// Handler of a closed message box or dialog.

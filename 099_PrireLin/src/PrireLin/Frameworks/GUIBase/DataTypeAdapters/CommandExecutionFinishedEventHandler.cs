@@ -1,0 +1,4 @@
+namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
+{
+    public delegate void CommandExecutionFinishedEventHandler(object sender, CommandExecutionFinishedEventArgs e);
+}
