@@ -27,19 +27,11 @@ namespace Briririx.Adm.Controls.ReportWizard
             reportViewer.Dock = DockStyle.Fill;
             Controls.Add(reportViewer);
             LabelSettings.Visible = false;
+            DataPath = new DataPath("ReportData");
         }
 
         /// <summary>The report shown, or null.</summary>
         public ReportResult Report { get; private set; }
-
-        public override DataPath FullDataPath
-        {
-            get
-            {
-                DataPath wizardPath = base.FullDataPath;
-                return wizardPath == null ? null : wizardPath.Append(new DataPath("ReportData"));
-            }
-        }
 
         public override void Connect(IControlManager controlManager)
         {
