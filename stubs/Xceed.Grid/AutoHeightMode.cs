@@ -5,6 +5,14 @@ namespace Xceed.Grid
     public enum AutoHeightMode
     {
         None,
-        Height
+        Height,
+        AllContent = Height,
+        AutoHeight = Height,
+        CachedMaximum = Height,
+        CellContent = Height,
+        CurrentOnly = Height,
+        DynamicRows = Height,
+        UseCurrentCell = Height,
+        Minimum = None
     }
 }

@@ -19,6 +19,9 @@ namespace Xceed.Grid
 
         public int Width { get; set; }
 
+        /// <summary>Whether the column stays at the left while the others scroll.</summary>
+        public bool Fixed { get; set; }
+
         /// <summary>Where the cells' content stands across them.</summary>
         public HorizontalAlignment HorizontalAlignment { get; set; }
 

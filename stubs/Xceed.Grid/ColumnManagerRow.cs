@@ -3,5 +3,7 @@ namespace Xceed.Grid
 {
     public class ColumnManagerRow : CellRow
     {
+        /// <summary>Whether the row shows the splitter after the fixed columns.</summary>
+        public ShowFixedColumnSplitter ShowFixedColumnSplitter { get; set; }
     }
 }

@@ -16,6 +16,7 @@ namespace Xceed.Grid
         private readonly RowList _fixedHeaderRows;
         private readonly RowList _footerRows;
         private readonly RowList _dataRows;
+        private readonly SortedColumnList _sortedColumns;
         private readonly DataRowList _dataRowList;
         private readonly List<Group> _groupTemplates = new List<Group>();
         private readonly List<Row> _selectedRows = new List<Row>();
@@ -37,6 +38,7 @@ namespace Xceed.Grid
             _fixedHeaderRows = new RowList(this);
             _footerRows = new RowList(this);
             _dataRows = new RowList(this);
+            _sortedColumns = new SortedColumnList(this);
             _dataRowList = new DataRowList(this);
             SelectionMode = SelectionMode.One;
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
@@ -49,6 +51,81 @@ namespace Xceed.Grid
         }
 
         public DataRow DataRowTemplate { get; set; }
+
+        /// <summary>The columns the data rows are shown sorted by.</summary>
+        public SortedColumnList SortedColumns
+        {
+            get { return _sortedColumns; }
+        }
+
+        /// <summary>The data rows in the order they are shown (sorted by SortedColumns, else as added).</summary>
+        public IList<DataRow> GetSortedDataRows()
+        {
+            List<DataRow> rows = new List<DataRow>();
+            foreach (Row row in _dataRows)
+            {
+                rows.Add((DataRow)row);
+            }
+            if (_sortedColumns.Count == 0)
+            {
+                return rows;
+            }
+            // a stable sort: rows that compare equal keep the order they were added in
+            List<KeyValuePair<int, DataRow>> indexed = new List<KeyValuePair<int, DataRow>>();
+            for (int i = 0; i < rows.Count; i++)
+            {
+                indexed.Add(new KeyValuePair<int, DataRow>(i, rows[i]));
+            }
+            indexed.Sort(delegate(KeyValuePair<int, DataRow> a, KeyValuePair<int, DataRow> b)
+            {
+                foreach (Column column in _sortedColumns)
+                {
+                    int result = CompareValues(a.Value.Cells[column.FieldName], b.Value.Cells[column.FieldName]);
+                    if (result != 0)
+                    {
+                        return column.SortDirection == SortDirection.Descending ? -result : result;
+                    }
+                }
+                return a.Key.CompareTo(b.Key);
+            });
+            rows.Clear();
+            foreach (KeyValuePair<int, DataRow> entry in indexed)
+            {
+                rows.Add(entry.Value);
+            }
+            return rows;
+        }
+
+        private static int CompareValues(Cell a, Cell b)
+        {
+            object x = a == null ? null : a.Value;
+            object y = b == null ? null : b.Value;
+            if (x == null || y == null)
+            {
+                return x == null ? (y == null ? 0 : -1) : 1;
+            }
+            if (x.GetType() == y.GetType() && x is IComparable)
+            {
+                return ((IComparable)x).CompareTo(y);
+            }
+            return string.Compare(x.ToString(), y.ToString(), StringComparison.CurrentCulture);
+        }
+
+        /// <summary>
+        /// A click on a column's title sorts the rows by it alone: ascending, or the other way round
+        /// when it already sorted them.
+        /// </summary>
+        public void SortByColumn(Column column)
+        {
+            if (!column.CanBeSorted)
+            {
+                return;
+            }
+            bool reverse = _sortedColumns.Count == 1 && _sortedColumns[0] == column && column.SortDirection != SortDirection.Descending;
+            column.SortDirection = reverse ? SortDirection.Descending : SortDirection.Ascending;
+            _sortedColumns.Clear();
+            _sortedColumns.Add(column);
+        }
 
         public DataRowList DataRows
         {
@@ -226,7 +303,7 @@ namespace Xceed.Grid
                 }
             }
             Group group = _groupTemplates.Count > 0 && !string.IsNullOrEmpty(_groupTemplates[0].GroupBy) ? _groupTemplates[0] : null;
-            List<Row> rows = new List<Row>(_dataRows);
+            List<Row> rows = new List<Row>(GetSortedDataRows());
             if (group != null)
             {
                 List<string> keys = new List<string>();
@@ -364,6 +441,35 @@ namespace Xceed.Grid
             }
         }
 
+        private Row RowAt(int y)
+        {
+            BuildLayout();
+            foreach (KeyValuePair<Row, int> entry in _layout)
+            {
+                if (y >= entry.Value && y < entry.Value + RowHeight)
+                {
+                    return entry.Key;
+                }
+            }
+            return null;
+        }
+
+        private Column ColumnAt(int x)
+        {
+            List<Column> columns = VisibleColumns();
+            int left = 0;
+            foreach (Column column in columns)
+            {
+                int width = GetColumnWidth(column, columns);
+                if (x >= left && x < left + width)
+                {
+                    return column;
+                }
+                left += width;
+            }
+            return null;
+        }
+
         private DataRow DataRowAt(int y)
         {
             BuildLayout();
@@ -385,6 +491,14 @@ namespace Xceed.Grid
             if (row != null)
             {
                 CurrentRow = row;
+            }
+            else if (RowAt(e.Y) is ColumnManagerRow)
+            {
+                Column column = ColumnAt(e.X);
+                if (column != null)
+                {
+                    SortByColumn(column);
+                }
             }
         }
 

@@ -9,6 +9,9 @@ namespace Xceed.Grid
 
         public object Tag { get; set; }
 
+        /// <summary>How the row's height follows its cells (the stand-in gives every row one line).</summary>
+        public AutoHeightMode AutoHeightMode { get; set; }
+
         public Color BackColor { get; set; }
 
         public bool Visible

@@ -48,6 +48,10 @@ namespace PrireLin.Frameworks.GUIBase
 
         VisibleAndDisabled = READ_ONLY,
 
-        VisibleIfNoValue = READ_ONLY
+        VisibleIfNoValue = READ_ONLY,
+
+        Normal = READ_ONLY,
+
+        VisibleAndAccessible = READ_ONLY
     }
 }

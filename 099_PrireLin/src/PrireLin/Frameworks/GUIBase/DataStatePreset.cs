@@ -14,6 +14,9 @@ namespace PrireLin.Frameworks.GUIBase
         DuringInitialization,
 
         /// <summary>The control only displays the value: no data state marks.</summary>
-        DisplayOnly
+        DisplayOnly,
+
+        /// <summary>No preset: the state follows the data.</summary>
+        Automatic = None
     }
 }

@@ -14,6 +14,8 @@ namespace PrireLin.Frameworks.GUIBase
         Far = Right,
 
         /// <summary>The same as Center.</summary>
-        Centered = Center
+        Centered = Center,
+
+        Default = Left
     }
 }

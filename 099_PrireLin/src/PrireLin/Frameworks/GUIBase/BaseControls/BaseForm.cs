@@ -164,6 +164,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         {
             if (disposing)
             {
+                guiManager.OnRelease();
                 foreach (Control control in guiManager.ManagedControls)
                 {
                     IManagedControlContainer container = control as IManagedControlContainer;

@@ -57,6 +57,19 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public IResourceManager ResourceManager { get; set; }
 
+        /// <summary>Raised when the GUI is released (its window closes), before its controls are.</summary>
+        public event EventHandler Release;
+
+        /// <summary>Raises Release.</summary>
+        internal void OnRelease()
+        {
+            EventHandler handler = Release;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
         /// <summary>Raised once the GUI is initialized and connected to the device model.</summary>
         public event EventHandler Initialized;
 

@@ -6,8 +6,9 @@ using PrireLin.Frameworks.GUIBase.BaseControls;
 namespace PrireLin.Frameworks.GUIBase.StandardControls
 {
     /// <summary>
-    /// The row of buttons at the bottom of a GUI: OK commits the changes made in the GUI and
-    /// closes it, Cancel drops them and closes it, Apply commits them.
+    /// The row of buttons at the bottom of a GUI (those ButtonSet names): OK commits the changes
+    /// made in the GUI and closes it, Cancel drops them and closes it, Apply commits them, Close
+    /// closes it, Help asks for the GUI's help (HelpRequested).
     /// </summary>
     public class ActionArea : UserControl, IManageableControl
     {
@@ -15,6 +16,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         private readonly Button _buttonOk = new Button();
         private readonly Button _buttonCancel = new Button();
         private readonly Button _buttonApply = new Button();
+        private readonly Button _buttonClose = new Button();
+        private readonly Button _buttonHelp = new Button();
+        private ButtonSet _buttonSet = ButtonSet.OkCancelApply;
         private Size _buttonSize = new Size(75, 23);
         private GuiManager _guiManager;
 
@@ -29,14 +33,38 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             _buttonOk.Click += delegate { Commit(); CloseGui(); };
             _buttonCancel.Click += delegate { Rollback(); CloseGui(); };
             _buttonApply.Click += delegate { Commit(); };
+            _buttonClose.Text = "Close";
+            _buttonHelp.Text = "Help";
+            _buttonClose.Click += delegate { CloseGui(); };
+            _buttonHelp.Click += delegate { OnHelpRequested(new HelpEventArgs(MousePosition)); };
+            _panel.Controls.Add(_buttonHelp);
+            _panel.Controls.Add(_buttonClose);
             _panel.Controls.Add(_buttonApply);
             _panel.Controls.Add(_buttonCancel);
             _panel.Controls.Add(_buttonOk);
             Controls.Add(_panel);
             ButtonSize = _buttonSize;
+            ShowButtons();
         }
 
-        public ButtonSet ButtonSet { get; set; }
+        public ButtonSet ButtonSet
+        {
+            get { return _buttonSet; }
+            set
+            {
+                _buttonSet = value;
+                ShowButtons();
+            }
+        }
+
+        private void ShowButtons()
+        {
+            _buttonOk.Visible = (_buttonSet & ButtonSet.Ok) != 0;
+            _buttonCancel.Visible = (_buttonSet & ButtonSet.Cancel) != 0;
+            _buttonApply.Visible = (_buttonSet & ButtonSet.Apply) != 0;
+            _buttonClose.Visible = (_buttonSet & ButtonSet.Close) != 0;
+            _buttonHelp.Visible = (_buttonSet & ButtonSet.Help) != 0;
+        }
 
         public Size ButtonSize
         {
@@ -47,6 +75,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
                 _buttonOk.Size = value;
                 _buttonCancel.Size = value;
                 _buttonApply.Size = value;
+                _buttonClose.Size = value;
+                _buttonHelp.Size = value;
             }
         }
 

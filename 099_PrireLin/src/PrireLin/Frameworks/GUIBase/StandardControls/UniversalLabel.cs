@@ -41,6 +41,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
             Enumeration = Auto,
 
+            String = Auto,
+
             FloatVariable = Float,
 
             /// <summary>Information about the object (revisions, versions), shown as it comes.</summary>

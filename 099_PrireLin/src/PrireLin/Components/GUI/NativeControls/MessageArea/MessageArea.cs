@@ -54,6 +54,62 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             get { return 4; }
         }
 
+        /// <summary>
+        /// The colour the area's background is blended from: half of it over the BlendControl's
+        /// background, or plain where there is no blend control. Empty: the area's own BackColor.
+        /// </summary>
+        public Color BlendColor
+        {
+            get { return _blendColor; }
+            set
+            {
+                _blendColor = value;
+                Invalidate();
+            }
+        }
+
+        private Color _blendColor = Color.Empty;
+
+        /// <summary>The control whose background the BlendColor is blended with (none while null).</summary>
+        public Control BlendControl
+        {
+            get { return _blendControl; }
+            set
+            {
+                _blendControl = value;
+                Invalidate();
+            }
+        }
+
+        private Control _blendControl;
+
+        private Color BlendedBackColor()
+        {
+            if (_blendColor.IsEmpty)
+            {
+                return BackColor;
+            }
+            if (_blendControl == null)
+            {
+                return _blendColor;
+            }
+            Color under = _blendControl.BackColor;
+            return Color.FromArgb((_blendColor.R + under.R) / 2, (_blendColor.G + under.G) / 2, (_blendColor.B + under.B) / 2);
+        }
+
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            if (_blendColor.IsEmpty)
+            {
+                base.OnPaintBackground(e);
+                return;
+            }
+            using (Brush brush = new SolidBrush(BlendedBackColor()))
+            {
+                e.Graphics.FillRectangle(brush, ClientRectangle);
+            }
+        }
+
         /// <summary>While read-only the commands are shown disabled and none runs.</summary>
         public bool ReadOnly
         {
