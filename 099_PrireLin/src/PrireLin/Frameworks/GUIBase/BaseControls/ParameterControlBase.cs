@@ -43,6 +43,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         protected readonly AdvancedLabel captionLabel = new AdvancedLabel();
         protected AdvancedTooltip tooltipProxy = new AdvancedTooltip();
+
+        /// <summary>Shows the tooltips of the control's parts that make their own.</summary>
+        protected PrireLin.Components.GUI.NativeControls.AdvancedTooltip.TooltipControlClient tooltipControlClient = new PrireLin.Components.GUI.NativeControls.AdvancedTooltip.TooltipControlClient();
         protected IInteractionManager interactionManager;
         protected IResourceManager resourceManager;
         /// <summary>Whether the control's data has arrived (derived controls set it once they can show a value).</summary>

@@ -1,5 +1,6 @@
 using PrireLin.DataTypes;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+using PrireLin.Services.Application.DataAccess;
 
 namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
 {
@@ -20,6 +21,12 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
         private readonly ParameterStateImplementation _parameterState = new ParameterStateImplementation();
 
         public event CommandStateChangedEventHandler CommandStateChanged;
+
+        /// <summary>
+        /// Raised when the command's label or help arrives (Id: ParameterControlBase.LabelSubscriptionId
+        /// or HelpSubscriptionId).
+        /// </summary>
+        public event BaseSubscriptionValueChangedEventHandler CommandPropertyChanged;
 
         public CommandAdapter(DataPath dataPath, IDataPathProvider rootPathProvider)
         {
@@ -70,11 +77,22 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
             _controlManager = controlManager;
             Observer observer = new Observer(Published);
             observer.AddSubscription(0, FullDataPath);
+            observer.AddSubscription(BaseControls.ParameterControlBase.LabelSubscriptionId, FullDataPath.Append(new DataPath(AttributeNames.LabelAttributeName)));
+            observer.AddSubscription(BaseControls.ParameterControlBase.HelpSubscriptionId, FullDataPath.Append(new DataPath(AttributeNames.HelpAttributeName)));
             controlManager.RegisterObserver(observer);
         }
 
         private void Published(SubscriptionData data)
         {
+            if (data.ClientReference != 0)
+            {
+                BaseSubscriptionValueChangedEventHandler changed = CommandPropertyChanged;
+                if (changed != null)
+                {
+                    changed(this, new BaseSubscriptionValueChangedEventArgs(data.ClientReference, data.Value));
+                }
+                return;
+            }
             bool visible = _visible, enabled = _enabled;
             ECommandState state = _commandState;
             if (data.Flags != null)

@@ -5,7 +5,7 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTooltip
     /// shown; ErrorCode then holds the system error code if the file could not be opened
     /// (31: no program is associated with the file type).
     /// </summary>
-    public class TooltipTemplate
+    public class TooltipTemplate : ITooltipTemplate
     {
         public static TooltipTemplate CreateOpenHelpFileTemplate(string helpFile)
         {
@@ -13,6 +13,16 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTooltip
             template.HelpFile = helpFile;
             return template;
         }
+
+        /// <summary>A tooltip for the event, showing the text.</summary>
+        public static TooltipTemplate CreateByEvent(TooltipEvent ttEvent, string text)
+        {
+            TooltipTemplate template = new TooltipTemplate();
+            template.Text = text;
+            return template;
+        }
+
+        public string Text { get; set; }
 
         public string HelpFile { get; private set; }
 

@@ -1,0 +1,4 @@
+namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
+{
+    public delegate void BaseSubscriptionValueChangedEventHandler(object sender, BaseSubscriptionValueChangedEventArgs e);
+}
