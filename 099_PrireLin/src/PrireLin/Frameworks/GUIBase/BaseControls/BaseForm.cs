@@ -4,6 +4,7 @@ using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Frameworks.GUIBase.ControlServices;
+using PrireLin.Frameworks.GUIBase.StandardControls.Components;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 
 namespace PrireLin.Frameworks.GUIBase.BaseControls
@@ -163,6 +164,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         {
             if (disposing)
             {
+                guiManager.OnRelease();
                 foreach (Control control in guiManager.ManagedControls)
                 {
                     IManagedControlContainer container = control as IManagedControlContainer;
