@@ -23,7 +23,8 @@ using Briririx.Alvatec.DeviceModel.Structure;
 
 namespace Briririx.Alvatec.DeviceModel
 {
-    using StaticMainPortBase = PrireLin.Frameworks.BaseModules.StaticMainPortBase;
+    using ReadDataObjectDeviceValueResponse = PrireLin.Frameworks.DataObjects.Communication.ExplicitDataObjectCommunicationClientData.ReadDataObjectDeviceValueResponse;
+    using WriteDataObjectResponse = PrireLin.Frameworks.DataObjects.Communication.ExplicitDataObjectCommunicationClientData.WriteDataObjectResponse;
 
     /// <summary>
     /// Offers the online helper functions through the function execution service. Each function

@@ -7,6 +7,7 @@ using Briririx.Services.Application.Topology;
 using Briririx.Services.Communication.AlvatecCommunicationService;
 using System;
 using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using Briririx.Services.Implementation.Application.Topology;
 using Briririx.Services.Implementation.Communication.AlvatecCommunicationService;
 using BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataSynchronizationService;
@@ -188,6 +189,7 @@ namespace Briririx.Alvatec.FdtAdapter
     {
     }
 
+#if COROUTINE_COMPILER_INPUT_FORM
     private void Sequence_GetDeviceStatusRequest(SequenceContext context, int requestId, FcdPortParameters port, FcdAdmParameters adm)
     {
       FcdDeviceStatus fcdStatus;
@@ -341,6 +343,223 @@ namespace Briririx.Alvatec.FdtAdapter
 
       context.SetSequenceResult(context.ExecutionResult.Result.ResponseCode, fcdStatus);
     }
+#else
+    private void Sequence_GetDeviceStatusRequest(SequenceContext context, int requestId, FcdPortParameters port, FcdAdmParameters adm)
+    {
+      context.ContextInformation.SequenceFunction = Sequence_GetDeviceStatusRequest_Proxy;
+      CoRoutine.ExecuteSequence(context, new object[] { requestId, port, adm });
+    }
+
+    [SequenceImplementationFound]
+    private void Sequence_GetDeviceStatusRequest_Proxy(SequenceContext context)
+    {
+      object[] parameters = context.SequenceParameters;
+      Sequence_GetDeviceStatusRequest_Impl(context, (int)parameters[0], (FcdPortParameters)parameters[1], (FcdAdmParameters)parameters[2]);
+    }
+
+    /// <summary>
+    /// Step form: position 0 starts the status work in a child context, 1 answers the client with
+    /// the status the child left as its result.
+    /// </summary>
+    private void Sequence_GetDeviceStatusRequest_Impl(SequenceContext context, int requestId, FcdPortParameters port, FcdAdmParameters adm)
+    {
+      FcdDeviceStatus fcdStatus;
+
+      if (context.ExecutionPosition < 0)
+        throw new ExecutionNotStartedException();
+      if (context.ExecutionPosition > 1)
+        throw new ExecutionFinishedException();
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+      if (context.ExecutionPosition == 0)
+      {
+        Sequence_GetDeviceStatusRequestImpl(context.NewChild(), port, adm);
+        context.Yield();
+        if (context.WaitForResponse(1))
+          return;
+        context.BreakAfterYield = true;
+      }
+
+      fcdStatus = context.ExecutionResult.Result.ToObject() as FcdDeviceStatus;
+
+      _client.GetDeviceStatusResponse(requestId, context.ExecutionResult.Result.ResponseCode, fcdStatus);
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+    }
+
+    public void Sequence_GetDeviceStatusRequestImpl(SequenceContext context, FcdPortParameters port, FcdAdmParameters adm)
+    {
+      context.ContextInformation.SequenceFunction = Sequence_GetDeviceStatusRequestImpl_Proxy;
+      CoRoutine.ExecuteSequence(context, new object[] { port, adm });
+    }
+
+    /// <summary>
+    /// The ALVATEC comm server answers the alarm request at once (within the call), so the sequence
+    /// may be continued before it yields.
+    /// </summary>
+    [SequenceImplementationFound]
+    [SynchronousExecutionAllowed]
+    private void Sequence_GetDeviceStatusRequestImpl_Proxy(SequenceContext context)
+    {
+      object[] parameters = context.SequenceParameters;
+      Sequence_GetDeviceStatusRequestImpl_Impl(context, (FcdPortParameters)parameters[0], (FcdAdmParameters)parameters[1]);
+    }
+
+    /// <summary>
+    /// Step form: position 0 asks the ALVATEC for its configuration and alarms, 1 works out the
+    /// status from the answer and leaves it as the sequence's result. Nothing is kept across the
+    /// step but the parameters.
+    /// </summary>
+    private void Sequence_GetDeviceStatusRequestImpl_Impl(SequenceContext context, FcdPortParameters port, FcdAdmParameters adm)
+    {
+      FcdDeviceStatus fcdStatus = null;
+      AlvatecCommClientData.GetAlarmsAndDiagnosisResponse response;
+
+      ENamurStatus[] childStatus;
+      ENamurStatus systemStatus;
+
+      int index;
+
+      if (context.ExecutionPosition < 0)
+        throw new ExecutionNotStartedException();
+      if (context.ExecutionPosition > 1)
+        throw new ExecutionFinishedException();
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+      if (context.ExecutionPosition == 0)
+      {
+        this.RequireMemberNotNull(_alvatecCommServer);
+        fcdStatus = null;
+        _alvatecCommServer.GetAlarmsAndDiagnosisRequest(context.RequestIdentifier);
+        context.Yield();
+        if (context.WaitForResponse(1))
+          return;
+        context.BreakAfterYield = true;
+      }
+
+      this.AssertResponseType(context, typeof(AlvatecCommClientData.GetAlarmsAndDiagnosisResponse));
+      if (context.ExecutionResult.IsSuccessful())
+      {
+        response = context.ExecutionResult.Result as AlvatecCommClientData.GetAlarmsAndDiagnosisResponse;
+
+        // Four segment slots are used here; ConvertToNamurStatus fills exactly as many as this
+        // array holds.
+        childStatus = new ENamurStatus[4];
+        systemStatus = ENamurStatus.Ok;
+
+        for (index = 0; index < childStatus.Length; index++)
+        {
+          childStatus[index] = ENamurStatus.Ok; // All segments are ok
+        }
+
+        Alarm[] alarms;
+
+        if (adm != null) // get status for single adm
+        {
+          alarms = response.Alarms;
+          foreach (Alarm alarm in alarms)
+          {
+            // Only the first alarm for this port and module counts; the break stops later alarms
+            // for the same pair from overriding its status.
+            if (alarm.Port.Name == port.Address && alarm.Dma.DmaAddress == adm.Address)
+            {
+              ConvertToNamurStatus(alarm.Status, out systemStatus, childStatus);
+              break;
+            }
+          }
+
+          // Still OK here means either no alarm matched this port and module, or the matched alarm
+          // converted to OK; both cases fall through to the configuration check below.
+          if (systemStatus == ENamurStatus.Ok)
+          {
+            ConfigPort[] configs = response.Config.Config;
+            
+            foreach (ConfigPort config in configs)
+            {
+              if (config.Port.Name == port.Address)
+              {
+                foreach (DmaHandle h in config.Dmas)
+                {
+                  if (h.DmaAddress == adm.Address)
+                  {
+                    // Any DMA of this port found in the configuration but raising no alarm of its
+                    // own is reported as not connected, for the whole module and all four
+                    // segments.
+                    systemStatus = ENamurStatus.None;
+                    for (index = 0; index < childStatus.Length; index++)
+                    {
+                      childStatus[index] = ENamurStatus.None; // All segments are not connected
+                    }
+                    break;
+                  }
+                }
+
+                if (fcdStatus != null)
+                {
+                  break;
+                }
+              }
+            }
+          }
+        }
+        else if (port != null) // get status for single port
+        {
+          bool isInConfig = false; // External switch with NP- module(s)
+
+          ConfigPort[] configs = response.Config.Config;
+          foreach (ConfigPort config in configs)
+          {
+            if (config.Port.Name == port.Address)
+            {
+              isInConfig = true;
+              break;
+            }
+          }
+          // A port missing from the configuration gets no alarm evaluation and stays OK with all
+          // segments OK.
+          if (isInConfig) // calculate status for external switch
+          {
+            uint statusOR = 0;
+
+            alarms = response.Alarms;
+            foreach (Alarm alarm in alarms)
+            {
+              if (alarm.Port.Name == port.Address)
+              {
+                // Alarm status words are bit flags, so OR-ing them merges every alarm on the port
+                // into one word. For example 0x01 and 0x04 give 0x05 before conversion.
+                statusOR |= alarm.Status;
+              }
+            }
+
+            ConvertToNamurStatus(statusOR, out systemStatus, childStatus);
+          }
+          else // external switch only - no status available
+          {
+            systemStatus = ENamurStatus.Ok;
+          }
+        }
+        else // get overal device status
+        {
+          uint statusOR = 0;
+
+          alarms = response.Alarms;
+          foreach (Alarm alarm in alarms)
+          {
+            // With no port and no module, every alarm in the device is merged; an empty alarm list
+            // leaves 0, which is passed on for conversion like any other value.
+            statusOR |= alarm.Status;
+          }
+
+          ConvertToNamurStatus(statusOR, out systemStatus, childStatus);
+        }
+
+        // A status is built only on a successful alarm read; on failure fcdStatus stays null and
+        // only the response code is passed on.
+        fcdStatus = new FcdDeviceStatus(systemStatus, childStatus);
+      }
+
+      context.SetSequenceResult(context.ExecutionResult.Result.ResponseCode, fcdStatus);
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+    }
+#endif
 
     /// <summary>
     /// Computes one status per segment from the same alarm word. systemStatus is rewritten on every

@@ -19,6 +19,15 @@ namespace Briririx.DataTypes.ALVATECTopology
 			_address = address;
 		}
 
+		/// <summary>
+		/// A port of the given id whose address is set later (an older project's port).
+		/// </summary>
+		public TEPort(Guid id)
+			: this(new PortAddress(string.Empty, PortAddress.EnumPortType.Invalid))
+		{
+			Id = id;
+		}
+
 		public TEPort(PortAddress address, string tag)
 			: this(address)
 		{
