@@ -40,7 +40,8 @@ namespace Briririx.Services.Application.Topology
         Hd2DmA = Adm,
         DmAm = Dmam,
         /// <summary>
-        /// The names the ALVATEC FDT adapter (075) gives them: its channel children are the ports.
+        /// The names the ALVATEC FDT adapter (075) gives its children: its channels (the ports) and
+        /// the DM-AM.
         /// </summary>
         EnumDtmChildChannel = Port,
         EnumDtmChildDmam = Dmam
