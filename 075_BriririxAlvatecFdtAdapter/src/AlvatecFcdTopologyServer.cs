@@ -227,11 +227,11 @@ namespace Briririx.Alvatec.FdtAdapter
         // Four segment slots are used here; ConvertToNamurStatus fills exactly as many as this
         // array holds.
         childStatus = new ENamurStatus[4];
-        systemStatus = ENamurStatus.Ok;
+        systemStatus = ENamurStatus.OK;
 
         for (index = 0; index < childStatus.Length; index++)
         {
-          childStatus[index] = ENamurStatus.Ok; // All segments are ok
+          childStatus[index] = ENamurStatus.OK; // All segments are ok
         }
 
         Alarm[] alarms;
@@ -252,7 +252,7 @@ namespace Briririx.Alvatec.FdtAdapter
 
           // Still OK here means either no alarm matched this port and module, or the matched alarm
           // converted to OK; both cases fall through to the configuration check below.
-          if (systemStatus == ENamurStatus.Ok)
+          if (systemStatus == ENamurStatus.OK)
           {
             ConfigPort[] configs = response.Config.Config;
             
@@ -267,10 +267,10 @@ namespace Briririx.Alvatec.FdtAdapter
                     // Any DMA of this port found in the configuration but raising no alarm of its
                     // own is reported as not connected, for the whole module and all four
                     // segments.
-                    systemStatus = ENamurStatus.None;
+                    systemStatus = ENamurStatus.NOT_CONNECTED;
                     for (index = 0; index < childStatus.Length; index++)
                     {
-                      childStatus[index] = ENamurStatus.None; // All segments are not connected
+                      childStatus[index] = ENamurStatus.NOT_CONNECTED; // All segments are not connected
                     }
                     break;
                   }
@@ -318,7 +318,7 @@ namespace Briririx.Alvatec.FdtAdapter
           }
           else // external switch only - no status available
           {
-            systemStatus = ENamurStatus.Ok;
+            systemStatus = ENamurStatus.OK;
           }
         }
         else // get overal device status
@@ -442,11 +442,11 @@ namespace Briririx.Alvatec.FdtAdapter
         // Four segment slots are used here; ConvertToNamurStatus fills exactly as many as this
         // array holds.
         childStatus = new ENamurStatus[4];
-        systemStatus = ENamurStatus.Ok;
+        systemStatus = ENamurStatus.OK;
 
         for (index = 0; index < childStatus.Length; index++)
         {
-          childStatus[index] = ENamurStatus.Ok; // All segments are ok
+          childStatus[index] = ENamurStatus.OK; // All segments are ok
         }
 
         Alarm[] alarms;
@@ -467,7 +467,7 @@ namespace Briririx.Alvatec.FdtAdapter
 
           // Still OK here means either no alarm matched this port and module, or the matched alarm
           // converted to OK; both cases fall through to the configuration check below.
-          if (systemStatus == ENamurStatus.Ok)
+          if (systemStatus == ENamurStatus.OK)
           {
             ConfigPort[] configs = response.Config.Config;
             
@@ -482,10 +482,10 @@ namespace Briririx.Alvatec.FdtAdapter
                     // Any DMA of this port found in the configuration but raising no alarm of its
                     // own is reported as not connected, for the whole module and all four
                     // segments.
-                    systemStatus = ENamurStatus.None;
+                    systemStatus = ENamurStatus.NOT_CONNECTED;
                     for (index = 0; index < childStatus.Length; index++)
                     {
-                      childStatus[index] = ENamurStatus.None; // All segments are not connected
+                      childStatus[index] = ENamurStatus.NOT_CONNECTED; // All segments are not connected
                     }
                     break;
                   }
@@ -533,7 +533,7 @@ namespace Briririx.Alvatec.FdtAdapter
           }
           else // external switch only - no status available
           {
-            systemStatus = ENamurStatus.Ok;
+            systemStatus = ENamurStatus.OK;
           }
         }
         else // get overal device status
@@ -568,7 +568,7 @@ namespace Briririx.Alvatec.FdtAdapter
     /// </summary>
     private void ConvertToNamurStatus(uint alarmStatus, out ENamurStatus systemStatus, ENamurStatus[] segmentStatus)
     {
-        systemStatus = ENamurStatus.Ok;
+        systemStatus = ENamurStatus.OK;
         for (int index = 0; index < segmentStatus.Length; index++)
         {
             LocalizedString localizedAlarmText;
