@@ -448,14 +448,15 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
             var walker = new TopologyWalker(topology, TopologyWalker.WalkingDepth.Ports);
             foreach (TopologyElement el in walker)
             {
-                // The flag-to-list mapping is fixed here. Changed elements go to the "currently
-                // configured in the ALVATEC" texts and Created elements to the "currently configured
-                // in the project" texts.
-                if (el.ModificationState == TopologyElement.ModificationFlags.Changed)
+                // The flag-to-list mapping is fixed here (the flags TopologyImporter sets). Inserted
+                // elements (only in the ALVATEC) go to the "currently configured in the ALVATEC"
+                // texts, Deleted elements (only in the project) to the "currently configured in the
+                // project" texts and Modified ones to the "different" texts.
+                if (el.ModificationState == TopologyElement.ModificationFlags.Inserted)
                     removed.Add(el);
-                else if (el.ModificationState == TopologyElement.ModificationFlags.Created)
+                else if (el.ModificationState == TopologyElement.ModificationFlags.Deleted)
                     created.Add(el);
-                else if (el.ModificationState == TopologyElement.ModificationFlags.New)
+                else if (el.ModificationState == TopologyElement.ModificationFlags.Modified)
                     newlyCreated.Add(el);
             }
             foreach (TopologyElement el in newlyCreated)
@@ -471,7 +472,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
                 else if (el is TEPort)
                 {
                     var castElement = el as TEPort;
-                    message = _resourceManager.GetString(new LocalizedString(_portTagDifferent.ResourceNamespace, _portTagDifferent.Id, _portTagDifferent.Uuid, _portTagDifferent.DefaultText, null, new object[] { castElement.Address.DisplayableAddress, castElement.Tag }));
+                    message = _resourceManager.GetString(new LocalizedString(_portTagDifferent.ResourceNamespace, _portTagDifferent.Id, _portTagDifferent.Uuid, _portTagDifferent.DefaultText, null, new object[] { castElement.Address.CombinedAddress, castElement.Tag }));
                 }
                 else if (el is TEAdm)
                 {
@@ -479,7 +480,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
                     var parentCasted = castElement.Parent as TEPort;
                     // Assumes an ADM's parent is a port. Any other parent gives a null
                     // parentCasted.
-                    message = _resourceManager.GetString(new LocalizedString(_admTagDifferent.ResourceNamespace, _admTagDifferent.Id, _admTagDifferent.Uuid, _admTagDifferent.DefaultText, null, new object[] { parentCasted.Address.DisplayableAddress, castElement.Address, castElement.Tag }));
+                    message = _resourceManager.GetString(new LocalizedString(_admTagDifferent.ResourceNamespace, _admTagDifferent.Id, _admTagDifferent.Uuid, _admTagDifferent.DefaultText, null, new object[] { parentCasted.Address.CombinedAddress, castElement.Address, castElement.Tag }));
                 }
                 else
                     DbC.Fail(this, "Invalid changed item: " + el);
@@ -506,13 +507,13 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
                     if (el is TEPort)
                     {
                         var castElement = el as TEPort;
-                        message = _resourceManager.GetString(new LocalizedString(_removedPort.ResourceNamespace, _removedPort.Id, _removedPort.Uuid, _removedPort.DefaultText, null, new object[] { castElement.Address.DisplayableAddress }));
+                        message = _resourceManager.GetString(new LocalizedString(_removedPort.ResourceNamespace, _removedPort.Id, _removedPort.Uuid, _removedPort.DefaultText, null, new object[] { castElement.Address.CombinedAddress }));
                     }
                     else if (el is TEAdm)
                     {
                         var castElement = el as TEAdm;
                         var parentCasted = castElement.Parent as TEPort;
-                        message = _resourceManager.GetString(new LocalizedString(_removedAdm.ResourceNamespace, _removedAdm.Id, _removedAdm.Uuid, _removedAdm.DefaultText, null, new object[] { parentCasted.Address.DisplayableAddress, castElement.Address }));
+                        message = _resourceManager.GetString(new LocalizedString(_removedAdm.ResourceNamespace, _removedAdm.Id, _removedAdm.Uuid, _removedAdm.DefaultText, null, new object[] { parentCasted.Address.CombinedAddress, castElement.Address }));
                     }
                     else
                         DbC.Fail(this, "Invalid added item: " + el);
@@ -533,13 +534,13 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
                     if (el is TEPort)
                     {
                         var castElement = el as TEPort;
-                        message = _resourceManager.GetString(new LocalizedString(_addedPort.ResourceNamespace, _addedPort.Id, _addedPort.Uuid, _addedPort.DefaultText, null, new object[] { castElement.Address.DisplayableAddress }));
+                        message = _resourceManager.GetString(new LocalizedString(_addedPort.ResourceNamespace, _addedPort.Id, _addedPort.Uuid, _addedPort.DefaultText, null, new object[] { castElement.Address.CombinedAddress }));
                     }
                     else if (el is TEAdm)
                     {
                         var castElement = el as TEAdm;
                         var parentCasted = castElement.Parent as TEPort;
-                        message = _resourceManager.GetString(new LocalizedString(_addedAdm.ResourceNamespace, _addedAdm.Id, _addedAdm.Uuid, _addedAdm.DefaultText, null, new object[] { parentCasted.Address.DisplayableAddress, castElement.Address }));
+                        message = _resourceManager.GetString(new LocalizedString(_addedAdm.ResourceNamespace, _addedAdm.Id, _addedAdm.Uuid, _addedAdm.DefaultText, null, new object[] { parentCasted.Address.CombinedAddress, castElement.Address }));
                     }
                     else
                         DbC.Fail(this, "Invalid removed item: " + el);

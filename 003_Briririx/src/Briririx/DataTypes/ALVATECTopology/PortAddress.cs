@@ -24,7 +24,8 @@ namespace Briririx.DataTypes.ALVATECTopology
 			SerialPortOverDME = SerialPort,
 			// the names the device model gives a gateway's address
 			DiagGateway = DiagnosticGateway,
-			NetworkPort = DiagnosticGateway
+			NetworkPort = DiagnosticGateway,
+			DeviceGateway = DiagnosticGateway
 		}
 
 		private string _address;

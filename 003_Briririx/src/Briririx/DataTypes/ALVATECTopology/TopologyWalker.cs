@@ -16,7 +16,9 @@ namespace Briririx.DataTypes.ALVATECTopology
 			Full,
 			// the names the device model's sessions give the walk of all levels
 			All = Full,
-			recursive = Full
+			recursive = Full,
+			// the configuration evaluation's walk down to the parameters of every element
+			Parameters = Full
 		}
 
 		private readonly TopologyElement _start;
