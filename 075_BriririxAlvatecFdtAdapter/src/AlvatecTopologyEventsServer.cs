@@ -105,7 +105,7 @@ namespace Briririx.Alvatec.FdtAdapter
         {
             // The removed uuid must be the recorded DM-AM; clearing to an empty string below
             // reopens the slot for a new DM-AM.
-            DbC.Assert(this, _dataset.DmamUuid.Value == uuid.ToString() && _dataset.DmamUuid.Length != 0,
+            DbC.Assert(this, _dataset.DmamUuid.Value == uuid.ToString() && _dataset.DmamUuid.Value.Length != 0,
                 "Invalid child UUID");
             _dataset.DmamUuid.Value = string.Empty;
 
