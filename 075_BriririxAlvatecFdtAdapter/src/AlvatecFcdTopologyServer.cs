@@ -84,6 +84,7 @@ namespace Briririx.Alvatec.FdtAdapter
       Sequence_CanAddChildRequest(new SequenceContext(_sequenceDomain), requestId, childTypes, parentUuid);
     }
 
+#if COROUTINE_COMPILER_INPUT_FORM
     private void Sequence_CanAddChildRequest(SequenceContext context, int requestId, Array childTypes, Guid parentUuid)
     {
       FcdTopologyClientData.CanAddChildResponse response;
@@ -98,12 +99,56 @@ namespace Briririx.Alvatec.FdtAdapter
       response = context.ExecutionResult.Result as FcdTopologyClientData.CanAddChildResponse;
       _client.CanAddChildResponse(requestId, response.ResponseCode, response.ErrorMessage);
     }
+#else
+    private void Sequence_CanAddChildRequest(SequenceContext context, int requestId, Array childTypes, Guid parentUuid)
+    {
+      context.ContextInformation.SequenceFunction = Sequence_CanAddChildRequest_Proxy;
+      CoRoutine.ExecuteSequence(context, new object[] { requestId, childTypes, parentUuid });
+    }
+
+    [SequenceImplementationFound]
+    [SynchronousExecutionAllowed]
+    private void Sequence_CanAddChildRequest_Proxy(SequenceContext context)
+    {
+      object[] parameters = context.SequenceParameters;
+      Sequence_CanAddChildRequest_Impl(context, (int)parameters[0], (Array)parameters[1], (Guid)parameters[2]);
+    }
+
+    /// <summary>
+    /// Step form: 0 asks the next server, 1 hands its answer to the client.
+    /// </summary>
+    private void Sequence_CanAddChildRequest_Impl(SequenceContext context, int requestId, Array childTypes, Guid parentUuid)
+    {
+      FcdTopologyClientData.CanAddChildResponse response;
+
+      if (context.ExecutionPosition < 0)
+        throw new ExecutionNotStartedException();
+      if (context.ExecutionPosition > 1)
+        throw new ExecutionFinishedException();
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+      if (context.ExecutionPosition == 0)
+      {
+        this.RequireMemberNotNull(_nextTopologyServer);
+        _nextTopologyServer.CanAddChildRequest(context.RequestIdentifier, childTypes as EnumFcdChildDescription[], parentUuid);
+        context.Yield();
+        if (context.WaitForResponse(1))
+          return;
+        context.BreakAfterYield = true;
+      }
+
+      this.AssertResponseType(context, typeof(FcdTopologyClientData.CanAddChildResponse));
+      response = context.ExecutionResult.Result as FcdTopologyClientData.CanAddChildResponse;
+      _client.CanAddChildResponse(requestId, response.ResponseCode, response.ErrorMessage);
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+    }
+#endif
 
     void IFcdTopologyServer.ChildAddedRequest(int requestId, EnumFcdChildDescription childType, Guid parentUuid, FcdDtmParameters oldParameters)
     {
       Sequence_ChildAddedRequest(new SequenceContext(_sequenceDomain), requestId, childType, parentUuid, oldParameters);
     }
 
+#if COROUTINE_COMPILER_INPUT_FORM
     private void Sequence_ChildAddedRequest(SequenceContext context, int requestId, EnumFcdChildDescription childType, Guid parentUuid, FcdDtmParameters oldParameters)
     {
       FcdDtmParameters newParameters;
@@ -142,12 +187,94 @@ namespace Briririx.Alvatec.FdtAdapter
       // separately.
       _client.ChildAddedResponse(requestId, executionResult, newParameters);
     }
+#else
+    private void Sequence_ChildAddedRequest(SequenceContext context, int requestId, EnumFcdChildDescription childType, Guid parentUuid, FcdDtmParameters oldParameters)
+    {
+      context.ContextInformation.SequenceFunction = Sequence_ChildAddedRequest_Proxy;
+      CoRoutine.ExecuteSequence(context, new object[] { requestId, childType, parentUuid, oldParameters });
+    }
+
+    [SequenceImplementationFound]
+    [SynchronousExecutionAllowed]
+    private void Sequence_ChildAddedRequest_Proxy(SequenceContext context)
+    {
+      object[] parameters = context.SequenceParameters;
+      Sequence_ChildAddedRequest_Impl(context, (int)parameters[0], (EnumFcdChildDescription)parameters[1], (Guid)parameters[2], (FcdDtmParameters)parameters[3]);
+    }
+
+    /// <summary>
+    /// Step form: 0 locks the dataset, 1 forwards the added child to the next server if the lock
+    /// succeeded, 2 takes its answer and unlocks, 3 checks the unlock; the client then gets the lock
+    /// error or the next server's result.
+    /// </summary>
+    private void Sequence_ChildAddedRequest_Impl(SequenceContext context, int requestId, EnumFcdChildDescription childType, Guid parentUuid, FcdDtmParameters oldParameters)
+    {
+      FcdDtmParameters newParameters = null;
+      CoDIAException executionResult = null;
+      FcdTopologyClientData.ChildAddedResponse response;
+
+      if (context.ExecutionPosition < 0)
+        throw new ExecutionNotStartedException();
+      if (context.ExecutionPosition > 3)
+        throw new ExecutionFinishedException();
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+      if (context.ExecutionPosition != 0)
+      {
+        executionResult = (CoDIAException)context.PopObject();
+        newParameters = (FcdDtmParameters)context.PopObject();
+      }
+      switch (context.ExecutionPosition)
+      {
+        case 0:
+          this.RequireMemberNotNull(_nextTopologyServer);
+          _dataSync.LockDatasetRequest(context.RequestIdentifier);
+          context.Yield();
+          if (context.WaitForResponse(1))
+            goto ExitFunction;
+          context.BreakAfterYield = true;
+          goto case 1;
+        case 1:
+          this.AssertResponseType(context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+          executionResult = context.ExecutionResult.Result.ResponseCode;
+          if (!executionResult.IsSuccess())
+            break;
+          _nextTopologyServer.ChildAddedRequest(context.RequestIdentifier, childType, parentUuid, oldParameters);
+          context.Yield();
+          if (context.WaitForResponse(2))
+            goto ExitFunction;
+          context.BreakAfterYield = true;
+          goto case 2;
+        case 2:
+          this.AssertResponseType(context, typeof(FcdTopologyClientData.ChildAddedResponse));
+          response = context.ExecutionResult.Result as FcdTopologyClientData.ChildAddedResponse;
+          executionResult = response.ResponseCode;
+          newParameters = response.NewParameters;
+          _dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+          context.Yield();
+          if (context.WaitForResponse(3))
+            goto ExitFunction;
+          context.BreakAfterYield = true;
+          goto case 3;
+        case 3:
+          this.AssertResponseType(context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+          this.AssertResponseSuccess(context, "Unlock dataset failed");
+          break;
+      }
+      _client.ChildAddedResponse(requestId, executionResult, newParameters);
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+      return;
+    ExitFunction:
+      context.PushObject(newParameters);
+      context.PushObject(executionResult);
+    }
+#endif
 
     void IFcdTopologyServer.ChildRemovedRequest(int requestId, Guid uuid)
     {
       Sequence_ChildRemovedRequest(new SequenceContext(_sequenceDomain), requestId, uuid);
     }
 
+#if COROUTINE_COMPILER_INPUT_FORM
     private void Sequence_ChildRemovedRequest(SequenceContext context, int requestId, Guid uuid)
     {
       CoDIAException executionResult;
@@ -179,6 +306,77 @@ namespace Briririx.Alvatec.FdtAdapter
 
       _client.ChildRemovedResponse(requestId, executionResult);
     }
+#else
+    private void Sequence_ChildRemovedRequest(SequenceContext context, int requestId, Guid uuid)
+    {
+      context.ContextInformation.SequenceFunction = Sequence_ChildRemovedRequest_Proxy;
+      CoRoutine.ExecuteSequence(context, new object[] { requestId, uuid });
+    }
+
+    [SequenceImplementationFound]
+    [SynchronousExecutionAllowed]
+    private void Sequence_ChildRemovedRequest_Proxy(SequenceContext context)
+    {
+      object[] parameters = context.SequenceParameters;
+      Sequence_ChildRemovedRequest_Impl(context, (int)parameters[0], (Guid)parameters[1]);
+    }
+
+    /// <summary>
+    /// Step form, as Sequence_ChildAddedRequest_Impl: lock, forward the removal, unlock, answer.
+    /// </summary>
+    private void Sequence_ChildRemovedRequest_Impl(SequenceContext context, int requestId, Guid uuid)
+    {
+      CoDIAException executionResult = null;
+
+      if (context.ExecutionPosition < 0)
+        throw new ExecutionNotStartedException();
+      if (context.ExecutionPosition > 3)
+        throw new ExecutionFinishedException();
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+      if (context.ExecutionPosition != 0)
+        executionResult = (CoDIAException)context.PopObject();
+      switch (context.ExecutionPosition)
+      {
+        case 0:
+          this.RequireMemberNotNull(_nextTopologyServer);
+          _dataSync.LockDatasetRequest(context.RequestIdentifier);
+          context.Yield();
+          if (context.WaitForResponse(1))
+            goto ExitFunction;
+          context.BreakAfterYield = true;
+          goto case 1;
+        case 1:
+          this.AssertResponseType(context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+          executionResult = context.ExecutionResult.Result.ResponseCode;
+          if (!executionResult.IsSuccess())
+            break;
+          _nextTopologyServer.ChildRemovedRequest(context.RequestIdentifier, uuid);
+          context.Yield();
+          if (context.WaitForResponse(2))
+            goto ExitFunction;
+          context.BreakAfterYield = true;
+          goto case 2;
+        case 2:
+          this.AssertResponseType(context, typeof(FcdTopologyClientData.ChildRemovedResponse));
+          executionResult = context.ExecutionResult.Result.ResponseCode;
+          _dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+          context.Yield();
+          if (context.WaitForResponse(3))
+            goto ExitFunction;
+          context.BreakAfterYield = true;
+          goto case 3;
+        case 3:
+          this.AssertResponseType(context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+          this.AssertResponseSuccess(context, "Unlock dataset failed");
+          break;
+      }
+      _client.ChildRemovedResponse(requestId, executionResult);
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+      return;
+    ExitFunction:
+      context.PushObject(executionResult);
+    }
+#endif
 
     void IFcdTopologyServer.GetDeviceStatusRequest(int requestId, FcdPortParameters port, FcdAdmParameters adm)
     {
@@ -582,6 +780,7 @@ namespace Briririx.Alvatec.FdtAdapter
       Sequence_PrivateParametersChangedRequest(new SequenceContext(_sequenceDomain), requestId, oldUuid, parameters);
     }
 
+#if COROUTINE_COMPILER_INPUT_FORM
     private void Sequence_PrivateParametersChangedRequest(SequenceContext context, int requestId, Guid oldUuid, FcdDtmParameters parameters)
     {
       CoDIAException executionResult;
@@ -612,6 +811,72 @@ namespace Briririx.Alvatec.FdtAdapter
         this.AssertResponseSuccess(context, "Unlock dataset failed");
       }
     }
+#else
+    private void Sequence_PrivateParametersChangedRequest(SequenceContext context, int requestId, Guid oldUuid, FcdDtmParameters parameters)
+    {
+      context.ContextInformation.SequenceFunction = Sequence_PrivateParametersChangedRequest_Proxy;
+      CoRoutine.ExecuteSequence(context, new object[] { requestId, oldUuid, parameters });
+    }
+
+    [SequenceImplementationFound]
+    [SynchronousExecutionAllowed]
+    private void Sequence_PrivateParametersChangedRequest_Proxy(SequenceContext context)
+    {
+      object[] parameters = context.SequenceParameters;
+      Sequence_PrivateParametersChangedRequest_Impl(context, (int)parameters[0], (Guid)parameters[1], (FcdDtmParameters)parameters[2]);
+    }
+
+    /// <summary>
+    /// Step form: the client is answered at once (0), then the dataset is locked, the change
+    /// forwarded (1), its answer only warned of and the dataset unlocked (2), the unlock checked (3).
+    /// </summary>
+    private void Sequence_PrivateParametersChangedRequest_Impl(SequenceContext context, int requestId, Guid oldUuid, FcdDtmParameters parameters)
+    {
+      if (context.ExecutionPosition < 0)
+        throw new ExecutionNotStartedException();
+      if (context.ExecutionPosition > 3)
+        throw new ExecutionFinishedException();
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+      switch (context.ExecutionPosition)
+      {
+        case 0:
+          this.RequireMemberNotNull(_nextTopologyServer);
+          _client.PrivateParametersChangedResponse(requestId, CoDIAException.Success);
+          _dataSync.LockDatasetRequest(context.RequestIdentifier);
+          context.Yield();
+          if (context.WaitForResponse(1))
+            goto ExitFunction;
+          context.BreakAfterYield = true;
+          goto case 1;
+        case 1:
+          this.AssertResponseType(context, typeof(DataSynchronizationClientData.LockDatasetResponse));
+          if (!context.ExecutionResult.Result.ResponseCode.IsSuccess())
+            break;
+          _nextTopologyServer.PrivateParametersChangedRequest(context.RequestIdentifier, oldUuid, parameters);
+          context.Yield();
+          if (context.WaitForResponse(2))
+            goto ExitFunction;
+          context.BreakAfterYield = true;
+          goto case 2;
+        case 2:
+          this.AssertResponseType(context, typeof(FcdTopologyClientData.PrivateParametersChangedResponse));
+          this.WarnIfNotSuccess(context, "PrivateParametersChangedRequest");
+          _dataSync.UnlockDatasetRequest(context.RequestIdentifier);
+          context.Yield();
+          if (context.WaitForResponse(3))
+            goto ExitFunction;
+          context.BreakAfterYield = true;
+          goto case 3;
+        case 3:
+          this.AssertResponseType(context, typeof(DataSynchronizationClientData.UnlockDatasetResponse));
+          this.AssertResponseSuccess(context, "Unlock dataset failed");
+          break;
+      }
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+    ExitFunction:
+      ;
+    }
+#endif
 
     #endregion IFcdTopologyServer Members
   }
