@@ -23,7 +23,9 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         Button2,
         Button3,
         Button_1 = Button1,
-        Default = Button1
+        Default = Button1,
+        // the name the ADM segment checker gives the default button of its Okay dialog, the first and only one
+        FirstButton = Ok
     }
 
     /// <summary>
@@ -37,7 +39,9 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         RetryCancel,
         YesNo,
         YesNoCancel,
-        OK = Ok
+        OK = Ok,
+        // the name the ADM segment checker gives
+        Okay = Ok
     }
 
     public enum InputDialogIcon
@@ -48,6 +52,8 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         Question,
         Warning = Exclamation,
         None,
-        QuestionMark = Question
+        QuestionMark = Question,
+        // the name the ADM segment checker gives
+        Stop = Error
     }
 }
