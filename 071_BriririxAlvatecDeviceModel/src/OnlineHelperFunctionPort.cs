@@ -216,7 +216,7 @@ namespace Briririx.Alvatec.DeviceModel
             e = context.ExecutionResult.Result.ResponseCode;
             // The cast is done before the success check, so a failed read can still pass a null
             // cfgVal on to the result.
-            cfgVal = (resp.Value as AlvatecConfigValue);
+            cfgVal = (resp.DeviceValue as AlvatecConfigValue);
             if (e.IsSuccess())
             {
                 // The value is only asserted to be of the expected type when the read succeeded.
@@ -339,7 +339,7 @@ namespace Briririx.Alvatec.DeviceModel
 
             resp = (context.ExecutionResult.Result) as ReadDataObjectDeviceValueResponse;
             e = context.ExecutionResult.Result.ResponseCode;
-            portsValue = (resp.Value as StringArrayValue);
+            portsValue = (resp.DeviceValue as StringArrayValue);
             // An empty value is reported when the read fails, while the result object itself is
             // still created.
             value = null;
@@ -412,7 +412,7 @@ namespace Briririx.Alvatec.DeviceModel
 
             resp = (context.ExecutionResult.Result) as ReadDataObjectDeviceValueResponse;
             e = context.ExecutionResult.Result.ResponseCode;
-            cfgValue = (resp.Value as AlvatecConfigValue);
+            cfgValue = (resp.DeviceValue as AlvatecConfigValue);
             // Reset so that a failed read reports a null result rather than a partial value.
             value = null;
             if (e.IsSuccess())
@@ -489,7 +489,7 @@ namespace Briririx.Alvatec.DeviceModel
 
             resp = (context.ExecutionResult.Result) as ReadDataObjectDeviceValueResponse;
             e = context.ExecutionResult.Result.ResponseCode;
-            u32Value = (resp.Value as U32ArrayValue);
+            u32Value = (resp.DeviceValue as U32ArrayValue);
             // Unlike GetTopology, GetPorts and ScanPort, no result object is created when the read
             // fails, so the caller receives null together with the error code.
             result = null;
@@ -560,7 +560,7 @@ namespace Briririx.Alvatec.DeviceModel
 
             resp = (context.ExecutionResult.Result) as ReadDataObjectDeviceValueResponse;
             e = context.ExecutionResult.Result.ResponseCode;
-            nbrValue = (resp.Value as AlvatecNeighboursValue);
+            nbrValue = (resp.DeviceValue as AlvatecNeighboursValue);
             // The result stays null on failure, so only a successful read yields a
             // FindNeighboursResult.
             result = null;
@@ -630,7 +630,7 @@ namespace Briririx.Alvatec.DeviceModel
 
             resp = (context.ExecutionResult.Result) as ReadDataObjectDeviceValueResponse;
             e = context.ExecutionResult.Result.ResponseCode;
-            u32Value = (resp.Value as U32ArrayValue);
+            u32Value = (resp.DeviceValue as U32ArrayValue);
             // The result stays null on failure, so only a successful read yields a
             // LocateDiagGatewaysResult.
             result = null;
