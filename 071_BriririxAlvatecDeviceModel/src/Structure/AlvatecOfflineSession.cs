@@ -609,7 +609,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure
         /// </summary>
         public void ChangedIndication(object sender, IPublishingReasons reason, object argument)
         {
-            if (!(sender as DataObjectBase).Flags.IsInsecure && !(sender as DataObjectBase).Flags.IsNotApplicable)
+            if (!(sender as DataObjectBase).IsInsecure && !(sender as DataObjectBase).IsNotApplicable)
             {
                 if ((sender as DataObjectBase).IsSessionModified)
                 {
