@@ -9,6 +9,8 @@ using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using Briririx.Alvatec.CommServer;
 using Briririx.Alvatec.FdtAdapter;
+using Briririx.Services.Application.Topology;
+using PrireLin.DataTypes;
 using Briririx.Services.Implementation.Communication.AlvatecCommunicationService;
 using Microsoft.Win32;
 using PrireLin.Services.Implementation.Infrastructure.ModuleTimerService;
@@ -73,6 +75,11 @@ namespace Suite.Tests.AlvatecDtm
         /// </summary>
         private void WithOnlineAccess(string frame, bool serverRunning, string configXml, Action<AlvatecOnlineAccess> reads)
         {
+            WithAdapter(frame, serverRunning, configXml, (access, topology) => reads(access));
+        }
+
+        private void WithAdapter(string frame, bool serverRunning, string configXml, Action<AlvatecOnlineAccess, AlvatecFcdTopologyServer> reads)
+        {
             using (new AlvatecTestSetup())
             using (ApplicationTimer timer = new ApplicationTimer())
             {
@@ -101,7 +108,7 @@ namespace Suite.Tests.AlvatecDtm
                 AlvatecOnlineAccess access = new AlvatecOnlineAccess();
                 access.SetFrame(frame);
                 access.SetTopologyServer(topology);
-                reads(access);
+                reads(access, topology);
             }
         }
 
@@ -127,9 +134,39 @@ namespace Suite.Tests.AlvatecDtm
                 Assert.Contains("id=\"1\"", ((XmlDocument)list.ResponseParameters[0]).OuterXml);
 
                 // no alarm on any port: the status of a device without alarms (NAMUR Ok)
-                Assert.Equal((byte)PrireLin.DataTypes.ENamurStatus.Ok,
+                Assert.Equal((byte)ENamurStatus.Ok,
                     DeviceStatus(Run(context => access.Sequence_IDtmSingleDeviceDataAccessReadRequest(context, new[] { "1" }))));
             });
+        }
+
+        /// <summary>
+        /// The status of one ADM or port: an ADM of the configuration without an alarm of its own
+        /// does not answer (not connected, the module and its four segments); a port without alarms,
+        /// or one not in the configuration (an external switch), is Ok.
+        /// </summary>
+        [Fact]
+        public void AnAdmWithoutAlarmsIsNotConnectedAndAPortWithoutAlarmsOk()
+        {
+            WithAdapter("Pactware", true, "<config><tagALVATEC>PLANT-S</tagALVATEC><pArrConfig>" +
+                "<item><portHandle><name>COM4</name><tag>P-1</tag></portHandle><dmaHandle><dmaAddress>7</dmaAddress></dmaHandle></item>" +
+                "</pArrConfig></config>", (access, topology) =>
+            {
+                FcdPortParameters com4 = new FcdPortParameters(Guid.NewGuid(), "P-1", "COM4");
+                FcdDeviceStatus adm = Status(Run(context => topology.Sequence_GetDeviceStatusRequestImpl(context, com4,
+                    new FcdAdmParameters(Guid.NewGuid(), "ADM-7", 7, new[] { "S1", "S2", "S3", "S4" }))));
+                Assert.Equal(ENamurStatus.NOT_CONNECTED, adm.DeviceStatus);
+                Assert.All(adm.SegmentStati, segment => Assert.Equal(ENamurStatus.NOT_CONNECTED, segment));
+
+                Assert.Equal(ENamurStatus.Ok, Status(Run(context => topology.Sequence_GetDeviceStatusRequestImpl(context, com4, null))).DeviceStatus);
+                Assert.Equal(ENamurStatus.Ok, Status(Run(context => topology.Sequence_GetDeviceStatusRequestImpl(context,
+                    new FcdPortParameters(Guid.NewGuid(), "P-9", "COM9"), null))).DeviceStatus);
+            });
+        }
+
+        private static FcdDeviceStatus Status(AsyncResult read)
+        {
+            Assert.True(read.ResponseCode.IsSuccess(), read.ResponseCode.ToString());
+            return Assert.IsType<FcdDeviceStatus>(read.ToObject());
         }
 
         [Fact]
@@ -137,7 +174,7 @@ namespace Suite.Tests.AlvatecDtm
         {
             WithOnlineAccess("Pactware", false, null, access =>
             {
-                Assert.Equal((byte)PrireLin.DataTypes.ENamurStatus.None,
+                Assert.Equal((byte)ENamurStatus.None,
                     DeviceStatus(Run(context => access.Sequence_IDtmSingleDeviceDataAccessReadRequest(context, new[] { "1" }))));
             });
         }
