@@ -16,6 +16,14 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         // the names the stand-alone host's messaging writes
         None = NoButton,
         OK = Ok,
+        /// <summary>
+        /// The dialog's buttons by position, as a default button.
+        /// </summary>
+        Button1,
+        Button2,
+        Button3,
+        Button_1 = Button1,
+        Default = Button1,
         // the name the ADM segment checker gives the default button of its Okay dialog, the first and only one
         FirstButton = Ok
     }
@@ -31,6 +39,7 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         RetryCancel,
         YesNo,
         YesNoCancel,
+        OK = Ok,
         // the name the ADM segment checker gives
         Okay = Ok
     }
@@ -42,6 +51,8 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         Error,
         Question,
         Warning = Exclamation,
+        None,
+        QuestionMark = Question,
         // the name the ADM segment checker gives
         Stop = Error
     }
