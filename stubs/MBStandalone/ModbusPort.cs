@@ -5,8 +5,9 @@
 // device is not part of the stand-in, so a request on an opened serial port fails with an
 // IOException. A USB port ("USB_VID=<vid>_PID=<pid>_SERNR=<serial>") is the USBXpress device of
 // that serial number (SiUSBXp.dll, under Mono the FDH-1 device stand-in of stubs/SiUSBXp): an
-// encapsulated interface transport request goes to it as one PDU (address, function code, MEI
-// type, MEI data) and its answer comes back as the response.
+// encapsulated interface transport or write multiple registers request goes to it as one MODBUS
+// PDU (address, function code, data) and its answer comes back as the response (an exception
+// answer as MBExceptionRes; a broadcast, address 0, has none).
 // Built into Suite (it takes AlleLix's MODBUS types), not into Stubs.
 using System;
 using System.IO;
@@ -78,25 +79,52 @@ namespace MBStandalone
 
         private ModbusResponse UsbRequestResponse(ModbusRequest request)
         {
+            byte[] pdu;
             MBReadEncapsulatedReq mei = request as MBReadEncapsulatedReq;
-            if (mei == null)
+            MBWriteMultipleRegistersReq write = request as MBWriteMultipleRegistersReq;
+            if (mei != null)
+            {
+                byte[] meiData = mei.MeiData ?? new byte[0];
+                pdu = new byte[3 + meiData.Length];
+                pdu[1] = 0x2B;
+                pdu[2] = mei.MeiType;
+                meiData.CopyTo(pdu, 3);
+            }
+            else if (write != null)
+            {
+                ushort[] values = write.RegisterValues;
+                pdu = new byte[7 + 2 * values.Length];
+                pdu[1] = 0x10;
+                pdu[2] = (byte)(write.StartingAddress >> 8);
+                pdu[3] = (byte)write.StartingAddress;
+                pdu[4] = (byte)(values.Length >> 8);
+                pdu[5] = (byte)values.Length;
+                pdu[6] = (byte)(2 * values.Length);
+                for (int i = 0; i < values.Length; i++)
+                {
+                    pdu[7 + 2 * i] = (byte)(values[i] >> 8);
+                    pdu[8 + 2 * i] = (byte)values[i];
+                }
+            }
+            else
                 throw new IOException("No MODBUS device answers " + request + " on " + _portName);
-            byte[] meiData = mei.MeiData ?? new byte[0];
-            byte[] pdu = new byte[3 + meiData.Length];
-            pdu[0] = mei.ModbusAddress;
-            pdu[1] = 0x2B;
-            pdu[2] = mei.MeiType;
-            meiData.CopyTo(pdu, 3);
+            pdu[0] = request.ModbusAddress;
             uint written = 0, read = 0;
+            if (SIUSBXP.SI_Write(_usbHandle, pdu, (uint)pdu.Length, ref written, IntPtr.Zero) != 0)
+                throw new IOException("The USB device " + _portName + " does not answer");
+            // a broadcast gets no answer
+            if (request.ModbusAddress == 0)
+                return null;
             byte[] answer = new byte[260];
-            if (SIUSBXP.SI_Write(_usbHandle, pdu, (uint)pdu.Length, ref written, IntPtr.Zero) != 0
-                || SIUSBXP.SI_Read(_usbHandle, answer, (uint)answer.Length, ref read, IntPtr.Zero) != 0 || read < 3)
+            if (SIUSBXP.SI_Read(_usbHandle, answer, (uint)answer.Length, ref read, IntPtr.Zero) != 0 || read < 3)
                 throw new IOException("The USB device " + _portName + " does not answer");
             if ((answer[1] & 0x80) != 0)
-                throw new IOException("The USB device " + _portName + " answers with the MODBUS exception " + answer[2]);
+                return new MBExceptionRes(answer[0], request.Reference, answer[2], answer[2], mei != null ? mei.MeiType : (byte)0, request.FunctionCode);
+            if (write != null)
+                return new MBWriteMultipleRegistersRes(answer[0], request.Reference, (ushort)((answer[2] << 8) | answer[3]), (ushort)((answer[4] << 8) | answer[5]));
             byte[] data = new byte[read - 3];
             Array.Copy(answer, 3, data, 0, data.Length);
-            return new MBReadEncapsulatedRes(answer[0], mei.Reference, answer[2], data);
+            return new MBReadEncapsulatedRes(answer[0], request.Reference, answer[2], data);
         }
 
         /// <summary>

@@ -6,9 +6,11 @@
  * Each reports the FDH-1's USB vendor/product ids 10C4/8862. An opened device answers the MODBUS
  * requests written to it, one request PDU a write (unit address, function code, data; the pipe is
  * reliable, so no CRC), from its own state: the encapsulated interface transport (function 0x2B)
- * of MEI type 197, object 0, gives its firmware revision (length byte, then the text); any other
- * request gets the MODBUS exception "illegal function". Only the calls the device list and the
- * direct MODBUS port make are here. */
+ * of MEI type 197, object 0, gives its firmware revision (length byte, then the text); write
+ * multiple registers (0x10) sets its holding registers (e.g. its clock, C_ACTUAL_TIME at 14), kept
+ * while the device is open; a broadcast (address 0) is not answered; any other request gets the
+ * MODBUS exception "illegal function". Only the calls the device list and the direct MODBUS port
+ * make are here. */
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -28,6 +30,7 @@
 #define LINE_LEN 256
 #define FIELD_LEN 64
 #define MAX_DEVICES 16
+#define REGISTERS 256
 
 typedef struct {
 	char serial[FIELD_LEN];
@@ -36,6 +39,7 @@ typedef struct {
 
 typedef struct {
 	fdh1_device dev;
+	uint16_t registers[REGISTERS];
 	unsigned char answer[LINE_LEN];
 	unsigned answer_len;
 } fdh1_handle;
@@ -148,11 +152,25 @@ int SI_Write(void *handle, const unsigned char *buffer, uint32_t bytesToWrite, u
 		h->answer[3] = (unsigned char)len;
 		memcpy(h->answer + 4, h->dev.firmware, len);
 		h->answer_len = 4 + len;
+	} else if (buffer[1] == 0x10 && bytesToWrite >= 7) {
+		unsigned start = (buffer[2] << 8) | buffer[3], count = (buffer[4] << 8) | buffer[5], i;
+		if (start + count > REGISTERS || buffer[6] != count * 2 || bytesToWrite < 7 + count * 2u) {
+			h->answer[1] = 0x90;
+			h->answer[2] = 0x02; /* illegal data address */
+			h->answer_len = 3;
+		} else {
+			for (i = 0; i < count; i++)
+				h->registers[start + i] = (buffer[7 + 2 * i] << 8) | buffer[8 + 2 * i];
+			memcpy(h->answer + 1, buffer + 1, 5);
+			h->answer_len = 6;
+		}
 	} else {
 		h->answer[1] = buffer[1] | 0x80;
 		h->answer[2] = 0x01; /* illegal function */
 		h->answer_len = 3;
 	}
+	if (buffer[0] == 0)
+		h->answer_len = 0; /* broadcast: no answer */
 	if (bytesWritten != NULL)
 		*bytesWritten = bytesToWrite;
 	return SI_SUCCESS;
