@@ -1,8 +1,6 @@
 using System.Collections;
 
 using PrireLin.Frameworks.BaseModules;
-using PrireLin.Frameworks.BaseModules.Implementation;  //only BaseModule developers
-using PrireLin.Frameworks.BaseModules.Implementation.BaseReferences;  //only BaseModule developers
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Components.GUI.NativeControls;
