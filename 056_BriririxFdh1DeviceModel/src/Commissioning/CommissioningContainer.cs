@@ -22,7 +22,6 @@ using PrireLin.Services.Infrastructure.ModuleTimerService;
 using System;
 using System.Collections;
 using System.Diagnostics;
-using AutomaticBreakpoints = BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints;
 
 namespace Briririx.Fdh1.DeviceModel.Commissioning
 {
@@ -32,6 +31,7 @@ namespace Briririx.Fdh1.DeviceModel.Commissioning
     /// </summary>
     public class CommissioningContainer : ProgessStatusCommandContainer // -CommissioningContainerDeclaration-
     {
+        private static AutomaticSequenceBreakpoints AutomaticBreakpoints { get { return CoRoutine.Diagnostic.AutomaticBreakpoints; } }
         public CommissioningNodeTaggingContainer NodeTagging; // -NodeTaggingDeclaration-
 
         [DataObjectContainerArray(32)]

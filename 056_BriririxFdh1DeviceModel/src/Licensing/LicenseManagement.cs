@@ -4,7 +4,6 @@ using System.Diagnostics;
 using Briririx.DataTypes.Fdh1;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using PrireLin.Frameworks.DataObjects.Communication;
@@ -26,6 +25,7 @@ namespace Briririx.Fdh1.DeviceModel.Licensing
     /// </summary>
     public class LicenseManagement
     {
+        private static AutomaticSequenceBreakpoints AutomaticBreakpoints { get { return CoRoutine.Diagnostic.AutomaticBreakpoints; } }
         private const string DeviceBundledLicenseName = "FDH1";
         private const string SuperLicenseName = "FDH1Super";
         private const string RegistryPath = @"SOFTWARE\ObneRel\FDH-1";
