@@ -153,5 +153,25 @@ namespace Suite.Tests.AlvatecForPrm
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void StardomLinesGiveAPortPerHostUnitAnAdmPerSlotAndTheSegmentOfTheirPort()
+        {
+            bool unsupported, multipleProjects;
+            AlvatecPrm alvatec = Build(
+                "FCN,PRJ2,ST.01,105,03,SYSTEM=STARDOM,IOM=NFLF111\n" +
+                "FCN,PRJ2,ST.01,106,1,SYSTEM=STARDOM,IOM=NFJT100-H\n" +
+                "FCN,PRJ2,ST.01,207,2,SYSTEM=STARDOM,IOM=NFJT100-H\n", out unsupported, out multipleProjects);
+            Assert.False(unsupported);
+            Assert.Equal(new[] { "ST_01-1", "ST_01-2" }, alvatec.Ports.Select(p => p.TagName));
+            Assert.All(alvatec.Ports, p => Assert.Equal(global::Briririx.DataTypes.ALVATECTopology.PortAddress.EnumPortType.PE, p.Address.PortType));
+            Assert.Equal(new[] { "ST_01-105", "ST_01-106", "ST_01-207" }, alvatec.Ports.SelectMany(p => p.DMAs).Select(a => a.TagName));
+            Segment[] withDevice = alvatec.GetSegments(false).Where(s => s.Device != null).ToArray();
+            foreach (Segment segment in withDevice)
+                segment.Active = true;
+            Assert.Equal(new[] { "Z_ST_01-105-3", "Z_ST_01-106-1", "Z_ST_01-207-2" }, withDevice.Select(s => s.TagName));
+            Assert.Equal(new[] { 3, 1, 2 }, withDevice.Select(s => s.Address));
+            Assert.Equal(new[] { "PRJ2-ST.01-105-03", "PRJ2-ST.01-106-1", "PRJ2-ST.01-207-2" }, withDevice.Select(s => s.Device.DevicePath));
+        }
     }
 }
