@@ -15,7 +15,17 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         No,
         // the names the stand-alone host's messaging writes
         None = NoButton,
-        OK = Ok
+        OK = Ok,
+        /// <summary>
+        /// The dialog's buttons by position, as a default button.
+        /// </summary>
+        Button1,
+        Button2,
+        Button3,
+        Button_1 = Button1,
+        Default = Button1,
+        // the name the ADM segment checker gives the default button of its Okay dialog, the first and only one
+        FirstButton = Ok
     }
 
     /// <summary>
@@ -28,7 +38,10 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         OkCancel,
         RetryCancel,
         YesNo,
-        YesNoCancel
+        YesNoCancel,
+        OK = Ok,
+        // the name the ADM segment checker gives
+        Okay = Ok
     }
 
     public enum InputDialogIcon
@@ -37,6 +50,10 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         Exclamation,
         Error,
         Question,
-        Warning = Exclamation
+        Warning = Exclamation,
+        None,
+        QuestionMark = Question,
+        // the name the ADM segment checker gives
+        Stop = Error
     }
 }
