@@ -94,6 +94,7 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Builder
 			const string NODE_ASSET = "Node_asset";
 
 			XmlDocument workingCopy = new XmlDocument();
+			// The template is embedded in the assembly of this builder (the one library).
 			Stream stream = BrinoLin.Infrastructure.Localization.ResourceManager.GetEmbeddedResourceFromAssembly(typeof(MimosaBuilder), "Briririx.AlvatecForPrm.OfflineGui.Resources.mimosa_template.xml");
 			workingCopy.Load(stream);
 			_nsManager = new XmlNamespaceManager(workingCopy.NameTable);
