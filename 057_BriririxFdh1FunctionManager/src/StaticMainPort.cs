@@ -156,7 +156,7 @@ namespace Briririx.Fdh1.FunctionManager
                                                                             new LocalizedString("Fdh1FunctionManager.Strings",
                                                                                                 "OscilloscopeGui.Help", "7e2279b8-da19-4978-9a5a-cee58926c869", "Take a oscillogram of the physical fieldbus layer", "Function Help text"),
                                                                             4, default(FunctionDescriptor.EApplicationId),
-                                                                            "Briririx.Fdh1.Gui.Oscilloscope");
+                                                                            "Briririx.Adm.Gui.Oscilloscope");
             _scopeGuiFunction.RequiredUserCapabilities = PrireLin.DataTypes.EUserCapabilities.AssetManagement;
 
             _snapshotUploadGuiFunction=
