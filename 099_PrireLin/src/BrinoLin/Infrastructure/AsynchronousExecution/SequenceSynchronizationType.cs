@@ -10,10 +10,12 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		Required,
 		/// <summary>
 		/// The kinds below are named by sequences of the device modules; only Required (and
-		/// Unsynchronized, Message and WaitForSynchronization, the same) switches the context to
+		/// Unsynchronized, Message, WaitForSynchronization and Synchronous) switches the context to
 		/// multi-threaded execution, the others run it synchronized like NotRequired. Message and
 		/// WaitForSynchronization are continued by an answer that another thread posts (the timer's
-		/// synchronize answer).
+		/// synchronize answer). Synchronous is multi-threaded too (the direct port's own thread
+		/// continues it) and may also be continued by an answer given before its yield, on the
+		/// asking thread (as with SynchronousExecutionAllowed).
 		/// </summary>
 		Request,
 		ConcurrentExecution,

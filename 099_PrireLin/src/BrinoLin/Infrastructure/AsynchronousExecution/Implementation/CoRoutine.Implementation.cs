@@ -192,8 +192,8 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation
 				// Manual storage and synchronous continuation are read only from methods carrying
 				// SequenceImplementationFound; a plain [Sequence] method keeps both flags off.
 				var sequenceImplementationFoundAttribute = sequenceImplementation[0] as SequenceImplementationFoundAttribute;
-				if (sequenceImplementationFoundAttribute.SequenceSynchronizationType ==
-					SequenceSynchronizationType.Required)
+				SequenceSynchronizationType synchronizationType = sequenceImplementationFoundAttribute.SequenceSynchronizationType;
+				if (synchronizationType == SequenceSynchronizationType.Required || synchronizationType == SequenceSynchronizationType.Synchronous)
 				{
 					bSynchronized = false;
 				}
@@ -209,7 +209,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation
 				// if sequence runs in a synchronous context?
 				sequenceImplementation =
 					entryPoint.Method.GetCustomAttributes(typeof (SynchronousExecutionAllowedAttribute), false);
-				if (sequenceImplementation.Length > 0)
+				if (sequenceImplementation.Length > 0 || synchronizationType == SequenceSynchronizationType.Synchronous)
 				{
 					_SynchronousContinueAllowed = true;
 				}
