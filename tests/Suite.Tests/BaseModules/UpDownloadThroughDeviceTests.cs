@@ -214,7 +214,12 @@ namespace Suite.Tests.BaseModules
                         Assert.True(application.Start().IsSuccess());
                         ModuleAppWrapper module = application.GetModule("Device");
                         StaticMainPort main = (StaticMainPort)module.MainPort;
+                        // a port that waits for the device model to go online goes on when it does
+                        SequenceContext waiting = new SequenceContext(Domain);
+                        ((UploadPort)module.GetPort("Upload")).Sequence_WaitOnline(waiting);
+                        Assert.False(waiting.IsFinished());
                         main.Online(server, opened.Handle);
+                        Assert.True(waiting.IsFinished());
                         OfflineModel dataset = (OfflineModel)main.Dataset;
 
                         Client upload = Invoke(module, "Upload");

@@ -52,6 +52,14 @@ namespace PrireLin.Frameworks.BaseModules
             get { return MainPort.ExplicitDataObjectCommunicationServer; }
         }
 
+        /// <summary>
+        /// Ends once the device model is online (see the main port's).
+        /// </summary>
+        public void Sequence_WaitOnline(SequenceContext context)
+        {
+            MainPort.Sequence_WaitOnline(context);
+        }
+
         public IExplicitDataObjectCommunicationServer DirectExplicitDataObjectCommunicationServer
         {
             get { return MainPort.DirectExplicitDataObjectCommunicationServer; }

@@ -122,7 +122,45 @@ namespace PrireLin.Frameworks.BaseModules
                 ExplicitDataObjectCommunicationServer written = value as ExplicitDataObjectCommunicationServer;
                 if (written != null)
                     written.DataObjectsWritten += DeviceDataObjectsWritten;
+                if (value != null)
+                {
+                    int[] waiting = _waitingOnline.ToArray();
+                    _waitingOnline.Clear();
+                    foreach (int requestId in waiting)
+                        CoRoutine.ContinueSequence(requestId);
+                }
             }
+        }
+
+        private readonly System.Collections.Generic.List<int> _waitingOnline = new System.Collections.Generic.List<int>();
+
+        /// <summary>
+        /// Ends once the device model is online (it has its explicit data object communication):
+        /// at once where it is, else when it goes online.
+        /// </summary>
+        public void Sequence_WaitOnline(SequenceContext context)
+        {
+            if (context == null)
+                context = new SequenceContext(SequenceDomain);
+            context.ContextInformation.SequenceFunction = Sequence_WaitOnline_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
+
+        [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        private void Sequence_WaitOnline_Proxy(SequenceContext context)
+        {
+            if (context.ExecutionPosition > 1)
+                throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition == 0 && _explicitDataObjectCommunicationServer == null)
+            {
+                _waitingOnline.Add(context.RequestIdentifier);
+                context.Yield();
+                if (context.WaitForResponse(1))
+                    return;
+                context.BreakAfterYield = true;
+            }
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         private IExplicitDataObjectCommunicationServer _explicitDataObjectCommunicationServer;
