@@ -20,6 +20,14 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
+		/// The length of the text.
+		/// </summary>
+		public int Length
+		{
+			get { return Value == null ? 0 : Value.Length; }
+		}
+
+		/// <summary>
 		/// The text the data object started with; setting it sets the default only, not the value.
 		/// </summary>
 		public string Default
