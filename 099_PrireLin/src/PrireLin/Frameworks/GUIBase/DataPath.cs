@@ -27,6 +27,12 @@ namespace PrireLin.Frameworks.GUIBase
             _names = names;
         }
 
+        /// <summary>The name at the index.</summary>
+        public string this[int index]
+        {
+            get { return _names[index]; }
+        }
+
         /// <summary>The number of names in the path.</summary>
         public int Length
         {
@@ -78,6 +84,12 @@ namespace PrireLin.Frameworks.GUIBase
                 }
             }
             return new DataPath(names.ToArray());
+        }
+
+        /// <summary>The path with its "^" and "$" resolved.</summary>
+        public DataPath GetResolvedPath()
+        {
+            return Empty.Append(this);
         }
 
         public override string ToString()
