@@ -13,6 +13,7 @@ using PrireLin.Services; using PrireLin.Services.Implementation.Application.Comm
 using PrireLin.Services.ProtocolSpecific.FF;
 using PrireLin.Services.Units;
 
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 namespace Briririx.ZenraFen.DeviceModel.Structure
 {
     using Services = PrireLin.Services;

@@ -9,6 +9,7 @@ using PrireLin.Services;
 using PrireLin.Services.ProtocolSpecific;
 using PrireLin.Services.ProtocolSpecific.FF;
 using PrireLin.Services.Implementation.Application.Communication;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 
 using Briririx.DataTypes.ZenraFen;
 using Briririx.ZenraFen.DeviceModel.DataObjects;

@@ -4,6 +4,7 @@ using PrireLin.Services.ProtocolSpecific.FF;
 using System.ComponentModel;
 using Briririx.ZenraFen.DeviceModel.Structure.DataObjects;
 using PrireLin.Services.Implementation.Application.Communication;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 using PrireLin.Frameworks.DataObjects.Filters;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using Briririx.DataTypes.ZenraFen;

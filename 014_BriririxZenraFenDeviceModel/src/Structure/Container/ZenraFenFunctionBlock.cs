@@ -6,6 +6,7 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Services.Implementation.Application.Communication;
+using DeviceModelCommunicationService = PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 using PrireLin.Services.ProtocolSpecific.FF;
 using PrireLin.Frameworks.DataObjects.Filters;
 

@@ -99,5 +99,28 @@ namespace PrireLin.Services.Units
          /// A plain number (count), shown without a unit
          /// </summary>
          [EnumEntryLabel(typeof(PrireLin.Services.Strings), "UNIT_NUMBER", "5cace4d1-b41d-467e-9558-9fe795a5db27", "", "Unit: Number")] number = 22,
+         /// <summary>
+         /// The ZenraFen device model's (014) names of these units
+         /// </summary>
+         UnitPercent = Percent,
+         percent = Percent,
+         PERCENT_OF_RANGE = Percent,
+         mA = Milliampere,
+         Current = Milliampere,
+         V = Volt,
+         VoltageDirectCurrent = Volt,
+         mV = Millivolt,
+         Second = Seconds,
+         s = Seconds,
+         Microsecond = Microseconds,
+         MicroSecond = Microseconds,
+         /// <summary>
+         /// Units the ZenraFen device model (014) names that have no member above (numbers chosen here)
+         /// </summary>
+         [EnumEntryLabel] microvolt_rms = 23,
+         [EnumEntryLabel] Mvrms = 24,
+         [EnumEntryLabel] Power = 25,
+         [EnumEntryLabel] Ohm = 26,
+         [EnumEntryLabel] EngineeringUnit1 = 27,
     }
 }

@@ -45,11 +45,14 @@ namespace PrireLin.Services.ProtocolSpecific.FF
 		[EnumEntryLabel("PrireLin.Services.FF.Strings","EBlockMode.Oos","401a56fe-9c38-48bc-aed4-ff6afbd1226c","Oos","Oos")]
 		OOS = 128,
 		/// <summary>
-		/// SIX and Service are the modes 014's IO board settings name; MODE_BLK's byte holds neither
+		/// SIX, Service, ManagerProg, TARGET and eBlockMode_MR are the modes 014's settings name; MODE_BLK's byte holds neither
 		/// (bits chosen here above it).
 		/// </summary>
 		SIX = 256,
 		Service = 512,
+		ManagerProg = 1024,
+		TARGET = 2048,
+		eBlockMode_MR = 4096,
 	}
 
 	#endregion

@@ -113,6 +113,14 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
             DeviceReboot,
             OnDemand,
             ValueBased,
+            /// <summary>
+            /// The further refresh types the ZenraFen device model (014) names.
+            /// </summary>
+            FullRefresh = Full,
+            Offline,
+            Enabled,
+            ReadOutOfProcess,
+            AfterFirmwareUpdate,
         }
     }//CommunicationContext
 }
