@@ -16,5 +16,23 @@ namespace Briririx.DataTypes.ZenraFen
         MAJOR_ERROR = 7,
         CRITICAL_ERROR = 8,
         OUT_OF_SERVICE = 9,
+        /// <summary>
+        /// The names the other callers give (a device's coupler and overall state, the power supplies,
+        /// the segments' XD states); numbers chosen here, after the ranked ones.
+        /// </summary>
+        OK = 10,
+        NOT_OK = 11,
+        Warning = 12,
+        Problem = 13,
+        Maintenance = 14,
+        NONE = 15,
+        NO_ALERT_STATUS_AVAILABLE = 16,
+        COUPLER_OUT_OF_SPECIFICATION = 17,
+        MAINTENANCE_REQUIRED = 18,
+        MR = 19,
+        OOS = 20,
+        SegmentIsSimulating = 21,
+        XDStatus_NONE = 22,
+        XDStatus_NOREP = 23,
     }
 }
