@@ -137,6 +137,17 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 
 		public bool IsDeviceParameter { get; set; }
 
+		/// <summary>
+		/// The name of the device parameter the field's DeviceParameter attribute gives; null for the
+		/// name of the field.
+		/// </summary>
+		public string DeviceParameterName { get; private set; }
+
+		/// <summary>
+		/// Whether the device parameter is written to the device too (DeviceParameterWritable).
+		/// </summary>
+		public bool IsDeviceParameterWritable { get; private set; }
+
 		public bool IsVirtualDeviceParameter { get; private set; }
 
 		public bool IsDeviceAccessDenied { get; set; }
@@ -650,6 +661,14 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				Help = ((ConstantHelpAttribute)attribute).Help;
 			}
+			else if (attribute is Documentation.Labels.LabelAttribute)
+			{
+				Label = ((Documentation.Labels.LabelAttribute)attribute).Text;
+			}
+			else if (attribute is Documentation.Labels.HelpTextAttribute)
+			{
+				Help = ((Documentation.Labels.HelpTextAttribute)attribute).Text;
+			}
 			else if (attribute is ConstantErrorHelpAttribute)
 			{
 				ErrorHelp = ((ConstantErrorHelpAttribute)attribute).ErrorHelp;
@@ -657,6 +676,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			else if (attribute is DeviceParameterAttribute)
 			{
 				IsDeviceParameter = true;
+				DeviceParameterName = ((DeviceParameterAttribute)attribute).ParameterName;
+				IsDeviceParameterWritable = attribute is DeviceParameterWritableAttribute;
 			}
 			else if (attribute is VirtualDeviceParameterAttribute)
 			{

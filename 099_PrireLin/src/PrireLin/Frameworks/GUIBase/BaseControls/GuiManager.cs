@@ -42,6 +42,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private ConnectionState _connectionState;
         private readonly Dictionary<object, int> _suspensions = new Dictionary<object, int>();
         private readonly List<Observer> _heldObservers = new List<Observer>();
+        private readonly Dictionary<IManageableControl, List<Observer>> _controlObservers = new Dictionary<IManageableControl, List<Observer>>();
+        private IManageableControl _registering;
         private readonly Dictionary<int, WriteCompleteNotificationDelegate> _pendingWrites = new Dictionary<int, WriteCompleteNotificationDelegate>();
         private readonly Dictionary<string, FunctionDescriptor> _dtmFunctions = new Dictionary<string, FunctionDescriptor>();
         private readonly Dictionary<int, SequenceResultDelegate> _pendingCommits = new Dictionary<int, SequenceResultDelegate>();
@@ -54,6 +56,19 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         public IResourceManager ResourceManager { get; set; }
+
+        /// <summary>Raised when the GUI is released (its window closes), before its controls are.</summary>
+        public event EventHandler Release;
+
+        /// <summary>Raises Release.</summary>
+        internal void OnRelease()
+        {
+            EventHandler handler = Release;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
 
         /// <summary>Raised once the GUI is initialized and connected to the device model.</summary>
         public event EventHandler Initialized;
@@ -181,6 +196,13 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         public ApplicationType ApplicationType { get; set; }
+
+        public System.Collections.Hashtable UserAttributes
+        {
+            get { return _userAttributes; }
+        }
+
+        private readonly System.Collections.Hashtable _userAttributes = new System.Collections.Hashtable();
 
         /// <summary>The kind of GUI, as the GUIs' designer code sets it.</summary>
         [Browsable(false)]
@@ -322,7 +344,36 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// and parameter controls connect themselves to the manager here, others keep their own
         /// initialization (IManagedControlContainer, IManagedDataComponent).
         /// </summary>
+        public void UnregisterManageableControl(IManageableControl control)
+        {
+            List<Observer> observers;
+            if (control != null && _controlObservers.TryGetValue(control, out observers))
+            {
+                _controlObservers.Remove(control);
+                foreach (Observer observer in observers)
+                {
+                    observer.Release();
+                    _observers.Remove(observer);
+                    _heldObservers.Remove(observer);
+                }
+            }
+        }
+
         public void RegisterManageableControl(IManageableControl control)
+        {
+            IManageableControl outer = _registering;
+            _registering = control;
+            try
+            {
+                ConnectManageableControl(control);
+            }
+            finally
+            {
+                _registering = outer;
+            }
+        }
+
+        private void ConnectManageableControl(IManageableControl control)
         {
             if (control is CommandAdapter)
             {
@@ -349,6 +400,15 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public void RegisterObserver(Observer observer)
         {
             _observers.Add(observer);
+            if (_registering != null)
+            {
+                List<Observer> observers;
+                if (!_controlObservers.TryGetValue(_registering, out observers))
+                {
+                    _controlObservers[_registering] = observers = new List<Observer>();
+                }
+                observers.Add(observer);
+            }
             if (_suspensions.Count > 0)
             {
                 _heldObservers.Add(observer);
@@ -553,7 +613,14 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             _pendingSubscriptions.Remove(requestId);
             if (result != null && !result.IsSuccess())
             {
-                Log.Error(this, "Subscription failed: " + result.Message);
+                ObserverErrorEventArgs error = new ObserverErrorEventArgs(ObserverAction.Binding, result.Message);
+                OnGuiThread(delegate
+                {
+                    if (!observer.OnError(error))
+                    {
+                        Log.Error(this, "Subscription failed: " + error.Message);
+                    }
+                });
                 return;
             }
             _subscriptions[subscriptionId] = observer;

@@ -43,6 +43,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         protected readonly AdvancedLabel captionLabel = new AdvancedLabel();
         protected AdvancedTooltip tooltipProxy = new AdvancedTooltip();
+
+        /// <summary>Shows the tooltips of the control's parts that make their own.</summary>
+        protected PrireLin.Components.GUI.NativeControls.AdvancedTooltip.TooltipControlClient tooltipControlClient = new PrireLin.Components.GUI.NativeControls.AdvancedTooltip.TooltipControlClient();
         protected IInteractionManager interactionManager;
         protected IResourceManager resourceManager;
         /// <summary>Whether the control's data has arrived (derived controls set it once they can show a value).</summary>
@@ -55,6 +58,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         /// <summary>Raised when the caption changes (the label arrived, or a fixed text was set).</summary>
         public event EventHandler CaptionChanged;
+
+        /// <summary>Raised when the control's observer fails (e.g. its data path is not in the device model).</summary>
+        public event ObserverErrorEventHandler ObserverError;
 
         protected ParameterControlBase()
         {
@@ -141,6 +147,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         /// <summary>The control keeps its designed size while it has no data path to subscribe.</summary>
         public bool KeepSizeWhenNotSubscribed { get; set; }
+
+        /// <summary>Whether the data object is one of the DTM's own (not a parameter of the device).</summary>
+        public bool VirtualDeviceParameter { get; set; }
 
         /// <summary>A data object that is not writable disables the control instead of making it read-only.</summary>
         public bool TreatReadonlyAsDisabled { get; set; }
@@ -334,6 +343,14 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 return;
             }
             Observer observer = new Observer(ObserverPublished);
+            observer.Error += delegate(object sender, ObserverErrorEventArgs e)
+            {
+                ObserverErrorEventHandler handler = ObserverError;
+                if (handler != null)
+                {
+                    handler(this, e);
+                }
+            };
             AddStandardSubscriptions(observer);
             AddObserver(observer);
             controlManager.RegisterObserver(observer);
