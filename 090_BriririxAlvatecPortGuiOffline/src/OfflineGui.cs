@@ -105,6 +105,21 @@ namespace Briririx.AlvatecPort.Gui.Offline
         }
         #endregion
 
+        /// <summary>
+        /// The port address (AddressInformation.ComPort) decides which view is shown.
+        /// </summary>
+        private void Observer_Update(object sender, ObserverUpdateEventArgs e)
+        {
+            foreach (BrinoLin.Services.Application.DataAccess.BaseSubscriptionService.SubscriptionData update in e.Updates)
+            {
+                if (update.ClientReference == (int)Subscriptions.PortType && update.ValueChanged)
+                {
+                    portType = ((BrinoLin.BasicDataTypes.StringValue)update.Value).Value;
+                    UpdateVisibility();
+                }
+            }
+        }
+
         private void UpdateVisibility()
         {
             bool visible = true;

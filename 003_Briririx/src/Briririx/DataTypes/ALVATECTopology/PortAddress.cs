@@ -25,7 +25,9 @@ namespace Briririx.DataTypes.ALVATECTopology
 			// the names the device model gives a gateway's address
 			DiagGateway = DiagnosticGateway,
 			NetworkPort = DiagnosticGateway,
-			DeviceGateway = DiagnosticGateway
+			DeviceGateway = DiagnosticGateway,
+			// the AlvatecPort offline GUI's name of it
+			Dgw = DiagnosticGateway
 		}
 
 		private string _address;
