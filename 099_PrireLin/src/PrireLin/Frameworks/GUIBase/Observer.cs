@@ -6,7 +6,7 @@ namespace PrireLin.Frameworks.GUIBase
     /// <summary>
     /// A set of subscriptions, each a data path under a client reference; the values the device
     /// model publishes for them are handed to the observer's handler under that reference and
-    /// raised as Update (sender: the observer's owner). A disabled observer passes nothing on.
+    /// raised as Update (sender: the observer itself). A disabled observer passes nothing on.
     /// </summary>
     public class Observer
     {
@@ -29,7 +29,7 @@ namespace PrireLin.Frameworks.GUIBase
             ObserverErrorEventHandler error = Error;
             if (error != null)
             {
-                error(_owner ?? this, e);
+                error(this, e);
             }
             return e.Handled;
         }
@@ -56,7 +56,7 @@ namespace PrireLin.Frameworks.GUIBase
             ObserverUpdateEventHandler update = Update;
             if (update != null)
             {
-                update(_owner ?? this, new ObserverUpdateEventArgs(new List<SubscriptionData>(_lastPublished.Values).ToArray()));
+                update(this, new ObserverUpdateEventArgs(new List<SubscriptionData>(_lastPublished.Values).ToArray()));
             }
         }
 
@@ -67,6 +67,12 @@ namespace PrireLin.Frameworks.GUIBase
         }
 
         public bool Enabled { get; set; }
+
+        /// <summary>The object the observer works for (null for one made for a handler).</summary>
+        public object Owner
+        {
+            get { return _owner; }
+        }
 
         /// <summary>What the owner keeps with the observer.</summary>
         public object Tag { get; set; }
@@ -126,7 +132,7 @@ namespace PrireLin.Frameworks.GUIBase
             ObserverUpdateEventHandler update = Update;
             if (update != null)
             {
-                update(_owner ?? this, new ObserverUpdateEventArgs(new[] { data }));
+                update(this, new ObserverUpdateEventArgs(new[] { data }));
             }
         }
     }
