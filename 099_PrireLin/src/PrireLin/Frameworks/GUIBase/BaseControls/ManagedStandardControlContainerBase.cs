@@ -22,6 +22,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         protected IResourceManager resourceManager;
         private readonly List<Control> _autoHideStaticControls = new List<Control>();
 
+        /// <summary>How the container is shown when its data object's state asks for it (as the parameter controls' ParameterStateVisibility).</summary>
+        public ControlVisibility ParameterStateVisibility { get; set; }
+
         public ManagedStandardControlContainerBase()
         {
             captionLabel.AutoSize = false;
