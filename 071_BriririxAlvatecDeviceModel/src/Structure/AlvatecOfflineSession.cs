@@ -9,6 +9,8 @@ using AlleLix;
 using Briririx.Services.Application.Topology;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
+using ShowInputDialogResponse = BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService.MessagingClientData.ShowInputDialogResponse;
+using ChangeParametersResponse = Briririx.Services.Implementation.Application.Topology.FcdParentClientData.ChangeParametersResponse;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
@@ -607,7 +609,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure
         /// </summary>
         public void ChangedIndication(object sender, IPublishingReasons reason, object argument)
         {
-            if (!(sender as DataObjectBase).Flags.IsInsecure && !(sender as DataObjectBase).Flags.IsNotApplicable)
+            if (!(sender as DataObjectBase).IsInsecure && !(sender as DataObjectBase).IsNotApplicable)
             {
                 if ((sender as DataObjectBase).IsSessionModified)
                 {

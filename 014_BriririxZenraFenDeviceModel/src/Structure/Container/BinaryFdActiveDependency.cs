@@ -47,7 +47,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
             // An unmapped signal is NA regardless of its active bit. A mapped signal reports
             // failure when active and OK otherwise.
             if( !mapField.Value )
-                status.Value = ENamurStatus.NA;
+                status.Value = ENamurStatus.Disabled;
             else if (thresholdField.Value)
                 status.Value = failure;
             else status.Value = ENamurStatus.OK;

@@ -94,7 +94,8 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Builder
 			const string NODE_ASSET = "Node_asset";
 
 			XmlDocument workingCopy = new XmlDocument();
-			Stream stream = BrinoLin.Infrastructure.Localization.ResourceManager.GetEmbeddedResourceFromAssembly(typeof(Briririx.AlvatecForPrm.ProjectBuilder.Controls.PRMControl), "Briririx.AlvatecForPrm.OfflineGui.Resources.mimosa_template.xml");
+			// The template is embedded in the assembly of this builder (the one library).
+			Stream stream = BrinoLin.Infrastructure.Localization.ResourceManager.GetEmbeddedResourceFromAssembly(typeof(MimosaBuilder), "Briririx.AlvatecForPrm.OfflineGui.Resources.mimosa_template.xml");
 			workingCopy.Load(stream);
 			_nsManager = new XmlNamespaceManager(workingCopy.NameTable);
 			_nsManager.AddNamespace("ns", workingCopy.DocumentElement.NamespaceURI);

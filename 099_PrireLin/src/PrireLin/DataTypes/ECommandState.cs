@@ -16,6 +16,19 @@ namespace PrireLin.DataTypes
 		Success,
 		Error,
 		Canceled,
+		/// <summary>
+		/// Names of Success, Error, Canceled and Active that the device models' command handling writes.
+		/// </summary>
+		CS_DONE = Success,
+		Finished = Success,
+		FinishedWithSuccess = Success,
+		ExecutionFinishedWithSuccess = Success,
+		CS_FAILED = Error,
+		Failed = Error,
+		FinishedWithError = Error,
+		ExecutionFinishedWithError = Error,
+		Aborted = Canceled,
+		Running = Active,
 
 		/// <summary>Starts the command (as Start).</summary>
 		Initiate = Start,

@@ -63,5 +63,30 @@ namespace PrireLin.DataTypes
         [EnumEntryImageEntry("12px", "DataTypes.Namur.Icons", "DeviceStatus.Failure.12px")]
         [EnumEntryImageEntry("32px", "DataTypes.Namur.Icons", "DeviceStatus.Failure.32px")]
         Failure = 5,
+
+        /// <summary>
+        /// A device found in the configuration that does not answer (the ALVATEC FDT adapter's
+        /// topology server); 6 is the next free value.
+        /// </summary>
+        [EnumEntryLabel]
+        NOT_CONNECTED = 6,
+
+        /// <summary>
+        /// The name of Ok that the ALVATEC FDT adapter writes.
+        /// </summary>
+        OK = Ok,
+
+        /// <summary>
+        /// The IO board's limit, simulation and connection states (014's NAMUR states of its inputs); numbers chosen
+        /// here, after NOT_CONNECTED.
+        /// </summary>
+        [EnumEntryLabel]
+        LimitBreach1 = 7,
+        [EnumEntryLabel]
+        LimitBreach2 = 8,
+        [EnumEntryLabel]
+        SimulationMode = 9,
+        [EnumEntryLabel]
+        A = 10,
     }
 }

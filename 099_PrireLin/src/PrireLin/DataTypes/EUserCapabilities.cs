@@ -38,6 +38,11 @@ namespace PrireLin.DataTypes
         OperationRequired = Simple,
         EngineeringRequired = Full,
         /// <summary>
+        /// The name the ZenraFen function manager gives the level its oscilloscope, history export and
+        /// commissioning need (the ADM's Maintenance).
+        /// </summary>
+        CAP_CAPABILITY_EDIT_ENTRIES = Full,
+        /// <summary>
         /// Expert user (the stand-alone host's user)
         /// </summary>
         Expert = 4,
@@ -67,5 +72,10 @@ namespace PrireLin.DataTypes
         /// PFService) that may unlink a licence from its device.
         /// </summary>
         AdvancedMaintenance = PFService,
+        /// <summary>
+        /// The name the ADM oscilloscope gives the service mode, in which the service settings of
+        /// the recording are open.
+        /// </summary>
+        ServiceDataAccess = ServiceMode,
     }
 }
