@@ -21,6 +21,9 @@ namespace PrireLin.Frameworks.GUIBase
         FixedString = Static,
 
         /// <summary>The fixed text, shown as plain text.</summary>
-        PlainText = Static
+        PlainText = Static,
+
+        /// <summary>The fixed text, shown as a headline.</summary>
+        HeadlineText = Static
     }
 }

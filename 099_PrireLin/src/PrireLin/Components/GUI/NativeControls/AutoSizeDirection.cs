@@ -44,6 +44,8 @@ namespace PrireLin.Components.GUI.NativeControls
         VerticalHorizontal = BOTH_DIRECTIONS,
 
         /// <summary>The height follows the content, growing and shrinking.</summary>
-        VerticalShrink = Vertical
+        VerticalShrink = Vertical,
+
+        Vertically = Vertical
     }
 }

@@ -63,6 +63,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 {
                     managed.Initialize(ControlManager, this);
                 }
+                window.ControlBox = !dialog.HidesSystemCloseButton;
+                dialog.InitialLayout(Screen.FromControl(_owner ?? window).WorkingArea.Size);
                 window.Text = dialog.Title;
                 window.ClientSize = new Size(dialog.Width, dialog.Height);
                 window.Controls.Add(dialog);

@@ -21,6 +21,27 @@ namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework
         /// <summary>The dialog's window title.</summary>
         public string Title { get; set; }
 
+        /// <summary>Whether the dialog's window shows no close button in its title bar.</summary>
+        protected virtual bool HideSystemCloseButton
+        {
+            get { return false; }
+        }
+
+        internal bool HidesSystemCloseButton
+        {
+            get { return HideSystemCloseButton; }
+        }
+
+        /// <summary>Lays the dialog out before it is first shown, within the size it may take at most.</summary>
+        protected virtual void PerformInitialLayout(Size maximumSize)
+        {
+        }
+
+        internal void InitialLayout(Size maximumSize)
+        {
+            PerformInitialLayout(maximumSize);
+        }
+
         public IButtonControl AcceptButton { get; set; }
 
         public IButtonControl CancelButton { get; set; }
