@@ -10,6 +10,9 @@ namespace Xceed.Grid
 
         public event EventHandler DoubleClick;
 
+        /// <summary>Raised when the cell is clicked.</summary>
+        public event EventHandler Click;
+
         public string FieldName { get; private set; }
 
         public CellRow ParentRow { get; internal set; }
@@ -36,6 +39,15 @@ namespace Xceed.Grid
         public void Initialize(string fieldName)
         {
             FieldName = fieldName;
+        }
+
+        internal void RaiseClick()
+        {
+            EventHandler handler = Click;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
         }
 
         internal void RaiseDoubleClick()

@@ -19,6 +19,27 @@ namespace Xceed.Grid
 
         public int Width { get; set; }
 
+        /// <summary>Whether the column's cells are not edited.</summary>
+        public bool ReadOnly { get; set; }
+
+        /// <summary>Whether the rows can be grouped by the column.</summary>
+        public bool CanBeGrouped { get; set; } = true;
+
+        /// <summary>Whether a cell of the column can become the current cell.</summary>
+        public bool CanBeCurrent { get; set; } = true;
+
+        /// <summary>The background of the column's cells (Empty: the grid's).</summary>
+        public System.Drawing.Color BackColor { get; set; }
+
+        public Column()
+        {
+        }
+
+        public Column(string fieldName, Type dataType)
+        {
+            Initialize(fieldName, dataType);
+        }
+
         /// <summary>Whether the column stays at the left while the others scroll.</summary>
         public bool Fixed { get; set; }
 

@@ -491,6 +491,12 @@ namespace Xceed.Grid
             if (row != null)
             {
                 CurrentRow = row;
+                Column clicked = ColumnAt(e.X);
+                Cell cell = clicked == null ? null : row.Cells[clicked.FieldName];
+                if (cell != null)
+                {
+                    cell.RaiseClick();
+                }
             }
             else if (RowAt(e.Y) is ColumnManagerRow)
             {

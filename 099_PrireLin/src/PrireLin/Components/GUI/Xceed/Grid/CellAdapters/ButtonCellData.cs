@@ -1,0 +1,28 @@
+using System.Drawing;
+
+namespace PrireLin.Components.GUI.Xceed.Grid.CellAdapters
+{
+    /// <summary>The value of a button cell: its text, image and whether it is pressed (a toggle button).</summary>
+    public class ButtonCellData
+    {
+        public ButtonCellData()
+        {
+        }
+
+        public ButtonCellData(string text)
+        {
+            Text = text;
+        }
+
+        public string Text { get; set; }
+
+        public Image Image { get; set; }
+
+        public bool Checked { get; set; }
+
+        public override string ToString()
+        {
+            return Text ?? string.Empty;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace PrireLin.Components.GUI.Xceed.Grid
+{
+    /// <summary>A column of an extended grid, named and typed.</summary>
+    public class ExtendedColumn : global::Xceed.Grid.Column
+    {
+        public ExtendedColumn(string fieldName, Type dataType)
+            : base(fieldName, dataType)
+        {
+        }
+    }
+}
