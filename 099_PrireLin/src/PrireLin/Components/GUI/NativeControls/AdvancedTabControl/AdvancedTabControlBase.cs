@@ -142,7 +142,7 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTabControl
 
         protected virtual bool IsSelectable(AdvancedTabPageBase page)
         {
-            return page.TabVisible;
+            return page.TabVisible && page.TabEnabled;
         }
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTabControl
 
         internal void OnTabVisibleChanged(AdvancedTabPageBase page)
         {
-            if (page == _selectedTabPage && !page.TabVisible)
+            if (page == _selectedTabPage && !IsSelectable(page))
                 SelectedTabPage = FirstSelectable(page);
             else if (_selectedTabPage == null && !_initializing)
                 SelectedTabPage = FirstSelectable(null);

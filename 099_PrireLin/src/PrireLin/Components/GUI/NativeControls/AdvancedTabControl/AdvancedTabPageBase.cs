@@ -90,6 +90,23 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTabControl
             }
         }
 
+        /// <summary>Whether the page's tab can be chosen; a disabled selected page gives way to the next one that can.</summary>
+        public bool TabEnabled
+        {
+            get { return _tabEnabled; }
+            set
+            {
+                if (_tabEnabled == value)
+                    return;
+                _tabEnabled = value;
+                AdvancedTabControlBase owner = TabControl;
+                if (owner != null)
+                    owner.OnTabVisibleChanged(this);
+            }
+        }
+
+        private bool _tabEnabled = true;
+
         /// <summary>
         /// Pinned pages keep their tab at the start of the strip.
         /// </summary>

@@ -44,6 +44,13 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
             get { return _innerGridControl; }
         }
 
+        /// <summary>Raised when the grid's data path, its validity or its root changes.</summary>
+        public event DataPathChangedEventHandler FullDataPathChanged
+        {
+            add { _dataPathProvider.FullDataPathChanged += value; }
+            remove { _dataPathProvider.FullDataPathChanged -= value; }
+        }
+
         public DataPath DataPath
         {
             get { return _dataPathProvider.DataPath; }
