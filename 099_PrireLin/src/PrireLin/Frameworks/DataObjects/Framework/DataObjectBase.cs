@@ -109,7 +109,20 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// </summary>
 		public bool BypassSessionManagement { get; set; }
 
-		public LocalizedStringValue Label { get; private set; }
+		public LocalizedStringValue Label { get; set; }
+
+		/// <summary>
+		/// The text of the value's unit (rules set it from a unit enumeration).
+		/// </summary>
+		public LocalizedStringValue Unit { get; set; }
+
+		/// <summary>
+		/// A contract check of a rule on this data object: fails (DbC) when the condition is false.
+		/// </summary>
+		public void Require(object sender, bool condition, string message)
+		{
+			DbC.Require(sender, condition, message);
+		}
 
 		public LocalizedStringValue Help { get; private set; }
 
@@ -123,6 +136,17 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		}
 
 		public bool IsDeviceParameter { get; set; }
+
+		/// <summary>
+		/// The name of the device parameter the field's DeviceParameter attribute gives; null for the
+		/// name of the field.
+		/// </summary>
+		public string DeviceParameterName { get; private set; }
+
+		/// <summary>
+		/// Whether the device parameter is written to the device too (DeviceParameterWritable).
+		/// </summary>
+		public bool IsDeviceParameterWritable { get; private set; }
 
 		public bool IsVirtualDeviceParameter { get; private set; }
 
@@ -637,6 +661,14 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				Help = ((ConstantHelpAttribute)attribute).Help;
 			}
+			else if (attribute is Documentation.Labels.LabelAttribute)
+			{
+				Label = ((Documentation.Labels.LabelAttribute)attribute).Text;
+			}
+			else if (attribute is Documentation.Labels.HelpTextAttribute)
+			{
+				Help = ((Documentation.Labels.HelpTextAttribute)attribute).Text;
+			}
 			else if (attribute is ConstantErrorHelpAttribute)
 			{
 				ErrorHelp = ((ConstantErrorHelpAttribute)attribute).ErrorHelp;
@@ -644,6 +676,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			else if (attribute is DeviceParameterAttribute)
 			{
 				IsDeviceParameter = true;
+				DeviceParameterName = ((DeviceParameterAttribute)attribute).ParameterName;
+				IsDeviceParameterWritable = attribute is DeviceParameterWritableAttribute;
 			}
 			else if (attribute is VirtualDeviceParameterAttribute)
 			{
