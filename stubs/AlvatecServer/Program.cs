@@ -4,9 +4,9 @@
 // online and read the server (GetRevision: protocol revision 2.7, RefreshClient,
 // GetMaxRequestTimeout2, GetConfiguration; SOAP 1.1, namespace "urn:alvatec"), and the reads of
 // the DTM's helper functions: GetPorts (the ports of the configuration it keeps),
-// GetAlarmsAndWarnings, FindNeighbours, LocateDiagGateways. No devices are attached to it: it has
-// no alarms, finds no diagnostic gateways and locates none. It serves on
-// 127.0.0.1 at the port of the settings key (HKLM\Software\Dordevel+Quadalio\ALVATEC\Settings,
+// GetAlarmsAndWarnings, FindNeighbours, LocateDiagGateways, ScanPort2. No devices are attached to
+// it: it has no alarms, finds no diagnostic gateways, locates none and finds no ADM on a port.
+// It serves on 127.0.0.1 at the port of the settings key (HKLM\Software\Dordevel+Quadalio\ALVATEC\Settings,
 // value Port, 25061 if absent). It keeps the configuration it is sent, in the file
 // <temp>/ALVATECService.config.xml (in the config.xml layout). While it serves, the settings
 // value usedComPorts holds the port names of that configuration (';'-separated), which the
@@ -217,6 +217,13 @@ namespace AlvatecServer
 				case "LocateDiagGateways":
 					result = new XElement(Ns + "LocateDiagGatewaysResponse", new XElement(Ns + "LocateDiagGatewaysResult",
 						ItemsOf(call, "diagGateways").Select(gateway => new XElement(Ns + "item", ErrorHostNotFound))));
+					break;
+				case "ScanPort2":
+					// one result a port scanned: the ADMs answering at its addresses, none (none is attached)
+					XElement settings = call.Element(Ns + "settings");
+					result = new XElement(Ns + "ScanPort2Response", new XElement(Ns + "ScanPort2Result",
+						(settings == null ? Enumerable.Empty<XElement>() : settings.Elements()).Select(setting =>
+							new XElement(Ns + "item", new XElement(Ns + "result", Success), new XElement(Ns + "dmaConfig")))));
 					break;
 				case "DetachClient":
 					Clients.Remove(UInt32Of(call, "clientId"));

@@ -14,6 +14,7 @@ using Briririx.Alvatec.DeviceModelCommunication;
 using Briririx.DataTypes;
 using Briririx.Services.Communication.AlvatecCommunicationService;
 using Briririx.Services.Communication.AlvatecCommunicationService.Transactions;
+using Briririx.Services.Implementation.Communication.DeviceModelCommunicationService;
 using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
 using PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 using PrireLin.Services.Implementation.Application.Communication.TransactionManagementService;
@@ -115,10 +116,15 @@ namespace Suite.Tests.AlvatecDtm
 
         private DeviceModelCommunicationClientData.ReadDeviceParametersResponse Read(ConnectionHandle handle, params string[] parameters)
         {
+            return Read(handle, null, parameters);
+        }
+
+        private DeviceModelCommunicationClientData.ReadDeviceParametersResponse Read(ConnectionHandle handle, System.Collections.IDictionary context, params string[] parameters)
+        {
             DeviceParameterDescription[] descriptions = new DeviceParameterDescription[parameters.Length];
             for (int i = 0; i < parameters.Length; i++)
             {
-                descriptions[i] = new DeviceParameterDescription(parameters[i], null, i + 1);
+                descriptions[i] = new DeviceParameterDescription(parameters[i], context, i + 1);
             }
             var read = Run<DeviceModelCommunicationClientData.ReadDeviceParametersResponse>(id => _server.ReadDeviceParametersRequest(id, handle, 1, descriptions));
             Assert.True(read.ResponseCode.IsSuccess(), read.ResponseCode.ToString());
@@ -137,6 +143,24 @@ namespace Suite.Tests.AlvatecDtm
                 global::AlleLix.ALVATECConfig config = ((AlvatecConfigValue)read.DeviceParameters[2].Data).Value;
                 Assert.Equal("PLANT-B", config.AlvatecTag.Trim());
                 Assert.Equal("COM3", config.Config[0].Port.Name);
+            });
+        }
+
+        /// <summary>
+        /// The scan of a port for ADMs (the topology import's port scan, the DTM's ScanPort
+        /// function): the server's answer for the port scanned, no ADM found (none is attached).
+        /// </summary>
+        [Fact]
+        public void TheDeviceModelScansAPortOfTheServerForAdms()
+        {
+            Online("<config><tagALVATEC>PLANT-C</tagALVATEC><pArrConfig>" +
+                "<item><portHandle><name>COM6</name><tag>P-EAST</tag></portHandle></item></pArrConfig></config>", handle =>
+            {
+                System.Collections.Hashtable context = new System.Collections.Hashtable();
+                context[AlvatecCommunicationContext.KeyScanPortSettings] = new[] { new AlvatecCommunicationContext.ScanPortSettings("COM6", 1, 5) };
+                global::AlleLix.ALVATECConfig scan = ((AlvatecConfigValue)Read(handle, context, "SCAN_PORT").DeviceParameters[0].Data).Value;
+                Assert.Equal("COM6", Assert.Single(scan.Config).Port.Name);
+                Assert.Empty(scan.Config[0].Dmas);
             });
         }
 
