@@ -1,9 +1,6 @@
 using System;
-using BrinoLin.Infrastructure.AttributeRepository;
-using BrinoLin.Services.Application.StateEngine;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Services.Application.DataAccess;
-using CoDIA.DataTypes;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
