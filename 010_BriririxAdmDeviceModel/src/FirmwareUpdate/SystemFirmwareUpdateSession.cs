@@ -234,7 +234,7 @@ namespace Briririx.Adm.DeviceModel.FirmwareUpdate
                 FirmwareUpdate.UpdateFile.FileDataValid.Value = mff.IsDataValid;
             }
 
-            EConnectionState cs = EConnectionState.NotConnected;
+            EConnectionState cs = EConnectionState.Disconnected;
             if (_firmwareUpdateMgr.Connected)
                 cs = EConnectionState.Connected;
             CommunicationInformation.ConnectionState.Value = cs;
@@ -288,7 +288,7 @@ namespace Briririx.Adm.DeviceModel.FirmwareUpdate
 
             BreakOnAutomaticBreakpoint(context);
             sender.ExecutionFinishedWithSuccess();
-            CommunicationInformation.ConnectionState.Value = EConnectionState.NotConnected;
+            CommunicationInformation.ConnectionState.Value = EConnectionState.Disconnected;
             // Clearing the flag before restoring Start matters because SetNextActivatedState,
             // triggered by change notifications, keeps Start disabled while the flag is set.
             _inCheckDevice = false;
@@ -428,7 +428,7 @@ namespace Briririx.Adm.DeviceModel.FirmwareUpdate
             // matching FirmwareSourceChanged.
             if (FirmwareUpdate.InternalOrFile.Value == 1)
                 FirmwareUpdate.UpdateFile.FileName.IsDAWritable = true;
-            CommunicationInformation.ConnectionState.Value = EConnectionState.NotConnected;
+            CommunicationInformation.ConnectionState.Value = EConnectionState.Disconnected;
 
             context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }

@@ -156,9 +156,9 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 					context.RequestIdentifier,
 					new LocalizedStringValue("Briririx.Adm.DeviceModel", "TopologyOnlineSessionContainer.MessageBox.ErrorLoadingSCProject.Title", "b21cebc5-1bb9-408c-9cf4-858f3f5310e6", "Error opening Segment Checker project file", "Title of the error messagebox if the segment checker project file could not be loaded" ),
 					new LocalizedStringValue("Briririx.Adm.DeviceModel", "TopologyOnlineSessionContainer.MessageBox.ErrorLoadingSCProject.Description", "e7ad6d6f-9a0e-47f5-b75c-74ef3d15bebf", "Error opening Segment Checker project file.\r\nThe given file could not be loaded.\r\nPlease ensure that this file is contains a valid segment. If the file is opened in the Segment Checker there should be no warning or error shown.", "Description of the error messagebox if the segment checker project file could not be loaded" ),
-					InputDialogIcon.Stop,
-					InputDialogButtons.Okay,
-					InputDialogButton.FirstButton
+					InputDialogIcon.Error,
+					InputDialogButtons.Ok,
+					InputDialogButton.Button1
 				);
 
             // Waits for the user to close the dialog before finishing the command with an error.

@@ -287,13 +287,13 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 		{
 			if (red.IsSourceSynchronized && cfg.IsSourceSynchronized)
 			{
-				// Equal switches map to False or True. Different switches map to Undefined.
+				// Equal switches map to False or True. Different switches map to Intermediate.
 				if(cfg.ALARM_ON_OFF.Value == false && red.ALARM_ON_OFF.Value == false)
 					target.Value = EBooleanThreeState.False;
 				else if(cfg.ALARM_ON_OFF.Value == true && red.ALARM_ON_OFF.Value == true)
 					target.Value = EBooleanThreeState.True;
 				else 
-					target.Value = EBooleanThreeState.Undefined;
+					target.Value = EBooleanThreeState.Intermediate;
 				
 				target.IsSessionModified = false;
 				target.IsSourceSynchronized = true;

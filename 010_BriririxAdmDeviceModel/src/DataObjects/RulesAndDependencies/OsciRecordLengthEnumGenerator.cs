@@ -53,7 +53,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 			EnumerationDataObject targetObject = DataObject as EnumerationDataObject;
 			// Service data access unlocks the longer multipliers 8 and 16; other users get only 1,
 			// 2 and 4.
-			bool allowServiceAccess = (Arguments[0] as GenericEnumDataObject<EUserCapabilities>).Value == EUserCapabilities.ServiceDataAccess;
+			bool allowServiceAccess = (Arguments[0] as GenericEnumDataObject<EUserCapabilities>).Value == EUserCapabilities.ServiceMode;
 			int recordDataSize = (int)(Arguments[1] as NonExtendableEnumerationDataObject).Value;
 
 			// Time of one record in ms; e.g. 4000 samples * 0.0005 ms = 2 ms, so multiplier 4

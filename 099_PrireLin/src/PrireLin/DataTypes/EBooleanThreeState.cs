@@ -12,7 +12,5 @@ namespace PrireLin.DataTypes
         False = 0,
         True = 1,
         Intermediate = 2,
-        /// <summary>The name the ADM commissioning rules give the intermediate state: neither true nor false.</summary>
-        Undefined = Intermediate,
     }
 }

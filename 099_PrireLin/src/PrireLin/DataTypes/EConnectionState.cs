@@ -38,10 +38,6 @@ namespace PrireLin.DataTypes
         /// state the device model reaches as Connected.
         /// </summary>
         OnlineHostOperational = Connected,
-        /// <summary>
-        /// The name the ADM firmware update session gives the Disconnected state.
-        /// </summary>
-        NotConnected = Disconnected,
         Online = Connected,
     }
 }

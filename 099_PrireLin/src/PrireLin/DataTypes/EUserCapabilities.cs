@@ -72,10 +72,5 @@ namespace PrireLin.DataTypes
         /// PFService) that may unlink a licence from its device.
         /// </summary>
         AdvancedMaintenance = PFService,
-        /// <summary>
-        /// The name the ADM oscilloscope gives the service mode, in which the service settings of
-        /// the recording are open.
-        /// </summary>
-        ServiceDataAccess = ServiceMode,
     }
 }

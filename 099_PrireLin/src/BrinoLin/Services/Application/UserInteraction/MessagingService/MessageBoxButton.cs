@@ -23,9 +23,7 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         Button2,
         Button3,
         Button_1 = Button1,
-        Default = Button1,
-        // the name the ADM segment checker gives the default button of its Okay dialog, the first and only one
-        FirstButton = Ok
+        Default = Button1
     }
 
     /// <summary>
@@ -39,9 +37,7 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         RetryCancel,
         YesNo,
         YesNoCancel,
-        OK = Ok,
-        // the name the ADM segment checker gives
-        Okay = Ok
+        OK = Ok
     }
 
     public enum InputDialogIcon
@@ -52,8 +48,6 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         Question,
         Warning = Exclamation,
         None,
-        QuestionMark = Question,
-        // the name the ADM segment checker gives
-        Stop = Error
+        QuestionMark = Question
     }
 }
