@@ -1,10 +1,7 @@
 using Briririx.Alvatec.DeviceModel.Structure;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
-using PrireLin.Frameworks.DataObjects.DefaultContainers;
 using PrireLin.Frameworks.DataObjects.Documentation;
-using PrireLin.Frameworks.DataObjects.Documentation.Generator;
-using Briririx.Shared.DataObjects.Containers;
 using PrireLin.Frameworks.DataObjects.Documentation.Labels;
 using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using Briririx.AlvatecForPrm.DeviceModel.DataObjectContainer;

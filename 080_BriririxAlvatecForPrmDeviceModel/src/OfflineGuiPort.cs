@@ -89,7 +89,7 @@ namespace Briririx.AlvatecForPrm.DeviceModel
                 // The gateway list is refreshed only after a successful topology check, when its
                 // update command is idle and communication is enabled.
                 if (_session.CheckAlvatecCommand.CheckCommand.State == PrireLin.DataTypes.ECommandState.Finished &&
-                _session.CheckAlvatecCommand.CheckResult.Value == enumCheckAlvatec.TOPOLOGY_DONE &&
+                _session.CheckAlvatecCommand.CheckResult.Value == enumCheckAlvatec.Success &&
                 (this.Dataset as AlvatecForPrmOfflineDeviceModel).DiagnosticGatewayProperties.UpdateGatewayListCommand.IsReady)
                 {
                     // Update list to refresh full match flag

@@ -1,9 +1,8 @@
 using System;
 using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.Documentation;
-using PrireLin.Frameworks.DataObjects.Documentation.Generator;
 using PrireLin.Frameworks.DataObjects.Documentation.Labels;
-using PrireLin.Frameworks.DataObjects.DefaultContainers;
 using Briririx.DataTypes;
 using Briririx.Services.Communication.AlvatecCommunicationService;
 using Briririx.Alvatec.DeviceModel.Structure.Containers;
