@@ -33,11 +33,15 @@ namespace Suite.Tests.GuiControls
 
             public void RegisterManageableControl(IManageableControl control) { }
 
+            public void UnregisterManageableControl(IManageableControl control) { }
+
             public void RegisterObserver(Observer observer) { Observers.Add(observer); }
 
             public void AddObserver(Observer observer) { Observers.Add(observer); }
 
             public void AddObserver(ObserverCollection observers) { Observers.AddRange(observers); }
+
+            public void Read(int clientReference, DataPath dataPath, ReadCompleteNotificationDelegate done) { }
 
             public void Write(DataPath dataPath, CoDIAValue value) { }
 

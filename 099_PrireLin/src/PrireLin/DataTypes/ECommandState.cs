@@ -31,6 +31,12 @@ namespace PrireLin.DataTypes
 		Running = Active,
 
 		/// <summary>Starts the command (as Start).</summary>
-		Initiate = Start
+		Initiate = Start,
+
+		/// <summary>The command is running (as Active).</summary>
+		Executing = Active,
+
+		/// <summary>Starts the command (as Start).</summary>
+		Execute = Start
 	}
 }

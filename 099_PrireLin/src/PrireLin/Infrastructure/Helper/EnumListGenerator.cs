@@ -74,6 +74,8 @@ namespace PrireLin.Infrastructure.Helper {
 					index = value;
 				}
 
+				// A second name of a listed value (an alias without label) is not listed again.
+				if (entry.LabelAttr == null && resultList.ContainsKey(index)) continue;
 				DbC.Assert(typeof(EnumListGenerator), entry.LabelAttr != null, "No label found for enum member (missing EnumEntryLabelAttribute)");
 				LocalizedStringValue labelStr = entry.Label;
 				// A label attribute without text falls back to the member name, so no entry is
@@ -136,7 +138,7 @@ namespace PrireLin.Infrastructure.Helper {
 		/// <param name="visibleItems"> Visible items. </param>
 		/// <returns> List of enumeration list entries </returns>
 		[SuppressMessage("Microsoft.Usage", "CA2233:OperationsShouldNotOverflow", MessageId = "i+1"), SuppressMessage("Microsoft.Reliability", "CA2001:AvoidCallingProblematicMethods", MessageId = "System.Reflection.Assembly.LoadWithPartialName")]
-		public static IList<EnumerationListEntry> CreateEnumerationList(Type enumerationType, int[] visibleItems) {
+		public static IList<EnumerationListEntry> CreateEnumerationList(Type enumerationType, params int[] visibleItems) {
 			IList<EnumerationListEntry> entries = CreateEnumerationList(enumerationType);
 			foreach (EnumerationListEntry entryItem in entries) {
 				// Visibility comes only from membership in the array, and any visible attribute is
