@@ -11,7 +11,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Builder
     {
         private BuilderBase[] builder;
 
-        public BuilderCollection(BuilderBase[] build)
+        public BuilderCollection(params BuilderBase[] build)
         {
             this.builder = build;
         }

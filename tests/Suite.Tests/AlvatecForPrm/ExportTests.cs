@@ -53,7 +53,16 @@ namespace Suite.Tests.AlvatecForPrm
             {
                 IResourceManager resources = CodiaResourceManager.GetResourceManager(typeof(global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrm).FullName, "ExportTests_1");
 
-                new MimosaBuilder(alvatec, resources).Execute(folder);
+                // the builders as the PRM export dialog collects and runs them
+                FileInfo template = resources.SaveResourceToTempFolder("AlvatecForPrm.OfflineGui.EmbeddedFiles", "PrmReport.rst");
+                BuilderCollection builders = new BuilderCollection(
+                    new MimosaBuilder(alvatec, resources),
+                    new ReportBuilder(alvatec, resources, template),
+                    new AdmBitmapBuilder(alvatec, resources));
+                Assert.False(builders.CheckFileExists(folder));
+                builders.Execute(folder, false);
+                Assert.True(builders.CheckFileExists(folder));
+
                 XmlDocument mimosa = new XmlDocument();
                 mimosa.Load(Path.Combine(folder, "ADM_devices_mimosa.xml"));
                 XmlNamespaceManager ns = new XmlNamespaceManager(mimosa.NameTable);
@@ -67,14 +76,11 @@ namespace Suite.Tests.AlvatecForPrm
                 Assert.Equal(new[] { "HD2-DM-A_0102-10631-3", "PRJ1-0102-10631-3", "3001" },
                     new[] { "1", "4", "6" }.Select(code => ((XmlElement)mimosa.SelectSingleNode("/ns:*/ns:asset_chr_data[@asset_id='2002' and @ac_type_code='" + code + "']", ns)).GetAttribute("data_value")));
 
-                FileInfo template = resources.SaveResourceToTempFolder("AlvatecForPrm.OfflineGui.EmbeddedFiles", "PrmReport.rst");
-                new ReportBuilder(alvatec, resources, template).Execute(folder);
                 string pdf = File.ReadAllText(Path.Combine(folder, "Report.pdf"));
                 Assert.StartsWith("%PDF-", pdf);
                 Assert.Contains("(ALVATEC: ALV1) Tj", pdf);
                 Assert.Contains("(Active FF-H1 segments: 3) Tj", pdf);
 
-                new AdmBitmapBuilder(alvatec, resources).Execute(folder);
                 using (Bitmap bitmap = new Bitmap(Path.Combine(folder, "ADMBitmap.bmp")))
                     Assert.True(bitmap.Width > 0);
             }
