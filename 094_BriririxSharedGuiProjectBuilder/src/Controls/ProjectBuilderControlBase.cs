@@ -365,7 +365,7 @@ Details:
             PortAddress     port)
         {
             // Only IP ports are checked. Every other port type counts as valid.
-            if(port.PortType == PortAddress.EnumPortType.IP)
+            if(port.PortType == PortAddress.EnumPortType.DiagnosticGateway)
             {
                 //from: http://regexlib.com/REDetails.aspx?regexp_id=409
                 Regex   ipreg   = new Regex(@"(\b(?:(?:25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.){3}(?:25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\b)|()");
@@ -393,7 +393,7 @@ Details:
             {
                 int     max     = 32;
 
-                if((port.Tag as Port).Address.PortType == PortAddress.EnumPortType.IP)
+                if((port.Tag as Port).Address.PortType == PortAddress.EnumPortType.DiagnosticGateway)
                 {
                     max = 64;
                 }
@@ -519,7 +519,7 @@ Writing topology to session failed.
                 PortAddress         pa      =   cport.GetResult();
 
                 // An address of a wrong format is rejected before the duplicate check runs.
-                if(pa.PortType == PortAddress.EnumPortType.IP && !CheckPortAddressValid(pa))
+                if(pa.PortType == PortAddress.EnumPortType.DiagnosticGateway && !CheckPortAddressValid(pa))
                 {
                     this.InteractionManager.ShowFdtMessageBoxSure(
                         new LocalizedString("ProjectBuilder.Strings", "MessageBox.ChangePort.IPAddress.Title", "e2847250-acd7-4611-96c6-02f4e5bbd5f3", "Change Port", @"Dialog Title for message box when wrong IP Address was entered"),

@@ -125,7 +125,7 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Controls
 			if (!string.IsNullOrEmpty(deviceSerializationData))
 			{
 
-				return Device.GetWelbetorDevice(deviceSerializationData);
+				return Device.GetWelbetorDevice(deviceSerializationData) as IDevice;
 			}
 
 			return null;
