@@ -16,7 +16,6 @@ using BrinoLin.Infrastructure.Localization;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using PrireLin.Frameworks.GUIBaseModule;
-using BrinoLin.Infrastructure.Types;
 
 namespace Briririx.AlvatecForPrm.OfflineGui
 {
