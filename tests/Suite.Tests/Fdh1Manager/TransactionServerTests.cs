@@ -1,40 +1,50 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Threading;
-using System.Xml;
+using System.Windows.Forms;
 using AlleLix;
-using BrinoLin.Frameworks.DeviceApplicationModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.Exceptions;
-using PrireLin.Services.Implementation.Infrastructure.ModuleTimerService;
 using BrinoLin.Services.Application.Communication;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
+using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
+using BrinoLin.Services.Infrastructure.ApplicationLifetimeService;
+using BrinoLin.Services.Infrastructure.Base.ApplicationInitializationService;
 using Briririx.Services.Communication.AlvatecCommunicationService.Transactions;
+using CoDIA.Components.DeviceApplicationServer;
+using PrireLin.Components.StandAloneHost;
 using PrireLin.Components.StandAloneHost.StandAloneBusinessObject;
-using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.ServicesImplementation;
-using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types;
+using PrireLin.DataTypes;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
+using PrireLin.Services.Implementation;
+using PrireLin.Services.Implementation.Infrastructure.ModuleTimerService;
 using Xunit;
 
 namespace Suite.Tests.Fdh1Manager
 {
     /// <summary>
-    /// The FDH-1 transaction server module (069: TransactionPort on EmptyStaticMainPort) in a
-    /// device application beside the stand-alone host's ports, talking to an FDH-1 on USB (the
-    /// device stand-in of stubs/SiUSBXp).
+    /// The FDH-1 Manager's device application (programs/FDH1Manager/DeviceApplications/Device.Fdh1),
+    /// created and started by the stand-alone host's device application server as the host does:
+    /// the function manager (057) hands the host its functions, and the transaction server (069)
+    /// opens the FDH-1 on USB (the device stand-in of stubs/SiUSBXp) and asks it.
     /// </summary>
-    public class TransactionServerTests : ITransactionManagementClient, IDisposable
+    public class TransactionServerTests : ITransactionManagementClient, IApplicationLifetimeClient, IHostCallbacks, IDisposable
     {
+        private const string Port = "USB_VID=10C4_PID=8862_SERNR=F0004711";
         private readonly string _stateDir = Path.Combine(Path.GetTempPath(), "fdh1-usb-" + Guid.NewGuid().ToString("N"));
         private readonly AutoResetEvent _answered = new AutoResetEvent(false);
         private CoDIAException _result;
         private ConnectionHandle _handle;
         private TransactionResponseBase[] _responses;
+        private FunctionDescriptor[] _functions;
+        private ModuleTimerServer _synchronizer;
+        private Action _request;
 
         public TransactionServerTests()
         {
@@ -47,10 +57,6 @@ namespace Suite.Tests.Fdh1Manager
             Environment.SetEnvironmentVariable("WIN32_STANDIN_DIR", null);
             Directory.Delete(_stateDir, true);
         }
-
-        private const string Port = "USB_VID=10C4_PID=8862_SERNR=F0004711";
-        private ModuleTimerServer _synchronizer;
-        private Action _request;
 
         /// <summary>
         /// Makes the request on the application's timer thread, where the device application's
@@ -77,59 +83,61 @@ namespace Suite.Tests.Fdh1Manager
             SequenceContext context = new SequenceContext("Fdh1TransactionServerTests.Frame");
             context.ContextInformation.SequenceFunction = Sequence_Request_Proxy;
             CoRoutine.ExecuteSequence(context);
-            Assert.True(_answered.WaitOne(20000), "no answer");
+            Answered();
+        }
+
+        /// <summary>
+        /// Waits for the answer on the host's GUI thread (this one), handling its messages.
+        /// </summary>
+        private void Answered()
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!_answered.WaitOne(20))
+            {
+                Application.DoEvents();
+                Assert.True(DateTime.Now < end, "no answer");
+            }
             Assert.True(_result.IsSuccess(), _result.ToString());
         }
 
-        private static XmlElement Services(string xml)
-        {
-            XmlDocument document = new XmlDocument();
-            document.LoadXml(xml);
-            return document.DocumentElement;
-        }
-
         [Fact]
-        public void TheTransactionServerAsksTheFdh1OnUsbAndGetsItsAnswer()
+        public void TheFdh1ManagersDeviceApplicationOpensTheFdh1OnUsbAndReadsItsFirmwareRevision()
         {
             File.WriteAllText(Path.Combine(_stateDir, "fdh1-usb"), "F0004711\tFW 3.02\n");
-            using (DeviceApplication application = new DeviceApplication())
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            string deviceApplication = Path.GetFullPath(Path.Combine(folder, "..", "..", "..", "programs", "FDH1Manager", "DeviceApplications", "Device.Fdh1"));
+            GuiThreadProxyFactory.Initialize();
+            IApplicationLifetimeServer server = DeviceApplicationServer.Factory.Create(null, "Fdh1", "1", deviceApplication, folder, folder,
+                new Hashtable { { "SharedDataPath", folder } }, null);
+            server.InitializeRequest(1, this, null);
+            Answered();
+            server.InitializeApplicationRequest(2, StandAloneBusinessObjectImpl.ModuleName, new StandAloneBusinessObjectImpl(
+                new HostRuntimeInformation(folder, deviceApplication, this, "1.0", DateTime.Now, typeof(DeviceApplicationServer).Assembly)));
+            Answered();
+            try
             {
-                Hashtable config = new Hashtable { { "SharedDataPath", AppDomain.CurrentDomain.BaseDirectory } };
-                ModuleAppWrapper server = new ModuleAppWrapper("Briririx.Fdh1.TransactionServer", "Fdh1TransactionServerTests", config, application.Timer, new EmptyStaticMainPort());
-                server.AddPort("Transaction", "Briririx.Fdh1.TransactionServer.TransactionPort");
-                application.AddModule("TransactionServer", server);
-                ModuleAppWrapper host = new ModuleAppWrapper("Host", "Fdh1TransactionServerTests.Host", null, application.Timer, new EmptyStaticMainPort());
-                // the stand-alone host's module, as the FDH-1 Manager's host form gives it
-                string folder = AppDomain.CurrentDomain.BaseDirectory;
-                host.ModuleData = new StandAloneBusinessObjectImpl(new HostRuntimeInformation(folder, folder, null, "1.0", DateTime.Now, typeof(EmptyStaticMainPort).Assembly));
-                host.AddPort("DummyParentCommunication", "PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Ports.DummyParentCommunicationPort");
-                application.AddModule("Host", host);
-                application.AddServices(Services(
-                    "<Module><Service port='Transaction' alias='DummyParentCommunication' type='BrinoLin.Services.Application.Communication.TransactionManagementService.ITransactionManagementServer' module='Host' modulePort='DummyParentCommunication' /></Module>"), "TransactionServer");
-                // the host's messaging service (its port builds it only once initialized, after the
-                // application has bound the services)
-                StandAloneBusinessObjectImpl hostObject = (StandAloneBusinessObjectImpl)host.ModuleData;
-                server.BindRequiredService("Transaction", "Messaging", typeof(IMessagingServer), new MessagingServiceImplementation("Fdh1TransactionServerTests.Host", hostObject,
-                    (IMessagingClient)server.GetServiceClient("Transaction", "Messaging", typeof(IMessagingServer)), host.MainPort.ResourceManager));
-                Assert.True(application.Start().IsSuccess());
-                try
-                {
-                    ITransactionManagementServer transactions = (ITransactionManagementServer)server.GetService("Transaction", typeof(ITransactionManagementServer), this);
+                // the host got the function manager's functions
+                DateTime end = DateTime.Now.AddSeconds(20);
+                while (_functions == null && DateTime.Now < end)
+                    Application.DoEvents();
+                Assert.Contains(_functions, f => f.InternalName == PrireLin.Frameworks.FunctionManager.PrireLinFunctionDescriptor.ToggleServiceModeFunctionName);
 
-                    _synchronizer = new ModuleTimerServer("Fdh1TransactionServerTests.Frame", "Frame", new ModuleTimerClient(), application.Timer);
+                DeviceApplication application = (DeviceApplication)typeof(DeviceApplicationServer).GetField("_application", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(server);
+                ITransactionManagementServer transactions = (ITransactionManagementServer)application.GetModule("TransactionServer").GetService("Transaction", typeof(ITransactionManagementServer), this);
+                _synchronizer = new ModuleTimerServer("Fdh1TransactionServerTests.Frame", "Frame", new ModuleTimerClient(), application.Timer);
 
-                    Request(() => transactions.OpenConnectionRequest(1, 1, "FDH-1", new ModbusOpenRequestParameters(Port, 1, 2)));
-                    Request(() => transactions.ExecuteTransactionsRequest(2, _handle, null, new TransactionRequestBase[]
-                    {
-                        new ModbusTransactionRequest(Port, new MBReadEncapsulatedReq(1, 0, 1, 197, new byte[] { 0 }))
-                    }));
-                    MBReadEncapsulatedRes revision = Assert.IsType<MBReadEncapsulatedRes>(((ModbusTransactionResponse)Assert.Single(_responses)).ModbusProtocolItem);
-                    Assert.Equal(new byte[] { 7, (byte)'F', (byte)'W', (byte)' ', (byte)'3', (byte)'.', (byte)'0', (byte)'2' }, revision.MeiData);
-                }
-                finally
+                Request(() => transactions.OpenConnectionRequest(1, 1, "FDH-1", new ModbusOpenRequestParameters(Port, 1, 2)));
+                Request(() => transactions.ExecuteTransactionsRequest(2, _handle, null, new TransactionRequestBase[]
                 {
-                    server.MainPort.StatemachineContribution.AbortModuleWorkerThreads();
-                }
+                    new ModbusTransactionRequest(Port, new MBReadEncapsulatedReq(1, 0, 1, 197, new byte[] { 0 }))
+                }));
+                MBReadEncapsulatedRes revision = Assert.IsType<MBReadEncapsulatedRes>(((ModbusTransactionResponse)Assert.Single(_responses)).ModbusProtocolItem);
+                Assert.Equal(new byte[] { 7, (byte)'F', (byte)'W', (byte)' ', (byte)'3', (byte)'.', (byte)'0', (byte)'2' }, revision.MeiData);
+            }
+            finally
+            {
+                ((DeviceApplicationServer)server).AbortWorkerThreads();
+                server.ReleaseNotification();
             }
         }
 
@@ -147,11 +155,45 @@ namespace Suite.Tests.Fdh1Manager
             _answered.Set();
         }
 
+        void IApplicationInitializationClient.InitializeResponse(int requestId, CoDIAException result)
+        {
+            _result = result;
+            _answered.Set();
+        }
+
+        void IApplicationInitializationClient.InitializeApplicationResponse(int requestId, CoDIAException result)
+        {
+            _result = result;
+            _answered.Set();
+        }
+
+        void IHostCallbacks.RaiseMenuDataChanged(MenuDescriptor[] descriptor, FunctionDescriptor[] functions)
+        {
+            _functions = functions;
+        }
+
         void ICommunicationManagementClient.AbortConnectionResponse(int requestId, CoDIAException result, AbortResponseParameters parameters) { }
         void ICommunicationManagementClient.CloseConnectionResponse(int requestId, CoDIAException result, CloseResponseParameters parameters) { }
         void ICommunicationManagementClient.ConnectionAbortedNotification(ConnectionHandle handle, AbortResponseParameters parameters) { }
         void ITransactionManagementClient.LockConnectionResponse(int requestId, CoDIAException result, ConnectionHandle handle, string lockReference) { }
         void ITransactionManagementClient.LockStateChangedNotification(ConnectionHandle handle, bool newLockState) { }
         void ITransactionManagementClient.UnlockConnectionResponse(int requestId, CoDIAException result, ConnectionHandle handle) { }
+        void IApplicationInitializationClient.GetControlFactoryResponse(int requestId, CoDIAException result, BrinoLin.Services.Infrastructure.Base.ApplicationInitializationService.IControlFactory factory) { }
+        void IApplicationInitializationClient.ReleaseApplicationResponse(int requestId, CoDIAException result) { }
+        void BrinoLin.Services.Infrastructure.Base.DataPersistencyService.IDataPersistencyClient.SetDefaultDataResponse(int requestId, CoDIAException result) { }
+        void BrinoLin.Services.Infrastructure.Base.DataPersistencyService.IDataPersistencyClient.GetPersistentDataResponse(int requestId, CoDIAException result, byte[] data, int dataEncodingVersion, int dataEncodingFormat) { }
+        void BrinoLin.Services.Infrastructure.Base.DataPersistencyService.IDataPersistencyClient.SetPersistentDataResponse(int requestId, CoDIAException result) { }
+        void BrinoLin.Services.Infrastructure.Base.DataPersistencyService.IDataPersistencyClient.DirtyNotification(string additionalInfo) { }
+        void BrinoLin.Services.Infrastructure.Base.SystemFailureService.ISystemFailureClient.FatalErrorNotification(string moduleId, CoDIAException fatalError) { }
+        void IHostCallbacks.RaiseUserCapabilitiesChanged(EUserCapabilities caps) { }
+        void IHostCallbacks.RaiseHideProgress() { }
+        void IHostCallbacks.RaiseShowProgress(string title, int min, int max, int current) { }
+        void IHostCallbacks.RaiseFunctionFinished(FunctionInstanceHandle functionHandle, FunctionResult functionResult) { }
+        void IHostCallbacks.Sequence_CreateControlModule(SequenceContext context, FunctionIdentifier function, FunctionInstanceHandle handle, FunctionParameters parameter) { }
+        void IHostCallbacks.Sequence_CloseControlModule(SequenceContext context, FunctionInstanceHandle handle) { }
+        void IHostCallbacks.Sequence_ShowInputDialog(SequenceContext context, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) { }
+        void IHostCallbacks.Sequence_ShowErrorMessage(SequenceContext context, string text, string caption, MessageBoxIcon icon) { }
+        void IHostCallbacks.Sequence_OpenGui(SequenceContext context, ControlInformation controlInfo, FunctionInstanceHandle handle) { }
+        void IHostCallbacks.Sequence_CloseGui(SequenceContext context, ControlInformation controlInfo, FunctionInstanceHandle handle) { }
     }
 }

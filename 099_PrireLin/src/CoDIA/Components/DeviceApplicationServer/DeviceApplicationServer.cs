@@ -91,7 +91,7 @@ namespace CoDIA.Components.DeviceApplicationServer
         private CoDIAException Start(string hostModuleName, object hostModuleInitializationData)
         {
             XmlDocument configuration = ApplicationInformation.ApplicationInformation.LoadConfiguration(_deviceApplicationPath);
-            _application = DeviceApplication.Load(configuration);
+            _application = DeviceApplication.Load(configuration, _commonModuleConfig);
             XmlElement hostElement = (XmlElement)configuration.SelectSingleNode("/DeviceApplication/Host") ?? configuration.CreateElement("Host");
             Hashtable hostConfig = new Hashtable(_commonModuleConfig);
             foreach (XmlElement attribute in hostElement.SelectNodes("Attribute"))

@@ -5,7 +5,11 @@ using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilde
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
+using BrinoLin.BasicDataTypes;
 using BrinoLin.Services.AbstractService;
+using BrinoLin.Services.Application.DataAccess;
+using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+using PrireLin.Services.Application.DataAccess;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using PrireLin.DataTypes;
 using PrireLin.Services.Implementation.Application.UserInteraction.FunctionExecutionService;
@@ -20,8 +24,60 @@ namespace PrireLin.Frameworks.FunctionManager
     /// service mode function switches the service mode. The hooks hear of every start and end.
     /// </summary>
     [ProvidedService(typeof(IFunctionExecutionServer), typeof(IFunctionExecutionClient))]
+    [ProvidedService(typeof(IBaseSubscriptionServer), typeof(IBaseSubscriptionClient))]
     public abstract class FunctionManagerStaticMainPortBase : MainPortBase
     {
+        /// <summary>
+        /// The menus and functions of the device application ("Menus", "Functions") for a
+        /// subscribing host: published once subscribed, and when asked.
+        /// </summary>
+        private sealed class MenuDataServer : IBaseSubscriptionServer
+        {
+            private readonly FunctionManagerStaticMainPortBase _port;
+            private readonly IBaseSubscriptionClient _client;
+            private readonly Dictionary<int, DataReference[]> _subscriptions = new Dictionary<int, DataReference[]>();
+            private int _subscriptionId;
+
+            public MenuDataServer(FunctionManagerStaticMainPortBase port, IBaseSubscriptionClient client)
+            {
+                _port = port;
+                _client = client;
+            }
+
+            private PublishNotificationData[] Data(int subscriptionId)
+            {
+                List<SubscriptionData> data = new List<SubscriptionData>();
+                foreach (DataReference reference in _subscriptions[subscriptionId])
+                {
+                    string name = reference.DataObjectReference.ToString();
+                    if (name == "Menus")
+                        data.Add(new SubscriptionData(null, reference.ClientReference, new GenericListValue<MenuDescriptor>(_port.GetMenus()), true, false, name));
+                    else if (name == "Functions")
+                        data.Add(new SubscriptionData(null, reference.ClientReference, new GenericListValue<PrireLin.DataTypes.FunctionDescriptor>(_port.GetFunctions()), true, false, name));
+                }
+                return new[] { new PublishNotificationData(subscriptionId, data.ToArray()) };
+            }
+
+            public void SubscribeRequest(int requestId, DataReference[] dataReferences)
+            {
+                int subscriptionId = ++_subscriptionId;
+                _subscriptions[subscriptionId] = dataReferences;
+                _client.SubscribeResponse(requestId, CoDIAException.Success, Array.ConvertAll(dataReferences, r => r.ClientReference), subscriptionId);
+                _client.PublishNotification(Data(subscriptionId));
+            }
+
+            public void PublishRequest(int requestId, int subscriptionId)
+            {
+                _client.PublishResponse(requestId, CoDIAException.Success, Data(subscriptionId));
+            }
+
+            public void UnsubscribeRequest(int requestId, int subscriptionId)
+            {
+                _subscriptions.Remove(subscriptionId);
+                _client.UnsubscribeResponse(requestId, CoDIAException.Success);
+            }
+        }
+
         public const string HostFunctionExecutionAlias = "HostFunctionExecution";
 
         private sealed class Running
@@ -126,6 +182,8 @@ namespace PrireLin.Frameworks.FunctionManager
 
         public override IAbstractServer GetService(Type serviceName, IAbstractClient client)
         {
+            if (serviceName == typeof(IBaseSubscriptionServer))
+                return new MenuDataServer(this, (IBaseSubscriptionClient)client);
             if (serviceName != typeof(IFunctionExecutionServer))
                 return base.GetService(serviceName, client);
             FunctionExecutionServer server = new FunctionExecutionServer(SequenceDomain);

@@ -192,7 +192,7 @@ namespace PrireLin.Services.Implementation
 			return CreateProxy(mbrObject, type);
 		}
 
-		private static MarshalByRefObject CreateProxy(MarshalByRefObject obj, Type type)
+		private static object CreateProxy(MarshalByRefObject obj, Type type)
 		{
 			// The proxy needs the window created by Initialize, because its handle is what
 			// BeginInvoke posts to.
@@ -201,7 +201,8 @@ namespace PrireLin.Services.Implementation
 
 			GuiThreadProxy gtProxy = new GuiThreadProxy(type, obj, _instance);
 
-			MarshalByRefObject retVal = gtProxy.GetTransparentProxy() as MarshalByRefObject;
+			// the proxy of an interface (Mono does not see it as a MarshalByRefObject)
+			object retVal = gtProxy.GetTransparentProxy();
 
 			return retVal;
 		}

@@ -24,6 +24,7 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
     ///   &lt;/Module&gt;
     /// &lt;/DeviceApplication&gt;
     /// </code>
+    /// A module with no StaticMainPort class of its own names its main port's type (mainPort="...").
     /// A host adds the modules it provides itself (AddModule) before Start.
     /// </summary>
     public class DeviceApplication : IDisposable
@@ -50,16 +51,22 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
             _timer = new ApplicationServer(this);
         }
 
-        public static DeviceApplication Load(XmlDocument configuration)
+        /// <summary>
+        /// The application its configuration describes; each module's configuration starts from
+        /// the host's common module configuration (e.g. SharedDataPath), if given.
+        /// </summary>
+        public static DeviceApplication Load(XmlDocument configuration, Hashtable commonModuleConfig = null)
         {
             DeviceApplication application = new DeviceApplication();
             foreach (XmlElement module in configuration.SelectNodes("/DeviceApplication/Module"))
             {
                 string instance = module.GetAttribute("instance");
-                Hashtable moduleConfig = new Hashtable();
+                Hashtable moduleConfig = new Hashtable(commonModuleConfig ?? new Hashtable());
                 foreach (XmlElement attribute in module.SelectNodes("Attribute"))
                     moduleConfig[attribute.GetAttribute("name")] = attribute.GetAttribute("value");
-                ModuleAppWrapper wrapper = new ModuleAppWrapper(module.GetAttribute("name"), instance, moduleConfig, application._timer);
+                ModuleAppWrapper wrapper = module.HasAttribute("mainPort")
+                    ? new ModuleAppWrapper(module.GetAttribute("name"), instance, moduleConfig, application._timer, (BasicBaseModules.MainPortBase)Activator.CreateInstance(ModuleAppWrapper.FindType(module.GetAttribute("mainPort"))))
+                    : new ModuleAppWrapper(module.GetAttribute("name"), instance, moduleConfig, application._timer);
                 application.AddModule(instance, wrapper);
                 application._ownModules.Add(instance);
                 foreach (XmlElement port in module.SelectNodes("Port"))
@@ -151,12 +158,24 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
 
         /// <summary>
         /// Connects the configured services (the requiring port's client to the providing port's
-        /// server), initializes every module and activates it; the result of the activation.
+        /// server), initializes every module and activates it; the result of the activation. A
+        /// providing port whose own services are all connected is initialized before it gives its
+        /// server (the stand-alone host's ports build theirs from what their initialization gets).
         /// </summary>
         public CoDIAException Start()
         {
-            foreach (ServiceBinding binding in _bindings)
+            List<ServiceBinding> open = new List<ServiceBinding>(_bindings);
+            while (open.Count > 0)
             {
+                ServiceBinding binding = open.Find(b => !open.Exists(w => w.Module == b.Provider && w.Port == b.ProviderPort)) ?? open[0];
+                open.Remove(binding);
+                if (!open.Exists(w => w.Module == binding.Provider && w.Port == binding.ProviderPort))
+                {
+                    // the module's main port first where it can be
+                    if (!open.Exists(w => w.Module == binding.Provider && w.Port == ModuleAppWrapper.MainPortAlias))
+                        GetModule(binding.Provider).InitializeServicesRequest(ModuleAppWrapper.MainPortAlias);
+                    GetModule(binding.Provider).InitializeServicesRequest(binding.ProviderPort);
+                }
                 ModuleAppWrapper requirer = GetModule(binding.Module);
                 IAbstractClient client = requirer.GetServiceClient(binding.Port, binding.Alias, binding.Service);
                 IAbstractServer server = GetModule(binding.Provider).GetService(binding.ProviderPort, binding.Service, client);

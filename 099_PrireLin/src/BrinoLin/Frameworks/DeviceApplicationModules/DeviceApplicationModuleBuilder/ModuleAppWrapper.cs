@@ -155,11 +155,24 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
             bool all = true;
             foreach (KeyValuePair<string, PortBase> port in _ports)
             {
-                _requiredServices[port.Key].ModuleData = ModuleData;
-                port.Value.InitializePort(_requiredServices[port.Key]);
+                InitializeServicesRequest(port.Key);
                 all &= port.Value.ServicesInitialized;
             }
             return all;
+        }
+
+        private readonly List<string> _initializedPorts = new List<string>();
+
+        /// <summary>
+        /// Initializes the port with the services bound to it, unless it was already.
+        /// </summary>
+        public void InitializeServicesRequest(string portAlias)
+        {
+            if (_initializedPorts.Contains(portAlias))
+                return;
+            _initializedPorts.Add(portAlias);
+            _requiredServices[portAlias].ModuleData = ModuleData;
+            GetPort(portAlias).InitializePort(_requiredServices[portAlias]);
         }
 
         /// <summary>
