@@ -17,6 +17,9 @@ namespace PrireLin.Frameworks.GUIBase
         Blank = None,
 
         /// <summary>The same as Dynamic: the data object's label.</summary>
-        Label = Dynamic
+        Label = Dynamic,
+
+        /// <summary>A text the control's owner sets (as Static).</summary>
+        Custom = Static
     }
 }

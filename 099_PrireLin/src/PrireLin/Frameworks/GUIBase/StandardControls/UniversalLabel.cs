@@ -55,7 +55,11 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
             uint64 = Integer,
 
-            Unsigned32 = Integer
+            Unsigned32 = Integer,
+
+            Int = Integer,
+
+            Byte = Integer
         }
 
         public const int BitEnumerationListSubscriptionId = int.MinValue + 11;

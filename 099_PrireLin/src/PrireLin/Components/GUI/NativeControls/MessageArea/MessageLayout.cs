@@ -26,6 +26,9 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         HeaderAndText,
 
         /// <summary>The image on the left of the text, laid out as Heading.</summary>
-        ImageAndText
+        ImageAndText,
+
+        /// <summary>Laid out as Heading (the commands below the text, at the right).</summary>
+        RightBottom
     }
 }
