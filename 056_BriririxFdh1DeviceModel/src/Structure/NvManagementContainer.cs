@@ -32,10 +32,6 @@ using Briririx.Fdh1.DeviceModel.MeiHelper;
 using Briririx.DataTypes.Fdh1;
 using Briririx.DataTypes.Snapshot.DataStore;
 
-using GenericDataTypesID = CoDIA.ComIDs.Implementation.DataTypes.GenericDataTypes;
-using ModbusApplicationServiceID = CoDIA.ComIDs.Implementation.ApplicationLayer.ModbusApplicationService.ModbusApplicationService;
-using ModbusDataObjectLayerID = CoDIA.ComIDs.Implementation.DataObjectLayer.ModbusDataObjectLayer.ModbusDataObjectLayer;
-using DictionaryID = CoDIA.ComIDs.Implementation.DataTypes.GenericDataTypes.Dictionary;
 using NvDirectory = Briririx.Fdh1.DeviceModel.MeiHelper.Fdh1NvMeiHelper.NvDirectory;
 using EStorageType = Briririx.DataTypes.Fdh1.Fdh1NvDirectoryEnums.EStorageType;
 using ESectionType = Briririx.DataTypes.Fdh1.Fdh1NvDirectoryEnums.ESectionType;
