@@ -301,7 +301,7 @@ namespace Briririx.AlvatecPort.DeviceModel
                     {
                         // only if device mode writeable, allow prepare ALVATEC mode
                         if ((OnlineDeviceModel.ResourceBlock.DgwResourceBlockParameters.ADM_MODE.Value == AdmModeEnum.Service) &&
-                            (OnlineDeviceModel.ResourceBlock.FFResourceBlockParameters.WRITE_LOCK.Value == EResourceWriteLock.NotLocked))
+                            (OnlineDeviceModel.ResourceBlock.FFResourceBlockParameters.WRITE_LOCK.Value == EResourceWriteLock.Unlocked))
                         {
                             OnlineDeviceModel.Sequence_PrepareAlvatecModeSettings(context.NewChild(), explicitComm);
                             context.Yield();
