@@ -30,6 +30,11 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		/// and updates.
 		/// </summary>
 		private static readonly object _SyncRoot = new object();
+		/// <summary>
+		/// Synchronized sequences run one at a time: an answer from another thread (a comm
+		/// thread) waits until the sequences this thread runs have reached their yields.
+		/// </summary>
+		private static readonly object _SynchronizedRoot = new object();
 		private static readonly SequenceDiagnostic _Diagnostic = new SequenceDiagnostic();
 		public static readonly SequenceDomains SequenceDomains = new SequenceDomains();
 		private static readonly SequenceIdentifierFactory _IdentifierFactory = new SequenceIdentifierFactory();
@@ -124,7 +129,10 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			}
 			else
 			{
-				breakAfterYield = executeSequence(context);
+				lock (_SynchronizedRoot)
+				{
+					breakAfterYield = executeSequence(context);
+				}
 			}
 
 			// If this context is a child context then stop parent context immediately after yield
@@ -217,7 +225,10 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			}
 			else
 			{
-				continueSequence(requestIdentifier, context, asyncResult);
+				lock (_SynchronizedRoot)
+				{
+					continueSequence(requestIdentifier, context, asyncResult);
+				}
 			}
 		}
 		//-----------------------------------------------------------------------------
