@@ -1,5 +1,5 @@
 using PrireLin.Frameworks.DataObjects;
-using Briririx.Adm.DeviceModel.DataObjects;
+using Briririx.ZenraFen.DeviceModel.Structure.DataObjects;
 using PrireLin.Services.Units;
 using Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;

@@ -34,6 +34,7 @@ namespace PrireLin.Frameworks.BaseModules
         {
             Equal,
             Different,
+            NodeOffline,
             NotChanged = Equal,
             Changed = Different
         }

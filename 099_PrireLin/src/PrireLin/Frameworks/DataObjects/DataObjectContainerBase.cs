@@ -322,6 +322,26 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
+		/// Sets an entry of the communication context of every data object below the container; null
+		/// removes it.
+		/// </summary>
+		public void SetContext(string key, object value)
+		{
+			foreach (object child in Children())
+			{
+				DataObjectContainerBase container = child as DataObjectContainerBase;
+				if (container != null)
+				{
+					container.SetContext(key, value);
+				}
+				else
+				{
+					((DataObjectBase)child).SetContextEntry(key, value);
+				}
+			}
+		}
+
+		/// <summary>
 		/// The decorated data objects and containers of the fields (and of their arrays), in order.
 		/// </summary>
 		private IEnumerable<object> Children()

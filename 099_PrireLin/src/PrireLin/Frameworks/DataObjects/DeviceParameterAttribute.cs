@@ -40,5 +40,11 @@ namespace PrireLin.Frameworks.DataObjects
 		{
 			get { return _index; }
 		}
+
+		/// <summary>
+		/// A type implementing IDeviceAccessFilter that completes the parameter's name and filters the
+		/// context for the device access; null for none.
+		/// </summary>
+		public Type DeviceAccessFilter { get; set; }
 	}
 }

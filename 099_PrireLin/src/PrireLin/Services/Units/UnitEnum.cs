@@ -105,6 +105,7 @@ namespace PrireLin.Services.Units
          UnitPercent = Percent,
          percent = Percent,
          PERCENT_OF_RANGE = Percent,
+         Percentage = Percent,
          mA = Milliampere,
          Current = Milliampere,
          V = Volt,
@@ -114,6 +115,7 @@ namespace PrireLin.Services.Units
          s = Seconds,
          Microsecond = Microseconds,
          MicroSecond = Microseconds,
+         us = Microseconds,
          /// <summary>
          /// Units the ZenraFen device model (014) names that have no member above (numbers chosen here)
          /// </summary>

@@ -486,28 +486,65 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		{
 			get
 			{
-				CoDIAValue value = VariantValue;
-				for (int i = _deviceFilters.Count - 1; i >= 0; i--)
+				return DeviceFilter.Reverse(VariantValue);
+			}
+			set
+			{
+				SetValue(DeviceFilter.Forward(value), false);
+				IsSourceSynchronized = true;
+			}
+		}
+
+		/// <summary>
+		/// The device filters of the field chained: Forward turns the device's value into the data
+		/// object's value, Reverse the data object's value into the device's.
+		/// </summary>
+		public FilterBase DeviceFilter
+		{
+			get { return new DeviceFilterChain(this); }
+		}
+
+		private sealed class DeviceFilterChain : FilterBase
+		{
+			private readonly DataObjectBase _owner;
+
+			public DeviceFilterChain(DataObjectBase owner)
+			{
+				_owner = owner;
+			}
+
+			public override CoDIAValue Forward(CoDIAValue value)
+			{
+				foreach (ConstantDeviceFilterAttribute filter in _owner._deviceFilters)
 				{
-					if (_deviceFilters[i].Event != DeviceDataFilterEvent.Get)
+					if (filter.Event != DeviceDataFilterEvent.Set)
 					{
-						value = _deviceFilters[i].CreateFilter().Reverse(value);
+						value = filter.CreateFilter().Forward(value);
 					}
 				}
 				return value;
 			}
-			set
+
+			public override CoDIAValue Reverse(CoDIAValue value)
 			{
-				CoDIAValue converted = value;
-				foreach (ConstantDeviceFilterAttribute filter in _deviceFilters)
+				for (int i = _owner._deviceFilters.Count - 1; i >= 0; i--)
 				{
-					if (filter.Event != DeviceDataFilterEvent.Set)
+					if (_owner._deviceFilters[i].Event != DeviceDataFilterEvent.Get)
 					{
-						converted = filter.CreateFilter().Forward(converted);
+						value = _owner._deviceFilters[i].CreateFilter().Reverse(value);
 					}
 				}
-				SetValue(converted, false);
-				IsSourceSynchronized = true;
+				return value;
+			}
+
+			public override Type InputType
+			{
+				get { return _owner.DeviceValueType; }
+			}
+
+			public override Type OutputType
+			{
+				get { return _owner._deviceFilters.Count > 0 ? _owner._deviceFilters[_owner._deviceFilters.Count - 1].CreateFilter().OutputType : InputType; }
 			}
 		}
 

@@ -121,6 +121,10 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
             Enabled,
             ReadOutOfProcess,
             AfterFirmwareUpdate,
+            Online,
+            Always,
+            Slow,
+            AutomaticRefresh,
         }
     }//CommunicationContext
 }
