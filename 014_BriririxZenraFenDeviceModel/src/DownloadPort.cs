@@ -122,7 +122,7 @@ namespace Briririx.ZenraFen.DeviceModel
                     // A second run would overwrite the saved value with the out-of-service value,
                     // so the hooks are meant to alternate.
                     _store[dto2.MODE_BLK.TARGET] = dto2.MODE_BLK.TARGET.Value;
-                    dto2.MODE_BLK.TARGET.Value = (uint)OutOfServiceMode.ActualOn;
+                    dto2.MODE_BLK.TARGET.Value = (uint)PrireLin.Services.ProtocolSpecific.FF.EBlockMode.OOS;
                     // PERMITTED is reset to its default so the out-of-service target is accepted.
                     // It is not saved and is not restored afterwards.
                     dto2.MODE_BLK.PERMITTED.Value = dto2.MODE_BLK.PERMITTED.Default;

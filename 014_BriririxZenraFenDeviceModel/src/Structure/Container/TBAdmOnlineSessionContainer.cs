@@ -6,6 +6,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container {
   using System.Xml.Serialization;
   using BrinoLin.BasicDataTypes;
   using Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies;
+  using Briririx.ZenraFen.DeviceModel.DataObjects.RulesAndDependencies;
   using PrireLin.Frameworks.DataObjects.Communication;
 
   /// <summary>

@@ -16,7 +16,6 @@ using Briririx.ZenraFen.DeviceModel.DataObjects;
 using Briririx.ZenraFen.DeviceModel.Structure;
 using Briririx.ZenraFen.DeviceModel.Structure.Container;
 
-using FC = PrireLin.Services.ProtocolSpecific.FF.FF_TYPE_CODE;
 namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 {
     /// <summary>

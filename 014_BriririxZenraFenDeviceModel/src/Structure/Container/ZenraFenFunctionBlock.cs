@@ -1,4 +1,5 @@
 using Briririx.ZenraFen.DeviceModel.DataObjects;
+using Briririx.ZenraFen.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.ZenraFen.DeviceModel.Structure.DataObjects;
 using Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies;
 using Briririx.DataTypes.ZenraFen;

@@ -6,7 +6,7 @@ using BrinoLin.Infrastructure.DesignByContract;
 namespace Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies
 {
     /// <summary>
-    /// Sets a boolean to true only while the segment's operating mode is Actual_commisioning.
+    /// Sets a boolean to true only while the segment's operating mode is H1_SPECIFIC_COMMISSIONED.
     /// </summary>
     public class IsSegmentCommissionedRule : ArgumentListeningDependencyBase
     {
@@ -26,7 +26,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies
 
             // The flag follows the source's sync state and is never marked as modified in the
             // session, because it is derived rather than edited.
-            DataObject.VariantValue = new BrinoLin.BasicDataTypes.BooleanValue(opmode.Value == (int)FFOpMode.Actual_commisioning);
+            DataObject.VariantValue = new BrinoLin.BasicDataTypes.BooleanValue(opmode.Value == (int)Briririx.DataTypes.ZenraFen.SegmentModeEnum.H1_SPECIFIC_COMMISSIONED);
 
             ((IDataObjectStateWritable)DataObject).IsSourceSynchronized = opmode.IsSourceSynchronized;
             ((IDataObjectStateWritable)DataObject).IsSessionModified = false;

@@ -6,7 +6,7 @@ using BrinoLin.Infrastructure.DesignByContract;
 namespace Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies
 {
     /// <summary>
-    /// Sets a boolean to true for every operating mode except O_S, so an unknown mode also counts
+    /// Sets a boolean to true for every operating mode except Out_Of_Service, so an unknown mode also counts
     /// as enabled.
     /// </summary>
     public class IsSegmentEnabledRule : ArgumentListeningDependencyBase
@@ -25,7 +25,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies
 
             // The flag copies its sync state from the operating mode and never counts as a session
             // edit, because it is derived.
-            DataObject.VariantValue = new BrinoLin.BasicDataTypes.BooleanValue(opmode.Value != (int)FFOpMode.O_S);
+            DataObject.VariantValue = new BrinoLin.BasicDataTypes.BooleanValue(opmode.Value != (int)Briririx.DataTypes.ZenraFen.SegmentModeEnum.Out_Of_Service);
 
             ((IDataObjectStateWritable)DataObject).IsSourceSynchronized = opmode.IsSourceSynchronized;
             ((IDataObjectStateWritable)DataObject).IsSessionModified = false;

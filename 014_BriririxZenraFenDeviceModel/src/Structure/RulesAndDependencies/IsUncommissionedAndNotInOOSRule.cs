@@ -26,7 +26,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies
             NonExtendableBitEnumerationDataObject targetmode = Arguments[1] as NonExtendableBitEnumerationDataObject;
             // Out of service overrides H1_MODE, so the result is false whatever the operating mode
             // is.
-            if (targetmode.Value == (uint)OutOfServiceMode.ActualOn)
+            if (targetmode.Value == (uint)PrireLin.Services.ProtocolSpecific.FF.EBlockMode.OOS)
                 DataObject.VariantValue = new BrinoLin.BasicDataTypes.BooleanValue(false);
             else
                 DataObject.VariantValue = new BrinoLin.BasicDataTypes.BooleanValue(opmode.Value == 1);
