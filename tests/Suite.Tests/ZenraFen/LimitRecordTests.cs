@@ -53,7 +53,7 @@ namespace Suite.Tests.ZenraFen
             jitter.SetContext("FFBlockIndexOffset", new U32Value(100));
 
             Assert.Equal(100u, ((U32Value)jitter.AlarmHighEnabled.Context["FFBlockIndexOffset"]).Value);
-            Assert.Equal(100u, ((U32Value)jitter.WarningHigh.Value.Context["FFBlockIndexOffset"]).Value);
+            Assert.Equal(100u, ((U32Value)jitter.WarningHigh.Context["FFBlockIndexOffset"]).Value);
         }
 
         [Fact]

@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes.ZenraFen
 {
     /// <summary>
@@ -8,11 +10,17 @@ namespace Briririx.DataTypes.ZenraFen
     /// </summary>
     public enum SegmentModeEnum
     {
+        [EnumEntryLabel("Disabled")]
         Disabled = 0,
+        [EnumEntryLabel("Auto")]
         Auto = 1,
+        [EnumEntryLabel("Commissioning")]
         Commissioning = 2,
+        [EnumEntryLabel("Operation")]
         Operation = 3,
+        [EnumEntryLabel("Inactive")]
         Inactive = 4,
+        [EnumEntryLabel("ModeNoCommSegment")]
         ModeNoCommSegment = 5,
         Out_Of_Service = Disabled,
         SegmentDisabled = Disabled,
