@@ -218,8 +218,12 @@ namespace Suite.Tests.BaseModules
                         SequenceContext waiting = new SequenceContext(Domain);
                         ((UploadPort)module.GetPort("Upload")).Sequence_WaitOnline(waiting);
                         Assert.False(waiting.IsFinished());
+                        Assert.False(((UploadPort)module.GetPort("Upload")).SessionDataObjectContainer.CommunicationInformation.CommunicationEnabled.Value);
                         main.Online(server, opened.Handle);
                         Assert.True(waiting.IsFinished());
+                        // the dataset and the ports' sessions know the device model is online
+                        Assert.Equal(PrireLin.DataTypes.EConnectionState.Connected, main.Dataset.CommunicationInformation.ConnectionState.Value);
+                        Assert.True(((UploadPort)module.GetPort("Upload")).SessionDataObjectContainer.CommunicationInformation.CommunicationEnabled.Value);
                         OfflineModel dataset = (OfflineModel)main.Dataset;
 
                         Client upload = Invoke(module, "Upload");

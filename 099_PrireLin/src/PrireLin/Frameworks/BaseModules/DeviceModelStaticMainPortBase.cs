@@ -122,6 +122,11 @@ namespace PrireLin.Frameworks.BaseModules
                 ExplicitDataObjectCommunicationServer written = value as ExplicitDataObjectCommunicationServer;
                 if (written != null)
                     written.DataObjectsWritten += DeviceDataObjectsWritten;
+                foreach (CommunicationInformationContainer information in new[] { Dataset.CommunicationInformation, OnlineDeviceModel.CommunicationInformation })
+                {
+                    information.ConnectionState.Value = value != null ? EConnectionState.Connected : EConnectionState.Disconnected;
+                    information.CommunicationEnabled.Value = value != null;
+                }
                 if (value != null)
                 {
                     int[] waiting = _waitingOnline.ToArray();

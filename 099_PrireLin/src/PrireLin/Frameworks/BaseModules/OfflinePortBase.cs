@@ -90,6 +90,7 @@ namespace PrireLin.Frameworks.BaseModules
             Hashtable initData = new Hashtable();
             GetSessionInitData(BoundServices, initData);
             _session.Initialize(initData);
+            _session.CommunicationInformation.Follow(Dataset.CommunicationInformation);
             Rollback();
         }
 

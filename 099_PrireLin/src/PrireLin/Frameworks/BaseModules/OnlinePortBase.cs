@@ -37,6 +37,7 @@ namespace PrireLin.Frameworks.BaseModules
                     Hashtable initData = new Hashtable();
                     GetSessionInitData(BoundServices, initData);
                     _session.Initialize(initData);
+                    _session.CommunicationInformation.Follow(Dataset.CommunicationInformation);
                 }
                 return _session;
             }

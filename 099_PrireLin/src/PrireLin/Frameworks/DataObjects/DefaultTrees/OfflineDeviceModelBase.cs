@@ -6,5 +6,7 @@ namespace PrireLin.Frameworks.DataObjects.DefaultTrees
 	public abstract class OfflineDeviceModelBase : DataObjectContainerBase
 	{
 		public EnvironmentInformationContainer EnvironmentInformation;
+
+		public CommunicationInformationContainer CommunicationInformation;
 	}
 }

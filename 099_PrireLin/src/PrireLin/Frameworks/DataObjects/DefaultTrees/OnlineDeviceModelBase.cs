@@ -8,6 +8,8 @@ namespace PrireLin.Frameworks.DataObjects.DefaultTrees
 	/// </summary>
 	public abstract class OnlineDeviceModelBase : DataObjectContainerBase
 	{
+		public CommunicationInformationContainer CommunicationInformation;
+
 		private readonly ContextDictionary _context = new ContextDictionary();
 
 		/// <summary>

@@ -6,5 +6,9 @@ namespace PrireLin.Frameworks.DataObjects.DefaultTrees
     /// </summary>
     public abstract class OnlineSessionBase : DataObjectContainerBase
     {
+        /// <summary>
+        /// The communication state of the device model (follows the dataset's).
+        /// </summary>
+        public CommunicationInformationContainer CommunicationInformation;
     }
 }
