@@ -59,9 +59,11 @@ namespace Suite.Tests.BaseModules
                 session.Tag.Value = "TT-7";
                 manager.Freeze();
                 Assert.True(manager.Frozen);
+                Assert.True(session.SessionState.SessionFrozen.Value);
                 manager.Apply();
                 Assert.Equal("TT-7", dataset.Tag.Value);
                 Assert.False(manager.Frozen);
+                Assert.False(session.SessionState.SessionFrozen.Value);
 
                 session.Tag.Value = "TT-8";
                 manager.Reset();

@@ -2,6 +2,7 @@ using System;
 using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
+using PrireLin.Frameworks.DataObjects.DefaultTrees;
 
 namespace PrireLin.Frameworks.BaseModules
 {
@@ -57,27 +58,39 @@ namespace PrireLin.Frameworks.BaseModules
 
             public void Freeze()
             {
-                _frozen = true;
+                SetFrozen(true);
                 Raise(PostFreezeEvent);
             }
 
             public void Unfreeze()
             {
-                _frozen = false;
+                SetFrozen(false);
+            }
+
+            /// <summary>
+            /// The session's SessionState tells it too (a session root that has one).
+            /// </summary>
+            private void SetFrozen(bool frozen)
+            {
+                _frozen = frozen;
+                SessionStateContainer state = _session is OfflineSessionBase ? ((OfflineSessionBase)_session).SessionState
+                    : _session is OnlineSessionBase ? ((OnlineSessionBase)_session).SessionState : null;
+                if (state != null)
+                    state.SessionFrozen.Value = frozen;
             }
 
             public void Apply()
             {
                 Raise(PreApplyEvent);
                 _apply();
-                _frozen = false;
+                SetFrozen(false);
                 Raise(PostApplyEvent);
             }
 
             public void Reset()
             {
                 _reset();
-                _frozen = false;
+                SetFrozen(false);
                 Raise(PostRevertEvent);
             }
 

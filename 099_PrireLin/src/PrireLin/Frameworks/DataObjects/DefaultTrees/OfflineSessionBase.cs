@@ -10,5 +10,7 @@ namespace PrireLin.Frameworks.DataObjects.DefaultTrees
 		/// The communication state of the device model (follows the dataset's).
 		/// </summary>
 		public CommunicationInformationContainer CommunicationInformation;
+
+		public SessionStateContainer SessionState;
 	}
 }
