@@ -170,6 +170,32 @@ namespace Suite.Tests.BaseModules
         }
 
         [Fact]
+        public void TheMainPortRunsAFunctionOfItsPortsAndEndsWithItsResult()
+        {
+            Hooks.Run.Clear();
+            Hooks.Fail = null;
+            using (DeviceApplication application = Load())
+            {
+                Assert.True(application.Start().IsSuccess());
+                ModuleAppWrapper module = application.GetModule("Device");
+                StaticMainPort main = (StaticMainPort)module.MainPort;
+                ((Session)((UploadPort)module.GetPort("Upload")).SessionDataObjectContainer).Tag.Value = "TT-300";
+
+                SequenceContext upload = new SequenceContext("UpDownloadPortTests");
+                main.Sequence_ExecuteFunction(upload, "Upload", null);
+                Assert.True(upload.IsFinished());
+                Assert.Equal("TT-300", ((OfflineModel)main.Dataset).Tag.Value);
+
+                CoDIAException unknown = null;
+                SequenceContext missing = new SequenceContext("UpDownloadPortTests");
+                missing.OnExecutionFinished += c => unknown = c.ExecutionResult.Result.ResponseCode;
+                main.Sequence_ExecuteFunction(missing, "Calibrate", null);
+                Assert.IsType<FunctionNotFoundException>(unknown);
+                Assert.True(application.Stop().IsSuccess());
+            }
+        }
+
+        [Fact]
         public void AFailingPreHookEndsTheFunctionWithItsErrorAndMovesNothing()
         {
             Hooks.Run.Clear();

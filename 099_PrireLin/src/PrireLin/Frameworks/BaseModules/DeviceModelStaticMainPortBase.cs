@@ -137,6 +137,58 @@ namespace PrireLin.Frameworks.BaseModules
             }
         }
 
+        private readonly System.Collections.Generic.List<PrireLin.Services.Implementation.Application.UserInteraction.FunctionExecutionService.FunctionExecutionServer> _functionExecutionServers
+            = new System.Collections.Generic.List<PrireLin.Services.Implementation.Application.UserInteraction.FunctionExecutionService.FunctionExecutionServer>();
+
+        /// <summary>
+        /// A function execution server of the module's ports (they add theirs).
+        /// </summary>
+        public void AddFunctionExecutionServer(PrireLin.Services.Implementation.Application.UserInteraction.FunctionExecutionService.FunctionExecutionServer server)
+        {
+            _functionExecutionServers.Add(server);
+        }
+
+        /// <summary>
+        /// Runs a function of the module's ports and ends with its result (FunctionNotFoundException
+        /// where no port has it).
+        /// </summary>
+        public void Sequence_ExecuteFunction(SequenceContext context, string functionName, BrinoLin.Services.Application.UserInteraction.FunctionExecutionService.FunctionParameters parameters)
+        {
+            if (context == null)
+                context = new SequenceContext(SequenceDomain);
+            context.ContextInformation.SequenceFunction = Sequence_ExecuteFunction_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[] { functionName, parameters });
+        }
+
+        [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        [BrinoLin.Infrastructure.AsynchronousExecution.SynchronousExecutionAllowed]
+        private void Sequence_ExecuteFunction_Proxy(SequenceContext context)
+        {
+            if (context.ExecutionPosition > 1)
+                throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition == 0)
+            {
+                string name = (string)context.SequenceParameters[0];
+                PrireLin.Services.Implementation.Application.UserInteraction.FunctionExecutionService.FunctionExecutionServer server =
+                    _functionExecutionServers.Find(s => s.KnowsFunction(name));
+                if (server == null)
+                {
+                    context.SetSequenceResult(new BrinoLin.Services.Application.UserInteraction.FunctionExecutionService.FunctionNotFoundException());
+                    context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+                    return;
+                }
+                int requestId = context.RequestIdentifier;
+                server.StartFunction(name, (BrinoLin.Services.Application.UserInteraction.FunctionExecutionService.FunctionParameters)context.SequenceParameters[1],
+                    delegate(CoDIAException result) { CoRoutine.ContinueSequence(requestId, result); });
+                context.Yield();
+                if (context.WaitForResponse(1))
+                    return;
+                context.BreakAfterYield = true;
+            }
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+        }
+
         private readonly System.Collections.Generic.List<int> _waitingOnline = new System.Collections.Generic.List<int>();
 
         /// <summary>

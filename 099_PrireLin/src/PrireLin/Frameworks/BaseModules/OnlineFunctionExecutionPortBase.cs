@@ -31,6 +31,7 @@ namespace PrireLin.Frameworks.BaseModules
                 {
                     _functionExecutionServer = new FunctionExecutionServer(SequenceDomain);
                     AddFunctionDescriptors(_functionExecutionServer);
+                    MainPort.AddFunctionExecutionServer(_functionExecutionServer);
                 }
                 return _functionExecutionServer;
             }
@@ -39,6 +40,15 @@ namespace PrireLin.Frameworks.BaseModules
         /// <summary>
         /// The functions the port's base offers; a derived port adds its own in Initialize.
         /// </summary>
+        /// <summary>
+        /// The port's functions are known to the main port from the port's own initialization on.
+        /// </summary>
+        protected override void InitializeInternal()
+        {
+            base.InitializeInternal();
+            GC.KeepAlive(FunctionExecutionServer);
+        }
+
         protected virtual void AddFunctionDescriptors(FunctionExecutionServer server)
         {
         }

@@ -207,8 +207,16 @@ namespace PrireLin.Services.Implementation.Application.UserInteraction.FunctionE
 			DbC.Assert(this, _runningFunctions.Contains(handle), "This function is not running");
 
 			// The client is told before the handle is removed, so while this call runs the
-			// function still counts as running.
-			_client.FunctionFinishedNotification(result, functionHandle, functionResult);
+			// function still counts as running; a function the module started itself tells its
+			// starter instead.
+			Action<CoDIAException> finished = _internallyStarted[handle] as Action<CoDIAException>;
+			if (finished != null)
+			{
+				_internallyStarted.Remove(handle);
+				finished(result);
+			}
+			else
+				_client.FunctionFinishedNotification(result, functionHandle, functionResult);
 			_runningFunctions.Remove(handle);
 
 			// The shutdown sequence is resumed only once the last running function has finished;
@@ -230,6 +238,9 @@ namespace PrireLin.Services.Implementation.Application.UserInteraction.FunctionE
 		/// <param name="percent">percent of the function executed</param>
 		public void ProgressNotification(FunctionInstanceHandle handle, uint percent)
 		{
+			// the progress of a function the module started itself is its own
+			if (_internallyStarted.Contains(handle))
+				return;
 			_client.ProgressNotification(handle, percent);
 		}
 
@@ -281,6 +292,34 @@ namespace PrireLin.Services.Implementation.Application.UserInteraction.FunctionE
 				context.BreakAfterYield = true;
 			}
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+		}
+
+		private readonly HybridDictionary _internallyStarted = new HybridDictionary();
+
+		/// <summary>
+		/// Whether the server has the function.
+		/// </summary>
+		public bool KnowsFunction(string name)
+		{
+			return _knownFunctions.Contains(name);
+		}
+
+		/// <summary>
+		/// Starts a function for the module itself (not for the client): its end is told to finished.
+		/// </summary>
+		public void StartFunction(string name, FunctionParameters parameters, Action<CoDIAException> finished)
+		{
+			FunctionDescriptor functionDescriptor = _knownFunctions[name] as FunctionDescriptor;
+			DbC.Require(this, functionDescriptor != null, "Function not known: " + name);
+			_key++;
+			PFFunctionInstanceHandle handle = new PFFunctionInstanceHandle(_key, functionDescriptor.Name, _sequenceDomain, parameters);
+			_internallyStarted[handle] = finished;
+			_runningFunctions.Add(handle, null);
+			Object newHandle = functionDescriptor.StartFunction(handle, parameters);
+			if (_runningFunctions.Contains(handle))
+			{
+				_runningFunctions[handle] = newHandle;
+			}
 		}
 
 		/// <param name="requestId"></param>
