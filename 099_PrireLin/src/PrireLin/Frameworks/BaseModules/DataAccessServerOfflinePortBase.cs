@@ -90,6 +90,19 @@ namespace PrireLin.Frameworks.BaseModules
             }
 
             /// <summary>
+            /// The co-routine's own: a sequence started with its parameters, the diagnostics.
+            /// </summary>
+            public static void ExecuteSequence(SequenceContext context, params object[] sequenceParameters)
+            {
+                BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, sequenceParameters);
+            }
+
+            public static SequenceDiagnostic Diagnostic
+            {
+                get { return BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic; }
+            }
+
+            /// <summary>
             /// The frame calls of a sequence run in one piece (see the co-routine's).
             /// </summary>
             public static void BeginSequenceImplementation(SequenceContext context, params object[] sequenceParameters)
