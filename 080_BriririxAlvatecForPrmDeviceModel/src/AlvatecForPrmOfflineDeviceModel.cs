@@ -1,8 +1,6 @@
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using Briririx.Alvatec.DeviceModel.Structure.Containers;
-using Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies.OfflineRules;
-using Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies.OnlineRules;
 using Briririx.Alvatec.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.Alvatec.DeviceModel;
 using Briririx.Alvatec.DeviceModel.Structure;

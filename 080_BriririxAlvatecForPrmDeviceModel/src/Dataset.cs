@@ -1,42 +1,18 @@
 using System;
 
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider.DataObjectPersistence;
 
 using PrireLin.Frameworks.BaseModules;
-using PrireLin.Frameworks.AcyclicTasks;
 
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.BasicTypes;
-using BrinoLin.Infrastructure.BasicTypes.LicenseTypes;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Logging;
-using BrinoLin.Infrastructure.XmlHandling;
-using BrinoLin.Services.Application.DataHandling.DataChangeTrackingService.DataChangeManagement;
-using BrinoLin.Services.Application.DataServices.DataAccessServices.DataObjectAccessService;
-using BrinoLin.Services.Application.DataServices.DataAccessServices.DataObjectGroupAccessService;
-using PrireLin.Frameworks.DataObjects.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.OperationStrategy.UserActions;
-using PrireLin.Frameworks.DataObjects.OperationStrategy.UserActions.Execution;
-using PrireLin.Frameworks.DataObjects.OperationStrategy.UserActions.Execution.Command;
-using PrireLin.Frameworks.DataObjects.OperationStrategy.UserActions.Execution.Requests;
-using PrireLin.Frameworks.DataObjects.OperationStrategy.UserActions.Execution.Results;
-using PrireLin.Frameworks.DataObjects.OperationStrategy.UserActions.Execution.Values;
-using PrireLin.Frameworks.DataObjects.OperationStrategy.UserActions.LiveListFilterCreation;
-using PrireLin.Frameworks.DataObjects.UserInteractionServices.Navigation.LiveList;
-using PrireLin.Frameworks.DataObjects.UserInteractionServices.Navigation.NavigationPanel;
-using PrireLin.Frameworks.DataObjects.UserInteractionServices.Navigation.NavigationPanel.NavigationNodes;
-using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider.ConsistencyChecking;
-using PrireLin.Frameworks.DataObjects.DataChangeTrackingServiceProvider;
-using PrireLin.Frameworks.DataObjects.DataObjectServices;
-using PrireLin.Frameworks.DataObjects.DataObjectServices.UserInteraction.Navigation.NavigationPanel.CustomBuilderNodes;
 
 using Briririx.DataTypes;
 using Briririx.Alvatec.DeviceModel.DataObjects;
 using Briririx.Alvatec.DeviceModel;
 using PrireLin.Frameworks.DataObjects.Communication;
-using PrireLin.Frameworks.DataObjects.DataObjectServices.ReportGeneration;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules;
 

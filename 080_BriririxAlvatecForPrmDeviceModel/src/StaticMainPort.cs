@@ -1,7 +1,5 @@
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Frameworks.DataObjects.Communication.Providers;
 
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
@@ -10,19 +8,13 @@ using PrireLin.Services.Application.Communication.TransactionManagementService;
 using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Services.Application.StartStopServerService;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
-using BrinoLin.Services.Application.DataHandling.DataChangeTrackingService;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using PrireLin.Services.Application.Licensing.LicensingService;
-using BrinoLin.Services.Application.DataHandling.DataChangeTrackingService.DataChangeManagement;
-using BrinoLin.Services.Communication.HierarchyManager;
 
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.ErrorResponse;
-using BrinoLin.Infrastructure.BasicTypes;
-using BrinoLin.Infrastructure.KeyValuePairs;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 
 using Briririx.DataTypes;
@@ -47,7 +39,7 @@ namespace Briririx.AlvatecForPrm.DeviceModel
   [DynamicRequiredService("ParametersAdapter", typeof(IStartStopServerServer))]
   [RequiredService("Messaging", typeof(IMessagingServer))]
   [RequiredService("FunctionManager", typeof(IBaseSubscriptionServer))]
-  public class StaticMainPort : StaticMainPortBase
+  public class StaticMainPort : Briririx.Alvatec.DeviceModel.StaticMainPortBase
   {
     public StaticMainPort()
       : base(typeof(AlvatecForPrmOnlineDeviceModel))
