@@ -190,6 +190,12 @@ namespace PrireLin.Components.FdtHost
             }
         }
 
+        /// <summary>
+        /// The DTM's functions (set by the host), told to each GUI module the host opens, whose
+        /// function controls they enable.
+        /// </summary>
+        public FunctionDescriptor[] DtmFunctions { get; set; }
+
         protected override void Initialize()
         {
         }
@@ -242,6 +248,8 @@ namespace PrireLin.Components.FdtHost
             BaseForm gui = (BaseForm)Activator.CreateInstance(guiType);
             IExtendedBaseSubscriptionServer subscriptions = (IExtendedBaseSubscriptionServer)module.GetService(port[1], typeof(IExtendedBaseSubscriptionServer), gui.GuiManager);
             IDataAccessServer dataAccess = (IDataAccessServer)module.GetService(port[1], typeof(IDataAccessServer), gui.GuiManager);
+            foreach (FunctionDescriptor function in DtmFunctions ?? new FunctionDescriptor[0])
+                gui.GuiManager.SetDtmFunction(function);
             gui.Initialize(ResourceManager, subscriptions, dataAccess);
             gui.GuiManager.UserCapabilities = _userCapabilities;
             _guis.Add(gui);

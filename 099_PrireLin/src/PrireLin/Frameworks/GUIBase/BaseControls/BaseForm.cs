@@ -14,7 +14,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// message area, the content and the action area. Initialize hands the GUI its resource
     /// manager (raising resourceManagerProvider.Initialize), connects it to the device model's
     /// data, reads the attributes the GUI observes (GuiManager.AddObservedAttribute), then
-    /// initializes and connects the controls the GUI framework manages and raises
+    /// initializes and connects the controls the GUI framework manages (and the managed components
+    /// of its container, such as a DtmFunctionController) and raises
     /// GuiManager.Initialized.
     /// </summary>
     public class BaseForm : UserControl
@@ -27,6 +28,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         protected IDataAccessManager dataAccessManager;
         protected AdvancedTooltip codiaTooltip;
         protected PrireLin.Components.GUI.NativeControls.MessageArea.MessageArea messageArea;
+        private readonly System.Collections.Generic.List<IManagedComponent> _managedComponents = new System.Collections.Generic.List<IManagedComponent>();
         protected AdvancedPanel panelIdentificationArea;
         protected AdvancedPanel panelUserToolbar;
         protected AdvancedPanel panelContent;
@@ -145,6 +147,26 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     guiManager.RegisterManageableControl(manageable);
                 }
             }
+            // the managed components (e.g. a DtmFunctionController) in the GUI's container, the
+            // one the GUI's own designer code declares under the same name
+            for (Type type = GetType(); type != typeof(UserControl); type = type.BaseType)
+            {
+                System.Reflection.FieldInfo field = type.GetField("components", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                System.ComponentModel.IContainer container = field == null ? null : field.GetValue(this) as System.ComponentModel.IContainer;
+                if (container == null)
+                {
+                    continue;
+                }
+                foreach (System.ComponentModel.IComponent component in container.Components)
+                {
+                    IManagedComponent managed = component as IManagedComponent;
+                    if (managed != null)
+                    {
+                        managed.Initialize(interactionManager, guiManager, resourceManager);
+                        _managedComponents.Add(managed);
+                    }
+                }
+            }
             guiManager.OnInitialized();
             if (interactionManager.DefaultControl != null)
             {
@@ -165,6 +187,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             if (disposing)
             {
                 guiManager.OnRelease();
+                foreach (IManagedComponent managed in _managedComponents)
+                {
+                    managed.Release(ReleaseReason.Destruction);
+                }
                 foreach (Control control in guiManager.ManagedControls)
                 {
                     IManagedControlContainer container = control as IManagedControlContainer;

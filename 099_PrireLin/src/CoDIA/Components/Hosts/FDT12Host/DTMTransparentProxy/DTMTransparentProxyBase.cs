@@ -184,7 +184,8 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		/// Registers the DTM's texts and images (its device type, with each EmbeddedResX resource of
 		/// its assembly), loads its device application, adds the host module (whose GUI modules
 		/// work on the ports that the configuration's Host element names), starts it and takes
-		/// the functions of its function manager, whose service mode the host hands on to its GUIs.
+		/// the functions of its function manager, which (with its service mode) the host hands on to its
+		/// GUIs; a function a GUI invokes goes to the function manager.
 		/// </summary>
 		private void StartDeviceApplication()
 		{
@@ -209,7 +210,13 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			hostPort.ResourceManager = CodiaResourceManager.GetResourceManager(deviceTypeId, _systemTag);
 			_runtimeInformation = new RuntimeInformation(_systemTag, _frame,
 				new ActiveFDT12Host(new FDT12Host(new HostRuntimeInformation(new FrameApplicationInformation(null), hostPort.ResourceManager))));
-			hostPort.GuiOpened += delegate(Control gui) { _openedGui = gui; };
+			hostPort.GuiOpened += delegate(Control gui)
+			{
+				_openedGui = gui;
+				// a function the GUI invokes (e.g. through its function controls) is run by the function manager
+				((PrireLin.Frameworks.GUIBase.BaseControls.InteractionManager)((PrireLin.Frameworks.GUIBase.BaseControls.BaseForm)gui).GuiManager.InteractionManager).DtmFunctionInvoked +=
+					delegate(object sender, PrireLin.Frameworks.GUIBase.DtmFunctionInvokedEventArgs e) { _functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(e.FunctionName), null); };
+			};
 			_application.AddModule(HostInstance, host);
 			_channelPort = hostConfig["Channel"] as string;
 			CoDIAException result = _application.Start();
@@ -218,6 +225,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 
 			FunctionManagerStaticMainPortBase functionManager = (FunctionManagerStaticMainPortBase)_application.GetModule(FunctionManagerInstance).MainPort;
 			_functions = functionManager.GetFunctions();
+			hostPort.DtmFunctions = _functions;
 			functionManager.ServiceModeChanged += delegate { hostPort.UserCapabilities = functionManager.ServiceMode ? EUserCapabilities.Service : EUserCapabilities.None; };
 			_functionExecution = (IFunctionExecutionServer)functionManager.GetService(typeof(IFunctionExecutionServer), new FunctionClient(this));
 		}
