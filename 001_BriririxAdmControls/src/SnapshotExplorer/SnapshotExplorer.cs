@@ -26,6 +26,7 @@ using Briririx.DataTypes.RelayOutputReport;
 using Briririx.DataTypes.Snapshot;
 using Briririx.Services.Snapshot;
 using PaperKind = PerpetuumSoft.Reporting.DOM.PaperKind;
+using NavigateEventArgs = Briririx.Adm.Controls.Reporting.NavigateEventArgs;
 
 namespace Briririx.Adm.Controls.SnapshotExplorer
 {

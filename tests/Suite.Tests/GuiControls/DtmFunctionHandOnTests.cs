@@ -29,7 +29,7 @@ namespace Suite.Tests.GuiControls
             public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success) { }
         }
 
-        /// <summary>A GUI module whose designer code puts a function controller into its own container.</summary>
+        /// <summary>A GUI module whose designer code marks its function controller as managed.</summary>
         private sealed class FunctionGui : BaseForm
         {
             private IContainer components = new Container();
@@ -38,6 +38,7 @@ namespace Suite.Tests.GuiControls
             public FunctionGui()
             {
                 DtmFunctionController controller = new DtmFunctionController(components);
+                guiManager.SetManagedByGuiFramework(controller, true);
                 controller.AddFunctionControl(Button, "Diagnostics");
             }
         }
@@ -79,7 +80,7 @@ namespace Suite.Tests.GuiControls
         }
 
         [Fact]
-        public void AFunctionControllerInTheGuisOwnContainerFollowsTheDtmFunction()
+        public void AManagedFunctionControllerOfTheGuiFollowsTheDtmFunction()
         {
             using (FunctionGui gui = new FunctionGui())
             {

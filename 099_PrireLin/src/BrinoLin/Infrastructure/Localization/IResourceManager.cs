@@ -20,7 +20,7 @@ namespace BrinoLin.Infrastructure.Localization
         /// stringArgs are applied to the resolved text, and defaultText is given for use when the
         /// id is not found.
         /// </summary>
-        string GetString(string resourceNamespace, string id, string uuid, string defaultText, string metaInformation, params object[] stringArgs);
+        string GetString(string resourceNamespace, string id, string uuid, string defaultText, string metaInformation = null, params object[] stringArgs);
 
         /// <summary>A string named without UUID and default text: where the table lacks it, its id.</summary>
         string GetString(string resourceNamespace, string id, string metaInformation);

@@ -21,6 +21,15 @@ namespace PrireLin.Frameworks.GUIBase
         Unmodify,
 
         /// <summary>Starts the action's command and keeps the page while the command runs.</summary>
-        IndicateIsRunning
+        IndicateIsRunning,
+
+        /// <summary>Takes the session's changes over into the dataset.</summary>
+        Apply,
+
+        /// <summary>Takes the session's changes over and, once that succeeded, closes the GUI's session.</summary>
+        ApplyAndClose,
+
+        /// <summary>Discards the session's changes and closes the GUI's session.</summary>
+        CancelAndClose
     }
 }

@@ -14,8 +14,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// message area, the content and the action area. Initialize hands the GUI its resource
     /// manager (raising resourceManagerProvider.Initialize), connects it to the device model's
     /// data, reads the attributes the GUI observes (GuiManager.AddObservedAttribute), then
-    /// initializes and connects the controls the GUI framework manages (and the managed components
-    /// of its container, such as a DtmFunctionController) and raises
+    /// initializes and connects the controls and components the GUI framework manages and raises
     /// GuiManager.Initialized.
     /// </summary>
     public class BaseForm : UserControl
@@ -23,12 +22,13 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// <summary>The components (not controls) of the GUI, disposed with it.</summary>
         protected System.ComponentModel.IContainer components = new System.ComponentModel.Container();
         protected ResourceManagerProvider resourceManagerProvider;
+        /// <summary>The GUI's command executer (its action-area and toolbar commands), connected with its managed controls.</summary>
+        protected CommandExecuter commandExecuter;
         protected InteractionManager interactionManager;
         protected GuiManager guiManager;
         protected IDataAccessManager dataAccessManager;
         protected AdvancedTooltip codiaTooltip;
         protected PrireLin.Components.GUI.NativeControls.MessageArea.MessageArea messageArea;
-        private readonly System.Collections.Generic.List<IManagedComponent> _managedComponents = new System.Collections.Generic.List<IManagedComponent>();
         protected AdvancedPanel panelIdentificationArea;
         protected AdvancedPanel panelUserToolbar;
         protected AdvancedPanel panelContent;
@@ -37,6 +37,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public BaseForm()
         {
             resourceManagerProvider = new ResourceManagerProvider();
+            commandExecuter = new CommandExecuter(components);
             interactionManager = new InteractionManager(this);
             guiManager = new GuiManager(this, interactionManager);
             dataAccessManager = guiManager;
@@ -147,26 +148,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     guiManager.RegisterManageableControl(manageable);
                 }
             }
-            // the managed components (e.g. a DtmFunctionController) in the GUI's container, the
-            // one the GUI's own designer code declares under the same name
-            for (Type type = GetType(); type != typeof(UserControl); type = type.BaseType)
+            foreach (IManagedComponent managed in guiManager.ManagedComponents)
             {
-                System.Reflection.FieldInfo field = type.GetField("components", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-                System.ComponentModel.IContainer container = field == null ? null : field.GetValue(this) as System.ComponentModel.IContainer;
-                if (container == null)
-                {
-                    continue;
-                }
-                foreach (System.ComponentModel.IComponent component in container.Components)
-                {
-                    IManagedComponent managed = component as IManagedComponent;
-                    if (managed != null)
-                    {
-                        managed.Initialize(interactionManager, guiManager, resourceManager);
-                        _managedComponents.Add(managed);
-                    }
-                }
+                managed.Initialize(interactionManager, guiManager, resourceManager);
             }
+            guiManager.RegisterManageableControl(commandExecuter);
             guiManager.OnInitialized();
             if (interactionManager.DefaultControl != null)
             {
@@ -187,7 +173,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             if (disposing)
             {
                 guiManager.OnRelease();
-                foreach (IManagedComponent managed in _managedComponents)
+                foreach (IManagedComponent managed in guiManager.ManagedComponents)
                 {
                     managed.Release(ReleaseReason.Destruction);
                 }

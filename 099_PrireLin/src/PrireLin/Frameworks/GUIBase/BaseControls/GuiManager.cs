@@ -28,6 +28,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     {
         private readonly Control _owner;
         private readonly List<Control> _managedControls = new List<Control>();
+        private readonly List<IManagedComponent> _managedComponents = new List<IManagedComponent>();
         private readonly List<Observer> _observers = new List<Observer>();
         private readonly Dictionary<int, Observer> _pendingSubscriptions = new Dictionary<int, Observer>();
         private readonly Dictionary<int, Observer> _subscriptions = new Dictionary<int, Observer>();
@@ -115,6 +116,22 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 _managedControls.Remove(control);
             }
+        }
+
+        /// <summary>Marks a component (e.g. a DtmFunctionController) as managed: the GUI initializes it with its controls.</summary>
+        public void SetManagedByGuiFramework(IManagedComponent component, bool value)
+        {
+            _managedComponents.Remove(component);
+            if (value)
+            {
+                _managedComponents.Add(component);
+            }
+        }
+
+        /// <summary>The components the framework manages, in the order they were marked.</summary>
+        public IList<IManagedComponent> ManagedComponents
+        {
+            get { return _managedComponents; }
         }
 
         #endregion
@@ -391,6 +408,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 ((ParameterControlBase)control).Connect(this);
             }
+            else if (control is StandardControls.SessionControlButton)
+            {
+                ((StandardControls.SessionControlButton)control).Connect(this);
+            }
             else if (control is StandardControls.Grid.GridElementVisibilityController)
             {
                 ((StandardControls.Grid.GridElementVisibilityController)control).Connect(this);
@@ -484,7 +505,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             return _suspensions.TryGetValue(holder, out count) ? count : 0;
         }
 
-        /// <summary>Cancel and Unmodify discard the changes not yet applied; CloseSession closes the GUI.</summary>
+        /// <summary>
+        /// Cancel and Unmodify discard the changes not yet applied; CloseSession closes the GUI;
+        /// Apply commits the changes; ApplyAndClose and CancelAndClose also close the GUI.
+        /// </summary>
         public void PerformSessionAction(SessionAction action)
         {
             if (action == SessionAction.Cancel || action == SessionAction.Unmodify)
@@ -493,6 +517,19 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
             else if (action == SessionAction.CloseSession)
             {
+                CloseSession();
+            }
+            else if (action == SessionAction.Apply)
+            {
+                Commit();
+            }
+            else if (action == SessionAction.ApplyAndClose)
+            {
+                Commit(delegate(bool success) { if (success) { CloseSession(); } });
+            }
+            else if (action == SessionAction.CancelAndClose)
+            {
+                Rollback();
                 CloseSession();
             }
         }

@@ -74,6 +74,20 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Components
             }
         }
 
+        /// <summary>Binds the control as above; propertyChanged hears of the command's label and help.</summary>
+        public void AddCommandExecutionControl(object commandControl, DataPath dataPath, CommandStateChangedDelegate stateChanged, CommandPropertyChangedDelegate propertyChanged)
+        {
+            AddCommandExecutionControl(commandControl, dataPath, stateChanged);
+            _bindings[commandControl].Adapter.CommandPropertyChanged += delegate(object sender, BaseSubscriptionValueChangedEventArgs e)
+            {
+                BrinoLin.BasicDataTypes.LocalizedStringValue value = e.Value as BrinoLin.BasicDataTypes.LocalizedStringValue;
+                if (propertyChanged != null && value != null)
+                {
+                    propertyChanged(commandControl, (BaseSubscriptionID)e.Id, value);
+                }
+            };
+        }
+
         public void RemoveCommandExecutionControl(object commandControl)
         {
             _bindings.Remove(commandControl);

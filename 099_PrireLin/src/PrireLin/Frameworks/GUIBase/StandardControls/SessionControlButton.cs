@@ -1,0 +1,39 @@
+using System;
+using PrireLin.Components.GUI.NativeControls;
+
+namespace PrireLin.Frameworks.GUIBase.StandardControls
+{
+    /// <summary>
+    /// A button that carries out a session action of its GUI when clicked (e.g. Apply commits the
+    /// changes, Cancel discards them), before its Click handlers run. The GUI's control manager
+    /// connects it to the session manager.
+    /// </summary>
+    public class SessionControlButton : AdvancedButton, IManageableControl
+    {
+        private ISessionManager _sessionManager;
+
+        /// <summary>The session action the button carries out (as the designer code names it).</summary>
+        public SessionAction SessionControlType { get; set; }
+
+        /// <summary>The session action the button carries out (the same as SessionControlType).</summary>
+        public SessionAction ActionToExecute
+        {
+            get { return SessionControlType; }
+            set { SessionControlType = value; }
+        }
+
+        internal void Connect(ISessionManager sessionManager)
+        {
+            _sessionManager = sessionManager;
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            if (_sessionManager != null && SessionControlType != SessionAction.None)
+            {
+                _sessionManager.PerformSessionAction(SessionControlType);
+            }
+            base.OnClick(e);
+        }
+    }
+}
