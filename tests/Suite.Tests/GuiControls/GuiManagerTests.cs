@@ -9,6 +9,7 @@ using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
+using PrireLin.Frameworks.GUIBase.StandardControls;
 using Xunit;
 using OnlineResourceBlock = Briririx.ZenraFen.Controls.Online.ResourceBlock;
 
@@ -21,12 +22,13 @@ namespace Suite.Tests.GuiControls
         {
             public readonly List<int> Writes = new List<int>();
             public readonly List<int> Commits = new List<int>();
+            public readonly List<int> Rollbacks = new List<int>();
 
             public void SetAccessModeRequest(int requestId, DataAccessMode accessMode) { }
             public void ReadDataObjectsRequest(int requestId, DataReference[] dataReferences) { }
             public void WriteDataObjectsRequest(int requestId, WriteRequestData[] writeRequestDatas) { Writes.Add(requestId); }
             public void CommitRequest(int requestId) { Commits.Add(requestId); }
-            public void RollbackRequest(int requestId) { }
+            public void RollbackRequest(int requestId) { Rollbacks.Add(requestId); }
             public void FreezeRequest(int requestId) { }
         }
 
@@ -93,6 +95,42 @@ namespace Suite.Tests.GuiControls
                 manager.CommitResponse(server.Commits[1], null);
                 Assert.Equal(new[] { false, true }, results);
                 Assert.Equal(SessionState.None, manager.SessionState);
+            }
+        }
+
+        [Fact]
+        public void SessionControlButtonsApplyOrDiscardTheChangesAndCloseTheGuiOnceTheCommitSucceeded()
+        {
+            foreach (bool apply in new[] { true, false })
+            {
+                using (Form form = new Form())
+                {
+                    InteractionManager interaction = new InteractionManager(form);
+                    GuiManager manager = new GuiManager(form, interaction);
+                    DataAccess server = new DataAccess();
+                    manager.Connect(null, server);
+                    SessionControlButton button = new SessionControlButton();
+                    button.SessionControlType = apply ? SessionAction.ApplyAndClose : SessionAction.CancelAndClose;
+                    form.Controls.Add(button);
+                    // as a managed dialog connects its controls
+                    manager.RegisterManageableControl(button);
+                    form.Show();
+
+                    button.PerformClick();
+                    if (apply)
+                    {
+                        Assert.Single(server.Commits);
+                        Assert.Empty(server.Rollbacks);
+                        Assert.True(form.Visible);
+                        manager.CommitResponse(server.Commits[0], null);
+                    }
+                    else
+                    {
+                        Assert.Single(server.Rollbacks);
+                        Assert.Empty(server.Commits);
+                    }
+                    Assert.True(form.IsDisposed);
+                }
             }
         }
     }

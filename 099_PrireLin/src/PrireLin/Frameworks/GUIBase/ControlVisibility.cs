@@ -36,6 +36,8 @@ namespace PrireLin.Frameworks.GUIBase
 
         /// <summary>The same as ExcludeParameters (a control that only shows, enabled and read-only).</summary>
         EnabledReadOnly = ExcludeParameters,
+        /// <summary>The same as ExcludeParameters (the control stays enabled).</summary>
+        Enabled = ExcludeParameters,
 
         /// <summary>The data object's state is never shown (the control is neither hidden nor disabled by it).</summary>
         Never = ExcludeParameters,

@@ -59,7 +59,14 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
             Int = Integer,
 
-            Byte = Integer
+            Byte = Integer,
+
+            /// <summary>The same as Auto: the kind is taken from the value.</summary>
+            Value = Auto,
+
+            Variable = Auto,
+
+            Unknown = Auto
         }
 
         public const int BitEnumerationListSubscriptionId = int.MinValue + 11;
