@@ -116,6 +116,15 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTabControl
             }
         }
 
+        /// <summary>
+        /// Whether the page area has a border line on all its sides (TabPageBorders all or none).
+        /// </summary>
+        public bool TabPageBorder
+        {
+            get { return _tabPageBorders != AnchorStyles.None; }
+            set { TabPageBorders = value ? AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right : AnchorStyles.None; }
+        }
+
         public void BeginInit()
         {
             _initializing = true;
