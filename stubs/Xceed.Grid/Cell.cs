@@ -31,7 +31,7 @@ namespace Xceed.Grid
                 _value = value;
                 if (ParentRow != null)
                 {
-                    ParentRow.CellValueChanged();
+                    ParentRow.OnCellValueChanged();
                 }
             }
         }

@@ -17,7 +17,20 @@ namespace Xceed.Grid
             get { return _cells; }
         }
 
-        internal virtual void CellValueChanged()
+        /// <summary>Raised when the value of one of the row's cells changed.</summary>
+        public event System.EventHandler CellValueChanged;
+
+        internal void OnCellValueChanged()
+        {
+            RepaintCellValue();
+            if (CellValueChanged != null)
+            {
+                CellValueChanged(this, System.EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Shows a changed cell value.</summary>
+        internal virtual void RepaintCellValue()
         {
             Invalidate();
         }

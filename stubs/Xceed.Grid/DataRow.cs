@@ -17,12 +17,21 @@ namespace Xceed.Grid
             Invalidate();
         }
 
-        internal override void CellValueChanged()
+        internal override void RepaintCellValue()
         {
             if (!_editing)
             {
                 Invalidate();
             }
+        }
+
+        /// <summary>
+        /// Scrolls the grid to the row: the stand-in's grid shows all its rows without scrolling,
+        /// so the row only is repainted where it stands.
+        /// </summary>
+        public void BringIntoView()
+        {
+            Invalidate();
         }
 
         /// <summary>A new row with a cell for each cell of this (template) row.</summary>

@@ -19,7 +19,7 @@ namespace Xceed.Grid
         private readonly SortedColumnList _sortedColumns;
         private readonly DataRowList _dataRowList;
         private readonly List<Group> _groupTemplates = new List<Group>();
-        private readonly List<Row> _selectedRows = new List<Row>();
+        private readonly SelectedRowList _selectedRows;
         private readonly Pane _fixedColumnSplitter = new Pane();
         private readonly Pane _rowSelectorPane = new Pane();
         private static readonly Viewers.CellViewerManager DefaultViewer = new Viewers.CellViewerManager();
@@ -32,6 +32,74 @@ namespace Xceed.Grid
 
         public event EventHandler CurrentRowChanged;
 
+        /// <summary>Raised when rows were added to or taken from SelectedRows.</summary>
+        public event EventHandler SelectedRowsChanged;
+
+        /// <summary>The selected rows; a change is told through SelectedRowsChanged and repainted.</summary>
+        private sealed class SelectedRowList : System.Collections.ObjectModel.Collection<Row>
+        {
+            private readonly GridControl _grid;
+
+            public SelectedRowList(GridControl grid)
+            {
+                _grid = grid;
+            }
+
+            protected override void InsertItem(int index, Row item)
+            {
+                base.InsertItem(index, item);
+                _grid.OnSelectedRowsChanged();
+            }
+
+            protected override void RemoveItem(int index)
+            {
+                base.RemoveItem(index);
+                _grid.OnSelectedRowsChanged();
+            }
+
+            protected override void SetItem(int index, Row item)
+            {
+                base.SetItem(index, item);
+                _grid.OnSelectedRowsChanged();
+            }
+
+            protected override void ClearItems()
+            {
+                bool had = Count > 0;
+                base.ClearItems();
+                if (had)
+                {
+                    _grid.OnSelectedRowsChanged();
+                }
+            }
+        }
+
+        private void OnSelectedRowsChanged()
+        {
+            Invalidate();
+            EventHandler handler = SelectedRowsChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>The first data row shown (in the order shown), or null when none is visible.</summary>
+        public Row FirstVisibleRow
+        {
+            get
+            {
+                foreach (DataRow row in GetSortedDataRows())
+                {
+                    if (row.Visible)
+                    {
+                        return row;
+                    }
+                }
+                return null;
+            }
+        }
+
         public GridControl()
         {
             _columns = new ColumnList(this);
@@ -40,6 +108,7 @@ namespace Xceed.Grid
             _dataRows = new RowList(this);
             _sortedColumns = new SortedColumnList(this);
             _dataRowList = new DataRowList(this);
+            _selectedRows = new SelectedRowList(this);
             SelectionMode = SelectionMode.One;
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
             BackColor = SystemColors.Window;

@@ -9,6 +9,9 @@ namespace Xceed.Grid
 
         public object Tag { get; set; }
 
+        /// <summary>Raised when the row is shown or hidden.</summary>
+        public event System.EventHandler VisibleChanged;
+
         /// <summary>How the row's height follows its cells (the stand-in gives every row one line).</summary>
         public AutoHeightMode AutoHeightMode { get; set; }
 
@@ -19,8 +22,13 @@ namespace Xceed.Grid
             get { return _visible; }
             set
             {
+                bool changed = _visible != value;
                 _visible = value;
                 Invalidate();
+                if (changed && VisibleChanged != null)
+                {
+                    VisibleChanged(this, System.EventArgs.Empty);
+                }
             }
         }
 

@@ -17,6 +17,12 @@ namespace PrireLin.Frameworks.GUIBase
 
         private readonly string[] _names;
 
+        /// <summary>The path with no names (as Empty).</summary>
+        public DataPath()
+            : this(string.Empty)
+        {
+        }
+
         public DataPath(string path)
         {
             _names = string.IsNullOrEmpty(path) ? new string[0] : path.Split('.');

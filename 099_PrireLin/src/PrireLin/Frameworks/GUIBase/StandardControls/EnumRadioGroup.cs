@@ -34,13 +34,30 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             get { return _groupOptions; }
         }
 
+        /// <summary>Raised when the value shown changes (from the data object or by the user's choice).</summary>
+        public event EventHandler ValueChanged;
+
         public override object Value
         {
             get { return (int)_value; }
             set
             {
+                long old = _value;
                 _value = Convert.ToInt64(value);
                 ShowValue();
+                if (old != _value)
+                {
+                    OnValueChanged();
+                }
+            }
+        }
+
+        private void OnValueChanged()
+        {
+            EventHandler handler = ValueChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
             }
         }
 
@@ -81,7 +98,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             {
                 return;
             }
+            long old = _value;
             _value = EntryValue(item.Tag);
+            if (old != _value)
+            {
+                OnValueChanged();
+            }
             OnControlValueChanged(this, EventArgs.Empty);
             WriteValue();
         }
