@@ -57,15 +57,15 @@ namespace Briririx.Adm.DeviceModel.CommonLibrary
 
                 switch (_executer.State)
                 {
-                    case ECommandState.FINISHED_WITH_ERROR:
+                    case ECommandState.Error:
                         _initiator.ExecutionFinishedWithError();
                         break;
 
-                    case ECommandState.ABORTED:
+                    case ECommandState.Canceled:
                         _initiator.ExecutionCanceled();
                         break;
 
-                    case ECommandState.FINISHED_WITHOUT_ERROR:
+                    case ECommandState.Success:
                         _initiator.ExecutionFinishedWithSuccess();
                         break;
 

@@ -215,11 +215,11 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
             if ( ((this.Arguments[0] as IDataObjectStateWritable).IsNotApplicable || (this.Arguments[1] as IDataObjectStateWritable).IsNotApplicable) || 
                        (OSC_RECORD_TRIGGERED.IsApplicable && OSC_RECORD_TRIGGERED.Value) )     // Clear 'NotApplicable' flag if both data objects are applicable or OSC_RECORD_TRIGGERED is checked
             {
-                newFlagState |= EDataObjectFlags.NotApplicable;
+                newFlagState |= EDataObjectFlags.Unapplicable;
             }
             else
             {
-                resetFlagState |= EDataObjectFlags.NotApplicable;
+                resetFlagState |= EDataObjectFlags.Unapplicable;
             }
 
             (DataObject as LocalizedStringDataObject).SetVariantValueAndFlags(newValue, newFlagState, resetFlagState);

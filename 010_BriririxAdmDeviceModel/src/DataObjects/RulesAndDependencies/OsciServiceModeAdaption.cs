@@ -69,7 +69,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
                     else if (target.Value == 2)
                     {
                         //outside service mode reset the selected enum item to the default value
-                        target.SetVariantValueAndFlags( target.DefaultValue, EDataObjectFlags.None, EDataObjectFlags.Modified);
+                        target.SetVariantValueAndFlags( target.DefaultValue, EDataObjectFlags.None, EDataObjectFlags.IsModified);
                     }
 
                     // A new list is built on every calculation, so visibility never carries over

@@ -45,39 +45,39 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies {
 			}
 
 			// calculate flags ...
-			EDataObjectFlags setFlags = EDataObjectFlags.Empty;
+			EDataObjectFlags setFlags = EDataObjectFlags.None;
 			// Insecure is always cleared, even when sources are unavailable.
 			EDataObjectFlags unsetFlags = EDataObjectFlags.Insecure;
 
 			// if both data objects are remote synchronized => set sync-flag
 			if (((IDataObjectStateWritable)Arguments[0]).IsSourceSynchronized &&
 			    ((IDataObjectStateWritable)Arguments[1]).IsSourceSynchronized)
-				unsetFlags |= EDataObjectFlags.IsSourceSynchronized;
+				unsetFlags |= EDataObjectFlags.SourceSynchronized;
 			else
-				setFlags |= EDataObjectFlags.IsSourceSynchronized;
+				setFlags |= EDataObjectFlags.SourceSynchronized;
 
 			// if one of the conatraints is not calculateable => set ConstraintsNotCalc-flag
 			if (((IDataObjectStateWritable)Arguments[0]).ConstraintsNotCalculatable ||
 			    ((IDataObjectStateWritable)Arguments[1]).ConstraintsNotCalculatable)
-				setFlags |= EDataObjectFlags.ConstraintsNotCalc;
+				setFlags |= EDataObjectFlags.ConstraintsNotCalculatable;
 			else
-				unsetFlags |= EDataObjectFlags.ConstraintsNotCalc;
+				unsetFlags |= EDataObjectFlags.ConstraintsNotCalculatable;
 
 			// if one of the depentencies is not calculateable => set DependenciesNotCalc-flag
 			if (((IDataObjectStateWritable)Arguments[0]).DependenciesNotCalculatable ||
 			    ((IDataObjectStateWritable)Arguments[1]).DependenciesNotCalculatable)
-				setFlags |= EDataObjectFlags.DependenciesNotCalc;
+				setFlags |= EDataObjectFlags.DependenciesNotCalculatable;
 			else
-				unsetFlags |= EDataObjectFlags.DependenciesNotCalc;
+				unsetFlags |= EDataObjectFlags.DependenciesNotCalculatable;
 
 			// if one of the arguments is not applicable or the applicable validator is TRUE
 			// => set NA-flag
 			if (((IDataObjectStateWritable)Arguments[0]).IsNotApplicable ||
 			    ((IDataObjectStateWritable)Arguments[1]).IsNotApplicable || 
 				(optionalValidator != null && optionalValidator.IsApplicable && optionalValidator.Value))
-				setFlags |= EDataObjectFlags.IsNotApplicable;
+				setFlags |= EDataObjectFlags.Unapplicable;
 			else
-				unsetFlags |= EDataObjectFlags.IsNotApplicable;
+				unsetFlags |= EDataObjectFlags.Unapplicable;
 
 			((DataObjectBase)(DataObject as LocalizedStringDataObject)).SetVariantValueAndFlags(newValue, setFlags, unsetFlags);
 		}

@@ -30,7 +30,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 			// together with the value.
 			EDataObjectFlags unset = (EDataObjectFlags)0;
 			EDataObjectFlags set = EDataObjectFlags.HasSource;
-			if (this.Arguments[0].IsSourceSynchronized) set |= EDataObjectFlags.IsSourceDataSynchronized; else unset |= EDataObjectFlags.IsSourceDataSynchronized;
+			if (this.Arguments[0].IsSourceSynchronized) set |= EDataObjectFlags.SourceSynchronized; else unset |= EDataObjectFlags.SourceSynchronized;
 			// The Invalid flag is set when the source constraints are calculatable and cleared
 			// when they are not; the names read inverted, so go by the code.
 			if (this.Arguments[0].ConstraintsNotCalculatable) unset |= EDataObjectFlags.Invalid; else set |= EDataObjectFlags.Invalid;

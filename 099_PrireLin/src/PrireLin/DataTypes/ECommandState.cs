@@ -16,6 +16,8 @@ namespace PrireLin.DataTypes
 		Success,
 		Error,
 		Canceled,
+		/// <summary>The command only tells of something; nothing is executed.</summary>
+		NotificationOnly,
 		/// <summary>
 		/// Names of Success, Error, Canceled and Active that the device models' command handling writes.
 		/// </summary>

@@ -58,15 +58,15 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Commissioning.AlarmLimitCalculator
 			CopyAlarmLimits(fdds.Quality.D_NODE_SIGNAL_LEVEL.Item, _commissioningNode[index]);
 
 			_commissioningNode[index].DeviceTag.SetVariantValueAndFlags(new StringValue(fdds.Tag)
-				, EDataObjectFlags.Empty, EDataObjectFlags.Insecure);
+				, EDataObjectFlags.None, EDataObjectFlags.Insecure);
 			_commissioningNode[index].DeviceId.SetVariantValueAndFlags(new StringValue(fdds.DeviceID)
-				, EDataObjectFlags.Empty, EDataObjectFlags.Insecure);
+				, EDataObjectFlags.None, EDataObjectFlags.Insecure);
 			_commissioningNode[index].DeviceIdInternal.SetVariantValueAndFlags(new StringValue(fdds.DeviceID)
-				, EDataObjectFlags.Empty, EDataObjectFlags.Insecure);
+				, EDataObjectFlags.None, EDataObjectFlags.Insecure);
 
 			// The address is also marked applicable, unlike the other copied values.
 			_commissioningNode[index].Address.SetVariantValueAndFlags(new U8Value(fdds.Address)
-				, EDataObjectFlags.Empty, EDataObjectFlags.Insecure|EDataObjectFlags.IsNotApplicable);
+				, EDataObjectFlags.None, EDataObjectFlags.Insecure|EDataObjectFlags.Unapplicable);
 		}
 		private void CalculateNodeAlarmLimits(FieldDeviceDataStore fdds, byte index, TopologyInformation topologyInformation) {
 			CalculateAlarmLimits(_commissioningNode[index], true);
@@ -87,9 +87,9 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Commissioning.AlarmLimitCalculator
 			}
 
 			_commissioningNode[index].CouplerAlarmConfig.ALARM_ON_OFF.SetVariantValueAndFlags(new BooleanValue(alarmEnabled)
-				, EDataObjectFlags.Empty, EDataObjectFlags.Insecure);
+				, EDataObjectFlags.None, EDataObjectFlags.Insecure);
 			_commissioningNode[index].CouplerAlarmConfig.WARNING_ON_OFF.SetVariantValueAndFlags(new BooleanValue(warningEnabled)
-				, EDataObjectFlags.Empty, EDataObjectFlags.Insecure);
+				, EDataObjectFlags.None, EDataObjectFlags.Insecure);
 		}
 		private void CopyLimitsToStore(NodeQuality quality, byte index) {
 			SetMaintenanceRequiredLimits(_commissioningNode[index],quality.D_NODE_SIGNAL_LEVEL.Item);

@@ -19,6 +19,22 @@ namespace PrireLin.Frameworks.DataObjects
 			_value = CommandValue.DefaultInstance;
 		}
 
+		/// <summary>
+		/// A command data object that starts with the given command.
+		/// </summary>
+		public CommandDataObject(Command value)
+		{
+			_value = new CommandValue(value);
+		}
+
+		/// <summary>
+		/// The argument the command was started with.
+		/// </summary>
+		public string Argument
+		{
+			get { return ((CommandValue)_value).Argument; }
+		}
+
 		public CommandValue Value
 		{
 			get { return (CommandValue)_value; }
@@ -51,6 +67,11 @@ namespace PrireLin.Frameworks.DataObjects
 		public void ExecutionFinishedWithSuccess(params string[] results)
 		{
 			SetVariantValueAndFlags(new CommandValue(ECommandState.Success, results), EDataObjectFlags.None, EDataObjectFlags.None);
+		}
+
+		public void ExecutionCanceled(params string[] results)
+		{
+			SetVariantValueAndFlags(new CommandValue(ECommandState.Canceled, results), EDataObjectFlags.None, EDataObjectFlags.None);
 		}
 
 		public void ExecutionFinishedWithError(params string[] results)

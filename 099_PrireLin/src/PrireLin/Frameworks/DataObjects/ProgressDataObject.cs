@@ -19,6 +19,17 @@ namespace PrireLin.Frameworks.DataObjects
 			set { VariantValue = new U32Value(value); }
 		}
 
+		private bool _isMarquee;
+
+		/// <summary>
+		/// Whether the progress is shown running without a known end.
+		/// </summary>
+		public bool IsMarquee
+		{
+			get { return _isMarquee; }
+			set { _isMarquee = value; OnAttributeChanged("IsMarquee"); }
+		}
+
 		private uint _min;
 		private uint _max = 100;
 
@@ -43,6 +54,7 @@ namespace PrireLin.Frameworks.DataObjects
 			{
 				case "Min": return new U32Value(Min);
 				case "Max": return new U32Value(Max);
+				case "IsMarquee": return new BooleanValue(IsMarquee);
 				default: return base.GetAttributeValue(attributeName);
 			}
 		}
@@ -52,6 +64,10 @@ namespace PrireLin.Frameworks.DataObjects
 			if (attributeName == "Min")
 			{
 				_min = ((U32Value)value).Value;
+			}
+			else if (attributeName == "IsMarquee")
+			{
+				_isMarquee = ((BooleanValue)value).Value;
 			}
 			else if (attributeName == "Max")
 			{

@@ -13,7 +13,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// attributes of its field; constraints attached to it are evaluated again whenever it or one of the
 	/// constraints' arguments changes.
 	/// </summary>
-	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable, IDataObjectName, IDataObjectContext, IRefreshRelation
+	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable, IDataObjectName, IDataObjectContext, IRefreshRelation, IDataObjectFlagsWritable
 	{
 		private class Template : DataObjectTemplate
 		{
@@ -112,6 +112,14 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		public LocalizedStringValue Label { get; set; }
 
 		/// <summary>
+		/// The name of the data object's field in its container (the last part of Name).
+		/// </summary>
+		public string Tag
+		{
+			get { return ((IDataObjectName)this).Name; }
+		}
+
+		/// <summary>
 		/// The text of the value's unit (rules set it from a unit enumeration).
 		/// </summary>
 		public LocalizedStringValue Unit { get; set; }
@@ -124,7 +132,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			DbC.Require(sender, condition, message);
 		}
 
-		public LocalizedStringValue Help { get; private set; }
+		public LocalizedStringValue Help { get; set; }
 
 		public bool IsPersistent { get; private set; }
 
@@ -339,6 +347,19 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		public void SetVariantValueAndFlags(CoDIAValue value, EDataObjectFlags setFlags, EDataObjectFlags resetFlags)
 		{
 			_flags = (_flags | setFlags) & ~resetFlags;
+			EDataObjectFlags changed = setFlags | resetFlags;
+			if ((changed & EDataObjectFlags.Unapplicable) != 0)
+			{
+				_isNotApplicable = (_flags & EDataObjectFlags.Unapplicable) != 0;
+			}
+			if ((changed & EDataObjectFlags.SourceNotSynchronized) != 0)
+			{
+				_isSourceSynchronized = (_flags & EDataObjectFlags.SourceNotSynchronized) == 0;
+			}
+			if ((changed & EDataObjectFlags.IsModified) != 0)
+			{
+				_isSessionModified = (_flags & EDataObjectFlags.IsModified) != 0;
+			}
 			SetValue(value, false);
 		}
 

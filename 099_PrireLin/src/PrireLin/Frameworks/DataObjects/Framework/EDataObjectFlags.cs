@@ -20,6 +20,18 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		IsEnabled_8 = 256,
 		UIExclusiveSet = 512,
 		IgnoreQuality = 1024,
-		Undefined = 2048
+		Undefined = 2048,
+		/// <summary>The value is not (yet) to be trusted.</summary>
+		Insecure = 4096,
+		SourceNotSynchronized = 8192,
+		SourceSynchronized = 16384,
+		Invalid = 32768,
+		InvalidDependencyData = 65536,
+		HasSource = 131072,
+		/// <summary>Set where the data object's arguments are not all source synchronized (dependency flag).</summary>
+		DfIOMndtry = 262144,
+		/// <summary>Set where the data object's arguments are session modified (dependency flag).</summary>
+		DfDIMndtry = 524288,
+		IsLocalyUnsynchronized = 1048576
 	}
 }

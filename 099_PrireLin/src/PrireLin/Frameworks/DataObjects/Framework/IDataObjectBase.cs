@@ -9,7 +9,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// <summary>
 	/// A named value of a data object tree with its state; rules read their arguments through it.
 	/// </summary>
-	public interface IDataObjectBase : IAttribute, IDataObjectStateWritable
+	public interface IDataObjectBase : IAttribute, IDataObjectStateWritable, ISyncPublisher
 	{
 		/// <summary>
 		/// Raised when the value or the state of the data object changed.
@@ -70,5 +70,20 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// Whether the device parameter may not be read or written now (e.g. while not applicable).
 		/// </summary>
 		bool IsDeviceAccessDenied { get; set; }
+
+		/// <summary>
+		/// The full name of the data object in its tree.
+		/// </summary>
+		string FullQualifiedName { get; }
+
+		/// <summary>
+		/// Whether the value is to be kept refreshed from its source.
+		/// </summary>
+		bool RefreshEnabled { get; }
+
+		/// <summary>
+		/// Sets the value without marking the session modified, and sets and resets the given flags.
+		/// </summary>
+		void SetVariantValueAndFlags(CoDIAValue value, EDataObjectFlags setFlags, EDataObjectFlags resetFlags);
 	}
 }

@@ -7,5 +7,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	public interface IDataObjectNavigation
 	{
 		object FindDataObject(string path);
+
+		/// <summary>
+		/// Shows the visitor every data object below the node.
+		/// </summary>
+		void VisitHierarchy(IDataObjectVisitor visitor);
 	}
 }

@@ -10,6 +10,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	{
 		new bool IsNotApplicable { get; set; }
 
+		new bool IsApplicable { get; set; }
+
 		new bool IsDAWritable { get; set; }
 
 		new bool IsSessionModified { get; set; }

@@ -23,6 +23,5 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 
 		void EndTransaction();
 
-		void VisitHierarchy(IDataObjectVisitor visitor);
 	}
 }

@@ -53,6 +53,17 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			return record != null ? record.FindDataObject(parts[1]) : member.GetAttributeDataObject(parts[1]);
 		}
 
+		/// <summary>
+		/// Shows the visitor each member of the record.
+		/// </summary>
+		public void VisitHierarchy(IDataObjectVisitor visitor)
+		{
+			foreach (DataObjectBase member in Members())
+			{
+				visitor.VisitDataObject(member);
+			}
+		}
+
 		public override CoDIAValue DeviceValue
 		{
 			get { return RecordDeviceValue; }

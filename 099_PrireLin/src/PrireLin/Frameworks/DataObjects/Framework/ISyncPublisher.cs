@@ -1,0 +1,16 @@
+namespace PrireLin.Frameworks.DataObjects.Framework
+{
+	/// <summary>
+	/// A data object that tells its subscribers of its changes: using subscribers also keep it refreshed.
+	/// </summary>
+	public interface ISyncPublisher
+	{
+		void AddUsingSubscriber(ISyncSubscriber subscriber);
+
+		void RemoveUsingSubscriber(ISyncSubscriber subscriber);
+
+		void AddListeningSubscriber(ISyncSubscriber subscriber);
+
+		void RemoveListeningSubscriber(ISyncSubscriber subscriber);
+	}
+}
