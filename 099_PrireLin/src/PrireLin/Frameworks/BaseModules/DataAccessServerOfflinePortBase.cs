@@ -46,6 +46,57 @@ namespace PrireLin.Frameworks.BaseModules
         {
         }
 
+        /// <summary>
+        /// A port that may lock the module's dataset while it is active (as the online ports).
+        /// </summary>
+        protected DataAccessServerOfflinePortBase(bool instancePerConnection, bool lockDataset, OfflineSessionBase session)
+            : this(instancePerConnection, session)
+        {
+            LockDataset = lockDataset;
+        }
+
+        public bool LockDataset { get; private set; }
+
+        /// <summary>
+        /// Gets the servers of the port's dynamically required services (DynamicRequiredService
+        /// attributes) by alias: the sequence answers with a RequiredServices holding those the
+        /// configuration binds to the port.
+        /// </summary>
+        protected void Sequence_GetDynamicServices(SequenceContext context, System.Collections.ArrayList serviceAliasNames)
+        {
+            BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.RequiredServices services = new BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.RequiredServices();
+            foreach (DynamicRequiredServiceAttribute attribute in GetType().GetCustomAttributes(typeof(DynamicRequiredServiceAttribute), true))
+            {
+                if (serviceAliasNames.Contains(attribute.Alias))
+                {
+                    services.Bind(attribute.Alias, attribute.Service, BoundServices.GetService(attribute.Alias, attribute.Service));
+                }
+            }
+            FinishSequence(context, services);
+        }
+
+        /// <summary>
+        /// Gives the dynamically required services back; the bound servers stay with the port.
+        /// </summary>
+        protected void Sequence_ReleaseDynamicServices(SequenceContext context, string[] serviceAliasNames)
+        {
+            FinishSequence(context);
+        }
+
+        private static void FinishSequence(SequenceContext context, params object[] responseParameters)
+        {
+            context.ContextInformation.SequenceFunction = Sequence_Answer;
+            BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, responseParameters);
+        }
+
+        [SequenceImplementationFound]
+        private static void Sequence_Answer(SequenceContext context)
+        {
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            context.SetSequenceResult(CoDIAException.Success, context.SequenceParameters);
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+        }
+
         public override IAbstractServer GetService(Type serviceName, IAbstractClient client)
         {
             if (serviceName == typeof(IDataAccessServer) || serviceName == typeof(IExtendedBaseSubscriptionServer) || serviceName == typeof(IBaseSubscriptionServer))

@@ -18,5 +18,13 @@ namespace PrireLin.Frameworks.DataObjects
 			get { return ((DateTimeValue)_value).Value; }
 			set { VariantValue = new DateTimeValue(value); }
 		}
+
+		/// <summary>
+		/// The value the data object started with (its field's default).
+		/// </summary>
+		public System.DateTime Default
+		{
+			get { return ((DateTimeValue)DefaultValue).Value; }
+		}
 	}
 }

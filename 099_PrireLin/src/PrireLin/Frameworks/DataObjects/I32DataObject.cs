@@ -23,5 +23,13 @@ namespace PrireLin.Frameworks.DataObjects
 			get { return ((I32Value)_value).Value; }
 			set { VariantValue = new I32Value(value); }
 		}
+
+		/// <summary>
+		/// The value the data object started with (its field's default).
+		/// </summary>
+		public int Default
+		{
+			get { return ((I32Value)DefaultValue).Value; }
+		}
 	}
 }

@@ -23,6 +23,14 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
+		/// The value the data object started with (its field's default).
+		/// </summary>
+		public ushort Default
+		{
+			get { return ((U16Value)DefaultValue).Value; }
+		}
+
+		/// <summary>
 		/// The range of valid values (ConstantU16Min/ConstantU16Max; the whole range where the field names none); a rule may change it.
 		/// </summary>
 		public ushort Min
