@@ -15,6 +15,14 @@ namespace PrireLin.Frameworks.DataObjects
 			_value = EnumerationListValue.DefaultInstance;
 		}
 
+		/// <summary>
+		/// The list the provider gives.
+		/// </summary>
+		public EnumerationListAttributeDataObject(IEnumerationListProvider provider)
+			: this(provider.GetList())
+		{
+		}
+
 		public EnumerationListAttributeDataObject(IList<EnumerationListEntry> entries)
 		{
 			_value = new EnumerationListValue(entries);

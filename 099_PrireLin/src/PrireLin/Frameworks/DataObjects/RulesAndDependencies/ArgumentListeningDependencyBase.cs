@@ -9,7 +9,7 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 	/// it is calculated, if Calculatable allows it. A change of the data object itself calculates it
 	/// too while CalculateWhenDataObjectFires is set.
 	/// </summary>
-	public abstract class ArgumentListeningDependencyBase : ConstraintAndDependencyBase
+	public abstract class ArgumentListeningDependencyBase : ConstraintAndDependencyBase, ISyncSubscriber
 	{
 		/// <summary>
 		/// Hears the changes of the arguments and of the data object on the dependency's behalf.
@@ -139,6 +139,14 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 			{
 				source.Changed += delegate(object sender, EventArgs e) { listener.ChangedIndication(sender, PublishingReasons.ValueChange, null); };
 			}
+		}
+
+		/// <summary>
+		/// A change of a data object the dependency subscribed to itself (beside its arguments).
+		/// </summary>
+		public void ChangedIndication(object sender, IPublishingReasons reason, object argument)
+		{
+			OnNotification(sender, reason, argument);
 		}
 
 		private void OnNotification(object sender, IPublishingReasons reason, object argument)
