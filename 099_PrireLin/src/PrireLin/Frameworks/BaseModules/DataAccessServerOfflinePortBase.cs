@@ -58,6 +58,14 @@ namespace PrireLin.Frameworks.BaseModules
         public bool LockDataset { get; private set; }
 
         /// <summary>
+        /// The co-routine's diagnostics (automatic breakpoints) for the port's sequence bodies.
+        /// </summary>
+        protected static SequenceDiagnostic Diagnostic
+        {
+            get { return BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic; }
+        }
+
+        /// <summary>
         /// Gets the servers of the port's dynamically required services (DynamicRequiredService
         /// attributes) by alias: the sequence answers with a RequiredServices holding those the
         /// configuration binds to the port.
