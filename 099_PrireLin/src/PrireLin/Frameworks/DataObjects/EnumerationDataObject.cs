@@ -29,6 +29,14 @@ namespace PrireLin.Frameworks.DataObjects
 			}
 		}
 
+		/// <summary>
+		/// Shows only the given values of the enumeration type.
+		/// </summary>
+		public void SetVisibleItems(int[] visibleItems, Type enumType)
+		{
+			EnumEntries = new EnumerationListValue(EnumListGenerator.CreateEnumerationList(enumType, visibleItems));
+		}
+
 		/// <summary>Raised when the enumeration entries are replaced.</summary>
 		public event EventHandler EnumEntriesChanged;
 

@@ -346,6 +346,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// </summary>
 		public void SetVariantValueAndFlags(CoDIAValue value, EDataObjectFlags setFlags, EDataObjectFlags resetFlags)
 		{
+			EDataObjectFlags before = _flags;
 			_flags = (_flags | setFlags) & ~resetFlags;
 			EDataObjectFlags changed = setFlags | resetFlags;
 			if ((changed & EDataObjectFlags.Unapplicable) != 0)
@@ -360,7 +361,12 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				_isSessionModified = (_flags & EDataObjectFlags.IsModified) != 0;
 			}
+			bool valueChanged = !Equals(_value, value);
 			SetValue(value, false);
+			if (!valueChanged && _flags != before)
+			{
+				OnChanged();
+			}
 		}
 
 		private void SetValue(CoDIAValue value, bool markSessionModified)
