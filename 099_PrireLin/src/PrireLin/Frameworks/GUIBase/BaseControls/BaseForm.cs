@@ -14,7 +14,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// message area, the content and the action area. Initialize hands the GUI its resource
     /// manager (raising resourceManagerProvider.Initialize), connects it to the device model's
     /// data, reads the attributes the GUI observes (GuiManager.AddObservedAttribute), then
-    /// initializes and connects the controls the GUI framework manages and raises
+    /// initializes and connects the controls and components the GUI framework manages and raises
     /// GuiManager.Initialized.
     /// </summary>
     public class BaseForm : UserControl
@@ -22,6 +22,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// <summary>The components (not controls) of the GUI, disposed with it.</summary>
         protected System.ComponentModel.IContainer components = new System.ComponentModel.Container();
         protected ResourceManagerProvider resourceManagerProvider;
+        /// <summary>The GUI's command executer (its action-area and toolbar commands), connected with its managed controls.</summary>
+        protected CommandExecuter commandExecuter;
         protected InteractionManager interactionManager;
         protected GuiManager guiManager;
         protected IDataAccessManager dataAccessManager;
@@ -35,6 +37,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public BaseForm()
         {
             resourceManagerProvider = new ResourceManagerProvider();
+            commandExecuter = new CommandExecuter(components);
             interactionManager = new InteractionManager(this);
             guiManager = new GuiManager(this, interactionManager);
             dataAccessManager = guiManager;
@@ -145,6 +148,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     guiManager.RegisterManageableControl(manageable);
                 }
             }
+            foreach (IManagedComponent managed in guiManager.ManagedComponents)
+            {
+                managed.Initialize(interactionManager, guiManager, resourceManager);
+            }
+            guiManager.RegisterManageableControl(commandExecuter);
             guiManager.OnInitialized();
             if (interactionManager.DefaultControl != null)
             {
@@ -165,6 +173,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             if (disposing)
             {
                 guiManager.OnRelease();
+                foreach (IManagedComponent managed in guiManager.ManagedComponents)
+                {
+                    managed.Release(ReleaseReason.Destruction);
+                }
                 foreach (Control control in guiManager.ManagedControls)
                 {
                     IManagedControlContainer container = control as IManagedControlContainer;
