@@ -11,7 +11,7 @@ namespace PrireLin.Frameworks.DataObjects.DefaultTrees
 	public class CommunicationInformationContainer : DataObjectContainerBase, ISyncSubscriber
 	{
 		[NoConstraints]
-		public GenericNonExtendableEnumerationDataObject<EConnectionState> ConnectionState;
+		public GenericEnumDataObject<EConnectionState> ConnectionState;
 
 		[NoConstraints]
 		public BooleanDataObject CommunicationEnabled;
