@@ -6,7 +6,8 @@ using BrinoLin.BasicDataTypes;
 namespace Briririx.DataTypes
 {
 	/// <summary>
-	/// Value of the ALVATEC configuration (the ALVATEC server's configuration: its ports and their diagnostic modules); null until set.
+	/// Value of the ALVATEC configuration (the ALVATEC server's configuration: its ports and their diagnostic modules); until set,
+	/// that of a never-configured unit (revision 0, blank tag, no ports).
 	/// </summary>
 	[Serializable]
 	public class AlvatecConfigValue : CoDIAValue
@@ -14,6 +15,7 @@ namespace Briririx.DataTypes
 		private readonly ALVATECConfig _value;
 
 		public AlvatecConfigValue()
+			: this(new ALVATECConfig(string.Empty, 0, default(ConfigType), new ConfigPort[0]))
 		{
 		}
 

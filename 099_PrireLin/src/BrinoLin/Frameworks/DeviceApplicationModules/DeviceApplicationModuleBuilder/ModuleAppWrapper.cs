@@ -132,8 +132,7 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         public IAbstractClient GetServiceClient(string portAlias, string requiredAlias, Type serviceName)
         {
             PortBase port = GetPort(portAlias);
-            if (!(port is MainPortBase))
-                port.InitializeOnce();
+            port.InitializeOnce();
             return port.GetServiceClient(requiredAlias, serviceName);
         }
 
