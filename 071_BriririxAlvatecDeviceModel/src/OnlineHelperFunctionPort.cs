@@ -138,6 +138,7 @@ namespace Briririx.Alvatec.DeviceModel
         [CoSequence]
         protected override void Sequence_ActivateOnlinePort(SequenceContext context)
         {
+            FinishAtOnce(context);
         }
 
         #endregion
@@ -145,6 +146,7 @@ namespace Briririx.Alvatec.DeviceModel
         [CoSequence]
         protected override void Sequence_DeactivateOnlinePort(SequenceContext context)
         {
+            FinishAtOnce(context);
         }
         #endregion
 
