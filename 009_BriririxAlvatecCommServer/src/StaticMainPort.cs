@@ -171,8 +171,22 @@ namespace Briririx.Alvatec.CommServer
 				}
 			}
 
-			// The module only reports deactivation once no co-routines are still running.
-			DeactivateWhenNoRunningCoRoutines(requestId);
+			// The module only reports deactivation (to the state machine, which asked) once no
+			// co-routines of its domain are still running.
+			if (CoRoutine.SequenceDomains.IsEmptyDomain(SequenceDomain))
+				StatemachineContribution.ModuleDeactivateResponse(requestId, CoDIAException.Success);
+			else
+			{
+				SequenceDomains.EmptyDomainEventHandler handler = null;
+				handler = delegate(string domainName)
+				{
+					if (domainName != SequenceDomain)
+						return;
+					CoRoutine.SequenceDomains.OnDomainEmpty -= handler;
+					StatemachineContribution.ModuleDeactivateResponse(requestId, CoDIAException.Success);
+				};
+				CoRoutine.SequenceDomains.OnDomainEmpty += handler;
+			}
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 		}
 
