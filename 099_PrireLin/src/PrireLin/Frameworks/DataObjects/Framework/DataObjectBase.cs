@@ -13,7 +13,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// attributes of its field; constraints attached to it are evaluated again whenever it or one of the
 	/// constraints' arguments changes.
 	/// </summary>
-	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable, IDataObjectName, IDataObjectContext, IRefreshRelation
+	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable, IDataObjectName, IDataObjectContext, IRefreshRelation, IDataObjectFlagsWritable
 	{
 		private class Template : DataObjectTemplate
 		{
@@ -112,6 +112,14 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		public LocalizedStringValue Label { get; set; }
 
 		/// <summary>
+		/// The name of the data object's field in its container (the last part of Name).
+		/// </summary>
+		public string Tag
+		{
+			get { return ((IDataObjectName)this).Name; }
+		}
+
+		/// <summary>
 		/// The text of the value's unit (rules set it from a unit enumeration).
 		/// </summary>
 		public LocalizedStringValue Unit { get; set; }
@@ -124,7 +132,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			DbC.Require(sender, condition, message);
 		}
 
-		public LocalizedStringValue Help { get; private set; }
+		public LocalizedStringValue Help { get; set; }
 
 		public bool IsPersistent { get; private set; }
 
@@ -338,8 +346,27 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// </summary>
 		public void SetVariantValueAndFlags(CoDIAValue value, EDataObjectFlags setFlags, EDataObjectFlags resetFlags)
 		{
+			EDataObjectFlags before = _flags;
 			_flags = (_flags | setFlags) & ~resetFlags;
+			EDataObjectFlags changed = setFlags | resetFlags;
+			if ((changed & EDataObjectFlags.Unapplicable) != 0)
+			{
+				_isNotApplicable = (_flags & EDataObjectFlags.Unapplicable) != 0;
+			}
+			if ((changed & EDataObjectFlags.SourceNotSynchronized) != 0)
+			{
+				_isSourceSynchronized = (_flags & EDataObjectFlags.SourceNotSynchronized) == 0;
+			}
+			if ((changed & EDataObjectFlags.IsModified) != 0)
+			{
+				_isSessionModified = (_flags & EDataObjectFlags.IsModified) != 0;
+			}
+			bool valueChanged = !Equals(_value, value);
 			SetValue(value, false);
+			if (!valueChanged && _flags != before)
+			{
+				OnChanged();
+			}
 		}
 
 		private void SetValue(CoDIAValue value, bool markSessionModified)
@@ -486,28 +513,65 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		{
 			get
 			{
-				CoDIAValue value = VariantValue;
-				for (int i = _deviceFilters.Count - 1; i >= 0; i--)
+				return DeviceFilter.Reverse(VariantValue);
+			}
+			set
+			{
+				SetValue(DeviceFilter.Forward(value), false);
+				IsSourceSynchronized = true;
+			}
+		}
+
+		/// <summary>
+		/// The device filters of the field chained: Forward turns the device's value into the data
+		/// object's value, Reverse the data object's value into the device's.
+		/// </summary>
+		public FilterBase DeviceFilter
+		{
+			get { return new DeviceFilterChain(this); }
+		}
+
+		private sealed class DeviceFilterChain : FilterBase
+		{
+			private readonly DataObjectBase _owner;
+
+			public DeviceFilterChain(DataObjectBase owner)
+			{
+				_owner = owner;
+			}
+
+			public override CoDIAValue Forward(CoDIAValue value)
+			{
+				foreach (ConstantDeviceFilterAttribute filter in _owner._deviceFilters)
 				{
-					if (_deviceFilters[i].Event != DeviceDataFilterEvent.Get)
+					if (filter.Event != DeviceDataFilterEvent.Set)
 					{
-						value = _deviceFilters[i].CreateFilter().Reverse(value);
+						value = filter.CreateFilter().Forward(value);
 					}
 				}
 				return value;
 			}
-			set
+
+			public override CoDIAValue Reverse(CoDIAValue value)
 			{
-				CoDIAValue converted = value;
-				foreach (ConstantDeviceFilterAttribute filter in _deviceFilters)
+				for (int i = _owner._deviceFilters.Count - 1; i >= 0; i--)
 				{
-					if (filter.Event != DeviceDataFilterEvent.Set)
+					if (_owner._deviceFilters[i].Event != DeviceDataFilterEvent.Get)
 					{
-						converted = filter.CreateFilter().Forward(converted);
+						value = _owner._deviceFilters[i].CreateFilter().Reverse(value);
 					}
 				}
-				SetValue(converted, false);
-				IsSourceSynchronized = true;
+				return value;
+			}
+
+			public override Type InputType
+			{
+				get { return _owner.DeviceValueType; }
+			}
+
+			public override Type OutputType
+			{
+				get { return _owner._deviceFilters.Count > 0 ? _owner._deviceFilters[_owner._deviceFilters.Count - 1].CreateFilter().OutputType : InputType; }
 			}
 		}
 
