@@ -337,6 +337,24 @@ namespace Briririx.Alvatec.DeviceModelCommunication
         #endregion
 
         /// <summary>
+        /// A device model that opens by itself hands its ALVATEC communication settings (the
+        /// context entries of its CommSettings): the comm server connects to that ALVATEC.
+        /// </summary>
+        protected override OpenRequestParameters ConvertOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters parameters)
+        {
+            PrireLin.Frameworks.DataObjects.StringDataObject ip = parameters.Context == null ? null
+                : parameters.Context[AlvatecCommunicationContext.KeyAlvatecIpAddress] as PrireLin.Frameworks.DataObjects.StringDataObject;
+            if (ip == null)
+                return base.ConvertOpenRequestParameters(parameters);
+            PrireLin.Frameworks.DataObjects.StringDataObject proxy = (PrireLin.Frameworks.DataObjects.StringDataObject)parameters.Context[AlvatecCommunicationContext.KeyProxyAddress];
+            return new AlvatecOpenRequestParameters(ip.Value,
+                ((PrireLin.Frameworks.DataObjects.U16DataObject)parameters.Context[AlvatecCommunicationContext.KeyTcpPort]).Value,
+                proxy == null ? "" : proxy.Value,
+                ((PrireLin.Frameworks.DataObjects.U16DataObject)parameters.Context[AlvatecCommunicationContext.KeyProxyPort]).Value,
+                (enumSoapProxy)((PrireLin.Frameworks.DataObjects.I32DataObject)parameters.Context[AlvatecCommunicationContext.KeyProxyType]).Value);
+        }
+
+        /// <summary>
         /// Open and close responses pass through unchanged. This device needs no conversion.
         /// </summary>
         public override OpenResponseParameters ConvertOpenResponseParameters(OpenRequestParameters relatedRequestParameters, CoDIAException result,

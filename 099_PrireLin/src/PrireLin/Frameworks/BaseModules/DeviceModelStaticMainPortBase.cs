@@ -10,6 +10,8 @@ using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using BrinoLin.Services.Application.Communication;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using PrireLin.DataTypes;
+using PrireLin.Frameworks.DataObjects;
+using BrinoLin.Services.Implementation.Clients.Application.Communication.CommunicationManagementService;
 using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using PrireLin.Frameworks.DataObjects.Framework;
@@ -88,8 +90,27 @@ namespace PrireLin.Frameworks.BaseModules
                 {
                     _onlineDeviceModel = (OnlineDeviceModelBase)Activator.CreateInstance(_onlineDeviceModelType);
                     _onlineDeviceModel.Decorate(string.Empty, false, null, false);
+                    AddToplevelContext(_onlineDeviceModel, _onlineDeviceModel.Context);
                 }
                 return _onlineDeviceModel;
+            }
+        }
+
+        /// <summary>
+        /// Enters the data objects marked ToplevelContextInformation into the device model's
+        /// context under their keys (the entries its open requests start from).
+        /// </summary>
+        private static void AddToplevelContext(DataObjectContainerBase container, IDictionary context)
+        {
+            foreach (System.Reflection.FieldInfo field in container.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+            {
+                object child = field.GetValue(container);
+                ToplevelContextInformationAttribute key = (ToplevelContextInformationAttribute)Attribute.GetCustomAttribute(field, typeof(ToplevelContextInformationAttribute));
+                if (key != null && child != null)
+                    context[key.Value] = child;
+                DataObjectContainerBase sub = child as DataObjectContainerBase;
+                if (sub != null && sub.Parent == container)
+                    AddToplevelContext(sub, context);
             }
         }
 
@@ -213,6 +234,8 @@ namespace PrireLin.Frameworks.BaseModules
             if (context.ExecutionPosition == 0 && _explicitDataObjectCommunicationServer == null)
             {
                 _waitingOnline.Add(context.RequestIdentifier);
+                if (!_goingOnline)
+                    Sequence_GoOnline(new SequenceContext(SequenceDomain));
                 context.Yield();
                 if (context.WaitForResponse(1))
                     return;
@@ -222,6 +245,90 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         private IExplicitDataObjectCommunicationServer _explicitDataObjectCommunicationServer;
+        private bool _goingOnline;
+        private ExplicitDataObjectCommunicationServer _opened;
+
+        /// <summary>
+        /// Takes the device model online through its communication ("Communication"): opens the
+        /// connection with the open request parameters, identifies the device, activates the
+        /// online services and then hands the explicit communication to the port. Where going
+        /// online fails, the sequences waiting for it end with the failure.
+        /// </summary>
+        private void Sequence_GoOnline(SequenceContext context)
+        {
+            context.ContextInformation.SequenceFunction = Sequence_GoOnline_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
+
+        [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        private void Sequence_GoOnline_Proxy(SequenceContext context)
+        {
+            if (context.ExecutionPosition > 3)
+                throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            IDeviceModelCommunicationServer communication = BoundServices == null ? null
+                : BoundServices.GetOptionalService("Communication", typeof(IDeviceModelCommunicationServer)) as IDeviceModelCommunicationServer;
+            CoDIAException failed = null;
+            switch (context.ExecutionPosition)
+            {
+                case 0:
+                    if (communication == null)
+                        break; // no communication configured: the waiting sequences keep waiting
+                    _goingOnline = true;
+                    CopyCommunicationSettingsFromOfflineToOnlineDeviceModel();
+                    communication.OpenConnectionRequest(context.RequestIdentifier, 1, GetType().Namespace, GetOpenRequestParameters(null));
+                    context.Yield();
+                    if (context.WaitForResponse(1))
+                        return;
+                    context.BreakAfterYield = true;
+                    goto case 1;
+                case 1:
+                    CommunicationManagementClientData.OpenConnectionResponse opened = context.ExecutionResult.Result as CommunicationManagementClientData.OpenConnectionResponse;
+                    if (opened == null || !opened.ResponseCode.IsSuccess())
+                    {
+                        failed = opened == null ? new CannotOpenConnectionException("No open response") : opened.ResponseCode;
+                        break;
+                    }
+                    _opened = new ExplicitDataObjectCommunicationServer(communication, opened.Handle);
+                    Sequence_DeviceIdentification(context.NewChild(), _opened, 1, null);
+                    context.Yield();
+                    if (context.WaitForResponse(2))
+                        return;
+                    context.BreakAfterYield = true;
+                    goto case 2;
+                case 2:
+                    if (!context.ExecutionResult.IsSuccessful())
+                    {
+                        failed = context.ExecutionResult.Result.ResponseCode;
+                        break;
+                    }
+                    Sequence_ActivateOnlineServices(context.NewChild());
+                    context.Yield();
+                    if (context.WaitForResponse(3))
+                        return;
+                    context.BreakAfterYield = true;
+                    goto case 3;
+                case 3:
+                    if (!context.ExecutionResult.IsSuccessful())
+                    {
+                        failed = context.ExecutionResult.Result.ResponseCode;
+                        break;
+                    }
+                    _goingOnline = false;
+                    DirectExplicitDataObjectCommunicationServer = _opened;
+                    ExplicitDataObjectCommunicationServer = _opened;
+                    break;
+            }
+            if (failed != null)
+            {
+                _goingOnline = false;
+                int[] waiting = _waitingOnline.ToArray();
+                _waitingOnline.Clear();
+                foreach (int requestId in waiting)
+                    CoRoutine.ContinueSequence(requestId, failed);
+            }
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+        }
 
         /// <summary>
         /// The device took the values of data objects the explicit communication wrote.
@@ -288,7 +395,9 @@ namespace PrireLin.Frameworks.BaseModules
 
         public override IAbstractClient GetServiceClient(string portAliasName, Type requestedService)
         {
-            return InternalGetServiceClient(portAliasName, requestedService);
+            // the device model communication answers the port's sequences (going online, the explicit communication)
+            return InternalGetServiceClient(portAliasName, requestedService)
+                ?? (requestedService == typeof(IDeviceModelCommunicationServer) ? new PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClient() : null);
         }
 
         /// <summary>
@@ -437,7 +546,8 @@ namespace PrireLin.Frameworks.BaseModules
 
         public virtual DeviceModelCommunicationOpenRequestParameters GetOpenRequestParameters(OpenRequestParameters originalParameters)
         {
-            ContextDictionary context = new ContextDictionary();
+            // the device model's own context (its communication settings) where it opens by itself
+            ContextDictionary context = originalParameters == null ? new ContextDictionary(OnlineDeviceModel.Context) : new ContextDictionary();
             if (originalParameters != null)
                 context.Add("OpenRequestParameters", originalParameters);
             return new DeviceModelCommunicationOpenRequestParameters(context);

@@ -266,6 +266,15 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
         /// The lower layer's parameters of a request of the device model: the parameters of that
         /// kind its context holds (e.g. the Ethernet tunnel's), else the request's own.
         /// </summary>
+        /// <summary>
+        /// The open request parameters of the communication below for a device model's: the
+        /// original parameters the device model's context holds, else the device model's own.
+        /// </summary>
+        protected virtual OpenRequestParameters ConvertOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters parameters)
+        {
+            return LowerParameters<OpenRequestParameters>(parameters.Context, parameters);
+        }
+
         private static T LowerParameters<T>(IDictionary context, T parameters) where T : class
         {
             if (context != null)
@@ -427,7 +436,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
         public void Sequence_OpenConnectionRequest(SequenceContext context, ICommunicationManagementClient client, int clientReference, string connectionName, OpenRequestParameters parameters)
         {
             DeviceModelCommunicationOpenRequestParameters dmParameters = parameters as DeviceModelCommunicationOpenRequestParameters;
-            OpenRequestParameters lower = dmParameters != null ? LowerParameters<OpenRequestParameters>(dmParameters.Context, parameters) : parameters;
+            OpenRequestParameters lower = dmParameters != null ? ConvertOpenRequestParameters(dmParameters) : parameters;
             Forward(context,
                 delegate(int requestId) { LowerServer.OpenConnectionRequest(requestId, clientReference, connectionName, lower); },
                 delegate(SequenceContext c, AsyncResult result)
