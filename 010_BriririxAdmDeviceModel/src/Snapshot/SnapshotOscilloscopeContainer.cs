@@ -65,7 +65,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
 			OscilloscopeRecordSettingsSessionContainer recordSettings,
 			OscilloscopeRecordingSessionContainer recording,
 			ProgessStatusCommandContainer progressContainer,
-			NodeDataStore nodeDataStore,
+			NodesDataStore nodeDataStore,
 			string segmentId,
 			FieldbusTypeEnum fieldbusType)
 		{
@@ -255,7 +255,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
 				(OscilloscopeRecordSettingsSessionContainer)parameters[0], 
 				(OscilloscopeRecordingSessionContainer)parameters[1], 
 				(ProgessStatusCommandContainer)parameters[2], 
-				(NodeDataStore)parameters[3],
+				(NodesDataStore)parameters[3],
 				(string)parameters[4],
 				(FieldbusTypeEnum)parameters[5]);
 		}
@@ -265,7 +265,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
 		/// </summary>
 		/// <param name="context">The sequence context.</param>
 		/// <seealso cref="SequenceContext" />
-		public void Sequence_GenerateOsciRecords(SequenceContext context, OscilloscopeRecordSettingsSessionContainer recordSettings, OscilloscopeRecordingSessionContainer recording, ProgessStatusCommandContainer progressContainer, NodeDataStore nodeDataStore, string segmentId, FieldbusTypeEnum fieldbusType)
+		public void Sequence_GenerateOsciRecords(SequenceContext context, OscilloscopeRecordSettingsSessionContainer recordSettings, OscilloscopeRecordingSessionContainer recording, ProgessStatusCommandContainer progressContainer, NodesDataStore nodeDataStore, string segmentId, FieldbusTypeEnum fieldbusType)
 		{
 			SequenceFunction functionDelegate = new SequenceFunction(Sequence_GenerateOsciRecords_Proxy_46AB2D60);
 			if (context == null)
@@ -289,7 +289,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
 		/// </summary>
 		/// <param name="nodeDataStore"></param>
 		/// <returns>True if oscilloscope recording is possible at the node.</returns>
-		public static bool OsciRecordingPossible(NodeDataStore nodeDataStore)
+		public static bool OsciRecordingPossible(NodesDataStore nodeDataStore)
 		{
 			DbC.RequireParameterNotNull(typeof(SnapshotOscilloscopeContainer), nodeDataStore);
 			return nodeDataStore.ActiveAndPartiallyMeasuredFieldDevices.Length > 0;

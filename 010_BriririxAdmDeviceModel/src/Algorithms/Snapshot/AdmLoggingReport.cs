@@ -74,7 +74,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
         {
             STEQuality quality;
             // Only DMA module reports need a baseline.
-            bool algoSnapshotRequired = Snapshot.ModuleType == STEFieldbusModuleType.STEFieldbusModuleTypeDMA;
+            bool algoSnapshotRequired = Snapshot.ModuleType == STEFieldbusModuleType.DMA;
 
             QualityAnalyserBase analyzer;
             NonBaselineQualityAnalyzer nonBaselineAnalyzer;
@@ -106,7 +106,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
             if( Snapshot.IsBaselineReport )
             {
                 STEFieldbusModuleType moduleType = Snapshot.ModuleType;
-                if( moduleType == STEFieldbusModuleType.STEFieldbusModuleTypeDMA )
+                if( moduleType == STEFieldbusModuleType.DMA )
                 {
                     analyzer = new DMAMBaselineQualityAnalyzer( Snapshot, baseline );
                 }

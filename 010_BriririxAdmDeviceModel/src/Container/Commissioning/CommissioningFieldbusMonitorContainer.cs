@@ -51,7 +51,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         [ConstantLabel("Briririx.Adm.DeviceModel", "C_MONITOR_ENABLE.Label", "dcdd2e55-c53b-4d2e-be8f-83dc9f11dcc2", "Enable Fieldbus Monitor", "Device Model Parameter")]
         [DeviceParameterWritable]
         [NoConstraints]
-        [ConstantDeviceFilter(typeof(Filters.U16ToU8))]
+        [ConstantDeviceFilter(typeof(PrireLin.Frameworks.DataObjects.Filters.U16ToU8))]
         [RequiredCapabilities(1UL)]
         public U8DataObject C_MONITOR_ENABLE;
 
@@ -59,7 +59,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         [ConstantLabel("Briririx.Adm.DeviceModel", "D_MONITOR_ENABLE.Label", "1afb7308-2908-4d6e-bdcb-3292db9f9612", "Enable Fieldbus Monitor", "Device Model Parameter")]
         [DeviceParameter]
         [NoConstraints]
-        [ConstantDeviceFilter(typeof(Filters.U16ToU8))]
+        [ConstantDeviceFilter(typeof(PrireLin.Frameworks.DataObjects.Filters.U16ToU8))]
         [RequiredCapabilities(1UL)]
         public U8DataObject D_MONITOR_ENABLE;
 

@@ -18,7 +18,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Commissioning.AlarmLimitCalculator
 			_configuredNodesIndexList = configuredNodesIndexList;
 		}
 		public override void CalculateAlarmLimits(SnapshotDataStore dataStore) {
-			NodeDataStore nodeDataStore = dataStore.Segment.Nodes;
+			NodesDataStore nodeDataStore = dataStore.Segment.Nodes;
 			TopologyInformation topologyInformation = dataStore.TopologyInfo;
 			// Limits from a previous run are reset first, so nodes skipped below keep defaults
 			// rather than stale values.

@@ -15,19 +15,19 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
             bool checkResult = true;
             // The &= operator evaluates every check even after a failure, so all mismatches get
             // logged before the contract fails.
-            checkResult &= CheckIntegrity(PrireLin.Frameworks.DataObjects.CQuadripoleDevice.DeviceType.PowerSupply, typeof(PowerSupplyTypeEnumList.PowerSupplyTypeEnum), typeof(PowerSupplyTypeEnumList));
-            checkResult &= CheckIntegrity(PrireLin.Frameworks.DataObjects.CQuadripoleDevice.DeviceType.Cable, typeof(CableTypeEnumList.CableTypeEnum), typeof(CableTypeEnumList)); 
-            checkResult &= CheckIntegrity(PrireLin.Frameworks.DataObjects.CQuadripoleDevice.DeviceType.FieldBusBarrier, typeof(FiBaTypeEnumList.FiBaTypeEnum), typeof(FiBaTypeEnumList));
+            checkResult &= CheckIntegrity(CQuadripoleDevice.DeviceType.PowerSupply, typeof(PowerSupplyTypeEnumList.PowerSupplyTypeEnum), typeof(PowerSupplyTypeEnumList));
+            checkResult &= CheckIntegrity(CQuadripoleDevice.DeviceType.Cable, typeof(CableTypeEnumList.CableTypeEnum), typeof(CableTypeEnumList)); 
+            checkResult &= CheckIntegrity(CQuadripoleDevice.DeviceType.FieldBusBarrier, typeof(FiBaTypeEnumList.FiBaTypeEnum), typeof(FiBaTypeEnumList));
             DbC.Ensure(typeof(SegmentTopologyIntegrityChecker), checkResult, "Topology enums and device catalog are inconsistent!");
         }
 
-        private static bool CheckIntegrity(PrireLin.Frameworks.DataObjects.CQuadripoleDevice.DeviceType deviceType, System.Type enumType, System.Type enumListType)
+        private static bool CheckIntegrity(CQuadripoleDevice.DeviceType deviceType, System.Type enumType, System.Type enumListType)
         {
             
             // Fill hashtable with appropriate chatalog entries
-            PrireLin.Frameworks.DataObjects.CQuadripoleDevice[] quadripolesMaster = PrireLin.Frameworks.DataObjects.CQuadripoleFactory.Instance().AvailableDevices(deviceType);
+            CQuadripoleDevice[] quadripolesMaster = CQuadripoleFactory.Instance().AvailableDevices(deviceType);
             System.Collections.Hashtable hashQuadripoles = new System.Collections.Hashtable(quadripolesMaster.Length);
-            foreach (PrireLin.Frameworks.DataObjects.CQuadripoleDevice quad in quadripolesMaster)
+            foreach (CQuadripoleDevice quad in quadripolesMaster)
             {
                 // Hashtable.Add throws if the catalog holds the same Id twice.
                 hashQuadripoles.Add(quad.Id, quad);
@@ -73,7 +73,7 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
             // from the catalog, or a wrong round trip.
             if(hashQuadripoles.Count > 0 || missInQuadLib > 0 || wrongConvTable > 0)
             {
-                foreach (PrireLin.Frameworks.DataObjects.CQuadripoleDevice quad in hashQuadripoles.Values)
+                foreach (CQuadripoleDevice quad in hashQuadripoles.Values)
                 {
                     Log.Fatal(typeof(SegmentTopologyIntegrityChecker), "Device is missing in enumeration: " + quad.Id);
                 }
