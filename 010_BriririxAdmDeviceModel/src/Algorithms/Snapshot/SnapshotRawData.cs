@@ -383,12 +383,12 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 				Briririx.DataTypes.Snapshot.STEQuality quality;
 				switch(ste)
 				{
-					case 0: quality = Briririx.DataTypes.Snapshot.STEQuality.OK; break;
+					case 0: quality = Briririx.DataTypes.Snapshot.STEQuality.Good; break;
 					case 1: quality = Briririx.DataTypes.Snapshot.STEQuality.Reported; break;
-					case 2: quality = Briririx.DataTypes.Snapshot.STEQuality.OOS; break;
-					case 4: quality = Briririx.DataTypes.Snapshot.STEQuality.MR; break;
+					case 2: quality = Briririx.DataTypes.Snapshot.STEQuality.OutOfSpec; break;
+					case 4: quality = Briririx.DataTypes.Snapshot.STEQuality.MaintenanceRequired; break;
 					case 5: quality = Briririx.DataTypes.Snapshot.STEQuality.Cached; break;
-					case 6: quality = Briririx.DataTypes.Snapshot.STEQuality.OOS; break;
+					case 6: quality = Briririx.DataTypes.Snapshot.STEQuality.OutOfSpec; break;
 					default: quality = Briririx.DataTypes.Snapshot.STEQuality.Unknown; break;
 				}
 

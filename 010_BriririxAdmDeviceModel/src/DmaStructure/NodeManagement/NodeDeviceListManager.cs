@@ -12,14 +12,14 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.NodeManagement
 		#region DECLARATIONS
 
 		private readonly int[] _nodeDataRes;
-		private readonly Container.DmaSegment.SegmentOnlineDeviceModelContainer _segment;
+		private readonly Briririx.Adm.DeviceModel.Container.DmaSegment.SegmentOnlineDeviceModelContainer _segment;
 		private readonly EventUsingSubscriber _nodeDataSubscriber;
 		private readonly EventUsingSubscriber _nodeAlarmSubscriber;
         private readonly NodeDataDistributor _nodeDataDistributor;
         #endregion DECLARATIONS
 
         #region CONSTRUCTOR
-        public NodeDeviceListManager(Container.DmaSegment.SegmentOnlineDeviceModelContainer segment)
+        public NodeDeviceListManager(Briririx.Adm.DeviceModel.Container.DmaSegment.SegmentOnlineDeviceModelContainer segment)
 		{
 			// One slot per node data record; each entry holds the node address reserved there, or
 			// -1 when the slot is free.

@@ -25,6 +25,13 @@ namespace Briririx.DataTypes.Snapshot
 		Bad,
 		Alternative,
 		Blinking,
-		NoValue
+		NoValue,
+
+		/// <summary>
+		/// The expert system's further quality codes of an ADM's expert messages (1 and 5,
+		/// decoded by 010's SnapshotRawData).
+		/// </summary>
+		Reported,
+		Cached
 	}
 }
