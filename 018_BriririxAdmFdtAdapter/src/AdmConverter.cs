@@ -120,7 +120,7 @@ namespace Briririx.Adm.FdtAdapter
         /// <param name="doc">document to read variables from</param>
         /// <param name="name">the name of the variable without the version part</param>
         /// <param name="tag">The variable to set with the string read</param>
-        private void SetStringVariable(FdtXmlDocument doc, string name, BrinoLin.Frameworks.BasicDataObjects.StringDataObject tag)
+        private void SetStringVariable(FdtXmlDocument doc, string name, PrireLin.Frameworks.DataObjects.StringDataObject tag)
         {
             var sValue = DtmParameters.GetAsciiExportedValue(doc, "AdmParameters", name);
             // An empty value leaves the existing tag unchanged, so a document without a segment

@@ -1,4 +1,5 @@
 using BrinoLin.Frameworks.BasicDataObjects;
+using PrireLin.Frameworks.DataObjects;
 
 namespace Briririx.Adm.FdtAdapter
 {
@@ -18,7 +19,7 @@ namespace Briririx.Adm.FdtAdapter
         /// Defines the Adm address used when there is no prm number  
         /// </summary>
         [Persistent]
-        [U8Default(1)]
+        [ConstantU8Default(1)]
         public U8DataObject Address;
 
         /// <summary>
@@ -72,7 +73,7 @@ namespace Briririx.Adm.FdtAdapter
         /// zero based segment number used in combination with Prm or ADM
         /// </summary>
         [Persistent]
-        [I8Default(-1)]
+        [ConstantI8Default(-1)]
         public I8DataObject FixedSegment;
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using BrinoLin.Frameworks.BasicDataObjects.Framework;
-using BrinoLin.Frameworks.PersistancePack.CoDIAIntegration;
-using BrinoLin.Frameworks.PersistancePack.Persistence;
 using PrireLin.Frameworks.FdtParametersAdapter;
 
 namespace Briririx.Adm.FdtAdapter

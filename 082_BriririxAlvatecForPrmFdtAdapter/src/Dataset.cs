@@ -1,11 +1,12 @@
 namespace Briririx.AlvatecForPrm.FdtAdapter {
 using System;
 using System.Xml;
-using StringDataObject = BrinoLin.Frameworks.BasicDataObjects.StringDataObject;
+using StringDataObject = PrireLin.Frameworks.DataObjects.StringDataObject;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
 using BrinoLin.Frameworks.BasicDataObjects;
 using BrinoLin.Frameworks.BasicDataObjects.Framework;
-using BrinoLin.Frameworks.BasicDataObjects.DataAccessServiceProvider;
+using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.BaseModules;
 
    public class Dataset : TransactionalDataObjectContainerDatasetBase {
        /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Xml;
 
 namespace BrinoLin.BasicDataTypes
 {
@@ -6,7 +7,7 @@ namespace BrinoLin.BasicDataTypes
 	/// A text value of a data object.
 	/// </summary>
 	[Serializable]
-	public class StringValue : GenericValueBase<string>
+	public class StringValue : GenericValueBase<string>, IPersistenceSerializer
 	{
 		/// <summary>
 		/// The empty text.
@@ -29,6 +30,16 @@ namespace BrinoLin.BasicDataTypes
 		public override object Clone()
 		{
 			return new StringValue(CloneInternal());
+		}
+
+		public void Serialize(XmlElement e)
+		{
+			e.InnerText = Value;
+		}
+
+		public object Deserialize(XmlElement e)
+		{
+			return new StringValue(e.InnerText);
 		}
 	}
 }

@@ -30,6 +30,23 @@ namespace PrireLin.Frameworks.BaseModules
         public int Version { get { return _version; } }
 
         /// <summary>
+        /// The manager of the dataset and its persistence, set when it takes the dataset.
+        /// </summary>
+        public ModuleDatasetManager DatasetManager { get; internal set; }
+
+        internal void OnInitializationDone()
+        {
+            InitializationDone();
+        }
+
+        /// <summary>
+        /// The dataset has its manager (DatasetManager): e.g. its persistence converters can be hooked.
+        /// </summary>
+        protected virtual void InitializationDone()
+        {
+        }
+
+        /// <summary>
         /// The data objects of a tree by their path.
         /// </summary>
         public static Dictionary<string, DataObjectBase> DataObjects(DataObjectContainerBase root)

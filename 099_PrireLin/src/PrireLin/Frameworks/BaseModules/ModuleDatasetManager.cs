@@ -11,7 +11,9 @@ namespace PrireLin.Frameworks.BaseModules
         public ModuleDatasetManager(DataObjectContainerDatasetBase dataset)
         {
             _dataset = dataset;
-            _persistenceManager = new DataObjectPersistenceManager(dataset);
+            _persistenceManager = new DataObjectPersistenceManager(dataset.DataObjectContainer, dataset.Version);
+            dataset.DatasetManager = this;
+            dataset.OnInitializationDone();
         }
 
         public DataObjectContainerDatasetBase Dataset { get { return _dataset; } }

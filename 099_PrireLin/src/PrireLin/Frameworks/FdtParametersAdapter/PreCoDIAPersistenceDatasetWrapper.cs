@@ -20,6 +20,11 @@ namespace PrireLin.Frameworks.FdtParametersAdapter
 		/// </summary>
 		public event EventHandler<PreCoDIAPersistenceDatasetLoadEventArgs> PreCoDIAPersistenceLoad;
 
+		protected PreCoDIAPersistenceDatasetWrapper(DataObjectContainerBase dataObjectContainer)
+			: this(dataObjectContainer, 0)
+		{
+		}
+
 		protected PreCoDIAPersistenceDatasetWrapper(DataObjectContainerBase dataObjectContainer, int version)
 			: base(dataObjectContainer, version)
 		{

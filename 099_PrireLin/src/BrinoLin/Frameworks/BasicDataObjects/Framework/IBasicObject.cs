@@ -11,5 +11,10 @@ namespace BrinoLin.Frameworks.BasicDataObjects.Framework
 		string Name { get; }
 
 		CoDIAValue VariantValue { get; set; }
+
+		/// <summary>
+		/// The value the object starts with (setting it sets the value too).
+		/// </summary>
+		CoDIAValue InitialVariantValue { get; set; }
 	}
 }

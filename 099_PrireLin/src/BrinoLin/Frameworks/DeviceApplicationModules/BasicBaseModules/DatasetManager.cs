@@ -20,12 +20,19 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
     public class DatasetManager
     {
         private readonly DataObjectContainerBase _dataObjectContainer;
+        private readonly PrireLin.Frameworks.BaseModules.DataObjectPersistenceManager _persistenceManager;
         private int _subscriptionId;
 
-        public DatasetManager(DataObjectContainerBase dataObjectContainer)
+        public DatasetManager(DataObjectContainerBase dataObjectContainer, int version)
         {
             _dataObjectContainer = dataObjectContainer;
+            _persistenceManager = new PrireLin.Frameworks.BaseModules.DataObjectPersistenceManager(dataObjectContainer, version);
         }
+
+        /// <summary>
+        /// The persistence of the dataset.
+        /// </summary>
+        public PrireLin.Frameworks.BaseModules.DataObjectPersistenceManager PersistenceManager { get { return _persistenceManager; } }
 
         /// <summary>
         /// The data access (and subscription) server of one client.

@@ -1,3 +1,4 @@
+using System.Collections;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using PrireLin.Frameworks.DataObjects;
 
@@ -18,7 +19,7 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
             _dataObjectContainer = dataObjectContainer;
             _version = version;
             _dataObjectContainer.Decorate(string.Empty, false, null, false);
-            _datasetManager = new DatasetManager(_dataObjectContainer);
+            _datasetManager = new DatasetManager(_dataObjectContainer, version);
         }
 
         public DataObjectContainerBase DataObjectContainer { get { return _dataObjectContainer; } }
@@ -28,5 +29,12 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         public int Version { get { return _version; } }
 
         public DatasetManager DatasetManager { get { return _datasetManager; } }
+
+        /// <summary>
+        /// The dataset joins its module (name, instance, configuration), done when the module is built.
+        /// </summary>
+        public virtual void Initialize(string moduleName, string instanceName, IDictionary moduleConfig)
+        {
+        }
     }
 }

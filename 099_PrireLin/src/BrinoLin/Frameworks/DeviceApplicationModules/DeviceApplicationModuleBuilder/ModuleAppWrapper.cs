@@ -51,6 +51,9 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
             _moduleConfig = moduleConfig ?? new Hashtable();
             _mainPort = mainPort;
             Add(MainPortAlias, _mainPort);
+            TransactionalDataObjectContainerDatasetBase dataset = _mainPort.ModuleDataset as TransactionalDataObjectContainerDatasetBase;
+            if (dataset != null)
+                dataset.Initialize(moduleName, sequenceDomain, _moduleConfig);
         }
 
         private static MainPortBase CreateMainPort(string moduleName)
