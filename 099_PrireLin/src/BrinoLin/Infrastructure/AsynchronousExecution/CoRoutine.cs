@@ -973,6 +973,57 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			}
 		}
 
+		internal static bool IsInPlace(SequenceContext context)
+		{
+			return getInPlaceSequence(context) != null;
+		}
+
+		/// <summary>
+		/// Runs a sequence body of the input form (SequenceFunction) in one piece in the context:
+		/// each context.WaitForResponse() in it waits until the answer is there.
+		/// </summary>
+		public static void ExecuteSequenceFunction(SequenceContext context, Action body)
+		{
+			BeginSequenceImplementation(context);
+			EnterSequence();
+			body();
+			ExitSequence();
+		}
+
+		/// <summary>
+		/// Runs a sequence body that yields at each wait (yield return context.WaitForResponse()):
+		/// it goes on with its next step when the answer is there.
+		/// </summary>
+		public static void ExecuteSequenceFunction(SequenceContext context, IEnumerable steps)
+		{
+			DbC.RequireParameterNotNull(typeof(CoRoutine), context);
+			context.ContextInformation.SequenceFunction = new SequenceSteps(steps.GetEnumerator()).Step;
+			ExecuteSequence(context);
+		}
+
+		private sealed class SequenceSteps
+		{
+			private readonly IEnumerator _steps;
+
+			public SequenceSteps(IEnumerator steps)
+			{
+				_steps = steps;
+			}
+
+			[SequenceImplementationFound]
+			[SynchronousExecutionAllowed]
+			public void Step(SequenceContext context)
+			{
+				context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+				while (_steps.MoveNext())
+				{
+					if (context.ExecutionState == SequenceContext.SequenceExecutionState.SuspendedAfterYield)
+						return;
+				}
+				context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+			}
+		}
+
 		[SequenceImplementationFound]
 		[SynchronousExecutionAllowed]
 		private static void Sequence_ResumeInPlace(SequenceContext context)

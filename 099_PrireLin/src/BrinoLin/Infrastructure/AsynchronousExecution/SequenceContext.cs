@@ -485,6 +485,27 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		}
 
 		/// <summary>
+		/// The wait of a sequence body of the input form (SequenceFunction) for the answer to its
+		/// request or child sequence: run in one piece it waits here and returns true; stepped it
+		/// returns false where the sequence is suspended (its next step goes on after the answer).
+		/// </summary>
+		public bool WaitForResponse()
+		{
+			Yield();
+			if (WaitForResponse(ExecutionPosition + 1))
+			{
+				if (!CoRoutine.IsInPlace(this))
+					return false;
+				CoRoutine.After(this);
+			}
+			else
+			{
+				BreakAfterYield = true;
+			}
+			return true;
+		}
+
+		/// <summary>
 		/// Reset the sequnce to be able to re-use it.
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]

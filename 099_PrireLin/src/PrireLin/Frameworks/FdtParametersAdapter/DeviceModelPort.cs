@@ -108,6 +108,7 @@ namespace PrireLin.Frameworks.FdtParametersAdapter
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
         private void Sequence_StartAdapter_Proxy(SequenceContext context)
         {
             if (context.ExecutionPosition < 0)

@@ -136,6 +136,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 
 		public bool IsPersistent { get; private set; }
 
+		private bool _fireOnEveryWrite;
+
 		public LocalizedStringValue ErrorHelp { get; set; }
 
 		public bool IsRecord
@@ -374,6 +376,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			DbC.RequireParameterNotNull(this, value);
 			if (Equals(_value, value))
 			{
+				if (_fireOnEveryWrite)
+					FireSubscriber(PublishingReasons.ValueWrite, null);
 				return;
 			}
 			_value = value;
@@ -767,6 +771,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			else if (attribute is PersistentAttribute)
 			{
 				IsPersistent = true;
+			}
+			else if (attribute is FireEventOnEveryWriteAccessAttribute)
+			{
+				_fireOnEveryWrite = true;
 			}
 			else if (attribute is ConstantDeviceFilterAttribute)
 			{

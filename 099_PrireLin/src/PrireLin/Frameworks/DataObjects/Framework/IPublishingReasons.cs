@@ -7,6 +7,11 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	{
 		bool ValueChanged { get; }
 
+		/// <summary>
+		/// The value was written again unchanged (a data object marked FireEventOnEveryWriteAccess).
+		/// </summary>
+		bool ValueWritten { get; }
+
 		bool FlagsChanged { get; }
 
 		bool RefreshDesired { get; }

@@ -7,6 +7,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	public sealed class PublishingReasons : IPublishingReasons
 	{
 		public static readonly PublishingReasons ValueChange = new PublishingReasons { ValueChanged = true };
+		public static readonly PublishingReasons ValueWrite = new PublishingReasons { ValueWritten = true };
 		public static readonly PublishingReasons FlagsChange = new PublishingReasons { FlagsChanged = true };
 		public static readonly PublishingReasons AddRefresh = new PublishingReasons { RefreshDesired = true, PropagateAddRootRefreshCause = true };
 		public static readonly PublishingReasons RemoveRefresh = new PublishingReasons { NoRefreshDesired = true, PropagateRemoveRootRefreshCause = true };
@@ -17,6 +18,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		}
 
 		public bool ValueChanged { get; private set; }
+
+		public bool ValueWritten { get; private set; }
 
 		public bool FlagsChanged { get; private set; }
 

@@ -1,0 +1,70 @@
+using System.Collections;
+using System.Threading;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.Exceptions;
+using Xunit;
+
+namespace Suite.Tests.Framework
+{
+    /// <summary>
+    /// Sequences of the input form (SequenceFunction: each wait a context.WaitForResponse()), as
+    /// 082's topology adapter (stepped, yield return at each wait) and 056's segment management
+    /// (run in one piece) write them: each goes on with the answer, whether it comes later from
+    /// another thread or at once.
+    /// </summary>
+    public class SequenceFunctionTests
+    {
+        private const string Domain = "SequenceFunctionTests";
+        private readonly ManualResetEvent _done = new ManualResetEvent(false);
+        private string _result;
+
+        private static void Ask(SequenceContext context, string answer, bool atOnce)
+        {
+            int id = context.RequestIdentifier;
+            if (atOnce)
+                CoRoutine.ContinueSequence(id, CoDIAException.Success, answer);
+            else
+                ThreadPool.QueueUserWorkItem(delegate { Thread.Sleep(50); CoRoutine.ContinueSequence(id, CoDIAException.Success, answer); });
+        }
+
+        [SequenceFunction("Twice")]
+        private IEnumerable Sequence_Twice(SequenceContext context, bool atOnce)
+        {
+            Ask(context, "a", atOnce);
+            yield return context.WaitForResponse();
+            string first = (string)context.ExecutionResult.Result.ResponseParameters[0];
+            Ask(context, "b", atOnce);
+            yield return context.WaitForResponse();
+            _result = first + (string)context.ExecutionResult.Result.ResponseParameters[0];
+            context.SetSequenceResult(CoDIAException.Success, _result);
+            _done.Set();
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ASteppedSequenceGoesOnWithEachAnswer(bool atOnce)
+        {
+            SequenceContext context = new SequenceContext(Domain);
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_Twice(context, atOnce));
+            Assert.True(_done.WaitOne(5000), "the sequence was not continued");
+            Assert.Equal("ab", _result);
+        }
+
+        [Fact]
+        public void ASequenceRunInOnePieceWaitsForItsSteppedChild()
+        {
+            SequenceContext context = new SequenceContext(Domain);
+            string parentSaw = null;
+            CoRoutine.ExecuteSequenceFunction(context, delegate
+            {
+                SequenceContext child = context.NewChild();
+                CoRoutine.ExecuteSequenceFunction(child, Sequence_Twice(child, false));
+                if (context.WaitForResponse())
+                    parentSaw = (string)context.ExecutionResult.Result.ResponseParameters[0];
+            });
+            Assert.Equal("ab", parentSaw);
+            Assert.True(context.IsFinished());
+        }
+    }
+}
