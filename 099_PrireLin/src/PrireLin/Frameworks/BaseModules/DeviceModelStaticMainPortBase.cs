@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.AsynchronousExecution;
@@ -112,6 +113,28 @@ namespace PrireLin.Frameworks.BaseModules
                 if (sub != null && sub.Parent == container)
                     AddToplevelContext(sub, context);
             }
+        }
+
+        private readonly List<SessionStateContainer> _sessionStates = new List<SessionStateContainer>();
+        private int _numberOfOnlineSessions;
+
+        /// <summary>
+        /// A session of the module's ports: its state shows the number of online sessions open.
+        /// </summary>
+        internal void AddSessionState(SessionStateContainer sessionState)
+        {
+            _sessionStates.Add(sessionState);
+            sessionState.NumberOfOnlineSessions.Value = _numberOfOnlineSessions;
+        }
+
+        /// <summary>
+        /// An online port was activated (1) or deactivated (-1).
+        /// </summary>
+        internal void ChangeNumberOfOnlineSessions(int change)
+        {
+            _numberOfOnlineSessions += change;
+            foreach (SessionStateContainer sessionState in _sessionStates)
+                sessionState.NumberOfOnlineSessions.Value = _numberOfOnlineSessions;
         }
 
         /// <summary>

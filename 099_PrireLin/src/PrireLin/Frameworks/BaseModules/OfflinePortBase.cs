@@ -91,6 +91,8 @@ namespace PrireLin.Frameworks.BaseModules
             GetSessionInitData(BoundServices, initData);
             _session.Initialize(initData);
             _session.CommunicationInformation.Follow(Dataset.CommunicationInformation);
+            DeviceModel.AddSessionState(_session.SessionState);
+            _session.SetMasterTree(Dataset);
             Rollback();
         }
 

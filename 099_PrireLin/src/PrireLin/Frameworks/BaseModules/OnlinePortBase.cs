@@ -38,6 +38,8 @@ namespace PrireLin.Frameworks.BaseModules
                     GetSessionInitData(BoundServices, initData);
                     _session.Initialize(initData);
                     _session.CommunicationInformation.Follow(Dataset.CommunicationInformation);
+                    MainPort.AddSessionState(_session.SessionState);
+                    _session.SetMasterTree(MainPort.OnlineDeviceModel);
                 }
                 return _session;
             }
@@ -72,11 +74,13 @@ namespace PrireLin.Frameworks.BaseModules
         protected override void Sequence_ActivatePort(SequenceContext context)
         {
             GC.KeepAlive(SessionDataObjectContainer);
+            MainPort.ChangeNumberOfOnlineSessions(1);
             Sequence_ActivateOnlinePort(context);
         }
 
         protected override void Sequence_DeactivatePort(SequenceContext context)
         {
+            MainPort.ChangeNumberOfOnlineSessions(-1);
             Sequence_DeactivateOnlinePort(context);
         }
     }

@@ -231,6 +231,25 @@ namespace PrireLin.Frameworks.DataObjects
 			get { return Parent; }
 		}
 
+		private DataObjectContainerBase _masterTree;
+
+		/// <summary>
+		/// Makes the tree (of which this is the root) a session of the master tree given.
+		/// </summary>
+		public void SetMasterTree(DataObjectContainerBase masterTree)
+		{
+			_masterTree = masterTree;
+		}
+
+		IDataObjectTreeNode IDataObjectTreeNode.MasterTree
+		{
+			get
+			{
+				DataObjectContainerBase master = Root._masterTree;
+				return master == null || Name.Length == 0 ? master : master.Resolve(Name) as DataObjectContainerBase;
+			}
+		}
+
 		/// <summary>
 		/// While set the dependencies of the tree are not calculated (persisted values are loaded as
 		/// they are); when reset every rule of the tree is calculated once.

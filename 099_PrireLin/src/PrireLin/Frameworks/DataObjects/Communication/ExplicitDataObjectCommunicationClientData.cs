@@ -64,16 +64,11 @@ namespace PrireLin.Frameworks.DataObjects.Communication
 			}
 		}
 
-		public class WriteMultipleDataObjectsResponse : ServiceClientBaseData
+		public class WriteMultipleDataObjectsResponse : PrireLin.Frameworks.DataObjects.WriteMultipleDataObjectsResponse
 		{
-			public readonly int ClientRef;
-			public readonly IDataObjectBase[] DataObjects;
-
 			public WriteMultipleDataObjectsResponse(int requestId, CoDIAException result, int clientRef, IDataObjectBase[] dataObjects)
-				: base(requestId, result)
+				: base(requestId, result, clientRef, dataObjects)
 			{
-				ClientRef = clientRef;
-				DataObjects = dataObjects;
 			}
 		}
 	}

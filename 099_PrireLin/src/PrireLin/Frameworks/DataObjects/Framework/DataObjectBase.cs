@@ -699,6 +699,15 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		}
 
 		/// <summary>
+		/// Gives the data object its own copy of an attribute of its type's template ("Default",
+		/// "EnumerationList"), so that setting it changes this data object only. Each data object keeps
+		/// its own attributes (DefaultValue ...), so there is nothing to copy.
+		/// </summary>
+		public void CreateInstanceAttribute(string attributeName)
+		{
+		}
+
+		/// <summary>
 		/// Called once the data object is complete (named, its attributes applied), for settings a
 		/// subclass makes on every instance.
 		/// </summary>

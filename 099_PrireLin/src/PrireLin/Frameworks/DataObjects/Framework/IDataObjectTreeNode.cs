@@ -13,6 +13,12 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		IDataObjectTreeNode Parent { get; }
 
 		/// <summary>
+		/// The node at the same place in the tree the tree is a session of (e.g. the device model an
+		/// online session works on); null for a tree of its own.
+		/// </summary>
+		IDataObjectTreeNode MasterTree { get; }
+
+		/// <summary>
 		/// While set the rules of the tree are held (values are loaded as they are).
 		/// </summary>
 		bool Decorating { get; set; }
