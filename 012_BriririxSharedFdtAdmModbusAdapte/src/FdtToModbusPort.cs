@@ -8,7 +8,7 @@ using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilde
 using CmdSvc = BrinoLin.Services.Application.Communication.TransactionManagementService;
 using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.Communication;
-using BrinoLin.Services.Application.UserInteraction;
+using MessagingService = BrinoLin.Services.Application.UserInteraction.MessagingService;
 using BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService;
 
 using PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementService;

@@ -1,3 +1,7 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
@@ -5,7 +9,11 @@ using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.Communication;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using BrinoLin.Services.Application.Communication.TransactionManagementService;
+using BrinoLin.Services.Implementation.Clients.Application.Communication.CommunicationManagementService;
 using BrinoLin.Services.Implementation.Clients.Application.Communication.TransactionManagementService;
+using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Communication.CommunicationManagementService;
+using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Communication.TransactionManagementService;
+using PrireLin.Infrastructure.Helper;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
 
 namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementService
@@ -14,10 +22,11 @@ namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementSe
     /// The communication DTM's side of an FDT channel: the FDT documents a child DTM sends through
     /// the channel (connect, disconnect, transactions) are carried out as the protocol's requests to
     /// the next transaction server (the DTM's own communication), and the answers go back to the one
-    /// client (the FDT host) as FDT documents. The derived proxy does the protocol's translation;
-    /// an abort of the protocol's connection reaches the client as the derived proxy converts it.
+    /// client (the FDT host) as FDT documents. The document manager translates between the FDT
+    /// documents and the protocol's requests and answers (a derived proxy may translate itself, as
+    /// the FF one does); each connection keeps the communication reference its FDT documents name.
     /// </summary>
-    public abstract class FdtToProtocolTransactionProxy : ITransactionManagementServer
+    public class FdtToProtocolTransactionProxy : ITransactionManagementServer
     {
         protected readonly string _sequenceDomain;
         protected readonly FdtCommDocumentManager _docMgr;
@@ -25,7 +34,9 @@ namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementSe
         protected ITransactionManagementServer _server;
         private readonly TransactionManagementClient _nextClient = new TransactionManagementClient();
 
-        protected FdtToProtocolTransactionProxy(string sequenceDomain, FdtCommDocumentManager docManager)
+        private readonly Dictionary<ConnectionHandle, Guid> _commReferences = new Dictionary<ConnectionHandle, Guid>();
+
+        public FdtToProtocolTransactionProxy(string sequenceDomain, FdtCommDocumentManager docManager)
         {
             DbC.RequireParameterNotNull(this, docManager);
             _sequenceDomain = sequenceDomain;
@@ -61,7 +72,12 @@ namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementSe
         /// <summary>
         /// The parameters the client is told when the next server aborts the connection.
         /// </summary>
-        protected abstract AbortResponseParameters ConvertCommunicationAbortedNotification(AbortResponseParameters parameters, ConnectionHandle handle);
+        protected virtual AbortResponseParameters ConvertCommunicationAbortedNotification(AbortResponseParameters parameters, ConnectionHandle handle)
+        {
+            Guid commReference;
+            _commReferences.TryGetValue(handle, out commReference);
+            return _docMgr.ConvertAbortedNotification(handle, commReference.ToString().ToUpper());
+        }
 
         private void NextClient_ConnectionAborted(ConnectionHandle handle, AbortResponseParameters parameters)
         {
@@ -69,11 +85,86 @@ namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementSe
                 _oneAndOnlyClient.ConnectionAbortedNotification(handle, ConvertCommunicationAbortedNotification(parameters, handle));
         }
 
-        public abstract void OpenConnectionRequest(int requestId, int clientRef, string name, OpenRequestParameters parameters);
+        /// <summary>
+        /// A ConnectRequest document is opened as the protocol's connection; the answer is the
+        /// ConnectResponse document of a new communication reference, with the connection's handle.
+        /// </summary>
+        public virtual void OpenConnectionRequest(int requestId, int clientRef, string name, OpenRequestParameters parameters)
+        {
+            TranslatedOpenRequestParameters translated = (TranslatedOpenRequestParameters)parameters;
+            OpenRequestParameters open = _docMgr.ConvertOpenRequestParameters(translated.DtmChannel, translated.XmlDocument);
+            SequenceContext context = new SequenceContext(_sequenceDomain);
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_OpenConnectionRequest(context, requestId, clientRef, name, open));
+        }
 
-        public abstract void CloseConnectionRequest(int requestId, ConnectionHandle handle, CloseRequestParameters parameters);
+        [SequenceFunction("OpenConnectionRequest")]
+        private IEnumerable Sequence_OpenConnectionRequest(SequenceContext context, int requestId, int clientRef, string name, OpenRequestParameters open)
+        {
+            _server.OpenConnectionRequest(context.RequestIdentifier, clientRef, name, open);
+            yield return context.WaitForResponse();
+            CommunicationManagementClientData.OpenConnectionResponse response = (CommunicationManagementClientData.OpenConnectionResponse)context.ExecutionResult.Result;
+            if (!response.ResponseCode.IsSuccess())
+            {
+                _oneAndOnlyClient.OpenConnectionResponse(requestId, response.ResponseCode, null, null);
+                yield break;
+            }
+            Guid commReference = Guid.NewGuid();
+            _commReferences[response.Handle] = commReference;
+            XmlDocument document = _docMgr.CreateDocument(response.ResponseCode, response.ResponseData, commReference.ToString().ToUpper(), open);
+            _oneAndOnlyClient.OpenConnectionResponse(requestId, CoDIAException.Success, response.Handle, new FdtCommOpenResponseParameters(commReference, XmlDocumentFormatter.Format(document)));
+        }
 
-        public abstract void ExecuteTransactionsRequest(int requestId, ConnectionHandle handle, string lockKey, TransactionRequestBase[] transactions);
+        /// <summary>
+        /// A DisconnectRequest document closes the protocol's connection; the answer is the
+        /// DisconnectResponse document.
+        /// </summary>
+        public virtual void CloseConnectionRequest(int requestId, ConnectionHandle handle, CloseRequestParameters parameters)
+        {
+            string commReference;
+            CloseRequestParameters close = _docMgr.ConvertCloseRequestParameters(((TranslatedCloseRequestParameters)parameters).XmlDocument, out commReference);
+            SequenceContext context = new SequenceContext(_sequenceDomain);
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_CloseConnectionRequest(context, requestId, handle, close, commReference));
+        }
+
+        [SequenceFunction("CloseConnectionRequest")]
+        private IEnumerable Sequence_CloseConnectionRequest(SequenceContext context, int requestId, ConnectionHandle handle, CloseRequestParameters close, string commReference)
+        {
+            _server.CloseConnectionRequest(context.RequestIdentifier, handle, close);
+            yield return context.WaitForResponse();
+            CommunicationManagementClientData.CloseConnectionResponse response = (CommunicationManagementClientData.CloseConnectionResponse)context.ExecutionResult.Result;
+            _commReferences.Remove(handle);
+            XmlDocument document = _docMgr.CreateDocument(response.Parameters, commReference, close);
+            _oneAndOnlyClient.CloseConnectionResponse(requestId, response.ResponseCode, new FdtCommCloseResponseParameters(new Guid(commReference), XmlDocumentFormatter.Format(document)));
+        }
+
+        /// <summary>
+        /// A TransactionRequest document is carried out as the protocol's transactions; the answer
+        /// is their TransactionResponse document.
+        /// </summary>
+        public virtual void ExecuteTransactionsRequest(int requestId, ConnectionHandle handle, string lockKey, TransactionRequestBase[] transactions)
+        {
+            string commReference;
+            TransactionRequestBase[] requests = _docMgr.ConvertTransactionRequests(((TranslatedTransactionRequestBase)transactions[0]).XmlDocument, out commReference);
+            SequenceContext context = new SequenceContext(_sequenceDomain);
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_ExecuteTransactionsRequest(context, requestId, handle, lockKey, requests, commReference));
+        }
+
+        [SequenceFunction("ExecuteTransactionsRequest")]
+        private IEnumerable Sequence_ExecuteTransactionsRequest(SequenceContext context, int requestId, ConnectionHandle handle, string lockKey, TransactionRequestBase[] requests, string commReference)
+        {
+            _server.ExecuteTransactionsRequest(context.RequestIdentifier, handle, lockKey, requests);
+            yield return context.WaitForResponse();
+            TransactionManagementClientData.ExecuteTransactionsResponse response = (TransactionManagementClientData.ExecuteTransactionsResponse)context.ExecutionResult.Result;
+            if (response.TransactionResponses == null || response.TransactionResponses.Length == 0)
+            {
+                _oneAndOnlyClient.ExecuteTransactionsResponse(requestId, response.ResponseCode, handle, new TransactionResponseBase[0]);
+                yield break;
+            }
+            string transactionIdentifier;
+            XmlDocument document = _docMgr.CreateDocument(response.TransactionResponses, commReference, out transactionIdentifier);
+            _oneAndOnlyClient.ExecuteTransactionsResponse(requestId, response.ResponseCode, handle,
+                new TransactionResponseBase[] { new FdtCommTransactionResponseParameters(transactionIdentifier, new Guid(commReference), XmlDocumentFormatter.Format(document)) });
+        }
 
         /// <summary>
         /// An FDT channel's connection is given up at once; the connection below goes when the
