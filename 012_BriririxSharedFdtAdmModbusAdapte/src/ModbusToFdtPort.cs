@@ -2,24 +2,13 @@ using System;
 using System.Drawing.Design;
 
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.FactoryFramework;
-using BrinoLin.Infrastructure.FactoryFramework.Editors;
-using BrinoLin.Infrastructure.Identifier;
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Frameworks.DeviceApplicationModules.AppModInstanceInitialization;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
-using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules.PropertyHandling;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
-using BrinoLin.Frameworks.DeviceApplicationModules.ParameterModel;
-using BrinoLin.Frameworks.DeviceApplicationModules.ParameterModel.ParameterXmlTranslator.IO;
-using BrinoLin.Frameworks.DeviceApplicationModules.StateMachineDataModel;
-using BrinoLin.Frameworks.DeviceApplicationModules.SummaryModel;
-using BrinoLin.Services.Application.Communication.BiDirectionalModbusService;
 using BrinoLin.Services.AbstractService;
 
 using PrireLin.Infrastructure;
-using PrireLin.Infrastructure.LogEventModel;
 using PrireLin.Services.Extensions.Fdt.Helper;
 using PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementService;
 namespace Briririx.Shared.FdtAdmModbusAdapter

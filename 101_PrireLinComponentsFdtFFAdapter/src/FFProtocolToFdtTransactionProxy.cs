@@ -7,7 +7,6 @@ using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Services.Application.Communication;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
-using BrinoLin.Services.Application.Communication.CommunicationManagementServiceEvents;
 using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Communication.TransactionManagementService;
 using PrireLin.Infrastructure.Helper;
 using PrireLin.Services.Application.Communication.TransactionManagementService;

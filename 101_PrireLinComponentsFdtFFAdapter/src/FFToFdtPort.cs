@@ -1,14 +1,12 @@
 using System;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
 using PrireLin.Services.ProtocolSpecific.FF;
-using BrinoLin.Services.Application.Communication.DataExchangeService;
 
 namespace PrireLin.Components.FdtFFAdapter
 {
-    using BrinoLin.Frameworks.DeviceApplicationModules;
+    using DeviceApplicationModuleBuilder = BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
     using BrinoLin.Infrastructure.DesignByContract;
     using BrinoLin.Services.AbstractService;
-    using BrinoLin.Services.Application.Communication.ConnectionManagementService;
     using BrinoLin.Services.Application.Communication.TransactionManagementService;
 
     /// <summary>
