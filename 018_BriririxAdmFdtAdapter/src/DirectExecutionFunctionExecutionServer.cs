@@ -1,11 +1,6 @@
 using System;
 using System.Diagnostics;
 using BrinoLin.Frameworks.BasicDataObjects;
-using BrinoLin.Frameworks.BasicDataObjects.Framework.Extensions;
-using BrinoLin.Frameworks.PersistancePack;
-using BrinoLin.Frameworks.PersistancePack.Attributes;
-using BrinoLin.Frameworks.PersistancePack.CoDIAIntegration;
-using BrinoLin.Frameworks.PersistancePack.Persistence;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
@@ -13,7 +8,6 @@ using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Services.Implementation;
-using CoDIA.ServicesExtensions.Application.SharedOffline;
 
 namespace Briririx.Adm.FdtAdapter
 {

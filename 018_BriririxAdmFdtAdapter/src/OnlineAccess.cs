@@ -2,7 +2,6 @@ using System;
 using Briririx.Services.Application.Topology;
 using Briririx.Shared.FdtTopologyAdapter;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
-using BrinoLin.Frameworks.DeviceApplicationModules.Implementation;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Services.AbstractService;

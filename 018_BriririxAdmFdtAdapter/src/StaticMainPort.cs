@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using BrinoLin.Frameworks.BasicDataObjects.Framework;
+using PrireLin.Frameworks.DataObjects.Framework;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using PrireLin.Frameworks.FdtParametersAdapter;
@@ -180,7 +181,7 @@ namespace Briririx.Adm.FdtAdapter
 		/// <summary>
 		/// The cast to sbyte limits FixedSegment to the sbyte range.
 		/// </summary>
-		void ISyncSubscriber.ChangedIndication(object sender, IBasicPublishingReasons reason, object argument)
+		void ISyncSubscriber.ChangedIndication(object sender, IPublishingReasons reason, object argument)
 		{
 			// Only changes to PrmId are handled. Both a changed value and a rewritten value
 			// recompute FixedSegment, so it follows every write to PrmId.
