@@ -149,6 +149,56 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
             }
         }
 
+        /// <summary>
+        /// The project data of the modules: the persistence of each module's dataset (its persistent
+        /// data objects, see DataObjectPersistenceManager.Save) under the module's instance name:
+        /// &lt;DeviceApplication&gt;&lt;Module instance="..."&gt;&lt;Dataset Version="..."&gt;...
+        /// </summary>
+        public XmlDocument SavePersistence()
+        {
+            XmlDocument doc = new XmlDocument();
+            XmlElement root = (XmlElement)doc.AppendChild(doc.CreateElement("DeviceApplication"));
+            foreach (string instance in _order)
+            {
+                PrireLin.Frameworks.BaseModules.DataObjectPersistenceManager persistence = PersistenceOf(_modules[instance]);
+                if (persistence == null)
+                    continue;
+                XmlElement module = (XmlElement)root.AppendChild(doc.CreateElement("Module"));
+                module.SetAttribute("instance", instance);
+                module.AppendChild(doc.ImportNode(persistence.Save().DocumentElement, true));
+            }
+            return doc;
+        }
+
+        /// <summary>
+        /// Takes the project data SavePersistence gave back into the modules' datasets (instances the
+        /// application no longer holds are passed over); each module that took its part is told
+        /// (OnPersistenceSet).
+        /// </summary>
+        public void LoadPersistence(XmlDocument doc)
+        {
+            foreach (XmlElement part in doc.DocumentElement.SelectNodes("Module"))
+            {
+                ModuleAppWrapper module;
+                XmlElement dataset = part.SelectSingleNode("*") as XmlElement;
+                if (!_modules.TryGetValue(part.GetAttribute("instance"), out module) || PersistenceOf(module) == null || dataset == null)
+                    continue;
+                XmlDocument datasetDoc = new XmlDocument();
+                datasetDoc.AppendChild(datasetDoc.ImportNode(dataset, true));
+                PersistenceOf(module).Load(datasetDoc);
+                module.MainPort.OnPersistenceSet();
+            }
+        }
+
+        private static PrireLin.Frameworks.BaseModules.DataObjectPersistenceManager PersistenceOf(ModuleAppWrapper module)
+        {
+            BasicBaseModules.TransactionalDataObjectContainerDatasetBase transactional = module.MainPort.ModuleDataset as BasicBaseModules.TransactionalDataObjectContainerDatasetBase;
+            if (transactional != null)
+                return transactional.DatasetManager.PersistenceManager;
+            PrireLin.Frameworks.BaseModules.DataObjectContainerDatasetBase dataset = module.MainPort.ModuleDataset as PrireLin.Frameworks.BaseModules.DataObjectContainerDatasetBase;
+            return dataset == null || dataset.DatasetManager == null ? null : dataset.DatasetManager.PersistenceManager;
+        }
+
         public ModuleAppWrapper GetModule(string instance)
         {
             ModuleAppWrapper module;

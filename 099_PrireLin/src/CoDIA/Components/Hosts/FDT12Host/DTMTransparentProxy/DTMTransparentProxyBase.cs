@@ -231,13 +231,30 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		}
 
 		/// <summary>
-		/// Loads a project that the DTM's predecessor saved (the frame's stream of the DTM's data):
-		/// the DTM's persistence converter turns it into each module's old data, which the device
-		/// application (started here, as InitNew does) hands to its modules. False where the DTM
-		/// has no frame or no converter, or the data cannot be converted (reported to the frame).
+		/// Loads a project (the frame's stream of the DTM's data). One that Save wrote (XML) goes
+		/// back into the modules' datasets (DeviceApplication.LoadPersistence). One that the DTM's
+		/// predecessor saved: the DTM's persistence converter turns it into each module's old data,
+		/// which the device application hands to its modules. The device application is started
+		/// here where InitNew did not. False where the DTM has no frame, an old project no
+		/// converter, or the data cannot be converted (reported to the frame).
 		/// </summary>
 		public bool Load(Stream stream)
 		{
+			long start = stream.Position;
+			bool saved = stream.ReadByte() == '<';
+			stream.Position = start;
+			if (_frame != null && saved)
+			{
+				XmlDocument project = new XmlDocument();
+				project.Load(stream);
+				if (_application == null)
+				{
+					_deviceType = project.DocumentElement.GetAttribute("deviceType");
+					StartDeviceApplication();
+				}
+				_application.LoadPersistence(project);
+				return true;
+			}
 			if (_frame == null || _persistentDataConverter == null)
 				return false;
 			string deviceApplicationName;
@@ -254,6 +271,22 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 				StartDeviceApplication();
 			}
 			_application.LoadPreCoDIAPersistence(persistence, GetModuleAliases());
+			return true;
+		}
+
+		/// <summary>
+		/// Saves the DTM's project data to the frame's stream: its device type and its modules'
+		/// datasets (DeviceApplication.SavePersistence), which Load takes back. False before
+		/// InitNew or Load.
+		/// </summary>
+		public bool Save(Stream stream)
+		{
+			if (_application == null)
+				return false;
+			XmlDocument project = _application.SavePersistence();
+			project.DocumentElement.SetAttribute("deviceType", _deviceType);
+			byte[] data = System.Text.Encoding.UTF8.GetBytes(project.OuterXml);
+			stream.Write(data, 0, data.Length);
 			return true;
 		}
 
