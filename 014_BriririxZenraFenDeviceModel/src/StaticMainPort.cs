@@ -41,7 +41,7 @@ namespace Briririx.ZenraFen.DeviceModel
     [RequiredService("Messaging", typeof(IMessagingServer))]
     [DynamicRequiredService("Communication", typeof(IDeviceParameterMonitoringServer))]
     [RequiredService("FunctionManager", typeof(IFunctionExecutionServer))]
-    public class StaticMainPort : FFDeviceModelStaticMainPortBase
+    public partial class StaticMainPort : FFDeviceModelStaticMainPortBase
     {
         public SystemOfflineDeviceModel Dataset
         {
@@ -733,31 +733,6 @@ namespace Briririx.ZenraFen.DeviceModel
         }
 
         #endregion
-        /// <summary>
-        /// Each key is an ST_REV value read from the device and each value is the revision stored
-        /// at the last upload or download. If every device value is 0, the result is "no data
-        /// available". Otherwise any mismatch gives OnlineDifferentFromDevice, and all matching
-        /// gives ReadWriteSuccessful. An empty table returns OfflineNoDeviceDataAvailable.
-        /// </summary>
-        public static DeviceModelStaticMainPortBase.EDeviceDataState IsDeviceDataChangedInternal(Dictionary<U16DataObject, U16DataObject> stRevTable)
-        {
-            bool anyStRevRead = true;
-            bool anyStRevChanged = false;
-
-            foreach (KeyValuePair<U16DataObject, U16DataObject> couple in stRevTable)
-            {
-                // One nonzero device revision is enough to count the table as read.
-                if (couple.Key.Value != 0) anyStRevRead = false;
-                if (couple.Key.Value != couple.Value.Value) anyStRevChanged = true;
-            }
-
-            if (anyStRevRead)
-                return DeviceModelStaticMainPortBase.EDeviceDataState.OfflineNoDeviceDataAvailable; // 2				
-            else if (anyStRevChanged)
-                return DeviceModelStaticMainPortBase.EDeviceDataState.OnlineDifferentFromDevice;  // 1
-            else
-                return DeviceModelStaticMainPortBase.EDeviceDataState.ReadWriteSuccessful;      //0
-        }
 
         /// <summary>
         /// The online ST_REV objects are the keys, so each block's device revision pairs with its

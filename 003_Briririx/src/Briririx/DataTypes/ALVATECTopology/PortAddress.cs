@@ -22,6 +22,8 @@ namespace Briririx.DataTypes.ALVATECTopology
 			PE = 5,
 			/// <summary>A serial port of the ALVATEC server's machine (the project builder's name for SerialPort).</summary>
 			SerialPortOverDME = SerialPort,
+			/// <summary>A virtual port (the AlvatecPort device model's port type Virtual); no address text is read as one.</summary>
+			VIRTUAL = 6,
 			// the names the device model gives a gateway's address
 			DiagGateway = DiagnosticGateway,
 			NetworkPort = DiagnosticGateway,

@@ -38,7 +38,11 @@ namespace PrireLin.Frameworks.BaseModules
             Different,
             NodeOffline,
             NotChanged = Equal,
-            Changed = Different
+            Changed = Different,
+            // the FF device models' names (ZenraFen, AlvatecPort)
+            ReadWriteSuccessful = Equal,
+            OnlineDifferentFromDevice = Different,
+            OfflineNoDeviceDataAvailable = NodeOffline
         }
 
         private readonly Type _onlineDeviceModelType;
@@ -339,6 +343,22 @@ namespace PrireLin.Frameworks.BaseModules
 
         public IExplicitDataObjectCommunicationServer DirectExplicitDataObjectCommunicationServer { get; protected set; }
 
+        private IExplicitDataObjectCommunicationServer _sessionExplicitDataObjectCommunicationServer;
+
+        /// <summary>
+        /// The explicit communication the sessions of the module's ports are given: there before the
+        /// device model is online; a request takes it online first.
+        /// </summary>
+        public IExplicitDataObjectCommunicationServer SessionExplicitDataObjectCommunicationServer
+        {
+            get
+            {
+                if (_sessionExplicitDataObjectCommunicationServer == null)
+                    _sessionExplicitDataObjectCommunicationServer = new SessionExplicitDataObjectCommunicationServer(this);
+                return _sessionExplicitDataObjectCommunicationServer;
+            }
+        }
+
         /// <summary>
         /// The messaging service the module is bound to ("Messaging"), null where none.
         /// </summary>
@@ -491,7 +511,8 @@ namespace PrireLin.Frameworks.BaseModules
             };
             context.OnExecutionFinished += finished;
             steps[index](context);
-            if (!handled && context.IsFinished())
+            // a step written as a plain method (no wait: it never starts its context) has ended on return
+            if (!handled && (context.IsFinished() || context.ExecutionState == SequenceContext.SequenceExecutionState.Created))
                 finished(context);
         }
 

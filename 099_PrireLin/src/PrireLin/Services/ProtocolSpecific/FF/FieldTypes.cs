@@ -209,5 +209,16 @@ namespace PrireLin.Services.ProtocolSpecific.FF
         Unlocked = 1,
         [EnumEntryLabel("PrireLin.Services.FF.Strings", "EResourceWriteLock.Locked", "6bea5966-b8a7-4471-b70f-67612fbed774", "Locked", "EResourceWriteLock")]
         Locked = 2,
+        // values of the device models' own (numbers chosen here): the device has no write lock, the
+        // lock overridden for a download, the control access a download takes, the terminal's lock;
+        // like Uninitialized, none is offered for selection
+        [EnumEntryLabel("Not supported"), EnumEntrySelectable(false), EnumEntryVisible(false)]
+        NotSupported = 3,
+        [EnumEntryLabel("Overriding locked, no update"), EnumEntrySelectable(false), EnumEntryVisible(false)]
+        OverridingLockedNOUpdate = 4,
+        [EnumEntryLabel("Control access"), EnumEntrySelectable(false), EnumEntryVisible(false)]
+        Control_Access = 5,
+        [EnumEntryLabel("Terminal write lock"), EnumEntrySelectable(false), EnumEntryVisible(false)]
+        TERM_WRITELOCK = 6,
     }
 }
