@@ -107,6 +107,7 @@ namespace Briririx.AlvatecPort.FunctionManager
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed] // the dataset's subscription server may answer before the yield
         private void Sequence_SubscribeData_Proxy(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;
@@ -202,6 +203,7 @@ namespace Briririx.AlvatecPort.FunctionManager
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed] // the dataset's subscription server may answer before the yield
         private void Sequence_UnsubscribeData_Proxy(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;
