@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using BrinoLin.Frameworks.DeviceApplicationModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
-using BrinoLin.Frameworks.ParametersAdapterModule;
 using BrinoLin.Frameworks.BasicDataObjects;
-using BrinoLin.Frameworks.BasicDataObjects.Basic;
 using PrireLin.Frameworks.FdtParametersAdapter;
-using PrireLin.Frameworks.BasicBaseModules.Definitions;
-using CoDIA.Articon;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 using PrireLin.Infrastructure.Helper;
 using CoDIA;
-using CoDIA.Diagnostics;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 
 namespace Briririx.ZenraFen.FdtAdapter
