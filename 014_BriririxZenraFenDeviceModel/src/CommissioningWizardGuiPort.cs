@@ -15,7 +15,6 @@ using BrinoLin.Services.Application.UserInteraction;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
 using BrinoLin.Infrastructure.DesignByContract;
 
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;

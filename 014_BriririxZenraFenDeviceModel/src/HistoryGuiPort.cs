@@ -20,7 +20,6 @@ using PrireLin.Frameworks.DataObjects.DefaultTrees;
 
 using PrireLin.Services;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
-using Briririx.Services.CommonLibrary.CommonFunctions;
 
 using PrireLin.Services.ProtocolSpecific.FF;
 

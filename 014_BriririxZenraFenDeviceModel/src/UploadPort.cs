@@ -7,7 +7,6 @@ using BrinoLin.Services.Application.UserInteraction;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
 using BrinoLin.Infrastructure.DesignByContract;
 
 using PrireLin.Frameworks.BaseModules;
@@ -22,7 +21,6 @@ using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 using Briririx.ZenraFen.DeviceModel.DataObjects;
 using Briririx.ZenraFen.DeviceModel.Structure;
 
-using Str = Briririx.ZenraFen.DeviceModel.Strings;
 
 namespace Briririx.ZenraFen.DeviceModel {
     /// <summary>
