@@ -39,6 +39,12 @@ namespace PrireLin.DataTypes
 		Executing = Active,
 
 		/// <summary>Starts the command (as Start).</summary>
-		Execute = Start
+		Execute = Start,
+
+		/// <summary>The command may be started (idle, as Inactive).</summary>
+		Enabled = Inactive,
+
+		/// <summary>The command has ended successfully (as Success).</summary>
+		Done = Success
 	}
 }

@@ -8,6 +8,9 @@ namespace PrireLin.Frameworks.GUIBase
     {
         Online,
 
+        /// <summary>The kind a GUI has unless it is told otherwise (as Online).</summary>
+        Default = Online,
+
         /// <summary>The device application itself (with a device to talk to).</summary>
         Device = Online,
 

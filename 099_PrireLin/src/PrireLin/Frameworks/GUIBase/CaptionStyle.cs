@@ -20,6 +20,9 @@ namespace PrireLin.Frameworks.GUIBase
         Label = Dynamic,
 
         /// <summary>A text the control's owner sets (as Static).</summary>
-        Custom = Static
+        Custom = Static,
+
+        /// <summary>The same as Dynamic: the data object's label is the check box's text.</summary>
+        CheckboxLabel = Dynamic
     }
 }

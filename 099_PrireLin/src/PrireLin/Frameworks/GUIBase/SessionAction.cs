@@ -30,6 +30,15 @@ namespace PrireLin.Frameworks.GUIBase
         ApplyAndClose,
 
         /// <summary>Discards the session's changes and closes the GUI's session.</summary>
-        CancelAndClose
+        CancelAndClose,
+
+        /// <summary>The session enters its working state (it runs from now on).</summary>
+        Enter,
+
+        /// <summary>Opens the session the following steps run in (as Enter).</summary>
+        Start = Enter,
+
+        /// <summary>The action may go on; nothing is done to the session (as None).</summary>
+        Allowed = None
     }
 }

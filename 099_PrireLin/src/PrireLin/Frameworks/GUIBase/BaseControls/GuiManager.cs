@@ -507,7 +507,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         /// <summary>
         /// Cancel and Unmodify discard the changes not yet applied; CloseSession closes the GUI;
-        /// Apply commits the changes; ApplyAndClose and CancelAndClose also close the GUI.
+        /// Apply commits the changes; ApplyAndClose and CancelAndClose also close the GUI; Enter
+        /// marks the session as running.
         /// </summary>
         public void PerformSessionAction(SessionAction action)
         {
@@ -531,6 +532,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 Rollback();
                 CloseSession();
+            }
+            else if (action == SessionAction.Enter)
+            {
+                SetSessionState(_sessionState | SessionState.SessionRunning);
             }
         }
 

@@ -36,6 +36,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private IControlManager _controlManager;
         private bool _applicable = true;
         private bool _writable = true;
+        private bool _stateReceived;
+        private bool _creationVisibilityApplied;
         private BooleanSetting _visiblePreset;
         private string _caption = string.Empty;
         private VerticalAlignment? _lineAlignment;
@@ -186,6 +188,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         {
             get { return VerticalAlignment.Middle; }
         }
+
+        /// <summary>Where the control's value is taken from (the GUI's session unless said otherwise).</summary>
+        public DataSourcePreset DataSourcePreset { get; set; }
 
         /// <summary>The data state shown until the data object sends one.</summary>
         public DataStatePreset DataStatePreset { get; set; }
@@ -364,6 +369,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     if (data.Flags != null)
                     {
                         _applicable = data.Flags.IsApplicable;
+                        _stateReceived = true;
                         _writable = data.Flags.IsDAWritable;
                         parameterState.ParameterControl = _writable ? ParameterControlType.InputField : ParameterControlType.Standard;
                         ApplyState();
@@ -405,6 +411,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             StandardControls.AutoHideController.ApplicabilityChanged(this);
             if (ParameterStateVisibility == ControlVisibility.ExcludeParameters)
             {
+                return;
+            }
+            if (ParameterStateVisibility == ControlVisibility.CreationVisibilityOnly)
+            {
+                // only the first parameter state the data object sends decides whether the control shows
+                if (_stateReceived && !_creationVisibilityApplied && _visiblePreset == BooleanSetting.UNDEFINED)
+                {
+                    _creationVisibilityApplied = true;
+                    Visible = _applicable;
+                }
                 return;
             }
             if (ParameterStateVisibility == ControlVisibility.Hidden && _visiblePreset == BooleanSetting.UNDEFINED)

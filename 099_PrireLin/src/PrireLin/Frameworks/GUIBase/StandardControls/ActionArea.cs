@@ -47,6 +47,29 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             ShowButtons();
         }
 
+        /// <summary>The 3D line drawn along the top edge of the area (none until set).</summary>
+        public new Border3DStyle BorderStyle
+        {
+            get { return _borderStyle ?? Border3DStyle.Flat; }
+            set
+            {
+                _borderStyle = value;
+                Padding = new Padding(0, 2, 0, 0);
+                Invalidate();
+            }
+        }
+
+        private Border3DStyle? _borderStyle;
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (_borderStyle.HasValue)
+            {
+                ControlPaint.DrawBorder3D(e.Graphics, ClientRectangle, _borderStyle.Value, Border3DSide.Top);
+            }
+        }
+
         public ButtonSet ButtonSet
         {
             get { return _buttonSet; }

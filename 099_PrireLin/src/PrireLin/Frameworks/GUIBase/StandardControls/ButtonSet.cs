@@ -22,6 +22,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
         OKApply = Ok | Apply,
 
-        OkCancelApply = Ok | Cancel | Apply
+        OkCancelApply = Ok | Cancel | Apply,
+
+        /// <summary>The buttons of a GUI that saves its changes to the DTM's dataset or restores them (OK, Cancel, Apply).</summary>
+        SetButtonActionSaveRestoreDTMCreate = OkCancelApply
     }
 }

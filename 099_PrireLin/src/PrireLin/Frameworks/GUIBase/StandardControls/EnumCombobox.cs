@@ -41,6 +41,28 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             Controls.Add(_comboBox);
         }
 
+        /// <summary>True: the combo box only shows the value, whether the data object is writable or not.</summary>
+        public PrireLin.Components.GUI.NativeControls.BooleanSetting ReadOnlyPreset
+        {
+            get { return _readOnlyPreset; }
+            set
+            {
+                _readOnlyPreset = value;
+                ControlStateChanged(_enabled, _readOnly);
+            }
+        }
+
+        private PrireLin.Components.GUI.NativeControls.BooleanSetting _readOnlyPreset;
+        private bool _enabled = true;
+        private bool _readOnly;
+
+        protected override void ControlStateChanged(bool enabled, bool readOnly)
+        {
+            _enabled = enabled;
+            _readOnly = readOnly;
+            base.ControlStateChanged(enabled, readOnly || _readOnlyPreset == PrireLin.Components.GUI.NativeControls.BooleanSetting.True);
+        }
+
         /// <summary>The label of the data object's unit right of the combo box.</summary>
         public CaptionLabelOptions UnitSettings
         {

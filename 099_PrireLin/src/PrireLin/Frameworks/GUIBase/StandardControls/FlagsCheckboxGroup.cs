@@ -29,6 +29,18 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         private bool _updating;
         private bool _enabled = true;
         private bool _readOnly;
+        private PrireLin.Components.GUI.NativeControls.BooleanSetting _readOnlyPreset;
+
+        /// <summary>True: the check boxes only show the flags, whether the data object is writable or not.</summary>
+        public PrireLin.Components.GUI.NativeControls.BooleanSetting ReadOnlyPreset
+        {
+            get { return _readOnlyPreset; }
+            set
+            {
+                _readOnlyPreset = value;
+                ControlStateChanged(_enabled, _readOnly);
+            }
+        }
 
         public FlagsCheckboxGroup()
         {
@@ -166,7 +178,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             _readOnly = readOnly;
             foreach (CheckBox box in _boxes)
             {
-                box.Enabled = enabled && !readOnly;
+                box.Enabled = enabled && !readOnly && _readOnlyPreset != PrireLin.Components.GUI.NativeControls.BooleanSetting.True;
             }
         }
     }

@@ -61,6 +61,19 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
             Byte = Integer,
 
+            Short = Integer,
+
+            Integer32 = Integer,
+
+            UInt32 = Integer,
+
+            Enum = Auto,
+
+            LocalizedString = Auto,
+
+            /// <summary>The result of a procedure (an enumeration value), shown by its label.</summary>
+            ProcedureResultValue = Auto,
+
             /// <summary>The same as Auto: the kind is taken from the value.</summary>
             Value = Auto,
 

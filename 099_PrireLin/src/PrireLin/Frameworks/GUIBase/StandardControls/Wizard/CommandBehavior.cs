@@ -16,6 +16,15 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         DoNotCloseOnRunning,
 
         /// <summary>The command has to have succeeded; its data state is checked first.</summary>
-        RequireSuccessPriorCheckDataState
+        RequireSuccessPriorCheckDataState,
+
+        /// <summary>The command is started and the wizard waits until it has ended (then CommandExecutionFinished).</summary>
+        Execute,
+
+        /// <summary>The command is started and the wizard waits until the device has taken it up (then CommandExecutionFinished).</summary>
+        ExecuteAndWaitForBeingIdle,
+
+        /// <summary>The command is only started when its data object can be read; the wizard switches either way.</summary>
+        ExecuteIfCommandReadable
     }
 }

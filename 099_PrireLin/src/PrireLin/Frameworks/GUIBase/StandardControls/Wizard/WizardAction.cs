@@ -20,6 +20,21 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         /// <summary>How the action's command counts when the wizard switches pages.</summary>
         public CommandBehavior CommandExecution { get; set; }
 
+        /// <summary>
+        /// The command started by the action (CommandExecution Execute or ExecuteAndWaitForBeingIdle)
+        /// has finished; a handler may choose the page the wizard goes on to.
+        /// </summary>
+        public event SwitchCommandExecutionFinishedEventHandler CommandExecutionFinished;
+
+        internal void OnCommandExecutionFinished(object sender, SwitchCommandExecutionFinishedEventArgs e)
+        {
+            SwitchCommandExecutionFinishedEventHandler handler = CommandExecutionFinished;
+            if (handler != null)
+            {
+                handler(sender, e);
+            }
+        }
+
         /// <summary>The page the action switches to.</summary>
         public PageSelection SwitchTo { get; set; }
 

@@ -19,6 +19,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
 
         public event ExtActionPageSwitchEventHandler Back;
 
+        /// <summary>
+        /// The connection to the device broke while the page is shown; the wizard then switches as
+        /// its ConnectionBreakAction says unless a handler sets Cancel.
+        /// </summary>
+        public event ExtActionPageSwitchEventHandler ConnectionBreak;
+
         /// <summary>The wizard shows the page.</summary>
         public event PageSwitchEventHandler PageEnter;
 
@@ -83,6 +89,18 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
                 action.Target(Index, OwnerWizard == null ? 0 : OwnerWizard.Pages.Count, back));
             args.CommandExecution = (back ? BackAction : NextAction).CommandExecution;
             args.SessionAction = (back ? BackAction : NextAction).SessionAction;
+            if (handler != null)
+            {
+                handler(this, args);
+            }
+            return args.Cancel ? -1 : args.NewIndex;
+        }
+
+        /// <summary>Asks the ConnectionBreak handlers; the page to go to, or -1 to stay.</summary>
+        internal int OnConnectionBreak(int newIndex)
+        {
+            ExtActionPageSwitchEventArgs args = new ExtActionPageSwitchEventArgs(this, Index, newIndex);
+            ExtActionPageSwitchEventHandler handler = ConnectionBreak;
             if (handler != null)
             {
                 handler(this, args);
