@@ -19,8 +19,31 @@ namespace PrireLin.Frameworks.GUIBase
         /// </summary>
         void ShowCustomDialog(CustomManagedDialogTemplate dialog, CustomDialogClosedEventHandler closed);
 
+        /// <summary>Shows the message box over the GUI; closed (may be null) hears how it was closed.</summary>
         DialogResult ShowFdtMessageBox(LocalizedString caption, LocalizedString text, MessageBoxIcon icon,
-                                       MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, string helpKeyword);
+                                       MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, DialogClosedEventHandler closed);
+
+        void ShowFdtMessageBoxSure(LocalizedString caption, LocalizedString text, MessageBoxIcon icon,
+                                   MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton);
+
+        DialogResult ShowFdtMessageBox(LocalizedString caption, LocalizedString text, MessageBoxIcon icon,
+                                       MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton);
+
+        /// <summary>Shows an error message (OK) over the GUI.</summary>
+        void ShowFdtErrorMessage(LocalizedString caption, LocalizedString text);
+
+        /// <summary>Shows an error message (OK) over the GUI; closed (may be null) hears when it was closed.</summary>
+        void ShowFdtErrorMessage(LocalizedString caption, LocalizedString text, DialogClosedEventHandler closed);
+
+        /// <summary>Whether the GUI may show modal dialogs (the host may forbid them).</summary>
+        bool ModalDialogsAllowed { get; }
+
+        event System.EventHandler ModalDialogsAllowedChanged;
+
+        /// <summary>Shows the tooltip's text over the GUI until HideTooltip.</summary>
+        void ShowTooltip(PrireLin.Components.GUI.NativeControls.AdvancedTooltip.TooltipTemplate template);
+
+        void HideTooltip(PrireLin.Components.GUI.NativeControls.AdvancedTooltip.TooltipTemplate template);
 
         /// <summary>
         /// Makes sure the session holds no unapplied changes before an action that needs the applied

@@ -1,3 +1,4 @@
+using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
 
 namespace PrireLin.Frameworks.GUIBase
@@ -5,9 +6,25 @@ namespace PrireLin.Frameworks.GUIBase
     /// <summary>
     /// The state of the data object a control or adapter shows: whether its value has arrived,
     /// whether that value is of the data object's type, and the kind of control it is shown in.
+    /// A control that reads its data object's flags itself hands them to DataObjectFlags and hears
+    /// the parameter state (applicable, writable) and data state that follow from them.
     /// </summary>
     public class ParameterStateImplementation
     {
+        private IDataObjectFlagsValue _dataObjectFlags;
+
+        public ParameterStateImplementation()
+        {
+        }
+
+        /// <summary>The state of the data shown by owner.</summary>
+        public ParameterStateImplementation(IManagedDataControl owner)
+        {
+            Owner = owner;
+        }
+
+        public IManagedDataControl Owner { get; private set; }
+
         public bool IsInitialized { get; set; }
 
         public bool IsDataTypeCompliant { get; set; }
@@ -15,5 +32,44 @@ namespace PrireLin.Frameworks.GUIBase
         public ParameterControlType ParameterControl { get; set; }
 
         public bool IgnoreUserCapabilityLock { get; set; }
+
+        /// <summary>The information manager of the owner's GUI.</summary>
+        public IInformationManager InformationManager { get; set; }
+
+        /// <summary>The user changed the data (its data state is Modified until the flags say otherwise anew).</summary>
+        public bool IsModified { get; set; }
+
+        /// <summary>Raised when the data state that follows from the flags changed.</summary>
+        public event DataStateChangedEventHandler DataStateChanged;
+
+        /// <summary>Raised when the data object's flags arrived (whether it is applicable and writable).</summary>
+        public event ParameterStateChangedEventHandler ParameterStateChanged;
+
+        /// <summary>
+        /// The flags of the data object: they give the parameter state (ParameterStateChanged) and
+        /// the data state (Modified while the user changed the data, else UpdatedOk).
+        /// </summary>
+        public IDataObjectFlagsValue DataObjectFlags
+        {
+            get { return _dataObjectFlags; }
+            set
+            {
+                _dataObjectFlags = value;
+                if (value == null)
+                {
+                    return;
+                }
+                ParameterStateChangedEventHandler parameterState = ParameterStateChanged;
+                if (parameterState != null)
+                {
+                    parameterState(Owner ?? (object)this, new ParameterStateChangedEventArgs(value.IsApplicable, value.IsDAWritable));
+                }
+                DataStateChangedEventHandler dataState = DataStateChanged;
+                if (dataState != null)
+                {
+                    dataState(Owner ?? (object)this, new DataStateChangedEventArgs(IsModified ? DataState.Modified : DataState.UpdatedOk));
+                }
+            }
+        }
     }
 }

@@ -117,13 +117,79 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         public DialogResult ShowFdtMessageBox(LocalizedString caption, LocalizedString text, MessageBoxIcon icon,
-                                              MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, string helpKeyword)
+                                              MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, DialogClosedEventHandler closed)
         {
             IResourceManager resourceManager = ControlManager == null ? null : ControlManager.ResourceManager;
             string textString = resourceManager != null ? resourceManager.GetString(text) : text.ToString();
             string captionString = resourceManager != null ? resourceManager.GetString(caption) : caption.ToString();
             IWin32Window owner = _owner == null ? null : _owner.FindForm();
-            return MessageBox.Show(owner, textString, captionString, buttons, icon, defaultButton);
+            DialogResult result = MessageBox.Show(owner, textString, captionString, buttons, icon, defaultButton);
+            if (closed != null)
+            {
+                closed(this, new DialogClosedEventArgs(result));
+            }
+            return result;
+        }
+
+        public DialogResult ShowFdtMessageBox(LocalizedString caption, LocalizedString text, MessageBoxIcon icon,
+                                              MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton)
+        {
+            return ShowFdtMessageBox(caption, text, icon, buttons, defaultButton, null);
+        }
+
+        public void ShowFdtErrorMessage(LocalizedString caption, LocalizedString text)
+        {
+            ShowFdtErrorMessage(caption, text, null);
+        }
+
+        public void ShowFdtErrorMessage(LocalizedString caption, LocalizedString text, DialogClosedEventHandler closed)
+        {
+            ShowFdtMessageBox(caption, text, MessageBoxIcon.Error, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, closed);
+        }
+
+        /// <summary>Whether the GUI may show modal dialogs; a change is told through ModalDialogsAllowedChanged.</summary>
+        public bool ModalDialogsAllowed
+        {
+            get { return _modalDialogsAllowed; }
+            set
+            {
+                bool changed = value != _modalDialogsAllowed;
+                _modalDialogsAllowed = value;
+                EventHandler handler = ModalDialogsAllowedChanged;
+                if (changed && handler != null)
+                {
+                    handler(this, EventArgs.Empty);
+                }
+            }
+        }
+
+        private bool _modalDialogsAllowed = true;
+
+        public event EventHandler ModalDialogsAllowedChanged;
+
+        private readonly ToolTip _tooltip = new ToolTip();
+        private PrireLin.Components.GUI.NativeControls.AdvancedTooltip.TooltipTemplate _shownTooltip;
+
+        /// <summary>Shows the template's text as a tooltip at the GUI until it is hidden.</summary>
+        public void ShowTooltip(PrireLin.Components.GUI.NativeControls.AdvancedTooltip.TooltipTemplate template)
+        {
+            if (_owner == null || template == null)
+            {
+                return;
+            }
+            _shownTooltip = template;
+            _tooltip.Show(template.Text ?? string.Empty, _owner);
+        }
+
+        /// <summary>Hides the tooltip, if it is the one shown.</summary>
+        public void HideTooltip(PrireLin.Components.GUI.NativeControls.AdvancedTooltip.TooltipTemplate template)
+        {
+            if (_owner == null || template == null || template != _shownTooltip)
+            {
+                return;
+            }
+            _shownTooltip = null;
+            _tooltip.Hide(_owner);
         }
 
         /// <summary>
@@ -133,11 +199,13 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public void ShowFdtMessageBoxSure(LocalizedString caption, LocalizedString text, MessageBoxIcon icon,
                                           MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, DialogClosedEventHandler closed)
         {
-            DialogResult result = ShowFdtMessageBox(caption, text, icon, buttons, defaultButton, null);
-            if (closed != null)
-            {
-                closed(this, new DialogClosedEventArgs(result));
-            }
+            ShowFdtMessageBox(caption, text, icon, buttons, defaultButton, closed);
+        }
+
+        public void ShowFdtMessageBoxSure(LocalizedString caption, LocalizedString text, MessageBoxIcon icon,
+                                          MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton)
+        {
+            ShowFdtMessageBox(caption, text, icon, buttons, defaultButton, null);
         }
 
         public void EnsureUnmodifiedSessionOnViewSwitch(SequenceResultDelegate done)

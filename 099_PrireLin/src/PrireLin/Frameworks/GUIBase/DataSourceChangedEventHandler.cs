@@ -1,0 +1,4 @@
+namespace PrireLin.Frameworks.GUIBase
+{
+    public delegate void DataSourceChangedEventHandler(object sender, DataSourceChangedEventArgs e);
+}
