@@ -45,6 +45,11 @@ namespace PrireLin.DataTypes
 		Enabled = Inactive,
 
 		/// <summary>The command has ended successfully (as Success).</summary>
-		Done = Success
+		Done = Success,
+
+		/// <summary>Names of Success, Canceled and Start that the controls' command handling uses.</summary>
+		Completed = Success,
+		Cancelled = Canceled,
+		ExecutionRequest = Start
 	}
 }

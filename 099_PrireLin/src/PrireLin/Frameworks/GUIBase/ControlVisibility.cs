@@ -55,6 +55,8 @@ namespace PrireLin.Frameworks.GUIBase
         Normal = READ_ONLY,
 
         VisibleAndAccessible = READ_ONLY,
+        /// <summary>The same as READ_ONLY: the control stays visible, unavailable (disabled).</summary>
+        DoVisibleDoUnavailable = READ_ONLY,
         /// <summary>The same as READ_ONLY: the control stays visible, deactivated.</summary>
         Deactivated = READ_ONLY,
         /// <summary>The first parameter state sent decides once whether the control shows; later ones change nothing.</summary>

@@ -8,6 +8,8 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
     /// A command data object of the device model for code that has no button for it: it is
     /// enabled while the command is applicable and writable, and ExecuteCommand executes it with
     /// the given arguments. Its data path is resolved against the root path provider.
+    /// ExecuteCommandWhenReady waits until the command can be executed; a completion handler
+    /// hears how the command ended. EnabledPreset False disables the command whatever its flags say.
     /// </summary>
     public class CommandAdapter : IManageableControl
     {
@@ -19,6 +21,17 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
         private ECommandState _commandState = ECommandState.Inactive;
         private string[] _arguments = new string[0];
         private readonly ParameterStateImplementation _parameterState = new ParameterStateImplementation();
+        private PrireLin.Components.GUI.NativeControls.BooleanSetting _enabledPreset;
+        private CommandExecutionFinishedDelegate _commandComplete;
+        private string[] _pendingArguments;
+        private bool _running;
+
+        /// <summary>The ids under which CommandPropertyChanged tells of the command's label and help.</summary>
+        public enum AdapterSubscriptionId
+        {
+            Text = BaseControls.ParameterControlBase.LabelSubscriptionId,
+            Help = BaseControls.ParameterControlBase.HelpSubscriptionId
+        }
 
         public event CommandStateChangedEventHandler CommandStateChanged;
 
@@ -32,6 +45,29 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
         {
             _dataPath = dataPath;
             _rootPathProvider = rootPathProvider;
+        }
+
+        /// <summary>A command at a data path of its own (not under a root path provider).</summary>
+        public CommandAdapter(DataPath dataPath)
+            : this(dataPath, null)
+        {
+        }
+
+        /// <summary>False disables the command (IsEnabled) whatever its flags say; any other value leaves it to them.</summary>
+        public PrireLin.Components.GUI.NativeControls.BooleanSetting EnabledPreset
+        {
+            get { return _enabledPreset; }
+            set
+            {
+                bool enabled = IsEnabled;
+                _enabledPreset = value;
+                CommandStateChangedEventHandler handler = CommandStateChanged;
+                if (handler != null && enabled != IsEnabled)
+                {
+                    handler(this, new CommandStateChangedEventArgs(_visible, IsEnabled, IsBusy));
+                }
+                ExecutePending();
+            }
         }
 
         public DataPath FullDataPath
@@ -48,7 +84,7 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
 
         public bool IsEnabled
         {
-            get { return _enabled; }
+            get { return _enabled && _enabledPreset != PrireLin.Components.GUI.NativeControls.BooleanSetting.False; }
         }
 
         public bool IsVisible
@@ -109,8 +145,23 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
             CommandStateChangedEventHandler handler = CommandStateChanged;
             if (handler != null && (visible != _visible || enabled != _enabled || state != _commandState))
             {
-                handler(this, new CommandStateChangedEventArgs(_visible, _enabled, IsBusy));
+                handler(this, new CommandStateChangedEventArgs(_visible, IsEnabled, IsBusy));
             }
+            if (IsBusy)
+            {
+                _running = true;
+            }
+            else if (_running && (_commandState == ECommandState.Success || _commandState == ECommandState.Error || _commandState == ECommandState.Canceled))
+            {
+                _running = false;
+                CommandExecutionFinishedDelegate done = _commandComplete;
+                _commandComplete = null;
+                if (done != null)
+                {
+                    done(_commandState, _arguments);
+                }
+            }
+            ExecutePending();
         }
 
         private bool IsBusy
@@ -118,12 +169,51 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
             get { return _commandState == ECommandState.Start || _commandState == ECommandState.Active; }
         }
 
-        public void ExecuteCommand(string[] args)
+        /// <summary>Starts the command with the arguments; false if the adapter is not connected yet.</summary>
+        public bool ExecuteCommand(params string[] args)
         {
-            if (_controlManager != null)
+            if (_controlManager == null)
             {
-                _controlManager.Write(FullDataPath, new CommandValue(ECommandState.Start, args));
+                return false;
             }
+            _running = false;
+            _controlManager.Write(FullDataPath, new CommandValue(ECommandState.Start, args));
+            return true;
+        }
+
+        /// <summary>Starts the command; done hears how it ended (its state and result messages).</summary>
+        public bool ExecuteCommand(CommandExecutionFinishedDelegate done, params string[] args)
+        {
+            _commandComplete = done;
+            return ExecuteCommand(args);
+        }
+
+        /// <summary>
+        /// Starts the command as soon as it is connected, enabled and not running; done hears how it ended.
+        /// </summary>
+        public void ExecuteCommandWhenReady(CommandExecutionFinishedDelegate done, params string[] args)
+        {
+            _commandComplete = done;
+            _pendingArguments = args ?? new string[0];
+            ExecutePending();
+        }
+
+        /// <summary>The completion handler given last is not called any more.</summary>
+        public void ResetCommandCompleteHandler()
+        {
+            _commandComplete = null;
+            _pendingArguments = null;
+        }
+
+        private void ExecutePending()
+        {
+            if (_pendingArguments == null || _controlManager == null || !IsEnabled || IsBusy)
+            {
+                return;
+            }
+            string[] args = _pendingArguments;
+            _pendingArguments = null;
+            ExecuteCommand(args);
         }
     }
 }

@@ -7,9 +7,11 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 {
     /// <summary>
     /// A standard control's frame for any control put into it (such as a grid): a caption label
-    /// (LabelSettings) on the left, the control beside it, aligned by LineAlignment.
+    /// (LabelSettings) on the left, the control beside it, aligned by LineAlignment. The controls
+    /// in it may resolve their data paths against it (its own path under its root path provider;
+    /// none while DataPathValid is false) and sum up their data states in it.
     /// </summary>
-    public class StandardControlTemplate : UserControl, ISupportInitialize
+    public class StandardControlTemplate : UserControl, ISupportInitialize, IDataPathProvider, IDataStateProvider
     {
         private bool _autoHide;
 
@@ -48,8 +50,32 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
         public VerticalAlignment LineAlignment { get; set; }
 
-        /// <summary>The control whose resource manager gives the caption's texts.</summary>
-        public Control ResourceManagerProvider { get; set; }
+        /// <summary>The control or component whose resource manager gives the caption's texts.</summary>
+        public IComponent ResourceManagerProvider { get; set; }
+
+        public DataPath DataPath { get; set; }
+
+        public bool DataPathValid { get; set; }
+
+        public IDataPathProvider RootPathProvider { get; set; }
+
+        [Browsable(false)]
+        public DataPath FullDataPath
+        {
+            get
+            {
+                if (!DataPathValid)
+                {
+                    return null;
+                }
+                DataPath root = RootPathProvider == null ? null : RootPathProvider.FullDataPath;
+                if (DataPath == null)
+                {
+                    return root;
+                }
+                return (root ?? new DataPath(string.Empty)).Append(DataPath);
+            }
+        }
 
         public override string Text
         {

@@ -13,6 +13,16 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Components
 
         public event EventHandler Initialize;
 
+        public ResourceManagerProvider()
+        {
+        }
+
+        /// <summary>A provider that belongs to the container (disposed with it).</summary>
+        public ResourceManagerProvider(IContainer container)
+        {
+            container.Add(this);
+        }
+
         public IResourceManager ResourceManager
         {
             get { return _resourceManager; }
