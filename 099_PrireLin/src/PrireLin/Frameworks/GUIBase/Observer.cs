@@ -83,6 +83,12 @@ namespace PrireLin.Frameworks.GUIBase
             get { return _subscriptions; }
         }
 
+        /// <summary>The subscription under the client reference, or null if there is none.</summary>
+        public ObserverSubscription this[int clientReference]
+        {
+            get { return _subscriptions.ContainsKey(clientReference) ? new ObserverSubscription(this, clientReference) : null; }
+        }
+
         /// <summary>The number of subscriptions.</summary>
         public int SubscriptionCount
         {

@@ -404,6 +404,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 ((ActionArea)control).Connect(this);
             }
+            else if (control is DataTypeAdapters.DataTypeAdapterBaseBase)
+            {
+                ((DataTypeAdapters.DataTypeAdapterBaseBase)control).Initialize(this, ResourceManager);
+            }
             else if (control is ParameterControlBase)
             {
                 ((ParameterControlBase)control).Connect(this);

@@ -37,6 +37,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private bool _applicable = true;
         private bool _writable = true;
         private bool _stateReceived;
+        private SubscriptionData _lastValue;
+
+        /// <summary>The GUI's data manager (once connected), for writes and observers of the control's own.</summary>
+        protected IDataManager dataManager;
         private bool _creationVisibilityApplied;
         private BooleanSetting _visiblePreset;
         private string _caption = string.Empty;
@@ -312,6 +316,26 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
+        /// <summary>The user entered the control (e.g. its inner control got the focus): the control raises Enter.</summary>
+        protected virtual void OnControlEnter(object sender, EventArgs e)
+        {
+            OnEnter(e);
+        }
+
+        /// <summary>Return writes what was entered; Escape shows the data object's value again.</summary>
+        protected virtual void OnControlKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                WriteValue();
+            }
+            else if (e.KeyCode == Keys.Escape && _lastValue != null)
+            {
+                bool validationParameterChanged;
+                ObserverValueChanged(_lastValue, out validationParameterChanged);
+            }
+        }
+
         /// <summary>The user left the control: what was entered is written.</summary>
         protected virtual void OnControlLeave(object sender, EventArgs e)
         {
@@ -337,6 +361,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public virtual void Connect(IControlManager controlManager)
         {
             _controlManager = controlManager;
+            dataManager = controlManager as IDataManager;
             interactionManager = controlManager.InteractionManager;
             if (controlManager.ResourceManager != null)
             {
@@ -363,6 +388,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         private void ObserverPublished(SubscriptionData data)
         {
+            if (data.ClientReference == ValueSubscriptionId)
+            {
+                _lastValue = data;
+            }
             switch (data.ClientReference)
             {
                 case ValueSubscriptionId:

@@ -11,7 +11,7 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
     /// reference ValueSubscriptionId) and what AddObserver adds, and raises ValueChanged when an
     /// update changed what it shows.
     /// </summary>
-    public abstract class DataTypeAdapterBaseBase : Component, IDataPathProvider
+    public abstract class DataTypeAdapterBaseBase : Component, IDataPathProvider, IManageableControl
     {
         public const int ValueSubscriptionId = int.MinValue + 1;
 
@@ -32,6 +32,12 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
         public IDataPathProvider RootPathProvider { get; set; }
 
         public IDataStateProvider StateSummarizer { get; set; }
+
+        /// <summary>The kind of control the value is shown in (InformationParameter: none, only the code reads it).</summary>
+        public AggregationClasses.ParameterControlType ControlType { get; set; }
+
+        /// <summary>Whether the data object is one of the DTM's own (not a parameter of the device).</summary>
+        public bool VirtualDeviceParameter { get; set; }
 
         public DataPath FullDataPath
         {
