@@ -49,7 +49,9 @@ namespace Briririx.Adm.Controls.Monitoring
 		{
 			None,
 			Commissioning,
-			FWUpdateAndCommissioning
+			FWUpdateAndCommissioning,
+			HideDiagnosticMessages = None,
+			VisibleAllDiagnosticMessages = FWUpdateAndCommissioning
 		}
 
 		[DefaultValue(VisibleDiagnosticMessages.None)]

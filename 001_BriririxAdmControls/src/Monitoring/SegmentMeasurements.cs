@@ -163,7 +163,9 @@ namespace Briririx.Adm.Controls.Monitoring
             Standard,
             Mobile,
             PowerSuppliesOnly,
-            ZenraFen
+            ZenraFen,
+            Monitoring = Standard,
+            Embedded = ZenraFen
         }
 
         #region locals

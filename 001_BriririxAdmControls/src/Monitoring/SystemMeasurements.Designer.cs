@@ -18,7 +18,8 @@ namespace Briririx.Adm.Controls.Monitoring
     public enum Mode
     {
       Standard,
-      Mobile
+      Mobile,
+      Monitoring = Standard
     }
 
     private ParameterSection parameterSectionSystem;

@@ -11,6 +11,9 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The kind a GUI has unless it is told otherwise (as Online).</summary>
         Default = Online,
 
+        /// <summary>As Default.</summary>
+        Standard = Online,
+
         /// <summary>The device application itself (with a device to talk to).</summary>
         Device = Online,
 

@@ -23,6 +23,17 @@ namespace PrireLin.Frameworks.GUIBase
         Custom = Static,
 
         /// <summary>The same as Dynamic: the data object's label is the check box's text.</summary>
-        CheckboxLabel = Dynamic
+        CheckboxLabel = Dynamic,
+
+        /// <summary>The same as Dynamic: the caption is chosen from the data object.</summary>
+        Automatic = Dynamic,
+
+        /// <summary>The same as Dynamic: the data object's label.</summary>
+        ValueLabel = Dynamic,
+
+        /// <summary>The same as Static: a fixed text.</summary>
+        Fixed = Static,
+
+        FixedText = Static
     }
 }

@@ -7,6 +7,10 @@ namespace PrireLin.Frameworks.GUIBase
         And,
 
         /// <summary>One must hold.</summary>
-        Or
+        Or,
+
+        Conjunctive = And,
+
+        Disjunctive = Or
     }
 }

@@ -55,6 +55,8 @@ namespace PrireLin.Frameworks.GUIBase
         Normal = READ_ONLY,
 
         VisibleAndAccessible = READ_ONLY,
+        /// <summary>The same as READ_ONLY: the control is present, disabled while not applicable.</summary>
+        Present = READ_ONLY,
         /// <summary>The same as READ_ONLY: the control stays visible and shows the state.</summary>
         VisibleState = READ_ONLY,
         /// <summary>The same as READ_ONLY: the control stays visible, unavailable (disabled).</summary>

@@ -46,6 +46,9 @@ namespace PrireLin.Frameworks.GUIBase.AggregationClasses
         NonsensicalType,
 
         /// <summary>A bar of a value within value ranges.</summary>
-        ValueRangesBar
+        ValueRangesBar,
+
+        /// <summary>A table of the elements of an array.</summary>
+        ArrayTableControl
     }
 }

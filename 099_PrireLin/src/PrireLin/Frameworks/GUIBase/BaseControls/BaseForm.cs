@@ -125,6 +125,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// </summary>
         private void InitializeControls(IResourceManager resourceManager)
         {
+            guiManager.OnInitializing();
             foreach (Control control in guiManager.ManagedControls)
             {
                 IManagedControlContainer container = control as IManagedControlContainer;

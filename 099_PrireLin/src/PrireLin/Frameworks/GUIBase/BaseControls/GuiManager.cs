@@ -150,6 +150,18 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
+        /// <summary>Raised when the GUI starts to initialize its controls (before Initialized).</summary>
+        public event EventHandler Initializing;
+
+        internal void OnInitializing()
+        {
+            EventHandler handler = Initializing;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
         /// <summary>Raises Initialized (the GUI has been initialized and connected); the session state tells it from now on.</summary>
         internal void OnInitialized()
         {

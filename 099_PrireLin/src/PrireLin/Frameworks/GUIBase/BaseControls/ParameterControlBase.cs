@@ -193,6 +193,13 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             get { return VerticalAlignment.Middle; }
         }
 
+        /// <summary>Whether the data object's parameter state lets the control show it (it is applicable).</summary>
+        [Browsable(false)]
+        public bool ParameterVisible
+        {
+            get { return _applicable; }
+        }
+
         /// <summary>Where the control's value is taken from (the GUI's session unless said otherwise).</summary>
         public DataSourcePreset DataSourcePreset { get; set; }
 

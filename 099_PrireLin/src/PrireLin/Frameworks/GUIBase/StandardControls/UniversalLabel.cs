@@ -74,6 +74,19 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             /// <summary>The result of a procedure (an enumeration value), shown by its label.</summary>
             ProcedureResultValue = Auto,
 
+            Default = Auto,
+
+            Double = Float,
+
+            /// <summary>A real value of a unit that changes with it (as Float).</summary>
+            RealDynamicUnit = Float,
+
+            /// <summary>An enumeration value of a generic method, shown by its label.</summary>
+            GenMethodEnum = Auto,
+
+            /// <summary>A word value shown by the text mapped to it (its label).</summary>
+            WordValueWithMappedText = Auto,
+
             /// <summary>The same as Auto: the kind is taken from the value.</summary>
             Value = Auto,
 
@@ -119,10 +132,26 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             get { return _labelOptions; }
         }
 
+        /// <summary>Raised when the text the label shows changed.</summary>
+        public event System.EventHandler ValueChanged;
+
         public override object Value
         {
             get { return _label.Text; }
-            set { _label.Text = value == null ? string.Empty : value.ToString(); }
+            set
+            {
+                string text = value == null ? string.Empty : value.ToString();
+                if (text == _label.Text)
+                {
+                    return;
+                }
+                _label.Text = text;
+                System.EventHandler handler = ValueChanged;
+                if (handler != null)
+                {
+                    handler(this, System.EventArgs.Empty);
+                }
+            }
         }
 
         protected override Control GetEditControl()

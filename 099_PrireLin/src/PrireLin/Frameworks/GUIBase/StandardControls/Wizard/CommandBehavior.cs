@@ -25,6 +25,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         ExecuteAndWaitForBeingIdle,
 
         /// <summary>The command is only started when its data object can be read; the wizard switches either way.</summary>
-        ExecuteIfCommandReadable
+        ExecuteIfCommandReadable,
+
+        /// <summary>The command is started and the wizard switches at once, without waiting for it.</summary>
+        ExecuteAsync
     }
 }

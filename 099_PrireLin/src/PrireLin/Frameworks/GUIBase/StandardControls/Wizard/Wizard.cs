@@ -344,7 +344,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
                 }
             }
             if (writeCommand && action.CommandDataPath != null && _controlManager != null
-                && (action.SessionAction == SessionAction.ExecuteCommand || action.SessionAction == SessionAction.None
+                && (action.SessionAction == SessionAction.ExecuteCommand || action.CommandExecution == CommandBehavior.ExecuteAsync || action.SessionAction == SessionAction.None
                     || action.SessionAction == SessionAction.IndicateIsRunning))
             {
                 _controlManager.Write(action.CommandDataPath, new CommandValue(ECommandState.Start));
