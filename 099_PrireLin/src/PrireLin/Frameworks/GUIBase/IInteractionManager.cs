@@ -40,6 +40,9 @@ namespace PrireLin.Frameworks.GUIBase
 
         event System.EventHandler ModalDialogsAllowedChanged;
 
+        /// <summary>Runs the default action of the GUI's action area (as if its default button was pressed); false if there is none.</summary>
+        bool ExecuteDefaultAction();
+
         /// <summary>Shows the tooltip's text over the GUI until HideTooltip.</summary>
         void ShowTooltip(PrireLin.Components.GUI.NativeControls.AdvancedTooltip.TooltipTemplate template);
 

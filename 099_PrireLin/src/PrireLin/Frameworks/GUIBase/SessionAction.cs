@@ -39,6 +39,18 @@ namespace PrireLin.Frameworks.GUIBase
         Start = Enter,
 
         /// <summary>The action may go on; nothing is done to the session (as None).</summary>
-        Allowed = None
+        Allowed = None,
+
+        /// <summary>The OK of an action area: the changes are taken over and the GUI closes (as ApplyAndClose).</summary>
+        Ok = ApplyAndClose,
+
+        /// <summary>As Ok.</summary>
+        Yes = ApplyAndClose,
+
+        /// <summary>The changes are taken over into the dataset (as Apply).</summary>
+        Save = Apply,
+
+        /// <summary>As Save.</summary>
+        Update = Apply
     }
 }

@@ -62,6 +62,9 @@ namespace PrireLin.Frameworks.GUIBase
         DataForGUI = Initialized | DataAccessStarted,
 
         /// <summary>The GUI only shows the data (no changes).</summary>
-        MaskView = 0x100000
+        MaskView = 0x100000,
+
+        /// <summary>A value of the session was checked and found questionable (a warning, not an error).</summary>
+        Warnings = 0x200000
     }
 }

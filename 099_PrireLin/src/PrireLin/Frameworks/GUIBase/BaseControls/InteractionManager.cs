@@ -167,6 +167,14 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public event EventHandler ModalDialogsAllowedChanged;
 
+        /// <summary>The action area of the GUI (it makes itself known when it is connected).</summary>
+        internal StandardControls.ActionArea ActionArea { get; set; }
+
+        public bool ExecuteDefaultAction()
+        {
+            return ActionArea != null && ActionArea.PerformDefaultAction();
+        }
+
         private readonly ToolTip _tooltip = new ToolTip();
         private PrireLin.Components.GUI.NativeControls.AdvancedTooltip.TooltipTemplate _shownTooltip;
 

@@ -106,6 +106,94 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         public void Connect(IControlManager controlManager)
         {
             _guiManager = controlManager as GuiManager;
+            InteractionManager interactionManager = controlManager.InteractionManager as InteractionManager;
+            if (interactionManager != null)
+            {
+                interactionManager.ActionArea = this;
+            }
+        }
+
+        /// <summary>
+        /// The button Enter presses in the GUI's window (its AcceptButton): Ok (or Yes, ApplyAndClose)
+        /// the OK button, Apply (Save, Update) the Apply button, Cancel the Cancel button, CloseSession
+        /// the Close button.
+        /// </summary>
+        public SessionAction DefaultButton
+        {
+            get { return _defaultButton; }
+            set
+            {
+                _defaultButton = value;
+                SetAcceptButton();
+            }
+        }
+
+        private SessionAction _defaultButton = SessionAction.None;
+
+        private Button DefaultButtonControl
+        {
+            get
+            {
+                switch (_defaultButton)
+                {
+                    case SessionAction.ApplyAndClose:
+                        return _buttonOk;
+                    case SessionAction.Apply:
+                        return _buttonApply;
+                    case SessionAction.Cancel:
+                    case SessionAction.CancelAndClose:
+                        return _buttonCancel;
+                    case SessionAction.CloseSession:
+                        return _buttonClose;
+                    default:
+                        return null;
+                }
+            }
+        }
+
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            SetAcceptButton();
+        }
+
+        private ButtonSet ButtonOf(Button button)
+        {
+            return button == _buttonOk ? ButtonSet.Ok : button == _buttonApply ? ButtonSet.Apply
+                 : button == _buttonCancel ? ButtonSet.Cancel : ButtonSet.Close;
+        }
+
+        private void SetAcceptButton()
+        {
+            Form form = FindForm();
+            Button button = DefaultButtonControl;
+            if (form != null && button != null)
+            {
+                form.AcceptButton = button;
+            }
+        }
+
+        /// <summary>Does what the default button does if it is shown and enabled; false if there is none.</summary>
+        public bool PerformDefaultAction()
+        {
+            Button button = DefaultButtonControl;
+            if (button == null || (_buttonSet & ButtonOf(button)) == 0 || !button.Enabled)
+            {
+                return false;
+            }
+            if (button == _buttonApply || button == _buttonOk)
+            {
+                Commit();
+            }
+            else if (button == _buttonCancel)
+            {
+                Rollback();
+            }
+            if (button != _buttonApply)
+            {
+                CloseGui();
+            }
+            return true;
         }
 
         private void Commit()
