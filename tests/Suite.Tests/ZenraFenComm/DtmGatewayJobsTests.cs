@@ -151,7 +151,7 @@ namespace Suite.Tests.ZenraFenComm
                 Until(() => addresses.Items.Cast<object>().Any(i => Convert.ToString(i).Contains(gateway.Address.ToString())), "the IP address list lacks the gateway");
                 // as a double click on the gateway's row: its IP address goes into the dataset
                 object select = list.GetType().GetField("selectDeviceCommandObject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
-                select.GetType().GetMethod("ExecuteCommand").Invoke(select, new object[] { new[] { row.Tag.ToString() } });
+                select.GetType().GetMethod("ExecuteCommand", new[] { typeof(string[]) }).Invoke(select, new object[] { new[] { row.Tag.ToString() } });
                 Until(() => addresses.Text.Contains(gateway.Address.ToString()), "the gateway is not chosen");
                 // Apply: the choice goes from the GUI's session into the dataset
                 Field<Button>(Field<ActionArea>(shown, "actionArea"), "_buttonApply").PerformClick();

@@ -32,6 +32,9 @@ namespace PrireLin.Frameworks.GUIBase
         ClientConfiguration,
 
         /// <summary>A GUI of its own window, outside a frame application.</summary>
-        Standalone
+        Standalone,
+
+        /// <summary>As Standalone: a GUI shown as a form of its own.</summary>
+        StandardForm = Standalone
     }
 }

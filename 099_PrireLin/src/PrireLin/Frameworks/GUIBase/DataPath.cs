@@ -28,7 +28,7 @@ namespace PrireLin.Frameworks.GUIBase
             _names = string.IsNullOrEmpty(path) ? new string[0] : path.Split('.');
         }
 
-        private DataPath(string[] names)
+        public DataPath(string[] names)
         {
             _names = names;
         }
@@ -96,6 +96,12 @@ namespace PrireLin.Frameworks.GUIBase
         public DataPath GetResolvedPath()
         {
             return Empty.Append(this);
+        }
+
+        /// <summary>The path as the data access service names a data object.</summary>
+        public BrinoLin.BasicDataTypes.DataObjectReferenceValue GetDataObjectReferenceValue()
+        {
+            return new BrinoLin.BasicDataTypes.DataObjectReferenceValue(ToString());
         }
 
         public override string ToString()

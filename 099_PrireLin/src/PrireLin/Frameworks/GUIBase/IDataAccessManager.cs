@@ -8,5 +8,8 @@ namespace PrireLin.Frameworks.GUIBase
     {
         /// <summary>Reads the data object at the path; done gets the value under clientReference.</summary>
         void Read(int clientReference, DataPath dataPath, ReadCompleteNotificationDelegate done);
+
+        /// <summary>Reads the data objects in one request; done gets their values under the references' client references.</summary>
+        void Read(BrinoLin.Services.Application.DataAccess.DataReference[] dataReferences, ReadCompleteNotificationDelegate done);
     }
 }

@@ -364,6 +364,18 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 new DataReference[] { new DataReference(new DataObjectReferenceValue(dataPath.ToString()), clientReference) });
         }
 
+        public void Read(DataReference[] dataReferences, ReadCompleteNotificationDelegate done)
+        {
+            if (_dataAccessServer == null)
+            {
+                Log.Error(this, "Read of " + dataReferences.Length + " data objects while the GUI is not connected");
+                return;
+            }
+            int requestId = ++_requestId;
+            _pendingReads[requestId] = done;
+            _dataAccessServer.ReadDataObjectsRequest(requestId, dataReferences);
+        }
+
         #endregion
 
         #region IControlManager

@@ -87,6 +87,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             /// <summary>A word value shown by the text mapped to it (its label).</summary>
             WordValueWithMappedText = Auto,
 
+            /// <summary>A number of a fieldbus data structure (e.g. a revision or address), shown as an integer.</summary>
+            DS_66_Address = Integer,
+
+            /// <summary>The mode block of a fieldbus block: the labels of its set mode bits.</summary>
+            DS_69_BlockMode = BitEnumeration,
+
             /// <summary>The same as Auto: the kind is taken from the value.</summary>
             Value = Auto,
 
