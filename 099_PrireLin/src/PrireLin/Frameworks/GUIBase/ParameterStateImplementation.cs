@@ -33,6 +33,12 @@ namespace PrireLin.Frameworks.GUIBase
 
         public bool IgnoreUserCapabilityLock { get; set; }
 
+        /// <summary>Whether the data object is applicable (the control shows it enabled).</summary>
+        public bool IsEnabled { get; set; }
+
+        /// <summary>Whether the data object cannot be written.</summary>
+        public bool IsReadOnly { get; set; }
+
         /// <summary>The information manager of the owner's GUI.</summary>
         public IInformationManager InformationManager { get; set; }
 

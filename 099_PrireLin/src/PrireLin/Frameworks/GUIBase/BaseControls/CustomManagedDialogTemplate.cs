@@ -36,6 +36,19 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         {
         }
 
+        /// <summary>Raised when the dialog is about to close; a handler may cancel the close.</summary>
+        public event CancelEventHandler Closing;
+
+        protected override void OnClosing(CancelEventArgs e)
+        {
+            base.OnClosing(e);
+            CancelEventHandler handler = Closing;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
         internal void Release(ReleaseReason reason)
         {
             OnRelease(reason);

@@ -428,6 +428,15 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 ((ActionArea)control).Connect(this);
             }
+            else if (control is StandardControls.Grid.CodiaGrid)
+            {
+                // a grid its container initialized already as a managed data component is left as it is
+                StandardControls.Grid.CodiaGrid grid = (StandardControls.Grid.CodiaGrid)control;
+                if (grid.InteractionManager == null)
+                {
+                    grid.Initialize(this, InteractionManager, this, ResourceManager);
+                }
+            }
             else if (control is DataTypeAdapters.DataTypeAdapterBaseBase)
             {
                 ((DataTypeAdapters.DataTypeAdapterBaseBase)control).Initialize(this, ResourceManager);

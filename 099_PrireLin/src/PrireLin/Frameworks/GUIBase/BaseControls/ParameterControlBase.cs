@@ -468,6 +468,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 captionLabel.Enabled = _applicable;
             }
             bool readOnly = !_writable;
+            parameterState.IsEnabled = _applicable;
+            parameterState.IsReadOnly = readOnly;
             ControlStateChanged(_applicable && !(TreatReadonlyAsDisabled && readOnly), readOnly);
             ParameterStateChangedEventHandler handler = ParameterStateChanged;
             if (handler != null)

@@ -14,7 +14,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
     /// grid subscribes the data of every cell with an adapter (and of cells given one later)
     /// through the data manager.
     /// </summary>
-    public class CodiaGrid : UserControl, ISupportInitialize, IDataPathProvider, IManagedDataComponent
+    public class CodiaGrid : UserControl, ISupportInitialize, IDataPathProvider, IManagedDataComponent, IManageableControl
     {
         private readonly ExtendedGridControl _innerGridControl = new ExtendedGridControl();
         private readonly DataPathProvider _dataPathProvider;
@@ -131,6 +131,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
         }
 
         public IInteractionManager InteractionManager { get; private set; }
+
+        /// <summary>The control that sums up the data states of the grid's cells with others', or null.</summary>
+        public IDataStateProvider StateSummarizer { get; set; }
 
         public IInformationManager InformationManager { get; private set; }
 
