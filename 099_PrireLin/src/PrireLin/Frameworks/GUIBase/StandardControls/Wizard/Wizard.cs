@@ -204,6 +204,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             if (target >= 0 && target < _pages.Count && Run(_connectionBreakAction))
             {
                 _commandObserver = null;
+                _panelButtons.Enabled = true;
                 ShowMessage(null);
                 ShowPage(target);
             }
