@@ -576,6 +576,12 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
+        /// <summary>Discards the session's changes not yet applied (as Rollback).</summary>
+        public void RevertSession()
+        {
+            Rollback();
+        }
+
         public void Write(int clientReference, DataPath dataPath, CoDIAValue value)
         {
             Write(dataPath, value);

@@ -138,7 +138,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
                     finished(this, new CommandExecutionFinishedEventArgs(command.State, command.Arguments));
                 }
             }
-            if (updateEvent.ClientReference == LabelSubscriptionId)
+            if (updateEvent.ClientReference == LabelSubscriptionId && _buttonOptions.Text != CaptionStyle.Static)
             {
                 _button.Text = TextOf(updateEvent.Value);
             }

@@ -17,6 +17,39 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         {
         }
 
+        private CaptionStyle _text;
+        private string _fixedText;
+
+        /// <summary>Where the control's text comes from: Static (Fixed) shows FixedText, Dynamic the data object's label.</summary>
+        public CaptionStyle Text
+        {
+            get { return _text; }
+            set
+            {
+                _text = value;
+                ShowFixedText();
+            }
+        }
+
+        /// <summary>The text shown while Text is Static (Fixed).</summary>
+        public string FixedText
+        {
+            get { return _fixedText; }
+            set
+            {
+                _fixedText = value;
+                ShowFixedText();
+            }
+        }
+
+        private void ShowFixedText()
+        {
+            if (_text == CaptionStyle.Static && Control != null)
+            {
+                Control.Text = _fixedText ?? string.Empty;
+            }
+        }
+
         /// <summary>The control's own Click (e.g. the button of a command button).</summary>
         /// <summary>The number of items the drop-down of a combo box shows.</summary>
         public int MaxDropDownItems
