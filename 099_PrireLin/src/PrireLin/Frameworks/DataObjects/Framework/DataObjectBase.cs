@@ -136,6 +136,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 
 		public bool IsPersistent { get; private set; }
 
+		private bool _fireOnEveryWrite;
+
 		public LocalizedStringValue ErrorHelp { get; set; }
 
 		public bool IsRecord
@@ -374,6 +376,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			DbC.RequireParameterNotNull(this, value);
 			if (Equals(_value, value))
 			{
+				if (_fireOnEveryWrite)
+					FireSubscriber(PublishingReasons.ValueWrite, null);
 				return;
 			}
 			_value = value;
@@ -695,6 +699,15 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		}
 
 		/// <summary>
+		/// Gives the data object its own copy of an attribute of its type's template ("Default",
+		/// "EnumerationList"), so that setting it changes this data object only. Each data object keeps
+		/// its own attributes (DefaultValue ...), so there is nothing to copy.
+		/// </summary>
+		public void CreateInstanceAttribute(string attributeName)
+		{
+		}
+
+		/// <summary>
 		/// Called once the data object is complete (named, its attributes applied), for settings a
 		/// subclass makes on every instance.
 		/// </summary>
@@ -767,6 +780,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			else if (attribute is PersistentAttribute)
 			{
 				IsPersistent = true;
+			}
+			else if (attribute is FireEventOnEveryWriteAccessAttribute)
+			{
+				_fireOnEveryWrite = true;
 			}
 			else if (attribute is ConstantDeviceFilterAttribute)
 			{
