@@ -30,6 +30,27 @@ namespace PrireLin.Frameworks.GUIBase
         ApplyAndClose,
 
         /// <summary>Discards the session's changes and closes the GUI's session.</summary>
-        CancelAndClose
+        CancelAndClose,
+
+        /// <summary>The session enters its working state (it runs from now on).</summary>
+        Enter,
+
+        /// <summary>Opens the session the following steps run in (as Enter).</summary>
+        Start = Enter,
+
+        /// <summary>The action may go on; nothing is done to the session (as None).</summary>
+        Allowed = None,
+
+        /// <summary>The OK of an action area: the changes are taken over and the GUI closes (as ApplyAndClose).</summary>
+        Ok = ApplyAndClose,
+
+        /// <summary>As Ok.</summary>
+        Yes = ApplyAndClose,
+
+        /// <summary>The changes are taken over into the dataset (as Apply).</summary>
+        Save = Apply,
+
+        /// <summary>As Save.</summary>
+        Update = Apply
     }
 }
