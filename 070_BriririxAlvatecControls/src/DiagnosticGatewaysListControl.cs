@@ -11,7 +11,6 @@ using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Components.GUI.Xceed;
 using Xceed.Grid;
-using Xceed.Utils.Collections;
 using Briririx.DataTypes;
 using Briririx.DataTypes.ALVATECTopology;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;

@@ -6,7 +6,6 @@ using PrireLin.Frameworks.GUIBase.AggregationClasses;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Components.GUI.NativeControls;
 using BrinoLin.Services.Application.DataAccess;
-using CoDIA.DataBusiness.Application;
 using BrinoLin.BasicDataTypes;
 using Briririx.DataTypes;
 

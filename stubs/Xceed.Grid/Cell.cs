@@ -13,6 +13,72 @@ namespace Xceed.Grid
         /// <summary>Raised when the cell is clicked.</summary>
         public event EventHandler Click;
 
+        /// <summary>Raised when the cell is about to be edited (a handler may cancel it).</summary>
+        public event EnteringEditEventHandler EnteringEdit;
+
+        private bool? _readOnly;
+
+        /// <summary>Raised when a mouse button goes down on the cell.</summary>
+        public event System.Windows.Forms.MouseEventHandler MouseDown;
+
+        /// <summary>Raised when a mouse button comes up on the cell.</summary>
+        public event System.Windows.Forms.MouseEventHandler MouseUp;
+
+        /// <summary>Raised when the mouse moves over the cell.</summary>
+        public event System.Windows.Forms.MouseEventHandler MouseMove;
+
+        /// <summary>Raised when something is dragged over the cell (AllowDrop only).</summary>
+        public event System.Windows.Forms.DragEventHandler DragOver;
+
+        /// <summary>Raised when a key comes up while the cell is current.</summary>
+        public event System.Windows.Forms.KeyEventHandler KeyUp;
+
+        public object Tag { get; set; }
+
+        /// <summary>The name accessibility tools give the cell.</summary>
+        public string AccessibleName { get; set; }
+
+        /// <summary>Whether the cell takes what is dropped on it.</summary>
+        public bool AllowDrop { get; set; }
+
+        /// <summary>Whether the cell can become the current cell.</summary>
+        public bool CanBeCurrent { get; set; } = true;
+
+        public HorizontalAlignment HorizontalAlignment { get; set; }
+
+        public VerticalAlignment VerticalAlignment { get; set; }
+
+        /// <summary>Whether the cell is not edited: set on the cell, else its column's.</summary>
+        public bool ReadOnly
+        {
+            get
+            {
+                if (_readOnly.HasValue)
+                {
+                    return _readOnly.Value;
+                }
+                Column column = ParentColumn;
+                return column != null && column.ReadOnly;
+            }
+            set { _readOnly = value; }
+        }
+
+        /// <summary>The cell follows its column's ReadOnly again.</summary>
+        public void ResetReadOnly()
+        {
+            _readOnly = null;
+        }
+
+        /// <summary>The column of the cell's grid with the cell's field name, or null.</summary>
+        public Column ParentColumn
+        {
+            get
+            {
+                GridControl grid = ParentRow == null || ParentRow.Owner == null ? null : ParentRow.Owner.Grid;
+                return grid == null ? null : grid.Columns[FieldName];
+            }
+        }
+
         public string FieldName { get; private set; }
 
         public CellRow ParentRow { get; internal set; }
@@ -39,6 +105,45 @@ namespace Xceed.Grid
         public void Initialize(string fieldName)
         {
             FieldName = fieldName;
+        }
+
+        /// <summary>Starts editing the cell: false when an EnteringEdit handler refused it.</summary>
+        public bool EnterEdit()
+        {
+            EnteringEditEventArgs e = new EnteringEditEventArgs();
+            EnteringEditEventHandler handler = EnteringEdit;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+            return !e.Cancel;
+        }
+
+        internal void RaiseMouse(string kind, System.Windows.Forms.MouseEventArgs e)
+        {
+            System.Windows.Forms.MouseEventHandler handler = kind == "Down" ? MouseDown : kind == "Up" ? MouseUp : MouseMove;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
+        internal void RaiseDragOver(System.Windows.Forms.DragEventArgs e)
+        {
+            System.Windows.Forms.DragEventHandler handler = DragOver;
+            if (handler != null && AllowDrop)
+            {
+                handler(this, e);
+            }
+        }
+
+        internal void RaiseKeyUp(System.Windows.Forms.KeyEventArgs e)
+        {
+            System.Windows.Forms.KeyEventHandler handler = KeyUp;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
         }
 
         internal void RaiseClick()

@@ -19,6 +19,18 @@ namespace Xceed.Grid
 
         public int Width { get; set; }
 
+        /// <summary>The widest the column may be made (0: no limit).</summary>
+        public int MaxWidth { get; set; }
+
+        /// <summary>The narrowest the column may be made.</summary>
+        public int MinWidth { get; set; }
+
+        /// <summary>Gives the column another type of values.</summary>
+        public void SetDataType(Type dataType)
+        {
+            DataType = dataType;
+        }
+
         /// <summary>Whether the column's cells are not edited.</summary>
         public bool ReadOnly { get; set; }
 

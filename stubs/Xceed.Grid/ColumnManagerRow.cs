@@ -5,5 +5,14 @@ namespace Xceed.Grid
     {
         /// <summary>Whether the row shows the splitter after the fixed columns.</summary>
         public ShowFixedColumnSplitter ShowFixedColumnSplitter { get; set; }
+
+        /// <summary>Whether the columns can be dragged to another place.</summary>
+        public bool AllowColumnReorder { get; set; } = true;
+
+        /// <summary>Whether the columns can be resized by dragging their edges.</summary>
+        public bool AllowColumnResize { get; set; } = true;
+
+        /// <summary>Whether a click on a title sorts the rows by that column.</summary>
+        public bool AllowSort { get; set; } = true;
     }
 }

@@ -6,6 +6,9 @@ namespace Xceed.Grid
     {
         private bool _editing;
 
+        /// <summary>Where the row's cells stand up and down.</summary>
+        public VerticalAlignment VerticalAlignment { get; set; }
+
         public void BeginEdit()
         {
             _editing = true;

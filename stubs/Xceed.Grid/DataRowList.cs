@@ -37,6 +37,12 @@ namespace Xceed.Grid
             return row;
         }
 
+        /// <summary>Takes the row out of the grid.</summary>
+        public void Remove(DataRow row)
+        {
+            _grid.DataRowsInternal.Remove(row);
+        }
+
         public void Clear()
         {
             _grid.DataRowsInternal.Clear();

@@ -1,7 +1,8 @@
 // Stand-in for the Xceed Grid for .NET library (Xceed.Grid.GridControl), which cannot be had here: a
 // plain owner-drawn grid. It shows the column titles, the data rows grouped by the group template's
 // column, and the visible footer text rows; a click makes a data row the current (and selected) row,
-// a double-click on it raises its cell's DoubleClick.
+// a double-click on it raises its cell's DoubleClick; a click on a check box (bool) cell of an editable
+// column ticks or clears it (the first click with SingleClickEdit, else a click in the current row).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -233,6 +234,15 @@ namespace Xceed.Grid
 
         public bool ReadOnly { get; set; }
 
+        /// <summary>Whether the first click on a cell edits it (else the click on a cell of the current row does).</summary>
+        public bool SingleClickEdit { get; set; }
+
+        /// <summary>The colour of the lines between the rows.</summary>
+        public Color GridLineColor { get; set; } = SystemColors.Control;
+
+        /// <summary>How the lines between the rows are drawn.</summary>
+        public System.Drawing.Drawing2D.DashStyle GridLineStyle { get; set; } = System.Drawing.Drawing2D.DashStyle.Solid;
+
         public bool AllowCellNavigation { get; set; }
 
         public SelectionMode SelectionMode { get; set; }
@@ -462,7 +472,8 @@ namespace Xceed.Grid
                     Image image = null;
                     if (row is ColumnManagerRow)
                     {
-                        text = column.Title;
+                        ColumnManagerCell titleCell = ((ColumnManagerRow)row).Cells[column.FieldName] as ColumnManagerCell;
+                        text = titleCell != null && !titleCell.Visible ? string.Empty : column.Title;
                     }
                     else
                     {
@@ -502,6 +513,11 @@ namespace Xceed.Grid
                     }
                     TextRenderer.DrawText(g, text, Font, cellBounds, selected ? SystemColors.HighlightText : ForeColor, flags | alignment);
                     x += width;
+                }
+                using (Pen pen = new Pen(GridLineColor))
+                {
+                    pen.DashStyle = GridLineStyle;
+                    g.DrawLine(pen, bounds.Left, bounds.Bottom - 1, bounds.Right, bounds.Bottom - 1);
                 }
             }
             if (_borderStyle != BorderStyle.None)
@@ -559,20 +575,84 @@ namespace Xceed.Grid
             DataRow row = DataRowAt(e.Y);
             if (row != null)
             {
+                bool wasCurrent = _currentRow == row;
                 CurrentRow = row;
                 Column clicked = ColumnAt(e.X);
                 Cell cell = clicked == null ? null : row.Cells[clicked.FieldName];
                 if (cell != null)
                 {
+                    cell.RaiseMouse("Down", e);
                     cell.RaiseClick();
+                    // a check box cell of an editable column is ticked or cleared by a click
+                    if (cell.Value is bool && (SingleClickEdit || wasCurrent) && !ReadOnly && !cell.ReadOnly && cell.EnterEdit())
+                    {
+                        cell.Value = !(bool)cell.Value;
+                    }
                 }
             }
-            else if (RowAt(e.Y) is ColumnManagerRow)
+            else if (RowAt(e.Y) is ColumnManagerRow && ((ColumnManagerRow)RowAt(e.Y)).AllowSort)
             {
                 Column column = ColumnAt(e.X);
                 if (column != null)
                 {
                     SortByColumn(column);
+                }
+            }
+        }
+
+        /// <summary>The data cell under the point, or null.</summary>
+        private Cell CellAt(int x, int y)
+        {
+            DataRow row = DataRowAt(y);
+            Column column = row == null ? null : ColumnAt(x);
+            return column == null ? null : row.Cells[column.FieldName];
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            Cell cell = CellAt(e.X, e.Y);
+            if (cell != null)
+            {
+                cell.RaiseMouse("Up", e);
+            }
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            Cell cell = CellAt(e.X, e.Y);
+            if (cell != null)
+            {
+                cell.RaiseMouse("Move", e);
+            }
+        }
+
+        protected override void OnDragOver(DragEventArgs e)
+        {
+            base.OnDragOver(e);
+            Point point = PointToClient(new Point(e.X, e.Y));
+            Cell cell = CellAt(point.X, point.Y);
+            if (cell != null)
+            {
+                cell.RaiseDragOver(e);
+            }
+        }
+
+        /// <summary>A key let go goes to the first cell of the current row that can be current.</summary>
+        protected override void OnKeyUp(KeyEventArgs e)
+        {
+            base.OnKeyUp(e);
+            CellRow row = _currentRow as CellRow;
+            if (row != null)
+            {
+                foreach (Cell cell in row.Cells)
+                {
+                    if (cell.CanBeCurrent)
+                    {
+                        cell.RaiseKeyUp(e);
+                        break;
+                    }
                 }
             }
         }

@@ -4,5 +4,7 @@ namespace Xceed.Grid
 {
     public class GroupByRow : Row
     {
+        /// <summary>Whether lines join the grouping columns shown.</summary>
+        public bool ShowTreeLine { get; set; }
     }
 }

@@ -4,13 +4,11 @@ using System.Windows.Forms;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
-using PrireLin.Components.GUI.Xceed.Grid.Editors;
 using BrinoLin.Infrastructure.Localization;
 
 using PrireLin.Components.GUI.NativeControls.AdvancedTabControl;
 using Briririx.ZenraFen.Controls.Parameterization;
 using Briririx.ZenraFen.Controls.Parameterization.Online;
-using ListEventArgs = Briririx.ZenraFen.Controls.Events.ListEventArgs;
 
 namespace Briririx.ZenraFen.Controls.Online
 {

@@ -11,7 +11,6 @@ using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters;
-using PrireLin.Frameworks.GUIBase.StandardControls.Grid.HierarchicalGrid;
 using Xceed.Grid;
 
 namespace Briririx.ZenraFen.Controls.Online

@@ -7,26 +7,13 @@ using Xceed.Grid;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GUIBase;
-using PrireLin.Frameworks.GUIBase.ViewControls;
 using PrireLin.Components.GUI.NativeControls.AdvancedTooltip;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
-using PrireLin.Frameworks.GUIBase.DataItems;
-using PrireLin.Frameworks.GUIBase.CustomWizardControl;
 using PrireLin.Components.GUI.NativeControls;
-using PrireLin.Frameworks.GUIBase.ManagedDialogs;
 using PrireLin.Components.GUI.Xceed.Grid;
-using PrireLin.Components.GUI.Xceed.Editors;
-using PrireLin.Components.GUI.Xceed.Essentials;
-using PrireLin.Components.GUI.NativeControls.Dialogs;
 
-using BrinoLin.Services.Application.ViewData;
-using BrinoLin.Services.Application.CommandHandling;
-using BrinoLin.Services.Application.UndoRedoManagement;
-using BrinoLin.Services.Application.Configuration;
 
-using BrinoLin.Infrastructure.Diagnostics;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.Validation;
 using BrinoLin.Infrastructure.Localization;
 
 namespace Briririx.Alvatec.Controls.IdentificationArea

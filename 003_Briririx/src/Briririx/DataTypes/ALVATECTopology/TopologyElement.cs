@@ -31,10 +31,20 @@ namespace Briririx.DataTypes.ALVATECTopology
 			ChangedAddress = Modified
 		}
 
+		/// <summary>
+		/// The tick of an element in the topology tree: none shown, unticked, ticked, or in between
+		/// (some of its children ticked). The tree view names them by what the tick forces.
+		/// </summary>
 		public enum CheckBoxState
 		{
 			Unchecked,
-			Checked
+			Checked,
+			Unspecified,
+			Intermediate,
+			Unforced = Unspecified,
+			ForcedOff = Unchecked,
+			ForcedOn = Checked,
+			ForcedOnCapability = Intermediate
 		}
 
 		/// <summary>

@@ -30,7 +30,15 @@ namespace PrireLin.Components.GUI.NativeControls
             }
         }
 
-        /// <summary>The panel shows only while it holds controls.</summary>
+        private readonly System.Collections.Generic.List<Control> _autoHideStaticControls = new System.Collections.Generic.List<Control>();
+
+        /// <summary>Controls that do not count for AutoHide (a caption, an icon beside the values).</summary>
+        public System.Collections.Generic.List<Control> AutoHideStaticControls
+        {
+            get { return _autoHideStaticControls; }
+        }
+
+        /// <summary>The panel shows only while it holds controls other than its AutoHideStaticControls.</summary>
         public bool AutoHide
         {
             get { return _autoHide; }
@@ -45,7 +53,12 @@ namespace PrireLin.Components.GUI.NativeControls
         {
             if (_autoHide)
             {
-                Visible = Controls.Count > 0;
+                bool holdsOthers = false;
+                foreach (Control control in Controls)
+                {
+                    holdsOthers |= !_autoHideStaticControls.Contains(control);
+                }
+                Visible = holdsOthers;
             }
         }
 

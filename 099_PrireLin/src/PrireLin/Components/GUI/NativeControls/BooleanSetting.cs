@@ -39,6 +39,10 @@ namespace PrireLin.Components.GUI.NativeControls
 
         All = True,
 
-        None = False
+        None = False,
+        /// <summary>The property is switched on (the same as True).</summary>
+        Enabled = True,
+        /// <summary>The property is switched off (the same as False).</summary>
+        Disabled = False
     }
 }

@@ -22,6 +22,42 @@ namespace PrireLin.Components.GUI.NativeControls
             AutoSizeDirection = AutoSizeDirection.Vertical;
         }
 
+        private FrameStyle _frameStyle;
+        private Padding _paddingInner;
+
+        /// <summary>The frame drawn around the items.</summary>
+        public FrameStyle FrameStyle
+        {
+            get { return _frameStyle; }
+            set
+            {
+                _frameStyle = value;
+                PaddingInner = _paddingInner;
+                Invalidate();
+            }
+        }
+
+        /// <summary>The space between the frame and the items.</summary>
+        public Padding PaddingInner
+        {
+            get { return _paddingInner; }
+            set
+            {
+                _paddingInner = value;
+                int frame = _frameStyle == FrameStyle.Flat ? 1 : 0;
+                Padding = new Padding(value.Left + frame, value.Top + frame, value.Right + frame, value.Bottom + frame);
+            }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (_frameStyle == FrameStyle.Flat)
+            {
+                ControlPaint.DrawBorder(e.Graphics, ClientRectangle, System.Drawing.SystemColors.ControlDark, ButtonBorderStyle.Solid);
+            }
+        }
+
         /// <summary>The space below each item.</summary>
         public int ItemSpacing
         {

@@ -12,6 +12,10 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>The same as Middle.</summary>
         Center = Middle,
 
-        Bottom
+        Bottom,
+        /// <summary>The caption stands level with the edit control's first line of text (at its top).</summary>
+        FirstLine = Top,
+        /// <summary>The caption is not moved: it stays at the top.</summary>
+        None = Top
     }
 }

@@ -46,6 +46,28 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTabControl
             _owner.Controls.Add(page);
         }
 
+        /// <summary>Adds the pages at the end, in the order given.</summary>
+        public void AddRange(AdvancedTabPageBase[] pages)
+        {
+            foreach (AdvancedTabPageBase page in pages)
+                Add(page);
+        }
+
+        /// <summary>The position of the page among the pages, -1 if it is not one of them.</summary>
+        public int IndexOf(AdvancedTabPageBase page)
+        {
+            return Pages.IndexOf(page);
+        }
+
+        /// <summary>Puts the page at the position given; the pages from there on move one up.</summary>
+        public void Insert(int index, AdvancedTabPageBase page)
+        {
+            List<AdvancedTabPageBase> pages = Pages;
+            _owner.Controls.Add(page);
+            if (index < pages.Count)
+                _owner.Controls.SetChildIndex(page, _owner.Controls.GetChildIndex(pages[index]));
+        }
+
         public void Remove(AdvancedTabPageBase page)
         {
             _owner.Controls.Remove(page);

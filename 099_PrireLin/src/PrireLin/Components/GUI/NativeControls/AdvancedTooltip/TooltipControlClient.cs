@@ -22,6 +22,20 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTooltip
             _controls[control] = getTooltip;
         }
 
+        /// <summary>
+        /// Adds a control that shows the tooltip of the nearest of its parents already added (none
+        /// while no parent is).
+        /// </summary>
+        public void AddTooltipControl(Control control)
+        {
+            GetTooltipDelegate getTooltip = null;
+            for (Control parent = control.Parent; parent != null && getTooltip == null; parent = parent.Parent)
+            {
+                _controls.TryGetValue(parent, out getTooltip);
+            }
+            AddTooltipControl(control, getTooltip);
+        }
+
         public void RemoveTooltipControl(Control control)
         {
             if (_controls.Remove(control))
@@ -35,7 +49,7 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTooltip
         public ITooltipTemplate GetTooltip(Control control, System.Drawing.Point location)
         {
             GetTooltipDelegate getTooltip;
-            return _controls.TryGetValue(control, out getTooltip) ? getTooltip(control, new TooltipEvent(control, location)) : null;
+            return _controls.TryGetValue(control, out getTooltip) && getTooltip != null ? getTooltip(control, new TooltipEvent(control, location)) : null;
         }
 
         private void ControlMouseHover(object sender, System.EventArgs e)

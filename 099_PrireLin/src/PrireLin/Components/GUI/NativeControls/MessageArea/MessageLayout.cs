@@ -29,6 +29,9 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         ImageAndText,
 
         /// <summary>Laid out as Heading (the commands below the text, at the right).</summary>
-        RightBottom
+        RightBottom,
+
+        /// <summary>The image, the text and the title as a label, laid out as Heading.</summary>
+        ImageTextLabel
     }
 }

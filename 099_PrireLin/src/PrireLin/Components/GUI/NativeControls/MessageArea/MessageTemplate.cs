@@ -30,6 +30,13 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
 
         public string Text { get; set; }
 
+        /// <summary>The title (the name the header messages give it).</summary>
+        public string Caption
+        {
+            get { return Title; }
+            set { Title = value; }
+        }
+
         public MessageLayout Layout { get; set; }
 
         public Image Image { get; set; }

@@ -50,6 +50,14 @@ namespace PrireLin.Components.GUI.Xceed.Grid
             return Math.Max(AutoSizeColumnMinWidth, ClientSize.Width - others);
         }
 
+        /// <summary>Makes the column as wide as its widest title or cell text, within its MinWidth and MaxWidth.</summary>
+        public void PerformColumnAutoSize(global::Xceed.Grid.Column column)
+        {
+            int width = Math.Max(column.MinWidth, GetFittedWidth(column));
+            column.Width = column.MaxWidth > 0 ? Math.Min(column.MaxWidth, width) : width;
+            Invalidate();
+        }
+
         /// <summary>The width of the column's widest title or cell text.</summary>
         public int GetFittedWidth(global::Xceed.Grid.Column column)
         {

@@ -5,7 +5,8 @@ namespace PrireLin.Components.GUI.Xceed.Grid.CellAdapters
     /// <summary>
     /// Makes a cell a button: its value is a ButtonCellData (put there when the adapter is
     /// assigned, unless it holds one), and a click on the cell runs the click handler (sender: the
-    /// cell). A toggle button changes its Checked state first; a read-only one does nothing.
+    /// cell). A toggle button changes its Checked state first; a read-only one (or one in a read-only
+    /// cell) does nothing.
     /// </summary>
     public class ButtonCellAdapter : CellAdapterBase
     {
@@ -66,7 +67,7 @@ namespace PrireLin.Components.GUI.Xceed.Grid.CellAdapters
         private void CellClick(object sender, EventArgs e)
         {
             ButtonCellData data = AssignedCell.Value as ButtonCellData;
-            if (_readOnly || data == null)
+            if (_readOnly || data == null || AssignedCell.ReadOnly)
             {
                 return;
             }

@@ -14,7 +14,17 @@ namespace PrireLin.Components.GUI.Xceed.Grid.CellAdapters
             Text = text;
         }
 
+        public ButtonCellData(string text, ContentAlignment textAlignment, Image image)
+        {
+            Text = text;
+            TextAlignment = textAlignment;
+            Image = image;
+        }
+
         public string Text { get; set; }
+
+        /// <summary>Where the text stands on the button.</summary>
+        public ContentAlignment TextAlignment { get; set; }
 
         public Image Image { get; set; }
 
