@@ -1,7 +1,8 @@
 // Stand-in for the Xceed SmartUI for .NET library (Xceed.SmartUI.SmartControl), which cannot be had
-// here: a plain owner-drawn control that shows its items and their children as an indented list (one
-// line an item, image then text; disabled items grey). A click on an enabled item selects it and
-// raises its Click; the wheel and EnsureVisible scroll the lines; SuspendUpdate/ResumeUpdate hold the repaint while many items change.
+// here: a plain owner-drawn control that shows its items and their expanded children as an indented
+// list (one line an item, a +/- box before an item with children, image then text; disabled items
+// grey). A click on the box or a double-click on the item expands or collapses it; a click on an
+// enabled item selects it and raises its Click; the wheel and EnsureVisible scroll the lines; SuspendUpdate/ResumeUpdate hold the repaint while many items change.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -88,11 +89,25 @@ namespace Xceed.SmartUI
             base.OnMouseDown(e);
             if (e.Button != MouseButtons.Left) return;
             SmartItem item = GetItemAtPoint(e.Location);
-            if (item == null || !item.Enabled) return;
+            if (item == null) return;
+            int line = _lines.FindIndex(l => l.Key == item);
+            int glyphX = 2 + _lines[line].Value * Indent;
+            if (item.Items.Count > 0 && e.X >= glyphX && e.X < glyphX + Indent)
+            {
+                item.Expanded = !item.Expanded;
+                return;
+            }
+            if (!item.Enabled) return;
             SelectedItem = item;
             item.PerformClick();
         }
 
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            base.OnMouseDoubleClick(e);
+            SmartItem item = GetItemAtPoint(e.Location);
+            if (item != null && item.Items.Count > 0) item.Expanded = !item.Expanded;
+        }
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
@@ -103,6 +118,14 @@ namespace Xceed.SmartUI
                 SmartItem item = _lines[i].Key;
                 int x = 2 + _lines[i].Value * Indent;
                 var bounds = new Rectangle(0, (i - _topLine) * LineHeight, ClientSize.Width, LineHeight);
+                if (item.Items.Count > 0)
+                {
+                    var box = new Rectangle(x + 2, bounds.Y + (LineHeight - 9) / 2, 8, 8);
+                    e.Graphics.DrawRectangle(SystemPens.ControlDark, box);
+                    e.Graphics.DrawLine(SystemPens.ControlText, box.Left + 2, box.Top + 4, box.Right - 2, box.Top + 4);
+                    if (!item.Expanded) e.Graphics.DrawLine(SystemPens.ControlText, box.Left + 4, box.Top + 2, box.Left + 4, box.Bottom - 2);
+                }
+                x += Indent;
                 Color fore = item.Enabled ? ForeColor : SystemColors.GrayText;
                 if (item == _selectedItem)
                 {
@@ -161,7 +184,7 @@ namespace Xceed.SmartUI
             {
                 if (!item.Visible) continue;
                 _lines.Add(new KeyValuePair<SmartItem, int>(item, depth));
-                AddLines(item.Items, depth + 1);
+                if (item.Expanded) AddLines(item.Items, depth + 1);
             }
         }
     }

@@ -13,6 +13,7 @@ namespace Xceed.SmartUI
         private Image _image;
         private bool _enabled = true;
         private bool _visible = true;
+        private bool _expanded = true;
 
         public SmartItem()
         {
@@ -28,6 +29,8 @@ namespace Xceed.SmartUI
         public event SmartItemClickEventHandler Click;
         public event EventHandler EnabledChanged;
         public event EventHandler VisibleChanged;
+        /// <summary>Raised when the item's children were shown or hidden.</summary>
+        public event EventHandler ExpandedChanged;
 
         public string Name { get; set; }
         public object Tag { get; set; }
@@ -94,6 +97,18 @@ namespace Xceed.SmartUI
             }
         }
 
+        /// <summary>Whether the item's children are shown under it.</summary>
+        public bool Expanded
+        {
+            get { return _expanded; }
+            set
+            {
+                if (_expanded == value) return;
+                _expanded = value;
+                Refresh();
+                if (ExpandedChanged != null) ExpandedChanged(this, EventArgs.Empty);
+            }
+        }
         public bool Selected
         {
             get { var c = ParentSmartControl; return c != null && c.SelectedItem == this; }

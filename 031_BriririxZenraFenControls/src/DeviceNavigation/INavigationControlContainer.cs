@@ -17,7 +17,9 @@ namespace Briririx.ZenraFen.Controls.DeviceNavigation
 		AdmTransducer,
 		AdmSegment,
 		IOTransducerRoot,
-		IOTransducer
+		IOTransducer,
+		/// <summary>No node chosen yet.</summary>
+		Undefined
 	}
 
 	public delegate void NavigationLevelChangedEventHandler(object sender,

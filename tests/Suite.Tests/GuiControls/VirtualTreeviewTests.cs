@@ -103,20 +103,22 @@ namespace Suite.Tests.GuiControls
                 VirtualTreeNode dgw = view.VT.RootNode.Nodes[0];
                 VirtualTreeNode segment = dgw.Nodes[0];
                 VirtualTreeNode adm = dgw.Nodes[1];
-                System.Windows.Forms.TreeNode segmentItem = view.GetTreeNode(segment);
+                Xceed.SmartUI.SmartItem segmentItem = (Xceed.SmartUI.SmartItem)segment.AssignedNode;
                 Assert.Equal("Segment 3", segmentItem.Text);
-                Assert.False(view.GetTreeNode(adm).IsExpanded && adm.Nodes.Count > 0);
+                Assert.False(view.GetTreeNode(adm).Expanded);
 
-                segmentItem.TreeView.SelectedNode = segmentItem;
+                segmentItem.Select();
                 Assert.Same(segment, view.VT.SelectedNode);
-                Assert.Same(segmentItem, segmentItem.TreeView.SelectedNode);
+                Assert.Same(segmentItem, view.SelectedItem);
 
                 view.VT.SelectedNodeChanging += (sender, e) => e.Cancel = true;
-                segmentItem.TreeView.SelectedNode = view.GetTreeNode(adm);
+                view.GetTreeNode(adm).Select();
                 Assert.Same(segment, view.VT.SelectedNode);
-                Assert.Same(segment, view.GetTreeNode(segment).TreeView.SelectedNode.Tag);
+                Assert.Same(segment, view.SelectedItem.Tag);
 
-                view.GetTreeNode(dgw).Collapse();
+                // a click on the box before the DGW node collapses it in the tree
+                typeof(System.Windows.Forms.Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(view, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 5, 5, 0) });
                 Assert.True(dgw.Collapsed);
             }
         }

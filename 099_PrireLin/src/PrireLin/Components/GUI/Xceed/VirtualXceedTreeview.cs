@@ -1,35 +1,25 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Windows.Forms;
 using PrireLin.Components.GUI.NativeControls.VirtualTreeview;
+using global::Xceed.SmartUI;
+using global::Xceed.SmartUI.Controls.TreeView;
 
 namespace PrireLin.Components.GUI.Xceed
 {
     /// <summary>
-    /// A tree view showing the nodes of its virtual tree (VT): their texts, images, collapsed
-    /// states and disabled state (gray). Selecting a node in the view selects it in VT, where the
-    /// switch may be cancelled (the view then keeps the old selection); a selection made in VT is
-    /// shown by the view.
+    /// A SmartUI tree view showing the nodes of its virtual tree (VT): one tree node each (the
+    /// node's AssignedNode) with its text, image, collapsed state and disabled state (gray).
+    /// Selecting a node in the view selects it in VT, where the switch may be cancelled (the view
+    /// then keeps the old selection); a selection made in VT is shown by the view.
     /// </summary>
-    public class VirtualXceedTreeview : UserControl
+    public class VirtualXceedTreeview : SmartTreeView
     {
         private readonly VirtualTreeview _vt = new VirtualTreeview();
-        private readonly TreeView _treeView = new TreeView();
-        private readonly ImageList _images = new ImageList();
-        private readonly Dictionary<VirtualTreeNode, TreeNode> _treeNodes = new Dictionary<VirtualTreeNode, TreeNode>();
         private bool _syncing;
 
         public VirtualXceedTreeview()
         {
-            _treeView.Dock = DockStyle.Fill;
-            _treeView.HideSelection = false;
-            _treeView.ImageList = _images;
-            _treeView.BeforeSelect += TreeViewBeforeSelect;
-            _treeView.AfterExpand += delegate(object sender, TreeViewEventArgs e) { SetCollapsed(e.Node, false); };
-            _treeView.AfterCollapse += delegate(object sender, TreeViewEventArgs e) { SetCollapsed(e.Node, true); };
-            Controls.Add(_treeView);
             _vt.TreeChanged += delegate { if (!_syncing) { Rebuild(); } };
             _vt.SelectedNodeChanged += delegate { ShowSelection(); };
         }
@@ -37,7 +27,16 @@ namespace PrireLin.Components.GUI.Xceed
         public VirtualXceedTreeview(IContainer container)
             : this()
         {
-            container.Add(this);
+            if (container != null)
+            {
+                container.Add(this);
+            }
+        }
+
+        /// <summary>A view made for the designer of the type given; the view needs nothing of it.</summary>
+        public VirtualXceedTreeview(Type callerType)
+            : this()
+        {
         }
 
         /// <summary>The virtual tree the view shows.</summary>
@@ -49,10 +48,9 @@ namespace PrireLin.Components.GUI.Xceed
         }
 
         /// <summary>The view's tree node of a node of VT (null while it is not shown).</summary>
-        public TreeNode GetTreeNode(VirtualTreeNode node)
+        public Node GetTreeNode(VirtualTreeNode node)
         {
-            TreeNode treeNode;
-            return node != null && _treeNodes.TryGetValue(node, out treeNode) ? treeNode : null;
+            return node == null ? null : node.AssignedNode as Node;
         }
 
         private void Rebuild()
@@ -60,59 +58,35 @@ namespace PrireLin.Components.GUI.Xceed
             _syncing = true;
             try
             {
-                _treeView.BeginUpdate();
-                _treeView.Nodes.Clear();
-                _treeNodes.Clear();
-                _images.Images.Clear();
-                AddNodes(_vt.RootNode, _treeView.Nodes);
-                ApplyCollapsed(_treeView.Nodes);
-                _treeView.SelectedNode = GetTreeNode(_vt.SelectedNode);
-                _treeView.EndUpdate();
+                SuspendUpdate();
+                Items.Clear();
+                AddNodes(_vt.RootNode, Items);
+                SelectedItem = GetTreeNode(_vt.SelectedNode);
             }
             finally
             {
+                ResumeUpdate();
                 _syncing = false;
             }
         }
 
-        private void AddNodes(VirtualTreeNode parent, TreeNodeCollection treeNodes)
+        private void AddNodes(VirtualTreeNode parent, SmartItemCollection items)
         {
             foreach (VirtualTreeNode node in parent.Nodes)
             {
-                TreeNode treeNode = new TreeNode(node.Text ?? node.Name ?? string.Empty);
-                treeNode.Tag = node;
-                if (!node.Enabled)
-                {
-                    treeNode.ForeColor = SystemColors.GrayText;
-                }
-                if (node.Image != null)
-                {
-                    _images.Images.Add(node.Image);
-                    treeNode.ImageIndex = treeNode.SelectedImageIndex = _images.Images.Count - 1;
-                }
-                treeNodes.Add(treeNode);
-                _treeNodes[node] = treeNode;
-                AddNodes(node, treeNode.Nodes);
+                Node item = new Node(node.Text ?? node.Name ?? string.Empty);
+                item.Tag = node;
+                item.Image = node.Image;
+                item.Enabled = node.Enabled;
+                item.Expanded = !node.Collapsed;
+                item.ExpandedChanged += ItemExpandedChanged;
+                node.AssignedNode = item;
+                items.Add(item);
+                AddNodes(node, item.Items);
             }
         }
 
-        private static void ApplyCollapsed(TreeNodeCollection treeNodes)
-        {
-            foreach (TreeNode treeNode in treeNodes)
-            {
-                if (((VirtualTreeNode)treeNode.Tag).Collapsed)
-                {
-                    treeNode.Collapse();
-                }
-                else
-                {
-                    treeNode.Expand();
-                }
-                ApplyCollapsed(treeNode.Nodes);
-            }
-        }
-
-        private void SetCollapsed(TreeNode treeNode, bool collapsed)
+        private void ItemExpandedChanged(object sender, EventArgs e)
         {
             if (_syncing)
             {
@@ -121,7 +95,8 @@ namespace PrireLin.Components.GUI.Xceed
             _syncing = true;
             try
             {
-                ((VirtualTreeNode)treeNode.Tag).Collapsed = collapsed;
+                Node item = (Node)sender;
+                ((VirtualTreeNode)item.Tag).Collapsed = !item.Expanded;
             }
             finally
             {
@@ -129,16 +104,16 @@ namespace PrireLin.Components.GUI.Xceed
             }
         }
 
-        private void TreeViewBeforeSelect(object sender, TreeViewCancelEventArgs e)
+        /// <summary>The view follows VT: a node chosen in the view is selected in VT, and the view shows what VT took.</summary>
+        protected override void OnSelectedItemChanged(EventArgs e)
         {
-            if (_syncing)
+            if (!_syncing)
             {
-                return;
+                SmartItem item = SelectedItem;
+                _vt.SelectedNode = item == null ? null : item.Tag as VirtualTreeNode;
+                ShowSelection();
             }
-            VirtualTreeNode node = (VirtualTreeNode)e.Node.Tag;
-            // the view follows VT: it shows the selection once VT took it
-            e.Cancel = true;
-            _vt.SelectedNode = node;
+            base.OnSelectedItemChanged(e);
         }
 
         private void ShowSelection()
@@ -146,7 +121,7 @@ namespace PrireLin.Components.GUI.Xceed
             _syncing = true;
             try
             {
-                _treeView.SelectedNode = GetTreeNode(_vt.SelectedNode);
+                SelectedItem = GetTreeNode(_vt.SelectedNode);
             }
             finally
             {

@@ -59,6 +59,9 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
 
         public object Tag { get; set; }
 
+        /// <summary>The item of the view that shows the node (null while no view shows it).</summary>
+        public object AssignedNode { get; set; }
+
         public string Text
         {
             get { return _text; }

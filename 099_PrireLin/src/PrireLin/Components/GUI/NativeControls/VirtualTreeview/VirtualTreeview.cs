@@ -10,13 +10,16 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
     /// &lt;VirtualTreeview&gt; with &lt;NodeTemplates&gt; (&lt;NodeTemplate id=".." .../&gt;) and nested
     /// &lt;Node .../&gt; elements. A node takes the attributes of the template it names with
     /// "template", then its own; "name", "text" and "collapsed" set Name, Text and Collapsed, and a
-    /// node with "specialNode" is kept in SpecialNodes under that value.
+    /// node with "specialNode" is kept in SpecialNodes under that value. Loaded with a template filter,
+    /// a node whose "filter" attribute (names separated by ',' or ';') does not name it is left out
+    /// with its children; a node without one is always loaded.
     /// </summary>
     public class VirtualTreeview : Component
     {
         private readonly VirtualTreeNode _rootNode = new VirtualTreeNode();
         private readonly Dictionary<string, VirtualTreeNode> _specialNodes = new Dictionary<string, VirtualTreeNode>();
         private XmlNode _templatesDefinition;
+        private string _templateFilter;
         private VirtualTreeNode _selectedNode;
         private int _updateLevel;
         private bool _changedDuringUpdate;
@@ -96,6 +99,13 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
         /// <summary>Adds the nodes of the tree definition below the root.</summary>
         public void LoadTemplate(XmlDocument definition)
         {
+            LoadTemplate(definition, null);
+        }
+
+        /// <summary>Adds the nodes of the tree definition that the filter takes (all with a null filter) below the root.</summary>
+        public void LoadTemplate(XmlDocument definition, string templateFilter)
+        {
+            _templateFilter = templateFilter;
             XmlNode root = definition.SelectSingleNode("/VirtualTreeview");
             if (root == null)
             {
@@ -125,6 +135,12 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
                 _changedDuringUpdate = false;
                 OnTreeChanged();
             }
+        }
+
+        /// <summary>All nodes of the tree, depth first, parents before their children.</summary>
+        public VirtualTreeNodeCollection GetAllNodes()
+        {
+            return _rootNode.GetAllSubNodes();
         }
 
         /// <summary>All nodes of the tree with the name.</summary>
@@ -186,7 +202,7 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
         {
             foreach (XmlNode definition in parentDefinition.ChildNodes)
             {
-                if (definition.NodeType != XmlNodeType.Element || definition.Name != "Node")
+                if (definition.NodeType != XmlNodeType.Element || definition.Name != "Node" || !FilterTakes(definition))
                 {
                     continue;
                 }
@@ -216,6 +232,23 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
                 }
                 AddNodes(definition, node);
             }
+        }
+
+        private bool FilterTakes(XmlNode definition)
+        {
+            XmlAttribute filter = definition.Attributes["filter"];
+            if (_templateFilter == null || filter == null)
+            {
+                return true;
+            }
+            foreach (string name in filter.Value.Split(',', ';'))
+            {
+                if (name.Trim() == _templateFilter)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         private static void WriteNodes(XmlDocument document, XmlElement parentElement, VirtualTreeNode parent)
