@@ -8,21 +8,14 @@ using System.Windows.Forms;
 using System.Resources;
 using System.Xml;
 
-using PrireLin.Components.Data;
-using PrireLin.Components.Data.StateObjectIpcAccess;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Components.GUI.NativeControls.MessageArea;
 using PrireLin.Components.GUI.NativeControls.VirtualTreeview;
 using PrireLin.Components.GUI.ShellControls.ModalDialogFramework;
-using PrireLin.Components.GUI.ShellControls.ModalDialogFramework.AddressSelectionDialogForm;
-using PrireLin.Components.GUI.ShellControls.ModalDialogFramework.IdentificationDialogForm;
-using PrireLin.Components.GUI.ShellControls.ModalDialogFramework.ProgressDialogForm;
 using PrireLin.Components.GUI.Xceed;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Frameworks.GUIBase.DataTypes;
-using PrireLin.Frameworks.GUIBase.PropertyControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
 
@@ -31,9 +24,6 @@ using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.DataAccess;
-using CoDIA.Components.Data;
-using CoDIA.Components.Data.TagSpecificDataState;
-using BrinoLin.Services.Plugin.Device;
 using CoDIA.Components;
 using System.Collections.Generic;
 

@@ -46,6 +46,12 @@ namespace Xceed.Grid
 
         public HorizontalAlignment HorizontalAlignment { get; set; }
 
+        /// <summary>Whether the cell's text wraps over several lines.</summary>
+        public bool WordWrap { get; set; }
+
+        /// <summary>How a text too long for the cell is cut.</summary>
+        public System.Drawing.StringTrimming Trimming { get; set; }
+
         public VerticalAlignment VerticalAlignment { get; set; }
 
         /// <summary>Whether the cell is not edited: set on the cell, else its column's.</summary>

@@ -511,7 +511,7 @@ namespace Xceed.Grid
                             : alignment == TextFormatFlags.Right ? cellBounds.Right - image.Width : cellBounds.X;
                         g.DrawImage(image, imageX, cellBounds.Y + (cellBounds.Height - image.Height) / 2, image.Width, image.Height);
                     }
-                    TextRenderer.DrawText(g, text, Font, cellBounds, selected ? SystemColors.HighlightText : ForeColor, flags | alignment);
+                    TextRenderer.DrawText(g, text, row.Font, cellBounds, selected ? SystemColors.HighlightText : ForeColor, flags | alignment);
                     x += width;
                 }
                 using (Pen pen = new Pen(GridLineColor))

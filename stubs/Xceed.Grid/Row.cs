@@ -17,6 +17,32 @@ namespace Xceed.Grid
 
         public Color BackColor { get; set; }
 
+        private Font _font;
+
+        /// <summary>The font of the row's text: its own, else its grid's.</summary>
+        public Font Font
+        {
+            get
+            {
+                if (_font != null)
+                {
+                    return _font;
+                }
+                return Owner != null && Owner.Grid != null ? Owner.Grid.Font : System.Windows.Forms.Control.DefaultFont;
+            }
+            set
+            {
+                _font = value;
+                Invalidate();
+            }
+        }
+
+        /// <summary>The row takes its grid's font again.</summary>
+        public void ResetFont()
+        {
+            Font = null;
+        }
+
         public bool Visible
         {
             get { return _visible; }

@@ -4,12 +4,18 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
 {
     /// <summary>
     /// A command a message offers (shown as a link below its text): clicking it while it is
-    /// enabled runs its handler. Tag is what its owner keeps with it (e.g. the name of the DTM
+    /// enabled runs its handler and raises Click. Tag is what its owner keeps with it (e.g. the name of the DTM
     /// function it opens).
     /// </summary>
     public class MessageCommand
     {
         private readonly EventHandler _execute;
+
+        /// <summary>A command whose Click handlers run it.</summary>
+        public MessageCommand(string text)
+            : this(text, true, null, null)
+        {
+        }
 
         public MessageCommand(string text, EventHandler execute)
             : this(text, true, execute, null)
@@ -29,6 +35,9 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             Tag = tag;
         }
 
+        /// <summary>Raised when the command is run (after its own handler).</summary>
+        public event EventHandler Click;
+
         public string Text { get; set; }
 
         public bool Enabled { get; set; }
@@ -38,9 +47,18 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         /// <summary>Runs the command's handler (nothing while it is disabled).</summary>
         public void Execute()
         {
-            if (Enabled && _execute != null)
+            if (!Enabled)
+            {
+                return;
+            }
+            if (_execute != null)
             {
                 _execute(this, EventArgs.Empty);
+            }
+            EventHandler click = Click;
+            if (click != null)
+            {
+                click(this, EventArgs.Empty);
             }
         }
     }

@@ -30,6 +30,9 @@ namespace PrireLin.Components.GUI.Xceed.Grid.CellAdapters
 
         public bool Checked { get; set; }
 
+        /// <summary>The text shown when the mouse rests on the button.</summary>
+        public string Tooltip { get; set; }
+
         public override string ToString()
         {
             return Text ?? string.Empty;
