@@ -46,6 +46,18 @@ namespace Xceed.Grid
 
         public HorizontalAlignment HorizontalAlignment { get; set; }
 
+        /// <summary>The width of the cell's left border line (-1: the grid's).</summary>
+        public int LeftBorder { get; set; } = -1;
+
+        /// <summary>The width of the cell's top border line (-1: the grid's).</summary>
+        public int TopBorder { get; set; } = -1;
+
+        /// <summary>The width of the cell's right border line (-1: the grid's).</summary>
+        public int RightBorder { get; set; } = -1;
+
+        /// <summary>The width of the cell's bottom border line (-1: the grid's).</summary>
+        public int BottomBorder { get; set; } = -1;
+
         /// <summary>Whether the cell's text wraps over several lines.</summary>
         public bool WordWrap { get; set; }
 

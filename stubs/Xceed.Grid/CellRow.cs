@@ -32,6 +32,23 @@ namespace Xceed.Grid
         /// <summary>Shows a changed cell value.</summary>
         internal virtual void RepaintCellValue()
         {
+            if (!IsBeingEdited)
+            {
+                Invalidate();
+            }
+        }
+
+        /// <summary>Whether the row is between BeginEdit and EndEdit (its cell changes are shown at EndEdit).</summary>
+        public bool IsBeingEdited { get; private set; }
+
+        public void BeginEdit()
+        {
+            IsBeingEdited = true;
+        }
+
+        public void EndEdit()
+        {
+            IsBeingEdited = false;
             Invalidate();
         }
 

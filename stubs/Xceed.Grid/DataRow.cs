@@ -4,29 +4,8 @@ namespace Xceed.Grid
 {
     public class DataRow : CellRow
     {
-        private bool _editing;
-
         /// <summary>Where the row's cells stand up and down.</summary>
         public VerticalAlignment VerticalAlignment { get; set; }
-
-        public void BeginEdit()
-        {
-            _editing = true;
-        }
-
-        public void EndEdit()
-        {
-            _editing = false;
-            Invalidate();
-        }
-
-        internal override void RepaintCellValue()
-        {
-            if (!_editing)
-            {
-                Invalidate();
-            }
-        }
 
         /// <summary>
         /// Scrolls the grid to the row: the stand-in's grid shows all its rows without scrolling,

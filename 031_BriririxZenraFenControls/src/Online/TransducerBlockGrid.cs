@@ -67,7 +67,7 @@ namespace Briririx.ZenraFen.Controls.Online
         /// </summary>
         private void InitializeComponent()
         {
-            this._grid = new Briririx.ZenraFen.Controls.Online.LinkGrid();
+            this._grid = new Briririx.ZenraFen.Controls.LinkGrid();
             this.panelControl.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this._grid)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this)).BeginInit();

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Windows.Forms;
 
 namespace PrireLin.Components.GUI.NativeControls.XPExplorerBar
 {
@@ -10,11 +9,11 @@ namespace PrireLin.Components.GUI.NativeControls.XPExplorerBar
         public ExpandoSettings()
         {
             SpecialPadding = new Padding(12, 10, 12, 10);
-            Margin = new Padding(0, 0, 0, 12);
+            Margin = new Margin(0, 0, 0, 12);
         }
 
         public Padding SpecialPadding { get; set; }
 
-        public Padding Margin { get; set; }
+        public Margin Margin { get; set; }
     }
 }

@@ -19,7 +19,7 @@ namespace PrireLin.Components.GUI.NativeControls.XPExplorerBar
         public TaskPane()
         {
             _expandos = new ExpandoCollection(this);
-            Padding = new Padding(12);
+            Padding = new System.Windows.Forms.Padding(12);
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw, true);
         }
 
