@@ -125,6 +125,11 @@ namespace Xceed.Grid
             FieldName = fieldName;
         }
 
+        protected override System.Drawing.Font InheritedFont
+        {
+            get { return ParentRow != null ? ParentRow.Font : System.Windows.Forms.Control.DefaultFont; }
+        }
+
         /// <summary>Starts editing the cell: false when an EnteringEdit handler refused it.</summary>
         public bool EnterEdit()
         {

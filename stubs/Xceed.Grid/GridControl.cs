@@ -1,6 +1,7 @@
 // Stand-in for the Xceed Grid for .NET library (Xceed.Grid.GridControl), which cannot be had here: a
 // plain owner-drawn grid. It shows the column titles, the data rows grouped by the group template's
-// column, and the visible footer text rows; a click makes a data row the current (and selected) row,
+// column (a title row per group, the groups' own GroupManagerRows, which are told when their rows
+// change and of the mouse over them), and the visible footer text rows; a click makes a data row the current (and selected) row,
 // a double-click on it raises its cell's DoubleClick; a click on a check box (bool) cell of an editable
 // column ticks or clears it (the first click with SingleClickEdit, else a click in the current row).
 using System;
@@ -25,6 +26,9 @@ namespace Xceed.Grid
         private readonly Pane _rowSelectorPane = new Pane();
         private static readonly Viewers.CellViewerManager DefaultViewer = new Viewers.CellViewerManager();
         private Row _currentRow;
+        private readonly Dictionary<string, Group> _groups = new Dictionary<string, Group>();
+        private GroupManagerRow _hoveredGroupRow;
+        private bool _buildingLayout;
         private int _initCount;
         private BorderStyle _borderStyle = BorderStyle.Fixed3D;
 
@@ -352,7 +356,12 @@ namespace Xceed.Grid
                     columns.Add(column);
                 }
             }
-            columns.Sort(delegate(Column a, Column b) { return a.VisibleIndex.CompareTo(b.VisibleIndex); });
+            // by VisibleIndex; columns of the same index keep the order they were added in
+            columns.Sort(delegate(Column a, Column b)
+            {
+                int result = a.VisibleIndex.CompareTo(b.VisibleIndex);
+                return result != 0 ? result : _columns.IndexOf(a).CompareTo(_columns.IndexOf(b));
+            });
             return columns;
         }
 
@@ -381,31 +390,80 @@ namespace Xceed.Grid
                     y += RowHeight;
                 }
             }
-            Group group = _groupTemplates.Count > 0 && !string.IsNullOrEmpty(_groupTemplates[0].GroupBy) ? _groupTemplates[0] : null;
+            Group template = _groupTemplates.Count > 0 && !string.IsNullOrEmpty(_groupTemplates[0].GroupBy) ? _groupTemplates[0] : null;
             List<Row> rows = new List<Row>(GetSortedDataRows());
-            if (group != null)
+            if (template != null)
             {
                 List<string> keys = new List<string>();
                 foreach (Row row in rows)
                 {
-                    string key = GroupKey(row, group);
+                    string key = GroupKey(row, template);
                     if (!keys.Contains(key))
                     {
                         keys.Add(key);
                     }
                 }
+                List<GroupManagerRow> changed = new List<GroupManagerRow>();
                 foreach (string key in keys)
                 {
-                    _layout.Add(new KeyValuePair<Row, int>(new GroupTitleRow(group, key), y));
-                    y += RowHeight;
+                    Group group;
+                    if (!_groups.TryGetValue(key, out group))
+                    {
+                        group = template.CreateInstance(this, key);
+                        _groups[key] = group;
+                    }
+                    List<DataRow> members = new List<DataRow>();
                     foreach (Row row in rows)
                     {
-                        if (row.Visible && GroupKey(row, group) == key)
+                        if (GroupKey(row, template) == key)
+                        {
+                            members.Add((DataRow)row);
+                        }
+                    }
+                    GroupManagerRow title = group.ManagerRow;
+                    if (group.SetRows(members))
+                    {
+                        changed.Add(title);
+                    }
+                    if (!group.Visible)
+                    {
+                        continue;
+                    }
+                    _layout.Add(new KeyValuePair<Row, int>(title, y));
+                    y += RowHeight;
+                    foreach (DataRow row in members)
+                    {
+                        if (row.Visible)
                         {
                             _layout.Add(new KeyValuePair<Row, int>(row, y));
                             y += RowHeight;
                         }
                     }
+                }
+                foreach (string key in new List<string>(_groups.Keys))
+                {
+                    if (!keys.Contains(key))
+                    {
+                        _groups.Remove(key);
+                    }
+                }
+                // the groups whose rows changed are told so (once the layout stands)
+                if (changed.Count > 0 && !_buildingLayout)
+                {
+                    _buildingLayout = true;
+                    try
+                    {
+                        foreach (GroupManagerRow row in changed)
+                        {
+                            row.RaiseSiblingDataRowsChanged();
+                        }
+                    }
+                    finally
+                    {
+                        _buildingLayout = false;
+                    }
+                    BuildLayout();
+                    return;
                 }
             }
             else
@@ -440,14 +498,23 @@ namespace Xceed.Grid
             {
                 Row row = entry.Key;
                 Rectangle bounds = new Rectangle(0, entry.Value, Width, RowHeight);
-                if (row is GroupTitleRow)
+                if (row is GroupManagerRow)
                 {
-                    GroupTitleRow title = (GroupTitleRow)row;
+                    GroupManagerRow title = (GroupManagerRow)row;
+                    title.DisplayRectangle = bounds;
                     using (Brush brush = new SolidBrush(SystemColors.Control))
                     {
                         g.FillRectangle(brush, bounds);
                     }
-                    TextRenderer.DrawText(g, title.Text(_columns), Font, bounds, ForeColor, flags);
+                    TextRenderer.DrawText(g, GroupTitle(title), Font, bounds, ForeColor, flags);
+                    Image background = title.BackgroundImage;
+                    if (background != null)
+                    {
+                        ContentAlignment align = title.BackgroundImageAlignment;
+                        bool right = align == ContentAlignment.MiddleRight || align == ContentAlignment.TopRight || align == ContentAlignment.BottomRight;
+                        int imageX = right ? bounds.Right - background.Width : bounds.Left;
+                        g.DrawImage(background, imageX, bounds.Y + (bounds.Height - background.Height) / 2, background.Width, background.Height);
+                    }
                     continue;
                 }
                 if (row is TextRow)
@@ -590,6 +657,10 @@ namespace Xceed.Grid
                     }
                 }
             }
+            else if (RowAt(e.Y) is GroupManagerRow)
+            {
+                ((GroupManagerRow)RowAt(e.Y)).RaiseMouseDown(e);
+            }
             else if (RowAt(e.Y) is ColumnManagerRow && ((ColumnManagerRow)RowAt(e.Y)).AllowSort)
             {
                 Column column = ColumnAt(e.X);
@@ -621,10 +692,30 @@ namespace Xceed.Grid
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
+            GroupManagerRow groupRow = RowAt(e.Y) as GroupManagerRow;
+            if (_hoveredGroupRow != null && _hoveredGroupRow != groupRow)
+            {
+                _hoveredGroupRow.RaiseMouseLeave();
+            }
+            _hoveredGroupRow = groupRow;
+            if (groupRow != null)
+            {
+                groupRow.RaiseMouseMove(e);
+            }
             Cell cell = CellAt(e.X, e.Y);
             if (cell != null)
             {
                 cell.RaiseMouse("Move", e);
+            }
+        }
+
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            if (_hoveredGroupRow != null)
+            {
+                _hoveredGroupRow.RaiseMouseLeave();
+                _hoveredGroupRow = null;
             }
         }
 
@@ -667,31 +758,21 @@ namespace Xceed.Grid
             }
         }
 
-        /// <summary>The title row painted above the rows of one group.</summary>
-        private sealed class GroupTitleRow : Row
+        /// <summary>The text of a group's title row: the group's Title, else its format filled in.</summary>
+        private string GroupTitle(GroupManagerRow title)
         {
-            private readonly Group _group;
-            private readonly string _key;
-
-            public GroupTitleRow(Group group, string key)
+            Group group = title.ParentGroup;
+            if (group == null)
             {
-                _group = group;
-                _key = key;
+                return string.Empty;
             }
-
-            public string Text(ColumnList columns)
+            if (group.Title != null)
             {
-                Column column = columns[_group.GroupBy];
-                string format = "%ColumnTitle%: %GroupTitle%";
-                foreach (Row row in _group.HeaderRows)
-                {
-                    if (row is GroupManagerRow && ((GroupManagerRow)row).TitleFormat != null)
-                    {
-                        format = ((GroupManagerRow)row).TitleFormat;
-                    }
-                }
-                return format.Replace("%ColumnTitle%", column == null ? _group.GroupBy : column.Title).Replace("%GroupTitle%", _key);
+                return group.Title;
             }
+            Column column = _columns[group.GroupBy];
+            string format = title.TitleFormat ?? "%ColumnTitle%: %GroupTitle%";
+            return format.Replace("%ColumnTitle%", column == null ? group.GroupBy : column.Title).Replace("%GroupTitle%", group.Key);
         }
     }
 }

@@ -1,13 +1,27 @@
 // Stand-in for the Xceed Grid for .NET library (Xceed.Grid.GridElement), which cannot be had here: the
-// colours and font of a part of the grid (a cell); unset (empty/null) they are the grid's own.
+// colours and font of a part of the grid (a cell); unset (empty) colours are the grid's own, an unset
+// font is the one the element takes from its row (and the row from its grid).
 using System.Drawing;
 
 namespace Xceed.Grid
 {
     public abstract class GridElement
     {
+        private Font _font;
+
         public Color ForeColor { get; set; }
         public Color BackColor { get; set; }
-        public Font Font { get; set; }
+
+        public Font Font
+        {
+            get { return _font ?? InheritedFont; }
+            set { _font = value; }
+        }
+
+        /// <summary>The font the element shows while it has none of its own.</summary>
+        protected virtual Font InheritedFont
+        {
+            get { return null; }
+        }
     }
 }

@@ -27,7 +27,9 @@ namespace Briririx.DataTypes.ALVATECTopology
 			NetworkPort = DiagnosticGateway,
 			DeviceGateway = DiagnosticGateway,
 			// the AlvatecPort offline GUI's name of it
-			Dgw = DiagnosticGateway
+			Dgw = DiagnosticGateway,
+			// the diagnostic gateway list's name of it
+			Gateway = DiagnosticGateway
 		}
 
 		private string _address;
