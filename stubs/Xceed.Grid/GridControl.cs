@@ -26,6 +26,7 @@ namespace Xceed.Grid
         private readonly Pane _rowSelectorPane = new Pane();
         private static readonly Viewers.CellViewerManager DefaultViewer = new Viewers.CellViewerManager();
         private Row _currentRow;
+        private Cell _currentCell;
         private readonly Dictionary<string, Group> _groups = new Dictionary<string, Group>();
         private GroupManagerRow _hoveredGroupRow;
         private bool _buildingLayout;
@@ -648,6 +649,10 @@ namespace Xceed.Grid
                 Cell cell = clicked == null ? null : row.Cells[clicked.FieldName];
                 if (cell != null)
                 {
+                    if (cell.CanBeCurrent)
+                    {
+                        _currentCell = cell;
+                    }
                     cell.RaiseMouse("Down", e);
                     cell.RaiseClick();
                     // a check box cell of an editable column is ticked or cleared by a click
@@ -730,21 +735,13 @@ namespace Xceed.Grid
             }
         }
 
-        /// <summary>A key let go goes to the first cell of the current row that can be current.</summary>
+        /// <summary>A key let go goes to the current cell (the one last clicked in the current row).</summary>
         protected override void OnKeyUp(KeyEventArgs e)
         {
             base.OnKeyUp(e);
-            CellRow row = _currentRow as CellRow;
-            if (row != null)
+            if (_currentCell != null && _currentCell.ParentRow == _currentRow)
             {
-                foreach (Cell cell in row.Cells)
-                {
-                    if (cell.CanBeCurrent)
-                    {
-                        cell.RaiseKeyUp(e);
-                        break;
-                    }
-                }
+                _currentCell.RaiseKeyUp(e);
             }
         }
 
