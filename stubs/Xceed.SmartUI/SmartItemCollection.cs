@@ -78,6 +78,18 @@ namespace Xceed.SmartUI
             Changed();
         }
 
+        /// <summary>Shows the items again (with their children when recursive).</summary>
+        public void Refresh(bool recursive)
+        {
+            Changed();
+        }
+
+        /// <summary>How the items are laid out in their control.</summary>
+        public SmartItemLayout Layout
+        {
+            get { return new SmartItemLayout(ControlOf()); }
+        }
+
         public IEnumerator GetEnumerator()
         {
             return _items.GetEnumerator();
