@@ -512,7 +512,7 @@ namespace Briririx.Fdh1.DeviceModel.MeiHelper
         {
             // Foundation Fieldbus descriptors carry a 32-character ASCII device id followed by 6
             // bytes that are skipped; any other type is read as a structured 38-byte descriptor.
-            if (fieldbusType == FieldbusTypeEnum.FoundationFieldbus)
+            if (fieldbusType == FieldbusTypeEnum.FF)
             {
                 string deviceId = Fdh1GeneralMeiHelper.FixupDeviceString(Encoding.ASCII.GetString(reader.ReadBytes(32)));
                 reader.ReadBytes(6);

@@ -97,7 +97,7 @@ namespace Briririx.Fdh1.DeviceModel.Offline
         public override void Activate()
         {
         
-            SnapshotTopology.MeasurePosition.EnumEntries[(int)FieldDevicePositionEnum.Unknown].Visible = true;
+            SnapshotTopology.MeasurePosition.EnumEntries[(int)MeasurePositionEnumList.MeasurePositionEnum.Undefined].Visible = true;
 
             // This is a separate copy from the port's BaseSnapshot, so edits applied through
             // SetLimits here don't touch the copy the port saves.
@@ -190,12 +190,12 @@ namespace Briririx.Fdh1.DeviceModel.Offline
         static byte GetAvailableNodeAddress (FieldbusTypeEnum fieldbusType, FieldDeviceOfflineContainer[] fieldDevice)
         {
 
-            DbC.Assert(typeof (Fdh1SystemOfflineSession), fieldbusType != FieldbusTypeEnum.NoValue,
+            DbC.Assert(typeof (Fdh1SystemOfflineSession), fieldbusType != FieldbusTypeEnum.Reserved,
                 "Invalid fieldbus type");
 
             byte startAddress;
             byte lastAddress;
-            if (fieldbusType == FieldbusTypeEnum.FOUNDATION_fieldbus)
+            if (fieldbusType == FieldbusTypeEnum.FF)
             {
                 startAddress = 0x20;
                 lastAddress = 0x5F;

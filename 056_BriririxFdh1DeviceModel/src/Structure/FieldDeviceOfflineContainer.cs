@@ -7,7 +7,6 @@ using Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies;
 using Briririx.DataTypes;
 using Briririx.DataTypes.Fdh1;
 using Briririx.DataTypes.Snapshot;
-using Briririx.Fdh1.DeviceModel.MeiHelper;
 
 namespace Briririx.Fdh1.DeviceModel.Structure
 {

@@ -3,7 +3,8 @@ using System.Xml.Serialization;
 namespace Briririx.DataTypes.Snapshot
 {
 	/// <summary>
-	/// The commissioned limits of the segment's values and which coupler detections rate.
+	/// The commissioned limits of the segment's values and which coupler detections and
+	/// live list changes (missing, unknown nodes) rate, and whether PROFIBUS addresses are filtered.
 	/// </summary>
 	[XmlType(Namespace = DMALoggingRoot.XmlNamespace)]
 	public class CTDMALoggingReportCommissionedLimitsSegment
@@ -25,5 +26,14 @@ namespace Briririx.DataTypes.Snapshot
 
 		[XmlAttribute]
 		public bool COUPLER_DETECTION_OOS_ENABLED;
+
+		[XmlAttribute]
+		public bool LL_NODE_MISSING_ENABLED;
+
+		[XmlAttribute]
+		public bool LL_NODE_UNKNOWN_ENABLED;
+
+		[XmlAttribute]
+		public bool C_H1_PROFIBUS_ADDRESS_FILTER;
 	}
 }
