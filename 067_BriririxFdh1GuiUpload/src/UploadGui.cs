@@ -493,7 +493,7 @@ namespace Briririx.Fdh1.Gui.Upload
             {
                 // ask for the measure position when a commissioning report from the unspecific segment
                 // is assigned to a user segment
-                if (item.DocumentType == SqlDatabaseDef.Documents.Type_Values.ComWizReport &&
+                if (item.DocumentType == SqlDatabaseDef.Documents.Type_Values.CommissioningWizardReport &&
                     item.DatabaseSegment.Uuid ==
                     Fdh1Const.UnspecificSegmentUuid)
                 {
@@ -725,7 +725,7 @@ namespace Briririx.Fdh1.Gui.Upload
                     return SqlDatabaseDef.Documents.Type_Values.SnapshotReport;
 
                 case Fdh1NvDirectoryEnums.ESectionType.ScalingReport:
-                    return SqlDatabaseDef.Documents.Type_Values.ComWizReport;
+                    return SqlDatabaseDef.Documents.Type_Values.CommissioningWizardReport;
 
                 case Fdh1NvDirectoryEnums.ESectionType.FailureMarginReport:
                     return SqlDatabaseDef.Documents.Type_Values.FailureMarginReport;
@@ -734,13 +734,13 @@ namespace Briririx.Fdh1.Gui.Upload
                     return SqlDatabaseDef.Documents.Type_Values.HistoryRecording;
 
                 case Fdh1NvDirectoryEnums.ESectionType.OscilloscopeRecording:
-                    return SqlDatabaseDef.Documents.Type_Values.OscilloscopeRecording;
+                    return SqlDatabaseDef.Documents.Type_Values.Oscilloscope;
 
                 default:
-                    // In this case the failure is reported and Unknown is returned, so the item
+                    // In this case the failure is reported and External is returned, so the item
                     // can still be listed.
                     DbC.Fail(typeof(UploadGui), "Section type not implemented yet: " + sectionType);
-                    return SqlDatabaseDef.Documents.Type_Values.Unknown;
+                    return SqlDatabaseDef.Documents.Type_Values.External;
             }
         }
 
@@ -751,13 +751,13 @@ namespace Briririx.Fdh1.Gui.Upload
         {
             switch(documentType)
             {
-                case SqlDatabaseDef.Documents.Type_Values.ComWizReport:
+                case SqlDatabaseDef.Documents.Type_Values.CommissioningWizardReport:
                     return ComWizReport.DefaultCommissioningReportUploadName;
                 case SqlDatabaseDef.Documents.Type_Values.FailureMarginReport:
                     return FailureMarginReport.DefaultFailureMarginReportUploadName;
                 case SqlDatabaseDef.Documents.Type_Values.SnapshotReport:
                     return SnapshotReport.DefaultSnapshotReportUploadName;
-                case SqlDatabaseDef.Documents.Type_Values.OscilloscopeRecording:
+                case SqlDatabaseDef.Documents.Type_Values.Oscilloscope:
                     return OscilloscopeRecording.DefaultOscilloscopeRecordingUploadName;
                 case SqlDatabaseDef.Documents.Type_Values.HistoryRecording:
                     return HistoryRecording.DefaultHistoryRecordingUploadName;
@@ -811,7 +811,7 @@ namespace Briririx.Fdh1.Gui.Upload
                 // If a commissioning report shall be uploaded to a specific segment: check if it belongs to the
                 // same base snapshot (same revision) as the segment in the database - if there are several, use the newest one
                 //
-                if ((matchedItem.DocumentType == SqlDatabaseDef.Documents.Type_Values.ComWizReport) && (matchedItem.TargetSegment.Uuid != Fdh1Const.UnspecificSegmentUuid) && (matchedItem.TargetSegment.Uuid != Fdh1Const.CustomizedSegmentUuid))
+                if ((matchedItem.DocumentType == SqlDatabaseDef.Documents.Type_Values.CommissioningWizardReport) && (matchedItem.TargetSegment.Uuid != Fdh1Const.UnspecificSegmentUuid) && (matchedItem.TargetSegment.Uuid != Fdh1Const.CustomizedSegmentUuid))
                 {
                     // Only a commissioning report going back into the segment it came from, with
                     // the same base snapshot revision as the database segment, is a candidate to

@@ -58,7 +58,7 @@ namespace Briririx.Fdh1.DeviceModel.Online
         //Oscilloscope
         public Briririx.Adm.DeviceModel.DmaStructure.Oscilloscope.OscilloscopeSessionContainer Oscilloscope;
         //new UI Mode
-        public UIModeOnlineSessionContainer UIMode;
+        public Briririx.Fdh1.DeviceModel.Oscilloscope.UIModeOnlineSessionContainer UIMode;
 
         #endregion
 

@@ -10,7 +10,12 @@ namespace Briririx.DataTypes
             Middle,
 
             /// <summary>Not known (yet): the user is asked.</summary>
-            Undefined
+            Undefined,
+
+            MultipleRow,
+
+            /// <summary>No position chosen (the upload leaves the report's own).</summary>
+            NotSet = Undefined
         }
     }
 }

@@ -56,6 +56,25 @@ namespace Briririx.DataTypes.Snapshot
 		[XmlIgnore]
 		public bool ReportResultSpecified;
 
+		/// <summary>End of the last sample, ISO 8601 in UTC.</summary>
+		[XmlAttribute]
+		public string EndTime;
+
+		/// <summary>The description of the baseline the report was rated against.</summary>
+		[XmlAttribute]
+		public string BaselineComment;
+
+		/// <summary>When that baseline was taken, ISO 8601 in UTC.</summary>
+		[XmlAttribute]
+		public string BaselineDateTime;
+
+		/// <summary>The overall rating of that baseline.</summary>
+		[XmlAttribute]
+		public STEQuality BaselineResult;
+
+		[XmlIgnore]
+		public bool BaselineResultSpecified;
+
 		[XmlAnyAttribute]
 		public XmlAttribute[] AnyAttr;
 	}

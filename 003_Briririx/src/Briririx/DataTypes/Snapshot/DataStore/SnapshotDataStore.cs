@@ -1,4 +1,5 @@
 using System;
+using System.Xml;
 using BrinoLin.Infrastructure.DesignByContract;
 
 namespace Briririx.DataTypes.Snapshot.DataStore
@@ -65,6 +66,50 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 			set { _report.IsCommissioningRun = value; }
 		}
 
+		public string Description
+		{
+			get { return _report.Description; }
+			set { _report.Description = value; }
+		}
+
+		/// <summary>Start of the first sample (local time; DateTime.MinValue where none is set).</summary>
+		public DateTime StartTime
+		{
+			get { return ToDateTime(_report.StartTime); }
+			set { _report.StartTime = ToText(value); }
+		}
+
+		/// <summary>End of the last sample (local time; DateTime.MinValue where none is set).</summary>
+		public DateTime EndTime
+		{
+			get { return ToDateTime(_report.EndTime); }
+			set { _report.EndTime = ToText(value); }
+		}
+
+		public STEQuality ReportResult
+		{
+			get { return _report.ReportResult; }
+			set { _report.ReportResult = value; _report.ReportResultSpecified = true; }
+		}
+
+		public string BaselineComment
+		{
+			get { return _report.BaselineComment; }
+			set { _report.BaselineComment = value; }
+		}
+
+		public DateTime BaselineDateTime
+		{
+			get { return ToDateTime(_report.BaselineDateTime); }
+			set { _report.BaselineDateTime = ToText(value); }
+		}
+
+		public STEQuality BaselineResult
+		{
+			get { return _report.BaselineResult; }
+			set { _report.BaselineResult = value; _report.BaselineResultSpecified = true; }
+		}
+
 		public SystemDataStore System
 		{
 			get { return new SystemDataStore(_report.SystemConfiguration, _report.SystemData); }
@@ -89,6 +134,16 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 		public CTDMALoggingReportCommissionedLimits CommissionedLimits
 		{
 			get { return _report.CommissionedLimits; }
+		}
+
+		private static DateTime ToDateTime(string isoDate)
+		{
+			return string.IsNullOrEmpty(isoDate) ? DateTime.MinValue : SnapshotReader.ConvertToLocalTime(isoDate);
+		}
+
+		private static string ToText(DateTime time)
+		{
+			return time == DateTime.MinValue ? null : XmlConvert.ToString(time, XmlDateTimeSerializationMode.Utc);
 		}
 	}
 }
