@@ -14,6 +14,8 @@ namespace Briririx.DataTypes.Snapshot
 	{
 		public string Description;
 
+		public CTDevice Device;
+
 		public TopologyInformation TopologyInfo;
 
 		public CTSystemConfiguration SystemConfiguration;
@@ -25,6 +27,9 @@ namespace Briririx.DataTypes.Snapshot
 		public CTQuality Quality;
 
 		public CTDMALoggingReportCommissionedLimits CommissionedLimits;
+
+		[XmlElement("ExpertDiagnosis")]
+		public ExpertDiagnosis[] ExpertDiagnosis;
 
 		[XmlAnyElement]
 		public XmlElement[] Any;
@@ -74,6 +79,13 @@ namespace Briririx.DataTypes.Snapshot
 
 		[XmlIgnore]
 		public bool BaselineResultSpecified;
+
+		/// <summary>The rating of the expert system's findings.</summary>
+		[XmlAttribute]
+		public STEQuality ExpertDiagnosisResult;
+
+		[XmlIgnore]
+		public bool ExpertDiagnosisResultSpecified;
 
 		[XmlAnyAttribute]
 		public XmlAttribute[] AnyAttr;

@@ -34,6 +34,8 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 				_report.Quality = new CTQuality();
 			if (_report.CommissionedLimits == null)
 				_report.CommissionedLimits = new CTDMALoggingReportCommissionedLimits();
+			if (_report.Device == null)
+				_report.Device = new CTDevice();
 		}
 
 		/// <summary>The report as it is serialized.</summary>
@@ -108,6 +110,55 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 		{
 			get { return _report.BaselineResult; }
 			set { _report.BaselineResult = value; _report.BaselineResultSpecified = true; }
+		}
+
+		public STEFieldbusModuleType ModuleType
+		{
+			get { return (STEFieldbusModuleType)Enum.Parse(typeof(STEFieldbusModuleType), _report.Device.ModuleType); }
+			set { _report.Device.ModuleType = value.ToString(); }
+		}
+
+		public string SerialNumber
+		{
+			get { return _report.Device.SerialNumber; }
+			set { _report.Device.SerialNumber = value; }
+		}
+
+		public string SWRevision
+		{
+			get { return _report.Device.SWRevision; }
+			set { _report.Device.SWRevision = value; }
+		}
+
+		public string DeviceName
+		{
+			get { return _report.Device.DeviceName; }
+			set { _report.Device.DeviceName = value; }
+		}
+
+		public string DTMRevision
+		{
+			get { return _report.Device.DTMRevision; }
+			set { _report.Device.DTMRevision = value; }
+		}
+
+		/// <summary>The revision of the snapshot protocol the device spoke and its capability flags.</summary>
+		public void SetProtocolRevisionAndCapabilities(uint protocolRevision, ulong capabilities)
+		{
+			_report.Device.ProtocolRevision = protocolRevision;
+			_report.Device.Capabilities = capabilities;
+		}
+
+		public STEQuality ExpertDiagnosisResult
+		{
+			get { return _report.ExpertDiagnosisResult; }
+			set { _report.ExpertDiagnosisResult = value; _report.ExpertDiagnosisResultSpecified = true; }
+		}
+
+		public ExpertDiagnosis[] ExpertDiagnosis
+		{
+			get { return _report.ExpertDiagnosis; }
+			set { _report.ExpertDiagnosis = value; }
 		}
 
 		public SystemDataStore System
