@@ -1,88 +1,95 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Xml;
 using BrinoLin.Infrastructure.Localization;
 
 namespace Briririx.DataTypes.Snapshot.QualityAnalyser
 {
 	/// <summary>
-	/// The expert system's rules as the device reports them by number (10 bits, 0 = no rule): the
-	/// phenomenon a rule found, its possible causes and the action for each. The rule texts are
-	/// resources of this namespace named by the rule's number ("Rule.&lt;n&gt;.Phenomenon"); the
-	/// repository holds no table of them, so a rule shows its resource id and lists no causes.
+	/// The expert system's rules table: a device reports a rule by its number (bits 0-9 of an
+	/// expert message), the table gives the rule's phenomenon and its causes with their actions.
+	/// It is read once from the embedded RulesDescription.xml (Rule elements with Number,
+	/// Phenomenon and Cause/Action ids of the resource namespace the root names); a number the
+	/// table does not hold names the resources "Rule&lt;number&gt;.Phenomenon" without causes.
 	/// </summary>
 	public class RulesDescription
 	{
-		/// <summary>
-		/// What a rule's finding refers to: the limit crossed (ADM: upper, over, range, lower limit)
-		/// or the measured value (FDH-1: voltage, DC unbalance, signal level, noise, jitter; the
-		/// device's 3-bit codes, numbered in the callers' order).
-		/// </summary>
+		/// <summary>The argument a rule result names (bits 10-12 of an expert message).</summary>
 		public enum EArgument
 		{
-			NONE = 0,
-			UL = 1,
-			OL = 2,
-			RL = 3,
-			LL = 4,
-			ArgumentU = 1,
-			ArgumentDcUnbalance = 2,
-			ArgumentLevel = 3,
-			ArgumentNoise = 4,
-			ArgumentJitter = 5,
-			/// <summary>A code that names none of the values.</summary>
-			ArgumentInvalid = 8
+			NONE,
+			UL,
+			OL,
+			RL,
+			LL
 		}
 
-		/// <summary>
-		/// One rule: the phenomenon it finds (identified by the rule's number) with its causes and
-		/// the action for each cause (Causes[i] goes with Actions[i]).
-		/// </summary>
+		/// <summary>One rule of the table.</summary>
 		public class DescriptionEntry
 		{
-			public DescriptionEntry(int phenomenonId, LocalizedString phenomenon, LocalizedString[] causes, LocalizedString[] actions)
+			public DescriptionEntry(int number, LocalizedString phenomenon, LocalizedString[] causes, LocalizedString[] actions)
 			{
-				PhenomenonId = phenomenonId;
+				Number = number;
 				Phenomenon = phenomenon;
 				Causes = causes;
 				Actions = actions;
 			}
 
-			public int PhenomenonId { get; private set; }
-
+			public int Number { get; private set; }
 			public LocalizedString Phenomenon { get; private set; }
-
 			public LocalizedString[] Causes { get; private set; }
-
 			public LocalizedString[] Actions { get; private set; }
 		}
 
-		private const string ResourceNamespace = "Briririx.DataTypes.Snapshot.QualityAnalyser";
-
-		private static readonly RulesDescription _instance = new RulesDescription();
-
+		private const string ResourceName = "Briririx.DataTypes.Snapshot.QualityAnalyser.RulesDescription.xml";
+		private static readonly object _lock = new object();
+		private static RulesDescription _instance;
 		private readonly Dictionary<int, DescriptionEntry> _entries = new Dictionary<int, DescriptionEntry>();
+		private readonly string _resourceNamespace;
 
 		public static RulesDescription Instance()
 		{
-			return _instance;
+			lock (_lock)
+			{
+				if (_instance == null)
+				{
+					using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(ResourceName))
+					{
+						XmlDocument doc = new XmlDocument();
+						doc.Load(stream);
+						_instance = new RulesDescription(doc.DocumentElement);
+					}
+				}
+				return _instance;
+			}
 		}
 
-		/// <summary>The rule of the given number (1..1023).</summary>
+		private RulesDescription(XmlElement root)
+		{
+			_resourceNamespace = root.GetAttribute("ResourceNamespace");
+			foreach (XmlElement rule in root.SelectNodes("Rule"))
+			{
+				int number = int.Parse(rule.GetAttribute("Number"));
+				List<LocalizedString> causes = new List<LocalizedString>();
+				List<LocalizedString> actions = new List<LocalizedString>();
+				foreach (XmlElement cause in rule.SelectNodes("Cause"))
+				{
+					causes.Add(new LocalizedString(_resourceNamespace, cause.GetAttribute("Id"), null));
+					actions.Add(new LocalizedString(_resourceNamespace, cause.GetAttribute("Action"), null));
+				}
+				_entries[number] = new DescriptionEntry(number, new LocalizedString(_resourceNamespace, rule.GetAttribute("Phenomenon"), null), causes.ToArray(), actions.ToArray());
+			}
+		}
+
 		public DescriptionEntry this[int ruleNumber]
 		{
 			get
 			{
-				lock (_entries)
-				{
-					DescriptionEntry entry;
-					if (!_entries.TryGetValue(ruleNumber, out entry))
-					{
-						entry = new DescriptionEntry(ruleNumber,
-							new LocalizedString(ResourceNamespace, "Rule." + ruleNumber + ".Phenomenon", "Phenomenon the snapshot expert system's rule found."),
-							new LocalizedString[0], new LocalizedString[0]);
-						_entries.Add(ruleNumber, entry);
-					}
-					return entry;
-				}
+				DescriptionEntry entry;
+				if (!_entries.TryGetValue(ruleNumber, out entry))
+					entry = new DescriptionEntry(ruleNumber, new LocalizedString(_resourceNamespace, "Rule" + ruleNumber + ".Phenomenon", null), new LocalizedString[0], new LocalizedString[0]);
+				return entry;
 			}
 		}
 	}
