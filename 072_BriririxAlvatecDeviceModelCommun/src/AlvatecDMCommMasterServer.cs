@@ -355,6 +355,15 @@ namespace Briririx.Alvatec.DeviceModelCommunication
         }
 
         /// <summary>
+        /// A device model that hands no close parameters of its own (one that opened by itself with
+        /// its ALVATEC communication settings) closes its connection to the ALVATEC.
+        /// </summary>
+        protected override CloseRequestParameters CreateCloseRequestParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters)
+        {
+            return new AlvatecCloseRequestParameters();
+        }
+
+        /// <summary>
         /// Open and close responses pass through unchanged. This device needs no conversion.
         /// </summary>
         public override OpenResponseParameters ConvertOpenResponseParameters(OpenRequestParameters relatedRequestParameters, CoDIAException result,

@@ -5,7 +5,8 @@
 //   FdtFrame.exe <ProgId>                 creates the DTM and prints its functions
 //   FdtFrame.exe <ProgId> <functionId>... opens the functions one after the other: a user
 //                                         interface in a window, or invoked when it has none
-//                                         (a window the DTM opens then is shown as it is)
+//                                         (a window the DTM opens then is shown as it is) and
+//                                         waited for until the DTM reports its end
 //   FdtFrame.exe <ProgId> --itemlist      asks the DTM for its items (IDtmSingleDeviceDataAccess)
 //   FdtFrame.exe <ProgId> --read <id>...  reads those items
 //   FdtFrame.exe <ProgId> --upload        uploads the device's parameters (IDtmOnlineParameter)
@@ -100,15 +101,28 @@ namespace FdtFrame
 			string clsid = activeXInformation == null ? string.Empty : activeXInformation.GetActiveXGuid(functionCall);
 			if (clsid.Length == 0)
 			{
-				if (System.Environment.GetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN") == "1")
-					Application.Idle += CloseShownWindows;
+				// (a timer: it ticks in the modal loops of the windows the DTM shows too)
+				Timer closer = new Timer { Interval = 100 };
+				closer.Tick += CloseShownWindows;
+				closer.Enabled = System.Environment.GetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN") == "1";
 				try
 				{
-					return dtm.InvokeFunctionRequest(functionId, functionCall);
+					// the DTM reports the function's end (OnInvokedFunctionFinished); windows it
+					// shows meanwhile are served here
+					bool earlier;
+					_finished.TryRemove(functionId, out earlier);
+					if (!dtm.InvokeFunctionRequest(functionId, functionCall))
+						return false;
+					while (!_finished.ContainsKey(functionId))
+					{
+						Application.DoEvents();
+						System.Threading.Thread.Sleep(20);
+					}
+					return _finished[functionId];
 				}
 				finally
 				{
-					Application.Idle -= CloseShownWindows;
+					closer.Dispose();
 				}
 			}
 			Guid guid = new Guid(clsid);
@@ -228,8 +242,11 @@ namespace FdtFrame
 			Console.WriteLine(systemTag + ": download " + invokeId + (success ? " done" : " failed"));
 		}
 
+		private readonly System.Collections.Concurrent.ConcurrentDictionary<string, bool> _finished = new System.Collections.Concurrent.ConcurrentDictionary<string, bool>();
+
 		public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success)
 		{
+			_finished[invokeId] = success;
 			Console.WriteLine(systemTag + ": function " + invokeId + (success ? " done" : " failed"));
 		}
 

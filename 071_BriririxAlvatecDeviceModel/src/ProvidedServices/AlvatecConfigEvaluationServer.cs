@@ -299,6 +299,9 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
         {
             if (_mainPort.ConfigEvalDisabled)
                 return 0;
+            // the main port's messaging server, which it holds once its module is initialized (after
+            // this service was handed out to the comm server)
+            _messagingServer = _mainPort.MessagingServer;
 
             // If the current configuration is already processed and set by the user, don't ask anymore. Use the new config
             if (!this._showErrorMessageCompareDifferent && _topology.TopologyTree.UnclonedValue.Equals(this._lastIgnoredTopology))

@@ -247,6 +247,49 @@ namespace PrireLin.Frameworks.BaseModules
         private IExplicitDataObjectCommunicationServer _explicitDataObjectCommunicationServer;
         private bool _goingOnline;
         private ExplicitDataObjectCommunicationServer _opened;
+        private ConnectionHandle _openedHandle;
+
+        /// <summary>
+        /// Goes offline (as the module is deactivated), where it went online: deactivates the online
+        /// services and closes the connection it opened.
+        /// </summary>
+        private void Sequence_GoOffline(SequenceContext context)
+        {
+            context.ContextInformation.SequenceFunction = Sequence_GoOffline_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
+
+        [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        private void Sequence_GoOffline_Proxy(SequenceContext context)
+        {
+            if (context.ExecutionPosition > 2)
+                throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            switch (context.ExecutionPosition)
+            {
+                case 0:
+                    if (_opened == null || ExplicitDataObjectCommunicationServer != _opened)
+                        break;
+                    Sequence_DeactivateOnlineServices(context.NewChild());
+                    context.Yield();
+                    if (context.WaitForResponse(1))
+                        return;
+                    context.BreakAfterYield = true;
+                    goto case 1;
+                case 1:
+                    ExplicitDataObjectCommunicationServer = null;
+                    DirectExplicitDataObjectCommunicationServer = null;
+                    _opened = null;
+                    ((IDeviceModelCommunicationServer)BoundServices.GetService("Communication", typeof(IDeviceModelCommunicationServer)))
+                        .CloseConnectionRequest(context.RequestIdentifier, _openedHandle, null);
+                    context.Yield();
+                    if (context.WaitForResponse(2))
+                        return;
+                    context.BreakAfterYield = true;
+                    break;
+            }
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+        }
 
         /// <summary>
         /// Takes the device model online through its communication ("Communication"): opens the
@@ -290,6 +333,7 @@ namespace PrireLin.Frameworks.BaseModules
                         break;
                     }
                     _opened = new ExplicitDataObjectCommunicationServer(communication, opened.Handle);
+                    _openedHandle = opened.Handle;
                     Sequence_DeviceIdentification(context.NewChild(), _opened, 1, null);
                     context.Yield();
                     if (context.WaitForResponse(2))
@@ -395,9 +439,11 @@ namespace PrireLin.Frameworks.BaseModules
 
         public override IAbstractClient GetServiceClient(string portAliasName, Type requestedService)
         {
-            // the device model communication answers the port's sequences (going online, the explicit communication)
+            // the device model communication answers the port's sequences (going online, the explicit communication),
+            // the messaging client the answers to its messages (e.g. the config evaluation's dialogs)
             return InternalGetServiceClient(portAliasName, requestedService)
-                ?? (requestedService == typeof(IDeviceModelCommunicationServer) ? new PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClient() : null);
+                ?? (requestedService == typeof(IDeviceModelCommunicationServer) ? new PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClient()
+                : requestedService == typeof(IMessagingServer) ? new BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService.MessagingClient() : null);
         }
 
         /// <summary>
@@ -460,7 +506,7 @@ namespace PrireLin.Frameworks.BaseModules
 
         private void PortConnectClient_PortDeactivateRequest(int requestId)
         {
-            RunSteps(new Action<SequenceContext>[] { Sequence_DeactivateOfflineServices, Sequence_DeactivateModule }, 0,
+            RunSteps(new Action<SequenceContext>[] { Sequence_GoOffline, Sequence_DeactivateOfflineServices, Sequence_DeactivateModule }, 0,
                 delegate(CoDIAException result) { PortConnectClient.PortDeactivateResponse(requestId, result); });
         }
 
