@@ -587,6 +587,7 @@ namespace Briririx.Alvatec.CommServer {
     }
 
     [SequenceImplementationFound(SequenceSynchronizationType.Request)]
+    [SynchronousExecutionAllowed]
     private void Sequence_CheckConfiguration_Proxy_DF2D3642(SequenceContext context) {
       var parameters = context.SequenceParameters;
       Sequence_CheckConfiguration_Impl_DF2D3642(context, (AlleLix.ALVATECConfig) parameters[0]);

@@ -111,8 +111,17 @@ namespace FdtFrame
 					// shows meanwhile are served here
 					bool earlier;
 					_finished.TryRemove(functionId, out earlier);
-					if (!dtm.InvokeFunctionRequest(functionId, functionCall))
+					try
+					{
+						if (!dtm.InvokeFunctionRequest(functionId, functionCall))
+							return false;
+					}
+					catch (Exception exception)
+					{
+						// as a COM call's failure reaches a frame
+						Console.WriteLine(SystemTag + ": function " + functionId + " refused: " + exception.Message);
 						return false;
+					}
 					while (!_finished.ContainsKey(functionId))
 					{
 						Application.DoEvents();

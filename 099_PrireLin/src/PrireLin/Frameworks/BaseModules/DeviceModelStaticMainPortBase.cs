@@ -202,7 +202,10 @@ namespace PrireLin.Frameworks.BaseModules
                 }
                 int requestId = context.RequestIdentifier;
                 server.StartFunction(name, (BrinoLin.Services.Application.UserInteraction.FunctionExecutionService.FunctionParameters)context.SequenceParameters[1],
-                    delegate(CoDIAException result) { CoRoutine.ContinueSequence(requestId, result); });
+                    delegate(CoDIAException result, BrinoLin.Services.Application.UserInteraction.FunctionExecutionService.FunctionResult functionResult)
+                    {
+                        CoRoutine.ContinueSequence(requestId, new PrireLin.Services.Implementation.Application.UserInteraction.FunctionExecutionService.FunctionExecutionResultData(requestId, result, null, functionResult));
+                    });
                 context.Yield();
                 if (context.WaitForResponse(1))
                     return;

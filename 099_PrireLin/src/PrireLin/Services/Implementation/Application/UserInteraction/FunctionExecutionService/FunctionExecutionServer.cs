@@ -209,11 +209,11 @@ namespace PrireLin.Services.Implementation.Application.UserInteraction.FunctionE
 			// The client is told before the handle is removed, so while this call runs the
 			// function still counts as running; a function the module started itself tells its
 			// starter instead.
-			Action<CoDIAException> finished = _internallyStarted[handle] as Action<CoDIAException>;
+			Action<CoDIAException, FunctionResult> finished = _internallyStarted[handle] as Action<CoDIAException, FunctionResult>;
 			if (finished != null)
 			{
 				_internallyStarted.Remove(handle);
-				finished(result);
+				finished(result, functionResult);
 			}
 			else
 				_client.FunctionFinishedNotification(result, functionHandle, functionResult);
@@ -305,9 +305,9 @@ namespace PrireLin.Services.Implementation.Application.UserInteraction.FunctionE
 		}
 
 		/// <summary>
-		/// Starts a function for the module itself (not for the client): its end is told to finished.
+		/// Starts a function for the module itself (not for the client): its end (and result) is told to finished.
 		/// </summary>
-		public void StartFunction(string name, FunctionParameters parameters, Action<CoDIAException> finished)
+		public void StartFunction(string name, FunctionParameters parameters, Action<CoDIAException, FunctionResult> finished)
 		{
 			FunctionDescriptor functionDescriptor = _knownFunctions[name] as FunctionDescriptor;
 			DbC.Require(this, functionDescriptor != null, "Function not known: " + name);
