@@ -63,10 +63,12 @@ namespace Briririx.AlvatecForPrm.DeviceModel
 
     protected override void Sequence_ActivatePort(SequenceContext context)
     {
+      FinishAtOnce(context);
     }
 
     protected override void Sequence_DeactivatePort(SequenceContext context)
     {
+      FinishAtOnce(context);
     }
     #endregion overrides
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using CoDIA;
 using BrinoLin.BasicDataTypes;
-using BrinoLin.Frameworks.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
@@ -19,11 +18,8 @@ using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyMa
 using PrireLin.Services.Extensions.Fdt.Implementation.DirectExecution;
 using Briririx.Services.Application.Topology;
 using Briririx.Services.Implementation.Application.Topology;
-using Briririx.Services.Implementation.Clients.Application.Topology.FcdParametersService;
 using Briririx.Shared.FdtTopologyAdapter;
 using Microsoft.Win32;
-using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyEventsService;
-using PrireLin.Services.Extensions.Fdt.Topology.TopologyEventsService;
 
 namespace Briririx.AlvatecForPrm.FdtAdapter
 {
@@ -470,6 +466,43 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
                 yield return context.WaitForResponse();
                 DbC.AssertResponseType(this, context, typeof(DataAccessClientData.WriteDataObjectsResponse));
                 DbC.AssertResponseSuccess(this, context, "WriteDataObjectsRequest failed");
+            }
+        }
+        #endregion
+
+        #region WritePrmIdToDeviceModelAndGetTags Sequence
+        /// <summary>
+        /// Writes the prmId into the device model, which derives the ADM's communication data from
+        /// it (AdmInformation), and gives those as the child's parameters (FcdPrmAdmParameters).
+        /// </summary>
+        [SequenceFunction("WritePrmIdToDeviceModelAndGetTags")]
+        IEnumerable Sequence_WritePrmIdToDeviceModelAndGetTags(
+            SequenceContext context,
+            uint prmId)
+        {
+            {
+                string[] segmentTags = new string[4];
+                Sequence_WritePrmIdToDeviceModel(context.NewChild(), prmId);
+                yield return context.WaitForResponse();
+                DbC.AssertResponseSuccess(this, context, "WritePrmIdToDeviceModel failed");
+                // client references 0-3: the segment tags, 4: tag, 5: address, 6: guid
+                BrinoLin.Services.Application.DataAccess.DataReference[] references = new BrinoLin.Services.Application.DataAccess.DataReference[7];
+                for (int i = 0; i < 4; i++)
+                    references[i] = new BrinoLin.Services.Application.DataAccess.DataReference(new DataObjectReferenceValue("AdmInformation.PrmDmaSegment[" + i + "].Tag"), i);
+                references[4] = new BrinoLin.Services.Application.DataAccess.DataReference(new DataObjectReferenceValue("AdmInformation.PrmDmaTag"), 4);
+                references[5] = new BrinoLin.Services.Application.DataAccess.DataReference(new DataObjectReferenceValue("AdmInformation.PrmDmaAddress"), 5);
+                references[6] = new BrinoLin.Services.Application.DataAccess.DataReference(new DataObjectReferenceValue("AdmInformation.PrmDmaGuid"), 6);
+                _dataAccessServer.ReadDataObjectsRequest(context.RequestIdentifier, references);
+                yield return context.WaitForResponse();
+                DbC.AssertResponseType(this, context, typeof(DataAccessClientData.ReadDataObjectsResponse));
+                DbC.AssertResponseSuccess(this, context, "ReadDataObjectsRequest failed");
+                object[] values = new object[references.Length];
+                foreach (ReadResponseData data in (context.ExecutionResult.Result as DataAccessClientData.ReadDataObjectsResponse).DataObjects)
+                    values[data.ClientReference] = data.Value.BoxedValue;
+                for (int i = 0; i < 4; i++)
+                    segmentTags[i] = (string)values[i];
+                context.SetSequenceResult(CoDIAException.Success,
+                    new FcdPrmAdmParameters(new Guid((string)values[6]), (string)values[4], (byte)values[5], segmentTags, prmId));
             }
         }
         #endregion

@@ -44,7 +44,11 @@ namespace Briririx.Services.Application.Topology
         /// the DM-AM.
         /// </summary>
         EnumDtmChildChannel = Port,
-        EnumDtmChildDmam = Dmam
+        EnumDtmChildDmam = Dmam,
+        /// <summary>
+        /// The name the AlvatecForPrm FDT adapter (082) gives its one child, the ADM.
+        /// </summary>
+        FieldbusDtm = Adm
     };
 
 
