@@ -99,7 +99,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
             DbC.RequireParameterNotNull(this, channel);
             DbC.RequireParameterNotNull(this, childNode);
             sequence = new SequenceContext(_sequenceDomain);
-            Sequence_ValidateAddChildHandler(sequence, handle, RequestId, channel, childNode);
+            CoRoutine.ExecuteSequenceFunction(sequence, Sequence_ValidateAddChildHandler(sequence, handle, RequestId, channel, childNode));
         }
 
         void ITopologyEventsServer.ValidateRemoveChildDtmRequest(int RequestId, NestedCallHandle handle, DtmChannel channel, DtmReference childNode)
@@ -108,7 +108,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
             LogTrace.Method.Enter(this, "ValidateRemoveChildRequest", RequestId);
             DbC.RequireParameterNotNull(this, channel);
             sequence = new SequenceContext(_sequenceDomain);
-            Sequence_ValidateRemoveChild(sequence, RequestId, handle, channel);
+            CoRoutine.ExecuteSequenceFunction(sequence, Sequence_ValidateRemoveChild(sequence, RequestId, handle, channel));
         }
 
         void ITopologyEventsServer.ChildDtmParametersChangedRequest(int RequestId, NestedCallHandle handle, DtmReference childNode)
@@ -117,7 +117,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
             LogTrace.Method.Enter(this, "OnChildParameterChangedRequest", RequestId);
             DbC.RequireParameterNotNull(this, childNode);
             sequence = new SequenceContext(_sequenceDomain);
-            Sequence_OnChildParameterChanged(sequence, handle, childNode, RequestId);
+            CoRoutine.ExecuteSequenceFunction(sequence, Sequence_OnChildParameterChanged(sequence, handle, childNode, RequestId));
         }
 
         void ITopologyEventsServer.AddChildDtmRequest(int RequestId, NestedCallHandle handle, DtmChannel channel, DtmReference childNode)
@@ -132,7 +132,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
             // An add arriving while a retrieve run is active breaks the one-run-at-a-time rule.
             DbC.Require(this, !_inCoRetrievePrmIdAndWriteIntoDeviceModel, "CoRoutine RetrievePrmIdAndWriteIntoDeviceModel is already running!");
             sequence = new SequenceContext(_sequenceDomain);
-            Sequence_OnAddChild(sequence, handle, childNode, RequestId);
+            CoRoutine.ExecuteSequenceFunction(sequence, Sequence_OnAddChild(sequence, handle, childNode, RequestId));
         }
 
         #endregion
@@ -191,7 +191,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
                 {
                     // trigger check of the validation query
                     sequence = new SequenceContext(context);
-                    this.Sequence_GetNumberChildren(sequence, handle, channel);
+                    CoRoutine.ExecuteSequenceFunction(sequence, Sequence_GetNumberChildren(sequence, handle, channel));
                     yield return context.WaitForResponse();
                     {
                         DbC.Assert(this, context.ExecutionResult.Result.IsSuccessful(), "GetNumberChildren failed.");
@@ -264,7 +264,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
             // determine the new prmid and write it to the DTM's device model
             {
                 sequence = new SequenceContext(context);
-                Sequence_RetrievePrmIdAndWriteIntoDeviceModel(sequence, handle, childNode);
+                CoRoutine.ExecuteSequenceFunction(sequence, Sequence_RetrievePrmIdAndWriteIntoDeviceModel(sequence, handle, childNode));
                 yield return context.WaitForResponse();
             }
             // send response
@@ -283,7 +283,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
             SequenceContext sequence;
             int count;
             sequence = new SequenceContext(context);
-            Sequence_GetNumberChildren(sequence, handle, channel);
+            CoRoutine.ExecuteSequenceFunction(sequence, Sequence_GetNumberChildren(sequence, handle, channel));
             yield return context.WaitForResponse();
             {
                 DbC.Assert(this, context.ExecutionResult.Result.IsSuccessful(), "GetNumberChildren failed.");
@@ -315,7 +315,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
                     else if (!_inCoRetrievePrmIdAndWriteIntoDeviceModel)
                     {
                         sequence = new SequenceContext(context);
-                        Sequence_RetrievePrmIdAndWriteIntoDeviceModel(sequence, handle, childNode);
+                        CoRoutine.ExecuteSequenceFunction(sequence, Sequence_RetrievePrmIdAndWriteIntoDeviceModel(sequence, handle, childNode));
                         yield return context.WaitForResponse();
                     }
                 }
@@ -337,6 +337,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
                 DtmInstance childDtmInstance;
                 IFcdParametersServer directChildDtmParameterServer;
                 CoDIAException result;
+                SequenceContext child;
                 // Set before the first yield so that any event arriving while this sequence waits
                 // sees it running. It is cleared only at the end of the sequence, on both the
                 // success and the failure paths.
@@ -377,7 +378,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
                                 // further down still leaves this identifier marked as handled.
                                 _oldPrmId = prmParameters.PrmId;
                                 // get tags corresponding to the new prmId, and write them to the child DTM
-                                Sequence_WritePrmIdToDeviceModelAndGetTags(context.NewChild(), prmParameters.PrmId);
+                                CoRoutine.ExecuteSequenceFunction(child = context.NewChild(), Sequence_WritePrmIdToDeviceModelAndGetTags(child, prmParameters.PrmId));
                                 yield return context.WaitForResponse();
                                 // check the response
                                 result = context.ExecutionResult.Result.ResponseCode;
@@ -482,7 +483,8 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
         {
             {
                 string[] segmentTags = new string[4];
-                Sequence_WritePrmIdToDeviceModel(context.NewChild(), prmId);
+                SequenceContext child = context.NewChild();
+                CoRoutine.ExecuteSequenceFunction(child, Sequence_WritePrmIdToDeviceModel(child, prmId));
                 yield return context.WaitForResponse();
                 DbC.AssertResponseSuccess(this, context, "WritePrmIdToDeviceModel failed");
                 // client references 0-3: the segment tags, 4: tag, 5: address, 6: guid
