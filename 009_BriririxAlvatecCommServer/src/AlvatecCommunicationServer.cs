@@ -110,7 +110,8 @@ namespace Briririx.Alvatec.CommServer
 
             // Wait for response.
             if (context.WaitForResponse(1))
-                return;
+                CoRoutine.After(context);
+            else context.BreakAfterYield = true;
 
             DbC.AssertResponseSuccess(this, context);
 
@@ -127,7 +128,8 @@ namespace Briririx.Alvatec.CommServer
 
                 // Wait for response.
                 if (context.WaitForResponse(2))
-                    return;
+                    CoRoutine.After(context);
+                else context.BreakAfterYield = true;
 
                 DbC.AssertResponseSuccess(this, context);
 
@@ -159,7 +161,7 @@ namespace Briririx.Alvatec.CommServer
                 if (context.IsDisposed ()) throw new System.ObjectDisposedException ("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
                 context.ContextInformation.SequenceFunction = sequenceFunction;
                 var sequenceParameters = new Object[] {requestId, alvatecHostAddress, tcpPort, proxyAddress, proxyPort, proxyType};
-                CoRoutine.ExecuteSequence (context, sequenceParameters);
+                CoRoutine.ExecuteSequenceFunction (context, delegate { Sequence_CheckAlvatecRequest_Impl (context, requestId, alvatecHostAddress, tcpPort, proxyAddress, proxyPort, proxyType); });
         }
 
 
@@ -211,7 +213,8 @@ namespace Briririx.Alvatec.CommServer
 
             // Wait for response.
             if (context.WaitForResponse(1))
-                return;
+                CoRoutine.After(context);
+            else context.BreakAfterYield = true;
 
             CoDIAException executionException = context.ExecutionResult.Result.ResponseCode;
 
@@ -280,7 +283,7 @@ namespace Briririx.Alvatec.CommServer
             }
 
             // Restores the values saved before the call. This is reached on every path that gets
-            // past the wait; an early return from WaitForResponse skips it.
+            // past the wait.
             Alvatec.Url     = savedAlvatecUrl;
             Alvatec.Timeout = savedAlvatecTimeout;
             Alvatec.Proxy   = savedAlvatecSystemProxy;
@@ -306,7 +309,7 @@ namespace Briririx.Alvatec.CommServer
                 if (context.IsDisposed ()) throw new System.ObjectDisposedException ("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
                 context.ContextInformation.SequenceFunction = sequenceFunction;
                 var sequenceParameters = new Object[] {alvatecHostAddress, tcpPort, proxyAddress, proxyPort, proxyType};
-                CoRoutine.ExecuteSequence (context, sequenceParameters);
+                CoRoutine.ExecuteSequenceFunction (context, delegate { Sequence_CheckAlvatecSoapConnection_Impl (context, alvatecHostAddress, tcpPort, proxyAddress, proxyPort, proxyType); });
         }
 
 
@@ -338,7 +341,8 @@ namespace Briririx.Alvatec.CommServer
 
                 // Wait for response.
                 if (context.WaitForResponse(1))
-                    return;
+                    CoRoutine.After(context);
+                else context.BreakAfterYield = true;
 
                 DbC.AssertResponseSuccess(this, context);
 
@@ -377,7 +381,8 @@ namespace Briririx.Alvatec.CommServer
 
                         // Wait for response.
                         if (context.WaitForResponse(2))
-                            return;
+                            CoRoutine.After(context);
+                        else context.BreakAfterYield = true;
 
                         DbC.AssertResponseSuccess(this, context);
 
@@ -425,7 +430,8 @@ namespace Briririx.Alvatec.CommServer
 
                         // Wait for response.
                         if (context.WaitForResponse(3))
-                            return;
+                            CoRoutine.After(context);
+                        else context.BreakAfterYield = true;
 
                         DbC.AssertResponseSuccess(this, context);
 
@@ -483,7 +489,7 @@ namespace Briririx.Alvatec.CommServer
                 if (context.IsDisposed ()) throw new System.ObjectDisposedException ("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
                 context.ContextInformation.SequenceFunction = sequenceFunction;
                 var sequenceParameters = new Object[] {alvatecHostAddress, tcpPort, inProxyAddress, proxyPort, proxyType};
-                CoRoutine.ExecuteSequence (context, sequenceParameters);
+                CoRoutine.ExecuteSequenceFunction (context, delegate { Sequence_CheckAlvatecTcpConnection_Impl (context, alvatecHostAddress, tcpPort, inProxyAddress, proxyPort, proxyType); });
         }
 
         #endregion
@@ -580,7 +586,8 @@ namespace Briririx.Alvatec.CommServer
                 
                 context.Yield();
                 if (context.WaitForResponse(1))
-                    return;
+                    CoRoutine.After(context);
+                else context.BreakAfterYield = true;
 
                 if (context.ExecutionResult.IsSuccessful ())
                 {
@@ -648,7 +655,8 @@ namespace Briririx.Alvatec.CommServer
                         
                         context.Yield();
                         if (context.WaitForResponse(2))
-                            return;
+                            CoRoutine.After(context);
+                        else context.BreakAfterYield = true;
 
                         acceptTimeDelta = DateTime.Now - acceptTimeoutStart;
 
@@ -695,7 +703,7 @@ namespace Briririx.Alvatec.CommServer
                 if (context.IsDisposed ()) throw new System.ObjectDisposedException ("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
                 context.ContextInformation.SequenceFunction = sequenceFunction;
                 var sequenceParameters = new Object[] {hostnameOrIp, port};
-                CoRoutine.ExecuteSequence (context, sequenceParameters);
+                CoRoutine.ExecuteSequenceFunction (context, delegate { Sequence_TestIpPortReachable_Impl (context, hostnameOrIp, port); });
         }
 
         #endregion
@@ -718,7 +726,8 @@ namespace Briririx.Alvatec.CommServer
 
             // Wait for response.
             if (context.WaitForResponse(1))
-                return;
+                CoRoutine.After(context);
+            else context.BreakAfterYield = true;
 
             DbC.AssertResponseSuccess(this, context);
 
@@ -739,7 +748,7 @@ namespace Briririx.Alvatec.CommServer
             if (context.IsDisposed()) throw new System.ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
             context.ContextInformation.SequenceFunction = sequenceFunction;
             var sequenceParameters = new Object[] { requestId, resultValue, resultData };
-            CoRoutine.ExecuteSequence(context, sequenceParameters);
+            CoRoutine.ExecuteSequenceFunction (context, delegate { Sequence_ContinueSequenceSynchronized_Impl (context, requestId, resultValue, resultData); });
         }
 
         #endregion

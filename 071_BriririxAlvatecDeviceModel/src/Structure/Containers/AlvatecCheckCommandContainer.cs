@@ -161,6 +161,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
         private void Sequence_CheckAlvatecCommClient_Proxy_4781C7E7(SequenceContext context)
         {
             object[] arguments = context.SequenceParameters;

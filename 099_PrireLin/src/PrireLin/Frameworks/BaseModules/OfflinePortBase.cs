@@ -47,14 +47,15 @@ namespace PrireLin.Frameworks.BaseModules
         public new DataObjectContainerDatasetBase ModuleDataset { get { return DeviceModel.ModuleDataset; } }
 
         /// <summary>
-        /// The session's data objects (decorated and started with the dataset's values as the port
-        /// is activated).
+        /// The session's data objects (decorated and started with the dataset's values once the
+        /// port's services are initialized, at the latest as it is activated).
         /// </summary>
         public OfflineSessionBase SessionDataObjectContainer
         {
             get
             {
-                EnsureSession();
+                if (ServicesInitialized)
+                    EnsureSession();
                 return _session;
             }
         }
