@@ -14,6 +14,8 @@ namespace Briririx.DataTypes.Snapshot
 	{
 		public string Description;
 
+		public CTDevice Device;
+
 		public TopologyInformation TopologyInfo;
 
 		public CTSystemConfiguration SystemConfiguration;
@@ -25,6 +27,9 @@ namespace Briririx.DataTypes.Snapshot
 		public CTQuality Quality;
 
 		public CTDMALoggingReportCommissionedLimits CommissionedLimits;
+
+		[XmlElement("ExpertDiagnosis")]
+		public ExpertDiagnosis[] ExpertDiagnosis;
 
 		[XmlAnyElement]
 		public XmlElement[] Any;
@@ -55,6 +60,32 @@ namespace Briririx.DataTypes.Snapshot
 
 		[XmlIgnore]
 		public bool ReportResultSpecified;
+
+		/// <summary>End of the last sample, ISO 8601 in UTC.</summary>
+		[XmlAttribute]
+		public string EndTime;
+
+		/// <summary>The description of the baseline the report was rated against.</summary>
+		[XmlAttribute]
+		public string BaselineComment;
+
+		/// <summary>When that baseline was taken, ISO 8601 in UTC.</summary>
+		[XmlAttribute]
+		public string BaselineDateTime;
+
+		/// <summary>The overall rating of that baseline.</summary>
+		[XmlAttribute]
+		public STEQuality BaselineResult;
+
+		[XmlIgnore]
+		public bool BaselineResultSpecified;
+
+		/// <summary>The rating of the expert system's findings.</summary>
+		[XmlAttribute]
+		public STEQuality ExpertDiagnosisResult;
+
+		[XmlIgnore]
+		public bool ExpertDiagnosisResultSpecified;
 
 		[XmlAnyAttribute]
 		public XmlAttribute[] AnyAttr;

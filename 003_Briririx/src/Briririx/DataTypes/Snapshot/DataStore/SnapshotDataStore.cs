@@ -1,4 +1,5 @@
 using System;
+using System.Xml;
 using BrinoLin.Infrastructure.DesignByContract;
 
 namespace Briririx.DataTypes.Snapshot.DataStore
@@ -33,6 +34,8 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 				_report.Quality = new CTQuality();
 			if (_report.CommissionedLimits == null)
 				_report.CommissionedLimits = new CTDMALoggingReportCommissionedLimits();
+			if (_report.Device == null)
+				_report.Device = new CTDevice();
 		}
 
 		/// <summary>The report as it is serialized.</summary>
@@ -65,6 +68,99 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 			set { _report.IsCommissioningRun = value; }
 		}
 
+		public string Description
+		{
+			get { return _report.Description; }
+			set { _report.Description = value; }
+		}
+
+		/// <summary>Start of the first sample (local time; DateTime.MinValue where none is set).</summary>
+		public DateTime StartTime
+		{
+			get { return ToDateTime(_report.StartTime); }
+			set { _report.StartTime = ToText(value); }
+		}
+
+		/// <summary>End of the last sample (local time; DateTime.MinValue where none is set).</summary>
+		public DateTime EndTime
+		{
+			get { return ToDateTime(_report.EndTime); }
+			set { _report.EndTime = ToText(value); }
+		}
+
+		public STEQuality ReportResult
+		{
+			get { return _report.ReportResult; }
+			set { _report.ReportResult = value; _report.ReportResultSpecified = true; }
+		}
+
+		public string BaselineComment
+		{
+			get { return _report.BaselineComment; }
+			set { _report.BaselineComment = value; }
+		}
+
+		public DateTime BaselineDateTime
+		{
+			get { return ToDateTime(_report.BaselineDateTime); }
+			set { _report.BaselineDateTime = ToText(value); }
+		}
+
+		public STEQuality BaselineResult
+		{
+			get { return _report.BaselineResult; }
+			set { _report.BaselineResult = value; _report.BaselineResultSpecified = true; }
+		}
+
+		public STEFieldbusModuleType ModuleType
+		{
+			get { return (STEFieldbusModuleType)Enum.Parse(typeof(STEFieldbusModuleType), _report.Device.ModuleType); }
+			set { _report.Device.ModuleType = value.ToString(); }
+		}
+
+		public string SerialNumber
+		{
+			get { return _report.Device.SerialNumber; }
+			set { _report.Device.SerialNumber = value; }
+		}
+
+		public string SWRevision
+		{
+			get { return _report.Device.SWRevision; }
+			set { _report.Device.SWRevision = value; }
+		}
+
+		public string DeviceName
+		{
+			get { return _report.Device.DeviceName; }
+			set { _report.Device.DeviceName = value; }
+		}
+
+		public string DTMRevision
+		{
+			get { return _report.Device.DTMRevision; }
+			set { _report.Device.DTMRevision = value; }
+		}
+
+		/// <summary>The revision of the snapshot protocol the device spoke and its capability flags.</summary>
+		public void SetProtocolRevisionAndCapabilities(uint protocolRevision, ulong capabilities)
+		{
+			_report.Device.ProtocolRevision = protocolRevision;
+			_report.Device.Capabilities = capabilities;
+		}
+
+		public STEQuality ExpertDiagnosisResult
+		{
+			get { return _report.ExpertDiagnosisResult; }
+			set { _report.ExpertDiagnosisResult = value; _report.ExpertDiagnosisResultSpecified = true; }
+		}
+
+		public ExpertDiagnosis[] ExpertDiagnosis
+		{
+			get { return _report.ExpertDiagnosis; }
+			set { _report.ExpertDiagnosis = value; }
+		}
+
 		public SystemDataStore System
 		{
 			get { return new SystemDataStore(_report.SystemConfiguration, _report.SystemData); }
@@ -89,6 +185,16 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 		public CTDMALoggingReportCommissionedLimits CommissionedLimits
 		{
 			get { return _report.CommissionedLimits; }
+		}
+
+		private static DateTime ToDateTime(string isoDate)
+		{
+			return string.IsNullOrEmpty(isoDate) ? DateTime.MinValue : SnapshotReader.ConvertToLocalTime(isoDate);
+		}
+
+		private static string ToText(DateTime time)
+		{
+			return time == DateTime.MinValue ? null : XmlConvert.ToString(time, XmlDateTimeSerializationMode.Utc);
 		}
 	}
 }
