@@ -8,6 +8,12 @@ namespace PrireLin.Frameworks.GUIBase
     {
         Online,
 
+        /// <summary>The kind a GUI has unless it is told otherwise (as Online).</summary>
+        Default = Online,
+
+        /// <summary>As Default.</summary>
+        Standard = Online,
+
         /// <summary>The device application itself (with a device to talk to).</summary>
         Device = Online,
 
@@ -26,6 +32,9 @@ namespace PrireLin.Frameworks.GUIBase
         ClientConfiguration,
 
         /// <summary>A GUI of its own window, outside a frame application.</summary>
-        Standalone
+        Standalone,
+
+        /// <summary>As Standalone: a GUI shown as a form of its own.</summary>
+        StandardForm = Standalone
     }
 }

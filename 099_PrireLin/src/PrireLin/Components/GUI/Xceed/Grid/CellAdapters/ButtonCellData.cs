@@ -14,11 +14,24 @@ namespace PrireLin.Components.GUI.Xceed.Grid.CellAdapters
             Text = text;
         }
 
+        public ButtonCellData(string text, ContentAlignment textAlignment, Image image)
+        {
+            Text = text;
+            TextAlignment = textAlignment;
+            Image = image;
+        }
+
         public string Text { get; set; }
+
+        /// <summary>Where the text stands on the button.</summary>
+        public ContentAlignment TextAlignment { get; set; }
 
         public Image Image { get; set; }
 
         public bool Checked { get; set; }
+
+        /// <summary>The text shown when the mouse rests on the button.</summary>
+        public string Tooltip { get; set; }
 
         public override string ToString()
         {
