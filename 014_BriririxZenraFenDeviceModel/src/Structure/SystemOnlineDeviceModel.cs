@@ -4,6 +4,8 @@ using Briririx.DataTypes;
 using Briririx.ZenraFen.DeviceModel.Structure.Container;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
+using AdmCompatibleConatiner = Briririx.ZenraFen.DeviceModel.Structure.Container.AdmCompatibleConatiner;
+using UIMode = Briririx.ZenraFen.DeviceModel.Structure.Container.UIMode;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure
 {
