@@ -9,7 +9,6 @@ namespace Briririx.ZenraFen.DeviceModel
   using PrireLin.Frameworks.DataObjects;
   using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
   using PrireLin.Services.Application.Communication.TransactionManagementService;
-  using TimeStamp = BrinoLin.BasicDataTypes.ExtendedTimeStampValue;
   using Briririx.ZenraFen.DeviceModel.Structure;
 
   /// <summary>
