@@ -494,7 +494,7 @@ namespace Briririx.ZenraFen.DeviceModel
                     Debugger.Break();
                 // Identification is assumed to have failed until the check at position 1 proves
                 // otherwise.
-                exc = new DeviceIdentificationFailedException();
+                exc = new DeviceModelCommunicationManager.DeviceIdentificationFailedException();
                 dataObjs = new IDataObjectBase[]
                 {
                     OnlineDeviceModel.ResourceBlock.FFResourceBlockParameters.MANUFAC_ID,
