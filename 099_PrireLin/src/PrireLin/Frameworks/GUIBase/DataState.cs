@@ -19,5 +19,11 @@ namespace PrireLin.Frameworks.GUIBase
         UpdatedConstraintError,
         [EnumEntryImage("DataState.Modified", 16, 16)]
         Modified,
+
+        /// <summary>As UpdatedOk: the value arrived and is fine.</summary>
+        Ok = UpdatedOk,
+
+        /// <summary>As UpdatedError: the data object reports an error.</summary>
+        BadState = UpdatedError,
     }
 }

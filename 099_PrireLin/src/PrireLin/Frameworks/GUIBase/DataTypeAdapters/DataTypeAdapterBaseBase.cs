@@ -15,6 +15,14 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
     {
         public const int ValueSubscriptionId = int.MinValue + 1;
 
+        /// <summary>The client references of the value's label, unit and help (as a parameter control's).</summary>
+        public const int LabelSubscriptionId = int.MinValue + 2;
+        public const int UnitSubscriptionId = int.MinValue + 3;
+        public const int HelpSubscriptionId = int.MinValue + 4;
+
+        private bool _applicable = true;
+        private bool _writable = true;
+
         private Observer _observer;
 
         protected IResourceManager resourceManager;
@@ -23,6 +31,42 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
         protected readonly ParameterStateImplementation parameterState = new ParameterStateImplementation();
 
         public event EventHandler ValueChanged;
+
+        /// <summary>Raised when the data object's parameter state (applicable, writable) changed.</summary>
+        public event ControlStateChangedEventHandler StateChanged;
+
+        /// <summary>Raised when the data object's value was taken away (published empty).</summary>
+        public event EventHandler Reseted;
+
+        /// <summary>The label, unit and help of the value, as far as the adapter subscribes them (empty before).</summary>
+        public string Label { get; private set; }
+
+        public string Unit { get; private set; }
+
+        public string Help { get; private set; }
+
+        /// <summary>Initialized until the value arrived, then UpdatedOk (UpdatedError while it is not of the data object's type).</summary>
+        public DataState DataState
+        {
+            get
+            {
+                if (!parameterState.IsInitialized)
+                {
+                    return DataState.Initialized;
+                }
+                return parameterState.IsDataTypeCompliant ? DataState.UpdatedOk : DataState.UpdatedError;
+            }
+        }
+
+        /// <summary>The image that marks the data state (null without a resource manager).</summary>
+        public System.Drawing.Image DataStateImage
+        {
+            get
+            {
+                BrinoLin.Infrastructure.Localization.LocalizedImage image = PrireLin.Infrastructure.Helper.EnumAttributeExtractor.GetEnumEntryImage(DataState);
+                return image == null || resourceManager == null ? null : resourceManager.GetImage(image);
+            }
+        }
 
         /// <summary>The path below the root path provider's; null: the root's own path.</summary>
         public DataPath DataPath { get; set; }
@@ -105,10 +149,54 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
             }
         }
 
+        /// <summary>The text of a (localized) string value.</summary>
+        private string TextOf(BrinoLin.BasicDataTypes.CoDIAValue value)
+        {
+            BrinoLin.BasicDataTypes.LocalizedStringValue localized = value as BrinoLin.BasicDataTypes.LocalizedStringValue;
+            if (localized != null && resourceManager != null)
+            {
+                return resourceManager.GetString(localized.ResourceNamespace, localized.Id, localized.Uuid, localized.DefaultText, null, localized.StringArgs ?? new object[0]);
+            }
+            return value == null ? string.Empty : value.ToString();
+        }
+
         private void Published(SubscriptionData data)
         {
             bool validationParameterChanged;
             bool changed = ObserverValueChanged(data, out validationParameterChanged);
+            switch (data.ClientReference)
+            {
+                case LabelSubscriptionId:
+                    Label = TextOf(data.Value);
+                    break;
+                case UnitSubscriptionId:
+                    Unit = TextOf(data.Value);
+                    break;
+                case HelpSubscriptionId:
+                    Help = TextOf(data.Value);
+                    break;
+                case ValueSubscriptionId:
+                    if (data.Flags != null && (data.Flags.IsApplicable != _applicable || data.Flags.IsDAWritable != _writable))
+                    {
+                        _applicable = data.Flags.IsApplicable;
+                        _writable = data.Flags.IsDAWritable;
+                        ControlStateChangedEventHandler stateChanged = StateChanged;
+                        if (stateChanged != null)
+                        {
+                            stateChanged(this, new ControlStateChangedEventArgs(_applicable, !_writable));
+                        }
+                    }
+                    if (data.Value == null && parameterState.IsInitialized)
+                    {
+                        parameterState.IsInitialized = false;
+                        EventHandler reseted = Reseted;
+                        if (reseted != null)
+                        {
+                            reseted(this, EventArgs.Empty);
+                        }
+                    }
+                    break;
+            }
             if (data.ClientReference == ValueSubscriptionId && data.Value != null)
             {
                 bool isValid, isDataTypeCompliant;

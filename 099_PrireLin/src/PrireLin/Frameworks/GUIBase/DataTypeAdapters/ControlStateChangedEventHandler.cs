@@ -1,0 +1,4 @@
+namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
+{
+    public delegate void ControlStateChangedEventHandler(object sender, ControlStateChangedEventArgs e);
+}
