@@ -21,6 +21,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
         private readonly CodiaRow _rowTemplate = new CodiaRow();
         private readonly List<DataTypeAdapterBaseBase> _connectedAdapters = new List<DataTypeAdapterBaseBase>();
         private readonly CodiaColumn _statusColumn;
+        private readonly global::Xceed.Grid.ColumnManagerRow _headerRow = new global::Xceed.Grid.ColumnManagerRow();
         private IDataManager _dataManager;
         private IResourceManager _resourceManager;
 
@@ -29,6 +30,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
             _dataPathProvider = new DataPathProvider(this);
             _innerGridControl.Dock = DockStyle.Fill;
             _innerGridControl.DataRowTemplate = _rowTemplate;
+            _innerGridControl.FixedHeaderRows.Add(_headerRow);
             Controls.Add(_innerGridControl);
             _statusColumn = new CodiaColumn("Status", typeof(System.Drawing.Image));
             _statusColumn.Title = string.Empty;
@@ -42,6 +44,13 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
         public ExtendedGridControl InnerGridControl
         {
             get { return _innerGridControl; }
+        }
+
+        /// <summary>The row of the column titles above the grid's rows.</summary>
+        [Browsable(false)]
+        public global::Xceed.Grid.ColumnManagerRow HeaderRow
+        {
+            get { return _headerRow; }
         }
 
         /// <summary>Raised when the grid's data path, its validity or its root changes.</summary>
