@@ -31,6 +31,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         /// </summary>
         public DataPath StartCommandDataPath { get; set; }
 
+        /// <summary>The arguments the start command is started with (none while null).</summary>
+        public string[] CommandArgs { get; set; }
+
         /// <summary>What the wizard does when the connection to the device breaks while the page is shown.</summary>
         [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public WizardAction ConnectionBreakAction

@@ -210,6 +210,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             }
         }
 
+        /// <summary>Goes on as the Next button does (the current page's Next handlers and action decide where to).</summary>
+        public void PerformNext()
+        {
+            GoNext();
+        }
+
         private void GoBack()
         {
             if (_currentIndex <= 0)
@@ -393,7 +399,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             }
             DataPath command = progress.FullDataPath.Append(progress.StartCommandDataPath);
             ObserveCommand(command);
-            _controlManager.Write(command, new CommandValue(ECommandState.Start));
+            _controlManager.Write(command, new CommandValue(ECommandState.Start, progress.CommandArgs ?? new string[0]));
         }
 
         /// <summary>
