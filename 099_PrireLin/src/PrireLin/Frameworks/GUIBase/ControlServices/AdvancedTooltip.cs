@@ -45,14 +45,20 @@ namespace PrireLin.Frameworks.GUIBase.ControlServices
             }
         }
 
-        public void SetAdvancedTooltipProxyDetected(Control control, bool value)
+        /// <summary>A component that is no control (e.g. a designer's item) has no tooltip of its own: nothing is marked.</summary>
+        public void SetAdvancedTooltipProxyDetected(Component component, bool value)
         {
-            Mark(_proxies, control, value);
+            Control control = component as Control;
+            if (control != null)
+            {
+                Mark(_proxies, control, value);
+            }
         }
 
-        public void SetAdvancedTooltipClientDetected(Control control, bool value)
+        public void SetAdvancedTooltipClientDetected(Component component, bool value)
         {
-            if (Mark(_clients, control, value))
+            Control control = component as Control;
+            if (control != null && Mark(_clients, control, value))
             {
                 control.TextChanged += ClientTextChanged;
                 control.Resize += ClientTextChanged;
