@@ -15,6 +15,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
 
         public bool ReadOnly { get; set; }
 
+        /// <summary>The width of the line above the cell (-1: the grid's own, 0: none).</summary>
+        public int TopBorder { get; set; } = -1;
+
+        /// <summary>The width of the line below the cell (-1: the grid's own, 0: none).</summary>
+        public int BottomBorder { get; set; } = -1;
+
         public CodiaColumn ParentColumn
         {
             get

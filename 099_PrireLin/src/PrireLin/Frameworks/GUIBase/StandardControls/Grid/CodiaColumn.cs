@@ -24,5 +24,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
 
         /// <summary>The width of the line right of the column's cells (0: none).</summary>
         public CellBorderStyle CellRightBorder { get; set; } = CellBorderStyle.Solid;
+
+        /// <summary>The line left of the column's cells (None: none).</summary>
+        public CellBorderStyle CellLeftBorder { get; set; } = CellBorderStyle.Solid;
     }
 }
