@@ -6,6 +6,12 @@ namespace PrireLin.Components.GUI.Xceed.Grid
     /// </summary>
     public class ExtendedDataRow : global::Xceed.Grid.DataRow
     {
+        /// <summary>The row's cell of the column.</summary>
+        public ExtendedDataCell this[global::Xceed.Grid.Column column]
+        {
+            get { return (ExtendedDataCell)Cells[column.FieldName]; }
+        }
+
         protected override global::Xceed.Grid.DataRow CreateInstance()
         {
             return new ExtendedDataRow();
