@@ -18,6 +18,8 @@ namespace PrireLin.Components.GUI.NativeControls
 
         /// <summary>The setting is left to the control's default.</summary>
         Unused = UNDEFINED,
+        /// <summary>The same as UNDEFINED.</summary>
+        Default = UNDEFINED,
 
         /// <summary>The designer's preset holds at design time only; at run time the data decides.</summary>
         DesignOnly = UNDEFINED,

@@ -6,14 +6,17 @@ using System.Windows.Forms;
 namespace PrireLin.Components.GUI.NativeControls
 {
     /// <summary>
-    /// A panel headed by a caption with a line running from the caption to the right edge; it
-    /// groups the controls placed below the caption.
+    /// A panel headed by a caption (with a line running from the caption to the right edge, or on a
+    /// title bar, as HeaderType says); it groups the controls placed below the caption. A section
+    /// with a CollapseType folds its controls away (Collapsed) at a click on its header.
     /// </summary>
     public class GroupingSection : Panel, ISupportInitialize
     {
         private readonly GroupingSectionCaption _headerCaption = new GroupingSectionCaption();
         private bool _initializing;
         private Padding _paddingInner;
+        private GroupingSectionHeaderType _headerType;
+        private bool _collapsed;
 
         public GroupingSection()
         {
@@ -35,6 +38,63 @@ namespace PrireLin.Components.GUI.NativeControls
             }
         }
 
+        public GroupingSectionHeaderType HeaderType
+        {
+            get { return _headerType; }
+            set
+            {
+                _headerType = value;
+                Invalidate();
+            }
+        }
+
+        public GroupingSectionCollapseType CollapseType { get; set; }
+
+        /// <summary>Whether the grouped controls are folded away (only the header shows).</summary>
+        public bool Collapsed
+        {
+            get { return _collapsed; }
+            set
+            {
+                if (_collapsed == value)
+                {
+                    return;
+                }
+                _collapsed = value;
+                // an auto-sized section takes the header's height (GetPreferredSize), another one
+                // is cut to it and gets its height back when unfolded
+                if (!AutoSize)
+                {
+                    if (value)
+                    {
+                        _expandedHeight = Height;
+                        Height = Padding.Top;
+                    }
+                    else
+                    {
+                        Height = _expandedHeight;
+                    }
+                }
+                if (Parent != null)
+                {
+                    Parent.PerformLayout();
+                }
+                PerformLayout();
+                Invalidate();
+            }
+        }
+
+        private int _expandedHeight;
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            if (CollapseType != GroupingSectionCollapseType.None && e.Y < Font.Height + 2)
+            {
+                Collapsed = !Collapsed;
+            }
+        }
+
         /// <summary>
         /// The direction in which the section grows while auto-sized: vertically it keeps its width.
         /// </summary>
@@ -42,7 +102,7 @@ namespace PrireLin.Components.GUI.NativeControls
 
         public override Size GetPreferredSize(Size proposedSize)
         {
-            Size size = base.GetPreferredSize(proposedSize);
+            Size size = _collapsed ? new Size(Width, Padding.Top) : base.GetPreferredSize(proposedSize);
             return AutoSizeDirection == AutoSizeDirection.Vertical ? new Size(Width, size.Height) : size;
         }
 
@@ -70,6 +130,21 @@ namespace PrireLin.Components.GUI.NativeControls
             {
                 const TextFormatFlags flags = TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis;
                 Rectangle textBounds = new Rectangle(Padding.Left, 0, Math.Max(0, Width - Padding.Horizontal), font.Height);
+                if (_headerType != GroupingSectionHeaderType.Caption)
+                {
+                    Rectangle bar = new Rectangle(0, 0, Width, font.Height + 2);
+                    Color end = _headerType == GroupingSectionHeaderType.Modern ? BackColor : SystemColors.ActiveCaption;
+                    using (System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(bar, SystemColors.ActiveCaption, end, System.Drawing.Drawing2D.LinearGradientMode.Horizontal))
+                    {
+                        e.Graphics.FillRectangle(brush, bar);
+                    }
+                    TextRenderer.DrawText(e.Graphics, _headerCaption.Text, font, textBounds, SystemColors.ActiveCaptionText, flags);
+                    if (_collapsed && CollapseType == GroupingSectionCollapseType.HeaderAndAreaWithSeparator)
+                    {
+                        e.Graphics.DrawLine(SystemPens.ControlDark, 0, bar.Bottom, Width - 1, bar.Bottom);
+                    }
+                    return;
+                }
                 TextRenderer.DrawText(e.Graphics, _headerCaption.Text, font, textBounds, ForeColor, flags);
                 int textWidth = _headerCaption.Text.Length > 0
                     ? TextRenderer.MeasureText(e.Graphics, _headerCaption.Text, font, textBounds.Size, flags).Width + 4

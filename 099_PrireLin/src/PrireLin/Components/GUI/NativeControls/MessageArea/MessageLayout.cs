@@ -32,6 +32,12 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         RightBottom,
 
         /// <summary>The image, the text and the title as a label, laid out as Heading.</summary>
-        ImageTextLabel
+        ImageTextLabel,
+
+        /// <summary>The image on the left, the message centred beside it; laid out as Heading.</summary>
+        IconLeftMessageCenter,
+
+        /// <summary>The image on the left, the message at the right; laid out as Heading.</summary>
+        IconLeftMessageRight
     }
 }
