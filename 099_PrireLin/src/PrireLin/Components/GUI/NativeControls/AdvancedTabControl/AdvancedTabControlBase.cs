@@ -31,6 +31,12 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTabControl
         /// </summary>
         public event EventHandler SelectedIndexChanged;
 
+        /// <summary>Raised when another page has been selected, with that page.</summary>
+        public event TabPageEventHandler SelectedTabPageChanged;
+
+        /// <summary>Raised when a page has been taken out of the control.</summary>
+        public event TabPageEventHandler TabPageRemoved;
+
         protected AdvancedTabControlBase()
         {
             _tabPages = new AdvancedTabPageCollection(this);
@@ -62,6 +68,9 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTabControl
                 EventHandler handler = SelectedIndexChanged;
                 if (handler != null)
                     handler(this, EventArgs.Empty);
+                TabPageEventHandler pageHandler = SelectedTabPageChanged;
+                if (pageHandler != null)
+                    pageHandler(this, new TabPageEventArgs(value));
             }
         }
 
@@ -233,6 +242,10 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTabControl
                 SelectedTabPage = FirstSelectable(null);
             }
             Invalidate();
+            AdvancedTabPageBase page = e.Control as AdvancedTabPageBase;
+            TabPageEventHandler handler = TabPageRemoved;
+            if (page != null && handler != null)
+                handler(this, new TabPageEventArgs(page));
         }
 
         protected override void OnMouseUp(MouseEventArgs e)

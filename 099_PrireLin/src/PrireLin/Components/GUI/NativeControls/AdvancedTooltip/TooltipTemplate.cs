@@ -24,6 +24,12 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTooltip
 
         public string Text { get; set; }
 
+        /// <summary>The control the tooltip is shown at (null: the GUI's).</summary>
+        public System.Windows.Forms.Control PositioningControl { get; set; }
+
+        /// <summary>At which corner of its positioning control the tooltip stands.</summary>
+        public TooltipPosition Position { get; set; }
+
         public string HelpFile { get; private set; }
 
         public int ErrorCode { get; set; }

@@ -84,7 +84,35 @@ namespace PrireLin.Components.GUI.ShellControls.ModalDialogFramework
         }
 
         /// <summary>The window the dialog is shown in (null while not shown).</summary>
-        internal Form Window { get; set; }
+        /// <summary>The window the dialog is shown in (null while it is not shown); its closing is the dialog's.</summary>
+        internal Form Window
+        {
+            get { return _window; }
+            set
+            {
+                if (_window != null)
+                {
+                    _window.FormClosed -= WindowClosed;
+                }
+                _window = value;
+                if (_window != null)
+                {
+                    _window.FormClosed += WindowClosed;
+                }
+            }
+        }
+
+        private Form _window;
+
+        private void WindowClosed(object sender, FormClosedEventArgs e)
+        {
+            OnClosed(System.EventArgs.Empty);
+        }
+
+        /// <summary>Runs when the dialog's window has closed.</summary>
+        protected virtual void OnClosed(System.EventArgs e)
+        {
+        }
 
         public override Size GetPreferredSize(Size proposedSize)
         {
