@@ -11,12 +11,31 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// <summary>
     /// Shows an enumeration data object as the image of its current entry (from the
     /// enumeration list; SubImageIdentifier picks the image's size variant, e.g. "32px"), with
-    /// the entry's help as tooltip. ValueChanged is raised whenever the value changes.
+    /// the entry's help as tooltip; with LabelOptions.Visible the entry's label stands beside the
+    /// image. ValueChanged is raised whenever the value changes.
     /// </summary>
     public class EnumPicturebox : PictureBoxBase
     {
         private EnumerationListEntry[] _entries = new EnumerationListEntry[0];
         private int? _value;
+        private readonly PrireLin.Components.GUI.NativeControls.AdvancedLabel _entryLabel = new PrireLin.Components.GUI.NativeControls.AdvancedLabel();
+        private readonly LabelOptions _labelOptions;
+
+        public EnumPicturebox()
+        {
+            _labelOptions = new LabelOptions(_entryLabel);
+            _entryLabel.AutoSize = false;
+            _entryLabel.Dock = DockStyle.Right;
+            _entryLabel.Visible = false;
+            Controls.Add(_entryLabel);
+        }
+
+        /// <summary>The label of the current entry beside the image (hidden unless made visible).</summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public LabelOptions LabelOptions
+        {
+            get { return _labelOptions; }
+        }
 
         public event EventHandler ValueChanged;
 
@@ -62,6 +81,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
                     }
                 }
             }
+            _entryLabel.Text = entry == null ? string.Empty : TextOf(entry.Label);
             if (entry == null || resourceManager == null)
             {
                 SetImage(null);
