@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Xml;
 
 namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
@@ -8,7 +9,11 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
     /// <summary>
     /// One oscilloscope recording: the samples of the bus signal in volts, taken every
     /// SampleInterval milliseconds, and the amplitude range (volts, full scale) it was recorded with.
-    /// Stored as XML: &lt;OscilloscopeData SampleInterval="ms" Amplitude="V" [RecordDate="ISO 8601"] [Description="text"]&gt;&lt;Samples&gt;v v ...&lt;/Samples&gt;&lt;/OscilloscopeData&gt;.
+    /// Stored as XML: &lt;OscilloscopeData SampleInterval="ms" Amplitude="V" [RecordDate="ISO 8601"] [Description="text"]
+    /// [FieldbusType=".." FilterState=".." TriggerText="text" TriggerTimestamp="n" TriggerPosition="ms"]&gt;&lt;Samples&gt;v v ...&lt;/Samples&gt;
+    /// [&lt;MiscData&gt;&lt;Item Key="k" Value="v"/&gt;...&lt;/MiscData&gt;]&lt;/OscilloscopeData&gt;.
+    /// A recording read from a device holds two bytes a sample (big-endian, 0..65535 spanning
+    /// -range..+range volts, as the device spans its trigger level 0..255).
     /// </summary>
     public class OscilloscopeData
     {
@@ -20,10 +25,37 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
         private const string RootElement = "OscilloscopeData";
         private const string SamplesElement = "Samples";
 
+        private const string MiscDataElement = "MiscData";
+
         private readonly double _sampleInterval;
         private readonly double _amplitude;
-        private readonly double[] _samples;
+        private double[] _samples;
         private DateTime _recordDate;
+        private readonly double _range;
+        private Dictionary<string, string> _miscData = new Dictionary<string, string>();
+
+        /// <summary>
+        /// A recording of a device, its samples still to come (SetData): byteCount bytes (two a
+        /// sample) over timeLength milliseconds, recorded with the range of +-range volts.
+        /// triggerTimestamp is the device's time of the trigger, triggerPosition the trigger's time
+        /// in the recording in milliseconds (NaN where unknown).
+        /// </summary>
+        public OscilloscopeData(int byteCount, DataFilterState filterState, FieldbusType fieldbusType, double timeLength, double range,
+            string triggerText, double triggerTimestamp, double triggerPosition, DateTime recordDate, string description)
+        {
+            int sampleCount = byteCount / 2;
+            _sampleInterval = sampleCount > 0 ? timeLength / sampleCount : 0.0;
+            _range = range;
+            _amplitude = 2 * range;
+            _samples = new double[0];
+            FilterState = filterState;
+            FieldbusType = fieldbusType;
+            TriggerText = triggerText;
+            TriggerTimestamp = triggerTimestamp;
+            TriggerPosition = triggerPosition;
+            _recordDate = recordDate;
+            Description = description;
+        }
 
         /// <summary>
         /// Throws a FormatException when the document is no oscilloscope recording.
@@ -39,6 +71,25 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
             if (root.HasAttribute("RecordDate"))
                 RecordDate = DateTime.Parse(root.GetAttribute("RecordDate"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
             Description = root.GetAttribute("Description");
+            _range = _amplitude / 2;
+            TriggerTimestamp = double.NaN;
+            TriggerPosition = double.NaN;
+            if (root.HasAttribute("FieldbusType"))
+                FieldbusType = (FieldbusType)Enum.Parse(typeof(FieldbusType), root.GetAttribute("FieldbusType"));
+            if (root.HasAttribute("FilterState"))
+                FilterState = (DataFilterState)Enum.Parse(typeof(DataFilterState), root.GetAttribute("FilterState"));
+            if (root.HasAttribute("TriggerText"))
+                TriggerText = root.GetAttribute("TriggerText");
+            if (root.HasAttribute("TriggerTimestamp"))
+                TriggerTimestamp = double.Parse(root.GetAttribute("TriggerTimestamp"), CultureInfo.InvariantCulture);
+            if (root.HasAttribute("TriggerPosition"))
+                TriggerPosition = double.Parse(root.GetAttribute("TriggerPosition"), CultureInfo.InvariantCulture);
+            XmlNode miscNode = root[MiscDataElement];
+            if (miscNode != null)
+            {
+                foreach (XmlElement item in miscNode.ChildNodes.OfType<XmlElement>())
+                    _miscData[item.GetAttribute("Key")] = item.GetAttribute("Value");
+            }
 
             List<double> samples = new List<double>();
             XmlNode samplesNode = root[SamplesElement];
@@ -91,6 +142,49 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
 
         public string Description { get; private set; }
 
+        public FieldbusType FieldbusType { get; private set; }
+
+        public DataFilterState FilterState { get; private set; }
+
+        /// <summary>What triggered the recording, as the user reads it.</summary>
+        public string TriggerText { get; private set; }
+
+        /// <summary>The device's time of the trigger (NaN where unknown).</summary>
+        public double TriggerTimestamp { get; private set; }
+
+        /// <summary>Milliseconds from the recording's start to its trigger (NaN where unknown).</summary>
+        public double TriggerPosition { get; private set; }
+
+        /// <summary>Further values the device handed with the recording, by name.</summary>
+        public Dictionary<string, string> MiscData
+        {
+            get { return _miscData; }
+            set { _miscData = value; }
+        }
+
+        /// <summary>
+        /// Takes the device's bytes of the recording as its samples: two a sample, big-endian,
+        /// 0..65535 spanning -range..+range volts.
+        /// </summary>
+        public void SetData(byte[] data)
+        {
+            double[] samples = new double[data.Length / 2];
+            for (int i = 0; i < samples.Length; i++)
+            {
+                int raw = (data[2 * i] << 8) | data[2 * i + 1];
+                samples[i] = (raw - 32768) * _range / 32768.0;
+            }
+            _samples = samples;
+        }
+
+        /// <summary>
+        /// Writes the recording into the (empty) document, in the XML form the constructor reads.
+        /// </summary>
+        public void SaveToXml(XmlDocument document)
+        {
+            document.AppendChild(document.ImportNode(SaveToXml().DocumentElement, true));
+        }
+
         public double[] Samples
         {
             get { return _samples; }
@@ -114,7 +208,27 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
             for (int i = 0; i < _samples.Length; i++)
                 values[i] = _samples[i].ToString("R", CultureInfo.InvariantCulture);
             samples.InnerText = string.Join(" ", values);
+            root.SetAttribute("FieldbusType", FieldbusType.ToString());
+            root.SetAttribute("FilterState", FilterState.ToString());
+            if (TriggerText != null)
+                root.SetAttribute("TriggerText", TriggerText);
+            if (!double.IsNaN(TriggerTimestamp))
+                root.SetAttribute("TriggerTimestamp", TriggerTimestamp.ToString("R", CultureInfo.InvariantCulture));
+            if (!double.IsNaN(TriggerPosition))
+                root.SetAttribute("TriggerPosition", TriggerPosition.ToString("R", CultureInfo.InvariantCulture));
             root.AppendChild(samples);
+            if (_miscData.Count > 0)
+            {
+                XmlElement misc = document.CreateElement(MiscDataElement);
+                foreach (KeyValuePair<string, string> entry in _miscData)
+                {
+                    XmlElement item = document.CreateElement("Item");
+                    item.SetAttribute("Key", entry.Key);
+                    item.SetAttribute("Value", entry.Value);
+                    misc.AppendChild(item);
+                }
+                root.AppendChild(misc);
+            }
             document.AppendChild(root);
             return document;
         }

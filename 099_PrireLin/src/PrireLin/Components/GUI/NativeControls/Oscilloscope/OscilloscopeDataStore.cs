@@ -1,3 +1,5 @@
+using System;
+
 namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
 {
     /// <summary>
@@ -13,6 +15,28 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
             _data = data;
             int sampleCount = data.Samples.Length;
             _displayData = new OscilloscopeDisplayData(sampleCount > 1 ? (sampleCount - 1) * data.SampleInterval : 0.0);
+            data.DirtyChanged += delegate { OnPropertiesChanged("RecordDate"); };
+        }
+
+        /// <summary>Names the property of the recording that changed.</summary>
+        public class OsciPropertyChangedEventArgs : EventArgs
+        {
+            public OsciPropertyChangedEventArgs(string propertyName)
+            {
+                PropertyName = propertyName;
+            }
+
+            public string PropertyName { get; private set; }
+        }
+
+        /// <summary>Raised when a property of the recording shown changes (its record date).</summary>
+        public event EventHandler<OsciPropertyChangedEventArgs> PropertiesChanged;
+
+        private void OnPropertiesChanged(string propertyName)
+        {
+            EventHandler<OsciPropertyChangedEventArgs> handler = PropertiesChanged;
+            if (handler != null)
+                handler(this, new OsciPropertyChangedEventArgs(propertyName));
         }
 
         public OscilloscopeData Data
