@@ -15,14 +15,24 @@ namespace Briririx.DataTypes.Snapshot.QualityAnalyser
 	/// </summary>
 	public class RulesDescription
 	{
-		/// <summary>The argument a rule result names (bits 10-12 of an expert message).</summary>
+		/// <summary>
+		/// The argument a rule result names (bits 10-12 of an expert message): an ADM names the limit
+		/// (UL, OL, RL, LL), an FDH-1 the value (U, DC unbalance, level, noise, jitter; its codes are
+		/// not in the repository, numbered in the callers' order); ArgumentInvalid is no code.
+		/// </summary>
 		public enum EArgument
 		{
 			NONE,
 			UL,
 			OL,
 			RL,
-			LL
+			LL,
+			ArgumentU = 1,
+			ArgumentDcUnbalance = 2,
+			ArgumentLevel = 3,
+			ArgumentNoise = 4,
+			ArgumentJitter = 5,
+			ArgumentInvalid = 8
 		}
 
 		/// <summary>One rule of the table.</summary>
