@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Text;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.BasicDataTypes;
-using BrinoLin.BasicDataTypes.HelperClasses;
 using BrinoLin.Services.Application.DataAccess;
 using PrireLin;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
-using PrireLin.Frameworks.GUIBase.GuiDataTypes;
 using PrireLin.Components.GUI.NativeControls;
-using PrireLin.Components.GUI.NativeControls.AdvancedPanes;
 using PrireLin.Components.GUI.NativeControls.AdvancedTooltip;
 using PrireLin.Components.GUI.NativeControls.MessageArea;
 using PrireLin.Components.GUI.Xceed.Grid;
@@ -332,7 +329,7 @@ namespace Briririx.Fdh1.Gui.Management
             // and AddSegment resolve segments through this database.
             this.hostFormCallbacks = hostFormCallbacks;
 
-            treeviewDatabase.VisibleTreeElements = Briririx.Fdh1.Shared.Controls.Fdh1Treeview.TreeElements.Folder;
+            treeviewDatabase.VisibleTreeElements = Briririx.Fdh1.Shared.Controls.Fdh1Treeview.TreeElements.OnlySegmentsAndFolders;
             treeviewDatabase.ShowUnspecificSegment = false;
             treeviewDatabase.ShowCustomizedSegment = false;
             treeviewDatabase.SetDatabaseRoot(this.hostFormCallbacks.Database.GetRoot(), hostFormCallbacks.DocumentManager);

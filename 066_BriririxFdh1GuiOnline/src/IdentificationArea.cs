@@ -10,11 +10,8 @@ namespace Briririx.Fdh1.Gui.Online {
     using BrinoLin.Infrastructure.DesignByContract;
     using BrinoLin.Infrastructure.Localization;
     using BrinoLin.Services.Application.DataAccess;
-    using CoDIA.ServicesClient.Application.Communication.Dtm.GuiInfrastructure.Interfaces;
-    using CoDIA.ServicesClient.Fieldbus.DlmsFieldbusAccess.Manufacturer;
     using PrireLin.Components.GUI.NativeControls;
     using PrireLin.Components.GUI.NativeControls.MessageArea;
-    using PrireLin.Components.GUI.ShellControls.ApplicationExplorerFramework;
     using PrireLin.Frameworks.GUIBase;
     using PrireLin.Frameworks.GUIBase.AggregationClasses;
     using PrireLin.Frameworks.GUIBase.BaseControls;

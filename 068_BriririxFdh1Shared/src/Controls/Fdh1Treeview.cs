@@ -16,7 +16,7 @@ namespace Briririx.Fdh1.Shared.Controls
     /// manager. The unspecific and the customized segment are shown only where asked for; the
     /// highlighted item (the active segment) is shown in bold.
     /// </summary>
-    public class Fdh1Treeview : TreeView, IManagedComponent
+    public class Fdh1Treeview : TreeView
     {
         /// <summary>Which database items the tree shows.</summary>
         public enum TreeElements
