@@ -9,7 +9,7 @@ namespace Briririx.DataTypes.Snapshot
 	[XmlType(Namespace = DMALoggingRoot.XmlNamespace)]
 	public class CTDevice
 	{
-		/// <summary>The module type's name (files of other modules name their own, e.g. "ADM1").</summary>
+		/// <summary>The module type as the snapshot stores name it (e.g. "HD2-DM-A"; other files name their own).</summary>
 		[XmlAttribute]
 		public string ModuleType;
 

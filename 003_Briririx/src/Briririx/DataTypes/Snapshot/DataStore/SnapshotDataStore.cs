@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Xml.Serialization;
 using BrinoLin.Infrastructure.DesignByContract;
 
 namespace Briririx.DataTypes.Snapshot.DataStore
@@ -114,8 +115,16 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 
 		public STEFieldbusModuleType ModuleType
 		{
-			get { return (STEFieldbusModuleType)Enum.Parse(typeof(STEFieldbusModuleType), _report.Device.ModuleType); }
-			set { _report.Device.ModuleType = value.ToString(); }
+			get
+			{
+				foreach (STEFieldbusModuleType type in Enum.GetValues(typeof(STEFieldbusModuleType)))
+				{
+					if (ModuleTypeName(type) == _report.Device.ModuleType)
+						return type;
+				}
+				throw new ArgumentException("Unknown module type: " + _report.Device.ModuleType);
+			}
+			set { _report.Device.ModuleType = ModuleTypeName(value); }
 		}
 
 		public string SerialNumber
@@ -185,6 +194,14 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 		public CTDMALoggingReportCommissionedLimits CommissionedLimits
 		{
 			get { return _report.CommissionedLimits; }
+		}
+
+		/// <summary>The name of the module type in a report: its XmlEnum name, else its own.</summary>
+		private static string ModuleTypeName(STEFieldbusModuleType type)
+		{
+			string name = type.ToString();
+			object[] xmlEnum = typeof(STEFieldbusModuleType).GetField(name).GetCustomAttributes(typeof(XmlEnumAttribute), false);
+			return xmlEnum.Length > 0 ? ((XmlEnumAttribute)xmlEnum[0]).Name : name;
 		}
 
 		private static DateTime ToDateTime(string isoDate)
