@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using CoDIA;
 using BrinoLin.BasicDataTypes;
-using BrinoLin.Frameworks.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
@@ -19,11 +18,8 @@ using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyMa
 using PrireLin.Services.Extensions.Fdt.Implementation.DirectExecution;
 using Briririx.Services.Application.Topology;
 using Briririx.Services.Implementation.Application.Topology;
-using Briririx.Services.Implementation.Clients.Application.Topology.FcdParametersService;
 using Briririx.Shared.FdtTopologyAdapter;
 using Microsoft.Win32;
-using BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyEventsService;
-using PrireLin.Services.Extensions.Fdt.Topology.TopologyEventsService;
 
 namespace Briririx.AlvatecForPrm.FdtAdapter
 {
@@ -103,7 +99,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
             DbC.RequireParameterNotNull(this, channel);
             DbC.RequireParameterNotNull(this, childNode);
             sequence = new SequenceContext(_sequenceDomain);
-            Sequence_ValidateAddChildHandler(sequence, handle, RequestId, channel, childNode);
+            CoRoutine.ExecuteSequenceFunction(sequence, Sequence_ValidateAddChildHandler(sequence, handle, RequestId, channel, childNode));
         }
 
         void ITopologyEventsServer.ValidateRemoveChildDtmRequest(int RequestId, NestedCallHandle handle, DtmChannel channel, DtmReference childNode)
@@ -112,7 +108,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
             LogTrace.Method.Enter(this, "ValidateRemoveChildRequest", RequestId);
             DbC.RequireParameterNotNull(this, channel);
             sequence = new SequenceContext(_sequenceDomain);
-            Sequence_ValidateRemoveChild(sequence, RequestId, handle, channel);
+            CoRoutine.ExecuteSequenceFunction(sequence, Sequence_ValidateRemoveChild(sequence, RequestId, handle, channel));
         }
 
         void ITopologyEventsServer.ChildDtmParametersChangedRequest(int RequestId, NestedCallHandle handle, DtmReference childNode)
@@ -121,7 +117,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
             LogTrace.Method.Enter(this, "OnChildParameterChangedRequest", RequestId);
             DbC.RequireParameterNotNull(this, childNode);
             sequence = new SequenceContext(_sequenceDomain);
-            Sequence_OnChildParameterChanged(sequence, handle, childNode, RequestId);
+            CoRoutine.ExecuteSequenceFunction(sequence, Sequence_OnChildParameterChanged(sequence, handle, childNode, RequestId));
         }
 
         void ITopologyEventsServer.AddChildDtmRequest(int RequestId, NestedCallHandle handle, DtmChannel channel, DtmReference childNode)
@@ -136,7 +132,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
             // An add arriving while a retrieve run is active breaks the one-run-at-a-time rule.
             DbC.Require(this, !_inCoRetrievePrmIdAndWriteIntoDeviceModel, "CoRoutine RetrievePrmIdAndWriteIntoDeviceModel is already running!");
             sequence = new SequenceContext(_sequenceDomain);
-            Sequence_OnAddChild(sequence, handle, childNode, RequestId);
+            CoRoutine.ExecuteSequenceFunction(sequence, Sequence_OnAddChild(sequence, handle, childNode, RequestId));
         }
 
         #endregion
@@ -195,7 +191,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
                 {
                     // trigger check of the validation query
                     sequence = new SequenceContext(context);
-                    this.Sequence_GetNumberChildren(sequence, handle, channel);
+                    CoRoutine.ExecuteSequenceFunction(sequence, Sequence_GetNumberChildren(sequence, handle, channel));
                     yield return context.WaitForResponse();
                     {
                         DbC.Assert(this, context.ExecutionResult.Result.IsSuccessful(), "GetNumberChildren failed.");
@@ -268,7 +264,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
             // determine the new prmid and write it to the DTM's device model
             {
                 sequence = new SequenceContext(context);
-                Sequence_RetrievePrmIdAndWriteIntoDeviceModel(sequence, handle, childNode);
+                CoRoutine.ExecuteSequenceFunction(sequence, Sequence_RetrievePrmIdAndWriteIntoDeviceModel(sequence, handle, childNode));
                 yield return context.WaitForResponse();
             }
             // send response
@@ -287,7 +283,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
             SequenceContext sequence;
             int count;
             sequence = new SequenceContext(context);
-            Sequence_GetNumberChildren(sequence, handle, channel);
+            CoRoutine.ExecuteSequenceFunction(sequence, Sequence_GetNumberChildren(sequence, handle, channel));
             yield return context.WaitForResponse();
             {
                 DbC.Assert(this, context.ExecutionResult.Result.IsSuccessful(), "GetNumberChildren failed.");
@@ -319,7 +315,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
                     else if (!_inCoRetrievePrmIdAndWriteIntoDeviceModel)
                     {
                         sequence = new SequenceContext(context);
-                        Sequence_RetrievePrmIdAndWriteIntoDeviceModel(sequence, handle, childNode);
+                        CoRoutine.ExecuteSequenceFunction(sequence, Sequence_RetrievePrmIdAndWriteIntoDeviceModel(sequence, handle, childNode));
                         yield return context.WaitForResponse();
                     }
                 }
@@ -341,6 +337,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
                 DtmInstance childDtmInstance;
                 IFcdParametersServer directChildDtmParameterServer;
                 CoDIAException result;
+                SequenceContext child;
                 // Set before the first yield so that any event arriving while this sequence waits
                 // sees it running. It is cleared only at the end of the sequence, on both the
                 // success and the failure paths.
@@ -381,7 +378,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
                                 // further down still leaves this identifier marked as handled.
                                 _oldPrmId = prmParameters.PrmId;
                                 // get tags corresponding to the new prmId, and write them to the child DTM
-                                Sequence_WritePrmIdToDeviceModelAndGetTags(context.NewChild(), prmParameters.PrmId);
+                                CoRoutine.ExecuteSequenceFunction(child = context.NewChild(), Sequence_WritePrmIdToDeviceModelAndGetTags(child, prmParameters.PrmId));
                                 yield return context.WaitForResponse();
                                 // check the response
                                 result = context.ExecutionResult.Result.ResponseCode;
@@ -470,6 +467,44 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
                 yield return context.WaitForResponse();
                 DbC.AssertResponseType(this, context, typeof(DataAccessClientData.WriteDataObjectsResponse));
                 DbC.AssertResponseSuccess(this, context, "WriteDataObjectsRequest failed");
+            }
+        }
+        #endregion
+
+        #region WritePrmIdToDeviceModelAndGetTags Sequence
+        /// <summary>
+        /// Writes the prmId into the device model, which derives the ADM's communication data from
+        /// it (AdmInformation), and gives those as the child's parameters (FcdPrmAdmParameters).
+        /// </summary>
+        [SequenceFunction("WritePrmIdToDeviceModelAndGetTags")]
+        IEnumerable Sequence_WritePrmIdToDeviceModelAndGetTags(
+            SequenceContext context,
+            uint prmId)
+        {
+            {
+                string[] segmentTags = new string[4];
+                SequenceContext child = context.NewChild();
+                CoRoutine.ExecuteSequenceFunction(child, Sequence_WritePrmIdToDeviceModel(child, prmId));
+                yield return context.WaitForResponse();
+                DbC.AssertResponseSuccess(this, context, "WritePrmIdToDeviceModel failed");
+                // client references 0-3: the segment tags, 4: tag, 5: address, 6: guid
+                BrinoLin.Services.Application.DataAccess.DataReference[] references = new BrinoLin.Services.Application.DataAccess.DataReference[7];
+                for (int i = 0; i < 4; i++)
+                    references[i] = new BrinoLin.Services.Application.DataAccess.DataReference(new DataObjectReferenceValue("AdmInformation.PrmDmaSegment[" + i + "].Tag"), i);
+                references[4] = new BrinoLin.Services.Application.DataAccess.DataReference(new DataObjectReferenceValue("AdmInformation.PrmDmaTag"), 4);
+                references[5] = new BrinoLin.Services.Application.DataAccess.DataReference(new DataObjectReferenceValue("AdmInformation.PrmDmaAddress"), 5);
+                references[6] = new BrinoLin.Services.Application.DataAccess.DataReference(new DataObjectReferenceValue("AdmInformation.PrmDmaGuid"), 6);
+                _dataAccessServer.ReadDataObjectsRequest(context.RequestIdentifier, references);
+                yield return context.WaitForResponse();
+                DbC.AssertResponseType(this, context, typeof(DataAccessClientData.ReadDataObjectsResponse));
+                DbC.AssertResponseSuccess(this, context, "ReadDataObjectsRequest failed");
+                object[] values = new object[references.Length];
+                foreach (ReadResponseData data in (context.ExecutionResult.Result as DataAccessClientData.ReadDataObjectsResponse).DataObjects)
+                    values[data.ClientReference] = data.Value.BoxedValue;
+                for (int i = 0; i < 4; i++)
+                    segmentTags[i] = (string)values[i];
+                context.SetSequenceResult(CoDIAException.Success,
+                    new FcdPrmAdmParameters(new Guid((string)values[6]), (string)values[4], (byte)values[5], segmentTags, prmId));
             }
         }
         #endregion

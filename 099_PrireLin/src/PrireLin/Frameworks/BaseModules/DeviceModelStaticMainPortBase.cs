@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.AsynchronousExecution;
@@ -38,7 +39,11 @@ namespace PrireLin.Frameworks.BaseModules
             Different,
             NodeOffline,
             NotChanged = Equal,
-            Changed = Different
+            Changed = Different,
+            // the FF device models' names (ZenraFen, AlvatecPort)
+            ReadWriteSuccessful = Equal,
+            OnlineDifferentFromDevice = Different,
+            OfflineNoDeviceDataAvailable = NodeOffline
         }
 
         private readonly Type _onlineDeviceModelType;
@@ -112,6 +117,28 @@ namespace PrireLin.Frameworks.BaseModules
                 if (sub != null && sub.Parent == container)
                     AddToplevelContext(sub, context);
             }
+        }
+
+        private readonly List<SessionStateContainer> _sessionStates = new List<SessionStateContainer>();
+        private int _numberOfOnlineSessions;
+
+        /// <summary>
+        /// A session of the module's ports: its state shows the number of online sessions open.
+        /// </summary>
+        internal void AddSessionState(SessionStateContainer sessionState)
+        {
+            _sessionStates.Add(sessionState);
+            sessionState.NumberOfOnlineSessions.Value = _numberOfOnlineSessions;
+        }
+
+        /// <summary>
+        /// An online port was activated (1) or deactivated (-1).
+        /// </summary>
+        internal void ChangeNumberOfOnlineSessions(int change)
+        {
+            _numberOfOnlineSessions += change;
+            foreach (SessionStateContainer sessionState in _sessionStates)
+                sessionState.NumberOfOnlineSessions.Value = _numberOfOnlineSessions;
         }
 
         /// <summary>
@@ -386,6 +413,22 @@ namespace PrireLin.Frameworks.BaseModules
 
         public IExplicitDataObjectCommunicationServer DirectExplicitDataObjectCommunicationServer { get; protected set; }
 
+        private IExplicitDataObjectCommunicationServer _sessionExplicitDataObjectCommunicationServer;
+
+        /// <summary>
+        /// The explicit communication the sessions of the module's ports are given: there before the
+        /// device model is online; a request takes it online first.
+        /// </summary>
+        public IExplicitDataObjectCommunicationServer SessionExplicitDataObjectCommunicationServer
+        {
+            get
+            {
+                if (_sessionExplicitDataObjectCommunicationServer == null)
+                    _sessionExplicitDataObjectCommunicationServer = new SessionExplicitDataObjectCommunicationServer(this);
+                return _sessionExplicitDataObjectCommunicationServer;
+            }
+        }
+
         /// <summary>
         /// The messaging service the module is bound to ("Messaging"), null where none.
         /// </summary>
@@ -540,7 +583,8 @@ namespace PrireLin.Frameworks.BaseModules
             };
             context.OnExecutionFinished += finished;
             steps[index](context);
-            if (!handled && context.IsFinished())
+            // a step written as a plain method (no wait: it never starts its context) has ended on return
+            if (!handled && (context.IsFinished() || context.ExecutionState == SequenceContext.SequenceExecutionState.Created))
                 finished(context);
         }
 

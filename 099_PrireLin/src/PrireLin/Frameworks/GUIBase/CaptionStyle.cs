@@ -20,6 +20,20 @@ namespace PrireLin.Frameworks.GUIBase
         Label = Dynamic,
 
         /// <summary>A text the control's owner sets (as Static).</summary>
-        Custom = Static
+        Custom = Static,
+
+        /// <summary>The same as Dynamic: the data object's label is the check box's text.</summary>
+        CheckboxLabel = Dynamic,
+
+        /// <summary>The same as Dynamic: the caption is chosen from the data object.</summary>
+        Automatic = Dynamic,
+
+        /// <summary>The same as Dynamic: the data object's label.</summary>
+        ValueLabel = Dynamic,
+
+        /// <summary>The same as Static: a fixed text.</summary>
+        Fixed = Static,
+
+        FixedText = Static
     }
 }

@@ -150,6 +150,18 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
+        /// <summary>Raised when the GUI starts to initialize its controls (before Initialized).</summary>
+        public event EventHandler Initializing;
+
+        internal void OnInitializing()
+        {
+            EventHandler handler = Initializing;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
         /// <summary>Raises Initialized (the GUI has been initialized and connected); the session state tells it from now on.</summary>
         internal void OnInitialized()
         {
@@ -352,6 +364,18 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 new DataReference[] { new DataReference(new DataObjectReferenceValue(dataPath.ToString()), clientReference) });
         }
 
+        public void Read(DataReference[] dataReferences, ReadCompleteNotificationDelegate done)
+        {
+            if (_dataAccessServer == null)
+            {
+                Log.Error(this, "Read of " + dataReferences.Length + " data objects while the GUI is not connected");
+                return;
+            }
+            int requestId = ++_requestId;
+            _pendingReads[requestId] = done;
+            _dataAccessServer.ReadDataObjectsRequest(requestId, dataReferences);
+        }
+
         #endregion
 
         #region IControlManager
@@ -403,6 +427,19 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             else if (control is ActionArea)
             {
                 ((ActionArea)control).Connect(this);
+            }
+            else if (control is StandardControls.Grid.CodiaGrid)
+            {
+                // a grid its container initialized already as a managed data component is left as it is
+                StandardControls.Grid.CodiaGrid grid = (StandardControls.Grid.CodiaGrid)control;
+                if (grid.InteractionManager == null)
+                {
+                    grid.Initialize(this, InteractionManager, this, ResourceManager);
+                }
+            }
+            else if (control is DataTypeAdapters.DataTypeAdapterBaseBase)
+            {
+                ((DataTypeAdapters.DataTypeAdapterBaseBase)control).Initialize(this, ResourceManager);
             }
             else if (control is ParameterControlBase)
             {
@@ -507,7 +544,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         /// <summary>
         /// Cancel and Unmodify discard the changes not yet applied; CloseSession closes the GUI;
-        /// Apply commits the changes; ApplyAndClose and CancelAndClose also close the GUI.
+        /// Apply commits the changes; ApplyAndClose and CancelAndClose also close the GUI; Enter
+        /// marks the session as running.
         /// </summary>
         public void PerformSessionAction(SessionAction action)
         {
@@ -532,6 +570,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 Rollback();
                 CloseSession();
             }
+            else if (action == SessionAction.Enter)
+            {
+                SetSessionState(_sessionState | SessionState.SessionRunning);
+            }
+        }
+
+        /// <summary>Discards the session's changes not yet applied (as Rollback).</summary>
+        public void RevertSession()
+        {
+            Rollback();
         }
 
         public void Write(int clientReference, DataPath dataPath, CoDIAValue value)

@@ -36,6 +36,12 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private IControlManager _controlManager;
         private bool _applicable = true;
         private bool _writable = true;
+        private bool _stateReceived;
+        private SubscriptionData _lastValue;
+
+        /// <summary>The GUI's data manager (once connected), for writes and observers of the control's own.</summary>
+        protected IDataManager dataManager;
+        private bool _creationVisibilityApplied;
         private BooleanSetting _visiblePreset;
         private string _caption = string.Empty;
         private VerticalAlignment? _lineAlignment;
@@ -187,6 +193,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             get { return VerticalAlignment.Middle; }
         }
 
+        /// <summary>Whether the data object's parameter state lets the control show it (it is applicable).</summary>
+        [Browsable(false)]
+        public bool ParameterVisible
+        {
+            get { return _applicable; }
+        }
+
+        /// <summary>Where the control's value is taken from (the GUI's session unless said otherwise).</summary>
+        public DataSourcePreset DataSourcePreset { get; set; }
+
         /// <summary>The data state shown until the data object sends one.</summary>
         public DataStatePreset DataStatePreset { get; set; }
 
@@ -307,6 +323,26 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
+        /// <summary>The user entered the control (e.g. its inner control got the focus): the control raises Enter.</summary>
+        protected virtual void OnControlEnter(object sender, EventArgs e)
+        {
+            OnEnter(e);
+        }
+
+        /// <summary>Return writes what was entered; Escape shows the data object's value again.</summary>
+        protected virtual void OnControlKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                WriteValue();
+            }
+            else if (e.KeyCode == Keys.Escape && _lastValue != null)
+            {
+                bool validationParameterChanged;
+                ObserverValueChanged(_lastValue, out validationParameterChanged);
+            }
+        }
+
         /// <summary>The user left the control: what was entered is written.</summary>
         protected virtual void OnControlLeave(object sender, EventArgs e)
         {
@@ -332,6 +368,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public virtual void Connect(IControlManager controlManager)
         {
             _controlManager = controlManager;
+            dataManager = controlManager as IDataManager;
             interactionManager = controlManager.InteractionManager;
             if (controlManager.ResourceManager != null)
             {
@@ -358,12 +395,17 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         private void ObserverPublished(SubscriptionData data)
         {
+            if (data.ClientReference == ValueSubscriptionId)
+            {
+                _lastValue = data;
+            }
             switch (data.ClientReference)
             {
                 case ValueSubscriptionId:
                     if (data.Flags != null)
                     {
                         _applicable = data.Flags.IsApplicable;
+                        _stateReceived = true;
                         _writable = data.Flags.IsDAWritable;
                         parameterState.ParameterControl = _writable ? ParameterControlType.InputField : ParameterControlType.Standard;
                         ApplyState();
@@ -407,6 +449,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 return;
             }
+            if (ParameterStateVisibility == ControlVisibility.CreationVisibilityOnly)
+            {
+                // only the first parameter state the data object sends decides whether the control shows
+                if (_stateReceived && !_creationVisibilityApplied && _visiblePreset == BooleanSetting.UNDEFINED)
+                {
+                    _creationVisibilityApplied = true;
+                    Visible = _applicable;
+                }
+                return;
+            }
             if (ParameterStateVisibility == ControlVisibility.Hidden && _visiblePreset == BooleanSetting.UNDEFINED)
             {
                 Visible = _applicable;
@@ -416,6 +468,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 captionLabel.Enabled = _applicable;
             }
             bool readOnly = !_writable;
+            parameterState.IsEnabled = _applicable;
+            parameterState.IsReadOnly = readOnly;
             ControlStateChanged(_applicable && !(TreatReadonlyAsDisabled && readOnly), readOnly);
             ParameterStateChangedEventHandler handler = ParameterStateChanged;
             if (handler != null)
