@@ -4,7 +4,6 @@ namespace Briririx.Alvatec.DiagnosticsGui
   using PrireLin.Frameworks.GUIBase.BaseControls;
   using PrireLin.Frameworks.GUIBase.StandardControls;
   using PrireLin.Components.GUI.NativeControls.MessageArea;
-  using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
   using System;
 
   /// <summary>

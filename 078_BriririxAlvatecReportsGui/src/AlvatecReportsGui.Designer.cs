@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
 using Briririx.Adm.Controls.ReportWizard;
 using Briririx.Alvatec.Controls.IdentificationArea;
 
