@@ -106,6 +106,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter {
         }
         
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound()]
+        [BrinoLin.Infrastructure.AsynchronousExecution.SynchronousExecutionAllowed]
         private void Sequence_StartAdapter_Proxy_4BA372F4(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context) {
             object[] parameters = context.SequenceParameters;
             Sequence_StartAdapter_Impl_4BA372F4(context);

@@ -11,7 +11,8 @@ namespace Suite.Tests.AlvatecForPrm
     /// <summary>
     /// Tag persistence: a project of the DTM's first version (V0) that the frame loads into the DTM
     /// is migrated: the device model takes its ALVATEC location from its IP address, and the FDT
-    /// adapter, whose data hold no tag yet, takes the DTM's tag from the device model.
+    /// adapter, whose data hold no tag yet, takes the DTM's tag from the device model when the device
+    /// model starts it (its parameters adapter) once the project is loaded.
     /// </summary>
     public class ProjectMigrationTests
     {
@@ -41,6 +42,8 @@ namespace Suite.Tests.AlvatecForPrm
                 Assert.Equal("10.0.0.5", deviceModel.AlvatecDatasetPrm.CommSettings.IpAddress.Value);
                 Assert.True(adapter.UpdateFrom1_25_X);
                 Assert.Equal("P1", adapter.Container.ChannelTag.Value);
+                Assert.Equal("PRM-ALV", deviceModel.AlvatecDatasetPrm.AlvatecDeviceInformation.TAG.Value);
+                Assert.Equal("PRM-ALV", adapter.Container.Tag.Value);
             }
             finally
             {

@@ -112,8 +112,9 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// Takes saved values into the persistent data objects (names the dataset does not hold are
-        /// passed over); loading does not make the dataset dirty.
+        /// Takes saved values into the data objects (names the dataset does not hold are passed over;
+        /// Save writes only the persistent ones, a migration of older data may add others that
+        /// then live for the session); loading does not make the dataset dirty.
         /// </summary>
         public void Load(XmlDocument doc)
         {
@@ -147,7 +148,7 @@ namespace PrireLin.Frameworks.BaseModules
                 object target = field == null ? null : field.GetValue(container);
                 DataObjectBase dataObject = target as DataObjectBase;
                 IPersistenceSerializer value = dataObject == null ? null : dataObject.UnclonedVariantValue as IPersistenceSerializer;
-                if (child.Name == "DataObject" && value != null && dataObject.IsPersistent)
+                if (child.Name == "DataObject" && value != null)
                     dataObject.VariantValue = (CoDIAValue)value.Deserialize(child);
                 else if (child.Name == "SubTree" && target is DataObjectContainerBase)
                     Load((DataObjectContainerBase)target, child);

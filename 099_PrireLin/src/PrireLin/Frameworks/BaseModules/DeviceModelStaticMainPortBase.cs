@@ -142,10 +142,29 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// The dataset was loaded from persistent data.
+        /// The dataset was loaded from persistent data (the sessions of the offline ports take its values again).
+        /// </summary>
+        internal event EventHandler PersistenceSet;
+
+        /// <summary>
+        /// The dataset was loaded from persistent data: the device model's parameters adapter
+        /// (where the application binds one) is started, so that it takes the loaded data.
         /// </summary>
         public override void OnPersistenceSet()
         {
+            if (PersistenceSet != null)
+                PersistenceSet(this, EventArgs.Empty);
+            PrireLin.Services.Application.StartStopServerService.IStartStopServerServer adapter = BoundServices.GetOptionalService("ParametersAdapter", typeof(PrireLin.Services.Application.StartStopServerService.IStartStopServerServer)) as PrireLin.Services.Application.StartStopServerService.IStartStopServerServer;
+            if (adapter == null)
+                return;
+            SequenceContext context = new SequenceContext(SequenceDomain);
+            CoRoutine.ExecuteSequenceFunction(context, StartParametersAdapter(context, adapter));
+        }
+
+        private static IEnumerable StartParametersAdapter(SequenceContext context, PrireLin.Services.Application.StartStopServerService.IStartStopServerServer adapter)
+        {
+            adapter.StartServerRequest(context.RequestIdentifier);
+            yield return context.WaitForResponse();
         }
 
         public override void LoadPreCoDIAPersistence(byte[] data, int encodingVersion, int encodingFormat)
@@ -489,7 +508,8 @@ namespace PrireLin.Frameworks.BaseModules
             // the messaging client the answers to its messages (e.g. the config evaluation's dialogs)
             return InternalGetServiceClient(portAliasName, requestedService)
                 ?? (requestedService == typeof(IDeviceModelCommunicationServer) ? new PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClient()
-                : requestedService == typeof(IMessagingServer) ? new BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService.MessagingClient() : null);
+                : requestedService == typeof(IMessagingServer) ? new BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService.MessagingClient()
+                : requestedService == typeof(PrireLin.Services.Application.StartStopServerService.IStartStopServerServer) ? new PrireLin.Services.Implementation.Application.StartStopServerService.StartStopServerClient() : (IAbstractClient)null);
         }
 
         /// <summary>

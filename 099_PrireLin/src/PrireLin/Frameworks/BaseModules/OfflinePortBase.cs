@@ -93,6 +93,7 @@ namespace PrireLin.Frameworks.BaseModules
             _session.Initialize(initData);
             _session.CommunicationInformation.Follow(Dataset.CommunicationInformation);
             DeviceModel.AddSessionState(_session.SessionState);
+            DeviceModel.PersistenceSet += delegate { Rollback(); };
             _session.SetMasterTree(Dataset);
             Rollback();
         }

@@ -177,6 +177,7 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         /// </summary>
         public void LoadPersistence(XmlDocument doc)
         {
+            List<ModuleAppWrapper> loaded = new List<ModuleAppWrapper>();
             foreach (XmlElement part in doc.DocumentElement.SelectNodes("Module"))
             {
                 ModuleAppWrapper module;
@@ -186,8 +187,11 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
                 XmlDocument datasetDoc = new XmlDocument();
                 datasetDoc.AppendChild(datasetDoc.ImportNode(dataset, true));
                 PersistenceOf(module).Load(datasetDoc);
-                module.MainPort.OnPersistenceSet();
+                loaded.Add(module);
             }
+            // told once all are loaded: a device model then starts its parameters adapter, which reads both datasets
+            foreach (ModuleAppWrapper module in loaded)
+                module.MainPort.OnPersistenceSet();
         }
 
         private static PrireLin.Frameworks.BaseModules.DataObjectPersistenceManager PersistenceOf(ModuleAppWrapper module)
