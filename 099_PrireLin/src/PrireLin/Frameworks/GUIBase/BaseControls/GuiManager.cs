@@ -449,6 +449,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 ((StandardControls.SessionControlButton)control).Connect(this);
             }
+            else if (control is StandardControls.StandardControlTemplateManaged)
+            {
+                ((StandardControls.StandardControlTemplateManaged)control).Connect(this);
+            }
             else if (control is StandardControls.Grid.GridElementVisibilityController)
             {
                 ((StandardControls.Grid.GridElementVisibilityController)control).Connect(this);
