@@ -28,6 +28,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public const int HelpSubscriptionId = int.MinValue + 4;
         public const int EnumerationListSubscriptionId = int.MinValue + 5;
 
+        /// <summary>The first client reference of the subscriptions of the data object's attributes (label, unit, help, enumeration list).</summary>
+        protected const int NotificationRange = LabelSubscriptionId;
+
         private DataPath _dataPath;
         private bool _dataPathValid;
         private IDataPathProvider _rootPathProvider;
@@ -119,6 +122,13 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 }
                 return new DataPath(string.Empty).Append(_dataPath);
             }
+        }
+
+        /// <summary>Whether the control has a full data path and its data path is valid.</summary>
+        [Browsable(false)]
+        public bool FullDataPathValid
+        {
+            get { return _dataPathValid && FullDataPath != null; }
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
