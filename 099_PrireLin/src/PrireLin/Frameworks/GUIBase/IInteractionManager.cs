@@ -26,6 +26,9 @@ namespace PrireLin.Frameworks.GUIBase
         void ShowFdtMessageBoxSure(LocalizedString caption, LocalizedString text, MessageBoxIcon icon,
                                    MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton);
 
+        /// <summary>Shows the message (OK) over the GUI.</summary>
+        void ShowFdtMessageBoxSure(LocalizedString caption, LocalizedString text);
+
         DialogResult ShowFdtMessageBox(LocalizedString caption, LocalizedString text, MessageBoxIcon icon,
                                        MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton);
 

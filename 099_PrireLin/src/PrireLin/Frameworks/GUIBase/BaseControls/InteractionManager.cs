@@ -216,6 +216,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             ShowFdtMessageBox(caption, text, icon, buttons, defaultButton, null);
         }
 
+        public void ShowFdtMessageBoxSure(LocalizedString caption, LocalizedString text)
+        {
+            ShowFdtMessageBox(caption, text, MessageBoxIcon.None, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, null);
+        }
+
         public void EnsureUnmodifiedSessionOnViewSwitch(SequenceResultDelegate done)
         {
             EnsureUnmodifiedSession(done, LocalizedString.Empty, LocalizedString.Empty, LocalizedString.Empty, LocalizedString.Empty);

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using PrireLin.Components.GUI.NativeControls;
@@ -99,8 +100,26 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             set
             {
                 _paddingInner = value;
-                Padding = new Padding(value.Left, value.Top + Font.Height + 2, value.Right, value.Bottom);
+                ApplyPadding();
             }
+        }
+
+        private int _headerMinimumHeight;
+
+        /// <summary>The least height of the header (the caption's line, or its title bar); it is higher where the caption's font needs it.</summary>
+        public int HeaderMinimumHeight
+        {
+            get { return _headerMinimumHeight; }
+            set
+            {
+                _headerMinimumHeight = value;
+                ApplyPadding();
+            }
+        }
+
+        private void ApplyPadding()
+        {
+            Padding = new Padding(_paddingInner.Left, _paddingInner.Top + Math.Max(Font.Height + 2, _headerMinimumHeight), _paddingInner.Right, _paddingInner.Bottom);
         }
 
         public override Size GetPreferredSize(Size proposedSize)
