@@ -34,19 +34,33 @@ namespace PrireLin.Frameworks.BaseModules
         /// The parameter state of a data object as the GUI reads it: applicable only once its source
         /// has delivered (an unsynchronized object's applicability is not known yet).
         /// </summary>
-        private sealed class Flags : IBasicDataObjectFlagsValue
+        private sealed class Flags : PrireLin.DataTypes.IDataObjectFlagsValue
         {
             private readonly int _bits;
 
             public Flags(DataObjectBase dataObject)
             {
                 _bits = (dataObject.IsDAWritable ? 1 : 0) | (dataObject.IsNotApplicable ? 2 : 0)
-                    | (dataObject.IsApplicable && dataObject.IsSourceSynchronized ? 4 : 0);
+                    | (dataObject.IsApplicable && dataObject.IsSourceSynchronized ? 4 : 0)
+                    | (dataObject.IsSessionModified ? 8 : 0) | (dataObject.AreConstraintsSatisfied ? 16 : 0);
             }
 
             public bool IsDAWritable { get { return (_bits & 1) != 0; } }
             public bool IsNotApplicable { get { return (_bits & 2) != 0; } }
             public bool IsApplicable { get { return (_bits & 4) != 0; } }
+            public bool IsSessionModified { get { return (_bits & 8) != 0; } }
+            public bool AreConstraintsSatisfied { get { return (_bits & 16) != 0; } }
+
+            // Not tracked by this framework's data objects.
+            public bool IsInsecure { get { return false; } }
+            public bool IsWriteCommandActive { get { return false; } }
+            public bool StorageTargetIsDataset { get { return false; } }
+            public bool StorageTargetIsDevice { get { return false; } }
+            public bool StorageTargetIsSession { get { return false; } }
+            public bool IsFreezable { get { return false; } }
+            public bool FreezeBeforeWrite { get { return false; } }
+            public bool NoApplyOnWrite { get { return false; } }
+            public bool ApplicablePropagationInhibited { get { return false; } }
 
             public bool TestBinaryAnd(IBasicDataObjectFlagsValue other)
             {
@@ -54,7 +68,9 @@ namespace PrireLin.Frameworks.BaseModules
                 return flags != null && (_bits & flags._bits) != 0;
             }
 
-            public IBasicDataObjectFlagsValue Clone() { return this; }
+            public PrireLin.DataTypes.IDataObjectFlagsValue Clone() { return this; }
+
+            IBasicDataObjectFlagsValue IBasicDataObjectFlagsValue.Clone() { return this; }
         }
 
         private readonly ISessionDataAccessPort _port;

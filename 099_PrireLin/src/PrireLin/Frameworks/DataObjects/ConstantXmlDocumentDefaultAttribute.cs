@@ -10,7 +10,7 @@ namespace PrireLin.Frameworks.DataObjects
 	public sealed class ConstantXmlDocumentDefaultAttribute : ConstantDefaultInitializerAttributeBase
 	{
 		public ConstantXmlDocumentDefaultAttribute(string defaultValue)
-			: base(new GenericValue<XmlDocument>(Load(defaultValue)))
+			: base(new PrireLin.DataTypes.XmlDocumentValue(Load(defaultValue)))
 		{
 		}
 

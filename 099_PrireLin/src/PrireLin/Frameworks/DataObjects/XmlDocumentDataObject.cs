@@ -12,7 +12,7 @@ namespace PrireLin.Frameworks.DataObjects
 	{
 		public XmlDocumentDataObject()
 		{
-			_value = new GenericValue<XmlDocument>(new XmlDocument());
+			_value = new PrireLin.DataTypes.XmlDocumentValue(new XmlDocument());
 		}
 
 		/// <summary>
@@ -20,8 +20,8 @@ namespace PrireLin.Frameworks.DataObjects
 		/// </summary>
 		public XmlDocument Value
 		{
-			get { return ((GenericValue<XmlDocument>)_value).Value.Clone() as XmlDocument; }
-			set { VariantValue = new GenericValue<XmlDocument>(value); }
+			get { return ((PrireLin.DataTypes.XmlDocumentValue)_value).Value.Clone() as XmlDocument; }
+			set { VariantValue = new PrireLin.DataTypes.XmlDocumentValue(value); }
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace PrireLin.Frameworks.DataObjects.Documentation.Labels
 
 		public LabelAttribute(string namespaceName, string id)
 		{
-			_text = new LocalizedStringValue(namespaceName, id, string.Empty, string.Empty, string.Empty);
+			_text = new LocalizedStringValue(namespaceName, id, "*none*", string.Empty, string.Empty);
 		}
 
 		public LocalizedStringValue Text
