@@ -117,9 +117,9 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 
 				// Any value other than Profibus is packed as Foundation, including device ID and
 				// revision.
-				if (_fieldbusType.Value == FieldbusTypeEnum.Profibus)
+				if (_fieldbusType.Value == FieldbusTypeEnum.PA)
 				{
-					data[FIELDBUS_TYPE_OFFSET] = (byte)FieldbusTypeEnum.Profibus;
+					data[FIELDBUS_TYPE_OFFSET] = (byte)FieldbusTypeEnum.PA;
 				}
 				else
 				{

@@ -160,7 +160,7 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.Container.DmaSegment
             else
             {
                 // Any type other than MSF is treated as Profibus after this check.
-                DbC.Assert(this, fieldbusType == FieldbusTypeEnum.Profibus, "Unknown fieldbus type");
+                DbC.Assert(this, fieldbusType == FieldbusTypeEnum.PA, "Unknown fieldbus type");
                 lowerBound = ADDRESS_LIMIT_PROFIBUS_LOWER;
                 upperBound = ADDRESS_LIMIT_PROFIBUS_UPPER;
             }

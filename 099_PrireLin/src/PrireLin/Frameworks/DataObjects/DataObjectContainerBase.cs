@@ -149,9 +149,17 @@ namespace PrireLin.Frameworks.DataObjects
 			}
 			DataObjectBase dataObject = (DataObjectBase)child;
 			dataObject.Parent = this;
-			dataObject.Decorate(childName, attributes.ToArray());
-			AddRules(dataObject, attributes, null);
 			SimpleRecordDataObjectBase record = dataObject as SimpleRecordDataObjectBase;
+			if (record != null)
+			{
+				record.FieldAttributes = attributes.ToArray();
+				record.Decorate(childName, forceInternal, initializationFinished, isSession);
+			}
+			else
+			{
+				dataObject.Decorate(childName, attributes.ToArray());
+			}
+			AddRules(dataObject, attributes, null);
 			if (record != null)
 			{
 				foreach (KeyValuePair<DataObjectBase, object[]> member in record.MemberAttributes)

@@ -13,6 +13,26 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	public abstract class SimpleRecordDataObjectBase : RecordDataObjectBase, IRecordDataObjectBase, IDataObjectNavigation
 	{
 		private readonly List<KeyValuePair<DataObjectBase, object[]>> _memberAttributes = new List<KeyValuePair<DataObjectBase, object[]>>();
+		private object[] _fieldAttributes = new object[0];
+
+		/// <summary>
+		/// The attributes of the container field that holds the record (the container hands them before
+		/// it decorates the record).
+		/// </summary>
+		internal object[] FieldAttributes
+		{
+			set { _fieldAttributes = value; }
+		}
+
+		/// <summary>
+		/// Decorates the record as a data object of its container's tree: names it, applies the
+		/// attributes of its field and decorates its members. Records that need the whole tree
+		/// subscribe to initializationFinished.
+		/// </summary>
+		public virtual void Decorate(string name, bool forceInternal, DecorationFinishedHandler initializationFinished, bool isSession)
+		{
+			Decorate(name, _fieldAttributes);
+		}
 
 		public abstract CoDIAValue RecordDeviceValue { get; set; }
 
