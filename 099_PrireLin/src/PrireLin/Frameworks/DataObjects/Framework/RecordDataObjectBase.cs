@@ -1,3 +1,5 @@
+using BrinoLin.BasicDataTypes;
+
 namespace PrireLin.Frameworks.DataObjects.Framework
 {
 	/// <summary>
@@ -5,5 +7,9 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// </summary>
 	public abstract class RecordDataObjectBase : DataObjectBase
 	{
+		/// <summary>
+		/// The members packed into the device's value, and the device's value unpacked into them.
+		/// </summary>
+		public abstract CoDIAValue RecordDeviceValue { get; set; }
 	}
 }

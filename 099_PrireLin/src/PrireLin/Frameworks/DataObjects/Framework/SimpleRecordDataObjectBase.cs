@@ -34,8 +34,6 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			Decorate(name, _fieldAttributes);
 		}
 
-		public abstract CoDIAValue RecordDeviceValue { get; set; }
-
 		/// <summary>
 		/// The record as a node its members' rules find their arguments in.
 		/// </summary>
