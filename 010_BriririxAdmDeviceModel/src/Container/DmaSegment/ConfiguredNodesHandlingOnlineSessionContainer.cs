@@ -1,3 +1,4 @@
+using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using Briririx.Adm.DeviceModel.DataObjects;

@@ -152,7 +152,7 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.Container.DmaSegment
             byte upperBound;
             FieldbusTypeEnum fieldbusType = _fieldbusType.Value;
 
-            if (fieldbusType == FieldbusTypeEnum.Msf)
+            if (fieldbusType == FieldbusTypeEnum.FF)
             {
                 lowerBound = ADDRESS_LIMIT_MSF_LOWER;
                 upperBound = ADDRESS_LIMIT_MSF_UPPER;
