@@ -47,6 +47,9 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>As Ok.</summary>
         Yes = ApplyAndClose,
 
+        /// <summary>The No of a Yes/No action area: the changes are discarded and the GUI closes (as CancelAndClose).</summary>
+        No = CancelAndClose,
+
         /// <summary>The changes are taken over into the dataset (as Apply).</summary>
         Save = Apply,
 

@@ -130,24 +130,39 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
         private SessionAction _defaultButton = SessionAction.None;
 
+        /// <summary>The button Esc presses in the GUI's window (its CancelButton), named as DefaultButton names it.</summary>
+        public SessionAction CancelButton
+        {
+            get { return _cancelButton; }
+            set
+            {
+                _cancelButton = value;
+                SetAcceptButton();
+            }
+        }
+
+        private SessionAction _cancelButton = SessionAction.None;
+
         private Button DefaultButtonControl
         {
-            get
+            get { return ButtonFor(_defaultButton); }
+        }
+
+        private Button ButtonFor(SessionAction action)
+        {
+            switch (action)
             {
-                switch (_defaultButton)
-                {
-                    case SessionAction.ApplyAndClose:
-                        return _buttonOk;
-                    case SessionAction.Apply:
-                        return _buttonApply;
-                    case SessionAction.Cancel:
-                    case SessionAction.CancelAndClose:
-                        return _buttonCancel;
-                    case SessionAction.CloseSession:
-                        return _buttonClose;
-                    default:
-                        return null;
-                }
+                case SessionAction.ApplyAndClose:
+                    return _buttonOk;
+                case SessionAction.Apply:
+                    return _buttonApply;
+                case SessionAction.Cancel:
+                case SessionAction.CancelAndClose:
+                    return _buttonCancel;
+                case SessionAction.CloseSession:
+                    return _buttonClose;
+                default:
+                    return null;
             }
         }
 
@@ -170,6 +185,10 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             if (form != null && button != null)
             {
                 form.AcceptButton = button;
+            }
+            if (form != null && ButtonFor(_cancelButton) != null)
+            {
+                form.CancelButton = ButtonFor(_cancelButton);
             }
         }
 

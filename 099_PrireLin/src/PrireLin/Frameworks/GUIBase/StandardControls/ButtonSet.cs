@@ -24,6 +24,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
         OkCancelApply = Ok | Cancel | Apply,
 
+        /// <summary>Yes (the OK button) and No (the Cancel button).</summary>
+        YesNo = OkCancel,
+
         /// <summary>The buttons of a GUI that saves its changes to the DTM's dataset or restores them (OK, Cancel, Apply).</summary>
         SetButtonActionSaveRestoreDTMCreate = OkCancelApply
     }

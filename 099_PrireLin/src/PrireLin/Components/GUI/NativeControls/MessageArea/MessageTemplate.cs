@@ -16,6 +16,11 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             Image = image;
         }
 
+        public MessageTemplate(string title, string text, MessageLayout layout)
+            : this(title, text, layout, null)
+        {
+        }
+
         public MessageTemplate(string title, string text, Image image)
             : this(title, text, MessageLayout.Heading, image)
         {
