@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Briririx.DataTypes.ZenraFen;
 using Briririx.ZenraFen.Controls.DeviceNavigation;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.Localization;
@@ -37,21 +38,42 @@ namespace Suite.Tests.Gui
             }
         }
 
+        private static DataManager Show(Form form, ZenraFenNavigationTreeviewOffline tree)
+        {
+            InteractionManager interaction = new InteractionManager(form);
+            GuiManager gui = new GuiManager(form, interaction);
+            CodiaResourceManager.RegisterDeviceType("Suite.Tests.Gui", "1");
+            IResourceManager resources = CodiaResourceManager.GetResourceManager("Suite.Tests.Gui", "1");
+            DataManager data = new DataManager();
+            tree.Dock = DockStyle.Fill;
+            form.Controls.Add(tree);
+            ((IManagedSessionController)tree).Initialize(gui, interaction, gui, resources);
+            tree.Initialize(data, interaction, gui, resources);
+            form.Show();
+            return data;
+        }
+
+        [Fact]
+        public void OnlineTreeSubscribesTheAdmStatusAndShowsItsIcon()
+        {
+            using (Form form = new Form())
+            {
+                ZenraFenNavigationTreeviewOnline tree = new ZenraFenNavigationTreeviewOnline();
+                DataManager data = Show(form, tree);
+
+                data.Publish("TransducerBlockAdm[2].TreeXDStatus", new I32Value((int)TreeExpertSystemStatusEnum.WARNING));
+                Node adm3 = (Node)((Node)((Node)tree.Items[0]).Items[1]).Items[2];
+                Assert.NotNull(adm3.Image);
+            }
+        }
+
         [Fact]
         public void OfflineTreeShowsTheSessionsAdmSegmentAndBlockNodesFromItsConfig()
         {
             using (Form form = new Form())
             {
-                InteractionManager interaction = new InteractionManager(form);
-                GuiManager gui = new GuiManager(form, interaction);
-                CodiaResourceManager.RegisterDeviceType("Suite.Tests.Gui", "1");
-                IResourceManager resources = CodiaResourceManager.GetResourceManager("Suite.Tests.Gui", "1");
-                DataManager data = new DataManager();
-                ZenraFenNavigationTreeviewOffline tree = new ZenraFenNavigationTreeviewOffline { Dock = DockStyle.Fill, TemplateFilter = "Offline" };
-                form.Controls.Add(tree);
-                ((IManagedSessionController)tree).Initialize(gui, interaction, gui, resources);
-                tree.Initialize(data, interaction, gui, resources);
-                form.Show();
+                ZenraFenNavigationTreeviewOffline tree = new ZenraFenNavigationTreeviewOffline { TemplateFilter = "Offline" };
+                DataManager data = Show(form, tree);
 
                 data.Publish("TransducerBlockAdm[2].BLOCK_TAG", new StringValue("ADM_PUMPS "));
                 data.Publish("ResourceBlock.BLOCK_TAG", new StringValue("RB_1"));

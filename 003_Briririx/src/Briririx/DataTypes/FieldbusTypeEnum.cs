@@ -13,6 +13,7 @@ namespace Briririx.DataTypes
         PA,
 
         /// <summary>No valid fieldbus type (e.g. a project that has none set).</summary>
+        [EnumEntryLabel("Briririx.DataTypes.Strings", "FieldbusTypeEnum.Reserved", "3a7d5e19-8c26-4f0b-b1e4-2d9f6a8c7e03", "Reserved", "Fieldbus type of a segment or project.")]
         Reserved
     }
 }

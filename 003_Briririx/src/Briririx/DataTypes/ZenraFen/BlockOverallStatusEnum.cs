@@ -8,25 +8,25 @@ namespace Briririx.DataTypes.ZenraFen
     /// </summary>
     public enum BlockOverallStatusEnum
     {
-        [EnumEntryLabel("None")]
+        [EnumEntryLabel("None"), EnumEntryImageEntry("12px", 12, 12, IsDefault = true)]
         None = 0,
-        [EnumEntryLabel("SingleFail")]
+        [EnumEntryLabel("SingleFail"), EnumEntryImageEntry("12px", 12, 12, IsDefault = true)]
         SingleFail = 1,
-        [EnumEntryLabel("MultiFail")]
+        [EnumEntryLabel("MultiFail"), EnumEntryImageEntry("12px", 12, 12, IsDefault = true)]
         MultiFail = 2,
-        [EnumEntryLabel("PVFD")]
+        [EnumEntryLabel("PVFD"), EnumEntryImageEntry("12px", 12, 12, IsDefault = true)]
         PVFD = 3,
-        [EnumEntryLabel("MinPVFD")]
+        [EnumEntryLabel("MinPVFD"), EnumEntryImageEntry("12px", 12, 12, IsDefault = true)]
         MinPVFD = 4,
-        [EnumEntryLabel("Other")]
+        [EnumEntryLabel("Other"), EnumEntryImageEntry("12px", 12, 12, IsDefault = true)]
         Other = 6,
-        [EnumEntryLabel("SensorFailureDetected")]
+        [EnumEntryLabel("SensorFailureDetected"), EnumEntryImageEntry("12px", 12, 12, IsDefault = true)]
         SensorFailureDetected = 7,
-        [EnumEntryLabel("OutOfService")]
+        [EnumEntryLabel("OutOfService"), EnumEntryImageEntry("12px", 12, 12, IsDefault = true)]
         OutOfService = 8,
-        [EnumEntryLabel("ConfigError")]
+        [EnumEntryLabel("ConfigError"), EnumEntryImageEntry("12px", 12, 12, IsDefault = true)]
         ConfigError = 9,
-        [EnumEntryLabel("Bit31")]
+        [EnumEntryLabel("Bit31"), EnumEntryImageEntry("12px", 12, 12, IsDefault = true)]
         Bit31 = int.MaxValue
     }
 }
