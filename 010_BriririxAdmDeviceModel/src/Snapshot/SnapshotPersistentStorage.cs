@@ -86,6 +86,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
         [SequenceDefinition]
         public void Sequence_Initialize(SequenceContext context, SegmentOfflineDeviceModelContainer[] segment, bool isMobile, SnapshotStoreDeviceModel snapshotStore, ISnapshotLocationServer snapshotLocationServer)
         {
+            CoRoutine.BeginSequenceDefinition(context);
             bool readDb;
             bool res;
             int segIdx;
@@ -207,6 +208,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
         [SequenceDefinition]
         private void Sequence_CheckForOldDBPersistency(SequenceContext context, SnapshotStoreDeviceModel snapshotStore, SegmentOfflineDeviceModelContainer[] segment)
         {
+            CoRoutine.BeginSequenceDefinition(context);
             bool readDB;
             string oldDBString;
             int converterVersion;
@@ -296,6 +298,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
         [SequenceDefinition]
         public void Sequence_SynchronizePersistentSnapshots(SequenceContext context, SnapshotStoreDeviceModelBase snapshotStore, int index)
         {
+            CoRoutine.BeginSequenceDefinition(context);
             EnumSnapshotLocation cachedLocation;
             string cachedPath, uniqueSegmentReportID, uniqueSegmentReportListID;
             int segIdx;
@@ -408,6 +411,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
         [SequenceDefinition]
         private void Sequence_RequestSnapshotLocation(SequenceContext context)
         {
+            CoRoutine.BeginSequenceDefinition(context);
             GetSnapshotLocationResponse response;
             Guid responseGuid;
 
@@ -449,6 +453,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
         [SequenceDefinition]
         private void Sequence_SaveSnapshotCollectionDB(SequenceContext context, string uniqueID, string input, bool create)
         {
+            CoRoutine.BeginSequenceDefinition(context);
             bool databaseAvailable;
             bool result;
 
@@ -478,6 +483,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
         [SequenceDefinition]
         private void Sequence_ReadSnapshotCollectionDB(SequenceContext context, string uniqueID)
         {
+            CoRoutine.BeginSequenceDefinition(context);
             string snapshotString;
             bool databaseAvailable;
 
@@ -507,6 +513,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
         [SequenceDefinition]
         private void Sequence_DeleteSnapshotCollectionDB(SequenceContext context, string uniqueId)
         {
+            CoRoutine.BeginSequenceDefinition(context);
             bool databaseAvailable;
             bool result;
 
@@ -539,6 +546,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
         [SequenceDefinition]
         private void Sequence_CheckDatabaseFile(SequenceContext context, bool create)
         {
+            CoRoutine.BeginSequenceDefinition(context);
             bool result;
             string fullSnapshotPath;
             string templateResource;

@@ -958,7 +958,26 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static void ExitSequence()
 		{
+			ExitSequence(_InPlaceStack.Peek());
+		}
+
+		/// <summary>
+		/// Starts a sequence of the CoRoutine Compiler's half-woven form ([SequenceDefinition]: each
+		/// wait "Yield(); if (WaitForResponse(n)) return; else BreakAfterYield = true;", its end
+		/// "ExecutionState = Finished") that its caller calls as a plain method: it runs in one piece
+		/// on the calling thread, each wait waiting for the answer, and ends (its parent takes its
+		/// result) where it sets Finished.
+		/// </summary>
+		public static void BeginSequenceDefinition(SequenceContext context)
+		{
+			BeginSequenceImplementation(context);
+			context.RunsDefinitionInPlace = true;
+		}
+
+		internal static void ExitSequence(SequenceContext expected)
+		{
 			SequenceContext context = _InPlaceStack.Pop();
+			DbC.Assert(typeof(CoRoutine), ReferenceEquals(context, expected), "ExitSequence of a sequence that is not the last one started on this thread");
 			lock (_InPlaceSequences)
 			{
 				_InPlaceSequences.Remove(context);

@@ -352,6 +352,12 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 						DbC.Fail(this, "You are not allowed to set this execution state: " + value);
 						break;
 				}
+				if (value == SequenceExecutionState.Finished && RunsDefinitionInPlace)
+				{
+					RunsDefinitionInPlace = false;
+					CoRoutine.ExitSequence(this);
+					return;
+				}
 				_SequenceExecutionState = value;
 			}
 		}
@@ -480,9 +486,21 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 				_SequenceExecutionState = SequenceExecutionState.SuspendedAfterYield;
 				_StackLocked = true;
 				breakIsRequested = true;
+				if (RunsDefinitionInPlace)
+				{
+					// a [SequenceDefinition] run in one piece waits here and goes on after the answer
+					CoRoutine.After(this);
+					breakIsRequested = false;
+				}
 			}
 			return breakIsRequested;
 		}
+
+		/// <summary>
+		/// Set while a sequence of the half-woven form ([SequenceDefinition]) runs in one piece in
+		/// this context (CoRoutine.BeginSequenceDefinition): its waits wait, its Finished ends it.
+		/// </summary>
+		internal bool RunsDefinitionInPlace { get; set; }
 
 		/// <summary>
 		/// The wait of a sequence body of the input form (SequenceFunction) for the answer to its
@@ -503,6 +521,92 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 				BreakAfterYield = true;
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// The pause of a sequence of the input form ([SequenceImplementation], run as a plain method
+		/// on the thread that starts it): waits the time given, handling the thread's window messages
+		/// meanwhile where it has a message loop.
+		/// </summary>
+		public void Wait(int milliseconds)
+		{
+			WaitPumping(null, milliseconds);
+		}
+
+		/// <summary>
+		/// The point where a sequence of the input form lets the others go on (what it set is seen by
+		/// them): the thread's pending window messages are handled, else its time slice is given up.
+		/// </summary>
+		public void Synchronize()
+		{
+			if (System.Windows.Forms.Application.MessageLoop)
+				System.Windows.Forms.Application.DoEvents();
+			else
+				System.Threading.Thread.Yield();
+		}
+
+		/// <summary>
+		/// Calls a child sequence and waits for its end; its result is then this context's
+		/// (ExecutionResult). Run in one piece (CoRoutine.ExecuteSequenceFunction) the child is this
+		/// context's own; run as a plain method the child is a sequence of its own in this domain.
+		/// </summary>
+		public void Call(Action<SequenceContext> sequence)
+		{
+			CallSequence(sequence);
+		}
+
+		/// <summary>
+		/// Calls a child sequence with its argument and waits for its end (see Call).
+		/// </summary>
+		public void Call<T>(Action<SequenceContext, T> sequence, T argument)
+		{
+			CallSequence(delegate(SequenceContext child) { sequence(child, argument); });
+		}
+
+		private void CallSequence(Action<SequenceContext> start)
+		{
+			DbC.RequireParameterNotNull(this, start);
+			if (CoRoutine.IsInPlace(this))
+			{
+				start(NewChild());
+				WaitForResponse();
+				return;
+			}
+			SequenceContext child = new SequenceContext(ContextInformation.SequenceDomainName);
+			ExecutionResult childResult = null;
+			System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+			child.OnExecutionFinished += delegate(SequenceContext finishedContext)
+			{
+				childResult = finishedContext.ExecutionResult;
+				finished.Set();
+			};
+			start(child);
+			WaitPumping(finished, System.Threading.Timeout.Infinite);
+			_ExecutionResult = childResult;
+		}
+
+		private static void WaitPumping(System.Threading.WaitHandle handle, int milliseconds)
+		{
+			if (!System.Windows.Forms.Application.MessageLoop)
+			{
+				if (handle == null)
+					System.Threading.Thread.Sleep(milliseconds);
+				else
+					handle.WaitOne(milliseconds);
+				return;
+			}
+			DateTime end = DateTime.UtcNow.AddMilliseconds(milliseconds);
+			while (true)
+			{
+				System.Windows.Forms.Application.DoEvents();
+				int left = milliseconds == System.Threading.Timeout.Infinite ? 20 : (int)Math.Min(20, (end - DateTime.UtcNow).TotalMilliseconds);
+				if (left <= 0)
+					return;
+				if (handle == null)
+					System.Threading.Thread.Sleep(left);
+				else if (handle.WaitOne(left))
+					return;
+			}
 		}
 
 		/// <summary>

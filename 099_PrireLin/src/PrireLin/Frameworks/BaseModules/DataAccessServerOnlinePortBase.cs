@@ -66,7 +66,7 @@ namespace PrireLin.Frameworks.BaseModules
             if (path.StartsWith("$."))
                 path = path.Substring(2);
             DataObjectBase dataObject;
-            DataObjectContainerDatasetBase.DataObjects(SessionDataObjectContainer).TryGetValue(path, out dataObject);
+            DataObjectContainerDatasetBase.DataObjects(SessionDataObjectContainer).TryGetValue(SessionManager.FilterReference(path), out dataObject);
             return dataObject;
         }
 

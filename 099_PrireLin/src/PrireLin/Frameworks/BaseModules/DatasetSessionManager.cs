@@ -14,6 +14,7 @@ namespace PrireLin.Frameworks.BaseModules
     public class DatasetSessionManager : IDatasetSessionManager
     {
         private readonly DataObjectSession _session;
+        private IDataReferenceFilter _filter;
 
         public DatasetSessionManager(DataObjectContainerBase session, Action apply, Action reset)
         {
@@ -23,6 +24,22 @@ namespace PrireLin.Frameworks.BaseModules
         public IDataObjectSession SessionManager
         {
             get { return _session; }
+        }
+
+        /// <summary>
+        /// The session's own form of the data references its clients name (null: as they are).
+        /// </summary>
+        public void SetDataReferenceFilter(IDataReferenceFilter filter)
+        {
+            _filter = filter;
+        }
+
+        /// <summary>
+        /// The path of a data reference as the session holds it (through its filter).
+        /// </summary>
+        public string FilterReference(string path)
+        {
+            return _filter == null ? path : string.Join(".", _filter.Filter(path.Split('.')));
         }
 
         public event DataObjectSessionEventDelegate PreApplyEvent

@@ -127,9 +127,20 @@ namespace PrireLin.Frameworks.BaseModules
             Run(context, delegate(int requestId) { _communication.ReadDeviceParametersRequest(requestId, _handle, clientRef, descriptions); }, answer);
         }
 
-        private void Write(SequenceContext context, int clientRef, DeviceParameterValue[] values, Func<AsyncResult, AsyncResult> answer)
+        private void Write(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects, DeviceParameterValue[] values, Func<AsyncResult, AsyncResult> answer)
         {
-            Run(context, delegate(int requestId) { _communication.WriteDeviceParametersRequest(requestId, _handle, clientRef, values); }, answer);
+            SetWriteCommandActive(dataObjects, true);
+            Run(context, delegate(int requestId) { _communication.WriteDeviceParametersRequest(requestId, _handle, clientRef, values); }, delegate(AsyncResult result)
+            {
+                SetWriteCommandActive(dataObjects, false);
+                return answer(result);
+            });
+        }
+
+        private static void SetWriteCommandActive(IDataObjectBase[] dataObjects, bool active)
+        {
+            foreach (IDataObjectBase dataObject in dataObjects)
+                ((DataObjectBase)dataObject).IsWriteCommandActive = active;
         }
 
         /// <summary>
@@ -163,7 +174,7 @@ namespace PrireLin.Frameworks.BaseModules
 
         public void Sequence_WriteDataObjectRequest(SequenceContext context, IDataObjectBase dataObject)
         {
-            Write(context, 0, new[] { Value(dataObject, ((DataObjectBase)dataObject).DeviceValue, 1) }, delegate(AsyncResult result)
+            Write(context, 0, new[] { dataObject }, new[] { Value(dataObject, ((DataObjectBase)dataObject).DeviceValue, 1) }, delegate(AsyncResult result)
             {
                 Written(result, new[] { dataObject });
                 return new ExplicitDataObjectCommunicationClientData.WriteDataObjectResponse(result.RequestIdentifier, ResultOf(result), dataObject);
@@ -201,7 +212,7 @@ namespace PrireLin.Frameworks.BaseModules
             DeviceParameterValue[] parameters = new DeviceParameterValue[dataObjects.Length];
             for (int i = 0; i < dataObjects.Length; i++)
                 parameters[i] = Value(dataObjects[i], values[i], i + 1);
-            Write(context, clientRef, parameters, delegate(AsyncResult result)
+            Write(context, clientRef, dataObjects, parameters, delegate(AsyncResult result)
             {
                 Written(result, dataObjects);
                 return new ExplicitDataObjectCommunicationClientData.WriteMultipleDataObjectsResponse(result.RequestIdentifier, ResultOf(result), clientRef, dataObjects);

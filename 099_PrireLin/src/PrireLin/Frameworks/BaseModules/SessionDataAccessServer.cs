@@ -42,7 +42,8 @@ namespace PrireLin.Frameworks.BaseModules
             {
                 _bits = (dataObject.IsDAWritable ? 1 : 0) | (dataObject.IsNotApplicable ? 2 : 0)
                     | (dataObject.IsApplicable && dataObject.IsSourceSynchronized ? 4 : 0)
-                    | (dataObject.IsSessionModified ? 8 : 0) | (dataObject.AreConstraintsSatisfied ? 16 : 0);
+                    | (dataObject.IsSessionModified ? 8 : 0) | (dataObject.AreConstraintsSatisfied ? 16 : 0)
+                    | (dataObject.IsWriteCommandActive ? 32 : 0);
             }
 
             public bool IsDAWritable { get { return (_bits & 1) != 0; } }
@@ -50,10 +51,10 @@ namespace PrireLin.Frameworks.BaseModules
             public bool IsApplicable { get { return (_bits & 4) != 0; } }
             public bool IsSessionModified { get { return (_bits & 8) != 0; } }
             public bool AreConstraintsSatisfied { get { return (_bits & 16) != 0; } }
+            public bool IsWriteCommandActive { get { return (_bits & 32) != 0; } }
 
             // Not tracked by this framework's data objects.
             public bool IsInsecure { get { return false; } }
-            public bool IsWriteCommandActive { get { return false; } }
             public bool StorageTargetIsDataset { get { return false; } }
             public bool StorageTargetIsDevice { get { return false; } }
             public bool StorageTargetIsSession { get { return false; } }

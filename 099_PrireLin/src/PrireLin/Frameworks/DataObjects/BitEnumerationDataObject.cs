@@ -7,19 +7,10 @@ namespace PrireLin.Frameworks.DataObjects
 {
 	/// <summary>
 	/// Bit enumeration data object whose entries (bits) come from the enum its field names
-	/// (DynamicBitEnumerationEnum; ConstantBitEnumerationEnum with the bits of its mask only); a
-	/// dependency may replace them.
+	/// (DynamicBitEnumerationEnum; ConstantBitEnumerationEnum with the bits of its mask only).
 	/// </summary>
 	public class BitEnumerationDataObject : BitEnumerationDataObjectBase
 	{
-		private EnumerationListValue _enumEntries = EnumerationListValue.DefaultInstance;
-
-		public EnumerationListValue EnumEntries
-		{
-			get { return _enumEntries; }
-			set { _enumEntries = value; OnAttributeChanged("EnumerationList"); }
-		}
-
 		protected override BrinoLin.BasicDataTypes.CoDIAValue GetAttributeValue(string attributeName)
 		{
 			return attributeName == "EnumerationList" ? _enumEntries : base.GetAttributeValue(attributeName);

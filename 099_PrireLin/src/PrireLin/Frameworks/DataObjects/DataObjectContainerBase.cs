@@ -203,6 +203,22 @@ namespace PrireLin.Frameworks.DataObjects
 			get { return this; }
 		}
 
+		private NodeStateDataObject _nodeState;
+
+		/// <summary>
+		/// The state of the container's data objects as one data object (made when first asked for,
+		/// over the data objects the container then holds).
+		/// </summary>
+		public DataObjectBase NodeStateDataObject
+		{
+			get
+			{
+				if (_nodeState == null)
+					_nodeState = new NodeStateDataObject(this);
+				return _nodeState;
+			}
+		}
+
 		/// <summary>
 		/// The root of the tree.
 		/// </summary>

@@ -6,29 +6,10 @@ namespace PrireLin.Frameworks.DataObjects
 {
 	/// <summary>
 	/// Integer data object whose value selects one of its enumeration entries. The entries come from
-	/// the field's enumeration attributes and may be replaced at run time (a dependency rebuilding the
-	/// list); replacing them is no change of the value, so it calculates no rule: EnumEntriesChanged
-	/// tells the subscribers of the EnumerationList attribute.
+	/// the field's enumeration attributes (EnumEntries of the base).
 	/// </summary>
 	public class EnumerationDataObject : EnumerationDataObjectBase
 	{
-		private EnumerationListValue _enumEntries = EnumerationListValue.DefaultInstance;
-
-		public EnumerationListValue EnumEntries
-		{
-			get { return _enumEntries; }
-			set
-			{
-				if (Equals(_enumEntries, value))
-					return;
-				_enumEntries = value;
-				OnAttributeChanged("EnumerationList");
-				EventHandler handler = EnumEntriesChanged;
-				if (handler != null)
-					handler(this, EventArgs.Empty);
-			}
-		}
-
 		/// <summary>
 		/// Shows only the given values of the enumeration type.
 		/// </summary>
@@ -36,9 +17,6 @@ namespace PrireLin.Frameworks.DataObjects
 		{
 			EnumEntries = new EnumerationListValue(EnumListGenerator.CreateEnumerationList(enumType, visibleItems));
 		}
-
-		/// <summary>Raised when the enumeration entries are replaced.</summary>
-		public event EventHandler EnumEntriesChanged;
 
 		protected override BrinoLin.BasicDataTypes.CoDIAValue GetAttributeValue(string attributeName)
 		{

@@ -266,6 +266,25 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			}
 		}
 
+		private bool _isWriteCommandActive;
+
+		/// <summary>
+		/// Set while a write of the data object to the device is under way (the explicit data object
+		/// communication sets it from the request until the answer).
+		/// </summary>
+		public bool IsWriteCommandActive
+		{
+			get { return _isWriteCommandActive; }
+			set
+			{
+				if (_isWriteCommandActive != value)
+				{
+					_isWriteCommandActive = value;
+					OnStateChanged();
+				}
+			}
+		}
+
 		/// <summary>
 		/// Whether every constraint of the data object holds; a rule that resets the value may set it
 		/// until the constraints are calculated again.

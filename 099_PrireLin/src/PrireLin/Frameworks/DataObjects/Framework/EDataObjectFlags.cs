@@ -32,6 +32,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		DfIOMndtry = 262144,
 		/// <summary>Set where the data object's arguments are session modified (dependency flag).</summary>
 		DfDIMndtry = 524288,
-		IsLocalyUnsynchronized = 1048576
+		IsLocalyUnsynchronized = 1048576,
+		/// <summary>The value is still to be written to the device (reset where a value the device already holds is set).</summary>
+		WriteToDevice = 2097152
 	}
 }

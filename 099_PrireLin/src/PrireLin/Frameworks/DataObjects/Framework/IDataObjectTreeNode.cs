@@ -25,6 +25,12 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 
 		bool IsDisposed { get; }
 
+		/// <summary>
+		/// The state of the node as a data object: its constraints are satisfied while those of every
+		/// data object below the node are.
+		/// </summary>
+		DataObjectBase NodeStateDataObject { get; }
+
 		void BeginTransaction();
 
 		void EndTransaction();
