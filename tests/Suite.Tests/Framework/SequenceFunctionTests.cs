@@ -66,5 +66,47 @@ namespace Suite.Tests.Framework
             Assert.Equal("ab", parentSaw);
             Assert.True(context.IsFinished());
         }
+
+        // the half-woven form of 010's snapshot storage ([SequenceDefinition]), called as a plain method
+        [SequenceDefinition]
+        private void Sequence_Ask(SequenceContext context, string answer)
+        {
+            CoRoutine.BeginSequenceDefinition(context);
+            Ask(context, answer, false);
+            context.Yield(); if (context.WaitForResponse(1)) return; else context.BreakAfterYield = true;
+            context.SetSequenceResult(CoDIAException.Success, context.ExecutionResult.Result.ResponseParameters[0] + "!");
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+        }
+
+        [SequenceDefinition]
+        private void Sequence_AskTwice(SequenceContext context)
+        {
+            CoRoutine.BeginSequenceDefinition(context);
+            Sequence_Ask(context.NewChild(), "x");
+            context.Yield(); if (context.WaitForResponse(1)) return; else context.BreakAfterYield = true;
+            string first = (string)context.ExecutionResult.Result.ResponseParameters[0];
+            Sequence_Ask(context.NewChild(), "y");
+            context.Yield(); if (context.WaitForResponse(2)) return; else context.BreakAfterYield = true;
+            _result = first + context.ExecutionResult.Result.ResponseParameters[0];
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+        }
+
+        [Fact]
+        public void ASequenceDefinitionCalledAsAMethodGoesOnWithItsChildrensAnswers()
+        {
+            SequenceContext context = new SequenceContext(Domain);
+            Sequence_AskTwice(context);
+            Assert.Equal("x!y!", _result);
+            Assert.True(context.IsFinished());
+        }
+
+        // the input form of 010's monitoring container ([SequenceImplementation] run as a plain method)
+        [Fact]
+        public void CallWaitsForTheChildSequenceAndTakesItsResult()
+        {
+            SequenceContext context = new SequenceContext(Domain);
+            context.Call<string>(Sequence_Ask, "z");
+            Assert.Equal("z!", context.ExecutionResult.Result.ResponseParameters[0]);
+        }
     }
 }

@@ -263,6 +263,15 @@ namespace PrireLin.Frameworks.BaseModules
         private readonly System.Collections.Generic.List<int> _waitingOnline = new System.Collections.Generic.List<int>();
 
         /// <summary>
+        /// Whether the module is bound to a device model communication ("Communication"), through
+        /// which Sequence_WaitOnline takes it online.
+        /// </summary>
+        public bool CommunicationConfigured
+        {
+            get { return BoundServices != null && BoundServices.GetOptionalService("Communication", typeof(IDeviceModelCommunicationServer)) != null; }
+        }
+
+        /// <summary>
         /// Ends once the device model is online (it has its explicit data object communication):
         /// at once where it is, else when it goes online.
         /// </summary>

@@ -153,20 +153,40 @@ namespace PrireLin.Frameworks.BaseModules
             FunctionInstanceHandle handle = (FunctionInstanceHandle)context.SequenceParameters[0];
             if (context.ExecutionPosition < 0)
                 throw new ExecutionNotStartedException();
-            if (context.ExecutionPosition > 4)
+            if (context.ExecutionPosition > 5)
                 throw new ExecutionFinishedException();
             context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
             CoDIAException result;
             switch (context.ExecutionPosition)
             {
                 case 0:
-                    Sequence_PreHook(context.NewChild());
+                    // the device model goes online first where it has a communication (the hooks
+                    // and the transfer then reach the device)
+                    if (!MainPort.CommunicationConfigured)
+                        goto case 1;
+                    MainPort.Sequence_WaitOnline(context.NewChild());
                     context.Yield();
                     if (context.WaitForResponse(1))
                         return;
                     context.BreakAfterYield = true;
                     goto case 1;
                 case 1:
+                    if (context.ExecutionPosition == 1)
+                    {
+                        result = ResultOf(context);
+                        if (!result.IsSuccess())
+                        {
+                            Finish(context, handle, result);
+                            return;
+                        }
+                    }
+                    Sequence_PreHook(context.NewChild());
+                    context.Yield();
+                    if (context.WaitForResponse(2))
+                        return;
+                    context.BreakAfterYield = true;
+                    goto case 2;
+                case 2:
                     result = ResultOf(context);
                     if (!result.IsSuccess())
                     {
@@ -175,11 +195,11 @@ namespace PrireLin.Frameworks.BaseModules
                     }
                     Sequence_TransferFromDevice(context.NewChild());
                     context.Yield();
-                    if (context.WaitForResponse(2))
+                    if (context.WaitForResponse(3))
                         return;
                     context.BreakAfterYield = true;
-                    goto case 2;
-                case 2:
+                    goto case 3;
+                case 3:
                     result = ResultOf(context);
                     if (result.IsSuccess())
                         result = Transfer(handle);
@@ -190,11 +210,11 @@ namespace PrireLin.Frameworks.BaseModules
                     }
                     Sequence_TransferToDevice(context.NewChild());
                     context.Yield();
-                    if (context.WaitForResponse(3))
+                    if (context.WaitForResponse(4))
                         return;
                     context.BreakAfterYield = true;
-                    goto case 3;
-                case 3:
+                    goto case 4;
+                case 4:
                     result = ResultOf(context);
                     if (!result.IsSuccess())
                     {
@@ -203,11 +223,11 @@ namespace PrireLin.Frameworks.BaseModules
                     }
                     Sequence_PostHook(context.NewChild());
                     context.Yield();
-                    if (context.WaitForResponse(4))
+                    if (context.WaitForResponse(5))
                         return;
                     context.BreakAfterYield = true;
-                    goto case 4;
-                case 4:
+                    goto case 5;
+                case 5:
                     result = ResultOf(context);
                     if (result.IsSuccess())
                         MainPort.OnUpDownloadFinished();
