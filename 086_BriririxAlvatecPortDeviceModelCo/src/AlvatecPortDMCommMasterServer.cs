@@ -145,6 +145,22 @@ namespace Briririx.AlvatecPort.DeviceModelCommunication
         }
 
 	    /// <summary>
+	    /// A device model that opens by itself hands its port (the context entry of its COM port)
+	    /// and the connect type (and Modbus address) of its open parameters: the comm server opens
+	    /// that port of the ALVATEC with them.
+	    /// </summary>
+	    protected override OpenRequestParameters ConvertOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters parameters)
+	    {
+	        var port = parameters.Context == null ? null : parameters.Context["AlvatecPort.ComPort"] as PrireLin.Frameworks.DataObjects.StringDataObject;
+	        if (port == null)
+	            return base.ConvertOpenRequestParameters(parameters);
+	        var address = parameters.Context["Adm.ModbusAddress"] as U8Value;
+	        var connectType = parameters.Context["Adm.ModbusConnectType"] as U32Value;
+	        return new Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusOpenRequestParameters(port.Value,
+	            address == null ? (byte)0 : address.Value, connectType == null ? 0u : connectType.Value);
+	    }
+
+	    /// <summary>
 	    /// The open, close and abort responses are passed through unchanged.
 	    /// </summary>
 	    public override OpenResponseParameters ConvertOpenResponseParameters(

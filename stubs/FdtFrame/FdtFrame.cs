@@ -10,6 +10,10 @@
 //   FdtFrame.exe <ProgId> --itemlist      asks the DTM for its items (IDtmSingleDeviceDataAccess)
 //   FdtFrame.exe <ProgId> --read <id>...  reads those items
 //   FdtFrame.exe <ProgId> --upload        uploads the device's parameters (IDtmOnlineParameter)
+//   FdtFrame.exe <ProgId> --add-child <ProgId>  creates a second DTM and places it below the first
+//                                         (the parent validates it, then is told of it); the DTMs
+//                                         reach each other through the frame's topology
+//                                         (IFdtTopology) and lock their data sets with it
 //   FdtFrame.exe <ProgId> ... --child-read <index> <subindex> | --child-write <index> <subindex> <hex>
 //                         | --child-identify   (in a row with functions, e.g. after OfflineGui)
 //                                         acts for a child DTM under the DTM (an FF device on its
@@ -30,9 +34,17 @@ namespace FdtFrame
 	/// <summary>
 	/// The frame: what a DTM sees as its container, and the receiver of its messages.
 	/// </summary>
-	public class Frame : IFdtContainer, IDtmEvents, IDtmSingleDeviceDataAccessEvents
+	public class Frame : IFdtContainer, IDtmEvents, IDtmSingleDeviceDataAccessEvents, IFdtTopology, IFdtContainerDataSet
 	{
 		public const string SystemTag = "FdtFrame_1";
+
+		/// <summary>The project's nodes: system tag, its DTM and its parent's system tag (null at the top).</summary>
+		private readonly System.Collections.Generic.Dictionary<string, IDtm> _nodes = new System.Collections.Generic.Dictionary<string, IDtm>();
+		private readonly System.Collections.Generic.Dictionary<string, string> _parents = new System.Collections.Generic.Dictionary<string, string>();
+		/// <summary>The DTM objects handed out (GetDtmForSystemTag) and not yet given back, by system tag.</summary>
+		private readonly System.Collections.Generic.Dictionary<string, int> _handedOut = new System.Collections.Generic.Dictionary<string, int>();
+		/// <summary>The system tag whose data set is locked, null while none is.</summary>
+		private string _lockedDataSet;
 
 		[STAThread]
 		public static int Main(string[] args)
@@ -49,7 +61,7 @@ namespace FdtFrame
 				Console.Error.WriteLine("No DTM class with ProgId " + args[0]);
 				return 1;
 			}
-			if (!dtm.Environment(SystemTag, frame) || !dtm.InitNew(args[0]))
+			if (!frame.AddNode(SystemTag, dtm, null, args[0]))
 			{
 				Console.Error.WriteLine("The DTM refused Environment/InitNew");
 				return 1;
@@ -62,6 +74,8 @@ namespace FdtFrame
 				result = frame.Read(dtm, args.Skip(2).ToArray()) ? 0 : 1;
 			else if (args.Length > 1 && args[1] == "--upload")
 				result = frame.Upload(dtm) ? 0 : 1;
+			else if (args.Length > 2 && args[1] == "--add-child")
+				result = frame.AddChild(SystemTag, args[2], "FdtFrame_2") ? 0 : 1;
 			else
 				for (int i = 1; i < args.Length; i++)
 				{
@@ -77,8 +91,169 @@ namespace FdtFrame
 					if (!done)
 						result = 1;
 				}
-			dtm.ReleaseDtm();
+			frame.ReleaseAll();
 			return result;
+		}
+
+		/// <summary>
+		/// Puts the DTM into the project under the parent's node (null: at the top), after it took
+		/// its environment and initialized.
+		/// </summary>
+		public bool AddNode(string systemTag, IDtm dtm, string parentSystemTag, string progId)
+		{
+			if (!dtm.Environment(systemTag, this) || !dtm.InitNew(progId))
+				return false;
+			lock (_nodes)
+			{
+				_nodes[systemTag] = dtm;
+				_parents[systemTag] = parentSystemTag;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Creates a DTM by its ProgId below the parent's node: the parent's channel validates the
+		/// child (ValidateAddChild) and, once it accepts, is told of it (OnAddChild); a refused
+		/// child leaves the project again.
+		/// </summary>
+		public bool AddChild(string parentSystemTag, string progId, string childSystemTag)
+		{
+			IDtm parent;
+			lock (_nodes)
+				parent = _nodes[parentSystemTag];
+			IDtm child = CreateDtm(progId);
+			if (child == null || !AddNode(childSystemTag, child, parentSystemTag, progId))
+			{
+				Console.Error.WriteLine("No DTM " + progId + " to add");
+				return false;
+			}
+			IFdtChannelSubTopology channel = parent as IFdtChannelSubTopology;
+			bool accepted;
+			// (a timer: it ticks in the modal loops of the windows the DTMs show meanwhile)
+			using (Timer closer = new Timer { Interval = 100 })
+			{
+				closer.Tick += CloseShownWindows;
+				closer.Enabled = System.Environment.GetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN") == "1";
+				accepted = channel != null && channel.ValidateAddChild(childSystemTag);
+				Console.WriteLine(parentSystemTag + ": child " + childSystemTag + (accepted ? " accepted" : " refused"));
+				if (accepted)
+				{
+					accepted = channel.OnAddChild(childSystemTag);
+					Console.WriteLine(parentSystemTag + ": child " + childSystemTag + (accepted ? " added" : " not added"));
+				}
+			}
+			if (!accepted)
+				RemoveNode(childSystemTag);
+			return accepted;
+		}
+
+		private void RemoveNode(string systemTag)
+		{
+			IDtm dtm;
+			lock (_nodes)
+			{
+				if (!_nodes.TryGetValue(systemTag, out dtm))
+					return;
+				_nodes.Remove(systemTag);
+				_parents.Remove(systemTag);
+			}
+			dtm.ReleaseDtm();
+		}
+
+		/// <summary>
+		/// Releases every DTM of the project, the children first.
+		/// </summary>
+		public void ReleaseAll()
+		{
+			string[] tags;
+			lock (_nodes)
+				tags = _nodes.Keys.Where(t => _parents[t] != null).Concat(_nodes.Keys.Where(t => _parents[t] == null)).ToArray();
+			foreach (string tag in tags)
+				RemoveNode(tag);
+		}
+
+		/// <summary>
+		/// How often the node's DTM object is handed out and not given back (0: not at all).
+		/// </summary>
+		public int HandedOut(string systemTag)
+		{
+			lock (_handedOut)
+			{
+				int count;
+				return _handedOut.TryGetValue(systemTag, out count) ? count : 0;
+			}
+		}
+
+		private static string NodeList(System.Collections.Generic.IEnumerable<string> systemTags)
+		{
+			System.Text.StringBuilder list = new System.Text.StringBuilder("<DtmSystemTagList>");
+			foreach (string tag in systemTags)
+				list.Append("<DtmSystemTag systemTag=\"" + System.Security.SecurityElement.Escape(tag) + "\" />");
+			return list.Append("</DtmSystemTagList>").ToString();
+		}
+
+		public string GetChildNodes(string systemTag)
+		{
+			lock (_nodes)
+				return NodeList(_parents.Where(p => p.Value == systemTag).Select(p => p.Key).ToArray());
+		}
+
+		public string GetParentNodes(string systemTag)
+		{
+			lock (_nodes)
+			{
+				string parent;
+				return NodeList(_parents.TryGetValue(systemTag, out parent) && parent != null ? new[] { parent } : new string[0]);
+			}
+		}
+
+		public object GetDtmForSystemTag(string systemTag)
+		{
+			IDtm dtm;
+			lock (_nodes)
+				if (!_nodes.TryGetValue(systemTag, out dtm))
+					return null;
+			lock (_handedOut)
+				_handedOut[systemTag] = HandedOut(systemTag) + 1;
+			return dtm;
+		}
+
+		public bool ReleaseDtmForSystemTag(string systemTag)
+		{
+			lock (_handedOut)
+			{
+				if (HandedOut(systemTag) == 0)
+					return false;
+				_handedOut[systemTag]--;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// One data set at a time may be changed: the lock is granted while no other DTM holds it.
+		/// </summary>
+		public bool LockDataSet(string systemTag)
+		{
+			lock (_nodes)
+			{
+				if (_lockedDataSet != null && _lockedDataSet != systemTag)
+					return false;
+				_lockedDataSet = systemTag;
+			}
+			Console.WriteLine(systemTag + ": data set locked");
+			return true;
+		}
+
+		public bool UnlockDataSet(string systemTag)
+		{
+			lock (_nodes)
+			{
+				if (_lockedDataSet != systemTag)
+					return false;
+				_lockedDataSet = null;
+			}
+			Console.WriteLine(systemTag + ": data set unlocked");
+			return true;
 		}
 
 		/// <summary>

@@ -22,5 +22,8 @@ namespace Jigfdt.Fdt100
 
 		/// <summary>Tells the DTM to release all it holds before the frame lets it go.</summary>
 		bool ReleaseDtm();
+
+		/// <summary>The DTM's parameters (the DTMParameterSchema document: its device type and DtmDevice).</summary>
+		string GetParameters(string parameterPath);
 	}
 }

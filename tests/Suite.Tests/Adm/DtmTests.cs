@@ -30,6 +30,9 @@ namespace Suite.Tests.Adm
             ResXResourceWriter writer = new ResXResourceWriter(resx);
             writer.AddResource("_DTM_Tag", "ADM-1");
             writer.AddResource("_MAIN_1_UniqueDtmIdentifier", "{6E1D1A52-2B5C-4F1A-9C34-0A1B2C3D4E5F}");
+            writer.AddResource("_DTM_BusAddress", 3);
+            for (int segment = 1; segment <= 4; segment++)
+                writer.AddResource("_MAIN_1_R_SEG_TAG_" + segment, "SEG-" + segment);
             writer.Generate();
             byte[] plain = resx.ToArray();
             MemoryStream compressed = new MemoryStream();

@@ -31,6 +31,7 @@ namespace Suite.Tests.AlvatecPort
             ResXResourceWriter writer = new ResXResourceWriter(resx);
             writer.AddResource("_DTM_BusAddress", busAddress);
             writer.AddResource("_DTM_Tag", "PORT-3");
+            writer.AddResource("_MAIN_1_UniqueDtmIdentifier", "{2C7E5B1A-0D3F-4E6A-8B9C-1D2E3F4A5B6C}");
             writer.Generate();
             byte[] plain = resx.ToArray();
             MemoryStream compressed = new MemoryStream();

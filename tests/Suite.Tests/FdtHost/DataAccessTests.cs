@@ -47,9 +47,10 @@ namespace Suite.Tests.FdtHost
                 IDtmSingleDeviceDataAccess dataAccess = dtm;
                 dataAccess.ItemListRequest("list-1");
                 dataAccess.ReadRequest("read-1", "<FDT><ItemSelectionList><ItemSelection id=\"1\" /></ItemSelectionList></FDT>");
-                // Its device application has no FDT adapter yet: it offers no items and reads none.
+                // Its FDT adapter's online access (075) serves the device status item to the PACTware
+                // frame only: to this one it lists no items and refuses the read (an empty answer).
                 Assert.Contains("<DtmItemInfoList />", frame.Answers["list-1"]);
-                Assert.Contains("<DtmItemList />", frame.Answers["read-1"]);
+                Assert.Equal(string.Empty, frame.Answers["read-1"]);
                 Assert.False(dataAccess.CancelRequest("list-1"));
             }
             finally

@@ -10,6 +10,8 @@ using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
+using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
+using BrinoLin.Services.Extension.Fdt.Topology.TopologyManagementService;
 using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
 using PrireLin.DataTypes;
@@ -25,10 +27,14 @@ namespace PrireLin.Components.FdtHost
     /// configuration names for it (key: the GUI module, value: "instance/port alias") and is
     /// handed to the host's owner (GuiOpened) until it is disposed, which ends the function.
     /// The host works on the thread that created it (the frame's GUI thread): a request of
-    /// another thread (a module's worker) is handed to that thread and served there.
+    /// another thread (a module's worker) is handed to that thread and served there. The DTM's
+    /// dataset synchronization and topology management are the frame's (FrameDataSynchronizationServer,
+    /// FrameTopologyManagementServer).
     /// </summary>
     [ProvidedService(typeof(IMessagingServer), typeof(IMessagingClient))]
     [ProvidedService(typeof(IFunctionExecutionServer), typeof(IFunctionExecutionClient))]
+    [ProvidedService(typeof(IDataSynchronizationServer), typeof(IDataSynchronizationClient))]
+    [ProvidedService(typeof(ITopologyManagementServer), typeof(ITopologyManagementClient))]
     public class StaticMainPort : MainPortBase
     {
         [Serializable]
@@ -166,6 +172,13 @@ namespace PrireLin.Components.FdtHost
         }
 
         /// <summary>
+        /// The frame the DTM is in and the DTM's system tag there (set by the host).
+        /// </summary>
+        public Jigfdt.Fdt100.IFdtContainer Frame { get; set; }
+
+        public string SystemTag { get; set; }
+
+        /// <summary>
         /// The application whose modules serve the GUI modules (set by the host).
         /// </summary>
         public DeviceApplication Application { get; set; }
@@ -211,6 +224,10 @@ namespace PrireLin.Components.FdtHost
                 return new Messaging(this, (IMessagingClient)client);
             if (serviceName == typeof(IFunctionExecutionServer))
                 return new GuiFunctions(this, (IFunctionExecutionClient)client);
+            if (serviceName == typeof(IDataSynchronizationServer))
+                return new FrameDataSynchronizationServer(Frame, SystemTag, (IDataSynchronizationClient)client);
+            if (serviceName == typeof(ITopologyManagementServer))
+                return new FrameTopologyManagementServer(Frame, SystemTag, (ITopologyManagementClient)client);
             return base.GetService(serviceName, client);
         }
 

@@ -114,6 +114,14 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
             _requiredServices.Add(alias, new RequiredServices());
         }
 
+        /// <summary>
+        /// The module's ports (the main port among them).
+        /// </summary>
+        public IEnumerable<PortBase> Ports
+        {
+            get { return _ports.Values; }
+        }
+
         public PortBase GetPort(string alias)
         {
             PortBase port;

@@ -40,7 +40,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 	/// </summary>
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public abstract class DTMTransparentProxyBase : IDtm, IDtmActiveXInformation, IFdtCommunication
+	public abstract class DTMTransparentProxyBase : IDtm, IDtmActiveXInformation, IFdtCommunication, IFdtChannelSubTopology
 	{
 		/// <summary>The operation state in which a frame asks for the functions of a DTM it has not yet connected.</summary>
 		public const string OfflineOperationState = "offline";
@@ -207,6 +207,8 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			ModuleAppWrapper host = new ModuleAppWrapper(HostModuleName, HostInstance, hostConfig, _application.Timer);
 			PrireLin.Components.FdtHost.StaticMainPort hostPort = (PrireLin.Components.FdtHost.StaticMainPort)host.MainPort;
 			hostPort.Application = _application;
+			hostPort.Frame = _frame;
+			hostPort.SystemTag = _systemTag;
 			hostPort.ResourceManager = CodiaResourceManager.GetResourceManager(deviceTypeId, _systemTag);
 			_runtimeInformation = new RuntimeInformation(_systemTag, _frame,
 				new ActiveFDT12Host(new FDT12Host(new HostRuntimeInformation(new FrameApplicationInformation(null), hostPort.ResourceManager))));
@@ -360,6 +362,106 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			_deviceType = null;
 			_frame = null;
 			return true;
+		}
+
+		#endregion
+
+		/// <summary>
+		/// The DTM's parameters: its device type (the DTM's name) and its DtmDevice as its FDT
+		/// adapter gives it (tag, address, exported variables); no DtmDevice where it has none.
+		/// </summary>
+		public string GetParameters(string parameterPath)
+		{
+			XmlDocument document = new XmlDocument();
+			XmlElement fdt = document.CreateElement("FDT", "x-schema:DTMParameterSchema.xml");
+			document.AppendChild(fdt);
+			XmlElement deviceType = document.CreateElement("fdt", "DtmDeviceType", FdtXmlDocument.FdtDataTypesNamespace);
+			XmlElement version = document.CreateElement("fdt", "VersionInformation", FdtXmlDocument.FdtDataTypesNamespace);
+			version.SetAttribute("name", _dtmName);
+			deviceType.AppendChild(version);
+			fdt.AppendChild(deviceType);
+			PrireLin.Frameworks.FdtParametersAdapter.StaticMainPortBase adapter = FindAdapter();
+			if (adapter != null)
+			{
+				XmlElement dtmDevice = document.CreateElement("fdt", "DtmDevice", FdtXmlDocument.FdtDataTypesNamespace);
+				string tag;
+				adapter.GetParameters(document, dtmDevice, out tag);
+				dtmDevice.SetAttribute("tag", tag);
+				fdt.AppendChild(dtmDevice);
+			}
+			return document.OuterXml;
+		}
+
+		private PrireLin.Frameworks.FdtParametersAdapter.StaticMainPortBase FindAdapter()
+		{
+			if (_application != null)
+				foreach (ModuleAppWrapper module in _application.Modules)
+					if (module.MainPort is PrireLin.Frameworks.FdtParametersAdapter.StaticMainPortBase)
+						return (PrireLin.Frameworks.FdtParametersAdapter.StaticMainPortBase)module.MainPort;
+			return null;
+		}
+
+		/// <summary>
+		/// The DTM's server of the kind given that another DTM reaches directly (through the direct
+		/// execution service a port of its FDT adapter provides); null where it has none.
+		/// </summary>
+		public BrinoLin.Services.AbstractService.IAbstractServer GetDirectServer(Type serverType, BrinoLin.Services.AbstractService.IAbstractClient client, BrinoLin.Services.Extension.Fdt.Topology.NestedCallHandle nestedCallHandle)
+		{
+			if (_directExecution == null)
+				_directExecution = (BrinoLin.Services.Extension.Fdt.Topology.DirectExecutionService.IDirectExecutionServer)FindProvidedService(typeof(BrinoLin.Services.Extension.Fdt.Topology.DirectExecutionService.IDirectExecutionServer), null);
+			return _directExecution == null ? null : _directExecution.GetDirectServer(serverType, client, nestedCallHandle);
+		}
+
+		private BrinoLin.Services.Extension.Fdt.Topology.DirectExecutionService.IDirectExecutionServer _directExecution;
+
+		/// <summary>
+		/// The server of the first port of the device application that provides the service.
+		/// </summary>
+		private BrinoLin.Services.AbstractService.IAbstractServer FindProvidedService(Type service, BrinoLin.Services.AbstractService.IAbstractClient client)
+		{
+			if (_application == null)
+				return null;
+			foreach (ModuleAppWrapper module in _application.Modules)
+				foreach (BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules.PortBase port in module.Ports)
+					foreach (BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes.ProvidedServiceAttribute provided in
+						port.GetType().GetCustomAttributes(typeof(BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes.ProvidedServiceAttribute), true))
+						if (provided.Server == service)
+							return port.GetService(service, client);
+			return null;
+		}
+
+		#region IFdtChannelSubTopology
+
+		private BrinoLin.Services.Extension.Fdt.Topology.TopologyEventsService.ITopologyEventsServer _topologyEvents;
+		private TopologyEventsClient _topologyEventsClient;
+
+		/// <summary>
+		/// Tells the DTM's topology events server (that of its FDT adapter) of the frame's
+		/// topology step and waits for its answer; false where it refuses or the DTM has none.
+		/// </summary>
+		private bool TopologyEvent(Action<BrinoLin.Services.Extension.Fdt.Topology.TopologyEventsService.ITopologyEventsServer, int> request)
+		{
+			if (_topologyEvents == null)
+			{
+				_topologyEventsClient = new TopologyEventsClient();
+				_topologyEvents = (BrinoLin.Services.Extension.Fdt.Topology.TopologyEventsService.ITopologyEventsServer)FindProvidedService(
+					typeof(BrinoLin.Services.Extension.Fdt.Topology.TopologyEventsService.ITopologyEventsServer), _topologyEventsClient);
+				if (_topologyEvents == null)
+					return false;
+			}
+			return _topologyEventsClient.Wait(++_requestId, id => request(_topologyEvents, id)).IsSuccess();
+		}
+
+		/// <inheritdoc />
+		public bool ValidateAddChild(string childSystemTag)
+		{
+			return TopologyEvent((server, id) => server.ValidateAddChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
+		}
+
+		/// <inheritdoc />
+		public bool OnAddChild(string childSystemTag)
+		{
+			return TopologyEvent((server, id) => server.AddChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
 		}
 
 		#endregion

@@ -1,0 +1,11 @@
+// Stand-in for the FDT 1.2 COM interop assembly Jigfdt.Fdt100: a DTM's channel as the frame tells
+// it of the children placed below it (the frame asks first, then adds).
+namespace Jigfdt.Fdt100
+{
+	public interface IFdtChannelSubTopology
+	{
+		bool ValidateAddChild(string childSystemTag);
+
+		bool OnAddChild(string childSystemTag);
+	}
+}
