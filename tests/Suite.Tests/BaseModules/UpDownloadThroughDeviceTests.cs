@@ -87,6 +87,26 @@ namespace Suite.Tests.BaseModules.ServerDevice
     }
 }
 
+namespace Suite.Tests.BaseModules.OpeningServerDevice
+{
+    public class Dataset : ServerDevice.Dataset
+    {
+    }
+
+    /// <summary>
+    /// The device model opens its communication by itself, with the ALVATEC's address as its context holds it.
+    /// </summary>
+    public class StaticMainPort : ServerDevice.StaticMainPort
+    {
+        public override DeviceModelCommunicationOpenRequestParameters GetOpenRequestParameters(BrinoLin.Services.Application.Communication.CommunicationManagementService.OpenRequestParameters originalParameters)
+        {
+            PrireLin.DataTypes.ContextDictionary context = new PrireLin.DataTypes.ContextDictionary();
+            context.Add("ALVATEC", new AlvatecOpenRequestParameters("127.0.0.1", AlvatecTestSetup.Port, "", 0, enumSoapProxy.NoProxy));
+            return new DeviceModelCommunicationOpenRequestParameters(context);
+        }
+    }
+}
+
 namespace Suite.Tests.BaseModules
 {
     using Suite.Tests.BaseModules.ServerDevice;
@@ -244,6 +264,54 @@ namespace Suite.Tests.BaseModules
                         Assert.True(Invoke(module, "Upload").Finished.IsSuccess());
                         Assert.Equal("PLANT-C", dataset.CONFIGURATION.Value.AlvatecTag.Trim());
                         Assert.Equal(new[] { "PreUpload", "PostUpload", "PreDownload", "PostDownload", "PreUpload", "PostUpload" }, Device.Hooks.Run);
+                        Assert.True(application.Stop().IsSuccess());
+                    }
+                }
+                finally
+                {
+                    comm.AbortWorkerThread();
+                }
+            }
+        }
+
+        [Fact]
+        public void UploadTakesTheDeviceModelOnlineThroughItsCommunicationFirst()
+        {
+            Device.Hooks.Run.Clear();
+            Device.Hooks.Fail = null;
+            using (new AlvatecTestSetup())
+            using (ApplicationTimer timer = new ApplicationTimer())
+            {
+                File.WriteAllText(Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml"),
+                    "<config><tagALVATEC>PLANT-D</tagALVATEC><nConfigRevision>2</nConfigRevision><pArrConfig>" +
+                    "<item><portHandle><name>COM6</name><tag>PORT-6</tag></portHandle><dmaHandle><dmaAddress>7</dmaAddress></dmaHandle></item></pArrConfig></config>");
+                new AlvatecServiceCtrl().Start();
+                Assert.True(AlvatecTestSetup.WaitForServer());
+                AlvatecCommMasterAdapter comm = new AlvatecCommMasterAdapter(AlvatecTestSetup.Resources(), Domain + ".Comm");
+                comm.SetTimerServer(new ModuleTimerServer(Domain + ".Comm", "CommServer", new ModuleTimerClient(), timer));
+                comm.SetServers(null, null, null);
+                comm.Activate();
+                _synchronizer = new ModuleTimerServer(Domain, "Frame", new ModuleTimerClient(), timer);
+                XmlDocument configuration = new XmlDocument();
+                configuration.LoadXml("<DeviceApplication><Module instance='Device' name='Suite.Tests.BaseModules.OpeningServerDevice'>"
+                    + "<Port alias='Upload' type='Suite.Tests.BaseModules.ServerDevice.UploadPort' /></Module></DeviceApplication>");
+                try
+                {
+                    AlvatecDMCommMasterServer master = new AlvatecDMCommMasterServer(Domain, new AlvatecTransactionErrorUserInteraction());
+                    master.SetLowerServer(new TransactionManagementServer(Domain + ".Comm", comm, master.LowerClient));
+                    IDeviceModelCommunicationServer server = new DeviceModelCommunicationMultiClientServerWrapper(Domain, master, new DeviceModelCommunicationClient());
+                    using (DeviceApplication application = DeviceApplication.Load(configuration))
+                    {
+                        ModuleAppWrapper module = application.GetModule("Device");
+                        module.BindRequiredService(null, "Communication", typeof(IDeviceModelCommunicationServer), server);
+                        Assert.True(application.Start().IsSuccess());
+                        OfflineModel dataset = (OfflineModel)((OpeningServerDevice.StaticMainPort)module.MainPort).Dataset;
+
+                        // nothing has put the device model online: the upload does, then reads the device
+                        Client upload = Invoke(module, "Upload");
+                        Assert.True(upload.Finished.IsSuccess(), upload.Finished.ToString());
+                        Assert.Equal("PLANT-D", dataset.CONFIGURATION.Value.AlvatecTag.Trim());
+                        Assert.Equal(new[] { "PreUpload", "PostUpload" }, Device.Hooks.Run);
                         Assert.True(application.Stop().IsSuccess());
                     }
                 }
