@@ -16,14 +16,12 @@ using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.DataAccess;
-using BrinoLin.Services.Application.Logging;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Components.GUI.ShellControls.ModalDialogFramework;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
-using PrireLin.Frameworks.GUIBase.GuiFrameworkUtils;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GUIBase.StandardControls.Components;
 using PrireLin.Frameworks.GUIBaseModule;
@@ -32,11 +30,8 @@ using BooleanValue = BrinoLin.BasicDataTypes.BooleanValue;
 using CommandValue = PrireLin.DataTypes.CommandValue;
 using DateTimeValue = BrinoLin.BasicDataTypes.DateTimeValue;
 using DoubleValue = BrinoLin.BasicDataTypes.DoubleValue;
-using IntegerValue = BrinoLin.BasicDataTypes.IntegerValue;
 using LocalizedStringValue = BrinoLin.BasicDataTypes.LocalizedStringValue;
-using PercentageValue = BrinoLin.BasicDataTypes.PercentageValue;
 using StringValue = BrinoLin.BasicDataTypes.StringValue;
-using TextOrientation = PrireLin.Frameworks.GUIBase.BaseControls.TextOrientation;
 
 namespace Briririx.Alvatec.OfflineGui
 {
