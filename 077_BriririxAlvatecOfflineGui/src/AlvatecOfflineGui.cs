@@ -16,6 +16,7 @@ using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.DataAccess;
+using DataAccessService = BrinoLin.Services.Application.DataAccess.DataAccessService;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Components.GUI.ShellControls.ModalDialogFramework;
 using PrireLin.DataTypes;

@@ -50,6 +50,7 @@ namespace PrireLin.DataTypes
 		/// <summary>Names of Success, Canceled and Start that the controls' command handling uses.</summary>
 		Completed = Success,
 		Cancelled = Canceled,
-		ExecutionRequest = Start
+		ExecutionRequest = Start,
+		ExecuteRequest = Start
 	}
 }

@@ -31,7 +31,9 @@ namespace Briririx.DataTypes.ALVATECTopology
 			// the AlvatecPort offline GUI's name of it
 			Dgw = DiagnosticGateway,
 			// the diagnostic gateway list's name of it
-			Gateway = DiagnosticGateway
+			Gateway = DiagnosticGateway,
+			// the offline GUI's name of it (a port whose address is an IP address)
+			PortAdress = DiagnosticGateway
 		}
 
 		private string _address;

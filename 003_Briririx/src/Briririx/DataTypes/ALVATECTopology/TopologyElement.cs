@@ -61,7 +61,10 @@ namespace Briririx.DataTypes.ALVATECTopology
 			/// <summary>
 			/// The element is marked to be deleted.
 			/// </summary>
-			Delete = 0x4
+			Delete = 0x4,
+			// the offline GUI's names of the marks its state icons show (invalid / modified)
+			ModVerNotEqual = HasInvalidStateElements,
+			InSync = SessionModified
 		}
 
 		/// <summary>

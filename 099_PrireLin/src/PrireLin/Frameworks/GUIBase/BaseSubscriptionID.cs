@@ -15,5 +15,8 @@ namespace PrireLin.Frameworks.GUIBase
         ToolTipText = Tooltip,
         CommandToolTipText = Tooltip,
         Text_Description = Tooltip,
+        // the offline GUIs' names of the label and the help
+        Dynamic1 = Label,
+        Dynamic3 = Tooltip,
     }
 }

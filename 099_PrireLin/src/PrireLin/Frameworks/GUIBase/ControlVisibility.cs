@@ -28,6 +28,9 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The same as Hidden.</summary>
         Invisible = Hidden,
 
+        /// <summary>The same as Hidden.</summary>
+        Collapsed = Hidden,
+
         /// <summary>The same as Hidden: the parameter state alone decides whether the control shows.</summary>
         OnlyParameterState = Hidden,
 

@@ -11,5 +11,8 @@ namespace PrireLin.Frameworks.GUIBase
 
         /// <summary>Reads the data objects in one request; done gets their values under the references' client references.</summary>
         void Read(BrinoLin.Services.Application.DataAccess.DataReference[] dataReferences, ReadCompleteNotificationDelegate done);
+
+        /// <summary>Writes the values in one request; done (may be null) hears the answer.</summary>
+        void Write(BrinoLin.Services.Application.DataAccess.DataAccessService.WriteRequestData[] requestData, WriteCompleteNotificationDelegate done);
     }
 }

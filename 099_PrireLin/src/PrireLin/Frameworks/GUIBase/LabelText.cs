@@ -8,6 +8,9 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The label attribute of the data object.</summary>
         Dynamic = 0,
 
+        /// <summary>The same as Dynamic (the data object's own label).</summary>
+        MainText = Dynamic,
+
         /// <summary>The caption's FixedText.</summary>
         Static = 1,
 

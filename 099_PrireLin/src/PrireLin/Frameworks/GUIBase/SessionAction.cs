@@ -41,6 +41,9 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The action may go on; nothing is done to the session (as None).</summary>
         Allowed = None,
 
+        /// <summary>As None.</summary>
+        DoNothing = None,
+
         /// <summary>The OK of an action area: the changes are taken over and the GUI closes (as ApplyAndClose).</summary>
         Ok = ApplyAndClose,
 

@@ -74,6 +74,18 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// <summary>Raised once the GUI is initialized and connected to the device model.</summary>
         public event EventHandler Initialized;
 
+        /// <summary>Name of the frame application the GUI runs in (empty where the host gives none).</summary>
+        public string ExecutionEnvironment { get; set; } = string.Empty;
+
+        /// <summary>Asks the device model to freeze the session (its data objects keep their values).</summary>
+        public void FreezeSession()
+        {
+            if (_dataAccessServer != null)
+            {
+                _dataAccessServer.FreezeRequest(++_requestId);
+            }
+        }
+
         /// <summary>The GUI's reads and observers of its own.</summary>
         public IDataAccessManager DataAccessManager
         {
@@ -350,6 +362,22 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         #region IDataAccessManager
+
+        /// <summary>Writes the values in one request; done (may be null) hears the answer.</summary>
+        public void Write(WriteRequestData[] requestData, WriteCompleteNotificationDelegate done)
+        {
+            if (_dataAccessServer == null)
+            {
+                Log.Error(this, "Write while the GUI is not connected");
+                return;
+            }
+            int requestId = ++_requestId;
+            if (done != null)
+            {
+                _pendingWrites[requestId] = done;
+            }
+            _dataAccessServer.WriteDataObjectsRequest(requestId, requestData);
+        }
 
         public void Read(int clientReference, DataPath dataPath, ReadCompleteNotificationDelegate done)
         {

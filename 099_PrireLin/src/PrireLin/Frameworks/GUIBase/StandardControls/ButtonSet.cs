@@ -20,6 +20,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
         OkCancel = Ok | Cancel,
 
+        Ok_Cancel = OkCancel,
+
         OKApply = Ok | Apply,
 
         OkCancelApply = Ok | Cancel | Apply,

@@ -8,6 +8,28 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// </summary>
     public class IntegerTextbox : NumericTextboxBase
     {
+        /// <summary>True: the text cannot be edited, whatever the data object allows.</summary>
+        public PrireLin.Components.GUI.NativeControls.BooleanSetting ReadOnlyPreset
+        {
+            get { return _readOnlyPreset; }
+            set
+            {
+                _readOnlyPreset = value;
+                ControlStateChanged(_enabled, _readOnly);
+            }
+        }
+
+        private PrireLin.Components.GUI.NativeControls.BooleanSetting _readOnlyPreset;
+        private bool _enabled = true;
+        private bool _readOnly;
+
+        protected override void ControlStateChanged(bool enabled, bool readOnly)
+        {
+            _enabled = enabled;
+            _readOnly = readOnly;
+            base.ControlStateChanged(enabled, readOnly || _readOnlyPreset == PrireLin.Components.GUI.NativeControls.BooleanSetting.True);
+        }
+
         protected override bool TryParseNumber(string text, out double number)
         {
             long integer;

@@ -16,6 +16,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Components
         private readonly System.Windows.Forms.ProgressBar _bar = new System.Windows.Forms.ProgressBar();
         private readonly DataPathProvider _provider;
         private Observer _observer;
+        private bool _running;
 
         public StatusBarProgress()
         {
@@ -58,6 +59,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Components
             get { return _provider.FullDataPathValid ? _provider.FullDataPath : null; }
         }
 
+        /// <summary>Raised when a progress starts to run (the bar shows).</summary>
+        public event EventHandler ProgressStarted;
+
+        /// <summary>Raised when the running progress ends (the bar hides).</summary>
+        public event EventHandler ProgressFinished;
+
         /// <summary>The progress in percent.</summary>
         public int Value
         {
@@ -97,7 +104,18 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Components
             }
             int percent = Math.Max(0, Math.Min(100, Convert.ToInt32(data.Value.BoxedValue)));
             _bar.Value = percent;
-            Visible = percent > 0 && percent < 100;
+            bool running = percent > 0 && percent < 100;
+            Visible = running;
+            if (running == _running)
+            {
+                return;
+            }
+            _running = running;
+            EventHandler handler = running ? ProgressStarted : ProgressFinished;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
         }
 
         public void BeginInit()
