@@ -930,23 +930,36 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		/// <summary>
 		/// The sequence is suspended at its yield: waits until it is continued (the thread's
 		/// window messages are handled meanwhile, so that a continuation from them can come), and
-		/// until the continuation has left the co-routine.
+		/// until the continuation has left the co-routine. As a sequence at its yield, it holds
+		/// no lock of the synchronized sequences meanwhile (a synchronized sequence that started
+		/// it on this thread would else keep its continuation, e.g. a timer's, out).
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static void After(SequenceContext context)
 		{
 			InPlaceSequence sequence = getInPlaceSequence(context);
-			if (System.Windows.Forms.Application.MessageLoop)
+			int synchronizedHeld = 0;
+			for (; System.Threading.Monitor.IsEntered(_SynchronizedRoot); synchronizedHeld++)
+				System.Threading.Monitor.Exit(_SynchronizedRoot);
+			try
 			{
-				while (!sequence.Resumed.WaitOne(20))
-					System.Windows.Forms.Application.DoEvents();
+				if (System.Windows.Forms.Application.MessageLoop)
+				{
+					while (!sequence.Resumed.WaitOne(20))
+						System.Windows.Forms.Application.DoEvents();
+				}
+				else
+				{
+					sequence.Resumed.WaitOne();
+				}
+				lock (sequence)
+				{
+				}
 			}
-			else
+			finally
 			{
-				sequence.Resumed.WaitOne();
-			}
-			lock (sequence)
-			{
+				for (; synchronizedHeld > 0; synchronizedHeld--)
+					System.Threading.Monitor.Enter(_SynchronizedRoot);
 			}
 		}
 
