@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Briririx.DataTypes.ALVATECTopology;
-using Briririx.DataTypes.BasicAdm2DataTypes;
 using Briririx.Alvatec.Controls.AlvatecTopology;
 using Briririx.DataTypes;
 using Briririx.DataTypes.TopologyImportType;
@@ -12,7 +11,6 @@ using Briririx.Alvatec.Controls;
 
 using BrinoLin.Infrastructure;
 using BrinoLin.Infrastructure.DesignByContract;
-using BrinoLin.Infrastructure.FileAccess;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.Exceptions;
 
@@ -20,7 +18,6 @@ using BrinoLin.BasicDataTypes;
 
 using PrireLin;
 using PrireLin.DataTypes;
-using PrireLin.DataTypes.TopologyService;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
