@@ -277,7 +277,7 @@ namespace Briririx.ZenraFen.Controls
             guiManager.Release -= new EventHandler(GuiManager_Release);
 
             // A reverted session is rolled back before the observer is released.
-            if ((guiManager.SessionState & GuiSessionState.Reverted) != 0)
+            if ((guiManager.SessionState & SessionState.Reverted) != 0)
 				guiManager.RevertSession();
 
             // The observer is created in GuiManager_Initialized, so this assumes Initialized was

@@ -105,6 +105,11 @@ namespace PrireLin.Frameworks.GUIBase
             _subscriptions[clientReference] = dataPath;
         }
 
+        public void AddSubscription(Subscription subscription)
+        {
+            AddSubscription(subscription.ClientReference, subscription.DataPath);
+        }
+
         public void RemoveSubscription(int clientReference)
         {
             _subscriptions.Remove(clientReference);

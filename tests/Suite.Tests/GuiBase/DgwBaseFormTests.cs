@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Briririx.DataTypes.ZenraFen;
+using Briririx.ZenraFen.Controls;
+using BrinoLin.BasicDataTypes;
+using BrinoLin.Infrastructure.Localization;
+using BrinoLin.Services.Application.DataAccess;
+using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+using PrireLin.Components.GUI.NativeControls.MessageArea;
+using PrireLin.Services.Application.DataAccess;
+using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
+using Xunit;
+
+namespace Suite.Tests.GuiBase
+{
+    public class DgwBaseFormTests
+    {
+        /// <summary>The GUI port's subscription server as the GUI manager calls it: keeps the subscribed paths.</summary>
+        private class SubscriptionServer : IExtendedBaseSubscriptionServer
+        {
+            public readonly List<DataReference[]> Subscribed = new List<DataReference[]>();
+
+            public void PublishRequest(int requestId, int subscriptionId) { }
+            public void SubscribeRequest(int requestId, DataReference[] dataReferences) { Subscribed.Add(dataReferences); }
+            public void UnsubscribeRequest(int requestId, int subscriptionId) { }
+            public void ExecuteMultipleRequest(int requestId, SubscribeRequestContainer[] subscribeRequests, UnsubscribeRequestContainer[] unsubscribeRequests) { }
+        }
+
+        [Fact]
+        public void TheWrongAdmModeWarningStandsWhileTheResourceBlockIsInAlvatecMode()
+        {
+            using (Form form = new Form())
+            using (DgwBaseForm gui = new DgwBaseForm())
+            {
+                form.Controls.Add(gui);
+                SubscriptionServer server = new SubscriptionServer();
+                CodiaResourceManager.RegisterDeviceType("Suite.Tests.GuiBase", "1");
+                gui.Initialize(CodiaResourceManager.GetResourceManager("Suite.Tests.GuiBase", "1"), server, null);
+
+                DataReference admMode = server.Subscribed.SelectMany(r => r)
+                    .Single(r => r.DataObjectReference.ToString() == "ResourceBlock.DgwResourceBlockParameters.ADM_MODE_DM");
+                gui.GuiManager.SubscribeResponse(1, null, new[] { admMode.ClientReference }, 7);
+                MessageArea area = form.Controls[0].Controls.OfType<MessageArea>().Single();
+
+                foreach (AdmModeEnum mode in new[] { AdmModeEnum.AlvatecMode, AdmModeEnum.Service, AdmModeEnum.AlvatecMode, AdmModeEnum.Commissioning })
+                {
+                    gui.GuiManager.PublishNotification(new[] { new PublishNotificationData(7, new[] {
+                        new SubscriptionData(null, admMode.ClientReference, new I32Value((int)mode), true, false, "ADM_MODE_DM") }) });
+                    Assert.Equal(mode == AdmModeEnum.AlvatecMode ? 1 : 0, area.Messages.Count);
+                }
+            }
+        }
+    }
+}
