@@ -46,6 +46,10 @@ namespace PrireLin.DataTypes
 
 		/// <summary>The command has ended successfully (as Success).</summary>
 		Done = Success,
+		CommandSuccessfulFinished = Success,
+
+		/// <summary>The device refused or failed to carry out the command (as Error).</summary>
+		ProtocolExecuteError = Error,
 
 		/// <summary>Names of Success, Canceled and Start that the controls' command handling uses.</summary>
 		Completed = Success,

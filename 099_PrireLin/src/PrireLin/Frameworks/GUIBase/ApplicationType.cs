@@ -35,6 +35,15 @@ namespace PrireLin.Frameworks.GUIBase
         Standalone,
 
         /// <summary>As Standalone: a GUI shown as a form of its own.</summary>
-        StandardForm = Standalone
+        StandardForm = Standalone,
+
+        /// <summary>As Standalone: a GUI embedded in a program's own window (e.g. the FDH-1 Manager's).</summary>
+        Embedded = Standalone,
+
+        /// <summary>As Default: a GUI of the frame with the whole of its functions.</summary>
+        FullClient = Online,
+
+        /// <summary>As Default: a GUI that inspects the device (diagnostics).</summary>
+        Inspection = Online
     }
 }

@@ -35,6 +35,12 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The session enters its working state (it runs from now on).</summary>
         Enter,
 
+        /// <summary>Ends the freeze of the session (GuiManager.FreezeSession): its values are reset to the dataset's.</summary>
+        ThawSession,
+
+        /// <summary>The action may be carried out; nothing is done to the session (as None).</summary>
+        Enabled = None,
+
         /// <summary>Opens the session the following steps run in (as Enter).</summary>
         Start = Enter,
 

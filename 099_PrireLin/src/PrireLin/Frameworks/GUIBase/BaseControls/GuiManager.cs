@@ -578,6 +578,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 SetSessionState(_sessionState | SessionState.SessionRunning);
             }
+            else if (action == SessionAction.ThawSession)
+            {
+                // the session's freeze ends with its reset
+                Rollback();
+            }
         }
 
         /// <summary>Discards the session's changes not yet applied (as Rollback).</summary>

@@ -28,6 +28,21 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         ExecuteIfCommandReadable,
 
         /// <summary>The command is started and the wizard switches at once, without waiting for it.</summary>
-        ExecuteAsync
+        ExecuteAsync,
+
+        /// <summary>
+        /// The command is started beside the one the page waits for (e.g. a cancel while a
+        /// progress page runs); the page stays until that one ends.
+        /// </summary>
+        ParallelCommandExecution,
+
+        /// <summary>As Execute: the buttons are disabled until the command has ended.</summary>
+        DisableUserInput = Execute,
+
+        /// <summary>As ExecuteAsync: the command is started and the buttons stay as they are.</summary>
+        DoNotDisableUserInput = ExecuteAsync,
+
+        /// <summary>As ExecuteAsync: the command is started and nothing waits for its answer (e.g. once the connection broke).</summary>
+        ManualCommandExecution = ExecuteAsync
     }
 }

@@ -17,6 +17,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             Controls.Add(_panelContent);
         }
 
+        /// <summary>The page's Next button reads Start (the page's Next action starts the run).</summary>
+        public bool StartVisible { get; set; }
+
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public AdvancedPanel PanelContent
         {

@@ -22,6 +22,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         /// <summary>How the action's command counts for the switch.</summary>
         public CommandBehavior CommandExecution { get; set; }
 
+        /// <summary>The argument the action's command is started with (none while null).</summary>
+        public string CommandArgument { get; set; }
+
         /// <summary>What the action does to the session.</summary>
         public SessionAction SessionAction { get; set; }
 

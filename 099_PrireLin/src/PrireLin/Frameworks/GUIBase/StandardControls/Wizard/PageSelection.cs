@@ -13,10 +13,11 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
 
         DefinedPageIndex = SpecifiedPage,
 
-        Absolute = SpecifiedPage,
-
         FirstPage,
 
-        Last
+        Last,
+
+        /// <summary>As Last: the wizard's end page (where a broken-off run is summed up).</summary>
+        Absolute = Last
     }
 }

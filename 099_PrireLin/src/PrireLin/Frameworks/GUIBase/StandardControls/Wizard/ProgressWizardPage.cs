@@ -34,20 +34,14 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         /// <summary>The arguments the start command is started with (none while null).</summary>
         public string[] CommandArgs { get; set; }
 
-        /// <summary>What the wizard does when the connection to the device breaks while the page is shown.</summary>
-        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
-        public WizardAction ConnectionBreakAction
-        {
-            get { return _connectionBreakAction; }
-        }
-
-        private readonly WizardAction _connectionBreakAction = new WizardAction();
-
         /// <summary>Whether the page tells the time the command is estimated to take yet.</summary>
         public bool ShowEstimatedRemainingTime { get; set; }
 
         /// <summary>How the command the page waits for ended (set before the page's Next handlers run).</summary>
         public PrireLin.DataTypes.ECommandState CommandResult { get; internal set; }
+
+        /// <summary>The arguments the command ended with (e.g. what it read, or its error message; none: empty).</summary>
+        public string[] CommandResultArgs { get; internal set; }
 
         public bool DataPathValid { get; set; }
 

@@ -3,7 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+using BrinoLin.BasicDataTypes;
 using PrireLin.Components.GUI.NativeControls;
+using PrireLin.Components.GUI.NativeControls.MessageArea;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 
@@ -19,7 +21,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
     /// command has ended (or been taken up), raises its CommandExecutionFinished and then switches
     /// to the page the handlers leave in NewIndex. When the connection to the device breaks, the
     /// wizard switches as ConnectionBreakAction says unless the page's ConnectionBreak handler
-    /// cancels it. CloseSession closes the GUI.
+    /// cancels it. CloseSession closes the GUI. The action area shows the ActionAreaMessage
+    /// (e.g. why the next step cannot be taken); carrying out an action removes it unless the
+    /// action's ClearActionAreaMessage is false.
     /// </summary>
     public class Wizard : UserControl, IManagedControlContainer
     {
@@ -37,8 +41,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         private readonly Label _labelMessage = new Label();
         private readonly ToolTip _messageTooltip = new ToolTip();
         private readonly WizardAction _connectionBreakAction = new WizardAction();
+        private readonly MessageArea _messageArea = new MessageArea();
+        private IMessageTemplate _actionAreaMessage;
         private IControlManager _controlManager;
         private Observer _commandObserver;
+        private Observer _startObserver;
+        private bool _startAllowed = true;
         private int _currentIndex = -1;
 
         public Wizard()
@@ -72,7 +80,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             _buttonClose.Click += delegate { ClosePage(); };
             _labelMessage.AutoSize = true;
             _labelMessage.Margin = new Padding(3, 8, 3, 3);
-            _panelButtons.Controls.AddRange(new Control[] { _buttonClose, _buttonCancel, _buttonRestart, _buttonNext, _buttonBack, _labelMessage });
+            _messageArea.Size = new Size(420, 28);
+            _messageArea.Visible = false;
+            _panelButtons.Controls.AddRange(new Control[] { _buttonClose, _buttonCancel, _buttonRestart, _buttonNext, _buttonBack, _labelMessage, _messageArea });
 
             Controls.Add(_panelPage);
             Controls.Add(_panelButtons);
@@ -90,6 +100,49 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         {
             get { return _currentIndex < 0 || _currentIndex >= _pages.Count ? null : _pages[_currentIndex]; }
         }
+
+        /// <summary>The page shown; setting another page switches to it.</summary>
+        [System.ComponentModel.Browsable(false)]
+        public WizardPage SelectedPage
+        {
+            get { return CurrentPage; }
+            set
+            {
+                int index = _pages.IndexOf(value);
+                if (index >= 0)
+                {
+                    ShowPage(index);
+                }
+            }
+        }
+
+        /// <summary>The message the action area shows (none while null).</summary>
+        [System.ComponentModel.Browsable(false)]
+        public IMessageTemplate ActionAreaMessage
+        {
+            get { return _actionAreaMessage; }
+            set
+            {
+                _actionAreaMessage = value;
+                _messageArea.Messages.Clear();
+                MessageTemplate message = value as MessageTemplate;
+                if (message != null)
+                {
+                    _messageArea.Messages.Add(message);
+                }
+                _messageArea.Visible = value != null;
+                _messageTooltip.SetToolTip(_messageArea, ActionAreaMessageTooltipStyle && value != null ? (value.Title + " " + value.Text).Trim() : null);
+            }
+        }
+
+        /// <summary>
+        /// The connection to the device broke: raised before the page's ConnectionBreak, with the
+        /// page the ConnectionBreakAction leads to (a handler may choose another, or cancel).
+        /// </summary>
+        public event ExtActionPageSwitchEventHandler ConnectionBreak;
+
+        /// <summary>The connection to the device is there again (the action area message is removed after it).</summary>
+        public event ExtActionPageSwitchEventHandler ConnectionEstablished;
 
         /// <summary>The page shown first (and the page a restart leads to by default).</summary>
         public int StartPageIndex { get; set; }
@@ -179,8 +232,22 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             _panelPage.Controls.Add(page);
             _labelTitle.Text = page.StepTitle;
             _labelDescription.Text = page.StepDescription;
-            _buttonBack.Enabled = index > 0 && page.BackAction.IsEnabled;
-            _buttonNext.Enabled = index < _pages.Count - 1 && page.NextAction.IsEnabled;
+            ObserveStart(page);
+            RefreshButtons();
+        }
+
+        /// <summary>The buttons as the page shown and its actions allow.</summary>
+        private void RefreshButtons()
+        {
+            WizardPage page = CurrentPage;
+            if (page == null)
+            {
+                return;
+            }
+            bool start = IsStartPage(page);
+            _buttonNext.Text = start ? "Start" : "Next >";
+            _buttonBack.Enabled = _currentIndex > 0 && page.BackAction.IsEnabled;
+            _buttonNext.Enabled = _currentIndex < _pages.Count - 1 && page.NextAction.IsEnabled && (!start || _startAllowed);
             _buttonCancel.Enabled = page.CancelAction.IsEnabled;
             _buttonClose.Visible = page.CloseVisible;
             _buttonClose.Enabled = page.CloseAction.IsEnabled;
@@ -188,26 +255,100 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             _buttonRestart.Enabled = page.RestartAction.IsEnabled;
         }
 
+        /// <summary>A page whose Next button reads Start: its Next action names the command the following pages start.</summary>
+        private static bool IsStartPage(WizardPage page)
+        {
+            DefaultWizardPage defaultPage = page as DefaultWizardPage;
+            return defaultPage != null && defaultPage.StartVisible;
+        }
+
         /// <summary>
-        /// The connection broke: the page shown is left as ConnectionBreakAction says, unless its
-        /// ConnectionBreak handler cancels it.
+        /// On a start page, the Start button can be pressed while the command its Next action
+        /// names may be written (is DA-writable).
+        /// </summary>
+        private void ObserveStart(WizardPage page)
+        {
+            _startObserver = null;
+            _startAllowed = true;
+            if (!IsStartPage(page) || page.NextAction.CommandDataPath == null || _controlManager == null)
+            {
+                return;
+            }
+            Observer observer = null;
+            observer = new Observer(delegate(SubscriptionData data)
+            {
+                IBasicDataObjectState state = data.Flags as IBasicDataObjectState;
+                if (observer != _startObserver || state == null)
+                {
+                    return;
+                }
+                _startAllowed = state.IsDAWritable;
+                RefreshButtons();
+            });
+            observer.AddSubscription(0, page.NextAction.CommandDataPath);
+            _startObserver = observer;
+            _controlManager.RegisterObserver(observer);
+        }
+
+        /// <summary>
+        /// The connection broke: the page shown is left as its ConnectionBreakAction (or, while
+        /// that names nothing, the wizard's) says, unless the wizard's or the page's ConnectionBreak
+        /// handlers cancel it or keep the page (NewIndex = OldIndex); the action's command is
+        /// started (with its argument) as its CommandExecution says. The connection back again
+        /// raises ConnectionEstablished.
         /// </summary>
         private void GuiManagerConnectionStateChanged(object sender, ConnectionStateChangedEventArgs e)
         {
             WizardPage page = CurrentPage;
-            if (e.ConnectionState != ConnectionState.Disconnected || page == null)
+            if (page == null)
             {
                 return;
             }
             page.OwnerWizard = this;
-            int target = page.OnConnectionBreak(_connectionBreakAction.Target(_currentIndex, _pages.Count, false));
-            if (target >= 0 && target < _pages.Count && Run(_connectionBreakAction))
+            if (e.ConnectionState != ConnectionState.Disconnected)
             {
-                _commandObserver = null;
-                _panelButtons.Enabled = true;
-                ShowMessage(null);
+                ExtActionPageSwitchEventHandler established = ConnectionEstablished;
+                if (established != null)
+                {
+                    established(this, new ExtActionPageSwitchEventArgs(page, _currentIndex, _currentIndex));
+                }
+                ActionAreaMessage = null;
+                RefreshButtons();
+                return;
+            }
+            WizardAction action = page.ConnectionBreakAction.IsSet ? page.ConnectionBreakAction : _connectionBreakAction;
+            ExtActionPageSwitchEventArgs args = page.Raise(null, action, action.Target(_currentIndex, _pages.Count, false));
+            ExtActionPageSwitchEventHandler handler = ConnectionBreak;
+            if (handler != null)
+            {
+                handler(this, args);
+            }
+            page.OnConnectionBreak(args);
+            if (args.Cancel || args.NewIndex < 0 || args.NewIndex >= _pages.Count)
+            {
+                RefreshButtons();
+                return;
+            }
+            _commandObserver = null;
+            _panelButtons.Enabled = true;
+            ShowMessage(null);
+            int target = args.NewIndex == _currentIndex ? -1 : args.NewIndex;
+            if (Waits(args.CommandExecution) && action.CommandDataPath != null && _controlManager != null)
+            {
+                ExecuteAndSwitch(action, target, args.CommandArgument, args.CommandExecution);
+                return;
+            }
+            if (Run(action, true, args.CommandArgument) && target >= 0)
+            {
                 ShowPage(target);
             }
+            RefreshButtons();
+        }
+
+        /// <summary>The behaviour keeps the page (its buttons disabled) until the action's command has ended or been taken up.</summary>
+        private static bool Waits(CommandBehavior behaviour)
+        {
+            return behaviour == CommandBehavior.Execute || behaviour == CommandBehavior.ExecuteAndWaitForBeingIdle;
         }
 
         /// <summary>Goes on as the Next button does (the current page's Next handlers and action decide where to).</summary>
@@ -239,24 +380,33 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
                 return;
             }
             page.OwnerWizard = this;
-            int target = page.OnNext(false);
+            ExtActionPageSwitchEventArgs args = page.RaiseNext(false);
+            int target = args.Cancel ? -1 : args.NewIndex;
             if (target < 0 || target >= _pages.Count)
             {
                 return;
             }
             WizardAction action = page.NextAction;
-            if (action.CommandDataPath != null && _controlManager != null
-                && (action.CommandExecution == CommandBehavior.Execute || action.CommandExecution == CommandBehavior.ExecuteAndWaitForBeingIdle))
+            if (IsStartPage(page))
             {
-                ExecuteAndSwitch(action, target);
+                // the pages that follow start the command the Start button stands for
+                if (Run(action, false, null))
+                {
+                    ShowPage(target);
+                }
                 return;
             }
-            bool commandStarted = page.NextAction.SessionAction == SessionAction.ExecuteCommand && page.NextAction.CommandDataPath != null;
+            if (action.CommandDataPath != null && _controlManager != null && Waits(args.CommandExecution))
+            {
+                ExecuteAndSwitch(action, target, args.CommandArgument, args.CommandExecution);
+                return;
+            }
+            bool commandStarted = action.SessionAction == SessionAction.ExecuteCommand && action.CommandDataPath != null;
             if (commandStarted && _pages[target] is ProgressWizardPage)
             {
-                ObserveCommand(page.NextAction.CommandDataPath);
+                ObserveCommand(action.CommandDataPath);
             }
-            if (Run(page.NextAction))
+            if (Run(action, true, args.CommandArgument))
             {
                 ShowPage(target);
             }
@@ -272,13 +422,39 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             }
         }
 
-        /// <summary>Carries out the cancel action; one that names a page switches to it.</summary>
+        /// <summary>
+        /// Asks the page's Cancel handlers and carries out the cancel action; one that names a
+        /// page switches to it. ParallelCommandExecution starts its command beside the one the
+        /// page waits for, and the page stays.
+        /// </summary>
         private void CancelPage()
         {
-            WizardAction action = CurrentPage.CancelAction;
-            if (Run(action) && action.SwitchTo != PageSelection.Default)
+            WizardPage page = CurrentPage;
+            WizardAction action = page.CancelAction;
+            page.OwnerWizard = this;
+            ExtActionPageSwitchEventArgs args = page.RaiseCancel();
+            if (args.Cancel)
             {
-                ShowPage(action.Target(_currentIndex, _pages.Count, false));
+                return;
+            }
+            int target = action.SwitchTo == PageSelection.Default ? -1 : args.NewIndex;
+            if (args.CommandExecution == CommandBehavior.ParallelCommandExecution)
+            {
+                ClearMessage(action);
+                if (action.CommandDataPath != null && _controlManager != null)
+                {
+                    _controlManager.Write(action.CommandDataPath, Command(args.CommandArgument));
+                }
+                return;
+            }
+            if (action.CommandDataPath != null && _controlManager != null && Waits(args.CommandExecution))
+            {
+                ExecuteAndSwitch(action, target, args.CommandArgument, args.CommandExecution);
+                return;
+            }
+            if (Run(action, true, args.CommandArgument) && target >= 0 && target < _pages.Count)
+            {
+                ShowPage(target);
             }
         }
 
@@ -287,24 +463,40 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         /// has ended, or with ExecuteAndWaitForBeingIdle until the device has taken it up; then the
         /// action's CommandExecutionFinished handlers choose the page, which is shown (-1: stay).
         /// </summary>
-        private void ExecuteAndSwitch(WizardAction action, int target)
+        private void ExecuteAndSwitch(VirtualWizardAction action, int target, string argument, CommandBehavior behaviour)
         {
             int index = _currentIndex;
             _panelButtons.Enabled = false;
             ShowMessage("Executing...");
-            ObserveCommand(action.CommandDataPath, action.CommandExecution == CommandBehavior.ExecuteAndWaitForBeingIdle,
-                delegate(ECommandState result)
+            ClearMessage(action);
+            ObserveCommand(action.CommandDataPath, behaviour == CommandBehavior.ExecuteAndWaitForBeingIdle,
+                delegate(CommandValue result)
                 {
                     _panelButtons.Enabled = true;
                     ShowMessage(null);
-                    SwitchCommandExecutionFinishedEventArgs args = new SwitchCommandExecutionFinishedEventArgs(index, target, result);
+                    SwitchCommandExecutionFinishedEventArgs args = new SwitchCommandExecutionFinishedEventArgs(index, target, result.State);
                     action.OnCommandExecutionFinished(this, args);
-                    if (args.NewIndex >= 0 && args.NewIndex < _pages.Count && _currentIndex == index && Run(action, false))
+                    if (args.NewIndex >= 0 && args.NewIndex < _pages.Count && _currentIndex == index && Run(action, false, null))
                     {
                         ShowPage(args.NewIndex);
                     }
                 });
-            _controlManager.Write(action.CommandDataPath, new CommandValue(ECommandState.Start));
+            _controlManager.Write(action.CommandDataPath, Command(argument));
+        }
+
+        /// <summary>The start of a command with the argument (none for null).</summary>
+        private static CommandValue Command(string argument)
+        {
+            return argument == null ? new CommandValue(ECommandState.Start) : new CommandValue(ECommandState.Start, argument);
+        }
+
+        /// <summary>Removes the action area message unless the action keeps it.</summary>
+        private void ClearMessage(VirtualWizardAction action)
+        {
+            if (action.ClearActionAreaMessage)
+            {
+                ActionAreaMessage = null;
+            }
         }
 
         /// <summary>Shows the action area's message (none for null), as a line or as a tooltip.</summary>
@@ -327,22 +519,23 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         /// </summary>
         private bool Run(WizardAction action)
         {
-            return Run(action, true);
+            return Run(action, true, action.CommandArgument);
         }
 
         /// <summary>
-        /// Carries out the action's session action and, with writeCommand, starts its command
-        /// (ExecuteIfCommandReadable: only once its data object could be read); false if it closed
-        /// the session.
+        /// Carries out the action's session action and, with writeCommand, starts its command with
+        /// the argument (ExecuteIfCommandReadable: only once its data object could be read); false
+        /// if it closed the session.
         /// </summary>
-        private bool Run(WizardAction action, bool writeCommand)
+        private bool Run(VirtualWizardAction action, bool writeCommand, string argument)
         {
+            ClearMessage(action);
             if (writeCommand && action.CommandExecution == CommandBehavior.ExecuteIfCommandReadable && action.CommandDataPath != null)
             {
                 writeCommand = false;
                 WriteIfReadable(action.CommandDataPath);
             }
-            if (action.SessionAction == SessionAction.Enter)
+            if (action.SessionAction == SessionAction.Enter || action.SessionAction == SessionAction.ThawSession)
             {
                 GuiManager guiManager = _controlManager as GuiManager;
                 if (guiManager != null)
@@ -354,7 +547,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
                 && (action.SessionAction == SessionAction.ExecuteCommand || action.CommandExecution == CommandBehavior.ExecuteAsync || action.SessionAction == SessionAction.None
                     || action.SessionAction == SessionAction.IndicateIsRunning))
             {
-                _controlManager.Write(action.CommandDataPath, new CommandValue(ECommandState.Start));
+                _controlManager.Write(action.CommandDataPath, Command(argument));
             }
             if (action.SessionAction == SessionAction.CloseSession)
             {
@@ -408,12 +601,13 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         /// </summary>
         private void ObserveCommand(DataPath commandPath)
         {
-            ObserveCommand(commandPath, false, delegate(ECommandState state)
+            ObserveCommand(commandPath, false, delegate(CommandValue result)
             {
                 ProgressWizardPage progress = CurrentPage as ProgressWizardPage;
                 if (progress != null && _currentIndex < _pages.Count - 1)
                 {
-                    progress.CommandResult = state;
+                    progress.CommandResult = result.State;
+                    progress.CommandResultArgs = result.Arguments ?? new string[0];
                     progress.OwnerWizard = this;
                     int target = progress.OnNext(false);
                     if (target >= 0 && target < _pages.Count)
@@ -428,7 +622,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         /// Watches the state of the started command and hands on the state it ended in (with
         /// untilTakenUp, the first state after the execution request: e.g. Running).
         /// </summary>
-        private void ObserveCommand(DataPath commandPath, bool untilTakenUp, System.Action<ECommandState> finished)
+        private void ObserveCommand(DataPath commandPath, bool untilTakenUp, System.Action<CommandValue> finished)
         {
             if (_controlManager == null)
             {
@@ -451,7 +645,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
                 else if ((running && ended) || (untilTakenUp && command.State == ECommandState.Active))
                 {
                     _commandObserver = null;
-                    finished(command.State);
+                    finished(command);
                 }
             });
             observer.AddSubscription(0, commandPath);

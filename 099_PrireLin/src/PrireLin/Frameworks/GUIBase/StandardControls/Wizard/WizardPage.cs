@@ -19,6 +19,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
 
         public event ExtActionPageSwitchEventHandler Back;
 
+        /// <summary>The Cancel button was pressed on the page; a handler may set Cancel to keep the page as it is.</summary>
+        public event ExtActionPageSwitchEventHandler Cancel;
+
         /// <summary>
         /// The connection to the device broke while the page is shown; the wizard then switches as
         /// its ConnectionBreakAction says unless a handler sets Cancel.
@@ -73,39 +76,66 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             get { return _restartAction; }
         }
 
+        /// <summary>
+        /// What the wizard does when the connection to the device breaks while the page is shown
+        /// (the wizard's own ConnectionBreakAction while it names nothing).
+        /// </summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public WizardAction ConnectionBreakAction
+        {
+            get { return _connectionBreakAction; }
+        }
+
+        private readonly WizardAction _connectionBreakAction = new WizardAction();
+
         /// <summary>The page shows a Close button.</summary>
         public bool CloseVisible { get; set; }
 
         /// <summary>The page shows a Restart button (back to the first page).</summary>
         public bool RestartVisible { get; set; }
 
-        /// <summary>Raises Next; false if a handler cancelled leaving the page.</summary>
         /// <summary>Asks the Next (or Back) handlers; the page to go to, or -1 to stay.</summary>
         internal int OnNext(bool back)
         {
-            ExtActionPageSwitchEventHandler handler = back ? Back : Next;
+            ExtActionPageSwitchEventArgs args = RaiseNext(back);
+            return args.Cancel ? -1 : args.NewIndex;
+        }
+
+        /// <summary>Asks the Next (or Back) handlers; what they left (page, command argument and behaviour).</summary>
+        internal ExtActionPageSwitchEventArgs RaiseNext(bool back)
+        {
             WizardAction action = back ? BackAction : NextAction;
-            ExtActionPageSwitchEventArgs args = new ExtActionPageSwitchEventArgs(this, Index,
-                action.Target(Index, OwnerWizard == null ? 0 : OwnerWizard.Pages.Count, back));
-            args.CommandExecution = (back ? BackAction : NextAction).CommandExecution;
-            args.SessionAction = (back ? BackAction : NextAction).SessionAction;
+            return Raise(back ? Back : Next, action, action.Target(Index, OwnerWizard == null ? 0 : OwnerWizard.Pages.Count, back));
+        }
+
+        /// <summary>Asks the Cancel handlers; what they left.</summary>
+        internal ExtActionPageSwitchEventArgs RaiseCancel()
+        {
+            return Raise(Cancel, CancelAction, CancelAction.Target(Index, OwnerWizard == null ? 0 : OwnerWizard.Pages.Count, false));
+        }
+
+        /// <summary>Raises the event with the action's command argument and behaviour and the page it leads to.</summary>
+        internal ExtActionPageSwitchEventArgs Raise(ExtActionPageSwitchEventHandler handler, VirtualWizardAction action, int newIndex)
+        {
+            ExtActionPageSwitchEventArgs args = new ExtActionPageSwitchEventArgs(this, Index, newIndex);
+            args.CommandExecution = action.CommandExecution;
+            args.SessionAction = action.SessionAction;
+            args.CommandArgument = action.CommandArgument;
             if (handler != null)
             {
                 handler(this, args);
             }
-            return args.Cancel ? -1 : args.NewIndex;
+            return args;
         }
 
-        /// <summary>Asks the ConnectionBreak handlers; the page to go to, or -1 to stay.</summary>
-        internal int OnConnectionBreak(int newIndex)
+        /// <summary>Asks the page's ConnectionBreak handlers (with what the wizard's handlers left).</summary>
+        internal void OnConnectionBreak(ExtActionPageSwitchEventArgs args)
         {
-            ExtActionPageSwitchEventArgs args = new ExtActionPageSwitchEventArgs(this, Index, newIndex);
             ExtActionPageSwitchEventHandler handler = ConnectionBreak;
             if (handler != null)
             {
                 handler(this, args);
             }
-            return args.Cancel ? -1 : args.NewIndex;
         }
 
         internal void OnPageSwitch(bool enter, PageSwitchEventArgs args)
