@@ -387,9 +387,10 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
                 return;
             }
             WizardAction action = page.NextAction;
-            if (IsStartPage(page))
+            ProgressWizardPage progress = _pages[target] as ProgressWizardPage;
+            if (IsStartPage(page) || (progress != null && progress.StartCommandDataPath != null))
             {
-                // the pages that follow start the command the Start button stands for
+                // the pages that follow start the command the action stands for (with their arguments)
                 if (Run(action, false, null))
                 {
                     ShowPage(target);
