@@ -5,27 +5,28 @@ using PrireLin.Frameworks.GUIBase;
 
 namespace Briririx.ZenraFen.Controls
 {
-	/// <summary>
-	/// The ADM mode warning of DgwBaseForm: the resource block's ADM_MODE_DM is watched, and the
-	/// message about a wrong ADM mode stands in the message area while the gateway's diagnostic
-	/// modules are in ALVATEC mode (not worked by the FF host).
-	/// </summary>
 	public partial class DgwBaseForm
 	{
+		/// <summary>
+		/// ADM_MODE_DM other than the FF mode (2, AdmModeEnum.AlvatecMode, the value the AlvatecPort
+		/// online GUI takes for FF) shows the wrong-mode warning in the message area; in FF mode, or
+		/// without a value, the warning is taken away.
+		/// </summary>
 		private void Observer_Update(object sender, ObserverUpdateEventArgs e)
 		{
-			foreach (SubscriptionData data in e.Updates)
+			foreach (SubscriptionData update in e.Updates)
 			{
-				if (data.ClientReference != ADM_MODE_ID || !(data.Value is I32Value))
+				if (update.ClientReference != ADM_MODE_ID)
 				{
 					continue;
 				}
-				bool wrongMode = (AdmModeEnum)((I32Value)data.Value).Value == AdmModeEnum.AlvatecMode;
-				if (wrongMode && !messageArea.Messages.Contains(msgFFMode))
+				I32Value mode = update.Value as I32Value;
+				bool ffMode = mode == null || mode.Value == (int)AdmModeEnum.AlvatecMode;
+				if (!ffMode && !messageArea.Messages.Contains(msgFFMode))
 				{
 					messageArea.Messages.Add(msgFFMode);
 				}
-				else if (!wrongMode && messageArea.Messages.Contains(msgFFMode))
+				else if (ffMode)
 				{
 					messageArea.Messages.Remove(msgFFMode);
 				}

@@ -28,7 +28,7 @@ namespace Suite.Tests.GuiBase
         }
 
         [Fact]
-        public void TheWrongAdmModeWarningStandsWhileTheResourceBlockIsInAlvatecMode()
+        public void TheWrongAdmModeWarningStandsWhileTheResourceBlockIsOutOfItsOperatingMode()
         {
             using (Form form = new Form())
             using (DgwBaseForm gui = new DgwBaseForm())
@@ -43,11 +43,11 @@ namespace Suite.Tests.GuiBase
                 gui.GuiManager.SubscribeResponse(1, null, new[] { admMode.ClientReference }, 7);
                 MessageArea area = form.Controls[0].Controls.OfType<MessageArea>().Single();
 
-                foreach (AdmModeEnum mode in new[] { AdmModeEnum.AlvatecMode, AdmModeEnum.Service, AdmModeEnum.AlvatecMode, AdmModeEnum.Commissioning })
+                foreach (AdmModeEnum mode in new[] { AdmModeEnum.Service, AdmModeEnum.AlvatecMode, AdmModeEnum.Commissioning, AdmModeEnum.AlvatecMode })
                 {
                     gui.GuiManager.PublishNotification(new[] { new PublishNotificationData(7, new[] {
                         new SubscriptionData(null, admMode.ClientReference, new I32Value((int)mode), true, false, "ADM_MODE_DM") }) });
-                    Assert.Equal(mode == AdmModeEnum.AlvatecMode ? 1 : 0, area.Messages.Count);
+                    Assert.Equal(mode == AdmModeEnum.AlvatecMode ? 0 : 1, area.Messages.Count);
                 }
             }
         }

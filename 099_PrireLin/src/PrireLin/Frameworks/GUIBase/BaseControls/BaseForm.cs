@@ -165,6 +165,13 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// Runs when the GUI has been given its resource manager: the place to load its localized
         /// texts.
         /// </summary>
+        /// <summary>The GUI's Close handlers are asked before its window closes.</summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            guiManager.WatchClosing(FindForm());
+        }
+
         protected virtual void OnResourceManagerProviderInitialization(object sender, EventArgs e)
         {
         }

@@ -58,6 +58,45 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public IResourceManager ResourceManager { get; set; }
 
+        /// <summary>
+        /// Raised when the window that shows the GUI is asked to close; a handler may keep it
+        /// open, or answer later (DelayedCancelEventArgs).
+        /// </summary>
+        public event DelayedCancelEventHandler Close;
+
+        private bool _closeConfirmed;
+
+        /// <summary>Asks the Close handlers whenever the form is to close.</summary>
+        internal void WatchClosing(Form form)
+        {
+            if (form == null)
+            {
+                return;
+            }
+            form.FormClosing -= OwnerFormClosing;
+            form.FormClosing += OwnerFormClosing;
+        }
+
+        private void OwnerFormClosing(object sender, FormClosingEventArgs e)
+        {
+            DelayedCancelEventHandler handler = Close;
+            if (_closeConfirmed || handler == null)
+            {
+                return;
+            }
+            Form form = (Form)sender;
+            DelayedCancelEventArgs args = new DelayedCancelEventArgs(delegate(bool close)
+            {
+                if (close)
+                {
+                    _closeConfirmed = true;
+                    form.Close();
+                }
+            });
+            handler(this, args);
+            e.Cancel = args.Cancel;
+        }
+
         /// <summary>Raised when the GUI is released (its window closes), before its controls are.</summary>
         public event EventHandler Release;
 

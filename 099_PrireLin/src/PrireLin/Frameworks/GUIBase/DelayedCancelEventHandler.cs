@@ -1,0 +1,4 @@
+namespace PrireLin.Frameworks.GUIBase
+{
+    public delegate void DelayedCancelEventHandler(object sender, DelayedCancelEventArgs e);
+}
