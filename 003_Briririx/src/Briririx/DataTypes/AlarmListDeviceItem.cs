@@ -5,8 +5,8 @@ namespace Briririx.DataTypes
 {
     /// <summary>
     /// An entry of an ADM's current alarm list: where the alarm stands (segment, field device
-    /// address; -1 where none), the alarm's name, the full name of the value it watches (null if
-    /// none) and its type (alarm, warning, none).
+    /// address; -1 where none), the alarm's name, the full name of the value it watches (its
+    /// parts; null if none) and its type (alarm, warning, none).
     /// </summary>
     [Serializable]
     public class AlarmListDeviceItem : ICloneable
@@ -14,7 +14,7 @@ namespace Briririx.DataTypes
         public int SegmentId;
         public int FielddeviceAddress;
         public string RefAlarmReference;
-        public StringValue RefValueReference;
+        public DataObjectReferenceValue RefValueReference;
         public ExtendedNamurStatus AlarmType;
 
         public AlarmListDeviceItem(int segmentId, int fielddeviceAddress, string refAlarmReference, string refValueReference)
@@ -22,7 +22,7 @@ namespace Briririx.DataTypes
             SegmentId = segmentId;
             FielddeviceAddress = fielddeviceAddress;
             RefAlarmReference = refAlarmReference;
-            RefValueReference = refValueReference == null ? null : new StringValue(refValueReference);
+            RefValueReference = refValueReference == null ? null : new DataObjectReferenceValue(refValueReference);
         }
 
         public object Clone()

@@ -53,6 +53,8 @@ namespace PrireLin.DataTypes
         ServiceMode = 6,
 
         Service = ServiceMode,
+        /// <summary>The user the oscilloscope's bulk save is for: the service mode's user (as Service).</summary>
+        Admin = ServiceMode,
         /// <summary>
         /// Service user of the equipment's manufacturer
         /// </summary>

@@ -63,6 +63,8 @@ namespace PrireLin.Frameworks.GUIBase
         DoVisibleDoUnavailable = READ_ONLY,
         /// <summary>The same as READ_ONLY: the control stays visible, deactivated.</summary>
         Deactivated = READ_ONLY,
+        /// <summary>The same as READ_ONLY: the parameter state decides as by default.</summary>
+        Automatic = READ_ONLY,
         /// <summary>The first parameter state sent decides once whether the control shows; later ones change nothing.</summary>
         CreationVisibilityOnly
     }

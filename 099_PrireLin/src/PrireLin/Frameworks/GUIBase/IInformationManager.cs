@@ -23,6 +23,9 @@ namespace PrireLin.Frameworks.GUIBase
 
         event UserCapabilitiesChangedEventHandler UserCapabilitiesChanged;
 
+        /// <summary>The settings the DTMs of the GUI's family keep for the user (e.g. a report's paper kind).</summary>
+        PrireLin.Infrastructure.PersistentSettings.PersistentSettingsStorageBase DtmFamilySettings { get; }
+
         /// <summary>Whether the GUI's session holds changes not yet applied.</summary>
         SessionState SessionState { get; }
 

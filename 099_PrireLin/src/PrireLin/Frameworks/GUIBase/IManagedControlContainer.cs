@@ -6,7 +6,7 @@ namespace PrireLin.Frameworks.GUIBase
     /// A control holding controls of its own that the GUI framework does not reach itself: it is
     /// initialized once all controls exist, and registers them with the control manager.
     /// </summary>
-    public interface IManagedControlContainer
+    public interface IManagedControlContainer : IManageableControl
     {
         void Initialize(IControlManager controlManager, IInteractionManager interact, IInformationManager info, IResourceManager resMan);
 

@@ -42,6 +42,27 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The information manager of the owner's GUI.</summary>
         public IInformationManager InformationManager { get; set; }
 
+        /// <summary>The data object's flags the parameter state follows, as the masks see them.</summary>
+        [System.Flags]
+        public enum DeviceModelFlags
+        {
+            None = 0,
+            DAWritable = 16,
+            NotApplicable = 512
+        }
+
+        private DeviceModelFlags _andMask = ~DeviceModelFlags.None;
+
+        /// <summary>Flags taken as set whatever the data object's flags say (e.g. a list control that stays writable for its commands).</summary>
+        public DeviceModelFlags DeviceModelFlagsORMask { get; set; }
+
+        /// <summary>Flags taken as cleared whatever the data object's flags say (all kept by default).</summary>
+        public DeviceModelFlags DeviceModelFlagsANDMask
+        {
+            get { return _andMask; }
+            set { _andMask = value; }
+        }
+
         /// <summary>The user changed the data (its data state is Modified until the flags say otherwise anew).</summary>
         public bool IsModified { get; set; }
 
@@ -65,10 +86,14 @@ namespace PrireLin.Frameworks.GUIBase
                 {
                     return;
                 }
+                DeviceModelFlags flags = (value.IsDAWritable ? DeviceModelFlags.DAWritable : DeviceModelFlags.None)
+                    | (value.IsNotApplicable ? DeviceModelFlags.NotApplicable : DeviceModelFlags.None);
+                flags = (flags | DeviceModelFlagsORMask) & DeviceModelFlagsANDMask;
+                bool applicable = (flags & DeviceModelFlags.NotApplicable) == 0 && (value.IsApplicable || value.IsNotApplicable);
                 ParameterStateChangedEventHandler parameterState = ParameterStateChanged;
                 if (parameterState != null)
                 {
-                    parameterState(Owner ?? (object)this, new ParameterStateChangedEventArgs(value.IsApplicable, value.IsDAWritable));
+                    parameterState(Owner ?? (object)this, new ParameterStateChangedEventArgs(applicable, (flags & DeviceModelFlags.DAWritable) != 0));
                 }
                 DataStateChangedEventHandler dataState = DataStateChanged;
                 if (dataState != null)

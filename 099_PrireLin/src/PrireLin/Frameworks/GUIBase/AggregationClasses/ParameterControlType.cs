@@ -49,6 +49,9 @@ namespace PrireLin.Frameworks.GUIBase.AggregationClasses
         ValueRangesBar,
 
         /// <summary>A table of the elements of an array.</summary>
-        ArrayTableControl
+        ArrayTableControl,
+
+        /// <summary>A control of a kind of its own (as EditControl).</summary>
+        OtherControl = EditControl
     }
 }

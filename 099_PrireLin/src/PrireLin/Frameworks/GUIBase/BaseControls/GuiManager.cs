@@ -272,6 +272,24 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         private readonly System.Collections.Hashtable _userAttributes = new System.Collections.Hashtable();
 
+        /// <summary>The name of the GUI's DTM family (the module configuration's "DTM Family"), which names its settings.</summary>
+        public string DtmFamily { get; set; }
+
+        private PrireLin.Infrastructure.PersistentSettings.PersistentSettingsStorageBase _dtmFamilySettings;
+
+        /// <summary>The user's settings of the DTM family (kept in the user's application data, named after DtmFamily).</summary>
+        public PrireLin.Infrastructure.PersistentSettings.PersistentSettingsStorageBase DtmFamilySettings
+        {
+            get
+            {
+                if (_dtmFamilySettings == null)
+                {
+                    _dtmFamilySettings = new PrireLin.Infrastructure.PersistentSettings.PerUserPersistentSettingsStorage(string.IsNullOrEmpty(DtmFamily) ? "DtmFamily" : DtmFamily);
+                }
+                return _dtmFamilySettings;
+            }
+        }
+
         /// <summary>The kind of GUI, as the GUIs' designer code sets it.</summary>
         [Browsable(false)]
         public ApplicationType ApplicationType_
@@ -495,6 +513,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             else if (control is StandardControls.Grid.GridElementVisibilityController)
             {
                 ((StandardControls.Grid.GridElementVisibilityController)control).Connect(this);
+            }
+            else if (control is StandardControls.Grid.CellAdapters.CodiaCellAdapterBase)
+            {
+                ((IManagedControlContainer)control).Initialize(this, InteractionManager, this, ResourceManager);
             }
         }
 

@@ -20,13 +20,31 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// flags enable the control (not applicable: disabled or hidden, as ParameterStateVisibility
     /// says; not writable: read-only). Every value goes to ObserverValueChanged.
     /// </summary>
-    public abstract class ParameterControlBase : StandardControlBase, ISupportInitialize, IDataPathProvider, IManageableControl
+    public abstract class ParameterControlBase : StandardControlBase, ISupportInitialize, IDataPathProvider, IManageableControl, IDataStateProvider
     {
         public const int ValueSubscriptionId = int.MinValue + 1;
         public const int LabelSubscriptionId = int.MinValue + 2;
         public const int UnitSubscriptionId = int.MinValue + 3;
         public const int HelpSubscriptionId = int.MinValue + 4;
         public const int EnumerationListSubscriptionId = int.MinValue + 5;
+
+        /// <summary>
+        /// The client references of the subscriptions the control's observer holds (AddObserver
+        /// may take out what the control has no use for): the value, its name (label), the
+        /// parameter tag (help), the number (unit) and the enumeration values.
+        /// </summary>
+        protected static class Id
+        {
+            public const int Value = ValueSubscriptionId;
+            public const int Name = LabelSubscriptionId;
+            public const int ParameterTag = HelpSubscriptionId;
+            public const int Number = UnitSubscriptionId;
+            public const int EnumerationValues = EnumerationListSubscriptionId;
+
+            /// <summary>The label and the help of a command (its button's text and tooltip).</summary>
+            public const int Title = LabelSubscriptionId;
+            public const int Description = HelpSubscriptionId;
+        }
 
         /// <summary>The first client reference of the subscriptions of the data object's attributes (label, unit, help, enumeration list).</summary>
         protected const int NotificationRange = LabelSubscriptionId;

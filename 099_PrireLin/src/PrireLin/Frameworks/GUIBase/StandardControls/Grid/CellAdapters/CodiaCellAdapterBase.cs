@@ -1,4 +1,5 @@
 using System;
+using BrinoLin.Infrastructure.Localization;
 using PrireLin.Components.GUI.Xceed.Grid.CellAdapters;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 
@@ -6,10 +7,30 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters
 {
     /// <summary>
     /// A cell adapter of a Codia grid: its data type adapters take their data below the cell's
-    /// path, and each change of their value refills the cell.
+    /// path, and each change of their value refills the cell. An adapter of a cell outside a
+    /// Codia grid is connected by the control manager (RegisterManageableControl) and
+    /// disconnected with UnregisterManageableControl.
     /// </summary>
-    public abstract class CodiaCellAdapterBase : CellAdapterBase
+    public abstract class CodiaCellAdapterBase : CellAdapterBase, IManagedControlContainer
     {
+        /// <summary>Connects the data type adapters to the GUI's data.</summary>
+        public void Initialize(IControlManager controlManager, IInteractionManager interact, IInformationManager info, IResourceManager resMan)
+        {
+            IDataManager dataManager = controlManager as IDataManager;
+            foreach (DataTypeAdapterBaseBase adapter in DataTypeAdapters)
+            {
+                adapter.Initialize(dataManager, resMan);
+            }
+        }
+
+        public void Release(ReleaseReason reason)
+        {
+            foreach (DataTypeAdapterBaseBase adapter in DataTypeAdapters)
+            {
+                adapter.Release();
+            }
+        }
+
         /// <summary>The data type adapters the cell's content comes from.</summary>
         public abstract DataTypeAdapterBaseBase[] DataTypeAdapters { get; }
 
