@@ -58,6 +58,45 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public IResourceManager ResourceManager { get; set; }
 
+        /// <summary>
+        /// Raised when the window that shows the GUI is asked to close; a handler may keep it
+        /// open, or answer later (DelayedCancelEventArgs).
+        /// </summary>
+        public event DelayedCancelEventHandler Close;
+
+        private bool _closeConfirmed;
+
+        /// <summary>Asks the Close handlers whenever the form is to close.</summary>
+        internal void WatchClosing(Form form)
+        {
+            if (form == null)
+            {
+                return;
+            }
+            form.FormClosing -= OwnerFormClosing;
+            form.FormClosing += OwnerFormClosing;
+        }
+
+        private void OwnerFormClosing(object sender, FormClosingEventArgs e)
+        {
+            DelayedCancelEventHandler handler = Close;
+            if (_closeConfirmed || handler == null)
+            {
+                return;
+            }
+            Form form = (Form)sender;
+            DelayedCancelEventArgs args = new DelayedCancelEventArgs(delegate(bool close)
+            {
+                if (close)
+                {
+                    _closeConfirmed = true;
+                    form.Close();
+                }
+            });
+            handler(this, args);
+            e.Cancel = args.Cancel;
+        }
+
         /// <summary>Raised when the GUI is released (its window closes), before its controls are.</summary>
         public event EventHandler Release;
 
@@ -244,6 +283,24 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         private readonly System.Collections.Hashtable _userAttributes = new System.Collections.Hashtable();
+
+        /// <summary>The name of the GUI's DTM family (the module configuration's "DTM Family"), which names its settings.</summary>
+        public string DtmFamily { get; set; }
+
+        private PrireLin.Infrastructure.PersistentSettings.PersistentSettingsStorageBase _dtmFamilySettings;
+
+        /// <summary>The user's settings of the DTM family (kept in the user's application data, named after DtmFamily).</summary>
+        public PrireLin.Infrastructure.PersistentSettings.PersistentSettingsStorageBase DtmFamilySettings
+        {
+            get
+            {
+                if (_dtmFamilySettings == null)
+                {
+                    _dtmFamilySettings = new PrireLin.Infrastructure.PersistentSettings.PerUserPersistentSettingsStorage(string.IsNullOrEmpty(DtmFamily) ? "DtmFamily" : DtmFamily);
+                }
+                return _dtmFamilySettings;
+            }
+        }
 
         /// <summary>The kind of GUI, as the GUIs' designer code sets it.</summary>
         [Browsable(false)]
@@ -485,6 +542,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 ((StandardControls.Grid.GridElementVisibilityController)control).Connect(this);
             }
+            else if (control is StandardControls.Grid.CellAdapters.CodiaCellAdapterBase)
+            {
+                ((IManagedControlContainer)control).Initialize(this, InteractionManager, this, ResourceManager);
+            }
         }
 
         public void RegisterObserver(Observer observer)
@@ -605,6 +666,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             else if (action == SessionAction.Enter)
             {
                 SetSessionState(_sessionState | SessionState.SessionRunning);
+            }
+            else if (action == SessionAction.ThawSession)
+            {
+                // the session's freeze ends with its reset
+                Rollback();
             }
         }
 
