@@ -31,6 +31,14 @@ namespace PrireLin.Components.GUI.NativeControls
             }
         }
 
+        /// <summary>
+        /// Starts the animation again from its first frame.
+        /// </summary>
+        public void Reset()
+        {
+            Image = _image;
+        }
+
         private void StartFrame()
         {
             if (_image != null && _image.Frames.Count > 1)

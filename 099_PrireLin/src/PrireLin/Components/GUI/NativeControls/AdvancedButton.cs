@@ -24,9 +24,20 @@ namespace PrireLin.Components.GUI.NativeControls
             }
         }
 
+        /// <summary>
+        /// Lets the text wrap onto several lines; off, an auto-sized button fits its text on one line.
+        /// </summary>
+        public bool MultiLine { get; set; } = true;
+
         public override Size GetPreferredSize(Size proposedSize)
         {
-            return AutoSizing.Limit(_autoSizeDirection, Size, base.GetPreferredSize(proposedSize));
+            Size preferred = base.GetPreferredSize(proposedSize);
+            if (!MultiLine)
+            {
+                Size oneLine = TextRenderer.MeasureText(Text, Font, Size.Empty, TextFormatFlags.SingleLine) + Padding.Size + new Size(16, 10);
+                preferred = new Size(System.Math.Max(preferred.Width, oneLine.Width), preferred.Height);
+            }
+            return AutoSizing.Limit(_autoSizeDirection, Size, preferred);
         }
     }
 }

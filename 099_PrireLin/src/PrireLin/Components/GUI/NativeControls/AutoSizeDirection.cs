@@ -46,6 +46,23 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>The height follows the content, growing and shrinking.</summary>
         VerticalShrink = Vertical,
 
-        Vertically = Vertical
+        Vertically = Vertical,
+
+        /// <summary>The same as Vertical.</summary>
+        AutoSizeVertical = Vertical,
+
+        /// <summary>The same as Horizontal.</summary>
+        AutoSizeHorizontal = Horizontal,
+
+        /// <summary>
+        /// Growth directions as bits (the designer combines them: VerticalUp | VerticalDown |
+        /// HorizontalRight); a combination of them is none of the plain values above, so the
+        /// control grows as with BOTH_DIRECTIONS.
+        /// </summary>
+        VerticalUp = 4,
+
+        VerticalDown = 8,
+
+        HorizontalRight = 16
     }
 }

@@ -45,6 +45,12 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>The property is switched on (the same as True).</summary>
         Enabled = True,
         /// <summary>The property is switched off (the same as False).</summary>
-        Disabled = False
+        Disabled = False,
+        /// <summary>The same as True.</summary>
+        Active = True,
+        /// <summary>The same as False.</summary>
+        Inactive = False,
+        /// <summary>No preset (the same as UNDEFINED): the command's own state decides again.</summary>
+        Invalid = UNDEFINED
     }
 }

@@ -138,7 +138,9 @@ namespace PrireLin.Components.GUI.NativeControls
                     {
                         e.Graphics.FillRectangle(brush, bar);
                     }
-                    TextRenderer.DrawText(e.Graphics, _headerCaption.Text, font, textBounds, SystemColors.ActiveCaptionText, flags);
+                    TextFormatFlags barFlags = flags | (_headerCaption.Alignment == HorizontalAlignment.Center ? TextFormatFlags.HorizontalCenter
+                        : _headerCaption.Alignment == HorizontalAlignment.Right ? TextFormatFlags.Right : TextFormatFlags.Left);
+                    TextRenderer.DrawText(e.Graphics, _headerCaption.Text, font, textBounds, SystemColors.ActiveCaptionText, barFlags);
                     if (_collapsed && CollapseType == GroupingSectionCollapseType.HeaderAndAreaWithSeparator)
                     {
                         e.Graphics.DrawLine(SystemPens.ControlDark, 0, bar.Bottom, Width - 1, bar.Bottom);

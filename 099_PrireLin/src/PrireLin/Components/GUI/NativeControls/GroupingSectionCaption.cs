@@ -38,6 +38,19 @@ namespace PrireLin.Components.GUI.NativeControls
             }
         }
 
+        /// <summary>Where the caption stands in a header bar.</summary>
+        public System.Windows.Forms.HorizontalAlignment Alignment
+        {
+            get { return _alignment; }
+            set
+            {
+                _alignment = value;
+                OnChanged();
+            }
+        }
+
+        private System.Windows.Forms.HorizontalAlignment _alignment = System.Windows.Forms.HorizontalAlignment.Left;
+
         private void OnChanged()
         {
             EventHandler handler = Changed;

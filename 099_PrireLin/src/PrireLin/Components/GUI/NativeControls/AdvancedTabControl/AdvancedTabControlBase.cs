@@ -99,6 +99,13 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTabControl
 
         private bool _showCloseButton = true;
 
+        /// <summary>The same as <see cref="ShowCloseButton"/> (the name the diagnosis details use).</summary>
+        public bool ShowTabCloseButtons
+        {
+            get { return _showCloseButton; }
+            set { _showCloseButton = value; }
+        }
+
         /// <summary>
         /// Shows a button at the end of the strip that lists the pages to select.
         /// </summary>

@@ -38,6 +38,15 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         IconLeftMessageCenter,
 
         /// <summary>The image on the left, the message at the right; laid out as Heading.</summary>
-        IconLeftMessageRight
+        IconLeftMessageRight,
+
+        /// <summary>The same as ImageAndText.</summary>
+        TextAndImage = ImageAndText,
+
+        /// <summary>The message over the area's content, laid out as Heading.</summary>
+        Overlapped,
+
+        /// <summary>An information message, laid out as Heading.</summary>
+        Information
     }
 }
