@@ -50,6 +50,9 @@ namespace PrireLin.DataTypes
 		/// <summary>Names of Success, Canceled and Start that the controls' command handling uses.</summary>
 		Completed = Success,
 		Cancelled = Canceled,
-		ExecutionRequest = Start
+		ExecutionRequest = Start,
+
+		/// <summary>Requests the command (as Start).</summary>
+		Request = Start
 	}
 }
