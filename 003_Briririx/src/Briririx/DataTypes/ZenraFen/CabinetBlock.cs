@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using BrinoLin.Infrastructure.Localization;
+
 namespace Briririx.DataTypes.ZenraFen
 {
 	/// <summary>
@@ -11,9 +14,36 @@ namespace Briririx.DataTypes.ZenraFen
 		public CabinetBlocksDescription.Output Output;
 		public CabinetBlocksDescription.LogicResource Resource;
 
-		public string Name
+		/// <summary>The manager that holds the block (its other blocks take outputs and resources).</summary>
+		internal CabinetBlocksManager Manager;
+
+		public LocalizedString Name
 		{
 			get { return Block.Name; }
+		}
+
+		/// <summary>
+		/// The inputs the block's logic can read; several blocks may read one input.
+		/// </summary>
+		public IList<CabinetBlocksDescription.Input> GetAvailableInputsForLogicBlock()
+		{
+			return Block.Inputs ?? new CabinetBlocksDescription.Input[0];
+		}
+
+		/// <summary>
+		/// The outputs the block's logic can drive that no other block of its manager drives.
+		/// </summary>
+		public IList<CabinetBlocksDescription.Output> GetAvailableOutputsForLogicBlock()
+		{
+			List<CabinetBlocksDescription.Output> outputs = new List<CabinetBlocksDescription.Output>();
+			foreach (CabinetBlocksDescription.Output output in Block.Outputs ?? new CabinetBlocksDescription.Output[0])
+			{
+				if (Manager == null || !Manager.IsOutputUsed(output, this))
+				{
+					outputs.Add(output);
+				}
+			}
+			return outputs;
 		}
 	}
 }

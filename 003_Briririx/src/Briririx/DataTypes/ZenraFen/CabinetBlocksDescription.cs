@@ -1,12 +1,14 @@
+using BrinoLin.Infrastructure.Localization;
+
 namespace Briririx.DataTypes.ZenraFen
 {
 	/// <summary>
 	/// What the IO board's logic blocks are made of: the class of a block, of its input, output and
 	/// logic resource, each part with its id (the board's input, output or controller number) and name
-	/// (a resource text id). The repository holds no catalogue of the blocks; these are the classes
-	/// the callers name.
+	/// (a resource text). The catalogue of the board's blocks, inputs, outputs and resources is in
+	/// CabinetBlocksDescription.Catalogue.cs.
 	/// </summary>
-	public class CabinetBlocksDescription
+	public partial class CabinetBlocksDescription
 	{
 		public enum ELogicBlockClass
 		{
@@ -71,28 +73,31 @@ namespace Briririx.DataTypes.ZenraFen
 		{
 			public EInputClass Class;
 			public int Id;
-			public string Name;
+			public LocalizedString Name;
 		}
 
 		public class Output
 		{
 			public EOutputClass Class;
 			public int Id;
-			public string Name;
+			public LocalizedString Name;
 		}
 
 		public class LogicResource
 		{
 			public ELogicResourceClass Class;
 			public int Id;
-			public string Name;
+			public LocalizedString Name;
 		}
 
 		public class LogicBlock
 		{
 			public ELogicBlockClass Class;
-			public string Name;
+			public LocalizedString Name;
 			public ELogicResourceClass ResourceUsage;
+			/// <summary>The inputs the block can read and the outputs it can drive.</summary>
+			public Input[] Inputs;
+			public Output[] Outputs;
 		}
 	}
 }
