@@ -28,9 +28,9 @@ namespace PrireLin.Components.GUI.Xceed.Grid.CellAdapters
             get { return false; }
         }
 
-        public virtual HorizontalAlignment DefaultHorizontalAlignment
+        public virtual global::Xceed.Grid.HorizontalAlignment DefaultHorizontalAlignment
         {
-            get { return HorizontalAlignment.Left; }
+            get { return global::Xceed.Grid.HorizontalAlignment.Left; }
         }
 
         /// <summary>Puts the adapter's current content into the assigned cell.</summary>
