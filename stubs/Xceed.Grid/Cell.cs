@@ -38,6 +38,8 @@ namespace Xceed.Grid
         /// <summary>The name accessibility tools give the cell.</summary>
         public string AccessibleName { get; set; }
 
+        public string AccessibleDescription { get; set; }
+
         /// <summary>Whether the cell takes what is dropped on it.</summary>
         public bool AllowDrop { get; set; }
 

@@ -72,6 +72,9 @@ namespace Xceed.Grid
         /// <summary>Whether a cell's text wraps over several lines.</summary>
         public bool WordWrap { get; set; }
 
+        /// <summary>The format the values of the column's cells are shown in (as for IFormattable.ToString).</summary>
+        public string FormatSpecifier { get; set; }
+
         /// <summary>How a text too long for its cell is cut.</summary>
         public System.Drawing.StringTrimming Trimming { get; set; }
 

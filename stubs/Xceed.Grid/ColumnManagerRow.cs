@@ -9,6 +9,9 @@ namespace Xceed.Grid
         /// <summary>Whether the columns can be dragged to another place.</summary>
         public bool AllowColumnReorder { get; set; } = true;
 
+        /// <summary>Lets the column titles wrap onto several lines.</summary>
+        public bool WordWrap { get; set; }
+
         /// <summary>Whether the columns can be resized by dragging their edges.</summary>
         public bool AllowColumnResize { get; set; } = true;
 

@@ -34,6 +34,7 @@ namespace Xceed.Grid
                 }
             }
             _grid.DataRowsInternal.Add(row);
+            _grid.OnDataRowsChanged();
             return row;
         }
 
@@ -41,11 +42,13 @@ namespace Xceed.Grid
         public void Remove(DataRow row)
         {
             _grid.DataRowsInternal.Remove(row);
+            _grid.OnDataRowsChanged();
         }
 
         public void Clear()
         {
             _grid.DataRowsInternal.Clear();
+            _grid.OnDataRowsChanged();
         }
 
         public System.Collections.Generic.IEnumerator<DataRow> GetEnumerator()

@@ -250,6 +250,39 @@ namespace Xceed.Grid
 
         public bool AllowCellNavigation { get; set; }
 
+        /// <summary>The colours of the selected rows while the grid has the focus, and while it has not.</summary>
+        public Color SelectionBackColor { get; set; } = SystemColors.Highlight;
+
+        public Color SelectionForeColor { get; set; } = SystemColors.HighlightText;
+
+        public Color InactiveSelectionBackColor { get; set; } = SystemColors.Highlight;
+
+        public Color InactiveSelectionForeColor { get; set; } = SystemColors.HighlightText;
+
+        /// <summary>Shows the selected rows as unselected while the grid has not the focus.</summary>
+        public bool HideSelection { get; set; }
+
+        /// <summary>Which scroll bars the grid may show.</summary>
+        public GridScrollBars ScrollBars { get; set; } = GridScrollBars.Vertical;
+
+        /// <summary>Raised when data rows were added or taken away.</summary>
+        public event EventHandler DataRowsChanged;
+
+        internal void OnDataRowsChanged()
+        {
+            EventHandler handler = DataRowsChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>The data rows in the order they are shown (the stand-in has no detail grids to recurse into).</summary>
+        public IList<DataRow> GetSortedDataRows(bool recursive)
+        {
+            return GetSortedDataRows();
+        }
+
         public SelectionMode SelectionMode { get; set; }
 
         public BorderStyle BorderStyle
@@ -523,10 +556,12 @@ namespace Xceed.Grid
                     TextRenderer.DrawText(g, ((TextRow)row).Text, Font, bounds, SystemColors.GrayText, flags);
                     continue;
                 }
-                bool selected = _selectedRows.Contains(row);
+                bool selected = _selectedRows.Contains(row) && (Focused || !HideSelection);
+                Color selectionBack = Focused ? SelectionBackColor : InactiveSelectionBackColor;
+                Color selectionFore = Focused ? SelectionForeColor : InactiveSelectionForeColor;
                 if (row is ColumnManagerRow || selected)
                 {
-                    using (Brush brush = new SolidBrush(row is ColumnManagerRow ? SystemColors.Control : SystemColors.Highlight))
+                    using (Brush brush = new SolidBrush(row is ColumnManagerRow ? SystemColors.Control : selectionBack))
                     {
                         g.FillRectangle(brush, bounds);
                     }
@@ -579,7 +614,8 @@ namespace Xceed.Grid
                             : alignment == TextFormatFlags.Right ? cellBounds.Right - image.Width : cellBounds.X;
                         g.DrawImage(image, imageX, cellBounds.Y + (cellBounds.Height - image.Height) / 2, image.Width, image.Height);
                     }
-                    TextRenderer.DrawText(g, text, row.Font, cellBounds, selected ? SystemColors.HighlightText : ForeColor, flags | alignment);
+                    Color rowFore = row.ForeColor.IsEmpty ? ForeColor : row.ForeColor;
+                    TextRenderer.DrawText(g, text, row.Font, cellBounds, selected ? selectionFore : rowFore, flags | alignment);
                     x += width;
                 }
                 using (Pen pen = new Pen(GridLineColor))

@@ -6,5 +6,8 @@ namespace Xceed.Grid
     public class Margin
     {
         public Color BackColor { get; set; }
+
+        /// <summary>The width of the margin beside the group's rows.</summary>
+        public int Width { get; set; } = 12;
     }
 }

@@ -11,5 +11,11 @@ namespace Xceed.Grid
             get { return _visible; }
             set { _visible = value; }
         }
+
+        /// <summary>Whether the rows can be resized by dragging their edge in the pane.</summary>
+        public bool AllowRowResize { get; set; } = true;
+
+        /// <summary>Whether the pane marks the row under the mouse.</summary>
+        public bool HotTracking { get; set; }
     }
 }

@@ -17,6 +17,9 @@ namespace Xceed.Grid
 
         public Color BackColor { get; set; }
 
+        /// <summary>The colour of the row's text (empty: the grid's).</summary>
+        public Color ForeColor { get; set; }
+
         private Font _font;
 
         /// <summary>The font of the row's text: its own, else its grid's.</summary>
@@ -60,6 +63,12 @@ namespace Xceed.Grid
 
         /// <summary>The grid (or template list) the row stands in, or null.</summary>
         internal RowList Owner { get; set; }
+
+        /// <summary>The grid the row is in (null while it is in none).</summary>
+        public GridControl GridControl
+        {
+            get { return Owner == null ? null : Owner.Grid; }
+        }
 
         /// <summary>Takes the row out of the list it stands in.</summary>
         public void Remove()

@@ -59,6 +59,12 @@ namespace Xceed.Grid.Viewers
 
         protected virtual string GetTextCore(object value, CellTextFormatInfo formatInfo, GridElement gridElement)
         {
+            Cell cell = gridElement as Cell;
+            string format = cell == null || cell.ParentColumn == null ? null : cell.ParentColumn.FormatSpecifier;
+            if (!string.IsNullOrEmpty(format) && value is System.IFormattable)
+            {
+                return ((System.IFormattable)value).ToString(format, null);
+            }
             return value == null || value is Image ? string.Empty : value.ToString();
         }
 

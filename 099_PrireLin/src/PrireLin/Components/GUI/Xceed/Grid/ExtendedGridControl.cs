@@ -14,6 +14,21 @@ namespace PrireLin.Components.GUI.Xceed.Grid
 
         public global::Xceed.Grid.Column AutoSizeColumn { get; set; }
 
+        /// <summary>Whether the grid can take the focus (and with it a selection); settable.</summary>
+        public new bool CanSelect
+        {
+            get { return base.CanSelect; }
+            set { SetStyle(System.Windows.Forms.ControlStyles.Selectable, value); }
+        }
+
+        /// <summary>The width the vertical scroll bar takes: none while all rows fit (and it is not forced).</summary>
+        public int GetVerticalScrollBarWidth()
+        {
+            return ScrollBars == global::Xceed.Grid.GridScrollBars.ForcedVertical || ContentHeight > ClientSize.Height
+                ? System.Windows.Forms.SystemInformation.VerticalScrollBarWidth
+                : 0;
+        }
+
         public int AutoSizeColumnMinWidth { get; set; }
 
         public ColumnAutoSizeMode AutoSizeColumnMode { get; set; }
