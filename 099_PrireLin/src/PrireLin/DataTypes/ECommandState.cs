@@ -55,6 +55,9 @@ namespace PrireLin.DataTypes
 		Completed = Success,
 		Cancelled = Canceled,
 		ExecutionRequest = Start,
-		ExecuteRequest = Start
+		ExecuteRequest = Start,
+
+		/// <summary>Requests the command (as Start).</summary>
+		Request = Start
 	}
 }
