@@ -20,7 +20,7 @@ namespace Briririx.Alvatec.DeviceModel
     /// </summary>
     [RequiredService("AlvatecCommService", typeof(IAlvatecCommServer))]
     [ProvidedService(typeof(IPrintServer), typeof(IPrintClient))]
-    public class OfflinePrintPort : OfflinePrintPortBase
+    public partial class OfflinePrintPort : OfflinePrintPortBase
     {
         public OfflinePrintPort()
             : base(new AlvatecOfflineSession())
