@@ -34,5 +34,17 @@ namespace Suite.Tests.ZenraFen
                 Assert.True(dtm.ReleaseDtm());
             }
         }
+
+        [Fact]
+        public void TheDtmIdentifiesItsDeviceTypeForFfH1Only()
+        {
+            IDtmInformation2 dtm = new global::Briririx.ZenraFen.Dtm.ZenraFen();
+            System.Xml.XmlDocument identification = new System.Xml.XmlDocument();
+            identification.LoadXml(dtm.GetDeviceIdentificationInformation("", "036d1691-387b-11d4-86e1-00e0987270b9"));
+            System.Xml.XmlElement device = (System.Xml.XmlElement)identification.DocumentElement.FirstChild;
+            Assert.Equal("502B46", device.GetAttribute("manufacturerId"));
+            Assert.Equal("0005", device.GetAttribute("deviceType"));
+            Assert.Equal(string.Empty, dtm.GetDeviceIdentificationInformation("", "00000000-0000-0000-0000-000000000000"));
+        }
     }
 }
