@@ -72,5 +72,11 @@ namespace PrireLin.DataTypes
         /// PFService) that may unlink a licence from its device.
         /// </summary>
         AdvancedMaintenance = PFService,
+        /// <summary>
+        /// The names the AlvatecPort online GUI gives the users it shows the write lock and mode
+        /// warnings to: the operator (the plain user, Simple) and the maintenance supervisor (Full).
+        /// </summary>
+        Operator = Simple,
+        MaintenanceSupervisor = Full,
     }
 }
