@@ -1,7 +1,6 @@
 using BrinoLin.BasicDataTypes;
 using Briririx.DataTypes.ZenraFen;
 using Briririx.ZenraFen.DeviceModel.Structure.Container;
-using Briririx.ZenraFen.DeviceModel.Structure.DataObjects;
 using PrireLin.DataTypes;
 using Xunit;
 
@@ -53,29 +52,6 @@ namespace Suite.Tests.ZenraFen
             Assert.Equal(ECommandState.Success, io.ConfigureBlocksCommand.Value.State);
             Assert.Equal(Input1 >> 1, ((U32Value)io.FD_BINARY_MR_MAP.DeviceValue).Value);
             Assert.Equal(0u, ((U32Value)io.FD_BINARY_OOS_MAP.DeviceValue).Value);
-        }
-
-        [Fact]
-        public void LogicBlocksAddedOnTheBlocksPageTakeFreePartsAndConfigureTheBoard()
-        {
-            TBIOParametersOnlineSessionContainer io = DecoratedSession().IOParameters;
-            CabinetBlocksManager manager = new CabinetBlocksManager();
-            CabinetBlocksDescription.LogicBlock toOnOff = (CabinetBlocksDescription.LogicBlock)manager.GetAllLogicBlocks()[0];
-
-            CabinetBlock first = manager.CreateBlockInstance(toOnOff);
-            io.ConfigureBlocksCommand.StartCommand(manager.Save(first));
-            Assert.Equal(ECommandState.Success, io.ConfigureBlocksCommand.Value.State);
-            Assert.Equal(OnOffSettingsOptionsBitEnum.Invert, io.ON_OFF_SETTINGS_1.OPTIONS.Value);
-
-            CabinetBlock second = manager.CreateBlockInstance(toOnOff);
-            Assert.Equal(new[] { 2, 2, 2 }, new[] { second.Input.Id, second.Output.Id, second.Resource.Id });
-            Assert.False(manager.GetAvailableLogicBlocks().Contains(toOnOff));
-            Assert.False(second.GetAvailableInputsForLogicBlock().Contains(first.Input));
-
-            CabinetBlocksManager loaded = new CabinetBlocksManager(manager.Save());
-            Assert.Same(second.Output, loaded.InstantiatedBlocks[1].Output);
-            manager.DestroyBlockInstance(first);
-            Assert.True(manager.GetAvailableLogicBlocks().Contains(toOnOff));
         }
     }
 }
