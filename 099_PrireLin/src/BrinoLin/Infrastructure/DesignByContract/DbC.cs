@@ -318,6 +318,15 @@ namespace BrinoLin.Infrastructure.DesignByContract
 		///<exception cref="AssertionException">
 		/// Is thrown if assertion is false and <code>useAssertions=false</code>.
 		///</exception>
+		/// <summary>
+		/// The assertion without a message of its own (the failure says only that it failed).
+		/// </summary>
+		[AssertionMethod]
+		public static void Assert([NotNull] this object o, [AssertionCondition(AssertionConditionType.IS_TRUE)]bool assertion)
+		{
+			Assert(o, assertion, "Assertion failed");
+		}
+
 		[AssertionMethod]
 		public static void Assert([NotNull] this object o, [AssertionCondition(AssertionConditionType.IS_TRUE)]bool assertion, [NotNull]object message, Exception inner = null)
 		{
