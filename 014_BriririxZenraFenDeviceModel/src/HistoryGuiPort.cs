@@ -25,9 +25,9 @@ using PrireLin.Services.ProtocolSpecific.FF;
 
 namespace Briririx.ZenraFen.DeviceModel
 {
-	[ProvidedService(typeof(ExtendedBaseSubscriptionService.IExtendedBaseSubscriptionServer), typeof(ExtendedBaseSubscriptionService.IExtendedBaseSubscriptionClient))]
-	[ProvidedService(typeof(DataAccessService.IDataAccessServer), typeof(DataAccessService.IDataAccessClient))]
-	[RequiredService("DataSync", typeof(DataSynchronizationService.IDataSynchronizationServer))]
+	[ProvidedService(typeof(IExtendedBaseSubscriptionServer), typeof(IExtendedBaseSubscriptionClient))]
+	[ProvidedService(typeof(IDataAccessServer), typeof(IDataAccessClient))]
+	[RequiredService("DataSync", typeof(IDataSynchronizationServer))]
 	public class HistoryGuiPort : DataAccessServerOnlinePortBase
 	{
 		private IExplicitDataObjectCommunicationServer _admEthernetMainPortCommunicationServer;

@@ -9,6 +9,7 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using PrireLin.Frameworks.DataObjects.Framework;
+using DataAccessServiceProvider = PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure
 {

@@ -29,6 +29,7 @@ using Briririx.DataTypes.Snapshot;
 using Briririx.ZenraFen.DeviceModel.Structure.Algorithm;
 using Briririx.ZenraFen.DeviceModel.Structure.Container;
 using Briririx.ZenraFen.DeviceModel.Structure.Container.UIMode;
+using AdmCompatibleConatiner = Briririx.ZenraFen.DeviceModel.Structure.Container.AdmCompatibleConatiner;
 
 namespace Briririx.ZenraFen.DeviceModel.Structure
 {

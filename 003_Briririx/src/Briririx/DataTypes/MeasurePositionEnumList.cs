@@ -14,6 +14,9 @@ namespace Briririx.DataTypes
 
             MultipleRow,
 
+            /// <summary>In front of the coupler (the ZenraFen segment topology's default).</summary>
+            FrontOfCoupler,
+
             /// <summary>No position chosen (the upload leaves the report's own).</summary>
             NotSet = Undefined
         }

@@ -11,6 +11,7 @@ using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser;
 using Briririx.Adm.DeviceModel.Container;
+using DmaSegment = Briririx.Adm.DeviceModel.Container.DmaSegment;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using Briririx.DataTypes.ZenraFen;

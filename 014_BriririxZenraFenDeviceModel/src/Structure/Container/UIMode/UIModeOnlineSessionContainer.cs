@@ -53,7 +53,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container.UIMode
         /// A manual change can result in loss of data.
         /// </summary>
         [FireEventOnEveryWriteAccess]
-        [ConstantEnumerationDefault((int)SegmentEnum.NA)]
+        [ConstantEnumerationDefault((int)SegmentEnum.None)]
         [NoConstraints]
         public GenericNonExtendableEnumerationDataObject<SegmentEnum> SelectedSegment;
 
