@@ -1,11 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Briririx.Adm.Controls.IO;
 using System.Runtime.CompilerServices;
 using Briririx.Adm.Controls;
-using Briririx.Adm.Controls.PickEditors;
-using Briririx.Adm.Controls.SpecialGridFieldEditors;
-using Briririx.Adm.UserMgmtControl;
 using Briririx.DataTypes;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 

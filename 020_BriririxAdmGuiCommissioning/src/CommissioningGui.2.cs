@@ -6,18 +6,12 @@ using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.Localization;
 using Briririx.Adm.Controls.UIModeController;
 using Briririx.Services;
-using Briririx.Services.DataTypeAdapters;
-using Briririx.Utilities.DataPathBrowserProvider;
 using PrireLin.Components.GUI.NativeControls;
-using PrireLin.Components.GUI.NativeControls.AdvancedControls;
-using PrireLin.Frameworks.DataTypeConverters;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
-using PrireLin.Components.GUI.XceedControls;
 using Xceed.Grid;
-using PrireLin.Components.GUI.XceedControls.Xceed;
 
 namespace Briririx.Adm.Gui.Commissioning
 {

@@ -4,9 +4,7 @@ using System;
 using System.Windows.Forms;
 using Briririx.Adm.Controls.Commissioning;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Frameworks.GUIBase.HelperControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
-using PrireLin.Frameworks.GUIBase.StandardControls.OsciView;
 using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
 using PrireLin.DataTypes;
 #endregion

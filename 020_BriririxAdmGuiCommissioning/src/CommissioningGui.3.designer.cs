@@ -1,4 +1,3 @@
-using PrireLin.Frameworks.GUIBase.Definitions;
 using Briririx.Services; 
 
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Drawing;
 
 using PrireLin.Frameworks.GUIBase;
-using PrireLin.Components.GUI.ExtendedControls;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 

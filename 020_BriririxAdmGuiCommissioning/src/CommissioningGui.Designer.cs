@@ -5,15 +5,12 @@ namespace Briririx.Adm.Gui.Commissioning
     using PrireLin.Frameworks.GUIBase.BaseControls;
     using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
     using PrireLin.Components.GUI.NativeControls;
-    using PrireLin.Components.GUI.NativeControls.ContainerParameter;
     using System;
     using System.Drawing;
     using System.Resources;
     using System.Windows.Forms;
     using PrireLin.Components.GUI.Xceed.Grid;
     using Xceed.Grid;
-    using PrireLin.Components.GUI.Xceed.Net2;
-using PrireLin.Components.GUI.NativeControls.Classic;
     
     public partial class CommissioningGui : BaseForm
     {

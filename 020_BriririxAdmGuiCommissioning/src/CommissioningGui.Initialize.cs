@@ -2,30 +2,13 @@ using System.Text;
 
 using Xceed.Grid;
 
-using CoDIA.DevApp.Modules.Controls.DataBindersAndAdapters;
 using PrireLin.Components.GUI.Xceed.Grid;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.Controls.DataBindersAndAdapters;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.Mappers;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.Mappers.BindingClasses;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Frameworks.GUIBase.BaseControls.Commands;
-using PrireLin.Frameworks.GUIBase.BaseControls.Printing;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid;
-using PrireLin.Frameworks.GUIBase.Themes;
 
 using Briririx.Adm.Controls;
-using Briririx.Adm.Controls.DataBindersAndAdapters;
-using Briririx.Communication.Profiles;
 using Commissioning = Briririx.Adm.Gui.Commissioning;
-using Adm.CoDeviceDevApp.Editors;
-using Adm.CoDeviceDevApp.Gui.CoDIA;
-using Adm.CoDeviceDevApp.Gui.CoDIA.Wizards;
-using Adm.CoDeviceDevApp.Gui.CoDIA.Wizards.SegmentWizard;
-using Adm.CoDeviceDevApp.Gui.CoDIA.Wizards.SegmentWizard.Themes;
-using Adm.CoDeviceDevApp.Gui.CoDIA.Wizards.WizardBase;
-using Adm.CoDeviceDevApp.Help;
-using Adm.CoDeviceDevApp.Properties;
 
 namespace Briririx.Adm.Gui.Commissioning
 {

@@ -245,12 +245,12 @@ namespace Briririx.Adm.Gui.HistoryExport
 		/// <param name="sender">Sender of the event.</param>
 		/// <param name="e">Event parameter.</param>
 		private void enumRadioGroup1_ValueChanged(object sender, EventArgs e) {
-			// A null selection, or an export type other than Csv or Bin, clears the dialog filter
+			// A null selection, or an export type other than CSV or HIS, clears the dialog filter
 			// so the dialog shows no filter.
 			if (enumRadioGroup1.Value != null) {
-				if ((HistoryExportTypeEnum)enumRadioGroup1.Value == HistoryExportTypeEnum.Csv) {
+				if ((HistoryExportTypeEnum)enumRadioGroup1.Value == HistoryExportTypeEnum.CSV) {
 					this.saveExportFileDialog.Filter = exportCsvFilter;
-				} else if ((HistoryExportTypeEnum)enumRadioGroup1.Value == HistoryExportTypeEnum.Bin) {
+				} else if ((HistoryExportTypeEnum)enumRadioGroup1.Value == HistoryExportTypeEnum.HIS) {
 					this.saveExportFileDialog.Filter = exportHisFilter;
 				} else {
 					this.saveExportFileDialog.Filter = "";

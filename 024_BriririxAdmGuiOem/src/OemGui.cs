@@ -5,12 +5,11 @@ using System.Drawing;
 using System.Collections.Specialized;
 
 using PrireLin.Components.GUI.NativeControls;
+using AdvancedTabControl = PrireLin.Components.GUI.NativeControls.AdvancedTabControl;
 using PrireLin.Components.GUI.Xceed.Grid;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Frameworks.GUIBase.Converters;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
-using PrireLin.Frameworks.GUIBase.ModelTreeItems;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters;
@@ -18,7 +17,6 @@ using Briririx.DataTypes;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Services.Application.DataAccess;
 using Xceed.Grid;
-using Xceed.Grid.DataCards;
 using Briririx.Adm.Controls.DeviceNavigation;
 using Briririx.Adm.Controls.IdentificationArea;
 

@@ -1,31 +1,10 @@
 using System.Drawing;
-using CoDIA.Common.Framework;
-using CoDIA.Common.Framework.Collections;
-using CoDIA.Common.Helper;
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Infrastructure.Serialization;
 using PrireLin;
-using PrireLin.Frameworks.DeviceCommunicationModel;
-using PrireLin.Frameworks.DeviceCommunicationModel.BasicModels;
-using PrireLin.Frameworks.DeviceCommunicationModel.TypeConversion;
-using PrireLin.Frameworks.DeviceCommunicationModel.ValueCalculators;
-using PrireLin.Frameworks.DeviceCommunicationModel.XmlSerialization;
-using PrireLin.Frameworks.DeviceVariables;
-using PrireLin.Frameworks.DeviceVariables.BasicModels;
-using PrireLin.Frameworks.DeviceVariables.XmlSerialization;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Frameworks.GUIBase.BaseControls.DataBindings;
-using PrireLin.Frameworks.GUIBase.Guides;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters;
-using PrireLin.Frameworks.GUIBase.StandardControls.Grid.GridRows;
-using PrireLin.Frameworks.GUIBase.SupportingObjects.DynamicMVPT;
-using PrireLin.Frameworks.GUIBase.SupportingObjects.GuideManagement;
-using PrireLin.Frameworks.GUIBase.VisualBasicHelper;
-using PrireLin.Frameworks.GuiModuleInterfaces.EventHandling;
-using PrireLin.Frameworks.GuiModuleInterfaces.Guides;
-using PrireLin.Frameworks.GuiModuleInterfaces.Navigation;
 
 namespace Briririx.Adm.Gui.Offline
 {

@@ -3,28 +3,19 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Infrastructure.ObjectModel.OperatorSupport;
-using BrinoLin.Infrastructure.UserSupport;
 
-using PrireLin.Infrastructure.Logging;
 
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters;
-using PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellControls;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
-using PrireLin.Frameworks.GUIBase.CustomPanels;
 
 using PrireLin.Components.GUI;
 using PrireLin.Components.GUI.Xceed;
 using PrireLin.Components.GUI.Xceed.Grid;
 using PrireLin.Components.GUI.Xceed.Grid.CellAdapters;
-using PrireLin.Components.GUI.Xceed.Grid.CellControls;
-using PrireLin.Components.GUI.Xceed.Grid.Common;
-using PrireLin.Components.GUI.Xceed.Grid.HeaderFooters;
-using PrireLin.Components.GUI.Xceed.Grid.Rows;
 using PrireLin.Components.GUI.NativeControls;
 
 using Xceed.Grid;

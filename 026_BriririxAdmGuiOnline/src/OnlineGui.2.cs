@@ -6,32 +6,14 @@ using System.Windows.Forms;
 
 using Briririx.Adm.Controls;
 
-using BrinoLin.Infrastructure.Common;
 using BrinoLin.Infrastructure.Localization;
 
 using PrireLin;
 using PrireLin.Components.GUI;
 using PrireLin.Components.GUI.NativeControls;
-using PrireLin.Components.GUI.NativeControls.AdvancedButton;
-using PrireLin.Components.GUI.NativeControls.DateTimeInputControls;
-using PrireLin.Components.GUI.NativeControls.Grids;
-using PrireLin.Components.GUI.NativeControls.MenuSystem;
-using PrireLin.Components.GUI.NativeControls.PropertyDialog;
-using PrireLin.Components.GUI.NativeControls.RunTimeStylers.OperatorArea.DocumentArea;
-using PrireLin.Components.GUI.NativeControls.TaskPane;
-using PrireLin.Components.GUI.ServiceProvider.NativeControls.Helpers.DialogHelper;
-using PrireLin.Components.GUI.StandardServices;
-using PrireLin.Components.GUI.Xceed.Net2.Grid;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Frameworks.GUIBase.ComponentEvents;
-using PrireLin.Frameworks.GUIBase.Controls.FindAndReplaceDialog;
-using PrireLin.Frameworks.GUIBase.Controls.UserManagementDialog;
-using PrireLin.Frameworks.GUIBase.SendToCorpEAM;
-using PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel;
 
-using PrireLin.SRCA;
 
 namespace Briririx.Adm.Gui.Online
 {

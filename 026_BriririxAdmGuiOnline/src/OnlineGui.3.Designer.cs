@@ -1,14 +1,11 @@
 #region Using
 
 
-using PrireLin.Components.GUI.Xceed.Net2;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Components.GUI.NativeControls.AdvancedTabControl;
 using PrireLin.Components.GUI.NativeControls.AdvancedTooltip;
 using PrireLin.Components.GUI.NativeControls.MessageArea;
-using PrireLin.Components.GUI.NativeControls.Messages;
 
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;

@@ -2,8 +2,6 @@ using System.Timers;
 using System.Windows.Forms;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
-using PrireLin.Components.GUI.NativeControls.Net2;
 using Xceed.Grid;
 using Briririx.Adm.Controls;
 

@@ -6,7 +6,6 @@ using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin;
 using Briririx.Adm.Controls.DeviceNavigation;
-using Briririx.Adm.Controls.Clients;
 
 namespace Briririx.Adm.Gui.Online
 {

@@ -2,26 +2,16 @@ using System.Drawing;
 
 using PrireLin;
 using PrireLin.Components.GUI.Xceed.Grid;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
-using PrireLin.Frameworks.GUIBase.StandardControls.ToolBar;
-using PrireLin.Frameworks.GUIBase.StandardControls.TreeView;
-using PrireLin.Frameworks.GUIBase.StandardControls.Tabs;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid;
-using PrireLin.Frameworks.GUIBase.StandardControls.Graph;
-using PrireLin.Frameworks.GUIBase.StandardControls.Widget;
-using PrireLin.Frameworks.GUIBase.StandardControls.Table;
-using PrireLin.Frameworks.GUIBase.StandardControls.Widget.Hyperlink;
-using PrireLin.Frameworks.GUIBase.StandardControls.Widget.Value;
 
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 
 using Briririx.Adm.Controls.DataTypeAdapters;
 
-using MiscFunc;
 
 namespace Briririx.Adm.Gui.Online
 {

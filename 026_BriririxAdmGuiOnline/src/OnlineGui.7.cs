@@ -1,18 +1,7 @@
 using System.Windows.Forms;
 using PrireLin.Components;
-using PrireLin.Components.GUI.Native.Net2.ControlStyler;
-using PrireLin.Components.GUI.NativeControls.Telemetry;
-using PrireLin.Components.Log;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Frameworks.GUIBase.Databinding;
-using PrireLin.Frameworks.GUIBase.Validation;
 using PrireLin.Frameworks.GUIBase.StandardControls;
-using Briririx.Adm.Protocol;
-using Briririx.Adm.Control.DAQTasks;
-using Briririx.Adm.Control.Common;
-using Briririx.Adm.EnumList;
-using Briririx.Adm.Const;
-using Briririx.Adm.Control.SetCOM;
 using BrinoLin.Infrastructure.Localization;
 
 namespace Briririx.Adm.Gui.Online

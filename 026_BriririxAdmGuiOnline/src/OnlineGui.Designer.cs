@@ -12,7 +12,6 @@ namespace Briririx.Adm.Gui.Online {
     using System;
     using Briririx.Adm.Controls;
     using Briririx.Adm.Controls.Monitoring;
-    using Briririx.Adm.Controls.SimpleDeviceSettings;
     using Briririx.Adm.Controls.UIModeController;
     using Briririx.Adm.Controls.Parameterization.Online;
     using Briririx.Adm.Controls.DeviceNavigation;
@@ -24,7 +23,6 @@ namespace Briririx.Adm.Gui.Online {
     using PrireLin.Frameworks.GUIBase.StandardControls.Components;
     using PrireLin.Frameworks.GUIBase.StandardControls.Grid;
     using Briririx.Adm.Controls.NodeEditors;
-    using Briririx.Adm.Controls.SegmentEditors.StandardParametersControl;
     
     
     public partial class OnlineGui : PrireLin.Frameworks.GUIBase.BaseControls.BaseForm {

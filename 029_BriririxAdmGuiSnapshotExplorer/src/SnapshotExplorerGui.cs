@@ -11,13 +11,10 @@ using Briririx.Adm.Controls.Reporting;
 using Briririx.Adm.Controls.SnapshotExplorer;
 using Briririx.DataTypes;
 using Briririx.DataTypes.Snapshot;
-using BrinoLin.Infrastructure.CommunicationFramework;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Infrastructure.Resources;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Components.GUI.NativeControls.XPExplorerBar;
-using PrireLin.Components.GUI.NativeControls.StandardControls;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
@@ -25,9 +22,6 @@ using PrireLin.Frameworks.GUIBase.StandardControls.Components;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using Xceed.Grid;
 using PrireLin.Components.GUI.Xceed;
-using GuiManager = PrireLin.Frameworks.GUIBase.GuiManager;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.Base;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.WaitCursorHandling;
 
 
 
