@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using PrireLin.Frameworks.GUIBase;
+using DataTypeAdapters = PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 
 using Briririx.Adm.Controls;
 using Briririx.Adm.Controls.DeviceNavigation;

@@ -12,6 +12,7 @@ using PrireLin.Components.GUI.NativeControls.AdvancedTooltip;
 using PrireLin.Components.GUI.NativeControls.MessageArea;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
+using static PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel;
 using Boundary = PrireLin.Components.GUI.NativeControls.Boundary;
 namespace Briririx.Adm.Gui.Online
 {

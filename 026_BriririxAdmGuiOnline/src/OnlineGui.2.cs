@@ -13,6 +13,7 @@ using PrireLin.Components.GUI;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
+using static PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel;
 
 
 namespace Briririx.Adm.Gui.Online
