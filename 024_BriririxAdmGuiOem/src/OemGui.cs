@@ -168,21 +168,21 @@ namespace Briririx.Adm.Gui.Oem
 
 			switch (e.DeviceLevel)
 			{
-				case DeviceLevel.OpenProjectSystem:
+				case DeviceLevel.System:
 					panelSystemLevel.Visible = true;
 					panelSystemLevel.DataPathValid = true;
 					break;
-				// Project and personal segments share the same segment panel.
-				case DeviceLevel.OpenProjectSegment:
-				case DeviceLevel.OpenPersonalSegment:
+				// Enabled and disabled segments share the same segment panel.
+				case DeviceLevel.Segment:
+				case DeviceLevel.DisabledSegment:
 					panelSegmentLevel.Visible = true;
 					panelSegmentLevel.DataPathValid = true;
 					break;
-				case DeviceLevel.OpenPersonalConfiguredNode:
+				case DeviceLevel.ConfiguredNode:
 					panelConfiguredNodeLevel.Visible = true;
 					panelConfiguredNodeLevel.DataPathValid = true;
 					break;
-				case DeviceLevel.OpenPersonalUnconfiguredNode:
+				case DeviceLevel.UnconfiguredNode:
 					panelUnconfiguredNodeLevel.Visible = true;
 					panelUnconfiguredNodeLevel.DataPathValid = true;
 					break;

@@ -246,7 +246,7 @@ namespace Briririx.Adm.Gui.Online
 					panelConfiguredNodeLevel.DataPathValid = true;
 				  break;
 				
-				case DeviceLevel.UnconfiguredNodes:
+				case DeviceLevel.UnconfiguredNode:
 					panelUnconfiguredNodeLevel.Visible = true;
 					panelUnconfiguredNodeLevel.DataPathValid = true;
 				  break;
