@@ -530,7 +530,7 @@ namespace Briririx.Adm.Gui.Monitoring
         // 
         this.guiManager.SetManagedByGuiFramework(this.uiModeController, true);
         this.uiModeController.OverlayControl = this.disabledSegmentOverlay;
-        this.uiModeController.SupportedDeviceParts = SupportedDeviceParts.OnlineSegmentOnly;
+        this.uiModeController.SupportedDeviceParts = SupportedDeviceParts.SegmentsOnly;
         this.uiModeController.UIModeDataPath = new PrireLin.Frameworks.GUIBase.DataPath("UIMode");
             this.uiModeController.SegmentChanged += new SegmentChangedEventHandler(this.UiModeController_SegmentChanged);
             // 
@@ -697,7 +697,7 @@ namespace Briririx.Adm.Gui.Monitoring
         // overallQualityStatus
         // 
         this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.overallQualityStatus, true);
-        this.overallQualityStatus.ApplicationLink = OverallQualityStatus.OverallQualityLink.NotSupported;
+        this.overallQualityStatus.ApplicationLink = OverallQualityStatus.OverallQualityLink.None;
         this.overallQualityStatus.AutoSize = true;
         this.overallQualityStatus.DataPathValid = true;
         this.overallQualityStatus.DiagnosticMessages = OverallQualityStatus.VisibleDiagnosticMessages.FixedDeviceMessagesOnly;

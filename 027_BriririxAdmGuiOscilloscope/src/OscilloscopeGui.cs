@@ -134,7 +134,7 @@ namespace Briririx.Adm.Gui.Oscilloscope
           // 
           this.uiModeController.EnsureUnmodifiedSessionOnSwitch = false;
           this.guiManager.SetManagedByGuiFramework(this.uiModeController, true);
-          this.uiModeController.SupportedDeviceParts = Briririx.Adm.Controls.UIModeController.SupportedDeviceParts.NetPartOnly;
+          this.uiModeController.SupportedDeviceParts = Briririx.Adm.Controls.UIModeController.SupportedDeviceParts.SegmentsOnly;
           this.uiModeController.UIModeDataPath = new PrireLin.Frameworks.GUIBase.DataPath("UIMode");
           this.uiModeController.UiModeRequired = false;
           this.uiModeController.OverlayControlVisibilityChanged += new System.EventHandler(this.uiModeController_OverlayControlVisibilityChanged);

@@ -448,7 +448,7 @@ namespace Briririx.Adm.Gui.SlimOnline
             this.messageareaSystemOverviewSystemDiag.AutoSize = true;
             this.messageareaSystemOverviewSystemDiag.AutoSizeDirection = PrireLin.Components.GUI.NativeControls.AutoSizeDirection.Vertical;
             this.messageareaSystemOverviewSystemDiag.DataPathValid = true;
-            this.messageareaSystemOverviewSystemDiag.DeviceLevel = Briririx.Adm.Controls.SegmentDiagnosisArea.DevicePart.WholeDevice;
+            this.messageareaSystemOverviewSystemDiag.DeviceLevel = Briririx.Adm.Controls.SegmentDiagnosisArea.DevicePart.System;
             this.messageareaSystemOverviewSystemDiag.Dock = System.Windows.Forms.DockStyle.Top;
             this.messageareaSystemOverviewSystemDiag.Location = new System.Drawing.Point(16, 23);
             this.guiManager.SetManagedByGuiFramework(this.messageareaSystemOverviewSystemDiag, true);
