@@ -25,7 +25,6 @@ namespace Briririx.Adm.Gui.HistoryExport
 				tagObserver.AddSubscription(segment, new DataPath("Segment[" + segment + "].General.Tag"));
 			}
 			guiManager.DataAccessManager.AddObserver(tagObserver);
-			UpdateStartButtonsState();
 		}
 	}
 }
