@@ -930,23 +930,36 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		/// <summary>
 		/// The sequence is suspended at its yield: waits until it is continued (the thread's
 		/// window messages are handled meanwhile, so that a continuation from them can come), and
-		/// until the continuation has left the co-routine.
+		/// until the continuation has left the co-routine. As a sequence at its yield, it holds
+		/// no lock of the synchronized sequences meanwhile (a synchronized sequence that started
+		/// it on this thread would else keep its continuation, e.g. a timer's, out).
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static void After(SequenceContext context)
 		{
 			InPlaceSequence sequence = getInPlaceSequence(context);
-			if (System.Windows.Forms.Application.MessageLoop)
+			int synchronizedHeld = 0;
+			for (; System.Threading.Monitor.IsEntered(_SynchronizedRoot); synchronizedHeld++)
+				System.Threading.Monitor.Exit(_SynchronizedRoot);
+			try
 			{
-				while (!sequence.Resumed.WaitOne(20))
-					System.Windows.Forms.Application.DoEvents();
+				if (System.Windows.Forms.Application.MessageLoop)
+				{
+					while (!sequence.Resumed.WaitOne(20))
+						System.Windows.Forms.Application.DoEvents();
+				}
+				else
+				{
+					sequence.Resumed.WaitOne();
+				}
+				lock (sequence)
+				{
+				}
 			}
-			else
+			finally
 			{
-				sequence.Resumed.WaitOne();
-			}
-			lock (sequence)
-			{
+				for (; synchronizedHeld > 0; synchronizedHeld--)
+					System.Threading.Monitor.Enter(_SynchronizedRoot);
 			}
 		}
 
@@ -958,7 +971,26 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static void ExitSequence()
 		{
+			ExitSequence(_InPlaceStack.Peek());
+		}
+
+		/// <summary>
+		/// Starts a sequence of the CoRoutine Compiler's half-woven form ([SequenceDefinition]: each
+		/// wait "Yield(); if (WaitForResponse(n)) return; else BreakAfterYield = true;", its end
+		/// "ExecutionState = Finished") that its caller calls as a plain method: it runs in one piece
+		/// on the calling thread, each wait waiting for the answer, and ends (its parent takes its
+		/// result) where it sets Finished.
+		/// </summary>
+		public static void BeginSequenceDefinition(SequenceContext context)
+		{
+			BeginSequenceImplementation(context);
+			context.RunsDefinitionInPlace = true;
+		}
+
+		internal static void ExitSequence(SequenceContext expected)
+		{
 			SequenceContext context = _InPlaceStack.Pop();
+			DbC.Assert(typeof(CoRoutine), ReferenceEquals(context, expected), "ExitSequence of a sequence that is not the last one started on this thread");
 			lock (_InPlaceSequences)
 			{
 				_InPlaceSequences.Remove(context);
