@@ -10,8 +10,8 @@ namespace Briririx.Adm.Gui.Commissioning
       // The mode controller is taken out of the guiManager so the form is driven only by the
       // wizard pages configured below.
       guiManager.UnregisterManageableControl(uiModeController);
-      systemMeasurements.DisplayMode        = Controls.Monitoring.SystemMeasurements.Mode.Stationary_Outdoor_RackMount;
-      segmentMeasurements.DisplayMode       = Controls.Monitoring.SegmentMeasurements.Mode.Stationary_Outdoor_RackMount;
+      systemMeasurements.DisplayMode        = Briririx.Adm.Controls.Monitoring.SystemMeasurements.Mode.Stationary_Outdoor_RackMount;
+      segmentMeasurements.DisplayMode       = Briririx.Adm.Controls.Monitoring.SegmentMeasurements.Mode.Stationary_Outdoor_RackMount;
       // The start page index is also reused as the Restart target on the final page, so both stay
       // in step as long as this line runs first.
       wizardCommissioning.StartPageIndex    = wizardCommissioning.Pages.IndexOf(defaultWizardMainPageMobile);

@@ -11,6 +11,7 @@ namespace Briririx.Dmam.Gui.Online
     using BrinoLin.BasicDataTypes;
     using BrinoLin.Infrastructure.DesignByContract;
     using BrinoLin.Services.Application.DataAccess;
+    using DataAccessService = BrinoLin.Services.Application.DataAccess.DataAccessService;
 	using BrinoLin.Infrastructure.Localization;
 	using PrireLin.Components.GUI.NativeControls;
 	using PrireLin.Components.GUI.NativeControls.AdvancedTabControl;
