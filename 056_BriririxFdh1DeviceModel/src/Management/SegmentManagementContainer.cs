@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -79,7 +80,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
       }
 
       [SequenceFunction(nameof(Sequence_ReadConfiguredSegments))]
-      private void Sequence_ReadConfiguredSegments_Impl(SequenceContext context) {
+      private IEnumerable Sequence_ReadConfiguredSegments_Impl(SequenceContext context) {
          // read NV directory from flash
          DbC.RequireMemberNotNull(this, this._onlineDeviceModel, this._deviceMapping);
          this._onlineDeviceModel.NvManagement.Sequence_ReadDirectory(context.NewChild(), this._explicitCommServer, EStorageType.Flash1, this._deviceMapping);
@@ -159,7 +160,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
       }
 
       [SequenceFunction(nameof(Sequence_DownloadConfiguredSegments))]
-      private void Sequence_DownloadConfiguredSegments_Impl(SequenceContext context, CommandDataObject sender, String argument) {
+      private IEnumerable Sequence_DownloadConfiguredSegments_Impl(SequenceContext context, CommandDataObject sender, String argument) {
          DbC.RequireMemberNotNull(this, this._nvDirectoryFlash);
 
          // set download status to active
@@ -513,7 +514,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
       }
 
       [SequenceFragment(nameof(Sequence_DownloadCustomizedSegmentData))]
-      private void Sequence_DownloadCustomizedSegmentData_Impl(SequenceContext context, string baseSnapshot, UInt32 baseSnapshotRevision) {
+      private IEnumerable Sequence_DownloadCustomizedSegmentData_Impl(SequenceContext context, string baseSnapshot, UInt32 baseSnapshotRevision) {
          DbC.RequireMemberNotNull(this, this._explicitCommServer, this._onlineDeviceModel, this._deviceMapping);
 
          Briririx.DataTypes.Snapshot.DataStore.SnapshotDataStore cfg = Fdh1SnapshotHelper.DeserializeSnapshotStore(baseSnapshot);
@@ -533,7 +534,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
       }
 
       [SequenceFragment(nameof(Sequence_Download_CURRENT_SEGMENT_LIMITS))]
-      private void Sequence_Download_CURRENT_SEGMENT_LIMITS_Impl(SequenceContext context, Briririx.DataTypes.Snapshot.DataStore.SnapshotDataStore baseSnapshot, UInt32 baseSnapshotRevision) {
+      private IEnumerable Sequence_Download_CURRENT_SEGMENT_LIMITS_Impl(SequenceContext context, Briririx.DataTypes.Snapshot.DataStore.SnapshotDataStore baseSnapshot, UInt32 baseSnapshotRevision) {
          Int32 numNodes = baseSnapshot.CommissionedLimits.Fielddevice.Length;
          // The customized segment must carry no nodes, so it always goes out as a single value.
          DbC.Assert(this, (baseSnapshot.Segment.Id != CustomizedSegmentUuid) || (numNodes == 0), "Customized Segment must not have any nodes configured!");

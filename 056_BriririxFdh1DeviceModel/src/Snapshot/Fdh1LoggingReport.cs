@@ -13,6 +13,7 @@ using Briririx.Fdh1.DeviceModel.MeiHelper;
 using Briririx.Services;
 using Briririx.Services.CommonLibrary;
 using Briririx.Services.Snapshot;
+using Briririx.Adm.DeviceModel.Algorithms.Snapshot;
 using Fdh1MeiHelper = Briririx.Fdh1.DeviceModel.MeiHelper.Fdh1GeneralMeiHelper;
 
 namespace Briririx.Fdh1.DeviceModel.Snapshot

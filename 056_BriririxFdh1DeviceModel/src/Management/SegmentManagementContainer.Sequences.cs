@@ -1,0 +1,42 @@
+using System;
+using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Services.Application.Communication;
+using Briririx.DataTypes.Snapshot.DataStore;
+using PrireLin.Frameworks.DataObjects;
+using PrireLin.Services.Application.Communication.DeviceModelCommunicationService;
+using static Briririx.Fdh1.DeviceModel.MeiHelper.Fdh1GeneralMeiHelper;
+
+namespace Briririx.Fdh1.DeviceModel.Management
+{
+    /// <summary>
+    /// The sequences of the segment management that its callers start: each runs its body of the
+    /// input form (the ..._Impl marked SequenceFunction or SequenceFragment), stepped at each wait.
+    /// </summary>
+    public partial class SegmentManagementContainer
+    {
+        public void Sequence_ConnectionIndication(SequenceContext context, Online.Fdh1SystemOnlineDeviceModel onlineDeviceModel, DeviceMapping deviceMapping, IDeviceModelCommunicationServer deviceModelCommunication, ConnectionHandle handle)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, () => Sequence_ConnectionIndication_Impl(context, onlineDeviceModel, deviceMapping, deviceModelCommunication, handle));
+        }
+
+        public void Sequence_ReadConfiguredSegments(SequenceContext context)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_ReadConfiguredSegments_Impl(context));
+        }
+
+        public void Sequence_DownloadConfiguredSegments(SequenceContext context, CommandDataObject sender, String argument)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_DownloadConfiguredSegments_Impl(context, sender, argument));
+        }
+
+        public void Sequence_DownloadCustomizedSegmentData(SequenceContext context, string baseSnapshot, UInt32 baseSnapshotRevision)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_DownloadCustomizedSegmentData_Impl(context, baseSnapshot, baseSnapshotRevision));
+        }
+
+        public void Sequence_Download_CURRENT_SEGMENT_LIMITS(SequenceContext context, SnapshotDataStore baseSnapshot, UInt32 baseSnapshotRevision)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_Download_CURRENT_SEGMENT_LIMITS_Impl(context, baseSnapshot, baseSnapshotRevision));
+        }
+    }
+}
