@@ -54,7 +54,7 @@ namespace Briririx.Fdh1.DeviceModel.Snapshot
             {
                 nav = new Fdh1SnapshotMeiHelper.NodeBasicData();
                 // Each call must advance the reader, otherwise this loop never ends.
-                Fdh1SnapshotMeiHelper.Parse_SNAPSHOT_NODE_BASIC(out nav, reader, deviceMapping, result.Segment.Actual.C_H1_COMMISSIONED);
+                Fdh1SnapshotMeiHelper.Parse_SNAPSHOT_NODE_BASIC(nav, reader, deviceMapping, result.Segment.Actual.C_H1_COMMISSIONED);
                 navStructs.Add(nav);
             }
 
@@ -99,7 +99,7 @@ namespace Briririx.Fdh1.DeviceModel.Snapshot
                 nav = new Fdh1SnapshotMeiHelper.NodeExtData();
                 // The extended record additionally depends on the fieldbus type from the system
                 // data parsed above.
-                Fdh1SnapshotMeiHelper.Parse_SNAPSHOT_NODE_EXT(out nav, reader, deviceMapping, sysData.C_FIELDBUS_TYPE, result.Segment.Actual.C_H1_COMMISSIONED);
+                Fdh1SnapshotMeiHelper.Parse_SNAPSHOT_NODE_EXT((Fdh1SnapshotMeiHelper.NodeExtData)nav, reader, deviceMapping, sysData.C_FIELDBUS_TYPE, result.Segment.Actual.C_H1_COMMISSIONED);
                 navStructs.Add(nav);
             }
 

@@ -376,7 +376,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
 			EndianBinaryWriter writer = null;
 
 			dataStream = new MemoryStream();
-			writer = new EndianBinaryWriter(dataStream, Endianness.Little);
+			writer = new EndianBinaryWriter(dataStream, Endianness.LittleEndian);
 			// Only SnapshotPart2 and SnapshotInclusion sections can be written from a snapshot;
 			// each uses its own serializer in little-endian order.
 			if (sectionType == ESectionType.SnapshotPart2)
