@@ -580,7 +580,7 @@ namespace Briririx.Fdh1.Gui.Online {
             }
             // The general line shows the localized label of the fieldbus type.
             FieldbusTypeEnum fieldbusType = (FieldbusTypeEnum)fieldbusTypeObserver.Value;
-            labelGeneralCommStatus.Text = ResourceManager.GetString(fieldbusType.GetEnumEntryLabel());
+            labelGeneralCommStatus.Text = ResourceManager.GetString(EnumAttributeExtractor.GetEnumEntryLabel(fieldbusType));
 
             // The role is shown only when the internal master is enabled and its primary-mode
             // value is known. FF and PA have their own names for the role; any other bus type
