@@ -387,7 +387,7 @@ namespace Briririx.Services
             public const double PowerSupplyOutputVoltageMaxDefault = 32;
             public const double PowerSupplyOutputCurrentDefault = 1000;
 
-            public const Briririx.DataTypes.CableTypeEnumList.CableTypeEnum CableTypeDefault = Briririx.DataTypes.CableTypeEnumList.CableTypeEnum.Type_A;
+            public const Briririx.DataTypes.CableTypeEnumList.CableTypeEnum CableTypeDefault = Briririx.DataTypes.CableTypeEnumList.CableTypeEnum.TypeA;
             public const double TrunkResistanceMin = 0;
             /// <summary>
             /// 112 bounds trunk resistance, while 1900 bounds trunk length.

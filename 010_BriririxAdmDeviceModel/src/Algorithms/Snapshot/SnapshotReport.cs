@@ -6,7 +6,6 @@ using static BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
 using BrinoLin.BasicDataTypes;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Implementation;
 using Briririx.Adm.DeviceModel.Snapshot;
 using Briririx.Adm.DeviceModel.DataObjects;
 

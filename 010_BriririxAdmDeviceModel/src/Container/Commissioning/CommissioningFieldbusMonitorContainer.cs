@@ -26,7 +26,6 @@ using Briririx.Services.CommonLibrary;
 using Briririx.Services.Application.NodeTagRepositoryService;
 using Briririx.Services.Implementation.Communication.DeviceModelCommunicationService;
 
-using DeviceInformation = PrireLin.Frameworks.DataObjects.Framework.DataObjectParameterEnums.DeviceInformation;
 using Filters = PrireLin.Frameworks.DataObjects.Filters;
 using Briririx.DataTypes;
 #endregion

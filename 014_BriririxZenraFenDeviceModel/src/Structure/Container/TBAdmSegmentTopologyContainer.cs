@@ -190,7 +190,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         [VirtualDeviceParameter]
         [ConstantHelp( "Briririx.Adm.DeviceModel", "TopologyContainer.TrunkCable.Help", "48753544-d434-42b5-9b94-b57e04fbcd0c", "Trunk Cable", "Online Helptext" )]
         [ConstantLabel( "Briririx.Adm.DeviceModel", "TopologyContainer.TrunkCable.Label", "fbe406f1-c6d5-458e-b1e4-449b215e220d", "Trunk Cable", "Online Label" )]
-        [ConstantEnumerationDefault( (int)CableTypeEnumList.CableTypeEnum.UserDefined )]
+        [ConstantEnumerationDefault( (int)CableTypeEnumList.CableTypeEnum.Generic )]
         [DynamicEnumerationEnum( typeof( CableTypeEnumList.CableTypeEnum ) )]
 
         [DAWritable( Initial = false )]
@@ -235,7 +235,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         [ConstantLabel( "Briririx.Adm.DeviceModel", "TopologyContainer.FiBaType.Label", "9edce1dc-eab2-4f4c-8486-b2294b5ed756", "Field Barrier Type", "Online Label" )]
         [ConstantHelp( "Briririx.Adm.DeviceModel", "TopologyContainer.FiBaType.Help", "06345162-8af3-4ae5-a49c-a675bb458877", "Field Barrier Type", "Online Helptext" )]
         [DynamicEnumerationEnum( typeof( FiBaTypeEnumList.FiBaTypeEnum ) )]
-        [ConstantEnumerationDefault( (int)FiBaTypeEnumList.FiBaTypeEnum.StandardFieldBarrier )]
+        [ConstantEnumerationDefault( (int)FiBaTypeEnumList.FiBaTypeEnum.FDXX )]
         [Dependency( typeof( FiBaConvertionRule ), new string[] { "COUPLER_TYPE", "COUPLER_COUNT", "FiBaCount" } )]
         [Dependency( typeof( DAWritableIfTopologyNotIgnoredRule ), new string[] { "IgnoreTopologySettings" } )]
         public EnumerationDataObject FiBaType;

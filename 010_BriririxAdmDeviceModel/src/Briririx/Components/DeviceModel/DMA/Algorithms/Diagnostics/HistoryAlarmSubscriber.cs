@@ -5,7 +5,6 @@ using BrinoLin.Infrastructure.DesignByContract;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects.Framework;
 using static Briririx.Services.CommonLibrary.CommonFunctions;
-using ErrorDialog=Briririx.Services.CommonLibrary.CommonObjects.ErrorDialog;
 using System.ComponentModel;
 using Briririx.Adm.DeviceModel;
 
