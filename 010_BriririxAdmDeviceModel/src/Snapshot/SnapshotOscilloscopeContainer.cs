@@ -309,7 +309,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
 			recordSettings.C_OSZI_TIMEOUT.Timeout.Value = (ushort)40;
 			recordSettings.C_OSZI_TRIGGER_ADDRESS.AllAdresses.Value = false;
 			recordSettings.C_OSZI_TRIGGER_EVENT.ResetToDefault();
-			if (fieldbusType == FieldbusTypeEnum.Fieldbus)
+			if (fieldbusType == FieldbusTypeEnum.FF)
 				recordSettings.C_OSZI_TRIGGER_EVENT.FFPassTokenResponseFromAddress.Value = true;
 			else
 			{

@@ -474,7 +474,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
                 {
                     case STEQuality.NotBaselined:
                     case STEQuality.Unknown:
-                    case STEQuality.NotAvailable:
+                    case STEQuality.NoValue:
                         fielddevice.UNKNOWN_MISSING_NODE.Value = SnapshotQualityEnum.NotBaselined;
                         fielddevice.UNKNOWN_MISSING_NODE.IsNotApplicable = true;
                         break;

@@ -28,6 +28,15 @@ namespace Briririx.DataTypes
 			return _segments.ContainsKey(segmentNr);
 		}
 
+		/// <summary>The number of snapshots of all segments.</summary>
+		public int GetTotalCount()
+		{
+			int count = 0;
+			foreach (List<SnapshotItem> items in _segments.Values)
+				count += items.Count;
+			return count;
+		}
+
 		/// <summary>The snapshots of the segment; empty where it has none.</summary>
 		public SnapshotItem[] GetSnapshotsForSegment(int segmentNr)
 		{

@@ -330,7 +330,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Commissioning
 
         public DateTime Date
         {
-            get   { return SnapshotReader.ConvertToDateTimeObject(_relayOutputReport.Date); }
+            get   { return SnapshotReader.ConvertToLocalTime(_relayOutputReport.Date); }
             set   { _relayOutputReport.Date= SnapshotReader.ConvertToIsoDateString(value); }
         }
 
@@ -344,8 +344,8 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Commissioning
         public FieldbusTypeEnum FieldbusType
         {
             // Any fieldbus type other than FOUNDATION Fieldbus reads back as Profibus PA.
-            get   { return _relayOutputReport.SystemData.D_FIELDBUS_TYPE == STEFieldbusType.FOUNDATION_FIELDBUS ? FieldbusTypeEnum.FOUNDATION_Fieldbus : FieldbusTypeEnum.Profibus_PA; }
-            set   { _relayOutputReport.SystemData.D_FIELDBUS_TYPE = value == FieldbusTypeEnum.FOUNDATION_Fieldbus ? STEFieldbusType.FOUNDATION_FIELDBUS : STEFieldbusType.PROFIBUS_PA; }
+            get   { return _relayOutputReport.SystemData.D_FIELDBUS_TYPE == STEFieldbusType.FOUNDATION_FIELDBUS ? FieldbusTypeEnum.FF : FieldbusTypeEnum.PA; }
+            set   { _relayOutputReport.SystemData.D_FIELDBUS_TYPE = value == FieldbusTypeEnum.FF ? STEFieldbusType.FOUNDATION_FIELDBUS : STEFieldbusType.PROFIBUS_PA; }
         }
 
         public bool IsRedundant

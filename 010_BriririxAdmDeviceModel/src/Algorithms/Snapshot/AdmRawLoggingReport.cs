@@ -122,9 +122,9 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 
 			entry.Segment.D_H1_I.Value = (double)segment.D_H1_I;
 			// Current has only warning limits, so the alarm qualities stay Undefined.
-			entry.Segment.D_H1_I.MinAlarmQuality = STEQuality.Undefined;
+			entry.Segment.D_H1_I.MinAlarmQuality = STEQuality.None;
 			entry.Segment.D_H1_I.MinWarningQuality = this.GetWarningQuality(segment.A_H1_I_LOW.Warning);
-			entry.Segment.D_H1_I.MaxAlarmQuality = STEQuality.Undefined;
+			entry.Segment.D_H1_I.MaxAlarmQuality = STEQuality.None;
 			entry.Segment.D_H1_I.MaxWarningQuality = this.GetWarningQuality(segment.A_H1_I_HIGH.Warning);
 
 			entry.Segment.D_H1_DC_UNBALANCE.Value = (double)segment.D_H1_DC_UNBALANCE;
@@ -134,27 +134,27 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 			entry.Segment.D_H1_DC_UNBALANCE.MaxWarningQuality = this.GetWarningQuality(segment.A_H1_UNBALANCE_HIGH.Warning);
 
 			entry.Segment.D_H1_NOISE_LEVEL.Value = (double)segment.D_H1_NOISE_LEVEL;
-			entry.Segment.D_H1_NOISE_LEVEL.MinAlarmQuality = STEQuality.Undefined;
-			entry.Segment.D_H1_NOISE_LEVEL.MinWarningQuality = STEQuality.Undefined;
+			entry.Segment.D_H1_NOISE_LEVEL.MinAlarmQuality = STEQuality.None;
+			entry.Segment.D_H1_NOISE_LEVEL.MinWarningQuality = STEQuality.None;
 			entry.Segment.D_H1_NOISE_LEVEL.MaxAlarmQuality = this.GetAlarmQuality(segment.A_H1_NOISE_HIGH.Alarm);
 			entry.Segment.D_H1_NOISE_LEVEL.MaxWarningQuality = this.GetWarningQuality(segment.A_H1_NOISE_HIGH.Warning);
 
 			// Jitter comes in tenths; a raw 35 becomes 3.5.
 			entry.Segment.D_H1_JITTER_LEVEL.Value = (double)segment.D_H1_JITTER_LEVEL / 10;
-			entry.Segment.D_H1_JITTER_LEVEL.MinAlarmQuality = STEQuality.Undefined;
-			entry.Segment.D_H1_JITTER_LEVEL.MinWarningQuality = STEQuality.Undefined;
+			entry.Segment.D_H1_JITTER_LEVEL.MinAlarmQuality = STEQuality.None;
+			entry.Segment.D_H1_JITTER_LEVEL.MinWarningQuality = STEQuality.None;
 			entry.Segment.D_H1_JITTER_LEVEL.MaxAlarmQuality = this.GetAlarmQuality(segment.A_H1_JITTER_HIGH.Alarm);
 			entry.Segment.D_H1_JITTER_LEVEL.MaxWarningQuality = this.GetWarningQuality(segment.A_H1_JITTER_HIGH.Warning);
 
 			entry.Segment.D_H1_SIGNAL_LEVEL_MIN.Value = (double)segment.D_H1_SIGNAL_LEVEL_MIN;
 			entry.Segment.D_H1_SIGNAL_LEVEL_MIN.MinAlarmQuality = this.GetAlarmQuality(segment.A_H1_LEVEL_LOW.Alarm);
 			entry.Segment.D_H1_SIGNAL_LEVEL_MIN.MinWarningQuality = this.GetWarningQuality(segment.A_H1_LEVEL_LOW.Warning);
-			entry.Segment.D_H1_SIGNAL_LEVEL_MIN.MaxAlarmQuality = STEQuality.Undefined;
-			entry.Segment.D_H1_SIGNAL_LEVEL_MIN.MaxWarningQuality = STEQuality.Undefined;
+			entry.Segment.D_H1_SIGNAL_LEVEL_MIN.MaxAlarmQuality = STEQuality.None;
+			entry.Segment.D_H1_SIGNAL_LEVEL_MIN.MaxWarningQuality = STEQuality.None;
 
 			entry.Segment.D_H1_SIGNAL_LEVEL_MAX.Value = (double)segment.D_H1_SIGNAL_LEVEL_MAX;
-			entry.Segment.D_H1_SIGNAL_LEVEL_MAX.MinAlarmQuality = STEQuality.Undefined;
-			entry.Segment.D_H1_SIGNAL_LEVEL_MAX.MinWarningQuality = STEQuality.Undefined;
+			entry.Segment.D_H1_SIGNAL_LEVEL_MAX.MinAlarmQuality = STEQuality.None;
+			entry.Segment.D_H1_SIGNAL_LEVEL_MAX.MinWarningQuality = STEQuality.None;
 			entry.Segment.D_H1_SIGNAL_LEVEL_MAX.MaxAlarmQuality = this.GetAlarmQuality(segment.A_H1_LEVEL_HIGH.Alarm);
 			entry.Segment.D_H1_SIGNAL_LEVEL_MAX.MaxWarningQuality = this.GetWarningQuality(segment.A_H1_LEVEL_HIGH.Warning);
 
@@ -220,13 +220,13 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 				// Coupler error merges warning and alarm into one quality, the worse of the two.
 				fieldDeviceValue.A_NODE_COUPLER_ERROR = SnapshotAnalysis.GetWorseQuality(warning, alarm);
 				
-				fieldDeviceValue.D_NODE_NOISE_LEVEL.MinAlarmQuality = STEQuality.Undefined;
-				fieldDeviceValue.D_NODE_NOISE_LEVEL.MinWarningQuality = STEQuality.Undefined;
+				fieldDeviceValue.D_NODE_NOISE_LEVEL.MinAlarmQuality = STEQuality.None;
+				fieldDeviceValue.D_NODE_NOISE_LEVEL.MinWarningQuality = STEQuality.None;
 				fieldDeviceValue.D_NODE_NOISE_LEVEL.MaxAlarmQuality = this.GetAlarmQuality(newDevice.A_NODE_NOISE_HIGH.Alarm);
 				fieldDeviceValue.D_NODE_NOISE_LEVEL.MaxWarningQuality = this.GetWarningQuality(newDevice.A_NODE_NOISE_HIGH.Warning);
 
-				fieldDeviceValue.D_NODE_JITTER_LEVEL.MinAlarmQuality = STEQuality.Undefined;
-				fieldDeviceValue.D_NODE_JITTER_LEVEL.MinWarningQuality = STEQuality.Undefined;
+				fieldDeviceValue.D_NODE_JITTER_LEVEL.MinAlarmQuality = STEQuality.None;
+				fieldDeviceValue.D_NODE_JITTER_LEVEL.MinWarningQuality = STEQuality.None;
 				fieldDeviceValue.D_NODE_JITTER_LEVEL.MaxAlarmQuality = this.GetAlarmQuality(newDevice.A_NODE_JITTER_HIGH.Alarm);
 				fieldDeviceValue.D_NODE_JITTER_LEVEL.MaxWarningQuality = this.GetWarningQuality(newDevice.A_NODE_JITTER_HIGH.Warning);
 
@@ -241,7 +241,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 
 		/// <summary>
 		/// Baseline reports delegate to the shared analyser with its first flag set; otherwise an
-		/// active flag gives Bad_Alarm and an inactive one Good_Normal.
+		/// active flag gives OutOfSpec and an inactive one Good.
 		/// </summary>
 		private STEQuality GetAlarmQuality(bool active)
 		{
@@ -253,17 +253,17 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 			{
 				if (active)
 				{
-					return STEQuality.Bad_Alarm;
+					return STEQuality.OutOfSpec;
 				}
 				else
 				{
-					return STEQuality.Good_Normal;
+					return STEQuality.Good;
 				}
 			}
 		}
 
 		/// <summary>
-		/// Same split as for alarms, but an active warning gives Uncertain_Warning.
+		/// Same split as for alarms, but an active warning gives MaintenanceRequired.
 		/// </summary>
 		private STEQuality GetWarningQuality(bool active)
 		{
@@ -275,11 +275,11 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 			{
 				if (active)
 				{
-					return STEQuality.Uncertain_Warning;
+					return STEQuality.MaintenanceRequired;
 				}
 				else
 				{
-					return STEQuality.Good_Normal;
+					return STEQuality.Good;
 				}
 			}
 		}

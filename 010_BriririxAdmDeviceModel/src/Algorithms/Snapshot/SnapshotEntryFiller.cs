@@ -639,9 +639,9 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
                         CheckDeviceParameter(configuredNode.General.STATUS);
                         fieldDeviceValue.D_NODE_STATUS = ((U16Value)configuredNode.General.STATUS.RecordDeviceValue).Value;
 
-                        // FF counters are read only on an FF800_H1 bus; elsewhere the defaults are
+                        // FF counters are read only on an FF bus; elsewhere the defaults are
                         // stored so the fields are never left unset.
-                        if (system.Management.C_FIELDBUS_TYPE.Value == FieldbusTypeEnum.FF800_H1)
+                        if (system.Management.C_FIELDBUS_TYPE.Value == FieldbusTypeEnum.FF)
                         {
                             CheckDeviceParameter(configuredNode.General.FF_TOKEN_MISSES);
                             fieldDeviceValue.D_NODE_FF_TOKEN_MISSES = configuredNode.General.FF_TOKEN_MISSES.Value;
@@ -770,7 +770,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
                         CheckDeviceParameter(unconfiguredNode.General.STATUS);
                         fieldDeviceValue.D_NODE_STATUS = ((U16Value)unconfiguredNode.General.STATUS.RecordDeviceValue).Value;
 
-                        if (system.Management.C_FIELDBUS_TYPE.Value == FieldbusTypeEnum.FF800_H1)
+                        if (system.Management.C_FIELDBUS_TYPE.Value == FieldbusTypeEnum.FF)
                         {
                             CheckDeviceParameter(unconfiguredNode.General.FF_TOKEN_MISSES);
                             fieldDeviceValue.D_NODE_FF_TOKEN_MISSES = unconfiguredNode.General.FF_TOKEN_MISSES.Value;
@@ -1326,12 +1326,12 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 
         /// <summary>
         /// Start values for the counters whose deltas over the snapshot window are derived later.
-        /// On a bus other than FF800_H1 the FF counters hold their defaults, so their start and end
+        /// On a bus other than FF the FF counters hold their defaults, so their start and end
         /// values are equal.
         /// </summary>
         void GetFrameCounterStartValues(SystemOnlineDeviceModelBase system, SegmentOnlineDeviceModelContainer segment)
         {
-            if (system.Management.C_FIELDBUS_TYPE.Value == FieldbusTypeEnum.FF800_H1)
+            if (system.Management.C_FIELDBUS_TYPE.Value == FieldbusTypeEnum.FF)
             {
                 CheckDeviceParameter(segment.FFStatistics.D_H1_FF_PN_B01);
                 _snapshot.Segment.D_H1_FF_PN_B01_Start = segment.FFStatistics.D_H1_FF_PN_B01.Value;
@@ -1372,7 +1372,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
         /// </summary>
         void GetFrameCounterEndValues(SystemOnlineDeviceModelBase system, SegmentOnlineDeviceModelContainer segment)
         {
-            if (system.Management.C_FIELDBUS_TYPE.Value == FieldbusTypeEnum.FF800_H1)
+            if (system.Management.C_FIELDBUS_TYPE.Value == FieldbusTypeEnum.FF)
             {
                 CheckDeviceParameter(segment.FFStatistics.D_H1_FF_PN_B01);
                 _snapshot.Segment.D_H1_FF_PN_B01_End = segment.FFStatistics.D_H1_FF_PN_B01.Value;

@@ -751,9 +751,9 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       entry = list[0];
       values = new EnumerationListValue(list);
 
-      // Host interfaces are queried only for the NI fieldbus type. For any other type, the monitor
+      // Host interfaces are queried only for the FF fieldbus type (NI-FBUS). For any other type, the monitor
       // check is skipped too and only the default entry is offered.
-      if (_commissioningSession.Management.C_FIELDBUS_TYPE.Value != FieldbusTypeEnum.NI) goto SetTaggingSources;
+      if (_commissioningSession.Management.C_FIELDBUS_TYPE.Value != FieldbusTypeEnum.FF) goto SetTaggingSources;
       _commissioningSession.Commissioning.NodeTagRepository.Sequence_SegmentGetHostInterfaces(context.NewChild());
       context.Yield(); 
       if (context.WaitForResponse(1)) {

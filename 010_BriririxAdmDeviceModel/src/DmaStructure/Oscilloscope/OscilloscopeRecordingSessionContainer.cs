@@ -1295,7 +1295,7 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.Oscilloscope
 						using (EndianBinaryReader additionalDataReader = new EndianBinaryReader(additionalDataStream, Endianness.LittleEndian))
 						{
 							// For fieldbus devices: the time of oscilloscope data rendition according to the fieldbus clock
-							if (_currentRecordData.FieldbusType == FieldbusTypeEnum.Ff)
+							if (_currentRecordData.FieldbusType == FieldbusTypeEnum.FF)
 							{
 								DateTime recordingDate = CommonFunctions.ConvertFromFFBusTime(additionalDataReader.ReadBytes(18));
 								// MinValue marks a time that could not be converted, and in that

@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 
 namespace Briririx.DataTypes.RelayOutputReport
 {
@@ -7,8 +8,33 @@ namespace Briririx.DataTypes.RelayOutputReport
 	/// snapshot store's relay output container under its Id (a GUID string).
 	/// </summary>
 	[Serializable]
+	[XmlType(Namespace = RelayOutputContainer.XmlNamespace)]
 	public class ROReport
 	{
+		public ROReportSystemData SystemData;
+
+		public ROReportSegmentData SegmentData;
+
+		[XmlAttribute]
 		public string Id;
+
+		/// <summary>When the report was made (ISO 8601, UTC).</summary>
+		[XmlAttribute]
+		public string Date;
+
+		[XmlAttribute]
+		public uint ReportRevision;
+
+		[XmlAttribute]
+		public STEDeviceType DeviceType;
+
+		[XmlAttribute]
+		public string SerialNumber;
+
+		[XmlAttribute]
+		public string SoftwareRevision;
+
+		[XmlAttribute]
+		public string DtmRevision;
 	}
 }

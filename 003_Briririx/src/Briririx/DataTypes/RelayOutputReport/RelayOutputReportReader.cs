@@ -1,4 +1,8 @@
+using System.Globalization;
+using System.IO;
+using System.Xml.Serialization;
 using BrinoLin.Infrastructure.Localization;
+using PrireLin.Infrastructure.Helper;
 
 namespace Briririx.DataTypes.RelayOutputReport
 {
@@ -12,6 +16,17 @@ namespace Briririx.DataTypes.RelayOutputReport
 		public RelayOutputReportReader(ROReport report, IResourceManager resourceManager)
 		{
 			Report = report;
+		}
+
+		/// <summary>The relay output reports as an XML document's text.</summary>
+		public static string Serialize(RelayOutputContainer container)
+		{
+			XmlSerializer serializer = PrecompiledXmlSerializer.CreateSerializer(typeof(RelayOutputContainer));
+			using (StringWriter writer = new StringWriter(CultureInfo.InvariantCulture))
+			{
+				serializer.Serialize(writer, container);
+				return writer.ToString();
+			}
 		}
 	}
 }

@@ -8,6 +8,9 @@ namespace Briririx.DataTypes.Snapshot
 	[XmlType(Namespace = DMALoggingRoot.XmlNamespace)]
 	public class CTBooleanValues
 	{
+		[XmlElement("Value")]
+		public CTBooleanValue[] Value;
+
 		[XmlAttribute]
 		public bool Min;
 

@@ -33,6 +33,51 @@ namespace Briririx.DataTypes.Snapshot
 		[XmlAttribute]
 		public byte Address;
 
+		[XmlAttribute]
+		public string Tag;
+
+		[XmlAttribute]
+		public string DeviceID;
+
+		[XmlAttribute]
+		public byte DeviceRev;
+
+		[XmlAttribute]
+		public bool Configured;
+
+		[XmlAttribute]
+		public bool Unstable;
+
+		[XmlAttribute]
+		public bool Missing;
+
+		[XmlAttribute]
+		public bool IsLAS;
+
+		[XmlAttribute]
+		public bool CouplerErrorApplicable;
+
+		[XmlAttribute]
+		public STEPolarity D_NODE_POLARITY;
+
+		[XmlAttribute]
+		public uint D_NODE_LIVE_LIST_APPEARANCES;
+
+		[XmlAttribute]
+		public uint D_NODE_FF_TOKEN_MISSES;
+
+		[XmlAttribute]
+		public uint D_NODE_FF_PT_FRAMES_BM_HIS_ACT;
+
+		[XmlAttribute]
+		public uint D_NODE_FF_PT_FRAMES_BM_HIS_LAST;
+
+		[XmlAttribute]
+		public uint D_NODE_FF_TOKEN_MISSES_BM_HIS_ACT;
+
+		[XmlAttribute]
+		public uint D_NODE_FF_TOKEN_MISSES_BM_HIS_LAST;
+
 		[XmlAnyAttribute]
 		public XmlAttribute[] AnyAttr;
 	}

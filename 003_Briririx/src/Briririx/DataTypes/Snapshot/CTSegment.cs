@@ -19,6 +19,12 @@ namespace Briririx.DataTypes.Snapshot
 		[XmlArrayItem("Fielddevice")]
 		public List<CTFieldDevice> Nodes = new List<CTFieldDevice>();
 
+		public CTBooleanValues D_H1_COMMUNICATION_ACTIVE;
+
+		public CTBooleanValues D_H1_TRUNKALARM;
+
+		public CTSegmentStatistics Statistics;
+
 		[XmlAnyElement]
 		public XmlElement[] Any;
 
@@ -32,6 +38,41 @@ namespace Briririx.DataTypes.Snapshot
 		/// <summary>The segment's UUID.</summary>
 		[XmlAttribute]
 		public string Id;
+
+		[XmlAttribute]
+		public bool C_H1_ENABLE;
+
+		[XmlAttribute]
+		public bool C_H1_PROFIBUS_ADDRESS_FILTER;
+
+		[XmlAttribute]
+		public int C_H1_MODULE_TYPE_A;
+
+		[XmlAttribute]
+		public int C_H1_MODULE_TYPE_B;
+
+		[XmlAttribute]
+		public int D_H1_MODULE_TYPE_A;
+
+		[XmlAttribute]
+		public int D_H1_MODULE_TYPE_B;
+
+		/// <summary>Segment number, one-based, as a relay output report records it.</summary>
+		[XmlAttribute]
+		public uint Number
+		{
+			get { return _number; }
+			set { _number = value; NumberSpecified = true; }
+		}
+
+		[XmlIgnore]
+		public bool NumberSpecified;
+
+		private uint _number;
+
+		/// <summary>The segment's tag, as a relay output report records it.</summary>
+		[XmlAttribute]
+		public string Tag;
 
 		[XmlAnyAttribute]
 		public XmlAttribute[] AnyAttr;

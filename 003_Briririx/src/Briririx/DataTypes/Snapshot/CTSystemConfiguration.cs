@@ -16,6 +16,21 @@ namespace Briririx.DataTypes.Snapshot
 		[XmlIgnore]
 		public bool C_BOARD_TYPE_enumSpecified;
 
+		[XmlAttribute]
+		public string TAG;
+
+		[XmlAttribute]
+		public uint C_ACTUAL_TIME;
+
+		[XmlAttribute]
+		public BoardTypeEnumList.BoardTypeEnum C_BOARD_TYPE;
+
+		[XmlAttribute]
+		public BoardRedEnumList.BoardRedEnum C_BOARD_RED;
+
+		[XmlAttribute]
+		public string C_TEMP_UNIT;
+
 		[XmlAnyElement]
 		public XmlElement[] Any;
 	}

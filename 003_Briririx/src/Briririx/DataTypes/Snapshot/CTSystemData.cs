@@ -21,6 +21,21 @@ namespace Briririx.DataTypes.Snapshot
 		[XmlElement("QualityValue")]
 		public List<CTQualityValues> QualityValue = new List<CTQualityValues>();
 
+		[XmlAttribute]
+		public BoardTypeEnumList.BoardTypeEnum D_BOARD_TYPE;
+
+		[XmlAttribute]
+		public BoardRedEnumList.BoardRedEnum D_BOARD_RED;
+
+		[XmlAttribute]
+		public FieldbusTypeEnum D_FIELDBUS_TYPE;
+
+		[XmlAttribute]
+		public uint D_LAST_TIME_SYNC;
+
+		[XmlAttribute]
+		public ushort D_ST_REV;
+
 		[XmlAnyElement]
 		public XmlElement[] Any;
 	}

@@ -32,6 +32,9 @@ namespace Briririx.DataTypes.Snapshot
 		/// decoded by 010's SnapshotRawData).
 		/// </summary>
 		Reported,
-		Cached
+		Cached,
+
+		/// <summary>A value that no baseline rates (the field device was not in the baseline).</summary>
+		NotBaselined
 	}
 }

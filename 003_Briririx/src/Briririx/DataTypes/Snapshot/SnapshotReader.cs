@@ -226,6 +226,12 @@ namespace Briririx.DataTypes.Snapshot
 			return XmlConvert.ToDateTime(isoDate, XmlDateTimeSerializationMode.Local);
 		}
 
+		/// <summary>A time as a snapshot keeps it (ISO 8601, UTC).</summary>
+		public static string ConvertToIsoDateString(DateTime time)
+		{
+			return XmlConvert.ToString(time, XmlDateTimeSerializationMode.Utc);
+		}
+
 		#endregion
 	}
 }

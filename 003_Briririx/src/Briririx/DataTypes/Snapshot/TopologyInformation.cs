@@ -25,7 +25,7 @@ namespace Briririx.DataTypes.Snapshot
 		public double TrunkResistance;
 
 		[XmlAttribute]
-		public int TrunkLengthMeters;
+		public double TrunkLengthMeters;
 
 		[XmlAttribute]
 		public int FieldBarrierType;

@@ -22,6 +22,13 @@ namespace PrireLin.Infrastructure.Helper
 			LoadXml(xml);
 		}
 
+		/// <summary>A copy of the document.</summary>
+		public ExtendedXmlDocument(XmlDocument document)
+		{
+			if (document.DocumentElement != null)
+				AppendChild(ImportNode(document.DocumentElement, true));
+		}
+
 		/// <summary>Loads the document from the stream.</summary>
 		public ExtendedXmlDocument(Stream stream)
 		{

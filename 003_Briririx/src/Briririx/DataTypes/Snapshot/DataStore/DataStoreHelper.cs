@@ -34,5 +34,63 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 			limits.AbsMax = absMax;
 			return limits;
 		}
+	
+		/// <summary>
+		/// A numeric sample at its time (seconds after the snapshot's start); a sample whose value
+		/// was not read is rated Unknown.
+		/// </summary>
+		public static void SetNumValue(CTNumericValue target, double value, uint timestamp, bool valid = true)
+		{
+			target.timestamp = timestamp;
+			if (valid)
+			{
+				target.Value = value;
+			}
+			else
+			{
+				target.Quality = STEQuality.Unknown;
+				target.QualitySpecified = true;
+			}
+		}
+
+		/// <summary>
+		/// A measured sample at its time with the device's rating of it (the worst of its limit
+		/// ratings); a sample whose value was not read is rated Unknown.
+		/// </summary>
+		public static void SetNumAndQualityValue(CTNumericValue target, QualityDoubleValue value, uint timestamp, bool valid = true)
+		{
+			target.timestamp = timestamp;
+			target.Value = valid ? value.Value : 0;
+			target.Quality = valid ? value.Quality : STEQuality.Unknown;
+			target.QualitySpecified = true;
+		}
+
+		/// <summary>An alarm's rating at its time; Unknown where it was not read.</summary>
+		public static void SetQualityValue(CTQualityValue target, STEQuality value, uint timestamp, bool valid = true)
+		{
+			target.timestamp = timestamp;
+			target.Value = valid ? value : STEQuality.Unknown;
+		}
+
+		/// <summary>A yes/no sample at its time; rated Unknown where it was not read.</summary>
+		public static void SetBoolValue(CTBooleanValue target, bool value, uint timestamp, bool valid = true)
+		{
+			target.timestamp = timestamp;
+			target.Value = valid && value;
+			if (!valid)
+			{
+				target.Quality = STEQuality.Unknown;
+				target.QualitySpecified = true;
+			}
+		}
+
+		/// <summary>
+		/// The rating of a field device's presence: the worse of its unknown/missing and its
+		/// unstable rating.
+		/// </summary>
+		public static STEQuality ToUnknownUnstableMissingQuality(STEQuality unknownMissingQuality, STEQuality unstableQuality)
+		{
+			return SnapshotAnalysis.GetWorseQuality(unknownMissingQuality, unstableQuality);
+		}
 	}
 }

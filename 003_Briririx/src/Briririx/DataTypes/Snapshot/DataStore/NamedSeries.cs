@@ -24,6 +24,42 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 		}
 
 		/// <summary>Puts the series in place of the one of that name; null removes it.</summary>
+		/// <summary>The named series with count empty samples, replacing one of that name.</summary>
+		internal static CTNumericValues CreateNumeric(List<CTNumericValues> list, string name, int count)
+		{
+			list.RemoveAll(item => item.Name == name);
+			CTNumericValues series = new CTNumericValues();
+			series.Name = name;
+			series.Value = new CTNumericValue[count];
+			for (int i = 0; i < count; i++)
+				series.Value[i] = new CTNumericValue();
+			list.Add(series);
+			return series;
+		}
+
+		/// <summary>The named series with count empty samples, replacing one of that name.</summary>
+		internal static CTQualityValues CreateQuality(List<CTQualityValues> list, string name, int count)
+		{
+			list.RemoveAll(item => item.Name == name);
+			CTQualityValues series = new CTQualityValues();
+			series.Name = name;
+			series.Value = new CTQualityValue[count];
+			for (int i = 0; i < count; i++)
+				series.Value[i] = new CTQualityValue();
+			list.Add(series);
+			return series;
+		}
+
+		/// <summary>A yes/no series with count empty samples.</summary>
+		internal static CTBooleanValues CreateBoolean(int count)
+		{
+			CTBooleanValues series = new CTBooleanValues();
+			series.Value = new CTBooleanValue[count];
+			for (int i = 0; i < count; i++)
+				series.Value[i] = new CTBooleanValue();
+			return series;
+		}
+
 		internal static void Set(List<CTQualityValues> list, string name, CTQualityValues value)
 		{
 			list.RemoveAll(item => item.Name == name);

@@ -27,8 +27,47 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 
 		public CTQualifiedVar D_NODE_SIGNAL_LEVEL
 		{
-			get { return NamedSeries.Get(_qualifiedVars, "D_NODE_SIGNAL_LEVEL"); }
+			get
+			{
+				CTQualifiedVar limits = NamedSeries.Get(_qualifiedVars, "D_NODE_SIGNAL_LEVEL");
+				if (limits == null)
+				{
+					limits = new CTQualifiedVar();
+					NamedSeries.Set(_qualifiedVars, "D_NODE_SIGNAL_LEVEL", limits);
+				}
+				return limits;
+			}
 			set { NamedSeries.Set(_qualifiedVars, "D_NODE_SIGNAL_LEVEL", value); }
+		}
+	
+		/// <summary>The coupler's maintenance-required warning is switched on.</summary>
+		public bool CouplerMREnabled
+		{
+			get { return CouplerError.Item.MaintenanceHiEnabled; }
+			set { CouplerError.Item.MaintenanceHiEnabled = value; }
+		}
+
+		/// <summary>The coupler's out-of-specification alarm is switched on.</summary>
+		public bool CouplerOOSEnabled
+		{
+			get { return CouplerError.Item.OutOfSpecHiEnabled; }
+			set { CouplerError.Item.OutOfSpecHiEnabled = value; }
+		}
+
+		/// <summary>The coupler error's switches, kept as the enabled flags of its limits.</summary>
+		private CTQualifiedVar CouplerError
+		{
+			get
+			{
+				CTQualifiedVar couplerError = NamedSeries.Get(_qualifiedVars, "A_NODE_COUPLER_ERROR");
+				if (couplerError == null)
+				{
+					couplerError = new CTQualifiedVar();
+					couplerError.Item = new CTComplexQualityLimits();
+					NamedSeries.Set(_qualifiedVars, "A_NODE_COUPLER_ERROR", couplerError);
+				}
+				return couplerError;
+			}
 		}
 	}
 }

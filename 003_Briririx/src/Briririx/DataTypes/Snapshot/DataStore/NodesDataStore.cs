@@ -17,5 +17,26 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 		{
 			get { return _segment.Nodes.ConvertAll(device => new FieldDeviceDataStore(device)).ToArray(); }
 		}
+	
+		/// <summary>Replaces the field devices with count empty ones.</summary>
+		public void CreateNodes(int count)
+		{
+			_segment.Nodes.Clear();
+			for (int i = 0; i < count; i++)
+				_segment.Nodes.Add(new CTFieldDevice());
+		}
+
+		/// <summary>Creates every field device's value series, count samples each.</summary>
+		public void CreateDynamicValues(int count)
+		{
+			foreach (FieldDeviceDataStore fieldDevice in Fielddevice)
+				fieldDevice.CreateDynamicValues(count);
+		}
+
+		/// <summary>The field devices that are not missing and were read in at least one sample.</summary>
+		public FieldDeviceDataStore[] ActiveAndPartiallyMeasuredFieldDevices
+		{
+			get { return System.Array.FindAll(Fielddevice, device => device.IsPartiallyMeasured()); }
+		}
 	}
 }

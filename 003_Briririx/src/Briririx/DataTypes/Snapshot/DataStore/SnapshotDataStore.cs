@@ -158,6 +158,31 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 			_report.Device.Capabilities = capabilities;
 		}
 
+		/// <summary>The device's capability flags (AdmCapabilities).</summary>
+		public ulong Capabilities
+		{
+			get { return _report.Device.Capabilities; }
+		}
+
+		/// <summary>The number of samples (snapshot entries) the report holds.</summary>
+		public int SampleCount
+		{
+			get { return _report.SampleCount; }
+			set { _report.SampleCount = value; }
+		}
+
+		/// <summary>
+		/// Whether the report may serve as a baseline: its result has neither warnings nor alarms.
+		/// </summary>
+		public bool IsBaselineCapable
+		{
+			get
+			{
+				STEQuality result = _report.ReportResultSpecified ? _report.ReportResult : STEQuality.None;
+				return result == STEQuality.Good;
+			}
+		}
+
 		public STEQuality ExpertDiagnosisResult
 		{
 			get { return _report.ExpertDiagnosisResult; }

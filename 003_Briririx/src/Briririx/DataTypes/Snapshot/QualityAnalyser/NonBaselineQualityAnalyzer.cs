@@ -23,7 +23,7 @@ namespace Briririx.DataTypes.Snapshot.QualityAnalyser
 		/// Rates the report. With ignoreErrors (a commissioning run) out of specification counts as
 		/// maintenance required.
 		/// </summary>
-		public void Calculate(bool ignoreErrors)
+		public STEQuality Calculate(bool ignoreErrors)
 		{
 			QualityDataStore quality = _store.Quality;
 			STEQuality worst = Rate(_store.System.Data.NumericValue, _store.System.Data.QualityValue, quality.Find, ignoreErrors);
@@ -40,6 +40,7 @@ namespace Briririx.DataTypes.Snapshot.QualityAnalyser
 			CTDMALoggingReport report = _store.SerializableReport;
 			report.ReportResult = worst == STEQuality.None ? STEQuality.Unknown : worst;
 			report.ReportResultSpecified = true;
+			return report.ReportResult;
 		}
 
 		private delegate CTQualifiedVar LimitsOf(string name);
