@@ -108,5 +108,30 @@ namespace Suite.Tests.Framework
             context.Call<string>(Sequence_Ask, "z");
             Assert.Equal("z!", context.ExecutionResult.Result.ResponseParameters[0]);
         }
+
+        // the form of 056's segment management: waits in ifs, a Break where it ends after a dialog
+        [SequenceFunction("AskThenBreak")]
+        private IEnumerable Sequence_AskThenBreak(SequenceContext context, bool atOnce)
+        {
+            Ask(context, "p", atOnce);
+            if (context.WaitForResponse())
+            {
+                _result = (string)context.ExecutionResult.Result.ResponseParameters[0];
+                Ask(context, "q", atOnce);
+                yield return context.Break();
+            }
+            _result += "never";
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ASequenceRunInOnePieceEndsAtItsBreakOnceTheAnswerIsThere(bool atOnce)
+        {
+            SequenceContext context = new SequenceContext(Domain);
+            CoRoutine.ExecuteSequenceFunctionInOnePiece(context, Sequence_AskThenBreak(context, atOnce));
+            Assert.Equal("p", _result);
+            Assert.True(context.IsFinished());
+        }
     }
 }

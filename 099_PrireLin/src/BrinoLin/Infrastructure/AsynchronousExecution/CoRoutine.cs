@@ -1033,9 +1033,25 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			ExecuteSequence(context);
 		}
 
+		/// <summary>
+		/// Runs a sequence body of the input form that yields only where it ends (yield return
+		/// context.Break()), each wait an if (context.WaitForResponse()): in one piece, as
+		/// ExecuteSequenceFunction with an Action body; it ends at its first Break.
+		/// </summary>
+		public static void ExecuteSequenceFunctionInOnePiece(SequenceContext context, IEnumerable steps)
+		{
+			ExecuteSequenceFunction(context, delegate
+			{
+				foreach (object step in steps)
+					if (step == SequenceContext.SequenceBreak)
+						break;
+			});
+		}
+
 		private sealed class SequenceSteps
 		{
 			private readonly IEnumerator _steps;
+			private bool _broken;
 
 			public SequenceSteps(IEnumerator steps)
 			{
@@ -1047,8 +1063,10 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			public void Step(SequenceContext context)
 			{
 				context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
-				while (_steps.MoveNext())
+				// a Break the sequence yielded ends it once its answer is there
+				while (!_broken && _steps.MoveNext())
 				{
+					_broken = _steps.Current == SequenceContext.SequenceBreak;
 					if (context.ExecutionState == SequenceContext.SequenceExecutionState.SuspendedAfterYield)
 						return;
 				}

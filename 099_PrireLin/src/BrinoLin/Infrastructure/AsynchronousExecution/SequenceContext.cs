@@ -610,6 +610,22 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		}
 
 		/// <summary>
+		/// What a sequence body of the input form yields where it ends after the answer to its last
+		/// request (e.g. a dialog it showed): waits for that answer as WaitForResponse does; the
+		/// runner (CoRoutine.ExecuteSequenceFunction) ends the sequence at the value returned.
+		/// </summary>
+		public object Break()
+		{
+			WaitForResponse();
+			return SequenceBreak;
+		}
+
+		/// <summary>
+		/// The value Break returns (the runners stop at it).
+		/// </summary>
+		internal static readonly object SequenceBreak = new object();
+
+		/// <summary>
 		/// Reset the sequnce to be able to re-use it.
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]

@@ -364,12 +364,33 @@ namespace PrireLin.Frameworks.DataObjects
 			}
 		}
 
+		private readonly PrireLin.DataTypes.ContextDictionary _nodeContext = new PrireLin.DataTypes.ContextDictionary();
+
 		/// <summary>
-		/// Sets an entry of the communication context of every data object below the container; null
-		/// removes it.
+		/// The communication context of the node: its parent's entries and those set on it
+		/// (SetContext), as a copy.
+		/// </summary>
+		public virtual IDictionary Context
+		{
+			get
+			{
+				PrireLin.DataTypes.ContextDictionary context = Parent == null ? new PrireLin.DataTypes.ContextDictionary() : new PrireLin.DataTypes.ContextDictionary(Parent.Context);
+				foreach (DictionaryEntry entry in _nodeContext)
+					context[entry.Key] = entry.Value;
+				return context;
+			}
+		}
+
+		/// <summary>
+		/// Sets an entry of the communication context of every data object below the container (and
+		/// of the node's context); null removes it.
 		/// </summary>
 		public void SetContext(string key, object value)
 		{
+			if (value == null)
+				_nodeContext.Remove(key);
+			else
+				_nodeContext[key] = value;
 			foreach (object child in Children())
 			{
 				DataObjectContainerBase container = child as DataObjectContainerBase;

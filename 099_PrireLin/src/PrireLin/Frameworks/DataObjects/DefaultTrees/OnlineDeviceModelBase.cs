@@ -16,7 +16,7 @@ namespace PrireLin.Frameworks.DataObjects.DefaultTrees
 		/// The communication context of the device model as a whole (the entries its open and
 		/// close requests start from).
 		/// </summary>
-		public IDictionary Context
+		public override IDictionary Context
 		{
 			get { return _context; }
 		}

@@ -31,6 +31,11 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// </summary>
 		DataObjectBase NodeStateDataObject { get; }
 
+		/// <summary>
+		/// The communication context of the node (its parent's entries and its own).
+		/// </summary>
+		System.Collections.IDictionary Context { get; }
+
 		void BeginTransaction();
 
 		void EndTransaction();
