@@ -113,8 +113,8 @@ namespace FdtFrame
 
 		/// <summary>
 		/// Creates a DTM by its ProgId below the parent's node: the parent's channel validates the
-		/// child (ValidateAddChild) and, once it accepts, is told of it (OnAddChild); a refused
-		/// child leaves the project again.
+		/// child (ValidateAddChild) before it is placed there and, once it accepts, is told of it
+		/// (OnAddChild); a refused child leaves the project again.
 		/// </summary>
 		public bool AddChild(string parentSystemTag, string progId, string childSystemTag)
 		{
@@ -122,7 +122,8 @@ namespace FdtFrame
 			lock (_nodes)
 				parent = _nodes[parentSystemTag];
 			IDtm child = CreateDtm(progId);
-			if (child == null || !AddNode(childSystemTag, child, parentSystemTag, progId))
+			// the child is in the project, not yet below the parent, while the parent validates it
+			if (child == null || !AddNode(childSystemTag, child, null, progId))
 			{
 				Console.Error.WriteLine("No DTM " + progId + " to add");
 				return false;
@@ -138,6 +139,8 @@ namespace FdtFrame
 				Console.WriteLine(parentSystemTag + ": child " + childSystemTag + (accepted ? " accepted" : " refused"));
 				if (accepted)
 				{
+					lock (_nodes)
+						_parents[childSystemTag] = parentSystemTag;
 					accepted = channel.OnAddChild(childSystemTag);
 					Console.WriteLine(parentSystemTag + ": child " + childSystemTag + (accepted ? " added" : " not added"));
 				}
