@@ -72,5 +72,36 @@ namespace Suite.Tests.BaseModules
                 Assert.True(application.Stop().IsSuccess());
             }
         }
+
+        private sealed class OldNames : IDataReferenceFilter
+        {
+            public string[] Filter(string[] references)
+            {
+                return System.Array.ConvertAll(references, part => part == "Name" ? "Tag" : part);
+            }
+        }
+
+        /// <summary>
+        /// A session that takes its clients' references in a form of its own (014's system sessions,
+        /// set by their GUI ports) resolves the paths through its filter.
+        /// </summary>
+        [Fact]
+        public void ThePortResolvesItsClientsReferencesThroughTheSessionsFilter()
+        {
+            XmlDocument configuration = new XmlDocument();
+            configuration.LoadXml("<DeviceApplication><Module instance='Device' name='Suite.Tests.BaseModules.Device'>"
+                + "<Port alias='Settings' type='SettingsPort' /></Module></DeviceApplication>");
+            using (DeviceApplication application = DeviceApplication.Load(configuration))
+            {
+                Assert.True(application.Start().IsSuccess());
+                SettingsPort port = (SettingsPort)application.GetModule("Device").GetPort("Settings");
+                OfflineSession session = (OfflineSession)port.SessionDataObjectContainer;
+                Assert.Null(port.FindSessionDataObject("Name"));
+                port.SessionManager.SetDataReferenceFilter(new OldNames());
+                Assert.Same(session.Tag, port.FindSessionDataObject("Name"));
+                Assert.Same(session.Address, port.FindSessionDataObject("$.Address"));
+                Assert.True(application.Stop().IsSuccess());
+            }
+        }
     }
 }

@@ -255,5 +255,49 @@ namespace Suite.Tests.DataObjects
             {
             }
         }
+
+        private class Coupler : DataObjectContainerBase
+        {
+            [ConstantU8Min(10), Constraint(typeof(MinMaxConstraint))]
+            public U8DataObject Error;
+
+            [ApplicableForwarder(new[] { "Error" })]
+            public U8DataObject Status;
+        }
+
+        /// <summary>
+        /// 014's coupler status takes its error's applicability (ApplicableForwarder); 010's
+        /// oscilloscope follows its node's state (NodeStateDataObject): its constraints hold while
+        /// those of every data object below the node do, and it tells when that changes.
+        /// </summary>
+        [Fact]
+        public void ApplicabilityIsForwardedAndTheNodeStateFollowsItsDataObjectsConstraints()
+        {
+            Coupler coupler = new Coupler();
+            coupler.Decorate(string.Empty, false, null, false);
+            coupler.Error.IsApplicable = false;
+            Assert.False(coupler.Status.IsApplicable);
+            coupler.Error.IsApplicable = true;
+            Assert.True(coupler.Status.IsApplicable);
+
+            coupler.Error.Value = 20;
+            DataObjectBase state = coupler.Treenode.NodeStateDataObject;
+            Assert.True(state.AreConstraintsSatisfied);
+            List<object> told = new List<object>();
+            state.AddListeningSubscriber(new Subscriber(told));
+            coupler.Error.Value = 5;
+            Assert.False(state.AreConstraintsSatisfied);
+            Assert.Single(told);
+            coupler.Error.Value = 15;
+            Assert.True(state.AreConstraintsSatisfied);
+            Assert.Equal(2, told.Count);
+        }
+
+        private sealed class Subscriber : ISyncSubscriber
+        {
+            private readonly List<object> _told;
+            public Subscriber(List<object> told) { _told = told; }
+            public void ChangedIndication(object sender, IPublishingReasons reason, object argument) { _told.Add(sender); }
+        }
     }
 }
