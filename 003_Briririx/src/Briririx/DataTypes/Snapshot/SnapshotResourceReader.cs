@@ -27,6 +27,25 @@ namespace Briririx.DataTypes.Snapshot
 			_localized = localized;
 		}
 
+		/// <summary>
+		/// The image of a rating: the NAMUR device status icon of its state (both sizes; a rating
+		/// that is none or unknown shows as disabled).
+		/// </summary>
+		public static LocalizedImage GetLocalizedImage(STEQuality result, ImageSize size)
+		{
+			switch (result)
+			{
+				case STEQuality.Good:
+					return new LocalizedImage("Namur.Icons", "DeviceStatus.Ok");
+				case STEQuality.MaintenanceRequired:
+					return new LocalizedImage("Namur.Icons", "DeviceStatus.MaintenanceRequired");
+				case STEQuality.OutOfSpec:
+					return new LocalizedImage("Namur.Icons", "DeviceStatus.OutOfSpecification");
+				default:
+					return new LocalizedImage("Namur.Icons", "DeviceStatus.Disabled");
+			}
+		}
+
 		/// <summary>The name of a rating, to localize.</summary>
 		public static LocalizedString GetResultLocalizedString(STEQuality result)
 		{

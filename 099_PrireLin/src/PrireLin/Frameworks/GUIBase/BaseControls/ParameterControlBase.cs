@@ -46,6 +46,24 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             public const int Description = HelpSubscriptionId;
         }
 
+        /// <summary>
+        /// The control's subscriptions as a control of an event list names them: its value (the
+        /// diagnostic messages) and the caption's label, unit and help, which such a control has
+        /// no use for.
+        /// </summary>
+        protected enum EventParameter
+        {
+            DiagnosticMessages = ValueSubscriptionId
+        }
+
+        /// <summary>The label, unit and help subscriptions under the names a communication view gives them.</summary>
+        protected enum CommunicationParameter
+        {
+            SampleFrequency = LabelSubscriptionId,
+            GsmInterval = UnitSubscriptionId,
+            CurrentImageTimestamp = HelpSubscriptionId
+        }
+
         /// <summary>The first client reference of the subscriptions of the data object's attributes (label, unit, help, enumeration list).</summary>
         protected const int NotificationRange = LabelSubscriptionId;
 
