@@ -54,6 +54,10 @@ namespace PrireLin.DataTypes
 		/// <summary>Names of Success, Canceled and Start that the controls' command handling uses.</summary>
 		Completed = Success,
 		Cancelled = Canceled,
-		ExecutionRequest = Start
+		ExecutionRequest = Start,
+		ExecuteRequest = Start,
+
+		/// <summary>Requests the command (as Start).</summary>
+		Request = Start
 	}
 }
