@@ -11,6 +11,7 @@ using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Components.GUI.NativeControls.AdvancedTooltip;
+using AdvancedTooltip = PrireLin.Components.GUI.NativeControls.AdvancedTooltip;
 using PrireLin.Components.GUI.Xceed;
 using PrireLin.Components.GUI.Xceed.Grid;
 using Xceed.Grid;

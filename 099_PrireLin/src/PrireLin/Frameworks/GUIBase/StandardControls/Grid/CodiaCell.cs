@@ -7,7 +7,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
     /// A cell of a Codia grid row. Its data lies at its row's path followed by its own DataPath,
     /// else by its column's; its CellAdapter fills it from that data.
     /// </summary>
-    public class CodiaCell : ExtendedDataCell, IDataPathProvider
+    public class CodiaCell : ExtendedDataCell, IDataPathProvider, IDataStateProvider
     {
         public DataPath DataPath { get; set; }
 
