@@ -129,6 +129,12 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             foreach (Control control in guiManager.ManagedControls)
             {
                 IManagedControlContainer container = control as IManagedControlContainer;
+                ParameterControlBase parameterControl = control as ParameterControlBase;
+                if (parameterControl != null)
+                {
+                    // a parameter control reads its texts and images with it when initialized as a container
+                    parameterControl.PrepareResourceManager(resourceManager);
+                }
                 if (container != null)
                 {
                     container.Initialize(guiManager, interactionManager, guiManager, resourceManager);

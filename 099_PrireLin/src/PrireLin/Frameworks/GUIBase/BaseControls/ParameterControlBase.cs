@@ -300,6 +300,15 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             return null;
         }
 
+        /// <summary>Gives the control the GUI's resource manager before its container initializes it.</summary>
+        internal void PrepareResourceManager(IResourceManager resman)
+        {
+            if (resourceManager == null && resman != null)
+            {
+                InitializeResourceManager(resman);
+            }
+        }
+
         /// <summary>Loads what the control shows that does not come from the device model.</summary>
         protected virtual void InitializeResourceManager(IResourceManager resman)
         {
