@@ -2030,7 +2030,7 @@ namespace Briririx.Adm.Controls.SnapshotExplorer
             // Parsed from the report's string ID; an ID that is not a Guid throws here.
             row.Tag = new Guid(report.Id);
 
-            DateTime dateTime = Briririx.DataTypes.Snapshot.SnapshotReader.ConvertToDateTimeObject(report.Date);
+            DateTime dateTime = Briririx.DataTypes.Snapshot.SnapshotReader.ConvertToLocalTime(report.Date);
             row.Cells["Date"].Value = dateTime;
 
             row.EndEdit();
