@@ -40,6 +40,18 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>As Standalone: a GUI embedded in a program's own window (e.g. the FDH-1 Manager's).</summary>
         Embedded = Standalone,
 
+        /// <summary>As Standalone: a GUI shown as a form (window) of its own.</summary>
+        Form = Standalone,
+
+        /// <summary>As Default: the GUIs of a DTM the frame opens (its parameterization, its tools).</summary>
+        DTM = Online,
+        DeviceParameterization = Online,
+        Application = Online,
+        HostDependent = Online,
+        Internal = Online,
+        CallByApplicationToolsDll = Online,
+        OfflineUserTool = Online,
+
         /// <summary>As Default: a GUI of the frame with the whole of its functions.</summary>
         FullClient = Online,
 

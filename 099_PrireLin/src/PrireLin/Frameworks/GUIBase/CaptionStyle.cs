@@ -34,6 +34,13 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The same as Static: a fixed text.</summary>
         Fixed = Static,
 
-        FixedText = Static
+        FixedText = Static,
+
+        /// <summary>The names the ADM GUIs give a checkbox's caption from its data object's label (as Dynamic).</summary>
+        Add = Dynamic,
+        AfterCheckbox = Dynamic,
+        CaptionText = Dynamic,
+        Unit = Dynamic,
+        Inspection = Dynamic
     }
 }

@@ -68,6 +68,15 @@ namespace PrireLin.Frameworks.GUIBase
         Deactivated = READ_ONLY,
         /// <summary>The same as READ_ONLY: the parameter state decides as by default.</summary>
         Automatic = READ_ONLY,
+        /// <summary>The same as READ_ONLY: the control stays visible, disabled while not applicable.</summary>
+        Disabled = READ_ONLY,
+        VisibleIfTrue = READ_ONLY,
+        /// <summary>The same as Hidden: the parameter state decides whether the control (its band) shows.</summary>
+        ParameterDependent = Hidden,
+        EraseBand = Hidden,
+        AlwaysHidden = Hidden,
+        /// <summary>The same as ExcludeParameters: the parameter state changes nothing.</summary>
+        None = ExcludeParameters,
         /// <summary>The first parameter state sent decides once whether the control shows; later ones change nothing.</summary>
         CreationVisibilityOnly
     }

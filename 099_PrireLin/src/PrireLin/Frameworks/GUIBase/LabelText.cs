@@ -11,6 +11,9 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The same as Dynamic (the data object's own label).</summary>
         MainText = Dynamic,
 
+        /// <summary>The same as Dynamic (the control's own data object's label).</summary>
+        Own = Dynamic,
+
         /// <summary>The caption's FixedText.</summary>
         Static = 1,
 

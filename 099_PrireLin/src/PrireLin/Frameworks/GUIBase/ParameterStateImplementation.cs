@@ -33,6 +33,13 @@ namespace PrireLin.Frameworks.GUIBase
 
         public bool IgnoreUserCapabilityLock { get; set; }
 
+        /// <summary>The same as IgnoreUserCapabilityLock.</summary>
+        public bool IgnoreUserLock
+        {
+            get { return IgnoreUserCapabilityLock; }
+            set { IgnoreUserCapabilityLock = value; }
+        }
+
         /// <summary>Whether the data object is applicable (the control shows it enabled).</summary>
         public bool IsEnabled { get; set; }
 

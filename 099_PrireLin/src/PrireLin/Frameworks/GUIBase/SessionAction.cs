@@ -41,6 +41,19 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The action may be carried out; nothing is done to the session (as None).</summary>
         Enabled = None,
 
+        /// <summary>Freezes the session (GuiManager.FreezeSession): its values are kept for the steps that follow.</summary>
+        Freeze = ThawSession + 1,
+
+        /// <summary>Starts the action's command (as ExecuteCommand).</summary>
+        Execute = ExecuteCommand,
+        RunImmediately = ExecuteCommand,
+
+        /// <summary>Discards the session's changes (as Cancel).</summary>
+        CancelSession = Cancel,
+
+        /// <summary>Closes the GUI's session (as CloseSession).</summary>
+        Close = CloseSession,
+
         /// <summary>Opens the session the following steps run in (as Enter).</summary>
         Start = Enter,
 

@@ -52,6 +52,9 @@ namespace PrireLin.Frameworks.GUIBase.AggregationClasses
         ArrayTableControl,
 
         /// <summary>A control of a kind of its own (as EditControl).</summary>
-        OtherControl = EditControl
+        OtherControl = EditControl,
+
+        /// <summary>No control of its own (as LABEL).</summary>
+        None = LABEL
     }
 }

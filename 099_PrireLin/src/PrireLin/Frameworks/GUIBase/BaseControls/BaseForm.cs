@@ -126,7 +126,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private void InitializeControls(IResourceManager resourceManager)
         {
             guiManager.OnInitializing();
-            foreach (Control control in guiManager.ManagedControls)
+            foreach (object control in guiManager.ManagedItems)
             {
                 IManagedControlContainer container = control as IManagedControlContainer;
                 ParameterControlBase parameterControl = control as ParameterControlBase;
@@ -167,16 +167,28 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
-        /// <summary>
-        /// Runs when the GUI has been given its resource manager: the place to load its localized
-        /// texts.
-        /// </summary>
+        /// <summary>Adds the identifiers of the GUI's objects an accessibility client can ask for (none of the form's own).</summary>
+        public virtual void GetAccessibleObjects(System.Collections.Specialized.StringCollection objectIdentifiers)
+        {
+        }
+
+        /// <summary>The GUI's object of that identifier, or null if it knows none.</summary>
+        public virtual object GetAccessibleObject(string objectIdentifier)
+        {
+            return null;
+        }
+
         /// <summary>The GUI's Close handlers are asked before its window closes.</summary>
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
             guiManager.WatchClosing(FindForm());
         }
+
+        /// <summary>
+        /// Runs when the GUI has been given its resource manager: the place to load its localized
+        /// texts.
+        /// </summary>
 
         protected virtual void OnResourceManagerProviderInitialization(object sender, EventArgs e)
         {
@@ -191,7 +203,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 {
                     managed.Release(ReleaseReason.Destruction);
                 }
-                foreach (Control control in guiManager.ManagedControls)
+                foreach (object control in guiManager.ManagedItems)
                 {
                     IManagedControlContainer container = control as IManagedControlContainer;
                     if (container != null)

@@ -157,15 +157,41 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             return _managedControls.Contains(control);
         }
 
-        public void SetManagedByGuiFramework(Control control, bool value)
+        /// <summary>
+        /// Marks a control, or a component the GUI initializes as it does its controls (a data
+        /// component or session controller such as a UI mode controller), as managed.
+        /// </summary>
+        public void SetManagedByGuiFramework(object item, bool value)
         {
-            if (value && !_managedControls.Contains(control))
+            Control control = item as Control;
+            if (control == null)
+            {
+                _managedDataComponents.Remove(item);
+                if (value)
+                {
+                    _managedDataComponents.Add(item);
+                }
+            }
+            else if (value && !_managedControls.Contains(control))
             {
                 _managedControls.Add(control);
             }
             else if (!value)
             {
                 _managedControls.Remove(control);
+            }
+        }
+
+        private readonly List<object> _managedDataComponents = new List<object>();
+
+        /// <summary>The managed controls, then the other managed components that are not IManagedComponents.</summary>
+        public IList<object> ManagedItems
+        {
+            get
+            {
+                List<object> items = new List<object>(_managedControls);
+                items.AddRange(_managedDataComponents);
+                return items;
             }
         }
 
@@ -666,6 +692,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             else if (action == SessionAction.Enter)
             {
                 SetSessionState(_sessionState | SessionState.SessionRunning);
+            }
+            else if (action == SessionAction.Freeze)
+            {
+                FreezeSession();
             }
             else if (action == SessionAction.ThawSession)
             {

@@ -221,6 +221,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             ShowFdtMessageBox(caption, text, MessageBoxIcon.None, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, null);
         }
 
+        public void ShowFdtMessageBox(LocalizedString caption, LocalizedString text, DialogClosedEventHandler closed)
+        {
+            ShowFdtMessageBoxSure(caption, text, closed);
+        }
+
         public void ShowFdtMessageBoxSure(LocalizedString caption, LocalizedString text, DialogClosedEventHandler closed)
         {
             ShowFdtMessageBox(caption, text, MessageBoxIcon.None, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, closed);

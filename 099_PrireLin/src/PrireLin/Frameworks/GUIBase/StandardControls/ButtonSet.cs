@@ -29,6 +29,15 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         /// <summary>Yes (the OK button) and No (the Cancel button).</summary>
         YesNo = OkCancel,
 
+        /// <summary>Update (apply) and Cancel.</summary>
+        UpdateCancel = Apply | Cancel,
+
+        /// <summary>The buttons of an editing view: save (apply) and close.</summary>
+        Edit = Apply | Close,
+
+        /// <summary>Finish (OK), Cancel and Help.</summary>
+        FinishCancelHelp = Ok | Cancel | Help,
+
         /// <summary>The buttons of a GUI that saves its changes to the DTM's dataset or restores them (OK, Cancel, Apply).</summary>
         SetButtonActionSaveRestoreDTMCreate = OkCancelApply
     }

@@ -9,11 +9,39 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// </summary>
     public class DataPathPanel : AdvancedPanel, IDataPathProvider, ISupportInitialize
     {
-        public DataPath DataPath { get; set; }
+        private DataPath _dataPath;
+        private bool _dataPathValid;
+        private IDataPathProvider _rootPathProvider;
 
-        public bool DataPathValid { get; set; }
+        public DataPath DataPath
+        {
+            get { return _dataPath; }
+            set { _dataPath = value; OnFullDataPathChanged(); }
+        }
 
-        public IDataPathProvider RootPathProvider { get; set; }
+        public bool DataPathValid
+        {
+            get { return _dataPathValid; }
+            set { _dataPathValid = value; OnFullDataPathChanged(); }
+        }
+
+        public IDataPathProvider RootPathProvider
+        {
+            get { return _rootPathProvider; }
+            set { _rootPathProvider = value; OnFullDataPathChanged(); }
+        }
+
+        /// <summary>Raised when the panel's path, its validity or its root path provider is set (with the full path).</summary>
+        public event DataPathChangedEventHandler FullDataPathChanged;
+
+        private void OnFullDataPathChanged()
+        {
+            DataPathChangedEventHandler handler = FullDataPathChanged;
+            if (handler != null)
+            {
+                handler(this, new DataPathChangedEventArgs(FullDataPath, DataPathValid && FullDataPath != null));
+            }
+        }
 
         [Browsable(false)]
         public DataPath FullDataPath

@@ -52,8 +52,16 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             }
         }
 
+        /// <summary>Raised with ValueChanged: the value shown was updated.</summary>
+        public event EventHandler ValueUpdated;
+
         private void OnValueChanged()
         {
+            EventHandler updated = ValueUpdated;
+            if (updated != null)
+            {
+                updated(this, EventArgs.Empty);
+            }
             EventHandler handler = ValueChanged;
             if (handler != null)
             {

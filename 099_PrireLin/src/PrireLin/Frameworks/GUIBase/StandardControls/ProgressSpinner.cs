@@ -36,6 +36,20 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
         public float SpinnerSpeed { get; set; }
 
+        /// <summary>The spinner of a page-wide wait (32 pixels; else 16).</summary>
+        public bool LargeSpinner
+        {
+            get { return _largeSpinner; }
+            set
+            {
+                _largeSpinner = value;
+                int size = value ? 32 : 16;
+                _wheel.MinimumSize = new System.Drawing.Size(size, size);
+            }
+        }
+
+        private bool _largeSpinner;
+
         public override object Value
         {
             get { return _spinning; }

@@ -98,7 +98,15 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
             Variable = Auto,
 
-            Unknown = Auto
+            Unknown = Auto,
+
+            /// <summary>Further names the GUIs give the kinds (as the kind of the same values).</summary>
+            U8 = Integer,
+            UINT = Integer,
+            Numeric = CoDIANumericType,
+            Text = Auto,
+            BoolArray = Auto,
+            ByteArray = Auto
         }
 
         public const int BitEnumerationListSubscriptionId = int.MinValue + 11;

@@ -36,6 +36,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         /// </summary>
         ParallelCommandExecution,
 
+        /// <summary>As Execute: the command runs and the wizard goes on after it has ended.</summary>
+        Sequential = Execute,
+
         /// <summary>As Execute: the buttons are disabled until the command has ended.</summary>
         DisableUserInput = Execute,
 
