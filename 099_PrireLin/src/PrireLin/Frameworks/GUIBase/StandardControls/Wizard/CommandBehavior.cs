@@ -36,6 +36,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         /// </summary>
         ParallelCommandExecution,
 
+        /// <summary>As Default: nothing particular about the command.</summary>
+        None = Default,
+
         /// <summary>As Execute: the command runs and the wizard goes on after it has ended.</summary>
         Sequential = Execute,
 
