@@ -207,9 +207,9 @@ namespace Briririx.Adm.Controls
         /// <summary>
         /// Default-Ausrichtung der Zelle.
         /// </summary>
-        public override HorizontalAlignment DefaultHorizontalAlignment
+        public override Xceed.Grid.HorizontalAlignment DefaultHorizontalAlignment
         {
-            get { return HorizontalAlignment.Center; }
+            get { return Xceed.Grid.HorizontalAlignment.Center; }
         }
 
         #region Event: dataTypeAdapter_StateChanged

@@ -46,6 +46,28 @@ namespace Xceed.Grid
         /// <summary>Whether the cell can become the current cell.</summary>
         public bool CanBeCurrent { get; set; } = true;
 
+        /// <summary>CanBeCurrent back to its default (true).</summary>
+        public void ResetCanBeCurrent()
+        {
+            CanBeCurrent = true;
+        }
+
+        /// <summary>What shows the cell's value (null: its column's).</summary>
+        public Viewers.CellViewerManager CellViewerManager { get; set; }
+
+        /// <summary>What edits the cell's value (null: its column's).</summary>
+        public Editors.CellEditorManager CellEditorManager { get; set; }
+
+        /// <summary>Paints the cell again (with its grid).</summary>
+        public void Invalidate()
+        {
+            GridControl grid = ParentRow == null ? null : ParentRow.GridControl;
+            if (grid != null)
+            {
+                grid.Invalidate();
+            }
+        }
+
         public HorizontalAlignment HorizontalAlignment { get; set; }
 
         /// <summary>The width of the cell's left border line (-1: the grid's).</summary>
@@ -141,7 +163,17 @@ namespace Xceed.Grid
             {
                 handler(this, e);
             }
+            IsBeingEdited = !e.Cancel;
             return !e.Cancel;
+        }
+
+        /// <summary>Whether the cell is being edited (since EnterEdit, until LeaveEdit).</summary>
+        public bool IsBeingEdited { get; private set; }
+
+        /// <summary>Ends editing the cell; the stand-in's cells take their values at once, so there is nothing to commit.</summary>
+        public void LeaveEdit(bool commit)
+        {
+            IsBeingEdited = false;
         }
 
         internal void RaiseMouse(string kind, System.Windows.Forms.MouseEventArgs e)

@@ -581,7 +581,7 @@ namespace Xceed.Grid
                     else
                     {
                         Cell cell = ((CellRow)row).Cells[column.FieldName];
-                        Viewers.CellViewerManager viewer = column.CellViewerManager ?? DefaultViewer;
+                        Viewers.CellViewerManager viewer = (cell == null ? null : cell.CellViewerManager) ?? column.CellViewerManager ?? DefaultViewer;
                         if (cell != null)
                         {
                             cell.DisplayRectangle = cellBounds;

@@ -22,6 +22,25 @@ namespace PrireLin.Components.GUI.Xceed.Grid
             }
         }
 
+        /// <summary>The colours the cell adapter gives the cell (the cell's own colours).</summary>
+        public System.Drawing.Color CellAdapterBackColor
+        {
+            get { return BackColor; }
+            set { BackColor = value; }
+        }
+
+        public System.Drawing.Color CellAdapterForeColor
+        {
+            get { return ForeColor; }
+            set { ForeColor = value; }
+        }
+
+        /// <summary>The text colour back to the grid's.</summary>
+        public void ResetCellAdapterForeColor()
+        {
+            ForeColor = System.Drawing.Color.Empty;
+        }
+
         /// <summary>The cell whose background this one takes.</summary>
         public global::Xceed.Grid.Cell BackColorMasterCell { get; set; }
     }

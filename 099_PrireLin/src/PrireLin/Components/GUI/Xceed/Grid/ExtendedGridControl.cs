@@ -14,6 +14,9 @@ namespace PrireLin.Components.GUI.Xceed.Grid
 
         public global::Xceed.Grid.Column AutoSizeColumn { get; set; }
 
+        /// <summary>Whether the current cell is marked with a focus rectangle.</summary>
+        public bool ShowFocusRectangle { get; set; } = true;
+
         /// <summary>Whether the grid can take the focus (and with it a selection); settable.</summary>
         public new bool CanSelect
         {
