@@ -14,6 +14,32 @@ namespace PrireLin.Components.GUI.NativeControls
         private bool _keepOneLineOnAutoSize;
         private AdvancedLabelEllipsis _ellipsis = AdvancedLabelEllipsis.None;
         private AutoSizeDirection _autoSizeDirection = AutoSizeDirection.Horizontal;
+        private ToolTip _toolTip;
+
+        /// <summary>
+        /// The text shown as tooltip over the label (null: none).
+        /// </summary>
+        public string Tooltip
+        {
+            get { return _toolTip == null ? null : _toolTip.GetToolTip(this); }
+            set
+            {
+                if (_toolTip == null)
+                {
+                    _toolTip = new ToolTip();
+                }
+                _toolTip.SetToolTip(this, value);
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _toolTip != null)
+            {
+                _toolTip.Dispose();
+            }
+            base.Dispose(disposing);
+        }
 
         /// <summary>
         /// Keeps the text on a single line: it does not wrap.
