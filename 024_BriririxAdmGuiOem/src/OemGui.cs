@@ -5,12 +5,11 @@ using System.Drawing;
 using System.Collections.Specialized;
 
 using PrireLin.Components.GUI.NativeControls;
+using AdvancedTabControl = PrireLin.Components.GUI.NativeControls.AdvancedTabControl;
 using PrireLin.Components.GUI.Xceed.Grid;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Frameworks.GUIBase.Converters;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
-using PrireLin.Frameworks.GUIBase.ModelTreeItems;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid;
 using PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters;
@@ -18,7 +17,6 @@ using Briririx.DataTypes;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Services.Application.DataAccess;
 using Xceed.Grid;
-using Xceed.Grid.DataCards;
 using Briririx.Adm.Controls.DeviceNavigation;
 using Briririx.Adm.Controls.IdentificationArea;
 
@@ -170,21 +168,21 @@ namespace Briririx.Adm.Gui.Oem
 
 			switch (e.DeviceLevel)
 			{
-				case DeviceLevel.OpenProjectSystem:
+				case DeviceLevel.System:
 					panelSystemLevel.Visible = true;
 					panelSystemLevel.DataPathValid = true;
 					break;
-				// Project and personal segments share the same segment panel.
-				case DeviceLevel.OpenProjectSegment:
-				case DeviceLevel.OpenPersonalSegment:
+				// Enabled and disabled segments share the same segment panel.
+				case DeviceLevel.Segment:
+				case DeviceLevel.DisabledSegment:
 					panelSegmentLevel.Visible = true;
 					panelSegmentLevel.DataPathValid = true;
 					break;
-				case DeviceLevel.OpenPersonalConfiguredNode:
+				case DeviceLevel.ConfiguredNode:
 					panelConfiguredNodeLevel.Visible = true;
 					panelConfiguredNodeLevel.DataPathValid = true;
 					break;
-				case DeviceLevel.OpenPersonalUnconfiguredNode:
+				case DeviceLevel.UnconfiguredNode:
 					panelUnconfiguredNodeLevel.Visible = true;
 					panelUnconfiguredNodeLevel.DataPathValid = true;
 					break;

@@ -46,11 +46,16 @@ namespace PrireLin.DataTypes
 
 		/// <summary>The command has ended successfully (as Success).</summary>
 		Done = Success,
+		CommandSuccessfulFinished = Success,
+
+		/// <summary>The device refused or failed to carry out the command (as Error).</summary>
+		ProtocolExecuteError = Error,
 
 		/// <summary>Names of Success, Canceled and Start that the controls' command handling uses.</summary>
 		Completed = Success,
 		Cancelled = Canceled,
 		ExecutionRequest = Start,
+		ExecuteRequest = Start,
 
 		/// <summary>Requests the command (as Start).</summary>
 		Request = Start

@@ -53,6 +53,8 @@ namespace PrireLin.DataTypes
         ServiceMode = 6,
 
         Service = ServiceMode,
+        /// <summary>The user the oscilloscope's bulk save is for: the service mode's user (as Service).</summary>
+        Admin = ServiceMode,
         /// <summary>
         /// Service user of the equipment's manufacturer
         /// </summary>
@@ -72,5 +74,11 @@ namespace PrireLin.DataTypes
         /// PFService) that may unlink a licence from its device.
         /// </summary>
         AdvancedMaintenance = PFService,
+        /// <summary>
+        /// The names the AlvatecPort online GUI gives the users it shows the write lock and mode
+        /// warnings to: the operator (the plain user, Simple) and the maintenance supervisor (Full).
+        /// </summary>
+        Operator = Simple,
+        MaintenanceSupervisor = Full,
     }
 }

@@ -35,11 +35,20 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The session enters its working state (it runs from now on).</summary>
         Enter,
 
+        /// <summary>Ends the freeze of the session (GuiManager.FreezeSession): its values are reset to the dataset's.</summary>
+        ThawSession,
+
+        /// <summary>The action may be carried out; nothing is done to the session (as None).</summary>
+        Enabled = None,
+
         /// <summary>Opens the session the following steps run in (as Enter).</summary>
         Start = Enter,
 
         /// <summary>The action may go on; nothing is done to the session (as None).</summary>
         Allowed = None,
+
+        /// <summary>As None.</summary>
+        DoNothing = None,
 
         /// <summary>The OK of an action area: the changes are taken over and the GUI closes (as ApplyAndClose).</summary>
         Ok = ApplyAndClose,
