@@ -30,9 +30,6 @@ namespace PrireLin.Components.GUI.NativeControls.AdvancedTooltip
         /// <summary>The image beside the title (null: none).</summary>
         public System.Drawing.Image Icon { get; set; }
 
-        /// <summary>The area of the positioning control the tooltip stands at (empty: the whole control).</summary>
-        public System.Drawing.Rectangle PositioningRectangle { get; set; }
-
         /// <summary>The control the tooltip is shown at (null: the GUI's).</summary>
         public System.Windows.Forms.Control PositioningControl { get; set; }
 
