@@ -19,7 +19,9 @@ namespace Briririx.ZenraFen.Controls.DeviceNavigation
 		IOTransducerRoot,
 		IOTransducer,
 		/// <summary>No node chosen yet.</summary>
-		Undefined
+		Undefined,
+		/// <summary>The history settings of an ADM segment (the history export's level; after Undefined, so that no value above changes).</summary>
+		HistorySetting
 	}
 
 	public delegate void NavigationLevelChangedEventHandler(object sender,

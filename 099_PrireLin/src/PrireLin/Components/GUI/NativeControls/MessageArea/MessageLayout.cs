@@ -47,6 +47,9 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         Overlapped,
 
         /// <summary>An information message, laid out as Heading.</summary>
-        Information
+        Information,
+
+        /// <summary>The history export's message layout, laid out as Heading.</summary>
+        LayoutAA
     }
 }

@@ -3,12 +3,12 @@ using System.Drawing;
 namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
 {
     /// <summary>
-    /// A node of a virtual tree: text, image, tag and the string properties of its definition,
+    /// A node of a virtual tree: text, image, tag and the string properties of its definition
+    /// (a node is a template of its own: the callers read a node's Properties as a template's),
     /// with child nodes.
     /// </summary>
-    public class VirtualTreeNode
+    public class VirtualTreeNode : VirtualTreeNodeTemplate
     {
-        private readonly PropertyDictionary _properties = new PropertyDictionary();
         private readonly VirtualTreeNodeCollection _nodes;
         private readonly VirtualTreeNodeTemplate _template;
         private VirtualTreeview _treeView;
@@ -30,22 +30,17 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
             {
                 foreach (string name in template.Properties.Keys)
                 {
-                    _properties.Add(name, template.Properties[name]);
+                    Properties.Add(name, template.Properties[name]);
                 }
-                Name = _properties["name"];
-                _text = _properties["text"];
-                _collapsed = _properties["collapsed"] != null && bool.Parse(_properties["collapsed"]);
+                Name = Properties["name"];
+                _text = Properties["text"];
+                _collapsed = Properties["collapsed"] != null && bool.Parse(Properties["collapsed"]);
             }
         }
 
         public VirtualTreeNodeTemplate Template
         {
             get { return _template; }
-        }
-
-        public PropertyDictionary Properties
-        {
-            get { return _properties; }
         }
 
         public VirtualTreeNodeCollection Nodes
