@@ -4,6 +4,5 @@ namespace Xceed.Grid
     public class ColumnManagerCell : Cell
     {
         /// <summary>Whether the title cell is shown.</summary>
-        public bool Visible { get; set; } = true;
     }
 }

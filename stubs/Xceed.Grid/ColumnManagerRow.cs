@@ -9,6 +9,9 @@ namespace Xceed.Grid
         /// <summary>Whether the columns can be dragged to another place.</summary>
         public bool AllowColumnReorder { get; set; } = true;
 
+        /// <summary>Whether the keyboard moves the current cell through the row's cells.</summary>
+        public bool AllowCellNavigation { get; set; } = true;
+
         /// <summary>Lets the column titles wrap onto several lines.</summary>
         public bool WordWrap { get; set; }
 

@@ -7,15 +7,6 @@ namespace Xceed.Grid
         /// <summary>Where the row's cells stand up and down.</summary>
         public VerticalAlignment VerticalAlignment { get; set; }
 
-        /// <summary>
-        /// Scrolls the grid to the row: the stand-in's grid shows all its rows without scrolling,
-        /// so the row only is repainted where it stands.
-        /// </summary>
-        public void BringIntoView()
-        {
-            Invalidate();
-        }
-
         /// <summary>A new row with a cell for each cell of this (template) row.</summary>
         /// <summary>A new, empty row of the template's class.</summary>
         protected virtual DataRow CreateInstance()

@@ -51,6 +51,11 @@ namespace Xceed.Grid
             _grid.OnDataRowsChanged();
         }
 
+        public int IndexOf(DataRow row)
+        {
+            return _grid.DataRowsInternal.IndexOf(row);
+        }
+
         public System.Collections.Generic.IEnumerator<DataRow> GetEnumerator()
         {
             foreach (Row row in _grid.DataRowsInternal)

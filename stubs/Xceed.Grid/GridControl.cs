@@ -278,9 +278,19 @@ namespace Xceed.Grid
         }
 
         /// <summary>The data rows in the order they are shown (the stand-in has no detail grids to recurse into).</summary>
-        public IList<DataRow> GetSortedDataRows(bool recursive)
+        public Collections.ReadOnlyDataRowList GetSortedDataRows(bool recursive)
         {
-            return GetSortedDataRows();
+            return new Collections.ReadOnlyDataRowList(GetSortedDataRows());
+        }
+
+        /// <summary>The groups the grid made of its rows.</summary>
+        public IList<Group> Groups
+        {
+            get
+            {
+                BuildLayout();
+                return new List<Group>(_groups.Values);
+            }
         }
 
         public SelectionMode SelectionMode { get; set; }

@@ -9,8 +9,17 @@ namespace Xceed.Grid
     {
         private Font _font;
 
+        private bool _visible = true;
+
         public Color ForeColor { get; set; }
         public Color BackColor { get; set; }
+
+        /// <summary>Whether the element is shown.</summary>
+        public virtual bool Visible
+        {
+            get { return _visible; }
+            set { _visible = value; }
+        }
 
         public Font Font
         {

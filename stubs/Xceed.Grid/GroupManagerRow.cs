@@ -22,6 +22,12 @@ namespace Xceed.Grid
 
         public string TitleFormat { get; set; }
 
+        /// <summary>The title of the row's group (null while the group has none of its own).</summary>
+        public string Title
+        {
+            get { return ParentGroup == null ? null : ParentGroup.Title; }
+        }
+
         /// <summary>The group the row is the title of (null for a template's row).</summary>
         public Group ParentGroup { get; private set; }
 

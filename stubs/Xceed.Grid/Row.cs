@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace Xceed.Grid
 {
-    public abstract class Row
+    public abstract class Row : GridElement
     {
         private bool _visible = true;
 
@@ -15,15 +15,10 @@ namespace Xceed.Grid
         /// <summary>How the row's height follows its cells (the stand-in gives every row one line).</summary>
         public AutoHeightMode AutoHeightMode { get; set; }
 
-        public Color BackColor { get; set; }
-
-        /// <summary>The colour of the row's text (empty: the grid's).</summary>
-        public Color ForeColor { get; set; }
-
         private Font _font;
 
         /// <summary>The font of the row's text: its own, else its grid's.</summary>
-        public Font Font
+        public new Font Font
         {
             get
             {
@@ -46,7 +41,7 @@ namespace Xceed.Grid
             Font = null;
         }
 
-        public bool Visible
+        public override bool Visible
         {
             get { return _visible; }
             set
@@ -68,6 +63,15 @@ namespace Xceed.Grid
         public GridControl GridControl
         {
             get { return Owner == null ? null : Owner.Grid; }
+        }
+
+        /// <summary>
+        /// Scrolls the grid to the row: the stand-in's grid shows all its rows without scrolling,
+        /// so the row only is repainted where it stands.
+        /// </summary>
+        public void BringIntoView()
+        {
+            Invalidate();
         }
 
         /// <summary>Takes the row out of the list it stands in.</summary>
