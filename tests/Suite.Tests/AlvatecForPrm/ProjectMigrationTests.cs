@@ -50,5 +50,32 @@ namespace Suite.Tests.AlvatecForPrm
                 Assert.True(dtm.ReleaseDtm());
             }
         }
+
+        /// <summary>
+        /// A new project (InitNew): the device model starts its parameters adapter on the
+        /// defaults too, which then keeps the DTM's tag with the device model's.
+        /// </summary>
+        [Fact]
+        public void ANewProjectsAdapterFollowsTheDeviceModelsTag()
+        {
+            global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrm dtm = new global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrm();
+            Assert.True(dtm.Environment("Tests_1", new Frame()));
+            Assert.True(dtm.InitNew("ZalraTix.AlvatecForPrm"));
+            try
+            {
+                DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dtm);
+                global::Briririx.AlvatecForPrm.DeviceModel.StaticMainPort deviceModel = (global::Briririx.AlvatecForPrm.DeviceModel.StaticMainPort)application.GetModule("DeviceModel").MainPort;
+                global::Briririx.AlvatecForPrm.FdtAdapter.Dataset adapter = (global::Briririx.AlvatecForPrm.FdtAdapter.Dataset)((global::Briririx.AlvatecForPrm.FdtAdapter.StaticMainPort)application.GetModule("FdtAdapter").MainPort).ModuleDataset;
+                Assert.Equal(deviceModel.AlvatecDatasetPrm.AlvatecDeviceInformation.TAG.Value, adapter.Container.Tag.Value);
+                // started, the adapter follows the device model's tag (as a GUI on its offline port changes it)
+                ((global::PrireLin.Frameworks.BaseModules.OfflinePortBase)application.GetModule("DeviceModel").GetPort("OfflineGui"))
+                    .FindSessionDataObject("AlvatecDeviceInformation.TAG").VariantValue = new global::BrinoLin.BasicDataTypes.StringValue("PRM-NEW");
+                Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => adapter.Container.Tag.Value == "PRM-NEW", 10000), "the adapter keeps " + adapter.Container.Tag.Value);
+            }
+            finally
+            {
+                Assert.True(dtm.ReleaseDtm());
+            }
+        }
     }
 }

@@ -147,8 +147,9 @@ namespace PrireLin.Frameworks.BaseModules
         internal event EventHandler PersistenceSet;
 
         /// <summary>
-        /// The dataset was loaded from persistent data: the device model's parameters adapter
-        /// (where the application binds one) is started, so that it takes the loaded data.
+        /// The dataset was given its data (a project loaded, or the defaults of a new one): the
+        /// device model's parameters adapter (where the application binds one) is started, so that
+        /// it takes the data.
         /// </summary>
         public override void OnPersistenceSet()
         {
@@ -170,7 +171,6 @@ namespace PrireLin.Frameworks.BaseModules
         public override void LoadPreCoDIAPersistence(byte[] data, int encodingVersion, int encodingFormat)
         {
             ModuleDatasetManager.PersistenceManager.LoadPreCoDIAPersistence(data, encodingVersion, encodingFormat);
-            OnPersistenceSet();
         }
 
         /// <summary>

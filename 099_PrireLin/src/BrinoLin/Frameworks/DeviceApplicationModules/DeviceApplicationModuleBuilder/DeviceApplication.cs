@@ -129,7 +129,8 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         /// Gives each module its part of a project saved before CoDIA (the transfer persistence a
         /// DTM's persistence converter makes of it): the part of a module name goes to the modules
         /// of that name; moduleAliases maps the names of earlier versions to the current ones (to
-        /// null: the module is gone, its part is dropped).
+        /// null: the module is gone, its part is dropped). Once all parts are loaded, each module
+        /// is told (OnPersistenceSet; a module without a part keeps its defaults).
         /// </summary>
         public void LoadPreCoDIAPersistence(byte[] transferPersistence, IDictionary moduleAliases)
         {
@@ -147,6 +148,18 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
                     if (module.ModuleName == moduleName)
                         module.MainPort.LoadPreCoDIAPersistence(part.Data, part.Version, part.Format);
             }
+            OnPersistenceSet(Modules);
+        }
+
+        /// <summary>
+        /// Tells the modules that their datasets were given their data (a device model then starts
+        /// its parameters adapter, which reads both datasets): after a project is loaded, or on
+        /// InitNew (the defaults).
+        /// </summary>
+        public void OnPersistenceSet(IEnumerable<ModuleAppWrapper> modules)
+        {
+            foreach (ModuleAppWrapper module in new List<ModuleAppWrapper>(modules))
+                module.MainPort.OnPersistenceSet();
         }
 
         /// <summary>
@@ -189,9 +202,8 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
                 PersistenceOf(module).Load(datasetDoc);
                 loaded.Add(module);
             }
-            // told once all are loaded: a device model then starts its parameters adapter, which reads both datasets
-            foreach (ModuleAppWrapper module in loaded)
-                module.MainPort.OnPersistenceSet();
+            // told once all are loaded
+            OnPersistenceSet(loaded);
         }
 
         private static PrireLin.Frameworks.BaseModules.DataObjectPersistenceManager PersistenceOf(ModuleAppWrapper module)

@@ -177,6 +177,8 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 				return false;
 			_deviceType = deviceType;
 			StartDeviceApplication();
+			// a new project: the modules' datasets hold their defaults
+			_application.OnPersistenceSet(_application.Modules);
 			return true;
 		}
 
