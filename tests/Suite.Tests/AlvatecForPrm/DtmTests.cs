@@ -14,8 +14,13 @@ namespace Suite.Tests.AlvatecForPrm
     /// </summary>
     public class DtmTests
     {
-        private sealed class Frame : IFdtContainer
+        private sealed class Frame : IFdtContainer, IDtmEvents
         {
+            public readonly System.Collections.Generic.List<string> Finished = new System.Collections.Generic.List<string>();
+            public void OnErrorMessage(string systemTag, string errorMessage) { Finished.Add("error " + errorMessage); }
+            public void OnUploadFinished(string systemTag, string invokeId, bool success) { }
+            public void OnDownloadFinished(string systemTag, string invokeId, bool success) { }
+            public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success) { Finished.Add(invokeId + " " + success); }
         }
 
         [Fact]
@@ -77,6 +82,43 @@ namespace Suite.Tests.AlvatecForPrm
                 if (field != null) return field.GetValue(owner);
             }
             throw new MissingFieldException(name);
+        }
+
+        /// <summary>
+        /// The offline GUI's print: the device model's print port gives the dataset's print tree
+        /// (tag, communication settings, snapshots), which the DTM shows as a report.
+        /// </summary>
+        [Fact]
+        public void ThePrintFunctionShowsTheTagAndCommunicationSettingsAsAReport()
+        {
+            Frame frame = new Frame();
+            global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrm dtm = new global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrm();
+            Assert.True(dtm.Environment("Tests_1", frame));
+            Assert.True(dtm.InitNew("ZalraTix.AlvatecForPrm"));
+            string shown = null;
+            EventHandler closePrint = delegate
+            {
+                foreach (Form window in Application.OpenForms.OfType<Form>().Where(f => f.Visible).ToArray())
+                {
+                    PerpetuumSoft.Reporting.View.ReportViewer viewer = window.Controls.OfType<PerpetuumSoft.Reporting.View.ReportViewer>().Single();
+                    shown = string.Join("\n", viewer.Document.Pages[0]);
+                    window.Close();
+                }
+            };
+            Application.Idle += closePrint;
+            try
+            {
+                Assert.True(dtm.InvokeFunctionRequest("print-1", "<FDT><FunctionCall functionId=\"OfflineGui-print\" /></FDT>"));
+                Assert.Equal(new[] { "print-1 True" }, frame.Finished);
+                Assert.Contains("Device Tag: ALVATEC", shown);
+                Assert.Contains("Communication Info", shown);
+                Assert.Contains("Snapshots", shown);
+            }
+            finally
+            {
+                Application.Idle -= closePrint;
+                Assert.True(dtm.ReleaseDtm());
+            }
         }
     }
 }
