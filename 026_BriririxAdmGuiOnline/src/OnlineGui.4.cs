@@ -6,7 +6,6 @@ using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin;
 using Briririx.Adm.Controls.DeviceNavigation;
-using Briririx.Adm.Controls.Clients;
 
 namespace Briririx.Adm.Gui.Online
 {
@@ -247,7 +246,7 @@ namespace Briririx.Adm.Gui.Online
 					panelConfiguredNodeLevel.DataPathValid = true;
 				  break;
 				
-				case DeviceLevel.UnconfiguredNodes:
+				case DeviceLevel.UnconfiguredNode:
 					panelUnconfiguredNodeLevel.Visible = true;
 					panelUnconfiguredNodeLevel.DataPathValid = true;
 				  break;
