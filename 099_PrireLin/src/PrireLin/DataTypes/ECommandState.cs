@@ -54,6 +54,8 @@ namespace PrireLin.DataTypes
 		/// <summary>Names of Success, Canceled and Start that the controls' command handling uses.</summary>
 		Completed = Success,
 		Cancelled = Canceled,
+		/// <summary>The command was cancelled (as Canceled; the wizard pages' progress results).</summary>
+		Cancel = Canceled,
 		ExecutionRequest = Start,
 		ExecuteRequest = Start,
 

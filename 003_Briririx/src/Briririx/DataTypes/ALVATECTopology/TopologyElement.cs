@@ -28,7 +28,12 @@ namespace Briririx.DataTypes.ALVATECTopology
 			Synced,
 			// the names the device model's sessions and set-topology command give the states
 			New = Inserted,
-			ChangedAddress = Modified
+			ChangedAddress = Modified,
+			// the names the topology import GUI gives them
+			Unchanged = None,
+			Added = Inserted,
+			Removed = Deleted,
+			Changed = Modified
 		}
 
 		/// <summary>
