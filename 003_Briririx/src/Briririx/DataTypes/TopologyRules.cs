@@ -13,5 +13,14 @@ namespace Briririx.DataTypes
         {
             return ignoreTopologySettings || FiBaTypeEnumList.SupportsDiagnostics(fieldBarrierType);
         }
+
+        /// <summary>
+        /// Whether an ADM's board can detect a trunk (surge protector) alarm: every board but a
+        /// Dart and a standalone (SAA2006) one (as DataObjectNotApplicableOnDartAndStandaloneBoard).
+        /// </summary>
+        public static bool BoardTypeSupportsTrunkAlarm(BoardTypeEnumList.BoardTypeEnum boardType)
+        {
+            return boardType != BoardTypeEnumList.BoardTypeEnum.SAA2006 && boardType != BoardTypeEnumList.BoardTypeEnum.Dart;
+        }
     }
 }

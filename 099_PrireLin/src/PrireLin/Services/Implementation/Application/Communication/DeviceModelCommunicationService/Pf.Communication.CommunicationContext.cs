@@ -27,6 +27,14 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
         {
             public const string RefreshType = KeyRefreshType;
         }
+
+        /// <summary>
+        /// The context keys under the names the ALVATEC device model's ports use.
+        /// </summary>
+        public static class Key
+        {
+            public const string RefreshType = KeyRefreshType;
+        }
         /// <summary>
         /// The name of the context key of the area parameter
         /// </summary>
