@@ -7,6 +7,7 @@ namespace Briririx.ZenraFen.DeviceModel
     using BrinoLin.Infrastructure.AsynchronousExecution;
     using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
     using PrireLin.Frameworks.BaseModules;
+    using PrireLin.Frameworks.DataObjects;
     using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
     using BrinoLin.Services.Application.DataAccess.DataAccessService;
     using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;

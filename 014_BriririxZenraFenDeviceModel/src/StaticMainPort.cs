@@ -665,7 +665,7 @@ namespace Briririx.ZenraFen.DeviceModel
                 // The revisions are read only on an open connection. When the link is down, the
                 // result is "no data available" rather than an error.
                 if (Dataset.CommunicationInformation.ConnectionState.Value ==
-                   EConnectionState.Open)
+                   EConnectionState.Connected)
                 {
 
                     Sequence_ReadAllSTREVs(context.NewChild());

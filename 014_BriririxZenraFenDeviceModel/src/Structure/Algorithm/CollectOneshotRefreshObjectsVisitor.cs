@@ -38,7 +38,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
           CommunicationContext.RefreshType refreshType;
           refreshType = (CommunicationContext.RefreshType)o;
 
-          if (refreshType == CommunicationContext.RefreshType.ONESHOT)
+          if (refreshType == CommunicationContext.RefreshType.Oneshot)
             _oneshotRefreshObjects.Add(dataObject);
         }
       }

@@ -57,7 +57,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
 		public void Analyse(bool ignoreErrors)
 		{
 			RawSnapshotQualityAnalyzer rsqa = new RawSnapshotQualityAnalyzer (this.Snapshot); 
-			this.Snapshot.ReportResult = rsqa.Calculate();
+			this.Snapshot.ReportResult = rsqa.Calculate(ignoreErrors);
 		}
 	}
 }

@@ -395,9 +395,9 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         {
             return new SurgeProtectorStatusData.Segment(
                             segment.H1_TAG.Value,
-                            STEQuality.STE_QUALITY_GOOD,
+                            STEQuality.Good,
                             new LocalizedString("Briririx.ZenraFen.DeviceModel.Strings", "ReportWizardContainer.Remark.AdmTbNotInAutoMode", "386e4d92-3502-4fca-bb32-c6f55471bee8", "Block {0} is not in AUTO mode", "Remark when ADM_TB is not in AUTO mode (but NORMAL mode is AUTO) so surge protector status is undefined. Parameter: Block Tag", adm.BLOCK_TAG.Value),
-                            STEQuality.STE_QUALITY_GOOD,
+                            STEQuality.Good,
                             new LocalizedString("Briririx.ZenraFen.DeviceModel.Strings", "ReportWizardContainer.Remark.AdmTbNotInAutoMode", "d7fd18f0-7ac8-499b-89c7-29df18865803", "Block {0} is not in AUTO mode", "Remark when ADM_TB is not in AUTO mode (but NORMAL mode is AUTO) so surge protector status is undefined. Parameter: Block Tag", adm.BLOCK_TAG.Value));
         }
 
@@ -408,8 +408,8 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         /// </summary>
         private Segment HandleNonCommissionedSegment(TBAdmOnlineContainer adm, TBAdmSegmentOnlineContainer segment)
         {
-            STEQuality trunkAlarm = STEQuality.STE_QUALITY_GOOD;
-            STEQuality couplerAlarm = STEQuality.STE_QUALITY_GOOD;
+            STEQuality trunkAlarm = STEQuality.Good;
+            STEQuality couplerAlarm = STEQuality.Good;
             LocalizedString trunkAlarmRemark = LocalizedString.Empty;
             LocalizedString couplerAlarmRemark = LocalizedString.Empty;
 
@@ -426,11 +426,11 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
                     // H1_SEGMENT_ALARMS.
                     if ((segment.H1_SEGMENT_NONCOMM_STATUS.Value & 0x00400000) != 0)
                     {
-                        trunkAlarm = STEQuality.STE_QUALITY_BAD;
+                        trunkAlarm = STEQuality.Bad;
                     }
                     else
                     {
-                        trunkAlarm = STEQuality.STE_QUALITY_UNCERTAIN;
+                        trunkAlarm = STEQuality.Unknown;
                     }
                 }
                 else
@@ -451,7 +451,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
             {
                 // Couplers type is known or 'Ignore Topology' is true so we are able to communicate with couplers using explicit protocol
                 // Assume coupler alarm is not active unless we find one
-                couplerAlarm = STEQuality.STE_QUALITY_UNCERTAIN;
+                couplerAlarm = STEQuality.Unknown;
 
                 foreach (TBAdmFDConfiguredOnlineContainer configuredDevice in segment.FDConfigured)
                 {
@@ -460,7 +460,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
                     if ((configuredDevice.DEVICE_ADDRESS.Value != 0) &&
                         (configuredDevice.DEVICE_STATUS.CouplerOOS.Value))
                     {
-                        couplerAlarm = SnapshotAnalysis.GetWorseQuality(couplerAlarm, STEQuality.STE_QUALITY_BAD);
+                        couplerAlarm = SnapshotAnalysis.GetWorseQuality(couplerAlarm, STEQuality.Bad);
                     }
                 }
 
@@ -469,7 +469,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
                     if ((unconfiguredDevice.DEVICE_ADDRESS.Value != 0) &&
                         (unconfiguredDevice.DEVICE_STATUS.CouplerOOS.Value))
                     {
-                        couplerAlarm = SnapshotAnalysis.GetWorseQuality(couplerAlarm, STEQuality.STE_QUALITY_BAD);
+                        couplerAlarm = SnapshotAnalysis.GetWorseQuality(couplerAlarm, STEQuality.Bad);
                     }
                 }
             }
@@ -483,7 +483,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
             // The expert system is consulted only when neither column is BAD or GOOD overall. A
             // remark that was already set by an unsupported board or coupler keeps the column
             // GOOD, and CheckSegmentQuality then leaves it unchanged.
-            if (rawSegmentQuality == STEQuality.STE_QUALITY_UNCERTAIN)
+            if (rawSegmentQuality == STEQuality.Unknown)
             {
                 // Check if DEVICE_COMM_H1_BUS.MONITORING.DYNAMIC_FUNCTION.EXPERT_SYSTEM displays something unexpected
                 CheckSegmentQuality(segment, ref trunkAlarm, ref trunkAlarmRemark);
@@ -506,9 +506,9 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         /// </summary>
         private Segment HandleCommissionedSegment(TBAdmOnlineContainer adm, TBAdmSegmentOnlineContainer segment)
         {
-            STEQuality trunkAlarm = STEQuality.STE_QUALITY_GOOD;
+            STEQuality trunkAlarm = STEQuality.Good;
             LocalizedString trunkAlarmRemark = LocalizedString.Empty;
-            STEQuality couplerAlarm = STEQuality.STE_QUALITY_GOOD;
+            STEQuality couplerAlarm = STEQuality.Good;
             LocalizedString couplerAlarmRemark = LocalizedString.Empty;
 
             // Check trunk diagnostics                    
@@ -518,11 +518,11 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
                 {
                     if ((segment.H1_SEGMENT_ALARMS.Value & 0x00400000) != 0)
                     {
-                        trunkAlarm = STEQuality.STE_QUALITY_BAD;
+                        trunkAlarm = STEQuality.Bad;
                     }
                     else
                     {
-                        trunkAlarm = STEQuality.STE_QUALITY_UNCERTAIN;
+                        trunkAlarm = STEQuality.Unknown;
                     }
                 }
                 else
@@ -543,7 +543,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
             {
                 // Couplers type is known or 'Ignore Topology' is true so we are able to communicate with couplers using explicit protocol
                 // Assume coupler alarm is not active unless we find one
-                couplerAlarm = STEQuality.STE_QUALITY_UNCERTAIN;
+                couplerAlarm = STEQuality.Unknown;
 
                 foreach (TBAdmFDConfiguredOnlineContainer configuredDevice in segment.FDConfigured)
                 {
@@ -558,7 +558,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
                             // Couplers are commissioned so disturbance list is known
                             if (configuredDevice.DEVICE_STATUS.CouplerOOS.Value)
                             {
-                                couplerAlarm = SnapshotAnalysis.GetWorseQuality(couplerAlarm, STEQuality.STE_QUALITY_BAD);
+                                couplerAlarm = SnapshotAnalysis.GetWorseQuality(couplerAlarm, STEQuality.Bad);
                             }
                         }
                         else
@@ -576,7 +576,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
                     {
                         if (unconfiguredDevice.DEVICE_STATUS.CouplerOOS.Value)
                         {
-                            couplerAlarm = SnapshotAnalysis.GetWorseQuality(couplerAlarm, STEQuality.STE_QUALITY_BAD);
+                            couplerAlarm = SnapshotAnalysis.GetWorseQuality(couplerAlarm, STEQuality.Bad);
                         }
                     }
                 }
@@ -588,7 +588,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 
             // Check for "bad quality"
             STEQuality rawSegmentQuality = SnapshotAnalysis.GetWorseQuality(trunkAlarm, couplerAlarm);
-            if (rawSegmentQuality == STEQuality.STE_QUALITY_UNCERTAIN)
+            if (rawSegmentQuality == STEQuality.Unknown)
             {
                 // Check if DEVICE_COMM_H1_BUS.MONITORING.DYNAMIC_FUNCTION.EXPERT_SYSTEM displays something unexpected
                 CheckSegmentQuality(segment, ref trunkAlarm, ref trunkAlarmRemark);
@@ -612,13 +612,13 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         private void CheckSegmentQuality(TBAdmSegmentOnlineContainer segment, ref STEQuality quality, ref LocalizedString remark)
         {
             // Check if DEVICE_COMM_H1_BUS.MONITORING.DYNAMIC_FUNCTION.EXPERT_SYSTEM displays something unexpected
-            if (quality == STEQuality.STE_QUALITY_UNCERTAIN)
+            if (quality == STEQuality.Unknown)
             {
                 if ((segment.EXPERT_SYSTEM.OVERALL_STATUS.Value != 16) &&
                     (segment.EXPERT_SYSTEM.OVERALL_STATUS.Value != 17) &&
                     (segment.EXPERT_SYSTEM.OVERALL_STATUS.Value != 0))
                 {
-                    quality = STEQuality.STE_QUALITY_BAD;
+                    quality = STEQuality.Bad;
                     remark = SurgeProtectorStatusData.SegmentQualityTooBadToAnalyze;
                 }
             }

@@ -1229,7 +1229,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 							(!IsCommandCanceled))
 						{
 							// Polling counts as started once the tag import state is NotRunning.
-							if (TAGIMPORT_STATE.Value == (int)TagImportProcessStateEnum.NotRunning)
+							if (TAGIMPORT_STATE.Value == (int)Briririx.DataTypes.TagImportStateEnum.Idle)
 								completed = true;
 
 							if (completed)

@@ -46,6 +46,14 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
         InvalidAdmResponse = 241,
         [global::PrireLin.Infrastructure.Helper.EnumEntryLabelAttribute()]
         TooManyFieldDevices = 242,
+        /// <summary>
+        /// The failures the commissioning command ends with the device's own result (its numbers are
+        /// not in the repository; chosen here in the error band).
+        /// </summary>
+        [global::PrireLin.Infrastructure.Helper.EnumEntryLabelAttribute()]
+        CommissioningError = 243,
+        [global::PrireLin.Infrastructure.Helper.EnumEntryLabelAttribute()]
+        HardwareProblem = 244,
         [global::PrireLin.Infrastructure.Helper.EnumEntryLabelAttribute()]
         UnknownError = 255
     }

@@ -6,7 +6,7 @@ using BrinoLin.Infrastructure.DesignByContract;
 namespace Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies
 {
     /// <summary>
-    /// Sets a boolean to true for every SYSTEM_STATUS except DD_not_configured.
+    /// Sets a boolean to true for every SYSTEM_STATUS except NoSegment (no ADM configured).
     /// </summary>
     public class IsAdmConnectedRule : ArgumentListeningDependencyBase
     {
@@ -24,7 +24,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies
 
             // This is derived state, so it takes the source's sync flag and is never marked as
             // modified in the session.
-            DataObject.VariantValue = new BrinoLin.BasicDataTypes.BooleanValue(systemStatus.Value != (int)System_Status.DD_not_configured);
+            DataObject.VariantValue = new BrinoLin.BasicDataTypes.BooleanValue(systemStatus.Value != (int)Briririx.DataTypes.ZenraFen.ExpertSystemStatusEnum.NoSegment);
 
             ((IDataObjectStateWritable)DataObject).IsSourceSynchronized = systemStatus.IsSourceSynchronized;
             ((IDataObjectStateWritable)DataObject).IsSessionModified = false;

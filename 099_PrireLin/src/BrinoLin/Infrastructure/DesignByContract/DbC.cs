@@ -319,6 +319,14 @@ namespace BrinoLin.Infrastructure.DesignByContract
 		/// Is thrown if assertion is false and <code>useAssertions=false</code>.
 		///</exception>
 		/// <summary>
+		/// Requires the sequence context a sequence runs in (the failure is the DbC class's own).
+		/// </summary>
+		public static void RequireSequenceMemberNotNull(SequenceContext context)
+		{
+			Require(typeof(DbC), context != null, "Sequence context is null");
+		}
+
+		/// <summary>
 		/// The assertion without a message of its own (the failure says only that it failed).
 		/// </summary>
 		[AssertionMethod]
