@@ -145,7 +145,7 @@ namespace Briririx.Adm.Gui.Commissioning
 			// 
 			codiaTooltip.SetAdvancedTooltipProxyDetected(alarmFieldDevicesConfiguredInactiveDevice, true);
 			alarmFieldDevicesConfiguredInactiveDevice.AlarmImageWidth = 0;
-			alarmFieldDevicesConfiguredInactiveDevice.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Critical;
+			alarmFieldDevicesConfiguredInactiveDevice.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Alarm;
 			alarmFieldDevicesConfiguredInactiveDevice.AutoHide = true;
 			alarmFieldDevicesConfiguredInactiveDevice.AutoSize = true;
 			alarmFieldDevicesConfiguredInactiveDevice.CheckboxOptions.Size = new System.Drawing.Size(400, 14);
@@ -242,7 +242,7 @@ namespace Briririx.Adm.Gui.Commissioning
 			// 
 			codiaTooltip.SetAdvancedTooltipProxyDetected(alarmEditorControlTrunkAlarm, true);
 			alarmEditorControlTrunkAlarm.AlarmImageWidth = 0;
-			alarmEditorControlTrunkAlarm.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Critical;
+			alarmEditorControlTrunkAlarm.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Alarm;
 			alarmEditorControlTrunkAlarm.AutoHide = true;
 			alarmEditorControlTrunkAlarm.AutoSize = true;
 			alarmEditorControlTrunkAlarm.CheckboxOptions.Size = new System.Drawing.Size(400, 14);

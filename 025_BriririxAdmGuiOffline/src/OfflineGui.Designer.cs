@@ -706,7 +706,7 @@ namespace Briririx.Adm.Gui.Offline {
             // 
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.alarmSegmentTrunkAlarm, true);
             this.alarmSegmentTrunkAlarm.AlarmImageWidth = 65;
-            this.alarmSegmentTrunkAlarm.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Unspecified;
+            this.alarmSegmentTrunkAlarm.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Alarm;
             this.alarmSegmentTrunkAlarm.AutoHide = true;
             this.alarmSegmentTrunkAlarm.AutoSize = true;
             this.alarmSegmentTrunkAlarm.CheckboxOptions.Size = new global::System.Drawing.Size(277, 14);
@@ -730,7 +730,7 @@ namespace Briririx.Adm.Gui.Offline {
             // 
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.alarmSegmentConfModuleMismatch, true);
             this.alarmSegmentConfModuleMismatch.AlarmImageWidth = 65;
-            this.alarmSegmentConfModuleMismatch.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Unspecified;
+            this.alarmSegmentConfModuleMismatch.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Alarm;
             this.alarmSegmentConfModuleMismatch.AutoHide = true;
             this.alarmSegmentConfModuleMismatch.AutoSize = true;
             this.alarmSegmentConfModuleMismatch.CheckboxOptions.Size = new global::System.Drawing.Size(277, 14);
@@ -754,7 +754,7 @@ namespace Briririx.Adm.Gui.Offline {
             // 
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.alarmSegmentConfModuleBFailure, true);
             this.alarmSegmentConfModuleBFailure.AlarmImageWidth = 65;
-            this.alarmSegmentConfModuleBFailure.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Unspecified;
+            this.alarmSegmentConfModuleBFailure.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Alarm;
             this.alarmSegmentConfModuleBFailure.AutoHide = true;
             this.alarmSegmentConfModuleBFailure.AutoSize = true;
             this.alarmSegmentConfModuleBFailure.CheckboxOptions.Size = new global::System.Drawing.Size(277, 14);
@@ -778,7 +778,7 @@ namespace Briririx.Adm.Gui.Offline {
             // 
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.alarmSegmentConfModuleAFailure, true);
             this.alarmSegmentConfModuleAFailure.AlarmImageWidth = 65;
-            this.alarmSegmentConfModuleAFailure.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Unspecified;
+            this.alarmSegmentConfModuleAFailure.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Alarm;
             this.alarmSegmentConfModuleAFailure.AutoHide = true;
             this.alarmSegmentConfModuleAFailure.AutoSize = true;
             this.alarmSegmentConfModuleAFailure.CheckboxOptions.Size = new global::System.Drawing.Size(277, 14);
@@ -820,7 +820,7 @@ namespace Briririx.Adm.Gui.Offline {
             // 
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.alarmSegmentConfModuleBTypeMismatch, true);
             this.alarmSegmentConfModuleBTypeMismatch.AlarmImageWidth = 65;
-            this.alarmSegmentConfModuleBTypeMismatch.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Unspecified;
+            this.alarmSegmentConfModuleBTypeMismatch.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Alarm;
             this.alarmSegmentConfModuleBTypeMismatch.AutoHide = true;
             this.alarmSegmentConfModuleBTypeMismatch.AutoSize = true;
             this.alarmSegmentConfModuleBTypeMismatch.CheckboxOptions.Size = new global::System.Drawing.Size(277, 14);
@@ -882,7 +882,7 @@ namespace Briririx.Adm.Gui.Offline {
             // 
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.alarmSegmentConfModuleATypeMismatch, true);
             this.alarmSegmentConfModuleATypeMismatch.AlarmImageWidth = 65;
-            this.alarmSegmentConfModuleATypeMismatch.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Unspecified;
+            this.alarmSegmentConfModuleATypeMismatch.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Alarm;
             this.alarmSegmentConfModuleATypeMismatch.AutoHide = true;
             this.alarmSegmentConfModuleATypeMismatch.AutoSize = true;
             this.alarmSegmentConfModuleATypeMismatch.CheckboxOptions.Size = new global::System.Drawing.Size(277, 14);
@@ -1104,7 +1104,7 @@ namespace Briririx.Adm.Gui.Offline {
             // 
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.alarmFieldDevicesConfiguredInactiveDevice, true);
             this.alarmFieldDevicesConfiguredInactiveDevice.AlarmImageWidth = 25;
-            this.alarmFieldDevicesConfiguredInactiveDevice.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Unspecified;
+            this.alarmFieldDevicesConfiguredInactiveDevice.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Alarm;
             this.alarmFieldDevicesConfiguredInactiveDevice.AutoHide = true;
             this.alarmFieldDevicesConfiguredInactiveDevice.AutoSize = true;
             this.alarmFieldDevicesConfiguredInactiveDevice.CheckboxOptions.Size = new global::System.Drawing.Size(287, 14);
@@ -1259,7 +1259,7 @@ namespace Briririx.Adm.Gui.Offline {
             // 
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.alarmSystemConfMotherboardType, true);
             this.alarmSystemConfMotherboardType.AlarmImageWidth = 65;
-            this.alarmSystemConfMotherboardType.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Unspecified;
+            this.alarmSystemConfMotherboardType.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Alarm;
             this.alarmSystemConfMotherboardType.AutoSize = true;
             this.alarmSystemConfMotherboardType.CheckboxOptions.Size = new global::System.Drawing.Size(297, 14);
             this.alarmSystemConfMotherboardType.CheckboxOptions.Text = global::PrireLin.Frameworks.GUIBase.CaptionStyle.Add;

@@ -380,7 +380,7 @@ namespace Briririx.Adm.Gui.Online
 			((Control) this.containerSystemConfMotherboardType).TabIndex = 1;
 			((AdvancedTooltipBase) this.codiaTooltip).SetAdvancedTooltipProxyDetected((Component) this.alarmSystemConfMotherboardType, true);
 			this.alarmSystemConfMotherboardType.AlarmImageWidth = 65;
-			this.alarmSystemConfMotherboardType.AlarmType = AlarmViewerControl.AlarmType.Monostandard;
+			this.alarmSystemConfMotherboardType.AlarmType = AlarmViewerControl.AlarmType.Alarm;
 			((Control) this.alarmSystemConfMotherboardType).AutoSize = true;
 			((ControlPropertyClass) this.alarmSystemConfMotherboardType.CheckboxOptions).Size = new Size(297, 14);
 			this.alarmSystemConfMotherboardType.CheckboxOptions.Text = CaptionStyle.Unit;

@@ -67,7 +67,7 @@ namespace Briririx.Adm.Gui.Online
             // 
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.alarmSegmentTrunkAlarm, true);
             this.alarmSegmentTrunkAlarm.AlarmImageWidth = 65;
-            this.alarmSegmentTrunkAlarm.AlarmType = AlarmViewerControl.AlarmType.OnOff;
+            this.alarmSegmentTrunkAlarm.AlarmType = AlarmViewerControl.AlarmType.Alarm;
             this.alarmSegmentTrunkAlarm.AutoHide = true;
             this.alarmSegmentTrunkAlarm.AutoSize = true;
             this.alarmSegmentTrunkAlarm.CheckboxOptions.Size = new System.Drawing.Size(277, 14);
@@ -92,7 +92,7 @@ namespace Briririx.Adm.Gui.Online
             // 
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.alarmSegmentConfModuleMismatch, true);
             this.alarmSegmentConfModuleMismatch.AlarmImageWidth = 65;
-            this.alarmSegmentConfModuleMismatch.AlarmType = AlarmViewerControl.AlarmType.OnOff;
+            this.alarmSegmentConfModuleMismatch.AlarmType = AlarmViewerControl.AlarmType.Alarm;
             this.alarmSegmentConfModuleMismatch.AutoHide = true;
             this.alarmSegmentConfModuleMismatch.AutoSize = true;
             this.alarmSegmentConfModuleMismatch.CheckboxOptions.Size = new System.Drawing.Size(277, 14);
@@ -117,7 +117,7 @@ namespace Briririx.Adm.Gui.Online
             // 
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.alarmSegmentConfModuleBFailure, true);
             this.alarmSegmentConfModuleBFailure.AlarmImageWidth = 65;
-            this.alarmSegmentConfModuleBFailure.AlarmType = AlarmViewerControl.AlarmType.OnOff;
+            this.alarmSegmentConfModuleBFailure.AlarmType = AlarmViewerControl.AlarmType.Alarm;
             this.alarmSegmentConfModuleBFailure.AutoHide = true;
             this.alarmSegmentConfModuleBFailure.AutoSize = true;
             this.alarmSegmentConfModuleBFailure.CheckboxOptions.Size = new System.Drawing.Size(277, 14);
@@ -142,7 +142,7 @@ namespace Briririx.Adm.Gui.Online
             // 
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.alarmSegmentConfModuleAFailure, true);
             this.alarmSegmentConfModuleAFailure.AlarmImageWidth = 65;
-            this.alarmSegmentConfModuleAFailure.AlarmType = AlarmViewerControl.AlarmType.OnOff;
+            this.alarmSegmentConfModuleAFailure.AlarmType = AlarmViewerControl.AlarmType.Alarm;
             this.alarmSegmentConfModuleAFailure.AutoHide = true;
             this.alarmSegmentConfModuleAFailure.AutoSize = true;
             this.alarmSegmentConfModuleAFailure.CheckboxOptions.Size = new System.Drawing.Size(277, 14);
@@ -186,7 +186,7 @@ namespace Briririx.Adm.Gui.Online
             // 
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.alarmSegmentConfModuleBTypeMismatch, true);
             this.alarmSegmentConfModuleBTypeMismatch.AlarmImageWidth = 65;
-            this.alarmSegmentConfModuleBTypeMismatch.AlarmType = AlarmViewerControl.AlarmType.OnOff;
+            this.alarmSegmentConfModuleBTypeMismatch.AlarmType = AlarmViewerControl.AlarmType.Alarm;
             this.alarmSegmentConfModuleBTypeMismatch.AutoHide = true;
             this.alarmSegmentConfModuleBTypeMismatch.AutoSize = true;
             this.alarmSegmentConfModuleBTypeMismatch.CheckboxOptions.Size = new System.Drawing.Size(277, 14);
@@ -271,7 +271,7 @@ namespace Briririx.Adm.Gui.Online
             // 
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.alarmSegmentConfModuleATypeMismatch, true);
             this.alarmSegmentConfModuleATypeMismatch.AlarmImageWidth = 65;
-            this.alarmSegmentConfModuleATypeMismatch.AlarmType = AlarmViewerControl.AlarmType.OnOff;
+            this.alarmSegmentConfModuleATypeMismatch.AlarmType = AlarmViewerControl.AlarmType.Alarm;
             this.alarmSegmentConfModuleATypeMismatch.AutoHide = true;
             this.alarmSegmentConfModuleATypeMismatch.AutoSize = true;
             this.alarmSegmentConfModuleATypeMismatch.CheckboxOptions.Size = new System.Drawing.Size(277, 14);
