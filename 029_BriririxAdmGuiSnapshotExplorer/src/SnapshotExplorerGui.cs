@@ -388,7 +388,7 @@ namespace Briririx.Adm.Gui.SnapshotExplorer
 					{
 						// RO reports carry their date in a form that must be converted before it
 						// can be compared with segment StartTime values.
-						DateTime reportDate = SnapshotReader.ConvertToDateTimeObject(snapshotExplorer.RoReports[i].Date);
+						DateTime reportDate = SnapshotReader.ConvertToLocalTime(snapshotExplorer.RoReports[i].Date);
 						if (reportDate > date)
 						{
 							guid = new Guid(snapshotExplorer.RoReports[i].Id);
