@@ -239,7 +239,7 @@ namespace Briririx.Adm.Gui.SnapshotExplorer
 
 			// The segment is passed as its enum value: RO gives 0, None gives -1, and No1..No4
 			// give 1..4.
-			snapshotExplorer.UpdateGrid(reports, (int)_selectedSegmentNr);
+			snapshotExplorer.UpdateGrid(reports, new int[] { (int)_selectedSegmentNr });
 		}
 
 		/// <summary>
