@@ -6,6 +6,7 @@ using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.Framework;
 using Briririx.Adm.DeviceModel.Snapshot;
+using Briririx.Adm.DeviceModel.Algorithms.TopologyAnalyser;
 using Briririx.DataTypes;
 using Briririx.DataTypes.Fdh1;
 using Briririx.DataTypes.Snapshot.DataStore;
