@@ -10,7 +10,7 @@ namespace Briririx.Fdh1.DeviceModel.Management
 {
     /// <summary>
     /// The sequences of the segment management that its callers start: each runs its body of the
-    /// input form (the ..._Impl marked SequenceFunction or SequenceFragment), stepped at each wait.
+    /// input form (the ..._Impl marked SequenceFunction or SequenceFragment) in one piece, each wait waiting for its answer; a body ends at its first Break.
     /// </summary>
     public partial class SegmentManagementContainer
     {
@@ -21,22 +21,22 @@ namespace Briririx.Fdh1.DeviceModel.Management
 
         public void Sequence_ReadConfiguredSegments(SequenceContext context)
         {
-            CoRoutine.ExecuteSequenceFunction(context, Sequence_ReadConfiguredSegments_Impl(context));
+            CoRoutine.ExecuteSequenceFunctionInOnePiece(context, Sequence_ReadConfiguredSegments_Impl(context));
         }
 
         public void Sequence_DownloadConfiguredSegments(SequenceContext context, CommandDataObject sender, String argument)
         {
-            CoRoutine.ExecuteSequenceFunction(context, Sequence_DownloadConfiguredSegments_Impl(context, sender, argument));
+            CoRoutine.ExecuteSequenceFunctionInOnePiece(context, Sequence_DownloadConfiguredSegments_Impl(context, sender, argument));
         }
 
         public void Sequence_DownloadCustomizedSegmentData(SequenceContext context, string baseSnapshot, UInt32 baseSnapshotRevision)
         {
-            CoRoutine.ExecuteSequenceFunction(context, Sequence_DownloadCustomizedSegmentData_Impl(context, baseSnapshot, baseSnapshotRevision));
+            CoRoutine.ExecuteSequenceFunctionInOnePiece(context, Sequence_DownloadCustomizedSegmentData_Impl(context, baseSnapshot, baseSnapshotRevision));
         }
 
         public void Sequence_Download_CURRENT_SEGMENT_LIMITS(SequenceContext context, SnapshotDataStore baseSnapshot, UInt32 baseSnapshotRevision)
         {
-            CoRoutine.ExecuteSequenceFunction(context, Sequence_Download_CURRENT_SEGMENT_LIMITS_Impl(context, baseSnapshot, baseSnapshotRevision));
+            CoRoutine.ExecuteSequenceFunctionInOnePiece(context, Sequence_Download_CURRENT_SEGMENT_LIMITS_Impl(context, baseSnapshot, baseSnapshotRevision));
         }
     }
 }

@@ -20,12 +20,13 @@ using PrireLin.Services.Implementation.Application.Communication;
 using PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService;
 
 using Briririx.DataTypes.Fdh1;
+using Briririx.Services.Implementation.Communication.DeviceModelCommunicationService;
 using Briririx.Fdh1.DeviceModel.MeiHelper;
 
 namespace Briririx.Fdh1.DeviceModel.Snapshot
 {
   [TreenodeCommContext("Area", "Segment")]
-  public class Fdh1SnapshotReader : DataObjectContainerBase
+  public partial class Fdh1SnapshotReader : DataObjectContainerBase
   {
     #region sequences
 
@@ -392,21 +393,21 @@ namespace Briririx.Fdh1.DeviceModel.Snapshot
     {
       // create context dictionary
       ContextDictionary context = new ContextDictionary(treenode.Context);
-      context.Add(Fdh1GeneralId.Snapshot.SnapshotType, (byte) snapshotType);
-      context.Add(Fdh1GeneralId.Snapshot.NvStorageType, (byte) nvStroageType);
-      context.Add(Fdh1GeneralId.Snapshot.NvSectionIndex, nvSectionIndex);
+      context.Add(Fdh1CommunicationContext.Snapshot.SnapshotType, (byte) snapshotType);
+      context.Add(Fdh1CommunicationContext.Snapshot.NvStorageType, (byte) nvStroageType);
+      context.Add(Fdh1CommunicationContext.Snapshot.NvSectionIndex, nvSectionIndex);
       // This key is a literal string, unlike the neighbouring keys that come from
-      // Fdh1GeneralId.Snapshot.
+      // Fdh1CommunicationContext.Snapshot.
       context.Add("Fdh1.Snapshot.NumExpertMessages", numExpertMessages);
-      context.Add(Fdh1GeneralId.Snapshot.ReadSystemAndSegment, readSystemAndSegment);
-      context.Add(Fdh1GeneralId.Snapshot.FirstNodeIndex, firstNodeIndex);
-      context.Add(Fdh1GeneralId.Snapshot.NumNodes, numNodes);
+      context.Add(Fdh1CommunicationContext.Snapshot.ReadSystemAndSegment, readSystemAndSegment);
+      context.Add(Fdh1CommunicationContext.Snapshot.FirstNodeIndex, firstNodeIndex);
+      context.Add(Fdh1CommunicationContext.Snapshot.NumNodes, numNodes);
 
       // Only the active measurement reports the tag mismatch flag. For every other snapshot type
       // it is forced to false before being stored.
       if (snapshotType != Fdh1SnapshotMeiHelper.ESnapshotType.ActiveMeasurement)
         fieldDeviceTagMismatchDetected = false;
-      context.Add(Fdh1GeneralId.Snapshot.FieldDeviceTagMismatchDetected, fieldDeviceTagMismatchDetected);
+      context.Add(Fdh1CommunicationContext.Snapshot.FieldDeviceTagMismatchDetected, fieldDeviceTagMismatchDetected);
 
       // create device parameter description
       return new DeviceParameterDescription(Fdh1GeneralId.ParameterNames.Read.Snapshot, context, id);
