@@ -72,12 +72,12 @@ namespace Briririx.Adm.DeviceModel.Snapshot
 							
         public bool Store2Database
         {
-            get { return (_location == EnumSnapshotLocation.Database) && !_isMobile; }
+            get { return (_location == EnumSnapshotLocation.ExternalFile) && !_isMobile; }
         }
 
         public bool Store2DTM
         {
-            get { return (_location == EnumSnapshotLocation.CommandMessaging) || _isMobile; }
+            get { return (_location == EnumSnapshotLocation.InternalDTM) || _isMobile; }
         }
 
 
@@ -104,7 +104,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
             Sequence_RequestSnapshotLocation(context.NewChild());
             context.Yield(); if(context.WaitForResponse(1)) return; else context.BreakAfterYield=true;
             {DbC.AssertResponseSuccess(this, context);};
-            if(_location == EnumSnapshotLocation.Database)
+            if(_location == EnumSnapshotLocation.ExternalFile)
             {
                 Sequence_CheckForOldDBPersistency(context.NewChild(), snapshotStore, segment);
                 context.Yield(); if(context.WaitForResponse(2)) return; else context.BreakAfterYield=true;
@@ -315,11 +315,11 @@ namespace Briririx.Adm.DeviceModel.Snapshot
             
             switch(_location)
             {
-                case EnumSnapshotLocation.CommandMessaging:
+                case EnumSnapshotLocation.InternalDTM:
                     Segment[index].SnapshotReports.Value = snapshotStore.Segment_[index].SnapshotReports.Value;
                     Segment[index].SnapshotReportList.Value = snapshotStore.Segment_[index].SnapshotReportList.Value;
 
-                    if(cachedLocation == EnumSnapshotLocation.Database)
+                    if(cachedLocation == EnumSnapshotLocation.ExternalFile)
                     {
                         //clean up database
                         _location = cachedLocation;
@@ -345,8 +345,8 @@ namespace Briririx.Adm.DeviceModel.Snapshot
                     }
                     break;
 
-                case EnumSnapshotLocation.Database:
-                    if(cachedLocation == EnumSnapshotLocation.CommandMessaging)
+                case EnumSnapshotLocation.ExternalFile:
+                    if(cachedLocation == EnumSnapshotLocation.InternalDTM)
                     {
                         foreach(SnapshotSegmentPersistentStorage seg in this.Segment)
                         {
@@ -417,7 +417,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
 
             DbC.RequireParameterNotNull(this, context);
 
-            this._location = EnumSnapshotLocation.CommandMessaging;
+            this._location = EnumSnapshotLocation.InternalDTM;
             this._snapshotPath = string.Empty;
             this._uniqueClientID = string.Empty;
 

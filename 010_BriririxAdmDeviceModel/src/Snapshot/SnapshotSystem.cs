@@ -992,7 +992,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
           if (tagInfo != null)
           {
             fieldDeviceValue.TAG = tagInfo.Tag;
-            fieldDeviceValue.DeviceID = tagInfo.Id;
+            fieldDeviceValue.DeviceID = tagInfo.DeviceId;
           }
         }
       }

@@ -356,7 +356,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 		[Sequence]
 		private void Sequence_WriteResetCmd(SequenceContext context, CommandDataObject sender, UInt16 value)
 		{
-			uint position;
+			int position;
 
 			// read variables from instance variables
 			if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
@@ -460,7 +460,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 			CoDIAValue[] values = null;
 			int i = 0;
 
-			uint position;
+			int position;
 
 			// read variables from instance variables
 			if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();

@@ -51,6 +51,11 @@ namespace PrireLin.DataTypes
 		Completed = Success,
 		Cancelled = Canceled,
 		ExecutionRequest = Start,
-		ExecuteRequest = Start
+		ExecuteRequest = Start,
+		Busy = Active,
+		Active_ = Active,
+		Succeeded = Success,
+		Successful = Success,
+		cmdsCommandRequested = Start
 	}
 }

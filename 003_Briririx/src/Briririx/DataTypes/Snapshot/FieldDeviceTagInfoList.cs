@@ -18,5 +18,11 @@ namespace Briririx.DataTypes.Snapshot
         {
             TagInfoList.Add(info);
         }
+    
+        /// <summary>The tag information of the field device at the address, or null.</summary>
+        public FieldDeviceTagInfo GetTagInfo(byte address)
+        {
+            return TagInfoList.Find(info => info.Address == address);
+        }
     }
 }

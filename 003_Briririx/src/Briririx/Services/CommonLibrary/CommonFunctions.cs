@@ -29,7 +29,9 @@ namespace Briririx.Services.CommonLibrary
             eAdmMs,
             ADM_TIME_UTC,
             // the mode the ADM history export hands its sessions
-            G
+            G,
+            // the mode the diagnostics GUI hands its session
+            Relative
         }
 
         public static uint ConvertUTCTimeToAdmTime(DateTime utcTime)

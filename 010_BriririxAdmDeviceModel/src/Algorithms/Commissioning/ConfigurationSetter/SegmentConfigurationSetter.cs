@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Briririx.Adm.DeviceModel.Container.Commissioning;
 using Briririx.Adm.DeviceModel.Container.DmaSegment;
 using BrinoLin.Infrastructure.DesignByContract;
+using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 
 namespace Briririx.Adm.DeviceModel.Algorithms.Commissioning.ConfigurationSetter
