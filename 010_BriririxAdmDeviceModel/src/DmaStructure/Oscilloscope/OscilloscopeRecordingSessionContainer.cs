@@ -1087,7 +1087,7 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.Oscilloscope
 								{
 									if((value & (uint)currentTrigger) != 0) //value contains current trigger
 									{
-										LocalizedString singleTriggerDesc = new LocalizedString(((BitEnumerationDataObjectBase)this.D_OSZI_MEASUREMENT_TRIGGER_RESULT).EnumEntries[(uint)currentTrigger].Label.Value, this.D_OSZI_TRIGGER_ADDRESS.Value);
+										LocalizedString singleTriggerDesc = new LocalizedString(((BitEnumerationDataObjectBase)this.D_OSZI_MEASUREMENT_TRIGGER_RESULT).EnumEntries[(int)currentTrigger].Label.Value, this.D_OSZI_TRIGGER_ADDRESS.Value);
 						
 										if (measurementTriggerResultDesc == null)
 											measurementTriggerResultDesc = singleTriggerDesc;

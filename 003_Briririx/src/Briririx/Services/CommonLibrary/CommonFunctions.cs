@@ -44,6 +44,26 @@ namespace Briririx.Services.CommonLibrary
             return AdmEpoch.AddSeconds(admTime);
         }
 
+        private static readonly DateTime FFBusTimeEpoch = new DateTime(1972, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+        /// <summary>
+        /// A time of the FOUNDATION fieldbus clock as an ADM reports it (18 bytes): its first eight
+        /// bytes count 1/32 ms since 1972-01-01 UTC (high byte first), the rest is not used. A time
+        /// that is not set (all zero) or out of range gives DateTime.MinValue.
+        /// </summary>
+        public static DateTime ConvertFromFFBusTime(byte[] busTime)
+        {
+            if (busTime == null || busTime.Length < 8)
+                return DateTime.MinValue;
+            ulong ticks32 = 0;
+            for (int i = 0; i < 8; i++)
+                ticks32 = (ticks32 << 8) | busTime[i];
+            double milliseconds = ticks32 / 32.0;
+            if (ticks32 == 0 || milliseconds > (DateTime.MaxValue - FFBusTimeEpoch).TotalMilliseconds)
+                return DateTime.MinValue;
+            return FFBusTimeEpoch.AddMilliseconds(milliseconds);
+        }
+
         /// <summary>
         /// Writes the text BZip2-compressed (UTF-8); ReadCompressedFileToString reads it back.
         /// </summary>
