@@ -34,6 +34,9 @@ namespace Briririx.DataTypes.Snapshot
 		public byte Address;
 
 		[XmlAttribute]
+		public OsciRecordState OsciRecordState;
+
+		[XmlAttribute]
 		public string Tag;
 
 		[XmlAttribute]

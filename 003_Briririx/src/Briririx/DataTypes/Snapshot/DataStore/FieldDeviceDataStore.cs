@@ -30,6 +30,19 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 			set { _device.Quality = value == null ? null : value.QualifiedVars; }
 		}
 
+		/// <summary>The device's oscilloscope recording (the OscilloscopeData XML), empty where none.</summary>
+		public string OsciRecord
+		{
+			get { return _device.OsciRecord; }
+			set { _device.OsciRecord = value; }
+		}
+
+		public OsciRecordState OsciRecordState
+		{
+			get { return _device.OsciRecordState; }
+			set { _device.OsciRecordState = value; }
+		}
+
 		public byte Address
 		{
 			get { return _device.Address; }
