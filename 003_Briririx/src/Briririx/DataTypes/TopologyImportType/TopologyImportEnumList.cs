@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes.TopologyImportType
 {
     /// <summary>
@@ -9,9 +11,13 @@ namespace Briririx.DataTypes.TopologyImportType
     {
         public enum TopologyImportEnum
         {
+            [EnumEntryLabel]
             TopologyFromFile,
+            [EnumEntryLabel]
             TopologyFromDtmDescription,
+            [EnumEntryLabel]
             TopologyFromScan,
+            [EnumEntryLabel]
             GatewayTopology
         }
     }

@@ -81,12 +81,14 @@ namespace PrireLin.Frameworks.BaseModules
 
         /// <summary>
         /// What a session of the port is initialized with: the sequence domain, the module's timer,
-        /// the messaging service and the explicit communication of sessions (see the main port's).
+        /// resource manager, the messaging service and the explicit communication of sessions (see
+        /// the main port's).
         /// </summary>
         protected virtual void GetSessionInitData(RequiredServices requiredServices, IDictionary initData)
         {
             initData["SequenceDomain"] = SequenceDomain;
             initData["ModuleTimerServer"] = ModuleTimerServer;
+            initData["ResourceManager"] = ResourceManager;
             initData["MessagingService"] = base.MainPort.BoundServices.GetOptionalService("Messaging", typeof(IMessagingServer));
             initData[PrireLinConst.DataObjectContainerServicesIdentifier.ExplicitDataObjectCommunicationServer] = MainPort.SessionExplicitDataObjectCommunicationServer;
         }

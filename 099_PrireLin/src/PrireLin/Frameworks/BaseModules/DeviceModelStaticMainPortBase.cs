@@ -531,13 +531,14 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// What the module's sessions are initialized with: the sequence domain, the module's timer
-        /// and the messaging service.
+        /// What the module's sessions are initialized with: the sequence domain, the module's timer,
+        /// resource manager and the messaging service.
         /// </summary>
         protected virtual void GetSessionInitData(RequiredServices requiredServices, IDictionary initData)
         {
             initData["SequenceDomain"] = SequenceDomain;
             initData["ModuleTimerServer"] = ModuleTimerServer;
+            initData["ResourceManager"] = ResourceManager;
             initData["MessagingService"] = MessagingServer;
         }
 
