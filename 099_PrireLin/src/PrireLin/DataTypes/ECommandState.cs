@@ -60,6 +60,11 @@ namespace PrireLin.DataTypes
 		ExecuteRequest = Start,
 
 		/// <summary>Requests the command (as Start).</summary>
-		Request = Start
+		Request = Start,
+		Busy = Active,
+		Active_ = Active,
+		Succeeded = Success,
+		Successful = Success,
+		cmdsCommandRequested = Start
 	}
 }
