@@ -96,9 +96,24 @@ namespace PrireLin.Frameworks.BaseModules
                     _onlineDeviceModel = (OnlineDeviceModelBase)Activator.CreateInstance(_onlineDeviceModelType);
                     _onlineDeviceModel.Decorate(string.Empty, false, null, false);
                     AddToplevelContext(_onlineDeviceModel, _onlineDeviceModel.Context);
+                    SetInformation(_onlineDeviceModel);
                 }
                 return _onlineDeviceModel;
             }
+        }
+
+        /// <summary>
+        /// The device model's information about itself: the device type's name and description as
+        /// the host names them (the module settings DeviceInformation.Name/Description), the
+        /// version of the module's assembly and the folder of its resources (the assembly's).
+        /// </summary>
+        private void SetInformation(OnlineDeviceModelBase model)
+        {
+            IDictionary config = ModuleConfig;
+            model.DeviceTypeInformation.DeviceName.Value = (config == null ? null : config["DeviceInformation.Name"] as string) ?? string.Empty;
+            model.DeviceTypeInformation.Description.Value = (config == null ? null : config["DeviceInformation.Description"] as string) ?? string.Empty;
+            model.DtmInformation.Version.Value = GetType().Assembly.GetName().Version.ToString();
+            model.EnvironmentInformation.ResourcesPath.Value = System.IO.Path.GetDirectoryName(GetType().Assembly.Location);
         }
 
         /// <summary>

@@ -10,6 +10,12 @@ namespace PrireLin.Frameworks.DataObjects.DefaultTrees
 	{
 		public CommunicationInformationContainer CommunicationInformation;
 
+		public DeviceTypeInformationContainer DeviceTypeInformation;
+
+		public DtmInformationContainer DtmInformation;
+
+		public EnvironmentInformationContainer EnvironmentInformation;
+
 		private readonly ContextDictionary _context = new ContextDictionary();
 
 		/// <summary>

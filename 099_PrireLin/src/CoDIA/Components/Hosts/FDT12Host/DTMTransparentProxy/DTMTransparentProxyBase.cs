@@ -202,7 +202,10 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 				DbC.Assert(this, stream != null, "The DTM ships no device application: " + GetType().Namespace + ".DeviceApplication.xml");
 				configuration.Load(stream);
 			}
-			_application = DeviceApplication.Load(configuration);
+			// every module knows the device type the DTM stands for (its name as the frame sees it)
+			Hashtable common = new Hashtable();
+			common["DeviceInformation.Name"] = _dtmName;
+			_application = DeviceApplication.Load(configuration, common);
 			Hashtable hostConfig = new Hashtable();
 			foreach (XmlElement attribute in configuration.SelectNodes("/DeviceApplication/Host/Attribute"))
 				hostConfig[attribute.GetAttribute("name")] = attribute.GetAttribute("value");
