@@ -10,6 +10,16 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
     /// </summary>
     public class EnumerationAdapter : DataTypeAdapterBase, IImageAdapter
     {
+        /// <summary>The enumeration value (its number), or null while none has arrived.</summary>
+        public object Value
+        {
+            get
+            {
+                I32Value value = CurrentValue as I32Value;
+                return value == null ? null : (object)value.Value;
+            }
+        }
+
         public Image ImageValue
         {
             get

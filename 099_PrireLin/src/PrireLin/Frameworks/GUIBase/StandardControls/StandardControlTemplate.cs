@@ -18,6 +18,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         /// <summary>Whether the template is enabled only while a parameter control in it shows an applicable data object.</summary>
         public bool ObserveSubControlsDataState { get; set; }
 
+        /// <summary>How the template is shown when its data object's state asks for it (as the parameter controls' ParameterStateVisibility).</summary>
+        public ControlVisibility ParameterStateVisibility { get; set; }
+
         /// <summary>Whether the control hides itself while none of the parameter controls in it shows an applicable data object.</summary>
         public bool AutoHide
         {
