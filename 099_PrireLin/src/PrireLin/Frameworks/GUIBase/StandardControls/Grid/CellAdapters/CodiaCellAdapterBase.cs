@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Specialized;
 using BrinoLin.Infrastructure.Localization;
+using PrireLin.Components.GUI.NativeControls.AdvancedTooltip;
 using PrireLin.Components.GUI.Xceed.Grid.CellAdapters;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 
@@ -51,6 +53,48 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters
                 }
                 base.AssignedCell = value;
             }
+        }
+
+        /// <summary>The cell's tooltip: the help of its data type adapters (none while they have none).</summary>
+        public virtual ITooltipTemplate GetTooltip(TooltipEvent ttEvent)
+        {
+            string help = string.Empty;
+            foreach (DataTypeAdapterBaseBase adapter in DataTypeAdapters)
+            {
+                DataTypeAdapterBase valueAdapter = adapter as DataTypeAdapterBase;
+                if (valueAdapter != null && !string.IsNullOrEmpty(valueAdapter.Help))
+                {
+                    help = valueAdapter.Help;
+                    break;
+                }
+            }
+            if (help.Length == 0)
+            {
+                return null;
+            }
+            TooltipTemplate template = TooltipTemplate.CreateByEvent(ttEvent, help);
+            AlignTooltipTemplateToCell(template);
+            return template;
+        }
+
+        /// <summary>Adds the identifiers of the objects inside the cell (none by default).</summary>
+        public virtual void GetAccessibleObjects(StringCollection objectIdentifiers)
+        {
+        }
+
+        /// <summary>The object inside the cell of that identifier, or null if the cell knows none.</summary>
+        public virtual object GetAccessibleObject(string objectIdentifier)
+        {
+            return null;
+        }
+
+        /// <summary>Places the tooltip below the cell's grid.</summary>
+        protected void AlignTooltipTemplateToCell(TooltipTemplate template)
+        {
+            CodiaCell cell = AssignedCell as CodiaCell;
+            CodiaRow row = cell == null ? null : cell.ParentRow as CodiaRow;
+            template.PositioningControl = row == null ? null : row.Grid;
+            template.Position = TooltipPosition.BottomLeft;
         }
 
         private void AdapterValueChanged(object sender, EventArgs e)
