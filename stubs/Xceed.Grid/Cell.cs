@@ -91,7 +91,7 @@ namespace Xceed.Grid
         public VerticalAlignment VerticalAlignment { get; set; }
 
         /// <summary>Whether the cell is not edited: set on the cell, else its column's.</summary>
-        public bool ReadOnly
+        public override bool ReadOnly
         {
             get
             {

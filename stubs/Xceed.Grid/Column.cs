@@ -72,6 +72,9 @@ namespace Xceed.Grid
         /// <summary>Whether a cell's text wraps over several lines.</summary>
         public bool WordWrap { get; set; }
 
+        /// <summary>Compares the values of the column's cells when the rows are sorted by it (null: their own order).</summary>
+        public System.Collections.IComparer DataComparer { get; set; }
+
         /// <summary>The format the values of the column's cells are shown in (as for IFormattable.ToString).</summary>
         public string FormatSpecifier { get; set; }
 

@@ -155,7 +155,11 @@ namespace Xceed.Grid
             {
                 foreach (Column column in _sortedColumns)
                 {
-                    int result = CompareValues(a.Value.Cells[column.FieldName], b.Value.Cells[column.FieldName]);
+                    Cell first = a.Value.Cells[column.FieldName];
+                    Cell second = b.Value.Cells[column.FieldName];
+                    int result = column.DataComparer != null
+                        ? column.DataComparer.Compare(first == null ? null : first.Value, second == null ? null : second.Value)
+                        : CompareValues(first, second);
                     if (result != 0)
                     {
                         return column.SortDirection == SortDirection.Descending ? -result : result;

@@ -14,6 +14,13 @@ namespace Xceed.Grid
         public Color ForeColor { get; set; }
         public Color BackColor { get; set; }
 
+        /// <summary>Whether the element's content cannot be edited (an element without content: never).</summary>
+        public virtual bool ReadOnly
+        {
+            get { return false; }
+            set { }
+        }
+
         /// <summary>Whether the element is shown.</summary>
         public virtual bool Visible
         {

@@ -1261,7 +1261,7 @@ namespace Briririx.ZenraFen.Controls.Online
 			_colNodeDetailsSignalLevelAlarmState.DataPathValid = true;
 			_colNodeDetailsSignalLevelAlarmState.Width = 20;
 			_colNodeDetailsSignalLevelAlarmState.CanBeSorted = false;
-            _colNodeDetailsSignalLevelAlarmState.CellRightBorder = PrireLin.Components.GUI.Xceed.Grid.BorderSide.None;
+            _colNodeDetailsSignalLevelAlarmState.CellRightBorder = CellBorderStyle.None;
 
 			// Create column for Signal Level Value
 			_colNodeDetailsSignalLevel = new CodiaColumn("Signal Level", TextCellAdapter.ColumnDataType);
@@ -1271,7 +1271,7 @@ namespace Briririx.ZenraFen.Controls.Online
             _colNodeDetailsSignalLevel.DataPathValid = true;
 			_colNodeDetailsSignalLevel.Width = 60;
 			_colNodeDetailsSignalLevel.CanBeSorted = false;
-            _colNodeDetailsSignalLevel.CellRightBorder = PrireLin.Components.GUI.Xceed.Grid.BorderSide.None;
+            _colNodeDetailsSignalLevel.CellRightBorder = CellBorderStyle.None;
 
 			// Create column for Alarm enabled
 			_colNodeDetailsSignalLevelAlarmEnabled = new CodiaColumn("Signal Level Alarm Enabled",

@@ -37,5 +37,29 @@ namespace PrireLin.Components.GUI.Xceed.Grid.CellAdapters
         protected virtual void UpdateCell()
         {
         }
+
+        /// <summary>The tooltip of the cell for the event (null: none).</summary>
+        public virtual NativeControls.AdvancedTooltip.ITooltipTemplate GetTooltip(NativeControls.AdvancedTooltip.TooltipEvent ttEvent)
+        {
+            return null;
+        }
+
+        /// <summary>Adds the identifiers of the accessible objects inside the cell (none of its own).</summary>
+        public virtual void GetAccessibleObjects(System.Collections.Specialized.StringCollection objectIdentifiers)
+        {
+        }
+
+        /// <summary>The accessible object inside the cell of the identifier (null: unknown).</summary>
+        public virtual object GetAccessibleObject(string objectIdentifier)
+        {
+            return null;
+        }
+
+        /// <summary>Places the tooltip at the assigned cell's grid, below it.</summary>
+        protected void AlignTooltipTemplateToCell(NativeControls.AdvancedTooltip.TooltipTemplate template)
+        {
+            template.PositioningControl = _assignedCell == null || _assignedCell.ParentRow == null ? null : _assignedCell.ParentRow.GridControl;
+            template.Position = NativeControls.AdvancedTooltip.TooltipPosition.BottomLeft;
+        }
     }
 }
