@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace PrireLin.Frameworks.GUIBase.BaseControls
 {
@@ -25,5 +26,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         /// <summary>Whether a colon follows the caption.</summary>
         public bool ShowColon { get; set; }
+
+        /// <summary>Where the caption stands in its label (Left unless set).</summary>
+        public HorizontalAlignment Alignment { get; set; }
     }
 }

@@ -577,8 +577,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private void ApplyLabelSettings()
         {
             VerticalAlignment alignment = LineAlignment;
-            captionLabel.TextAlign = alignment == VerticalAlignment.Top ? ContentAlignment.TopLeft
+            ContentAlignment left = alignment == VerticalAlignment.Top ? ContentAlignment.TopLeft
                 : alignment == VerticalAlignment.Bottom ? ContentAlignment.BottomLeft : ContentAlignment.MiddleLeft;
+            // ContentAlignment puts Left, Center and Right of a row in consecutive bits
+            int column = LabelSettings.Alignment == HorizontalAlignment.Center ? 1 : LabelSettings.Alignment == HorizontalAlignment.Right ? 2 : 0;
+            captionLabel.TextAlign = (ContentAlignment)((int)left << column);
             if (LabelSettings.Text != LabelText.Dynamic)
             {
                 SetCaption(LabelSettings.FixedText);

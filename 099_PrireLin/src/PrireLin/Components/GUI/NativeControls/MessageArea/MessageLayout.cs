@@ -50,6 +50,9 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         Information,
 
         /// <summary>The history export's message layout, laid out as Heading.</summary>
-        LayoutAA
+        LayoutAA,
+
+        /// <summary>The title above the text, laid out as Heading.</summary>
+        VerticalText
     }
 }
