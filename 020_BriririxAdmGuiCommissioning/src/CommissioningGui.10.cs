@@ -1,11 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Briririx.Adm.Controls.IO;
 using System.Runtime.CompilerServices;
 using Briririx.Adm.Controls;
-using Briririx.Adm.Controls.PickEditors;
-using Briririx.Adm.Controls.SpecialGridFieldEditors;
-using Briririx.Adm.UserMgmtControl;
 using Briririx.DataTypes;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 
@@ -149,7 +145,7 @@ namespace Briririx.Adm.Gui.Commissioning
 			// 
 			codiaTooltip.SetAdvancedTooltipProxyDetected(alarmFieldDevicesConfiguredInactiveDevice, true);
 			alarmFieldDevicesConfiguredInactiveDevice.AlarmImageWidth = 0;
-			alarmFieldDevicesConfiguredInactiveDevice.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Critical;
+			alarmFieldDevicesConfiguredInactiveDevice.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Alarm;
 			alarmFieldDevicesConfiguredInactiveDevice.AutoHide = true;
 			alarmFieldDevicesConfiguredInactiveDevice.AutoSize = true;
 			alarmFieldDevicesConfiguredInactiveDevice.CheckboxOptions.Size = new System.Drawing.Size(400, 14);
@@ -246,7 +242,7 @@ namespace Briririx.Adm.Gui.Commissioning
 			// 
 			codiaTooltip.SetAdvancedTooltipProxyDetected(alarmEditorControlTrunkAlarm, true);
 			alarmEditorControlTrunkAlarm.AlarmImageWidth = 0;
-			alarmEditorControlTrunkAlarm.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Critical;
+			alarmEditorControlTrunkAlarm.AlarmType = Briririx.Adm.Controls.AlarmViewerControl.AlarmType.Alarm;
 			alarmEditorControlTrunkAlarm.AutoHide = true;
 			alarmEditorControlTrunkAlarm.AutoSize = true;
 			alarmEditorControlTrunkAlarm.CheckboxOptions.Size = new System.Drawing.Size(400, 14);

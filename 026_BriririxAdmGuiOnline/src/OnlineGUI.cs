@@ -12,7 +12,7 @@ using PrireLin.Components.GUI.NativeControls.AdvancedTooltip;
 using PrireLin.Components.GUI.NativeControls.MessageArea;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel;
+using static PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel;
 using Boundary = PrireLin.Components.GUI.NativeControls.Boundary;
 namespace Briririx.Adm.Gui.Online
 {
@@ -380,7 +380,7 @@ namespace Briririx.Adm.Gui.Online
 			((Control) this.containerSystemConfMotherboardType).TabIndex = 1;
 			((AdvancedTooltipBase) this.codiaTooltip).SetAdvancedTooltipProxyDetected((Component) this.alarmSystemConfMotherboardType, true);
 			this.alarmSystemConfMotherboardType.AlarmImageWidth = 65;
-			this.alarmSystemConfMotherboardType.AlarmType = AlarmViewerControl.AlarmType.Monostandard;
+			this.alarmSystemConfMotherboardType.AlarmType = AlarmViewerControl.AlarmType.Alarm;
 			((Control) this.alarmSystemConfMotherboardType).AutoSize = true;
 			((ControlPropertyClass) this.alarmSystemConfMotherboardType.CheckboxOptions).Size = new Size(297, 14);
 			this.alarmSystemConfMotherboardType.CheckboxOptions.Text = CaptionStyle.Unit;

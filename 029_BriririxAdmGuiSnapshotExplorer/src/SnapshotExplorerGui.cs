@@ -11,13 +11,10 @@ using Briririx.Adm.Controls.Reporting;
 using Briririx.Adm.Controls.SnapshotExplorer;
 using Briririx.DataTypes;
 using Briririx.DataTypes.Snapshot;
-using BrinoLin.Infrastructure.CommunicationFramework;
 using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Infrastructure.Resources;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Components.GUI.NativeControls.XPExplorerBar;
-using PrireLin.Components.GUI.NativeControls.StandardControls;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
@@ -25,9 +22,6 @@ using PrireLin.Frameworks.GUIBase.StandardControls.Components;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using Xceed.Grid;
 using PrireLin.Components.GUI.Xceed;
-using GuiManager = PrireLin.Frameworks.GUIBase.GuiManager;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.Base;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.WaitCursorHandling;
 
 
 
@@ -245,7 +239,7 @@ namespace Briririx.Adm.Gui.SnapshotExplorer
 
 			// The segment is passed as its enum value: RO gives 0, None gives -1, and No1..No4
 			// give 1..4.
-			snapshotExplorer.UpdateGrid(reports, (int)_selectedSegmentNr);
+			snapshotExplorer.UpdateGrid(reports, new int[] { (int)_selectedSegmentNr });
 		}
 
 		/// <summary>
@@ -394,7 +388,7 @@ namespace Briririx.Adm.Gui.SnapshotExplorer
 					{
 						// RO reports carry their date in a form that must be converted before it
 						// can be compared with segment StartTime values.
-						DateTime reportDate = SnapshotReader.ConvertToDateTimeObject(snapshotExplorer.RoReports[i].Date);
+						DateTime reportDate = SnapshotReader.ConvertToLocalTime(snapshotExplorer.RoReports[i].Date);
 						if (reportDate > date)
 						{
 							guid = new Guid(snapshotExplorer.RoReports[i].Id);

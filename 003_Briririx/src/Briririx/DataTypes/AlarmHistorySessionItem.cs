@@ -1,88 +1,77 @@
 using System;
-using Briririx.Services.CommonLibrary;
 
 namespace Briririx.DataTypes
 {
     /// <summary>
-    /// An entry of an ADM's alarm history as the sessions show it. Layout of the 16-bit alarm
-    /// index: bits 0..5 the segment or field device alarm, bits 6..9 the segment number (1..4) of a
-    /// segment or field device alarm, bit 10 set for a system alarm (bits 0..9 its alarm), bit 11
-    /// set for a field device alarm (the device's address is the entry's address).
+    /// An entry of an ADM's alarm history as the session lists it. Its index tells where the
+    /// alarm stands: bits 10-11 the region (0 system, 1 segment, 2 field device), for segment and
+    /// field device alarms bits 6-9 the segment (0 = segment 1) and bits 0-5 the alarm; system
+    /// alarms use bits 0-9 for the alarm. Address is the field device's bus address.
     /// </summary>
     [Serializable]
     public class AlarmHistorySessionItem : ICloneable
     {
-        private const ushort SystemAlarmFlag = 0x0400;
-        private const ushort NodeAlarmFlag = 0x0800;
+        private const ushort RegionMask = 0x0C00;
+        private const ushort RegionSegment = 0x0400;
+        private const ushort RegionNode = 0x0800;
 
-        private readonly ushort _index;
-        private readonly byte _address;
-        private readonly enumAlarmHistoryCategory _actual;
-        private readonly DateTime _timestamp;
-
-        public AlarmHistorySessionItem(ushort index, byte address, enumAlarmHistoryCategory actual, DateTime timestamp)
+        /// <summary>An entry; time and deviceTime are seconds since 1970-01-01 UTC (when the entry was made and when it was read).</summary>
+        public AlarmHistorySessionItem(ushort index, byte address, enumAlarmHistoryCategory actual, uint time, uint deviceTime)
         {
-            _index = index;
-            _address = address;
-            _actual = actual;
-            _timestamp = timestamp;
+            Index = index;
+            Address = address;
+            Actual = actual;
+            Timestamp = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(time);
+            Age = TimeSpan.FromSeconds((double)deviceTime - time);
         }
 
-        /// <summary>
-        /// An entry as the device reports it: the ADM time of the entry is converted to UTC.
-        /// </summary>
-        public AlarmHistorySessionItem(ushort index, byte address, byte actual, uint admTime, CommonFunctions.EAdmTime mode)
-            : this(index, address, (enumAlarmHistoryCategory)actual, CommonFunctions.ConvertAdmTimeToUTCTime(admTime, mode))
-        {
-        }
+        public ushort Index { get; private set; }
 
-        /// <summary>The alarm index (see the class for its layout).</summary>
-        public ushort Index
-        {
-            get { return _index; }
-        }
+        public byte Address { get; private set; }
 
-        /// <summary>The address of the field device of a field device alarm.</summary>
-        public byte Address
-        {
-            get { return _address; }
-        }
+        public enumAlarmHistoryCategory Actual { get; private set; }
 
-        public enumAlarmHistoryCategory Actual
-        {
-            get { return _actual; }
-        }
+        /// <summary>When the entry was made (UTC).</summary>
+        public DateTime Timestamp { get; private set; }
 
-        /// <summary>When the alarm appeared or went (UTC).</summary>
-        public DateTime Timestamp
-        {
-            get { return _timestamp; }
-        }
+        /// <summary>How long ago, by the device's clock, the entry was made when it was read.</summary>
+        public TimeSpan Age { get; private set; }
 
         public bool IsSystem
         {
-            get { return (_index & SystemAlarmFlag) != 0; }
-        }
-
-        public bool IsNode
-        {
-            get { return !IsSystem && (_index & NodeAlarmFlag) != 0; }
+            get { return (Index & RegionMask) == 0; }
         }
 
         public bool IsSegment
         {
-            get { return !IsSystem && !IsNode; }
+            get { return (Index & RegionMask) == RegionSegment; }
         }
 
-        /// <summary>The segment (1..4) of a segment or field device alarm; 0 for a system alarm.</summary>
+        public bool IsNode
+        {
+            get { return (Index & RegionMask) == RegionNode; }
+        }
+
+        /// <summary>The segment of a segment or field device alarm, from 1 (0 for a system alarm).</summary>
         public int SegmentNumber
         {
-            get { return IsSystem ? 0 : (_index >> 6) & 0x0F; }
+            get { return IsSystem ? 0 : ((Index >> 6) & 0x0F) + 1; }
         }
 
         public object Clone()
         {
-            return new AlarmHistorySessionItem(_index, _address, _actual, _timestamp);
+            return MemberwiseClone();
+        }
+
+        public override bool Equals(object obj)
+        {
+            AlarmHistorySessionItem other = obj as AlarmHistorySessionItem;
+            return other != null && other.Index == Index && other.Address == Address && other.Actual == Actual && other.Timestamp == Timestamp;
+        }
+
+        public override int GetHashCode()
+        {
+            return Index ^ (Address << 16) ^ Timestamp.GetHashCode();
         }
     }
 }

@@ -1,15 +1,14 @@
 namespace Briririx.DataTypes
 {
     /// <summary>
-    /// What an alarm history entry records (its "actual" byte): bit 0 set when the alarm or warning
-    /// appears, bit 1 set for a warning (maintenance required) rather than an alarm (out of
-    /// specification).
+    /// What an entry of an ADM's alarm history tells (the entry's "actual" byte): an alarm (out of
+    /// specification) or a warning (maintenance required) that appeared or disappeared.
     /// </summary>
     public enum enumAlarmHistoryCategory : byte
     {
-        AlarmGoing = 0,
-        AlarmComing = 1,
-        WarningGoing = 2,
-        WarningComing = 3
+        AlarmComing = 0,
+        AlarmGoing = 1,
+        WarningComing = 2,
+        WarningGoing = 3
     }
 }

@@ -46,12 +46,21 @@ namespace PrireLin.DataTypes
 
 		/// <summary>The command has ended successfully (as Success).</summary>
 		Done = Success,
+		CommandSuccessfulFinished = Success,
+
+		/// <summary>The device refused or failed to carry out the command (as Error).</summary>
+		ProtocolExecuteError = Error,
 
 		/// <summary>Names of Success, Canceled and Start that the controls' command handling uses.</summary>
 		Completed = Success,
 		Cancelled = Canceled,
+		/// <summary>The command was cancelled (as Canceled; the wizard pages' progress results).</summary>
+		Cancel = Canceled,
 		ExecutionRequest = Start,
 		ExecuteRequest = Start,
+
+		/// <summary>Requests the command (as Start).</summary>
+		Request = Start,
 		Busy = Active,
 		Active_ = Active,
 		Succeeded = Success,

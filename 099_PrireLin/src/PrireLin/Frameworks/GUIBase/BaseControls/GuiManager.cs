@@ -58,6 +58,45 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public IResourceManager ResourceManager { get; set; }
 
+        /// <summary>
+        /// Raised when the window that shows the GUI is asked to close; a handler may keep it
+        /// open, or answer later (DelayedCancelEventArgs).
+        /// </summary>
+        public event DelayedCancelEventHandler Close;
+
+        private bool _closeConfirmed;
+
+        /// <summary>Asks the Close handlers whenever the form is to close.</summary>
+        internal void WatchClosing(Form form)
+        {
+            if (form == null)
+            {
+                return;
+            }
+            form.FormClosing -= OwnerFormClosing;
+            form.FormClosing += OwnerFormClosing;
+        }
+
+        private void OwnerFormClosing(object sender, FormClosingEventArgs e)
+        {
+            DelayedCancelEventHandler handler = Close;
+            if (_closeConfirmed || handler == null)
+            {
+                return;
+            }
+            Form form = (Form)sender;
+            DelayedCancelEventArgs args = new DelayedCancelEventArgs(delegate(bool close)
+            {
+                if (close)
+                {
+                    _closeConfirmed = true;
+                    form.Close();
+                }
+            });
+            handler(this, args);
+            e.Cancel = args.Cancel;
+        }
+
         /// <summary>Raised when the GUI is released (its window closes), before its controls are.</summary>
         public event EventHandler Release;
 
@@ -118,15 +157,41 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             return _managedControls.Contains(control);
         }
 
-        public void SetManagedByGuiFramework(Control control, bool value)
+        /// <summary>
+        /// Marks a control, or a component the GUI initializes as it does its controls (a data
+        /// component or session controller such as a UI mode controller), as managed.
+        /// </summary>
+        public void SetManagedByGuiFramework(object item, bool value)
         {
-            if (value && !_managedControls.Contains(control))
+            Control control = item as Control;
+            if (control == null)
+            {
+                _managedDataComponents.Remove(item);
+                if (value)
+                {
+                    _managedDataComponents.Add(item);
+                }
+            }
+            else if (value && !_managedControls.Contains(control))
             {
                 _managedControls.Add(control);
             }
             else if (!value)
             {
                 _managedControls.Remove(control);
+            }
+        }
+
+        private readonly List<object> _managedDataComponents = new List<object>();
+
+        /// <summary>The managed controls, then the other managed components that are not IManagedComponents.</summary>
+        public IList<object> ManagedItems
+        {
+            get
+            {
+                List<object> items = new List<object>(_managedControls);
+                items.AddRange(_managedDataComponents);
+                return items;
             }
         }
 
@@ -244,6 +309,24 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         private readonly System.Collections.Hashtable _userAttributes = new System.Collections.Hashtable();
+
+        /// <summary>The name of the GUI's DTM family (the module configuration's "DTM Family"), which names its settings.</summary>
+        public string DtmFamily { get; set; }
+
+        private PrireLin.Infrastructure.PersistentSettings.PersistentSettingsStorageBase _dtmFamilySettings;
+
+        /// <summary>The user's settings of the DTM family (kept in the user's application data, named after DtmFamily).</summary>
+        public PrireLin.Infrastructure.PersistentSettings.PersistentSettingsStorageBase DtmFamilySettings
+        {
+            get
+            {
+                if (_dtmFamilySettings == null)
+                {
+                    _dtmFamilySettings = new PrireLin.Infrastructure.PersistentSettings.PerUserPersistentSettingsStorage(string.IsNullOrEmpty(DtmFamily) ? "DtmFamily" : DtmFamily);
+                }
+                return _dtmFamilySettings;
+            }
+        }
 
         /// <summary>The kind of GUI, as the GUIs' designer code sets it.</summary>
         [Browsable(false)]
@@ -485,6 +568,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 ((StandardControls.Grid.GridElementVisibilityController)control).Connect(this);
             }
+            else if (control is StandardControls.Grid.CellAdapters.CodiaCellAdapterBase)
+            {
+                ((IManagedControlContainer)control).Initialize(this, InteractionManager, this, ResourceManager);
+            }
         }
 
         public void RegisterObserver(Observer observer)
@@ -605,6 +692,15 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             else if (action == SessionAction.Enter)
             {
                 SetSessionState(_sessionState | SessionState.SessionRunning);
+            }
+            else if (action == SessionAction.Freeze)
+            {
+                FreezeSession();
+            }
+            else if (action == SessionAction.ThawSession)
+            {
+                // the session's freeze ends with its reset
+                Rollback();
             }
         }
 

@@ -20,13 +20,49 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// flags enable the control (not applicable: disabled or hidden, as ParameterStateVisibility
     /// says; not writable: read-only). Every value goes to ObserverValueChanged.
     /// </summary>
-    public abstract class ParameterControlBase : StandardControlBase, ISupportInitialize, IDataPathProvider, IManageableControl
+    public abstract class ParameterControlBase : StandardControlBase, ISupportInitialize, IDataPathProvider, IManageableControl, IDataStateProvider
     {
         public const int ValueSubscriptionId = int.MinValue + 1;
         public const int LabelSubscriptionId = int.MinValue + 2;
         public const int UnitSubscriptionId = int.MinValue + 3;
         public const int HelpSubscriptionId = int.MinValue + 4;
         public const int EnumerationListSubscriptionId = int.MinValue + 5;
+
+        /// <summary>
+        /// The client references of the subscriptions the control's observer holds (AddObserver
+        /// may take out what the control has no use for): the value, its name (label), the
+        /// parameter tag (help), the number (unit) and the enumeration values.
+        /// </summary>
+        protected static class Id
+        {
+            public const int Value = ValueSubscriptionId;
+            public const int Name = LabelSubscriptionId;
+            public const int ParameterTag = HelpSubscriptionId;
+            public const int Number = UnitSubscriptionId;
+            public const int EnumerationValues = EnumerationListSubscriptionId;
+
+            /// <summary>The label and the help of a command (its button's text and tooltip).</summary>
+            public const int Title = LabelSubscriptionId;
+            public const int Description = HelpSubscriptionId;
+        }
+
+        /// <summary>
+        /// The control's subscriptions as a control of an event list names them: its value (the
+        /// diagnostic messages) and the caption's label, unit and help, which such a control has
+        /// no use for.
+        /// </summary>
+        protected enum EventParameter
+        {
+            DiagnosticMessages = ValueSubscriptionId
+        }
+
+        /// <summary>The label, unit and help subscriptions under the names a communication view gives them.</summary>
+        protected enum CommunicationParameter
+        {
+            SampleFrequency = LabelSubscriptionId,
+            GsmInterval = UnitSubscriptionId,
+            CurrentImageTimestamp = HelpSubscriptionId
+        }
 
         /// <summary>The first client reference of the subscriptions of the data object's attributes (label, unit, help, enumeration list).</summary>
         protected const int NotificationRange = LabelSubscriptionId;
@@ -262,6 +298,15 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         protected virtual CoDIAValue GetCurrentValue()
         {
             return null;
+        }
+
+        /// <summary>Gives the control the GUI's resource manager before its container initializes it.</summary>
+        internal void PrepareResourceManager(IResourceManager resman)
+        {
+            if (resourceManager == null && resman != null)
+            {
+                InitializeResourceManager(resman);
+            }
         }
 
         /// <summary>Loads what the control shows that does not come from the device model.</summary>
