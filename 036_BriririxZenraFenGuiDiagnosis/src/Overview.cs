@@ -1,11 +1,9 @@
 using System.Drawing;
 using System.ComponentModel;
-using PrireLin.ComponentModel.Support.UIMonikers;
 using System.Windows.Forms;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Components.GUI.NativeControls;
 using Briririx.ZenraFen.Controls.DeviceNavigation;
-using PrireLin.DeviceApplication;
 
 namespace Briririx.ZenraFen.Gui.Diagnosis
 {

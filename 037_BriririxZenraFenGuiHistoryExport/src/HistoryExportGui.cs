@@ -156,11 +156,11 @@ namespace Briririx.ZenraFen.Gui.HistoryExport
         {
             if (radionButtonExportType.Value != null)
             {
-                if ((HistoryExportTypeEnum)radionButtonExportType.Value == HistoryExportTypeEnum.Csv)
+                if ((HistoryExportTypeEnum)radionButtonExportType.Value == HistoryExportTypeEnum.CSV)
                 {
                     saveExportFileDialog.Filter = exportCsvFilter;
                 }
-                else if ((HistoryExportTypeEnum)radionButtonExportType.Value == HistoryExportTypeEnum.Binary)
+                else if ((HistoryExportTypeEnum)radionButtonExportType.Value == HistoryExportTypeEnum.HIS)
                 {
                     saveExportFileDialog.Filter = exportHisFilter;
                 }

@@ -11,7 +11,6 @@ using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GUIBase.StandardControls.Components;
-using PrireLin.DataTypes.Schema;
 using PrireLin.DataTypes;
 using PrireLin.Components.GUI.ShellControls.ModalDialogFramework;
 using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
@@ -21,12 +20,8 @@ using BrinoLin.Services.Application.DataAccess;
 using Briririx.ZenraFen.Controls;
 using Briririx.ZenraFen.Controls.Parameterization.Online;
 using Briririx.ZenraFen.Controls.Online;
-using Briririx.ZenraFen.Controls.Diagnosis.Tests;
 using Briririx.ZenraFen.Controls.DeviceNavigation;
 using Briririx.ZenraFen.Controls.Measurement;
-using Briririx.ZenraFen.Controls.Commissioning;
-using Briririx.ZenraFen.Commissioning;
-using Briririx.ZenraFen.Common;
 
 using Briririx.Adm.Controls.Monitoring;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Briririx.ZenraFen.Controls;
 using Briririx.ZenraFen.Controls.DeviceNavigation;
 using Briririx.ZenraFen.Controls.Online;
 using BrinoLin.Infrastructure.Localization;
@@ -12,7 +13,6 @@ using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GUIBase.StandardControls.Components;
 using PrireLin.Services;
-using PrireLin.Services.DataObject.Templates;
 using PrireLin.Services.ProtocolSpecific.FF;
 
 namespace Briririx.ZenraFen.Gui.OnlineGui

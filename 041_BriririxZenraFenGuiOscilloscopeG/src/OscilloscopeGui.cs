@@ -15,7 +15,6 @@ using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Components.GUI.NativeControls.MessageArea;
 using PrireLin.Components.GUI.Xceed;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
 using Briririx.Adm.Controls.Oscilloscope;
 using Briririx.DataTypes.ZenraFen;
 

@@ -6,13 +6,10 @@ namespace Briririx.ZenraFen.Gui.SnapshotExplorer
     using System.Drawing;
     using System.Windows.Forms;
 
-    using PrireLin.Frameworks.Base;
-    using PrireLin.Frameworks.Base.Plugins;
     using PrireLin.Frameworks.GUIBase;
     using PrireLin.Frameworks.GUIBase.BaseControls;
     using PrireLin.Frameworks.GUIBase.DataTypeAdapters;
     using PrireLin.Frameworks.GUIBase.StandardControls.Components;
-    using PrireLin.Frameworks.EventChannel;
     using BrinoLin.Infrastructure.DesignByContract;
     
     using Briririx.Adm.Controls.Reporting;
