@@ -1,29 +1,12 @@
 using System;
 using System.Windows.Forms;
 
-using PrireLin.Frameworks.AppDispatch;
-using PrireLin.Frameworks.AdmNodeCollection;
 using PrireLin.Frameworks.GUIBase;
-using PrireLin.Frameworks.ExceptionBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
-using PrireLin.Frameworks.GUIBase.StandardControls.ListView;
-using PrireLin.Frameworks.GUIBase.StandardControls.ProgressBar;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder.IOConfigMapping;
-using PrireLin.Frameworks.GUIBase.SnapshotBase;
-using PrireLin.Frameworks.GUIBase.DeviceControls.NavigationButton;
-using PrireLin.Frameworks.GUIBase.StandardControls.Action;
 
-using Briririx.ZenraFen.Controls.Simatic.PdmModuleTreeView;
-using Briririx.ZenraFen.Controls.Simatic.SimaticDelegates;
-using Briririx.ZenraFen.Controls.Simatic.DeviceList;
-using Briririx.ZenraFen.Controls.FieldDeviceList;
-using Briririx.ZenraFen.Controls.FieldDeviceTabs.OverviewTabs.FieldDevicesTags;
-using Briririx.Services.CommissioningConfiguration;
-using Briririx.Services.RouteAndSegmentTopology;
 
 using PrireLin.Components.GUI.NativeControls;
-using Xceed.SmartUI.Data;
 
 namespace Briririx.ZenraFen.Gui.CommissioningWizard
 {

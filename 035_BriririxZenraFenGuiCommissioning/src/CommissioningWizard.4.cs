@@ -1,22 +1,12 @@
 using System;
 using System.Windows.Forms;
-using PrireLin.Frameworks.BaseObjects;
 using PrireLin.Frameworks.GUIBase;
-using PrireLin.Frameworks.DeviceApplicationModuleBuilder;
 using PrireLin.Frameworks.GUIBase.BaseControls;
-using PrireLin.Frameworks.GUIBase.NetControls;
-using PrireLin.Frameworks.GUIBase.NetControls.WaitControls;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
 using PrireLin.Components.GUI.NativeControls;
-using PrireLin.Frameworks.GUIBase.DD;
-using PrireLin.Frameworks.GUIBase.DD.Menu;
-using PrireLin.Frameworks.GUIBase.DD.GUIRules;
-using PrireLin.Frameworks.GUIBase.DD.Navigation;
 using PrireLin.Components.GUI.Xceed;
-using PrireLin.Frameworks.GUIBase.StandardControls.Tables;
 using PrireLin.Components.GUI.NativeControls.VirtualTreeview;
-using PrireLin.Components.GUI.NativeControls.VirtualTreeview.XceedIntegration;
 
 using Briririx.ZenraFen.Controls;
 using Briririx.ZenraFen.Controls.DeviceNavigation;

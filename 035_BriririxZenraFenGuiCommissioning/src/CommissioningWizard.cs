@@ -7,17 +7,13 @@ using System.Windows.Forms;
 using CoDIA;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.Logging;
-using CoDIA.Runtime.Device.AnalogElement;
 using Briririx.DataTypes;
-using Briririx.DataTypes.MeasurementReports;
 using Briririx.Services;
 using PrireLin.Components.GUI.NativeControls.AdvancedTabControl;
 using PrireLin.Components.GUI.NativeControls.MessageArea;
-using PrireLin.DeviceApplicationModuleBuilder;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
-using PrireLin.Frameworks.GUIBase.StandardControls.WindowManager;
 
 namespace Briririx.ZenraFen.Gui.CommissioningWizard
 {
