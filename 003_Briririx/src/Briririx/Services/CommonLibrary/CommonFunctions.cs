@@ -29,7 +29,9 @@ namespace Briririx.Services.CommonLibrary
             eAdmMs,
             ADM_TIME_UTC,
             // the mode the ADM history export hands its sessions
-            G
+            G,
+            // the mode the diagnostics GUI hands its session
+            Relative
         }
 
         public static uint ConvertUTCTimeToAdmTime(DateTime utcTime)
@@ -40,6 +42,26 @@ namespace Briririx.Services.CommonLibrary
         public static DateTime ConvertAdmTimeToUTCTime(uint admTime, EAdmTime mode)
         {
             return AdmEpoch.AddSeconds(admTime);
+        }
+
+        private static readonly DateTime FFBusTimeEpoch = new DateTime(1972, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+        /// <summary>
+        /// A time of the FOUNDATION fieldbus clock as an ADM reports it (18 bytes): its first eight
+        /// bytes count 1/32 ms since 1972-01-01 UTC (high byte first), the rest is not used. A time
+        /// that is not set (all zero) or out of range gives DateTime.MinValue.
+        /// </summary>
+        public static DateTime ConvertFromFFBusTime(byte[] busTime)
+        {
+            if (busTime == null || busTime.Length < 8)
+                return DateTime.MinValue;
+            ulong ticks32 = 0;
+            for (int i = 0; i < 8; i++)
+                ticks32 = (ticks32 << 8) | busTime[i];
+            double milliseconds = ticks32 / 32.0;
+            if (ticks32 == 0 || milliseconds > (DateTime.MaxValue - FFBusTimeEpoch).TotalMilliseconds)
+                return DateTime.MinValue;
+            return FFBusTimeEpoch.AddMilliseconds(milliseconds);
         }
 
         /// <summary>
