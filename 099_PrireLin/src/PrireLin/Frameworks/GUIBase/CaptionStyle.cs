@@ -41,6 +41,8 @@ namespace PrireLin.Frameworks.GUIBase
         AfterCheckbox = Dynamic,
         CaptionText = Dynamic,
         Unit = Dynamic,
-        Inspection = Dynamic
+        Inspection = Dynamic,
+        LabelFalse = Dynamic,
+        Right = Dynamic
     }
 }

@@ -75,6 +75,9 @@ namespace PrireLin.Frameworks.GUIBase
         ParameterDependent = Hidden,
         EraseBand = Hidden,
         AlwaysHidden = Hidden,
+        HideInRunMode = Hidden,
+        /// <summary>The same as READ_ONLY.</summary>
+        VisibleInReadWrite = READ_ONLY,
         /// <summary>The same as ExcludeParameters: the parameter state changes nothing.</summary>
         None = ExcludeParameters,
         /// <summary>The first parameter state sent decides once whether the control shows; later ones change nothing.</summary>

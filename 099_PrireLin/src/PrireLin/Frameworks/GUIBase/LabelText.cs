@@ -17,6 +17,9 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The caption's FixedText.</summary>
         Static = 1,
 
+        /// <summary>The caption is not shown.</summary>
+        Hide = 2,
+
         /// <summary>The same as Static.</summary>
         Fixed = Static,
 

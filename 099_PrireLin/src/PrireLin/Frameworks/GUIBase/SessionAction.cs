@@ -51,6 +51,9 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>Discards the session's changes (as Cancel).</summary>
         CancelSession = Cancel,
 
+        /// <summary>Undoes the session's changes (as Unmodify).</summary>
+        Undo = Unmodify,
+
         /// <summary>Closes the GUI's session (as CloseSession).</summary>
         Close = CloseSession,
 

@@ -20,6 +20,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// <summary>Where the caption comes from (Dynamic: the data object's label).</summary>
         public LabelText Text { get; set; }
 
+        /// <summary>How the caption's text is aligned beside the control (Left by default).</summary>
+        public System.Windows.Forms.HorizontalAlignment Alignment { get; set; }
+
         /// <summary>The caption where Text is not Dynamic.</summary>
         public string FixedText { get; set; }
 

@@ -704,6 +704,12 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
+        /// <summary>Takes the session's changes over into the dataset (as Commit).</summary>
+        public void ApplySession()
+        {
+            Commit();
+        }
+
         /// <summary>Discards the session's changes not yet applied (as Rollback).</summary>
         public void RevertSession()
         {

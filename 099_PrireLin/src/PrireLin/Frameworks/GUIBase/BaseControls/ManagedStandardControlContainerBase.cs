@@ -25,6 +25,13 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// <summary>How the container is shown when its data object's state asks for it (as the parameter controls' ParameterStateVisibility).</summary>
         public ControlVisibility ParameterStateVisibility { get; set; }
 
+        /// <summary>The container hides itself while its data object is not applicable (ParameterStateVisibility Hidden).</summary>
+        public bool AutoHide
+        {
+            get { return ParameterStateVisibility == ControlVisibility.Hidden; }
+            set { ParameterStateVisibility = value ? ControlVisibility.Hidden : ControlVisibility.READ_ONLY; }
+        }
+
         public ManagedStandardControlContainerBase()
         {
             captionLabel.AutoSize = false;

@@ -583,7 +583,12 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 SetCaption(LabelSettings.FixedText);
             }
-            captionLabel.Visible = LabelSettings.Visible;
+            captionLabel.Visible = LabelSettings.Visible && LabelSettings.Text != LabelText.Hide;
+            if (LabelSettings.Alignment == HorizontalAlignment.Right)
+            {
+                captionLabel.TextAlign = alignment == VerticalAlignment.Top ? ContentAlignment.TopRight
+                    : alignment == VerticalAlignment.Bottom ? ContentAlignment.BottomRight : ContentAlignment.MiddleRight;
+            }
             captionLabel.Width = LabelSettings.Size.Width + 8;
         }
 

@@ -39,6 +39,16 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         /// <summary>As Default: nothing particular about the command.</summary>
         None = Default,
 
+        /// <summary>As Default: the switch follows whatever the command's result.</summary>
+        FinishAlways = Default,
+        FinishIfInvalid = Default,
+
+        /// <summary>As Execute: the command is run once and the wizard waits for its end.</summary>
+        Single = Execute,
+
+        /// <summary>As ExecuteAsync: the command keeps running while the wizard goes on.</summary>
+        Endless = ExecuteAsync,
+
         /// <summary>As Execute: the command runs and the wizard goes on after it has ended.</summary>
         Sequential = Execute,
 
