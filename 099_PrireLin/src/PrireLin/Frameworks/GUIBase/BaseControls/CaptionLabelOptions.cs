@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace PrireLin.Frameworks.GUIBase.BaseControls
 {
@@ -20,13 +21,13 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// <summary>Where the caption comes from (Dynamic: the data object's label).</summary>
         public LabelText Text { get; set; }
 
-        /// <summary>How the caption's text is aligned beside the control (Left by default).</summary>
-        public System.Windows.Forms.HorizontalAlignment Alignment { get; set; }
-
         /// <summary>The caption where Text is not Dynamic.</summary>
         public string FixedText { get; set; }
 
         /// <summary>Whether a colon follows the caption.</summary>
         public bool ShowColon { get; set; }
+
+        /// <summary>Where the caption stands in its label (Left unless set).</summary>
+        public HorizontalAlignment Alignment { get; set; }
     }
 }
