@@ -586,7 +586,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 SetCaption(LabelSettings.FixedText);
             }
-            captionLabel.Visible = LabelSettings.Visible;
+            captionLabel.Visible = LabelSettings.Visible && LabelSettings.Text != LabelText.Hide;
             captionLabel.Width = LabelSettings.Size.Width + 8;
         }
 
