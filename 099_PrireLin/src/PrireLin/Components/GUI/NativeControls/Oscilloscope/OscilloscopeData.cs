@@ -28,6 +28,7 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
         private const string MiscDataElement = "MiscData";
 
         private readonly double _sampleInterval;
+        private int _size;
         private readonly double _amplitude;
         private double[] _samples;
         private DateTime _recordDate;
@@ -44,6 +45,7 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
             string triggerText, double triggerTimestamp, double triggerPosition, DateTime recordDate, string description)
         {
             int sampleCount = byteCount / 2;
+            _size = byteCount;
             _sampleInterval = sampleCount > 0 ? timeLength / sampleCount : 0.0;
             _range = range;
             _amplitude = 2 * range;
@@ -99,6 +101,34 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
                     samples.Add(double.Parse(value, CultureInfo.InvariantCulture));
             }
             _samples = samples.ToArray();
+            _size = 2 * _samples.Length;
+        }
+
+        /// <summary>The recording's size in the device's bytes (two a sample).</summary>
+        public int Size
+        {
+            get { return _size; }
+        }
+
+        /// <summary>
+        /// Keeps the samples of the bytes firstByte..lastByte (two bytes a sample) only, e.g. a
+        /// transfer that stopped after 1024 of 4096 bytes: CutData(0, 1023, true). With resize the
+        /// recording's Size becomes the bytes kept.
+        /// </summary>
+        public void CutData(int firstByte, int lastByte, bool resize)
+        {
+            int first = Math.Max(0, firstByte / 2);
+            int last = Math.Min(_samples.Length - 1, lastByte / 2);
+            double[] kept = new double[Math.Max(0, last - first + 1)];
+            if (kept.Length > 0)
+            {
+                Array.Copy(_samples, first, kept, 0, kept.Length);
+            }
+            _samples = kept;
+            if (resize)
+            {
+                _size = Math.Max(0, lastByte - firstByte + 1);
+            }
         }
 
         /// <summary>
