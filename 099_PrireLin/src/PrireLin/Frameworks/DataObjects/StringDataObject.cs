@@ -28,6 +28,14 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
+		/// Whether the text is empty.
+		/// </summary>
+		public bool IsEmpty
+		{
+			get { return Length == 0; }
+		}
+
+		/// <summary>
 		/// The text the data object started with; setting it sets the default only, not the value.
 		/// </summary>
 		public string Default
