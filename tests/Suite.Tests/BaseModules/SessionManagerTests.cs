@@ -103,5 +103,25 @@ namespace Suite.Tests.BaseModules
                 Assert.True(application.Stop().IsSuccess());
             }
         }
+
+        /// <summary>
+        /// The online device model knows the device type its host names (the FDT host: the DTM's
+        /// name), its DTM's version and where its resources (report templates) are.
+        /// </summary>
+        [Fact]
+        public void TheOnlineDeviceModelCarriesTheHostsDeviceTypeAndItsResourcesFolder()
+        {
+            XmlDocument configuration = new XmlDocument();
+            configuration.LoadXml("<DeviceApplication><Module instance='Device' name='Suite.Tests.BaseModules.ServerDevice' /></DeviceApplication>");
+            System.Collections.Hashtable common = new System.Collections.Hashtable();
+            common["DeviceInformation.Name"] = "HD2-TEST";
+            using (DeviceApplication application = DeviceApplication.Load(configuration, common))
+            {
+                OnlineDeviceModelBase model = ((DeviceModelStaticMainPortBase)application.GetModule("Device").MainPort).OnlineDeviceModel;
+                Assert.Equal("HD2-TEST", model.DeviceTypeInformation.DeviceName.Value);
+                Assert.Equal(System.IO.Path.GetDirectoryName(typeof(Suite.Tests.BaseModules.ServerDevice.StaticMainPort).Assembly.Location), model.EnvironmentInformation.ResourcesPath.Value);
+                Assert.False(string.IsNullOrEmpty(model.DtmInformation.Version.Value));
+            }
+        }
     }
 }
