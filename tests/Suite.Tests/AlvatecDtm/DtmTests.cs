@@ -69,6 +69,8 @@ namespace Suite.Tests.AlvatecDtm
                 Assert.Contains("Communication Info", shown);
                 Assert.Contains("IP Address", shown);
                 Assert.Contains("Snapshots", shown);
+                // an enumeration prints its entry's label
+                Assert.Contains("DTM Dataset (Default)", shown);
             }
             finally
             {

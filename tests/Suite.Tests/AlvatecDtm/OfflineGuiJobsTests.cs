@@ -71,13 +71,13 @@ namespace Suite.Tests.AlvatecDtm
                         AlvatecCheckCommandContainer check = AlvatecTestSetup.Field<AlvatecOfflineSession>(
                             application.GetModule("DeviceModel").GetPort("OfflineGui"), "_session").CheckAlvatecCommand;
                         Until(() => check.CheckResult.Value == enumCheckAlvatec.Success, "the check on opening never reaches the server: " + check.CheckResult.Value);
-                        Until(() => (string)shown.Value != string.Empty, "the GUI never shows the check's result");
-                        string success = (string)shown.Value;
+                        // the result is shown by its enumeration entry's label
+                        Until(() => (string)shown.Value == "Connection Ok", "the GUI never shows the check's result by its label");
 
                         service.Stop();
                         AlvatecTestSetup.Field<CommandButton>(offline, "buttonCheckAlvatec").PerformClick();
                         Until(() => check.CheckResult.Value == enumCheckAlvatec.FailedConnectionRefused, "the check button never finds the server gone: " + check.CheckResult.Value);
-                        Until(() => (string)shown.Value != success, "the GUI never shows the new result");
+                        Until(() => (string)shown.Value == "No ALVATEC found", "the GUI never shows the new result");
                         Assert.True(gui.PrepareToRelease());
                     }
                 }

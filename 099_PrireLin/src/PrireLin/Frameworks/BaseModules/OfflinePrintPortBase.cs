@@ -36,7 +36,17 @@ namespace PrireLin.Frameworks.BaseModules
             {
                 string label = dataObject.Label == null ? dataObject.Name : _resourceManager.GetString(dataObject.Label.Value);
                 string help = dataObject.Help == null ? string.Empty : _resourceManager.GetString(dataObject.Help.Value);
-                _node.Parameters.Add(new PrintParameterDescription(label, string.Empty, help, null, null, dataObject.VariantValue));
+                BrinoLin.BasicDataTypes.CoDIAValue value = dataObject.VariantValue;
+                PrireLin.Frameworks.DataObjects.EnumerationDataObjectBase enumeration = dataObject as PrireLin.Frameworks.DataObjects.EnumerationDataObjectBase;
+                if (enumeration != null)
+                {
+                    foreach (PrireLin.DataTypes.EnumerationListEntry entry in enumeration.EnumEntries.Value)
+                    {
+                        if (entry != null && entry.Value.Value == enumeration.Value)
+                            value = new BrinoLin.BasicDataTypes.StringValue(_resourceManager.GetString(entry.Label.Value));
+                    }
+                }
+                _node.Parameters.Add(new PrintParameterDescription(label, string.Empty, help, null, null, value));
             }
         }
 

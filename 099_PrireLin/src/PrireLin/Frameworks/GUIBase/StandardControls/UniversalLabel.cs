@@ -127,6 +127,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         private string _unitText = string.Empty;
         private CoDIAValue _value;
         private BitEnumerationListValue _bitEntries;
+        private EnumerationListValue _entries;
         private string _bitEnumerationSeparator = ", ";
 
         public DataObjectType DataType { get; set; }
@@ -217,6 +218,16 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             {
                 return BitEnumerationText((U32Value)_value);
             }
+            if (_entries != null && _value is I32Value)
+            {
+                foreach (EnumerationListEntry entry in _entries.Value)
+                {
+                    if (entry != null && entry.Value.Value == ((I32Value)_value).Value)
+                    {
+                        return TextOf(entry.Label);
+                    }
+                }
+            }
             return TextOf(_value);
         }
 
@@ -231,6 +242,11 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             else if (updateEvent.ClientReference == BitEnumerationListSubscriptionId)
             {
                 _bitEntries = updateEvent.Value as BitEnumerationListValue;
+                _valueText = ValueText();
+            }
+            else if (updateEvent.ClientReference == EnumerationListSubscriptionId)
+            {
+                _entries = updateEvent.Value as EnumerationListValue;
                 _valueText = ValueText();
             }
             else if (updateEvent.ClientReference == UnitSubscriptionId)
