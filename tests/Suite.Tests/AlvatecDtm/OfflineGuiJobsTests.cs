@@ -65,19 +65,19 @@ namespace Suite.Tests.AlvatecDtm
                     {
                         Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"OfflineGui\" /></FDT>"));
                         global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui offline = gui.Controls.OfType<global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui>().Single();
-                        UniversalLabel shown = AlvatecTestSetup.Field<UniversalLabel>(offline, "universalLabel1");
+                        Control shown = AlvatecTestSetup.Field<Control>(AlvatecTestSetup.Field<UniversalLabel>(offline, "universalLabel1"), "_label");
                         DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase)
                             .GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dtm);
                         AlvatecCheckCommandContainer check = AlvatecTestSetup.Field<AlvatecOfflineSession>(
                             application.GetModule("DeviceModel").GetPort("OfflineGui"), "_session").CheckAlvatecCommand;
                         Until(() => check.CheckResult.Value == enumCheckAlvatec.Success, "the check on opening never reaches the server: " + check.CheckResult.Value);
                         // the result is shown by its enumeration entry's label
-                        Until(() => (string)shown.Value == "Connection Ok", "the GUI never shows the check's result by its label");
+                        Until(() => shown.Text == "Connection Ok", "the GUI never shows the check's result by its label");
 
                         service.Stop();
                         AlvatecTestSetup.Field<CommandButton>(offline, "buttonCheckAlvatec").PerformClick();
                         Until(() => check.CheckResult.Value == enumCheckAlvatec.FailedConnectionRefused, "the check button never finds the server gone: " + check.CheckResult.Value);
-                        Until(() => (string)shown.Value == "No ALVATEC found", "the GUI never shows the new result");
+                        Until(() => shown.Text == "No ALVATEC found", "the GUI never shows the new result");
                         Assert.True(gui.PrepareToRelease());
                     }
                 }

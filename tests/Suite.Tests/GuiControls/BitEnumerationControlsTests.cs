@@ -184,10 +184,13 @@ namespace Suite.Tests.GuiControls
                     new BitEnumerationListEntry(Text("Simulation active"), Text(string.Empty), 0x02),
                     new BitEnumerationListEntry(Text("Output failure"), Text(string.Empty), 0x04),
                 }));
-                Assert.Equal("Sensor failure\nOutput failure", label.Value);
+                Control shown = (Control)typeof(UniversalLabel).GetField("_label", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(label);
+                Assert.Equal("Sensor failure\nOutput failure", shown.Text);
 
                 manager.Publish("BLOCK_ERR_DESC_1", new U32Value(0));
-                Assert.Equal("No error", label.Value);
+                Assert.Equal("No error", shown.Text);
+                // its value is the data object's
+                Assert.Equal(0u, label.Value);
             }
         }
     }

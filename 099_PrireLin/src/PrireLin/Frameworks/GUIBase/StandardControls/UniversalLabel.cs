@@ -150,9 +150,10 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         /// <summary>Raised when the text the label shows changed.</summary>
         public event System.EventHandler ValueChanged;
 
+        /// <summary>The data object's value (null until one arrives); setting it shows it as text.</summary>
         public override object Value
         {
-            get { return _label.Text; }
+            get { return _value == null ? null : _value.BoxedValue; }
             set
             {
                 string text = value == null ? string.Empty : value.ToString();

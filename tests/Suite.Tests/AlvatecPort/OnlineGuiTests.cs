@@ -1,0 +1,39 @@
+using System.Linq;
+using System.Windows.Forms;
+using Jigfdt.Fdt100;
+using Xunit;
+
+namespace Suite.Tests.AlvatecPort
+{
+    /// <summary>The AlvatecPort DTM (087) opens its online GUI (091) on the device model's (085) OnlineGui port.</summary>
+    public class OnlineGuiTests
+    {
+        private sealed class Frame : IFdtContainer
+        {
+        }
+
+        [Fact]
+        public void TheFrameOpensTheOnlineGuiWithThePortsIoBoardView()
+        {
+            global::Briririx.AlvatecPort.Dtm.AlvatecPort dtm = new global::Briririx.AlvatecPort.Dtm.AlvatecPort();
+            Assert.True(dtm.Environment("Tests_3", new Frame()));
+            Assert.True(dtm.InitNew("ALVATECPortMain.GenericFDTMain"));
+            try
+            {
+                using (global::Briririx.AlvatecPort.Dtm.AlvatecPortGui gui = new global::Briririx.AlvatecPort.Dtm.AlvatecPortGui())
+                {
+                    Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"AlvatecPortOnlineGui\" /></FDT>"));
+                    Control online = gui.Controls.OfType<global::Briririx.AlvatecPort.Gui.Online.OnlineGui>().Single();
+                    // no board type reported yet: the IO board view keeps all its pages
+                    global::Briririx.ZenraFen.Controls.AlvatecPort.AlvatecPortIO io = online.Controls.Find("tbio", true).OfType<global::Briririx.ZenraFen.Controls.AlvatecPort.AlvatecPortIO>().Single();
+                    Assert.Contains("tabInputConfig", io.tabControl.TabPages.Cast<Control>().Select(p => p.Name));
+                    Assert.True(gui.PrepareToRelease());
+                }
+            }
+            finally
+            {
+                Assert.True(dtm.ReleaseDtm());
+            }
+        }
+    }
+}
