@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Jigfdt.Fdt100;
 using Xunit;
@@ -27,6 +28,16 @@ namespace Suite.Tests.AlvatecPort
                     // no board type reported yet: the IO board view keeps all its pages
                     global::Briririx.ZenraFen.Controls.AlvatecPort.AlvatecPortIO io = online.Controls.Find("tbio", true).OfType<global::Briririx.ZenraFen.Controls.AlvatecPort.AlvatecPortIO>().Single();
                     Assert.Contains("tabInputConfig", io.tabControl.TabPages.Cast<Control>().Select(p => p.Name));
+
+                    // the device's write lock locks the GUI's controls; the header's Remove Writelock command stays usable
+                    BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+                    online.GetType().GetField("writeLock", own).SetValue(online, 2);
+                    online.GetType().GetMethod("UpdateVisibility", own).Invoke(online, null);
+                    Assert.False(io.Enabled);
+                    Assert.True(online.Controls.Find("headerMessageArea", true).Single().Enabled);
+                    online.GetType().GetField("writeLock", own).SetValue(online, 0);
+                    online.GetType().GetMethod("UpdateVisibility", own).Invoke(online, null);
+                    Assert.True(io.Enabled);
                     Assert.True(gui.PrepareToRelease());
                 }
             }

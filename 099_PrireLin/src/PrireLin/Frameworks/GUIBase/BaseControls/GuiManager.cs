@@ -423,15 +423,18 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         #endregion
 
-        /// <summary>Keeps the user from working with the GUI (e.g. while a dialog decides whether it may go on).</summary>
+        /// <summary>
+        /// Keeps the user from working with the GUI's managed controls (e.g. while a dialog decides
+        /// whether it may go on); the message areas and their commands (remove the write lock) stay usable.
+        /// </summary>
         public void LockUserInterface()
         {
-            _owner.Enabled = false;
+            _managedControls.ForEach(c => c.Enabled = false);
         }
 
         public void UnlockUserInterface()
         {
-            _owner.Enabled = true;
+            _managedControls.ForEach(c => c.Enabled = true);
         }
 
         /// <summary>Closes the GUI's session: the window that shows the GUI is closed.</summary>
