@@ -239,7 +239,7 @@ namespace Briririx.Adm.Gui.SnapshotExplorer
 
 			// The segment is passed as its enum value: RO gives 0, None gives -1, and No1..No4
 			// give 1..4.
-			snapshotExplorer.UpdateGrid(reports, (int)_selectedSegmentNr);
+			snapshotExplorer.UpdateGrid(reports, new int[] { (int)_selectedSegmentNr });
 		}
 
 		/// <summary>
@@ -388,7 +388,7 @@ namespace Briririx.Adm.Gui.SnapshotExplorer
 					{
 						// RO reports carry their date in a form that must be converted before it
 						// can be compared with segment StartTime values.
-						DateTime reportDate = SnapshotReader.ConvertToDateTimeObject(snapshotExplorer.RoReports[i].Date);
+						DateTime reportDate = SnapshotReader.ConvertToLocalTime(snapshotExplorer.RoReports[i].Date);
 						if (reportDate > date)
 						{
 							guid = new Guid(snapshotExplorer.RoReports[i].Id);

@@ -54,10 +54,17 @@ namespace PrireLin.DataTypes
 		/// <summary>Names of Success, Canceled and Start that the controls' command handling uses.</summary>
 		Completed = Success,
 		Cancelled = Canceled,
+		/// <summary>The command was cancelled (as Canceled; the wizard pages' progress results).</summary>
+		Cancel = Canceled,
 		ExecutionRequest = Start,
 		ExecuteRequest = Start,
 
 		/// <summary>Requests the command (as Start).</summary>
-		Request = Start
+		Request = Start,
+		Busy = Active,
+		Active_ = Active,
+		Succeeded = Success,
+		Successful = Success,
+		cmdsCommandRequested = Start
 	}
 }
