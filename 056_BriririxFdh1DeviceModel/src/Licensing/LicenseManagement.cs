@@ -593,7 +593,8 @@ namespace Briririx.Fdh1.DeviceModel.Licensing
                         {
                             _messagingServer.ShowInputDialogRequest(context.RequestIdentifier,
                                 new LocalizedStringValue("Briririx.Fdh1.DeviceModel.Strings", "Licensing.NotLicensedLicenseAvailable.Title", "6abb3d2a-24c8-4f1e-9c5c-7ed96c43dca8", "Unlicensed device found", "Title of a message box"),
-                                new LocalizedStringValue("Briririx.Fdh1.DeviceModel.Strings", "Licensing.NotLicensedLicenseAvailable", "00000000-0003-0000-0030-000000000005", "Current device is not licensed. There are free licenses available. You can associate a license to the device using the Licensing function from the menu.", "Message shown when current device does not have license, but free licenses are available"));
+                                new LocalizedStringValue("Briririx.Fdh1.DeviceModel.Strings", "Licensing.NotLicensedLicenseAvailable", "00000000-0003-0000-0030-000000000005", "Current device is not licensed. There are free licenses available. You can associate a license to the device using the Licensing function from the menu.", "Message shown when current device does not have license, but free licenses are available"),
+                                InputDialogIcon.Information, InputDialogButtons.Ok, InputDialogButton.Ok);
                             context.Yield();
 
                             if (context.WaitForResponse(4)) { PushLocals(context, license, premium, licensed, item); return; }
