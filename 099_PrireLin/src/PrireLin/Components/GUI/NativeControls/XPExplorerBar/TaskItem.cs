@@ -25,6 +25,9 @@ namespace PrireLin.Components.GUI.NativeControls.XPExplorerBar
             }
         }
 
+        /// <summary>Where the text stands beside the image: its row (top, middle, bottom) counts.</summary>
+        public ContentAlignment TextAlign { get; set; } = ContentAlignment.MiddleLeft;
+
         /// <summary>Whether the image is drawn in gray while the task is disabled.</summary>
         public bool GrayscalePictureWhenDisabled { get; set; } = true;
 
@@ -60,7 +63,16 @@ namespace PrireLin.Components.GUI.NativeControls.XPExplorerBar
             }
             TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(x, 0, Width - x, Height),
                 Enabled ? SystemColors.HotTrack : SystemColors.GrayText,
-                TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
+                VerticalFlag() | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
+        }
+
+        private TextFormatFlags VerticalFlag()
+        {
+            if ((TextAlign & (ContentAlignment.TopLeft | ContentAlignment.TopCenter | ContentAlignment.TopRight)) != 0)
+                return TextFormatFlags.Top;
+            if ((TextAlign & (ContentAlignment.BottomLeft | ContentAlignment.BottomCenter | ContentAlignment.BottomRight)) != 0)
+                return TextFormatFlags.Bottom;
+            return TextFormatFlags.VerticalCenter;
         }
     }
 }
