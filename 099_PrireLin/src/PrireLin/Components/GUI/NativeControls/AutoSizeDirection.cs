@@ -54,6 +54,9 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>The same as Horizontal.</summary>
         AutoSizeHorizontal = Horizontal,
 
+        /// <summary>The same as Horizontal.</summary>
+        HorizontalDirection = Horizontal,
+
         /// <summary>
         /// Growth directions as bits (the designer combines them: VerticalUp | VerticalDown |
         /// HorizontalRight); a combination of them is none of the plain values above, so the

@@ -8,5 +8,7 @@ namespace PrireLin.Components.GUI.NativeControls.BaseControls
     /// </summary>
     public class ContainerUserControl : UserControl
     {
+        /// <summary>The direction in which the container grows when AutoSize is set (as a GroupingSection's).</summary>
+        public AutoSizeDirection AutoSizeDirection { get; set; }
     }
 }
