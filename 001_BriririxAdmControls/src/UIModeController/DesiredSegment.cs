@@ -18,6 +18,11 @@ namespace Briririx.Adm.Controls.UIModeController
 		SegmentAuto = -2,
 
 		/// <summary>
+		/// No initial part: nothing is selected until the GUI sets one.
+		/// </summary>
+		Undefined = -3,
+
+		/// <summary>
 		/// Segment 0
 		/// </summary>
 		Segment1 = 0,

@@ -542,9 +542,9 @@ namespace Briririx.Adm.Controls.UIModeController
             dataManager.Write(0, uiModeDataPath.Append(new DataPath("UIModeRequired")), new BooleanValue(uiModeRequired), null);
             dataManager.Write(0, uiModeDataPath.Append(new DataPath("EnsureUnmodifiedSessionOnSwitch")), new BooleanValue(ensureUnmodifiedSessionOnSwitch), null);
 
-            // For System nothing is written. Any other value, including SegmentAuto, is sent as
-            // its integer value in the SelectSegment command.
-            if (initialDevicePart != DesiredSegment.System)
+            // For System and Undefined nothing is written. Any other value, including SegmentAuto, is
+            // sent as its integer value in the SelectSegment command.
+            if (initialDevicePart != DesiredSegment.System && initialDevicePart != DesiredSegment.Undefined)
             {
 				dataManager.Write(0, uiModeDataPath.Append(new DataPath("SelectSegment")), new CommandValue(ECommandState.Execute
 					, new string[]{((int)initialDevicePart).ToString()}), null);				
