@@ -230,6 +230,9 @@ namespace AlvatecServer
 					result = new XElement(Ns + "DetachClientResponse");
 					break;
 				default:
+					result = FfPortDevice.Serve(call, Clients.ContainsKey);
+					if (result != null)
+						break;
 					Reply(context, 500, new XElement(Soap + "Fault",
 						new XElement("faultcode", "soap:Client"),
 						new XElement("faultstring", "Unknown method " + call.Name.LocalName)));

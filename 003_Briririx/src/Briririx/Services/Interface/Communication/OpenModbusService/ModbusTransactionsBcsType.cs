@@ -7,8 +7,8 @@ namespace Briririx.Services.Interface.Communication.OpenModbusService
 	{
 		/// <summary>
 		/// A device behind an IP port (a diagnostic gateway), where the port and not the MODBUS
-		/// address names the device; a bit of its own, apart from every ModbusConnectType.
+		/// address names the device: the comm server opens the whole port (ModbusConnectType.PortOnly).
 		/// </summary>
-		IP = 0x80
+		IP = 0x40
 	}
 }

@@ -1,0 +1,93 @@
+// Stand-in for the FF device on a port of the ALVATEC server (a diagnostic gateway's port): the
+// server's ConnectDma/ConnectDma2 with the connect type PortOnly (64) connects the port, DisconnectDma
+// without a DMA disconnects it (any other connect or disconnect is not the port device's), and HessianCalls hands the port's device the FMS services of the comm server:
+// Read(index, subIndex) answers the status byte (0) and the object's bytes, Write(index, subIndex, data)
+// keeps the bytes and answers the status 0. The device holds in memory what was written to it; an
+// object never written is not readable (status E_FB_DATA_NO_READ, -125).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace AlvatecServer
+{
+	internal static class FfPortDevice
+	{
+		private static readonly XNamespace Ns = "urn:alvatec";
+		private const uint PortOnly = 64;
+		private const uint ErrorInvalidHandle = 6;
+		private const uint ErrorPortOpenFailed = 0x20000009;
+		private const uint IntType = 5, ByteArrayType = 8;
+		private const byte DataNoRead = unchecked((byte)-125);
+
+		private static readonly HashSet<string> ConnectedPorts = new HashSet<string>();
+		private static readonly Dictionary<string, byte[]> Objects = new Dictionary<string, byte[]>();
+
+		/// <summary>
+		/// The answer to a call of the port's device; null for any other call.
+		/// </summary>
+		public static XElement Serve(XElement call, Func<uint, bool> attached)
+		{
+			string method = call.Name.LocalName;
+			XElement connectType = call.Element(Ns + "connectType"), dma = call.Element(Ns + "dma");
+			if (method.StartsWith("ConnectDma") ? connectType == null || uint.Parse(connectType.Value) != PortOnly
+				: method == "DisconnectDma" ? dma != null && dma.HasElements : method != "HessianCalls")
+				return null;
+			XElement portElement = call.Element(Ns + "port");
+			string port = portElement == null ? "" : ((string)portElement.Element(Ns + "name") ?? "").Trim();
+			uint result = attached(uint.Parse(call.Element(Ns + "accessHandle").Value)) ? 0 : ErrorInvalidHandle;
+			switch (method)
+			{
+				case "ConnectDma":
+				case "ConnectDma2":
+					if (result == 0)
+						ConnectedPorts.Add(port);
+					return method == "ConnectDma" ? Result(method, result) : Result(method, new XElement(Ns + "result", result));
+				case "DisconnectDma":
+					if (result == 0 && !ConnectedPorts.Remove(port))
+						result = ErrorPortOpenFailed;
+					return Result(method, result);
+				default:
+					if (result == 0 && !ConnectedPorts.Contains(port))
+						result = ErrorPortOpenFailed;
+					XElement calls = call.Element(Ns + "calls");
+					return Result(method, new XElement(Ns + "result", result), new XElement(Ns + "callResults", result != 0 || calls == null ? null
+						: calls.Elements().Select(c => Call(port, (string)c.Element(Ns + "functionName"),
+							c.Element(Ns + "parameters").Elements().Select(p => Convert.FromBase64String((string)p.Element(Ns + "data") ?? "")).ToArray()))));
+			}
+		}
+
+		/// <summary>
+		/// One FMS service of the port's device: the call result and the response object.
+		/// </summary>
+		private static XElement Call(string port, string function, byte[][] parameters)
+		{
+			string key = port + "/" + BigEndian(parameters[0]) + "/" + BigEndian(parameters[1]);
+			byte[] data;
+			if (function == "Read")
+				return Item(ByteArrayType, Objects.TryGetValue(key, out data) ? new byte[] { 0 }.Concat(data).ToArray() : new byte[] { DataNoRead });
+			if (function == "Write")
+			{
+				Objects[key] = parameters[2];
+				return Item(IntType, new byte[4]);
+			}
+			return new XElement(Ns + "item", new XElement(Ns + "result", ErrorPortOpenFailed));
+		}
+
+		private static uint BigEndian(byte[] bytes)
+		{
+			return bytes.Aggregate(0u, (value, b) => (value << 8) | b);
+		}
+
+		private static XElement Item(uint dataType, byte[] data)
+		{
+			return new XElement(Ns + "item", new XElement(Ns + "result", 0), new XElement(Ns + "responseObject",
+				new XElement(Ns + "dataType", dataType), new XElement(Ns + "data", Convert.ToBase64String(data))));
+		}
+
+		private static XElement Result(string method, params object[] content)
+		{
+			return new XElement(Ns + (method + "Response"), new XElement(Ns + (method + "Result"), content));
+		}
+	}
+}
