@@ -48,5 +48,9 @@ namespace PrireLin.DataTypes
         /// </summary>
         OnlineHostOperational = Connected,
         Online = Connected,
+        /// <summary>
+        /// The connection is up and the device can be read (the ADM device model's name of Connected).
+        /// </summary>
+        Ready = Connected,
     }
 }

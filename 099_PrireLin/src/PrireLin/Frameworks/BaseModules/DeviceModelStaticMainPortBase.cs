@@ -43,8 +43,25 @@ namespace PrireLin.Frameworks.BaseModules
             // the FF device models' names (ZenraFen, AlvatecPort)
             ReadWriteSuccessful = Equal,
             OnlineDifferentFromDevice = Different,
-            OfflineNoDeviceDataAvailable = NodeOffline
+            OfflineNoDeviceDataAvailable = NodeOffline,
+            // the ADM device models' names; Blank: the device holds no configuration yet
+            Unchanged = Equal,
+            Modified = Different,
+            Blank
         }
+
+        /// <summary>
+        /// Raised when the device model goes online (it gets its explicit data object
+        /// communication) and when it goes offline again.
+        /// </summary>
+        public event EventHandler ConnectedIndication;
+        public event EventHandler DisconnectedIndication;
+
+        /// <summary>
+        /// The sequence domain of the online device model's own co-routines (UI mode, monitoring),
+        /// apart from SequenceDomain so that the module's sequences do not wait for them.
+        /// </summary>
+        public string OnlineSequenceDomain { get { return SequenceDomain + ".Online"; } }
 
         private readonly Type _onlineDeviceModelType;
         private ModuleDatasetManager _moduleDatasetManager;
@@ -198,6 +215,7 @@ namespace PrireLin.Frameworks.BaseModules
             get { return _explicitDataObjectCommunicationServer; }
             protected set
             {
+                bool wasOnline = _explicitDataObjectCommunicationServer != null;
                 ExplicitDataObjectCommunicationServer old = _explicitDataObjectCommunicationServer as ExplicitDataObjectCommunicationServer;
                 if (old != null)
                     old.DataObjectsWritten -= DeviceDataObjectsWritten;
@@ -210,6 +228,9 @@ namespace PrireLin.Frameworks.BaseModules
                     information.ConnectionState.Value = value != null ? EConnectionState.Connected : EConnectionState.Disconnected;
                     information.CommunicationEnabled.Value = value != null;
                 }
+                EventHandler indication = value != null ? ConnectedIndication : (wasOnline ? DisconnectedIndication : null);
+                if (indication != null)
+                    indication(this, EventArgs.Empty);
                 if (value != null)
                 {
                     int[] waiting = _waitingOnline.ToArray();

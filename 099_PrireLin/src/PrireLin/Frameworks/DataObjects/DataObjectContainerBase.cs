@@ -464,6 +464,27 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
+		/// Whether at least one data object of the container (or of its child containers) is
+		/// applicable.
+		/// </summary>
+		public bool OneOrMoreMembersAreApplicable
+		{
+			get
+			{
+				foreach (object child in Children())
+				{
+					DataObjectContainerBase container = child as DataObjectContainerBase;
+					DataObjectBase dataObject = child as DataObjectBase;
+					if ((container != null && container.OneOrMoreMembersAreApplicable) || (dataObject != null && dataObject.IsApplicable))
+					{
+						return true;
+					}
+				}
+				return false;
+			}
+		}
+
+		/// <summary>
 		/// The full initialization of a device model's tree (not of a session's), once the module's
 		/// services are initialized: handed on to the child containers.
 		/// </summary>

@@ -23,6 +23,14 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
+		/// The value the data object started with (DefaultValue).
+		/// </summary>
+		public uint Default
+		{
+			get { return ((U32Value)DefaultValue).Value; }
+		}
+
+		/// <summary>
 		/// The range of valid values (ConstantU32Min, ConstantU32Max/DynamicU32Max; the whole range where the field names none); a rule may change it.
 		/// </summary>
 		public uint Min

@@ -23,6 +23,14 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
+		/// The value the data object started with (DefaultValue).
+		/// </summary>
+		public byte Default
+		{
+			get { return ((U8Value)DefaultValue).Value; }
+		}
+
+		/// <summary>
 		/// The range of valid values (ConstantU8Min, ConstantU8Max/DynamicU8Max; the whole range where the field names none); a rule may change it.
 		/// </summary>
 		public byte Min

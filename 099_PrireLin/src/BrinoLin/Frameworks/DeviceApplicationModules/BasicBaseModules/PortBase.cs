@@ -143,6 +143,21 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
             return _moduleConfig.Contains(name) ? Convert.ToString(_moduleConfig[name]) : defaultValue;
         }
 
+        public int GetOptionalInt32ConfigAttribute(string name, int defaultValue)
+        {
+            return _moduleConfig.Contains(name) ? Convert.ToInt32(_moduleConfig[name]) : defaultValue;
+        }
+
+        public uint GetOptionalUInt32ConfigAttribute(string name, uint defaultValue)
+        {
+            return _moduleConfig.Contains(name) ? Convert.ToUInt32(_moduleConfig[name]) : defaultValue;
+        }
+
+        public bool GetOptionalBooleanConfigAttribute(string name, bool defaultValue)
+        {
+            return _moduleConfig.Contains(name) ? Convert.ToBoolean(_moduleConfig[name]) : defaultValue;
+        }
+
         /// <summary>
         /// True once the port has answered InitializeServicesRequest.
         /// </summary>

@@ -303,7 +303,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		}
 
 		/// <summary>
-		/// A copy of the value the data object started with (its type's or its field's default).
+		/// A copy of the value the data object started with (its type's or its field's default); a
+		/// device model may give an instance a default of its own.
 		/// </summary>
 		public CoDIAValue DefaultValue
 		{
@@ -312,7 +313,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 				CoDIAValue value = _defaultValue ?? _value;
 				return value == null ? null : (CoDIAValue)value.Clone();
 			}
-			protected set { _defaultValue = value == null ? null : (CoDIAValue)value.Clone(); }
+			set { _defaultValue = value == null ? null : (CoDIAValue)value.Clone(); }
 		}
 
 		/// <summary>
@@ -618,6 +619,24 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		public string FullQualifiedName
 		{
 			get { return Name; }
+		}
+
+		public string InstanceName()
+		{
+			return Name;
+		}
+
+		/// <summary>
+		/// The entries of the data object's context (key=value; ...).
+		/// </summary>
+		public string ContextInfo()
+		{
+			System.Text.StringBuilder info = new System.Text.StringBuilder();
+			foreach (DictionaryEntry entry in Context)
+			{
+				info.Append(info.Length > 0 ? "; " : string.Empty).Append(entry.Key).Append('=').Append(entry.Value);
+			}
+			return info.ToString();
 		}
 
 		/// <summary>

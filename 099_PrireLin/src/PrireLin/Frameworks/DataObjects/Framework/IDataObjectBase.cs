@@ -77,6 +77,13 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		string FullQualifiedName { get; }
 
 		/// <summary>
+		/// The name of the data object (its field's) and where it stands in its tree, for logs.
+		/// </summary>
+		string InstanceName();
+
+		string ContextInfo();
+
+		/// <summary>
 		/// Whether the value is to be kept refreshed from its source.
 		/// </summary>
 		bool RefreshEnabled { get; }
