@@ -33,6 +33,27 @@ namespace Suite.Tests.Adm
             writer.AddResource("_DTM_BusAddress", 3);
             for (int segment = 1; segment <= 4; segment++)
                 writer.AddResource("_MAIN_1_R_SEG_TAG_" + segment, "SEG-" + segment);
+            // what the ADM1 device model saved: its system, segment and node parameters (all 0, no nodes)
+            foreach (string name in new[] { "C_FIELDBUS_TYPE", "C_BOARD_TYPE", "C_BOARD_RED", "C_HISTORY_PERIOD", "C_U_PWR_PRI_MIN", "C_U_PWR_PRI_MAX", "C_U_PWR_PRI_HYST", "SET_A_U_PWR_PRI_LOW", "SET_A_U_PWR_PRI_HIGH", "C_U_PWR_SEC_MIN", "C_U_PWR_SEC_MAX", "C_U_PWR_SEC_HYST", "SET_A_U_PWR_SEC_LOW", "SET_A_U_PWR_SEC_HIGH", "SET_A_BOARD_CFG_MISMATCH", "SET_A_BOARD_RED_MISMATCH", "D_ST_REV" })
+                writer.AddResource("_MAIN_1_" + name, (ushort)0);
+            writer.AddResource("_MAIN_1_R_NODE_FIELDBUS_TYPE", (byte)0);
+            writer.AddResource("_MAIN_1_L_DTM_DATA_SNAPSHOT", "");
+            for (int segment = 1; segment <= 4; segment++)
+            {
+                foreach (string name in new[] { "C_H1_JITTER_LEVEL_MAX_", "C_H1_JITTER_LEVEL_MAX_A_", "C_H1_JITTER_LEVEL_HYS_", "SET_A_H1_JITTER_HIGH_", "C_H1_NOISE_LEVEL_MAX_", "C_H1_NOISE_LEVEL_MAX_A_", "C_H1_NOISE_LEVEL_HYS_", "SET_A_H1_NOISE_HIGH_", "C_H1_I_MIN_", "C_H1_I_MAX_", "C_H1_I_HYS_", "SET_A_H1_I_LOW_", "SET_A_H1_I_HIGH_", "C_H1_U_MIN_", "C_H1_U_MIN_A_", "C_H1_U_MAX_", "C_H1_U_MAX_A_", "C_H1_U_HYS_", "SET_A_H1_U_LOW_", "SET_A_H1_U_HIGH_", "C_H1_SIGNAL_LEVEL_MIN_", "C_H1_SIGNAL_LEVEL_MIN_A_", "C_H1_SIGNAL_LEVEL_MAX_", "C_H1_SIGNAL_LEVEL_MAX_A_", "C_H1_SIGNAL_LEVEL_HYS_MIN_", "C_H1_SIGNAL_LEVEL_HYS_MAX_", "SET_A_H1_LEVEL_LOW_", "SET_A_H1_LEVEL_HIGH_", "SET_A_H1_DC_UNBALANCE_LOW_", "SET_A_H1_DC_UNBALANCE_HIGH_", "C_H1_MODULE_TYPE_A_", "C_H1_MODULE_TYPE_B_", "C_H1_ENABLE_", "C_H1_FF_SCAN_MISS_LIMIT_", "C_H1_PROFIBUS_ADDRESS_FILTER_", "SET_A_H1_MODULE_MISMATCH_", "SET_A_H1_MODULE_MISMATCH_A_", "SET_A_H1_MODULE_MISMATCH_B_", "SET_A_H1_MODULE_FAILURE_A_", "SET_A_H1_MODULE_FAILURE_B_" })
+                    writer.AddResource("_MAIN_1_" + name + segment, (ushort)0);
+                foreach (string name in new[] { "C_H1_DC_UNBALANCE_MIN_", "C_H1_DC_UNBALANCE_MIN_A_", "C_H1_DC_UNBALANCE_MAX_", "C_H1_DC_UNBALANCE_MAX_A_", "C_H1_DC_UNBALANCE_HYS_" })
+                    writer.AddResource("_MAIN_1_" + name + segment, (short)0);
+                for (int node = 1; node <= 32; node++)
+                {
+                    string suffix = segment + "_" + node.ToString("d3");
+                    writer.AddResource("_MAIN_1_R_NODE_TAG_" + suffix, "");
+                    writer.AddResource("_MAIN_1_R_NODE_DEVICE_ID_" + suffix, "");
+                    writer.AddResource("_MAIN_1_R_NODE_DEVICE_REVISION_" + suffix, (byte)0);
+                    foreach (string name in new[] { "C_NODE_ADDRESS_", "C_NODE_SIGNAL_LEVEL_MIN_", "C_NODE_SIGNAL_LEVEL_MAX_", "C_NODE_SIGNAL_LEVEL_MIN_A_", "C_NODE_SIGNAL_LEVEL_MAX_A_", "C_NODE_SIGNAL_LEVEL_HYS_", "SET_A_NODE_LEVEL_LOW_", "SET_A_NODE_LEVEL_HIGH_" })
+                        writer.AddResource("_MAIN_1_" + name + suffix, (ushort)0);
+                }
+            }
             writer.Generate();
             byte[] plain = resx.ToArray();
             MemoryStream compressed = new MemoryStream();

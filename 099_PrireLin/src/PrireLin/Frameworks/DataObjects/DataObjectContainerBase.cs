@@ -117,6 +117,13 @@ namespace PrireLin.Frameworks.DataObjects
 							array.SetValue(Activator.CreateInstance(elementType), i);
 						}
 						DecorateChild(array.GetValue(i), childName + "[" + i + "]", attributes, forceInternal, initializationFinished, isSession);
+						// an element of an array of areas (segments, nodes) tells the data objects below
+						// it their index under the area's name (context "Segment" = 2)
+						TreenodeCommContextAttribute area = Array.Find((TreenodeCommContextAttribute[])elementType.GetCustomAttributes(typeof(TreenodeCommContextAttribute), true), a => a.Key == "Area");
+						if (area != null)
+						{
+							((DataObjectContainerBase)array.GetValue(i)).SetContext(area.Value, new BrinoLin.BasicDataTypes.U32Value((uint)i));
+						}
 					}
 					continue;
 				}
@@ -606,7 +613,25 @@ namespace PrireLin.Frameworks.DataObjects
 						((CallContainerFunctionDependency)dependency).Bind(this, call.FunctionName);
 					}
 					dependency.Tree = root;
-					dependency.Connect(rule.Key, arguments);
+					if (!complete)
+					{
+						// a tolerant dependency goes without the missing arguments where its own
+						// checks let it (e.g. an optional board type); one that needs an argument this
+						// tree does not hold (a session's container) is not connected here
+						try
+						{
+							dependency.Connect(rule.Key, arguments);
+						}
+						catch (AssertionException)
+						{
+							Log.Debug(this, "Rule of " + rule.Key.Name + " not connected: it needs an argument that is not in this tree.");
+							continue;
+						}
+					}
+					else
+					{
+						dependency.Connect(rule.Key, arguments);
+					}
 					root._dependencies.Add(dependency);
 				}
 				else

@@ -8,5 +8,10 @@ namespace PrireLin.Frameworks.DataObjects.DefaultTrees
 		public EnvironmentInformationContainer EnvironmentInformation;
 
 		public CommunicationInformationContainer CommunicationInformation;
+
+		/// <summary>
+		/// The capability bits of the device (what its firmware supports), as the device model works them out.
+		/// </summary>
+		public CapabilitiesDataObject Capabilities;
 	}
 }

@@ -16,6 +16,11 @@ namespace PrireLin.Frameworks.DataObjects.DefaultTrees
 
 		public EnvironmentInformationContainer EnvironmentInformation;
 
+		/// <summary>
+		/// The capability bits of the device (what its firmware supports), as the device model works them out.
+		/// </summary>
+		public CapabilitiesDataObject Capabilities;
+
 		private readonly ContextDictionary _context = new ContextDictionary();
 
 		/// <summary>

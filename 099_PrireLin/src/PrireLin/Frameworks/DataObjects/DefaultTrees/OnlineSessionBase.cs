@@ -12,5 +12,17 @@ namespace PrireLin.Frameworks.DataObjects.DefaultTrees
         public CommunicationInformationContainer CommunicationInformation;
 
         public SessionStateContainer SessionState;
+
+        /// <summary>
+        /// As the online device model's: the device's type, the DTM's and the environment's
+        /// information, the device's capability bits.
+        /// </summary>
+        public DeviceTypeInformationContainer DeviceTypeInformation;
+
+        public DtmInformationContainer DtmInformation;
+
+        public EnvironmentInformationContainer EnvironmentInformation;
+
+        public CapabilitiesDataObject Capabilities;
     }
 }

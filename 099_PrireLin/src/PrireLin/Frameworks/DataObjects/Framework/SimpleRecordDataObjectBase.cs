@@ -52,10 +52,14 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 
 		/// <summary>
 		/// A member ("Value"), its attribute ("Value.Max"), or, after "^", what the record's container
-		/// finds at the rest of the path.
+		/// finds at the rest of the path; a path from the root ("$") is the container's.
 		/// </summary>
 		public virtual object FindDataObject(string path)
 		{
+			if (path == "$" || path.StartsWith("$."))
+			{
+				return Parent == null ? null : Parent.FindDataObject(path);
+			}
 			if (path == "^" || path.StartsWith("^."))
 			{
 				return Parent == null ? null : (path == "^" ? Parent : Parent.FindDataObject(path.Substring(2)));
