@@ -63,6 +63,14 @@ namespace PrireLin.Frameworks.BaseModules
         /// </summary>
         public string OnlineSequenceDomain { get { return SequenceDomain + ".Online"; } }
 
+        /// <summary>
+        /// The licensing service the module is bound to ("Licensing"); null where none is.
+        /// </summary>
+        public PrireLin.Services.Application.Licensing.LicensingService.ILicensingServer LicensingServer
+        {
+            get { return BoundServices == null ? null : BoundServices.GetOptionalService("Licensing", typeof(PrireLin.Services.Application.Licensing.LicensingService.ILicensingServer)) as PrireLin.Services.Application.Licensing.LicensingService.ILicensingServer; }
+        }
+
         private readonly Type _onlineDeviceModelType;
         private ModuleDatasetManager _moduleDatasetManager;
         private OnlineDeviceModelBase _onlineDeviceModel;

@@ -289,6 +289,43 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         }
 
         /// <summary>
+        /// Ends once no co-routine of the sequence domain runs (at once where none does).
+        /// </summary>
+        public void Sequence_WaitSequenceDomainEmpty(SequenceContext context, string sequenceDomain)
+        {
+            context.ContextInformation.SequenceFunction = Sequence_WaitSequenceDomainEmpty_Proxy;
+            CoRoutine.ExecuteSequence(context, sequenceDomain);
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_WaitSequenceDomainEmpty_Proxy(SequenceContext context)
+        {
+            if (context.ExecutionPosition > 1)
+                throw new ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            string sequenceDomain = (string)context.SequenceParameters[0];
+            if (context.ExecutionPosition == 0 && !CoRoutine.SequenceDomains.IsEmptyDomain(sequenceDomain))
+            {
+                int requestId = context.RequestIdentifier;
+                SequenceDomains.EmptyDomainEventHandler handler = null;
+                handler = delegate(string domainName)
+                {
+                    if (domainName == sequenceDomain)
+                    {
+                        CoRoutine.SequenceDomains.OnDomainEmpty -= handler;
+                        CoRoutine.ContinueSequence(requestId);
+                    }
+                };
+                CoRoutine.SequenceDomains.OnDomainEmpty += handler;
+                context.Yield();
+                if (context.WaitForResponse(1))
+                    return;
+                context.BreakAfterYield = true;
+            }
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+        }
+
+        /// <summary>
         /// As DeactivateWhenNoRunningCoRoutines, the answer given on the application's timer thread.
         /// </summary>
         protected void DeactivateWhenNoRunningCoRoutinesSynchronized(int requestId)
