@@ -40,6 +40,24 @@ namespace PrireLin.Frameworks.BaseModules
             get { return _lockDataset; }
         }
 
+        /// <summary>
+        /// Raised when the module's device model goes online and when it goes offline again (the
+        /// main port's indications).
+        /// </summary>
+        public event EventHandler ConnectedIndication;
+        public event EventHandler DisconnectedIndication;
+
+        protected override void OnModuleSet()
+        {
+            base.OnModuleSet();
+            DeviceModelStaticMainPortBase mainPort = MainPort as DeviceModelStaticMainPortBase;
+            if (mainPort != null && mainPort != (object)this)
+            {
+                mainPort.ConnectedIndication += delegate(object sender, EventArgs e) { if (ConnectedIndication != null) ConnectedIndication(this, e); };
+                mainPort.DisconnectedIndication += delegate(object sender, EventArgs e) { if (DisconnectedIndication != null) DisconnectedIndication(this, e); };
+            }
+        }
+
         public override IAbstractServer GetService(Type serviceName, IAbstractClient client)
         {
             if (serviceName == typeof(IDataAccessServer) || serviceName == typeof(IExtendedBaseSubscriptionServer) || serviceName == typeof(IBaseSubscriptionServer))

@@ -37,6 +37,14 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
             _mainPort = mainPort;
             _sequenceDomain = sequenceDomain;
             _moduleConfig = moduleConfig ?? new Hashtable();
+            OnModuleSet();
+        }
+
+        /// <summary>
+        /// Called once the port is joined to its module (its main port is known).
+        /// </summary>
+        protected virtual void OnModuleSet()
+        {
         }
 
         /// <summary>
