@@ -37,6 +37,14 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
             _mainPort = mainPort;
             _sequenceDomain = sequenceDomain;
             _moduleConfig = moduleConfig ?? new Hashtable();
+            OnModuleSet();
+        }
+
+        /// <summary>
+        /// Called once the port is joined to its module (its main port is known).
+        /// </summary>
+        protected virtual void OnModuleSet()
+        {
         }
 
         /// <summary>
@@ -141,6 +149,21 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         public string GetOptionalConfigAttribute(string name, string defaultValue)
         {
             return _moduleConfig.Contains(name) ? Convert.ToString(_moduleConfig[name]) : defaultValue;
+        }
+
+        public int GetOptionalInt32ConfigAttribute(string name, int defaultValue)
+        {
+            return _moduleConfig.Contains(name) ? Convert.ToInt32(_moduleConfig[name]) : defaultValue;
+        }
+
+        public uint GetOptionalUInt32ConfigAttribute(string name, uint defaultValue)
+        {
+            return _moduleConfig.Contains(name) ? Convert.ToUInt32(_moduleConfig[name]) : defaultValue;
+        }
+
+        public bool GetOptionalBooleanConfigAttribute(string name, bool defaultValue)
+        {
+            return _moduleConfig.Contains(name) ? Convert.ToBoolean(_moduleConfig[name]) : defaultValue;
         }
 
         /// <summary>
@@ -271,6 +294,43 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
                 }
             };
             CoRoutine.SequenceDomains.OnDomainEmpty += handler;
+        }
+
+        /// <summary>
+        /// Ends once no co-routine of the sequence domain runs (at once where none does).
+        /// </summary>
+        public void Sequence_WaitSequenceDomainEmpty(SequenceContext context, string sequenceDomain)
+        {
+            context.ContextInformation.SequenceFunction = Sequence_WaitSequenceDomainEmpty_Proxy;
+            CoRoutine.ExecuteSequence(context, sequenceDomain);
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_WaitSequenceDomainEmpty_Proxy(SequenceContext context)
+        {
+            if (context.ExecutionPosition > 1)
+                throw new ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            string sequenceDomain = (string)context.SequenceParameters[0];
+            if (context.ExecutionPosition == 0 && !CoRoutine.SequenceDomains.IsEmptyDomain(sequenceDomain))
+            {
+                int requestId = context.RequestIdentifier;
+                SequenceDomains.EmptyDomainEventHandler handler = null;
+                handler = delegate(string domainName)
+                {
+                    if (domainName == sequenceDomain)
+                    {
+                        CoRoutine.SequenceDomains.OnDomainEmpty -= handler;
+                        CoRoutine.ContinueSequence(requestId);
+                    }
+                };
+                CoRoutine.SequenceDomains.OnDomainEmpty += handler;
+                context.Yield();
+                if (context.WaitForResponse(1))
+                    return;
+                context.BreakAfterYield = true;
+            }
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         /// <summary>
