@@ -158,6 +158,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure
 
         #region Sequences
 
+#if COROUTINE_COMPILER_INPUT_FORM
         /// <summary>
         /// Polling loop: wakes every 20 ms and reads ALARMS roughly once per 100 wake-ups (about 2
         /// s, plus read time) while refresh is enabled.
@@ -209,6 +210,67 @@ namespace Briririx.Alvatec.DeviceModel.Structure
                 }
             }
         }
+#else
+        /// <summary>
+        /// Polling loop: wakes every 20 ms and reads ALARMS roughly once per 100 wake-ups (about 2
+        /// s, plus read time) while refresh is enabled.
+        /// </summary>
+        [Sequence]
+        public void Sequence_ReadAlarmsAndWarningsList(SequenceContext context)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_ReadAlarmsAndWarningsList_Steps(context));
+        }
+
+        /// <summary>
+        /// Step form of the polling loop: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_ReadAlarmsAndWarningsList_Steps(SequenceContext context)
+        {
+            // Starts at 100 so the first eligible tick reads at once rather than after a full 2 s.
+            var waitingCounter = 100;
+            while( _active ) // Abort this sequence if session is deactivated
+            {
+                _moduleTimerServer.DelayRequest(context.RequestIdentifier, TimeSpan.FromMilliseconds(20));
+                yield return context.WaitForResponse(); // the next line is where we always continue execution
+
+                // With refresh disabled the counter does not advance, so the next read follows
+                // about 100 ticks after refresh is enabled again.
+                if (Parameters.ALARMS.RefreshEnabled)
+                {
+                    if (!_explicitCommActive)
+                    {
+                        waitingCounter++;
+                        if (waitingCounter >= 100)
+                        {
+                            waitingCounter = 0;
+                            // Blocks overlapping reads while the child read is still pending.
+                            _explicitCommActive = true;
+                            _explicitCommServer.Sequence_ReadDataObjectRequest(context.NewChild(), Parameters.ALARMS);
+                            yield return context.WaitForResponse();
+                            // The response type is checked before ExecutionResult is used.
+                            DbC.AssertResponseType(this, context, typeof(ExplicitDataObjectCommunicationClientData.ReadDataObjectResponse));
+
+                            // Apply initial filter: Show errors and warnings only, if there are entries
+                            if (context.ExecutionResult.IsSuccessful())
+                            {
+                                if (!_showOnlyErrorItemsInitialized)
+                                {
+                                    _showOnlyErrorItemsInitialized = true;
+                                    // The list is rebuilt by the subscriber from the new ALARMS
+                                    // value; if the default filter leaves it empty, switch to all
+                                    // entries once.
+                                    if (AlarmsAndWarningsList.Value.Length == 0)
+                                        AlarmFilter.Value = (int)EAlarmFilter.AllEntries; // If no entries with errors and warnings -> display all entries
+                                }
+                            }
+
+                            _explicitCommActive = false;
+                        }
+                    }
+                }
+            }
+        }
+#endif
         #endregion
 
         #region events

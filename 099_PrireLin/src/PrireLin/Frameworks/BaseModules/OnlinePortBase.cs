@@ -24,13 +24,13 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// The session's data objects.
+        /// The session's data objects (as given, until the port is in its module).
         /// </summary>
         public OnlineSessionBase SessionDataObjectContainer
         {
             get
             {
-                if (!_sessionReady)
+                if (!_sessionReady && base.MainPort != null)
                 {
                     _sessionReady = true;
                     _session.Decorate(string.Empty, false, null, true);
