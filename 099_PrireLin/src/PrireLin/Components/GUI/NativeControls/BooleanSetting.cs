@@ -51,6 +51,12 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>The same as False.</summary>
         Inactive = False,
         /// <summary>No preset (the same as UNDEFINED): the command's own state decides again.</summary>
-        Invalid = UNDEFINED
+        Invalid = UNDEFINED,
+
+        /// <summary>Shown, its state left to whoever decides it (the same as UNDEFINED).</summary>
+        Visible = UNDEFINED,
+
+        /// <summary>Hidden, and so it cannot be used (a wizard page's Back or Next button).</summary>
+        Invisible = 3
     }
 }

@@ -53,6 +53,9 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         LayoutAA,
 
         /// <summary>The title above the text, laid out as Heading.</summary>
-        VerticalText
+        VerticalText,
+
+        /// <summary>An information, error or warning message, laid out as Heading.</summary>
+        InformationErrorWarning
     }
 }

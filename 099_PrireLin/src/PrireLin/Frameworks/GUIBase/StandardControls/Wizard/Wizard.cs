@@ -246,6 +246,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             }
             bool start = IsStartPage(page);
             _buttonNext.Text = start ? "Start" : "Next >";
+            _buttonBack.Visible = page.BackAction.Enabled != BooleanSetting.Invisible;
+            _buttonNext.Visible = page.NextAction.Enabled != BooleanSetting.Invisible;
             _buttonBack.Enabled = _currentIndex > 0 && page.BackAction.IsEnabled;
             _buttonNext.Enabled = _currentIndex < _pages.Count - 1 && page.NextAction.IsEnabled && (!start || _startAllowed);
             _buttonCancel.Enabled = page.CancelAction.IsEnabled;

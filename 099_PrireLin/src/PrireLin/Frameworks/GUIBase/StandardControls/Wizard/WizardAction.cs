@@ -9,12 +9,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
     /// </summary>
     public class WizardAction : VirtualWizardAction
     {
-        /// <summary>DISABLED or False: the button cannot be pressed.</summary>
+        /// <summary>DISABLED, False or Invisible: the button cannot be pressed.</summary>
         public BooleanSetting Enabled { get; set; }
 
         public bool IsEnabled
         {
-            get { return Enabled != BooleanSetting.False && Enabled != BooleanSetting.DISABLED; }
+            get { return Enabled != BooleanSetting.False && Enabled != BooleanSetting.DISABLED && Enabled != BooleanSetting.Invisible; }
         }
     }
 }
