@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
@@ -8,6 +9,8 @@ using BrinoLin.Services.AbstractService;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Services.Application.DataAccess.PrintService;
+using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
+using PrireLin.Services.Application.UserInteraction.FunctionExecutionService;
 
 namespace PrireLin.Frameworks.BaseModules
 {
@@ -86,10 +89,58 @@ namespace PrireLin.Frameworks.BaseModules
         /// </summary>
         public abstract PrintTreenode GetPrintData();
 
+        [Serializable]
+        private sealed class PrintHandle : FunctionInstanceHandle
+        {
+            public readonly int Key;
+
+            public PrintHandle(int key)
+            {
+                Key = key;
+            }
+
+            protected override void OnGetHashData(ArrayList customHashFields)
+            {
+                customHashFields.Add(Key);
+            }
+        }
+
+        /// <summary>
+        /// The print function (the function manager's OfflinePrint, where the port provides
+        /// IFunctionExecutionServer) as the port executes it: it ends at once with the print tree.
+        /// </summary>
+        private sealed class PrintFunctionServer : IFunctionExecutionServer
+        {
+            private readonly OfflinePrintPortBase _port;
+            private readonly IFunctionExecutionClient _client;
+
+            public PrintFunctionServer(OfflinePrintPortBase port, IFunctionExecutionClient client)
+            {
+                _port = port;
+                _client = client;
+            }
+
+            public void InvokeFunctionRequest(int requestId, FunctionIdentifier functionIdentifier, FunctionParameters parameters)
+            {
+                PrintHandle handle = new PrintHandle(++_port._prints);
+                _client.InvokeFunctionResponse(requestId, CoDIAException.Success, handle);
+                _client.FunctionFinishedNotification(CoDIAException.Success, handle, new PrintFunctionResult(_port.GetPrintData()));
+            }
+
+            public void CancelRequest(int requestId, FunctionInstanceHandle functionHandle)
+            {
+                _client.CancelResponse(requestId, new CoDIAException("The print has ended already"), functionHandle);
+            }
+        }
+
+        private int _prints;
+
         public override IAbstractServer GetService(Type serviceName, IAbstractClient client)
         {
             if (serviceName == typeof(IPrintServer))
                 return new PrintServer(this, (IPrintClient)client);
+            if (serviceName == typeof(IFunctionExecutionServer))
+                return new PrintFunctionServer(this, (IFunctionExecutionClient)client);
             return base.GetService(serviceName, client);
         }
 
