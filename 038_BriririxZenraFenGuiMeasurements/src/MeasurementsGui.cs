@@ -24,6 +24,8 @@ using Briririx.ZenraFen.Controls.DeviceNavigation;
 using Briririx.ZenraFen.Controls.Measurement;
 
 using Briririx.Adm.Controls.Monitoring;
+using DeviceMeasurements = Briririx.ZenraFen.Controls.Measurement.DeviceMeasurements;
+using DataAccessService = BrinoLin.Services.Application.DataAccess.DataAccessService;
 
 namespace Briririx.ZenraFen.Gui.Measurements
 {

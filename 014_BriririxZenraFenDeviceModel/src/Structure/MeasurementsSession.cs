@@ -27,6 +27,7 @@ using Briririx.DataTypes;
 using Briririx.DataTypes.ZenraFen;
 using Briririx.DataTypes.Snapshot;
 using Briririx.ZenraFen.DeviceModel.Structure.Algorithm;
+using OscilloscopeDescriptionProvider = Briririx.ZenraFen.DeviceModel.Structure.Algorithm.OscilloscopeDescriptionProvider;
 using Briririx.ZenraFen.DeviceModel.Structure.Container;
 using Briririx.ZenraFen.DeviceModel.Structure.Container.UIMode;
 using AdmCompatibleConatiner = Briririx.ZenraFen.DeviceModel.Structure.Container.AdmCompatibleConatiner;

@@ -12,6 +12,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
     using Briririx.Adm.DeviceModel.DmaStructure.Oscilloscope;
 
     using Briririx.ZenraFen.DeviceModel.Structure.Algorithm;
+    using OscilloscopeDescriptionProvider = Briririx.ZenraFen.DeviceModel.Structure.Algorithm.OscilloscopeDescriptionProvider;
     using Briririx.ZenraFen.DeviceModel.Structure.Container;
     using Briririx.ZenraFen.DeviceModel.Structure.Container.AdmCompatibleConatiner;
     using Briririx.ZenraFen.DeviceModel.Structure.Container.UIMode;

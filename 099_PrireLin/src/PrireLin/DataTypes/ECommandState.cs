@@ -65,6 +65,13 @@ namespace PrireLin.DataTypes
 		Active_ = Active,
 		Succeeded = Success,
 		Successful = Success,
-		cmdsCommandRequested = Start
+		cmdsCommandRequested = Start,
+
+		/// <summary>Names of Success and Start that the ZenraFen commissioning and measurements GUIs use.</summary>
+		CO_SUCCESS = Success,
+		CO_DONE = Success,
+		CO_FINISHED = Success,
+		Finished_Ok = Success,
+		ExecutionRequested = Start
 	}
 }
