@@ -8,8 +8,10 @@ namespace Briririx.DataTypes
     {
         public enum CableTypeEnum
         {
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel("Type A")]
             TypeA = 0,
             /// <summary>A cable given by its resistance only (no catalogue entry).</summary>
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel("User defined")]
             Generic = 1
         }
 

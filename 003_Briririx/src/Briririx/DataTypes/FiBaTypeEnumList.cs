@@ -9,11 +9,17 @@ namespace Briririx.DataTypes
     {
         public enum FiBaTypeEnum
         {
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel("None")]
             ToPhase = 0,
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel("Field barrier")]
             FDXX = 1,
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel("Coupler")]
             Coupler = 2,
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel("Barrier")]
             Barrier = 3,
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel("Transparent segment protector")]
             TransparentLBF = 4,
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel("Fiber optic")]
             FiberOptic = 5
         }
 

@@ -8,7 +8,9 @@ namespace Briririx.DataTypes
     {
         public enum PowerSupplyTypeEnum
         {
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel("Generic")]
             Generic = 0,
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel("FCD2-1060-E")]
             FCD21060E = 6
         }
 

@@ -8,6 +8,7 @@ namespace Briririx.DataTypes
 	[Flags]
 	public enum TopologyOptionsEnum
 	{
+		[PrireLin.Infrastructure.Helper.EnumEntryLabel("Surge protector attached")]
 		SurgeProtectorAttached = 1
 	}
 }
