@@ -6,6 +6,7 @@ namespace Briririx.DataTypes.ZenraFen
     /// </summary>
     public enum WriteLockEnum
     {
+        [PrireLin.Infrastructure.Helper.EnumEntryLabel("Write locked")]
         WRITE_LOCK = 2
     }
 }
