@@ -212,7 +212,7 @@ namespace Briririx.ZenraFen.DeviceModel
 
             // The short direct connection, with a 5000 timeout, only checks that the ADM can be
             // reached; it is released right after in both branches.
-            UiMode.Sequence_RequestDirectCommunication(context.NewChild(), SegmentEnum.UnspecifiedSegment, false, false, 5000);
+            UiMode.Sequence_RequestDirectCommunication(context.NewChild(), SegmentEnum.None, false, false, 5000);
             context.Yield();
 
             if (context.ExecutionResult.IsSuccessful())

@@ -546,7 +546,7 @@ namespace Briririx.ZenraFen.Gui.OscilloscopeGui {
         /// level falls back to the "select a segment" hint.
         /// </summary>
         private void treeViewAdmSelector_NavigationLevelChanged(object sender, EventArgs e) {
-            this.oscilloscopeControl.DataPathValid = this.treeViewAdmSelector.NavigationLevel == ZenraFen.Controls.DeviceNavigation.ZenraFenNavigationLevel.Segment;
+            this.oscilloscopeControl.DataPathValid = this.treeViewAdmSelector.NavigationLevel == ZenraFen.Controls.DeviceNavigation.ZenraFenNavigationLevel.AdmSegment;
             UpdateOverlayMessage();
         }
 

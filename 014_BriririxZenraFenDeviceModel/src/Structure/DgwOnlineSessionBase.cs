@@ -114,6 +114,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
 
       #region Sequences
 
+#if COROUTINE_COMPILER_INPUT_FORM
       [CoSequence]
       private void Sequence_TriggerReading(SequenceContext context, CommandDataObject sender)
       {
@@ -163,6 +164,71 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
       {
          
       }
+#else
+      [CoSequence]
+      private void Sequence_TriggerReading(SequenceContext context, CommandDataObject sender)
+      {
+         CoRoutine.ExecuteSequenceFunction(context, Sequence_TriggerReading_Steps(context, sender));
+      }
+
+      /// <summary>
+      /// Step form of Sequence_TriggerReading: each wait of the input form (YieldEnd) yields until
+      /// the child sequence has answered.
+      /// </summary>
+      private IEnumerable Sequence_TriggerReading_Steps(SequenceContext context, CommandDataObject sender)
+      {
+         DbC.RequireSequenceMemberNotNull(context);
+
+         // Restart on changed Value
+         while (pendingAdmAddress != paaNothingPending)
+         {
+            // Set state
+            DirectCommAdmReachable.Value = DirectCommAdmStatusEnum.IN_PROGRESS;
+
+            // Address 0 resets the test. No reachability is set, so the state stays IN_PROGRESS
+            // unless the child sequence changes it.
+            if (pendingAdmAddress == 0)
+            {
+               // Reset Testing
+               pendingAdmAddress = paaNothingPending;
+               Sequence_AdmAddressChanged(context.NewChild(), 0);
+               yield return context.WaitForResponse();
+            }
+            else
+            {
+               // Store One byte on modbus
+               MODBUS_ADDRESS.Value = (byte)pendingAdmAddress;
+               // The value is cleared before yielding, so a new request made during the wait is
+               // detected by the loop condition.
+               pendingAdmAddress = paaNothingPending;
+
+               Sequence_AdmAddressChanged(context.NewChild(), MODBUS_ADDRESS.Value);
+               yield return context.WaitForResponse();
+               // Set state
+               if(context.ExecutionResult.IsSuccessful())
+                  DirectCommAdmReachable.Value = DirectCommAdmStatusEnum.REACHABLE;
+               else
+                  DirectCommAdmReachable.Value = DirectCommAdmStatusEnum.NOT_REACHABLE;
+            }
+         }
+         // Resets to idle, so the next command starts a new sequence instead of only queuing.
+         pendingAdmAddress = paaIdle;
+
+         if (sender != null)
+            sender.ExecutionFinishedWithSuccess();
+      }
+
+
+      /// <summary>
+      /// Step form of the empty input-form sequence: it ends at once (sessions that test the ADM
+      /// address override it).
+      /// </summary>
+      [CoSequence]
+      protected virtual void Sequence_AdmAddressChanged(SequenceContext context, byte admAddress)
+      {
+         CoRoutine.ExecuteSequenceFunction(context, delegate { });
+      }
+#endif
 
       #endregion
 

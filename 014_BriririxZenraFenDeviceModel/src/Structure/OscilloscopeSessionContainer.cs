@@ -34,7 +34,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
             SetRequiredDeviceModelDataSourceSynchronized(dm, false);
             // Any segment is accepted, with no UI mode and no lock; the request times out after
             // 5000.
-            uiMode.Sequence_RequestDirectCommunication(context.NewChild(), SegmentEnum.Any, false, false, 5000);
+            uiMode.Sequence_RequestDirectCommunication(context.NewChild(), SegmentEnum.None, false, false, 5000);
             context.Yield();
 
             if (context.ExecutionResult.IsSuccessful())
