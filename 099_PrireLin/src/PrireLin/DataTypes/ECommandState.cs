@@ -18,6 +18,8 @@ namespace PrireLin.DataTypes
 		Canceled,
 		/// <summary>The command only tells of something; nothing is executed.</summary>
 		NotificationOnly,
+		/// <summary>The command may not be started now.</summary>
+		Disabled,
 		/// <summary>
 		/// Names of Success, Error, Canceled and Active that the device models' command handling writes.
 		/// </summary>
@@ -65,6 +67,11 @@ namespace PrireLin.DataTypes
 		Active_ = Active,
 		Succeeded = Success,
 		Successful = Success,
-		cmdsCommandRequested = Start
+		cmdsCommandRequested = Start,
+
+		/// <summary>Names of Active and Success the device models' command handling uses: a running command can be stopped (a cancel takes effect).</summary>
+		ExecutingCommand = Active,
+		Stopping = Active,
+		Executed = Success
 	}
 }

@@ -63,7 +63,7 @@ namespace PrireLin.Frameworks.BaseModules
                 _reset = reset;
             }
 
-            public object Session
+            public PrireLin.Frameworks.DataObjects.Framework.IDataObjectTreeNode Session
             {
                 get { return _session.Treenode; }
             }

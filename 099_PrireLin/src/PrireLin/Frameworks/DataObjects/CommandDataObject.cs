@@ -35,6 +35,14 @@ namespace PrireLin.Frameworks.DataObjects
 			get { return ((CommandValue)_value).Argument; }
 		}
 
+		/// <summary>
+		/// The arguments of the command's present value (those it was started with while it runs).
+		/// </summary>
+		public string[] Arguments
+		{
+			get { return ((CommandValue)_value).Arguments; }
+		}
+
 		public CommandValue Value
 		{
 			get { return (CommandValue)_value; }

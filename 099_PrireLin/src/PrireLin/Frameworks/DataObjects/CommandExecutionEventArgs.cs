@@ -22,6 +22,14 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
+		/// The arguments the command was started with (none: empty).
+		/// </summary>
+		public string[] Arguments
+		{
+			get { return _arguments; }
+		}
+
+		/// <summary>
 		/// The first argument, or null when the command was started without one.
 		/// </summary>
 		public string Argument

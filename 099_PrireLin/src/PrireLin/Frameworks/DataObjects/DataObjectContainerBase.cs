@@ -16,7 +16,7 @@ namespace PrireLin.Frameworks.DataObjects
 	/// the tree has been decorated, the constraints and dependencies the attributes name are connected
 	/// to their arguments and calculated once.
 	/// </summary>
-	public abstract class DataObjectContainerBase : IDataObjectToplevelTreenode, IDataObjectName
+	public abstract class DataObjectContainerBase : DataObjectTreeNode, IDataObjectToplevelTreenode, IDataObjectName
 	{
 		/// <summary>
 		/// A rule attribute of a data object field, with the record its paths start from (null: this container).
@@ -252,7 +252,10 @@ namespace PrireLin.Frameworks.DataObjects
 			get { return Name.Substring(Name.LastIndexOf('.') + 1); }
 		}
 
-		DataObjectContainerBase IDataObjectTreeNode.Container
+		/// <summary>
+		/// The container the tree node stands for: the container itself.
+		/// </summary>
+		public override DataObjectContainerBase Container
 		{
 			get { return this; }
 		}

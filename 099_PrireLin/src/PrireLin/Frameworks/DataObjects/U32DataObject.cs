@@ -23,11 +23,13 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
-		/// The value the data object started with (DefaultValue).
+		/// The value the data object started with (DefaultValue); a device model may set its own, which
+		/// ResetToDefault then goes back to.
 		/// </summary>
 		public uint Default
 		{
 			get { return ((U32Value)DefaultValue).Value; }
+			set { DefaultValue = new U32Value(value); }
 		}
 
 		/// <summary>

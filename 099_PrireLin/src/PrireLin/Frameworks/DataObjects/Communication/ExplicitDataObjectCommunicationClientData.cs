@@ -11,16 +11,11 @@ namespace PrireLin.Frameworks.DataObjects.Communication
 	/// </summary>
 	public static class ExplicitDataObjectCommunicationClientData
 	{
-		public class ReadDataObjectResponse : ServiceClientBaseData
+		public class ReadDataObjectResponse : PrireLin.Frameworks.DataObjects.ReadDataObjectResponse
 		{
-			public readonly IDataObjectBase DataObject;
-			public readonly CoDIAValue Value;
-
 			public ReadDataObjectResponse(int requestId, CoDIAException result, IDataObjectBase dataObject, CoDIAValue value)
-				: base(requestId, result)
+				: base(requestId, result, dataObject, value)
 			{
-				DataObject = dataObject;
-				Value = value;
 			}
 		}
 
@@ -40,14 +35,11 @@ namespace PrireLin.Frameworks.DataObjects.Communication
 			}
 		}
 
-		public class WriteDataObjectResponse : ServiceClientBaseData
+		public class WriteDataObjectResponse : PrireLin.Frameworks.DataObjects.WriteDataObjectResponse
 		{
-			public readonly IDataObjectBase DataObject;
-
 			public WriteDataObjectResponse(int requestId, CoDIAException result, IDataObjectBase dataObject)
-				: base(requestId, result)
+				: base(requestId, result, dataObject)
 			{
-				DataObject = dataObject;
 			}
 		}
 

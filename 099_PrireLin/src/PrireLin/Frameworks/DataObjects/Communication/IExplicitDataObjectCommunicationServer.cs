@@ -21,7 +21,7 @@ namespace PrireLin.Frameworks.DataObjects.Communication
 		/// <summary>
 		/// Reads the data objects; clientRef names the request in the client's progress notifications.
 		/// </summary>
-		void Sequence_ReadMultipleDataObjectsRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects);
+		void Sequence_ReadMultipleDataObjectsRequest(SequenceContext context, int clientRef, params IDataObjectBase[] dataObjects);
 
 		void Sequence_ReadMultipleDataObjectDeviceValuesRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects, System.Collections.IDictionary[] contexts);
 

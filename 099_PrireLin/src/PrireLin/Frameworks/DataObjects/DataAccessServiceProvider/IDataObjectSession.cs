@@ -10,7 +10,7 @@ namespace PrireLin.Frameworks.DataObjects.DataAccessServiceProvider
 		/// <summary>
 		/// The root of the session tree (an IDataObjectTreeNode).
 		/// </summary>
-		object Session { get; }
+		PrireLin.Frameworks.DataObjects.Framework.IDataObjectTreeNode Session { get; }
 
 		bool Frozen { get; }
 

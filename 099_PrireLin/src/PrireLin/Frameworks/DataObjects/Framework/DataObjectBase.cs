@@ -13,7 +13,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 	/// attributes of its field; constraints attached to it are evaluated again whenever it or one of the
 	/// constraints' arguments changes.
 	/// </summary>
-	public abstract class DataObjectBase : IDataObjectBase, IDataObjectStateWritable, IDataObjectName, IDataObjectContext, IRefreshRelation, IDataObjectFlagsWritable
+	public abstract class DataObjectBase : SyncPublisherBase, IDataObjectBase, IDataObjectStateWritable, IDataObjectName, IDataObjectContext, IRefreshRelation, IDataObjectFlagsWritable
 	{
 		private class Template : DataObjectTemplate
 		{
@@ -45,8 +45,6 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		private bool _evaluatingConstraints;
 		private readonly List<ConstraintBase> _constraints = new List<ConstraintBase>();
 		private readonly List<ConstantDeviceFilterAttribute> _deviceFilters = new List<ConstantDeviceFilterAttribute>();
-		private readonly List<ISyncSubscriber> _usingSubscribers = new List<ISyncSubscriber>();
-		private readonly List<ISyncSubscriber> _listeningSubscribers = new List<ISyncSubscriber>();
 		private bool _valueChangePending;
 		private CoDIAValue _defaultValue;
 		private int _refreshCauses;
@@ -306,7 +304,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// A copy of the value the data object started with (its type's or its field's default); a
 		/// device model may give an instance a default of its own.
 		/// </summary>
-		public CoDIAValue DefaultValue
+		public virtual CoDIAValue DefaultValue
 		{
 			get
 			{
@@ -320,7 +318,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// Sets the value back to the one the data object started with (as a rule does: not session
 		/// modified).
 		/// </summary>
-		public void ResetToDefault()
+		public virtual void ResetToDefault()
 		{
 			SetValue(DefaultValue, false);
 		}
@@ -390,6 +388,27 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 				OnChanged();
 			}
 		}
+
+		/// <summary>
+		/// Sets the value without marking the session modified, and sets the given flags.
+		/// </summary>
+		public void SetVariantValueAndFlags(CoDIAValue value, EDataObjectFlags setFlags)
+		{
+			SetVariantValueAndFlags(value, setFlags, EDataObjectFlags.None);
+		}
+
+		/// <summary>
+		/// Sets the value without marking the session modified (as the device or a rule does).
+		/// </summary>
+		public void SetVariantValueAndFlags(CoDIAValue value)
+		{
+			SetVariantValueAndFlags(value, EDataObjectFlags.None, EDataObjectFlags.None);
+		}
+
+		/// <summary>
+		/// Set where the data object keeps its value when its session is reset (NoRevert attribute).
+		/// </summary>
+		public bool NoRevert { get; set; }
 
 		private void SetValue(CoDIAValue value, bool markSessionModified)
 		{
@@ -600,20 +619,6 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		}
 
 		/// <summary>
-		/// A subscriber that uses the value: it wants it kept refreshed from the source and is told of
-		/// each change.
-		/// </summary>
-		public void AddUsingSubscriber(ISyncSubscriber subscriber)
-		{
-			_usingSubscribers.Add(subscriber);
-		}
-
-		public void RemoveUsingSubscriber(ISyncSubscriber subscriber)
-		{
-			_usingSubscribers.Remove(subscriber);
-		}
-
-		/// <summary>
 		/// The full name of the data object in its tree (its Name).
 		/// </summary>
 		public string FullQualifiedName
@@ -645,7 +650,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// </summary>
 		public bool RefreshEnabled
 		{
-			get { return _refreshCauses > 0 || _usingSubscribers.Count > 0; }
+			get { return _refreshCauses > 0 || HasUsingSubscribers; }
 		}
 
 		/// <summary>
@@ -672,46 +677,11 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		}
 
 		/// <summary>
-		/// A subscriber that is only told of changes.
-		/// </summary>
-		public void AddListeningSubscriber(ISyncSubscriber subscriber)
-		{
-			_listeningSubscribers.Add(subscriber);
-		}
-
-		/// <summary>
 		/// A subscriber of the device model's own algorithms: told of changes as a listening one.
 		/// </summary>
 		public void AddAlgorithmSubscriber(ISyncSubscriber subscriber)
 		{
 			AddListeningSubscriber(subscriber);
-		}
-
-		/// <summary>
-		/// Adds a listening subscriber and tells it the present value at once.
-		/// </summary>
-		public void AddListeningSubscriberFireUpdate(ISyncSubscriber subscriber)
-		{
-			AddListeningSubscriber(subscriber);
-			subscriber.ChangedIndication(this, PublishingReasons.ValueChange, null);
-		}
-
-		public void RemoveListeningSubscriber(ISyncSubscriber subscriber)
-		{
-			_listeningSubscribers.Remove(subscriber);
-		}
-
-		/// <summary>
-		/// Tells every subscriber of the change, the using ones first.
-		/// </summary>
-		public void FireSubscriber(IPublishingReasons reason, object argument)
-		{
-			List<ISyncSubscriber> subscribers = new List<ISyncSubscriber>(_usingSubscribers);
-			subscribers.AddRange(_listeningSubscribers);
-			foreach (ISyncSubscriber subscriber in subscribers)
-			{
-				subscriber.ChangedIndication(this, reason, argument);
-			}
 		}
 
 		/// <summary>
@@ -814,6 +784,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			else if (attribute is NoApplyOnWriteAttribute)
 			{
 				NoApplyOnWrite = true;
+			}
+			else if (attribute is NoRevertAttribute)
+			{
+				NoRevert = true;
 			}
 			else if (attribute is PersistentAttribute)
 			{

@@ -34,6 +34,21 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		DfDIMndtry = 524288,
 		IsLocalyUnsynchronized = 1048576,
 		/// <summary>The value is still to be written to the device (reset where a value the device already holds is set).</summary>
-		WriteToDevice = 2097152
+		WriteToDevice = 2097152,
+		/// <summary>The value is write protected for the user.</summary>
+		ReadOnlyFlag = 4194304,
+		/// <summary>The value is the one the data object started with.</summary>
+		DefaultValue = 8388608,
+		/// <summary>The value was set past the change rules of the data object.</summary>
+		IgnoreChangeRules = 16777216,
+		/// <summary>The value was checked and found valid (reset with Invalid where that no longer holds).</summary>
+		Valid = 33554432,
+		/// <summary>A visitor goes into every element of the tree's arrays.</summary>
+		AccessAllDimensions = 67108864,
+		/// <summary>Names of None and SourceSynchronized that the device models' containers use.</summary>
+		NoFlags = None,
+		NONE = None,
+		SourceSynchronousFlag = SourceSynchronized,
+		AUTO_SYNCHRONIZED = SourceSynchronized
 	}
 }

@@ -11,6 +11,13 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 
 		void AddListeningSubscriber(ISyncSubscriber subscriber);
 
+		/// <summary>
+		/// Adds the subscriber and tells it the present value at once.
+		/// </summary>
+		void AddUsingSubscriberFireUpdate(ISyncSubscriber subscriber);
+
+		void AddListeningSubscriberFireUpdate(ISyncSubscriber subscriber);
+
 		void RemoveListeningSubscriber(ISyncSubscriber subscriber);
 	}
 }

@@ -11,5 +11,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// The members packed into the device's value, and the device's value unpacked into them.
 		/// </summary>
 		public abstract CoDIAValue RecordDeviceValue { get; set; }
+
+		/// <summary>
+		/// Whether the source delivered the record; setting it sets the members' state too.
+		/// </summary>
+		public abstract bool RecordIsSourceSynchronized { get; set; }
 	}
 }

@@ -97,6 +97,63 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		}
 
 		/// <summary>
+		/// The values of the members as one value (a RecordValue, in the order of the members);
+		/// setting it sets the members, as the user does.
+		/// </summary>
+		public override CoDIAValue VariantValue
+		{
+			get { return new RecordValue(MemberValues(member => member.VariantValue)); }
+			set
+			{
+				CoDIAValue[] values = ((RecordValue)value).Members;
+				int index = 0;
+				foreach (DataObjectBase member in Members())
+				{
+					member.VariantValue = values[index++];
+				}
+			}
+		}
+
+		/// <summary>
+		/// The values the members started with (a RecordValue); setting it gives the members
+		/// defaults of their own.
+		/// </summary>
+		public override CoDIAValue DefaultValue
+		{
+			get { return new RecordValue(MemberValues(member => member.DefaultValue)); }
+			set
+			{
+				CoDIAValue[] values = ((RecordValue)value).Members;
+				int index = 0;
+				foreach (DataObjectBase member in Members())
+				{
+					member.DefaultValue = values[index++];
+				}
+			}
+		}
+
+		/// <summary>
+		/// Sets the members back to the values they started with.
+		/// </summary>
+		public override void ResetToDefault()
+		{
+			foreach (DataObjectBase member in Members())
+			{
+				member.ResetToDefault();
+			}
+		}
+
+		private CoDIAValue[] MemberValues(Func<DataObjectBase, CoDIAValue> value)
+		{
+			List<CoDIAValue> values = new List<CoDIAValue>();
+			foreach (DataObjectBase member in Members())
+			{
+				values.Add(value(member));
+			}
+			return values.ToArray();
+		}
+
+		/// <summary>
 		/// Applicability of the record and all its members.
 		/// </summary>
 		public bool RecordIsNotApplicable
@@ -115,7 +172,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// <summary>
 		/// Whether the source delivered the record and all its members.
 		/// </summary>
-		public bool RecordIsSourceSynchronized
+		public override bool RecordIsSourceSynchronized
 		{
 			get { return IsSourceSynchronized; }
 			set
