@@ -33,6 +33,10 @@ namespace PrireLin.DataTypes
 		ExecutionFinishedWithError = Error,
 		Aborted = Canceled,
 		Running = Active,
+		/// <summary>Names of Active and Success the device models' command handling uses: a running command can be stopped (a cancel takes effect).</summary>
+		ExecutingCommand = Active,
+		Stopping = Active,
+		Executed = Success,
 
 		/// <summary>Starts the command (as Start).</summary>
 		Initiate = Start,
@@ -67,11 +71,6 @@ namespace PrireLin.DataTypes
 		Active_ = Active,
 		Succeeded = Success,
 		Successful = Success,
-		cmdsCommandRequested = Start,
-
-		/// <summary>Names of Active and Success the device models' command handling uses: a running command can be stopped (a cancel takes effect).</summary>
-		ExecutingCommand = Active,
-		Stopping = Active,
-		Executed = Success
+		cmdsCommandRequested = Start
 	}
 }

@@ -4,17 +4,8 @@ namespace PrireLin.Frameworks.DataObjects.DefaultTrees
 	/// Root of the data objects of an offline session, shared by the sub modules of an application
 	/// module.
 	/// </summary>
-	public abstract class OfflineSessionBase : DataObjectContainerBase, IDataReferenceFilter
+	public abstract class OfflineSessionBase : DataObjectContainerBase
 	{
-		/// <summary>
-		/// The data references the session's clients name, as its tree holds them: as given (a session
-		/// whose tree is laid out otherwise filters them).
-		/// </summary>
-		public virtual string[] Filter(string[] references)
-		{
-			return references;
-		}
-
 		/// <summary>
 		/// The communication state of the device model (follows the dataset's).
 		/// </summary>
