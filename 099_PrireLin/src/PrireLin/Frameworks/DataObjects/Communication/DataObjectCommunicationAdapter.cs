@@ -95,7 +95,7 @@ namespace PrireLin.Frameworks.DataObjects.Communication
 			Server(ref context).Sequence_ReadMultipleDataObjectDeviceValuesRequest(context, clientRef, dataObjects, contexts);
 		}
 
-		public void Sequence_WriteMultipleDataObjectsRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects)
+		public void Sequence_WriteMultipleDataObjectsRequest(SequenceContext context, int clientRef, params IDataObjectBase[] dataObjects)
 		{
 			Server(ref context).Sequence_WriteMultipleDataObjectsRequest(context, clientRef, dataObjects);
 		}

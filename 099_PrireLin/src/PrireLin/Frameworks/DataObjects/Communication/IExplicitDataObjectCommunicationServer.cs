@@ -25,7 +25,7 @@ namespace PrireLin.Frameworks.DataObjects.Communication
 
 		void Sequence_ReadMultipleDataObjectDeviceValuesRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects, System.Collections.IDictionary[] contexts);
 
-		void Sequence_WriteMultipleDataObjectsRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects);
+		void Sequence_WriteMultipleDataObjectsRequest(SequenceContext context, int clientRef, params IDataObjectBase[] dataObjects);
 
 		/// <summary>
 		/// Writes the values (one for each data object) to the device, not the data objects' own.
