@@ -81,8 +81,8 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// Reads (or writes) the data objects through the explicit data object communication; with
-        /// none to move, or no communication, the step ends at once.
+        /// Reads (or writes) the data objects through the explicit data object communication, under
+        /// ReadWriteMultipleClientReference; with none to move, or no communication, the step ends at once.
         /// </summary>
         protected void Sequence_DeviceStep(SequenceContext context, IDataObjectBase[] dataObjects, bool write)
         {
@@ -93,10 +93,16 @@ namespace PrireLin.Frameworks.BaseModules
                 CoRoutine.ExecuteSequence(context, new object[0]);
             }
             else if (write)
-                communication.Sequence_WriteMultipleDataObjectsRequest(context, 0, dataObjects);
+                communication.Sequence_WriteMultipleDataObjectsRequest(context, ReadWriteMultipleClientReference, dataObjects);
             else
-                communication.Sequence_ReadMultipleDataObjectsRequest(context, 0, dataObjects);
+                communication.Sequence_ReadMultipleDataObjectsRequest(context, ReadWriteMultipleClientReference, dataObjects);
         }
+
+        /// <summary>
+        /// The client reference the port's reads and writes of several data objects carry (whose
+        /// progress notifications are the function's); a hook sets it to its own requests' while they run.
+        /// </summary>
+        protected int ReadWriteMultipleClientReference { get; set; }
 
         [SequenceImplementationFound]
         private static void Sequence_NoDeviceStep(SequenceContext context)
