@@ -50,6 +50,23 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
       public eSequenceFlags Flags { get; private set; }
 
       /// <summary>
+      /// The execution context the sequence may run in.
+      /// </summary>
+      public SeqCtx ExecutionContext { get; set; }
+
+      /// <summary>
+      /// What the sequence does after a run of it was aborted.
+      /// </summary>
+      public OnSequenceAborted RestartBehavior { get; set; }
+
+      /// <summary>
+      /// Who wrote, asked for and reviewed the sequence (documentation only).
+      /// </summary>
+      public string Programmers { get; set; }
+      public string Originators { get; set; }
+      public string Reviewers { get; set; }
+
+      /// <summary>
       /// Creates a sequence attribute, given the synchronization type.
       /// </summary>      
       /// <param name="sequenceSynchronizationType">How should the invocation be synchronized?</param>

@@ -78,6 +78,12 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			Processing = Executing,
 			Successful = Finished,
 			/// <summary>
+			/// Names of Executing and Finished that the ADM commissioning's sequences write at their
+			/// start (the data objects they work on taken as they stand) and at their end.
+			/// </summary>
+			RequestDataObjectLocksAndSnapshot = Executing,
+			ReleaseDataObjectLocks = Finished,
+			/// <summary>
 			/// Names of Executing and Finished that the sequences of the other device models, ports
 			/// and FDT adapters write (at a sequence's start, and at its end).
 			/// </summary>
