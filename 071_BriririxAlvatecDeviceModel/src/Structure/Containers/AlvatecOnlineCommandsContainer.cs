@@ -90,13 +90,29 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 
 		#region Command Handler
 		/// <summary>
+		/// Runs a command's sequence (written in the step form: it keeps its sender in
+		/// SequenceParameters[0] across its waits) as a sequence of the co-routine framework.
+		/// </summary>
+		private static void StartSequence(SequenceContext context, Action<SequenceContext, CommandDataObject> sequence, CommandDataObject sender)
+		{
+			context.ContextInformation.SequenceFunction = Sequence_Command_Proxy;
+			CoRoutine.ExecuteSequence(context, sender, sequence);
+		}
+
+		[SequenceImplementationFound]
+		private static void Sequence_Command_Proxy(SequenceContext context)
+		{
+			((Action<SequenceContext, CommandDataObject>)context.SequenceParameters[1])(context, (CommandDataObject)context.SequenceParameters[0]);
+		}
+
+		/// <summary>
 		/// GetTopology Command Event Handler
 		/// </summary>
 		void GetTopologyCommand_ExecuteCommandEvent(object sender, CommandExecutionEventArgs e)
 		{
 			// Each command gets a fresh context, so separate executions never share saved locals.
 			SequenceContext context = new SequenceContext(_sequenceDomain);
-			this.Sequence_ExecuteGetTopologyCommand(context, e.Command);
+			StartSequence(context, this.Sequence_ExecuteGetTopologyCommand, e.Command);
 		}
 		[SequenceImplementation]
 		void Sequence_ExecuteGetTopologyCommand(SequenceContext context, CommandDataObject sender )
@@ -172,7 +188,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 		void SetTopologyCommand_ExecuteCommandEvent(object sender, CommandExecutionEventArgs e)
 		{
 			SequenceContext context = new SequenceContext(_sequenceDomain);
-			this.Sequence_ExecuteSetTopologyCommand(context, e.Command);
+			StartSequence(context, this.Sequence_ExecuteSetTopologyCommand, e.Command);
 		}
 		[SequenceImplementation]
 		void Sequence_ExecuteSetTopologyCommand(SequenceContext context, CommandDataObject sender )
@@ -327,7 +343,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 		void GetPortsCommand_ExecuteCommandEvent(object sender, CommandExecutionEventArgs e)
 		{
 			SequenceContext context = new SequenceContext(_sequenceDomain);
-			this.Sequence_ExecuteGetPortsCommand(context, e.Command);
+			StartSequence(context, this.Sequence_ExecuteGetPortsCommand, e.Command);
 		}
 		[SequenceImplementation]
 		void Sequence_ExecuteGetPortsCommand(SequenceContext context, CommandDataObject sender )
@@ -395,7 +411,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 		void ScanPortCommand_ExecuteCommandEvent(object sender, CommandExecutionEventArgs e)
 		{
 			SequenceContext context = new SequenceContext(_sequenceDomain);
-			this.Sequence_ExecuteScanPortCommand(context, e.Command);
+			StartSequence(context, this.Sequence_ExecuteScanPortCommand, e.Command);
 		}
 		[SequenceImplementation]
 		void Sequence_ExecuteScanPortCommand(SequenceContext context, CommandDataObject sender )
@@ -507,7 +523,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 		void GetMaxRequestTimeoutCommand_ExecuteCommandEvent(object sender, CommandExecutionEventArgs e)
 		{
 			SequenceContext context = new SequenceContext(_sequenceDomain);
-			this.Sequence_ExecuteGetMaxRequestTimeoutCommand(context, e.Command);
+			StartSequence(context, this.Sequence_ExecuteGetMaxRequestTimeoutCommand, e.Command);
 		}
 		[SequenceImplementation]
 		void Sequence_ExecuteGetMaxRequestTimeoutCommand(SequenceContext context, CommandDataObject sender )
@@ -585,7 +601,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 		void FindNeighboursCommand_ExecuteCommandEvent(object sender, CommandExecutionEventArgs e)
 		{
 			SequenceContext context = new SequenceContext(_sequenceDomain);
-			this.Sequence_ExecuteFindNeighboursCommand(context, e.Command);
+			StartSequence(context, this.Sequence_ExecuteFindNeighboursCommand, e.Command);
 		}
 		[SequenceImplementation]
 		void Sequence_ExecuteFindNeighboursCommand(SequenceContext context, CommandDataObject sender )
@@ -738,7 +754,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 		void LocateDiagGatewaysCommand_ExecuteCommandEvent(object sender, CommandExecutionEventArgs e)
 		{
 			SequenceContext context = new SequenceContext(_sequenceDomain);
-			this.Sequence_ExecuteLocateDiagGatewaysCommand(context, e.Command);
+			StartSequence(context, this.Sequence_ExecuteLocateDiagGatewaysCommand, e.Command);
 		}
 		[SequenceImplementation]
 		void Sequence_ExecuteLocateDiagGatewaysCommand(SequenceContext context, CommandDataObject sender )

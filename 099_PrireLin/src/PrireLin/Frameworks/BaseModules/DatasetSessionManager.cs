@@ -35,6 +35,15 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
+        /// The session's own filter of the data references: the session itself where it is an
+        /// IDataReferenceFilter, else none.
+        /// </summary>
+        public void SetDataReferenceFilter(DataObjectContainerBase session)
+        {
+            SetDataReferenceFilter(session as IDataReferenceFilter);
+        }
+
+        /// <summary>
         /// The path of a data reference as the session holds it (through its filter).
         /// </summary>
         public string FilterReference(string path)

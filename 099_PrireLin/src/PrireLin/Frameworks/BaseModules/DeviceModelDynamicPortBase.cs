@@ -8,8 +8,10 @@ using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.UserInteraction.MessagingService;
+using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Frameworks.DataObjects.Framework;
 
 namespace PrireLin.Frameworks.BaseModules
 {
@@ -91,6 +93,39 @@ namespace PrireLin.Frameworks.BaseModules
             initData["ResourceManager"] = ResourceManager;
             initData["MessagingService"] = base.MainPort.BoundServices.GetOptionalService("Messaging", typeof(IMessagingServer));
             initData[PrireLinConst.DataObjectContainerServicesIdentifier.ExplicitDataObjectCommunicationServer] = MainPort.SessionExplicitDataObjectCommunicationServer;
+        }
+
+        /// <summary>
+        /// A device model command of a session (DeviceModelCommandDataObject) is carried out by the
+        /// command of the same path in the session's master tree (the dataset, the online device
+        /// model): started, it starts that command with its arguments and ends as that one ends,
+        /// with its results.
+        /// </summary>
+        protected static void HandOnDeviceModelCommands(DataObjectContainerBase session, DataObjectContainerBase master)
+        {
+            System.Collections.Generic.Dictionary<string, DataObjectBase> masters = DataObjectContainerDatasetBase.DataObjects(master);
+            foreach (System.Collections.Generic.KeyValuePair<string, DataObjectBase> entry in DataObjectContainerDatasetBase.DataObjects(session))
+            {
+                DeviceModelCommandDataObject command = entry.Value as DeviceModelCommandDataObject;
+                DataObjectBase found;
+                if (command == null || !masters.TryGetValue(entry.Key, out found) || !(found is CommandDataObject))
+                    continue;
+                CommandDataObject executer = (CommandDataObject)found;
+                bool handedOn = false;
+                executer.Changed += delegate
+                {
+                    if (handedOn && executer.IsReady)
+                    {
+                        handedOn = false;
+                        command.SetVariantValueAndFlags(executer.VariantValue, EDataObjectFlags.None, EDataObjectFlags.None);
+                    }
+                };
+                command.ExecuteCommandEvent += delegate(object sender, CommandExecutionEventArgs e)
+                {
+                    handedOn = true;
+                    executer.StartCommand(e.Command.Value.Arguments);
+                };
+            }
         }
 
         protected virtual void Sequence_ActivatePort(SequenceContext context)

@@ -122,6 +122,8 @@ namespace PrireLin.Frameworks.BaseModules
                     _onlineDeviceModel.Decorate(string.Empty, false, null, false);
                     AddToplevelContext(_onlineDeviceModel, _onlineDeviceModel.Context);
                     SetInformation(_onlineDeviceModel);
+                    if (_initData != null)
+                        _onlineDeviceModel.Initialize(_initData);
                 }
                 return _onlineDeviceModel;
             }
@@ -394,6 +396,28 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
+        /// The device model's parent communication ("Communication") for a client of its own: a
+        /// server of the communication module whose answers go to that client, apart from the device
+        /// model's requests (the client opens a connection of its own, e.g. a firmware update); null
+        /// where the module is bound to no communication.
+        /// </summary>
+        public IDeviceModelCommunicationServer GetNonMergingDeviceModelParentCommunication(IDeviceModelCommunicationClient client)
+        {
+            return BoundServices == null ? null : BoundServices.GetService("Communication", typeof(IDeviceModelCommunicationServer), client) as IDeviceModelCommunicationServer;
+        }
+
+        /// <summary>
+        /// The device model's parent communication ("Communication") that the client's requests
+        /// merge into: the server the device model itself is bound to (its connection is shared; the
+        /// answers continue the sequences that asked, as the client given does); null where the
+        /// module is bound to no communication.
+        /// </summary>
+        public IDeviceModelCommunicationServer GetMergingDeviceModelParentCommunication(IDeviceModelCommunicationClient client)
+        {
+            return BoundServices == null ? null : BoundServices.GetOptionalService("Communication", typeof(IDeviceModelCommunicationServer)) as IDeviceModelCommunicationServer;
+        }
+
+        /// <summary>
         /// Takes the device model online through its communication ("Communication"): opens the
         /// connection with the open request parameters, identifies the device, activates the
         /// online services and then hands the explicit communication to the port. Where going
@@ -575,8 +599,9 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// What the module's sessions are initialized with: the sequence domain, the module's timer,
-        /// resource manager and the messaging service.
+        /// What the module's own trees (the dataset, the online device model) are initialized with as
+        /// the module is activated: the sequence domain, the module's timer, resource manager, the
+        /// messaging service, the explicit communication of sessions and the dataset.
         /// </summary>
         protected virtual void GetSessionInitData(RequiredServices requiredServices, IDictionary initData)
         {
@@ -584,6 +609,8 @@ namespace PrireLin.Frameworks.BaseModules
             initData["ModuleTimerServer"] = ModuleTimerServer;
             initData["ResourceManager"] = ResourceManager;
             initData["MessagingService"] = MessagingServer;
+            initData[PrireLin.PrireLinConst.DataObjectContainerServicesIdentifier.ExplicitDataObjectCommunicationServer] = SessionExplicitDataObjectCommunicationServer;
+            initData["OfflineDeviceModel"] = Dataset;
         }
 
         #region module states
@@ -606,11 +633,23 @@ namespace PrireLin.Frameworks.BaseModules
         protected abstract void Sequence_IsDeviceDataChanged(SequenceContext context);
 
         /// <summary>
-        /// Identifies the device on a connection just opened.
+        /// Identifies the device on a connection just opened. The base takes the device as it
+        /// answers (a device model that checks the device's identity overrides this); called by such
+        /// an override within its own running sequence, it gives that sequence its result.
         /// </summary>
-        public abstract void Sequence_DeviceIdentification(SequenceContext context, IExplicitDataObjectCommunicationServer explicitComm, int numberOfOpenConnections, OpenRequestParameters parameters);
+        public virtual void Sequence_DeviceIdentification(SequenceContext context, IExplicitDataObjectCommunicationServer explicitComm, int numberOfOpenConnections, OpenRequestParameters parameters)
+        {
+            if (context.ExecutionState == SequenceContext.SequenceExecutionState.Executing)
+            {
+                context.SetSequenceResult(CoDIAException.Success);
+                return;
+            }
+            context.ContextInformation.SequenceFunction = Sequence_NothingToDo;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
 
         private bool _datasetInitializedFull;
+        private Hashtable _initData;
 
         private void PortConnectClient_PortActivateRequest(int requestId)
         {
@@ -619,6 +658,12 @@ namespace PrireLin.Frameworks.BaseModules
                 // the services of all ports are initialized before the module is activated
                 _datasetInitializedFull = true;
                 Dataset.InitializeFull(string.Empty, false, ModuleConfig);
+                // the dataset and the online device model (as it is made) take the module's data as the sessions do theirs
+                _initData = new Hashtable();
+                GetSessionInitData(BoundServices, _initData);
+                Dataset.Initialize(_initData);
+                if (_onlineDeviceModel != null)
+                    _onlineDeviceModel.Initialize(_initData);
             }
             RunSteps(new Action<SequenceContext>[] { Sequence_ActivateModule, Sequence_ActivateOfflineServices }, 0,
                 delegate(CoDIAException result) { PortConnectClient.PortActivateResponse(requestId, result); });

@@ -95,6 +95,7 @@ namespace PrireLin.Frameworks.BaseModules
             DeviceModel.AddSessionState(_session.SessionState);
             DeviceModel.PersistenceSet += delegate { Rollback(); };
             _session.SetMasterTree(Dataset);
+            HandOnDeviceModelCommands(_session, Dataset);
             Rollback();
         }
 

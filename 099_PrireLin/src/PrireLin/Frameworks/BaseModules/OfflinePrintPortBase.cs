@@ -37,7 +37,25 @@ namespace PrireLin.Frameworks.BaseModules
 
             public void AddDataObjectToTreenode(DataObjectBase dataObject)
             {
-                string label = dataObject.Label == null ? dataObject.Name : _resourceManager.GetString(dataObject.Label.Value);
+                AddDataObjectToTreenode(dataObject, dataObject.Label, null);
+            }
+
+            /// <summary>
+            /// The data object's parameter captioned with the label given (e.g. an alarm switch with
+            /// its alarm's label).
+            /// </summary>
+            public void AddDataObjectToTreenode(DataObjectBase dataObject, BrinoLin.BasicDataTypes.LocalizedStringValue label)
+            {
+                AddDataObjectToTreenode(dataObject, label, null);
+            }
+
+            /// <summary>
+            /// The data object's parameter captioned with the label given, its value preceded by the
+            /// value text (e.g. a limit's on/off switch under the limit's label: "Alarm enabled: True").
+            /// </summary>
+            public void AddDataObjectToTreenode(DataObjectBase dataObject, BrinoLin.BasicDataTypes.LocalizedStringValue caption, BrinoLin.BasicDataTypes.LocalizedStringValue valueText)
+            {
+                string label = caption == null ? dataObject.Name : _resourceManager.GetString(caption.Value);
                 string help = dataObject.Help == null ? string.Empty : _resourceManager.GetString(dataObject.Help.Value);
                 BrinoLin.BasicDataTypes.CoDIAValue value = dataObject.VariantValue;
                 PrireLin.Frameworks.DataObjects.EnumerationDataObjectBase enumeration = dataObject as PrireLin.Frameworks.DataObjects.EnumerationDataObjectBase;
@@ -49,6 +67,8 @@ namespace PrireLin.Frameworks.BaseModules
                             value = new BrinoLin.BasicDataTypes.StringValue(_resourceManager.GetString(entry.Label.Value));
                     }
                 }
+                if (valueText != null)
+                    value = new BrinoLin.BasicDataTypes.StringValue(_resourceManager.GetString(valueText.Value) + ": " + Convert.ToString(value == null ? null : value.GetType().GetProperty("Value").GetValue(value, null)));
                 _node.Parameters.Add(new PrintParameterDescription(label, string.Empty, help, null, null, value));
             }
         }

@@ -40,6 +40,7 @@ namespace PrireLin.Frameworks.BaseModules
                     _session.CommunicationInformation.Follow(Dataset.CommunicationInformation);
                     MainPort.AddSessionState(_session.SessionState);
                     _session.SetMasterTree(MainPort.OnlineDeviceModel);
+                    HandOnDeviceModelCommands(_session, MainPort.OnlineDeviceModel);
                 }
                 return _session;
             }

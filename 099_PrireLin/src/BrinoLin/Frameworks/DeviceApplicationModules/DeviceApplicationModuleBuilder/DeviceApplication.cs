@@ -246,6 +246,8 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
                 IAbstractClient client = requirer.GetServiceClient(binding.Port, binding.Alias, binding.Service);
                 IAbstractServer server = GetModule(binding.Provider).GetService(binding.ProviderPort, binding.Service, client);
                 requirer.BindRequiredService(binding.Port, binding.Alias, binding.Service, server);
+                ModuleAppWrapper provider = GetModule(binding.Provider);
+                requirer.BindRequiredServiceProvider(binding.Port, binding.Alias, binding.Service, c => provider.GetService(binding.ProviderPort, binding.Service, c));
             }
             foreach (string instance in _order)
                 DbC.Assert(this, _modules[instance].InitializeServicesRequest(), "Module did not initialize: " + instance);

@@ -157,6 +157,15 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         }
 
         /// <summary>
+        /// Binds the way to the port providing a service the port requires through the alias
+        /// (servers for other clients of the port, see RequiredServices.GetService with a client).
+        /// </summary>
+        public void BindRequiredServiceProvider(string portAlias, string requiredAlias, Type serviceName, Func<IAbstractClient, IAbstractServer> provider)
+        {
+            _requiredServices[portAlias ?? MainPortAlias].BindProvider(requiredAlias, serviceName, provider);
+        }
+
+        /// <summary>
         /// Initializes every port with the services bound to it (main port first); true when all
         /// of them answered.
         /// </summary>

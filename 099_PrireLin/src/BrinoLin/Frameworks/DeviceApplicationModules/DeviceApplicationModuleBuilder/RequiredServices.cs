@@ -13,6 +13,7 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
     public class RequiredServices
     {
         private readonly Dictionary<string, IAbstractServer> _services = new Dictionary<string, IAbstractServer>();
+        private readonly Dictionary<string, Func<IAbstractClient, IAbstractServer>> _providers = new Dictionary<string, Func<IAbstractClient, IAbstractServer>>();
 
         /// <summary>
         /// The data the application hands the module (e.g. the host's object for its own module).
@@ -35,6 +36,25 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         public void Bind(string alias, Type service, IAbstractServer server)
         {
             _services[Key(alias, service)] = server;
+        }
+
+        /// <summary>
+        /// Binds the way to the port providing the service of the alias (done by the module builder),
+        /// through which the port gets servers for other clients of its own.
+        /// </summary>
+        public void BindProvider(string alias, Type service, Func<IAbstractClient, IAbstractServer> provider)
+        {
+            _providers[Key(alias, service)] = provider;
+        }
+
+        /// <summary>
+        /// A server of the port providing the service of the alias for another client of the
+        /// requiring port (its answers go to that client); null where the service is not bound.
+        /// </summary>
+        public IAbstractServer GetService(string alias, Type service, IAbstractClient client)
+        {
+            Func<IAbstractClient, IAbstractServer> provider;
+            return _providers.TryGetValue(Key(alias, service), out provider) ? provider(client) : null;
         }
 
         /// <summary>
