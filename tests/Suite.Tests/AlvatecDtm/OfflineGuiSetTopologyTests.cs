@@ -30,8 +30,11 @@ namespace Suite.Tests.AlvatecDtm
         {
         }
 
-        [Fact]
-        public void SetTopologySetsTheProjectsTopologyToTheServerAndEnds()
+        /// <summary>
+        /// The DTM created as the frame does it, with the server stand-in holding the configuration
+        /// given, and the GUI of the function opened on it.
+        /// </summary>
+        private static void WithGui(string functionId, Action<global::Briririx.Alvatec.Dtm.AlvatecGui, DeviceApplication, string> run)
         {
             using (new AlvatecTestSetup())
             {
@@ -50,34 +53,10 @@ namespace Suite.Tests.AlvatecDtm
                     Assert.True(dtm.InitNew("ALVATECCommMain.GenericFDTMain"));
                     using (global::Briririx.Alvatec.Dtm.AlvatecGui gui = new global::Briririx.Alvatec.Dtm.AlvatecGui())
                     {
-                        Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"OfflineGui\" /></FDT>"));
-                        global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui offline = gui.Controls.OfType<global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui>().Single();
+                        Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"" + functionId + "\" /></FDT>"));
                         DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase)
                             .GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dtm);
-                        AlvatecOfflineSession session = AlvatecTestSetup.Field<AlvatecOfflineSession>(application.GetModule("DeviceModel").GetPort("OfflineGui"), "_session");
-                        ToolStripButton setTopology = AlvatecTestSetup.Field<ToolStripButton>(offline, "toolbuttonSetTopology");
-                        Assert.True(AlvatecTestSetup.WaitFor(() => setTopology.Enabled, 20000), "Set Topology never becomes usable");
-
-                        List<string> shown = new List<string>();
-                        using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
-                        {
-                            closer.Tick += delegate
-                            {
-                                foreach (Form window in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
-                                {
-                                    shown.Add(window.Text);
-                                    window.Close();
-                                }
-                            };
-                            closer.Start();
-                            setTopology.PerformClick();
-                            Assert.True(AlvatecTestSetup.WaitFor(() => session.OnlineCommands.SetTopologyCommand.State != ECommandState.Inactive, 20000), "the click starts no command");
-                            Assert.True(AlvatecTestSetup.WaitFor(() => session.OnlineCommands.SetTopologyCommand.IsReady, 60000),
-                                "the session's command stays " + session.OnlineCommands.SetTopologyCommand.State + "; shown: " + string.Join(", ", shown));
-                        }
-                        Assert.Equal(ECommandState.Success, session.OnlineCommands.SetTopologyCommand.State);
-                        // the new project's topology (no ports) is now the server's
-                        Assert.DoesNotContain("COM4", File.ReadAllText(configFile));
+                        run(gui, application, configFile);
                         Assert.True(gui.PrepareToRelease());
                     }
                 }
@@ -87,6 +66,61 @@ namespace Suite.Tests.AlvatecDtm
                     Registry.CurrentUser.DeleteSubKeyTree(AlvatecConst.Registry.REGISTRY_SETTINGS_PATH, false);
                 }
             }
+        }
+
+        /// <summary>
+        /// Waits for the command to end; each window shown meanwhile is closed (the configuration
+        /// check's question: not answered Yes).
+        /// </summary>
+        private static void Finish(Action start, PrireLin.Frameworks.DataObjects.CommandDataObject command)
+        {
+            List<string> shown = new List<string>();
+            using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                closer.Tick += delegate
+                {
+                    foreach (Form window in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
+                    {
+                        shown.Add(window.Text);
+                        window.Close();
+                    }
+                };
+                closer.Start();
+                start();
+                Assert.True(AlvatecTestSetup.WaitFor(() => command.State != ECommandState.Inactive, 20000), "the command never starts");
+                Assert.True(AlvatecTestSetup.WaitFor(() => command.IsReady, 60000), "the command stays " + command.State + "; shown: " + string.Join(", ", shown));
+            }
+            Assert.Equal(ECommandState.Success, command.State);
+        }
+
+        [Fact]
+        public void SetTopologySetsTheProjectsTopologyToTheServerAndEnds()
+        {
+            WithGui("OfflineGui", (gui, application, configFile) =>
+            {
+                global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui offline = gui.Controls.OfType<global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui>().Single();
+                AlvatecOfflineSession session = AlvatecTestSetup.Field<AlvatecOfflineSession>(application.GetModule("DeviceModel").GetPort("OfflineGui"), "_session");
+                ToolStripButton setTopology = AlvatecTestSetup.Field<ToolStripButton>(offline, "toolbuttonSetTopology");
+                Assert.True(AlvatecTestSetup.WaitFor(() => setTopology.Enabled, 20000), "Set Topology never becomes usable");
+                Finish(setTopology.PerformClick, session.OnlineCommands.SetTopologyCommand);
+                // the new project's topology (no ports) is now the server's
+                Assert.DoesNotContain("COM4", File.ReadAllText(configFile));
+            });
+        }
+
+        /// <summary>
+        /// The topology wizard's import from the server: its session's GetTopology is carried out by
+        /// the dataset's, whose configuration read the session takes as the wizard's topology.
+        /// </summary>
+        [Fact]
+        public void TheTopologyWizardImportsTheServersConfiguration()
+        {
+            WithGui("TopologyGui", (gui, application, configFile) =>
+            {
+                TopologySession session = AlvatecTestSetup.Field<TopologySession>(application.GetModule("DeviceModel").GetPort("TopologyGui"), "_session");
+                Finish(() => session.GetTopologyContainer.GetTopologyCommand.StartCommand(), session.GetTopologyContainer.GetTopologyCommand);
+                Assert.Equal("P-NORTH", Assert.Single(session.Topology.Tree.Value.Ports).Tag.Trim());
+            });
         }
     }
 }

@@ -99,24 +99,34 @@ namespace PrireLin.Frameworks.BaseModules
         /// A device model command of a session (DeviceModelCommandDataObject) is carried out by the
         /// command of the same path in the session's master tree (the dataset, the online device
         /// model): started, it starts that command with its arguments and ends as that one ends,
-        /// with its results.
+        /// with its results; the data objects beside it (the command's results, e.g. a configuration
+        /// read) take the master's values first, where the session has not changed them.
         /// </summary>
         protected static void HandOnDeviceModelCommands(DataObjectContainerBase session, DataObjectContainerBase master)
         {
             System.Collections.Generic.Dictionary<string, DataObjectBase> masters = DataObjectContainerDatasetBase.DataObjects(master);
-            foreach (System.Collections.Generic.KeyValuePair<string, DataObjectBase> entry in DataObjectContainerDatasetBase.DataObjects(session))
+            System.Collections.Generic.Dictionary<string, DataObjectBase> sessions = DataObjectContainerDatasetBase.DataObjects(session);
+            foreach (System.Collections.Generic.KeyValuePair<string, DataObjectBase> entry in sessions)
             {
                 DeviceModelCommandDataObject command = entry.Value as DeviceModelCommandDataObject;
                 DataObjectBase found;
                 if (command == null || !masters.TryGetValue(entry.Key, out found) || !(found is CommandDataObject))
                     continue;
                 CommandDataObject executer = (CommandDataObject)found;
+                string beside = entry.Key.Substring(0, entry.Key.LastIndexOf('.') + 1);
                 bool handedOn = false;
                 executer.Changed += delegate
                 {
                     if (handedOn && executer.IsReady)
                     {
                         handedOn = false;
+                        foreach (System.Collections.Generic.KeyValuePair<string, DataObjectBase> result in masters)
+                        {
+                            DataObjectBase target;
+                            if (result.Key.StartsWith(beside) && !(result.Value is CommandDataObjectBase) && result.Value.UnclonedVariantValue != null
+                                && sessions.TryGetValue(result.Key, out target) && !target.IsSessionModified)
+                                target.SetVariantValueAndFlags(result.Value.VariantValue, EDataObjectFlags.None, EDataObjectFlags.None);
+                        }
                         command.SetVariantValueAndFlags(executer.VariantValue, EDataObjectFlags.None, EDataObjectFlags.None);
                     }
                 };
