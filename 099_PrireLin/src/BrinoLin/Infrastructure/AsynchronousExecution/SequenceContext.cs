@@ -119,6 +119,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			Flushed = Finished,
 			SUSPENDED = Finished,
 			FINISH_SUSPENDED = Finished,
+			YIELD_PROCESS = Finished,
 			finished = Finished
 		}
 

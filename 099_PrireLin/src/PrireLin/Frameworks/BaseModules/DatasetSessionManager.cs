@@ -38,7 +38,7 @@ namespace PrireLin.Frameworks.BaseModules
         /// The session's own filter of the data references: the session itself where it is an
         /// IDataReferenceFilter, else none.
         /// </summary>
-        public void SetDataReferenceFilter(DataObjectContainerBase session)
+        public void SetDataReferenceFilter(object session)
         {
             SetDataReferenceFilter(session as IDataReferenceFilter);
         }
