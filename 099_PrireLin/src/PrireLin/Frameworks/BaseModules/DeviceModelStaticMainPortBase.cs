@@ -353,6 +353,16 @@ namespace PrireLin.Frameworks.BaseModules
         private ExplicitDataObjectCommunicationServer _opened;
         private ConnectionHandle _openedHandle;
 
+        private readonly DeviceModelCommunicationManager _communicationManager = new DeviceModelCommunicationManager();
+
+        /// <summary>
+        /// The device model's communication with the device (its open connection).
+        /// </summary>
+        public DeviceModelCommunicationManager DeviceModelCommunicationManager
+        {
+            get { return _communicationManager; }
+        }
+
         /// <summary>
         /// Goes offline (as the module is deactivated), where it went online: deactivates the online
         /// services and closes the connection it opened.
@@ -384,6 +394,7 @@ namespace PrireLin.Frameworks.BaseModules
                     ExplicitDataObjectCommunicationServer = null;
                     DirectExplicitDataObjectCommunicationServer = null;
                     _opened = null;
+                    _communicationManager.ConnectionHandle = null;
                     ((IDeviceModelCommunicationServer)BoundServices.GetService("Communication", typeof(IDeviceModelCommunicationServer)))
                         .CloseConnectionRequest(context.RequestIdentifier, _openedHandle, null);
                     context.Yield();
@@ -460,6 +471,7 @@ namespace PrireLin.Frameworks.BaseModules
                     }
                     _opened = new ExplicitDataObjectCommunicationServer(communication, opened.Handle);
                     _openedHandle = opened.Handle;
+                    _communicationManager.ConnectionHandle = _openedHandle;
                     Sequence_DeviceIdentification(context.NewChild(), _opened, 1, null);
                     context.Yield();
                     if (context.WaitForResponse(2))
