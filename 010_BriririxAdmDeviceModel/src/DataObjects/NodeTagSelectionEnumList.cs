@@ -37,6 +37,14 @@ namespace Briririx.Adm.DeviceModel.DataObjects
             [EnumEntryLabel("Briririx.Adm.DeviceModel", "NodeTagSelectionEnum.DeviceType.Label", "8ceb4ebc-b894-472a-bad0-b6797b7e7614", "Field Device Type", "NodeTagSelectionEnum Enum Value")]
             DeviceType = 2,
 
+            /// <summary>
+            /// Follows the choices (the ZenraFen snapshot container starts with it); the node tag
+            /// rule leaves the shown tag as it is for it.
+            /// </summary>
+            [EnumEntryVisible(false)]
+            [EnumEntryLabel]
+            MAX_LIFETIME = 3,
+
         }
     }
 }

@@ -20,6 +20,14 @@ namespace Briririx.Adm.DeviceModel.DataObjects
         /// </summary>
         [EnumEntryVisible(false)]
         [EnumEntryLabel("Briririx.Adm.DeviceModel", "Oscilloscope.Amplitude.2290mv.Label", "f5874331-9c3b-4bd4-afc5-34666bf84643", "+/- 2.290", "Enum value used for oscilloscope record amplitude enum.")]
-        Amplitude2290mv = 0x2
+        Amplitude2290mv = 0x2,
+
+        /// <summary>
+        /// The 4 V range of a recorder (as the FDH-1's scope shots give it); hidden from selection
+        /// on the ADM.
+        /// </summary>
+        [EnumEntryVisible(false)]
+        [EnumEntryLabel("Briririx.Adm.DeviceModel", "Oscilloscope.Amplitude.4V.Label", "0c7e6b53-3a55-4d55-9a4e-6f1d6f0f9a41", "+/- 4.000", "Enum value used for oscilloscope record amplitude enum.")]
+        Mode_4_V = 0x3
     }
 }

@@ -30,6 +30,9 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 				case (int)OsciRecordAmplitude.Amplitude2290mv:
 					retVal = 2.29;
 					break;
+				case (int)OsciRecordAmplitude.Mode_4_V:
+					retVal = 4.0;
+					break;
 				default:
 					string s = string.Format("Unknown enum value {0} for 'OsciRecordAmplitude'!", amplitudeEnumValue);
 					// Unknown values fall through to here; any new OsciRecordAmplitude member

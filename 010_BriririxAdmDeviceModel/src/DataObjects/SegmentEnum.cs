@@ -11,6 +11,14 @@ namespace Briririx.Adm.DeviceModel.DataObjects
         /// <summary>
         /// DontCare, at -2, is a separate value from None, at -1, and the two must be told apart.
         /// </summary>
+        /// <summary>
+        /// ModeBlock stands for the segment of the mode block: the selected segment, or the one
+        /// last written to the device (resolved by the UI mode session).
+        /// </summary>
+        [EnumEntryVisible(false)]
+        [EnumEntryLabel]
+        ModeBlock = -3,
+
         [EnumEntryLabel]
         DontCare = -2,
 

@@ -22,5 +22,23 @@ namespace Briririx.DataTypes
         {
             return boardType != BoardTypeEnumList.BoardTypeEnum.SAA2006 && boardType != BoardTypeEnumList.BoardTypeEnum.Dart;
         }
+
+        /// <summary>
+        /// The same for a combined board type (board type in the high byte, redundancy in the low byte).
+        /// </summary>
+        public static bool BoardTypeSupportsTrunkAlarm(BoardCombinedTypeEnumList.BoardTypeEnum combinedBoardType)
+        {
+            return BoardTypeSupportsTrunkAlarm((BoardTypeEnumList.BoardTypeEnum)(((int)combinedBoardType >> 8) & 0xFF));
+        }
+
+        /// <summary>
+        /// Trunk alarms apply on a board that detects them when the topology settings are ignored or a
+        /// surge protector is attached (TopologyOptionsEnum.SurgeProtectorAttached in the topology options).
+        /// </summary>
+        public static bool TrunkAlarmSupported(bool ignoreTopologySettings, uint topologyOptions, BoardCombinedTypeEnumList.BoardTypeEnum combinedBoardType)
+        {
+            return BoardTypeSupportsTrunkAlarm(combinedBoardType)
+                && (ignoreTopologySettings || (topologyOptions & (uint)TopologyOptionsEnum.SurgeProtectorAttached) != 0);
+        }
     }
 }
