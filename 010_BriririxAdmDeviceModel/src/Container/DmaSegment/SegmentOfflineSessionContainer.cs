@@ -7,6 +7,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 	/// This is the container for the offline segment pseudo-device.
 	/// </summary>
 	/// <remarks>Documented by Dev08, 2008-10-02</remarks>
+	[TreenodeCommContext("Area", "Segment")]
 	[SessionOnlyContainerAttribute]
 	public class SegmentOfflineSessionContainer : DataObjectContainerBase
 	{

@@ -13,6 +13,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSegment
     ///  Adm DeviceModel <para />
     ///  Base folder - /Segment
     /// </summary>
+    [TreenodeCommContext("Area", "Segment")]
     public class SegmentOnlineSessionContainer : DataObjectContainerBase
     {
         public AlarmsOnlineContainer Alarms;
