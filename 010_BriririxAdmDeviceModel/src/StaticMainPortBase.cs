@@ -39,7 +39,7 @@ namespace Briririx.Adm.DeviceModel
             ReadError,               
             DeviceType,
             DeviceRevision,
-            InitError
+            InitDataWriteError
         }
 
         public const string SnapshotLocationPortAlias = "SnapshotLocation";

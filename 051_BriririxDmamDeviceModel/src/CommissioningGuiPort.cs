@@ -1,9 +1,6 @@
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.BusDomain;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Services.Infrastructure.UpcallService;
-using PrireLin.Services.Infrastructure.SocketBus;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;

@@ -9,7 +9,7 @@ using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using Briririx.Dmam.DeviceModel.Structure;
 using System.Collections;
-using Briririx.Services.CommonLibrary.CommonFunctions;
+using static Briririx.Services.CommonLibrary.CommonFunctions;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using Briririx.Services.History;
 

@@ -1,18 +1,12 @@
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.BusDomain;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Services.Infrastructure.UpcallService;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
-using PrireLin.Services.Infrastructure.ThreadManagerService;
-using PrireLin.Services.Infrastructure.SocketBus;
 using BrinoLin.Infrastructure;
 using Briririx.Adm.DeviceModel;
 using Briririx.Adm.DeviceModel.DataObjects;
 using Briririx.Adm.DeviceModel.DmaStructure.Oscilloscope;
-using Briririx.Adm.DeviceModel.DmaStructure.Signals;
-using Briririx.Adm.DeviceModel.DmaStructure.Variables;
 
 
 namespace Briririx.Dmam.DeviceModel

@@ -1,16 +1,10 @@
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.BusDomain;
 using PrireLin.Frameworks.DataObjects.Framework;
-using PrireLin.Services.Infrastructure.UpcallService;
-using PrireLin.Services.Infrastructure.SocketBus;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
-using PrireLin.Frameworks.DataObjects.KernelCommunication.CSCCommunications;
-using BrinoLin.Services.Infrastructure.StorageService;
-using BrinoLin.Services.Infrastructure.StorageService.Files;
 
 namespace Briririx.Dmam.DeviceModel
 {

@@ -1,12 +1,8 @@
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using PrireLin.Frameworks.DataObjects;
-using PrireLin.Frameworks.DataObjects.BusDomain;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
-using PrireLin.Services.Infrastructure.UpcallService;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
-using PrireLin.Services.Infrastructure.ThreadManagerService;
-using PrireLin.Services.Infrastructure.SocketBus;
 using BrinoLin.Infrastructure;
 using Briririx.Adm.DeviceModel;
 using Briririx.Adm.DeviceModel.DataObjects;

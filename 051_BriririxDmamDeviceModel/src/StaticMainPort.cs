@@ -8,7 +8,6 @@ using BrinoLin.Infrastructure.DesignByContract;
 using BrinoLin.Services.Application.Communication.CommunicationManagementService;
 using BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService;
 using BrinoLin.Infrastructure.Exceptions;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 
 using BrinoLin.BasicDataTypes;
@@ -34,7 +33,7 @@ namespace Briririx.Dmam.DeviceModel
 	[DynamicRequiredService("Communication", typeof(PrireLin.Services.Application.Communication.DeviceModelCommunicationService.IDeviceParameterMonitoringServer))]
 	[RequiredService("Messaging", typeof(BrinoLin.Services.Application.UserInteraction.MessagingService.IMessagingServer))]
 	[RequiredService("FunctionManager", typeof(BrinoLin.Services.Application.UserInteraction.FunctionExecutionService.IFunctionExecutionServer))]
-	public class StaticMainPort : StaticMainPortBase, ISyncSubscriber
+	public class StaticMainPort : Briririx.Adm.DeviceModel.StaticMainPortBase, ISyncSubscriber
 	{
 		/// <summary>
 		/// Sync objects written to the device during identification, laid out as [address filter,

@@ -3,16 +3,11 @@ using System.Collections.Generic;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.DataTypes;
-using Briririx.Adm.DeviceModel.String;
 using Briririx.Adm.DeviceModel;
 using System.Collections;
 using Briririx.Adm.DeviceModel.DataObjects;
-using Briririx.Adm.DeviceModel.Container.DmaHardwareNodeConfiguration;
 using BrinoLin.Infrastructure.DesignByContract;
-using Briririx.Adm.DeviceModel.DataObjects.Implementation;
 using Briririx.Adm.DeviceModel.Container.DmaSegment;
-using Briririx.Adm.DeviceModel.Identifiers;
-using Briririx.Adm.DeviceModel.Container.DmaNode;
 
 namespace Briririx.Dmam.DeviceModel
 {

@@ -9,8 +9,6 @@ using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine;
-using BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic;
 using Briririx.Adm.DeviceModel;
 using Briririx.Adm.DeviceModel.DataObjects;
 

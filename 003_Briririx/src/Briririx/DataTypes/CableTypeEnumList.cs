@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes
 {
     /// <summary>
@@ -8,8 +10,10 @@ namespace Briririx.DataTypes
     {
         public enum CableTypeEnum
         {
+            [EnumEntryLabel]
             TypeA = 0,
             /// <summary>A cable given by its resistance only (no catalogue entry).</summary>
+            [EnumEntryLabel]
             Generic = 1
         }
 

@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes
 {
     /// <summary>
@@ -9,11 +11,17 @@ namespace Briririx.DataTypes
     {
         public enum FiBaTypeEnum
         {
+            [EnumEntryLabel]
             ToPhase = 0,
+            [EnumEntryLabel]
             FDXX = 1,
+            [EnumEntryLabel]
             Coupler = 2,
+            [EnumEntryLabel]
             Barrier = 3,
+            [EnumEntryLabel]
             TransparentLBF = 4,
+            [EnumEntryLabel]
             FiberOptic = 5
         }
 

@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes
 {
     /// <summary>
@@ -8,7 +10,9 @@ namespace Briririx.DataTypes
     {
         public enum PowerSupplyTypeEnum
         {
+            [EnumEntryLabel]
             Generic = 0,
+            [EnumEntryLabel]
             FCD21060E = 6
         }
 

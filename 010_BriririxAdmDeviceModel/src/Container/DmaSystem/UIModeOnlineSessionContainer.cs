@@ -347,6 +347,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
 		}
 		#region Inner class definition
 
+		[TreenodeCommContext("Area", "GuiSegmentStatus")]
 		public class GuiSegmentStatusContainer: DataObjectContainerBase
 		{
 			/// <summary>
