@@ -89,11 +89,11 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       // missing entry or one of the wrong type becomes null through 'as' and fails the DbC checks.
       _sequenceDomain = initData["SequenceDomain"] as string;
       _moduleTimerServer = initData["ModuleTimerServer"] as IModuleTimerServer;
-      DbC.RequireMemberNotNull(_sequenceDomain);
-      DbC.RequireMemberNotNull(_moduleTimerServer);
+      DbC.RequireMemberNotNull(this, _sequenceDomain);
+      DbC.RequireMemberNotNull(this, _moduleTimerServer);
 
       _snapshotStore = initData["SnapshotDataStore"] as SnapshotStoreDeviceModelBase;
-      DbC.RequireMemberNotNull(_snapshotStore);
+      DbC.RequireMemberNotNull(this, _snapshotStore);
 
       // The base initialisation runs only after the required members have been validated.
       base.Initialize(initData);
@@ -155,7 +155,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       string[] arguments = e.Arguments;
       // The expected arguments are [0] the report GUID, [1] an export type name parsed
       // case-sensitively by Enum.Parse, and [2] the target file name.
-      DbC.Require(arguments.Length == 3, "Invalid number of parameters");
+      DbC.Require(this, arguments.Length == 3, "Invalid number of parameters");
 
       DbC.RequireParameterNotNull(arguments[0], arguments[1], arguments[2]);
 
@@ -176,7 +176,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       // integers. For example, "1,3,7;C:\out.zip" gives segmentNr {1,3,7} and the file name. A
       // file name containing ';' yields more than two parts and fails the check below.
       string[] arguments = e.Argument.Split(';');
-      DbC.Require(arguments.Length == 2, "Invalid number of parameters");
+      DbC.Require(this, arguments.Length == 2, "Invalid number of parameters");
 
       string[] parameter = arguments[0].Split(',');
       int[] segmentNr = new int[parameter.Length];
@@ -195,7 +195,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
     private void ExportToExcel_ExecuteCommandEvent(object sender, CommandExecutionEventArgs e)
     {
       DbC.RequireParameterNotNull(sender, e.Command, e.Argument);
-      DbC.Require((e.Argument != String.Empty), "Invalid argument");
+      DbC.Require(this, (e.Argument != String.Empty), "Invalid argument");
 
       Guid guid = new Guid(e.Argument);
       Sequence_ExportToExcel(new SequenceContext(this._sequenceDomain), e.Command, guid);
@@ -204,7 +204,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
     [Sequence("", ContextParameters = new object[] { "sender", "guid" })]
     private void Sequence_Select(SequenceContext context, CommandDataObject sender, Guid guid)
     {
-      CoRoutineBase();
+      CoRoutine.BeginSequenceDefinition(context);
 
       // call of nested/subroutine
 
@@ -212,11 +212,11 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       {
         System.Diagnostics.Debugger.Break();
       }
-      DbC.Require(guid != Guid.Empty, "Invalid GUID");   
+      DbC.Require(this, guid != Guid.Empty, "Invalid GUID");   
 			
 			// On success, the first response parameter is expected to be the report's XML as a
 			// string. A non-string yields null in SelectedReport.
-			CallSubroutine(context, this._snapshotStore.Sequence_GetSnapshotReport(context.NewChild(), guid));
+			this._snapshotStore.Sequence_GetSnapshotReport(context.NewChild(), guid); context.WaitForResponse();
 
       if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
       {
@@ -224,7 +224,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       }
       if (context.ExecutionResult.IsSuccessful())
       {
-        DbC.RequireMemberNotNull((object[])context.ExecutionResult.Result.ResponseParameters);
+        DbC.RequireMemberNotNull(this, (object[])context.ExecutionResult.Result.ResponseParameters);
 
         SelectedReport.Value = ((object[])context.ExecutionResult.Result.ResponseParameters)[0] as string;
         sender.ExecutionFinishedWithSuccess();
@@ -237,12 +237,13 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
         SelectedReport.ResetToDefault();
         sender.ExecutionFinishedWithError();
       }
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
     }
 
     [Sequence("", ContextParameters = new object[] { "sender", "filename" })]
     private void Sequence_Import(SequenceContext context, CommandDataObject sender, string filename)
     {
-      CoRoutineBase();
+      CoRoutine.BeginSequenceDefinition(context);
 
       // call of nested/subroutine
 
@@ -251,11 +252,11 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
         System.Diagnostics.Debugger.Break();
       }
 
-      DbC.RequireParameterNotNull(sender);
-      DbC.RequireParameterNotNull(filename);
-      DbC.Require(filename != String.Empty, "Invalid filename");
+      DbC.RequireParameterNotNull(this, sender);
+      DbC.RequireParameterNotNull(this, filename);
+      DbC.Require(this, filename != String.Empty, "Invalid filename");
 
-      CallSubroutine(context, this._snapshotExplorerSessionBase.SnapshotExplorer.Sequence_InitProgressBar(context.NewChild(), this._snapshotExplorerSessionBase.SnapshotExplorer.ImportLabel));
+      this._snapshotExplorerSessionBase.SnapshotExplorer.Sequence_InitProgressBar(context.NewChild(), this._snapshotExplorerSessionBase.SnapshotExplorer.ImportLabel); context.WaitForResponse();
 
       if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
       {
@@ -267,7 +268,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       this._snapshotExplorerSessionBase.ImportCounter.AddListeningSubscriber(this._importCounterSubscriber);
       this._snapshotExplorerSessionBase.ImportCounterMax.AddListeningSubscriber(this._importCounterMaxSubscriber);
 
-			CallSubroutine(context, this._snapshotStore.Sequence_ImportSnapshotReport(context.NewChild(), filename));
+			this._snapshotStore.Sequence_ImportSnapshotReport(context.NewChild(), filename); context.WaitForResponse();
 
       if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
       {
@@ -291,12 +292,13 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       // Hides the progress bar again on every path, including failure. A new sequence re-shows it
       // through Sequence_InitProgressBar.
       this._snapshotExplorerSessionBase.SnapshotExplorer.Progress.IsNotApplicable = true;
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
     }
 
     [Sequence("", ContextParameters = new object[] { "sender", "argument" })]
     private void Sequence_Delete(SequenceContext context, CommandDataObject sender, string argument)
     {
-      CoRoutineBase();
+      CoRoutine.BeginSequenceDefinition(context);
 
       // call of nested/subroutine
 
@@ -304,14 +306,14 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       {
         System.Diagnostics.Debugger.Break();
       }
-      CallSubroutine(context, this._snapshotExplorerSessionBase.SnapshotExplorer.Sequence_InitProgressBar(context.NewChild(), this._snapshotExplorerSessionBase.SnapshotExplorer.DeleteLabel));
+      this._snapshotExplorerSessionBase.SnapshotExplorer.Sequence_InitProgressBar(context.NewChild(), this._snapshotExplorerSessionBase.SnapshotExplorer.DeleteLabel); context.WaitForResponse();
 
       if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
       {
         System.Diagnostics.Debugger.Break();
       }
 
-			CallSubroutine(context, this._snapshotStore.Sequence_DeleteSnapshotReport(context.NewChild(), new Guid(argument)));
+			this._snapshotStore.Sequence_DeleteSnapshotReport(context.NewChild(), new Guid(argument)); context.WaitForResponse();
 
       if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
       {
@@ -328,12 +330,13 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
         sender.ExecutionFinishedWithError();
       }
       this._snapshotExplorerSessionBase.SnapshotExplorer.Progress.IsNotApplicable = true;
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
     }
 
     [Sequence("", ContextParameters = new object[] { "sender", "argument" })]
     private void Sequence_DeleteAll(SequenceContext context, CommandDataObject sender, string argument)
     {
-      CoRoutineBase();
+      CoRoutine.BeginSequenceDefinition(context);
 
       // call of nested/subroutine
 
@@ -342,7 +345,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
         System.Diagnostics.Debugger.Break();
       }
 
-      CallSubroutine(context, this._snapshotExplorerSessionBase.SnapshotExplorer.Sequence_InitProgressBar(context.NewChild(), this._snapshotExplorerSessionBase.SnapshotExplorer.DeleteLabel));
+      this._snapshotExplorerSessionBase.SnapshotExplorer.Sequence_InitProgressBar(context.NewChild(), this._snapshotExplorerSessionBase.SnapshotExplorer.DeleteLabel); context.WaitForResponse();
 
       if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
       {
@@ -358,7 +361,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
         id[index] = Convert.ToInt32(parameter[index]);
       }
 
-      CallSubroutine(context, this._snapshotStore.Sequence_DeleteAllSnapshotReports(context.NewChild(), id));
+      this._snapshotStore.Sequence_DeleteAllSnapshotReports(context.NewChild(), id); context.WaitForResponse();
 
       if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
       {
@@ -376,12 +379,13 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       }
 
       this._snapshotExplorerSessionBase.SnapshotExplorer.Progress.IsNotApplicable = true;
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
     }
 
     [Sequence("", ContextParameters = new object[] { "sender", "guid", "type", "filename" })]
     private void Sequence_Export(SequenceContext context, CommandDataObject sender, Guid guid, SnapshotExportTypeEnum type, string filename)
     {
-      CoRoutineBase();
+      CoRoutine.BeginSequenceDefinition(context);
 
       // call of nested/subroutine
 
@@ -389,13 +393,13 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       {
         System.Diagnostics.Debugger.Break();
       }
-      DbC.Require(guid != Guid.Empty, "Invalid GUID");
-      DbC.Require(filename != String.Empty, "Invalid filename");
+      DbC.Require(this, guid != Guid.Empty, "Invalid GUID");
+      DbC.Require(this, filename != String.Empty, "Invalid filename");
       // The duration logged at the end covers progress initialisation and the export itself, on
       // every result path.
       DateTime start = DateTime.Now;
 
-      CallSubroutine(context, this._snapshotExplorerSessionBase.SnapshotExplorer.Sequence_InitProgressBar(context.NewChild(), this._snapshotExplorerSessionBase.SnapshotExplorer.ExportLabel));
+      this._snapshotExplorerSessionBase.SnapshotExplorer.Sequence_InitProgressBar(context.NewChild(), this._snapshotExplorerSessionBase.SnapshotExplorer.ExportLabel); context.WaitForResponse();
 
       if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
       {
@@ -406,7 +410,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       {
         case SnapshotExportTypeEnum.XmlDmaLogging:
           {
-            CallSubroutine(context, this._snapshotStore.Sequence_GetSnapshotReport(context.NewChild(), guid));
+            this._snapshotStore.Sequence_GetSnapshotReport(context.NewChild(), guid); context.WaitForResponse();
 
             if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
             {
@@ -414,7 +418,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
             }
             if (context.ExecutionResult.IsSuccessful())
             {
-              DbC.RequireMemberNotNull((object[])context.ExecutionResult.Result.ResponseParameters);
+              DbC.RequireMemberNotNull(this, (object[])context.ExecutionResult.Result.ResponseParameters);
 
               string xmlDmaLoggingRoot = ((object[])context.ExecutionResult.Result.ResponseParameters)[0] as string;
 
@@ -433,7 +437,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
           }
         case SnapshotExportTypeEnum.SnapshotManagementFormat:
           {
-            CallSubroutine(context, this._snapshotStore.Sequence_ExportSnapshotReport(context.NewChild(), guid, filename));
+            this._snapshotStore.Sequence_ExportSnapshotReport(context.NewChild(), guid, filename); context.WaitForResponse();
 
             if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
             {
@@ -462,12 +466,13 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       this._snapshotExplorerSessionBase.SnapshotExplorer.Progress.IsNotApplicable = true;
 
       Log.Debug(this, "Exported Snapshot (ID: " + guid + "). Duration [ms]: " + DateTime.Now.Subtract(start).TotalMilliseconds + " - " + DateTime.Now.ToString("HH:mm:ss,ffff"));
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
     }
 
     [Sequence("", ContextParameters = new object[] { "sender", "filename", "segmentNr" })]
     private void Sequence_ExportAll(SequenceContext context, CommandDataObject sender, string filename, int[] segmentNr)
     {
-      CoRoutineBase();
+      CoRoutine.BeginSequenceDefinition(context);
 
       // call of nested/subroutine
 
@@ -476,18 +481,18 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
         System.Diagnostics.Debugger.Break();
       }
 
-      DbC.RequireParameterNotNull(filename);
-      DbC.Require(filename != String.Empty, "Invalid filename");
+      DbC.RequireParameterNotNull(this, filename);
+      DbC.Require(this, filename != String.Empty, "Invalid filename");
       DateTime start = DateTime.Now;
 
-      CallSubroutine(context, this._snapshotExplorerSessionBase.SnapshotExplorer.Sequence_InitProgressBar(context.NewChild(), this._snapshotExplorerSessionBase.SnapshotExplorer.ExportLabel));
+      this._snapshotExplorerSessionBase.SnapshotExplorer.Sequence_InitProgressBar(context.NewChild(), this._snapshotExplorerSessionBase.SnapshotExplorer.ExportLabel); context.WaitForResponse();
 
       if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
       {
         System.Diagnostics.Debugger.Break();
       }
 
-      CallSubroutine(context, this._snapshotStore.Sequence_ExportSegmentsSnapshotReports(context.NewChild(), segmentNr, filename));
+      this._snapshotStore.Sequence_ExportSegmentsSnapshotReports(context.NewChild(), segmentNr, filename); context.WaitForResponse();
 
       if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
       {
@@ -506,12 +511,13 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       this._snapshotExplorerSessionBase.SnapshotExplorer.Progress.IsNotApplicable = true;
 
       Log.Debug(this, "Exported all Snapshots of Segment " + StringUtils.ArrayToStringBuilder(segmentNr) + ". Duration [ms]: " + DateTime.Now.Subtract(start).TotalMilliseconds + " - " + DateTime.Now.ToString("HH:mm:ss,ffff"));
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
     }
 
     [Sequence("", ContextParameters = new object[] { "sender", "guid" })]
     private void Sequence_ExportToExcel(SequenceContext context, CommandDataObject sender, Guid guid)
     {
-      CoRoutineBase();
+      CoRoutine.BeginSequenceDefinition(context);
 
       // call of nested/subroutine
 
@@ -519,9 +525,9 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       {
         System.Diagnostics.Debugger.Break();
       }
-      DbC.Require(guid != Guid.Empty, "Invalid GUID");
+      DbC.Require(this, guid != Guid.Empty, "Invalid GUID");
 
-      CallSubroutine(context, this._snapshotExplorerSessionBase.SnapshotExplorer.Sequence_InitProgressBar(context.NewChild(), this._snapshotExplorerSessionBase.SnapshotExplorer.ExportLabel));
+      this._snapshotExplorerSessionBase.SnapshotExplorer.Sequence_InitProgressBar(context.NewChild(), this._snapshotExplorerSessionBase.SnapshotExplorer.ExportLabel); context.WaitForResponse();
 
       if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
       {
@@ -532,7 +538,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       // retrieval and the Excel hand-off are measured.
       DateTime start = DateTime.Now;
 
-      CallSubroutine(context, this._snapshotStore.Sequence_GetSnapshotReport(context.NewChild(), guid));
+      this._snapshotStore.Sequence_GetSnapshotReport(context.NewChild(), guid); context.WaitForResponse();
 
       if (AutomaticBreakpoints.ProcessAtomaticBreak(context))
       {
@@ -540,7 +546,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       }
       if (context.ExecutionResult.IsSuccessful())
       {
-        DbC.RequireMemberNotNull((object[])context.ExecutionResult.Result.ResponseParameters);
+        DbC.RequireMemberNotNull(this, (object[])context.ExecutionResult.Result.ResponseParameters);
 
         string xmlDmaLoggingRoot = ((object[])context.ExecutionResult.Result.ResponseParameters)[0] as string;
 
@@ -580,13 +586,14 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
       this._snapshotExplorerSessionBase.SnapshotExplorer.Progress.IsNotApplicable = true;
 
       Log.Debug(this, "Exported Snapshot (ID: " + guid + ") to Excel. Duration [ms]: " + DateTime.Now.Subtract(start).TotalMilliseconds + " - " + DateTime.Now.ToString("HH:mm:ss,ffff"));
+      context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
     }
 
     private void WriteReportToCsv(string xmlDmaLoggingRoot, string filename)
     {
       DbC.RequireParameterNotNull(xmlDmaLoggingRoot, filename);
-      DbC.Require(xmlDmaLoggingRoot != String.Empty, "Invalid xmlDmaLoggingRoot!");
-      DbC.Require(filename != String.Empty, "Invalid filename!");
+      DbC.Require(this, xmlDmaLoggingRoot != String.Empty, "Invalid xmlDmaLoggingRoot!");
+      DbC.Require(this, filename != String.Empty, "Invalid filename!");
 
       // The conversion runs before the file is opened, so a conversion failure leaves any existing
       // target file untouched.
