@@ -13,7 +13,6 @@ using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using Briririx.Services.History.Converter;
 using Briririx.Adm.DeviceModel;
 using Briririx.Services.History;
-using Briririx.Services.History.InternalColumns;
 
 namespace Briririx.Dmam.DeviceModel.Structure
 {

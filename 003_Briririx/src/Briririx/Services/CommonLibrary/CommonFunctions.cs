@@ -31,7 +31,9 @@ namespace Briririx.Services.CommonLibrary
             // the mode the ADM history export hands its sessions
             G,
             // the mode the diagnostics GUI hands its session
-            Relative
+            Relative,
+            // the mode the DM-AM history export hands its session
+            None
         }
 
         public static uint ConvertUTCTimeToAdmTime(DateTime utcTime)
