@@ -48,6 +48,23 @@ namespace Briririx.Adm.Gui.Commissioning
         }
 
         /// <summary>
+        /// The field device tagging shows the ADM's fieldbus: PROFIBUS PA tagging for a PA device,
+        /// FF tagging otherwise.
+        /// </summary>
+        private void FieldbusTypeObserver_Update(object sender, ObserverUpdateEventArgs e)
+        {
+            foreach (SubscriptionData data in e.Updates)
+            {
+                if (data.Value is I32Value)
+                {
+                    fieldDeviceTagging.DisplayMode = ((I32Value)data.Value).Value == (int)Briririx.DataTypes.FieldbusTypeEnum.PA
+                        ? Briririx.Adm.Controls.Commissioning.FieldDeviceTagging.Mode.AdmProfibus
+                        : Briririx.Adm.Controls.Commissioning.FieldDeviceTagging.Mode.AdmFF;
+                }
+            }
+        }
+
+        /// <summary>
         /// A locked UI mode disables both commissioning starts, as a lost connection does.
         /// </summary>
         private void UiModeLockedObserver_Update(object sender, ObserverUpdateEventArgs e)

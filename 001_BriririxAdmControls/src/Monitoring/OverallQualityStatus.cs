@@ -39,7 +39,9 @@ namespace Briririx.Adm.Controls.Monitoring
 		{
 			None,
 			Measurement,
-			Diagnostics
+			Diagnostics,
+			/// <summary>A link to the online GUI: the control names no text for it, so no link is shown.</summary>
+			Online
 		}
 
 		/// <summary>
@@ -51,7 +53,11 @@ namespace Briririx.Adm.Controls.Monitoring
 			Commissioning,
 			FWUpdateAndCommissioning,
 			HideDiagnosticMessages = None,
-			VisibleAllDiagnosticMessages = FWUpdateAndCommissioning
+			VisibleAllDiagnosticMessages = FWUpdateAndCommissioning,
+			/// <summary>The diagnostic messages are shown (the firmware update hint where the data asks for it), as the GUIs name their choice.</summary>
+			PrimaryValueTrend,
+			FixedDeviceMessagesOnly,
+			FixedMessages
 		}
 
 		[DefaultValue(VisibleDiagnosticMessages.None)]

@@ -165,7 +165,12 @@ namespace Briririx.Adm.Controls.Monitoring
             PowerSuppliesOnly,
             ZenraFen,
             Monitoring = Standard,
-            Embedded = ZenraFen
+            Embedded = ZenraFen,
+            /// <summary>A stationary ADM (outdoor or rack mount): as Standard.</summary>
+            Stationary_Outdoor_RackMount = Standard,
+            Default = Standard,
+            /// <summary>The motherboard's supply voltages on the commissioning system page: as PowerSuppliesOnly.</summary>
+            MotherboardConfiguration = PowerSuppliesOnly
         }
 
         #region locals

@@ -19,7 +19,10 @@ namespace Briririx.Adm.Controls.Monitoring
     {
       Standard,
       Mobile,
-      Monitoring = Standard
+      Monitoring = Standard,
+      /// <summary>A stationary ADM (outdoor or rack mount): as Standard.</summary>
+      Stationary_Outdoor_RackMount = Standard,
+      Default = Standard
     }
 
     private ParameterSection parameterSectionSystem;

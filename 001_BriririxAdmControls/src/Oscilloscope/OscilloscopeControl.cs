@@ -903,7 +903,7 @@ namespace Briririx.Adm.Controls.Oscilloscope
 				{
 					currentRecording.AssignedOsciControl.ZoomManager.PerformVerticalAutoscaling();
 					currentRecording.AssignedOsciControl.AnalyzeData();
-					((currentRecording.AssignedOsciControl.Parent as AdvancedTabPageBase).Fixed = false);
+					(currentRecording.AssignedOsciControl.Parent as AdvancedTabPageBase).Fixed = false;
 
 					// do update the new recording directly, if it is the selected tab page!
 					if (tabcontrolOsci.SelectedTabPage == currentRecording.AssignedOsciControl.Parent)

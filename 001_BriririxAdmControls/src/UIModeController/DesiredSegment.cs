@@ -23,6 +23,11 @@ namespace Briririx.Adm.Controls.UIModeController
 		Undefined = -3,
 
 		/// <summary>
+		/// No initial part (as Undefined).
+		/// </summary>
+		None = Undefined,
+
+		/// <summary>
 		/// Segment 0
 		/// </summary>
 		Segment1 = 0,

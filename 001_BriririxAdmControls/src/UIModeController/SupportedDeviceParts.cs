@@ -13,6 +13,11 @@ namespace Briririx.Adm.Controls.UIModeController
 		/// <summary>
 		/// Show segment nodes on the toolbar; system nodes will be hidden.
 		/// </summary>
-		SegmentsOnly
+		SegmentsOnly,
+
+		/// <summary>
+		/// The transmitter (the ADM) with its segments: system and segment nodes (as SystemAndSegments).
+		/// </summary>
+		Transmitter = SystemAndSegments
 	}
 }

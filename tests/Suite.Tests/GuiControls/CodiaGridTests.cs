@@ -43,6 +43,10 @@ namespace Suite.Tests.GuiControls
 
             public void Read(int clientReference, DataPath dataPath, ReadCompleteNotificationDelegate done) { }
 
+            public void Read(BrinoLin.Services.Application.DataAccess.DataReference[] references, ReadCompleteNotificationDelegate done) { }
+
+            public void Read(BrinoLin.Services.Application.DataAccess.DataReference reference, ReadCompleteNotificationDelegate done) { }
+
             public void Write(DataPath dataPath, CoDIAValue value) { }
 
             public void Write(int clientReference, DataPath dataPath, CoDIAValue value) { }

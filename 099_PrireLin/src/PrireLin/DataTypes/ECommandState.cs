@@ -65,6 +65,14 @@ namespace PrireLin.DataTypes
 		Active_ = Active,
 		Succeeded = Success,
 		Successful = Success,
-		cmdsCommandRequested = Start
+		cmdsCommandRequested = Start,
+		/// <summary>Names of Success and Inactive (the command ended well; the command is idle).</summary>
+		cmdCompleted = Success,
+		cmdIdle = Inactive,
+		/// <summary>Names of Error and Canceled (the command failed; it was terminated).</summary>
+		ECS_FAILED = Error,
+		ECS_TERMINATED = Canceled,
+		/// <summary>The command may be started (as Inactive).</summary>
+		Ready = Inactive
 	}
 }

@@ -6,7 +6,7 @@ namespace BrinoLin.Infrastructure.Localization
     /// Abstraction of a resource storage, that is needed on 
     /// client side for resource caching and on server side for resource serving
     /// </summary>
-    public interface IResourceManagerProvider
+    public interface IResourceManagerProvider : System.ComponentModel.IComponent
     {
         /// <summary>
         /// All clients (and the server-side implementation for caching) must implement

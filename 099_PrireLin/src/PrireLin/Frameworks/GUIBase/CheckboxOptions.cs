@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using PrireLin.Frameworks.GUIBase.StandardControls;
 
 namespace PrireLin.Frameworks.GUIBase
 {
@@ -9,7 +8,7 @@ namespace PrireLin.Frameworks.GUIBase
     /// the text beside it (Text says where it comes from; FixedText is used for Static).
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class CheckboxOptions : ControlOptions
+    public class CheckboxOptions : PrireLin.Components.GUI.NativeControls.AdvancedCheckBoxOptions
     {
         private readonly CheckBox _checkBox;
         private CaptionStyle _text;
@@ -19,12 +18,6 @@ namespace PrireLin.Frameworks.GUIBase
             : base(checkBox)
         {
             _checkBox = checkBox;
-        }
-
-        public Appearance Appearance
-        {
-            get { return _checkBox.Appearance; }
-            set { _checkBox.Appearance = value; }
         }
 
         public CaptionStyle Text

@@ -9,10 +9,10 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>Reads the data object at the path; done gets the value under clientReference.</summary>
         void Read(int clientReference, DataPath dataPath, ReadCompleteNotificationDelegate done);
 
-        /// <summary>Reads the data objects in one request; done gets their values under the references' client references.</summary>
-        void Read(BrinoLin.Services.Application.DataAccess.DataReference[] dataReferences, ReadCompleteNotificationDelegate done);
-
         /// <summary>Writes the values in one request; done (may be null) hears the answer.</summary>
         void Write(BrinoLin.Services.Application.DataAccess.DataAccessService.WriteRequestData[] requestData, WriteCompleteNotificationDelegate done);
+
+        /// <summary>Writes the one value; done (may be null) hears the answer.</summary>
+        void Write(BrinoLin.Services.Application.DataAccess.DataAccessService.WriteRequestData requestData, WriteCompleteNotificationDelegate done);
     }
 }

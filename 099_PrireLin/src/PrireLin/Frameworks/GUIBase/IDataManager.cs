@@ -14,6 +14,12 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>Reads the data object; done hears the answer.</summary>
         void Read(int clientReference, DataPath dataPath, ReadCompleteNotificationDelegate done);
 
+        /// <summary>Reads the data objects in one request; done gets their values under the references' client references.</summary>
+        void Read(BrinoLin.Services.Application.DataAccess.DataReference[] dataReferences, ReadCompleteNotificationDelegate done);
+
+        /// <summary>Reads the data object; done gets its value under the reference's client reference.</summary>
+        void Read(BrinoLin.Services.Application.DataAccess.DataReference dataReference, ReadCompleteNotificationDelegate done);
+
         /// <summary>Adds each observer of the collection.</summary>
         void AddObserver(ObserverCollection observers);
 

@@ -32,6 +32,9 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>As ShowFdtMessageBoxSure with closed: the message (OK) over the GUI.</summary>
         void ShowFdtMessageBox(LocalizedString caption, LocalizedString text, DialogClosedEventHandler closed);
 
+        /// <summary>Shows the message (OK) over the GUI.</summary>
+        void ShowFdtMessageBox(LocalizedString caption, LocalizedString text);
+
         /// <summary>Shows the message (OK) over the GUI; closed (may be null) hears how it was closed.</summary>
         void ShowFdtMessageBoxSure(LocalizedString caption, LocalizedString text, DialogClosedEventHandler closed);
 

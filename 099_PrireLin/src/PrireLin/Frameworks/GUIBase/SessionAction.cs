@@ -79,6 +79,12 @@ namespace PrireLin.Frameworks.GUIBase
         Save = Apply,
 
         /// <summary>As Save.</summary>
-        Update = Apply
+        Update = Apply,
+        /// <summary>The changes are taken over into the dataset (as Apply).</summary>
+        Commit = Apply,
+        /// <summary>The changes are discarded (as Cancel).</summary>
+        Rollback = Cancel,
+        /// <summary>Starts the action's command, which creates the reference the following steps work on (as ExecuteCommand).</summary>
+        CommandCreateReference = ExecuteCommand
     }
 }

@@ -101,6 +101,19 @@ namespace PrireLin.Components.GUI.NativeControls
         }
 
         /// <summary>
+        /// Style of the label's font.
+        /// </summary>
+        public FontStyle FontStyle
+        {
+            get { return Font.Style; }
+            set
+            {
+                if (Font.Style != value)
+                    Font = new Font(Font, value);
+            }
+        }
+
+        /// <summary>
         /// The control that gets the focus when the label is clicked, or null.
         /// </summary>
         public Control FocusControl { get; set; }

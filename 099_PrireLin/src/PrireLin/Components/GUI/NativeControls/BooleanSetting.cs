@@ -57,6 +57,10 @@ namespace PrireLin.Components.GUI.NativeControls
         Visible = UNDEFINED,
 
         /// <summary>Hidden, and so it cannot be used (a wizard page's Back or Next button).</summary>
-        Invisible = 3
+        Invisible = 3,
+        /// <summary>The property is switched off (the same as False): as a visibility preset, hidden.</summary>
+        Hide = False,
+        /// <summary>The same as True.</summary>
+        Yes = True
     }
 }

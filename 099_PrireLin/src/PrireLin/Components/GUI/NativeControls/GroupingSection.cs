@@ -12,6 +12,12 @@ namespace PrireLin.Components.GUI.NativeControls
     /// </summary>
     public class GroupingSection : Panel, ISupportInitialize
     {
+        /// <summary>
+        /// Whether the section hides itself while nothing in it has something to show; sections
+        /// that know their controls' data (a parameter section) act on it.
+        /// </summary>
+        public virtual bool AutoHide { get; set; }
+
         private readonly GroupingSectionCaption _headerCaption = new GroupingSectionCaption();
         private bool _initializing;
         private Padding _paddingInner;

@@ -8,7 +8,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// Whether a parameter control shows its caption label, its size and where its text comes from.
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class CaptionLabelOptions : StandardControlLabelOptions
+    public class CaptionLabelOptions : DynamicLabelOptions
     {
         public CaptionLabelOptions()
         {
@@ -17,12 +17,6 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             FixedText = string.Empty;
             Size = new Size(174, 13);
         }
-
-        /// <summary>Where the caption comes from (Dynamic: the data object's label).</summary>
-        public LabelText Text { get; set; }
-
-        /// <summary>The caption where Text is not Dynamic.</summary>
-        public string FixedText { get; set; }
 
         /// <summary>Whether a colon follows the caption.</summary>
         public bool ShowColon { get; set; }

@@ -17,13 +17,23 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     {
         public const int ComboboxEntriesSubscriptionId = int.MinValue + 10;
 
-        private readonly ComboBox _comboBox = new ComboBox();
+        private readonly ComboBox _comboBox;
         private readonly ControlOptions _comboboxOptions;
         private bool _updating;
 
-        protected ComboboxBase()
+        /// <summary>
+        /// A combo box that the derived control lays out and fills itself (its entries, what a
+        /// choice writes); ComboboxOptions are its settings.
+        /// </summary>
+        protected ComboboxBase(ComboBox comboBox)
         {
+            _comboBox = comboBox;
             _comboboxOptions = new ControlOptions(_comboBox);
+        }
+
+        protected ComboboxBase()
+            : this(new ComboBox())
+        {
             _comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             _comboBox.Dock = DockStyle.Left;
             _comboBox.SelectedIndexChanged += ComboBoxSelectedIndexChanged;
@@ -35,7 +45,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             get { return _comboboxOptions; }
         }
 
-        /// <summary>Where the list of the entries is read.</summary>
+        /// <summary>Where the list of the entries is read (null: the derived control reads them).</summary>
         protected abstract DataPath ComboboxEntriesDataPath { get; }
 
         /// <summary>Selects the entry whose list value equals the given one (none if there is no such entry).</summary>
@@ -94,7 +104,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         protected override void AddObserver(Observer paramObserver)
         {
             base.AddObserver(paramObserver);
-            paramObserver.AddSubscription(ComboboxEntriesSubscriptionId, ComboboxEntriesDataPath);
+            if (ComboboxEntriesDataPath != null)
+            {
+                paramObserver.AddSubscription(ComboboxEntriesSubscriptionId, ComboboxEntriesDataPath);
+            }
         }
 
         protected override void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged)

@@ -310,6 +310,15 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         private readonly System.Collections.Hashtable _userAttributes = new System.Collections.Hashtable();
 
+        /// <summary>Sets the GUI's user attribute (id) to its initial value.</summary>
+        public void AddUserAttribute(int id, object value)
+        {
+            _userAttributes[id] = value;
+        }
+
+        /// <summary>The arguments the GUI was opened with (none where the host gives none).</summary>
+        public string[] GuiOpenArgs { get; set; } = new string[0];
+
         /// <summary>The name of the GUI's DTM family (the module configuration's "DTM Family"), which names its settings.</summary>
         public string DtmFamily { get; set; }
 
@@ -465,6 +474,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             _dataAccessServer.WriteDataObjectsRequest(requestId, requestData);
         }
 
+        public void Write(WriteRequestData requestData, WriteCompleteNotificationDelegate done)
+        {
+            Write(new WriteRequestData[] { requestData }, done);
+        }
+
         public void Read(int clientReference, DataPath dataPath, ReadCompleteNotificationDelegate done)
         {
             if (_dataAccessServer == null)
@@ -488,6 +502,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             int requestId = ++_requestId;
             _pendingReads[requestId] = done;
             _dataAccessServer.ReadDataObjectsRequest(requestId, dataReferences);
+        }
+
+        public void Read(DataReference dataReference, ReadCompleteNotificationDelegate done)
+        {
+            Read(new DataReference[] { dataReference }, done);
         }
 
         #endregion

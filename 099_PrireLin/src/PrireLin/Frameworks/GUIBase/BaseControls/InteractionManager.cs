@@ -226,6 +226,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             ShowFdtMessageBoxSure(caption, text, closed);
         }
 
+        public void ShowFdtMessageBox(LocalizedString caption, LocalizedString text)
+        {
+            ShowFdtMessageBoxSure(caption, text, null);
+        }
+
         public void ShowFdtMessageBoxSure(LocalizedString caption, LocalizedString text, DialogClosedEventHandler closed)
         {
             ShowFdtMessageBox(caption, text, MessageBoxIcon.None, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, closed);

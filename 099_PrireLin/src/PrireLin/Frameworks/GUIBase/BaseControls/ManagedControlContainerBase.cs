@@ -12,7 +12,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// initialized (containers, managed data components) or connected to the device model's data
     /// (manageable controls); Release passes on to the child containers and components after OnRelease.
     /// </summary>
-    public class ManagedControlContainerBase : UserControl, ISupportInitialize, IDataPathProvider, IManagedControlContainer
+    public class ManagedControlContainerBase : StandardControlBase, ISupportInitialize, IDataPathProvider, IManagedControlContainer
     {
         private DataPath _dataPath;
         private bool _dataPathValid;

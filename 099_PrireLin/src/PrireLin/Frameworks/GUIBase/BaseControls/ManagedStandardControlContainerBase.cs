@@ -23,7 +23,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         private readonly List<Control> _autoHideStaticControls = new List<Control>();
 
         /// <summary>How the container is shown when its data object's state asks for it (as the parameter controls' ParameterStateVisibility).</summary>
-        public ControlVisibility ParameterStateVisibility { get; set; }
+        public override ControlVisibility ParameterStateVisibility { get; set; }
 
         /// <summary>The container hides itself while its data object is not applicable (ParameterStateVisibility Hidden).</summary>
         public bool AutoHide
@@ -76,13 +76,13 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public CaptionLabelOptions LabelSettings
+        public override CaptionLabelOptions LabelSettings
         {
             get { return _labelSettings ?? (_labelSettings = DefaultLabelSettings); }
         }
 
         /// <summary>Where the caption stands beside a higher content.</summary>
-        public VerticalAlignment LineAlignment
+        public override VerticalAlignment LineAlignment
         {
             get { return _lineAlignment ?? DefaultLineAlignment; }
             set

@@ -168,7 +168,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public CaptionLabelOptions LabelSettings
+        public override CaptionLabelOptions LabelSettings
         {
             get
             {
@@ -180,7 +180,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
-        public ControlVisibility ParameterStateVisibility
+        public override ControlVisibility ParameterStateVisibility
         {
             get { return _parameterStateVisibility ?? DefaultParameterStateVisibility; }
             set
@@ -224,7 +224,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         /// <summary>Where the caption stands beside a higher edit control.</summary>
-        public VerticalAlignment LineAlignment
+        public override VerticalAlignment LineAlignment
         {
             get { return _lineAlignment ?? DefaultLineAlignment; }
             set

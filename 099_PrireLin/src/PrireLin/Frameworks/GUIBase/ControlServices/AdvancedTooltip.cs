@@ -10,7 +10,7 @@ namespace PrireLin.Frameworks.GUIBase.ControlServices
     /// (a parameter control: its data object's help) over all of its child controls too; a
     /// control marked as a tooltip client shows its own text as tooltip where that does not fit.
     /// </summary>
-    public class AdvancedTooltip : ToolTip
+    public class AdvancedTooltip : PrireLin.Components.GUI.NativeControls.AdvancedTooltip.AdvancedTooltipBase
     {
         private readonly List<Control> _proxies = new List<Control>();
         private readonly List<Control> _clients = new List<Control>();
@@ -46,7 +46,7 @@ namespace PrireLin.Frameworks.GUIBase.ControlServices
         }
 
         /// <summary>A component that is no control (e.g. a designer's item) has no tooltip of its own: nothing is marked.</summary>
-        public void SetAdvancedTooltipProxyDetected(Component component, bool value)
+        public override void SetAdvancedTooltipProxyDetected(Component component, bool value)
         {
             Control control = component as Control;
             if (control != null)
@@ -55,7 +55,7 @@ namespace PrireLin.Frameworks.GUIBase.ControlServices
             }
         }
 
-        public void SetAdvancedTooltipClientDetected(Component component, bool value)
+        public override void SetAdvancedTooltipClientDetected(Component component, bool value)
         {
             Control control = component as Control;
             if (control != null && Mark(_clients, control, value))
@@ -63,6 +63,53 @@ namespace PrireLin.Frameworks.GUIBase.ControlServices
                 control.TextChanged += ClientTextChanged;
                 control.Resize += ClientTextChanged;
             }
+        }
+
+        /// <summary>Marks the control as a tooltip client (see SetAdvancedTooltipClientDetected).</summary>
+        public void RegisterTooltipClient(Control control)
+        {
+            SetAdvancedTooltipClientDetected(control, true);
+        }
+
+        /// <summary>Drops the control's mark as a tooltip client and its tooltip.</summary>
+        public void UnregisterTooltipClient(Control control)
+        {
+            if (control != null && _clients.Remove(control))
+            {
+                control.TextChanged -= ClientTextChanged;
+                control.Resize -= ClientTextChanged;
+                base.SetToolTip(control, null);
+            }
+        }
+
+        private readonly Dictionary<Control, string> _captions = new Dictionary<Control, string>();
+
+        /// <summary>The title shown above the control's tooltip text.</summary>
+        public void SetTooltipCaption(Component component, string caption)
+        {
+            Control control = component as Control;
+            if (control != null)
+            {
+                _captions[control] = caption;
+                Popup -= TooltipPopup;
+                Popup += TooltipPopup;
+            }
+        }
+
+        /// <summary>The control's tooltip text (as SetToolTip).</summary>
+        public void SetTooltipText(Component component, string text)
+        {
+            Control control = component as Control;
+            if (control != null)
+            {
+                SetToolTip(control, text);
+            }
+        }
+
+        private void TooltipPopup(object sender, PopupEventArgs e)
+        {
+            string caption;
+            ToolTipTitle = e.AssociatedControl != null && _captions.TryGetValue(e.AssociatedControl, out caption) ? caption : string.Empty;
         }
 
         private static bool Mark(List<Control> list, Control control, bool value)

@@ -16,7 +16,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// preset does not disable it). A click first asks QueryCommandArgs for the argument (a
     /// cancel stops there), starts the command with it (a command value in state Start written to it) and then raises ButtonClick.
     /// </summary>
-    public class CommandButton : ParameterControlBase, IButtonControl
+    public class CommandButton : ManagedStandardControlBase, IButtonControl
     {
         private readonly Button _button = new Button();
         private readonly ControlOptions _buttonOptions;

@@ -14,10 +14,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// to the data object; ValueChanged is raised whenever Value changes, from the user or from
     /// the device model.
     /// </summary>
-    public class EnumCombobox : ManagedStandardControlBase
+    public class EnumCombobox : ComboboxBase
     {
-        private readonly ComboBox _comboBox = new ComboBox();
-        private readonly ControlOptions _comboboxOptions;
+        private readonly ComboBox _comboBox;
         private readonly PrireLin.Components.GUI.NativeControls.AdvancedLabel _unitLabel = new PrireLin.Components.GUI.NativeControls.AdvancedLabel();
         private readonly CaptionLabelOptions _unitSettings = new CaptionLabelOptions();
         private EnumerationListEntry[] _entries = new EnumerationListEntry[0];
@@ -28,8 +27,14 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         public event EventHandler ValueChanged;
 
         public EnumCombobox()
+            : this(new ComboBox())
         {
-            _comboboxOptions = new ControlOptions(_comboBox);
+        }
+
+        private EnumCombobox(ComboBox comboBox)
+            : base(comboBox)
+        {
+            _comboBox = comboBox;
             _comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             _comboBox.Dock = DockStyle.Left;
             _comboBox.SelectedIndexChanged += ComboBoxSelectedIndexChanged;
@@ -76,9 +81,10 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             _unitLabel.Width = _unitSettings.Size.Width;
         }
 
-        public ControlOptions ComboboxOptions
+        /// <summary>The entries come from the data object's own enumeration list.</summary>
+        protected override DataPath ComboboxEntriesDataPath
         {
-            get { return _comboboxOptions; }
+            get { return null; }
         }
 
         /// <summary>The text of the chosen entry (empty while none is chosen).</summary>

@@ -16,7 +16,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         private bool _autoHide;
 
         /// <summary>Whether the control hides itself while none of the parameter controls in it shows an applicable data object.</summary>
-        public bool AutoHide
+        public override bool AutoHide
         {
             get { return _autoHide; }
             set

@@ -11,7 +11,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// in it may resolve their data paths against it (its own path under its root path provider;
     /// none while DataPathValid is false) and sum up their data states in it.
     /// </summary>
-    public class StandardControlTemplate : UserControl, ISupportInitialize, IDataPathProvider, IDataStateProvider
+    public class StandardControlTemplate : StandardControlBase, ISupportInitialize, IDataPathProvider, IDataStateProvider
     {
         private bool _autoHide;
 
@@ -19,7 +19,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         public bool ObserveSubControlsDataState { get; set; }
 
         /// <summary>How the template is shown when its data object's state asks for it (as the parameter controls' ParameterStateVisibility).</summary>
-        public ControlVisibility ParameterStateVisibility { get; set; }
+        public override ControlVisibility ParameterStateVisibility { get; set; }
 
         /// <summary>Whether the control hides itself while none of the parameter controls in it shows an applicable data object.</summary>
         public bool AutoHide
@@ -46,12 +46,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public CaptionLabelOptions LabelSettings
+        public override CaptionLabelOptions LabelSettings
         {
             get { return _labelSettings; }
         }
 
-        public VerticalAlignment LineAlignment { get; set; }
+        public override VerticalAlignment LineAlignment { get; set; }
 
         /// <summary>The control or component whose resource manager gives the caption's texts.</summary>
         public IComponent ResourceManagerProvider { get; set; }

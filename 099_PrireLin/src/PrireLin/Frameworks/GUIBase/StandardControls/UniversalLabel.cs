@@ -13,7 +13,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// <summary>
     /// Shows the value of any data object as text, read-only.
     /// </summary>
-    public class UniversalLabel : ParameterControlBase
+    public class UniversalLabel : ManagedStandardControlBase
     {
         /// <summary>The kind of data object the label shows.</summary>
         public enum DataObjectType
@@ -106,7 +106,11 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             Numeric = CoDIANumericType,
             Text = Auto,
             BoolArray = Auto,
-            ByteArray = Auto
+            ByteArray = Auto,
+            TypeString = Auto,
+            TEXTSTRING = Auto,
+            DateTimeType = DateTime,
+            Date = DateTime
         }
 
         public const int BitEnumerationListSubscriptionId = int.MinValue + 11;

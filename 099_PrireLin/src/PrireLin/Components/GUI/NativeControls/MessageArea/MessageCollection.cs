@@ -26,6 +26,12 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
             return List.Add(item);
         }
 
+        /// <summary>Adds a message given by its interface (every message is a MessageTemplate).</summary>
+        public int Add(IMessageTemplate item)
+        {
+            return List.Add((MessageTemplate)item);
+        }
+
         public void Insert(int index, MessageTemplate item)
         {
             List.Insert(index, item);

@@ -56,6 +56,9 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         VerticalText,
 
         /// <summary>An information, error or warning message, laid out as Heading.</summary>
-        InformationErrorWarning
+        InformationErrorWarning,
+
+        /// <summary>The title as a header first, then the text with the commands inside the message; laid out as Heading.</summary>
+        FirstHeaderThenCommandsInside
     }
 }

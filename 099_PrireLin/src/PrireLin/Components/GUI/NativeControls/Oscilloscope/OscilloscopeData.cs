@@ -158,6 +158,7 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
                 if (value != _recordDate)
                 {
                     _recordDate = value;
+                    _dirty = true;
                     EventHandler handler = DirtyChanged;
                     if (handler != null)
                         handler(this, EventArgs.Empty);
@@ -166,9 +167,29 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
         }
 
         /// <summary>
-        /// Raised when the recording changes (its record date).
+        /// Raised when the recording changes (its record date), and when it is marked saved.
         /// </summary>
         public event EventHandler DirtyChanged;
+
+        private bool _dirty;
+
+        /// <summary>True once the recording changed since it was made, read or last saved.</summary>
+        public bool IsDirty
+        {
+            get { return _dirty; }
+        }
+
+        /// <summary>Marks the recording as saved.</summary>
+        public void ResetDirtyState()
+        {
+            if (_dirty)
+            {
+                _dirty = false;
+                EventHandler handler = DirtyChanged;
+                if (handler != null)
+                    handler(this, EventArgs.Empty);
+            }
+        }
 
         public string Description { get; private set; }
 

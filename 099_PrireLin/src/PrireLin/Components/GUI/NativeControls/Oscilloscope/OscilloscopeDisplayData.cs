@@ -33,6 +33,11 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
         public double TimePerDivision { get; set; }
 
         /// <summary>
+        /// Volts the screen's full height spans, centred on 0 V (0: the recording's amplitude).
+        /// </summary>
+        public double Amplitude { get; set; }
+
+        /// <summary>
         /// Time shown at the left edge of the screen.
         /// </summary>
         public double TimeOffset { get; set; }

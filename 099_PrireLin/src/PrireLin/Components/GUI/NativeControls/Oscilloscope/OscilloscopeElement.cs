@@ -11,6 +11,8 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
         FULL,
 
         /// <summary>Everything the oscilloscope shows (as FULL).</summary>
-        All = FULL
+        All = FULL,
+        /// <summary>The signal of both channels with grid and analysis (as FULL: a recording holds one signal).</summary>
+        BothChannels = FULL
     }
 }

@@ -65,8 +65,9 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
             double viewLength = display.TimePerDivision * display.HorizontalDivisions;
 
             Func<double, float> timeToX = t => (float)((t - display.TimeOffset) / viewLength * size.Width);
-            // 0 V in the middle, the amplitude range over the full height.
-            Func<double, float> voltToY = v => (float)(size.Height / 2.0 - v / data.Amplitude * size.Height);
+            // 0 V in the middle, the amplitude range (the display's, else the recording's) over the full height.
+            double amplitude = display.Amplitude > 0 ? display.Amplitude : data.Amplitude;
+            Func<double, float> voltToY = v => (float)(size.Height / 2.0 - v / amplitude * size.Height);
 
             using (Graphics graphics = Graphics.FromImage(image))
             using (Pen gridPen = new Pen(_theme.GridColor, _theme.LineWidth))

@@ -21,5 +21,24 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
             displayData.TimeOffset = start;
             displayData.TimePerDivision = (end - start) / displayData.HorizontalDivisions;
         }
+
+        /// <summary>Shows the whole recording (all samples it holds by now).</summary>
+        public void Zoom1to1()
+        {
+            OscilloscopeData data = _owner.DataStore.Data;
+            ZoomToRange(0.0, System.Math.Max(0, data.Samples.Length - 1) * data.SampleInterval);
+        }
+
+        /// <summary>
+        /// Fits the vertical scale to the samples of the recording: the screen spans the largest
+        /// absolute sample value (the recording's full amplitude where there are no samples).
+        /// </summary>
+        public void PerformVerticalAutoscaling()
+        {
+            double peak = 0.0;
+            foreach (double sample in _owner.DataStore.Data.Samples)
+                peak = System.Math.Max(peak, System.Math.Abs(sample));
+            _owner.DisplayData.Amplitude = 2 * peak;
+        }
     }
 }

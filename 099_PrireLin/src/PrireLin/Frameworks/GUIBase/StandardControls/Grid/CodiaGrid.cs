@@ -146,6 +146,38 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
 
         public IInformationManager InformationManager { get; private set; }
 
+        /// <summary>
+        /// The state of the data the grid's cells show: Initialized until a value arrived,
+        /// Refreshing while some cells' values have arrived and others not yet, then the worst
+        /// state of the cells (UpdatedOk, UpdatedError).
+        /// </summary>
+        [Browsable(false)]
+        public DataState DataState
+        {
+            get
+            {
+                int arrived = 0;
+                DataState worst = DataState.UpdatedOk;
+                foreach (DataTypeAdapterBaseBase adapter in _connectedAdapters)
+                {
+                    if (adapter.DataState == DataState.Initialized)
+                    {
+                        continue;
+                    }
+                    arrived++;
+                    if (adapter.DataState > worst)
+                    {
+                        worst = adapter.DataState;
+                    }
+                }
+                if (arrived == 0)
+                {
+                    return DataState.Initialized;
+                }
+                return arrived < _connectedAdapters.Count ? DataState.Refreshing : worst;
+            }
+        }
+
         protected IDataManager DataManager
         {
             get { return _dataManager; }
