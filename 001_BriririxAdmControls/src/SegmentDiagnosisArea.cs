@@ -34,7 +34,9 @@ namespace Briririx.Adm.Controls
 		public enum DevicePart
 		{
 			System,
-			Segment
+			Segment,
+			/// <summary>The device as a whole (as System).</summary>
+			Device = System
 		}
 
 		public enum FwUpdateHintVisibility

@@ -11,6 +11,9 @@ namespace Xceed.Grid
 
         private bool _visible = true;
 
+        /// <summary>Any object the application keeps with the element.</summary>
+        public object Tag { get; set; }
+
         public Color ForeColor { get; set; }
         public Color BackColor { get; set; }
 

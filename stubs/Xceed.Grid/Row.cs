@@ -7,7 +7,6 @@ namespace Xceed.Grid
     {
         private bool _visible = true;
 
-        public object Tag { get; set; }
 
         /// <summary>Raised when the row is shown or hidden.</summary>
         public event System.EventHandler VisibleChanged;

@@ -53,6 +53,8 @@ namespace Briririx.Adm.Controls.Commissioning {
         ZenraFen = 2,
         Fdh1Profibus = 3,
         Fdh1FF = 4,
+        /// <summary>The ZenraFen commissioning's review of the tags (as ZenraFen).</summary>
+        ReviewOnlyLeaveHistory = ZenraFen,
       }
 
       private const Mode DefaultMode = Mode.AdmFF;

@@ -21,7 +21,9 @@ namespace Briririx.ZenraFen.Controls.DeviceNavigation
 		/// <summary>No node chosen yet.</summary>
 		Undefined,
 		/// <summary>The history settings of an ADM segment (the history export's level; after Undefined, so that no value above changes).</summary>
-		HistorySetting
+		HistorySetting,
+		/// <summary>An ADM segment (as AdmSegment).</summary>
+		Segment = AdmSegment
 	}
 
 	public delegate void NavigationLevelChangedEventHandler(object sender,

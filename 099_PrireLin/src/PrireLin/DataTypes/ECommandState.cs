@@ -73,6 +73,10 @@ namespace PrireLin.DataTypes
 		ECS_FAILED = Error,
 		ECS_TERMINATED = Canceled,
 		/// <summary>The command may be started (as Inactive).</summary>
-		Ready = Inactive
+		Ready = Inactive,
+		/// <summary>Names of Success (the command ended well).</summary>
+		CO_SUCCESS = Success,
+		CO_FINISHED = Success,
+		CO_DONE = Success
 	}
 }

@@ -64,6 +64,17 @@ namespace PrireLin.Frameworks.GUIBase
             return new DataPath(names.ToArray());
         }
 
+        /// <summary>Appends the paths (each a dotted path text) one after the other.</summary>
+        public DataPath Append(params string[] paths)
+        {
+            DataPath result = this;
+            foreach (string path in paths)
+            {
+                result = result.Append(new DataPath(path));
+            }
+            return result;
+        }
+
         public DataPath Append(DataPath path)
         {
             List<string> names = new List<string>(_names);

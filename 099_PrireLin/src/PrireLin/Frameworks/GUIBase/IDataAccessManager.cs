@@ -12,6 +12,18 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>Writes the values in one request; done (may be null) hears the answer.</summary>
         void Write(BrinoLin.Services.Application.DataAccess.DataAccessService.WriteRequestData[] requestData, WriteCompleteNotificationDelegate done);
 
+        /// <summary>Holds back the registration of observers added meanwhile (counted per holder) until ResumeObserverRegistration.</summary>
+        void SuspendObserverRegistration(object holder);
+
+        /// <summary>Ends one suspension of the holder; with none left the held observers are registered.</summary>
+        void ResumeObserverRegistration(object holder);
+
+        /// <summary>As SuspendObserverRegistration with the manager itself as the holder.</summary>
+        void SuspendObserverRegistration();
+
+        /// <summary>As ResumeObserverRegistration with the manager itself as the holder.</summary>
+        void ResumeObserverRegistration();
+
         /// <summary>Writes the one value; done (may be null) hears the answer.</summary>
         void Write(BrinoLin.Services.Application.DataAccess.DataAccessService.WriteRequestData requestData, WriteCompleteNotificationDelegate done);
     }

@@ -7,5 +7,11 @@ namespace PrireLin.Frameworks.GUIBase
     public interface IDataPathProvider
     {
         DataPath FullDataPath { get; }
+
+        /// <summary>Its own path, below its root's (null: the root's path).</summary>
+        DataPath DataPath { get; set; }
+
+        /// <summary>Whether its path counts (false: it has no full path).</summary>
+        bool DataPathValid { get; set; }
     }
 }

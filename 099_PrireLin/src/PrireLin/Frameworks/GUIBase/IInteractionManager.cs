@@ -12,7 +12,7 @@ namespace PrireLin.Frameworks.GUIBase
     public interface IInteractionManager
     {
         /// <summary>The control that gets the focus when the GUI starts.</summary>
-        Control DefaultControl { get; set; }
+        PrireLin.Components.GUI.NativeControls.IDialogActionExecuter DefaultControl { get; set; }
 
         /// <summary>
         /// Shows the dialog modally over the GUI; closed (may be null) is called when it closes.

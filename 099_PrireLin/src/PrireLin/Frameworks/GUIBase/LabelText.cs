@@ -33,6 +33,8 @@ namespace PrireLin.Frameworks.GUIBase
         PlainText = Static,
 
         /// <summary>The fixed text, shown as a headline.</summary>
-        HeadlineText = Static
+        HeadlineText = Static,
+        /// <summary>The data object's display text (as Dynamic).</summary>
+        DisplayText = Dynamic
     }
 }

@@ -85,6 +85,10 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>The changes are discarded (as Cancel).</summary>
         Rollback = Cancel,
         /// <summary>Starts the action's command, which creates the reference the following steps work on (as ExecuteCommand).</summary>
-        CommandCreateReference = ExecuteCommand
+        CommandCreateReference = ExecuteCommand,
+        /// <summary>The session's changes are set into the dataset (as Apply).</summary>
+        SetSession = Apply,
+        /// <summary>The session is reset to the dataset (as Cancel).</summary>
+        ResetSession = Cancel
     }
 }

@@ -62,6 +62,8 @@ namespace PrireLin.Components.GUI.NativeControls
         /// HorizontalRight); a combination of them is none of the plain values above, so the
         /// control grows as with BOTH_DIRECTIONS.
         /// </summary>
+        /// <summary>The same as Vertical.</summary>
+        VertSize = Vertical,
         VerticalUp = 4,
 
         VerticalDown = 8,

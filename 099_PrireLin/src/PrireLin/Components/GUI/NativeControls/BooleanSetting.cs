@@ -61,6 +61,12 @@ namespace PrireLin.Components.GUI.NativeControls
         /// <summary>The property is switched off (the same as False): as a visibility preset, hidden.</summary>
         Hide = False,
         /// <summary>The same as True.</summary>
-        Yes = True
+        Yes = True,
+        /// <summary>The same as True.</summary>
+        enabled = True,
+        /// <summary>The same as False.</summary>
+        disabled = False,
+        /// <summary>The data object's parameter state decides (the same as UNDEFINED).</summary>
+        Parameter = UNDEFINED
     }
 }

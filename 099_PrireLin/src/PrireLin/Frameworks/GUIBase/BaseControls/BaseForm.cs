@@ -44,6 +44,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             resourceManagerProvider.Initialize += OnResourceManagerProviderInitialization;
             codiaTooltip = new AdvancedTooltip();
             messageArea = new PrireLin.Components.GUI.NativeControls.MessageArea.MessageArea();
+            interactionManager.MessageArea = messageArea;
             panelIdentificationArea = new AdvancedPanel();
             panelUserToolbar = new AdvancedPanel();
             panelContent = new AdvancedPanel();

@@ -650,6 +650,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         #region ISessionManager
 
+        public void SuspendObserverRegistration()
+        {
+            SuspendObserverRegistration(this);
+        }
+
+        public void ResumeObserverRegistration()
+        {
+            ResumeObserverRegistration(this);
+        }
+
         public void SuspendObserverRegistration(object holder)
         {
             _suspensions[holder] = GetObserverRegistrationSuspendedCount(holder) + 1;

@@ -11,9 +11,19 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// <summary>
     /// Shows a GUI's dialogs (each in a modal window of its own over the GUI) and message boxes.
     /// </summary>
-    public class InteractionManager : Component, IInteractionManager
+    public class InteractionManager : Component, IInteractionManager, PrireLin.Components.GUI.NativeControls.MessageArea.IMessageAreaProvider
     {
         private readonly Control _owner;
+        private readonly PrireLin.Components.GUI.NativeControls.MessageArea.MessageArea _ownMessageArea = new PrireLin.Components.GUI.NativeControls.MessageArea.MessageArea();
+
+        /// <summary>The message area of the GUI's form (none: messages are kept but not shown).</summary>
+        public PrireLin.Components.GUI.NativeControls.MessageArea.MessageArea MessageArea { get; set; }
+
+        /// <summary>The messages the GUI's message area shows.</summary>
+        public PrireLin.Components.GUI.NativeControls.MessageArea.MessageCollection Messages
+        {
+            get { return (MessageArea ?? _ownMessageArea).Messages; }
+        }
 
         public InteractionManager(Control owner)
         {
@@ -23,7 +33,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// <summary>The control manager the dialogs' controls are connected to.</summary>
         public IControlManager ControlManager { get; set; }
 
-        public Control DefaultControl { get; set; }
+        public PrireLin.Components.GUI.NativeControls.IDialogActionExecuter DefaultControl { get; set; }
 
         /// <summary>Raised when the GUI asks to run a function of its DTM; the host runs it.</summary>
         public event EventHandler<DtmFunctionInvokedEventArgs> DtmFunctionInvoked;

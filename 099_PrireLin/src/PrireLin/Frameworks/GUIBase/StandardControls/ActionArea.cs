@@ -10,7 +10,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// made in the GUI and closes it, Cancel drops them and closes it, Apply commits them, Close
     /// closes it, Help asks for the GUI's help (HelpRequested).
     /// </summary>
-    public class ActionArea : UserControl, IManageableControl
+    public class ActionArea : UserControl, IManageableControl, PrireLin.Components.GUI.NativeControls.IDialogActionExecuter
     {
         private readonly FlowLayoutPanel _panel = new FlowLayoutPanel();
         private readonly Button _buttonOk = new Button();

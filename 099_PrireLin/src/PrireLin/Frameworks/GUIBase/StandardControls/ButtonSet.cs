@@ -39,6 +39,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         FinishCancelHelp = Ok | Cancel | Help,
 
         /// <summary>The buttons of a GUI that saves its changes to the DTM's dataset or restores them (OK, Cancel, Apply).</summary>
-        SetButtonActionSaveRestoreDTMCreate = OkCancelApply
+        SetButtonActionSaveRestoreDTMCreate = OkCancelApply,
+        /// <summary>The forward button of a wizard's page (the OK button).</summary>
+        Next = Ok,
+        ApplyButton = Apply,
+        HelpButton = Help,
+        /// <summary>The buttons of a view that saves what it shows (save: the Apply button).</summary>
+        RefreshSave = Apply
     }
 }

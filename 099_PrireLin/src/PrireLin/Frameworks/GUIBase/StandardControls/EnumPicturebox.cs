@@ -39,6 +39,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
         public event EventHandler ValueChanged;
 
+        /// <summary>Raised on every value the data object publishes (changed or not), after ValueChanged.</summary>
+        public event EventHandler ValueUpdated;
+
         /// <summary>The size variant of the entries' images (null: the image as it is).</summary>
         public string SubImageIdentifier { get; set; }
 
@@ -63,6 +66,11 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
                     {
                         handler(this, EventArgs.Empty);
                     }
+                }
+                EventHandler updated = ValueUpdated;
+                if (updated != null)
+                {
+                    updated(this, EventArgs.Empty);
                 }
             }
         }

@@ -22,10 +22,20 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             Controls.Add(_bar);
         }
 
+        /// <summary>While the bar runs as a marquee (no known end), the values that arrive are not shown.</summary>
+        public bool IgnoreValueOnMarquee { get; set; }
+
         public override object Value
         {
             get { return _bar.Value; }
-            set { _bar.Value = Math.Max(0, Math.Min(100, Convert.ToInt32(value))); }
+            set
+            {
+                if (IgnoreValueOnMarquee && _bar.Style == ProgressBarStyle.Marquee)
+                {
+                    return;
+                }
+                _bar.Value = Math.Max(0, Math.Min(100, Convert.ToInt32(value)));
+            }
         }
 
         protected override Control GetEditControl()

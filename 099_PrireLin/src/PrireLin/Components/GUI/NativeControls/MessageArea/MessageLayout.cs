@@ -59,6 +59,12 @@ namespace PrireLin.Components.GUI.NativeControls.MessageArea
         InformationErrorWarning,
 
         /// <summary>The title as a header first, then the text with the commands inside the message; laid out as Heading.</summary>
-        FirstHeaderThenCommandsInside
+        FirstHeaderThenCommandsInside,
+
+        /// <summary>The usual layout (as Heading).</summary>
+        Standard,
+
+        /// <summary>The message by itself, laid out as Heading.</summary>
+        MessageOnly
     }
 }

@@ -38,6 +38,15 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
             }
         }
 
+        /// <summary>Whether Touch was called on the node (its owner marks nodes it has worked on).</summary>
+        public bool Touched { get; private set; }
+
+        /// <summary>Marks the node as worked on (Touched).</summary>
+        public void Touch()
+        {
+            Touched = true;
+        }
+
         public VirtualTreeNodeTemplate Template
         {
             get { return _template; }
@@ -57,7 +66,7 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
         /// <summary>The item of the view that shows the node (null while no view shows it).</summary>
         public object AssignedNode { get; set; }
 
-        public string Text
+        public override string Text
         {
             get { return _text; }
             set

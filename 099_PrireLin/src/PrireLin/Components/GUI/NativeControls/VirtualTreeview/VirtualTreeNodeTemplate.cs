@@ -25,6 +25,13 @@ namespace PrireLin.Components.GUI.NativeControls.VirtualTreeview
             get { return _properties; }
         }
 
+        /// <summary>The text of the node (a template's "text" attribute; a node's own text).</summary>
+        public virtual string Text
+        {
+            get { return _properties["text"]; }
+            set { _properties["text"] = value; }
+        }
+
         public string Id
         {
             get { return _properties["id"]; }

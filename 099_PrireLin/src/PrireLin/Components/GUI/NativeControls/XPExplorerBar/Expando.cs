@@ -176,6 +176,15 @@ namespace PrireLin.Components.GUI.NativeControls.XPExplorerBar
                 _owner = owner;
             }
 
+            /// <summary>Adds the items (each a control), as the designer code lists them.</summary>
+            public void AddRange(object[] items)
+            {
+                foreach (object item in items)
+                {
+                    Add((Control)item);
+                }
+            }
+
             public void AddRange(Control[] items)
             {
                 foreach (Control item in items)

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -13,6 +14,15 @@ namespace PrireLin.Components.GUI.NativeControls.XPExplorerBar
             Cursor = Cursors.Hand;
             Height = 18;
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw, true);
+        }
+
+        private TaskItemSettings _customSettings;
+
+        /// <summary>The item's look (the space around it).</summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public TaskItemSettings CustomSettings
+        {
+            get { return _customSettings ?? (_customSettings = new TaskItemSettings(this)); }
         }
 
         public Image Image

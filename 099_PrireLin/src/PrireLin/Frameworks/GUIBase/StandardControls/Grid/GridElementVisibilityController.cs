@@ -31,6 +31,15 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
             FilterInsecureObjects = filterInsecureObjects;
         }
 
+        /// <summary>Raised for each value received, before it counts: the handler may judge it otherwise.</summary>
+        public event CompareSubscriptionValueEventHandler CompareSubscriptionData;
+
+        /// <summary>The row the controller shows or hides (null for a column or while unassigned).</summary>
+        public global::Xceed.Grid.GridElement AssignedGridElement
+        {
+            get { return _element as global::Xceed.Grid.GridElement; }
+        }
+
         public IDataPathProvider RootPathProvider { get; set; }
 
         public DataPath DataPath { get; set; }
@@ -128,9 +137,18 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
         private void Published(SubscriptionData data)
         {
             BooleanValue boolean = data.Value as BooleanValue;
-            _shown[data.ClientReference] = data.Value != null
+            bool shown = data.Value != null
                 && (data.Flags == null || data.Flags.IsApplicable)
                 && (boolean == null || boolean.Value);
+            CompareSubscriptionValueEventHandler handler = CompareSubscriptionData;
+            if (handler != null)
+            {
+                DataPath path = data.ClientReference == 0 ? FullDataPath : Resolve(AdditionalDataPaths[data.ClientReference - 1]);
+                CompareSubscriptionValueEventArgs args = new CompareSubscriptionValueEventArgs(path, data.Value, shown);
+                handler(this, args);
+                shown = args.IsValid;
+            }
+            _shown[data.ClientReference] = shown;
             Apply();
         }
 

@@ -36,8 +36,20 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         /// </summary>
         ParallelCommandExecution,
 
+        /// <summary>
+        /// The action's own command is not started: the wizard goes to the page a Next handler
+        /// named (a progress page starts its own command).
+        /// </summary>
+        ForceStayOnCurrentPage,
+
         /// <summary>As Default: nothing particular about the command.</summary>
         None = Default,
+
+        /// <summary>As ExecuteAsync: the command is begun and the wizard switches at once.</summary>
+        Begin = ExecuteAsync,
+
+        /// <summary>As Execute: the wizard switches once the command has ended.</summary>
+        End = Execute,
 
         /// <summary>As Default: the switch follows whatever the command's result.</summary>
         FinishAlways = Default,

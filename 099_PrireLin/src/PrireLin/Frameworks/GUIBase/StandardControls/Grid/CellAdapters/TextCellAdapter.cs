@@ -24,6 +24,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters
 
         public bool Editable { get; private set; }
 
+        /// <summary>A format the text is put into ("{0}" stands for it; null: the text as it is).</summary>
+        public string CustomFormatString { get; set; }
+
         public override DataTypeAdapterBaseBase[] DataTypeAdapters
         {
             get { return new DataTypeAdapterBaseBase[] { _adapter }; }
@@ -31,7 +34,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters
 
         protected override void UpdateCell()
         {
-            AssignedCell.Value = _adapter.CurrentValue == null ? null : _adapter.TextValue;
+            AssignedCell.Value = _adapter.CurrentValue == null ? null
+                : CustomFormatString == null ? _adapter.TextValue : string.Format(CustomFormatString, _adapter.TextValue);
         }
     }
 }
