@@ -100,6 +100,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         private bool _statusBarVisible = true;
 
+        /// <summary>Whether the managed controls were initialized (only those are released when the GUI is disposed).</summary>
+        private bool _controlsInitialized;
+
         /// <summary>
         /// The GUI's control manager: the client of the device model's subscription and data
         /// access servers the GUI is connected to.
@@ -126,6 +129,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// </summary>
         private void InitializeControls(IResourceManager resourceManager)
         {
+            _controlsInitialized = true;
             guiManager.OnInitializing();
             foreach (object control in guiManager.ManagedItems)
             {
@@ -197,7 +201,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing)
+            if (disposing && _controlsInitialized)
             {
                 guiManager.OnRelease();
                 foreach (IManagedComponent managed in guiManager.ManagedComponents)
@@ -222,6 +226,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                         sessionController.Release(ReleaseReason.Destruction);
                     }
                 }
+            }
+            if (disposing)
+            {
                 guiManager.Dispose();
                 codiaTooltip.Dispose();
             }

@@ -58,11 +58,19 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             get { return _dataPathValid && FullDataPath != null; }
         }
 
-        /// <summary>Raised when the data path or its validity is set.</summary>
+        /// <summary>Raised when the data path or its validity is set; between BeginInit and EndInit once, at EndInit.</summary>
         public event DataPathChangedEventHandler FullDataPathChanged;
+
+        private bool _initializing;
+        private bool _fullDataPathChangePending;
 
         private void OnFullDataPathChanged()
         {
+            _fullDataPathChangePending = _initializing;
+            if (_initializing)
+            {
+                return;
+            }
             DataPathChangedEventHandler handler = FullDataPathChanged;
             if (handler != null)
             {
@@ -189,10 +197,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public virtual void BeginInit()
         {
+            _initializing = true;
         }
 
         public virtual void EndInit()
         {
+            _initializing = false;
+            if (_fullDataPathChangePending)
+            {
+                OnFullDataPathChanged();
+            }
         }
 
         #endregion
