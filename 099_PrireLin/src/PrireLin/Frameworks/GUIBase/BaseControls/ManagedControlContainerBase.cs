@@ -30,9 +30,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             get { return _components.Components; }
         }
 
+        /// <summary>The container's own path below its root's (DataPath.Empty while none is set).</summary>
         public DataPath DataPath
         {
-            get { return _dataPath; }
+            get { return _dataPath ?? DataPath.Empty; }
             set
             {
                 _dataPath = value;
@@ -74,7 +75,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             DataPathChangedEventHandler handler = FullDataPathChanged;
             if (handler != null)
             {
-                handler(this, new DataPathChangedEventArgs(FullDataPath, _dataPathValid));
+                handler(this, new DataPathChangedEventArgs(FullDataPath, FullDataPathValid));
             }
         }
 
