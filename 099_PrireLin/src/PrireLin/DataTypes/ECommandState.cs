@@ -66,14 +66,18 @@ namespace PrireLin.DataTypes
 		Succeeded = Success,
 		Successful = Success,
 		cmdsCommandRequested = Start,
-		/// <summary>Names of Success and Inactive (the command ended well; the command is idle).</summary>
+		/// <summary>The command ended well (as Success).</summary>
 		cmdCompleted = Success,
-		cmdIdle = Inactive,
+		/// <summary>
+		/// Names the GUIs write to have a command run (as Start): the snapshot store command is
+		/// written as cmdIdle (023), Ready (055) and ExecutionRequested (038).
+		/// </summary>
+		cmdIdle = Start,
+		ExecutionRequested = Start,
 		/// <summary>Names of Error and Canceled (the command failed; it was terminated).</summary>
 		ECS_FAILED = Error,
 		ECS_TERMINATED = Canceled,
-		/// <summary>The command may be started (as Inactive).</summary>
-		Ready = Inactive,
+		Ready = Start,
 		/// <summary>Names of Success (the command ended well).</summary>
 		CO_SUCCESS = Success,
 		CO_FINISHED = Success,
