@@ -12,7 +12,7 @@ namespace PrireLin.Frameworks.GUIBase
     public interface IInteractionManager
     {
         /// <summary>The control that gets the focus when the GUI starts.</summary>
-        Control DefaultControl { get; set; }
+        PrireLin.Components.GUI.NativeControls.IDialogActionExecuter DefaultControl { get; set; }
 
         /// <summary>
         /// Shows the dialog modally over the GUI; closed (may be null) is called when it closes.
@@ -31,6 +31,9 @@ namespace PrireLin.Frameworks.GUIBase
 
         /// <summary>As ShowFdtMessageBoxSure with closed: the message (OK) over the GUI.</summary>
         void ShowFdtMessageBox(LocalizedString caption, LocalizedString text, DialogClosedEventHandler closed);
+
+        /// <summary>Shows the message (OK) over the GUI.</summary>
+        void ShowFdtMessageBox(LocalizedString caption, LocalizedString text);
 
         /// <summary>Shows the message (OK) over the GUI; closed (may be null) hears how it was closed.</summary>
         void ShowFdtMessageBoxSure(LocalizedString caption, LocalizedString text, DialogClosedEventHandler closed);
