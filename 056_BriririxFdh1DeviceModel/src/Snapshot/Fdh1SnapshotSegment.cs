@@ -43,7 +43,7 @@ namespace Briririx.Fdh1.DeviceModel.Snapshot
 
                 // PROFIBUS shows item indexes 0, 1 and 2; any other fieldbus type shows only 0 and
                 // 2, hiding item 1.
-                if (myFieldbusType == FieldbusTypeEnum.PROFIBUS)
+                if (myFieldbusType == FieldbusTypeEnum.PA)
                 {
                     visibleItems = new[] { 0, 1, 2 };
                 }

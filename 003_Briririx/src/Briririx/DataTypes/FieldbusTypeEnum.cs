@@ -14,6 +14,11 @@ namespace Briririx.DataTypes
 
         /// <summary>No valid fieldbus type (e.g. a project that has none set).</summary>
         [EnumEntryLabel("Briririx.DataTypes.Strings", "FieldbusTypeEnum.Reserved", "3a7d5e19-8c26-4f0b-b1e4-2d9f6a8c7e03", "Reserved", "Fieldbus type of a segment or project.")]
-        Reserved
+        Reserved,
+
+        /// <summary>PROFIBUS DP (an oscilloscope record's bus); no segment is set to it.</summary>
+        [EnumEntryVisible(false)]
+        [EnumEntryLabel("Briririx.DataTypes.Strings", "FieldbusTypeEnum.PROFIBUS_DP", "ddd5fe09-7129-4add-a004-a0b9eee839de", "PROFIBUS DP", "Fieldbus type of a segment or project.")]
+        PROFIBUS_DP
     }
 }

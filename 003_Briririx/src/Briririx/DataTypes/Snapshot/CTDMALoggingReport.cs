@@ -28,6 +28,13 @@ namespace Briririx.DataTypes.Snapshot
 
 		public CTDMALoggingReportCommissionedLimits CommissionedLimits;
 
+		/// <summary>The field devices' extreme jitter, noise and signal levels, with the devices that had them.</summary>
+		public CTPeakValue Peak_D_NODE_JITTER_LEVEL;
+
+		public CTPeakValue Peak_D_NODE_NOISE_LEVEL;
+
+		public CTPeakValue Peak_D_NODE_SIGNAL_LEVEL;
+
 		[XmlElement("ExpertDiagnosis")]
 		public ExpertDiagnosis[] ExpertDiagnosis;
 

@@ -81,6 +81,30 @@ namespace Briririx.DataTypes.Snapshot
 		[XmlAttribute]
 		public uint D_NODE_FF_TOKEN_MISSES_BM_HIS_LAST;
 
+		/// <summary>The device's overall rating, where the report set one.</summary>
+		[XmlAttribute]
+		public STEQuality TotalQuality;
+
+		[XmlIgnore]
+		public bool TotalQualitySpecified;
+
+		/// <summary>The device sits on a spur (its coupler's errors are rated).</summary>
+		[XmlAttribute]
+		public bool IsSpurNode;
+
+		/// <summary>The coupler alarms and warnings, where the report set them (else counted from the samples).</summary>
+		[XmlAttribute]
+		public int CouplerAlarms;
+
+		[XmlIgnore]
+		public bool CouplerAlarmsSpecified;
+
+		[XmlAttribute]
+		public int CouplerWarnings;
+
+		[XmlIgnore]
+		public bool CouplerWarningsSpecified;
+
 		[XmlAnyAttribute]
 		public XmlAttribute[] AnyAttr;
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Xml.Serialization;
 
 namespace Briririx.DataTypes.Snapshot
@@ -21,20 +22,39 @@ namespace Briririx.DataTypes.Snapshot
 		[XmlIgnore]
 		public bool TotalQualitySpecified;
 
+		/// <summary>The rating of the lowest and of the highest value (None where not rated).</summary>
+		[XmlAttribute, DefaultValue(STEQuality.None)]
+		public STEQuality MinQuality;
+
+		[XmlAttribute, DefaultValue(STEQuality.None)]
+		public STEQuality MaxQuality;
+
 		/// <summary>
-		/// The smallest and the largest of the values; NaN where the series has none.
+		/// The smallest and the largest of the values as set (a report summing up its device's own
+		/// minimum and maximum), else of the samples; NaN where the series has none.
 		/// </summary>
-		[XmlIgnore]
+		[XmlAttribute]
 		public double Min
 		{
-			get { return Extreme(Math.Min); }
+			get { return MinSpecified ? _min : Extreme(Math.Min); }
+			set { _min = value; MinSpecified = true; }
 		}
 
 		[XmlIgnore]
+		public bool MinSpecified;
+
+		[XmlAttribute]
 		public double Max
 		{
-			get { return Extreme(Math.Max); }
+			get { return MaxSpecified ? _max : Extreme(Math.Max); }
+			set { _max = value; MaxSpecified = true; }
 		}
+
+		[XmlIgnore]
+		public bool MaxSpecified;
+
+		private double _min;
+		private double _max;
 
 		private double Extreme(Func<double, double, double> pick)
 		{

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Xml.Serialization;
 
 namespace Briririx.DataTypes.Snapshot
@@ -19,5 +20,12 @@ namespace Briririx.DataTypes.Snapshot
 
 		[XmlIgnore]
 		public bool TotalQualitySpecified;
+
+		/// <summary>The rating of the lowest and of the highest sample (None where not rated).</summary>
+		[XmlAttribute, DefaultValue(STEQuality.None)]
+		public STEQuality MinQuality;
+
+		[XmlAttribute, DefaultValue(STEQuality.None)]
+		public STEQuality MaxQuality;
 	}
 }

@@ -74,6 +74,51 @@ namespace Briririx.DataTypes.Snapshot
 		[XmlAttribute]
 		public string Tag;
 
+		/// <summary>The segment's overall rating (an FDH-1's own rating of its segment).</summary>
+		[XmlAttribute]
+		public STEQuality TotalQuality;
+
+		[XmlIgnore]
+		public bool TotalQualitySpecified;
+
+		/// <summary>Which of the device's segment alarms were switched on: coupler errors, missing and unknown nodes.</summary>
+		[XmlAttribute]
+		public bool COUPLER_DETECTION_MR_ENABLED;
+
+		[XmlAttribute]
+		public bool COUPLER_DETECTION_OOS_ENABLED;
+
+		[XmlAttribute]
+		public bool LL_NODE_MISSING_ENABLED;
+
+		[XmlAttribute]
+		public bool LL_NODE_UNKNOWN_ENABLED;
+
+		/// <summary>The field devices with coupler alarms/warnings and their ratings, where the report set them.</summary>
+		[XmlAttribute]
+		public uint NodeCouplerAlarms;
+
+		[XmlIgnore]
+		public bool NodeCouplerAlarmsSpecified;
+
+		[XmlAttribute]
+		public STEQuality NodeCouplerAlarmsQuality;
+
+		[XmlIgnore]
+		public bool NodeCouplerAlarmsQualitySpecified;
+
+		[XmlAttribute]
+		public uint NodeCouplerWarnings;
+
+		[XmlIgnore]
+		public bool NodeCouplerWarningsSpecified;
+
+		[XmlAttribute]
+		public STEQuality NodeCouplerWarningsQuality;
+
+		[XmlIgnore]
+		public bool NodeCouplerWarningsQualitySpecified;
+
 		[XmlAnyAttribute]
 		public XmlAttribute[] AnyAttr;
 	}

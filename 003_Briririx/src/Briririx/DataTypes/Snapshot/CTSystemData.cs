@@ -36,6 +36,17 @@ namespace Briririx.DataTypes.Snapshot
 		[XmlAttribute]
 		public ushort D_ST_REV;
 
+		/// <summary>The FDH-1's battery charge, percent.</summary>
+		[XmlAttribute]
+		public byte D_PWR_BAT_PERCENTAGE;
+
+		/// <summary>The system's overall rating, where the report set one.</summary>
+		[XmlAttribute]
+		public STEQuality TotalQuality;
+
+		[XmlIgnore]
+		public bool TotalQualitySpecified;
+
 		[XmlAnyElement]
 		public XmlElement[] Any;
 	}

@@ -35,6 +35,13 @@ namespace Briririx.DataTypes.Snapshot
 		Cached,
 
 		/// <summary>A value that no baseline rates (the field device was not in the baseline).</summary>
-		NotBaselined
+		NotBaselined,
+
+		/// <summary>
+		/// The FDH-1 report's ratings of a baseline report: a coupler warning, and a value
+		/// without fault in a baseline.
+		/// </summary>
+		Warning,
+		Baseline
 	}
 }

@@ -85,6 +85,34 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 		}
 
 		/// <summary>
+		/// Takes a field device's lowest and highest value into the segment's peaks where they go
+		/// beyond them, with the device's address.
+		/// </summary>
+		public static void CheckPeak(byte address, CTNumericValues values, CTPeakValue peak)
+		{
+			if (values.Max > peak.MaxVal)
+			{
+				peak.MaxVal = values.Max;
+				peak.MaxAddress = address;
+			}
+			if (values.Min < peak.MinVal)
+			{
+				peak.MinVal = values.Min;
+				peak.MinAddress = address;
+			}
+		}
+
+		/// <summary>
+		/// The rating of a field device's presence: a configured device that is missing, or a
+		/// device that answers without being configured (unknown), is out of specification where
+		/// that alarm is switched on; anything else is good.
+		/// </summary>
+		public static STEQuality ToUnknownMissingQuality(bool missing, bool configured, bool alarmEnabled)
+		{
+			return alarmEnabled && missing == configured ? STEQuality.OutOfSpec : STEQuality.Good;
+		}
+
+		/// <summary>
 		/// The rating of a field device's presence: the worse of its unknown/missing and its
 		/// unstable rating.
 		/// </summary>

@@ -25,9 +25,33 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 			{
 				if (_device.Quality == null)
 					_device.Quality = new System.Collections.Generic.List<CTQualifiedVar>();
-				return new NodeQuality(_device.Quality);
+				return new NodeQuality(_device.Quality, _device);
 			}
-			set { _device.Quality = value == null ? null : value.QualifiedVars; }
+			set
+			{
+				_device.Quality = value == null ? null : value.QualifiedVars;
+				_device.IsSpurNode = value != null && value.IsSpurNode;
+			}
+		}
+
+		/// <summary>The device's overall rating.</summary>
+		public STEQuality TotalQuality
+		{
+			get { return _device.TotalQuality; }
+			set { _device.TotalQuality = value; _device.TotalQualitySpecified = true; }
+		}
+
+		/// <summary>The oscilloscope recordings at the start and at the end of the snapshot (OscilloscopeData XML).</summary>
+		public string OsciRecordStart
+		{
+			get { return _device.OsciRecordStart; }
+			set { _device.OsciRecordStart = value; }
+		}
+
+		public string OsciRecordEnd
+		{
+			get { return _device.OsciRecordEnd; }
+			set { _device.OsciRecordEnd = value; }
 		}
 
 		/// <summary>The device's oscilloscope recording (the OscilloscopeData XML), empty where none.</summary>
@@ -196,16 +220,18 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 			return !Missing && MeasuredSamples(out samples) > 0;
 		}
 
-		/// <summary>The samples in which the coupler reported an out-of-specification alarm.</summary>
+		/// <summary>The coupler's alarms as set, else the samples in which it reported an out-of-specification alarm.</summary>
 		public int CouplerAlarms
 		{
-			get { return CountCouplerErrors(STEQuality.OutOfSpec); }
+			get { return _device.CouplerAlarmsSpecified ? _device.CouplerAlarms : CountCouplerErrors(STEQuality.OutOfSpec); }
+			set { _device.CouplerAlarms = value; _device.CouplerAlarmsSpecified = true; }
 		}
 
-		/// <summary>The samples in which the coupler reported a maintenance-required warning.</summary>
+		/// <summary>The coupler's warnings as set, else the samples in which it reported a maintenance-required warning.</summary>
 		public int CouplerWarnings
 		{
-			get { return CountCouplerErrors(STEQuality.MaintenanceRequired); }
+			get { return _device.CouplerWarningsSpecified ? _device.CouplerWarnings : CountCouplerErrors(STEQuality.MaintenanceRequired); }
+			set { _device.CouplerWarnings = value; _device.CouplerWarningsSpecified = true; }
 		}
 
 		private int CountCouplerErrors(STEQuality quality)

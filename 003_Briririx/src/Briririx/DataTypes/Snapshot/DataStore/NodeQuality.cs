@@ -8,16 +8,25 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 	public class NodeQuality
 	{
 		private readonly List<CTQualifiedVar> _qualifiedVars;
+		private readonly CTFieldDevice _device;
 
 		/// <summary>No limits yet.</summary>
 		public NodeQuality()
-			: this(new List<CTQualifiedVar>())
+			: this(new List<CTQualifiedVar>(), new CTFieldDevice())
 		{
 		}
 
-		internal NodeQuality(List<CTQualifiedVar> qualifiedVars)
+		internal NodeQuality(List<CTQualifiedVar> qualifiedVars, CTFieldDevice device)
 		{
 			_qualifiedVars = qualifiedVars;
+			_device = device;
+		}
+
+		/// <summary>The device sits on a spur (kept with the device).</summary>
+		public bool IsSpurNode
+		{
+			get { return _device.IsSpurNode; }
+			set { _device.IsSpurNode = value; }
 		}
 
 		internal List<CTQualifiedVar> QualifiedVars

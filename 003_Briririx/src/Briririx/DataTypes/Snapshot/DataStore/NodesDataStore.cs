@@ -18,6 +18,13 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 			get { return _segment.Nodes.ConvertAll(device => new FieldDeviceDataStore(device)).ToArray(); }
 		}
 	
+		/// <summary>The field device at the bus address; null where the segment has none there.</summary>
+		public FieldDeviceDataStore GetFieldDevice(byte address)
+		{
+			CTFieldDevice device = _segment.Nodes.Find(node => node.Address == address);
+			return device == null ? null : new FieldDeviceDataStore(device);
+		}
+
 		/// <summary>Replaces the field devices with count empty ones.</summary>
 		public void CreateNodes(int count)
 		{

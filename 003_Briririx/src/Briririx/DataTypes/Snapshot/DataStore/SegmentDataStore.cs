@@ -164,11 +164,45 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 			}
 		}
 
-		/// <summary>The number of field devices whose coupler reported an out-of-specification alarm.</summary>
+		/// <summary>The segment's overall rating.</summary>
+		public STEQuality TotalQuality
+		{
+			get { return _segment.TotalQuality; }
+			set { _segment.TotalQuality = value; _segment.TotalQualitySpecified = true; }
+		}
+
+		public bool COUPLER_DETECTION_MR_ENABLED
+		{
+			get { return _segment.COUPLER_DETECTION_MR_ENABLED; }
+			set { _segment.COUPLER_DETECTION_MR_ENABLED = value; }
+		}
+
+		public bool COUPLER_DETECTION_OOS_ENABLED
+		{
+			get { return _segment.COUPLER_DETECTION_OOS_ENABLED; }
+			set { _segment.COUPLER_DETECTION_OOS_ENABLED = value; }
+		}
+
+		public bool LL_NODE_MISSING_ENABLED
+		{
+			get { return _segment.LL_NODE_MISSING_ENABLED; }
+			set { _segment.LL_NODE_MISSING_ENABLED = value; }
+		}
+
+		public bool LL_NODE_UNKNOWN_ENABLED
+		{
+			get { return _segment.LL_NODE_UNKNOWN_ENABLED; }
+			set { _segment.LL_NODE_UNKNOWN_ENABLED = value; }
+		}
+
+		/// <summary>The number of field devices whose coupler reported an out-of-specification alarm (as set, else counted).</summary>
 		public uint NodeCouplerAlarms
 		{
+			set { _segment.NodeCouplerAlarms = value; _segment.NodeCouplerAlarmsSpecified = true; }
 			get
 			{
+				if (_segment.NodeCouplerAlarmsSpecified)
+					return _segment.NodeCouplerAlarms;
 				uint count = 0;
 				foreach (FieldDeviceDataStore fieldDevice in Nodes.Fielddevice)
 					if (fieldDevice.CouplerErrorApplicable && fieldDevice.CouplerAlarms > 0)
@@ -177,11 +211,14 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 			}
 		}
 
-		/// <summary>The number of field devices whose coupler reported a maintenance-required warning.</summary>
+		/// <summary>The number of field devices whose coupler reported a maintenance-required warning (as set, else counted).</summary>
 		public uint NodeCouplerWarnings
 		{
+			set { _segment.NodeCouplerWarnings = value; _segment.NodeCouplerWarningsSpecified = true; }
 			get
 			{
+				if (_segment.NodeCouplerWarningsSpecified)
+					return _segment.NodeCouplerWarnings;
 				uint count = 0;
 				foreach (FieldDeviceDataStore fieldDevice in Nodes.Fielddevice)
 					if (fieldDevice.CouplerErrorApplicable && fieldDevice.CouplerWarnings > 0)
@@ -192,12 +229,14 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 
 		public STEQuality NodeCouplerAlarmsQuality
 		{
-			get { return NodeCouplerAlarms > 0 ? STEQuality.OutOfSpec : STEQuality.Good; }
+			get { return _segment.NodeCouplerAlarmsQualitySpecified ? _segment.NodeCouplerAlarmsQuality : NodeCouplerAlarms > 0 ? STEQuality.OutOfSpec : STEQuality.Good; }
+			set { _segment.NodeCouplerAlarmsQuality = value; _segment.NodeCouplerAlarmsQualitySpecified = true; }
 		}
 
 		public STEQuality NodeCouplerWarningsQuality
 		{
-			get { return NodeCouplerWarnings > 0 ? STEQuality.MaintenanceRequired : STEQuality.Good; }
+			get { return _segment.NodeCouplerWarningsQualitySpecified ? _segment.NodeCouplerWarningsQuality : NodeCouplerWarnings > 0 ? STEQuality.MaintenanceRequired : STEQuality.Good; }
+			set { _segment.NodeCouplerWarningsQuality = value; _segment.NodeCouplerWarningsQualitySpecified = true; }
 		}
 
 		public NodesDataStore Nodes

@@ -216,6 +216,22 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 			set { _report.TopologyInfo = value; }
 		}
 
+		/// <summary>The field devices' peak jitter, noise and signal levels (DataStoreHelper.CheckPeak).</summary>
+		public CTPeakValue Peak_D_NODE_JITTER_LEVEL
+		{
+			get { return _report.Peak_D_NODE_JITTER_LEVEL ?? (_report.Peak_D_NODE_JITTER_LEVEL = new CTPeakValue()); }
+		}
+
+		public CTPeakValue Peak_D_NODE_NOISE_LEVEL
+		{
+			get { return _report.Peak_D_NODE_NOISE_LEVEL ?? (_report.Peak_D_NODE_NOISE_LEVEL = new CTPeakValue()); }
+		}
+
+		public CTPeakValue Peak_D_NODE_SIGNAL_LEVEL
+		{
+			get { return _report.Peak_D_NODE_SIGNAL_LEVEL ?? (_report.Peak_D_NODE_SIGNAL_LEVEL = new CTPeakValue()); }
+		}
+
 		public CTDMALoggingReportCommissionedLimits CommissionedLimits
 		{
 			get { return _report.CommissionedLimits; }

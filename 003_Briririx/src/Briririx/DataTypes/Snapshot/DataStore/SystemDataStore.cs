@@ -33,6 +33,20 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 			NamedSeries.CreateQuality(_data.QualityValue, "A_BOARD_RED_MISMATCH", count);
 		}
 
+		/// <summary>The FDH-1's battery charge, percent.</summary>
+		public byte D_PWR_BAT_PERCENTAGE
+		{
+			get { return _data.D_PWR_BAT_PERCENTAGE; }
+			set { _data.D_PWR_BAT_PERCENTAGE = value; }
+		}
+
+		/// <summary>The system's overall rating.</summary>
+		public STEQuality TotalQuality
+		{
+			get { return _data.TotalQuality; }
+			set { _data.TotalQuality = value; _data.TotalQualitySpecified = true; }
+		}
+
 		public string TAG
 		{
 			get { return _configuration.TAG; }
