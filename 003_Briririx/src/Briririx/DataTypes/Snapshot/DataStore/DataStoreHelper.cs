@@ -84,6 +84,12 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 			}
 		}
 
+		/// <summary>The report's field devices take the tags and device ids of the list (SnapshotDataStore.ReplaceFieldDeviceInfo).</summary>
+		public static void ReplaceFieldDeviceInfo(SnapshotDataStore snapshot, FieldDeviceTagInfoList tagInfoList)
+		{
+			snapshot.ReplaceFieldDeviceInfo(tagInfoList);
+		}
+
 		/// <summary>
 		/// Takes a field device's lowest and highest value into the segment's peaks where they go
 		/// beyond them, with the device's address.

@@ -237,6 +237,25 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 			get { return _report.CommissionedLimits; }
 		}
 
+		/// <summary>
+		/// Gives each field device the tag and device id the list holds for its address (the tags
+		/// found or entered during commissioning); devices the list does not name keep theirs.
+		/// </summary>
+		public void ReplaceFieldDeviceInfo(FieldDeviceTagInfoList tagInfoList)
+		{
+			if (tagInfoList == null)
+				return;
+			foreach (FieldDeviceDataStore fieldDevice in Segment.Nodes.Fielddevice)
+			{
+				FieldDeviceTagInfo info = tagInfoList.GetTagInfo(fieldDevice.Address);
+				if (info != null)
+				{
+					fieldDevice.Tag = info.Tag;
+					fieldDevice.DeviceID = info.DeviceId;
+				}
+			}
+		}
+
 		/// <summary>The name of the module type in a report: its XmlEnum name, else its own.</summary>
 		private static string ModuleTypeName(STEFieldbusModuleType type)
 		{
