@@ -656,7 +656,7 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
                 {
                     break;
                 }
-                state = this.
+                state = (int)this.
                     D_H1_FAILURE_MARGIN_TEST_STATE.Value;
 
                 if (state != 0)

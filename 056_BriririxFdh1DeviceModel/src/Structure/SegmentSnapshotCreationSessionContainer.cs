@@ -302,7 +302,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
 
                 // This value is read once, before any step is sent, to detect a command that is
                 // already active.
-                snapshotState = D_H1_SNAPSHOT_STATE.Value;
+                snapshotState = (int)D_H1_SNAPSHOT_STATE.Value;
                 // A snapshot command already running on the device makes this run fail rather than
                 // interfere with it.
                 if (IsCommandActive(snapshotState))
@@ -466,7 +466,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
                     percent = (byte)(D_H1_SNAPSHOT_PROGRESS.Value & 0xFF);
                     Progress.Value = percent;
 
-                    snapshotState = D_H1_SNAPSHOT_STATE.Value;
+                    snapshotState = (int)D_H1_SNAPSHOT_STATE.Value;
                     if (snapshotState != 0 && !IsCommandActive(snapshotState))
                     {
                         // Device-side cancel and hold-cancel states also count as a successful

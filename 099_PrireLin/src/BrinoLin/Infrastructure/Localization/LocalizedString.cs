@@ -44,6 +44,14 @@ namespace BrinoLin.Infrastructure.Localization
         }
 
         /// <summary>
+        /// A resource named with its UUID and default text but without meta information.
+        /// </summary>
+        public LocalizedString(string resourceNamespace, string id, string uuid, string defaultText)
+            : this(resourceNamespace, id, uuid, defaultText, string.Empty)
+        {
+        }
+
+        /// <summary>
         /// The same resource with other arguments.
         /// </summary>
         public LocalizedString(LocalizedString template, params object[] stringArgs)
