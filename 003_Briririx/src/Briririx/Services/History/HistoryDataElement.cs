@@ -30,7 +30,18 @@ namespace Briririx.Services.History
             ReportMin = MIN,
             ReportMax = MAX,
             ReportMinMax = MIN_MAX,
-            ReportMode = ACT
+            ReportMode = ACT,
+            /// <summary>
+            /// The names the ADM history records (010) give them, read from the values each
+            /// marks: the value alone (index, counters, states), the minimum alone (the lowest
+            /// signal level), the maximum alone (the highest signal level), and the value with its
+            /// minimum and maximum (measured values and switched states).
+            /// </summary>
+            D_ADM1 = ACT,
+            D_BRIRIRIX = MIN,
+            D_ADM3 = MAX,
+            D_ADM1_BRIRIRIX_ADM3 = ALL,
+            D_BRIRIRIX_ADM3_ADM4 = ALL
         };
                
         public HistoryDataElement(string _tag, HT_Common _protoType, HistoryDataElement.Mask _mask, string _unit, double _sFactor)
