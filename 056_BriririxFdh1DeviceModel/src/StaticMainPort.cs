@@ -456,9 +456,8 @@ namespace Briririx.Fdh1.DeviceModel
         {
             get
             {
-                // The name is read through the OfflineDeviceModelBase view of the online model,
-                // where DeviceTypeInformation lives.
-                return ((OfflineDeviceModelBase)OnlineDeviceModel).DeviceTypeInformation.DeviceName.Value;
+                // The name is read from the online model's DeviceTypeInformation.
+                return OnlineDeviceModel.DeviceTypeInformation.DeviceName.Value;
             }
         }
         public string DeviceTag
