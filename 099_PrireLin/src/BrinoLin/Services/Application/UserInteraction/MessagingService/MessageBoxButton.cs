@@ -47,6 +47,7 @@ namespace BrinoLin.Services.Application.UserInteraction.MessagingService
         Error,
         Question,
         Warning = Exclamation,
+        Warn = Exclamation,
         None,
         QuestionMark = Question
     }
