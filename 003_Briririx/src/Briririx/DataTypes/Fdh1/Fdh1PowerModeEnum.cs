@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes.Fdh1
 {
 	/// <summary>
@@ -6,6 +8,7 @@ namespace Briririx.DataTypes.Fdh1
 	/// </summary>
 	public enum Fdh1PowerModeEnum : byte
 	{
+		[EnumEntryLabel("Briririx.DataTypes.Strings", "Fdh1PowerModeEnum.FieldbusPowered", "b66f2f23-6559-4c0c-ab44-a28209eb3480", "Fieldbus powered", "How the FDH-1 is powered.")]
 		FieldbusPowered = 3
 	}
 }
