@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes.Fdh1
 {
 	/// <summary>
@@ -8,6 +10,7 @@ namespace Briririx.DataTypes.Fdh1
 	/// </summary>
 	public enum FailureMarginTestStateEnum
 	{
+		[EnumEntryLabel("Briririx.DataTypes.Strings", "FailureMarginTestStateEnum.CheckNotSupported", "ae7e5bd5-c3cd-4cc5-83e6-4e10bd6103bf", "Check not supported", "State of the FDH-1's failure margin test.")]
 		CheckNotSupported
 	}
 }
