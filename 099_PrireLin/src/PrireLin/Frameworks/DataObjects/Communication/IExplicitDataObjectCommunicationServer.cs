@@ -21,11 +21,11 @@ namespace PrireLin.Frameworks.DataObjects.Communication
 		/// <summary>
 		/// Reads the data objects; clientRef names the request in the client's progress notifications.
 		/// </summary>
-		void Sequence_ReadMultipleDataObjectsRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects);
+		void Sequence_ReadMultipleDataObjectsRequest(SequenceContext context, int clientRef, params IDataObjectBase[] dataObjects);
 
 		void Sequence_ReadMultipleDataObjectDeviceValuesRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects, System.Collections.IDictionary[] contexts);
 
-		void Sequence_WriteMultipleDataObjectsRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects);
+		void Sequence_WriteMultipleDataObjectsRequest(SequenceContext context, int clientRef, params IDataObjectBase[] dataObjects);
 
 		/// <summary>
 		/// Writes the values (one for each data object) to the device, not the data objects' own.

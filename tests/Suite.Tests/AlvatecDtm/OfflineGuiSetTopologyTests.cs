@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ALVATEC;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
+using Briririx.Alvatec.DeviceModel.Structure;
+using Briririx.Services;
+using CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy;
+using Jigfdt.Fdt100;
+using Microsoft.Win32;
+using PrireLin.DataTypes;
+using Suite.Tests.Alvatec;
+using Xunit;
+
+namespace Suite.Tests.AlvatecDtm
+{
+    /// <summary>
+    /// The offline GUI's Set Topology (077 on 071's OfflineGui port): the session's command is
+    /// carried out by the dataset's command (the port hands a session's device model commands on
+    /// to its master tree), which sets the project's topology to the server and ends the session's.
+    /// </summary>
+    [Collection("Alvatec")]
+    public class OfflineGuiSetTopologyTests
+    {
+        private sealed class Frame : IFdtContainer
+        {
+        }
+
+        /// <summary>
+        /// The DTM created as the frame does it, with the server stand-in holding the configuration
+        /// given, and the GUI of the function opened on it.
+        /// </summary>
+        private static void WithGui(string functionId, Action<global::Briririx.Alvatec.Dtm.AlvatecGui, DeviceApplication, string> run)
+        {
+            using (new AlvatecTestSetup())
+            {
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(AlvatecConst.Registry.REGISTRY_SETTINGS_PATH))
+                {
+                    key.SetValue("IpPort", AlvatecTestSetup.Port.ToString());
+                }
+                string configFile = Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml");
+                File.WriteAllText(configFile, "<config><tagALVATEC>PLANT-S</tagALVATEC><nConfigRevision>1</nConfigRevision><pArrConfig><item><portHandle><name>COM4</name><tag>P-NORTH</tag></portHandle><dmaHandle><dmaAddress>7</dmaAddress></dmaHandle></item></pArrConfig></config>");
+                new AlvatecServiceCtrl().Start();
+                Assert.True(AlvatecTestSetup.WaitForServer());
+                global::Briririx.Alvatec.Dtm.Alvatec dtm = new global::Briririx.Alvatec.Dtm.Alvatec();
+                try
+                {
+                    Assert.True(dtm.Environment("Tests_1", new Frame()));
+                    Assert.True(dtm.InitNew("ALVATECCommMain.GenericFDTMain"));
+                    using (global::Briririx.Alvatec.Dtm.AlvatecGui gui = new global::Briririx.Alvatec.Dtm.AlvatecGui())
+                    {
+                        Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"" + functionId + "\" /></FDT>"));
+                        DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase)
+                            .GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dtm);
+                        run(gui, application, configFile);
+                        Assert.True(gui.PrepareToRelease());
+                    }
+                }
+                finally
+                {
+                    Assert.True(dtm.ReleaseDtm());
+                    Registry.CurrentUser.DeleteSubKeyTree(AlvatecConst.Registry.REGISTRY_SETTINGS_PATH, false);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Waits for the command to end; each window shown meanwhile is closed (the configuration
+        /// check's question: not answered Yes).
+        /// </summary>
+        private static void Finish(Action start, PrireLin.Frameworks.DataObjects.CommandDataObject command)
+        {
+            List<string> shown = new List<string>();
+            using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                closer.Tick += delegate
+                {
+                    foreach (Form window in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
+                    {
+                        shown.Add(window.Text);
+                        window.Close();
+                    }
+                };
+                closer.Start();
+                start();
+                Assert.True(AlvatecTestSetup.WaitFor(() => command.State != ECommandState.Inactive, 20000), "the command never starts");
+                Assert.True(AlvatecTestSetup.WaitFor(() => command.IsReady, 60000), "the command stays " + command.State + "; shown: " + string.Join(", ", shown));
+            }
+            Assert.Equal(ECommandState.Success, command.State);
+        }
+
+        [Fact]
+        public void SetTopologySetsTheProjectsTopologyToTheServerAndEnds()
+        {
+            WithGui("OfflineGui", (gui, application, configFile) =>
+            {
+                global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui offline = gui.Controls.OfType<global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui>().Single();
+                AlvatecOfflineSession session = AlvatecTestSetup.Field<AlvatecOfflineSession>(application.GetModule("DeviceModel").GetPort("OfflineGui"), "_session");
+                ToolStripButton setTopology = AlvatecTestSetup.Field<ToolStripButton>(offline, "toolbuttonSetTopology");
+                Assert.True(AlvatecTestSetup.WaitFor(() => setTopology.Enabled, 20000), "Set Topology never becomes usable");
+                Finish(setTopology.PerformClick, session.OnlineCommands.SetTopologyCommand);
+                // the new project's topology (no ports) is now the server's
+                Assert.DoesNotContain("COM4", File.ReadAllText(configFile));
+            });
+        }
+
+        /// <summary>
+        /// The topology wizard's import from the server: its session's GetTopology is carried out by
+        /// the dataset's, whose configuration read the session takes as the wizard's topology.
+        /// </summary>
+        [Fact]
+        public void TheTopologyWizardImportsTheServersConfiguration()
+        {
+            WithGui("TopologyGui", (gui, application, configFile) =>
+            {
+                TopologySession session = AlvatecTestSetup.Field<TopologySession>(application.GetModule("DeviceModel").GetPort("TopologyGui"), "_session");
+                Finish(() => session.GetTopologyContainer.GetTopologyCommand.StartCommand(), session.GetTopologyContainer.GetTopologyCommand);
+                Assert.Equal("P-NORTH", Assert.Single(session.Topology.Tree.Value.Ports).Tag.Trim());
+            });
+        }
+    }
+}
