@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes
 {
     /// <summary>
@@ -9,17 +11,17 @@ namespace Briririx.DataTypes
     {
         public enum FiBaTypeEnum
         {
-            [PrireLin.Infrastructure.Helper.EnumEntryLabel("None")]
+            [EnumEntryLabel]
             ToPhase = 0,
-            [PrireLin.Infrastructure.Helper.EnumEntryLabel("Field barrier")]
+            [EnumEntryLabel]
             FDXX = 1,
-            [PrireLin.Infrastructure.Helper.EnumEntryLabel("Coupler")]
+            [EnumEntryLabel]
             Coupler = 2,
-            [PrireLin.Infrastructure.Helper.EnumEntryLabel("Barrier")]
+            [EnumEntryLabel]
             Barrier = 3,
-            [PrireLin.Infrastructure.Helper.EnumEntryLabel("Transparent segment protector")]
+            [EnumEntryLabel]
             TransparentLBF = 4,
-            [PrireLin.Infrastructure.Helper.EnumEntryLabel("Fiber optic")]
+            [EnumEntryLabel]
             FiberOptic = 5
         }
 

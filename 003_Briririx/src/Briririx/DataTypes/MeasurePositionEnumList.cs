@@ -15,7 +15,6 @@ namespace Briririx.DataTypes
             Undefined,
 
             [PrireLin.Infrastructure.Helper.EnumEntryLabel("Multiple row")]
-
             MultipleRow,
 
             /// <summary>In front of the coupler (the ZenraFen segment topology's default).</summary>

@@ -1,3 +1,5 @@
+using PrireLin.Infrastructure.Helper;
+
 namespace Briririx.DataTypes
 {
     /// <summary>
@@ -8,9 +10,9 @@ namespace Briririx.DataTypes
     {
         public enum PowerSupplyTypeEnum
         {
-            [PrireLin.Infrastructure.Helper.EnumEntryLabel("Generic")]
+            [EnumEntryLabel]
             Generic = 0,
-            [PrireLin.Infrastructure.Helper.EnumEntryLabel("FCD2-1060-E")]
+            [EnumEntryLabel]
             FCD21060E = 6
         }
 

@@ -72,12 +72,23 @@ namespace PrireLin.DataTypes
 		Succeeded = Success,
 		Successful = Success,
 		cmdsCommandRequested = Start,
-
-		/// <summary>Names of Success and Start that the ZenraFen commissioning and measurements GUIs use.</summary>
+		/// <summary>The command ended well (as Success).</summary>
+		cmdCompleted = Success,
+		/// <summary>
+		/// Names the GUIs write to have a command run (as Start): the snapshot store command is
+		/// written as cmdIdle (023), Ready (055) and ExecutionRequested (038).
+		/// </summary>
+		cmdIdle = Start,
+		ExecutionRequested = Start,
+		/// <summary>Names of Error and Canceled (the command failed; it was terminated).</summary>
+		ECS_FAILED = Error,
+		ECS_TERMINATED = Canceled,
+		Ready = Start,
+		/// <summary>Names of Success (the command ended well).</summary>
 		CO_SUCCESS = Success,
-		CO_DONE = Success,
 		CO_FINISHED = Success,
-		Finished_Ok = Success,
-		ExecutionRequested = Start
+		CO_DONE = Success,
+		/// <summary>The command ended well (as Success; 038's measurements recording).</summary>
+		Finished_Ok = Success
 	}
 }

@@ -216,9 +216,44 @@ namespace Briririx.DataTypes.Snapshot.DataStore
 			set { _report.TopologyInfo = value; }
 		}
 
+		/// <summary>The field devices' peak jitter, noise and signal levels (DataStoreHelper.CheckPeak).</summary>
+		public CTPeakValue Peak_D_NODE_JITTER_LEVEL
+		{
+			get { return _report.Peak_D_NODE_JITTER_LEVEL ?? (_report.Peak_D_NODE_JITTER_LEVEL = new CTPeakValue()); }
+		}
+
+		public CTPeakValue Peak_D_NODE_NOISE_LEVEL
+		{
+			get { return _report.Peak_D_NODE_NOISE_LEVEL ?? (_report.Peak_D_NODE_NOISE_LEVEL = new CTPeakValue()); }
+		}
+
+		public CTPeakValue Peak_D_NODE_SIGNAL_LEVEL
+		{
+			get { return _report.Peak_D_NODE_SIGNAL_LEVEL ?? (_report.Peak_D_NODE_SIGNAL_LEVEL = new CTPeakValue()); }
+		}
+
 		public CTDMALoggingReportCommissionedLimits CommissionedLimits
 		{
 			get { return _report.CommissionedLimits; }
+		}
+
+		/// <summary>
+		/// Gives each field device the tag and device id the list holds for its address (the tags
+		/// found or entered during commissioning); devices the list does not name keep theirs.
+		/// </summary>
+		public void ReplaceFieldDeviceInfo(FieldDeviceTagInfoList tagInfoList)
+		{
+			if (tagInfoList == null)
+				return;
+			foreach (FieldDeviceDataStore fieldDevice in Segment.Nodes.Fielddevice)
+			{
+				FieldDeviceTagInfo info = tagInfoList.GetTagInfo(fieldDevice.Address);
+				if (info != null)
+				{
+					fieldDevice.Tag = info.Tag;
+					fieldDevice.DeviceID = info.DeviceId;
+				}
+			}
 		}
 
 		/// <summary>The name of the module type in a report: its XmlEnum name, else its own.</summary>

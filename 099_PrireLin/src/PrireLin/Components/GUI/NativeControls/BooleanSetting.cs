@@ -57,6 +57,16 @@ namespace PrireLin.Components.GUI.NativeControls
         Visible = UNDEFINED,
 
         /// <summary>Hidden, and so it cannot be used (a wizard page's Back or Next button).</summary>
-        Invisible = 3
+        Invisible = 3,
+        /// <summary>The property is switched off (the same as False): as a visibility preset, hidden.</summary>
+        Hide = False,
+        /// <summary>The same as True.</summary>
+        Yes = True,
+        /// <summary>The same as True.</summary>
+        enabled = True,
+        /// <summary>The same as False.</summary>
+        disabled = False,
+        /// <summary>The data object's parameter state decides (the same as UNDEFINED).</summary>
+        Parameter = UNDEFINED
     }
 }
