@@ -1351,6 +1351,8 @@ namespace Briririx.Alvatec.CommServer {
 
     private void CheckCommunicationSettings(OpenRequestItem ri) {
       var p = (AlvatecOpenRequestParameters) ri.Parameters;
+      if (p.IpAddress == null)
+        return;
 
       DbC.Assert(this, p.IpAddress == _alvatecIpAddress, "Invalid IP address while already online");
       DbC.Assert(this, p.TcpPort == _alvatecTcpPort, "Invalid TCP port while already online");
@@ -1392,10 +1394,12 @@ namespace Briririx.Alvatec.CommServer {
           LogTrace.Method.TerminateAbnormal(this, "HandleConnectRequest", result);
         }
       } else {
-        // While offline, the request's endpoint settings become the active ones and the request is
+        // While offline, the request's endpoint settings become the active ones (a request that
+        // names no ALVATEC, a port's MODBUS open, keeps the default ALVATEC) and the request is
         // parked until the state machine has locked the ALVATEC.
         var p = (AlvatecOpenRequestParameters) ri.Parameters;
-        SetAlvatecIpSettings(p.IpAddress, p.TcpPort, p.ProxyAddress, p.ProxyPort, p.ProxyType);
+        if (p.IpAddress != null)
+          SetAlvatecIpSettings(p.IpAddress, p.TcpPort, p.ProxyAddress, p.ProxyPort, p.ProxyType);
 
         DbC.Assert(this, _firstOpenRequestItem == null, "_firstOpenRequestItem already set!");
         _firstOpenRequestItem = ri;
