@@ -61,8 +61,14 @@ namespace Briririx.AlvatecPort.DeviceModel
 
     #region Sequences
 
-    [SequenceImplementation]
     protected override void Sequence_PreDownloadHook(SequenceContext context)
+    {
+      context.ContextInformation.SequenceFunction = Sequence_PreDownloadHook_Impl;
+      CoRoutine.ExecuteSequence(context, new object[0]);
+    }
+
+    [SequenceImplementationFound]
+    private void Sequence_PreDownloadHook_Impl(SequenceContext context)
     {
       //Override WRITE_LOCK parameter
       if (context.ExecutionPosition < 0)
@@ -161,8 +167,14 @@ namespace Briririx.AlvatecPort.DeviceModel
       context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
     }
 
-    [SequenceImplementation]
     protected override void Sequence_PostDownloadHook(SequenceContext context)
+    {
+      context.ContextInformation.SequenceFunction = Sequence_PostDownloadHook_Impl;
+      CoRoutine.ExecuteSequence(context, new object[0]);
+    }
+
+    [SequenceImplementationFound]
+    private void Sequence_PostDownloadHook_Impl(SequenceContext context)
     {
       //Override WRITE_LOCK parameter
       if (context.ExecutionPosition < 0)

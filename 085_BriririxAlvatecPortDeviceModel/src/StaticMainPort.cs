@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using Briririx.DataTypes.ZenraFen;
 using Briririx.DataTypes.AlvatecPort;
@@ -212,6 +213,12 @@ namespace Briririx.AlvatecPort.DeviceModel
         [SequenceImplementation]
         protected override void Sequence_IsDeviceDataChanged(SequenceContext context)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_IsDeviceDataChanged_Steps(context));
+        }
+
+        /// <summary>The sequence's body: it goes on after each wait once the answer is there.</summary>
+        private IEnumerable Sequence_IsDeviceDataChanged_Steps(SequenceContext context)
+        {
             EDeviceDataState deviceDataChanged;
 
             // ST_REVs are read only while the connection is online. A failed read, like an offline
@@ -220,7 +227,7 @@ namespace Briririx.AlvatecPort.DeviceModel
             if (Dataset.CommunicationInformation.ConnectionState.Value == EConnectionState.Online)
             {
                 Sequence_ReadAllSTREVs(context.NewChild());
-                context.Yield();
+                yield return context.WaitForResponse();
 
                 if (context.ExecutionResult.IsSuccessful())
                 {
@@ -229,7 +236,7 @@ namespace Briririx.AlvatecPort.DeviceModel
                     // fills.
                     deviceDataChanged = Briririx.ZenraFen.DeviceModel.StaticMainPort.IsDeviceDataChangedInternal(Get_ST_REV_Table());
                     context.SetSequenceResult(CoDIAException.Success, deviceDataChanged);
-                    return;
+                    yield break;
                 }
             }
 
@@ -249,6 +256,12 @@ namespace Briririx.AlvatecPort.DeviceModel
         [SequenceImplementation]
         public override void Sequence_DeviceIdentification(SequenceContext context, IExplicitDataObjectCommunicationServer explicitComm, int numberOfOpenConnections, OpenRequestParameters parameters)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_DeviceIdentification_Steps(context, explicitComm, numberOfOpenConnections, parameters));
+        }
+
+        /// <summary>The sequence's body: it goes on after each wait once the answer is there.</summary>
+        private IEnumerable Sequence_DeviceIdentification_Steps(SequenceContext context, IExplicitDataObjectCommunicationServer explicitComm, int numberOfOpenConnections, OpenRequestParameters parameters)
+        {
             FFCommunicationException fieldbusError = null;
             IDataObjectBase[] dataObjects, dataObjectsOut;
             CoDIAException deviceRetVal;
@@ -257,7 +270,7 @@ namespace Briririx.AlvatecPort.DeviceModel
             // without setting a result.
             if (parameters != null)
             {
-                return;
+                yield break;
             }
 
             // Starts as the failure result and becomes Success only once every identification
@@ -269,7 +282,7 @@ namespace Briririx.AlvatecPort.DeviceModel
             // so later reads of the same object are not affected.
             OnlineDeviceModel.ResourceBlock.FFResourceBlockParameters.MANUFAC_ID.SetContextEntry("MayFail", true);
             explicitComm.Sequence_ReadDataObjectRequest(context.NewChild(), OnlineDeviceModel.ResourceBlock.FFResourceBlockParameters.MANUFAC_ID);
-            context.Yield();
+            yield return context.WaitForResponse();
 
             OnlineDeviceModel.ResourceBlock.FFResourceBlockParameters.MANUFAC_ID.SetContextEntry("MayFail", false);
 
@@ -282,7 +295,7 @@ namespace Briririx.AlvatecPort.DeviceModel
                     OnlineDeviceModel.ResourceBlock.FFResourceBlockParameters.SERIAL_NUMBER };
 
                 explicitComm.Sequence_ReadMultipleDataObjectsRequest(context.NewChild(), context.RequestIdentifier, dataObjects);
-                context.Yield();
+                yield return context.WaitForResponse();
 
                 // compare read values against expected values
                 if (context.ExecutionResult.IsSuccessful() &&
@@ -295,7 +308,7 @@ namespace Briririx.AlvatecPort.DeviceModel
                         OnlineDeviceModel.ResourceBlock.FFResourceBlockParameters.WRITE_LOCK};
 
                     explicitComm.Sequence_ReadMultipleDataObjectsRequest(context.NewChild(), context.RequestIdentifier, dataObjectsOut);
-                    context.Yield();
+                    yield return context.WaitForResponse();
 
                     if (context.ExecutionResult.IsSuccessful())
                     {
@@ -304,7 +317,7 @@ namespace Briririx.AlvatecPort.DeviceModel
                             (OnlineDeviceModel.ResourceBlock.FFResourceBlockParameters.WRITE_LOCK.Value == EResourceWriteLock.Unlocked))
                         {
                             OnlineDeviceModel.Sequence_PrepareAlvatecModeSettings(context.NewChild(), explicitComm);
-                            context.Yield();
+                            yield return context.WaitForResponse();
                         }
 
                         // Set to Standard whenever the mode and write-lock read succeeds, whether
@@ -338,7 +351,7 @@ namespace Briririx.AlvatecPort.DeviceModel
                     MessagingServer.ShowErrorMessageRequest(context.RequestIdentifier,
                         new LocalizedStringValue("AlvatecPort.DeviceModel.Strings", "ErrorIdentifyingDeviceTitle", "562db1b9-df45-4670-9f72-4fe660358e40", "Error identifying device", "Title of error message box stating that device identification failed (product type)"),
                         new LocalizedStringValue("AlvatecPort.DeviceModel.Strings", "DeviceIdent.WrongProduct", "00000000-0003-0000-002C-000000000001", "The detected product is not supported by this application. Expected ZENRAFEN.", "Error message of device model when manufacturer id, device type and device revision is not supported."));
-                    context.Yield();
+                    yield return context.WaitForResponse();
                 }
 
                 _lastDeviceIdentError = true;
@@ -368,6 +381,12 @@ namespace Briririx.AlvatecPort.DeviceModel
         [SequenceImplementation]
         public void Sequence_ReadAllSTREVs(SequenceContext context)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_ReadAllSTREVs_Steps(context));
+        }
+
+        /// <summary>The sequence's body: it goes on after each wait once the answer is there.</summary>
+        private IEnumerable Sequence_ReadAllSTREVs_Steps(SequenceContext context)
+        {
             U16DataObject[] dataObjectsOut;
             Dictionary<U16DataObject, U16DataObject> dataObjectsIn;
 
@@ -378,7 +397,7 @@ namespace Briririx.AlvatecPort.DeviceModel
             dataObjectsIn.Keys.CopyTo(dataObjectsOut, 0);
 
             ExplicitDataObjectCommunicationServer.Sequence_ReadMultipleDataObjectsRequest(context.NewChild(), context.RequestIdentifier, dataObjectsOut);
-            context.Yield();
+            yield return context.WaitForResponse();
 
             // Asserts that the child sequence returned a ReadMultipleDataObjectsResponse, so
             // callers can rely on the response type when checking the result.
@@ -393,8 +412,14 @@ namespace Briririx.AlvatecPort.DeviceModel
         [SequenceImplementation]
         public void Sequence_UpDownloadSuccessful(SequenceContext context, AlvatecPortOnlineSession session)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_UpDownloadSuccessful_Steps(context, session));
+        }
+
+        /// <summary>The sequence's body: it goes on after each wait once the answer is there.</summary>
+        private IEnumerable Sequence_UpDownloadSuccessful_Steps(SequenceContext context, AlvatecPortOnlineSession session)
+        {
             Sequence_ReadAllSTREVs(context.NewChild());
-            context.Yield();
+            yield return context.WaitForResponse();
 
             if (context.ExecutionResult.IsSuccessful())
             {
