@@ -77,9 +77,9 @@ using Briririx.Alvatec.FdtAdapter;
             // repository.
             _nodeTagRepositoryServer.SetNextServer(nodeTagRepositoryServerClient);
 
-            // The activate handler is hooked before InitializeServicesResponse so that no
-            // activation request is lost.
-            this.PortConnectClient.PortActivateRequest += new StateChangeRequestDelegate(PortConnectClient_PortActivateRequest);
+            // The deactivate handler is hooked before InitializeServicesResponse so that no
+            // deactivation request is lost.
+            this.PortConnectClient.PortDeactivateRequest += new StateChangeRequestDelegate(PortConnectClient_PortDeactivateRequest);
             this.InitializeServicesResponse();
         }
 
@@ -126,9 +126,9 @@ using Briririx.Alvatec.FdtAdapter;
         }
 
         /// <summary>
-        /// Activation is answered by deactivating once no co-routines are still running.
+        /// Deactivation is answered once no co-routines are still running.
         /// </summary>
-        private void PortConnectClient_PortActivateRequest(int RequestId) {
+        private void PortConnectClient_PortDeactivateRequest(int RequestId) {
             this.DeactivateWhenNoRunningCoRoutines(RequestId);
         }
     }
