@@ -25,7 +25,7 @@ namespace Suite.Tests.AlvatecPort
         }
 
         /// <summary>What an older AlvatecPort DTM saved: its values as compressed resources behind the "CW" header.</summary>
-        private static MemoryStream OldProject(int busAddress)
+        internal static MemoryStream OldProject(int busAddress)
         {
             MemoryStream resx = new MemoryStream();
             ResXResourceWriter writer = new ResXResourceWriter(resx);
