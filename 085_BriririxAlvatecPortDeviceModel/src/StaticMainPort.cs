@@ -80,16 +80,20 @@ namespace Briririx.AlvatecPort.DeviceModel
         [SequenceImplementation]
         protected override void Sequence_ActivateOnlineServices(SequenceContext context)
         {
+            CoRoutine.ExecuteSequenceFunction(context, delegate
+            {
             // The block index offsets come from module configuration. They must be set here for
             // the online blocks and in SetOfflineSessionContext for the offline ones, so that both
             // address the same indices.
             OnlineDeviceModel.ResourceBlock.SetContext("FFBlockIndexOffset", new U32Value(GetUInt32ConfigAttribute("RESBStartIndex")));
             OnlineDeviceModel.TransducerBlockIO.SetContext("FFBlockIndexOffset", new U32Value(GetUInt32ConfigAttribute("IOTBStartIndex")));
+            });
         }
 
         [SequenceImplementation]
         protected override void Sequence_DeactivateOnlineServices(SequenceContext context)
         {
+            CoRoutine.ExecuteSequenceFunction(context, delegate { });
         }
 
         [SequenceImplementation]
@@ -189,6 +193,9 @@ namespace Briririx.AlvatecPort.DeviceModel
             var portNameOnline = OnlineDeviceModel.AddressInformation.ComPort;
 
             portNameOnline.Value = portNameOffline.Value;
+            // the device identification reads the online resource block before the online
+            // services (which set the block index offsets) are activated
+            OnlineDeviceModel.ResourceBlock.SetContext("FFBlockIndexOffset", new U32Value(GetUInt32ConfigAttribute("RESBStartIndex")));
             var address = new PortAddress(portNameOffline.Value);
 
             // Only a virtual port address is classified here. Every other address is set to

@@ -53,6 +53,7 @@ namespace Briririx.AlvatecPort.DeviceModelCommunication
 			: base(sequenceDomain, 1, lowPriorityTransactionsPerCycle, transactionErrorUI)
 		{
 			_resourceManager = resourceManager;
+			Initialize(FmsDeviceCommunication.Create());
 		}
 
 
@@ -158,6 +159,16 @@ namespace Briririx.AlvatecPort.DeviceModelCommunication
 	        var connectType = parameters.Context["Adm.ModbusConnectType"] as U32Value;
 	        return new Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusOpenRequestParameters(port.Value,
 	            address == null ? (byte)0 : address.Value, connectType == null ? 0u : connectType.Value);
+	    }
+
+	    /// <summary>
+	    /// A device model that opened by itself (and hands no close parameters of its own) closes
+	    /// the port it opened.
+	    /// </summary>
+	    protected override CloseRequestParameters CreateCloseRequestParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters)
+	    {
+	        var open = openParameters == null ? null : ConvertOpenRequestParameters(openParameters) as Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusOpenRequestParameters;
+	        return open == null ? null : new Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusCloseRequestParameters(open.ComPortName, open.ModbusAddress);
 	    }
 
 	    /// <summary>

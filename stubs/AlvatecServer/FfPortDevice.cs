@@ -3,7 +3,12 @@
 // without a DMA disconnects it (any other connect or disconnect is not the port device's), and HessianCalls hands the port's device the FMS services of the comm server:
 // Read(index, subIndex) answers the status byte (0) and the object's bytes, Write(index, subIndex, data)
 // keeps the bytes and answers the status 0. The device holds in memory what was written to it; an
-// object never written is not readable (status E_FB_DATA_NO_READ, -125).
+// object never written is not readable (status E_FB_DATA_NO_READ, -125). A port's device starts with
+// its resource block's identification at the indexes the AlvatecPort DTM configures (resource block
+// from 1000, IO transducer block from 1200): ST_REV 1 (1001, 1201), MANUFAC_ID 0x502B46 (1010),
+// DEV_TYPE 5 (1011), DEV_REV 1 (1012), WRITE_LOCK 2 = locked (1034), SERIAL_NUMBER "FF-PORT-1"
+// (1070), ADM_MODE 0 = service (1071). While WRITE_LOCK is 2 the device refuses a write of any
+// other object (status E_FB_WRITE_LOCK, 4).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +24,16 @@ namespace AlvatecServer
 		private const uint ErrorPortOpenFailed = 0x20000009;
 		private const uint IntType = 5, ByteArrayType = 8;
 		private const byte DataNoRead = unchecked((byte)-125);
+		private const int WriteLocked = 4;
+		private const string WriteLock = "/1034/0";
+
+		/// <summary>The objects a port's device starts with: index/subindex and bytes.</summary>
+		private static readonly Dictionary<string, byte[]> Initial = new Dictionary<string, byte[]>
+		{
+			{ "/1001/0", new byte[] { 0, 1 } }, { "/1201/0", new byte[] { 0, 1 } },
+			{ "/1010/0", new byte[] { 0, 0x50, 0x2B, 0x46 } }, { "/1011/0", new byte[] { 0, 5 } }, { "/1012/0", new byte[] { 1 } },
+			{ WriteLock, new byte[] { 2 } }, { "/1070/0", System.Text.Encoding.ASCII.GetBytes("FF-PORT-1") }, { "/1071/0", new byte[] { 0 } },
+		};
 
 		private static readonly HashSet<string> ConnectedPorts = new HashSet<string>();
 		private static readonly Dictionary<string, byte[]> Objects = new Dictionary<string, byte[]>();
@@ -40,8 +55,10 @@ namespace AlvatecServer
 			{
 				case "ConnectDma":
 				case "ConnectDma2":
-					if (result == 0)
-						ConnectedPorts.Add(port);
+					if (result == 0 && ConnectedPorts.Add(port))
+						foreach (KeyValuePair<string, byte[]> o in Initial)
+							if (!Objects.ContainsKey(port + o.Key))
+								Objects[port + o.Key] = o.Value;
 					return method == "ConnectDma" ? Result(method, result) : Result(method, new XElement(Ns + "result", result));
 				case "DisconnectDma":
 					if (result == 0 && !ConnectedPorts.Remove(port))
@@ -68,6 +85,8 @@ namespace AlvatecServer
 				return Item(ByteArrayType, Objects.TryGetValue(key, out data) ? new byte[] { 0 }.Concat(data).ToArray() : new byte[] { DataNoRead });
 			if (function == "Write")
 			{
+				if (key != port + WriteLock && Objects.TryGetValue(port + WriteLock, out data) && data[0] == 2)
+					return Item(IntType, BitConverter.GetBytes(WriteLocked).Reverse().ToArray());
 				Objects[key] = parameters[2];
 				return Item(IntType, new byte[4]);
 			}
