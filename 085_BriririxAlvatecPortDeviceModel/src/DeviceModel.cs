@@ -327,6 +327,9 @@ namespace Briririx.AlvatecPort.DeviceModel
               if (BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break(); // automatic breakpoint
 
               (MainPort as StaticMainPort).SetOfflineSessionContext(OfflineSessionDataObjectContainer);
+              // the online session's blocks are read from the device at the online blocks' indexes
+              SessionDataObjectContainer.ResourceBlock.SetContext("FFBlockIndexOffset", (MainPort as StaticMainPort).OnlineDeviceModel.ResourceBlock.Context["FFBlockIndexOffset"]);
+              SessionDataObjectContainer.TransducerBlockIO.SetContext("FFBlockIndexOffset", (MainPort as StaticMainPort).OnlineDeviceModel.TransducerBlockIO.Context["FFBlockIndexOffset"]);
               context.ExecutionState = SequenceContext.SequenceExecutionState.rSequenceExecutionFinished;
           }
 
