@@ -24,6 +24,9 @@ namespace PrireLin.Frameworks.GUIBase
         /// <summary>As ResumeObserverRegistration with the manager itself as the holder.</summary>
         void ResumeObserverRegistration();
 
+        /// <summary>Writes the one value (no one hears the answer).</summary>
+        void Write(BrinoLin.Services.Application.DataAccess.DataAccessService.WriteRequestData requestData);
+
         /// <summary>Writes the one value; done (may be null) hears the answer.</summary>
         void Write(BrinoLin.Services.Application.DataAccess.DataAccessService.WriteRequestData requestData, WriteCompleteNotificationDelegate done);
     }

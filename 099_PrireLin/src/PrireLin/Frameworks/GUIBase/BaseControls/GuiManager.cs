@@ -474,6 +474,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             _dataAccessServer.WriteDataObjectsRequest(requestId, requestData);
         }
 
+        public void Write(WriteRequestData requestData)
+        {
+            Write(requestData, null);
+        }
+
         public void Write(WriteRequestData requestData, WriteCompleteNotificationDelegate done)
         {
             Write(new WriteRequestData[] { requestData }, done);

@@ -45,6 +45,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         ApplyButton = Apply,
         HelpButton = Help,
         /// <summary>The buttons of a view that saves what it shows (save: the Apply button).</summary>
-        RefreshSave = Apply
+        RefreshSave = Apply,
+        /// <summary>Finish (OK) and Cancel.</summary>
+        FinishCancel = OkCancel
     }
 }

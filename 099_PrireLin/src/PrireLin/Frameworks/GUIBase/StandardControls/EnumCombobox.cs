@@ -14,7 +14,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// to the data object; ValueChanged is raised whenever Value changes, from the user or from
     /// the device model.
     /// </summary>
-    public class EnumCombobox : ComboboxBase
+    public class EnumCombobox : ComboboxBase, IParameterControl
     {
         private readonly ComboBox _comboBox;
         private readonly PrireLin.Components.GUI.NativeControls.AdvancedLabel _unitLabel = new PrireLin.Components.GUI.NativeControls.AdvancedLabel();

@@ -15,7 +15,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// enumeration list whose bits Mask lets through. A click of the user sets or clears that bit
     /// and writes the new value (as the type the data object last sent).
     /// </summary>
-    public class FlagsCheckboxGroup : ManagedStandardControlBase
+    public class FlagsCheckboxGroup : ManagedStandardControlBase, IParameterControl
     {
         public const int BitEnumerationListSubscriptionId = int.MinValue + 8;
 

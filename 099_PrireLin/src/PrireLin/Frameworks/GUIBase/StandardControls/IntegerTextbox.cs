@@ -6,7 +6,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// <summary>
     /// A text box showing an integer data object (see <see cref="NumericTextboxBase"/>).
     /// </summary>
-    public class IntegerTextbox : NumericTextboxBase
+    public class IntegerTextbox : NumericTextboxBase, IParameterControl
     {
         /// <summary>True: the text cannot be edited, whatever the data object allows.</summary>
         public PrireLin.Components.GUI.NativeControls.BooleanSetting ReadOnlyPreset

@@ -12,7 +12,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// A text box showing a string data object; what the user types is written to it when the
     /// box is left or Enter is pressed, a Value set by the GUI at once.
     /// </summary>
-    public class StringTextbox : ManagedStandardControlBase
+    public class StringTextbox : ManagedStandardControlBase, IParameterControl
     {
         private readonly TextBox _textBox = new TextBox();
         private readonly ControlOptions _textboxOptions;
