@@ -35,7 +35,7 @@ namespace Suite.Tests.AdmControls
 
             public IResourceManager ResourceManager { get { return null; } }
             public IInteractionManager InteractionManager { get { return null; } }
-            public void RegisterManageableControl(IManageableControl control) { ((CommandAdapter)control).Connect(this); }
+            public void RegisterManageableControl(IManageableControl control) { if (control is CommandAdapter) ((CommandAdapter)control).Connect(this); }
             public void UnregisterManageableControl(IManageableControl control) { }
             public void RegisterObserver(Observer observer) { Observers.Add(observer); }
             public void Write(DataPath dataPath, CoDIAValue value) { Commands.Add(dataPath + " " + (int)((CommandValue)value).State); }
@@ -64,8 +64,7 @@ namespace Suite.Tests.AdmControls
             }
         }
 
-        [Fact]
-        public void ARecordingIsStartedReceivedInPassesAndHandedOnWhenTheDeviceIsDone()
+        private static Manager DeviceWithOneRecording()
         {
             Manager manager = new Manager();
             manager.Values["Osci.RecordSettings.RecordCount"] = new U32Value(1);
@@ -73,6 +72,62 @@ namespace Suite.Tests.AdmControls
             manager.Values["Osci.RecordSettings.C_OSZI_MEASUREMENT.ExternalRecording"] = new BooleanValue(false);
             manager.Values["Osci.Recording.RecordingData"] = new GenericValue<OsciRecordingData>(
                 new OsciRecordingData { DataSize = 8, RecordingLength = 3, RecordingAmplitude = 2 });
+            return manager;
+        }
+
+        private static void RecordOnDevice(Manager manager)
+        {
+            manager.Publish("Osci.Recording.RecordingState", new I32Value((int)OsciRecordingState.RecorderRecording));
+            manager.Publish("Osci.Recording.RecordedData", new ByteArrayValue(new byte[] { 0xFF, 0xFF, 0x80, 0x00 }));
+            manager.Publish("Osci.Recording.RecordedData", new ByteArrayValue(new byte[] { 0xFF, 0xFF, 0x80, 0x00, 0x00, 0x00, 0x80, 0x00 }));
+        }
+
+        /// <summary>
+        /// The oscilloscope control of the ADM and FDH-1 oscilloscope GUIs starts its recorder (a
+        /// component of the control, started with it) from its Start button and shows the recording
+        /// in a tab and in its recent recordings.
+        /// </summary>
+        [Fact]
+        public void TheOscilloscopeControlRecordsFromItsStartButton()
+        {
+            Manager manager = DeviceWithOneRecording();
+            using (System.Windows.Forms.Form form = new System.Windows.Forms.Form())
+            {
+                PrireLin.Frameworks.GUIBase.BaseControls.InteractionManager interaction = new PrireLin.Frameworks.GUIBase.BaseControls.InteractionManager(form);
+                PrireLin.Frameworks.GUIBase.BaseControls.GuiManager gui = new PrireLin.Frameworks.GUIBase.BaseControls.GuiManager(form, interaction);
+                CodiaResourceManager.RegisterDeviceType("Suite.Tests.AdmControls", "1");
+                OscilloscopeControl control = new OscilloscopeControl { DataPath = new DataPath("Osci"), DataPathValid = true };
+                form.Controls.Add(control);
+                control.Initialize(manager, interaction, gui, CodiaResourceManager.GetResourceManager("Suite.Tests.AdmControls", "1"));
+                manager.Publish("Osci.Recording.StartRecording", new CommandValue(ECommandState.Inactive));
+                form.Show();
+
+                ((System.Windows.Forms.Button)control.Controls.Find("buttonStartRecording", true).Single()).PerformClick();
+                RecordOnDevice(manager);
+                manager.Publish("Osci.Recording.RecordingState", new I32Value((int)OsciRecordingState.RecorderDone));
+
+                Assert.Equal(new[] { "Osci.Recording.StartRecording " + (int)ECommandState.Start }, manager.Commands);
+                Assert.Single(((System.Windows.Forms.ListView)control.Controls.Find("listviewRecentRecordings", true).Single()).Items);
+                PrireLin.Components.GUI.NativeControls.Oscilloscope.Oscilloscope shown = FindOscilloscope(control);
+                Assert.Equal(4, shown.DataStore.Data.Samples.Length);
+            }
+        }
+
+        private static PrireLin.Components.GUI.NativeControls.Oscilloscope.Oscilloscope FindOscilloscope(System.Windows.Forms.Control parent)
+        {
+            foreach (System.Windows.Forms.Control child in parent.Controls)
+            {
+                PrireLin.Components.GUI.NativeControls.Oscilloscope.Oscilloscope found = child as PrireLin.Components.GUI.NativeControls.Oscilloscope.Oscilloscope ?? FindOscilloscope(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void ARecordingIsStartedReceivedInPassesAndHandedOnWhenTheDeviceIsDone()
+        {
+            Manager manager = DeviceWithOneRecording();
             OscilloscopeRecorder recorder = new OscilloscopeRecorder { DataPath = new DataPath("Osci"), DataPathValid = true };
             recorder.Initialize((IControlManager)manager, null, null, null);
             recorder.Initialize((IDataManager)manager, null, null, null);
@@ -86,9 +141,7 @@ namespace Suite.Tests.AdmControls
             Assert.True(recorder.StartRecording());
             Assert.Equal(new[] { "Osci.Recording.StartRecording " + (int)ECommandState.Start }, manager.Commands);
 
-            manager.Publish("Osci.Recording.RecordingState", new I32Value((int)OsciRecordingState.RecorderRecording));
-            manager.Publish("Osci.Recording.RecordedData", new ByteArrayValue(new byte[] { 0xFF, 0xFF, 0x80, 0x00 }));
-            manager.Publish("Osci.Recording.RecordedData", new ByteArrayValue(new byte[] { 0xFF, 0xFF, 0x80, 0x00, 0x00, 0x00, 0x80, 0x00 }));
+            RecordOnDevice(manager);
             Assert.Null(done);
             manager.Publish("Osci.Recording.RecordingState", new I32Value((int)OsciRecordingState.RecorderDone));
 

@@ -6,7 +6,8 @@ namespace PrireLin.Frameworks.GUIBase
     /// The data path of a control that provides one to others (the control delegates its
     /// IDataPathProvider members here): its own path resolved against its root path provider.
     /// FullDataPathChanged is raised (sender: the owner) whenever the path, its validity or the
-    /// root changes, and once at EndInit for the changes made between BeginInit and EndInit.
+    /// root (or the root's full path) changes, and once at EndInit for the changes made between
+    /// BeginInit and EndInit.
     /// </summary>
     public class DataPathProvider : ISupportInitialize
     {
@@ -55,9 +56,35 @@ namespace PrireLin.Frameworks.GUIBase
             get { return _rootPathProvider; }
             set
             {
+                // the root's full path changes are this one's too (a root that tells of them: its FullDataPathChanged)
+                FollowRoot(_rootPathProvider, false);
                 _rootPathProvider = value;
+                FollowRoot(_rootPathProvider, true);
                 OnChanged();
             }
+        }
+
+        private void FollowRoot(IDataPathProvider root, bool follow)
+        {
+            System.Reflection.EventInfo changed = root == null ? null : root.GetType().GetEvent("FullDataPathChanged");
+            if (changed == null || changed.EventHandlerType != typeof(DataPathChangedEventHandler))
+            {
+                return;
+            }
+            DataPathChangedEventHandler handler = RootFullDataPathChanged;
+            if (follow)
+            {
+                changed.AddEventHandler(root, handler);
+            }
+            else
+            {
+                changed.RemoveEventHandler(root, handler);
+            }
+        }
+
+        private void RootFullDataPathChanged(object sender, DataPathChangedEventArgs e)
+        {
+            OnChanged();
         }
 
         /// <summary>The data path resolved against the root path provider (without own path: the root's).</summary>

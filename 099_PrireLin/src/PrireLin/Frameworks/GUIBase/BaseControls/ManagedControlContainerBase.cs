@@ -10,7 +10,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// (its children's relative paths are resolved against it: RootPathProvider = this). When the
     /// GUI starts it gets the GUI's managers, OnInitialize runs, and its child controls are
     /// initialized (containers, managed data components) or connected to the device model's data
-    /// (manageable controls); Release passes on to the child containers and components after OnRelease.
+    /// (manageable controls), then so are the managed items among its Components (those that are no
+    /// controls); Release passes on to the child containers and components after OnRelease.
     /// </summary>
     public class ManagedControlContainerBase : StandardControlBase, ISupportInitialize, IDataPathProvider, IManagedControlContainer
     {
@@ -136,62 +137,86 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             ResourceManager = resMan;
             OnInitialize();
             InitializeChildren(this, controlManager, interact, info, resMan);
+            // the container's components that are no controls (e.g. a recorder, a command executer)
+            foreach (IComponent component in Components)
+            {
+                if (!(component is Control))
+                {
+                    InitializeItem(component, controlManager, interact, info, resMan);
+                }
+            }
         }
 
         private static void InitializeChildren(Control parent, IControlManager controlManager, IInteractionManager interact, IInformationManager info, IResourceManager resMan)
         {
             foreach (Control control in parent.Controls)
             {
-                IManagedControlContainer container = control as IManagedControlContainer;
-                IManageableControl manageable = control as IManageableControl;
-                IManagedDataComponent component = control as IManagedDataComponent;
-                if (container != null)
-                {
-                    container.Initialize(controlManager, interact, info, resMan);
-                }
-                if (component != null)
-                {
-                    component.Initialize(controlManager as IDataManager, interact, info, resMan);
-                }
-                if (manageable != null)
-                {
-                    if (controlManager != null)
-                    {
-                        controlManager.RegisterManageableControl(manageable);
-                    }
-                }
-                else if (container == null && component == null)
+                if (!InitializeItem(control, controlManager, interact, info, resMan))
                 {
                     InitializeChildren(control, controlManager, interact, info, resMan);
                 }
             }
         }
 
+        /// <summary>Initializes a managed item (container, data component, manageable control); false if it is none.</summary>
+        private static bool InitializeItem(object item, IControlManager controlManager, IInteractionManager interact, IInformationManager info, IResourceManager resMan)
+        {
+            IManagedControlContainer container = item as IManagedControlContainer;
+            IManageableControl manageable = item as IManageableControl;
+            IManagedDataComponent component = item as IManagedDataComponent;
+            if (container != null)
+            {
+                container.Initialize(controlManager, interact, info, resMan);
+            }
+            if (component != null)
+            {
+                component.Initialize(controlManager as IDataManager, interact, info, resMan);
+            }
+            if (manageable != null && controlManager != null)
+            {
+                controlManager.RegisterManageableControl(manageable);
+            }
+            return container != null || component != null || manageable != null;
+        }
+
         public virtual void Release(ReleaseReason reason)
         {
             OnRelease();
             ReleaseChildren(this, reason);
+            foreach (IComponent component in Components)
+            {
+                if (!(component is Control))
+                {
+                    ReleaseItem(component, reason);
+                }
+            }
         }
 
         private static void ReleaseChildren(Control parent, ReleaseReason reason)
         {
             foreach (Control control in parent.Controls)
             {
-                IManagedControlContainer container = control as IManagedControlContainer;
-                IManagedDataComponent component = control as IManagedDataComponent;
-                if (container != null)
-                {
-                    container.Release(reason);
-                }
-                if (component != null)
-                {
-                    component.Release(reason);
-                }
-                if (container == null && component == null)
+                if (!ReleaseItem(control, reason))
                 {
                     ReleaseChildren(control, reason);
                 }
             }
+        }
+
+        /// <summary>Releases a managed container or data component; false if it is neither.</summary>
+        private static bool ReleaseItem(object item, ReleaseReason reason)
+        {
+            IManagedControlContainer container = item as IManagedControlContainer;
+            IManagedDataComponent component = item as IManagedDataComponent;
+            if (container != null)
+            {
+                container.Release(reason);
+            }
+            if (component != null)
+            {
+                component.Release(reason);
+            }
+            return container != null || component != null;
         }
 
         #region ISupportInitialize

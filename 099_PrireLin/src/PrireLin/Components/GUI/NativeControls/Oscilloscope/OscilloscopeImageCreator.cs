@@ -24,21 +24,30 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
         }
 
         /// <summary>
-        /// Setting a new recording drops the analysis of the one before.
+        /// Setting a new recording drops the analysis of the one before; the recording is shown
+        /// with the divisions set so far.
         /// </summary>
         public OscilloscopeDataStore DataStore
         {
             get { return _dataStore; }
             set
             {
+                if (value != null)
+                {
+                    value.DisplayData.HorizontalDivisions = DisplayData.HorizontalDivisions;
+                    value.DisplayData.VerticalDivisions = DisplayData.VerticalDivisions;
+                }
                 _dataStore = value;
                 AnalysisData = null;
             }
         }
 
+        private readonly OscilloscopeDisplayData _noRecordingDisplayData = new OscilloscopeDisplayData(0.0);
+
+        /// <summary>The view on the recording (while there is none: the divisions it will be shown with).</summary>
         public OscilloscopeDisplayData DisplayData
         {
-            get { return _dataStore.DisplayData; }
+            get { return _dataStore != null ? _dataStore.DisplayData : _noRecordingDisplayData; }
         }
 
         public OscilloscopeZoomManager ZoomManager
