@@ -267,10 +267,11 @@ namespace PrireLin.Components.FdtHost
             IDataAccessServer dataAccess = (IDataAccessServer)module.GetService(port[1], typeof(IDataAccessServer), gui.GuiManager);
             foreach (FunctionDescriptor function in DtmFunctions ?? new FunctionDescriptor[0])
                 gui.GuiManager.SetDtmFunction(function);
+            module.ConnectPort(port[1]);
             gui.Initialize(ResourceManager, subscriptions, dataAccess);
             gui.GuiManager.UserCapabilities = _userCapabilities;
             _guis.Add(gui);
-            gui.Disposed += delegate { _guis.Remove(gui); };
+            gui.Disposed += delegate { _guis.Remove(gui); module.DisconnectPort(port[1]); };
             return gui;
         }
     }

@@ -10,7 +10,8 @@ namespace PrireLin.Frameworks.BaseModules
     /// <summary>
     /// A port of a device model module that works on an online session: the session is decorated
     /// and initialized (GetSessionInitData) with its first use; activating the port runs
-    /// Sequence_ActivateOnlinePort, deactivating it Sequence_DeactivateOnlinePort.
+    /// Sequence_ActivateOnlinePort, deactivating it Sequence_DeactivateOnlinePort; it is activated
+    /// as a GUI connects to it and deactivated as the last one leaves (or its module stops).
     /// </summary>
     public abstract class OnlinePortBase : DeviceModelDynamicPortBase
     {
@@ -66,6 +67,11 @@ namespace PrireLin.Frameworks.BaseModules
             base.GetSessionInitData(requiredServices, initData);
             initData[PrireLinConst.DataObjectContainerServicesIdentifier.SessionManager] = SessionManager;
         }
+
+        /// <summary>
+        /// An online session is open while a GUI works on it (the number of online sessions counts them).
+        /// </summary>
+        public override bool ActivatedOnConnect { get { return true; } }
 
         protected abstract void Sequence_ActivateOnlinePort(SequenceContext context);
 

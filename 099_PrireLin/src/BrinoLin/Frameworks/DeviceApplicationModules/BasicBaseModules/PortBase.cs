@@ -69,6 +69,12 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.BasicBaseModules
         public MainPortBase MainPort { get { return _mainPort; } }
 
         /// <summary>
+        /// True for a port that is activated as a client (a GUI) connects to it and deactivated as
+        /// the last leaves (ModuleAppWrapper.ConnectPort), not with its module.
+        /// </summary>
+        public virtual bool ActivatedOnConnect { get { return false; } }
+
+        /// <summary>
         /// Activation and deactivation requests of this port.
         /// </summary>
         public PortConnectClient PortConnectClient { get { return _portConnectClient; } }

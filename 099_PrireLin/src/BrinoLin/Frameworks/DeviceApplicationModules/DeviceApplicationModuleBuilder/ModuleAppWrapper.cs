@@ -206,9 +206,36 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
             });
         }
 
+        private readonly List<PortBase> _connections = new List<PortBase>();
+
+        /// <summary>
+        /// A client (a GUI) connects to the port: a port activated on connection is activated with
+        /// the first.
+        /// </summary>
+        public void ConnectPort(string portAlias)
+        {
+            PortBase port = GetPort(portAlias);
+            if (!port.ActivatedOnConnect)
+                return;
+            _connections.Add(port);
+            if (_connections.FindAll(p => p == port).Count == 1)
+                port.PortConnectClient.RequestActivate(-1);
+        }
+
+        /// <summary>
+        /// A client leaves the port: a port activated on connection is deactivated as the last leaves.
+        /// </summary>
+        public void DisconnectPort(string portAlias)
+        {
+            PortBase port = GetPort(portAlias);
+            if (_connections.Remove(port) && !_connections.Contains(port))
+                port.PortConnectClient.RequestDeactivate(-1);
+        }
+
         private void ChangeState(bool activate, Action<CoDIAException> done)
         {
-            List<PortBase> ports = new List<PortBase>(_ports.Values);
+            // a port activated on connection: deactivated with the module only while connected
+            List<PortBase> ports = new List<PortBase>(_ports.Values).FindAll(p => !p.ActivatedOnConnect || (!activate && _connections.RemoveAll(c => c == p) > 0));
             // the ports and the main port's part in the module's state machine
             int pending = ports.Count + 1;
             CoDIAException first = CoDIAException.Success;
