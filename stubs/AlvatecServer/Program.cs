@@ -4,8 +4,9 @@
 // online and read the server (GetRevision: protocol revision 2.7, RefreshClient,
 // GetMaxRequestTimeout2, GetConfiguration; SOAP 1.1, namespace "urn:alvatec"), and the reads of
 // the DTM's helper functions: GetPorts (the ports of the configuration it keeps),
-// GetAlarmsAndWarnings, FindNeighbours, LocateDiagGateways, ScanPort2. No devices are attached to
-// it: it has no alarms, finds no diagnostic gateways, locates none and finds no ADM on a port.
+// GetAlarmsAndWarnings, FindNeighbours, LocateDiagGateways, ScanPort2, doModbus. No devices are attached to
+// it: each ADM its configuration names is reported not available (GetAlarmsAndWarnings), it finds
+// no diagnostic gateways, locates none, finds no ADM on a port and answers no MODBUS request.
 // It serves on 127.0.0.1 at the port of the settings key (HKLM\Software\Dordevel+Quadalio\ALVATEC\Settings,
 // value Port, 25061 if absent). It keeps the configuration it is sent, in the file
 // <temp>/ALVATECService.config.xml (in the config.xml layout). While it serves, the settings
@@ -58,8 +59,17 @@ namespace AlvatecServer
 		// Exception codes the server answers with (see AlleLix.AlvatecExceptionCode).
 		private const uint Success = 0;
 		private const uint ErrorInvalidHandle = 6;
+		// Alarm status bit of an ADM the server does not reach.
+		private const uint AdmNotAvailable = 0x10000;
 		private const uint ErrorConfigurationFault = 0x20000006;
 		private const uint ErrorHostNotFound = 11001;
+		private const uint ErrorTimeout = 1460;
+		private const uint ErrorPortIsNotConfigured = 0x20000002;
+		private const uint ErrorInvalidAccessHandle = 0x20000103;
+		// Error codes of a MODBUS exception response: the device, the port, the server.
+		private const ushort DeviceError = 0x100;
+		private const ushort PortError = 0x101;
+		private const ushort ServerError = 0x102;
 
 		// The protocol revision served (2.7: clients attach, request timeouts by port) and the
 		// request timeout of each port in milliseconds (the stand-in answers at once).
@@ -206,7 +216,7 @@ namespace AlvatecServer
 						.Select(p => new XElement(Ns + "item", new XElement(Ns + "name", p.Key), new XElement(Ns + "tag", p.Value)))));
 					break;
 				case "GetAlarmsAndWarnings":
-					result = new XElement(Ns + "GetAlarmsAndWarningsResponse", new XElement(Ns + "GetAlarmsAndWarningsResult"));
+					result = new XElement(Ns + "GetAlarmsAndWarningsResponse", new XElement(Ns + "GetAlarmsAndWarningsResult", ConfiguredAdmAlarms()));
 					break;
 				case "FindNeighbours":
 					result = new XElement(Ns + "FindNeighboursResponse", new XElement(Ns + "FindNeighboursResult",
@@ -224,6 +234,10 @@ namespace AlvatecServer
 					result = new XElement(Ns + "ScanPort2Response", new XElement(Ns + "ScanPort2Result",
 						(settings == null ? Enumerable.Empty<XElement>() : settings.Elements()).Select(setting =>
 							new XElement(Ns + "item", new XElement(Ns + "result", Success), new XElement(Ns + "dmaConfig")))));
+					break;
+				case "doModbus":
+					result = new XElement(Ns + "doModbusResponse", new XElement(Ns + "doModbusResult",
+						DoModbus(UInt32Of(call, "accessHandle"), (string)call.Element(Ns + "port").Element(Ns + "name"), call.Element(Ns + "requests"))));
 					break;
 				case "DetachClient":
 					Clients.Remove(UInt32Of(call, "clientId"));
@@ -309,6 +323,58 @@ namespace AlvatecServer
 			}
 			result.Add(stored.Elements());
 			return result;
+		}
+
+		/// <summary>
+		/// The alarms of the ADMs the configuration kept names: none of them is attached, so each
+		/// is "not available" (status bit 16), with its port and DMA handle as configured (tags
+		/// empty where the configuration has none) and no alarm times known.
+		/// </summary>
+		private static IEnumerable<XElement> ConfiguredAdmAlarms()
+		{
+			if (!File.Exists(ConfigurationFile))
+			{
+				return new XElement[0];
+			}
+			string[] tags = { "tag", "tagSeg1", "tagSeg2", "tagSeg3", "tagSeg4" };
+			return XElement.Load(ConfigurationFile).Descendants("item")
+				.Where(item => item.Element("portHandle") != null && item.Element("dmaHandle") != null)
+				.Select(item => new XElement(Ns + "item",
+					new XElement(Ns + "portHandle", new XElement(Ns + "name", ((string)item.Element("portHandle").Element("name") ?? "").Trim()),
+						new XElement(Ns + "tag", (string)item.Element("portHandle").Element("tag") ?? "")),
+					new XElement(Ns + "dmaHandle", new XElement(Ns + "dmaAddress", (string)item.Element("dmaHandle").Element("dmaAddress") ?? "0"),
+						tags.Select(tag => new XElement(Ns + tag, (string)item.Element("dmaHandle").Element(tag) ?? ""))),
+					new XElement(Ns + "status", AdmNotAvailable)));
+		}
+
+		/// <summary>
+		/// The answers of the MODBUS requests to the devices on a port, one a request: no device is
+		/// attached, so a request to a port of the configuration times out at its device (device
+		/// error, system timeout), one to another port finds it not configured (port error); a
+		/// client not attached gets the invalid access handle error (server error).
+		/// </summary>
+		private static IEnumerable<XElement> DoModbus(uint accessHandle, string port, XElement requests)
+		{
+			XNamespace xsi = "http://www.w3.org/2001/XMLSchema-instance";
+			ushort errorCode = DeviceError;
+			uint exceptionCode = ErrorTimeout;
+			if (!Clients.ContainsKey(accessHandle))
+			{
+				errorCode = ServerError;
+				exceptionCode = ErrorInvalidAccessHandle;
+			}
+			else if (!ConfiguredPorts().Any(p => p.Key == (port ?? "").Trim()))
+			{
+				errorCode = PortError;
+				exceptionCode = ErrorPortIsNotConfigured;
+			}
+			return (requests == null ? Enumerable.Empty<XElement>() : requests.Elements()).Select(request => new XElement(Ns + "item",
+				new XAttribute(XNamespace.Xmlns + "xsi", xsi), new XAttribute(xsi + "type", "MBExceptionRes"),
+				new XElement(Ns + "functionCode", "ModbusException"),
+				new XElement(Ns + "modbusAddress", (string)request.Element(Ns + "modbusAddress") ?? "0"),
+				new XElement(Ns + "reference", (string)request.Element(Ns + "reference") ?? "0"),
+				new XElement(Ns + "error", new XElement(Ns + "errorCode", errorCode), new XElement(Ns + "exceptionCode", exceptionCode),
+					new XElement(Ns + "meiType", (string)request.Element(Ns + "meiType") ?? "0"))));
 		}
 
 		/// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using ALVATEC;
 using ALVATEC.NorleRix;
@@ -175,7 +176,10 @@ namespace Suite.Tests.AlvatecDtm
                 var read = Read(handle, "AVAILABLE_PORTS", "ALARMS");
                 // one entry a port, though the configuration names COM4 once a module
                 Assert.Equal(new[] { "COM4", "COM5" }, ((StringArrayValue)read.DeviceParameters[0].Data).Value);
-                Assert.Empty(((GenericListValue<global::AlleLix.Alarm>)read.DeviceParameters[1].Data).Value);
+                // one alarm a module the server does not reach: ADM not available
+                global::AlleLix.Alarm[] alarms = ((GenericListValue<global::AlleLix.Alarm>)read.DeviceParameters[1].Data).Value;
+                Assert.Equal(new[] { "COM4:7", "COM4:8" }, alarms.Select(a => a.Port.Name + ":" + a.Dma.DmaAddress));
+                Assert.All(alarms, a => Assert.Equal(0x10000u, a.Status));
             });
         }
     }

@@ -126,8 +126,9 @@ namespace Suite.Tests.AlvatecDtm
         [Fact]
         public void TheFrameReadsTheDeviceStatusOfTheAlvatecsAlarms()
         {
+            // a port without ADMs: the server has no alarm
             WithOnlineAccess("Pactware", true, "<config><tagALVATEC>PLANT-S</tagALVATEC><pArrConfig>" +
-                "<item><portHandle><name>COM4</name><tag>P-1</tag></portHandle><dmaHandle><dmaAddress>7</dmaAddress></dmaHandle></item>" +
+                "<item><portHandle><name>COM4</name><tag>P-1</tag></portHandle></item>" +
                 "</pArrConfig></config>", access =>
             {
                 AsyncResult list = Run(context => access.Sequence_IDtmSingleDeviceDataAccessItemListRequest(context));
@@ -140,12 +141,12 @@ namespace Suite.Tests.AlvatecDtm
         }
 
         /// <summary>
-        /// The status of one ADM or port: an ADM of the configuration without an alarm of its own
-        /// does not answer (not connected, the module and its four segments); a port without alarms,
-        /// or one not in the configuration (an external switch), is Ok.
+        /// The status of one ADM or port: an ADM of the configuration that the server does not reach
+        /// (its alarm "ADM not available") fails, the module and its four segments, and so does its
+        /// port; a port not in the configuration (an external switch) is Ok.
         /// </summary>
         [Fact]
-        public void AnAdmWithoutAlarmsIsNotConnectedAndAPortWithoutAlarmsOk()
+        public void AnAdmNotReachedFailsWithItsPortAndAPortNotConfiguredIsOk()
         {
             WithAdapter("Pactware", true, "<config><tagALVATEC>PLANT-S</tagALVATEC><pArrConfig>" +
                 "<item><portHandle><name>COM4</name><tag>P-1</tag></portHandle><dmaHandle><dmaAddress>7</dmaAddress></dmaHandle></item>" +
@@ -154,10 +155,11 @@ namespace Suite.Tests.AlvatecDtm
                 FcdPortParameters com4 = new FcdPortParameters(Guid.NewGuid(), "P-1", "COM4");
                 FcdDeviceStatus adm = Status(Run(context => topology.Sequence_GetDeviceStatusRequestImpl(context, com4,
                     new FcdAdmParameters(Guid.NewGuid(), "ADM-7", 7, new[] { "S1", "S2", "S3", "S4" }))));
-                Assert.Equal(ENamurStatus.NOT_CONNECTED, adm.DeviceStatus);
-                Assert.All(adm.SegmentStati, segment => Assert.Equal(ENamurStatus.NOT_CONNECTED, segment));
+                Assert.Equal(ENamurStatus.Failure, adm.DeviceStatus);
+                Assert.All(adm.SegmentStati, segment => Assert.Equal(ENamurStatus.Failure, segment));
 
-                Assert.Equal(ENamurStatus.Ok, Status(Run(context => topology.Sequence_GetDeviceStatusRequestImpl(context, com4, null))).DeviceStatus);
+                // the port: its ADM's
+                Assert.Equal(ENamurStatus.Failure, Status(Run(context => topology.Sequence_GetDeviceStatusRequestImpl(context, com4, null))).DeviceStatus);
                 Assert.Equal(ENamurStatus.Ok, Status(Run(context => topology.Sequence_GetDeviceStatusRequestImpl(context,
                     new FcdPortParameters(Guid.NewGuid(), "P-9", "COM9"), null))).DeviceStatus);
             });

@@ -420,6 +420,9 @@ namespace PrireLin.Frameworks.BaseModules
                     if (communication == null)
                         break; // no communication configured: the waiting sequences keep waiting
                     _goingOnline = true;
+                    // connecting while the connection opens (the comm server may check the device's configuration meanwhile)
+                    foreach (CommunicationInformationContainer information in new[] { Dataset.CommunicationInformation, OnlineDeviceModel.CommunicationInformation })
+                        information.ConnectionState.Value = EConnectionState.Connecting;
                     CopyCommunicationSettingsFromOfflineToOnlineDeviceModel();
                     communication.OpenConnectionRequest(context.RequestIdentifier, 1, GetType().Namespace, GetOpenRequestParameters(null));
                     context.Yield();
