@@ -63,11 +63,19 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 
 		protected override void Sequence_Execute( SequenceContext context, int reportType )
 		{
+            BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequenceFunction(context, Sequence_Execute_Steps(context, reportType));
+		}
+
+		/// <summary>
+		/// Step form of the report sequence: each wait a yield.
+		/// </summary>
+		private IEnumerable Sequence_Execute_Steps( SequenceContext context, int reportType )
+		{
             DbC.Assert(this, reportType == (int)EReportTypes.SurgeProtectorStatus, string.Format( "Unsupported report type: {0}", reportType ) );
             Progress.Progress.Value = 0;
             ArrayList errorMessageStation = new ArrayList();
             _explicitComm.Sequence_ReadDataObjectRequest(context.NewChild(), _onlineDeviceModel.Parameters.CONFIGURATION);
-            context.Yield();
+            yield return context.WaitForResponse();
 
             // The total is counted first so that progress can be given as a percentage while the
             // handles are processed.
@@ -102,7 +110,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                             ModbusRequest[] request = new ModbusRequest[1] { new MBReadEncapsulatedReq(dmaHandle.DmaAddress, 0, 0, 0x99, new byte[1]) };
                             _onlineDeviceModel.Parameters.MODBUSCOMMUNICATION.SetContextEntry("Alvatec.ModbusRequests", request);
                             _explicitComm.Sequence_ReadDataObjectRequest(context.NewChild(), _onlineDeviceModel.Parameters.MODBUSCOMMUNICATION);
-                            context.Yield();
+                            yield return context.WaitForResponse();
 
                             if (!context.ExecutionResult.IsSuccessful())
                             {
@@ -169,7 +177,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                                     request[6] = new MBReadHoldingRegistersReq(dmaHandle.DmaAddress, 7, 0, (ushort)(0x8000 + 0x1000 * (q + 1)), 18);
                                     _onlineDeviceModel.Parameters.MODBUSCOMMUNICATION.SetContextEntry("Alvatec.ModbusRequests", request);
                                     _explicitComm.Sequence_ReadDataObjectRequest(context.NewChild(), _onlineDeviceModel.Parameters.MODBUSCOMMUNICATION);
-                                    context.Yield();
+                                    yield return context.WaitForResponse();
 
                                     if (!context.ExecutionResult.IsSuccessful())
                                         errorMessageStation.AddRange(GenerateCommErrorMessage(port, dmaHandle));

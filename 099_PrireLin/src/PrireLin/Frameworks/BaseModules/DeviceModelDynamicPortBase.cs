@@ -81,8 +81,8 @@ namespace PrireLin.Frameworks.BaseModules
 
         /// <summary>
         /// What a session of the port is initialized with: the sequence domain, the module's timer,
-        /// resource manager, the messaging service and the explicit communication of sessions (see
-        /// the main port's).
+        /// resource manager, the messaging service, the explicit communication of sessions (see
+        /// the main port's; also as the main port's) and the offline device model.
         /// </summary>
         protected virtual void GetSessionInitData(RequiredServices requiredServices, IDictionary initData)
         {
@@ -91,6 +91,8 @@ namespace PrireLin.Frameworks.BaseModules
             initData["ResourceManager"] = ResourceManager;
             initData["MessagingService"] = base.MainPort.BoundServices.GetOptionalService("Messaging", typeof(IMessagingServer));
             initData[PrireLinConst.DataObjectContainerServicesIdentifier.ExplicitDataObjectCommunicationServer] = MainPort.SessionExplicitDataObjectCommunicationServer;
+            initData[PrireLinConst.DataObjectContainerServicesIdentifier.ExplicitMainPortDataObjectCommunicationServer] = MainPort.SessionExplicitDataObjectCommunicationServer;
+            initData[PrireLinConst.DataObjectContainerServicesIdentifier.OfflineDeviceModel] = Dataset;
         }
 
         protected virtual void Sequence_ActivatePort(SequenceContext context)

@@ -82,12 +82,17 @@ namespace PrireLin.Frameworks.BaseModules
             GC.KeepAlive(SessionDataObjectContainer);
             MainPort.ChangeNumberOfOnlineSessions(1);
             Sequence_ActivateOnlinePort(context);
+            // a body that needs no step ([SequenceImplementationMethod]) ran as it stands
+            if (context.ContextInformation.SequenceFunction == null)
+                FinishAtOnce(context);
         }
 
         protected override void Sequence_DeactivatePort(SequenceContext context)
         {
             MainPort.ChangeNumberOfOnlineSessions(-1);
             Sequence_DeactivateOnlinePort(context);
+            if (context.ContextInformation.SequenceFunction == null)
+                FinishAtOnce(context);
         }
     }
 }
