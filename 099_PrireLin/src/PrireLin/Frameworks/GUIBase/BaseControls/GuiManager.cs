@@ -27,6 +27,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     public class GuiManager : Component, IExtenderProvider, IControlManager, IDataAccessManager, IInformationManager, ISessionManager, IExtendedBaseSubscriptionClient, IDataAccessClient
     {
         private readonly Control _owner;
+        // the GUI's thread (the one creating the manager), for answers before the owner has a handle
+        private readonly System.Threading.SynchronizationContext _guiContext = System.Threading.SynchronizationContext.Current;
+        private readonly System.Threading.Thread _guiThread = System.Threading.Thread.CurrentThread;
         private readonly List<Control> _managedControls = new List<Control>();
         private readonly List<IManagedComponent> _managedComponents = new List<IManagedComponent>();
         private readonly List<Observer> _observers = new List<Observer>();
@@ -794,6 +797,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             if (_owner != null && _owner.IsHandleCreated && _owner.InvokeRequired)
             {
                 _owner.BeginInvoke(action);
+            }
+            else if (System.Threading.Thread.CurrentThread != _guiThread && _guiContext != null)
+            {
+                _guiContext.Post(delegate { action(); }, null);
             }
             else
             {
