@@ -27,6 +27,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     public class GuiManager : Component, IExtenderProvider, IControlManager, IDataAccessManager, IInformationManager, ISessionManager, IExtendedBaseSubscriptionClient, IDataAccessClient
     {
         private readonly Control _owner;
+        // the GUI's thread (the one creating the manager), for answers before the owner has a handle
+        private readonly System.Threading.SynchronizationContext _guiContext = System.Threading.SynchronizationContext.Current;
+        private readonly System.Threading.Thread _guiThread = System.Threading.Thread.CurrentThread;
         private readonly List<Control> _managedControls = new List<Control>();
         private readonly List<IManagedComponent> _managedComponents = new List<IManagedComponent>();
         private readonly List<Observer> _observers = new List<Observer>();
@@ -310,6 +313,15 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         private readonly System.Collections.Hashtable _userAttributes = new System.Collections.Hashtable();
 
+        /// <summary>Sets the GUI's user attribute (id) to its initial value.</summary>
+        public void AddUserAttribute(int id, object value)
+        {
+            _userAttributes[id] = value;
+        }
+
+        /// <summary>The arguments the GUI was opened with (none where the host gives none).</summary>
+        public string[] GuiOpenArgs { get; set; } = new string[0];
+
         /// <summary>The name of the GUI's DTM family (the module configuration's "DTM Family"), which names its settings.</summary>
         public string DtmFamily { get; set; }
 
@@ -465,6 +477,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             _dataAccessServer.WriteDataObjectsRequest(requestId, requestData);
         }
 
+        public void Write(WriteRequestData requestData, WriteCompleteNotificationDelegate done)
+        {
+            Write(new WriteRequestData[] { requestData }, done);
+        }
+
         public void Read(int clientReference, DataPath dataPath, ReadCompleteNotificationDelegate done)
         {
             if (_dataAccessServer == null)
@@ -488,6 +505,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             int requestId = ++_requestId;
             _pendingReads[requestId] = done;
             _dataAccessServer.ReadDataObjectsRequest(requestId, dataReferences);
+        }
+
+        public void Read(DataReference dataReference, ReadCompleteNotificationDelegate done)
+        {
+            Read(new DataReference[] { dataReference }, done);
         }
 
         #endregion
@@ -630,6 +652,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         #endregion
 
         #region ISessionManager
+
+        public void SuspendObserverRegistration()
+        {
+            SuspendObserverRegistration(this);
+        }
+
+        public void ResumeObserverRegistration()
+        {
+            ResumeObserverRegistration(this);
+        }
 
         public void SuspendObserverRegistration(object holder)
         {
@@ -794,6 +826,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             if (_owner != null && _owner.IsHandleCreated && _owner.InvokeRequired)
             {
                 _owner.BeginInvoke(action);
+            }
+            else if (System.Threading.Thread.CurrentThread != _guiThread && _guiContext != null)
+            {
+                _guiContext.Post(delegate { action(); }, null);
             }
             else
             {
