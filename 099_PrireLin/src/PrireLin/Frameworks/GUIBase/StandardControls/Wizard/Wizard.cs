@@ -538,8 +538,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
                 writeCommand = false;
                 WriteIfReadable(action.CommandDataPath);
             }
-            if (action.SessionAction == SessionAction.Enter || action.SessionAction == SessionAction.ThawSession || action.SessionAction == SessionAction.Freeze
-                || action.SessionAction == SessionAction.Apply || action.SessionAction == SessionAction.Cancel)
+            if (action.SessionAction == SessionAction.Enter || action.SessionAction == SessionAction.ThawSession || action.SessionAction == SessionAction.Freeze)
             {
                 GuiManager guiManager = _controlManager as GuiManager;
                 if (guiManager != null)
