@@ -81,18 +81,36 @@ namespace PrireLin.Frameworks.BaseModules
             return base.GetServiceClient(portAliasName, requestedService);
         }
 
+        private readonly ExplicitDataObjectCommunicationClient _explicitDataObjectCommunicationClient = new ExplicitDataObjectCommunicationClient();
+        private SessionExplicitDataObjectCommunicationServer _sessionExplicitDataObjectCommunicationServer;
+
+        /// <summary>
+        /// The client of the port's explicit communication: told of the multiple reads and writes
+        /// of the port's sessions done.
+        /// </summary>
+        public ExplicitDataObjectCommunicationClient ExplicitDataObjectCommunicationClient
+        {
+            get { return _explicitDataObjectCommunicationClient; }
+        }
+
         /// <summary>
         /// What a session of the port is initialized with: the sequence domain, the module's timer,
-        /// resource manager, the messaging service and the explicit communication of sessions (see
-        /// the main port's).
+        /// resource manager, the messaging service, the explicit communication of sessions (see
+        /// the main port's) and its client.
         /// </summary>
         protected virtual void GetSessionInitData(RequiredServices requiredServices, IDictionary initData)
         {
+            if (_sessionExplicitDataObjectCommunicationServer == null)
+            {
+                _sessionExplicitDataObjectCommunicationServer = new SessionExplicitDataObjectCommunicationServer(MainPort);
+                _sessionExplicitDataObjectCommunicationServer.SetClient(_explicitDataObjectCommunicationClient);
+            }
             initData["SequenceDomain"] = SequenceDomain;
             initData["ModuleTimerServer"] = ModuleTimerServer;
             initData["ResourceManager"] = ResourceManager;
             initData["MessagingService"] = base.MainPort.BoundServices.GetOptionalService("Messaging", typeof(IMessagingServer));
-            initData[PrireLinConst.DataObjectContainerServicesIdentifier.ExplicitDataObjectCommunicationServer] = MainPort.SessionExplicitDataObjectCommunicationServer;
+            initData[PrireLinConst.DataObjectContainerServicesIdentifier.ExplicitDataObjectCommunicationServer] = _sessionExplicitDataObjectCommunicationServer;
+            initData[PrireLinConst.DataObjectContainerServicesIdentifier.ExplicitDataObjectCommunicationClient] = _explicitDataObjectCommunicationClient;
         }
 
         /// <summary>

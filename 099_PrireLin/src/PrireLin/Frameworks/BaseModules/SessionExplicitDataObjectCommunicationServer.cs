@@ -3,6 +3,7 @@ using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using PrireLin.Frameworks.DataObjects.Communication;
+using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.Framework;
 
 namespace PrireLin.Frameworks.BaseModules
@@ -12,23 +13,85 @@ namespace PrireLin.Frameworks.BaseModules
     /// (init data ExplicitDataObjectCommunicationServer): a request first waits until the device
     /// model is online (the main port's Sequence_WaitOnline, which takes it online) and then goes
     /// to the main port's explicit communication; it ends with that request's result, or with the
-    /// failure of going online.
+    /// failure of going online. Made for a sequence domain, it wraps the server set instead (e.g. a
+    /// direct communication of the port's own), without waiting. A multiple read or write that
+    /// went through is reported to the client set as done (all of its transactions finished).
     /// </summary>
-    internal sealed class SessionExplicitDataObjectCommunicationServer : IExplicitDataObjectCommunicationServer
+    public sealed class SessionExplicitDataObjectCommunicationServer : IExplicitDataObjectCommunicationServer
     {
         private readonly DeviceModelStaticMainPortBase _mainPort;
+        private readonly string _sequenceDomain;
+        private IExplicitDataObjectCommunicationServer _server;
+        private ExplicitDataObjectCommunicationClient _client;
+        private IDataObjectSession _session;
 
         public SessionExplicitDataObjectCommunicationServer(DeviceModelStaticMainPortBase mainPort)
         {
             _mainPort = mainPort;
         }
 
+        /// <summary>
+        /// A session communication in the sequence domain over the server set (SetServer).
+        /// </summary>
+        public SessionExplicitDataObjectCommunicationServer(string sequenceDomain)
+        {
+            _sequenceDomain = sequenceDomain;
+        }
+
+        public void SetServer(IExplicitDataObjectCommunicationServer server)
+        {
+            _server = server;
+        }
+
+        /// <summary>
+        /// The session whose data objects the requests carry.
+        /// </summary>
+        public void SetSession(IDataObjectSession session)
+        {
+            _session = session;
+        }
+
+        public IDataObjectSession Session
+        {
+            get { return _session; }
+        }
+
+        /// <summary>
+        /// The client told of the multiple reads and writes done.
+        /// </summary>
+        public void SetClient(ExplicitDataObjectCommunicationClient client)
+        {
+            _client = client;
+        }
+
         private void Forward(SequenceContext context, Action<IExplicitDataObjectCommunicationServer, SequenceContext> request)
         {
             if (context == null)
-                context = new SequenceContext(_mainPort.SequenceDomain);
+                context = new SequenceContext(_mainPort != null ? _mainPort.SequenceDomain : _sequenceDomain);
             context.ContextInformation.SequenceFunction = Sequence_Forward_Proxy;
             CoRoutine.ExecuteSequence(context, new object[] { request });
+        }
+
+        /// <summary>
+        /// A multiple request whose end is reported to the client (read or write) with its number
+        /// of transactions.
+        /// </summary>
+        private void ForwardMultiple(SequenceContext context, bool write, int clientRef, int count, Action<IExplicitDataObjectCommunicationServer, SequenceContext> request)
+        {
+            Forward(context, delegate(IExplicitDataObjectCommunicationServer server, SequenceContext child)
+            {
+                child.OnExecutionFinished += delegate(SequenceContext done)
+                {
+                    ExplicitDataObjectCommunicationClient client = _client;
+                    if (client == null || !done.ExecutionResult.IsSuccessful())
+                        return;
+                    if (write)
+                        client.WriteMultipleProgress(clientRef, count, count);
+                    else
+                        client.ReadMultipleProgress(clientRef, count, count);
+                };
+                request(server, child);
+            });
         }
 
         [SequenceImplementationFound]
@@ -40,6 +103,8 @@ namespace PrireLin.Frameworks.BaseModules
             switch (context.ExecutionPosition)
             {
                 case 0:
+                    if (_mainPort == null)
+                        goto case 1;
                     _mainPort.Sequence_WaitOnline(context.NewChild());
                     context.Yield();
                     if (context.WaitForResponse(1))
@@ -47,9 +112,9 @@ namespace PrireLin.Frameworks.BaseModules
                     context.BreakAfterYield = true;
                     goto case 1;
                 case 1:
-                    if (!context.ExecutionResult.IsSuccessful())
+                    if (_mainPort != null && !context.ExecutionResult.IsSuccessful())
                         break;
-                    ((Action<IExplicitDataObjectCommunicationServer, SequenceContext>)context.SequenceParameters[0])(_mainPort.ExplicitDataObjectCommunicationServer, context.NewChild());
+                    ((Action<IExplicitDataObjectCommunicationServer, SequenceContext>)context.SequenceParameters[0])(_mainPort != null ? _mainPort.ExplicitDataObjectCommunicationServer : _server, context.NewChild());
                     context.Yield();
                     if (context.WaitForResponse(2))
                         return;
@@ -76,22 +141,22 @@ namespace PrireLin.Frameworks.BaseModules
 
         public void Sequence_ReadMultipleDataObjectsRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects)
         {
-            Forward(context, (server, child) => server.Sequence_ReadMultipleDataObjectsRequest(child, clientRef, dataObjects));
+            ForwardMultiple(context, false, clientRef, dataObjects.Length, (server, child) => server.Sequence_ReadMultipleDataObjectsRequest(child, clientRef, dataObjects));
         }
 
         public void Sequence_ReadMultipleDataObjectDeviceValuesRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects, System.Collections.IDictionary[] contexts)
         {
-            Forward(context, (server, child) => server.Sequence_ReadMultipleDataObjectDeviceValuesRequest(child, clientRef, dataObjects, contexts));
+            ForwardMultiple(context, false, clientRef, dataObjects.Length, (server, child) => server.Sequence_ReadMultipleDataObjectDeviceValuesRequest(child, clientRef, dataObjects, contexts));
         }
 
         public void Sequence_WriteMultipleDataObjectsRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects)
         {
-            Forward(context, (server, child) => server.Sequence_WriteMultipleDataObjectsRequest(child, clientRef, dataObjects));
+            ForwardMultiple(context, true, clientRef, dataObjects.Length, (server, child) => server.Sequence_WriteMultipleDataObjectsRequest(child, clientRef, dataObjects));
         }
 
         public void Sequence_WriteMultipleDataObjectValuesRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects, CoDIAValue[] values)
         {
-            Forward(context, (server, child) => server.Sequence_WriteMultipleDataObjectValuesRequest(child, clientRef, dataObjects, values));
+            ForwardMultiple(context, true, clientRef, dataObjects.Length, (server, child) => server.Sequence_WriteMultipleDataObjectValuesRequest(child, clientRef, dataObjects, values));
         }
 
         public void Sequence_MonitoredParametersInvalidRequest(SequenceContext context, IDataObjectBase[] dataObjects)
