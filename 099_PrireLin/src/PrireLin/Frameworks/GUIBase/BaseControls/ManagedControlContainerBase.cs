@@ -12,7 +12,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
     /// initialized (containers, managed data components) or connected to the device model's data
     /// (manageable controls); Release passes on to the child containers and components after OnRelease.
     /// </summary>
-    public class ManagedControlContainerBase : UserControl, ISupportInitialize, IDataPathProvider, IManagedControlContainer
+    public class ManagedControlContainerBase : StandardControlBase, ISupportInitialize, IDataPathProvider, IManagedControlContainer
     {
         private DataPath _dataPath;
         private bool _dataPathValid;
@@ -30,9 +30,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             get { return _components.Components; }
         }
 
+        /// <summary>The container's own path below its root's (DataPath.Empty while none is set).</summary>
         public DataPath DataPath
         {
-            get { return _dataPath; }
+            get { return _dataPath ?? DataPath.Empty; }
             set
             {
                 _dataPath = value;
@@ -58,15 +59,23 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             get { return _dataPathValid && FullDataPath != null; }
         }
 
-        /// <summary>Raised when the data path or its validity is set.</summary>
+        /// <summary>Raised when the data path or its validity is set; between BeginInit and EndInit once, at EndInit.</summary>
         public event DataPathChangedEventHandler FullDataPathChanged;
+
+        private bool _initializing;
+        private bool _fullDataPathChangePending;
 
         private void OnFullDataPathChanged()
         {
+            _fullDataPathChangePending = _initializing;
+            if (_initializing)
+            {
+                return;
+            }
             DataPathChangedEventHandler handler = FullDataPathChanged;
             if (handler != null)
             {
-                handler(this, new DataPathChangedEventArgs(FullDataPath, _dataPathValid));
+                handler(this, new DataPathChangedEventArgs(FullDataPath, FullDataPathValid));
             }
         }
 
@@ -189,10 +198,16 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public virtual void BeginInit()
         {
+            _initializing = true;
         }
 
         public virtual void EndInit()
         {
+            _initializing = false;
+            if (_fullDataPathChangePending)
+            {
+                OnFullDataPathChanged();
+            }
         }
 
         #endregion
