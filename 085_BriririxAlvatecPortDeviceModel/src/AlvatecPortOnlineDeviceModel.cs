@@ -115,8 +115,21 @@ namespace Briririx.AlvatecPort.DeviceModel
     /// <summary>
     /// Remomves the write lock of the resource block.
     /// </summary>
-    [InterpoleSequence]
     public void Sequence_RemoveWriteLock( SequenceContext context, CommandDataObject sender )
+    {
+      // the body below is the interpolated step form: it runs as the sequence of the context
+      context.ContextInformation.SequenceFunction = Sequence_RemoveWriteLock_Proxy;
+      CoRoutine.ExecuteSequence( context, sender );
+    }
+
+    [SequenceImplementationFound]
+    private void Sequence_RemoveWriteLock_Proxy( SequenceContext context )
+    {
+      Sequence_RemoveWriteLock_Impl( context, (CommandDataObject)context.SequenceParameters[0] );
+    }
+
+    [InterpoleSequence]
+    private void Sequence_RemoveWriteLock_Impl( SequenceContext context, CommandDataObject sender )
     {
       string[] LocalVariables = null;
       if ( context.ExecutionPosition < 0 ) throw new ExecutionNotStartedException();
@@ -214,8 +227,21 @@ namespace Briririx.AlvatecPort.DeviceModel
     /// <summary>
     /// Sets the ADM module to ALVATEC mode by writing the ADM_MODE parameter and preparing the FD parameters.
     /// </summary>
-    [InterpoleSequence]
     public void Sequence_SetAlvatecMode( SequenceContext context, CommandDataObject sender )
+    {
+      // the body below is the interpolated step form: it runs as the sequence of the context
+      context.ContextInformation.SequenceFunction = Sequence_SetAlvatecMode_Proxy;
+      CoRoutine.ExecuteSequence( context, sender );
+    }
+
+    [SequenceImplementationFound]
+    private void Sequence_SetAlvatecMode_Proxy( SequenceContext context )
+    {
+      Sequence_SetAlvatecMode_Impl( context, (CommandDataObject)context.SequenceParameters[0] );
+    }
+
+    [InterpoleSequence]
+    private void Sequence_SetAlvatecMode_Impl( SequenceContext context, CommandDataObject sender )
     {
       string[] LocalVariables = null;
       if ( context.ExecutionPosition < 0 ) throw new ExecutionNotStartedException();
@@ -304,8 +330,21 @@ namespace Briririx.AlvatecPort.DeviceModel
     /// <summary>
     /// Set the FD parameters to the specified value.
     /// </summary>
-    [InterpoleSequence]
     public void Sequence_PrepareAlvatecModeSettings( SequenceContext context, IExplicitDataObjectCommunicationServer explicitCommServer )
+    {
+      // the body below is the interpolated step form: it runs as the sequence of the context
+      context.ContextInformation.SequenceFunction = Sequence_PrepareAlvatecModeSettings_Proxy;
+      CoRoutine.ExecuteSequence( context, explicitCommServer );
+    }
+
+    [SequenceImplementationFound]
+    private void Sequence_PrepareAlvatecModeSettings_Proxy( SequenceContext context )
+    {
+      Sequence_PrepareAlvatecModeSettings_Impl( context, (IExplicitDataObjectCommunicationServer)context.SequenceParameters[0] );
+    }
+
+    [InterpoleSequence]
+    private void Sequence_PrepareAlvatecModeSettings_Impl( SequenceContext context, IExplicitDataObjectCommunicationServer explicitCommServer )
     {
       // Coroutine sequence. ExecutionPosition picks the resume label (1..5); a value above 5 means
       // the sequence already finished.

@@ -104,6 +104,9 @@ namespace Briririx.AlvatecPort.DeviceModel
         // Start
         if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
         (this.MainPort as StaticMainPort).SetOfflineSessionContext(this.OfflineSessionDataObjectContainer);
+        // the online session's blocks are written to the device at the online blocks' indexes
+        this.SessionDataObjectContainer.ResourceBlock.SetContext("FFBlockIndexOffset", (this.MainPort as StaticMainPort).OnlineDeviceModel.ResourceBlock.Context["FFBlockIndexOffset"]);
+        this.SessionDataObjectContainer.TransducerBlockIO.SetContext("FFBlockIndexOffset", (this.MainPort as StaticMainPort).OnlineDeviceModel.TransducerBlockIO.Context["FFBlockIndexOffset"]);
 
         session = this.OfflineSessionDataObjectContainer;
 
