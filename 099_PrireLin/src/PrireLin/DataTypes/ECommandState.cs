@@ -18,6 +18,8 @@ namespace PrireLin.DataTypes
 		Canceled,
 		/// <summary>The command only tells of something; nothing is executed.</summary>
 		NotificationOnly,
+		/// <summary>The command may not be started now.</summary>
+		Disabled,
 		/// <summary>
 		/// Names of Success, Error, Canceled and Active that the device models' command handling writes.
 		/// </summary>
@@ -31,6 +33,10 @@ namespace PrireLin.DataTypes
 		ExecutionFinishedWithError = Error,
 		Aborted = Canceled,
 		Running = Active,
+		/// <summary>Names of Active and Success the device models' command handling uses: a running command can be stopped (a cancel takes effect).</summary>
+		ExecutingCommand = Active,
+		Stopping = Active,
+		Executed = Success,
 
 		/// <summary>Starts the command (as Start).</summary>
 		Initiate = Start,
@@ -65,6 +71,24 @@ namespace PrireLin.DataTypes
 		Active_ = Active,
 		Succeeded = Success,
 		Successful = Success,
-		cmdsCommandRequested = Start
+		cmdsCommandRequested = Start,
+		/// <summary>The command ended well (as Success).</summary>
+		cmdCompleted = Success,
+		/// <summary>
+		/// Names the GUIs write to have a command run (as Start): the snapshot store command is
+		/// written as cmdIdle (023), Ready (055) and ExecutionRequested (038).
+		/// </summary>
+		cmdIdle = Start,
+		ExecutionRequested = Start,
+		/// <summary>Names of Error and Canceled (the command failed; it was terminated).</summary>
+		ECS_FAILED = Error,
+		ECS_TERMINATED = Canceled,
+		Ready = Start,
+		/// <summary>Names of Success (the command ended well).</summary>
+		CO_SUCCESS = Success,
+		CO_FINISHED = Success,
+		CO_DONE = Success,
+		/// <summary>The command ended well (as Success; 038's measurements recording).</summary>
+		Finished_Ok = Success
 	}
 }

@@ -10,7 +10,8 @@ namespace PrireLin.Frameworks.BaseModules
     /// <summary>
     /// A port of a device model module that works on an online session: the session is decorated
     /// and initialized (GetSessionInitData) with its first use; activating the port runs
-    /// Sequence_ActivateOnlinePort, deactivating it Sequence_DeactivateOnlinePort.
+    /// Sequence_ActivateOnlinePort, deactivating it Sequence_DeactivateOnlinePort; it is activated
+    /// as a GUI connects to it and deactivated as the last one leaves (or its module stops).
     /// </summary>
     public abstract class OnlinePortBase : DeviceModelDynamicPortBase
     {
@@ -40,6 +41,7 @@ namespace PrireLin.Frameworks.BaseModules
                     _session.CommunicationInformation.Follow(Dataset.CommunicationInformation);
                     MainPort.AddSessionState(_session.SessionState);
                     _session.SetMasterTree(MainPort.OnlineDeviceModel);
+                    HandOnDeviceModelCommands(_session, MainPort.OnlineDeviceModel);
                 }
                 return _session;
             }
@@ -67,6 +69,11 @@ namespace PrireLin.Frameworks.BaseModules
             initData[PrireLinConst.DataObjectContainerServicesIdentifier.SessionManager] = SessionManager;
         }
 
+        /// <summary>
+        /// An online session is open while a GUI works on it (the number of online sessions counts them).
+        /// </summary>
+        public override bool ActivatedOnConnect { get { return true; } }
+
         protected abstract void Sequence_ActivateOnlinePort(SequenceContext context);
 
         protected abstract void Sequence_DeactivateOnlinePort(SequenceContext context);
@@ -76,12 +83,17 @@ namespace PrireLin.Frameworks.BaseModules
             GC.KeepAlive(SessionDataObjectContainer);
             MainPort.ChangeNumberOfOnlineSessions(1);
             Sequence_ActivateOnlinePort(context);
+            // a body that needs no step ([SequenceImplementationMethod]) ran as it stands
+            if (context.ContextInformation.SequenceFunction == null)
+                FinishAtOnce(context);
         }
 
         protected override void Sequence_DeactivatePort(SequenceContext context)
         {
             MainPort.ChangeNumberOfOnlineSessions(-1);
             Sequence_DeactivateOnlinePort(context);
+            if (context.ContextInformation.SequenceFunction == null)
+                FinishAtOnce(context);
         }
     }
 }
