@@ -63,10 +63,12 @@ namespace Briririx.Fdh1.DeviceModel
         /// </summary>
         protected override void Sequence_ActivateOnlinePort(SequenceContext context)
         {
+            FinishAtOnce(context);
         }
 
         protected override void Sequence_DeactivateOnlinePort(SequenceContext context)
         {
+            FinishAtOnce(context);
         }
     }
 }

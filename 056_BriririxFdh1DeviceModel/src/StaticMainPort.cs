@@ -246,8 +246,21 @@ namespace Briririx.Fdh1.DeviceModel
         /// Can be used to communicate with the device when it is ready for data access.
         /// For a too early call, the sequence context will be filled with failure state information.
         /// </summary>
+        protected override void Sequence_ActivateModule(SequenceContext context)
+        {
+            if (context == null) context = new SequenceContext();
+            context.ContextInformation.SequenceFunction = Sequence_ActivateModule_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_ActivateModule_Proxy(SequenceContext context)
+        {
+            Sequence_ActivateModule_Impl(context);
+        }
+
         [SequenceImplementation]
-        protected override void Sequence_ActivateModule(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
+        private void Sequence_ActivateModule_Impl(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
             if (context.ExecutionPosition < 0) throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
             context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Executing;
@@ -267,8 +280,21 @@ namespace Briririx.Fdh1.DeviceModel
         /// Can be used to communicate with the device when it is ready for data access.
         /// For a too early call, the sequence context will be filled with failure state information.
         /// </summary>
+        protected override void Sequence_DeactivateModule(SequenceContext context)
+        {
+            if (context == null) context = new SequenceContext();
+            context.ContextInformation.SequenceFunction = Sequence_DeactivateModule_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_DeactivateModule_Proxy(SequenceContext context)
+        {
+            Sequence_DeactivateModule_Impl(context);
+        }
+
         [SequenceImplementation]
-        protected override void Sequence_DeactivateModule(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
+        private void Sequence_DeactivateModule_Impl(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
             if (context.ExecutionPosition < 0) throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
             context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Executing;
@@ -287,8 +313,21 @@ namespace Briririx.Fdh1.DeviceModel
         /// for a parent service, which is providing a communication channel, because
         /// a device was found.
         /// </summary>
+        protected override void Sequence_ActivateOnlineServices(SequenceContext context)
+        {
+            if (context == null) context = new SequenceContext();
+            context.ContextInformation.SequenceFunction = Sequence_ActivateOnlineServices_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_ActivateOnlineServices_Proxy(SequenceContext context)
+        {
+            Sequence_ActivateOnlineServices_Impl(context);
+        }
+
         [SequenceImplementation]
-        protected override void Sequence_ActivateOnlineServices(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
+        private void Sequence_ActivateOnlineServices_Impl(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
             if (context.ExecutionPosition < 0) throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
             context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Executing;
@@ -352,8 +391,21 @@ namespace Briririx.Fdh1.DeviceModel
         /// Can be used to communicate with the device when it is ready for data access.
         /// For a too early call, the sequence context will be filled with failure state information.
         /// </summary>
+        protected override void Sequence_DeactivateOnlineServices(SequenceContext context)
+        {
+            if (context == null) context = new SequenceContext();
+            context.ContextInformation.SequenceFunction = Sequence_DeactivateOnlineServices_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_DeactivateOnlineServices_Proxy(SequenceContext context)
+        {
+            Sequence_DeactivateOnlineServices_Impl(context);
+        }
+
         [SequenceImplementation]
-        protected override void Sequence_DeactivateOnlineServices(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
+        private void Sequence_DeactivateOnlineServices_Impl(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
             if (context.ExecutionPosition < 0) throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
             context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Executing;
@@ -374,8 +426,21 @@ namespace Briririx.Fdh1.DeviceModel
         /// for a parent service, which is providing a dataaccess channel, because
         /// an elvin URL is available.
         /// </summary>
+        protected override void Sequence_ActivateOfflineServices(SequenceContext context)
+        {
+            if (context == null) context = new SequenceContext();
+            context.ContextInformation.SequenceFunction = Sequence_ActivateOfflineServices_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_ActivateOfflineServices_Proxy(SequenceContext context)
+        {
+            Sequence_ActivateOfflineServices_Impl(context);
+        }
+
         [SequenceImplementation]
-        protected override void Sequence_ActivateOfflineServices(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
+        private void Sequence_ActivateOfflineServices_Impl(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
             if (context.ExecutionPosition < 0) throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
             context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Executing;
@@ -413,8 +478,21 @@ namespace Briririx.Fdh1.DeviceModel
         /// Can be used to communicate with the device when it is ready for data access.
         /// For a too early call, the sequence context will be filled with failure state information.
         /// </summary>
+        protected override void Sequence_DeactivateOfflineServices(SequenceContext context)
+        {
+            if (context == null) context = new SequenceContext();
+            context.ContextInformation.SequenceFunction = Sequence_DeactivateOfflineServices_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_DeactivateOfflineServices_Proxy(SequenceContext context)
+        {
+            Sequence_DeactivateOfflineServices_Impl(context);
+        }
+
         [SequenceImplementation]
-        protected override void Sequence_DeactivateOfflineServices(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
+        private void Sequence_DeactivateOfflineServices_Impl(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
             if (context.ExecutionPosition < 0) throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
             context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Executing;
