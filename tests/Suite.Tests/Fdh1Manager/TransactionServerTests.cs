@@ -24,6 +24,11 @@ using PrireLin.DataTypes;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
 using PrireLin.Services.Implementation;
 using PrireLin.Services.Implementation.Infrastructure.ModuleTimerService;
+using Briririx.Fdh1.Gui.Licensing;
+using BrinoLin.Infrastructure.Localization;
+using BrinoLin.Services.Application.DataAccess.DataAccessService;
+using PrireLin.Frameworks.GUIBase.StandardControls;
+using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 using Xunit;
 
 namespace Suite.Tests.Fdh1Manager
@@ -100,10 +105,12 @@ namespace Suite.Tests.Fdh1Manager
             Assert.True(_result.IsSuccess(), _result.ToString());
         }
 
-        [Fact]
-        public void TheFdh1ManagersDeviceApplicationOpensTheFdh1OnUsbAndReadsItsFirmwareRevision()
+        /// <summary>
+        /// Starts the program's device application through the stand-alone host's device
+        /// application server, as the host does.
+        /// </summary>
+        private IApplicationLifetimeServer Start()
         {
-            File.WriteAllText(Path.Combine(_stateDir, "fdh1-usb"), "F0004711\tFW 3.02\n");
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             string deviceApplication = Path.GetFullPath(Path.Combine(folder, "..", "..", "..", "programs", "FDH1Manager", "DeviceApplications", "Device.Fdh1"));
             GuiThreadProxyFactory.Initialize();
@@ -114,6 +121,19 @@ namespace Suite.Tests.Fdh1Manager
             server.InitializeApplicationRequest(2, StandAloneBusinessObjectImpl.ModuleName, new StandAloneBusinessObjectImpl(
                 new HostRuntimeInformation(folder, deviceApplication, this, "1.0", DateTime.Now, typeof(DeviceApplicationServer).Assembly)));
             Answered();
+            return server;
+        }
+
+        private static DeviceApplication RunningApplication(IApplicationLifetimeServer server)
+        {
+            return (DeviceApplication)typeof(DeviceApplicationServer).GetField("_application", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(server);
+        }
+
+        [Fact]
+        public void TheFdh1ManagersDeviceApplicationOpensTheFdh1OnUsbAndReadsItsFirmwareRevision()
+        {
+            File.WriteAllText(Path.Combine(_stateDir, "fdh1-usb"), "F0004711\tFW 3.02\n");
+            IApplicationLifetimeServer server = Start();
             try
             {
                 // the host got the function manager's functions
@@ -122,7 +142,7 @@ namespace Suite.Tests.Fdh1Manager
                     Application.DoEvents();
                 Assert.Contains(_functions, f => f.InternalName == PrireLin.Frameworks.FunctionManager.PrireLinFunctionDescriptor.ToggleServiceModeFunctionName);
 
-                DeviceApplication application = (DeviceApplication)typeof(DeviceApplicationServer).GetField("_application", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(server);
+                DeviceApplication application = RunningApplication(server);
                 ITransactionManagementServer transactions = (ITransactionManagementServer)application.GetModule("TransactionServer").GetService("Transaction", typeof(ITransactionManagementServer), this);
                 _synchronizer = new ModuleTimerServer("Fdh1TransactionServerTests.Frame", "Frame", new ModuleTimerClient(), application.Timer);
 
@@ -133,6 +153,49 @@ namespace Suite.Tests.Fdh1Manager
                 }));
                 MBReadEncapsulatedRes revision = Assert.IsType<MBReadEncapsulatedRes>(((ModbusTransactionResponse)Assert.Single(_responses)).ModbusProtocolItem);
                 Assert.Equal(new byte[] { 7, (byte)'F', (byte)'W', (byte)' ', (byte)'3', (byte)'.', (byte)'0', (byte)'2' }, revision.MeiData);
+            }
+            finally
+            {
+                ((DeviceApplicationServer)server).AbortWorkerThreads();
+                server.ReleaseNotification();
+            }
+        }
+
+        /// <summary>
+        /// The licensing GUI (063) on the FDH-1 device model's licensing port, bound as the host
+        /// binds a GUI module to its port: without a licence key nothing is licensed, and a licence
+        /// cannot be added (no activation tool is installed).
+        /// </summary>
+        [Fact]
+        public void TheLicensingGuiOnTheDeviceModelShowsNoLicenceAndAddsNone()
+        {
+            IApplicationLifetimeServer server = Start();
+            try
+            {
+                ModuleAppWrapper deviceModel = RunningApplication(server).GetModule("DeviceModel");
+                using (Form form = new Form())
+                using (LicensingGui gui = new LicensingGui())
+                {
+                    gui.Dock = DockStyle.Fill;
+                    form.Controls.Add(gui);
+                    gui.Initialize(CodiaResourceManager.GetResourceManager("Fdh1", "1"),
+                        (IExtendedBaseSubscriptionServer)deviceModel.GetService("LicensingGui", typeof(IExtendedBaseSubscriptionServer), gui.GuiManager),
+                        (IDataAccessServer)deviceModel.GetService("LicensingGui", typeof(IDataAccessServer), gui.GuiManager));
+                    form.Show();
+                    UniversalLabel freeLicencesLabel = (UniversalLabel)typeof(LicensingGui).GetField("universalLabelFreeLic", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gui);
+                    Control freeLicences = (Control)typeof(UniversalLabel).GetField("_label", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(freeLicencesLabel);
+                    CommandButton addLicence = (CommandButton)typeof(LicensingGui).GetField("commandButtonAddLicense", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gui);
+                    DateTime end = DateTime.Now.AddSeconds(20);
+                    while (freeLicences.Text != "0" && DateTime.Now < end)
+                        System.Windows.Forms.Application.DoEvents();
+                    Assert.Equal("0", freeLicences.Text);
+
+                    addLicence.PerformClick();
+                    end = DateTime.Now.AddSeconds(5);
+                    while (DateTime.Now < end)
+                        System.Windows.Forms.Application.DoEvents();
+                    Assert.Equal("0", freeLicences.Text);
+                }
             }
             finally
             {
