@@ -25,6 +25,8 @@ using PrireLin.Services.Application.Communication.TransactionManagementService;
 using PrireLin.Services.Implementation;
 using PrireLin.Services.Implementation.Infrastructure.ModuleTimerService;
 using Briririx.Fdh1.Gui.Licensing;
+using Briririx.Fdh1.Gui.Management;
+using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using PrireLin.Frameworks.GUIBase.StandardControls;
@@ -153,6 +155,43 @@ namespace Suite.Tests.Fdh1Manager
                 }));
                 MBReadEncapsulatedRes revision = Assert.IsType<MBReadEncapsulatedRes>(((ModbusTransactionResponse)Assert.Single(_responses)).ModbusProtocolItem);
                 Assert.Equal(new byte[] { 7, (byte)'F', (byte)'W', (byte)' ', (byte)'3', (byte)'.', (byte)'0', (byte)'2' }, revision.MeiData);
+            }
+            finally
+            {
+                ((DeviceApplicationServer)server).AbortWorkerThreads();
+                server.ReleaseNotification();
+            }
+        }
+
+        /// <summary>
+        /// The management GUI (064) on the FDH-1 device model's management port, bound as the host
+        /// binds a GUI module to its port: with no FDH-1 connected the download of the configured
+        /// segments cannot be started, and the wizard's action area tells why.
+        /// </summary>
+        [Fact]
+        public void TheManagementGuiOnTheDeviceModelCannotStartADownloadWithoutAnFdh1()
+        {
+            IApplicationLifetimeServer server = Start();
+            try
+            {
+                ModuleAppWrapper deviceModel = RunningApplication(server).GetModule("DeviceModel");
+                using (Form form = new Form())
+                using (ManagementGui gui = new ManagementGui())
+                {
+                    gui.Dock = DockStyle.Fill;
+                    form.Controls.Add(gui);
+                    gui.Initialize(CodiaResourceManager.GetResourceManager("Fdh1", "1"),
+                        (IExtendedBaseSubscriptionServer)deviceModel.GetService("ManagementGui", typeof(IExtendedBaseSubscriptionServer), gui.GuiManager),
+                        (IDataAccessServer)deviceModel.GetService("ManagementGui", typeof(IDataAccessServer), gui.GuiManager));
+                    form.Show();
+                    Wizard wizard = (Wizard)typeof(ManagementGui).GetField("wizardDownload", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gui);
+                    Button start = wizard.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<Button>().Single(b => b.Text == "Start");
+                    DateTime end = DateTime.Now.AddSeconds(20);
+                    while (wizard.ActionAreaMessage == null && DateTime.Now < end)
+                        System.Windows.Forms.Application.DoEvents();
+                    Assert.NotNull(wizard.ActionAreaMessage);
+                    Assert.False(start.Enabled);
+                }
             }
             finally
             {
