@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Resources;
+using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.BZip2;
 using Jigfdt.Fdt100;
 using Xunit;
@@ -17,10 +19,11 @@ namespace Suite.Tests.Adm
         private sealed class Frame : IFdtContainer, IDtmEvents
         {
             public readonly List<string> Errors = new List<string>();
+            public readonly List<string> Finished = new List<string>();
             public void OnErrorMessage(string systemTag, string errorMessage) { Errors.Add(errorMessage); }
             public void OnUploadFinished(string systemTag, string invokeId, bool success) { }
             public void OnDownloadFinished(string systemTag, string invokeId, bool success) { }
-            public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success) { }
+            public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success) { Finished.Add(invokeId + " " + success); }
         }
 
         /// <summary>What an ADM1 DTM saved: its values as compressed resources behind the "CW" header.</summary>
@@ -109,6 +112,44 @@ namespace Suite.Tests.Adm
             }
             finally
             {
+                Assert.True(dtm.ReleaseDtm());
+            }
+        }
+
+        /// <summary>
+        /// The offline GUI's print: the device model's print port gives the dataset's print tree
+        /// (general settings, board, supply voltages, segments), which the DTM shows as a report; a
+        /// system never commissioned prints so instead of a date.
+        /// </summary>
+        [Fact]
+        public void ThePrintFunctionShowsTheDatasetAsAReport()
+        {
+            Frame frame = new Frame();
+            global::Briririx.Adm.Dtm.Adm dtm = new global::Briririx.Adm.Dtm.Adm();
+            Assert.True(dtm.Environment("Tests_3", frame));
+            Assert.True(dtm.InitNew("DMEMain.GenericFDTMain"));
+            string shown = null;
+            EventHandler closePrint = delegate
+            {
+                foreach (Form window in Application.OpenForms.OfType<Form>().Where(f => f.Visible).ToArray())
+                {
+                    PerpetuumSoft.Reporting.View.ReportViewer viewer = window.Controls.OfType<PerpetuumSoft.Reporting.View.ReportViewer>().Single();
+                    shown = string.Join("\n", viewer.Document.Pages.SelectMany(page => page));
+                    window.Close();
+                }
+            };
+            Application.Idle += closePrint;
+            try
+            {
+                Assert.True(dtm.InvokeFunctionRequest("print-1", "<FDT><FunctionCall functionId=\"OfflineGui-print\" /></FDT>"));
+                Assert.Equal(new[] { "print-1 True" }, frame.Finished);
+                Assert.Contains("Last System Commissioning Date: Not commissioned", shown);
+                Assert.Contains("Motherboard Information", shown);
+                Assert.Contains("Primary Supply Voltage", shown);
+            }
+            finally
+            {
+                Application.Idle -= closePrint;
                 Assert.True(dtm.ReleaseDtm());
             }
         }

@@ -120,7 +120,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// <summary>
 		/// The text of the value's unit (rules set it from a unit enumeration).
 		/// </summary>
-		public LocalizedStringValue Unit { get; set; }
+		// a data object without a unit has an empty one (a print shows its label, empty unit and value)
+		public LocalizedStringValue Unit { get; set; } = LocalizedStringValue.Empty;
 
 		/// <summary>
 		/// A contract check of a rule on this data object: fails (DbC) when the condition is false.
