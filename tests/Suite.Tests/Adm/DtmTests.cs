@@ -153,5 +153,38 @@ namespace Suite.Tests.Adm
                 Assert.True(dtm.ReleaseDtm());
             }
         }
+
+        /// <summary>
+        /// The frame opens the offline GUI (025) on the device model's offline GUI port: once the
+        /// port's session has answered the GUI's first read, its navigation tree is initialized.
+        /// </summary>
+        [Fact]
+        public void TheFrameOpensTheOfflineGuiOnTheDeviceModel()
+        {
+            global::Briririx.Adm.Dtm.Adm dtm = new global::Briririx.Adm.Dtm.Adm();
+            Assert.True(dtm.Environment("Tests_4", new Frame()));
+            Assert.True(dtm.InitNew("DMEMain.GenericFDTMain"));
+            try
+            {
+                using (global::Briririx.Adm.Dtm.AdmGui gui = new global::Briririx.Adm.Dtm.AdmGui())
+                {
+                    Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"OfflineGui\" /></FDT>"));
+                    Control offline = gui.Controls.OfType<global::Briririx.Adm.Gui.Offline.OfflineGui>().Single();
+                    Control navigation = offline.Controls.Find("treeViewNavigation", true).Single();
+                    DateTime end = DateTime.Now.AddSeconds(20);
+                    while (!navigation.Enabled)
+                    {
+                        Assert.True(DateTime.Now < end, "the session never reaches the navigation tree");
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
+                    Assert.True(gui.PrepareToRelease());
+                }
+            }
+            finally
+            {
+                Assert.True(dtm.ReleaseDtm());
+            }
+        }
     }
 }

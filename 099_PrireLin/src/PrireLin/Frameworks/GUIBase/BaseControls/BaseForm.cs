@@ -144,15 +144,17 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 {
                     container.Initialize(guiManager, interactionManager, guiManager, resourceManager);
                 }
-                IManagedDataComponent component = control as IManagedDataComponent;
-                if (component != null)
-                {
-                    component.Initialize(guiManager, interactionManager, guiManager, resourceManager);
-                }
+                // a control that controls the session takes its session manager before its data
+                // (the ADM navigation tree switches its data path as its data is initialized)
                 IManagedSessionController sessionController = control as IManagedSessionController;
                 if (sessionController != null)
                 {
                     sessionController.Initialize(guiManager, interactionManager, guiManager, resourceManager);
+                }
+                IManagedDataComponent component = control as IManagedDataComponent;
+                if (component != null)
+                {
+                    component.Initialize(guiManager, interactionManager, guiManager, resourceManager);
                 }
                 IManageableControl manageable = control as IManageableControl;
                 if (manageable != null)
