@@ -21,39 +21,6 @@ using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 
 namespace Briririx.Adm.DeviceModel
 {
-	/// <summary>
-	/// The monitoring port needs the DataSync server and provides subscription and data access
-	/// services to clients.
-	/// </summary>
-	[RequiredServiceAttribute("DataSync",
-		typeof(IDataSynchronizationServer))]
-	[ProvidedService(
-		typeof(IExtendedBaseSubscriptionServer), typeof(IExtendedBaseSubscriptionClient))]
-	[ProvidedService(typeof(BrinoLin.Services.Application.DataAccess.DataAccessService.IDataAccessServer),
-		typeof(BrinoLin.Services.Application.DataAccess.DataAccessService.IDataAccessClient))]
-	public class SnapshotExplorerGuiPort : SnapshotExplorerGuiPortBase
-	{
-		public SnapshotExplorerGuiPort():
-			base(true, new SnapshotExplorerSession())
-		{
-		}
-		
-#region Property "SessionDataObjectContainer"
-
-		[System.Diagnostics.DebuggerNonUserCode()]
-		protected SnapshotExplorerSession
-		  SessionDataObjectContainer
-		{
-			[System.Diagnostics.DebuggerStepThrough()]
-			get
-			{
-				return base.SessionDataObjectContainer as SnapshotExplorerSession;
-			}
-		}
-		
-#endregion
-
-	}
 
 		[RequiredServiceAttribute("DataSync",
 			typeof(IDataSynchronizationServer))]

@@ -56,10 +56,5 @@ namespace Briririx.Adm.DeviceModel
 			/// </summary>
 			[PrireLin.Frameworks.DataObjects.DataObjectContainerArray(4)]
 			public SegmentOfflineSessionContainer[] Segment;
-
-			/// <summary>
-			/// The device's capabilities, as its device identification gives them ($.Capabilities).
-			/// </summary>
-			public CapabilitiesDataObject Capabilities;
 		}
 }

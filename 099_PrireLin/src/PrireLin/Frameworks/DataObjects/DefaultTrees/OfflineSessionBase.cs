@@ -12,5 +12,13 @@ namespace PrireLin.Frameworks.DataObjects.DefaultTrees
 		public CommunicationInformationContainer CommunicationInformation;
 
 		public SessionStateContainer SessionState;
+
+		/// <summary>
+		/// As the offline device model's: the environment's information, the device's capability
+		/// bits (an ADM session's device identification sets them, $.Capabilities).
+		/// </summary>
+		public EnvironmentInformationContainer EnvironmentInformation;
+
+		public CapabilitiesDataObject Capabilities;
 	}
 }
