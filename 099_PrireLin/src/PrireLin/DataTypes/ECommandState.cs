@@ -87,6 +87,8 @@ namespace PrireLin.DataTypes
 		/// <summary>Names of Success (the command ended well).</summary>
 		CO_SUCCESS = Success,
 		CO_FINISHED = Success,
-		CO_DONE = Success
+		CO_DONE = Success,
+		/// <summary>The command ended well (as Success; 038's measurements recording).</summary>
+		Finished_Ok = Success
 	}
 }
