@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 
 using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Services.AbstractService;
@@ -172,6 +173,7 @@ namespace Briririx.Alvatec.DeviceModel
             // unlicensed and disables multiple ADMs on the server.
             _licensed = context.ExecutionResult.IsSuccessful();
             _fcdTopologyServer.SetMultipleAdmsLicensed(_licensed);
+            context.SetSequenceResult(CoDIAException.Success);
 
             context.ExecutionState = SequenceContext.SequenceExecutionState.SequenceSuccessful;
         }

@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+using System.Threading;
+using BrinoLin.Infrastructure.Localization;
+using BrinoLin.Infrastructure.Exceptions;
+using Briririx.Services.Application.Topology;
+using Jigfdt.Fdt100;
+using Xunit;
+
+namespace Suite.Tests.AlvatecDtm
+{
+    /// <summary>
+    /// Children of the ALVATEC DTM (074): its FDT adapter's topology port (075) validates a child
+    /// the frame places below it, under the frame's data set lock, and asks the device model's
+    /// FcdTopology port (071), which counts the ADMs against the operation licence it took from
+    /// the licensing server on activation.
+    /// </summary>
+    public class ChildDtmTests
+    {
+        [Fact]
+        public void TheFrameCannotPlaceAnAdmDirectlyBelowTheAlvatec()
+        {
+            FdtFrame.Frame frame = new FdtFrame.Frame();
+            IDtm alvatec = frame.CreateDtm("ALVATECCommMain.GenericFDTMain");
+            Assert.True(frame.AddNode("FdtFrame_1", alvatec, null, "ALVATECCommMain.GenericFDTMain"));
+            TextWriter console = Console.Out;
+            StringWriter output = new StringWriter();
+            string close = Environment.GetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN");
+            try
+            {
+                Console.SetOut(output);
+                Environment.SetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN", "1");
+                Assert.False(frame.AddChild("FdtFrame_1", "DMEMain.GenericFDTMain", "FdtFrame_2"));
+            }
+            finally
+            {
+                Console.SetOut(console);
+                Environment.SetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN", close);
+                frame.ReleaseAll();
+            }
+            // an ADM goes below a port: "This DTM is not supported as child DTM"
+            string[] lines = output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(new[] { "FdtFrame_1: data set locked", "window ", "FdtFrame_1: data set unlocked", "FdtFrame_1: child FdtFrame_2 refused" }, lines);
+            Assert.Equal("<DtmSystemTagList></DtmSystemTagList>", frame.GetChildNodes("FdtFrame_1"));
+        }
+
+        private sealed class TopologyClient : IFcdTopologyClient
+        {
+            public readonly AutoResetEvent Answered = new AutoResetEvent(false);
+            public CoDIAException Result;
+            public LocalizedString Message;
+            public void CanAddChildResponse(int requestId, CoDIAException result, LocalizedString errorMessage) { Result = result; Message = errorMessage; Answered.Set(); }
+            public void ChildAddedResponse(int requestId, CoDIAException result, FcdDtmParameters newParameters) { }
+            public void ChildRemovedResponse(int requestId, CoDIAException result) { }
+            public void PrivateParametersChangedResponse(int requestId, CoDIAException result) { }
+            public void GetDeviceStatusResponse(int requestId, CoDIAException result, FcdDeviceStatus status) { }
+            public void LoadedClearTopologyResponse(int requestId, CoDIAException result) { }
+        }
+
+        /// <summary>
+        /// The licensing server holds no licence, so "NoBasicAdmLicense" is refused: a port with one
+        /// ADM may be added below the ALVATEC, one with two is refused with the code's full-licence
+        /// message (asked as a child DTM asks its parent, through the adapter's direct topology server).
+        /// </summary>
+        [Fact]
+        public void WithoutTheOperationLicenceOnlyOneAdmIsAllowed()
+        {
+            FdtFrame.Frame frame = new FdtFrame.Frame();
+            IDtm alvatec = frame.CreateDtm("ALVATECCommMain.GenericFDTMain");
+            Assert.True(frame.AddNode("FdtFrame_1", alvatec, null, "ALVATECCommMain.GenericFDTMain"));
+            try
+            {
+                // as a child DTM reaches its parent's topology (its direct server)
+                TopologyClient client = new TopologyClient();
+                IFcdTopologyServer topology = (IFcdTopologyServer)((CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy.DTMTransparentProxyBase)alvatec)
+                    .GetDirectServer(typeof(IFcdTopologyServer), client, null);
+
+                // a port (its description first) with one ADM
+                topology.CanAddChildRequest(1, new[] { EnumFcdChildDescription.Dmam, EnumFcdChildDescription.Adm }, Guid.Empty);
+                Assert.True(client.Answered.WaitOne(10000));
+                Assert.True(client.Result.IsSuccess(), client.Result.ToString());
+
+                topology.CanAddChildRequest(2, new[] { EnumFcdChildDescription.Dmam, EnumFcdChildDescription.Adm, EnumFcdChildDescription.Adm }, Guid.Empty);
+                Assert.True(client.Answered.WaitOne(10000));
+                Assert.False(client.Result.IsSuccess());
+                Assert.Equal("CannotAddAdmNoFullLicense", client.Message.Id);
+            }
+            finally
+            {
+                frame.ReleaseAll();
+            }
+        }
+    }
+}
