@@ -6,6 +6,7 @@ using BrinoLin.Infrastructure.Logging;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using Briririx.Services.Snapshot;
+using PrireLin.Components.GUI.NativeControls.MessageArea;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Services.ProtocolSpecific.FF;
