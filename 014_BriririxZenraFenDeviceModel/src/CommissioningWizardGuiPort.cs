@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 
 using PrireLin.Frameworks.BaseModules;
+using SessionExplicitDataObjectCommunicationServer = PrireLin.Frameworks.DataObjects.Communication.Implementation.SessionExplicitDataObjectCommunicationServer;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
 using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;

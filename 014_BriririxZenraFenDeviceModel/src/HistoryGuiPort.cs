@@ -13,6 +13,7 @@ using BrinoLin.Services.Application.DataAccess.DataSynchronizationService;
 
 using PrireLin.Infrastructure.Helper;
 using PrireLin.Frameworks.BaseModules;
+using SessionExplicitDataObjectCommunicationServer = PrireLin.Frameworks.DataObjects.Communication.Implementation.SessionExplicitDataObjectCommunicationServer;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.Communication;

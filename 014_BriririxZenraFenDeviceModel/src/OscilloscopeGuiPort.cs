@@ -16,6 +16,7 @@ using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 using PrireLin.Frameworks.DataObjects.Communication;
+using SessionExplicitDataObjectCommunicationServer = PrireLin.Frameworks.DataObjects.Communication.Implementation.SessionExplicitDataObjectCommunicationServer;
 
 using Briririx.Shared.DataObjects;
 using Briririx.Adm.DeviceModel;
