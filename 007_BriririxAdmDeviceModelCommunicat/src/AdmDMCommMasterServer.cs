@@ -52,6 +52,13 @@ namespace Briririx.Adm.DeviceModelCommunication
         public AdmDMCommMasterServer(string sequenceDomain, ITransactionErrorUserInteraction transactionErrorUI)
             : base(sequenceDomain, _MAX_MODBUS_PACKING, transactionErrorUI)
         {
+            // the ADM's transactions, from the configuration embedded beside this class
+            string resourceName = typeof(AdmDMCommMasterServer).Namespace + ".Resources.DeviceCommunicationAdm.xml";
+            using (System.IO.Stream stream = _thisAssembly.GetManifestResourceStream(resourceName))
+            {
+                DbC.Assert(this, stream != null, "Failed to load resource \"" + resourceName + "\"");
+                Initialize(LoadDeviceCommunicationCfg(stream));
+            }
         }
 
         /// <summary>
@@ -121,6 +128,10 @@ namespace Briririx.Adm.DeviceModelCommunication
                 DbC.Assert(this, te != null, "TransactionEntries2DeviceTransactions: TransactionEntry is null");
                 ModbusTransaction etec = ModbusTransaction.CreateModbusTransaction(te);
                 DbC.Assert(this, etec != null, "TransactionEntries2DeviceTransactions: ModbusTransaction is null");
+                // the ADM's MODBUS address, where the request's context names it
+                U8Value address = te.TransactionContext == null ? null : te.TransactionContext["Adm.ModbusAddress"] as U8Value;
+                if (address != null)
+                    etec.ModbusRequest.ModbusAddress = address.Value;
                 // The Modbus request and the transaction request must carry the same reference,
                 // because responses are later matched against the Modbus request reference.
                 etec.ModbusRequest.Reference = _reference++;

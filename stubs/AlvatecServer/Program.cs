@@ -5,8 +5,9 @@
 // GetMaxRequestTimeout2, GetConfiguration; SOAP 1.1, namespace "urn:alvatec"), and the reads of
 // the DTM's helper functions: GetPorts (the ports of the configuration it keeps),
 // GetAlarmsAndWarnings, FindNeighbours, LocateDiagGateways, ScanPort2, doModbus. No devices are attached to
-// it: each ADM its configuration names is reported not available (GetAlarmsAndWarnings), it finds
-// no diagnostic gateways, locates none, finds no ADM on a port and answers no MODBUS request.
+// it but the ADMs its configuration names (stubs/AdmDevice: ConnectDma and doModbus reach their
+// registers): each is reported not available (GetAlarmsAndWarnings), it finds no diagnostic
+// gateways, locates none and finds no ADM on a port (ScanPort2).
 // It serves on 127.0.0.1 at the port of the settings key (HKLM\Software\Dordevel+Quadalio\ALVATEC\Settings,
 // value Port, 25061 if absent). It keeps the configuration it is sent, in the file
 // <temp>/ALVATECService.config.xml (in the config.xml layout). While it serves, the settings
@@ -244,7 +245,7 @@ namespace AlvatecServer
 					result = new XElement(Ns + "DetachClientResponse");
 					break;
 				default:
-					result = FfPortDevice.Serve(call, Clients.ContainsKey);
+					result = FfPortDevice.Serve(call, Clients.ContainsKey) ?? AdmDevice.ModbusDevice.Serve(call, Clients.ContainsKey, AdmConfigured);
 					if (result != null)
 						break;
 					Reply(context, 500, new XElement(Soap + "Fault",
@@ -348,8 +349,9 @@ namespace AlvatecServer
 		}
 
 		/// <summary>
-		/// The answers of the MODBUS requests to the devices on a port, one a request: no device is
-		/// attached, so a request to a port of the configuration times out at its device (device
+		/// The answers of the MODBUS requests to the devices on a port, one a request: the ADM the
+		/// configuration names at the request's address answers (stubs/AdmDevice), a request to
+		/// another address of a port of the configuration times out at its device (device
 		/// error, system timeout), one to another port finds it not configured (port error); a
 		/// client not attached gets the invalid access handle error (server error).
 		/// </summary>
@@ -368,13 +370,26 @@ namespace AlvatecServer
 				errorCode = PortError;
 				exceptionCode = ErrorPortIsNotConfigured;
 			}
-			return (requests == null ? Enumerable.Empty<XElement>() : requests.Elements()).Select(request => new XElement(Ns + "item",
+			return (requests == null ? Enumerable.Empty<XElement>() : requests.Elements()).Select(request =>
+				errorCode == DeviceError && AdmConfigured(port.Trim(), byte.Parse((string)request.Element(Ns + "modbusAddress") ?? "0"))
+				? AdmDevice.ModbusDevice.Answer(port.Trim(), request) : new XElement(Ns + "item",
 				new XAttribute(XNamespace.Xmlns + "xsi", xsi), new XAttribute(xsi + "type", "MBExceptionRes"),
 				new XElement(Ns + "functionCode", "ModbusException"),
 				new XElement(Ns + "modbusAddress", (string)request.Element(Ns + "modbusAddress") ?? "0"),
 				new XElement(Ns + "reference", (string)request.Element(Ns + "reference") ?? "0"),
 				new XElement(Ns + "error", new XElement(Ns + "errorCode", errorCode), new XElement(Ns + "exceptionCode", exceptionCode),
 					new XElement(Ns + "meiType", (string)request.Element(Ns + "meiType") ?? "0"))));
+		}
+
+		/// <summary>
+		/// Whether the configuration kept names an ADM at the address on the port (stubs/AdmDevice answers for it).
+		/// </summary>
+		private static bool AdmConfigured(string port, byte address)
+		{
+			return File.Exists(ConfigurationFile) && XElement.Load(ConfigurationFile).Descendants("item").Any(item =>
+				item.Element("portHandle") != null && item.Element("dmaHandle") != null
+				&& ((string)item.Element("portHandle").Element("name") ?? "").Trim() == port
+				&& ((string)item.Element("dmaHandle").Element("dmaAddress") ?? "").Trim() == address.ToString());
 		}
 
 		/// <summary>

@@ -228,7 +228,8 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
         /// <summary>
         /// Reads a device communication configuration: a root element with one Transaction element
         /// a transaction (attributes id, direction Read or Write), holding its Command elements
-        /// (name, value) and, in the order of their data, its Parameter elements (name, datatype).
+        /// (name, value) and, in the order of their data, its Parameter elements (name, datatype,
+        /// converter).
         /// </summary>
         protected DeviceCommunication LoadDeviceCommunicationCfg(Stream xmlFile)
         {
@@ -241,12 +242,25 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                 transaction.direction = (TransactionEntry.TransactionDirection)Enum.Parse(typeof(TransactionEntry.TransactionDirection), (string)element.Attribute("direction"));
                 transaction.Command = element.Elements("Command").Select(c => new Command((string)c.Attribute("name"), (string)c.Attribute("value"))).ToArray();
                 transaction.Parameters = element.Elements("Parameter").Select(p => new TransactionParameter(new DeviceParameter((string)p.Attribute("name"),
-                    new ParameterClass(Datatype((string)p.Attribute("datatype")), null, 1)))).ToArray();
+                    new ParameterClass(Datatype((string)p.Attribute("datatype")), Converter((string)p.Attribute("converter")), 1)))).ToArray();
                 transactions.Add(transaction);
             }
             DeviceCommunication configuration = new DeviceCommunication();
             configuration.Transactions = transactions.ToArray();
             return configuration;
+        }
+
+        /// <summary>
+        /// The converter class a parameter names (full name, in this assembly), for devices whose
+        /// values travel as registers or bytes; none where the attribute is absent.
+        /// </summary>
+        private Type Converter(string name)
+        {
+            if (name == null)
+                return null;
+            Type type = typeof(DMCommMasterServer).Assembly.GetType(name);
+            DbC.Assert(this, type != null, "Unknown converter in the device communication configuration: " + name);
+            return type;
         }
 
         private Type Datatype(string name)

@@ -1,0 +1,120 @@
+// Stand-in for the ADMs (the HD2-DM-A diagnostic modules) on the serial ports of the ALVATEC
+// server: each ADM the server's kept configuration names (port and dmaAddress) is there, built
+// into the ALVATEC server stand-in, which hands it its clients' ConnectDma/ConnectDma2 (connect
+// types other than PortOnly), DisconnectDma of a DMA, and the doModbus requests to its MODBUS
+// address. An ADM holds 65536 holding and 65536 input registers, all 0 at the server's start, and
+// answers from them: Read Holding Registers (3), Read Input Registers (4), Write Single Register
+// (6), Write Multiple Registers (16); holding registers keep what is written (the registers of a
+// read or write past 65535 give the exception illegal data address, 2); any other function is the
+// exception illegal function (1). An exception response carries the error code of the device
+// (0x100) and the MODBUS exception code.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace AdmDevice
+{
+	internal static class ModbusDevice
+	{
+		private static readonly XNamespace Ns = "urn:alvatec";
+		private static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
+		private const uint PortOnly = 64;
+		private const uint ErrorInvalidHandle = 6;
+		private const uint ErrorTimeout = 1460;
+		private const ushort DeviceError = 0x100;
+		private const uint IllegalFunction = 1, IllegalDataAddress = 2;
+
+		/// <summary>The registers of the ADMs: port/address/H (holding) or I (input) -> registers.</summary>
+		private static readonly Dictionary<string, ushort[]> Registers = new Dictionary<string, ushort[]>();
+
+		/// <summary>
+		/// A ConnectDma/ConnectDma2 of an ADM (not PortOnly) or a DisconnectDma of one: 0 for an ADM
+		/// the configuration names at that port and address, a timeout (no ADM answers) otherwise,
+		/// the invalid handle error for a client not attached; null for any other call.
+		/// </summary>
+		public static XElement Serve(XElement call, Func<uint, bool> attached, Func<string, byte, bool> configured)
+		{
+			string method = call.Name.LocalName;
+			XElement connectType = call.Element(Ns + "connectType"), dma = call.Element(Ns + "dma");
+			if (!(method.StartsWith("ConnectDma") && connectType != null && uint.Parse(connectType.Value) != PortOnly
+				|| method == "DisconnectDma" && dma != null && dma.HasElements))
+				return null;
+			string port = ((string)call.Element(Ns + "port").Element(Ns + "name") ?? "").Trim();
+			byte address = byte.Parse((string)dma.Element(Ns + "dmaAddress") ?? "0");
+			uint result = !attached(uint.Parse(call.Element(Ns + "accessHandle").Value)) ? ErrorInvalidHandle
+				: configured(port, address) ? 0 : ErrorTimeout;
+			return method == "ConnectDma2" ? Result(method, new XElement(Ns + "result", result)) : Result(method, result);
+		}
+
+		/// <summary>
+		/// The answer of the ADM at the request's MODBUS address on the port to one doModbus request.
+		/// </summary>
+		public static XElement Answer(string port, XElement request)
+		{
+			string type = (string)request.Attribute(Xsi + "type") ?? "";
+			type = type.Substring(type.IndexOf(':') + 1);
+			string address = (string)request.Element(Ns + "modbusAddress") ?? "0";
+			string key = port + "/" + address + "/";
+			ushort start = UShort(request, type == "MBWriteSingleRegisterReq" ? "registerAddress" : "startingAddress");
+			switch (type)
+			{
+				case "MBReadHoldingRegisterReq":
+				case "MBReadInputRegisterReq":
+					int quantity = UShort(request, "quantity");
+					if (start + quantity > 65536)
+						return Exception(request, type, IllegalDataAddress);
+					ushort[] registers = Of(key + (type == "MBReadHoldingRegisterReq" ? "H" : "I"));
+					return Response(request, type.Replace("Req", "Res"), type == "MBReadHoldingRegisterReq" ? "ReadHoldingRegisters" : "ReadInputRegisters",
+						new XElement(Ns + "inData", registers.Skip(start).Take(quantity).Select(r => new XElement(Ns + "item", r))));
+				case "MBWriteSingleRegisterReq":
+					ushort value = UShort(request, "registerValue");
+					Of(key + "H")[start] = value;
+					return Response(request, "MBWriteSingleRegisterRes", "WriteSingleRegisters",
+						new XElement(Ns + "startingAddress", start), new XElement(Ns + "registerValue", value));
+				case "MBWriteMultipleRegisterReq":
+					ushort[] values = request.Element(Ns + "registerValues").Elements().Select(e => ushort.Parse(e.Value)).ToArray();
+					if (start + values.Length > 65536)
+						return Exception(request, type, IllegalDataAddress);
+					Array.Copy(values, 0, Of(key + "H"), start, values.Length);
+					return Response(request, "MBWriteMultipleRegisterRes", "WriteMultipleRegisters",
+						new XElement(Ns + "startingAddress", start), new XElement(Ns + "quantityRegisters", values.Length));
+				default:
+					return Exception(request, type, IllegalFunction);
+			}
+		}
+
+		private static ushort[] Of(string key)
+		{
+			ushort[] registers;
+			if (!Registers.TryGetValue(key, out registers))
+				Registers[key] = registers = new ushort[65536];
+			return registers;
+		}
+
+		private static ushort UShort(XElement request, string name)
+		{
+			return ushort.Parse((string)request.Element(Ns + name) ?? "0");
+		}
+
+		private static XElement Response(XElement request, string type, string functionCode, params object[] content)
+		{
+			return new XElement(Ns + "item", new XAttribute(XNamespace.Xmlns + "xsi", Xsi), new XAttribute(Xsi + "type", type),
+				new XElement(Ns + "functionCode", functionCode),
+				new XElement(Ns + "modbusAddress", (string)request.Element(Ns + "modbusAddress") ?? "0"),
+				new XElement(Ns + "reference", (string)request.Element(Ns + "reference") ?? "0"), content);
+		}
+
+		private static XElement Exception(XElement request, string type, uint exceptionCode)
+		{
+			return Response(request, "MBExceptionRes", "ModbusException",
+				new XElement(Ns + "error", new XElement(Ns + "errorCode", DeviceError), new XElement(Ns + "exceptionCode", exceptionCode),
+					new XElement(Ns + "meiType", (string)request.Element(Ns + "meiType") ?? "0")));
+		}
+
+		private static XElement Result(string method, params object[] content)
+		{
+			return new XElement(Ns + (method + "Response"), new XElement(Ns + (method + "Result"), content));
+		}
+	}
+}
