@@ -1,5 +1,7 @@
 // Stand-in for the ADMs (the HD2-DM-A diagnostic modules) on the serial ports of the ALVATEC
-// server: each ADM the server's kept configuration names (port and dmaAddress) is there, built
+// server: an ADM the server's kept configuration names (port and dmaAddress) is attached when the
+// file <temp>/AdmDevice.attached names it (a line "port:address", e.g. "COM4:7"; none is attached
+// without the file, as before), built
 // into the ALVATEC server stand-in, which hands it its clients' ConnectDma/ConnectDma2 (connect
 // types other than PortOnly), DisconnectDma of a DMA, and the doModbus requests to its MODBUS
 // address. An ADM holds 65536 holding and 65536 input registers, all 0 at the server's start, and
@@ -110,6 +112,15 @@ namespace AdmDevice
 			return Response(request, "MBExceptionRes", "ModbusException",
 				new XElement(Ns + "error", new XElement(Ns + "errorCode", DeviceError), new XElement(Ns + "exceptionCode", exceptionCode),
 					new XElement(Ns + "meiType", (string)request.Element(Ns + "meiType") ?? "0")));
+		}
+
+		/// <summary>
+		/// Whether an ADM is attached at the address on the port (a line of the file AdmDevice.attached).
+		/// </summary>
+		public static bool Attached(string port, byte address)
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "AdmDevice.attached");
+			return System.IO.File.Exists(file) && System.IO.File.ReadAllLines(file).Any(line => line.Trim() == port + ":" + address);
 		}
 
 		private static XElement Result(string method, params object[] content)

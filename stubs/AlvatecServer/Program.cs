@@ -5,8 +5,8 @@
 // GetMaxRequestTimeout2, GetConfiguration; SOAP 1.1, namespace "urn:alvatec"), and the reads of
 // the DTM's helper functions: GetPorts (the ports of the configuration it keeps),
 // GetAlarmsAndWarnings, FindNeighbours, LocateDiagGateways, ScanPort2, doModbus. No devices are attached to
-// it but the ADMs its configuration names (stubs/AdmDevice: ConnectDma and doModbus reach their
-// registers): each is reported not available (GetAlarmsAndWarnings), it finds no diagnostic
+// it but the ADMs of its configuration that stubs/AdmDevice attaches (ConnectDma and doModbus reach
+// their registers): each ADM is reported not available (GetAlarmsAndWarnings), it finds no diagnostic
 // gateways, locates none and finds no ADM on a port (ScanPort2).
 // It serves on 127.0.0.1 at the port of the settings key (HKLM\Software\Dordevel+Quadalio\ALVATEC\Settings,
 // value Port, 25061 if absent). It keeps the configuration it is sent, in the file
@@ -382,14 +382,16 @@ namespace AlvatecServer
 		}
 
 		/// <summary>
-		/// Whether the configuration kept names an ADM at the address on the port (stubs/AdmDevice answers for it).
+		/// Whether the configuration kept names an ADM at the address on the port and it is attached
+		/// (stubs/AdmDevice answers for it).
 		/// </summary>
 		private static bool AdmConfigured(string port, byte address)
 		{
 			return File.Exists(ConfigurationFile) && XElement.Load(ConfigurationFile).Descendants("item").Any(item =>
 				item.Element("portHandle") != null && item.Element("dmaHandle") != null
 				&& ((string)item.Element("portHandle").Element("name") ?? "").Trim() == port
-				&& ((string)item.Element("dmaHandle").Element("dmaAddress") ?? "").Trim() == address.ToString());
+				&& ((string)item.Element("dmaHandle").Element("dmaAddress") ?? "").Trim() == address.ToString())
+				&& AdmDevice.ModbusDevice.Attached(port, address);
 		}
 
 		/// <summary>

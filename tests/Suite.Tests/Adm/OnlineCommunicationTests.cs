@@ -114,6 +114,8 @@ namespace Suite.Tests.Adm
             {
                 File.WriteAllText(Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml"), "<config><tagALVATEC>PLANT-A</tagALVATEC><pArrConfig>" +
                     "<item><portHandle><name>COM4</name><tag>P-NORTH</tag></portHandle><dmaHandle><dmaAddress>7</dmaAddress></dmaHandle></item></pArrConfig></config>");
+                string attached = Path.Combine(Path.GetTempPath(), "AdmDevice.attached");
+                File.WriteAllText(attached, "COM4:7\n");
                 new AlvatecServiceCtrl().Start();
                 Assert.True(AlvatecTestSetup.WaitForServer());
 
@@ -150,6 +152,7 @@ namespace Suite.Tests.Adm
                 finally
                 {
                     comm.AbortWorkerThread();
+                    File.Delete(attached);
                 }
             }
         }
