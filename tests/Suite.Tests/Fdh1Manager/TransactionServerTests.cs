@@ -24,6 +24,13 @@ using PrireLin.DataTypes;
 using PrireLin.Services.Application.Communication.TransactionManagementService;
 using PrireLin.Services.Implementation;
 using PrireLin.Services.Implementation.Infrastructure.ModuleTimerService;
+using Briririx.Fdh1.Gui.Licensing;
+using Briririx.Fdh1.Gui.Management;
+using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
+using BrinoLin.Infrastructure.Localization;
+using BrinoLin.Services.Application.DataAccess.DataAccessService;
+using PrireLin.Frameworks.GUIBase.StandardControls;
+using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 using Xunit;
 
 namespace Suite.Tests.Fdh1Manager
@@ -100,10 +107,12 @@ namespace Suite.Tests.Fdh1Manager
             Assert.True(_result.IsSuccess(), _result.ToString());
         }
 
-        [Fact]
-        public void TheFdh1ManagersDeviceApplicationOpensTheFdh1OnUsbAndReadsItsFirmwareRevision()
+        /// <summary>
+        /// Starts the program's device application through the stand-alone host's device
+        /// application server, as the host does.
+        /// </summary>
+        private IApplicationLifetimeServer Start()
         {
-            File.WriteAllText(Path.Combine(_stateDir, "fdh1-usb"), "F0004711\tFW 3.02\n");
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             string deviceApplication = Path.GetFullPath(Path.Combine(folder, "..", "..", "..", "programs", "FDH1Manager", "DeviceApplications", "Device.Fdh1"));
             GuiThreadProxyFactory.Initialize();
@@ -114,6 +123,19 @@ namespace Suite.Tests.Fdh1Manager
             server.InitializeApplicationRequest(2, StandAloneBusinessObjectImpl.ModuleName, new StandAloneBusinessObjectImpl(
                 new HostRuntimeInformation(folder, deviceApplication, this, "1.0", DateTime.Now, typeof(DeviceApplicationServer).Assembly)));
             Answered();
+            return server;
+        }
+
+        private static DeviceApplication RunningApplication(IApplicationLifetimeServer server)
+        {
+            return (DeviceApplication)typeof(DeviceApplicationServer).GetField("_application", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(server);
+        }
+
+        [Fact]
+        public void TheFdh1ManagersDeviceApplicationOpensTheFdh1OnUsbAndReadsItsFirmwareRevision()
+        {
+            File.WriteAllText(Path.Combine(_stateDir, "fdh1-usb"), "F0004711\tFW 3.02\n");
+            IApplicationLifetimeServer server = Start();
             try
             {
                 // the host got the function manager's functions
@@ -122,7 +144,7 @@ namespace Suite.Tests.Fdh1Manager
                     Application.DoEvents();
                 Assert.Contains(_functions, f => f.InternalName == PrireLin.Frameworks.FunctionManager.PrireLinFunctionDescriptor.ToggleServiceModeFunctionName);
 
-                DeviceApplication application = (DeviceApplication)typeof(DeviceApplicationServer).GetField("_application", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(server);
+                DeviceApplication application = RunningApplication(server);
                 ITransactionManagementServer transactions = (ITransactionManagementServer)application.GetModule("TransactionServer").GetService("Transaction", typeof(ITransactionManagementServer), this);
                 _synchronizer = new ModuleTimerServer("Fdh1TransactionServerTests.Frame", "Frame", new ModuleTimerClient(), application.Timer);
 
@@ -133,6 +155,86 @@ namespace Suite.Tests.Fdh1Manager
                 }));
                 MBReadEncapsulatedRes revision = Assert.IsType<MBReadEncapsulatedRes>(((ModbusTransactionResponse)Assert.Single(_responses)).ModbusProtocolItem);
                 Assert.Equal(new byte[] { 7, (byte)'F', (byte)'W', (byte)' ', (byte)'3', (byte)'.', (byte)'0', (byte)'2' }, revision.MeiData);
+            }
+            finally
+            {
+                ((DeviceApplicationServer)server).AbortWorkerThreads();
+                server.ReleaseNotification();
+            }
+        }
+
+        /// <summary>
+        /// The management GUI (064) on the FDH-1 device model's management port, bound as the host
+        /// binds a GUI module to its port: with no FDH-1 connected the download of the configured
+        /// segments cannot be started, and the wizard's action area tells why.
+        /// </summary>
+        [Fact]
+        public void TheManagementGuiOnTheDeviceModelCannotStartADownloadWithoutAnFdh1()
+        {
+            IApplicationLifetimeServer server = Start();
+            try
+            {
+                ModuleAppWrapper deviceModel = RunningApplication(server).GetModule("DeviceModel");
+                using (Form form = new Form())
+                using (ManagementGui gui = new ManagementGui())
+                {
+                    gui.Dock = DockStyle.Fill;
+                    form.Controls.Add(gui);
+                    gui.Initialize(CodiaResourceManager.GetResourceManager("Fdh1", "1"),
+                        (IExtendedBaseSubscriptionServer)deviceModel.GetService("ManagementGui", typeof(IExtendedBaseSubscriptionServer), gui.GuiManager),
+                        (IDataAccessServer)deviceModel.GetService("ManagementGui", typeof(IDataAccessServer), gui.GuiManager));
+                    form.Show();
+                    Wizard wizard = (Wizard)typeof(ManagementGui).GetField("wizardDownload", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gui);
+                    Button start = wizard.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<Button>().Single(b => b.Text == "Start");
+                    DateTime end = DateTime.Now.AddSeconds(20);
+                    while (wizard.ActionAreaMessage == null && DateTime.Now < end)
+                        System.Windows.Forms.Application.DoEvents();
+                    Assert.NotNull(wizard.ActionAreaMessage);
+                    Assert.False(start.Enabled);
+                }
+            }
+            finally
+            {
+                ((DeviceApplicationServer)server).AbortWorkerThreads();
+                server.ReleaseNotification();
+            }
+        }
+
+        /// <summary>
+        /// The licensing GUI (063) on the FDH-1 device model's licensing port, bound as the host
+        /// binds a GUI module to its port: without a licence key nothing is licensed, and a licence
+        /// cannot be added (no activation tool is installed).
+        /// </summary>
+        [Fact]
+        public void TheLicensingGuiOnTheDeviceModelShowsNoLicenceAndAddsNone()
+        {
+            IApplicationLifetimeServer server = Start();
+            try
+            {
+                ModuleAppWrapper deviceModel = RunningApplication(server).GetModule("DeviceModel");
+                using (Form form = new Form())
+                using (LicensingGui gui = new LicensingGui())
+                {
+                    gui.Dock = DockStyle.Fill;
+                    form.Controls.Add(gui);
+                    gui.Initialize(CodiaResourceManager.GetResourceManager("Fdh1", "1"),
+                        (IExtendedBaseSubscriptionServer)deviceModel.GetService("LicensingGui", typeof(IExtendedBaseSubscriptionServer), gui.GuiManager),
+                        (IDataAccessServer)deviceModel.GetService("LicensingGui", typeof(IDataAccessServer), gui.GuiManager));
+                    form.Show();
+                    UniversalLabel freeLicencesLabel = (UniversalLabel)typeof(LicensingGui).GetField("universalLabelFreeLic", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gui);
+                    Control freeLicences = (Control)typeof(UniversalLabel).GetField("_label", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(freeLicencesLabel);
+                    CommandButton addLicence = (CommandButton)typeof(LicensingGui).GetField("commandButtonAddLicense", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gui);
+                    DateTime end = DateTime.Now.AddSeconds(20);
+                    while (freeLicences.Text != "0" && DateTime.Now < end)
+                        System.Windows.Forms.Application.DoEvents();
+                    Assert.Equal("0", freeLicences.Text);
+
+                    addLicence.PerformClick();
+                    end = DateTime.Now.AddSeconds(5);
+                    while (DateTime.Now < end)
+                        System.Windows.Forms.Application.DoEvents();
+                    Assert.Equal("0", freeLicences.Text);
+                }
             }
             finally
             {
