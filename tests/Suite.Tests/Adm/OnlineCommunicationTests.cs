@@ -106,8 +106,11 @@ namespace Suite.Tests.Adm
             public void OpenConnectionRequest(int requestId, int clientReference, string connectionName, OpenRequestParameters parameters) { _comm.OpenConnectionRequest(requestId, clientReference, connectionName, parameters); }
         }
 
-        [Fact]
-        public void ASegmentsVoltageLimitWrittenToTheAdmIsReadBack()
+        /// <summary>
+        /// The ADM at COM4:7 of the server's configuration (attached), the master server opened
+        /// to the module at the address given.
+        /// </summary>
+        private void Online(byte address, Action<CommunicationManagementClientData.OpenConnectionResponse> jobs)
         {
             using (new AlvatecTestSetup())
             using (ApplicationTimer timer = new ApplicationTimer())
@@ -133,21 +136,8 @@ namespace Suite.Tests.Adm
                     _server = new DeviceModelCommunicationMultiClientServerWrapper(Domain, master, new DeviceModelCommunicationClient());
 
                     var opened = Run<CommunicationManagementClientData.OpenConnectionResponse>(id => _server.OpenConnectionRequest(id, 1, "ADM",
-                        new AlvatecOpenRequestParameters("COM4", 7, (uint)ModbusConnectType.Normal, "127.0.0.1", AlvatecTestSetup.Port, "", 0, enumSoapProxy.NoProxy)));
-                    Assert.True(opened.ResponseCode.IsSuccess(), opened.ResponseCode.ToString());
-
-                    Hashtable segment = new Hashtable();
-                    segment["Segment"] = new U32Value(2);
-                    segment["Adm.ModbusAddress"] = new U8Value(7);
-                    var written = Run<DeviceModelCommunicationClientData.WriteDeviceParametersResponse>(id => _server.WriteDeviceParametersRequest(id, opened.Handle, 1,
-                        new[] { new DeviceParameterValue("C_H1_U_MAX", segment, 1, new U16Value(305)) }));
-                    Assert.True(written.ResponseCode.IsSuccess(), written.ResponseCode.ToString());
-
-                    var read = Run<DeviceModelCommunicationClientData.ReadDeviceParametersResponse>(id => _server.ReadDeviceParametersRequest(id, opened.Handle, 1,
-                        new[] { new DeviceParameterDescription("C_H1_U_MAX", segment, 1), new DeviceParameterDescription("C_H1_U_MIN", segment, 2) }));
-                    Assert.True(read.ResponseCode.IsSuccess(), read.ResponseCode.ToString());
-                    Assert.Equal((ushort)305, ((U16Value)read.DeviceParameters[0].Data).Value);
-                    Assert.Equal((ushort)0, ((U16Value)read.DeviceParameters[1].Data).Value);
+                        new AlvatecOpenRequestParameters("COM4", address, (uint)ModbusConnectType.Normal, "127.0.0.1", AlvatecTestSetup.Port, "", 0, enumSoapProxy.NoProxy)));
+                    jobs(opened);
                 }
                 finally
                 {
@@ -155,6 +145,37 @@ namespace Suite.Tests.Adm
                     File.Delete(attached);
                 }
             }
+        }
+
+        [Fact]
+        public void ASegmentsVoltageLimitWrittenToTheAdmIsReadBack()
+        {
+            Online(7, opened =>
+            {
+                Assert.True(opened.ResponseCode.IsSuccess(), opened.ResponseCode.ToString());
+                Hashtable segment = new Hashtable();
+                segment["Segment"] = new U32Value(2);
+                segment["Adm.ModbusAddress"] = new U8Value(7);
+                var written = Run<DeviceModelCommunicationClientData.WriteDeviceParametersResponse>(id => _server.WriteDeviceParametersRequest(id, opened.Handle, 1,
+                    new[] { new DeviceParameterValue("C_H1_U_MAX", segment, 1, new U16Value(305)) }));
+                Assert.True(written.ResponseCode.IsSuccess(), written.ResponseCode.ToString());
+
+                var read = Run<DeviceModelCommunicationClientData.ReadDeviceParametersResponse>(id => _server.ReadDeviceParametersRequest(id, opened.Handle, 1,
+                    new[] { new DeviceParameterDescription("C_H1_U_MAX", segment, 1), new DeviceParameterDescription("C_H1_U_MIN", segment, 2) }));
+                Assert.True(read.ResponseCode.IsSuccess(), read.ResponseCode.ToString());
+                Assert.Equal((ushort)305, ((U16Value)read.DeviceParameters[0].Data).Value);
+                Assert.Equal((ushort)0, ((U16Value)read.DeviceParameters[1].Data).Value);
+            });
+        }
+
+        /// <summary>
+        /// A module of the configuration that does not answer (no ADM attached at COM4:8): the
+        /// connection is refused.
+        /// </summary>
+        [Fact]
+        public void AnAdmThatDoesNotAnswerIsNotConnected()
+        {
+            Online(8, opened => Assert.False(opened.ResponseCode.IsSuccess()));
         }
     }
 }
