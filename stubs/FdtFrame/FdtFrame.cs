@@ -91,7 +91,13 @@ namespace FdtFrame
 					if (!done)
 						result = 1;
 				}
-			frame.ReleaseAll();
+			// (the DTMs may still show windows while they stop)
+			using (Timer closer = new Timer { Interval = 100 })
+			{
+				closer.Tick += CloseShownWindows;
+				closer.Enabled = System.Environment.GetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN") == "1";
+				frame.ReleaseAll();
+			}
 			return result;
 		}
 

@@ -277,7 +277,9 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
                     _modules[instance].Activate(done);
                 else
                     _modules[instance].Deactivate(done);
-                answered.WaitOne();
+                // the modules' requests to the GUI thread (e.g. the host's messages) are served meanwhile
+                while (!answered.WaitOne(20))
+                    System.Windows.Forms.Application.DoEvents();
                 if (!result.IsSuccess() && first.IsSuccess())
                     first = result;
             }
