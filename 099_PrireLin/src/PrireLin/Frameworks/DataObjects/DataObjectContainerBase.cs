@@ -67,7 +67,8 @@ namespace PrireLin.Frameworks.DataObjects
 				// The containers below subscribe to the handler; the root raises it.
 				initializationFinished = new DecorationFinishedHandler();
 			}
-			foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+			// the public fields and the internal ones (a container's internal commands)
+			foreach (FieldInfo field in Array.FindAll(GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance), f => f.IsPublic || f.IsAssembly))
 			{
 				bool isArray = field.FieldType.IsArray;
 				Type elementType = isArray ? field.FieldType.GetElementType() : field.FieldType;
@@ -116,14 +117,17 @@ namespace PrireLin.Frameworks.DataObjects
 						{
 							array.SetValue(Activator.CreateInstance(elementType), i);
 						}
+						// an array element (a segment, a block, a node) knows its index under the array's name
+						// (context "Segment" = 2) while it is decorated, and tells it the data objects below it
+						DataObjectContainerBase element = array.GetValue(i) as DataObjectContainerBase;
+						BrinoLin.BasicDataTypes.U32Value index = new BrinoLin.BasicDataTypes.U32Value((uint)i);
+						if (element != null)
+							element.SetContext(field.Name, index);
+						else
+							((DataObjectBase)array.GetValue(i)).SetContextEntry(field.Name, index);
 						DecorateChild(array.GetValue(i), childName + "[" + i + "]", attributes, forceInternal, initializationFinished, isSession);
-						// an element of an array of areas (segments, nodes) tells the data objects below
-						// it their index under the area's name (context "Segment" = 2)
-						TreenodeCommContextAttribute area = Array.Find((TreenodeCommContextAttribute[])elementType.GetCustomAttributes(typeof(TreenodeCommContextAttribute), true), a => a.Key == "Area");
-						if (area != null)
-						{
-							((DataObjectContainerBase)array.GetValue(i)).SetContext(area.Value, new BrinoLin.BasicDataTypes.U32Value((uint)i));
-						}
+						if (element != null)
+							element.SetContext(field.Name, index);
 					}
 					continue;
 				}

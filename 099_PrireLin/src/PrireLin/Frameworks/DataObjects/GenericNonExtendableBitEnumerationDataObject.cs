@@ -6,7 +6,7 @@ namespace PrireLin.Frameworks.DataObjects
 	/// Bit enumeration data object typed by its [Flags] enum: its value reads and writes as the enum
 	/// (the set bits). It starts with no bit set.
 	/// </summary>
-	public class GenericNonExtendableBitEnumerationDataObject<T> : BitEnumerationDataObjectBase
+	public class GenericNonExtendableBitEnumerationDataObject<T> : NonExtendableBitEnumerationDataObject
 		where T : struct
 	{
 		/// <summary>
