@@ -132,6 +132,35 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
         }
 
         /// <summary>
+        /// Milliseconds from the first to the last sample (as the data store shows the recording).
+        /// </summary>
+        private double TimeLength
+        {
+            get { return _samples.Length > 1 ? (_samples.Length - 1) * _sampleInterval : 0.0; }
+        }
+
+        /// <summary>True where the time (milliseconds from the start) lies within the recording.</summary>
+        public bool IsValidTime(double time)
+        {
+            return time >= 0.0 && time <= TimeLength;
+        }
+
+        /// <summary>Limits a time to the recording: below 0 gives 0, beyond the end its last sample's time.</summary>
+        public double EnsureValidTime(double time)
+        {
+            return Math.Max(0.0, Math.Min(TimeLength, time));
+        }
+
+        /// <summary>
+        /// The index in the device's bytes (two a sample, as CutData takes them) of the sample
+        /// nearest to the time, e.g. 0.5 ms at 0.25 ms a sample gives 4.
+        /// </summary>
+        public double TimeToIndex(double time)
+        {
+            return _sampleInterval > 0.0 ? 2 * Math.Round(time / _sampleInterval) : 0.0;
+        }
+
+        /// <summary>
         /// Milliseconds between two samples.
         /// </summary>
         public double SampleInterval

@@ -10,6 +10,7 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope.Analysis
     public class Analyser
     {
         private const double HysteresisPart = 0.1;
+        private const double SectionGapFactor = 8.0;
 
         private readonly List<double> _edgeTimes = new List<double>();
         private readonly List<bool> _highAfterEdge = new List<bool>();
@@ -56,6 +57,31 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope.Analysis
         public IList<double> EdgeTimes
         {
             get { return _edgeTimes; }
+        }
+
+        /// <summary>
+        /// The telegrams (layer 2) of the recording, each from its first to its last edge: a
+        /// telegram ends where the bus rests longer than SectionGapFactor times the shortest
+        /// distance of two edges (half a bit of the line code).
+        /// </summary>
+        public AnalysisOutputData GetL2ShortDataWithFullLength()
+        {
+            List<double> starts = new List<double>();
+            List<double> widths = new List<double>();
+            double shortest = double.MaxValue;
+            for (int i = 1; i < _edgeTimes.Count; i++)
+                shortest = System.Math.Min(shortest, _edgeTimes[i] - _edgeTimes[i - 1]);
+            int first = 0;
+            for (int i = 1; i <= _edgeTimes.Count; i++)
+            {
+                if (i == _edgeTimes.Count || _edgeTimes[i] - _edgeTimes[i - 1] > SectionGapFactor * shortest)
+                {
+                    starts.Add(_edgeTimes[first]);
+                    widths.Add(_edgeTimes[i - 1] - _edgeTimes[first]);
+                    first = i;
+                }
+            }
+            return new AnalysisOutputData(starts.ToArray(), widths.ToArray());
         }
 
         /// <summary>
