@@ -200,7 +200,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
     public void ResetInvalidModifiedFieldDeviceTags()
     {
       foreach( var nodeTag in NodeTag_ )
-        if( nodeTag.Address.IsApplicable && !( ( IDataObjectState ) nodeTag.DeviceTag.Flags ).AreConstraintsSatisfied )
+        if( nodeTag.Address.IsApplicable && !( ( IDataObjectState ) nodeTag.DeviceTag ).AreConstraintsSatisfied )
           nodeTag.DeviceTag.ResetToDefault();
     }
 

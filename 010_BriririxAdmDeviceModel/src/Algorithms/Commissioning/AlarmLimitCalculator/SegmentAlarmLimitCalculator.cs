@@ -1,4 +1,5 @@
 using BrinoLin.BasicDataTypes;
+using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
 using Briririx.Adm.DeviceModel.Container.Commissioning;
 using Briririx.DataTypes.Snapshot;
