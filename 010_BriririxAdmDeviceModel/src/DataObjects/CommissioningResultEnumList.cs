@@ -70,7 +70,21 @@ namespace Briririx.Adm.DeviceModel.DataObjects
             [PrireLin.Infrastructure.Helper.EnumEntryLabel("Briririx.Adm.DeviceModel", "CommissioningResultEnum.NotCommissionable.Label", "ac6505e0-3371-48db-9589-8c88a74c9ea3", "Commissioning completed successfully but segment type is not commissionable.", "Enum Value")]
             [PrireLin.Infrastructure.Helper.EnumEntryHelp("Briririx.Adm.DeviceModel", "CommissioningResultEnum.NotCommissionable.Help", "7a08c004-c6ad-4f97-a26d-d13b97328ce1", "Commissioning completed successfully but segment type is not commissionable.", "Enum Value")]
             [PrireLin.Infrastructure.Helper.EnumEntryImage("PrireLin.CommonImages", "Wizard.Result.Success.64px.Shadow")]
-            NotCommissionable = 0x07
+            NotCommissionable = 0x07,
+
+            /// <summary>
+            /// The outcomes the ZenraFen (014) and FDH1 (056) commissioning containers set; they carry no label.
+            /// </summary>
+            Idle = 0x08,
+            Successful = 0x09,
+            Unsuccessful = 0x0A,
+            CanceledWithWarnings = 0x0B,
+            None = 0x0C,
+            Success = 0x0D,
+            CommunicationNIdle = 0x0E,
+            CriticalError = 0x0F,
+            NoDevice = 0x10,
+            Interrupted = 0x11
         }
     }
 }

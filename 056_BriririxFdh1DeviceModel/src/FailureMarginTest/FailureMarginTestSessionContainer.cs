@@ -1009,7 +1009,7 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
         }
         private void Sequence_DisableMaster_Impl_4CC1E7DB(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
-            PrireLin.Frameworks.DataObjects.Framework.CoroutineCommandWaiter commandWaiter = null;
+            CoroutineCommandWaiter commandWaiter = null;
             bool success = false;
             int triesCount = 0;
             if (context.ExecutionPosition < 0) throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
@@ -1020,7 +1020,7 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
                 // Restore the locals saved when the sequence was suspended
                 triesCount = (System.Int32)context.PopObject();
                 success = (System.Boolean)context.PopObject();
-                commandWaiter = (PrireLin.Frameworks.DataObjects.Framework.CoroutineCommandWaiter)context.PopObject();
+                commandWaiter = (CoroutineCommandWaiter)context.PopObject();
             }
             if (position > 2) throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
             if (position == 0)
@@ -1033,7 +1033,7 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
                     return;
                 }
 
-                commandWaiter = new PrireLin.Frameworks.DataObjects.Framework.CoroutineCommandWaiter();
+                commandWaiter = new CoroutineCommandWaiter();
                 commandWaiter.StartCommandAndWaitFinishedRequest(
                     context.RequestIdentifier, 
                     this._session.Management.DisableCommunication);
