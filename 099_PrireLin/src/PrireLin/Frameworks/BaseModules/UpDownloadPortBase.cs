@@ -120,7 +120,7 @@ namespace PrireLin.Frameworks.BaseModules
         {
             List<IDataObjectBase> parameters = new List<IDataObjectBase>();
             foreach (DataObjectBase dataObject in dataObjects)
-                if (write ? dataObject.IsDeviceParameterWritable : dataObject.IsDeviceParameter)
+                if (write ? dataObject.IsDeviceWritable : dataObject.IsDeviceParameter)
                     parameters.Add(dataObject);
             return parameters.ToArray();
         }

@@ -153,9 +153,15 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		public string DeviceParameterName { get; private set; }
 
 		/// <summary>
-		/// Whether the device parameter is written to the device too (DeviceParameterWritable).
+		/// Whether the device parameter is written to the device too (DeviceParameterWritable); a port
+		/// may take it back for a value it keeps to itself.
 		/// </summary>
-		public bool IsDeviceParameterWritable { get; private set; }
+		public bool IsDeviceWritable { get; set; }
+
+		/// <summary>
+		/// Whether the value is stored in the device (a device parameter's is, until a port says otherwise).
+		/// </summary>
+		public bool StorageTargetIsDevice { get; set; }
 
 		public bool IsVirtualDeviceParameter { get; private set; }
 
@@ -763,7 +769,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				IsDeviceParameter = true;
 				DeviceParameterName = ((DeviceParameterAttribute)attribute).ParameterName;
-				IsDeviceParameterWritable = attribute is DeviceParameterWritableAttribute;
+				IsDeviceWritable = attribute is DeviceParameterWritableAttribute;
+				StorageTargetIsDevice = true;
 			}
 			else if (attribute is VirtualDeviceParameterAttribute)
 			{

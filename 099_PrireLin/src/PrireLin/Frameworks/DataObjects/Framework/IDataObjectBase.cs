@@ -72,6 +72,16 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		bool IsDeviceAccessDenied { get; set; }
 
 		/// <summary>
+		/// Whether the device parameter is written to the device too.
+		/// </summary>
+		bool IsDeviceWritable { get; set; }
+
+		/// <summary>
+		/// Whether the value is stored in the device.
+		/// </summary>
+		bool StorageTargetIsDevice { get; set; }
+
+		/// <summary>
 		/// The full name of the data object in its tree.
 		/// </summary>
 		string FullQualifiedName { get; }

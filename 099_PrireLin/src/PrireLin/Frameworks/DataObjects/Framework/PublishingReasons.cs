@@ -12,6 +12,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		public static readonly PublishingReasons AddRefresh = new PublishingReasons { RefreshDesired = true, PropagateAddRootRefreshCause = true };
 		public static readonly PublishingReasons RemoveRefresh = new PublishingReasons { NoRefreshDesired = true, PropagateRemoveRootRefreshCause = true };
 		public static readonly PublishingReasons CreateContextChanged = new PublishingReasons();
+		public static readonly PublishingReasons CreateValueChanged = ValueChange;
 
 		private PublishingReasons()
 		{
