@@ -531,6 +531,30 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		}
 
 		/// <summary>
+		/// Yields the sequence to the scheduling of the work given (a request, a delay, a move to
+		/// a background thread), which runs as a child of this sequence: a stepped body writes
+		/// "yield return context.YieldForScheduling(work);" and goes on with the work's result
+		/// (ExecutionResult) once it has ended; run in one piece it waits here (see WaitForResponse).
+		/// </summary>
+		public bool YieldForScheduling(ISchedulable work)
+		{
+			DbC.RequireParameterNotNull(this, work);
+			work.Schedule(NewChild());
+			return WaitForResponse();
+		}
+
+		/// <summary>
+		/// Yields the sequence to the child sequence given (e.g. c =&gt;
+		/// server.Sequence_ReadDataObjectRequest(c, dataObject)), as YieldForScheduling of a work.
+		/// </summary>
+		public bool YieldForScheduling(Action<SequenceContext> sequence)
+		{
+			DbC.RequireParameterNotNull(this, sequence);
+			sequence(NewChild());
+			return WaitForResponse();
+		}
+
+		/// <summary>
 		/// The pause of a sequence of the input form ([SequenceImplementation], run as a plain method
 		/// on the thread that starts it): waits the time given, handling the thread's window messages
 		/// meanwhile where it has a message loop.
