@@ -6,7 +6,8 @@
 //   FdtFrame.exe <ProgId> <functionId>... opens the functions one after the other: a user
 //                                         interface in a window, or invoked when it has none
 //                                         (a window the DTM opens then is shown as it is) and
-//                                         waited for until the DTM reports its end
+//                                         waited for until the DTM reports its end;
+//                                         <functionId>=<arg>,<arg>... calls it with parameters
 //   FdtFrame.exe <ProgId> --itemlist      asks the DTM for its items (IDtmSingleDeviceDataAccess)
 //   FdtFrame.exe <ProgId> --read <id>...  reads those items
 //   FdtFrame.exe <ProgId> --upload        uploads the device's parameters (IDtmOnlineParameter)
@@ -280,7 +281,16 @@ namespace FdtFrame
 		/// </summary>
 		public bool OpenFunction(IDtm dtm, string functionId)
 		{
-			string functionCall = "<FDT><FunctionCall functionId=\"" + System.Security.SecurityElement.Escape(functionId) + "\" /></FDT>";
+			string[] arguments = new string[0];
+			int equals = functionId.IndexOf('=');
+			if (equals >= 0)
+			{
+				arguments = functionId.Substring(equals + 1).Split(',');
+				functionId = functionId.Substring(0, equals);
+			}
+			string functionCall = "<FDT><FunctionCall functionId=\"" + System.Security.SecurityElement.Escape(functionId) + "\">"
+				+ string.Concat(arguments.Select(a => "<FunctionParameter value=\"" + System.Security.SecurityElement.Escape(a) + "\" />"))
+				+ "</FunctionCall></FDT>";
 			IDtmActiveXInformation activeXInformation = dtm as IDtmActiveXInformation;
 			string clsid = activeXInformation == null ? string.Empty : activeXInformation.GetActiveXGuid(functionCall);
 			if (clsid.Length == 0)

@@ -115,7 +115,7 @@ namespace PrireLin.Components.FdtHost
                 if (_port.OnGuiThread(delegate { InvokeFunctionRequest(requestId, functionIdentifier, parameters); }))
                     return;
                 GuiFunctionHandle handle = new GuiFunctionHandle(++_port._key, functionIdentifier.ModuleName);
-                BaseForm gui = _port.CreateGui(functionIdentifier.ModuleName);
+                BaseForm gui = _port.CreateGui(functionIdentifier.ModuleName, parameters as FunctionOpenParameters);
                 if (gui == null)
                 {
                     _client.InvokeFunctionResponse(requestId, new CoDIAException("The host opens no function " + functionIdentifier.FunctionName + " (GUI module: " + functionIdentifier.ModuleName + ")"), handle);
@@ -232,10 +232,10 @@ namespace PrireLin.Components.FdtHost
         }
 
         /// <summary>
-        /// The GUI module, bound to the port the configuration names for it; null where there is
-        /// no such module or port.
+        /// The GUI module, bound to the port the configuration names for it and opened with the
+        /// function's arguments (GuiOpenArgs); null where there is no such module or port.
         /// </summary>
-        private BaseForm CreateGui(string moduleName)
+        private BaseForm CreateGui(string moduleName, FunctionOpenParameters parameters)
         {
             if (moduleName == null || Application == null || !ModuleConfig.Contains(moduleName))
                 return null;
@@ -268,6 +268,8 @@ namespace PrireLin.Components.FdtHost
             foreach (FunctionDescriptor function in DtmFunctions ?? new FunctionDescriptor[0])
                 gui.GuiManager.SetDtmFunction(function);
             module.ConnectPort(port[1]);
+            if (parameters != null)
+                gui.GuiManager.GuiOpenArgs = parameters.FunctionParams;
             gui.Initialize(ResourceManager, subscriptions, dataAccess);
             gui.GuiManager.UserCapabilities = _userCapabilities;
             _guis.Add(gui);

@@ -222,7 +222,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 				_openedGui = gui;
 				// a function the GUI invokes (e.g. through its function controls) is run by the function manager
 				((PrireLin.Frameworks.GUIBase.BaseControls.InteractionManager)((PrireLin.Frameworks.GUIBase.BaseControls.BaseForm)gui).GuiManager.InteractionManager).DtmFunctionInvoked +=
-					delegate(object sender, PrireLin.Frameworks.GUIBase.DtmFunctionInvokedEventArgs e) { _functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(e.FunctionName), null); };
+					delegate(object sender, PrireLin.Frameworks.GUIBase.DtmFunctionInvokedEventArgs e) { _functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(e.FunctionName), OpenParameters(e.Arguments)); };
 			};
 			_application.AddModule(HostInstance, host);
 			_channelPort = hostConfig["Channel"] as string;
@@ -348,7 +348,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 				return false;
 			int requestId = ++_requestId;
 			_startingActions[requestId] = new ParameterAction { InvokeId = invokeId, Function = true };
-			_functionExecution.InvokeFunctionRequest(requestId, new FunctionIdentifier(function.InternalName), null);
+			_functionExecution.InvokeFunctionRequest(requestId, new FunctionIdentifier(function.InternalName), OpenParameters(GetFunctionParameters(functionCall)));
 			return true;
 		}
 
@@ -749,7 +749,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 				return null;
 			// The host opens the function's GUI module while the function starts.
 			_openedGui = null;
-			_functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(function.InternalName), null);
+			_functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(function.InternalName), OpenParameters(GetFunctionParameters(functionCall)));
 			Control gui = _openedGui;
 			_openedGui = null;
 			return gui;
@@ -764,6 +764,29 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			document.LoadXml(functionCall);
 			XmlElement call = document.SelectSingleNode("/FDT/FunctionCall") as XmlElement;
 			return call == null ? null : call.GetAttribute("functionId");
+		}
+
+		/// <summary>
+		/// The parameters of an FDT function call, in their order:
+		/// &lt;FunctionCall functionId="..."&gt;&lt;FunctionParameter value="..." /&gt;...&lt;/FunctionCall&gt;.
+		/// </summary>
+		public static string[] GetFunctionParameters(string functionCall)
+		{
+			XmlDocument document = new XmlDocument();
+			document.LoadXml(functionCall);
+			List<string> parameters = new List<string>();
+			foreach (XmlElement parameter in document.SelectNodes("/FDT/FunctionCall/FunctionParameter"))
+				parameters.Add(parameter.GetAttribute("value"));
+			return parameters.ToArray();
+		}
+
+		/// <summary>
+		/// The function manager's parameters of a function called with the arguments given (the
+		/// GUI it opens gets them as its GuiOpenArgs); none where there are none.
+		/// </summary>
+		private static FunctionParameters OpenParameters(string[] arguments)
+		{
+			return arguments == null || arguments.Length == 0 ? null : new FunctionOpenParameters(arguments);
 		}
 
 		private FunctionDescriptor FindFunction(string functionCall)
