@@ -295,6 +295,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		}
 
 		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		[SynchronousExecutionAllowed]
 		private void Sequence_GetChildren_Proxy(SequenceContext context)
 		{
 			Sequence_GetChildren_Impl(context, (int)context.SequenceParameters[0]);
@@ -527,6 +528,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		}
 
 		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		[SynchronousExecutionAllowed]
 		private void Sequence_GetChildPrivateParameters_Proxy(SequenceContext context)
 		{
 			Sequence_GetChildPrivateParameters_Impl(context, (int)context.SequenceParameters[0]);
@@ -1076,6 +1078,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		}
 
 		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		[SynchronousExecutionAllowed]
 		private void Sequence_CreateChild_Proxy(SequenceContext context)
 		{
 			Sequence_CreateChild_Impl(context, (int)context.SequenceParameters[0], (EnumFcdChildDescription)context.SequenceParameters[1], (FcdDtmParameters)context.SequenceParameters[2]);
@@ -3205,6 +3208,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		}
 
 		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+		[SynchronousExecutionAllowed]
 		private void Sequence_FindChildReference_Proxy(SequenceContext context)
 		{
 			Sequence_FindChildReference_Impl(context, (Guid)context.SequenceParameters[0], (NestedCallHandle)context.SequenceParameters[1]);

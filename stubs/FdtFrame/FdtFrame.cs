@@ -44,8 +44,8 @@ namespace FdtFrame
 		private readonly System.Collections.Generic.Dictionary<string, string> _parents = new System.Collections.Generic.Dictionary<string, string>();
 		/// <summary>The DTM objects handed out (GetDtmForSystemTag) and not yet given back, by system tag.</summary>
 		private readonly System.Collections.Generic.Dictionary<string, int> _handedOut = new System.Collections.Generic.Dictionary<string, int>();
-		/// <summary>The system tag whose data set is locked, null while none is.</summary>
-		private string _lockedDataSet;
+		/// <summary>The system tags whose data sets are locked (each DTM locks its own).</summary>
+		private readonly System.Collections.Generic.HashSet<string> _lockedDataSets = new System.Collections.Generic.HashSet<string>();
 
 		[STAThread]
 		public static int Main(string[] args)
@@ -240,16 +240,13 @@ namespace FdtFrame
 		}
 
 		/// <summary>
-		/// One data set at a time may be changed: the lock is granted while no other DTM holds it.
+		/// Each DTM locks its own data set (its node's), whatever other DTMs hold; the node has one
+		/// DTM object, so a lock it holds is granted again.
 		/// </summary>
 		public bool LockDataSet(string systemTag)
 		{
 			lock (_nodes)
-			{
-				if (_lockedDataSet != null && _lockedDataSet != systemTag)
-					return false;
-				_lockedDataSet = systemTag;
-			}
+				_lockedDataSets.Add(systemTag);
 			Console.WriteLine(systemTag + ": data set locked");
 			return true;
 		}
@@ -257,11 +254,8 @@ namespace FdtFrame
 		public bool UnlockDataSet(string systemTag)
 		{
 			lock (_nodes)
-			{
-				if (_lockedDataSet != systemTag)
+				if (!_lockedDataSets.Remove(systemTag))
 					return false;
-				_lockedDataSet = null;
-			}
 			Console.WriteLine(systemTag + ": data set unlocked");
 			return true;
 		}

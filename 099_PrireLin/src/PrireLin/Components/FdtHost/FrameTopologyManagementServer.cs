@@ -14,7 +14,8 @@ namespace PrireLin.Components.FdtHost
     /// The host's topology management ("TopologyManagement"): the DTM's parents and children are
     /// the frame's nodes above and below the DTM's system tag (IFdtTopology); an allocated DTM
     /// instance is the frame's DTM object of the node, whose direct servers (those of its FDT
-    /// adapter) it reaches, and whose parameters it reads. Answers come after the request returns.
+    /// adapter) it reaches, and whose parameters and channels (IDtmChannel) it reads; the children
+    /// of a channel are those of its DTM's node. Answers come after the request returns.
     /// </summary>
     public class FrameTopologyManagementServer : ITopologyManagementServer
     {
@@ -80,7 +81,7 @@ namespace PrireLin.Components.FdtHost
         public void GetChildDtmsRequest(int requestId, NestedCallHandle nestedCallHandle, DtmChannel channel)
         {
             IFdtTopology topology = Topology;
-            DtmReference[] children = topology == null ? null : Nodes(topology.GetChildNodes(_systemTag));
+            DtmReference[] children = topology == null ? null : Nodes(topology.GetChildNodes(channel == null || channel.SystemTag == null ? _systemTag : channel.SystemTag));
             Answer(delegate { _client.GetChildDtmsResponse(requestId, children == null ? NoTopology() : CoDIAException.Success, children); });
         }
 
@@ -129,7 +130,18 @@ namespace PrireLin.Components.FdtHost
 
         public void GetDtmChannelsRequest(int requestId, NestedCallHandle nestedCallHandle, DtmInstance dtmInstance)
         {
-            Answer(delegate { _client.GetDtmChannelsResponse(requestId, new CoDIAException("The frame lists no channels"), null); });
+            IDtm dtm;
+            lock (_allocated)
+                _allocated.TryGetValue(dtmInstance.SystemTag, out dtm);
+            IDtmChannel channels = dtm as IDtmChannel;
+            List<DtmChannel> found = new List<DtmChannel>();
+            if (channels != null)
+                foreach (object channel in channels.GetChannels())
+                    found.Add(new DtmChannel(dtmInstance.SystemTag, channel));
+            Answer(delegate
+            {
+                _client.GetDtmChannelsResponse(requestId, channels == null ? new CoDIAException("No channels of " + dtmInstance.SystemTag) : CoDIAException.Success, found.ToArray());
+            });
         }
 
         public void GetDtmTypesRequest(int requestId, NestedCallHandle nestedCallHandle)

@@ -37,10 +37,12 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 	/// tree (a print function) shows it as a report (DtmPrintReport) to be printed. Its FDT
 	/// communication channel (IFdtCommunication, for child DTMs) is the port that the Host
 	/// element's attribute "Channel" names (DtmCommunicationChannel); without one it takes no request.
+	/// The DTM is its own single channel (IDtmChannel): the frame places the children below it, and
+	/// they communicate through it.
 	/// </summary>
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public abstract class DTMTransparentProxyBase : IDtm, IDtmActiveXInformation, IFdtCommunication, IFdtChannelSubTopology
+	public abstract class DTMTransparentProxyBase : IDtm, IDtmActiveXInformation, IFdtCommunication, IFdtChannelSubTopology, IDtmChannel
 	{
 		/// <summary>The operation state in which a frame asks for the functions of a DTM it has not yet connected.</summary>
 		public const string OfflineOperationState = "offline";
@@ -460,13 +462,21 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		/// <inheritdoc />
 		public bool ValidateAddChild(string childSystemTag)
 		{
-			return TopologyEvent((server, id) => server.ValidateAddChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
+			return TopologyEvent((server, id) => server.ValidateAddChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(_systemTag, this), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
 		}
 
 		/// <inheritdoc />
 		public bool OnAddChild(string childSystemTag)
 		{
-			return TopologyEvent((server, id) => server.AddChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
+			return TopologyEvent((server, id) => server.AddChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(_systemTag, this), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
+		}
+
+		/// <summary>
+		/// The DTM's channels: the DTM itself, the one channel of its children.
+		/// </summary>
+		public ICollection GetChannels()
+		{
+			return new object[] { this };
 		}
 
 		#endregion
