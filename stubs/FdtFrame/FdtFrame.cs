@@ -8,6 +8,8 @@
 //                                         (a window the DTM opens then is shown as it is) and
 //                                         waited for until the DTM reports its end;
 //                                         <functionId>=<arg>,<arg>... calls it with parameters
+//                                         (a function's user interface that the DTM asks the
+//                                         frame to open, IFdtActiveX, is shown in a window beside)
 //   FdtFrame.exe <ProgId> --itemlist      asks the DTM for its items (IDtmSingleDeviceDataAccess)
 //   FdtFrame.exe <ProgId> --read <id>...  reads those items
 //   FdtFrame.exe <ProgId> --upload        uploads the device's parameters (IDtmOnlineParameter)
@@ -35,7 +37,7 @@ namespace FdtFrame
 	/// <summary>
 	/// The frame: what a DTM sees as its container, and the receiver of its messages.
 	/// </summary>
-	public class Frame : IFdtContainer, IDtmEvents, IDtmSingleDeviceDataAccessEvents, IFdtTopology, IFdtContainerDataSet
+	public class Frame : IFdtContainer, IDtmEvents, IDtmSingleDeviceDataAccessEvents, IFdtTopology, IFdtContainerDataSet, IFdtActiveX
 	{
 		public const string SystemTag = "FdtFrame_1";
 
@@ -46,6 +48,13 @@ namespace FdtFrame
 		private readonly System.Collections.Generic.Dictionary<string, int> _handedOut = new System.Collections.Generic.Dictionary<string, int>();
 		/// <summary>The system tags whose data sets are locked (each DTM locks its own).</summary>
 		private readonly System.Collections.Generic.HashSet<string> _lockedDataSets = new System.Collections.Generic.HashSet<string>();
+		/// <summary>A control of the frame's GUI thread (the thread that made the frame), whose handle marshals.</summary>
+		private readonly Control _guiThread = new Control();
+
+		public Frame()
+		{
+			GC.KeepAlive(_guiThread.Handle);
+		}
 
 		[STAThread]
 		public static int Main(string[] args)
@@ -322,24 +331,61 @@ namespace FdtFrame
 					closer.Dispose();
 				}
 			}
+			Form window = CreateWindow(dtm, functionId, functionCall, clsid);
+			if (window == null)
+				return false;
+			using (window)
+				Application.Run(window);
+			return true;
+		}
+
+		/// <summary>
+		/// The window with the user interface (of the CLSID the DTM named) of the function call,
+		/// null where the DTM does not take it; it is written out once shown.
+		/// </summary>
+		private Form CreateWindow(IDtm dtm, string functionId, string functionCall, string clsid)
+		{
 			Guid guid = new Guid(clsid);
 			Type guiType = FindType(t => t.IsDefined(typeof(GuidAttribute), false) && t.GUID == guid);
 			Control gui = guiType == null ? null : Activator.CreateInstance(guiType) as Control;
 			IDtmActiveXControl control = gui as IDtmActiveXControl;
 			if (control == null || !control.Init(dtm, functionCall))
+				return null;
+			Form window = new Form();
+			window.Text = functionId;
+			window.Size = new System.Drawing.Size(800, 600);
+			gui.Dock = DockStyle.Fill;
+			window.Controls.Add(gui);
+			window.Shown += delegate { Console.WriteLine("opened " + functionId); };
+			window.FormClosing += delegate { control.PrepareToRelease(); };
+			if (System.Environment.GetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN") == "1")
+				window.Shown += delegate { window.Close(); };
+			return window;
+		}
+
+		/// <summary>
+		/// A DTM asks to show the user interface of a function (one its GUI or another DTM started):
+		/// the frame opens it as for its own call, in a window beside the others, once the current
+		/// request has returned (on the frame's GUI thread).
+		/// </summary>
+		public bool OpenActiveXControlRequest(string systemTag, string functionCall)
+		{
+			IDtm dtm;
+			lock (_nodes)
+				if (!_nodes.TryGetValue(systemTag, out dtm))
+					return false;
+			IDtmActiveXInformation activeXInformation = dtm as IDtmActiveXInformation;
+			string clsid = activeXInformation == null ? string.Empty : activeXInformation.GetActiveXGuid(functionCall);
+			if (clsid.Length == 0)
 				return false;
-			using (Form window = new Form())
+			_guiThread.BeginInvoke((MethodInvoker)delegate
 			{
-				window.Text = functionId;
-				window.Size = new System.Drawing.Size(800, 600);
-				gui.Dock = DockStyle.Fill;
-				window.Controls.Add(gui);
-				window.Shown += delegate { Console.WriteLine("opened " + functionId); };
-				window.FormClosing += delegate { control.PrepareToRelease(); };
-				if (System.Environment.GetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN") == "1")
-					window.Shown += delegate { window.Close(); };
-				Application.Run(window);
-			}
+				Form window = CreateWindow(dtm, System.Xml.Linq.XElement.Parse(functionCall).Element("FunctionCall").Attribute("functionId").Value, functionCall, clsid);
+				if (window == null)
+					return;
+				window.FormClosed += delegate { window.Dispose(); };
+				window.Show();
+			});
 			return true;
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Jigfdt.Fdt100;
@@ -10,7 +11,9 @@ namespace Suite.Tests.FdtHost
     /// <summary>
     /// A function the frame stand-in calls with parameters ("OfflineGui=2,7": FunctionParameter
     /// elements of the FDT function call) reaches the function manager with them, and the GUI
-    /// module it opens gets them as its GuiOpenArgs (the ADM DTM's offline GUI).
+    /// module it opens gets them as its GuiOpenArgs (the ADM DTM's offline GUI); a GUI function
+    /// that GUI invokes with an argument is opened by the frame, which the DTM asks to (IFdtActiveX),
+    /// in a window of its own with that argument.
     /// </summary>
     public class FunctionParametersTests
     {
@@ -20,15 +23,24 @@ namespace Suite.Tests.FdtHost
             FdtFrame.Frame frame = new FdtFrame.Frame();
             IDtm dtm = frame.CreateDtm("DMEMain.GenericFDTMain");
             Assert.True(frame.AddNode("FdtFrame_1", dtm, null, "DMEMain.GenericFDTMain"));
-            string[] openArgs = null;
+            List<string> opened = new List<string>();
+            HashSet<Form> seen = new HashSet<Form>();
             EventHandler close = delegate
             {
                 foreach (Form window in Application.OpenForms.OfType<Form>().Where(f => f.Visible).ToArray())
                 {
                     BaseForm gui = window.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<BaseForm>().FirstOrDefault();
-                    if (gui != null)
-                        openArgs = gui.GuiManager.GuiOpenArgs;
-                    window.Close();
+                    if (gui == null || !seen.Add(window))
+                        continue;
+                    opened.Add(window.Text + " " + string.Join(",", gui.GuiManager.GuiOpenArgs));
+                    // the first GUI opens the function again, with another argument
+                    if (opened.Count == 1)
+                    {
+                        gui.GuiManager.InteractionManager.InvokeDtmFunction("OfflineGui", "4");
+                        continue;
+                    }
+                    foreach (Form shown in Application.OpenForms.OfType<Form>().ToArray())
+                        shown.Close();
                 }
             };
             Application.Idle += close;
@@ -41,7 +53,7 @@ namespace Suite.Tests.FdtHost
                 Application.Idle -= close;
                 frame.ReleaseAll();
             }
-            Assert.Equal(new[] { "2", "7" }, openArgs);
+            Assert.Equal(new[] { "OfflineGui 2,7", "OfflineGui 4" }, opened);
         }
     }
 }

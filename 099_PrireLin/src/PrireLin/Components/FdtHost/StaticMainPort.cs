@@ -129,7 +129,7 @@ namespace PrireLin.Components.FdtHost
                 };
                 _client.InvokeFunctionResponse(requestId, CoDIAException.Success, handle);
                 if (_port.GuiOpened != null)
-                    _port.GuiOpened(gui);
+                    _port.GuiOpened(gui, functionIdentifier.FunctionName);
             }
 
             public void CancelRequest(int requestId, FunctionInstanceHandle functionHandle)
@@ -184,9 +184,10 @@ namespace PrireLin.Components.FdtHost
         public DeviceApplication Application { get; set; }
 
         /// <summary>
-        /// Raised with each GUI module the host opened, to be shown by the host's owner.
+        /// Raised with each GUI module the host opened and the name of its function, to be shown
+        /// by the host's owner.
         /// </summary>
-        public event Action<Control> GuiOpened;
+        public event Action<Control, string> GuiOpened;
 
         /// <summary>
         /// The user capabilities the host hands on to the GUI modules it opens and has open

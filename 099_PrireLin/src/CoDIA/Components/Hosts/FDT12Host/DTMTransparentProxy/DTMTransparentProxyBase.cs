@@ -127,6 +127,10 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		private DeviceApplication _application;
 		private IFunctionExecutionServer _functionExecution;
 		private Control _openedGui;
+		// set while the GUI proxy has the function of its control started
+		private bool _creatingControl;
+		// GUIs of functions started otherwise, which the frame was asked to open, by function call
+		private readonly Dictionary<string, Control> _requestedGuis = new Dictionary<string, Control>();
 		// "instance/port alias" of the child DTMs' communication (Host attribute "Channel"), and the channel on it
 		private string _channelPort;
 		private DtmCommunicationChannel _channel;
@@ -219,12 +223,25 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			hostPort.ResourceManager = CodiaResourceManager.GetResourceManager(deviceTypeId, _systemTag);
 			_runtimeInformation = new RuntimeInformation(_systemTag, _frame,
 				new ActiveFDT12Host(new FDT12Host(new HostRuntimeInformation(new FrameApplicationInformation(null), hostPort.ResourceManager))));
-			hostPort.GuiOpened += delegate(Control gui)
+			hostPort.GuiOpened += delegate(Control gui, string functionName)
 			{
-				_openedGui = gui;
+				PrireLin.Frameworks.GUIBase.BaseControls.BaseForm form = (PrireLin.Frameworks.GUIBase.BaseControls.BaseForm)gui;
 				// a function the GUI invokes (e.g. through its function controls) is run by the function manager
-				((PrireLin.Frameworks.GUIBase.BaseControls.InteractionManager)((PrireLin.Frameworks.GUIBase.BaseControls.BaseForm)gui).GuiManager.InteractionManager).DtmFunctionInvoked +=
+				((PrireLin.Frameworks.GUIBase.BaseControls.InteractionManager)form.GuiManager.InteractionManager).DtmFunctionInvoked +=
 					delegate(object sender, PrireLin.Frameworks.GUIBase.DtmFunctionInvokedEventArgs e) { _functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(e.FunctionName), OpenParameters(e.Arguments)); };
+				if (_creatingControl)
+				{
+					_openedGui = gui;
+					return;
+				}
+				// opened for a GUI or another DTM: the frame is asked to show it, and takes it through the GUI proxy
+				IFdtActiveX activeX = _frame as IFdtActiveX;
+				if (activeX == null)
+					return;
+				string call = FunctionCall(functionName, form.GuiManager.GuiOpenArgs);
+				lock (_requestedGuis)
+					_requestedGuis[call] = gui;
+				activeX.OpenActiveXControlRequest(_systemTag, call);
 			};
 			_application.AddModule(HostInstance, host);
 			_channelPort = hostConfig["Channel"] as string;
@@ -757,10 +774,27 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			FunctionDescriptor function = FindFunction(functionCall);
 			if (function == null || !function.IsGuiFunction)
 				return null;
+			string[] parameters = GetFunctionParameters(functionCall);
+			Control gui;
+			// one the DTM asked the frame to open is running already
+			lock (_requestedGuis)
+				if (_requestedGuis.TryGetValue(FunctionCall(function.InternalName, parameters), out gui))
+				{
+					_requestedGuis.Remove(FunctionCall(function.InternalName, parameters));
+					return gui;
+				}
 			// The host opens the function's GUI module while the function starts.
 			_openedGui = null;
-			_functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(function.InternalName), OpenParameters(GetFunctionParameters(functionCall)));
-			Control gui = _openedGui;
+			_creatingControl = true;
+			try
+			{
+				_functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(function.InternalName), OpenParameters(parameters));
+			}
+			finally
+			{
+				_creatingControl = false;
+			}
+			gui = _openedGui;
 			_openedGui = null;
 			return gui;
 		}
@@ -774,6 +808,17 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			document.LoadXml(functionCall);
 			XmlElement call = document.SelectSingleNode("/FDT/FunctionCall") as XmlElement;
 			return call == null ? null : call.GetAttribute("functionId");
+		}
+
+		/// <summary>
+		/// The FDT function call of the function with its parameters (see GetFunctionParameters).
+		/// </summary>
+		public static string FunctionCall(string functionId, string[] parameters)
+		{
+			System.Text.StringBuilder call = new System.Text.StringBuilder("<FDT><FunctionCall functionId=\"" + System.Security.SecurityElement.Escape(functionId) + "\">");
+			foreach (string parameter in parameters ?? new string[0])
+				call.Append("<FunctionParameter value=\"" + System.Security.SecurityElement.Escape(parameter) + "\" />");
+			return call.Append("</FunctionCall></FDT>").ToString();
 		}
 
 		/// <summary>
