@@ -37,8 +37,6 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 	/// tree (a print function) shows it as a report (DtmPrintReport) to be printed. Its FDT
 	/// communication channel (IFdtCommunication, for child DTMs) is the port that the Host
 	/// element's attribute "Channel" names (DtmCommunicationChannel); without one it takes no request.
-	/// The DTM is its own single channel (IDtmChannel): the frame places the children below it, and
-	/// they communicate through it.
 	/// </summary>
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
@@ -489,7 +487,8 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		}
 
 		/// <summary>
-		/// The DTM's channels: the DTM itself, the one channel of its children.
+		/// The DTM's channels (IDtmChannel): the DTM itself is the one channel of its children, which
+		/// the frame places below it and which communicate through it.
 		/// </summary>
 		public ICollection GetChannels()
 		{
