@@ -24,7 +24,8 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
         private static IEnumerable Sequence_Delay(SequenceContext context, int timeOut)
         {
             int requestIdentifier = context.RequestIdentifier;
-            using (new Timer(delegate { CoRoutine.ContinueSequence(requestIdentifier); }, null, timeOut < 0 ? 0 : timeOut, Timeout.Infinite))
+            // (a sequence cancelled meanwhile is not continued)
+            using (new Timer(delegate { if (CoRoutine.IsSequenceRunning(requestIdentifier)) CoRoutine.ContinueSequence(requestIdentifier); }, null, timeOut < 0 ? 0 : timeOut, Timeout.Infinite))
             {
                 yield return context.WaitForResponse();
             }
