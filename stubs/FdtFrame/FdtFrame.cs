@@ -91,11 +91,11 @@ namespace FdtFrame
 				{
 					bool done;
 					if (args[i] == "--child-read" && i + 2 < args.Length)
-						done = new Child(dtm as IFdtCommunication).Read(ushort.Parse(args[++i]), byte.Parse(args[++i]));
+						done = new Child(ChannelOf(dtm)).Read(ushort.Parse(args[++i]), byte.Parse(args[++i]));
 					else if (args[i] == "--child-write" && i + 3 < args.Length)
-						done = new Child(dtm as IFdtCommunication).Write(ushort.Parse(args[++i]), byte.Parse(args[++i]), args[++i]);
+						done = new Child(ChannelOf(dtm)).Write(ushort.Parse(args[++i]), byte.Parse(args[++i]), args[++i]);
 					else if (args[i] == "--child-identify")
-						done = new Child(dtm as IFdtCommunication).Identify();
+						done = new Child(ChannelOf(dtm)).Identify();
 					else
 						done = frame.OpenFunction(dtm, args[i]);
 					if (!done)
@@ -583,6 +583,16 @@ namespace FdtFrame
 				Disconnect(reference);
 				return identified != null && identified.Contains("SmIdentifyResponse");
 			}
+		}
+
+		/// <summary>
+		/// The DTM's first channel (of its IDtmChannel collection), through which its children
+		/// communicate; null where it has none.
+		/// </summary>
+		public static IFdtCommunication ChannelOf(IDtm dtm)
+		{
+			IDtmChannel channels = dtm as IDtmChannel;
+			return channels == null ? null : channels.GetChannels().Cast<object>().FirstOrDefault() as IFdtCommunication;
 		}
 
 		private static bool HasProgId(Type type, string progId)

@@ -374,6 +374,13 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		{
 			if (_application != null)
 			{
+				// the GUIs the frame was asked to open and did not take end with the DTM
+				lock (_requestedGuis)
+				{
+					foreach (Control gui in _requestedGuis.Values)
+						gui.Dispose();
+					_requestedGuis.Clear();
+				}
 				_application.Stop();
 				_application.Dispose();
 				_application = null;
