@@ -16,7 +16,9 @@
 //   FdtFrame.exe <ProgId> --add-child <ProgId>  creates a second DTM and places it below the first
 //                                         (the parent validates it, then is told of it); the DTMs
 //                                         reach each other through the frame's topology
-//                                         (IFdtTopology) and lock their data sets with it
+//                                         (IFdtTopology) and lock their data sets with it; each
+//                                         further --add-child <ProgId> goes below the one added
+//                                         last, and the functions named after it are the last one's
 //   FdtFrame.exe <ProgId> ... --child-read <index> <subindex> | --child-write <index> <subindex> <hex>
 //                         | --child-identify   (in a row with functions, e.g. after OfflineGui)
 //                                         acts for a child DTM under the DTM (an FF device on its
@@ -84,13 +86,23 @@ namespace FdtFrame
 				result = frame.Read(dtm, args.Skip(2).ToArray()) ? 0 : 1;
 			else if (args.Length > 1 && args[1] == "--upload")
 				result = frame.Upload(dtm) ? 0 : 1;
-			else if (args.Length > 2 && args[1] == "--add-child")
-				result = frame.AddChild(SystemTag, args[2], "FdtFrame_2") ? 0 : 1;
 			else
-				for (int i = 1; i < args.Length; i++)
+				for (int i = 1, nodes = 1; i < args.Length; i++)
 				{
 					bool done;
-					if (args[i] == "--child-read" && i + 2 < args.Length)
+					if (args[i] == "--add-child" && i + 1 < args.Length)
+					{
+						string parent = "FdtFrame_" + nodes, child = "FdtFrame_" + ++nodes;
+						done = frame.AddChild(parent, args[++i], child);
+						if (!done)
+						{
+							result = 1;
+							break;
+						}
+						lock (frame._nodes)
+							dtm = frame._nodes[child];
+					}
+					else if (args[i] == "--child-read" && i + 2 < args.Length)
 						done = new Child(ChannelOf(dtm)).Read(ushort.Parse(args[++i]), byte.Parse(args[++i]));
 					else if (args[i] == "--child-write" && i + 3 < args.Length)
 						done = new Child(ChannelOf(dtm)).Write(ushort.Parse(args[++i]), byte.Parse(args[++i]), args[++i]);
@@ -180,15 +192,26 @@ namespace FdtFrame
 		}
 
 		/// <summary>
-		/// Releases every DTM of the project, the children first.
+		/// Releases every DTM of the project, the lowest children first.
 		/// </summary>
 		public void ReleaseAll()
 		{
 			string[] tags;
 			lock (_nodes)
-				tags = _nodes.Keys.Where(t => _parents[t] != null).Concat(_nodes.Keys.Where(t => _parents[t] == null)).ToArray();
+				tags = _nodes.Keys.OrderByDescending(Depth).ToArray();
 			foreach (string tag in tags)
 				RemoveNode(tag);
+		}
+
+		/// <summary>
+		/// How many nodes stand above the node (0: at the top).
+		/// </summary>
+		private int Depth(string systemTag)
+		{
+			int depth = 0;
+			for (string parent = _parents[systemTag]; parent != null && _parents.ContainsKey(parent); parent = _parents[parent])
+				depth++;
+			return depth;
 		}
 
 		/// <summary>
