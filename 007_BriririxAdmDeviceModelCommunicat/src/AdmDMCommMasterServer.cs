@@ -269,6 +269,33 @@ namespace Briririx.Adm.DeviceModelCommunication
         {
             return responseParameters;
         }
+
+        /// <summary>
+        /// A device model that opens by itself (its context holds no open parameters of a lower
+        /// layer) opens the MODBUS connection to its ADM: the address of its context entry
+        /// "Adm.ModbusAddress", the COM port of "AlvatecPort.ComPort" where the context names one
+        /// (else none: the parent's channel knows the port), a normal connect.
+        /// </summary>
+        protected override OpenRequestParameters ConvertOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters parameters)
+        {
+            OpenRequestParameters lower = base.ConvertOpenRequestParameters(parameters);
+            if (lower != parameters || parameters.Context == null || !parameters.Context.Contains("Adm.ModbusAddress"))
+                return lower;
+            object address = parameters.Context["Adm.ModbusAddress"];
+            PrireLin.Frameworks.DataObjects.StringDataObject port = parameters.Context["AlvatecPort.ComPort"] as PrireLin.Frameworks.DataObjects.StringDataObject;
+            return new ModbusOpenRequestParameters(port == null ? string.Empty : port.Value,
+                address is PrireLin.Frameworks.DataObjects.U8DataObject ? ((PrireLin.Frameworks.DataObjects.U8DataObject)address).Value : ((U8Value)address).Value,
+                (uint)ModbusConnectType.Normal);
+        }
+
+        /// <summary>
+        /// A device model that opened by itself closes the connection it opened.
+        /// </summary>
+        protected override CloseRequestParameters CreateCloseRequestParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters)
+        {
+            ModbusOpenRequestParameters open = openParameters == null ? null : ConvertOpenRequestParameters(openParameters) as ModbusOpenRequestParameters;
+            return open == null ? base.CreateCloseRequestParametersFromOpenRequestParameters(openParameters) : new ModbusCloseRequestParameters(open.ComPortName, open.ModbusAddress);
+        }
         #endregion
     }
 

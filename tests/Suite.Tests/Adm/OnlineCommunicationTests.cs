@@ -80,7 +80,8 @@ namespace Suite.Tests.Adm
 
         /// <summary>
         /// The ADM's parent on the way to the ALVATEC comm server, as the AlvatecPort device model
-        /// passes its child's MODBUS transactions on: each on the parent's COM port.
+        /// passes its child's MODBUS transactions on: each on the parent's COM port, and a MODBUS
+        /// open or close that names no port on it.
         /// </summary>
         private sealed class OnPort : ITransactionManagementServer
         {
@@ -102,25 +103,38 @@ namespace Suite.Tests.Adm
             public void LockConnectionRequest(int requestId, ConnectionHandle handle) { _comm.LockConnectionRequest(requestId, handle); }
             public void UnlockConnectionRequest(int requestId, ConnectionHandle handle, string lockReference) { _comm.UnlockConnectionRequest(requestId, handle, lockReference); }
             public void AbortConnectionRequest(int requestId, ConnectionHandle handle, AbortRequestParameters parameters) { _comm.AbortConnectionRequest(requestId, handle, parameters); }
-            public void CloseConnectionRequest(int requestId, ConnectionHandle handle, CloseRequestParameters parameters) { _comm.CloseConnectionRequest(requestId, handle, parameters); }
-            public void OpenConnectionRequest(int requestId, int clientReference, string connectionName, OpenRequestParameters parameters) { _comm.OpenConnectionRequest(requestId, clientReference, connectionName, parameters); }
+            public void CloseConnectionRequest(int requestId, ConnectionHandle handle, CloseRequestParameters parameters)
+            {
+                ModbusCloseRequestParameters modbus = parameters as ModbusCloseRequestParameters;
+                _comm.CloseConnectionRequest(requestId, handle, modbus != null && modbus.ComPortName == "" ? new ModbusCloseRequestParameters(_port, modbus.ModbusAddress) : parameters);
+            }
+
+            public void OpenConnectionRequest(int requestId, int clientReference, string connectionName, OpenRequestParameters parameters)
+            {
+                ModbusOpenRequestParameters modbus = parameters as ModbusOpenRequestParameters;
+                _comm.OpenConnectionRequest(requestId, clientReference, connectionName, modbus != null && modbus.ComPortName == "" ? new ModbusOpenRequestParameters(_port, modbus.ModbusAddress, modbus.ConnectType) : parameters);
+            }
         }
 
         /// <summary>
         /// The ADM at COM4:7 of the server's configuration (attached), the master server opened
         /// to the module at the address given.
         /// </summary>
-        private void Online(byte address, Action<CommunicationManagementClientData.OpenConnectionResponse> jobs)
+        private void Online(byte address, Action<CommunicationManagementClientData.OpenConnectionResponse> jobs, bool asDeviceModel = false)
         {
             using (new AlvatecTestSetup())
             using (ApplicationTimer timer = new ApplicationTimer())
             {
+                // (the server at the default ALVATEC port, which the comm server opens where the request names none)
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(ALVATEC.NorleRix.AlvatecConst.RegistrySettings.REGKEY_PF_SETTINGS))
+                    key.SetValue("Port", (int)global::Briririx.Services.AlvatecConst.DefaultPort);
                 File.WriteAllText(Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml"), "<config><tagALVATEC>PLANT-A</tagALVATEC><pArrConfig>" +
                     "<item><portHandle><name>COM4</name><tag>P-NORTH</tag></portHandle><dmaHandle><dmaAddress>7</dmaAddress></dmaHandle></item></pArrConfig></config>");
                 string attached = Path.Combine(Path.GetTempPath(), "AdmDevice.attached");
                 File.WriteAllText(attached, "COM4:7\n");
                 new AlvatecServiceCtrl().Start();
-                Assert.True(AlvatecTestSetup.WaitForServer());
+                ALVATECServer.ALVATEC server = new ALVATECServer.ALVATEC { Url = "http://127.0.0.1:" + global::Briririx.Services.AlvatecConst.DefaultPort };
+                Assert.True(AlvatecTestSetup.WaitFor(() => { try { return server.GetStatus() == ALVATECServer.ALVATECStatus.OK; } catch (System.Net.WebException) { return false; } }, 20000));
 
                 AlvatecCommMasterAdapter comm = new AlvatecCommMasterAdapter(AlvatecTestSetup.Resources(), Domain + ".Comm");
                 comm.SetTimerServer(new ModuleTimerServer(Domain + ".Comm", "CommServer", new ModuleTimerClient(), timer));
@@ -135,8 +149,11 @@ namespace Suite.Tests.Adm
                     master.SetLowerServer(new OnPort(new TransactionManagementServer(Domain + ".Comm", comm, master.LowerClient), "COM4"));
                     _server = new DeviceModelCommunicationMultiClientServerWrapper(Domain, master, new DeviceModelCommunicationClient());
 
-                    var opened = Run<CommunicationManagementClientData.OpenConnectionResponse>(id => _server.OpenConnectionRequest(id, 1, "ADM",
-                        new AlvatecOpenRequestParameters("COM4", address, (uint)ModbusConnectType.Normal, "127.0.0.1", AlvatecTestSetup.Port, "", 0, enumSoapProxy.NoProxy)));
+                    Hashtable context = new Hashtable();
+                    context["Adm.ModbusAddress"] = new U8Value(address);
+                    OpenRequestParameters open = asDeviceModel ? (OpenRequestParameters)new DeviceModelCommunicationOpenRequestParameters(context)
+                        : new AlvatecOpenRequestParameters("COM4", address, (uint)ModbusConnectType.Normal, "127.0.0.1", global::Briririx.Services.AlvatecConst.DefaultPort, "", 0, enumSoapProxy.NoProxy);
+                    var opened = Run<CommunicationManagementClientData.OpenConnectionResponse>(id => _server.OpenConnectionRequest(id, 1, "ADM", open));
                     jobs(opened);
                 }
                 finally
@@ -166,6 +183,16 @@ namespace Suite.Tests.Adm
                 Assert.Equal((ushort)305, ((U16Value)read.DeviceParameters[0].Data).Value);
                 Assert.Equal((ushort)0, ((U16Value)read.DeviceParameters[1].Data).Value);
             });
+        }
+
+        /// <summary>
+        /// The device model opens by itself with its context (its MODBUS address): the ADM at that
+        /// address is connected.
+        /// </summary>
+        [Fact]
+        public void TheDeviceModelsOwnOpenConnectsTheAdmOfItsAddress()
+        {
+            Online(7, opened => Assert.True(opened.ResponseCode.IsSuccess(), opened.ResponseCode.ToString()), true);
         }
 
         /// <summary>
