@@ -37,6 +37,8 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 	/// tree (a print function) shows it as a report (DtmPrintReport) to be printed. Its FDT
 	/// communication channel (IFdtCommunication, for child DTMs) is the port that the Host
 	/// element's attribute "Channel" names (DtmCommunicationChannel); without one it takes no request.
+	/// Its own communication goes through its parent DTM's channel: the host module serves it
+	/// (DtmHostPort, DtmParentChannel).
 	/// </summary>
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
@@ -209,8 +211,9 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			Hashtable hostConfig = new Hashtable();
 			foreach (XmlElement attribute in configuration.SelectNodes("/DeviceApplication/Host/Attribute"))
 				hostConfig[attribute.GetAttribute("name")] = attribute.GetAttribute("value");
-			ModuleAppWrapper host = new ModuleAppWrapper(HostModuleName, HostInstance, hostConfig, _application.Timer);
-			PrireLin.Components.FdtHost.StaticMainPort hostPort = (PrireLin.Components.FdtHost.StaticMainPort)host.MainPort;
+			DtmHostPort hostPort = new DtmHostPort();
+			ModuleAppWrapper host = new ModuleAppWrapper(HostModuleName, HostInstance, hostConfig, _application.Timer, hostPort);
+			hostPort.ParentChannel = ParentChannel;
 			hostPort.Application = _application;
 			hostPort.Frame = _frame;
 			hostPort.SystemTag = _systemTag;
@@ -470,6 +473,27 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The channel of the DTM's parent (the node above it in the frame's topology, whose DTM is
+		/// its channel), as the DTM's communication callbacks pass requests on to it; null where the
+		/// DTM has no parent or the parent no channel.
+		/// </summary>
+		private IFdtCommunication ParentChannel()
+		{
+			IFdtTopology topology = _frame as IFdtTopology;
+			if (topology == null)
+				return null;
+			XmlDocument parents = new XmlDocument();
+			parents.LoadXml(topology.GetParentNodes(_systemTag));
+			XmlElement parent = parents.SelectSingleNode("//DtmSystemTag") as XmlElement;
+			if (parent == null)
+				return null;
+			// (the parent stays in the project while its child is there)
+			IFdtCommunication channel = topology.GetDtmForSystemTag(parent.GetAttribute("systemTag")) as IFdtCommunication;
+			topology.ReleaseDtmForSystemTag(parent.GetAttribute("systemTag"));
+			return channel == null ? null : GetCommunicationCallbacks(channel);
+		}
 
 		/// <summary>
 		/// The DTM's communication with its device through its parent DTM's channel (parentDtm); a
