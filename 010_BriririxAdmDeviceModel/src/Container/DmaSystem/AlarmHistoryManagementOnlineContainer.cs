@@ -78,5 +78,19 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
             "Holds number of entries in alarm history", "Device Model Parameter")]
         public U16DataObject D_AH_NUM_ENTRIES;
 
+        /// <summary>
+        /// The first entry (by its counter) of the range of the alarm history the client reads next.
+        /// </summary>
+        [NoConstraints]
+        [DeviceParameterWritable()]
+        public U16DataObject A_AH_START_INDEX;
+
+        /// <summary>
+        /// The number of entries of the range of the alarm history the client reads next.
+        /// </summary>
+        [NoConstraints]
+        [DeviceParameterWritable()]
+        public U16DataObject A_AH_NUM_ENTRIES;
+
     }
 }

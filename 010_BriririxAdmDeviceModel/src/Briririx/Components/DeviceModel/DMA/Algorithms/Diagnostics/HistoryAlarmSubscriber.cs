@@ -1,11 +1,14 @@
 using System;
 using System.Collections;
+using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
-using BrinoLin.Infrastructure.DesignByContract;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
+using BrinoLin.Infrastructure.Logging;
 using PrireLin.DataTypes;
+using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.Framework;
+using Briririx.DataTypes;
 using static Briririx.Services.CommonLibrary.CommonFunctions;
-using System.ComponentModel;
 using Briririx.Adm.DeviceModel;
 
 namespace Briririx.Components.DeviceModel.DMA.Algorithms.Diagnostics
@@ -13,6 +16,13 @@ namespace Briririx.Components.DeviceModel.DMA.Algorithms.Diagnostics
     /// <summary>
     /// Reads the device's alarm history in chunks and keeps it in sync with the device, restarting
     /// or resetting when the mode, segment or counter changes while a read is running.
+    /// The device numbers its entries by a counter (D_AH_LAST_COUNTER: the entries made so far);
+    /// a range is asked for by its start index and number of entries (A_AH_START_INDEX,
+    /// A_AH_NUM_ENTRIES, at most one entry block per communication container of AlarmHistory),
+    /// and each container's ALARMHISTORYDATA (context "Adm.AlarmHistoryChunk": the chunk number)
+    /// then holds 12 entries of the range, 16 bytes each: alarm index (2 bytes, high byte first),
+    /// field device address, category, the time the entry was made and the device's time when it
+    /// was read (4 bytes each, seconds since 1970-01-01 UTC, high byte first), 4 bytes reserved.
     /// </summary>
     internal class HistoryAlarmSubscriber : ISyncSubscriber
     {
@@ -23,6 +33,11 @@ namespace Briririx.Components.DeviceModel.DMA.Algorithms.Diagnostics
         /// </summary>
         private const int ENTRIES_PER_TRANSACTION = 12;
 
+        private const int ENTRY_SIZE = 16;
+
+        /// <summary>The context entry of ALARMHISTORYDATA that selects the chunk of the range read.</summary>
+        public const string ChunkContextKey = "Adm.AlarmHistoryChunk";
+
         private readonly DiagnosticsSession _session;
         private bool _sequenceRunning;
         private bool _repeatSequence;
@@ -30,11 +45,12 @@ namespace Briririx.Components.DeviceModel.DMA.Algorithms.Diagnostics
         private readonly EAdmTime _mode;
         private readonly ArrayList _historyList = new ArrayList();
         /// <summary>
-        /// Highest counter already read, or -1 when nothing has been read yet. With -1 the next
-        /// read starts at index 0; otherwise it starts at counter + 1.
+        /// Counter up to which the entries are read, or -1 when nothing has been read yet. With -1
+        /// the next read starts at index 0; otherwise it starts at this counter.
         /// </summary>
         private int _lastAHCounter = -1;
-        private TimeSpan _timeCorrection = TimeSpan.Zero; 
+        private int _rangeStart;
+        private int _rangeCount;
 
         public HistoryAlarmSubscriber(DiagnosticsSession session, EAdmTime mode)
         { 
@@ -64,17 +80,18 @@ namespace Briririx.Components.DeviceModel.DMA.Algorithms.Diagnostics
 
         public void ChangedIndication(object sender, IPublishingReasons reason, object argument)
         {
-            // Only value or flag changes with secure segment and enabled states are handled. Any
-            // other sender that gets this far asks for the history to be reset.
-            if (_session.CommunicationInformation.ConnectionState.Value == EConnectionState.csUnknown)
+            // Only value or flag changes with secure segment and enabled states are handled while
+            // the device is connected. Any other sender that gets this far asks for the history
+            // to be reset.
+            if (_session.CommunicationInformation.ConnectionState.Value == EConnectionState.Connected)
                 if (reason.ValueChanged || reason.FlagsChanged)
                     if (!_session.UIMode.SegmentId.IsInsecure && !_session.UIMode.Enabled.IsInsecure)
                         if (sender == _session.UIMode.SegmentId || sender == _session.UIMode.Enabled || 
                             sender == _session.AlarmHistoryManagement.D_AH_LAST_COUNTER)              
                         {
                             // A change during a running sequence is never handled directly. It
-                            // only sets a flag that the running loop checks between its
-                            // asynchronous steps.
+                            // only sets a flag that the running sequence checks between its
+                            // steps.
                             if (!_sequenceRunning)
                             {
                                 // A segment or enable change makes the shown list stale until the
@@ -86,8 +103,8 @@ namespace Briririx.Components.DeviceModel.DMA.Algorithms.Diagnostics
                                 // stays marked as not synchronized.
                                 if (!_session.UIMode.Enabled.Value)                                                                    
                                     return;
-                                var context = new SequenceContext(_session.SequenceDomain);
-                                Sequence_ReadAlarmHistory(context);
+                                _sequenceRunning = true;
+                                Sequence_ReadAlarmHistory(new SequenceContext(_session.SequenceDomain));
                             }                                
                             else                            
                                 _repeatSequence = true;
@@ -106,224 +123,178 @@ namespace Briririx.Components.DeviceModel.DMA.Algorithms.Diagnostics
            
         #endregion               
 
+        /// <summary>
+        /// Asks the device for the next range of entries after the ones read (at most one chunk
+        /// per communication container); the sequence goes on at position 3.
+        /// </summary>
+        private bool RequestRange(SequenceContext context)
+        {
+            int counter = _session.AlarmHistoryManagement.D_AH_LAST_COUNTER.Value;
+            _rangeStart = Math.Max(_lastAHCounter, 0);
+            _rangeCount = Math.Min(counter - _rangeStart, ENTRIES_PER_TRANSACTION * _session.AlarmHistory.Communication.Length);
+            _session.AlarmHistoryManagement.A_AH_START_INDEX.Value = (ushort)_rangeStart;
+            _session.AlarmHistoryManagement.A_AH_NUM_ENTRIES.Value = (ushort)_rangeCount;
+            _session.ExplicitCommServer.Sequence_WriteMultipleDataObjectsRequest(context.NewChild(), 0,
+                _session.AlarmHistoryManagement.A_AH_START_INDEX, _session.AlarmHistoryManagement.A_AH_NUM_ENTRIES);
+            return Wait(context, 3);
+        }
+
+        /// <summary>
+        /// Reads the chunks of the range asked for: the full ones and one more for the remainder
+        /// that does not fill a whole 12-entry chunk; the sequence goes on at position 4.
+        /// </summary>
+        private bool RequestChunks(SequenceContext context)
+        {
+            int chunks = (_rangeCount + ENTRIES_PER_TRANSACTION - 1) / ENTRIES_PER_TRANSACTION;
+            IDataObjectBase[] dataObjects = new IDataObjectBase[chunks];
+            for (int i = 0; i < chunks; i++)
+            {
+                ByteArrayDataObject chunk = _session.AlarmHistory.Communication[i].CommunicationDataObject;
+                chunk.SetContextEntry(ChunkContextKey, new U8Value((byte)i));
+                dataObjects[i] = chunk;
+            }
+            _session.ExplicitCommServer.Sequence_ReadMultipleDataObjectsRequest(context.NewChild(), 0, dataObjects);
+            return Wait(context, 4);
+        }
+
+        private static bool Wait(SequenceContext context, int position)
+        {
+            context.Yield();
+            if (context.WaitForResponse(position))
+                return true;
+            context.BreakAfterYield = true;
+            return false;
+        }
+
+        private void AddEntries()
+        {
+            for (int i = 0; i < _rangeCount; i++)
+            {
+                byte[] data = _session.AlarmHistory.Communication[i / ENTRIES_PER_TRANSACTION].CommunicationDataObject.Value;
+                int offset = (i % ENTRIES_PER_TRANSACTION) * ENTRY_SIZE;
+                if (data == null || data.Length < offset + ENTRY_SIZE)
+                    break;
+                _historyList.Add(new AlarmHistorySessionItem((ushort)(data[offset] << 8 | data[offset + 1]), data[offset + 2],
+                    (enumAlarmHistoryCategory)data[offset + 3], U32(data, offset + 4), U32(data, offset + 8)));
+            }
+        }
+
+        private static uint U32(byte[] data, int offset)
+        {
+            return (uint)(data[offset] << 24 | data[offset + 1] << 16 | data[offset + 2] << 8 | data[offset + 3]);
+        }
+
+        /// <summary>
+        /// A pass: the clear command is written (a pending clear reaches the device), the counter
+        /// read, the entries after the ones read asked for and read range by range, and the shown
+        /// list replaced once all are read. A change noticed during a pass causes a full new pass
+        /// after the current one ends; a pending reset leaves the pass at its next step and starts
+        /// a new one from index 0.
+        /// </summary>
+        private void Sequence_ReadAlarmHistory_Impl_5D1C0A2E(SequenceContext context)
+        {
+            if (context.ExecutionPosition < 0)
+                throw new ExecutionNotStartedException();
+            if (context.ExecutionPosition > 4)
+                throw new ExecutionFinishedException();
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+
+            int position = context.ExecutionPosition;
+            while (true)
+            {
+                if (position > 0 && !_resetAfterSequenceFinished && !context.ExecutionResult.IsSuccessful())
+                {
+                    Log.Error(this, "Reading the alarm history failed: " + context.ExecutionResult.Result.ResponseCode.Message);
+                    _session.AlarmHistory.AlarmHistoryList.IsSourceSynchronized = false;
+                    _repeatSequence = false;
+                    position = 5;
+                }
+                else if (position > 0 && _resetAfterSequenceFinished)
+                {
+                    _lastAHCounter = -1;
+                    _historyList.Clear();
+                    position = 0;
+                }
+                switch (position)
+                {
+                    case 0:
+                        _repeatSequence = false;
+                        _resetAfterSequenceFinished = false;
+                        _session.ExplicitCommServer.Sequence_WriteDataObjectRequest(context.NewChild(), _session.AlarmHistoryManagement.C_AH_CLEAR);
+                        if (Wait(context, 1))
+                            return;
+                        position = 1;
+                        continue;
+                    case 1:
+                        _session.ExplicitCommServer.Sequence_ReadDataObjectRequest(context.NewChild(), _session.AlarmHistoryManagement.D_AH_LAST_COUNTER);
+                        if (Wait(context, 2))
+                            return;
+                        position = 2;
+                        continue;
+                    case 2:
+                        // A counter lower than the one already read means the device history was
+                        // reset, so reading starts again from index 0.
+                        if (_session.AlarmHistoryManagement.D_AH_LAST_COUNTER.Value < _lastAHCounter)
+                        {
+                            _lastAHCounter = -1;
+                            _historyList.Clear();
+                        }
+                        break;
+                    case 3:
+                        if (RequestChunks(context))
+                            return;
+                        position = 4;
+                        continue;
+                    case 4:
+                        AddEntries();
+                        // This is advanced only after a range has been read completely. An
+                        // aborted pass leaves it where it was, so the next pass starts from
+                        // the same point.
+                        _lastAHCounter = _rangeStart + _rangeCount;
+                        break;
+                }
+
+                if (position == 2 || position == 4)
+                {
+                    // Reads ranges until the local counter matches the device counter.
+                    if (_lastAHCounter != _session.AlarmHistoryManagement.D_AH_LAST_COUNTER.Value)
+                    {
+                        if (RequestRange(context))
+                            return;
+                        position = 3;
+                        continue;
+                    }
+                    Log.Debug(this, "Read alarm history from " + _session.General.Tag.Value);
+                    // The shown list is replaced only once the whole history has been read
+                    // without a reset.
+                    _session.AlarmHistory.AlarmHistoryList.Value = (AlarmHistorySessionItem[])_historyList.ToArray(typeof(AlarmHistorySessionItem));
+                    _session.AlarmHistory.AlarmHistoryList.IsSourceSynchronized = true;
+                }
+
+                // The pass is repeated while _repeatSequence was set during it.
+                if (_repeatSequence)
+                {
+                    position = 0;
+                    continue;
+                }
+                _sequenceRunning = false;
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+                return;
+            }
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_ReadAlarmHistory_Proxy_5D1C0A2E(SequenceContext context)
+        {
+            Sequence_ReadAlarmHistory_Impl_5D1C0A2E(context);
+        }
+
         [Sequence(ExecutionContext = SeqCtx.Any, Programmers = "Dev Team", Originators  =  "Jane Doe", 
            Reviewers = "John Roe")]
         void Sequence_ReadAlarmHistory(SequenceContext context)
         {
-            try
-            {              
-                // The body repeats while _repeatSequence is set. A change noticed during a pass
-                // causes a full new pass after the current one ends.
-                do
-                {
-                    _repeatSequence = false;
-                    _resetAfterSequenceFinished = false;
-                    _session.UIExceptions.Warning.Value = false;
-                    _session.UIExceptions.Failure.Value = false;
-                    // This is set before the first yield, so any change signalled from here on is
-                    // queued through the flags instead of starting a second sequence.
-                    _sequenceRunning = true;                
-                    uint begin;
-
-                    // Clear alarm history
-                    if (_resetAfterSequenceFinished)
-                    {
-                        // The flag was just cleared, so this block cannot run here. Resets are
-                        // instead handled by the checks after each yield.
-                        _repeatSequence = true;
-                        _lastAHCounter = -1;
-                        _historyList.Clear();
-                        break;
-                    }
-                    try
-                    {
-                        context.YieldForScheduling(_session.BackgroundWorker);                   
-                        context.YieldForScheduling(_session.CoRoutineDelay);
-                        // After each yield, a pending reset leaves the pass at once. The finally
-                        // block then skips restoring the timeout and segment.
-                        context.YieldForScheduling(_session.AlarmHistoryManagement.C_AH_CLEAR.WriteRequest());
-                        if (_resetAfterSequenceFinished)
-                            break;
-                        context.YieldForScheduling(_session.AlarmHistoryManagement.D_AH_LAST_COUNTER.ReadRequest());
-                        if (_resetAfterSequenceFinished)
-                            break;
-                        // Any non-zero counter skips to the loop condition. A further pass runs
-                        // only if _repeatSequence was set during the yields.
-                        if (_session.AlarmHistoryManagement.D_AH_LAST_COUNTER.Value != 0)
-                            continue;
-
-                        // A non-zero mode first drives the device's download state machine back to
-                        // idle before the history area is queried.
-                        if (_mode != 0)
-                        {
-                            while (_session.UIMode.DownloadState.Value 
-                                == EDownloadStateExternalOnly.DownloadRequested)
-                            {
-                                if (_resetAfterSequenceFinished)
-                                    break;
-                                context.YieldForScheduling(_session.UIMode.DownloadState.ReadRequest());
-                            }
-
-                            while (_session.UIMode.DownloadState.Value
-                                == EDownloadStateExternalOnly.DownloadDataAvailable)
-                            {                            
-                                if (_resetAfterSequenceFinished)
-                                    break;                           
-                                // Writing 2 and then 1 steps the download state away from "data
-                                // available". This is repeated until the device leaves that state.
-                                context.YieldForScheduling(_session.UIMode.DownloadState.Write(2));
-                                if (_resetAfterSequenceFinished)
-                                    break;                                
-                                context.YieldForScheduling(_session.UIMode.DownloadState.Write(1));
-                            }
-
-                            // Selects the history segment for the given mode before waiting for
-                            // the download state to reach 0.
-                            context.YieldForScheduling(_session.UIMode.SegmentId.Write((uint) _mode));
-
-                            while (_session.UIMode.DownloadState.Value != 0)
-                            {
-                                context.YieldForScheduling(_session.UIMode.DownloadState.ReadRequest());
-                                if (_resetAfterSequenceFinished)
-                                    break;                             
-                            }
-                                                          
-                            // Polls until the device reports a valid start address (not
-                            // 0xffffffff) and a non-zero entry count.
-                            while (_session.AlarmHistoryManagement.D_AH_CALL_START_ADR.Value == 0xffffffff 
-                                || _session.AlarmHistoryManagement.D_AH_CALL_NUM_ENTRIES.Value == 0
-                                || _session.AlarmHistoryManagement.D_AH_CALL_NUM_ENTRIES.Value == 0)
-                            {
-                                if (_resetAfterSequenceFinished)
-                                    break;
-                                context.YieldForScheduling(_session.AlarmHistoryManagement.D_AH_CALL_START_ADR.ReadRequest());
-                                if (_resetAfterSequenceFinished)
-                                    break;
-                                context.YieldForScheduling(_session.AlarmHistoryManagement.D_AH_CALL_NUM_ENTRIES.ReadRequest());
-                                if (_resetAfterSequenceFinished)
-                                    break;
-                                context.YieldForScheduling(_session.AlarmHistoryManagement.D_AH_CALL_NUM_ENTRIES.ReadRequest()); 
-                            }                                                                                       
-                        }
-
-                        // Get the whole alarm history
-                        _historyList.Clear();
-                        
-                        // The download start address is captured before the loop and read again
-                        // after each transfer.
-                        begin = _session.AlarmHistoryManagement.D_AH_CALL_START_ADR.Value;
-                        
-                        _session.CoRoutineDelay.TimeOut = 0;
-                        // A counter lower than the one already read means the device history was
-                        // reset, so reading starts again from index 0.
-                        if (_session.AlarmHistoryManagement.D_AH_LAST_COUNTER.Value < _lastAHCounter)
-                            _lastAHCounter = -1;
-                        
-                        if (_lastAHCounter == -1)                    
-                            context.YieldForScheduling(_session.BackgroundWorker);                        
-
-                        // Reads ranges until the local counter matches the device counter. Each
-                        // pass requests the entries from _lastAHCounter + 1 up to the current
-                        // counter.
-                        while (_lastAHCounter != (int) _session.AlarmHistoryManagement.D_AH_LAST_COUNTER.Value)
-                        {
-                            if (_resetAfterSequenceFinished)
-                                break;
-                            if (_lastAHCounter == -1)
-                                context.YieldForScheduling(_session.AlarmHistoryManagement.A_AH_START_INDEX.WriteRequest(
-                                        0));
-                            else
-                                context.YieldForScheduling(_session.AlarmHistoryManagement.A_AH_START_INDEX.WriteRequest(
-                                        _lastAHCounter+1));
-                            if (_resetAfterSequenceFinished)
-                                break;
-                            // Entry count example: with the device counter at 40 and
-                            // _lastAHCounter at 27, 40 - 28 = 12 entries are requested starting at
-                            // index 28.
-                            context.YieldForScheduling(_session.AlarmHistoryManagement.A_AH_NUM_ENTRIES.WriteRequest(
-                                (uint) (_session.AlarmHistoryManagement.D_AH_LAST_COUNTER.Value - (_lastAHCounter+1))));
-                            if (_resetAfterSequenceFinished)
-                                break;
-                            context.YieldForScheduling(_session.UIMode.SegmentId.Write((uint)_mode));
-                            if (_resetAfterSequenceFinished)
-                                break;
-                            context.YieldForScheduling(_session.UIMode.DownloadState.Write(2));                         
-                            if (_resetAfterSequenceFinished)
-                                break;
-                            // Transfer length is (counter - _lastAHCounter) * 16 bytes. For
-                            // example, 13 * 16 = 208 bytes.
-                            context.YieldForScheduling(_session.FileTransfer.DownloadFile(
-                                                           (uint) _mode,
-                                                           begin,                           
-                                                           (uint) (_session.AlarmHistoryManagement.D_AH_LAST_COUNTER.Value -
-                                                                _lastAHCounter)*16,
-                                                           0));
-
-                            begin = _session.AlarmHistoryManagement.D_AH_CALL_START_ADR.Value;
-                            for (int iCounter = 0; iCounter <
-                                ((int) _session.AlarmHistoryManagement.D_AH_LAST_COUNTER.Value -
-                                        _lastAHCounter)/ENTRIES_PER_TRANSACTION; iCounter++)
-                            {
-                                context.YieldForScheduling(_session.AlarmHistoryManagement.D_AH_DATA[iCounter].ReadRequest(2));
-                                if (_resetAfterSequenceFinished)
-                                    break;
-                                _historyList.Add(_session.AlarmHistoryManagement.D_AH_DATA);
-                            }
-                            if (_resetAfterSequenceFinished)
-                                break;
-                            // One more read picks up the remainder that does not fill a whole
-                            // 12-entry chunk.
-                            if (_session.AlarmHistoryManagement.D_AH_LAST_COUNTER.Value > _lastAHCounter &&
-                                (_session.AlarmHistoryManagement.D_AH_LAST_COUNTER.Value - _lastAHCounter) %
-                                    ENTRIES_PER_TRANSACTION != 0)
-                            {                                
-                                context.YieldForScheduling(_session.AlarmHistoryManagement.D_AH_DATA[0].ReadRequest(2));
-                                if (_resetAfterSequenceFinished)
-                                    break;
-                                _historyList.Add(_session.AlarmHistoryManagement.D_AH_DATA);
-                            }
-                            if (_resetAfterSequenceFinished)
-                                break;
-                            // This is advanced only after a range has been read completely. An
-                            // aborted pass leaves it where it was, so the next pass starts from
-                            // the same point.
-                            _lastAHCounter = (int) _session.AlarmHistoryManagement.D_AH_LAST_COUNTER.Value;
-                            _session.CoRoutineDelay.TimeOut = 0;
-                            Trace.WriteDebug("<DIA>", DateTime.Now.ToString()+ ": Read alarm history from " 
-                                + _session.DeviceData.TagAliasIdentification.Tag.Value + " (ID: "
-                                + _session.DeviceData.TagAliasIdentification.Alias.Value + ")");
-                            context.YieldForScheduling(_session.BackgroundWorker);
-                        }
-                        if (_resetAfterSequenceFinished)
-                            break;
-                        // The shown list is replaced only once the whole loop has finished without
-                        // a reset.
-                        context.YieldForScheduling(_session.AlarmHistory.AlarmHistoryList.ReplaceListAndYield(_historyList));
-                    }
-                    finally
-                    {
-                        // Restores the normal communication timeout and the mode's segment, unless
-                        // a reset is pending.
-                        if (!_resetAfterSequenceFinished)
-                        {
-                            _session.CoRoutineDelay.TimeOut = _session.UIData.Timeout;
-                            _session.UIMode.SegmentId.Write((uint) _mode);
-                        }                            
-                    }
-                }
-                while (_repeatSequence);                
-            }
-            finally
-            {                
-                // Cleared before any recursive restart, so the new sequence can set it again
-                // itself.
-                _sequenceRunning = false;
-                // A pending reset starts a fresh sequence in the same context once this one has
-                // ended.
-                if (_resetAfterSequenceFinished && _resetAfterSequenceFinished)            
-                    Sequence_ReadAlarmHistory(context);             
-            }
-        } 
-
+            context.ContextInformation.SequenceFunction = new SequenceFunction(Sequence_ReadAlarmHistory_Proxy_5D1C0A2E);
+            CoRoutine.ExecuteSequence(context);
+        }
     }
 }
