@@ -11,6 +11,7 @@ using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilde
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using PrireLin.Services.Implementation.Application.Licensing.LicensingService;
 using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.DesignByContract;
 using Briririx.Adm.DeviceModel.Container.DmaSegment;
 using Briririx.Adm.DeviceModel.Container.DmaSystem;
@@ -100,17 +101,40 @@ namespace Briririx.Adm.DeviceModel
 			/// Order matters: the licence result must be stored, and the online model attached and
 			/// the session activated, before monitoring starts.
 			/// </summary>
-			[SequenceImplementation]
 			protected override void Sequence_ActivateOnlinePort(
 				SequenceContext context)
 			{
-				SystemOnlineDeviceModelBase data;
+				context.ContextInformation.SequenceFunction = new SequenceFunction(Sequence_ActivateOnlinePort_Proxy_3C0B7E21);
+				CoRoutine.ExecuteSequence(context);
+			}
 
-				// A failed licence request is not an error; it only marks the expert system as
-				// unlicensed.
-				MainPort.LicensingServer.GetOperationLicenseRequest(
-					context.RequestIdentifier, "NoBasicLicense");
-				context.Yield();
+			[SequenceImplementationFound]
+			private void Sequence_ActivateOnlinePort_Proxy_3C0B7E21(SequenceContext context)
+			{
+				Sequence_ActivateOnlinePort_Impl_3C0B7E21(context);
+			}
+
+			private void Sequence_ActivateOnlinePort_Impl_3C0B7E21(SequenceContext context)
+			{
+				if (context.ExecutionPosition < 0)
+					throw new ExecutionNotStartedException();
+				if (context.ExecutionPosition > 1)
+					throw new ExecutionFinishedException();
+				context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+
+				if (context.ExecutionPosition == 0)
+				{
+					// A failed licence request is not an error; it only marks the expert system as
+					// unlicensed.
+					MainPort.LicensingServer.GetOperationLicenseRequest(
+						context.RequestIdentifier, "NoBasicLicense");
+					context.Yield();
+					if (context.WaitForResponse(1))
+						return;
+					context.BreakAfterYield = true;
+				}
+
+				SystemOnlineDeviceModelBase data;
 				DbC.AssertResponseType(this, context,
 					typeof(LicensingClientData.GetOperationLicenseResponse));
 				// Kept so that deactivation releases the licence only if it was granted.
@@ -122,27 +146,63 @@ namespace Briririx.Adm.DeviceModel
 
 				SessionDataObjectContainer.Activate();
 				SessionDataObjectContainer.Snapshot.StartMonitoringSequence();
+				context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 			}
 
-			[SequenceImplementation]
 			protected override void Sequence_DeactivateOnlinePort(
 				SequenceContext context)
 			{
-				// Monitoring is stopped completely before the licence is released and the session
-				// deactivated.
-				SessionDataObjectContainer.Snapshot.Sequence_KillMonitoring(context.NewChild());
-				context.Yield();
-				
-				// Releases only a licence obtained during activation.
-				if (SessionDataObjectContainer.Snapshot.ExpertSystemLicensed)
+				context.ContextInformation.SequenceFunction = new SequenceFunction(Sequence_DeactivateOnlinePort_Proxy_8E52D4A6);
+				CoRoutine.ExecuteSequence(context);
+			}
+
+			[SequenceImplementationFound]
+			private void Sequence_DeactivateOnlinePort_Proxy_8E52D4A6(SequenceContext context)
+			{
+				Sequence_DeactivateOnlinePort_Impl_8E52D4A6(context);
+			}
+
+			private void Sequence_DeactivateOnlinePort_Impl_8E52D4A6(SequenceContext context)
+			{
+				if (context.ExecutionPosition < 0)
+					throw new ExecutionNotStartedException();
+				if (context.ExecutionPosition > 2)
+					throw new ExecutionFinishedException();
+				context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+
+				if (context.ExecutionPosition == 0)
 				{
-					MainPort.LicensingServer.ReleaseOperationLicenseRequest(
-						context.RequestIdentifier, "NoBasicLicense");
+					// Monitoring is stopped completely before the licence is released and the
+					// session deactivated.
+					SessionDataObjectContainer.Snapshot.Sequence_KillMonitoring(context.NewChild());
 					context.Yield();
+					if (context.WaitForResponse(1))
+						return;
+					context.BreakAfterYield = true;
+				}
+
+				if (context.ExecutionPosition == 1)
+				{
+					// Releases only a licence obtained during activation.
+					if (SessionDataObjectContainer.Snapshot.ExpertSystemLicensed)
+					{
+						MainPort.LicensingServer.ReleaseOperationLicenseRequest(
+							context.RequestIdentifier, "NoBasicLicense");
+						context.Yield();
+						if (context.WaitForResponse(2))
+							return;
+						context.BreakAfterYield = true;
+						DbC.AssertResponseType(this, context,
+							typeof(LicensingClientData.ReleaseOperationLicenseResponse));
+					}
+				}
+				else
+				{
 					DbC.AssertResponseType(this, context,
-                        typeof(LicensingClientData.ReleaseOperationLicenseResponse));
+						typeof(LicensingClientData.ReleaseOperationLicenseResponse));
 				}
 				SessionDataObjectContainer.Deactivate();
+				context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 			}
 
 			private void MonitoringGuiPortConnectedIndication(object sender, EventArgs e)

@@ -151,6 +151,11 @@ namespace Briririx.Adm.DeviceModel
             {
                 return new SnapshotLocationClient();
             }
+            // the licensing server answers the licence requests of the GUI ports (MainPort.LicensingServer)
+            if (requestedService == typeof(PrireLin.Services.Application.Licensing.LicensingService.ILicensingServer))
+            {
+                return new PrireLin.Services.Implementation.Application.Licensing.LicensingService.LicensingClient();
+            }
             return base.InternalGetServiceClient(portAliasName, requestedService);
         }
 
