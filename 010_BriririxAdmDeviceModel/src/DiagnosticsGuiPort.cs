@@ -20,15 +20,14 @@ namespace Briririx.Adm.DeviceModel
             : base(true, new DiagnosticsSession())
         { }
 
-        protected override void Initialize()
+        protected override void InitializeServicesRequest(RequiredServices requiredServices)
         {
-            base.Initialize();
-
-            // These must be set after base initialization, because the session and the
-            // communication servers are created there.
+            // These must be set once the services are initialized, because the session is created
+            // with them (its containers take the module's messaging service).
             SessionDataObjectContainer.SequenceDomain = SequenceDomain;
             SessionDataObjectContainer.ExplicitMainPortCommServer = MainPort.ExplicitDataObjectCommunicationServer;
             SessionDataObjectContainer.ExplicitCommServer = ExplicitDataObjectCommunicationServer;
+            base.InitializeServicesRequest(requiredServices);
         }
 
         protected override void GetSessionInitData(RequiredServices requiredServices,
