@@ -4,7 +4,7 @@ using CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy;
 using Jigfdt.Fdt100;
 using Xunit;
 
-namespace Suite.Tests.DmAm
+namespace Suite.Tests.Dmam
 {
     /// <summary>
     /// The DM-AM DTM (052) as an FDT frame creates it: its device application holds the DM-AM
