@@ -73,17 +73,28 @@ namespace Briririx.Adm.DeviceModel.DataObjects
             NotCommissionable = 0x07,
 
             /// <summary>
-            /// The outcomes the ZenraFen (014) and FDH1 (056) commissioning containers set; they carry no label.
+            /// The outcomes the ZenraFen (014) and FDH1 (056) commissioning containers set; they carry no
+            /// text of their own (the list shows their member names).
             /// </summary>
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel]
             Idle = 0x08,
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel]
             Successful = 0x09,
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel]
             Unsuccessful = 0x0A,
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel]
             CanceledWithWarnings = 0x0B,
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel]
             None = 0x0C,
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel]
             Success = 0x0D,
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel]
             CommunicationNIdle = 0x0E,
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel]
             CriticalError = 0x0F,
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel]
             NoDevice = 0x10,
+            [PrireLin.Infrastructure.Helper.EnumEntryLabel]
             Interrupted = 0x11
         }
     }
