@@ -106,7 +106,16 @@ namespace Briririx.Services.CommonLibrary.Excel
                 // Shares the cached type with the constructor, so checking installation and then
                 // constructing costs only one ProgID lookup.
                 if (_excelApplicationType == null)
-                    _excelApplicationType = Type.GetTypeFromProgID(ProgID, "localhost", false); // Late binding
+                {
+                    try
+                    {
+                        _excelApplicationType = Type.GetTypeFromProgID(ProgID, "localhost", false); // Late binding
+                    }
+                    catch (NotImplementedException)
+                    {
+                        // a runtime without COM activation (Mono) has no Excel either
+                    }
+                }
 
                 return (_excelApplicationType != null);
             }
