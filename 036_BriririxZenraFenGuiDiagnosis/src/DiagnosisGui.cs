@@ -5,8 +5,6 @@ namespace Briririx.ZenraFen.Gui.Diagnosis {
   using System.Windows.Forms;
   using BrinoLin.Infrastructure.Localization;
   using Briririx.ZenraFen.Controls;
-  using PrireLin.Components.GUI.AdvancedMessageBox;
-  using PrireLin.Components.GUI.DialogSupport;
   using PrireLin.Components.GUI.NativeControls;
   using PrireLin.Components.GUI.NativeControls.BaseControls;
   using PrireLin.Components.GUI.NativeControls.VirtualTreeview;
