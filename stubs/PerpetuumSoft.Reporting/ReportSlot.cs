@@ -1,9 +1,13 @@
 // Stand-in for the PerpetuumSoft Reporting library (PerpetuumSoft.Reporting.Components.ReportSlot):
 // a report template and its rendering. The stand-in renderer does no layout or scripting: the
 // document lists the template's lines, each "[name]" in them replaced by the text of the manager's
-// data source of that name ("[name.Member...]": of that member path on it).
+// data source of that name ("[name.Member...]": of that member path on it); a line whose path passes
+// through a list to a member its elements have (a data band) stands once for each of its elements
+// (none for an empty list).
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using PerpetuumSoft.Reporting.DOM;
@@ -35,7 +39,7 @@ namespace PerpetuumSoft.Reporting.Components
                 string[] template = LoadTemplate();
                 List<string> lines = new List<string>();
                 foreach (string line in template)
-                    lines.Add(FillIn(line));
+                    lines.AddRange(FillIn(line));
                 Document document = new Document(ReportName, lines);
                 if (site != null)
                     site.DocumentCompleted(document);
@@ -94,10 +98,27 @@ namespace PerpetuumSoft.Reporting.Components
             throw new NotSupportedException("The reporting stand-in has no report designer.");
         }
 
-        private string FillIn(string line)
+        /// <summary>The line filled in: once, or once for each element of the lists its paths pass through.</summary>
+        private IEnumerable<string> FillIn(string line)
         {
             if (Manager == null || Manager.DataSources == null)
-                return line;
+                return new[] { line };
+            List<int> counts = new List<int>();
+            string once = FillIn(line, -1, counts);
+            if (counts.Count == 0)
+                return new[] { once };
+            List<string> lines = new List<string>();
+            for (int element = 0; element < counts.Max(); element++)
+                lines.Add(FillIn(line, element, null));
+            return lines;
+        }
+
+        /// <summary>
+        /// The line with each "[name...]" replaced; a list on a path to a member of its elements gives
+        /// its element of the index (none there: empty), or with a negative index adds its count to counts.
+        /// </summary>
+        private string FillIn(string line, int element, List<int> counts)
+        {
             // "[name]" is the data source's text, "[name.Member.Member]" that of a property or field
             // path on it; a name that is no data source stays as it is.
             return Regex.Replace(line, @"\[([^\[\].]+)((\.\w+)*)\]", delegate(Match m)
@@ -109,6 +130,19 @@ namespace PerpetuumSoft.Reporting.Components
                 {
                     if (value == null)
                         break;
+                    // a member that the list itself has not is one of its elements (a data band)
+                    if (value is IEnumerable && !(value is string) && value.GetType().GetProperty(member) == null && value.GetType().GetField(member) == null)
+                    {
+                        List<object> elements = ((IEnumerable)value).Cast<object>().ToList();
+                        if (element < 0)
+                        {
+                            counts.Add(elements.Count);
+                            return string.Empty;
+                        }
+                        value = element < elements.Count ? elements[element] : null;
+                        if (value == null)
+                            break;
+                    }
                     PropertyInfo property = value.GetType().GetProperty(member);
                     FieldInfo field = property == null ? value.GetType().GetField(member) : null;
                     if (property == null && field == null)

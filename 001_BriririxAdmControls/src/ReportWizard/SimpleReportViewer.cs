@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.Windows.Forms;
 using BrinoLin.BasicDataTypes;
+using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
 using Briririx.Adm.Controls.Reporting;
 using Briririx.DataTypes.Reports;
@@ -14,9 +16,9 @@ namespace Briririx.Adm.Controls.ReportWizard
 {
     /// <summary>
     /// Shows the report the report wizard created: it observes the wizard's ReportData (below its
-    /// data path: the report result, SOAP serialized, in base 64) and shows a result that is a
-    /// report's data source in the report viewer, with the source's default template. An empty
-    /// ReportData removes the report shown.
+    /// data path: the report result, SOAP serialized, in base 64) and shows a result that names its
+    /// report template (the surge protector status report) in the report viewer, the result being
+    /// the template's Default.Result. An empty ReportData removes the report shown.
     /// </summary>
     public class SimpleReportViewer : ParameterControlBase
     {
@@ -67,10 +69,33 @@ namespace Briririx.Adm.Controls.ReportWizard
             {
                 Report = (ReportResult)new SoapFormatter().Deserialize(stream);
             }
-            ReportArgsBase args = (object)Report as ReportArgsBase;
-            if (args != null)
+            SurgeProtectorStatusData surgeProtectorStatus = Report as SurgeProtectorStatusData;
+            if (surgeProtectorStatus != null)
             {
-                reportViewer.ShowReport(args, args.DefaultReportTemplate.Name, null);
+                ResultReportArgs args = new ResultReportArgs(Report, surgeProtectorStatus.ReportPath, resourceManager);
+                reportViewer.ShowReport(args, args.DefaultReportTemplate.Name, Path.GetDirectoryName(surgeProtectorStatus.ReportPath));
+            }
+        }
+
+        /// <summary>
+        /// The data source of a report result's template (the report viewer's "Default"): the
+        /// result, under Result, and its template file.
+        /// </summary>
+        private class ResultReportArgs : ReportArgsBase
+        {
+            public readonly ReportResult Result;
+            private readonly string templatePath;
+
+            public ResultReportArgs(ReportResult result, string templatePath, IResourceManager resourceManager)
+                : base(resourceManager)
+            {
+                Result = result;
+                this.templatePath = templatePath;
+            }
+
+            public override IList<ReportTemplate> ReportTemplates
+            {
+                get { return new[] { new ReportTemplate(Path.GetFileNameWithoutExtension(templatePath), Path.GetFileName(templatePath)) }; }
             }
         }
     }

@@ -19,7 +19,8 @@ namespace Suite.Tests.AlvatecDtm
     /// The ALVATEC DTM (074) opens its reports GUI (078, with 001's report wizard) as an FDT frame
     /// asks for it, on the device model's ReportsGui port. The surge protector status report reads
     /// the server's configuration and asks each configured ADM over MODBUS (doModbus); the server
-    /// stand-in reaches none, so each segment of the ADM is reported as not reachable.
+    /// stand-in reaches none, so each segment of the ADM is reported as not reachable; the wizard's
+    /// last page shows the report through its template.
     /// </summary>
     [Collection("Alvatec")]
     public class ReportsGuiTests
@@ -88,6 +89,13 @@ namespace Suite.Tests.AlvatecDtm
                         Assert.Equal(new[] { "S1", "S2", "S3", "S4" }, report.Segments.Select(s => s.Tag.Trim()));
                         Assert.All(report.Segments, s => Assert.Equal("ADM not reachable: ADM-7", s.TrunkAlarmRemark.ToString()));
                         Assert.Equal("page3ShowReport", wizard.CurrentPage.Name);
+                        // the last page shows the report, from its template beside the device model's assembly
+                        PerpetuumSoft.Reporting.DOM.Document shown = AlvatecTestSetup.Field<PerpetuumSoft.Reporting.View.ReportViewer>(
+                            AlvatecTestSetup.Field<global::Briririx.Adm.Controls.Reporting.ReportViewer>(viewer, "reportViewer"), "perpetuumReportViewer").Document;
+                        string[] lines = shown.Pages.SelectMany(page => page).ToArray();
+                        Assert.Contains("Tag: ALVATEC", lines);
+                        Assert.Equal(4, lines.Count(line => line.EndsWith(": Bad ADM not reachable: ADM-7 / Bad ADM not reachable: ADM-7")));
+                        Assert.Contains("ADM not reachable: <ADM Tag>: The specified ADM module cannot be found. Check whether it is connected to the diagnostic bus.", lines);
                         Assert.True(gui.PrepareToRelease());
                     }
                 }
