@@ -24,6 +24,8 @@ using Briririx.DataTypes;
 using Briririx.Adm.DeviceModel;
 using Briririx.ZenraFen.DeviceModel.DataObjects;
 using Briririx.ZenraFen.DeviceModel.Structure;
+using SystemOnlineDeviceModel = Briririx.ZenraFen.DeviceModel.Structure.SystemOnlineDeviceModel;
+using SystemOfflineDeviceModel = Briririx.ZenraFen.DeviceModel.Structure.SystemOfflineDeviceModel;
 namespace Briririx.ZenraFen.DeviceModel {
     /// <summary>
     /// Provides subscription and data access to the wizard GUI and needs the "DataSync" server.

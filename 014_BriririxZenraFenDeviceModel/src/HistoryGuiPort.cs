@@ -23,6 +23,7 @@ using PrireLin.Services;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 
 using PrireLin.Services.ProtocolSpecific.FF;
+using static Briririx.Services.CommonLibrary.CommonFunctions;
 
 namespace Briririx.ZenraFen.DeviceModel
 {

@@ -19,6 +19,7 @@ using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using PrireLin.Frameworks.DataObjects.RulesAndDependencies;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
+using PrireLin.Services.ProtocolSpecific.FF;
 using Briririx.DataTypes;
 using Briririx.DataTypes.ZenraFen;
 using Briririx.DataTypes.Snapshot;
@@ -381,7 +382,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
                     {
                         if (_canceled)
                             break;
-                        _selectedAdm.MODE_BLK.TARGET.Value = (uint) (ModeTargetBitsEnumList.TargetBitsEnum.OOS);
+                        _selectedAdm.MODE_BLK.TARGET.Value = (uint) (EBlockMode.OOS);
                         // PERMITTED is written back to its default together with TARGET, since the
                         // whole MODE_BLK record goes out in one request.
                         _selectedAdm.MODE_BLK.PERMITTED.Value = _selectedAdm.MODE_BLK.PERMITTED.Default;
@@ -1403,7 +1404,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
                             this.CommissioningResult.Value = CommissioningResultEnumList.CommissioningResultEnum.Unsuccessful;
                             break;
                         }
-                        _selectedAdm.MODE_BLK.TARGET.Value = (uint) ModeTargetBitsEnumList.TargetBitsEnum.AUTO;
+                        _selectedAdm.MODE_BLK.TARGET.Value = (uint) EBlockMode.Auto;
                         _selectedAdm.MODE_BLK.PERMITTED.Value = _selectedAdm.MODE_BLK.PERMITTED.Default;
                         _explicitCommServer.Sequence_WriteDataObjectRequest(context.NewChild(), _selectedAdm.MODE_BLK);
                         context.Yield();

@@ -10,6 +10,7 @@ using Briririx.DataTypes.Snapshot.QualityAnalyser;
 using Briririx.DataTypes.ZenraFen;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.Exceptions;
+using Briririx.ZenraFen.DeviceModel.DataObjects;
 using Briririx.ZenraFen.DeviceModel.Structure.Container;
 using Briririx.ZenraFen.DeviceModel.Structure.DataObjects;
 
@@ -351,13 +352,13 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
             // qualities are forced to GOOD.
             entry.System.C_BOARD_TYPE = BoardTypeEnumList.BoardTypeEnum.INVALID;
             entry.System.C_BOARD_RED = BoardRedEnumList.BoardRedEnum.INVALID;
-            entry.System.C_FIELDBUS_TYPE = FieldbusTypeEnum.H1;
-            entry.System.D_FIELDBUS_TYPE = FieldbusTypeEnum.H1;
+            entry.System.C_FIELDBUS_TYPE = FieldbusTypeEnum.FF;
+            entry.System.D_FIELDBUS_TYPE = FieldbusTypeEnum.FF;
             entry.System.D_LAST_TIME_SYNC = 0;
             entry.System.D_ST_REV = 0;
             entry.System.C_TEMP_UNIT = "Unknown";
-            entry.System.A_BOARD_CFG_MISMATCH = STEQuality.GOOD;
-            entry.System.A_BOARD_RED_MISMATCH = STEQuality.GOOD;
+            entry.System.A_BOARD_CFG_MISMATCH = STEQuality.Good;
+            entry.System.A_BOARD_RED_MISMATCH = STEQuality.Good;
         }
 
         private void SetLimits(SnapshotEntry entry, TBAdmSystemOnlineSessionContainer system, TBAdmSegmentOnlineSessionContainer segment)
@@ -468,9 +469,9 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
             entry.System.D_U_PWR_PRI.Unit = system.U_PWR_PRI.Actual.Unit.DefaultText;
             entry.System.D_U_PWR_PRI.Value = system.U_PWR_PRI.Actual.Value;
             entry.System.D_U_PWR_PRI.MinAlarmQuality = QualityAnalyserBase.GetAlarmQuality(system.SYSTEM_ALARMS.U_PWR_PRI_LO_OOS.Value, true);
-            entry.System.D_U_PWR_PRI.MinWarningQuality = STEQuality.GOOD;
+            entry.System.D_U_PWR_PRI.MinWarningQuality = STEQuality.Good;
             entry.System.D_U_PWR_PRI.MaxAlarmQuality = QualityAnalyserBase.GetAlarmQuality(system.SYSTEM_ALARMS.U_PWR_PRI_HI_OOS.Value, true);
-            entry.System.D_U_PWR_PRI.MaxWarningQuality = STEQuality.GOOD;
+            entry.System.D_U_PWR_PRI.MaxWarningQuality = STEQuality.Good;
 
             // When the secondary supply is not applicable the entry keeps the limits set in
             // SetLimits but gets no value or qualities.
@@ -479,9 +480,9 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
                 entry.System.D_U_PWR_SEC.Unit = system.U_PWR_SEC.Actual.Unit.DefaultText;
                 entry.System.D_U_PWR_SEC.Value = system.U_PWR_SEC.Actual.Value;
                 entry.System.D_U_PWR_SEC.MinAlarmQuality = QualityAnalyserBase.GetAlarmQuality(system.SYSTEM_ALARMS.U_PWR_SEC_LO_OOS.Value, true);
-                entry.System.D_U_PWR_SEC.MinWarningQuality = STEQuality.GOOD;
+                entry.System.D_U_PWR_SEC.MinWarningQuality = STEQuality.Good;
                 entry.System.D_U_PWR_SEC.MaxAlarmQuality = QualityAnalyserBase.GetAlarmQuality(system.SYSTEM_ALARMS.U_PWR_SEC_HI_OOS.Value, true);
-                entry.System.D_U_PWR_SEC.MaxWarningQuality = STEQuality.GOOD;
+                entry.System.D_U_PWR_SEC.MaxWarningQuality = STEQuality.Good;
             }
             entry.System.D_BOARD_TYPE = system.BOARD_TYPE.BoardType;
             entry.System.D_BOARD_RED = system.BOARD_TYPE.BoardRedundancy;
@@ -496,13 +497,13 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
                 // Node missing and node unknown are only evaluated in commissioned mode, always as
                 // enabled.
                 entry.Segment.H1_LL_NODE_MISSING = 
-                    QualityAnalyserBase.GetAlarmQuality(true, (segment.H1_SEGMENT_ALARMS.Value & (uint) SegmentAlarmsEnum.LL_NODE_MISSING) != 0);
+                    QualityAnalyserBase.GetAlarmQuality(true, (segment.H1_SEGMENT_ALARMS.Value & (uint) SegmentAlarmsEnum.INACTIVE_CONFIGURED_NODES) != 0);
                 entry.Segment.H1_LL_NODE_UNKNOWN = 
-                    QualityAnalyserBase.GetWarningQuality(true, (segment.H1_SEGMENT_ALARMS.Value & (uint) SegmentAlarmsEnum.LL_NODE_UNKNOWN) != 0);
+                    QualityAnalyserBase.GetWarningQuality(true, (segment.H1_SEGMENT_ALARMS.Value & (uint) SegmentAlarmsEnum.ACTIVE_CONFIGURED_NODES) != 0);
                 
                 // The trunk alarm state comes from a segment alarm bit in commissioned mode and
                 // from a non-commissioned status bit otherwise.
-                entry.Segment.D_H1_TRUNKALARM = (segment.H1_SEGMENT_ALARMS.Value & (uint)SegmentAlarmsEnum.TRUNK_ALARM) != 0;
+                entry.Segment.D_H1_TRUNKALARM = (segment.H1_SEGMENT_ALARMS.Value & (uint)SegmentAlarmsEnum.TRUNK_ALARM_OOS) != 0;
                 entry.Segment.A_H1_TRUNKALARM = QualityAnalyserBase.GetAlarmQuality(segment.H1_TRUNK_ALARM.Value, entry.Segment.D_H1_TRUNKALARM);
             }
             else
@@ -527,7 +528,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
                         entry.Segment.C_H1_MODULE_TYPE_A = 0;
                         entry.Segment.D_H1_MODULE_TYPE_A = 0;
                     }
-                    entry.Segment.D_H1_MODULE_FAILURE_A = (segment.H1_SEGMENT_ALARMS.Value & (uint)SegmentAlarmsEnum.PS_MODULE_A_ALLOCATED) != 0;
+                    entry.Segment.D_H1_MODULE_FAILURE_A = (segment.H1_SEGMENT_ALARMS.Value & (uint)SegmentAlarmsEnum.PS_A_OOS) != 0;
                     entry.Segment.A_H1_MODULE_FAILURE_A = QualityAnalyserBase.GetAlarmQuality(segment.PS_MODULE_SUPERVISION.PS_A.Value, entry.Segment.D_H1_MODULE_FAILURE_A);
                 }
                 else
@@ -554,7 +555,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
                         entry.Segment.C_H1_MODULE_TYPE_B = 0;
                         entry.Segment.D_H1_MODULE_TYPE_B = 0;
                     }
-                    entry.Segment.D_H1_MODULE_FAILURE_B = (segment.H1_SEGMENT_ALARMS.Value & (uint)SegmentAlarmsEnum.PS_MODULE_B_ALLOCATED) != 0;
+                    entry.Segment.D_H1_MODULE_FAILURE_B = (segment.H1_SEGMENT_ALARMS.Value & (uint)SegmentAlarmsEnum.PS_B_OOS) != 0;
                     entry.Segment.A_H1_MODULE_FAILURE_B = QualityAnalyserBase.GetAlarmQuality(segment.PS_MODULE_SUPERVISION.PS_B.Value, entry.Segment.D_H1_MODULE_FAILURE_B);
                 }
                 else
@@ -567,7 +568,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
             }
 
             // Module mismatch is never raised here.
-            entry.Segment.A_H1_MODULE_MISMATCH = STEQuality.GOOD;
+            entry.Segment.A_H1_MODULE_MISMATCH = STEQuality.Good;
 
             // Voltage, current and DC unbalance are filled only when applicable, while noise,
             // jitter and signal levels below are always filled.
@@ -594,8 +595,8 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
             if (segment.H1_I.Actual.IsApplicable)
             {
                 entry.Segment.D_H1_I.Value = segment.H1_I.Actual.Value;
-                entry.Segment.D_H1_I.MinAlarmQuality = STEQuality.GOOD;
-                entry.Segment.D_H1_I.MaxAlarmQuality = STEQuality.GOOD;
+                entry.Segment.D_H1_I.MinAlarmQuality = STEQuality.Good;
+                entry.Segment.D_H1_I.MaxAlarmQuality = STEQuality.Good;
                 if (commissioned)
                 {
                     entry.Segment.D_H1_I.MinWarningQuality = QualityAnalyserBase.GetWarningQuality(segment.H1_I.WarningLow.WarningEnabled.Value, segment.H1_I.WarningLowState.Value);
@@ -629,8 +630,8 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
 
             // Noise and jitter have only an upper side, so the min qualities are fixed at GOOD.
             entry.Segment.D_H1_NOISE_LEVEL.Value = segment.H1_NOISE_LEVEL.Actual.Value;
-            entry.Segment.D_H1_NOISE_LEVEL.MinAlarmQuality = STEQuality.GOOD;
-            entry.Segment.D_H1_NOISE_LEVEL.MinWarningQuality = STEQuality.GOOD;
+            entry.Segment.D_H1_NOISE_LEVEL.MinAlarmQuality = STEQuality.Good;
+            entry.Segment.D_H1_NOISE_LEVEL.MinWarningQuality = STEQuality.Good;
             if (commissioned)
             {
                 entry.Segment.D_H1_NOISE_LEVEL.MaxAlarmQuality = QualityAnalyserBase.GetAlarmQuality(segment.H1_NOISE_LEVEL.AlarmHighEnabled.Value, segment.H1_NOISE_LEVEL.AlarmHighState.Value);
@@ -643,8 +644,8 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
             }
 
             entry.Segment.D_H1_JITTER_LEVEL.Value = segment.H1_JITTER_LEVEL.Actual.Value;
-            entry.Segment.D_H1_JITTER_LEVEL.MinAlarmQuality = STEQuality.GOOD;
-            entry.Segment.D_H1_JITTER_LEVEL.MinWarningQuality = STEQuality.GOOD;
+            entry.Segment.D_H1_JITTER_LEVEL.MinAlarmQuality = STEQuality.Good;
+            entry.Segment.D_H1_JITTER_LEVEL.MinWarningQuality = STEQuality.Good;
             if (commissioned)
             {
                 entry.Segment.D_H1_JITTER_LEVEL.MaxAlarmQuality = QualityAnalyserBase.GetAlarmQuality(segment.H1_JITTER_LEVEL.AlarmHighEnabled.Value, segment.H1_JITTER_LEVEL.AlarmHighState.Value);
@@ -658,8 +659,8 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
 
             // Minimum signal level has only a lower side, so the max qualities are fixed at GOOD.
             entry.Segment.D_H1_SIGNAL_LEVEL_MIN.Value = segment.H1_SIGNAL_LEVEL_MIN.Actual.Value;
-            entry.Segment.D_H1_SIGNAL_LEVEL_MIN.MaxAlarmQuality = STEQuality.GOOD;
-            entry.Segment.D_H1_SIGNAL_LEVEL_MIN.MaxWarningQuality = STEQuality.GOOD;
+            entry.Segment.D_H1_SIGNAL_LEVEL_MIN.MaxAlarmQuality = STEQuality.Good;
+            entry.Segment.D_H1_SIGNAL_LEVEL_MIN.MaxWarningQuality = STEQuality.Good;
             if (commissioned)
             {
                 entry.Segment.D_H1_SIGNAL_LEVEL_MIN.MinAlarmQuality = QualityAnalyserBase.GetAlarmQuality(segment.H1_SIGNAL_LEVEL_MIN.AlarmLowEnabled.Value, segment.H1_SIGNAL_LEVEL_MIN.AlarmLowState.Value);
@@ -673,8 +674,8 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
 
             // Maximum signal level has only an upper side, so the min qualities are fixed at GOOD.
             entry.Segment.D_H1_SIGNAL_LEVEL_MAX.Value = segment.H1_SIGNAL_LEVEL_MAX.Actual.Value;
-            entry.Segment.D_H1_SIGNAL_LEVEL_MAX.MinAlarmQuality = STEQuality.GOOD;
-            entry.Segment.D_H1_SIGNAL_LEVEL_MAX.MinWarningQuality = STEQuality.GOOD;
+            entry.Segment.D_H1_SIGNAL_LEVEL_MAX.MinAlarmQuality = STEQuality.Good;
+            entry.Segment.D_H1_SIGNAL_LEVEL_MAX.MinWarningQuality = STEQuality.Good;
             if (commissioned)
             {
                 entry.Segment.D_H1_SIGNAL_LEVEL_MAX.MaxAlarmQuality = QualityAnalyserBase.GetAlarmQuality(segment.H1_SIGNAL_LEVEL_MAX.AlarmHighEnabled.Value, segment.H1_SIGNAL_LEVEL_MAX.AlarmHighState.Value);
@@ -812,50 +813,48 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
         /// <summary>
         /// Status flags are combined with OR. Good signal level and coupler bits are reported as
         /// maintenance required. Example: an active, configured device that is the LAS gets
-        /// STANDARD, PHYSICALLY_PRESENT, EXPLICITLY_ACTIVE, SYSTEM_COMMUNICATION_OK,
-        /// SIGNAL_LEVEL_OK, COMMISSIONED and LOCAL_ACTIVE_STATION.
+        /// NodeActive, NodeDataValid, NodeMeasured, ConfiguredNodeAddressSet and IsLAS.
         /// </summary>
         private static ushort DgwToAdmNodeStatus(DeviceStatusRecord dgwStatus, bool isValid, bool isConfigured)
         {
-            var status = NodeStateEnum.STANDARD;
+            var status = NodeStatus.NodeStateEnum.empty;
 
-            if (!dgwStatus.Inactive.Value) status |= NodeStateEnum.PHYSICALLY_PRESENT;
-            if (dgwStatus.SignalLevelLoLoOOS.Value || dgwStatus.SignalLevelHiHiOOS.Value) status |= NodeStateEnum.OOS_SIGNAL_LEVEL;
+            if (!dgwStatus.Inactive.Value) status |= NodeStatus.NodeStateEnum.NodeActive;
+            if (dgwStatus.SignalLevelLoLoOOS.Value || dgwStatus.SignalLevelHiHiOOS.Value) status |= NodeStatus.NodeStateEnum.AlarmActive;
             if (dgwStatus.SignalLevelLoMR.Value || dgwStatus.SignalLevelHiMR.Value ||
                 dgwStatus.SignalLevelLoGood.Value || dgwStatus.SignalLevelHiGood.Value)
-                status |= NodeStateEnum.MR_SIGNAL_LEVEL;
+                status |= NodeStatus.NodeStateEnum.WarningActive;
             if (isValid)
             {
-                status |= NodeStateEnum.EXPLICITLY_ACTIVE;
-                status |= NodeStateEnum.SYSTEM_COMMUNICATION_OK;
-                status |= NodeStateEnum.SIGNAL_LEVEL_OK;
+                status |= NodeStatus.NodeStateEnum.NodeActive;
+                status |= NodeStatus.NodeStateEnum.NodeDataValid;
+                status |= NodeStatus.NodeStateEnum.NodeMeasured;
             }
-            if (isConfigured) status |= NodeStateEnum.COMMISSIONED;
+            if (isConfigured) status |= NodeStatus.NodeStateEnum.ConfiguredNodeAddressSet;
 
-            if (dgwStatus.LAS.Value) status |= NodeStateEnum.LOCAL_ACTIVE_STATION;
-            if (dgwStatus.CouplerOOS.Value) status |= NodeStateEnum.COUPLER_OOS;
-            if (dgwStatus.CouplerMR.Value || dgwStatus.CouplerGood.Value) status |= NodeStateEnum.COUPLER_MR;
-            if (dgwStatus.InversePolarity.Value) status |= NodeStateEnum.INVERTED_POLARITY;
+            if (dgwStatus.LAS.Value) status |= NodeStatus.NodeStateEnum.IsLAS;
+            if (dgwStatus.CouplerOOS.Value) status |= NodeStatus.NodeStateEnum.CouplerAlarmReasonDetected;
+            if (dgwStatus.CouplerMR.Value || dgwStatus.CouplerGood.Value) status |= NodeStatus.NodeStateEnum.CouplerWarningReasonDetected;
+            if (dgwStatus.InversePolarity.Value) status |= NodeStatus.NodeStateEnum.InversePolarity;
 
-            // The cast keeps only the low 16 bits of the combined flags.
             return (ushort) status;
         }
 
         /// <summary>
-        /// Used for out-of-specification bits: a set bit gives BAD, a clear bit gives OK.
+        /// Used for out-of-specification bits: a set bit gives Bad, a clear bit gives Good.
         /// </summary>
         private STEQuality GetOOSQuality(bool active)
         {
-            return active ? STEQuality.BAD : STEQuality.OK;
+            return active ? STEQuality.Bad : STEQuality.Good;
         }
 
         /// <summary>
-        /// Used for out-of-range and good-range bits: a set bit gives UNKNOWN_NA, a clear bit gives
-        /// OK.
+        /// Used for out-of-range and good-range bits: a set bit gives Unknown, a clear bit gives
+        /// Good.
         /// </summary>
         private STEQuality GetGoodQuality(bool active)
         {
-            return active ? STEQuality.UNKNOWN_NA : STEQuality.OK;
+            return active ? STEQuality.Unknown : STEQuality.Good;
         }
 
         /// <summary>

@@ -57,6 +57,17 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         [NoConstraints]
         public SegmentExpertSystemRecord EXPERT_SYSTEM;
 
+        /// <summary>Number of field devices active on the segment (the topology limits depend on it).</summary>
+        [DeviceParameter]
+        [NoConstraints]
+        public U8DataObject H1_NUM_ACTIVE_NODES;
+
+        /// <summary>Whether there is communication on the segment (U8 on the device, as H1_TRUNK_ALARM).</summary>
+        [DeviceParameter]
+        [ConstantDeviceFilter(typeof(U8ToBoolean))]
+        [NoConstraints]
+        public BooleanDataObject H1_COMMUNICATION_ACTIVE;
+
         [OnlinePersistent]
         [NoConstraints]
         public StringDataObject FrameTopologyIdentifier;

@@ -36,6 +36,15 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         public AdmSegment.H1_JITTER_LEVEL_OnlineSessionContainer H1_JITTER_LEVEL;
         #endregion
 
+        /// <summary>
+        /// The segment's H1_TAG read at low priority (as the navigation tree's segment node reads
+        /// it), for the oscilloscope channel descriptions of the measurements session.
+        /// </summary>
+        [ProcessClassAttributes]
+        [DeviceParameter("H1_TAG")]
+        [ConstantContextEntry("Priority", PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.CommunicationContext.Priority.Low)]
+        public Briririx.ZenraFen.DeviceModel.DataObjects.H1_TAG H1_TAG_LowPrio;
+
         public DmaSegment.TopologyLimitsOnlineContainer TopologyLimits;
         public DmaSegment.SegmentCheckerSessionContainer SegmentChecker;
         #region Virtual properties

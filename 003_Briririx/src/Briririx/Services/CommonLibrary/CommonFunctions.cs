@@ -33,7 +33,9 @@ namespace Briririx.Services.CommonLibrary
             // the mode the diagnostics GUI hands its session
             Relative,
             // the mode the DM-AM history export hands its session
-            None
+            None,
+            // the mode the ZenraFen history export hands its sessions
+            ADM_MIN
         }
 
         public static uint ConvertUTCTimeToAdmTime(DateTime utcTime)
