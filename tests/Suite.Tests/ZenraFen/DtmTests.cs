@@ -10,8 +10,14 @@ namespace Suite.Tests.ZenraFen
     /// </summary>
     public class DtmTests
     {
-        private sealed class Frame : IFdtContainer
+        private sealed class Frame : IFdtContainer, IDtmEvents
         {
+            public readonly System.Collections.Generic.List<string> Finished = new System.Collections.Generic.List<string>();
+
+            public void OnErrorMessage(string systemTag, string errorMessage) { Finished.Add("error " + errorMessage); }
+            public void OnUploadFinished(string systemTag, string invokeId, bool success) { }
+            public void OnDownloadFinished(string systemTag, string invokeId, bool success) { }
+            public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success) { Finished.Add(invokeId + " " + success); }
         }
 
         [Fact]
@@ -28,6 +34,28 @@ namespace Suite.Tests.ZenraFen
                 Assert.Contains("<Function functionId=\"DumpMonitoredParameters\" name=\"Communication Info\" userInterface=\"false\" />", functions);
                 Assert.Equal("DTM_ZENRAFEN.Gui", dtm.GetActiveXProgId("<FDT><FunctionCall functionId=\"OfflineGui\" /></FDT>"));
                 Assert.Equal(string.Empty, dtm.GetActiveXProgId("<FDT><FunctionCall functionId=\"DumpMonitoredParameters\" /></FDT>"));
+            }
+            finally
+            {
+                Assert.True(dtm.ReleaseDtm());
+            }
+        }
+
+        [Fact]
+        public void TheServiceModeIsSwitchedAndTheParametersGiveTheH1Address()
+        {
+            Frame frame = new Frame();
+            global::Briririx.ZenraFen.Dtm.ZenraFen dtm = new global::Briririx.ZenraFen.Dtm.ZenraFen();
+            Assert.True(dtm.Environment("Tests_1", frame));
+            Assert.True(dtm.InitNew("DTM_ZENRAFEN.DTMMain"));
+            try
+            {
+                Assert.True(dtm.InvokeFunctionRequest("on", "<FDT><FunctionCall functionId=\"ToggleServiceMode\" /></FDT>"));
+                Assert.True(dtm.InvokeFunctionRequest("off", "<FDT><FunctionCall functionId=\"ToggleServiceMode\" /></FDT>"));
+                Assert.Equal(new[] { "on True", "off True" }, frame.Finished);
+                string parameters = dtm.GetParameters("");
+                Assert.Contains("name=\"HD2-GT-2AD.FF.IO\"", parameters);
+                Assert.Contains("<fdt:DtmDevice tag=\"\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\"><FFH1DeviceAddress nodeAddress=\"0\" pdTag=\"\"", parameters);
             }
             finally
             {
