@@ -6,7 +6,8 @@ namespace Suite.Tests.ZenraFen
     /// <summary>
     /// The ZenraFen DTM (032) as an FDT frame uses it: it starts its device application and lists the
     /// functions of its function manager (034); the GUI functions name the DTM's GUI class, upload
-    /// and the communication info have no user interface.
+    /// and the communication info have no user interface; the service mode, the parameter document
+    /// (033's FF H1 address and tag) and a saved project.
     /// </summary>
     public class DtmTests
     {
@@ -56,6 +57,27 @@ namespace Suite.Tests.ZenraFen
                 string parameters = dtm.GetParameters("");
                 Assert.Contains("name=\"HD2-GT-2AD.FF.IO\"", parameters);
                 Assert.Contains("<fdt:DtmDevice tag=\"\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\"><FFH1DeviceAddress nodeAddress=\"0\" pdTag=\"\"", parameters);
+            }
+            finally
+            {
+                Assert.True(dtm.ReleaseDtm());
+            }
+        }
+
+        [Fact]
+        public void ASavedProjectOpensWithItsTagAndAddress()
+        {
+            const string project = "<DeviceApplication deviceType=\"DTM_ZENRAFEN.DTMMain\"><Module instance=\"FdtAdapter\"><Dataset Version=\"0\">"
+                + "<DataObject Name=\"Address\">20</DataObject><DataObject Name=\"PDTag\">GW-A</DataObject></Dataset></Module></DeviceApplication>";
+            global::Briririx.ZenraFen.Dtm.ZenraFen dtm = new global::Briririx.ZenraFen.Dtm.ZenraFen();
+            Assert.True(dtm.Environment("Tests_1", new Frame()));
+            Assert.True(dtm.Load(new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(project))));
+            try
+            {
+                Assert.Contains("<fdt:DtmDevice tag=\"GW-A\" xmlns:fdt=\"x-schema:FDTDataTypesSchema.xml\"><FFH1DeviceAddress nodeAddress=\"20\" pdTag=\"GW-A\"", dtm.GetParameters(""));
+                System.IO.MemoryStream saved = new System.IO.MemoryStream();
+                Assert.True(dtm.Save(saved));
+                Assert.Equal(project, System.Text.Encoding.UTF8.GetString(saved.ToArray()));
             }
             finally
             {
