@@ -328,8 +328,8 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
                 DbC.RequireMemberNotNull(this, this._loggingReport);
                 this._loggingReport.Snapshot.Segment.Id = new Guid(segmentUuid); // set correct segment Id because this will source of user log file name
 
-                if (this._loggingReport.Snapshot.ReportResult <
-                    SnapshotReportResultEnum.Undefined)
+                if (EnumerationConverter.ConvertQuality(this._loggingReport.Snapshot.ReportResult) <
+                    SnapshotQualityEnum.Invalid)
                 {
                     SnapshotReport.Value = SnapshotReader.Serialize(
                         this._loggingReport.Snapshot.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -189,10 +190,15 @@ namespace Briririx.Fdh1.DeviceModel.Structure
         [Sequence]
         private void Sequence_CreateSnapshotCmd(SequenceContext context, CommandDataObject sender)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_CreateSnapshotCmd_Steps(context, sender));
+        }
+
+        /// <summary>The sequence's body: it goes on after each wait once the answer is there.</summary>
+        private IEnumerable Sequence_CreateSnapshotCmd_Steps(SequenceContext context, CommandDataObject sender)
+        {
             bool prevCommState = false;
             Fdh1LoggingReport snapshotReport = null;
 
-            SEQUENCE_BEGIN(3);
                 // The result starts as Failed and is only raised to Successful after the report
                 // has been serialized.
                 SnapshotResult.Value = SnapshotResultEnum.Failed;
@@ -204,12 +210,12 @@ namespace Briririx.Fdh1.DeviceModel.Structure
                 if (ReadDeviceInfo.Value)
                 {
                     Sequence_SwitchCommunication(context.NewChild(), true);
-            SEQUENCE_CONT(1);
+            yield return context.WaitForResponse();
                 }
 
                 Sequence_CreateSnapshot(context.NewChild());
 
-            SEQUENCE_CONT(2);
+            yield return context.WaitForResponse();
 
                 if (context.ExecutionResult.IsSuccessful() && !_canceled)
                 {
@@ -225,7 +231,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
                 // and failure, before the final result is chosen.
                 Sequence_SwitchCommunication(context.NewChild(), prevCommState);
 
-            SEQUENCE_CONT(3);
+            yield return context.WaitForResponse();
 
                 if (_canceled)
                 {
@@ -240,11 +246,16 @@ namespace Briririx.Fdh1.DeviceModel.Structure
                     sender.ExecutionFinishedWithError();
                 }
 
-            SEQUENCE_END();
         }
 
         [Sequence]
         public void Sequence_CreateSnapshot(SequenceContext context, [Optional]bool isCommissioningRun)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_CreateSnapshot_Steps(context, isCommissioningRun));
+        }
+
+        /// <summary>The sequence's body: it goes on after each wait once the answer is there.</summary>
+        private IEnumerable Sequence_CreateSnapshot_Steps(SequenceContext context, bool isCommissioningRun)
         {
             UInt32 remainingSnapshotCount = 0;
             UInt32 snapshotCount = 0;
@@ -259,7 +270,6 @@ namespace Briririx.Fdh1.DeviceModel.Structure
             Object[] response = null;
             byte currentOsciId = 0;
 
-            SEQUENCE_BEGIN(8);
                 // Only one recording may run at a time. _active is cleared on every exit path at
                 // the end of this sequence.
                 DbC.Require(this, !_active, "SnapshotReport already started!");
@@ -285,7 +295,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
 
                 _moduleTimerServer.SynchronizeRequest(context.RequestIdentifier);
 
-            SEQUENCE_CONT(1);
+            yield return context.WaitForResponse();
 
                 remainingSnapshotCount = snapshotCount;
                 snapshotSteps = new List<Fdh1SnapshotNodesExtended>(Convert.ToInt32(snapshotCount));
@@ -295,7 +305,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
 
                 _commServer.Sequence_ReadDataObjectRequest(context.NewChild(), D_H1_SNAPSHOT_STATE);
 
-            SEQUENCE_CONT(2);
+            yield return context.WaitForResponse();
 
                 if (!context.ExecutionResult.IsSuccessful() || _canceled)
                     goto EXIT;
@@ -320,13 +330,13 @@ namespace Briririx.Fdh1.DeviceModel.Structure
                     else
                         _deviceCommands.Sequence_DoExecuteNextStepSnapshot(context.NewChild());
 
-            SEQUENCE_CONT(3);
+            yield return context.WaitForResponse();
                     if (!context.ExecutionResult.IsSuccessful() || _canceled)
                         goto EXIT;
 
                     Sequence_PollSnapshotState(context.NewChild());
 
-            SEQUENCE_CONT(4);
+            yield return context.WaitForResponse();
                     if (!context.ExecutionResult.IsSuccessful() || _canceled)
                         goto EXIT;
 
@@ -336,7 +346,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
                                                                                           _staticMainPort.DeviceMapping,
                                                                                           _staticMainPort.OosLimits);
 
-            SEQUENCE_CONT(5);
+            yield return context.WaitForResponse();
                     // A step counts only when its read succeeded. The device model is passed in as
                     // the first response parameter.
                     if (context.ExecutionResult.IsSuccessful())
@@ -387,7 +397,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
                                                                   currentOsciId.ToString(CultureInfo.InvariantCulture),
                                                                   _onlineSession.Management.C_FIELDBUS_TYPE.Value);
 
-            SEQUENCE_CONT(6);
+            yield return context.WaitForResponse();
                     }
 
                     // A failed or cancelled oscilloscope recording leaves the earlier error result
@@ -403,7 +413,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
 
                     _deviceCommands.Sequence_DoCancelSnapshot(context.NewChild());
 
-            SEQUENCE_CONT(7);
+            yield return context.WaitForResponse();
 
                     context.SetSequenceResult(new CoDIAException("Execution canceled"));
                 }
@@ -412,7 +422,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
                     Log.Error(this, "Recording snapshot failed", context.ExecutionResult.Result.ResponseCode);
                     _deviceCommands.Sequence_DoCancelSnapshot(context.NewChild());
 
-            SEQUENCE_CONT(8);
+            yield return context.WaitForResponse();
 
                     context.SetSequenceResult(new CoDIAException("Recording snapshot failed", context.ExecutionResult.Result.ResponseCode));
                 }
@@ -430,19 +440,23 @@ namespace Briririx.Fdh1.DeviceModel.Structure
                     CoRoutine.ContinueSequence(requestId);
                 }
 
-            SEQUENCE_END();
         }
 
 
         [Sequence]
         private void Sequence_PollSnapshotState(SequenceContext context)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_PollSnapshotState_Steps(context));
+        }
+
+        /// <summary>The sequence's body: it goes on after each wait once the answer is there.</summary>
+        private IEnumerable Sequence_PollSnapshotState_Steps(SequenceContext context)
+        {
             byte percent = 0;
             int snapshotState = 0;
             string errorString = string.Empty;
             string logMessage = string.Empty;
 
-            SEQUENCE_BEGIN(1);
 
                 // Polling continues until the device reports a terminal state or the snapshot is
                 // cancelled. A state of 0 keeps the loop polling.
@@ -456,7 +470,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
                         D_H1_SNAPSHOT_PROGRESS
                     });
 
-            SEQUENCE_CONT(1);
+            yield return context.WaitForResponse();
 
                     if (!context.ExecutionResult.IsSuccessful())
                         goto ERROR;
@@ -500,7 +514,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
 
             NO_ERROR:
 
-            SEQUENCE_END();
+            yield break;
         }
 
         #endregion
@@ -510,14 +524,19 @@ namespace Briririx.Fdh1.DeviceModel.Structure
         [Sequence]
         public void Sequence_Cancel(SequenceContext context, CommandDataObject sender)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_Cancel_Steps(context, sender));
+        }
+
+        /// <summary>The sequence's body: it goes on after each wait once the answer is there.</summary>
+        private IEnumerable Sequence_Cancel_Steps(SequenceContext context, CommandDataObject sender)
+        {
             CoroutineCommandWaiter waiter = null;
 
-            SEQUENCE_BEGIN(3);
                 ResetProgressBar(true);
 
                 _moduleTimerServer.SynchronizeRequest(context.RequestIdentifier);
 
-            SEQUENCE_CONT(1);
+            yield return context.WaitForResponse();
 
                 // When no recording is running there is nothing to wait for, and only the result
                 // fields are reset.
@@ -535,10 +554,10 @@ namespace Briririx.Fdh1.DeviceModel.Structure
                 {
                     waiter = new CoroutineCommandWaiter();
                     waiter.StartCommandAndWaitFinishedRequest(context.RequestIdentifier, _onlineSession.Oscilloscope.Recording.CancelRecording);
-            SEQUENCE_CONT(2);
+            yield return context.WaitForResponse();
                 }
 
-            SEQUENCE_CONT(3);
+            yield return context.WaitForResponse();
 
             WITHOUT_RESPONSE:
                 RecordedSnapshot.Value = string.Empty;
@@ -547,16 +566,20 @@ namespace Briririx.Fdh1.DeviceModel.Structure
                 // The sender may be null when this sequence is called without a command.
                 if (sender != null)
                     sender.ExecutionFinishedWithSuccess();
-            SEQUENCE_END();
         }
 
         [Sequence]
         public void Sequence_SwitchCommunication(SequenceContext context, bool enable)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_SwitchCommunication_Steps(context, enable));
+        }
+
+        /// <summary>The sequence's body: it goes on after each wait once the answer is there.</summary>
+        private IEnumerable Sequence_SwitchCommunication_Steps(SequenceContext context, bool enable)
+        {
             DeviceModelCommandDataObject command = null;
             CoroutineCommandWaiter waiter = null;
 
-            SEQUENCE_BEGIN(1);
 
                 // Nothing is switched when the master is already in the requested state.
                 if (enable == _onlineSession.Information.InternalMasterEnabled.Value)
@@ -571,10 +594,10 @@ namespace Briririx.Fdh1.DeviceModel.Structure
                 waiter = new CoroutineCommandWaiter(_moduleTimerServer);
                 waiter.StartCommandAndWaitFinishedRequest(context.RequestIdentifier, command);
 
-            SEQUENCE_CONT(1);
+            yield return context.WaitForResponse();
 
             NO_CHANGE:
-            SEQUENCE_END();
+            yield break;
         }
 
         private void ResetProgressBar(bool isMarquee)
@@ -644,8 +667,8 @@ namespace Briririx.Fdh1.DeviceModel.Structure
                 string.Empty,
                 "-",
                 Guid.Empty,
-                true,
-                DtmCapabilitiesEnum.Fdh1,
+                _onlineSession.DeviceIdentification.PROTOCOL_REVISION.Compatible.Value,
+                _onlineSession.Capabilities.Value,
                 isCommissioningRun,
                 snapshot,
                 snapshotSteps);
