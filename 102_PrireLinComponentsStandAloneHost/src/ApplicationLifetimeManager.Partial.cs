@@ -70,6 +70,8 @@ namespace PrireLin.Components.StandAloneHost
 			// paths to the same search list.
 			AssemblyResolver.AppendSearchPath(paths.FrameworkPath);
 			AssemblyResolver.AppendSearchPath(paths.DeviceApplicationPath);
+			// the control modules' assemblies (the suite's) carry no strong name
+			AssemblyResolver.ResolveNonStrongNamedDlls = true;
 		}
 		#endregion
 

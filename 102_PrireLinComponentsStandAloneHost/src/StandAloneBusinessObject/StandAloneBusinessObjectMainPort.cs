@@ -473,6 +473,7 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed] // the function manager answers the invoke before the yield
         private void Sequence_ExecuteFunctionProxy(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;

@@ -52,7 +52,9 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject.ServicesIm
 			FunctionParameters parameter)
 		{
 			// Each request runs in its own fresh sequence context within the configured domain.
-			Sequence_InvokeFunctionRequest(new SequenceContext(_sequenceDomain), requestId, function,parameter);
+			SequenceContext context = new SequenceContext(_sequenceDomain);
+			context.ContextInformation.SequenceFunction = Sequence_InvokeFunctionRequest_Proxy;
+			CoRoutine.ExecuteSequence(context, requestId, function, parameter);
 
 		}
 
@@ -63,9 +65,28 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject.ServicesIm
 		/// <param name="functionHandle">Handle of the function, as returned in the response to function request.</param>
 		public void CancelRequest(int requestId, FunctionInstanceHandle functionHandle)
 		{
-			Sequence_CancelRequest(new SequenceContext(_sequenceDomain), requestId, functionHandle);
+			SequenceContext context = new SequenceContext(_sequenceDomain);
+			context.ContextInformation.SequenceFunction = Sequence_CancelRequest_Proxy;
+			CoRoutine.ExecuteSequence(context, requestId, functionHandle);
 		}
 		#endregion
+
+		/// <summary>
+		/// The sequences resume here after a yield, with the parameters they saved.
+		/// </summary>
+		[SequenceImplementationFound]
+		private void Sequence_InvokeFunctionRequest_Proxy(SequenceContext context)
+		{
+			object[] parameters = context.SequenceParameters;
+			Sequence_InvokeFunctionRequest(context, (int)parameters[0], (FunctionIdentifier)parameters[1], (FunctionParameters)parameters[2]);
+		}
+
+		[SequenceImplementationFound]
+		private void Sequence_CancelRequest_Proxy(SequenceContext context)
+		{
+			object[] parameters = context.SequenceParameters;
+			Sequence_CancelRequest(context, (int)parameters[0], (FunctionInstanceHandle)parameters[1]);
+		}
 
 
 		/// <summary>

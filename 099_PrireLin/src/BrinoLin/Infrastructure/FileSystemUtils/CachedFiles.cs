@@ -50,10 +50,10 @@ namespace BrinoLin.Infrastructure.FileSystemUtils
 		{
 			DbC.Assert( this, Path.IsPathRooted( pathFile ), new LazyString( new object[] { "absolute path required", pathFile } ), null );
 			
-			// All keys are lower-cased so lookups ignore case, as Windows paths do.
-			pathFile = pathFile.ToLower();
+			// On Windows all keys are lower-cased so lookups ignore case, as its paths do.
+			pathFile = Key( pathFile );
 			
-			bool f = _allExistingFiles.Contains( pathFile.ToLower() );
+			bool f = _allExistingFiles.Contains( pathFile );
 			if ( !f )
 			{
 				// test if that files parent is known as directory
@@ -74,6 +74,15 @@ namespace BrinoLin.Infrastructure.FileSystemUtils
 		#endregion
 
 		#region private methods
+		/// <summary>
+		/// A path as the cache keeps it: lower-cased where the file system ignores case (Windows),
+		/// else as it is (a lower-cased path names another file there).
+		/// </summary>
+		private static string Key( string path )
+		{
+			return Path.DirectorySeparatorChar == '\\' ? path.ToLower() : path;
+		}
+
 		/// <summary>
 		/// Flags combine, e.g. isKnown|areSubDirsRead|areFilesRead = 7 for a fully read directory.
 		/// </summary>
@@ -140,7 +149,7 @@ namespace BrinoLin.Infrastructure.FileSystemUtils
 			{
 				foreach( string pathSubDir in Directory.GetDirectories( pathDir ) )
 				{
-					string pathSubDirLower = pathSubDir.ToLower();
+					string pathSubDirLower = Key( pathSubDir );
 					eDirState subDirState = GetDirState( pathSubDirLower );
 					DbC.Assert( this, subDirState == eDirState.isUnknown, "attempt to overwrite alread read directory information", null );
 					
@@ -163,7 +172,7 @@ namespace BrinoLin.Infrastructure.FileSystemUtils
 				{
 					// GetFiles returns full paths, so Combine yields those paths unchanged.
 					string pathFile = Path.Combine( pathDir, filenames[i] );
-					_allExistingFiles.Add( pathFile.ToLower() );
+					_allExistingFiles.Add( Key( pathFile ) );
 				}
 			}
 			// Set even when the read was skipped, so the directory is not retried.

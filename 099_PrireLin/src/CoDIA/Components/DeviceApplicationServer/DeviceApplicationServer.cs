@@ -42,20 +42,25 @@ namespace CoDIA.Components.DeviceApplicationServer
             public static IApplicationLifetimeServer Create(AssemblyResolver resolver, string deviceType, string instanceId, string deviceApplicationPath, string frameworkPath, string resourcesPath, Hashtable commonModuleConfig, ISynchronizeInvoke invoke)
             {
                 CodiaResourceManager.RegisterDeviceType(deviceType, instanceId);
-                return new DeviceApplicationServer(deviceApplicationPath, commonModuleConfig);
+                return new DeviceApplicationServer(deviceApplicationPath, commonModuleConfig, deviceType, instanceId);
             }
         }
 
         private readonly string _deviceApplicationPath;
         private readonly Hashtable _commonModuleConfig;
+        private readonly string _deviceType;
+        private readonly string _instanceId;
+        private HostApplicationServer _hostApplicationServer;
         private IApplicationLifetimeClient _client;
         private DeviceApplication _application;
         private byte[] _persistentData = new byte[0];
         private int _dataEncodingVersion;
         private int _dataEncodingFormat;
 
-        private DeviceApplicationServer(string deviceApplicationPath, Hashtable commonModuleConfig)
+        private DeviceApplicationServer(string deviceApplicationPath, Hashtable commonModuleConfig, string deviceType, string instanceId)
         {
+            _deviceType = deviceType;
+            _instanceId = instanceId;
             _deviceApplicationPath = deviceApplicationPath;
             _commonModuleConfig = commonModuleConfig ?? new Hashtable();
         }
@@ -63,7 +68,7 @@ namespace CoDIA.Components.DeviceApplicationServer
         public void InitializeRequest(int requestId, IApplicationInitializationClient client, IDictionary moduleAliases)
         {
             _client = (IApplicationLifetimeClient)client;
-            _client.InitializeResponse(requestId, CoDIAException.Success);
+            Answer(delegate { _client.InitializeResponse(requestId, CoDIAException.Success); });
         }
 
         /// <summary>
@@ -99,7 +104,8 @@ namespace CoDIA.Components.DeviceApplicationServer
             string mainPortName = hostElement.HasAttribute("mainPort") ? hostElement.GetAttribute("mainPort") : hostModuleName + "." + ModuleAppWrapper.MainPortAlias;
             Type mainPortType = ModuleAppWrapper.FindType(mainPortName);
             DbC.Require(this, mainPortType != null, "Host main port type not found: " + mainPortName);
-            ModuleAppWrapper host = new ModuleAppWrapper(hostModuleName, hostModuleName, hostConfig, _application.Timer, (MainPortBase)Activator.CreateInstance(mainPortType));
+            _hostApplicationServer = new HostApplicationServer(_application, hostConfig, CodiaResourceManager.GetResourceManager(_deviceType, _instanceId));
+            ModuleAppWrapper host = new ModuleAppWrapper(hostModuleName, hostModuleName, hostConfig, _hostApplicationServer, (MainPortBase)Activator.CreateInstance(mainPortType));
             host.ModuleData = hostModuleInitializationData;
             if (hostElement.HasAttribute("dataset"))
             {
@@ -114,9 +120,41 @@ namespace CoDIA.Components.DeviceApplicationServer
             return _application.Start();
         }
 
+        /// <summary>
+        /// The control of a GUI module: the GUI form whose namespace is the module's name, where
+        /// the host's configuration names the port the module works on (see HostApplicationServer).
+        /// </summary>
         public void GetControlFactoryRequest(int requestId, string moduleName)
         {
-            _client.GetControlFactoryResponse(requestId, new CoDIAException("No control module " + moduleName), null);
+            Type controlType = null;
+            if (_hostApplicationServer != null && _hostApplicationServer.GetGuiPort(moduleName) != null)
+                controlType = FindControlType(moduleName);
+            if (controlType == null)
+                Answer(delegate { _client.GetControlFactoryResponse(requestId, new CoDIAException("No control module " + moduleName), null); });
+            else
+                Answer(delegate { _client.GetControlFactoryResponse(requestId, CoDIAException.Success, new ControlFactory(controlType)); });
+        }
+
+        private static Type FindControlType(string moduleName)
+        {
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (assembly.IsDynamic)
+                    continue;
+                Type[] types;
+                try
+                {
+                    types = assembly.GetTypes();
+                }
+                catch (System.Reflection.ReflectionTypeLoadException exception)
+                {
+                    types = exception.Types;
+                }
+                foreach (Type type in types)
+                    if (type != null && type.Namespace == moduleName && !type.IsAbstract && typeof(PrireLin.Frameworks.GUIBase.BaseControls.BaseForm).IsAssignableFrom(type))
+                        return type;
+            }
+            return null;
         }
 
         public void ReleaseApplicationRequest(int requestId)
@@ -128,7 +166,7 @@ namespace CoDIA.Components.DeviceApplicationServer
                 _application.Dispose();
                 _application = null;
             }
-            _client.ReleaseApplicationResponse(requestId, result);
+            Answer(delegate { _client.ReleaseApplicationResponse(requestId, result); });
         }
 
         public void ReleaseNotification()
@@ -136,6 +174,15 @@ namespace CoDIA.Components.DeviceApplicationServer
             if (_application != null)
                 _application.Dispose();
             _application = null;
+        }
+
+        /// <summary>
+        /// The answer comes after the request has returned (the asking sequence has yielded), from
+        /// another thread, as from a server of its own.
+        /// </summary>
+        private static void Answer(WaitCallback answer)
+        {
+            ThreadPool.QueueUserWorkItem(answer);
         }
 
         public void SetLanguage(int lcid)
@@ -156,12 +203,13 @@ namespace CoDIA.Components.DeviceApplicationServer
         {
             _persistentData = new byte[0];
             PersistenceSet();
-            _client.SetDefaultDataResponse(requestId, CoDIAException.Success);
+            Answer(delegate { _client.SetDefaultDataResponse(requestId, CoDIAException.Success); });
         }
 
         public void GetPersistentDataRequest(int requestId)
         {
-            _client.GetPersistentDataResponse(requestId, CoDIAException.Success, _persistentData, _dataEncodingVersion, _dataEncodingFormat);
+            byte[] data = _persistentData;
+            Answer(delegate { _client.GetPersistentDataResponse(requestId, CoDIAException.Success, data, _dataEncodingVersion, _dataEncodingFormat); });
         }
 
         public void SetPersistentDataRequest(int requestId, byte[] data, int dataEncodingVersion, int dataEncodingFormat)
@@ -170,7 +218,7 @@ namespace CoDIA.Components.DeviceApplicationServer
             _dataEncodingVersion = dataEncodingVersion;
             _dataEncodingFormat = dataEncodingFormat;
             PersistenceSet();
-            _client.SetPersistentDataResponse(requestId, CoDIAException.Success);
+            Answer(delegate { _client.SetPersistentDataResponse(requestId, CoDIAException.Success); });
         }
 
         public void AbortWorkerThreads()
