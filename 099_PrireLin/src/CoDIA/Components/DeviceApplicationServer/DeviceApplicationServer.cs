@@ -104,7 +104,9 @@ namespace CoDIA.Components.DeviceApplicationServer
             string mainPortName = hostElement.HasAttribute("mainPort") ? hostElement.GetAttribute("mainPort") : hostModuleName + "." + ModuleAppWrapper.MainPortAlias;
             Type mainPortType = ModuleAppWrapper.FindType(mainPortName);
             DbC.Require(this, mainPortType != null, "Host main port type not found: " + mainPortName);
-            _hostApplicationServer = new HostApplicationServer(_application, hostConfig, CodiaResourceManager.GetResourceManager(_deviceType, _instanceId));
+            XmlElement functionManager = (XmlElement)hostElement.SelectSingleNode("Service[@type='" + typeof(BrinoLin.Services.Application.UserInteraction.FunctionExecutionService.IFunctionExecutionServer).FullName + "']");
+            _hostApplicationServer = new HostApplicationServer(_application, hostConfig, CodiaResourceManager.GetResourceManager(_deviceType, _instanceId),
+                functionManager == null ? null : functionManager.GetAttribute("module"));
             ModuleAppWrapper host = new ModuleAppWrapper(hostModuleName, hostModuleName, hostConfig, _hostApplicationServer, (MainPortBase)Activator.CreateInstance(mainPortType));
             host.ModuleData = hostModuleInitializationData;
             if (hostElement.HasAttribute("dataset"))

@@ -9,9 +9,11 @@ using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.AbstractService;
 using BrinoLin.Services.Application.DataAccess.DataAccessService;
+using BrinoLin.Services.Application.UserInteraction.FunctionExecutionService;
 using BrinoLin.Services.Implementation.Clients.Infrastructure.Base;
 using BrinoLin.Services.Infrastructure.ApplicationService;
 using BrinoLin.Services.Infrastructure.Base.ServiceProvider;
+using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
 using PrireLin.Services.Application.DataAccess.ExtendedBaseSubscriptionService;
 
@@ -24,7 +26,8 @@ namespace CoDIA.Components.DeviceApplicationServer
     /// a module that the host's configuration names for the GUI module ("instance/port", e.g.
     /// Briririx.Fdh1.Gui.Licensing = DeviceModel/LicensingGui): the GUI module gets that port's
     /// subscription and data access servers and the port is connected until the control port is
-    /// closed.
+    /// closed. A function the GUI module invokes (e.g. the online GUI's Check Segment) goes to the
+    /// function manager the host works with, which has the host open its GUI in turn.
     /// </summary>
     public class HostApplicationServer : IApplicationServer
     {
@@ -33,12 +36,51 @@ namespace CoDIA.Components.DeviceApplicationServer
         private readonly IResourceManager _resourceManager;
         private readonly Dictionary<int, string[]> _controlPorts = new Dictionary<int, string[]>();
         private int _lastControlPortId = 1000000;
+        private readonly string _functionManager;
+        private IFunctionExecutionServer _functionExecution;
+        private int _requestId;
 
-        public HostApplicationServer(DeviceApplication application, IDictionary hostConfig, IResourceManager resourceManager)
+        /// <summary>
+        /// The function manager's answers to the functions the GUI modules invoke: the function
+        /// runs on by itself (its GUI is the host's).
+        /// </summary>
+        private sealed class FunctionClient : IFunctionExecutionClient
+        {
+            public void InvokeFunctionResponse(int requestId, CoDIAException result, FunctionInstanceHandle functionHandle)
+            {
+                if (!result.IsSuccess())
+                    BrinoLin.Infrastructure.Logging.Log.Warn(this, "Function invoked by a GUI module failed", result);
+            }
+
+            public void FunctionFinishedNotification(CoDIAException error, FunctionInstanceHandle functionHandle, FunctionResult functionResult)
+            {
+            }
+
+            public void CancelResponse(int requestId, CoDIAException result, FunctionInstanceHandle functionHandle)
+            {
+            }
+
+            public void ProgressNotification(FunctionInstanceHandle functionHandle, uint percent)
+            {
+            }
+        }
+
+        /// <param name="functionManager">The module instance that executes the host's functions.</param>
+        public HostApplicationServer(DeviceApplication application, IDictionary hostConfig, IResourceManager resourceManager, string functionManager)
         {
             _application = application;
             _hostConfig = hostConfig;
             _resourceManager = resourceManager;
+            _functionManager = functionManager;
+        }
+
+        private void InvokeFunction(object sender, DtmFunctionInvokedEventArgs e)
+        {
+            if (_functionManager == null)
+                return;
+            if (_functionExecution == null)
+                _functionExecution = (IFunctionExecutionServer)_application.GetModule(_functionManager).GetService(null, typeof(IFunctionExecutionServer), new FunctionClient());
+            _functionExecution.InvokeFunctionRequest(Interlocked.Increment(ref _requestId), new FunctionIdentifier(e.FunctionName), null);
         }
 
         private IApplicationServer Server
@@ -85,6 +127,9 @@ namespace CoDIA.Components.DeviceApplicationServer
                 IDataAccessServer dataAccess = (IDataAccessServer)module.GetService(port[1], typeof(IDataAccessServer), gui.GuiManager);
                 module.ConnectPort(port[1]);
                 gui.Initialize(_resourceManager, subscriptions, dataAccess);
+                InteractionManager interaction = gui.GuiManager.InteractionManager as InteractionManager;
+                if (interaction != null)
+                    interaction.DtmFunctionInvoked += InvokeFunction;
                 lock (_controlPorts)
                 {
                     portId = ++_lastControlPortId;
