@@ -6,7 +6,8 @@
 //   FdtFrame.exe <ProgId> <functionId>... opens the functions one after the other: a user
 //                                         interface in a window, or invoked when it has none
 //                                         (a window the DTM opens then is shown as it is) and
-//                                         waited for until the DTM reports its end
+//                                         waited for until the DTM reports its end;
+//                                         <functionId>=<arg>,<arg>... calls it with parameters
 //   FdtFrame.exe <ProgId> --itemlist      asks the DTM for its items (IDtmSingleDeviceDataAccess)
 //   FdtFrame.exe <ProgId> --read <id>...  reads those items
 //   FdtFrame.exe <ProgId> --upload        uploads the device's parameters (IDtmOnlineParameter)
@@ -43,8 +44,8 @@ namespace FdtFrame
 		private readonly System.Collections.Generic.Dictionary<string, string> _parents = new System.Collections.Generic.Dictionary<string, string>();
 		/// <summary>The DTM objects handed out (GetDtmForSystemTag) and not yet given back, by system tag.</summary>
 		private readonly System.Collections.Generic.Dictionary<string, int> _handedOut = new System.Collections.Generic.Dictionary<string, int>();
-		/// <summary>The system tag whose data set is locked, null while none is.</summary>
-		private string _lockedDataSet;
+		/// <summary>The system tags whose data sets are locked (each DTM locks its own).</summary>
+		private readonly System.Collections.Generic.HashSet<string> _lockedDataSets = new System.Collections.Generic.HashSet<string>();
 
 		[STAThread]
 		public static int Main(string[] args)
@@ -239,16 +240,13 @@ namespace FdtFrame
 		}
 
 		/// <summary>
-		/// One data set at a time may be changed: the lock is granted while no other DTM holds it.
+		/// Each DTM locks its own data set (its node's), whatever other DTMs hold; the node has one
+		/// DTM object, so a lock it holds is granted again.
 		/// </summary>
 		public bool LockDataSet(string systemTag)
 		{
 			lock (_nodes)
-			{
-				if (_lockedDataSet != null && _lockedDataSet != systemTag)
-					return false;
-				_lockedDataSet = systemTag;
-			}
+				_lockedDataSets.Add(systemTag);
 			Console.WriteLine(systemTag + ": data set locked");
 			return true;
 		}
@@ -256,11 +254,8 @@ namespace FdtFrame
 		public bool UnlockDataSet(string systemTag)
 		{
 			lock (_nodes)
-			{
-				if (_lockedDataSet != systemTag)
+				if (!_lockedDataSets.Remove(systemTag))
 					return false;
-				_lockedDataSet = null;
-			}
 			Console.WriteLine(systemTag + ": data set unlocked");
 			return true;
 		}
@@ -280,7 +275,16 @@ namespace FdtFrame
 		/// </summary>
 		public bool OpenFunction(IDtm dtm, string functionId)
 		{
-			string functionCall = "<FDT><FunctionCall functionId=\"" + System.Security.SecurityElement.Escape(functionId) + "\" /></FDT>";
+			string[] arguments = new string[0];
+			int equals = functionId.IndexOf('=');
+			if (equals >= 0)
+			{
+				arguments = functionId.Substring(equals + 1).Split(',');
+				functionId = functionId.Substring(0, equals);
+			}
+			string functionCall = "<FDT><FunctionCall functionId=\"" + System.Security.SecurityElement.Escape(functionId) + "\">"
+				+ string.Concat(arguments.Select(a => "<FunctionParameter value=\"" + System.Security.SecurityElement.Escape(a) + "\" />"))
+				+ "</FunctionCall></FDT>";
 			IDtmActiveXInformation activeXInformation = dtm as IDtmActiveXInformation;
 			string clsid = activeXInformation == null ? string.Empty : activeXInformation.GetActiveXGuid(functionCall);
 			if (clsid.Length == 0)

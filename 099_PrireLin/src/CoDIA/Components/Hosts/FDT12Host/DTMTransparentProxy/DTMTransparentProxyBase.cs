@@ -37,10 +37,14 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 	/// tree (a print function) shows it as a report (DtmPrintReport) to be printed. Its FDT
 	/// communication channel (IFdtCommunication, for child DTMs) is the port that the Host
 	/// element's attribute "Channel" names (DtmCommunicationChannel); without one it takes no request.
+	/// The DTM is its own single channel (IDtmChannel): the frame places the children below it, and
+	/// they communicate through it.
+	/// Its own communication goes through its parent DTM's channel: the host module serves it
+	/// (DtmHostPort, DtmParentChannel).
 	/// </summary>
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public abstract class DTMTransparentProxyBase : IDtm, IDtmActiveXInformation, IFdtCommunication, IFdtChannelSubTopology
+	public abstract class DTMTransparentProxyBase : IDtm, IDtmActiveXInformation, IFdtCommunication, IFdtChannelSubTopology, IDtmChannel
 	{
 		/// <summary>The operation state in which a frame asks for the functions of a DTM it has not yet connected.</summary>
 		public const string OfflineOperationState = "offline";
@@ -209,8 +213,9 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			Hashtable hostConfig = new Hashtable();
 			foreach (XmlElement attribute in configuration.SelectNodes("/DeviceApplication/Host/Attribute"))
 				hostConfig[attribute.GetAttribute("name")] = attribute.GetAttribute("value");
-			ModuleAppWrapper host = new ModuleAppWrapper(HostModuleName, HostInstance, hostConfig, _application.Timer);
-			PrireLin.Components.FdtHost.StaticMainPort hostPort = (PrireLin.Components.FdtHost.StaticMainPort)host.MainPort;
+			DtmHostPort hostPort = new DtmHostPort();
+			ModuleAppWrapper host = new ModuleAppWrapper(HostModuleName, HostInstance, hostConfig, _application.Timer, hostPort);
+			hostPort.ParentChannel = ParentChannel;
 			hostPort.Application = _application;
 			hostPort.Frame = _frame;
 			hostPort.SystemTag = _systemTag;
@@ -222,7 +227,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 				_openedGui = gui;
 				// a function the GUI invokes (e.g. through its function controls) is run by the function manager
 				((PrireLin.Frameworks.GUIBase.BaseControls.InteractionManager)((PrireLin.Frameworks.GUIBase.BaseControls.BaseForm)gui).GuiManager.InteractionManager).DtmFunctionInvoked +=
-					delegate(object sender, PrireLin.Frameworks.GUIBase.DtmFunctionInvokedEventArgs e) { _functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(e.FunctionName), null); };
+					delegate(object sender, PrireLin.Frameworks.GUIBase.DtmFunctionInvokedEventArgs e) { _functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(e.FunctionName), OpenParameters(e.Arguments)); };
 			};
 			_application.AddModule(HostInstance, host);
 			_channelPort = hostConfig["Channel"] as string;
@@ -348,7 +353,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 				return false;
 			int requestId = ++_requestId;
 			_startingActions[requestId] = new ParameterAction { InvokeId = invokeId, Function = true };
-			_functionExecution.InvokeFunctionRequest(requestId, new FunctionIdentifier(function.InternalName), null);
+			_functionExecution.InvokeFunctionRequest(requestId, new FunctionIdentifier(function.InternalName), OpenParameters(GetFunctionParameters(functionCall)));
 			return true;
 		}
 
@@ -460,16 +465,45 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		/// <inheritdoc />
 		public bool ValidateAddChild(string childSystemTag)
 		{
-			return TopologyEvent((server, id) => server.ValidateAddChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
+			return TopologyEvent((server, id) => server.ValidateAddChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(_systemTag, this), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
 		}
 
 		/// <inheritdoc />
 		public bool OnAddChild(string childSystemTag)
 		{
-			return TopologyEvent((server, id) => server.AddChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
+			return TopologyEvent((server, id) => server.AddChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(_systemTag, this), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
+		}
+
+		/// <summary>
+		/// The DTM's channels: the DTM itself, the one channel of its children.
+		/// </summary>
+		public ICollection GetChannels()
+		{
+			return new object[] { this };
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The channel of the DTM's parent (the node above it in the frame's topology, whose DTM is
+		/// its channel), as the DTM's communication callbacks pass requests on to it; null where the
+		/// DTM has no parent or the parent no channel.
+		/// </summary>
+		private IFdtCommunication ParentChannel()
+		{
+			IFdtTopology topology = _frame as IFdtTopology;
+			if (topology == null)
+				return null;
+			XmlDocument parents = new XmlDocument();
+			parents.LoadXml(topology.GetParentNodes(_systemTag));
+			XmlElement parent = parents.SelectSingleNode("//DtmSystemTag") as XmlElement;
+			if (parent == null)
+				return null;
+			// (the parent stays in the project while its child is there)
+			IFdtCommunication channel = topology.GetDtmForSystemTag(parent.GetAttribute("systemTag")) as IFdtCommunication;
+			topology.ReleaseDtmForSystemTag(parent.GetAttribute("systemTag"));
+			return channel == null ? null : GetCommunicationCallbacks(channel);
+		}
 
 		/// <summary>
 		/// The DTM's communication with its device through its parent DTM's channel (parentDtm); a
@@ -749,7 +783,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 				return null;
 			// The host opens the function's GUI module while the function starts.
 			_openedGui = null;
-			_functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(function.InternalName), null);
+			_functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(function.InternalName), OpenParameters(GetFunctionParameters(functionCall)));
 			Control gui = _openedGui;
 			_openedGui = null;
 			return gui;
@@ -764,6 +798,29 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			document.LoadXml(functionCall);
 			XmlElement call = document.SelectSingleNode("/FDT/FunctionCall") as XmlElement;
 			return call == null ? null : call.GetAttribute("functionId");
+		}
+
+		/// <summary>
+		/// The parameters of an FDT function call, in their order:
+		/// &lt;FunctionCall functionId="..."&gt;&lt;FunctionParameter value="..." /&gt;...&lt;/FunctionCall&gt;.
+		/// </summary>
+		public static string[] GetFunctionParameters(string functionCall)
+		{
+			XmlDocument document = new XmlDocument();
+			document.LoadXml(functionCall);
+			List<string> parameters = new List<string>();
+			foreach (XmlElement parameter in document.SelectNodes("/FDT/FunctionCall/FunctionParameter"))
+				parameters.Add(parameter.GetAttribute("value"));
+			return parameters.ToArray();
+		}
+
+		/// <summary>
+		/// The function manager's parameters of a function called with the arguments given (the
+		/// GUI it opens gets them as its GuiOpenArgs); none where there are none.
+		/// </summary>
+		private static FunctionParameters OpenParameters(string[] arguments)
+		{
+			return arguments == null || arguments.Length == 0 ? null : new FunctionOpenParameters(arguments);
 		}
 
 		private FunctionDescriptor FindFunction(string functionCall)
