@@ -19,6 +19,15 @@ namespace Briririx.AlvatecForPrm.DeviceModel
         /// ALVATEC specific topology
         /// </summary>
         public AlvatecForPrmTopologyContainer Topology;
+
+        /// <summary>
+        /// The device model's PrmId and the address data derived from it (see the offline device
+        /// model), as the FDT adapter writes and reads them on this session.
+        /// </summary>
+        [DAWritable]
+        [PrireLin.Frameworks.DataObjects.RulesAndDependencies.Constraint(typeof(Rules.PrmIdConstraint))]
+        public U32DataObject PrmId;
+        public AddressInformationContainer AdmInformation;
                 
         #region Eventhandler for restoring LastUpdateList
         public DiagnosticGatewayContainer DiagnosticGatewayProperties;

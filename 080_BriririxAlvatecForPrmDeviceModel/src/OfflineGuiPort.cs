@@ -66,6 +66,8 @@ namespace Briririx.AlvatecForPrm.DeviceModel
             // No services need asynchronous setup, so initialization is reported as complete at
             // once.
             this.InitializeServicesResponse();
+            // A PrmId written to the session goes to the device model at once (see ChangedIndication).
+            (this.SessionDataObjectContainer as AlvatecForPrmOfflineSession).PrmId.AddListeningSubscriber(this);
         }
 
         /// <summary>
@@ -82,6 +84,17 @@ namespace Briririx.AlvatecForPrm.DeviceModel
         #region ISyncSubscriber Member
         void ISyncSubscriber.ChangedIndication(object sender, IPublishingReasons reason, object argument)
         {
+            // The device model derives the address data from the PrmId (PrmIdChangedSubscriber);
+            // the session shows them at once.
+            if (reason.ValueChanged && sender == _session.PrmId)
+            {
+                AlvatecForPrmOfflineDeviceModel dataset = this.Dataset as AlvatecForPrmOfflineDeviceModel;
+                dataset.PrmId.Value = _session.PrmId.Value;
+                Dictionary<string, DataObjectBase> sessionObjects = DataObjectContainerDatasetBase.DataObjects(_session.AdmInformation);
+                foreach (KeyValuePair<string, DataObjectBase> entry in DataObjectContainerDatasetBase.DataObjects(dataset.AdmInformation))
+                    sessionObjects[entry.Key].VariantValue = entry.Value.VariantValue;
+                return;
+            }
             // Only value changes of the topology check command are handled; this subscriber is
             // added when the port is activated.
             if (reason.ValueChanged && sender == _session.CheckAlvatecCommand.CheckCommand)
