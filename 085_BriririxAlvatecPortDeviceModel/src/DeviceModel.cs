@@ -437,7 +437,7 @@ namespace Briririx.AlvatecPort.DeviceModel
             /// </summary>
             [DAWritable(Initial = false)]
             [Dependency(typeof(Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies.DAWritableIfNotWriteLockedDependency), "ResourceBlock.WRITE_LOCK_DM"), NoConstraints()]
-            public PrireLin.Frameworks.DataObjects.CommandDataObject SwitchToAlvatecMode;
+            public PrireLin.Frameworks.DataObjects.DeviceModelCommandDataObject SwitchToAlvatecMode;
 
             /// <summary>
             /// The opposite rule to SwitchToAlvatecMode: RemoveWriteLock is writable only while
@@ -446,7 +446,7 @@ namespace Briririx.AlvatecPort.DeviceModel
             /// </summary>
             [DAWritable(Initial = false)]
             [Dependency(typeof(Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies.DAWritableIfWriteLockedDependency), "ResourceBlock.WRITE_LOCK_DM"), NoConstraints()]
-            public PrireLin.Frameworks.DataObjects.CommandDataObject RemoveWriteLock;
+            public PrireLin.Frameworks.DataObjects.DeviceModelCommandDataObject RemoveWriteLock;
 
             public Briririx.ZenraFen.DeviceModel.Structure.Container.ResourceBlockOnlineSessionContainer ResourceBlock;
             public Briririx.ZenraFen.DeviceModel.Structure.Container.TBIOOnlineSessionContainer TransducerBlockIO;
