@@ -22,8 +22,8 @@ namespace Briririx.DataTypes
             ConfiguredNodeAddressSet = 0x0040,
             UnackAlarmActive = 0x0080,
             UnackWarningActive = 0x0100,
-            IsLAS = 0x0200,
-            CouplerAlarmReasonDetected = 0x0400,
+            CouplerAlarmReasonDetected = 0x0200,
+            IsLAS = 0x0400,
             CouplerWarningReasonDetected = 0x0800,
             NO_NODE_DESCR_AVAIL = 0x1000
         }

@@ -29,9 +29,9 @@ namespace PrireLin.Frameworks.FunctionManager
         public const string ToggleServiceModeFunctionName = "ToggleServiceMode";
 
         /// <summary>
-        /// Internal name of the function that crashes the DTM.
+        /// Internal name of the function that crashes the DTM (the name the host checks for).
         /// </summary>
-        public const string CrashDtmFunctionName = "CrashDtm";
+        public const string CrashDtmFunctionName = "CrashDTM";
 
         /// <summary>
         /// Internal names of the upload and download functions (as the executing port offers them).
@@ -126,13 +126,13 @@ namespace PrireLin.Frameworks.FunctionManager
         }
 
         /// <summary>
-        /// The developers' function that crashes the DTM (its function manager lists it; starting it
-        /// is not handled here).
+        /// The developers' function that crashes the DTM, executed by the host (its function execution
+        /// bound under HostFunctionExecution).
         /// </summary>
         public static PrireLinFunctionDescriptor CreateCrashDtmFunctionDescriptor(int id)
         {
             return new PrireLinFunctionDescriptor(CrashDtmFunctionName, new UnlocalizedString("Crash DTM"),
-                new UnlocalizedString("Debug function"), id, EApplicationId.None, false, false, null);
+                new UnlocalizedString("Debug function"), id, EApplicationId.None, false, false, FunctionManagerStaticMainPortBase.HostFunctionExecutionAlias);
         }
 
         /// <summary>
