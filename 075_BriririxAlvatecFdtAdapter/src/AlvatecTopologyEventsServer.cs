@@ -181,6 +181,7 @@ namespace Briririx.Alvatec.FdtAdapter
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
         private void Sequence_ExecuteCanAddChildRequest_Proxy_A238483C(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;

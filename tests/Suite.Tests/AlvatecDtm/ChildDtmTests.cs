@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Infrastructure.Exceptions;
@@ -42,6 +43,37 @@ namespace Suite.Tests.AlvatecDtm
             string[] lines = output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(new[] { "FdtFrame_1: data set locked", "window ", "FdtFrame_1: data set unlocked", "FdtFrame_1: child FdtFrame_2 refused" }, lines);
             Assert.Equal("<DtmSystemTagList></DtmSystemTagList>", frame.GetChildNodes("FdtFrame_1"));
+        }
+
+        /// <summary>
+        /// A port DTM goes below the ALVATEC: the adapter asks the device model's FcdTopology port,
+        /// which takes it as a port (its ADMs after it).
+        /// </summary>
+        [Fact]
+        public void TheAlvatecTakesAPortDtm()
+        {
+            FdtFrame.Frame frame = new FdtFrame.Frame();
+            IDtm alvatec = frame.CreateDtm("ALVATECCommMain.GenericFDTMain");
+            Assert.True(frame.AddNode("FdtFrame_1", alvatec, null, "ALVATECCommMain.GenericFDTMain"));
+            // (a refusal's message is closed: the timer ticks in its modal loop)
+            using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                closer.Tick += delegate
+                {
+                    foreach (System.Windows.Forms.Form window in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible).ToArray())
+                        window.Close();
+                };
+                closer.Start();
+                try
+                {
+                    Assert.True(frame.AddNode("FdtFrame_2", frame.CreateDtm("ALVATECPortMain.GenericFDTMain"), null, "ALVATECPortMain.GenericFDTMain"));
+                    Assert.True(((IFdtChannelSubTopology)alvatec).ValidateAddChild("FdtFrame_2"));
+                }
+                finally
+                {
+                    frame.ReleaseAll();
+                }
+            }
         }
 
         private sealed class TopologyClient : IFcdTopologyClient

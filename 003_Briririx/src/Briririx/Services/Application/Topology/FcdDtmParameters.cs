@@ -288,7 +288,7 @@ namespace Briririx.Services.Application.Topology
     /// <param name="uuid">The UUID of the FCD DTM.</param>
     /// <param name="tag">The tag of the DMAM device.</param>
     public FcdDmamParameters(Guid uuid, string tag)
-      : base(uuid, EnumFcdChildDescription.Dmam, tag)
+      : base(uuid, EnumFcdChildDescription.DmAm, tag)
     {
     }
   }

@@ -21,7 +21,10 @@ namespace Briririx.Services.Application.Topology
         Alvatec,
         Port,
         Adm,
-        Dmam,
+        /// <summary>
+        /// The DM-AM DTM (a single child of the ALVATEC DTM).
+        /// </summary>
+        DmAm,
         /// <summary>
         /// The diagnostic server's DTM ("QuameRen Diagnostic Server" in its parameter document).
         /// </summary>
@@ -38,13 +41,16 @@ namespace Briririx.Services.Application.Topology
         Unknown = Invalid,
         AlvatecPort = Port,
         Hd2DmA = Adm,
-        DmAm = Dmam,
+        /// <summary>
+        /// The ALVATEC device model's (071) name of a port (the DMA master: ADM was DMA).
+        /// </summary>
+        Dmam = Port,
         /// <summary>
         /// The names the ALVATEC FDT adapter (075) gives its children: its channels (the ports) and
         /// the DM-AM.
         /// </summary>
         EnumDtmChildChannel = Port,
-        EnumDtmChildDmam = Dmam,
+        EnumDtmChildDmam = DmAm,
         /// <summary>
         /// The name the AlvatecForPrm FDT adapter (082) gives its one child, the ADM.
         /// </summary>
