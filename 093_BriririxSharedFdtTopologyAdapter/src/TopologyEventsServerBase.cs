@@ -705,6 +705,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
         }
 
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
         private void Sequence_AddChildDtm_Proxy(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;
@@ -907,6 +908,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
         }
 
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
         private void Sequence_ReadUnknownUuid_Proxy(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;
