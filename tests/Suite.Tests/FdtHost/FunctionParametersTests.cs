@@ -25,8 +25,13 @@ namespace Suite.Tests.FdtHost
             Assert.True(frame.AddNode("FdtFrame_1", dtm, null, "DMEMain.GenericFDTMain"));
             List<string> opened = new List<string>();
             HashSet<Form> seen = new HashSet<Form>();
+            DateTime end = DateTime.Now.AddSeconds(30);
             EventHandler close = delegate
             {
+                // (a second window that never comes fails the test instead of hanging it)
+                if (DateTime.Now > end)
+                    foreach (Form shown in Application.OpenForms.OfType<Form>().ToArray())
+                        shown.Close();
                 foreach (Form window in Application.OpenForms.OfType<Form>().Where(f => f.Visible).ToArray())
                 {
                     BaseForm gui = window.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<BaseForm>().FirstOrDefault();
@@ -43,14 +48,16 @@ namespace Suite.Tests.FdtHost
                         shown.Close();
                 }
             };
-            Application.Idle += close;
+            Timer ticks = new Timer { Interval = 100 };
+            ticks.Tick += close;
+            ticks.Start();
             try
             {
                 Assert.True(frame.OpenFunction(dtm, "OfflineGui=2,7"));
             }
             finally
             {
-                Application.Idle -= close;
+                ticks.Dispose();
                 frame.ReleaseAll();
             }
             Assert.Equal(new[] { "OfflineGui 2,7", "OfflineGui 4" }, opened);
