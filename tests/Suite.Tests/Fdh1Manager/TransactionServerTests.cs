@@ -52,6 +52,7 @@ namespace Suite.Tests.Fdh1Manager
         private FunctionDescriptor[] _functions;
         private ModuleTimerServer _synchronizer;
         private Action _request;
+        private BrinoLin.Services.Infrastructure.Base.ApplicationInitializationService.IControlFactory _factory;
 
         public TransactionServerTests()
         {
@@ -155,6 +156,36 @@ namespace Suite.Tests.Fdh1Manager
                 }));
                 MBReadEncapsulatedRes revision = Assert.IsType<MBReadEncapsulatedRes>(((ModbusTransactionResponse)Assert.Single(_responses)).ModbusProtocolItem);
                 Assert.Equal(new byte[] { 7, (byte)'F', (byte)'W', (byte)' ', (byte)'3', (byte)'.', (byte)'0', (byte)'2' }, revision.MeiData);
+            }
+            finally
+            {
+                ((DeviceApplicationServer)server).AbortWorkerThreads();
+                server.ReleaseNotification();
+            }
+        }
+
+        /// <summary>
+        /// The host's device application server names the control of a GUI module whose port the
+        /// host's configuration names (the GUI form of the module's namespace), and refuses one it
+        /// names none for (the offline GUI: its port needs the segment's base snapshot at start).
+        /// </summary>
+        [Fact]
+        public void TheServerNamesTheControlOfAGuiModuleWithAPortOnly()
+        {
+            IApplicationLifetimeServer server = Start();
+            try
+            {
+                server.GetControlFactoryRequest(3, "Briririx.Fdh1.Gui.CheckSegment");
+                Answered();
+                Assert.Equal(typeof(global::Briririx.Fdh1.Gui.CheckSegment.CheckSegmentGui).FullName, _factory.GetControlClass());
+                Assert.Equal(typeof(global::Briririx.Fdh1.Gui.CheckSegment.CheckSegmentGui).Assembly.FullName, _factory.GetControlAssembly());
+
+                server.GetControlFactoryRequest(4, "Briririx.Fdh1.Gui.Offline");
+                DateTime end = DateTime.Now.AddSeconds(20);
+                while (!_answered.WaitOne(20) && DateTime.Now < end)
+                    Application.DoEvents();
+                Assert.Equal("No control module Briririx.Fdh1.Gui.Offline", _result.Message);
+                Assert.Null(_factory);
             }
             finally
             {
@@ -280,7 +311,12 @@ namespace Suite.Tests.Fdh1Manager
         void ITransactionManagementClient.LockConnectionResponse(int requestId, CoDIAException result, ConnectionHandle handle, string lockReference) { }
         void ITransactionManagementClient.LockStateChangedNotification(ConnectionHandle handle, bool newLockState) { }
         void ITransactionManagementClient.UnlockConnectionResponse(int requestId, CoDIAException result, ConnectionHandle handle) { }
-        void IApplicationInitializationClient.GetControlFactoryResponse(int requestId, CoDIAException result, BrinoLin.Services.Infrastructure.Base.ApplicationInitializationService.IControlFactory factory) { }
+        void IApplicationInitializationClient.GetControlFactoryResponse(int requestId, CoDIAException result, BrinoLin.Services.Infrastructure.Base.ApplicationInitializationService.IControlFactory factory)
+        {
+            _result = result;
+            _factory = factory;
+            _answered.Set();
+        }
         void IApplicationInitializationClient.ReleaseApplicationResponse(int requestId, CoDIAException result) { }
         void BrinoLin.Services.Infrastructure.Base.DataPersistencyService.IDataPersistencyClient.SetDefaultDataResponse(int requestId, CoDIAException result) { }
         void BrinoLin.Services.Infrastructure.Base.DataPersistencyService.IDataPersistencyClient.GetPersistentDataResponse(int requestId, CoDIAException result, byte[] data, int dataEncodingVersion, int dataEncodingFormat) { }
