@@ -257,7 +257,7 @@ namespace Briririx.Components.DeviceModel.DMA.Algorithms.Diagnostics
                 if (position == 2 || position == 4)
                 {
                     // Reads ranges until the local counter matches the device counter.
-                    if (_lastAHCounter != _session.AlarmHistoryManagement.D_AH_LAST_COUNTER.Value)
+                    if (Math.Max(_lastAHCounter, 0) != _session.AlarmHistoryManagement.D_AH_LAST_COUNTER.Value)
                     {
                         if (RequestRange(context))
                             return;
