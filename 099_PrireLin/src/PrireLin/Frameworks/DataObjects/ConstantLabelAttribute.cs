@@ -32,8 +32,8 @@ namespace PrireLin.Frameworks.DataObjects
 		/// A label of its default text only (no resource).
 		/// </summary>
 		public ConstantLabelAttribute(string text)
-			: this(string.Empty, string.Empty, string.Empty, text, string.Empty)
 		{
+			_label = new LocalizedStringValue(new BrinoLin.Infrastructure.Localization.UnlocalizedString(text));
 		}
 
 		/// <summary>

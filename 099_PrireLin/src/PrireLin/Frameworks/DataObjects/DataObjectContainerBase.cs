@@ -572,7 +572,7 @@ namespace PrireLin.Frameworks.DataObjects
 						return null;
 					}
 				}
-				FieldInfo field = container.GetType().GetField(fieldName, BindingFlags.Public | BindingFlags.Instance);
+				FieldInfo field = container.GetType().GetField(fieldName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 				current = field == null ? null : field.GetValue(container);
 				if (index >= 0)
 				{

@@ -14,6 +14,11 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 			DbC.Require(this, IsInRange(DataObject).HasValue, "MinMaxConstraint needs a Double, U8, U16, I16 or U32 data object");
 		}
 
+		public override void AddArguments()
+		{
+			Arguments = new IAttribute[] { (IAttribute)DataObject.GetAttributeDataObject("Min"), (IAttribute)DataObject.GetAttributeDataObject("Max") };
+		}
+
 		public override bool Calculate()
 		{
 			return IsInRange(DataObject) ?? true;
