@@ -25,6 +25,8 @@ namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementSe
     /// client (the FDT host) as FDT documents. The document manager translates between the FDT
     /// documents and the protocol's requests and answers (a derived proxy may translate itself, as
     /// the FF one does); each connection keeps the communication reference its FDT documents name.
+    /// The child's documents are read through the document manager (as the protocol's documents,
+    /// checked against its schemas), whatever form the channel hands them in.
     /// </summary>
     public class FdtToProtocolTransactionProxy : ITransactionManagementServer
     {
@@ -92,7 +94,15 @@ namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementSe
         public virtual void OpenConnectionRequest(int requestId, int clientRef, string name, OpenRequestParameters parameters)
         {
             TranslatedOpenRequestParameters translated = (TranslatedOpenRequestParameters)parameters;
-            OpenRequestParameters open = _docMgr.ConvertOpenRequestParameters(translated.DtmChannel, translated.XmlDocument);
+            // the child's document as the protocol's (the channel reads it as it comes)
+            CoDIAException checkResult;
+            XmlDocument request = _docMgr.CheckConnectRequestDocument(translated.XmlDocument.OuterXml, out checkResult);
+            if (request == null)
+            {
+                _oneAndOnlyClient.OpenConnectionResponse(requestId, checkResult, null, null);
+                return;
+            }
+            OpenRequestParameters open = _docMgr.ConvertOpenRequestParameters(translated.DtmChannel, request);
             SequenceContext context = new SequenceContext(_sequenceDomain);
             CoRoutine.ExecuteSequenceFunction(context, Sequence_OpenConnectionRequest(context, requestId, clientRef, name, open));
         }
@@ -121,7 +131,7 @@ namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementSe
         public virtual void CloseConnectionRequest(int requestId, ConnectionHandle handle, CloseRequestParameters parameters)
         {
             string commReference;
-            CloseRequestParameters close = _docMgr.ConvertCloseRequestParameters(((TranslatedCloseRequestParameters)parameters).XmlDocument, out commReference);
+            CloseRequestParameters close = _docMgr.ConvertCloseRequestParameters(_docMgr.ValidateDocument(((TranslatedCloseRequestParameters)parameters).XmlDocument.OuterXml), out commReference);
             SequenceContext context = new SequenceContext(_sequenceDomain);
             CoRoutine.ExecuteSequenceFunction(context, Sequence_CloseConnectionRequest(context, requestId, handle, close, commReference));
         }
@@ -144,7 +154,7 @@ namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementSe
         public virtual void ExecuteTransactionsRequest(int requestId, ConnectionHandle handle, string lockKey, TransactionRequestBase[] transactions)
         {
             string commReference;
-            TransactionRequestBase[] requests = _docMgr.ConvertTransactionRequests(((TranslatedTransactionRequestBase)transactions[0]).XmlDocument, out commReference);
+            TransactionRequestBase[] requests = _docMgr.ConvertTransactionRequests(_docMgr.ValidateDocument(((TranslatedTransactionRequestBase)transactions[0]).XmlDocument.OuterXml), out commReference);
             SequenceContext context = new SequenceContext(_sequenceDomain);
             CoRoutine.ExecuteSequenceFunction(context, Sequence_ExecuteTransactionsRequest(context, requestId, handle, lockKey, requests, commReference));
         }
