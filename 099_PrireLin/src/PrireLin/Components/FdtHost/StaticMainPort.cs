@@ -115,7 +115,7 @@ namespace PrireLin.Components.FdtHost
                 if (_port.OnGuiThread(delegate { InvokeFunctionRequest(requestId, functionIdentifier, parameters); }))
                     return;
                 GuiFunctionHandle handle = new GuiFunctionHandle(++_port._key, functionIdentifier.ModuleName);
-                BaseForm gui = _port.CreateGui(functionIdentifier.ModuleName);
+                BaseForm gui = _port.CreateGui(functionIdentifier.ModuleName, parameters as FunctionOpenParameters);
                 if (gui == null)
                 {
                     _client.InvokeFunctionResponse(requestId, new CoDIAException("The host opens no function " + functionIdentifier.FunctionName + " (GUI module: " + functionIdentifier.ModuleName + ")"), handle);
@@ -129,7 +129,7 @@ namespace PrireLin.Components.FdtHost
                 };
                 _client.InvokeFunctionResponse(requestId, CoDIAException.Success, handle);
                 if (_port.GuiOpened != null)
-                    _port.GuiOpened(gui);
+                    _port.GuiOpened(gui, functionIdentifier.FunctionName);
             }
 
             public void CancelRequest(int requestId, FunctionInstanceHandle functionHandle)
@@ -184,9 +184,10 @@ namespace PrireLin.Components.FdtHost
         public DeviceApplication Application { get; set; }
 
         /// <summary>
-        /// Raised with each GUI module the host opened, to be shown by the host's owner.
+        /// Raised with each GUI module the host opened and the name of its function, to be shown
+        /// by the host's owner.
         /// </summary>
-        public event Action<Control> GuiOpened;
+        public event Action<Control, string> GuiOpened;
 
         /// <summary>
         /// The user capabilities the host hands on to the GUI modules it opens and has open
@@ -232,10 +233,10 @@ namespace PrireLin.Components.FdtHost
         }
 
         /// <summary>
-        /// The GUI module, bound to the port the configuration names for it; null where there is
-        /// no such module or port.
+        /// The GUI module, bound to the port the configuration names for it and opened with the
+        /// function's arguments (GuiOpenArgs); null where there is no such module or port.
         /// </summary>
-        private BaseForm CreateGui(string moduleName)
+        private BaseForm CreateGui(string moduleName, FunctionOpenParameters parameters)
         {
             if (moduleName == null || Application == null || !ModuleConfig.Contains(moduleName))
                 return null;
@@ -268,6 +269,8 @@ namespace PrireLin.Components.FdtHost
             foreach (FunctionDescriptor function in DtmFunctions ?? new FunctionDescriptor[0])
                 gui.GuiManager.SetDtmFunction(function);
             module.ConnectPort(port[1]);
+            if (parameters != null)
+                gui.GuiManager.GuiOpenArgs = parameters.FunctionParams;
             gui.Initialize(ResourceManager, subscriptions, dataAccess);
             gui.GuiManager.UserCapabilities = _userCapabilities;
             _guis.Add(gui);

@@ -42,7 +42,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 	/// </summary>
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public abstract class DTMTransparentProxyBase : IDtm, IDtmActiveXInformation, IFdtCommunication, IFdtChannelSubTopology
+	public abstract class DTMTransparentProxyBase : IDtm, IDtmActiveXInformation, IFdtCommunication, IFdtChannelSubTopology, IDtmChannel
 	{
 		/// <summary>The operation state in which a frame asks for the functions of a DTM it has not yet connected.</summary>
 		public const string OfflineOperationState = "offline";
@@ -127,6 +127,10 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		private DeviceApplication _application;
 		private IFunctionExecutionServer _functionExecution;
 		private Control _openedGui;
+		// set while the GUI proxy has the function of its control started
+		private bool _creatingControl;
+		// GUIs of functions started otherwise, which the frame was asked to open, by function call
+		private readonly Dictionary<string, Control> _requestedGuis = new Dictionary<string, Control>();
 		// "instance/port alias" of the child DTMs' communication (Host attribute "Channel"), and the channel on it
 		private string _channelPort;
 		private DtmCommunicationChannel _channel;
@@ -220,12 +224,25 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			hostPort.ResourceManager = CodiaResourceManager.GetResourceManager(deviceTypeId, _systemTag);
 			_runtimeInformation = new RuntimeInformation(_systemTag, _frame,
 				new ActiveFDT12Host(new FDT12Host(new HostRuntimeInformation(new FrameApplicationInformation(null), hostPort.ResourceManager))));
-			hostPort.GuiOpened += delegate(Control gui)
+			hostPort.GuiOpened += delegate(Control gui, string functionName)
 			{
-				_openedGui = gui;
+				PrireLin.Frameworks.GUIBase.BaseControls.BaseForm form = (PrireLin.Frameworks.GUIBase.BaseControls.BaseForm)gui;
 				// a function the GUI invokes (e.g. through its function controls) is run by the function manager
-				((PrireLin.Frameworks.GUIBase.BaseControls.InteractionManager)((PrireLin.Frameworks.GUIBase.BaseControls.BaseForm)gui).GuiManager.InteractionManager).DtmFunctionInvoked +=
-					delegate(object sender, PrireLin.Frameworks.GUIBase.DtmFunctionInvokedEventArgs e) { _functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(e.FunctionName), null); };
+				((PrireLin.Frameworks.GUIBase.BaseControls.InteractionManager)form.GuiManager.InteractionManager).DtmFunctionInvoked +=
+					delegate(object sender, PrireLin.Frameworks.GUIBase.DtmFunctionInvokedEventArgs e) { _functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(e.FunctionName), OpenParameters(e.Arguments)); };
+				if (_creatingControl)
+				{
+					_openedGui = gui;
+					return;
+				}
+				// opened for a GUI or another DTM: the frame is asked to show it, and takes it through the GUI proxy
+				IFdtActiveX activeX = _frame as IFdtActiveX;
+				if (activeX == null)
+					return;
+				string call = FunctionCall(functionName, form.GuiManager.GuiOpenArgs);
+				lock (_requestedGuis)
+					_requestedGuis[call] = gui;
+				activeX.OpenActiveXControlRequest(_systemTag, call);
 			};
 			_application.AddModule(HostInstance, host);
 			_channelPort = hostConfig["Channel"] as string;
@@ -351,7 +368,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 				return false;
 			int requestId = ++_requestId;
 			_startingActions[requestId] = new ParameterAction { InvokeId = invokeId, Function = true };
-			_functionExecution.InvokeFunctionRequest(requestId, new FunctionIdentifier(function.InternalName), null);
+			_functionExecution.InvokeFunctionRequest(requestId, new FunctionIdentifier(function.InternalName), OpenParameters(GetFunctionParameters(functionCall)));
 			return true;
 		}
 
@@ -360,6 +377,13 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		{
 			if (_application != null)
 			{
+				// the GUIs the frame was asked to open and did not take end with the DTM
+				lock (_requestedGuis)
+				{
+					foreach (Control gui in _requestedGuis.Values)
+						gui.Dispose();
+					_requestedGuis.Clear();
+				}
 				_application.Stop();
 				_application.Dispose();
 				_application = null;
@@ -463,13 +487,22 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		/// <inheritdoc />
 		public bool ValidateAddChild(string childSystemTag)
 		{
-			return TopologyEvent((server, id) => server.ValidateAddChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
+			return TopologyEvent((server, id) => server.ValidateAddChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(_systemTag, this), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
 		}
 
 		/// <inheritdoc />
 		public bool OnAddChild(string childSystemTag)
 		{
-			return TopologyEvent((server, id) => server.AddChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
+			return TopologyEvent((server, id) => server.AddChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(_systemTag, this), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
+		}
+
+		/// <summary>
+		/// The DTM's channels (IDtmChannel): the DTM itself is the one channel of its children, which
+		/// the frame places below it and which communicate through it.
+		/// </summary>
+		public ICollection GetChannels()
+		{
+			return new object[] { this };
 		}
 
 		#endregion
@@ -771,10 +804,27 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			FunctionDescriptor function = FindFunction(functionCall);
 			if (function == null || !function.IsGuiFunction)
 				return null;
+			string[] parameters = GetFunctionParameters(functionCall);
+			Control gui;
+			// one the DTM asked the frame to open is running already
+			lock (_requestedGuis)
+				if (_requestedGuis.TryGetValue(FunctionCall(function.InternalName, parameters), out gui))
+				{
+					_requestedGuis.Remove(FunctionCall(function.InternalName, parameters));
+					return gui;
+				}
 			// The host opens the function's GUI module while the function starts.
 			_openedGui = null;
-			_functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(function.InternalName), null);
-			Control gui = _openedGui;
+			_creatingControl = true;
+			try
+			{
+				_functionExecution.InvokeFunctionRequest(++_requestId, new FunctionIdentifier(function.InternalName), OpenParameters(parameters));
+			}
+			finally
+			{
+				_creatingControl = false;
+			}
+			gui = _openedGui;
 			_openedGui = null;
 			return gui;
 		}
@@ -788,6 +838,40 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			document.LoadXml(functionCall);
 			XmlElement call = document.SelectSingleNode("/FDT/FunctionCall") as XmlElement;
 			return call == null ? null : call.GetAttribute("functionId");
+		}
+
+		/// <summary>
+		/// The FDT function call of the function with its parameters (see GetFunctionParameters).
+		/// </summary>
+		public static string FunctionCall(string functionId, string[] parameters)
+		{
+			System.Text.StringBuilder call = new System.Text.StringBuilder("<FDT><FunctionCall functionId=\"" + System.Security.SecurityElement.Escape(functionId) + "\">");
+			foreach (string parameter in parameters ?? new string[0])
+				call.Append("<FunctionParameter value=\"" + System.Security.SecurityElement.Escape(parameter) + "\" />");
+			return call.Append("</FunctionCall></FDT>").ToString();
+		}
+
+		/// <summary>
+		/// The parameters of an FDT function call, in their order:
+		/// &lt;FunctionCall functionId="..."&gt;&lt;FunctionParameter value="..." /&gt;...&lt;/FunctionCall&gt;.
+		/// </summary>
+		public static string[] GetFunctionParameters(string functionCall)
+		{
+			XmlDocument document = new XmlDocument();
+			document.LoadXml(functionCall);
+			List<string> parameters = new List<string>();
+			foreach (XmlElement parameter in document.SelectNodes("/FDT/FunctionCall/FunctionParameter"))
+				parameters.Add(parameter.GetAttribute("value"));
+			return parameters.ToArray();
+		}
+
+		/// <summary>
+		/// The function manager's parameters of a function called with the arguments given (the
+		/// GUI it opens gets them as its GuiOpenArgs); none where there are none.
+		/// </summary>
+		private static FunctionParameters OpenParameters(string[] arguments)
+		{
+			return arguments == null || arguments.Length == 0 ? null : new FunctionOpenParameters(arguments);
 		}
 
 		private FunctionDescriptor FindFunction(string functionCall)
