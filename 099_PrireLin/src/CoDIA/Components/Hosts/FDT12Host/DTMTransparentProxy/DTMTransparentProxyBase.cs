@@ -508,9 +508,9 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		#endregion
 
 		/// <summary>
-		/// The channel of the DTM's parent (the node above it in the frame's topology, whose DTM is
-		/// its channel), as the DTM's communication callbacks pass requests on to it; null where the
-		/// DTM has no parent or the parent no channel.
+		/// The channel of the DTM's parent (the node above it in the frame's topology: the first of
+		/// the parent DTM's channels), as the DTM's communication callbacks pass requests on to it;
+		/// null where the DTM has no parent or the parent no channel.
 		/// </summary>
 		private IFdtCommunication ParentChannel()
 		{
@@ -523,7 +523,14 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			if (parent == null)
 				return null;
 			// (the parent stays in the project while its child is there)
-			IFdtCommunication channel = topology.GetDtmForSystemTag(parent.GetAttribute("systemTag")) as IFdtCommunication;
+			IDtmChannel channels = topology.GetDtmForSystemTag(parent.GetAttribute("systemTag")) as IDtmChannel;
+			IFdtCommunication channel = null;
+			if (channels != null)
+				foreach (object first in channels.GetChannels())
+				{
+					channel = first as IFdtCommunication;
+					break;
+				}
 			topology.ReleaseDtmForSystemTag(parent.GetAttribute("systemTag"));
 			return channel == null ? null : GetCommunicationCallbacks(channel);
 		}
