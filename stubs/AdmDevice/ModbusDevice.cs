@@ -9,7 +9,11 @@
 // (6), Write Multiple Registers (16); holding registers keep what is written (the registers of a
 // read or write past 65535 give the exception illegal data address, 2); any other function is the
 // exception illegal function (1). An exception response carries the error code of the device
-// (0x100) and the MODBUS exception code.
+// (0x100) and the MODBUS exception code. Read Device Identification (43, MEI type 14) gives the
+// ADM's identification objects: the basic ones (read device id code 1: 0 vendor name, 1 product
+// code "HD2-DM-A", 2 software revision) and, streamed from the object asked for (code 3), the
+// private ones (0x80 protocol revision "0006": incompatible 00, compatible 06; 0x81 serial
+// number), each object id, length, ASCII bytes; another MEI type or code is illegal data value (3).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,7 +29,14 @@ namespace AdmDevice
 		private const uint ErrorInvalidHandle = 6;
 		private const uint ErrorTimeout = 1460;
 		private const ushort DeviceError = 0x100;
-		private const uint IllegalFunction = 1, IllegalDataAddress = 2;
+		private const uint IllegalFunction = 1, IllegalDataAddress = 2, IllegalDataValue = 3;
+		private const byte ReadDeviceIdentification = 14;
+
+		/// <summary>The identification objects of an ADM by object id.</summary>
+		private static readonly SortedDictionary<byte, string> Identification = new SortedDictionary<byte, string>
+		{
+			{ 0, "Dordevel+Quadalio" }, { 1, "HD2-DM-A" }, { 2, "1.00" }, { 0x80, "0006" }, { 0x81, "00000001" }
+		};
 
 		/// <summary>The registers of the ADMs: port/address/H (holding) or I (input) -> registers.</summary>
 		private static readonly Dictionary<string, ushort[]> Registers = new Dictionary<string, ushort[]>();
@@ -81,6 +92,17 @@ namespace AdmDevice
 					Array.Copy(values, 0, Of(key + "H"), start, values.Length);
 					return Response(request, "MBWriteMultipleRegisterRes", "WriteMultipleRegisters",
 						new XElement(Ns + "startingAddress", start), new XElement(Ns + "quantityRegisters", values.Length));
+				case "MBReadEncapsulatedReq":
+					byte[] mei = Convert.FromBase64String((string)request.Element(Ns + "meiData") ?? "");
+					if ((string)request.Element(Ns + "meiType") != ReadDeviceIdentification.ToString() || mei.Length < 2 || mei[0] != 1 && mei[0] != 3)
+						return Exception(request, type, IllegalDataValue);
+					// basic: objects 0-2; extended: the private objects from the one asked for
+					KeyValuePair<byte, string>[] objects = Identification.Where(o => mei[0] == 1 ? o.Key < 0x80 : o.Key >= mei[1]).ToArray();
+					List<byte> data = new List<byte> { mei[0], 0x83, 0, 0, (byte)objects.Length };
+					foreach (KeyValuePair<byte, string> o in objects)
+						data.AddRange(new[] { o.Key, (byte)o.Value.Length }.Concat(System.Text.Encoding.ASCII.GetBytes(o.Value)));
+					return Response(request, "MBReadEncapsulatedRes", "EncapsulatedInterfaceTransport",
+						new XElement(Ns + "meiType", ReadDeviceIdentification), new XElement(Ns + "meiData", Convert.ToBase64String(data.ToArray())));
 				default:
 					return Exception(request, type, IllegalFunction);
 			}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using ALVATEC;
 using ALVATEC.NorleRix;
@@ -182,6 +183,27 @@ namespace Suite.Tests.Adm
                 Assert.True(read.ResponseCode.IsSuccess(), read.ResponseCode.ToString());
                 Assert.Equal((ushort)305, ((U16Value)read.DeviceParameters[0].Data).Value);
                 Assert.Equal((ushort)0, ((U16Value)read.DeviceParameters[1].Data).Value);
+            });
+        }
+
+        /// <summary>
+        /// The device identification the device model checks as it goes online: the ADM's product
+        /// code and software revision (its basic identification objects) and its protocol revision
+        /// and serial number (its private objects).
+        /// </summary>
+        [Fact]
+        public void TheAdmIdentifiesItself()
+        {
+            Online(7, opened =>
+            {
+                Hashtable system = new Hashtable();
+                system["Adm.ModbusAddress"] = new U8Value(7);
+                var read = Run<DeviceModelCommunicationClientData.ReadDeviceParametersResponse>(id => _server.ReadDeviceParametersRequest(id, opened.Handle, 1,
+                    new[] { new DeviceParameterDescription("PRODUCT_CODE", system, 1), new DeviceParameterDescription("SW_REVISION", system, 2),
+                        new DeviceParameterDescription("PROTOCOL_REVISION", system, 3), new DeviceParameterDescription("SERIAL_NUMBER", system, 4) }));
+                Assert.True(read.ResponseCode.IsSuccess(), read.ResponseCode.ToString());
+                Assert.Equal(new[] { "HD2-DM-A", "1.00", "0006", "00000001" },
+                    read.DeviceParameters.Select(p => System.Text.Encoding.ASCII.GetString(((ByteArrayValue)p.Data).Value)).ToArray());
             });
         }
 
