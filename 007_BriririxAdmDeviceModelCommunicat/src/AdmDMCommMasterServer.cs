@@ -128,10 +128,13 @@ namespace Briririx.Adm.DeviceModelCommunication
                 DbC.Assert(this, te != null, "TransactionEntries2DeviceTransactions: TransactionEntry is null");
                 ModbusTransaction etec = ModbusTransaction.CreateModbusTransaction(te);
                 DbC.Assert(this, etec != null, "TransactionEntries2DeviceTransactions: ModbusTransaction is null");
-                // the ADM's MODBUS address, where the request's context names it
+                // the ADM's MODBUS address, where the request's context names it, else that of the
+                // connection the device model opened
                 U8Value address = te.TransactionContext == null ? null : te.TransactionContext["Adm.ModbusAddress"] as U8Value;
                 if (address != null)
                     etec.ModbusRequest.ModbusAddress = address.Value;
+                else if (_openedAddress.HasValue)
+                    etec.ModbusRequest.ModbusAddress = _openedAddress.Value;
                 // The Modbus request and the transaction request must carry the same reference,
                 // because responses are later matched against the Modbus request reference.
                 etec.ModbusRequest.Reference = _reference++;
@@ -279,14 +282,25 @@ namespace Briririx.Adm.DeviceModelCommunication
         protected override OpenRequestParameters ConvertOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters parameters)
         {
             OpenRequestParameters lower = base.ConvertOpenRequestParameters(parameters);
-            if (lower != parameters || parameters.Context == null || !parameters.Context.Contains("Adm.ModbusAddress"))
-                return lower;
-            object address = parameters.Context["Adm.ModbusAddress"];
-            PrireLin.Frameworks.DataObjects.StringDataObject port = parameters.Context["AlvatecPort.ComPort"] as PrireLin.Frameworks.DataObjects.StringDataObject;
-            return new ModbusOpenRequestParameters(port == null ? string.Empty : port.Value,
-                address is PrireLin.Frameworks.DataObjects.U8DataObject ? ((PrireLin.Frameworks.DataObjects.U8DataObject)address).Value : ((U8Value)address).Value,
-                (uint)ModbusConnectType.Normal);
+            if (lower == parameters && parameters.Context != null && parameters.Context.Contains("Adm.ModbusAddress"))
+            {
+                object address = parameters.Context["Adm.ModbusAddress"];
+                PrireLin.Frameworks.DataObjects.StringDataObject port = parameters.Context["AlvatecPort.ComPort"] as PrireLin.Frameworks.DataObjects.StringDataObject;
+                lower = new ModbusOpenRequestParameters(port == null ? string.Empty : port.Value,
+                    address is PrireLin.Frameworks.DataObjects.U8DataObject ? ((PrireLin.Frameworks.DataObjects.U8DataObject)address).Value : ((U8Value)address).Value,
+                    (uint)ModbusConnectType.Normal);
+            }
+            ModbusOpenRequestParameters modbus = lower as ModbusOpenRequestParameters;
+            if (modbus != null)
+                _openedAddress = modbus.ModbusAddress;
+            return lower;
         }
+
+        /// <summary>
+        /// The MODBUS address of the connection the device model opened (its transactions go there
+        /// where their context names none); null before an open.
+        /// </summary>
+        private byte? _openedAddress;
 
         /// <summary>
         /// A device model that opened by itself closes the connection it opened.

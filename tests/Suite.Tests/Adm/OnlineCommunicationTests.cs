@@ -209,12 +209,19 @@ namespace Suite.Tests.Adm
 
         /// <summary>
         /// The device model opens by itself with its context (its MODBUS address): the ADM at that
-        /// address is connected.
+        /// address is connected, and a read whose context names no address goes to it.
         /// </summary>
         [Fact]
         public void TheDeviceModelsOwnOpenConnectsTheAdmOfItsAddress()
         {
-            Online(7, opened => Assert.True(opened.ResponseCode.IsSuccess(), opened.ResponseCode.ToString()), true);
+            Online(7, opened =>
+            {
+                Assert.True(opened.ResponseCode.IsSuccess(), opened.ResponseCode.ToString());
+                var read = Run<DeviceModelCommunicationClientData.ReadDeviceParametersResponse>(id => _server.ReadDeviceParametersRequest(id, opened.Handle, 1,
+                    new[] { new DeviceParameterDescription("PRODUCT_CODE", new Hashtable(), 1) }));
+                Assert.True(read.ResponseCode.IsSuccess(), read.ResponseCode.ToString());
+                Assert.Equal("HD2-DM-A", System.Text.Encoding.ASCII.GetString(((ByteArrayValue)read.DeviceParameters[0].Data).Value));
+            }, true);
         }
 
         /// <summary>
