@@ -39,6 +39,13 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
         public event EventHandler ValueChanged;
 
+        /// <summary>The value of the entry shown (null until the data object publishes one).</summary>
+        public override object Value
+        {
+            get { return _value; }
+            set { _value = value == null ? (int?)null : Convert.ToInt32(value); ShowEntry(); }
+        }
+
         /// <summary>Raised on every value the data object publishes (changed or not), after ValueChanged.</summary>
         public event EventHandler ValueUpdated;
 
@@ -90,8 +97,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
                 }
             }
             _entryLabel.Text = entry == null ? string.Empty : TextOf(entry.Label);
-            if (entry == null || resourceManager == null)
+            if (entry == null || entry.Image == null || resourceManager == null)
             {
+                // an entry without image (the enumeration's own entries carry label and value only)
                 SetImage(null);
                 return;
             }
