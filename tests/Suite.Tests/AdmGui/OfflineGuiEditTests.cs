@@ -4,13 +4,13 @@ using System.Windows.Forms;
 using Jigfdt.Fdt100;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using Xunit;
+using Xceed.SmartUI;
+using Xceed.SmartUI.Controls.TreeView;
 
 namespace Suite.Tests.AdmGui
 {
     /// <summary>
-    /// The frame opens the ADM's offline GUI (025); the user picks another history period on its
-    /// system level and applies it: the session writes it to the device model's data object, which the offline
-    /// print then shows.
+    /// The frame opens the ADM's offline GUI (025) through the ADM DTM, and the user works in it.
     /// </summary>
     public class OfflineGuiEditTests
     {
@@ -33,6 +33,45 @@ namespace Suite.Tests.AdmGui
             }
         }
 
+        /// <summary>
+        /// Selecting a segment in the offline GUI's navigation tree shows the segment level (in place
+        /// of the system level) on that segment's data.
+        /// </summary>
+        [Fact]
+        public void ASegmentSelectedInTheNavigationTreeShowsThatSegmentsData()
+        {
+            global::Briririx.Adm.Dtm.Adm dtm = new global::Briririx.Adm.Dtm.Adm();
+            Assert.True(dtm.Environment("Tests_OS", new Frame()));
+            Assert.True(dtm.InitNew("DMEMain.GenericFDTMain"));
+            try
+            {
+                using (Form window = new Form())
+                using (global::Briririx.Adm.Dtm.AdmGui gui = new global::Briririx.Adm.Dtm.AdmGui { Dock = DockStyle.Fill })
+                {
+                    window.Controls.Add(gui);
+                    window.Show();
+                    Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"OfflineGui\" /></FDT>"));
+                    Control offline = gui.Controls.OfType<global::Briririx.Adm.Gui.Offline.OfflineGui>().Single();
+                    SmartTreeView tree = (SmartTreeView)offline.Controls.Find("treeViewNavigation", true).Single();
+                    WaitFor(() => tree.Enabled, "the session never reaches the navigation tree");
+                    SmartItem[] segments = tree.Items.Cast<SmartItem>().SelectMany(i => new[] { i }.Concat(i.Items.Cast<SmartItem>())).Where(i => i.Text.StartsWith("Segment")).ToArray();
+                    tree.SelectedItem = segments.Single(i => i.Text == "Segment 3");
+                    StringTextbox tag = (StringTextbox)offline.Controls.Find("textboxSegmentConfTag", true).Single();
+                    WaitFor(() => tag.Visible && tag.FullDataPath.ToString() == "Segment[2].General.Tag", "the third segment's level is not shown");
+                    Assert.False(offline.Controls.Find("panelSystemLevel", true).Single().Visible);
+                    Assert.True(gui.PrepareToRelease());
+                }
+            }
+            finally
+            {
+                Assert.True(dtm.ReleaseDtm());
+            }
+        }
+
+        /// <summary>
+        /// The user picks another history period on the system level and applies it: the session
+        /// writes it to the device model's data object, which the offline print then shows.
+        /// </summary>
         [Fact]
         public void AHistoryPeriodPickedInTheOfflineGuiIsWrittenToTheDeviceModel()
         {
