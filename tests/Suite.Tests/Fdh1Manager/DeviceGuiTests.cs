@@ -52,6 +52,71 @@ namespace Suite.Tests.Fdh1Manager
             }
         }
 
+        /// <summary>
+        /// The online GUI docks in the FDH-1 tab; the wizards' first Next starts their job: Check
+        /// Segment reads the segment (its progress page), the failure margin test lists the segment's
+        /// devices to pick from.
+        /// </summary>
+        [Theory]
+        [InlineData("OnlineGui", "OnlineGui")]
+        [InlineData("CheckSegmentGui", "ProgressWizardPage")]
+        [InlineData("FailureMarginTestGui", "DeviceList")]
+        public void TheManagerOpensTheDeviceGuiAndStartsItsJob(string function, string shown)
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1DeviceGui", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.SetData("function", function);
+                domain.SetData("shown", shown);
+                domain.DoCallBack(OpenGuiAndGoOn);
+                Assert.Equal(shown, domain.GetData("gui"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static Control Find(Control parent, Func<Control, bool> match)
+        {
+            if (match(parent))
+                return parent;
+            return parent.Controls.Cast<Control>().Select(c => Find(c, match)).FirstOrDefault(c => c != null);
+        }
+
+        private static void OpenGuiAndGoOn()
+        {
+            string function = (string)AppDomain.CurrentDomain.GetData("function");
+            string shown = (string)AppDomain.CurrentDomain.GetData("shown");
+            using (SingleControlHostForm form = new SingleControlHostForm(new string[0]))
+            {
+                form.Show();
+                HostManager hostManager = (HostManager)typeof(SingleControlHostForm).GetField("_hostManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                hostManager.ExecuteOnlineFunction(function);
+                FieldInfo dialogField = typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic);
+                Control tab = (Control)typeof(SingleControlHostForm).GetField("tabpageFdh1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                Control found = null;
+                bool next = false;
+                DateTime end = DateTime.Now.AddSeconds(30);
+                while (DateTime.Now < end && found == null)
+                {
+                    Application.DoEvents();
+                    Form dialog = (Form)dialogField.GetValue(form);
+                    Control gui = dialog ?? tab;
+                    Button nextButton = (Button)Find(gui, c => c is Button && c.Text == "Next >" && c.Enabled);
+                    if (!next && nextButton != null)
+                    {
+                        next = true;
+                        nextButton.PerformClick();
+                    }
+                    if (next || dialog == null)
+                        found = Find(gui, c => c.GetType().Name == shown);
+                }
+                AppDomain.CurrentDomain.SetData("gui", found == null ? "nothing" : found.GetType().Name);
+            }
+        }
+
         private static void OpenLicensingGui()
         {
             using (SingleControlHostForm form = new SingleControlHostForm(new string[0]))
