@@ -78,6 +78,20 @@ namespace Suite.Tests.Fdh1Manager
             }
         }
 
+        /// <summary>
+        /// The host's start work still running when the form is disposed holds the domain's unload
+        /// for a minute under Mono; a few seconds more of the form let it end.
+        /// </summary>
+        private static void Settle()
+        {
+            DateTime end = DateTime.Now.AddSeconds(5);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
         private static Control Find(Control parent, Func<Control, bool> match)
         {
             if (match(parent))
@@ -114,6 +128,7 @@ namespace Suite.Tests.Fdh1Manager
                         found = Find(gui, c => c.GetType().Name == shown);
                 }
                 AppDomain.CurrentDomain.SetData("gui", found == null ? "nothing" : found.GetType().Name);
+                Settle();
             }
         }
 
@@ -140,6 +155,7 @@ namespace Suite.Tests.Fdh1Manager
                     }
                 }
                 AppDomain.CurrentDomain.SetData("gui", gui == null ? "no GUI" : "Licensing: " + (freeLicences == null ? "" : freeLicences.Text));
+                Settle();
             }
         }
     }
