@@ -181,6 +181,7 @@ namespace Briririx.Alvatec.FdtAdapter
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
         private void Sequence_ExecuteCanAddChildRequest_Proxy_A238483C(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;
@@ -223,6 +224,7 @@ namespace Briririx.Alvatec.FdtAdapter
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
         private void Sequence_ExecuteChildAddedRequest_Proxy_7690432C(SequenceContext context)
         {
             object[] sequenceParameters = context.SequenceParameters;
@@ -262,6 +264,7 @@ namespace Briririx.Alvatec.FdtAdapter
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
         private void Sequence_ExecuteChildRemovedRequest_Proxy_EE24577F(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;
@@ -353,6 +356,7 @@ namespace Briririx.Alvatec.FdtAdapter
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
         private void Sequence_ExecutePrivateParametersChangedRequest_Proxy_AA5AB43A(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;

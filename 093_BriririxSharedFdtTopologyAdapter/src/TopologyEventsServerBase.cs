@@ -705,6 +705,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
         }
 
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        [BrinoLin.Infrastructure.AsynchronousExecution.SynchronousExecutionAllowed]
         private void Sequence_AddChildDtm_Proxy(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;

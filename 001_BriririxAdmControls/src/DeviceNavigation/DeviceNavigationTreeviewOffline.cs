@@ -570,14 +570,14 @@ namespace Briririx.Adm.Controls.DeviceNavigation
 		{
 			this.fieldDeviceString = this.resourceManager.GetString("Adm2Controls.Strings", "DeviceNavigation.FieldDeviceIdentifier", "2eb8072e-8e29-4f23-95b7-ab421c1b762b", "Field Device", "Text used in field device enumerations like in DeviceNavigation treeview (e.g. Field Device 1, Field Device 2, ...)", new object[0]);
 			this.segmentString = this.resourceManager.GetString("Adm2Controls.Strings", "DeviceNavigation.SegmentIdentifier", "cc0682f5-5bca-476b-b60a-155384cdc948", "Segment", "Text used in segment enumerations like in DeviceNavigation expando (e.g. Segment 1, Segment 2, ...)", new object[0]);
+			this.InitializeStatusIcons();
+			// The built-in system and segment nodes must exist before the observers publish and
+			// before InitializeTreeNodes, because their handlers read SystemNode and SegmentNodes.
+			this.InitializeTreeNodesInternal();
 			this.dataManager.AddObserver(this.systemObserver);
 			this.dataManager.AddObserver(this.segmentObservers);
 			this.dataManager.AddObserver(this.nodeObservers);
 			this.treeViewNavigation.Enabled = true;
-			this.InitializeStatusIcons();
-			// The built-in system and segment nodes must exist before InitializeTreeNodes, because
-			// the session-state handler it calls reads SystemNode and SegmentNodes.
-			this.InitializeTreeNodesInternal();
 			this.InitializeTreeNodes();
 			if (this.GetInitiallySelectedSegmentIndex() != NodeDataBase.UndefinedSegmentIndex)
 			{

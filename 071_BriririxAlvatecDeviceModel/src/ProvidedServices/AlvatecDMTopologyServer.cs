@@ -71,7 +71,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 		#region Interface Implementation
 
 		/// <summary>
-		/// When the first entry is DMAM, a new port is being added and the remaining entries are
+		/// When the first entry is a port, a new port is being added and the remaining entries are
 		/// ADMs for that port. Otherwise every entry must be an ADM for the port given by
 		/// parentUuid.
 		/// </summary>
@@ -86,7 +86,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 
 			TEPort port = null;
 			bool addingPort = false;
-			if(childTypes[0] == EnumFcdChildDescription.Dmam)
+			if(childTypes[0] == EnumFcdChildDescription.Port)
 			{
 				DbC.Assert(this, parentUuid == Guid.Empty
 					, "when adding a port, parentUuid must not be given");
@@ -127,7 +127,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 				for(int childIdx = childCount; childIdx < childTypes.Length; childIdx++)
 				{
 					EnumFcdChildDescription childType = childTypes[childIdx];
-					// With an empty parentUuid and no leading DMAM, the port stays null and only
+					// With an empty parentUuid and no leading port, the port stays null and only
 					// an unsupported child type stops the assert below.
 					if(childType != EnumFcdChildDescription.Adm)
 					{
@@ -285,9 +285,9 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 
 				break;
 
-			case EnumFcdChildDescription.Dmam:
+			case EnumFcdChildDescription.Port:
 				if(parentUuid != Guid.Empty)
-					exception = new CoDIAException("parentUuid not valid for Dmam");
+					exception = new CoDIAException("parentUuid not valid for Port");
 				else
 				{
 					string portTag = null;

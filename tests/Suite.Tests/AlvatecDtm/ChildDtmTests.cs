@@ -18,6 +18,23 @@ namespace Suite.Tests.AlvatecDtm
     public class ChildDtmTests
     {
         [Fact]
+        public void TheFrameAddsAPortDtmBelowTheAlvatec()
+        {
+            FdtFrame.Frame frame = new FdtFrame.Frame();
+            IDtm alvatec = frame.CreateDtm("ALVATECCommMain.GenericFDTMain");
+            Assert.True(frame.AddNode("FdtFrame_1", alvatec, null, "ALVATECCommMain.GenericFDTMain"));
+            try
+            {
+                Assert.True(frame.AddChild("FdtFrame_1", "ALVATECPortMain.GenericFDTMain", "FdtFrame_2"));
+                Assert.Contains("FdtFrame_2", frame.GetChildNodes("FdtFrame_1"));
+            }
+            finally
+            {
+                frame.ReleaseAll();
+            }
+        }
+
+        [Fact]
         public void TheFrameCannotPlaceAnAdmDirectlyBelowTheAlvatec()
         {
             FdtFrame.Frame frame = new FdtFrame.Frame();
@@ -76,11 +93,11 @@ namespace Suite.Tests.AlvatecDtm
                     .GetDirectServer(typeof(IFcdTopologyServer), client, null);
 
                 // a port (its description first) with one ADM
-                topology.CanAddChildRequest(1, new[] { EnumFcdChildDescription.Dmam, EnumFcdChildDescription.Adm }, Guid.Empty);
+                topology.CanAddChildRequest(1, new[] { EnumFcdChildDescription.Port, EnumFcdChildDescription.Adm }, Guid.Empty);
                 Assert.True(client.Answered.WaitOne(10000));
                 Assert.True(client.Result.IsSuccess(), client.Result.ToString());
 
-                topology.CanAddChildRequest(2, new[] { EnumFcdChildDescription.Dmam, EnumFcdChildDescription.Adm, EnumFcdChildDescription.Adm }, Guid.Empty);
+                topology.CanAddChildRequest(2, new[] { EnumFcdChildDescription.Port, EnumFcdChildDescription.Adm, EnumFcdChildDescription.Adm }, Guid.Empty);
                 Assert.True(client.Answered.WaitOne(10000));
                 Assert.False(client.Result.IsSuccess());
                 Assert.Equal("CannotAddAdmNoFullLicense", client.Message.Id);

@@ -10,7 +10,7 @@ namespace Suite.Tests.AlvatecForPrm
     /// <summary>
     /// The PRM id of a child ADM as the FDT adapter's topology port (082) writes it on the device
     /// model's offline port (its DeviceModelOfflineDataset): the device model finds the ADM in its
-    /// PRM topology and the adapter reads the ADM's tag and address back on the same port.
+    /// PRM topology and the adapter reads the ADM's tag, address and segment tags back on the same port.
     /// </summary>
     public class PrmChildTests
     {
@@ -32,6 +32,7 @@ namespace Suite.Tests.AlvatecForPrm
                 port.FindSessionDataObject("PrmId").VariantValue = new global::BrinoLin.BasicDataTypes.U32Value(2005);
                 Assert.Equal("ADM-7", port.FindSessionDataObject("AdmInformation.PrmDmaTag").VariantValue.BoxedValue);
                 Assert.Equal((byte)7, port.FindSessionDataObject("AdmInformation.PrmDmaAddress").VariantValue.BoxedValue);
+                Assert.Equal("S1", port.FindSessionDataObject("AdmInformation.PrmDmaSegment[0].Tag").VariantValue.BoxedValue);
                 Assert.Equal("COM4", deviceModel.AlvatecDatasetPrm.AdmInformation.PrmPortAddress.Value);
             }
             finally

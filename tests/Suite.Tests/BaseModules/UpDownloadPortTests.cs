@@ -18,6 +18,17 @@ namespace Suite.Tests.BaseModules.Device
     {
         public StringDataObject Tag;
         public StringDataObject Address;
+        public ModeRecord Mode;
+    }
+
+    /// <summary>
+    /// A record: its value is its members'.
+    /// </summary>
+    public class ModeRecord : SimpleRecordDataObjectBase
+    {
+        public U8DataObject Target;
+        public U8DataObject Actual;
+        public override BrinoLin.BasicDataTypes.CoDIAValue RecordDeviceValue { get { return VariantValue; } set { VariantValue = value; } }
     }
 
     public class OnlineModel : OnlineDeviceModelBase
@@ -28,6 +39,7 @@ namespace Suite.Tests.BaseModules.Device
     {
         public StringDataObject Tag;
         public StringDataObject Address;
+        public ModeRecord Mode;
     }
 
     public class Dataset : DataObjectContainerDatasetBase
@@ -165,6 +177,27 @@ namespace Suite.Tests.BaseModules
                 Assert.True(download.Finished.IsSuccess());
                 Assert.Equal("COM5", downloadSession.Address.Value);
                 Assert.Equal("TT-1", downloadSession.Tag.Value);
+                Assert.True(application.Stop().IsSuccess());
+            }
+        }
+
+        [Fact]
+        public void UploadAndDownloadCarryRecordsByTheirMembers()
+        {
+            Hooks.Run.Clear();
+            Hooks.Fail = null;
+            using (DeviceApplication application = Load())
+            {
+                Assert.True(application.Start().IsSuccess());
+                ModuleAppWrapper module = application.GetModule("Device");
+                OfflineModel dataset = (OfflineModel)((StaticMainPort)module.MainPort).Dataset;
+                ((Session)((UploadPort)module.GetPort("Upload")).SessionDataObjectContainer).Mode.Target.Value = 4;
+                Assert.True(Invoke(module, "Upload", "Upload").Finished.IsSuccess());
+                Assert.Equal((byte)4, dataset.Mode.Target.Value);
+
+                dataset.Mode.Actual.Value = 8;
+                Assert.True(Invoke(module, "Download", "Download").Finished.IsSuccess());
+                Assert.Equal((byte)8, ((Session)((DownloadPort)module.GetPort("Download")).SessionDataObjectContainer).Mode.Actual.Value);
                 Assert.True(application.Stop().IsSuccess());
             }
         }

@@ -47,7 +47,7 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// The data objects of a tree by their path.
+        /// The data objects of a tree by their path (the elements of its arrays too: "Segment[1].Tag").
         /// </summary>
         public static Dictionary<string, DataObjectBase> DataObjects(DataObjectContainerBase root)
         {
@@ -59,8 +59,8 @@ namespace PrireLin.Frameworks.BaseModules
         private static void Collect(DataObjectContainerBase container, Dictionary<string, DataObjectBase> dataObjects)
         {
             foreach (FieldInfo field in container.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            foreach (object child in field.GetValue(container) as System.Array ?? new[] { field.GetValue(container) })
             {
-                object child = field.GetValue(container);
                 DataObjectBase dataObject = child as DataObjectBase;
                 if (dataObject != null && dataObject.Name != null)
                     dataObjects[dataObject.Name] = dataObject;

@@ -364,8 +364,9 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// Goes offline (as the module is deactivated), where it went online: deactivates the online
-        /// services and closes the connection it opened.
+        /// Goes offline (as the module is deactivated), where it went online: waits for a go-online
+        /// still in flight, deactivates the online services where they were activated and closes the
+        /// connection it opened (also one whose identification failed).
         /// </summary>
         private void Sequence_GoOffline(SequenceContext context)
         {
@@ -376,21 +377,33 @@ namespace PrireLin.Frameworks.BaseModules
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
         private void Sequence_GoOffline_Proxy(SequenceContext context)
         {
-            if (context.ExecutionPosition > 2)
+            if (context.ExecutionPosition > 3)
                 throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
             context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
             switch (context.ExecutionPosition)
             {
                 case 0:
-                    if (_opened == null || ExplicitDataObjectCommunicationServer != _opened)
-                        break;
-                    Sequence_DeactivateOnlineServices(context.NewChild());
+                    if (!_goingOnline)
+                        goto case 1;
+                    // first of the waiting: the others (a session) may fail on the go-online's end
+                    _waitingOnline.Insert(0, context.RequestIdentifier);
                     context.Yield();
                     if (context.WaitForResponse(1))
                         return;
                     context.BreakAfterYield = true;
                     goto case 1;
                 case 1:
+                    if (_opened == null)
+                        break;
+                    if (ExplicitDataObjectCommunicationServer != _opened)
+                        goto case 2;
+                    Sequence_DeactivateOnlineServices(context.NewChild());
+                    context.Yield();
+                    if (context.WaitForResponse(2))
+                        return;
+                    context.BreakAfterYield = true;
+                    goto case 2;
+                case 2:
                     ExplicitDataObjectCommunicationServer = null;
                     DirectExplicitDataObjectCommunicationServer = null;
                     _opened = null;
@@ -398,7 +411,7 @@ namespace PrireLin.Frameworks.BaseModules
                     ((IDeviceModelCommunicationServer)BoundServices.GetService("Communication", typeof(IDeviceModelCommunicationServer)))
                         .CloseConnectionRequest(context.RequestIdentifier, _openedHandle, null);
                     context.Yield();
-                    if (context.WaitForResponse(2))
+                    if (context.WaitForResponse(3))
                         return;
                     context.BreakAfterYield = true;
                     break;

@@ -43,13 +43,14 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// The data objects of the offline session the download writes: those that hold a value.
+        /// The data objects of the offline session the download writes: those that hold a value, and
+        /// records (their value is their members').
         /// </summary>
         protected virtual IDataObjectBase[] GetDataObjects()
         {
             List<IDataObjectBase> dataObjects = new List<IDataObjectBase>();
             foreach (DataObjectBase dataObject in DataObjectContainerDatasetBase.DataObjects(OfflineSessionDataObjectContainer).Values)
-                if (dataObject.UnclonedVariantValue != null)
+                if (dataObject.UnclonedVariantValue != null || dataObject is SimpleRecordDataObjectBase)
                     dataObjects.Add(dataObject);
             return dataObjects.ToArray();
         }

@@ -256,7 +256,7 @@ namespace PrireLin.Frameworks.BaseModules
 
         /// <summary>
         /// Gives the data objects of "to" the values of the data objects of "from" at the same
-        /// path (those that hold one); the paths taken are returned.
+        /// path (those that hold one, and records, whose value is their members'); the paths taken are returned.
         /// </summary>
         protected static List<string> Copy(DataObjectContainerBase from, DataObjectContainerBase to)
         {
@@ -265,7 +265,7 @@ namespace PrireLin.Frameworks.BaseModules
             foreach (KeyValuePair<string, DataObjectBase> source in DataObjectContainerDatasetBase.DataObjects(from))
             {
                 DataObjectBase target;
-                if (source.Value.UnclonedVariantValue == null || !targets.TryGetValue(source.Key, out target))
+                if ((source.Value.UnclonedVariantValue == null && !(source.Value is SimpleRecordDataObjectBase)) || !targets.TryGetValue(source.Key, out target))
                     continue;
                 target.VariantValue = source.Value.VariantValue;
                 copied.Add(source.Key);
