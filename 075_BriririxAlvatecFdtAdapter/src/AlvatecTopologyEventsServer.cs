@@ -224,6 +224,7 @@ namespace Briririx.Alvatec.FdtAdapter
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
         private void Sequence_ExecuteChildAddedRequest_Proxy_7690432C(SequenceContext context)
         {
             object[] sequenceParameters = context.SequenceParameters;
@@ -263,6 +264,7 @@ namespace Briririx.Alvatec.FdtAdapter
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
         private void Sequence_ExecuteChildRemovedRequest_Proxy_EE24577F(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;
@@ -354,6 +356,7 @@ namespace Briririx.Alvatec.FdtAdapter
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
         private void Sequence_ExecutePrivateParametersChangedRequest_Proxy_AA5AB43A(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;
