@@ -123,7 +123,8 @@ namespace Suite.Tests.AlvatecPort
 
         /// <summary>
         /// A project uploaded from a write-locked device keeps the lock: its download restores the
-        /// lock before the block modes, whose write the device then refuses, and the download fails.
+        /// lock before the block modes, whose write the device then refuses, and the download fails;
+        /// the connection the comm server aborts then is dropped, so the next upload goes online again.
         /// </summary>
         [Fact]
         public void TheDeviceRefusesTheModesWrittenAfterTheLockADownloadRestores()
@@ -133,6 +134,10 @@ namespace Suite.Tests.AlvatecPort
                 Assert.True(Invoke(dtm, frame, "Upload"));
                 Assert.False(Invoke(dtm, frame, "Download"));
                 Assert.Contains(frame.Errors, e => e.Contains("0x4)"));
+                // the comm server dropped the connection after the refused write: the next upload goes online again
+                bool done;
+                frame.Finished.TryRemove("Upload", out done);
+                Assert.True(Invoke(dtm, frame, "Upload"), string.Join("; ", frame.Errors));
             }));
         }
     }

@@ -612,9 +612,32 @@ namespace PrireLin.Frameworks.BaseModules
             // the device model communication answers the port's sequences (going online, the explicit communication),
             // the messaging client the answers to its messages (e.g. the config evaluation's dialogs)
             return InternalGetServiceClient(portAliasName, requestedService)
-                ?? (requestedService == typeof(IDeviceModelCommunicationServer) ? new PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClient()
+                ?? (requestedService == typeof(IDeviceModelCommunicationServer) ? CommunicationClient()
                 : requestedService == typeof(IMessagingServer) ? new BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService.MessagingClient()
                 : requestedService == typeof(PrireLin.Services.Application.StartStopServerService.IStartStopServerServer) ? new PrireLin.Services.Implementation.Application.StartStopServerService.StartStopServerClient() : (IAbstractClient)null);
+        }
+
+        /// <summary>
+        /// The client of the device model communication: where the communication aborts the
+        /// connection the device model is online with (the comm server drops it after a write the
+        /// device refused), the device model drops it too and deactivates its online services, so
+        /// the next request takes it online again.
+        /// </summary>
+        private IAbstractClient CommunicationClient()
+        {
+            PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClient client =
+                new PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClient();
+            client.ConnectionAborted += delegate
+            {
+                if (_opened == null || ExplicitDataObjectCommunicationServer != _opened)
+                    return;
+                ExplicitDataObjectCommunicationServer = null;
+                DirectExplicitDataObjectCommunicationServer = null;
+                _opened = null;
+                _communicationManager.ConnectionHandle = null;
+                Sequence_DeactivateOnlineServices(new SequenceContext(SequenceDomain));
+            };
+            return client;
         }
 
         /// <summary>
