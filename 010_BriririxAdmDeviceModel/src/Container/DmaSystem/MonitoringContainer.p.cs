@@ -121,10 +121,8 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
             if (_sequenceMonitoringActive)
                 return;
 
-            // start monitoring: the loop is a sequence of its own (the input form runs on the thread
-            // that starts it), so it gets a thread; it counts as running from here on
-            _sequenceMonitoringActive = true;
-            new System.Threading.Thread(delegate() { Sequence_Monitoring(new SequenceContext(_sequenceDomain)); }) { IsBackground = true, Name = "Monitoring" }.Start();
+            // start monitoring
+            Sequence_Monitoring(new SequenceContext(_sequenceDomain));
         }
 
 		public void CancelSnapshot()
