@@ -357,8 +357,21 @@ namespace FdtFrame
 			Form window = CreateWindow(dtm, functionId, functionCall, clsid);
 			if (window == null)
 				return false;
+			// the window runs until it is gone, with the timer for the windows the DTM shows meanwhile;
+			// not Application.Run: under Mono its loop ends on the quit message the closed window
+			// posts, which a message box shown right then takes and drops, and the loop waits on
 			using (window)
-				Application.Run(window);
+			using (Timer closer = new Timer { Interval = 100 })
+			{
+				closer.Tick += CloseShownWindows;
+				closer.Enabled = System.Environment.GetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN") == "1";
+				window.Show();
+				while (!window.IsDisposed)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(20);
+				}
+			}
 			return true;
 		}
 
