@@ -156,7 +156,9 @@ namespace Briririx.Adm.DeviceModel
                 // One enable flag per segment; the fixed indices 0 to 3 rely on the segment array
                 // holding exactly four entries.
                 p2 = new PrireLin.Frameworks.DataObjects.BooleanDataObject[4] { OnlineDeviceModel.Segment[0].General.C_H1_ENABLE, OnlineDeviceModel.Segment[1].General.C_H1_ENABLE, OnlineDeviceModel.Segment[2].General.C_H1_ENABLE, OnlineDeviceModel.Segment[3].General.C_H1_ENABLE };
-                uIMode.Activate(p2, OnlineDeviceModel.General.FixedSegment, OnlineSequenceDomain, ExplicitDataObjectCommunicationServer, p1);
+                // (the explicit communication is set once the services are active: the UI mode manager
+                // writes through the sessions' one, which goes to it then)
+                uIMode.Activate(p2, OnlineDeviceModel.General.FixedSegment, OnlineSequenceDomain, SessionExplicitDataObjectCommunicationServer, p1);
                 // The retrigger period comes from the configuration attribute and falls back to 60
                 // seconds when it is absent.
                 OnlineDeviceModel.UIMode.UIModeManager.RetriggerTimeInSec = GetOptionalInt32ConfigAttribute("UIMode.RetriggerTime", 60);

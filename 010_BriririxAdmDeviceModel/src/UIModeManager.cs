@@ -5,6 +5,7 @@ using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Frameworks.DataObjects.Framework;
 using PrireLin.Services.Infrastructure.ModuleTimerService;
 using System;
+using System.Collections;
 using System.Runtime.InteropServices;
 using Briririx.Adm.DeviceModel.Container.DmaSystem;
 using BrinoLin.Infrastructure.AsynchronousExecution;
@@ -145,6 +146,14 @@ namespace Briririx.Adm.DeviceModel
     [Sequence("6.10.2.31 UpdateUIMode")]
     private void Sequence_UpdateUIMode(SequenceContext context, [Optional]int segmentId, [Optional]bool enableChanged, [Optional]bool skipInitializedTest)
     {
+      CoRoutine.ExecuteSequenceFunction(context, Sequence_UpdateUIMode_Steps(context, segmentId, enableChanged, skipInitializedTest));
+    }
+
+    /// <summary>
+    /// Step form: each wait a yield.
+    /// </summary>
+    private IEnumerable Sequence_UpdateUIMode_Steps(SequenceContext context, int segmentId, bool enableChanged, bool skipInitializedTest)
+    {
       // Counts nested runs of this sequence; while it is above zero, ChangedIndication ignores H1
       // flag changes, and only the outermost run (count 1) copies C_UI_MODE into the Enabled and
       // SegmentId status objects.
@@ -161,7 +170,7 @@ namespace Briririx.Adm.DeviceModel
         while (!_uiModeInitialized && _connected && timeout.TotalMilliseconds > 0)
         {
           _timerServer.DelayRequest(context.RequestIdentifier, interval);
-          context.Yield();
+          yield return context.WaitForResponse();
           timeout -= interval;
         }
         DbC.Assert(this, timeout.TotalMilliseconds > 0, "UI-Mode initializion took too long!");
@@ -185,7 +194,7 @@ namespace Briririx.Adm.DeviceModel
       if (_desiredCount > 0 && !enable.IsSourceSynchronized)
       {
         _explicitCommServer.Sequence_ReadDataObjectRequest(context.NewChild(), enable);
-        context.Yield();
+        yield return context.WaitForResponse();
       }
 
       // temporary enable flag:
@@ -227,6 +236,14 @@ namespace Briririx.Adm.DeviceModel
     [Sequence("6.10.2.41 Configuration")]
     private void Sequence_Connect(SequenceContext context)
     {
+      CoRoutine.ExecuteSequenceFunction(context, Sequence_Connect_Steps(context));
+    }
+
+    /// <summary>
+    /// Step form: each wait a yield.
+    /// </summary>
+    private IEnumerable Sequence_Connect_Steps(SequenceContext context)
+    {
       // The first connect reads the device's current UI mode and then selects a segment with this
       // priority: fixed segment, then the segment requested while disconnected, then the segment
       // the device reports.
@@ -235,7 +252,7 @@ namespace Briririx.Adm.DeviceModel
       if (!_uiModeInitialized)
       {
         _explicitCommServer.Sequence_ReadDataObjectRequest(context.NewChild(), _uiModeContainer.C_UI_MODE);
-        context.Yield();
+        yield return context.WaitForResponse();
 
         if (_fixedSegment.Value >= 0)
         {
@@ -257,7 +274,7 @@ namespace Briririx.Adm.DeviceModel
             Sequence_UpdateUIMode(context.NewChild(), _uiModeContainer.C_UI_MODE.Segment.Value, false, skipInitializedTest);
           }
         }
-        context.Yield();
+        yield return context.WaitForResponse();
 
         _uiModeInitialized = true;
         // The segment requested while disconnected is used only once.
@@ -267,7 +284,7 @@ namespace Briririx.Adm.DeviceModel
       {
         // After a reconnect the last selected segment is written to the device again.
         Sequence_UpdateUIMode(context.NewChild(), -1, false, false);
-        context.Yield();
+        yield return context.WaitForResponse();
       }
     }
     #endregion SequenceUpdateUIMode
@@ -364,6 +381,14 @@ namespace Briririx.Adm.DeviceModel
     [Sequence("6.10.2.32A Refresh UI-Mode")]
     public void Sequence_RetriggerUIMode(SequenceContext context)
     {
+      CoRoutine.ExecuteSequenceFunction(context, Sequence_RetriggerUIMode_Steps(context));
+    }
+
+    /// <summary>
+    /// Step form: each wait a yield.
+    /// </summary>
+    private IEnumerable Sequence_RetriggerUIMode_Steps(SequenceContext context)
+    {
       // RetriggerTimeInSec starts at -1 and must be set to a positive value before this sequence
       // runs.
       DbC.Assert(this, _retriggerTimeInSec > 0, "The UI-Retrigger time shall be greater than 0");
@@ -378,7 +403,7 @@ namespace Briririx.Adm.DeviceModel
           if (count >= _retriggerTimeInSec)
           {
             _explicitCommServer.Sequence_WriteDataObjectRequest(context.NewChild(), _uiModeContainer.C_UI_MODE);
-            context.Yield();
+            yield return context.WaitForResponse();
             count = 0;
           }
 
@@ -388,7 +413,7 @@ namespace Briririx.Adm.DeviceModel
 
 
         _timerServer.DelayRequest(context.RequestIdentifier, TimeSpan.FromMilliseconds(1000));
-        context.Yield();
+        yield return context.WaitForResponse();
         count++;
 
       }

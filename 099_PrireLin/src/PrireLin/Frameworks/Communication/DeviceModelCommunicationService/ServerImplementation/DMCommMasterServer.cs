@@ -471,9 +471,10 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
         public void Sequence_CloseConnectionRequest(SequenceContext context, ICommunicationManagementClient client, ConnectionHandle handle, CloseRequestParameters parameters)
         {
             DeviceModelCommunicationCloseRequestParameters dmParameters = parameters as DeviceModelCommunicationCloseRequestParameters;
-            CloseRequestParameters lower = dmParameters != null ? LowerParameters<CloseRequestParameters>(dmParameters.Context, parameters) : parameters;
+            // (a device model's close whose context holds none of the lower layer's: the close of what it opened)
+            CloseRequestParameters lower = dmParameters != null ? LowerParameters<CloseRequestParameters>(dmParameters.Context, null) : parameters;
             if (lower == null)
-                lower = CreateCloseRequestParametersFromOpenRequestParameters(_openParameters);
+                lower = CreateCloseRequestParametersFromOpenRequestParameters(_openParameters) ?? (dmParameters != null ? parameters : null);
             Forward(context,
                 delegate(int requestId) { LowerServer.CloseConnectionRequest(requestId, handle, lower); },
                 delegate(SequenceContext c, AsyncResult result)
