@@ -25,7 +25,8 @@
 //                                         channel): connects on the DTM's communication channel,
 //                                         reads or writes the FF object (after the FMS initiate) or
 //                                         identifies the device, disconnects
-// and prints the answers the DTM sends back.
+// and prints the answers the DTM sends back. FDTFRAME_APPLICATION=<name> names the frame application
+// that the frame plays to its DTMs (IFdtContainerInformation; none where unset).
 using System;
 using System.IO;
 using System.Linq;
@@ -39,7 +40,7 @@ namespace FdtFrame
 	/// <summary>
 	/// The frame: what a DTM sees as its container, and the receiver of its messages.
 	/// </summary>
-	public class Frame : IFdtContainer, IDtmEvents, IDtmSingleDeviceDataAccessEvents, IFdtTopology, IFdtContainerDataSet, IFdtActiveX
+	public class Frame : IFdtContainer, IDtmEvents, IDtmSingleDeviceDataAccessEvents, IFdtTopology, IFdtContainerDataSet, IFdtActiveX, IFdtContainerInformation
 	{
 		public const string SystemTag = "FdtFrame_1";
 
@@ -56,6 +57,11 @@ namespace FdtFrame
 		public Frame()
 		{
 			GC.KeepAlive(_guiThread.Handle);
+		}
+
+		public string ApplicationName
+		{
+			get { return System.Environment.GetEnvironmentVariable("FDTFRAME_APPLICATION"); }
 		}
 
 		[STAThread]

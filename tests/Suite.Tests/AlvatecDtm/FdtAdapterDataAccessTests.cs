@@ -181,6 +181,54 @@ namespace Suite.Tests.AlvatecDtm
             });
         }
 
+        /// <summary>
+        /// The frame stand-in playing the PACTware frame (FDTFRAME_APPLICATION) asks the ALVATEC
+        /// DTM it created for its items and reads the device status: the server's ADM that is not
+        /// reached fails the ALVATEC.
+        /// </summary>
+        [Fact]
+        public void TheFrameNamedPactwareListsAndReadsTheDtmsDeviceStatus()
+        {
+            string application = Environment.GetEnvironmentVariable("FDTFRAME_APPLICATION");
+            TextWriter console = Console.Out;
+            StringWriter output = new StringWriter();
+            using (new AlvatecTestSetup())
+            {
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(AlvatecConst.RegistrySettings.REGKEY_PF_SETTINGS))
+                {
+                    key.SetValue("Port", 25061);
+                }
+                File.WriteAllText(Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml"), "<config><tagALVATEC>PLANT-S</tagALVATEC><pArrConfig>" +
+                    "<item><portHandle><name>COM4</name><tag>P-1</tag></portHandle><dmaHandle><dmaAddress>7</dmaAddress></dmaHandle></item></pArrConfig></config>");
+                new AlvatecServiceCtrl().Start();
+                FdtFrame.Frame frame = new FdtFrame.Frame();
+                try
+                {
+                    Environment.SetEnvironmentVariable("FDTFRAME_APPLICATION", "Pactware");
+                    Jigfdt.Fdt100.IDtm dtm = frame.CreateDtm("ALVATECCommMain.GenericFDTMain");
+                    Assert.True(frame.AddNode("FdtFrame_1", dtm, null, "ALVATECCommMain.GenericFDTMain"));
+                    Assert.True(AlvatecTestSetup.WaitFor(() =>
+                    {
+                        try { return new ALVATECServer.ALVATEC { Url = "http://127.0.0.1:25061" }.GetStatus() == ALVATECServer.ALVATECStatus.OK; }
+                        catch (System.Net.WebException) { return false; }
+                    }, 10000));
+                    Console.SetOut(output);
+                    Assert.True(frame.RequestItemList(dtm));
+                    Assert.True(frame.Read(dtm, new[] { "1" }));
+                }
+                finally
+                {
+                    Console.SetOut(console);
+                    Environment.SetEnvironmentVariable("FDTFRAME_APPLICATION", application);
+                    frame.ReleaseAll();
+                }
+            }
+            string[] answers = output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Contains("<DtmItemInfo id=\"1\" name=\"DeviceStatus\" access=\"read\" dataType=\"byte\">", answers[0]);
+            Assert.StartsWith("read read: ", answers[1]);
+            Assert.Contains("<NumberData dataType=\"byte\" value=\"" + (byte)ENamurStatus.Failure + "\" />", answers[1]);
+        }
+
         [Fact]
         public void OnlyTheDeviceStatusItemIsReadAndOnlyInItsFrame()
         {

@@ -211,6 +211,10 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			// every module knows the device type the DTM stands for (its name as the frame sees it)
 			Hashtable common = new Hashtable();
 			common["DeviceInformation.Name"] = _dtmName;
+			// and the frame application it runs in (the modules' ApplicationFrameName), where the frame names it
+			IFdtContainerInformation frameInformation = _frame as IFdtContainerInformation;
+			string frameName = frameInformation == null ? null : frameInformation.ApplicationName;
+			common["ApplicationEnvironmentName"] = frameName;
 			_application = DeviceApplication.Load(configuration, common);
 			Hashtable hostConfig = new Hashtable();
 			foreach (XmlElement attribute in configuration.SelectNodes("/DeviceApplication/Host/Attribute"))
@@ -223,7 +227,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			hostPort.SystemTag = _systemTag;
 			hostPort.ResourceManager = CodiaResourceManager.GetResourceManager(deviceTypeId, _systemTag);
 			_runtimeInformation = new RuntimeInformation(_systemTag, _frame,
-				new ActiveFDT12Host(new FDT12Host(new HostRuntimeInformation(new FrameApplicationInformation(null), hostPort.ResourceManager))));
+				new ActiveFDT12Host(new FDT12Host(new HostRuntimeInformation(new FrameApplicationInformation(frameName), hostPort.ResourceManager))));
 			hostPort.GuiOpened += delegate(Control gui, string functionName)
 			{
 				PrireLin.Frameworks.GUIBase.BaseControls.BaseForm form = (PrireLin.Frameworks.GUIBase.BaseControls.BaseForm)gui;

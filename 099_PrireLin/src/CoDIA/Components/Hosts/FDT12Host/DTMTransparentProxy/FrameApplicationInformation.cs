@@ -2,7 +2,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 {
 	/// <summary>
 	/// The frame application a DTM runs in; its name is null where the frame does not tell it
-	/// (the frame interface, IFdtContainer, names none).
+	/// (IFdtContainerInformation).
 	/// </summary>
 	public class FrameApplicationInformation
 	{

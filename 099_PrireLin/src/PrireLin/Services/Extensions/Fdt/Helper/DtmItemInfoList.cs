@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Xml;
 using PrireLin.DataTypes;
 
@@ -48,7 +49,7 @@ namespace PrireLin.Services.Extensions.Fdt.Helper
             item.SetAttribute("name", "DeviceStatus");
             item.SetAttribute("access", "read");
             item.SetAttribute("dataType", "byte");
-            foreach (ENamurStatus status in Enum.GetValues(typeof(ENamurStatus)))
+            foreach (ENamurStatus status in Enum.GetValues(typeof(ENamurStatus)).Cast<ENamurStatus>().Distinct())
             {
                 XmlElement entry = (XmlElement)item.AppendChild(document.CreateElement("EnumeratorEntry", Namespace));
                 entry.SetAttribute("index", DtmItemList.NamurStatusToPWEnum(status).ToString());
