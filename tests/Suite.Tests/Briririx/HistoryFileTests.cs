@@ -55,8 +55,8 @@ namespace Suite.Tests.Briririx
         // min 22.0 V, max 24.0 V, actual 23.5 V (tenths of a volt)
         private static readonly byte[] SegmentRecord = { 0x00, 220, 0x00, 240, 0x00, 235 };
 
-        // node 17, status responding and ready, signal level min 300, max 700, actual 500 mV
-        private static readonly byte[] NodeRecord = { 17, 0x00, 0x03, 0x01, 0x2C, 0x02, 0xBC, 0x01, 0xF4 };
+        // node 17, status active, measured, data valid, configured (no alarm), signal level min 300, max 700, actual 500 mV
+        private static readonly byte[] NodeRecord = { 17, 0x00, 0x71, 0x01, 0x2C, 0x02, 0xBC, 0x01, 0xF4 };
 
         private static HistoryWriter NewWriter()
         {
@@ -107,9 +107,9 @@ namespace Suite.Tests.Briririx
             Assert.Equal("V", voltage.Unit);
 
             HRNode node = entries[0].Segments[0].GetNodeByAddress("17");
-            Assert.Equal("3", node.Status);
+            Assert.Equal("113", node.Status);
             Assert.Equal("500", node.GetElement("D_NODE_SIGNAL_LEVEL").Act);
-            Assert.Equal("0003012C02BC01F4", node.RawData.Substring(2));
+            Assert.Equal("0071012C02BC01F4", node.RawData.Substring(2));
         }
 
         [Fact]
@@ -246,7 +246,7 @@ namespace Suite.Tests.Briririx
             writer.getNewNodeHandler().Add(0, NodeRecord, segment, null);
             byte[] silent = (byte[])NodeRecord.Clone();
             silent[0] = 20;
-            silent[2] = 0x02; // ready, not responding
+            silent[2] = 0x70; // data valid, not active
             writer.getNewNodeHandler().Add(1, silent, segment, null);
 
             string csv = new HistoryConverter(writer.getXml()).ConvertToCSV(1, 0, new HCComplexDataElement[0], new HCComplexDataElement[0],

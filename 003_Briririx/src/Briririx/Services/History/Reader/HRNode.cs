@@ -6,13 +6,14 @@ namespace Briririx.Services.History.Reader
   public class HRNode : HRObject
   {
     /// <summary>
-    /// Bits of the node status word (D_NODE_STATUS) that the history converter tests.
+    /// Bits of the node status word (D_NODE_STATUS) that the history converter tests: the
+    /// node's status bits (NodeStatus.NodeStateEnum) active and data valid.
     /// </summary>
     [Flags]
     public enum Mask : ushort
     {
-      RESPONDING = 0x0001,
-      READY_FOR_OPERATE = 0x0002
+      RESPONDING = (ushort)Briririx.DataTypes.NodeStatus.NodeStateEnum.NodeActive,
+      READY_FOR_OPERATE = (ushort)Briririx.DataTypes.NodeStatus.NodeStateEnum.NodeDataValid
     }
 
     public HRNode(HistoryDataSet.NodeDataRow dataRow)
