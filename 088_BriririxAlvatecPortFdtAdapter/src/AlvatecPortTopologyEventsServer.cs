@@ -69,19 +69,6 @@ namespace Briririx.AlvatecPort.FdtAdapter
         /// <inheritdoc />
         protected override void Sequence_ExecuteCanAddChildRequest(SequenceContext context, EnumFcdChildDescription[] children, NestedCallHandle nestedCallHandle)
         {
-            context.ContextInformation.SequenceFunction = Sequence_ExecuteCanAddChildRequest_Proxy;
-            CoRoutine.ExecuteSequence(context, new object[] { children, nestedCallHandle });
-        }
-
-        [SequenceImplementationFound]
-        [SynchronousExecutionAllowed]
-        private void Sequence_ExecuteCanAddChildRequest_Proxy(SequenceContext c)
-        {
-            Sequence_ExecuteCanAddChildRequest_Impl(c, (EnumFcdChildDescription[])c.SequenceParameters[0], (NestedCallHandle)c.SequenceParameters[1]);
-        }
-
-        private void Sequence_ExecuteCanAddChildRequest_Impl(SequenceContext context, EnumFcdChildDescription[] children, NestedCallHandle nestedCallHandle)
-        {
             CoDIAException result = null;
             GetParentDtmsResponse getParentDtmsResult = null;
             DtmReference fcdRef = null;
@@ -376,19 +363,6 @@ namespace Briririx.AlvatecPort.FdtAdapter
         /// <inheritdoc />
         protected override void Sequence_ExecuteChildAddedRequest(SequenceContext context, EnumFcdChildDescription childType, Guid parentUuid, FcdDtmParameters parameters, NestedCallHandle nestedCallHandle)
         {
-            context.ContextInformation.SequenceFunction = Sequence_ExecuteChildAddedRequest_Proxy;
-            CoRoutine.ExecuteSequence(context, new object[] { childType, parentUuid, parameters, nestedCallHandle });
-        }
-
-        [SequenceImplementationFound]
-        [SynchronousExecutionAllowed]
-        private void Sequence_ExecuteChildAddedRequest_Proxy(SequenceContext c)
-        {
-            Sequence_ExecuteChildAddedRequest_Impl(c, (EnumFcdChildDescription)c.SequenceParameters[0], (Guid)c.SequenceParameters[1], (FcdDtmParameters)c.SequenceParameters[2], (NestedCallHandle)c.SequenceParameters[3]);
-        }
-
-        private void Sequence_ExecuteChildAddedRequest_Impl(SequenceContext context, EnumFcdChildDescription childType, Guid parentUuid, FcdDtmParameters parameters, NestedCallHandle nestedCallHandle)
-        {
             CoDIAException result = null;
             FcdTopologyClientData.ChildAddedResponse childAddedResult = null;
             GetParentDtmsResponse getParentDtmsResult = null;
@@ -634,19 +608,6 @@ namespace Briririx.AlvatecPort.FdtAdapter
 
         /// <inheritdoc />
         protected override void Sequence_ExecuteChildRemovedRequest(SequenceContext context, Guid childUuid, NestedCallHandle nestedCallHandle)
-        {
-            context.ContextInformation.SequenceFunction = Sequence_ExecuteChildRemovedRequest_Proxy;
-            CoRoutine.ExecuteSequence(context, new object[] { childUuid, nestedCallHandle });
-        }
-
-        [SequenceImplementationFound]
-        [SynchronousExecutionAllowed]
-        private void Sequence_ExecuteChildRemovedRequest_Proxy(SequenceContext c)
-        {
-            Sequence_ExecuteChildRemovedRequest_Impl(c, (Guid)c.SequenceParameters[0], (NestedCallHandle)c.SequenceParameters[1]);
-        }
-
-        private void Sequence_ExecuteChildRemovedRequest_Impl(SequenceContext context, Guid childUuid, NestedCallHandle nestedCallHandle)
         {
             CoDIAException result = null;
             GetParentDtmsResponse getParentDtmsResult = null;
@@ -913,19 +874,6 @@ namespace Briririx.AlvatecPort.FdtAdapter
 
         /// <inheritdoc />
         protected override void Sequence_ExecutePrivateParametersChangedRequest(SequenceContext context, FcdDtmParameters newParameters)
-        {
-            context.ContextInformation.SequenceFunction = Sequence_ExecutePrivateParametersChangedRequest_Proxy;
-            CoRoutine.ExecuteSequence(context, new object[] { newParameters });
-        }
-
-        [SequenceImplementationFound]
-        [SynchronousExecutionAllowed]
-        private void Sequence_ExecutePrivateParametersChangedRequest_Proxy(SequenceContext c)
-        {
-            Sequence_ExecutePrivateParametersChangedRequest_Impl(c, (FcdDtmParameters)c.SequenceParameters[0]);
-        }
-
-        private void Sequence_ExecutePrivateParametersChangedRequest_Impl(SequenceContext context, FcdDtmParameters newParameters)
         {
             CoDIAException result = null;
             GetParentDtmsResponse getParentDtmsResult = null;

@@ -30,17 +30,17 @@ namespace Briririx.Services.Application.Topology
         /// </summary>
         FcdDiagServerDescr,
         /// <summary>
+        /// The children the AlvatecPort DTM's topology servers name: a field device, and a device
+        /// addressed on the port itself.
+        /// </summary>
+        Field,
+        AddressLocal,
+        /// <summary>
         /// The names the FDT topology adapter (093) gives the children by their DTMs' names.
         /// </summary>
         Unknown = Invalid,
         AlvatecPort = Port,
         Hd2DmA = Adm,
-        /// <summary>
-        /// The children the AlvatecPort DTM's topology servers name: the field device on the port
-        /// and the device addressed on the port itself, its ADM.
-        /// </summary>
-        Field = Adm,
-        AddressLocal = Adm,
         /// <summary>
         /// The ALVATEC device model's (071) name of a port (the DMA master: ADM was DMA).
         /// </summary>
