@@ -67,7 +67,7 @@ namespace Briririx.AlvatecPort.FdtAdapter
 
 
         /// <inheritdoc />
-        protected override void Sequence_ExecuteCanAddChildRequest(SequenceContext context, EnumFcdChildDescription[] children, NestedCallHandle nestedCallHandle)
+        private void Sequence_ExecuteCanAddChildRequest_Impl(SequenceContext context, EnumFcdChildDescription[] children, NestedCallHandle nestedCallHandle)
         {
             CoDIAException result = null;
             GetParentDtmsResponse getParentDtmsResult = null;
@@ -361,7 +361,7 @@ namespace Briririx.AlvatecPort.FdtAdapter
 
 
         /// <inheritdoc />
-        protected override void Sequence_ExecuteChildAddedRequest(SequenceContext context, EnumFcdChildDescription childType, Guid parentUuid, FcdDtmParameters parameters, NestedCallHandle nestedCallHandle)
+        private void Sequence_ExecuteChildAddedRequest_Impl(SequenceContext context, EnumFcdChildDescription childType, Guid parentUuid, FcdDtmParameters parameters, NestedCallHandle nestedCallHandle)
         {
             CoDIAException result = null;
             FcdTopologyClientData.ChildAddedResponse childAddedResult = null;
@@ -607,7 +607,7 @@ namespace Briririx.AlvatecPort.FdtAdapter
 
 
         /// <inheritdoc />
-        protected override void Sequence_ExecuteChildRemovedRequest(SequenceContext context, Guid childUuid, NestedCallHandle nestedCallHandle)
+        private void Sequence_ExecuteChildRemovedRequest_Impl(SequenceContext context, Guid childUuid, NestedCallHandle nestedCallHandle)
         {
             CoDIAException result = null;
             GetParentDtmsResponse getParentDtmsResult = null;
@@ -873,7 +873,7 @@ namespace Briririx.AlvatecPort.FdtAdapter
 
 
         /// <inheritdoc />
-        protected override void Sequence_ExecutePrivateParametersChangedRequest(SequenceContext context, FcdDtmParameters newParameters)
+        private void Sequence_ExecutePrivateParametersChangedRequest_Impl(SequenceContext context, FcdDtmParameters newParameters)
         {
             CoDIAException result = null;
             GetParentDtmsResponse getParentDtmsResult = null;
@@ -1056,6 +1056,50 @@ namespace Briririx.AlvatecPort.FdtAdapter
             {
                 throw new ExecutionNotStartedException();
             }
+        }
+
+        // The sequences above run from their context's parameters (the base calls them with a new
+        // context): each override starts its sequence, whose proxy hands the parameters on.
+        protected override void Sequence_ExecuteCanAddChildRequest(SequenceContext context, EnumFcdChildDescription[] children, NestedCallHandle nestedCallHandle) =>
+            Start(context, Sequence_ExecuteCanAddChildRequest_Proxy, children, nestedCallHandle);
+
+        [SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
+        private void Sequence_ExecuteCanAddChildRequest_Proxy(SequenceContext context) =>
+            Sequence_ExecuteCanAddChildRequest_Impl(context, (EnumFcdChildDescription[])context.SequenceParameters[0], (NestedCallHandle)context.SequenceParameters[1]);
+
+        protected override void Sequence_ExecuteChildAddedRequest(SequenceContext context, EnumFcdChildDescription childType, Guid parentUuid, FcdDtmParameters parameters, NestedCallHandle nestedCallHandle) =>
+            Start(context, Sequence_ExecuteChildAddedRequest_Proxy, childType, parentUuid, parameters, nestedCallHandle);
+
+        [SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
+        private void Sequence_ExecuteChildAddedRequest_Proxy(SequenceContext context) =>
+            Sequence_ExecuteChildAddedRequest_Impl(context, (EnumFcdChildDescription)context.SequenceParameters[0], (Guid)context.SequenceParameters[1], (FcdDtmParameters)context.SequenceParameters[2], (NestedCallHandle)context.SequenceParameters[3]);
+
+        protected override void Sequence_ExecuteChildRemovedRequest(SequenceContext context, Guid childUuid, NestedCallHandle nestedCallHandle) =>
+            Start(context, Sequence_ExecuteChildRemovedRequest_Proxy, childUuid, nestedCallHandle);
+
+        [SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
+        private void Sequence_ExecuteChildRemovedRequest_Proxy(SequenceContext context) =>
+            Sequence_ExecuteChildRemovedRequest_Impl(context, (Guid)context.SequenceParameters[0], (NestedCallHandle)context.SequenceParameters[1]);
+
+        protected override void Sequence_ExecutePrivateParametersChangedRequest(SequenceContext context, FcdDtmParameters newParameters) =>
+            Start(context, Sequence_ExecutePrivateParametersChangedRequest_Proxy, newParameters);
+
+        [SequenceImplementationFound]
+        [SynchronousExecutionAllowed]
+        private void Sequence_ExecutePrivateParametersChangedRequest_Proxy(SequenceContext context) =>
+            Sequence_ExecutePrivateParametersChangedRequest_Impl(context, (FcdDtmParameters)context.SequenceParameters[0]);
+
+        private static void Start(SequenceContext context, SequenceFunction proxy, params object[] parameters)
+        {
+            if (context == null)
+                context = new SequenceContext();
+            if (context.IsDisposed())
+                throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
+            context.ContextInformation.SequenceFunction = proxy;
+            CoRoutine.ExecuteSequence(context, parameters);
         }
     }
 }

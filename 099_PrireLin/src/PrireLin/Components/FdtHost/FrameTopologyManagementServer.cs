@@ -88,8 +88,9 @@ namespace PrireLin.Components.FdtHost
         public void AllocateDtmInstanceRequest(int requestId, NestedCallHandle nestedCallHandle, DtmReference dtm)
         {
             IFdtTopology topology = Topology;
-            string systemTag = SystemTagOf(dtm);
-            IDtm other = topology == null ? null : topology.GetDtmForSystemTag(systemTag) as IDtm;
+            // (no reference, e.g. the parent of a DTM at the top, is no DTM)
+            string systemTag = dtm == null ? null : SystemTagOf(dtm);
+            IDtm other = topology == null || systemTag == null ? null : topology.GetDtmForSystemTag(systemTag) as IDtm;
             DtmInstance instance = null;
             if (other != null)
             {

@@ -30,11 +30,11 @@ namespace Briririx.Services.Application.Topology
         /// </summary>
         FcdDiagServerDescr,
         /// <summary>
-        /// The children the AlvatecPort DTM's topology servers name: a field device, and a device
-        /// addressed on the port itself.
+        /// The children the AlvatecPort DTM's topology servers name: its one kind of child, the
+        /// ADM on its port (its fieldbus DTM, addressed on the port itself).
         /// </summary>
-        Field,
-        AddressLocal,
+        Field = Adm,
+        AddressLocal = Adm,
         /// <summary>
         /// The names the FDT topology adapter (093) gives the children by their DTMs' names.
         /// </summary>

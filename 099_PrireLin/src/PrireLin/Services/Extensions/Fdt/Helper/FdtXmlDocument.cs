@@ -39,6 +39,8 @@ namespace PrireLin.Services.Extensions.Fdt.Helper
             }
             XmlReaderSettings settings = new XmlReaderSettings();
             settings.ValidationType = ValidationType.Schema;
+            // (the whitespace between elements is dropped, as LoadXml drops it)
+            settings.IgnoreWhitespace = true;
             foreach (XmlSchema schema in schemas)
                 settings.Schemas.Add(schema);
             settings.ValidationEventHandler += delegate { _valid = false; };
