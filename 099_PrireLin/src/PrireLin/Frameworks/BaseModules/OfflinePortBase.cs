@@ -24,6 +24,7 @@ namespace PrireLin.Frameworks.BaseModules
     {
         private readonly OfflineSessionBase _session;
         private bool _sessionReady;
+        private bool _sessionDecorated;
 
         protected OfflinePortBase(bool instancePerConnection, OfflineSessionBase session)
             : base(instancePerConnection)
@@ -47,8 +48,8 @@ namespace PrireLin.Frameworks.BaseModules
         public new DataObjectContainerDatasetBase ModuleDataset { get { return DeviceModel.ModuleDataset; } }
 
         /// <summary>
-        /// The session's data objects (decorated and started with the dataset's values once the
-        /// port's services are initialized, at the latest as it is activated).
+        /// The session's data objects (decorated as the port initializes, started with the dataset's
+        /// values once the port's services are initialized, at the latest as it is activated).
         /// </summary>
         public OfflineSessionBase SessionDataObjectContainer
         {
@@ -82,12 +83,30 @@ namespace PrireLin.Frameworks.BaseModules
             initData[PrireLinConst.DataObjectContainerServicesIdentifier.SessionManager] = SessionManager;
         }
 
+        /// <summary>
+        /// The session's data objects exist from the port's own initialization on (its Initialize
+        /// may use them); they are started with the module's services once those are initialized.
+        /// </summary>
+        protected override void InitializeInternal()
+        {
+            base.InitializeInternal();
+            DecorateSession();
+        }
+
+        private void DecorateSession()
+        {
+            if (_sessionDecorated)
+                return;
+            _sessionDecorated = true;
+            _session.Decorate(string.Empty, false, null, true);
+        }
+
         private void EnsureSession()
         {
             if (_sessionReady)
                 return;
             _sessionReady = true;
-            _session.Decorate(string.Empty, false, null, true);
+            DecorateSession();
             Hashtable initData = new Hashtable();
             GetSessionInitData(BoundServices, initData);
             _session.Initialize(initData);
