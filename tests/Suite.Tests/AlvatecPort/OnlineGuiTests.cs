@@ -36,6 +36,8 @@ namespace Suite.Tests.AlvatecPort
                     Assert.False(io.Enabled);
                     Assert.True(online.Controls.Find("headerMessageArea", true).Single().Enabled);
                     online.GetType().GetField("writeLock", own).SetValue(online, 0);
+                    // (and a device not in mode 2, which the device model not yet online holds by default)
+                    online.GetType().GetField("admMode", own).SetValue(online, 0);
                     online.GetType().GetMethod("UpdateVisibility", own).Invoke(online, null);
                     Assert.True(io.Enabled);
                     Assert.True(gui.PrepareToRelease());

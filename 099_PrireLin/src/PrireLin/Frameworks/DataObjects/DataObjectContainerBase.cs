@@ -277,6 +277,38 @@ namespace PrireLin.Frameworks.DataObjects
 		public void SetMasterTree(DataObjectContainerBase masterTree)
 		{
 			_masterTree = masterTree;
+			FollowSessionManagementBase(this);
+		}
+
+		/// <summary>
+		/// A data object of the session that names its session management base (SessionManagementBaseTarget:
+		/// the data object at that path from its container) shows the value that one has in the master
+		/// tree (the device model's state, the dataset's) and follows it.
+		/// </summary>
+		private void FollowSessionManagementBase(object node)
+		{
+			DataObjectContainerBase container = node as DataObjectContainerBase;
+			SimpleRecordDataObjectBase record = node as SimpleRecordDataObjectBase;
+			foreach (object child in container != null ? container.Children() : record != null ? record.Members() : new object[0])
+			{
+				DataObjectBase dataObject = child as DataObjectBase;
+				DataObjectBase sessionBase = dataObject == null || dataObject.SessionManagementBaseTarget == null ? null
+					: dataObject.Parent.FindDataObject(dataObject.SessionManagementBaseTarget) as DataObjectBase;
+				DataObjectBase masterBase = sessionBase == null ? null : _masterTree.Resolve(sessionBase.Name) as DataObjectBase;
+				if (masterBase != null)
+				{
+					EventHandler follow = delegate
+					{
+						if (masterBase.UnclonedVariantValue != null)
+						{
+							dataObject.SetVariantValueAndFlags(masterBase.VariantValue, EDataObjectFlags.None, EDataObjectFlags.None);
+						}
+					};
+					masterBase.Changed += follow;
+					follow(masterBase, EventArgs.Empty);
+				}
+				FollowSessionManagementBase(child);
+			}
 		}
 
 		IDataObjectTreeNode IDataObjectTreeNode.MasterTree

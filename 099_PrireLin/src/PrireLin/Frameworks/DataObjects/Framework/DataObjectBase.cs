@@ -73,6 +73,12 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		/// </summary>
 		public IDataObjectNavigation Parent { get; internal set; }
 
+		/// <summary>
+		/// The path (from the data object's container) of the data object whose master tree value a
+		/// session shows in this one (SessionManagementBaseTarget); null where it names none.
+		/// </summary>
+		internal string SessionManagementBaseTarget { get; private set; }
+
 		string IDataObjectName.Name
 		{
 			get { return Name == null ? null : Name.Substring(Name.LastIndexOf('.') + 1); }
@@ -810,6 +816,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 				ConstantDeviceFilterAttribute filter = (ConstantDeviceFilterAttribute)attribute;
 				int position = _deviceFilters.FindLastIndex(f => f.Index <= filter.Index) + 1;
 				_deviceFilters.Insert(position, filter);
+			}
+			else if (attribute is SessionManagementBaseTargetAttribute)
+			{
+				SessionManagementBaseTarget = ((SessionManagementBaseTargetAttribute)attribute).Target;
 			}
 			else if (attribute is ConstantDefaultInitializerAttributeBase)
 			{

@@ -185,7 +185,7 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			}
 		}
 
-		private IEnumerable<DataObjectBase> Members()
+		internal IEnumerable<DataObjectBase> Members()
 		{
 			foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
