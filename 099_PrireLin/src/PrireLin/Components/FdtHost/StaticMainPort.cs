@@ -22,7 +22,8 @@ namespace PrireLin.Components.FdtHost
 {
     /// <summary>
     /// The module an FDT host (the DTM) adds to its device application as "Host": it shows the
-    /// modules' messages to the user and opens their GUI functions. A GUI module is the BaseForm
+    /// modules' messages to the user and opens their GUI functions (the developers' Crash DTM fails
+    /// the DTM, as in the stand-alone host). A GUI module is the BaseForm
     /// class in the namespace of the module's name; it works on the port that the module
     /// configuration names for it (key: the GUI module, value: "instance/port alias") and is
     /// handed to the host's owner (GuiOpened) until it is disposed, which ends the function.
@@ -114,6 +115,9 @@ namespace PrireLin.Components.FdtHost
             {
                 if (_port.OnGuiThread(delegate { InvokeFunctionRequest(requestId, functionIdentifier, parameters); }))
                     return;
+                // the developers' function of the function managers, run by the host (as the stand-alone host does)
+                if (functionIdentifier.FunctionName == PrireLin.Frameworks.FunctionManager.PrireLinFunctionDescriptor.CrashDtmFunctionName)
+                    DbC.Fail(this, "DTM crashed by host function \"Crash DTM\"");
                 GuiFunctionHandle handle = new GuiFunctionHandle(++_port._key, functionIdentifier.ModuleName);
                 BaseForm gui = _port.CreateGui(functionIdentifier.ModuleName, parameters as FunctionOpenParameters);
                 if (gui == null)
