@@ -54,6 +54,13 @@ namespace Briririx.Fdh1.DeviceModel
 
         #endregion
 
+        /// <summary>
+        /// Activated as its GUI connects: the activation takes the segment's base snapshot, which
+        /// the module's offline services give the dataset from the host's init data as the module
+        /// is activated.
+        /// </summary>
+        public override bool ActivatedOnConnect { get { return true; } }
+
         #region Properties, helpers
         protected new Fdh1SystemOfflineDeviceModel Dataset { get { return base.Dataset as Fdh1SystemOfflineDeviceModel; } }
         protected new Fdh1SystemOfflineSessionBase SessionDataObjectContainer { get { return base.SessionDataObjectContainer as Fdh1SystemOfflineSessionBase; } }

@@ -712,7 +712,7 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject
 			context.PushObject(getServiceResponse);
 			context.PushObject(dynamicServiceList);
 			context.PushObject(serviceServer);
-			context.PushObject(serviceParameter);
+			context.PushObject((object)serviceParameter); // one local, not its elements
 			context.SequenceParameters[0] = originalRequestIdentifier;
 			context.SequenceParameters[1] = portAliasName;
 			context.SequenceParameters[2] = requiredService;

@@ -10,7 +10,16 @@ namespace Briririx.DataTypes.Snapshot
 	{
 		public CTDMALoggingReportCommissionedLimitsSegment Segment = new CTDMALoggingReportCommissionedLimitsSegment();
 
+		private CTCommissionedLimitsFielddevice[] _fielddevice = new CTCommissionedLimitsFielddevice[0];
+
+		/// <summary>
+		/// None read back as none (the serializer sets no array where no element stands).
+		/// </summary>
 		[XmlElement("Fielddevice")]
-		public CTCommissionedLimitsFielddevice[] Fielddevice = new CTCommissionedLimitsFielddevice[0];
+		public CTCommissionedLimitsFielddevice[] Fielddevice
+		{
+			get { return _fielddevice; }
+			set { _fielddevice = value ?? new CTCommissionedLimitsFielddevice[0]; }
+		}
 	}
 }

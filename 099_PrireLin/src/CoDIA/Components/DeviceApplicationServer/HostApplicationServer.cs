@@ -100,7 +100,31 @@ namespace CoDIA.Components.DeviceApplicationServer
 
         public void OpenPortRequest(int requestId, string requesterModuleId, string portName)
         {
-            Server.OpenPortRequest(requestId, requesterModuleId, portName);
+            Server.OpenPortRequest(requestId, requesterModuleId, ParametersPort(portName));
+        }
+
+        /// <summary>
+        /// A port of the host's own that its configuration names as ports of modules ("instance/port",
+        /// several separated by ';'; e.g. OfflineParameters, whose data access the host form gives an
+        /// offline GUI's segment and reads its results by): the one of them a GUI module's control
+        /// was bound to last, else the first.
+        /// </summary>
+        private string ParametersPort(string portName)
+        {
+            string ports = _hostConfig[portName] as string;
+            if (ports == null)
+                return portName;
+            string[] candidates = ports.Split(';');
+            lock (_controlPorts)
+            {
+                for (int id = _lastControlPortId; id > 1000000; id--)
+                {
+                    string[] open;
+                    if (_controlPorts.TryGetValue(id, out open) && Array.IndexOf(candidates, open[0] + "/" + open[1]) >= 0)
+                        return open[0] + "/" + open[1];
+                }
+            }
+            return candidates[0];
         }
 
         public void OpenPortRequest(int requestId, string requesterModuleId, string portName, PortInitializationData portInitData)

@@ -97,6 +97,28 @@ namespace PrireLin.Frameworks.BaseModules
             _session.SetMasterTree(Dataset);
             HandOnDeviceModelCommands(_session, Dataset);
             Rollback();
+            FollowDataset();
+        }
+
+        /// <summary>
+        /// The session takes the dataset's later values (e.g. what the port's activation loads into
+        /// the dataset) where it has not changed the value itself; commands excepted (they are
+        /// handed on).
+        /// </summary>
+        private void FollowDataset()
+        {
+            Dictionary<string, DataObjectBase> targets = DataObjects(_session);
+            foreach (KeyValuePair<string, DataObjectBase> entry in DataObjects(ModuleDataset.DataObjectContainer))
+            {
+                DataObjectBase source = entry.Value, target;
+                if (source is CommandDataObjectBase || source is SimpleRecordDataObjectBase || !targets.TryGetValue(entry.Key, out target) || target is CommandDataObjectBase)
+                    continue;
+                source.Changed += delegate
+                {
+                    if (!target.IsSessionModified && source.UnclonedVariantValue != null)
+                        target.SetVariantValueAndFlags(source.VariantValue, 0, 0);
+                };
+            }
         }
 
         /// <summary>
@@ -117,16 +139,43 @@ namespace PrireLin.Frameworks.BaseModules
 
         private static void Copy(DataObjectContainerBase from, DataObjectContainerBase to, bool asUserChange)
         {
-            Dictionary<string, DataObjectBase> targets = DataObjectContainerDatasetBase.DataObjects(to);
-            foreach (KeyValuePair<string, DataObjectBase> source in DataObjectContainerDatasetBase.DataObjects(from))
+            Dictionary<string, DataObjectBase> targets = DataObjects(to);
+            foreach (KeyValuePair<string, DataObjectBase> source in DataObjects(from))
             {
                 DataObjectBase target;
-                if (source.Value.UnclonedVariantValue == null || !targets.TryGetValue(source.Key, out target))
+                if (source.Value.UnclonedVariantValue == null || source.Value is SimpleRecordDataObjectBase || !targets.TryGetValue(source.Key, out target))
                     continue;
                 if (asUserChange)
                     target.VariantValue = source.Value.VariantValue;
                 else
                     target.SetVariantValueAndFlags(source.Value.VariantValue, 0, 0);
+            }
+        }
+
+        /// <summary>
+        /// The data objects of a tree by their path, the members of its records ("Record.Member")
+        /// in place of the records.
+        /// </summary>
+        private static Dictionary<string, DataObjectBase> DataObjects(DataObjectContainerBase root)
+        {
+            Dictionary<string, DataObjectBase> dataObjects = DataObjectContainerDatasetBase.DataObjects(root);
+            foreach (DataObjectBase dataObject in new List<DataObjectBase>(dataObjects.Values))
+                AddMembers(dataObject, dataObjects);
+            return dataObjects;
+        }
+
+        private static void AddMembers(DataObjectBase dataObject, Dictionary<string, DataObjectBase> dataObjects)
+        {
+            if (!(dataObject is SimpleRecordDataObjectBase))
+                return;
+            foreach (System.Reflection.FieldInfo field in dataObject.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+            {
+                DataObjectBase member = field.GetValue(dataObject) as DataObjectBase;
+                if (member != null && member.Name != null)
+                {
+                    dataObjects[member.Name] = member;
+                    AddMembers(member, dataObjects);
+                }
             }
         }
 
@@ -151,7 +200,7 @@ namespace PrireLin.Frameworks.BaseModules
         protected override void Sequence_ActivatePort(SequenceContext context)
         {
             EnsureSession();
-            Sequence_ActivateOfflinePort(new SequenceContext(SequenceDomain));
+            StartOfflineSequence(Sequence_ActivateOfflinePort);
             FinishAtOnce(context);
         }
 
@@ -161,8 +210,33 @@ namespace PrireLin.Frameworks.BaseModules
         /// </summary>
         protected override void Sequence_DeactivatePort(SequenceContext context)
         {
-            Sequence_DeactivateOfflinePort(new SequenceContext(SequenceDomain));
+            StartOfflineSequence(Sequence_DeactivateOfflinePort);
             FinishAtOnce(context);
+        }
+
+        /// <summary>
+        /// Starts the port's offline sequence: an override that starts itself (its proxy bound to
+        /// the context) runs so; one written in the step form (it refuses a context not started)
+        /// is run as the sequence of a new context.
+        /// </summary>
+        private void StartOfflineSequence(Action<SequenceContext> sequence)
+        {
+            SequenceContext context = new SequenceContext(SequenceDomain);
+            try
+            {
+                sequence(context);
+            }
+            catch (ExecutionNotStartedException)
+            {
+                context.ContextInformation.SequenceFunction = Sequence_OfflineSequence_Proxy;
+                CoRoutine.ExecuteSequence(context, new object[] { sequence });
+            }
+        }
+
+        [SequenceImplementationFound]
+        private static void Sequence_OfflineSequence_Proxy(SequenceContext context)
+        {
+            ((Action<SequenceContext>)context.SequenceParameters[0])(context);
         }
 
         /// <summary>

@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Briririx.Fdh1.Shared;
+using Briririx.DataTypes;
+using Briririx.DataTypes.Snapshot.DataStore;
+using Briririx.Fdh1.Shared.Controls;
+using Briririx.Fdh1.Shared.Database;
+using Briririx.Services;
+using Briririx.Services.Snapshot;
+using Xunit;
+
+namespace Suite.Tests.Fdh1Manager
+{
+    /// <summary>
+    /// The FDH-1 Manager edits a segment of its project offline (the database view's Edit): the host
+    /// form hands the segment's base snapshot to an offline host, whose device model's offline GUI
+    /// port starts on it as the GUI connects, and the GUI shows the segment's topology.
+    /// </summary>
+    public class OfflineGuiTests : IDisposable
+    {
+        private readonly string _stateDir = Path.Combine(Path.GetTempPath(), "fdh1-offline-" + Guid.NewGuid().ToString("N"));
+
+        public OfflineGuiTests()
+        {
+            Directory.CreateDirectory(_stateDir);
+            Environment.SetEnvironmentVariable("WIN32_STANDIN_DIR", _stateDir);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("WIN32_STANDIN_DIR", null);
+            Directory.Delete(_stateDir, true);
+        }
+
+        [Fact]
+        public void TheOfflineGuiOpensOnTheSegmentsBaseSnapshot()
+        {
+            string file = Path.Combine(_stateDir, "plant.fdh1");
+            SqlDatabase database = SqlDatabase.CreateNew(file);
+            database.Open();
+            database.SetProjectSettings("FieldbusType", "1");
+            database.Close();
+            // the host finds its device application beside the program (see DeviceGuiTests)
+            AppDomain domain = AppDomain.CreateDomain("Fdh1OfflineGui", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.SetData("project", file);
+                domain.DoCallBack(EditSegment);
+                Assert.Equal("OfflineGui: trunk length 350", domain.GetData("gui"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static Control Find(Control parent, Func<Control, bool> match)
+        {
+            if (match(parent))
+                return parent;
+            return parent.Controls.Cast<Control>().Select(c => Find(c, match)).FirstOrDefault(c => c != null);
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            return new[] { parent }.Concat(parent.Controls.Cast<Control>().SelectMany(All));
+        }
+
+        private static void EditSegment()
+        {
+            using (SingleControlHostForm form = new SingleControlHostForm(new[] { (string)AppDomain.CurrentDomain.GetData("project") }))
+            {
+                form.Show();
+                // the project opens as the window is first activated (by the window manager)
+                typeof(SingleControlHostForm).GetMethod("SingleControlHostFormActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+                FieldInfo projectField = typeof(SingleControlHostForm).GetField("_projectFile", BindingFlags.Instance | BindingFlags.NonPublic);
+                DateTime end = DateTime.Now.AddSeconds(30);
+                while (projectField.GetValue(form) == null && DateTime.Now < end)
+                    Application.DoEvents();
+                // a new segment in the plant folder as the database view's New Segment makes it, its base
+                // snapshot a commissioning's (a trunk of 350 m)
+                DataBaseManagement view = (DataBaseManagement)typeof(SingleControlHostForm).GetField("dataBaseManagement", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                Folder plant = ((SqlDatabase)projectField.GetValue(form)).GetRoot().GetSubFolders().Single();
+                typeof(DataBaseManagement).GetMethod("CreateSegment", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { plant, null });
+                Segment segment = plant.GetSegments().Single();
+                SnapshotDataStore snapshot = Fdh1SnapshotHelper.CreateEmptyDatastore(FieldbusTypeEnum.PA, segment.Label, segment.Uuid);
+                snapshot.TopologyInfo.TrunkLengthMeters = 350;
+                view.SetSegmentBaseSnapshot(segment.Uuid, Fdh1SnapshotHelper.SerializeSnapshotStore(snapshot));
+
+                form.EditSegment(segment.Uuid);
+                FieldInfo dialogField = typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic);
+                string shown = "nothing";
+                end = DateTime.Now.AddSeconds(30);
+                while (DateTime.Now < end && !shown.EndsWith("350"))
+                {
+                    Application.DoEvents();
+                    Form dialog = (Form)dialogField.GetValue(form);
+                    Control gui = dialog == null ? null : Find(dialog, c => c.GetType().Name == "OfflineGui");
+                    if (gui != null)
+                    {
+                        Control label = All(gui).First(c => c.Text == "Trunk Length:");
+                        shown = "OfflineGui: trunk length " + All(label.Parent).OfType<TextBox>().Single().Text;
+                    }
+                }
+                AppDomain.CurrentDomain.SetData("gui", shown);
+                end = DateTime.Now.AddSeconds(5);
+                while (DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+            }
+        }
+    }
+}
