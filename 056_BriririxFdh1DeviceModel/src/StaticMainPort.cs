@@ -83,6 +83,8 @@ namespace Briririx.Fdh1.DeviceModel
         public StaticMainPort()
             : base(typeof(Fdh1SystemOnlineDeviceModel))
         {
+            DeviceMapping = new Fdh1GeneralMeiHelper.DeviceMapping();
+            OosLimits = new Fdh1GeneralMeiHelper.OosLimits();
             // Each disconnect indication starts a fresh disconnect sequence with its own context.
             // Nothing here waits for it or checks its result.
             DisconnectedIndication += delegate { Sequence_Disconnect(new SequenceContext(SequenceDomain)); };
@@ -126,24 +128,56 @@ namespace Briririx.Fdh1.DeviceModel
             dataset.EnvironmentInformation.HelpFileName.Value = new LocalizedStringValue(new UnlocalizedString("tdoct3787_eng.pdf"));
         }
 
-        [SequenceImplementation]
         public override void Sequence_DeviceIdentification(SequenceContext context, PrireLin.Frameworks.DataObjects.Communication.IExplicitDataObjectCommunicationServer explicitComm, int numberOfOpenConnections, OpenRequestParameters parameters)
         {
-            // A negative position means the sequence was never started. Any position above zero
-            // means it already ran to completion, because this sequence has only one step before
-            // its yield.
+            if (context == null) context = new SequenceContext();
+            context.ContextInformation.SequenceFunction = Sequence_DeviceIdentification_Proxy;
+            CoRoutine.ExecuteSequence(context, new object[] { explicitComm, numberOfOpenConnections, parameters });
+        }
+
+        [SequenceImplementationFound]
+        private void Sequence_DeviceIdentification_Proxy(SequenceContext context)
+        {
+            object[] sequenceParameters = context.SequenceParameters;
+            Sequence_DeviceIdentification_Impl(context, (PrireLin.Frameworks.DataObjects.Communication.IExplicitDataObjectCommunicationServer)sequenceParameters[0], (int)sequenceParameters[1], (OpenRequestParameters)sequenceParameters[2]);
+        }
+
+        [SequenceImplementation]
+        private void Sequence_DeviceIdentification_Impl(SequenceContext context, PrireLin.Frameworks.DataObjects.Communication.IExplicitDataObjectCommunicationServer explicitComm, int numberOfOpenConnections, OpenRequestParameters parameters)
+        {
+            // A negative position means the sequence was never started. Any position above one
+            // means it already ran to completion: its one wait is for the identification's reads.
             if( context.ExecutionPosition < 0 ) throw new ExecutionNotStartedException();
             context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
-            // The last identification error is cleared before each attempt, so a stale error from
-            // an earlier run is not reported.
-            _lastDeviceIdentError = ELastDeviceIdentError.None;
-            if( context.ExecutionPosition > 0 ) throw new ExecutionFinishedException();
-            if( CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context) ) Debugger.Break();
-            // Call device identification request. The state machine will do all its magic.
-            base.Sequence_DeviceIdentification(context, explicitComm, numberOfOpenConnections, parameters);
-            // The base call only sends the identification request. Yielding here lets the state
-            // machine deliver the identification event before this sequence marks itself finished.
-            context.Yield(); // here we wait until an device identification event occurs
+            if( context.ExecutionPosition > 1 ) throw new ExecutionFinishedException();
+            if (context.ExecutionPosition == 0)
+            {
+                // The last identification error is cleared before each attempt, so a stale error from
+                // an earlier run is not reported.
+                _lastDeviceIdentError = ELastDeviceIdentError.None;
+                if( CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context) ) Debugger.Break();
+                // Call device identification request: the FDH-1's identification, its tag and the
+                // layouts its answers follow (device mapping, OOS limits).
+                explicitComm.Sequence_ReadMultipleDataObjectsRequest(context.NewChild(), 0,
+                    OnlineDeviceModel.DeviceIdentification.VENDOR_NAME, OnlineDeviceModel.DeviceIdentification.PRODUCT_CODE,
+                    OnlineDeviceModel.DeviceIdentification.SW_REVISION, OnlineDeviceModel.DeviceIdentification.PROTOCOL_REVISION,
+                    OnlineDeviceModel.DeviceIdentification.SERIAL_NUMBER, OnlineDeviceModel.DEVICE_TAG,
+                    OnlineDeviceModel.DEVICE_MAPPING, OnlineDeviceModel.OOS_LIMITS);
+                context.Yield(); // here we wait until an device identification event occurs
+                if (context.WaitForResponse(1)) return;
+                context.BreakAfterYield = true;
+            }
+            if (!context.ExecutionResult.IsSuccessful())
+            {
+                _lastDeviceIdentError = ELastDeviceIdentError.ReadError;
+                context.SetSequenceResult(context.ExecutionResult.Result.ResponseCode);
+            }
+            else
+            {
+                Fdh1GeneralMeiHelper.Parse_DEVICEMAPPING(DeviceMapping, Fdh1GeneralMeiHelper.CreateReader(OnlineDeviceModel.DEVICE_MAPPING.Value));
+                Fdh1GeneralMeiHelper.Parse_OOS_LIMITS(OosLimits, Fdh1GeneralMeiHelper.CreateReader(OnlineDeviceModel.OOS_LIMITS.Value));
+                base.Sequence_DeviceIdentification(context, explicitComm, numberOfOpenConnections, parameters);
+            }
             context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
@@ -377,10 +411,10 @@ namespace Briririx.Fdh1.DeviceModel
                     ((IDataObjectNavigation)OnlineDeviceModel.ToplevelTreenode).FindDataObject(wrd.DataObjectReference).InitialVariantValue = wrd.Value;
                 }
             }
-            // The version text is read from the bundled firmware resources. If the resource is not
-            // a string, the "as" cast yields null and that null is stored.
+            // The version text is read from the bundled firmware resources; without them (or a
+            // resource that is not a string) no firmware is included: the version stays empty.
             rev = ResourceManager.GetObject("Briririx.Fdh1.Firmware", "FDH1FirmwareUpdate.bin_Version") as string;
-            OnlineDeviceModel.FirmwareUpdate.IncludedFirmwareVersion.Value = rev;
+            OnlineDeviceModel.FirmwareUpdate.IncludedFirmwareVersion.Value = rev ?? string.Empty;
 
             context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Finished;
         }
@@ -507,8 +541,14 @@ namespace Briririx.Fdh1.DeviceModel
         #endregion device application module callbacks (GUI controls, services, etc.)
         #region overridable methods for customizing the samples
 
+        /// <summary>
+        /// Called before the device model opens its connection: the FDH-1's USB port (the host's
+        /// "CommPort") is the port the communication opens.
+        /// </summary>
         public override void CopyCommunicationSettingsFromOfflineToOnlineDeviceModel()
-        {}
+        {
+            OnlineDeviceModel.CommInformation.ComPort.Value = GetConfigAttribute("CommPort");
+        }
 
         public FieldbusTypeEnum FieldbusType
         {

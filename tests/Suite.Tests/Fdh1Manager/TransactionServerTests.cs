@@ -112,13 +112,13 @@ namespace Suite.Tests.Fdh1Manager
         /// Starts the program's device application through the stand-alone host's device
         /// application server, as the host does.
         /// </summary>
-        private IApplicationLifetimeServer Start()
+        private IApplicationLifetimeServer Start(string commPort = null, string initData = null)
         {
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             string deviceApplication = Path.GetFullPath(Path.Combine(folder, "..", "..", "..", "programs", "FDH1Manager", "DeviceApplications", "Device.Fdh1"));
             GuiThreadProxyFactory.Initialize();
             IApplicationLifetimeServer server = DeviceApplicationServer.Factory.Create(null, "Fdh1", "1", deviceApplication, folder, folder,
-                new Hashtable { { "SharedDataPath", folder } }, null);
+                commPort == null ? new Hashtable { { "SharedDataPath", folder } } : new Hashtable { { "SharedDataPath", folder }, { "CommPort", commPort }, { "FieldbusType", "1" }, { "InitData", initData } }, null);
             server.InitializeRequest(1, this, null);
             Answered();
             server.InitializeApplicationRequest(2, StandAloneBusinessObjectImpl.ModuleName, new StandAloneBusinessObjectImpl(
@@ -156,6 +156,47 @@ namespace Suite.Tests.Fdh1Manager
                 }));
                 MBReadEncapsulatedRes revision = Assert.IsType<MBReadEncapsulatedRes>(((ModbusTransactionResponse)Assert.Single(_responses)).ModbusProtocolItem);
                 Assert.Equal(new byte[] { 7, (byte)'F', (byte)'W', (byte)' ', (byte)'3', (byte)'.', (byte)'0', (byte)'2' }, revision.MeiData);
+            }
+            finally
+            {
+                ((DeviceApplicationServer)server).AbortWorkerThreads();
+                server.ReleaseNotification();
+            }
+        }
+
+        /// <summary>
+        /// The FDH-1 device model goes online on the FDH-1 at the USB port the host names (CommPort)
+        /// through its communication (056 Communication, on the transaction server): it identifies
+        /// the device and reads its tag and the layouts of its answers.
+        /// </summary>
+        [Fact]
+        public void TheDeviceModelGoesOnlineOnTheFdh1AtTheHostsPortAndIdentifiesIt()
+        {
+            File.WriteAllText(Path.Combine(_stateDir, "fdh1-usb"), "F0004700\tOTHER\t1.00\nF0004711\tTANK-3\t2.14\n");
+            // as the host form starts the online host: the segment's base snapshot as init data
+            global::Briririx.DataTypes.Snapshot.DataStore.SnapshotDataStore segment = global::Briririx.Services.Snapshot.Fdh1SnapshotHelper.CreateEmptyDatastore(global::Briririx.DataTypes.FieldbusTypeEnum.PA, "Segment 1", Guid.NewGuid());
+            string initData = global::Briririx.Services.CommonLibrary.SerializationHelper.Serialize(new[] { new WriteRequestData(new BrinoLin.BasicDataTypes.DataObjectReferenceValue("BaseSnapshot"), 1000,
+                new BrinoLin.BasicDataTypes.GenericValue<global::Briririx.DataTypes.Fdh1.Fdh1BaseSnapshotValue>(new global::Briririx.DataTypes.Fdh1.Fdh1BaseSnapshotValue(global::Briririx.Services.Snapshot.Fdh1SnapshotHelper.SerializeSnapshotStore(segment), 1))) });
+            IApplicationLifetimeServer server = Start(Port, initData);
+            try
+            {
+                DeviceApplication application = RunningApplication(server);
+                global::Briririx.Fdh1.DeviceModel.StaticMainPort deviceModel = (global::Briririx.Fdh1.DeviceModel.StaticMainPort)application.GetModule("DeviceModel").MainPort;
+                _synchronizer = new ModuleTimerServer("Fdh1TransactionServerTests.Frame", "Frame", new ModuleTimerClient(), application.Timer);
+                // a request of the device model takes it online
+                _request = () => deviceModel.Sequence_WaitOnline(new SequenceContext(deviceModel.SequenceDomain));
+                SequenceContext context = new SequenceContext("Fdh1TransactionServerTests.Frame");
+                context.ContextInformation.SequenceFunction = Sequence_Request_Proxy;
+                CoRoutine.ExecuteSequence(context);
+                DateTime end = DateTime.Now.AddSeconds(20);
+                while (deviceModel.ExplicitDataObjectCommunicationServer == null && DateTime.Now < end)
+                    Application.DoEvents();
+
+                Assert.Equal("TANK-3", deviceModel.OnlineDeviceModel.DEVICE_TAG.Value);
+                Assert.Equal("2.14", deviceModel.OnlineDeviceModel.DeviceIdentification.SW_REVISION.Value);
+                Assert.Equal("F0004711", deviceModel.OnlineDeviceModel.DeviceIdentification.SERIAL_NUMBER.Value);
+                Assert.Equal(12u, deviceModel.DeviceMapping.SNAPSHOT_NODE_BASIC_SIZE);
+                Assert.Equal(9.0, deviceModel.OosLimits.SEGMENT_VOLTAGE_MIN_OOS);
             }
             finally
             {
