@@ -268,7 +268,12 @@ namespace PrireLin.Components.FdtHost
             IDataAccessServer dataAccess = (IDataAccessServer)module.GetService(port[1], typeof(IDataAccessServer), gui.GuiManager);
             foreach (FunctionDescriptor function in DtmFunctions ?? new FunctionDescriptor[0])
                 gui.GuiManager.SetDtmFunction(function);
-            module.ConnectPort(port[1]);
+            // the GUI works on the port's session once the port is active (an online port is activated
+            // by its first GUI); the modules' requests to the GUI thread are served meanwhile
+            System.Threading.ManualResetEvent active = new System.Threading.ManualResetEvent(false);
+            module.ConnectPort(port[1], delegate { active.Set(); });
+            while (!active.WaitOne(20))
+                System.Windows.Forms.Application.DoEvents();
             if (parameters != null)
                 gui.GuiManager.GuiOpenArgs = parameters.FunctionParams;
             gui.Initialize(ResourceManager, subscriptions, dataAccess);

@@ -188,7 +188,8 @@ namespace PrireLin.Frameworks.BaseModules
 
         private void RunPortSequence(Action<SequenceContext> sequence, bool activate, int requestId)
         {
-            SequenceContext context = new SequenceContext(SequenceDomain);
+            // a deactivation runs apart from the module's co-routines, which it may wait for
+            SequenceContext context = new SequenceContext(activate ? SequenceDomain : SequenceDomainShutdown);
             bool answered = false;
             SequenceContext.OnExecutionFinishedEventHandler finished = null;
             finished = delegate(SequenceContext c)

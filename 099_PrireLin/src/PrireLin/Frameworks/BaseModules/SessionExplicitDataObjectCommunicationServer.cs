@@ -13,7 +13,7 @@ namespace PrireLin.Frameworks.BaseModules
     /// (init data ExplicitDataObjectCommunicationServer): a request first waits until the device
     /// model is online (the main port's Sequence_WaitOnline, which takes it online) and then goes
     /// to the main port's explicit communication; it ends with that request's result, or with the
-    /// failure of going online. Made for a sequence domain, it wraps the server set instead (e.g. a
+    /// failure of going online (in the request's own response, where it has one). Made for a sequence domain, it wraps the server set instead (e.g. a
     /// direct communication of the port's own), without waiting. A multiple read or write that
     /// went through is reported to the client set as done (all of its transactions finished).
     /// </summary>
@@ -64,19 +64,19 @@ namespace PrireLin.Frameworks.BaseModules
             _client = client;
         }
 
-        private void Forward(SequenceContext context, Action<IExplicitDataObjectCommunicationServer, SequenceContext> request)
+        private void Forward(SequenceContext context, Action<IExplicitDataObjectCommunicationServer, SequenceContext> request, Func<AsyncResult, AsyncResult> failed = null)
         {
             if (context == null)
                 context = new SequenceContext(_mainPort != null ? _mainPort.SequenceDomain : _sequenceDomain);
             context.ContextInformation.SequenceFunction = Sequence_Forward_Proxy;
-            CoRoutine.ExecuteSequence(context, new object[] { request });
+            CoRoutine.ExecuteSequence(context, new object[] { request, failed });
         }
 
         /// <summary>
         /// A multiple request whose end is reported to the client (read or write) with its number
         /// of transactions.
         /// </summary>
-        private void ForwardMultiple(SequenceContext context, bool write, int clientRef, int count, Action<IExplicitDataObjectCommunicationServer, SequenceContext> request)
+        private void ForwardMultiple(SequenceContext context, bool write, int clientRef, int count, Action<IExplicitDataObjectCommunicationServer, SequenceContext> request, Func<AsyncResult, AsyncResult> failed = null)
         {
             Forward(context, delegate(IExplicitDataObjectCommunicationServer server, SequenceContext child)
             {
@@ -91,7 +91,7 @@ namespace PrireLin.Frameworks.BaseModules
                         client.ReadMultipleProgress(clientRef, count, count);
                 };
                 request(server, child);
-            });
+            }, failed);
         }
 
         [SequenceImplementationFound]
@@ -113,7 +113,12 @@ namespace PrireLin.Frameworks.BaseModules
                     goto case 1;
                 case 1:
                     if (_mainPort != null && !context.ExecutionResult.IsSuccessful())
+                    {
+                        Func<AsyncResult, AsyncResult> failed = (Func<AsyncResult, AsyncResult>)context.SequenceParameters[1];
+                        if (failed != null)
+                            context.SetSequenceResult(failed(context.ExecutionResult.Result));
                         break;
+                    }
                     ((Action<IExplicitDataObjectCommunicationServer, SequenceContext>)context.SequenceParameters[0])(_mainPort != null ? _mainPort.ExplicitDataObjectCommunicationServer : _server, context.NewChild());
                     context.Yield();
                     if (context.WaitForResponse(2))
@@ -126,22 +131,22 @@ namespace PrireLin.Frameworks.BaseModules
 
         public void Sequence_ReadDataObjectRequest(SequenceContext context, IDataObjectBase dataObject)
         {
-            Forward(context, (server, child) => server.Sequence_ReadDataObjectRequest(child, dataObject));
+            Forward(context, (server, child) => server.Sequence_ReadDataObjectRequest(child, dataObject), r => new ExplicitDataObjectCommunicationClientData.ReadDataObjectResponse(r.RequestIdentifier, r.ResponseCode, dataObject, null));
         }
 
         public void Sequence_ReadDataObjectDeviceValueRequest(SequenceContext context, IDataObjectBase dataObject)
         {
-            Forward(context, (server, child) => server.Sequence_ReadDataObjectDeviceValueRequest(child, dataObject));
+            Forward(context, (server, child) => server.Sequence_ReadDataObjectDeviceValueRequest(child, dataObject), r => new ExplicitDataObjectCommunicationClientData.ReadDataObjectDeviceValueResponse(r.RequestIdentifier, r.ResponseCode, dataObject, null));
         }
 
         public void Sequence_WriteDataObjectRequest(SequenceContext context, IDataObjectBase dataObject)
         {
-            Forward(context, (server, child) => server.Sequence_WriteDataObjectRequest(child, dataObject));
+            Forward(context, (server, child) => server.Sequence_WriteDataObjectRequest(child, dataObject), r => new ExplicitDataObjectCommunicationClientData.WriteDataObjectResponse(r.RequestIdentifier, r.ResponseCode, dataObject));
         }
 
         public void Sequence_ReadMultipleDataObjectsRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects)
         {
-            ForwardMultiple(context, false, clientRef, dataObjects.Length, (server, child) => server.Sequence_ReadMultipleDataObjectsRequest(child, clientRef, dataObjects));
+            ForwardMultiple(context, false, clientRef, dataObjects.Length, (server, child) => server.Sequence_ReadMultipleDataObjectsRequest(child, clientRef, dataObjects), r => new ExplicitDataObjectCommunicationClientData.ReadMultipleDataObjectsResponse(r.RequestIdentifier, r.ResponseCode, clientRef, dataObjects));
         }
 
         public void Sequence_ReadMultipleDataObjectDeviceValuesRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects, System.Collections.IDictionary[] contexts)
@@ -151,12 +156,12 @@ namespace PrireLin.Frameworks.BaseModules
 
         public void Sequence_WriteMultipleDataObjectsRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects)
         {
-            ForwardMultiple(context, true, clientRef, dataObjects.Length, (server, child) => server.Sequence_WriteMultipleDataObjectsRequest(child, clientRef, dataObjects));
+            ForwardMultiple(context, true, clientRef, dataObjects.Length, (server, child) => server.Sequence_WriteMultipleDataObjectsRequest(child, clientRef, dataObjects), r => new ExplicitDataObjectCommunicationClientData.WriteMultipleDataObjectsResponse(r.RequestIdentifier, r.ResponseCode, clientRef, dataObjects));
         }
 
         public void Sequence_WriteMultipleDataObjectValuesRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects, CoDIAValue[] values)
         {
-            ForwardMultiple(context, true, clientRef, dataObjects.Length, (server, child) => server.Sequence_WriteMultipleDataObjectValuesRequest(child, clientRef, dataObjects, values));
+            ForwardMultiple(context, true, clientRef, dataObjects.Length, (server, child) => server.Sequence_WriteMultipleDataObjectValuesRequest(child, clientRef, dataObjects, values), r => new ExplicitDataObjectCommunicationClientData.WriteMultipleDataObjectsResponse(r.RequestIdentifier, r.ResponseCode, clientRef, dataObjects));
         }
 
         public void Sequence_MonitoredParametersInvalidRequest(SequenceContext context, IDataObjectBase[] dataObjects)

@@ -219,16 +219,32 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
 
         /// <summary>
         /// A client (a GUI) connects to the port: a port activated on connection is activated with
-        /// the first.
+        /// the first; <paramref name="activated"/> (if given) is told the activation's answer (at
+        /// once where the port is not activated by this connection).
         /// </summary>
-        public void ConnectPort(string portAlias)
+        public void ConnectPort(string portAlias, Action<CoDIAException> activated = null)
         {
             PortBase port = GetPort(portAlias);
-            if (!port.ActivatedOnConnect)
+            bool first = port.ActivatedOnConnect && !_connections.Contains(port);
+            if (port.ActivatedOnConnect)
+                _connections.Add(port);
+            if (!first)
+            {
+                if (activated != null)
+                    activated(CoDIAException.Success);
                 return;
-            _connections.Add(port);
-            if (_connections.FindAll(p => p == port).Count == 1)
-                port.PortConnectClient.RequestActivate(-1);
+            }
+            PortConnectClient.StateChangeResponseDelegate answered = null;
+            answered = delegate(int id, CoDIAException result)
+            {
+                if (id != -1)
+                    return;
+                port.PortConnectClient.PortActivated -= answered;
+                if (activated != null)
+                    activated(result);
+            };
+            port.PortConnectClient.PortActivated += answered;
+            port.PortConnectClient.RequestActivate(-1);
         }
 
         /// <summary>
