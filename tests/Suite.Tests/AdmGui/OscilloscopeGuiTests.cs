@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Briririx.Adm.Controls.Oscilloscope;
 using Briririx.Adm.Controls.UIModeController;
 using Jigfdt.Fdt100;
 using Xunit;
@@ -64,6 +67,99 @@ namespace Suite.Tests.AdmGui
             finally
             {
                 Assert.True(dtm.ReleaseDtm());
+            }
+        }
+            private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Clicks a tool strip item as the user does, answering the file dialog it opens with the
+        /// file name given (typed into the dialog's file name box, then its Open/Save button).
+        /// </summary>
+        private static void ClickAndChooseFile(ToolStripItem item, Form window, string fileName)
+        {
+            EventHandler answer = null;
+            answer = delegate
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != window && f.Visible && f.Modal).ToArray())
+                {
+                    Application.Idle -= answer;
+                    Label name = All(dialog).OfType<Label>().First(l => l.Text.StartsWith("File name"));
+                    All(dialog).OfType<ComboBox>().OrderBy(c => Math.Abs(c.Top - name.Top)).First().Text = fileName;
+                    All(dialog).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+                }
+            };
+            Application.Idle += answer;
+            using (Timer pump = new Timer { Interval = 100 })
+            {
+                pump.Start();
+                try
+                {
+                    item.PerformClick();
+                }
+                finally
+                {
+                    Application.Idle -= answer;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The user opens a recording file in the oscilloscope GUI (Open) and saves it under another
+        /// name (Save As): it is listed under the recent recordings with its file, and the new file
+        /// holds the same recording.
+        /// </summary>
+        [Fact]
+        public void ARecordingFileOpenedInTheOscilloscopeIsSavedUnderAnotherName()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "osci-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string opened = Path.Combine(folder, "bus.xml"), saved = Path.Combine(folder, "copy.xml");
+            File.WriteAllText(opened, "<OscilloscopeData SampleInterval=\"0.01\" Amplitude=\"2\" Description=\"bus\"><Samples>0 0.4 0.8 0.4 0 -0.4 -0.8 -0.4</Samples></OscilloscopeData>");
+            global::Briririx.Adm.Dtm.Adm dtm = new global::Briririx.Adm.Dtm.Adm();
+            Assert.True(dtm.Environment("Tests_OF", new Frame()));
+            Assert.True(dtm.InitNew("DMEMain.GenericFDTMain"));
+            try
+            {
+                using (Form window = new Form())
+                using (global::Briririx.Adm.Dtm.AdmGui gui = new global::Briririx.Adm.Dtm.AdmGui { Dock = DockStyle.Fill })
+                {
+                    window.Controls.Add(gui);
+                    window.Show();
+                    Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"Oscilloscope\" /></FDT>"));
+                    global::Briririx.Adm.Gui.Oscilloscope.OscilloscopeGui oscilloscope = gui.Controls.OfType<global::Briririx.Adm.Gui.Oscilloscope.OscilloscopeGui>().Single();
+                    OscilloscopeControl control = (OscilloscopeControl)Field(oscilloscope, "oscilloscopeControl");
+                    ListView recent = (ListView)Field(control, "listviewRecentRecordings");
+                    ClickAndChooseFile((ToolStripItem)Field(oscilloscope, "toolbuttonOpenFile"), window, opened);
+                    RecentOsciRecording recording = (RecentOsciRecording)recent.Items.Cast<ListViewItem>().Single().Tag;
+                    Assert.Equal(opened, recording.FileName);
+                    Assert.True(((ToolStripItem)Field(oscilloscope, "toolbuttonSaveFile")).Enabled);
+                    ClickAndChooseFile((ToolStripItem)Field(oscilloscope, "menuitemSaveAs"), window, saved);
+                    Assert.Equal(saved, recording.FileName);
+                    System.Xml.XmlDocument file = new System.Xml.XmlDocument();
+                    file.Load(saved);
+                    PrireLin.Components.GUI.NativeControls.Oscilloscope.OscilloscopeData copy = new PrireLin.Components.GUI.NativeControls.Oscilloscope.OscilloscopeData(file);
+                    Assert.Equal(new[] { 0, 0.4, 0.8, 0.4, 0, -0.4, -0.8, -0.4 }, copy.Samples);
+                    Assert.Equal("bus", copy.Description);
+                    Assert.True(gui.PrepareToRelease());
+                }
+            }
+            finally
+            {
+                Assert.True(dtm.ReleaseDtm());
+                Directory.Delete(folder, true);
             }
         }
     }
