@@ -117,16 +117,14 @@ namespace Suite.Tests.AdmGui
         }
 
         /// <summary>
-        /// The user opens a recording file in the oscilloscope GUI (Open) and saves it under another
-        /// name (Save As): it is listed under the recent recordings with its file, and the new file
-        /// holds the same recording.
+        /// Opens the oscilloscope GUI through the ADM DTM and in it, as the user does (Open), a
+        /// recording file of eight samples; then runs the job given in the folder of the file.
         /// </summary>
-        [Fact]
-        public void ARecordingFileOpenedInTheOscilloscopeIsSavedUnderAnotherName()
+        private static void WithAnOpenedRecording(Action<Form, global::Briririx.Adm.Gui.Oscilloscope.OscilloscopeGui, RecentOsciRecording, string> job)
         {
             string folder = Path.Combine(Path.GetTempPath(), "osci-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            string opened = Path.Combine(folder, "bus.xml"), saved = Path.Combine(folder, "copy.xml");
+            string opened = Path.Combine(folder, "bus.xml");
             File.WriteAllText(opened, "<OscilloscopeData SampleInterval=\"0.01\" Amplitude=\"2\" Description=\"bus\"><Samples>0 0.4 0.8 0.4 0 -0.4 -0.8 -0.4</Samples></OscilloscopeData>");
             global::Briririx.Adm.Dtm.Adm dtm = new global::Briririx.Adm.Dtm.Adm();
             Assert.True(dtm.Environment("Tests_OF", new Frame()));
@@ -140,19 +138,11 @@ namespace Suite.Tests.AdmGui
                     window.Show();
                     Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"Oscilloscope\" /></FDT>"));
                     global::Briririx.Adm.Gui.Oscilloscope.OscilloscopeGui oscilloscope = gui.Controls.OfType<global::Briririx.Adm.Gui.Oscilloscope.OscilloscopeGui>().Single();
-                    OscilloscopeControl control = (OscilloscopeControl)Field(oscilloscope, "oscilloscopeControl");
-                    ListView recent = (ListView)Field(control, "listviewRecentRecordings");
+                    ListView recent = (ListView)Field(Field(oscilloscope, "oscilloscopeControl"), "listviewRecentRecordings");
                     ClickAndChooseFile((ToolStripItem)Field(oscilloscope, "toolbuttonOpenFile"), window, opened);
                     RecentOsciRecording recording = (RecentOsciRecording)recent.Items.Cast<ListViewItem>().Single().Tag;
                     Assert.Equal(opened, recording.FileName);
-                    Assert.True(((ToolStripItem)Field(oscilloscope, "toolbuttonSaveFile")).Enabled);
-                    ClickAndChooseFile((ToolStripItem)Field(oscilloscope, "menuitemSaveAs"), window, saved);
-                    Assert.Equal(saved, recording.FileName);
-                    System.Xml.XmlDocument file = new System.Xml.XmlDocument();
-                    file.Load(saved);
-                    PrireLin.Components.GUI.NativeControls.Oscilloscope.OscilloscopeData copy = new PrireLin.Components.GUI.NativeControls.Oscilloscope.OscilloscopeData(file);
-                    Assert.Equal(new[] { 0, 0.4, 0.8, 0.4, 0, -0.4, -0.8, -0.4 }, copy.Samples);
-                    Assert.Equal("bus", copy.Description);
+                    job(window, oscilloscope, recording, folder);
                     Assert.True(gui.PrepareToRelease());
                 }
             }
@@ -161,6 +151,45 @@ namespace Suite.Tests.AdmGui
                 Assert.True(dtm.ReleaseDtm());
                 Directory.Delete(folder, true);
             }
+        }
+
+        /// <summary>
+        /// The user opens a recording file in the oscilloscope GUI (Open) and saves it under another
+        /// name (Save As): it is listed under the recent recordings with its file, and the new file
+        /// holds the same recording.
+        /// </summary>
+        [Fact]
+        public void ARecordingFileOpenedInTheOscilloscopeIsSavedUnderAnotherName()
+        {
+            WithAnOpenedRecording(delegate(Form window, global::Briririx.Adm.Gui.Oscilloscope.OscilloscopeGui oscilloscope, RecentOsciRecording recording, string folder)
+            {
+                string saved = Path.Combine(folder, "copy.xml");
+                Assert.True(((ToolStripItem)Field(oscilloscope, "toolbuttonSaveFile")).Enabled);
+                ClickAndChooseFile((ToolStripItem)Field(oscilloscope, "menuitemSaveAs"), window, saved);
+                Assert.Equal(saved, recording.FileName);
+                System.Xml.XmlDocument file = new System.Xml.XmlDocument();
+                file.Load(saved);
+                PrireLin.Components.GUI.NativeControls.Oscilloscope.OscilloscopeData copy = new PrireLin.Components.GUI.NativeControls.Oscilloscope.OscilloscopeData(file);
+                Assert.Equal(new[] { 0, 0.4, 0.8, 0.4, 0, -0.4, -0.8, -0.4 }, copy.Samples);
+                Assert.Equal("bus", copy.Description);
+            });
+        }
+
+        /// <summary>
+        /// The shown recording is exported as an image (Export Image, the first file type: PNG).
+        /// </summary>
+        [Fact]
+        public void TheShownRecordingIsExportedAsAPngImage()
+        {
+            WithAnOpenedRecording(delegate(Form window, global::Briririx.Adm.Gui.Oscilloscope.OscilloscopeGui oscilloscope, RecentOsciRecording recording, string folder)
+            {
+                string image = Path.Combine(folder, "bus.png");
+                ToolStripItem export = (ToolStripItem)Field(oscilloscope, "toolbuttonExportImage");
+                Assert.True(export.Enabled);
+                ClickAndChooseFile(export, window, image);
+                byte[] png = File.ReadAllBytes(image);
+                Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png.Take(4).ToArray());
+            });
         }
     }
 }
