@@ -124,6 +124,32 @@ namespace Suite.Tests.GuiControls
             Assert.False(manager.Observers.Single().Enabled);
         }
 
+        /// <summary>
+        /// A text cell over a localized string shows its text in the resource manager's language;
+        /// the empty (unlocalized) string, a localized string data object's value before it is set,
+        /// shows as empty.
+        /// </summary>
+        [Fact]
+        public void ATextCellShowsALocalizedStringAndTheEmptyOneAsEmpty()
+        {
+            CodiaGrid grid = new CodiaGrid();
+            CodiaColumn value = new CodiaColumn("Value", PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.TextCellAdapter.ColumnDataType);
+            value.DataPath = new DataPath("Tag");
+            grid.AddColumns(value);
+            Manager manager = new Manager();
+            grid.Initialize(manager, null, null, manager.ResourceManager);
+            CodiaRow row = grid.AddNewRow();
+            row.DataPath = new DataPath("General");
+            row[value].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.TextCellAdapter(
+                new PrireLin.Frameworks.GUIBase.DataTypeAdapters.LocalizedStringAdapter(), false);
+            row.EndEdit();
+
+            manager.Publish("General.Tag", LocalizedStringValue.Empty);
+            Assert.Equal("", row[value].Value);
+            manager.Publish("General.Tag", new LocalizedStringValue("Tests.Strings", "Tag", "5d1e3a52-0b6f-4c44-9a53-2f3c1b7d9e01", "Segment tag", null));
+            Assert.Equal("Segment tag", row[value].Value);
+        }
+
         [Fact]
         public void ARowWithAControllerIsShownOnlyWhileItsDataIsThereAndAllItsConditionsHold()
         {
