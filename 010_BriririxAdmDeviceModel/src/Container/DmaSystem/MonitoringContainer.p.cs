@@ -134,6 +134,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
             	_snapshotMonitoring.Cancel();
         }
 
+#if COROUTINE_COMPILER_INPUT_FORM
 		[SequenceImplementation]
 		public void Sequence_RequestSnapshotMode(SequenceContext context)
 		{
@@ -306,6 +307,213 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
             Log.Debug(this, "Sequence_KillMonitoring Duration [ms]: " + offset.TotalMilliseconds);
         }
 
+#else
+		[SequenceImplementation]
+		public void Sequence_RequestSnapshotMode(SequenceContext context)
+		{
+			CoRoutine.ExecuteSequenceFunction(context, Sequence_RequestSnapshotMode_Steps(context));
+		}
+
+		/// <summary>
+		/// Step form of Sequence_RequestSnapshotMode: each wait a delay of the module timer.
+		/// </summary>
+		private IEnumerable Sequence_RequestSnapshotMode_Steps(SequenceContext context)
+		{
+			// Requires the UI mode to be locked so the segment cannot change while snapshot mode
+			// is in use.
+			DbC.Require(this, _systemOnlineDeviceModelBase.UIMode_.Locked_.Value, "UI-Mode shall be locked before requesting Snapshot mode!");
+			// The monitoring loop consumes this request and sets SnapshotMode; this sequence
+			// waits, polling every 100 ms, until that happens, with no timeout.
+			_requestSnapshotMode = true;
+
+			// wait until the monitoring sequence has switched to snapshot mode
+			while (!SnapshotMode.Value)
+			{
+				_moduleTimerServer.DelayRequest(context.RequestIdentifier, TimeSpan.FromMilliseconds(100));
+				yield return context.WaitForResponse();
+			}
+		}
+
+        [SequenceImplementation]
+        public void Sequence_ReleaseSnapshotMode(SequenceContext context)
+        {
+			CoRoutine.ExecuteSequenceFunction(context, delegate
+			{
+				// A request that the loop has not yet consumed keeps snapshot mode on.
+				if(!_requestSnapshotMode)
+					SnapshotMode.Value = false;
+			});
+        }
+
+        /// <summary>
+        /// Monitoring sequence implementation.
+        /// </summary>
+        [SequenceImplementation]
+        private void Sequence_Monitoring(SequenceContext context)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_Monitoring_Steps(context));
+        }
+
+        /// <summary>
+        /// Step form of the monitoring loop: each wait (a delay of the module timer, the monitoring
+        /// step, an observer of the entry) yields, so the loop runs beside the sequence that started it.
+        /// </summary>
+        private IEnumerable Sequence_Monitoring_Steps(SequenceContext context)
+        {
+            SnapshotEntry snapshotEntry;
+            Delegate handlerDelegate;
+            Delegate[] eventHandlers;
+            int handlerIndex;
+            object[] parameters;
+
+            // Set before the loop so StartMonitoringSequence and Sequence_KillMonitoring see the
+            // loop as running.
+            _sequenceMonitoringActive = true;
+            _killMonitoring = false;
+            while (!_killMonitoring)
+            {
+                /* Start new snapshot monitoring */
+                if (_snapshotMonitoring == null)
+                {
+                    // create the snapshot-monitoring process only if:
+                    // device is connected and UI-Mode is enabled
+                    if (_connected && _systemOnlineDeviceModelBase.UIMode_.Enabled_.Value)
+                    {
+                        // A new monitor is bound to the segment selected at this moment; a later
+                        // segment change ends it at the bottom of the loop.
+                        _snapshotMonitoring = new SnapshotMonitoring(_systemOnlineDeviceModelBase.UIMode_.SegmentId_.Value,
+                            _systemOnlineDeviceModelBase, _moduleTimerServer, _monitoringDelay, _nodeTimeout, _snapshotDelay);
+                        _snapshotMonitoring.BeginMonitoring();
+                        // Restarts the pass so the new monitor is used under the connection check
+                        // below.
+                        continue;
+                    }
+                    else
+                    {   // wait until UI-Mode is started
+                        _moduleTimerServer.DelayRequest(context.RequestIdentifier, TimeSpan.FromMilliseconds(100));
+                        yield return context.WaitForResponse();
+                        continue;
+                    }
+                }
+
+                if (_connected)
+                {
+					if(_requestSnapshotMode)
+					{
+						// The request is cleared before the mode is set, so each request switches
+						// the mode on once and releases Sequence_RequestSnapshotMode.
+						_requestSnapshotMode = false;
+						SnapshotMode.Value = true;
+					}
+
+                    /* Execute snapshot monitoring step */
+                    _snapshotMonitoring.Sequence_DoMonitoring(context.NewChild(), SnapshotMode.Value);
+                    yield return context.WaitForResponse();
+
+					// A failed step is only logged; the loop keeps running and tries again on the
+					// next pass.
+					if (context.ExecutionResult.Result.IsSuccessful())
+					{
+						snapshotEntry = (SnapshotEntry) context.ExecutionResult.Result.ToObject();
+
+						/* Fire snapshot event */
+						if (SnapshotEntryEvent != null)
+						{
+							// Handlers are called one by one so that each gets its own child
+							// context and its own clone of the entry, and the sequence yields
+							// between them.
+							eventHandlers = SnapshotEntryEvent.GetInvocationList();
+
+							for (handlerIndex = 0; handlerIndex < eventHandlers.Length; handlerIndex++)
+							{
+								handlerDelegate = eventHandlers[handlerIndex];
+
+								// call the defined observer
+								parameters = new object[] {context.NewChild(), snapshotEntry.Clone()};
+								handlerDelegate.DynamicInvoke(parameters);
+								yield return context.WaitForResponse();
+							}
+						}
+					}
+                    else
+                    {
+                        Log.Debug(this, context.ExecutionResult.Result.ResponseCode.ToString());
+                    }
+
+                }
+                else
+                {
+                    // no connection established -> delay and check again
+                    _moduleTimerServer.DelayRequest(context.RequestIdentifier, TimeSpan.FromMilliseconds(100));
+                    yield return context.WaitForResponse();
+                }
+    
+                /* Abort monitoring sequence for that segment if UI mode is stopped, the UI mode is connected to 
+                   a different segment or the execution should be aborted for any reason */
+                if (_killMonitoring || _systemOnlineDeviceModelBase.UIMode_.SegmentId_.Value != _snapshotMonitoring.SegmentId ||
+                    !_systemOnlineDeviceModelBase.UIMode_.Enabled_.Value)
+                {
+                    // Ending here also covers a kill request; the loop condition then stops the
+                    // outer loop.
+                    _snapshotMonitoring.EndMonitoring();
+                    _snapshotMonitoring = null;
+                }
+            }
+            // Reset only after the loop has ended; Sequence_KillMonitoring polls this flag to know
+            // when shutdown is done.
+            _sequenceMonitoringActive = false;
+        }
+
+        /// <summary>
+        /// Monitoring stop sequence implementation 
+        /// </summary>
+        [SequenceImplementation]
+        public void Sequence_KillMonitoring(SequenceContext context)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_KillMonitoring_Steps(context));
+        }
+
+        /// <summary>
+        /// Step form of Sequence_KillMonitoring: each wait a delay of the module timer.
+        /// </summary>
+        private IEnumerable Sequence_KillMonitoring_Steps(SequenceContext context)
+        {
+            DateTime t1, t2;
+            TimeSpan offset;
+
+            t1 = DateTime.Now;
+
+            /* this is for monitorVariable commands in UI mode (with register listeners) or 
+             * when adding register listeners in UI mode (more or less continuous request/ response cycle)
+             */
+            // wait until all sinks and register listeners are unregistered 
+            if (SnapshotEntryEvent != null &&
+                SnapshotEntryEvent.GetInvocationList().Length > 0)
+            {
+                // Handlers still registered are only logged; they do not hold up shutdown.
+                Log.Debug(this, SnapshotEntryEvent.GetInvocationList().Length + " event handlers are still registered");
+            }
+
+            // Keeps setting the kill flag and cancelling until the loop reports that it has
+            // stopped, checking every 10 ms; if the loop never started, it returns at once.
+            while (_sequenceMonitoringActive)
+            {
+                _killMonitoring = true;
+
+                // release snapshot-monitoring immediately, when active
+                if (_snapshotMonitoring != null)
+                    _snapshotMonitoring.Cancel();
+
+                // and delay
+                _moduleTimerServer.DelayRequest(context.RequestIdentifier, TimeSpan.FromMilliseconds(10));
+                yield return context.WaitForResponse();
+            }
+
+            t2 = DateTime.Now;
+            offset = t2.Subtract(t1);
+            Log.Debug(this, "Sequence_KillMonitoring Duration [ms]: " + offset.TotalMilliseconds);
+        }
+#endif
         #endregion
     }
 }

@@ -207,6 +207,12 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         /// </summary>
         public void Deactivate(Action<CoDIAException> done)
         {
+            // a port whose last client left ends its deactivation first (its sequences wait on the module's timer)
+            while (_deactivating.Count > 0)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
             ChangeState(false, delegate(CoDIAException result)
             {
                 _mainPort.StatemachineContribution.AbortModuleWorkerThreads();
@@ -237,9 +243,25 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         public void DisconnectPort(string portAlias)
         {
             PortBase port = GetPort(portAlias);
-            if (_connections.Remove(port) && !_connections.Contains(port))
-                port.PortConnectClient.RequestDeactivate(-1);
+            if (!_connections.Remove(port) || _connections.Contains(port))
+                return;
+            lock (_deactivating)
+                _deactivating.Add(port);
+            PortConnectClient.StateChangeResponseDelegate deactivated = null;
+            deactivated = delegate(int id, CoDIAException result)
+            {
+                if (id != -1)
+                    return;
+                port.PortConnectClient.PortDeactivated -= deactivated;
+                lock (_deactivating)
+                    _deactivating.Remove(port);
+            };
+            port.PortConnectClient.PortDeactivated += deactivated;
+            port.PortConnectClient.RequestDeactivate(-1);
         }
+
+        /// <summary>The ports deactivating since their last client left (Deactivate waits for them).</summary>
+        private readonly System.Collections.Generic.List<PortBase> _deactivating = new System.Collections.Generic.List<PortBase>();
 
         private void ChangeState(bool activate, Action<CoDIAException> done)
         {

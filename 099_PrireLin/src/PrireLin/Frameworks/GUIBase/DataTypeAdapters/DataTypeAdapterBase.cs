@@ -40,7 +40,7 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
                 LocalizedStringValue localized = _value as LocalizedStringValue;
                 if (localized != null && resourceManager != null)
                 {
-                    return resourceManager.GetString(localized.ResourceNamespace, localized.Id, localized.Uuid, localized.DefaultText, null, localized.StringArgs ?? new object[0]);
+                    return resourceManager.GetString(localized.Value);
                 }
                 return _value == null ? string.Empty : _value.ToString();
             }

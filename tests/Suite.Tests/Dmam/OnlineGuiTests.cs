@@ -1,0 +1,75 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Jigfdt.Fdt100;
+using Xunit;
+
+namespace Suite.Tests.Dmam
+{
+    /// <summary>
+    /// The frame opens the DM-AM's Online Parameterization: the online GUI (055) on the device
+    /// model's online GUI port (051, on 010's monitoring port), whose activation starts the
+    /// session's monitoring loop; closing the GUI stops the loop and deactivates the port, and the
+    /// DTM's release ends.
+    /// </summary>
+    public class OnlineGuiTests
+    {
+        private sealed class Frame : IFdtContainer, IDtmEvents
+        {
+            public void OnErrorMessage(string systemTag, string errorMessage) { }
+            public void OnUploadFinished(string systemTag, string invokeId, bool success) { }
+            public void OnDownloadFinished(string systemTag, string invokeId, bool success) { }
+            public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success) { }
+        }
+
+        private static string TextsOf(Control control)
+        {
+            return control.Text + "|" + string.Join("|", control.Controls.Cast<Control>().Select(TextsOf));
+        }
+
+        [Fact]
+        public void TheFrameOpensTheOnlineGuiWithTheSessionsValuesAndItsReleaseEnds()
+        {
+            string fieldbusType = null;
+            bool released = false;
+            Exception failed = null;
+            Thread frame = new Thread(() =>
+            {
+                try
+                {
+                    global::Briririx.Dmam.Dtm.Dmam dtm = new global::Briririx.Dmam.Dtm.Dmam();
+                    Assert.True(dtm.Environment("Tests_OG", new Frame()));
+                    Assert.True(dtm.InitNew("DM_AMMain.GenericFDTMain"));
+                    using (global::Briririx.Dmam.Dtm.DmamGui gui = new global::Briririx.Dmam.Dtm.DmamGui())
+                    {
+                        Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"OnlineGui\" /></FDT>"));
+                        global::Briririx.Dmam.Gui.Online.OnlineGui online = Assert.Single(gui.Controls.OfType<global::Briririx.Dmam.Gui.Online.OnlineGui>());
+                        for (int i = 0; i < 25; i++)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(20);
+                        }
+                        // the settings page shows the session's fieldbus type (Management.C_FIELDBUS_TYPE)
+                        fieldbusType = TextsOf((Control)typeof(global::Briririx.Dmam.Gui.Online.OnlineGui)
+                            .GetField("comboboxFieldbusType", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(online));
+                        Assert.True(gui.PrepareToRelease());
+                    }
+                    released = dtm.ReleaseDtm();
+                }
+                catch (Exception exception)
+                {
+                    failed = exception;
+                }
+            });
+            frame.SetApartmentState(ApartmentState.STA);
+            frame.IsBackground = true;
+            frame.Start();
+            Assert.True(frame.Join(120000), "the DTM's release hangs");
+            Assert.Null(failed);
+            Assert.Contains("PROFIBUS PA", fieldbusType);
+            Assert.True(released);
+        }
+    }
+}
