@@ -25,8 +25,9 @@ namespace Briririx.Adm.DeviceModel
             // These must be set once the services are initialized, because the session is created
             // with them (its containers take the module's messaging service).
             SessionDataObjectContainer.SequenceDomain = SequenceDomain;
-            SessionDataObjectContainer.ExplicitMainPortCommServer = MainPort.ExplicitDataObjectCommunicationServer;
-            SessionDataObjectContainer.ExplicitCommServer = ExplicitDataObjectCommunicationServer;
+            // (the device model is offline yet: the sessions' explicit communication takes it online)
+            SessionDataObjectContainer.ExplicitMainPortCommServer = MainPort.SessionExplicitDataObjectCommunicationServer;
+            SessionDataObjectContainer.ExplicitCommServer = MainPort.SessionExplicitDataObjectCommunicationServer;
             base.InitializeServicesRequest(requiredServices);
         }
 

@@ -117,7 +117,9 @@ namespace Briririx.Adm.DeviceModel
                 // A leftover handler here means deactivation did not run; a second handler would
                 // subscribe to the pre-apply event twice.
                 DbC.Assert(this, _configuredNodesApplyHandling[p2] == null, "_configuredNodesApplyHandling not deleted");
-                _configuredNodesApplyHandling[p2] = new ConfiguredNodesApplyHandler(SequenceDomain, SessionManager.SessionManager, p0.Segment_[p2], p1.Segment_[p2], MainPort.ExplicitDataObjectCommunicationServer);
+                // (the port is activated before the device model is online: the handlers write
+                // through the sessions' explicit communication, which takes it online)
+                _configuredNodesApplyHandling[p2] = new ConfiguredNodesApplyHandler(SequenceDomain, SessionManager.SessionManager, p0.Segment_[p2], p1.Segment_[p2], MainPort.SessionExplicitDataObjectCommunicationServer);
             }
             // The session is activated only after all handlers are subscribed, so no apply can
             // slip past the node write.

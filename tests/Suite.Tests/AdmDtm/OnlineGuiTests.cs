@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ALVATEC;
+using ALVATEC.NorleRix;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
+using CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy;
+using Jigfdt.Fdt100;
+using Microsoft.Win32;
+using PrireLin.DataTypes;
+using PrireLin.Frameworks.BaseModules;
+using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.Framework;
+using Suite.Tests.Alvatec;
+using Xunit;
+
+namespace Suite.Tests.AdmDtm
+{
+    /// <summary>
+    /// The ADM DTM in the frame's topology as a user builds it (ALVATEC, its port, the ADM below
+    /// the port), against the ALVATEC server stand-in with the ADM stand-in attached on the port
+    /// DTM's address ("fdsh://", MODBUS address 1): its online GUIs open on the device model's
+    /// online GUI ports and show the device's identification (product code, software revision) read from it.
+    /// </summary>
+    [Collection("Alvatec")]
+    public class OnlineGuiTests
+    {
+        /// <summary>
+        /// The project ALVATEC / port / ADM in the frame stand-in, the ADM's GUI of the function
+        /// opened on it; the job gets the GUI's form and the port it works on.
+        /// </summary>
+        internal static void WithAdmGui(string functionId, Action<Control, DataAccessServerOnlinePortBase> job)
+        {
+            using (new AlvatecTestSetup())
+            {
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(AlvatecConst.RegistrySettings.REGKEY_PF_SETTINGS))
+                    key.SetValue("Port", (int)global::Briririx.Services.AlvatecConst.DefaultPort);
+                File.WriteAllText(Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml"), "<config><tagALVATEC>PLANT-A</tagALVATEC><nConfigRevision>1</nConfigRevision><pArrConfig>" +
+                    "<item><portHandle><name>fdsh://</name><tag>P-1</tag></portHandle><dmaHandle><dmaAddress>1</dmaAddress><tag>ADM-1</tag></dmaHandle></item></pArrConfig></config>");
+                string attached = Path.Combine(Path.GetTempPath(), "AdmDevice.attached");
+                File.WriteAllText(attached, "fdsh://:1\n");
+                new AlvatecServiceCtrl().Start();
+                Assert.True(AlvatecTestSetup.WaitFor(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", global::Briririx.Services.AlvatecConst.DefaultPort).Close(); return true; } catch (System.Net.Sockets.SocketException) { return false; } }, 20000));
+                FdtFrame.Frame frame = new FdtFrame.Frame();
+                try
+                {
+                    Assert.True(frame.AddNode("FdtFrame_1", frame.CreateDtm("ALVATECCommMain.GenericFDTMain"), null, "ALVATECCommMain.GenericFDTMain"));
+                    Assert.True(frame.AddChild("FdtFrame_1", "ALVATECPortMain.GenericFDTMain", "FdtFrame_2"));
+                    Assert.True(frame.AddChild("FdtFrame_2", "DMEMain.GenericFDTMain", "FdtFrame_3"));
+                    IDtm adm = (IDtm)frame.GetDtmForSystemTag("FdtFrame_3");
+                    using (global::Briririx.Adm.Dtm.AdmGui gui = new global::Briririx.Adm.Dtm.AdmGui())
+                    {
+                        Assert.True(gui.Init(adm, "<FDT><FunctionCall functionId=\"" + functionId + "\" /></FDT>"));
+                        DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(adm);
+                        job(gui.Controls.Cast<Control>().Single(), (DataAccessServerOnlinePortBase)application.GetModule("DeviceModel").GetPort(functionId == "OnlineGui" ? "OnlineGui" : "SlimOnlineGui"));
+                        Assert.True(gui.PrepareToRelease());
+                    }
+                    frame.ReleaseDtmForSystemTag("FdtFrame_3");
+                }
+                finally
+                {
+                    frame.ReleaseAll();
+                    File.Delete(attached);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The GUI session's identification read from the device as its data access reads it (the
+        /// sessions' explicit communication, which takes the device model online first through the
+        /// ADM's parent channel): the session holds the device's product code and revision.
+        /// </summary>
+        internal static void ReadIdentification(DataAccessServerOnlinePortBase port)
+        {
+            // (once the port's session is up: the GUI's connection activates the port)
+            Assert.True(AlvatecTestSetup.WaitFor(() => port.FindSessionDataObject("DeviceIdentification.SW_REVISION") != null, 20000), "no session");
+            DataObjectBase product = port.FindSessionDataObject("DeviceIdentification.PRODUCT_CODE"), revision = port.FindSessionDataObject("DeviceIdentification.SW_REVISION");
+            BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.SequenceDomain);
+            bool finished = false;
+            context.OnExecutionFinished += delegate { finished = true; };
+            port.MainPort.SessionExplicitDataObjectCommunicationServer.Sequence_ReadMultipleDataObjectsRequest(context, 1, product, revision);
+            Assert.True(AlvatecTestSetup.WaitFor(() => finished, 60000), "the read never ends");
+            Assert.True(context.ExecutionResult.IsSuccessful(), context.ExecutionResult.Result.ResponseCode.ToString());
+            Assert.Equal(EConnectionState.Connected, port.MainPort.OnlineDeviceModel.CommunicationInformation.ConnectionState.Value);
+            Assert.Equal("HD2-DM-A", ((StringDataObject)product).Value.Trim());
+            Assert.Equal("1.00", ((StringDataObject)revision).Value.Trim());
+        }
+
+        [Fact]
+        public void TheAdvancedOnlineGuiOpensOnTheAdmAndItsSessionReadsTheAdmsIdentification()
+        {
+            WithAdmGui("OnlineGui", (gui, port) =>
+            {
+                Assert.IsType<global::Briririx.Adm.Gui.Online.OnlineGui>(gui);
+                ReadIdentification(port);
+            });
+        }
+
+        [Fact]
+        public void TheSlimOnlineGuiOpensOnTheAdmAndItsSessionReadsTheAdmsIdentification()
+        {
+            WithAdmGui("SlimOnline", (gui, port) =>
+            {
+                Assert.IsType<global::Briririx.Adm.Gui.SlimOnline.SlimOnlineGui>(gui);
+                ReadIdentification(port);
+            });
+        }
+    }
+}
