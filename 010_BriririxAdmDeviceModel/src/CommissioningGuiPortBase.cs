@@ -167,7 +167,7 @@ namespace Briririx.Adm.DeviceModel
                 _configuredNodesApplyHandling[count] = new ConfiguredNodesApplyHandler(
                     SequenceDomain, SessionManager.SessionManager,
                     onlineDeviceModel.Segment_[count], session.Segment_[count],
-                    MainPort.ExplicitDataObjectCommunicationServer);
+                    MainPort.SessionExplicitDataObjectCommunicationServer);
             }
 
             // reinstall parameter listeners depending on topology
