@@ -167,10 +167,32 @@ namespace Suite.Tests.Fdh1Manager
         /// <summary>
         /// The FDH-1 device model goes online on the FDH-1 at the USB port the host names (CommPort)
         /// through its communication (056 Communication, on the transaction server): it identifies
-        /// the device and reads its tag and the layouts of its answers.
+        /// the device and reads its tag and the layouts of its answers. In a domain of its own: the
+        /// online GUI ports' connected work stops in the NV directory read and leaves the domain's
+        /// sequences as they are.
         /// </summary>
         [Fact]
         public void TheDeviceModelGoesOnlineOnTheFdh1AtTheHostsPortAndIdentifiesIt()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1Online", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(GoOnline);
+                Assert.Equal("TANK-3, 2.14, F0004711, node basic size 12, voltage min 9", domain.GetData("identified"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void GoOnline()
+        {
+            using (TransactionServerTests test = new TransactionServerTests())
+                AppDomain.CurrentDomain.SetData("identified", test.Identify());
+        }
+
+        private string Identify()
         {
             File.WriteAllText(Path.Combine(_stateDir, "fdh1-usb"), "F0004700\tOTHER\t1.00\nF0004711\tTANK-3\t2.14\n");
             // as the host form starts the online host: the segment's base snapshot as init data
@@ -191,12 +213,9 @@ namespace Suite.Tests.Fdh1Manager
                 DateTime end = DateTime.Now.AddSeconds(20);
                 while (deviceModel.ExplicitDataObjectCommunicationServer == null && DateTime.Now < end)
                     Application.DoEvents();
-
-                Assert.Equal("TANK-3", deviceModel.OnlineDeviceModel.DEVICE_TAG.Value);
-                Assert.Equal("2.14", deviceModel.OnlineDeviceModel.DeviceIdentification.SW_REVISION.Value);
-                Assert.Equal("F0004711", deviceModel.OnlineDeviceModel.DeviceIdentification.SERIAL_NUMBER.Value);
-                Assert.Equal(12u, deviceModel.DeviceMapping.SNAPSHOT_NODE_BASIC_SIZE);
-                Assert.Equal(9.0, deviceModel.OosLimits.SEGMENT_VOLTAGE_MIN_OOS);
+                return deviceModel.OnlineDeviceModel.DEVICE_TAG.Value + ", " + deviceModel.OnlineDeviceModel.DeviceIdentification.SW_REVISION.Value + ", "
+                    + deviceModel.OnlineDeviceModel.DeviceIdentification.SERIAL_NUMBER.Value + ", node basic size " + deviceModel.DeviceMapping.SNAPSHOT_NODE_BASIC_SIZE
+                    + ", voltage min " + deviceModel.OosLimits.SEGMENT_VOLTAGE_MIN_OOS.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             finally
             {
