@@ -357,8 +357,13 @@ namespace FdtFrame
 			Form window = CreateWindow(dtm, functionId, functionCall, clsid);
 			if (window == null)
 				return false;
+			// (a quit message that a wait of the DTM pumps after the window closed takes is posted again)
 			using (window)
+			using (Timer quit = new Timer { Interval = 100, Enabled = true })
+			{
+				quit.Tick += delegate { if (!window.Visible) Application.ExitThread(); };
 				Application.Run(window);
+			}
 			return true;
 		}
 

@@ -188,7 +188,7 @@ namespace PrireLin.Frameworks.BaseModules
 
         private void RunPortSequence(Action<SequenceContext> sequence, bool activate, int requestId)
         {
-            SequenceContext context = new SequenceContext(SequenceDomain);
+            SequenceContext context = new SequenceContext(activate ? SequenceDomain : SequenceDomainShutdown);
             bool answered = false;
             SequenceContext.OnExecutionFinishedEventHandler finished = null;
             finished = delegate(SequenceContext c)

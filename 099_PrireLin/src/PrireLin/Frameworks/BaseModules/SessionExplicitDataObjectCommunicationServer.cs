@@ -2,6 +2,7 @@ using System;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
+using BrinoLin.Infrastructure.Exceptions;
 using PrireLin.Frameworks.DataObjects.Communication;
 using PrireLin.Frameworks.DataObjects.DataAccessServiceProvider;
 using PrireLin.Frameworks.DataObjects.Framework;
@@ -13,7 +14,7 @@ namespace PrireLin.Frameworks.BaseModules
     /// (init data ExplicitDataObjectCommunicationServer): a request first waits until the device
     /// model is online (the main port's Sequence_WaitOnline, which takes it online) and then goes
     /// to the main port's explicit communication; it ends with that request's result, or with the
-    /// failure of going online. Made for a sequence domain, it wraps the server set instead (e.g. a
+    /// failure of going online (a single read or write as its response type). Made for a sequence domain, it wraps the server set instead (e.g. a
     /// direct communication of the port's own), without waiting. A multiple read or write that
     /// went through is reported to the client set as done (all of its transactions finished).
     /// </summary>
@@ -64,12 +65,12 @@ namespace PrireLin.Frameworks.BaseModules
             _client = client;
         }
 
-        private void Forward(SequenceContext context, Action<IExplicitDataObjectCommunicationServer, SequenceContext> request)
+        private void Forward(SequenceContext context, Action<IExplicitDataObjectCommunicationServer, SequenceContext> request, Func<int, CoDIAException, AsyncResult> failed = null)
         {
             if (context == null)
                 context = new SequenceContext(_mainPort != null ? _mainPort.SequenceDomain : _sequenceDomain);
             context.ContextInformation.SequenceFunction = Sequence_Forward_Proxy;
-            CoRoutine.ExecuteSequence(context, new object[] { request });
+            CoRoutine.ExecuteSequence(context, new object[] { request, failed });
         }
 
         /// <summary>
@@ -113,7 +114,13 @@ namespace PrireLin.Frameworks.BaseModules
                     goto case 1;
                 case 1:
                     if (_mainPort != null && !context.ExecutionResult.IsSuccessful())
+                    {
+                        // the failure of going online, as the answer of the request (its response type)
+                        Func<int, CoDIAException, AsyncResult> failed = (Func<int, CoDIAException, AsyncResult>)context.SequenceParameters[1];
+                        if (failed != null)
+                            context.SetSequenceResult(failed(context.RequestIdentifier, context.ExecutionResult.Result.ResponseCode));
                         break;
+                    }
                     ((Action<IExplicitDataObjectCommunicationServer, SequenceContext>)context.SequenceParameters[0])(_mainPort != null ? _mainPort.ExplicitDataObjectCommunicationServer : _server, context.NewChild());
                     context.Yield();
                     if (context.WaitForResponse(2))
@@ -126,17 +133,20 @@ namespace PrireLin.Frameworks.BaseModules
 
         public void Sequence_ReadDataObjectRequest(SequenceContext context, IDataObjectBase dataObject)
         {
-            Forward(context, (server, child) => server.Sequence_ReadDataObjectRequest(child, dataObject));
+            Forward(context, (server, child) => server.Sequence_ReadDataObjectRequest(child, dataObject),
+                (id, result) => new ExplicitDataObjectCommunicationClientData.ReadDataObjectResponse(id, result, dataObject, null));
         }
 
         public void Sequence_ReadDataObjectDeviceValueRequest(SequenceContext context, IDataObjectBase dataObject)
         {
-            Forward(context, (server, child) => server.Sequence_ReadDataObjectDeviceValueRequest(child, dataObject));
+            Forward(context, (server, child) => server.Sequence_ReadDataObjectDeviceValueRequest(child, dataObject),
+                (id, result) => new ExplicitDataObjectCommunicationClientData.ReadDataObjectDeviceValueResponse(id, result, dataObject, null));
         }
 
         public void Sequence_WriteDataObjectRequest(SequenceContext context, IDataObjectBase dataObject)
         {
-            Forward(context, (server, child) => server.Sequence_WriteDataObjectRequest(child, dataObject));
+            Forward(context, (server, child) => server.Sequence_WriteDataObjectRequest(child, dataObject),
+                (id, result) => new ExplicitDataObjectCommunicationClientData.WriteDataObjectResponse(id, result, dataObject));
         }
 
         public void Sequence_ReadMultipleDataObjectsRequest(SequenceContext context, int clientRef, IDataObjectBase[] dataObjects)
