@@ -146,7 +146,11 @@ namespace Briririx.Adm.DeviceModel
                 }
                 if (BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
                 // Start body
-                p1 = CreateTimer();
+                // (the UI mode's timer in the online domain: its retrigger delays run while the
+                // device model is online, and a port's deactivation waits until no co-routine of
+                // the module's domain runs)
+                p1 = new PrireLin.Services.Implementation.Infrastructure.ModuleTimerService.ModuleTimerServer(OnlineSequenceDomain, OnlineSequenceDomain,
+                    new PrireLin.Services.Implementation.Infrastructure.ModuleTimerService.ModuleTimerClient(), ApplicationTimer);
                 // The product code is preset again here so the online dataset carries it even when
                 // persistence was set before going online.
                 Dataset.DeviceIdentification.PRODUCT_CODE.CreateInstanceAttribute("Default");

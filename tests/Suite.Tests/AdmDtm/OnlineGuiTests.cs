@@ -54,7 +54,7 @@ namespace Suite.Tests.AdmDtm
                     {
                         Assert.True(gui.Init(adm, "<FDT><FunctionCall functionId=\"" + functionId + "\" /></FDT>"));
                         DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(adm);
-                        job(gui.Controls.Cast<Control>().Single(), (DataAccessServerOnlinePortBase)application.GetModule("DeviceModel").GetPort(functionId == "OnlineGui" ? "OnlineGui" : "SlimOnlineGui"));
+                        job(gui.Controls.Cast<Control>().Single(), (DataAccessServerOnlinePortBase)application.GetModule("DeviceModel").GetPort(functionId == "SlimOnline" ? "SlimOnlineGui" : functionId));
                         Assert.True(gui.PrepareToRelease());
                     }
                     frame.ReleaseDtmForSystemTag("FdtFrame_3");
