@@ -11,8 +11,8 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
 {
     /// <summary>
     /// A device application built from its configuration: the modules (by module name, each under
-    /// an instance name that is also its sequence domain, with its configuration attributes and
-    /// its ports) and the services that connect them:
+    /// an instance name that, prefixed with the application's own id, is also its sequence domain,
+    /// with its configuration attributes and its ports) and the services that connect them:
     /// <code>
     /// &lt;DeviceApplication&gt;
     ///   &lt;Module instance="CommServer" name="Briririx.ZenraFenComm.DgwCommServer"&gt;
@@ -40,6 +40,8 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
         private readonly List<ServiceBinding> _bindings = new List<ServiceBinding>();
         private readonly List<string> _ownModules = new List<string>();
         private readonly ApplicationTimer _timer;
+        // the sequence domains are the process's: those of each application (e.g. of each DTM) are its own
+        private readonly string _sequenceDomainPrefix = Guid.NewGuid() + ".";
 
         /// <summary>
         /// The application's timer.
@@ -65,8 +67,8 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
                 foreach (XmlElement attribute in module.SelectNodes("Attribute"))
                     moduleConfig[attribute.GetAttribute("name")] = attribute.GetAttribute("value");
                 ModuleAppWrapper wrapper = module.HasAttribute("mainPort")
-                    ? new ModuleAppWrapper(module.GetAttribute("name"), instance, moduleConfig, application._timer, (BasicBaseModules.MainPortBase)Activator.CreateInstance(ModuleAppWrapper.FindType(module.GetAttribute("mainPort"))))
-                    : new ModuleAppWrapper(module.GetAttribute("name"), instance, moduleConfig, application._timer);
+                    ? new ModuleAppWrapper(module.GetAttribute("name"), application._sequenceDomainPrefix + instance, moduleConfig, application._timer, (BasicBaseModules.MainPortBase)Activator.CreateInstance(ModuleAppWrapper.FindType(module.GetAttribute("mainPort"))))
+                    : new ModuleAppWrapper(module.GetAttribute("name"), application._sequenceDomainPrefix + instance, moduleConfig, application._timer);
                 application.AddModule(instance, wrapper);
                 application._ownModules.Add(instance);
                 foreach (XmlElement port in module.SelectNodes("Port"))
