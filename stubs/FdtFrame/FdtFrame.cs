@@ -19,6 +19,11 @@
 //                                         (IFdtTopology) and lock their data sets with it; each
 //                                         further --add-child <ProgId> goes below the one added
 //                                         last, and the functions named after it are the last one's
+//   FdtFrame.exe <ProgId> ... --set-address <address>  sets the bus address of the DTM added last
+//                                         (its parameters with the DtmDevice's busAddress changed,
+//                                         IDtm.SetParameters) and prints its parameters after; a
+//                                         DTM that tells the frame of its changed parameters
+//                                         (IDtmParameterEvents) has its parent told of them
 //   FdtFrame.exe <ProgId> ... --child-read <index> <subindex> | --child-write <index> <subindex> <hex>
 //                         | --child-identify   (in a row with functions, e.g. after OfflineGui)
 //                                         acts for a child DTM under the DTM (an FF device on its
@@ -40,7 +45,7 @@ namespace FdtFrame
 	/// <summary>
 	/// The frame: what a DTM sees as its container, and the receiver of its messages.
 	/// </summary>
-	public class Frame : IFdtContainer, IDtmEvents, IDtmSingleDeviceDataAccessEvents, IFdtTopology, IFdtContainerDataSet, IFdtActiveX, IFdtContainerInformation
+	public class Frame : IFdtContainer, IDtmEvents, IDtmSingleDeviceDataAccessEvents, IFdtTopology, IFdtContainerDataSet, IFdtActiveX, IFdtContainerInformation, IDtmParameterEvents
 	{
 		public const string SystemTag = "FdtFrame_1";
 
@@ -108,6 +113,8 @@ namespace FdtFrame
 						lock (frame._nodes)
 							dtm = frame._nodes[child];
 					}
+					else if (args[i] == "--set-address" && i + 1 < args.Length)
+						done = frame.SetAddress("FdtFrame_" + nodes, args[++i]);
 					else if (args[i] == "--child-read" && i + 2 < args.Length)
 						done = new Child(ChannelOf(dtm)).Read(ushort.Parse(args[++i]), byte.Parse(args[++i]));
 					else if (args[i] == "--child-write" && i + 3 < args.Length)
@@ -182,6 +189,43 @@ namespace FdtFrame
 			if (!accepted)
 				RemoveNode(childSystemTag);
 			return accepted;
+		}
+
+		/// <summary>
+		/// Sets the bus address of the node's DTM: its parameters with the DtmDevice's busAddress
+		/// changed go back to it; its parameters after are written out.
+		/// </summary>
+		public bool SetAddress(string systemTag, string address)
+		{
+			IDtm dtm;
+			lock (_nodes)
+				dtm = _nodes[systemTag];
+			System.Xml.XmlDocument parameters = new System.Xml.XmlDocument();
+			parameters.LoadXml(dtm.GetParameters(string.Empty));
+			System.Xml.XmlElement device = parameters.SelectSingleNode("//*[local-name()='DtmDevice']") as System.Xml.XmlElement;
+			bool done = device != null;
+			if (done)
+			{
+				device.SetAttribute("busAddress", address);
+				done = dtm.SetParameters(string.Empty, parameters.OuterXml);
+			}
+			Console.WriteLine(systemTag + ": address " + address + (done ? " set: " : " refused: ") + dtm.GetParameters(string.Empty));
+			return done;
+		}
+
+		/// <summary>
+		/// A DTM's parameters changed: its parent's channel is told of it.
+		/// </summary>
+		public void OnParameterChanged(string systemTag, string parameterPath)
+		{
+			string parent;
+			IDtm parentDtm = null;
+			lock (_nodes)
+				if (_parents.TryGetValue(systemTag, out parent) && parent != null)
+					_nodes.TryGetValue(parent, out parentDtm);
+			IFdtChannelSubTopology channel = parentDtm as IFdtChannelSubTopology;
+			if (channel != null)
+				Console.WriteLine(parent + ": child " + systemTag + " parameters changed" + (channel.OnChildParameterChanged(systemTag) ? "" : ", refused"));
 		}
 
 		private void RemoveNode(string systemTag)

@@ -25,5 +25,8 @@ namespace Jigfdt.Fdt100
 
 		/// <summary>The DTM's parameters (the DTMParameterSchema document: its device type and DtmDevice).</summary>
 		string GetParameters(string parameterPath);
+
+		/// <summary>Sets the DTM's parameters (a document as GetParameters gives it: its DtmDevice's tag, busAddress ...).</summary>
+		bool SetParameters(string parameterPath, string xmlDocument);
 	}
 }

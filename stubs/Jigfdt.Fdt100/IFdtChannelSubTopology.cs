@@ -1,5 +1,6 @@
 // Stand-in for the FDT 1.2 COM interop assembly Jigfdt.Fdt100: a DTM's channel as the frame tells
-// it of the children placed below it (the frame asks first, then adds).
+// it of the children placed below it (the frame asks first, then adds) and of a child's changed
+// parameters.
 namespace Jigfdt.Fdt100
 {
 	public interface IFdtChannelSubTopology
@@ -7,5 +8,7 @@ namespace Jigfdt.Fdt100
 		bool ValidateAddChild(string childSystemTag);
 
 		bool OnAddChild(string childSystemTag);
+
+		bool OnChildParameterChanged(string childSystemTag);
 	}
 }

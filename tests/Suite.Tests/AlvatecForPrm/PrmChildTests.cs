@@ -40,5 +40,31 @@ namespace Suite.Tests.AlvatecForPrm
                 frame.ReleaseAll();
             }
         }
+
+        [Fact]
+        public void AChildAdmsNewPrmIdBringsItTheTagsOfThePrmTopology()
+        {
+            FdtFrame.Frame frame = new FdtFrame.Frame();
+            IDtm prm = frame.CreateDtm("ZalraTix.AlvatecForPrm");
+            Assert.True(frame.AddNode("FdtFrame_1", prm, null, "ZalraTix.AlvatecForPrm"));
+            try
+            {
+                DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(prm);
+                System.Xml.XmlDocument topology = new System.Xml.XmlDocument();
+                topology.LoadXml("<Topology><ALVATEC><Port Address='COM4' Tag='P-NORTH'><ADM Address='7' Tag='ADM-7' PrmId='1005'>" +
+                    "<Segment Address='2' Tag='S2'/></ADM></Port></ALVATEC></Topology>");
+                ((global::Briririx.AlvatecForPrm.DeviceModel.StaticMainPort)application.GetModule("DeviceModel").MainPort).AlvatecDatasetPrm.Topology.XmlTopologyDocument.Value = topology;
+                Assert.True(frame.AddChild("FdtFrame_1", "DMEMain.GenericFDTMain", "FdtFrame_2"));
+                Assert.True(frame.SetAddress("FdtFrame_2", "2005"));
+                string parameters = ((IDtm)frame.GetDtmForSystemTag("FdtFrame_2")).GetParameters(string.Empty);
+                frame.ReleaseDtmForSystemTag("FdtFrame_2");
+                Assert.Contains("tag=\"ADM-7\" busAddress=\"2005\"", parameters);
+                Assert.Contains("name=\"Segment2Tag\" dataType=\"ascii\" value=\"S2\"", parameters);
+            }
+            finally
+            {
+                frame.ReleaseAll();
+            }
+        }
     }
 }

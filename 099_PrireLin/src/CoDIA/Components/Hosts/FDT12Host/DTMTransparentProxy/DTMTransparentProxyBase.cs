@@ -428,6 +428,24 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			return document.OuterXml;
 		}
 
+		/// <summary>
+		/// Takes the parameters the frame sets (tag and DtmDevice) into the DTM's FDT adapter and
+		/// tells the frame that they changed; false where the DTM has no adapter or refuses them.
+		/// </summary>
+		public bool SetParameters(string parameterPath, string xmlDocument)
+		{
+			PrireLin.Frameworks.FdtParametersAdapter.StaticMainPortBase adapter = FindAdapter();
+			XmlDocument document = new XmlDocument();
+			document.LoadXml(xmlDocument);
+			XmlElement dtmDevice = DtmParameters.FindDtmDevice(document);
+			if (adapter == null || dtmDevice == null || !adapter.SetParameters(document, dtmDevice.GetAttribute("tag")).IsSuccess())
+				return false;
+			IDtmParameterEvents events = _frame as IDtmParameterEvents;
+			if (events != null)
+				events.OnParameterChanged(_systemTag, parameterPath);
+			return true;
+		}
+
 		private PrireLin.Frameworks.FdtParametersAdapter.StaticMainPortBase FindAdapter()
 		{
 			if (_application != null)
@@ -498,6 +516,12 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		public bool OnAddChild(string childSystemTag)
 		{
 			return TopologyEvent((server, id) => server.AddChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(_systemTag, this), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
+		}
+
+		/// <inheritdoc />
+		public bool OnChildParameterChanged(string childSystemTag)
+		{
+			return TopologyEvent((server, id) => server.ChildDtmParametersChangedRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
 		}
 
 		/// <summary>
