@@ -11,6 +11,8 @@ namespace Suite.Tests.AlvatecForPrm
     /// The PRM id of a child ADM as the FDT adapter's topology port (082) writes it on the device
     /// model's offline port (its DeviceModelOfflineDataset): the device model finds the ADM in its
     /// PRM topology and the adapter reads the ADM's tag, address and segment tags back on the same port.
+    /// A child ADM whose PRM id (bus address) the frame sets tells the frame, which tells the parent's
+    /// topology port: the adapter writes the ADM those tags.
     /// </summary>
     public class PrmChildTests
     {
@@ -42,7 +44,7 @@ namespace Suite.Tests.AlvatecForPrm
         }
 
         [Fact]
-        public void AChildAdmsNewPrmIdBringsItTheTagsOfThePrmTopology()
+        public void AChildAdmsNewPrmIdBringsItTheTagsOfThePrmTopologyWhileInRange()
         {
             FdtFrame.Frame frame = new FdtFrame.Frame();
             IDtm prm = frame.CreateDtm("ZalraTix.AlvatecForPrm");
@@ -60,6 +62,11 @@ namespace Suite.Tests.AlvatecForPrm
                 frame.ReleaseDtmForSystemTag("FdtFrame_2");
                 Assert.Contains("tag=\"ADM-7\" busAddress=\"2005\"", parameters);
                 Assert.Contains("name=\"Segment2Tag\" dataType=\"ascii\" value=\"S2\"", parameters);
+                // an id out of 1000..4999 is refused, though its last three digits name the same ADM
+                Assert.True(frame.SetAddress("FdtFrame_2", "5005"));
+                parameters = ((IDtm)frame.GetDtmForSystemTag("FdtFrame_2")).GetParameters(string.Empty);
+                frame.ReleaseDtmForSystemTag("FdtFrame_2");
+                Assert.Contains("tag=\"InvalidPrmId\" busAddress=\"5005\"", parameters);
             }
             finally
             {

@@ -240,7 +240,12 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Controls
 		/// </summary>
 		public void ImportDeviceTags()
 		{
-			InteractionManager.ShowCommonDialog(this.openFileDialogDeviceTags, new CommonDialogClosedEventHandler(ImportDialogFileSelection_DialogClosed));
+			// the user picks the source first: a maintenance export file or a folder of host files
+			Briririx.AlvatecForPrm.OfflineGui.Controls.ImportTagDialog source = new Briririx.AlvatecForPrm.OfflineGui.Controls.ImportTagDialog();
+			new ModalDialogManager(this, true).ShowCustomDialog(source);
+			if (source.DialogResult == DialogResult.OK)
+				InteractionManager.ShowCommonDialog(source.RadioButtonFolder.Checked ? (CommonDialog)this.folderBrowseDialog : this.openFileDialogDeviceTags,
+					new CommonDialogClosedEventHandler(ImportDialogFileSelection_DialogClosed));
 		}
 
 

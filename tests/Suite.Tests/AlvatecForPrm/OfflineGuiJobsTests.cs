@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Briririx.AlvatecForPrm.ProjectBuilder.Controls;
+using Jigfdt.Fdt100;
+using Xunit;
+
+namespace Suite.Tests.AlvatecForPrm
+{
+    /// <summary>
+    /// The offline GUI as the frame opens it: a device path file read in (its changes confirmed,
+    /// its segments selected), then the tag import from a folder of host files, chosen in the
+    /// import dialog.
+    /// </summary>
+    public class OfflineGuiJobsTests
+    {
+        private sealed class Frame : IFdtContainer
+        {
+        }
+
+        private static object Field(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+                if (field != null) return field.GetValue(owner);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        private static Control[] All(Control control)
+        {
+            return new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(All)).ToArray();
+        }
+
+        private static TreeNode[] Nodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes))).ToArray();
+        }
+
+        [Fact]
+        public void TagsAreImportedFromTheHostFilesFolderChosenInTheImportDialog()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "prm-gui-" + Guid.NewGuid().ToString("N"));
+            string project = Path.Combine(folder, "hosts", "P2");
+            Directory.CreateDirectory(Path.Combine(project, "HFS"));
+            File.WriteAllText(Path.Combine(folder, "devicepath.txt"), "FCS,PRJ1,0102,10234,1,IOM=ALF111\nFCS,PRJ1,0102,10234,2,IOM=ALF111\n");
+            File.WriteAllText(Path.Combine(project, "p2.prj"), "[Project]\nPrjName=PRJ1-0102-10234-2\n");
+            File.WriteAllText(Path.Combine(project, "HFS", "device.hfs"),
+                "[Device Structure List]\nCount=1\n[Device1]\nNodeAddress=0x17\nDeviceID=ID-1\nDeviceRevision=2\nPdTag=TT-104\nManufacturerID=417\nDeviceType=1025\n");
+            global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrm dtm = new global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrm();
+            Assert.True(dtm.Environment("Tests_1", new Frame()));
+            Assert.True(dtm.InitNew("ZalraTix.AlvatecForPrm"));
+            // the user confirms the changes, selects every segment, imports from a host files folder
+            EventHandler answer = delegate
+            {
+                foreach (Form window in Application.OpenForms.OfType<Form>().Where(f => f.Visible && f.Modal).ToArray())
+                {
+                    Control[] controls = All(window);
+                    var source = controls.OfType<global::Briririx.AlvatecForPrm.OfflineGui.Controls.ImportTagDialog>().SingleOrDefault();
+                    var select = controls.OfType<global::Briririx.AlvatecForPrm.ProjectBuilder.Devices.SelectSegment>().SingleOrDefault();
+                    if (source != null)
+                        source.RadioButtonFolder.Checked = true;
+                    if (select != null)
+                        foreach (TreeNode node in Nodes(select.TreeView.Nodes))
+                            node.Checked = true;
+                    Control dialog = (Control)source ?? (Control)select ?? controls.OfType<global::Briririx.Shared.Gui.ProjectBuilder.Controls.CompareProjectDialog>().SingleOrDefault();
+                    Button ok = dialog != null ? (Button)(Field(dialog, source != null ? "buttonImport" : "btnOk"))
+                        : controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "OK");
+                    ok.PerformClick();
+                }
+            };
+            Application.Idle += answer;
+            try
+            {
+                using (global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrmGui gui = new global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrmGui())
+                {
+                    Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"OfflineGui\" /></FDT>"));
+                    PRMControl builder = (PRMControl)Field(gui.Controls.OfType<global::Briririx.AlvatecForPrm.OfflineGui.OfflineGui>().Single(), "prmProjectBuilderControl");
+                    object state = Field(builder, "parameterState");
+                    DateTime end = DateTime.Now.AddSeconds(20);
+                    while (!(bool)state.GetType().GetProperty("IsInitialized").GetValue(state, null))
+                    {
+                        Assert.True(DateTime.Now < end, "the topology never reaches the project builder");
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
+                    // the device path file as its file dialog hands it over
+                    typeof(PRMControl).GetMethod("OpenDevicePathDialog", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(builder, new object[] { Path.Combine(folder, "devicepath.txt") });
+                    ((FolderBrowserDialog)Field(builder, "folderBrowseDialog")).SelectedPath = Path.Combine(folder, "hosts");
+                    builder.ImportDeviceTags();
+
+                    var segments = ((global::Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC)Field(builder, "alvatec")).GetSegments(true);
+                    Assert.Equal(new[] { "Z_0102-10234-1", "Z_0102-10234-2" }, segments.Select(s => s.TagName));
+                    Assert.Empty(segments[0].DeviceTags);
+                    Assert.Equal(new[] { "TT-104" }, segments[1].DeviceTags.Where(t => t.Address == 23).Select(t => t.TagName));
+                    Assert.True(gui.PrepareToRelease());
+                }
+            }
+            finally
+            {
+                Application.Idle -= answer;
+                Assert.True(dtm.ReleaseDtm());
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
