@@ -10,9 +10,7 @@ using Xunit;
 namespace Suite.Tests.AlvatecForPrm
 {
     /// <summary>
-    /// The offline GUI as the frame opens it: a device path file read in (its changes confirmed,
-    /// its segments selected), then the tag import from a folder of host files, chosen in the
-    /// import dialog.
+    /// Jobs of the offline GUI as the frame opens it, on a project read from a device path file.
     /// </summary>
     public class OfflineGuiJobsTests
     {
@@ -40,20 +38,16 @@ namespace Suite.Tests.AlvatecForPrm
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes))).ToArray();
         }
 
-        [Fact]
-        public void TagsAreImportedFromTheHostFilesFolderChosenInTheImportDialog()
+        /// <summary>
+        /// Runs the job on the project builder of the offline GUI the DTM opens, with the device path
+        /// file read in; the user confirms the changes, selects every segment and imports tags from
+        /// a host files folder.
+        /// </summary>
+        private static void OnOfflineGui(string devicePathFile, Action<PRMControl> job)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "prm-gui-" + Guid.NewGuid().ToString("N"));
-            string project = Path.Combine(folder, "hosts", "P2");
-            Directory.CreateDirectory(Path.Combine(project, "HFS"));
-            File.WriteAllText(Path.Combine(folder, "devicepath.txt"), "FCS,PRJ1,0102,10234,1,IOM=ALF111\nFCS,PRJ1,0102,10234,2,IOM=ALF111\n");
-            File.WriteAllText(Path.Combine(project, "p2.prj"), "[Project]\nPrjName=PRJ1-0102-10234-2\n");
-            File.WriteAllText(Path.Combine(project, "HFS", "device.hfs"),
-                "[Device Structure List]\nCount=1\n[Device1]\nNodeAddress=0x17\nDeviceID=ID-1\nDeviceRevision=2\nPdTag=TT-104\nManufacturerID=417\nDeviceType=1025\n");
             global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrm dtm = new global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrm();
             Assert.True(dtm.Environment("Tests_1", new Frame()));
             Assert.True(dtm.InitNew("ZalraTix.AlvatecForPrm"));
-            // the user confirms the changes, selects every segment, imports from a host files folder
             EventHandler answer = delegate
             {
                 foreach (Form window in Application.OpenForms.OfType<Form>().Where(f => f.Visible && f.Modal).ToArray())
@@ -87,15 +81,8 @@ namespace Suite.Tests.AlvatecForPrm
                         Application.DoEvents();
                         System.Threading.Thread.Sleep(20);
                     }
-                    // the device path file as its file dialog hands it over
-                    typeof(PRMControl).GetMethod("OpenDevicePathDialog", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(builder, new object[] { Path.Combine(folder, "devicepath.txt") });
-                    ((FolderBrowserDialog)Field(builder, "folderBrowseDialog")).SelectedPath = Path.Combine(folder, "hosts");
-                    builder.ImportDeviceTags();
-
-                    var segments = ((global::Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC)Field(builder, "alvatec")).GetSegments(true);
-                    Assert.Equal(new[] { "Z_0102-10234-1", "Z_0102-10234-2" }, segments.Select(s => s.TagName));
-                    Assert.Empty(segments[0].DeviceTags);
-                    Assert.Equal(new[] { "TT-104" }, segments[1].DeviceTags.Where(t => t.Address == 23).Select(t => t.TagName));
+                    ReadDevicePathFile(builder, devicePathFile);
+                    job(builder);
                     Assert.True(gui.PrepareToRelease());
                 }
             }
@@ -103,7 +90,70 @@ namespace Suite.Tests.AlvatecForPrm
             {
                 Application.Idle -= answer;
                 Assert.True(dtm.ReleaseDtm());
+            }
+        }
+
+        /// <summary>The device path file as its file dialog hands it over.</summary>
+        private static void ReadDevicePathFile(PRMControl builder, string file)
+        {
+            typeof(PRMControl).GetMethod("OpenDevicePathDialog", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(builder, new object[] { file });
+        }
+
+        private static global::Briririx.Shared.Gui.ProjectBuilder.Data.Segment[] Segments(PRMControl builder)
+        {
+            return ((global::Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC)Field(builder, "alvatec")).GetSegments(true);
+        }
+
+        [Fact]
+        public void TagsAreImportedFromTheHostFilesFolderChosenInTheImportDialog()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "prm-gui-" + Guid.NewGuid().ToString("N"));
+            string project = Path.Combine(folder, "hosts", "P2");
+            Directory.CreateDirectory(Path.Combine(project, "HFS"));
+            File.WriteAllText(Path.Combine(folder, "devicepath.txt"), "FCS,PRJ1,0102,10234,1,IOM=ALF111\nFCS,PRJ1,0102,10234,2,IOM=ALF111\n");
+            File.WriteAllText(Path.Combine(project, "p2.prj"), "[Project]\nPrjName=PRJ1-0102-10234-2\n");
+            File.WriteAllText(Path.Combine(project, "HFS", "device.hfs"),
+                "[Device Structure List]\nCount=1\n[Device1]\nNodeAddress=0x17\nDeviceID=ID-1\nDeviceRevision=2\nPdTag=TT-104\nManufacturerID=417\nDeviceType=1025\n");
+            try
+            {
+                OnOfflineGui(Path.Combine(folder, "devicepath.txt"), builder =>
+                {
+                    ((FolderBrowserDialog)Field(builder, "folderBrowseDialog")).SelectedPath = Path.Combine(folder, "hosts");
+                    builder.ImportDeviceTags();
+                    var segments = Segments(builder);
+                    Assert.Equal(new[] { "Z_0102-10234-1", "Z_0102-10234-2" }, segments.Select(s => s.TagName));
+                    Assert.Empty(segments[0].DeviceTags);
+                    Assert.Equal(new[] { "TT-104" }, segments[1].DeviceTags.Where(t => t.Address == 23).Select(t => t.TagName));
+                });
+            }
+            finally
+            {
                 Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// Compare projects: a newer device path file of the project; its new devices come in, its
+        /// deleted ones leave.
+        /// </summary>
+        [Fact]
+        public void ANewerDevicePathFileBringsItsNewDevicesAndTakesItsDeletedOnes()
+        {
+            string first = Path.GetTempFileName(), newer = Path.GetTempFileName();
+            File.WriteAllText(first, "FCS,PRJ1,0102,10234,1,IOM=ALF111\nFCS,PRJ1,0102,10234,2,IOM=ALF111\n");
+            File.WriteAllText(newer, "FCS,PRJ1,0102,10234,1,IOM=ALF111\nFCS,PRJ1,0102,10631,3,IOM=ALF111\n");
+            try
+            {
+                OnOfflineGui(first, builder =>
+                {
+                    ReadDevicePathFile(builder, newer);
+                    Assert.Equal(new[] { "Z_0102-10234-1", "Z_0102-10631-3" }, Segments(builder).Select(s => s.TagName).OrderBy(t => t));
+                });
+            }
+            finally
+            {
+                File.Delete(first);
+                File.Delete(newer);
             }
         }
     }
