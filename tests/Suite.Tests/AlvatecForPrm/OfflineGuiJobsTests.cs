@@ -40,8 +40,8 @@ namespace Suite.Tests.AlvatecForPrm
 
         /// <summary>
         /// Runs the job on the project builder of the offline GUI the DTM opens, with the device path
-        /// file read in; the user confirms the changes, selects every segment and imports tags from
-        /// a host files folder.
+        /// file read in; the user confirms the changes, selects every segment, imports tags from a
+        /// host files folder and exports to the device path file's folder.
         /// </summary>
         private static void OnOfflineGui(string devicePathFile, Action<PRMControl> job)
         {
@@ -60,8 +60,11 @@ namespace Suite.Tests.AlvatecForPrm
                     if (select != null)
                         foreach (TreeNode node in Nodes(select.TreeView.Nodes))
                             node.Checked = true;
+                    var export = controls.OfType<global::Briririx.AlvatecForPrm.ProjectBuilder.ExportDialog.PRMExport>().SingleOrDefault();
+                    if (export != null)
+                        ((Control)Field(export, "txtBoxFolder")).Text = Path.GetDirectoryName(devicePathFile);
                     Control dialog = (Control)source ?? (Control)select ?? controls.OfType<global::Briririx.Shared.Gui.ProjectBuilder.Controls.CompareProjectDialog>().SingleOrDefault();
-                    Button ok = dialog != null ? (Button)(Field(dialog, source != null ? "buttonImport" : "btnOk"))
+                    Button ok = export != null ? (Button)Field(export, "btnOK") : dialog != null ? (Button)(Field(dialog, source != null ? "buttonImport" : "btnOk"))
                         : controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "OK");
                     ok.PerformClick();
                 }
@@ -125,6 +128,27 @@ namespace Suite.Tests.AlvatecForPrm
                     Assert.Empty(segments[0].DeviceTags);
                     Assert.Equal(new[] { "TT-104" }, segments[1].DeviceTags.Where(t => t.Address == 23).Select(t => t.TagName));
                 });
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// Export for PRM from the offline GUI's export dialog: the MIMOSA device file, the report
+        /// and the ADM bitmap.
+        /// </summary>
+        [Fact]
+        public void TheExportDialogWritesTheMimosaFileTheReportAndTheAdmBitmap()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "prm-export-gui-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "devicepath.txt"), "FCS,PRJ1,0102,10234,1,IOM=ALF111\n");
+            try
+            {
+                OnOfflineGui(Path.Combine(folder, "devicepath.txt"), builder => builder.Export());
+                Assert.Equal(new[] { "ADMBitmap.bmp", "ADM_devices_mimosa.xml", "Report.pdf", "devicepath.txt" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
             }
             finally
             {
