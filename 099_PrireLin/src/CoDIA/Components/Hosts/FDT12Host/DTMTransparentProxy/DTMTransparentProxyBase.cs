@@ -124,6 +124,9 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		private string _deviceType;
 		// The functions that the function manager of the hosted device application publishes.
 		private FunctionDescriptor[] _functions = new FunctionDescriptor[0];
+		// its menus, and the host module's port, which holds the user's capabilities
+		private MenuDescriptor[] _menus = new MenuDescriptor[0];
+		private DtmHostPort _hostPort;
 		private DeviceApplication _application;
 		private IFunctionExecutionServer _functionExecution;
 		private Control _openedGui;
@@ -256,6 +259,8 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 
 			FunctionManagerStaticMainPortBase functionManager = (FunctionManagerStaticMainPortBase)_application.GetModule(FunctionManagerInstance).MainPort;
 			_functions = functionManager.GetFunctions();
+			_menus = functionManager.GetMenus();
+			_hostPort = hostPort;
 			hostPort.DtmFunctions = _functions;
 			functionManager.ServiceModeChanged += delegate { hostPort.UserCapabilities = functionManager.ServiceMode ? EUserCapabilities.Service : EUserCapabilities.None; };
 			_functionExecution = (IFunctionExecutionServer)functionManager.GetService(typeof(IFunctionExecutionServer), new FunctionClient(this));
@@ -368,7 +373,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		{
 			FunctionDescriptor function = FindFunction(functionCall);
 			// A function with a user interface is opened by the frame through GetActiveXGuid.
-			if (function == null || function.IsGuiFunction)
+			if (function == null || function.IsGuiFunction || !UserMayStart(function))
 				return false;
 			int requestId = ++_requestId;
 			_startingActions[requestId] = new ParameterAction { InvokeId = invokeId, Function = true };
@@ -813,7 +818,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		internal Control CreateFunctionControl(string functionCall)
 		{
 			FunctionDescriptor function = FindFunction(functionCall);
-			if (function == null || !function.IsGuiFunction)
+			if (function == null || !function.IsGuiFunction || !UserMayStart(function))
 				return null;
 			string[] parameters = GetFunctionParameters(functionCall);
 			Control gui;
@@ -883,6 +888,30 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		private static FunctionParameters OpenParameters(string[] arguments)
 		{
 			return arguments == null || arguments.Length == 0 ? null : new FunctionOpenParameters(arguments);
+		}
+
+		/// <summary>
+		/// False, reported to the frame, for a function whose FDT root menu entry shows only to users
+		/// above the lowest level (FunctionReferenceMenuEntry.MinimumVisibleUserCapabilities, e.g. the
+		/// ADM's OEM access for the application developer) while the host's user is below it (the
+		/// service mode gives the service level).
+		/// </summary>
+		private bool UserMayStart(FunctionDescriptor function)
+		{
+			foreach (MenuDescriptor menu in _menus)
+				if (menu.Identifier == PrireLin.PrireLinConst.FdtRootMenuKey)
+					foreach (MenuEntry entry in menu.Entries)
+					{
+						FunctionReferenceMenuEntry reference = entry as FunctionReferenceMenuEntry;
+						if (reference != null && reference.InternalFunctionName == function.InternalName
+							&& reference.MinimumVisibleUserCapabilities > MenuEntry.DefaultUserCapabilityVisibility
+							&& _hostPort.UserCapabilities < reference.MinimumVisibleUserCapabilities)
+						{
+							ReportError(new CoDIAException(PrireLin.Infrastructure.Helper.EnumAttributeExtractor.GetEnumEntryLabel(FunctionState.DisabledUserCapabilities).ToString()));
+							return false;
+						}
+					}
+			return true;
 		}
 
 		private FunctionDescriptor FindFunction(string functionCall)
