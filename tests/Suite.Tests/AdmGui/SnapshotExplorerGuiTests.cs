@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Briririx.DataTypes;
+using Briririx.Services.Snapshot.Converter;
+using Jigfdt.Fdt100;
+using PrireLin.Components.GUI.NativeControls.XPExplorerBar;
+using Xunit;
+
+namespace Suite.Tests.AdmGui
+{
+    /// <summary>
+    /// The frame opens the ADM's snapshot explorer (029) on the device model's snapshot explorer
+    /// port, and a snapshot file (.dms) the user opens goes into the DTM's snapshot store.
+    /// </summary>
+    public class SnapshotExplorerGuiTests
+    {
+        private sealed class Frame : IFdtContainer, IDtmEvents
+        {
+            public void OnErrorMessage(string systemTag, string errorMessage) { }
+            public void OnUploadFinished(string systemTag, string invokeId, bool success) { }
+            public void OnDownloadFinished(string systemTag, string invokeId, bool success) { }
+            public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success) { }
+        }
+
+        private const string Ns = "http://www.welvonia.com/2005/DMALoggingBase.xsd";
+
+        private static string Snapshot(Guid id)
+        {
+            return "<DMALoggingRoot xmlns=\"" + Ns + "\">" +
+                "<Snapshot Id=\"" + id + "\" Revision=\"2\" StartTime=\"2026-12-01T10:00:00Z\" SampleCount=\"1\" ReportResult=\"Good\">" +
+                "<Description>plant walk</Description>" +
+                "<Device ModuleType=\"HD2-DM-A\" SerialNumber=\"SN-1\" SWRevision=\"2.1\" DTMRevision=\"1.0\" />" +
+                "<SystemConfiguration><C_FIELDBUS_TYPE>FF</C_FIELDBUS_TYPE></SystemConfiguration>" +
+                "<SystemData><NumericValue Name=\"D_U_PWR_PRI\"><Value Value=\"24.1\" timestamp=\"0\" /></NumericValue></SystemData>" +
+                "<SegmentData Nr=\"2\" TAG=\"Seg-2\"><NumericValue Name=\"D_H1_U\"><Value Value=\"25.5\" timestamp=\"0\" /></NumericValue><Nodes /></SegmentData>" +
+                "</Snapshot></DMALoggingRoot>";
+        }
+
+        [Fact]
+        public void AnOpenedSnapshotFileListsItsReport()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dms");
+            Guid id = Guid.NewGuid();
+            new DmsConverter().Save(new[] { new SnapshotItem(id, Snapshot(id)) }, file);
+            global::Briririx.Adm.Dtm.Adm dtm = new global::Briririx.Adm.Dtm.Adm();
+            Assert.True(dtm.Environment("Tests_SE", new Frame()));
+            Assert.True(dtm.InitNew("DMEMain.GenericFDTMain"));
+            try
+            {
+                using (Form window = new Form())
+                using (global::Briririx.Adm.Dtm.AdmGui gui = new global::Briririx.Adm.Dtm.AdmGui { Dock = DockStyle.Fill })
+                {
+                    window.Controls.Add(gui);
+                    window.Show();
+                    Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"SnapshotExplorerGui\" /></FDT>"));
+                    var explorerGui = gui.Controls.OfType<global::Briririx.Adm.Gui.SnapshotExplorer.SnapshotExplorerGui>().Single();
+                    TaskItem segment2 = (TaskItem)Field(explorerGui, "taskItemSegment2");
+                    object explorer = Field(explorerGui, "snapshotExplorer");
+                    WaitFor(() => segment2.Text.Contains("(0)"), () => segment2.Text);
+
+                    // the user picks the file in the explorer's open dialog
+                    OpenFileDialog dialog = (OpenFileDialog)Field(explorer, "openFileDialog");
+                    dialog.FileName = file;
+                    explorer.GetType().GetMethod("OpenFileDialog_Closed", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(explorer, new object[] { null, new PrireLin.Components.GUI.ShellControls.ModalDialogFramework.CommonDialogClosedEventArgs(dialog, DialogResult.OK) });
+
+                    WaitFor(() => segment2.Text.Contains("(1)"), () => segment2.Text);
+                    Assert.True(gui.PrepareToRelease());
+                }
+            }
+            finally
+            {
+                Assert.True(dtm.ReleaseDtm());
+                File.Delete(file);
+            }
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static void WaitFor(Func<bool> condition, Func<string> what)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, what());
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+    }
+}
