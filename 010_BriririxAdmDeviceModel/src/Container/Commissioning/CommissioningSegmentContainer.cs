@@ -35,7 +35,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
     /// <summary>
     /// Session-only container that runs commissioning of one segment as a chain of commands: start,
     /// monitoring, snapshot, snapshot report, alarm limits, download and cancel. Each command runs
-    /// as a coroutine sequence that suspends at every context.Yield() until its child request
+    /// as a coroutine sequence (in step form) that suspends at every wait until its child request
     /// finishes.
     /// </summary>
     [SessionOnlyContainer]
@@ -328,6 +328,14 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         [Sequence]
         private void Sequence_SegmentStartCommissioning(SequenceContext context, CommandDataObject sender, Int32 segmentIndex)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_SegmentStartCommissioning_Steps(context, sender, segmentIndex));
+        }
+
+        /// <summary>
+        /// Step form: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_SegmentStartCommissioning_Steps(SequenceContext context, CommandDataObject sender, Int32 segmentIndex)
+        {
             // Marquee progress: the length of the sequence is unknown, so Value 50 is only a
             // placeholder.
             Progress.IsMarquee = true;
@@ -336,14 +344,14 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 
             // Each sequence waits for the module timer synchronization before touching the device.
             _moduleTimerServer.SynchronizeRequest(context.RequestIdentifier);
-            context.Yield();
+            yield return context.WaitForResponse();
 
             // A mobile device has no RAW_DATA read and no system commissioning check. The segment
             // steps run directly.
             if (!_commissioningSession.General.IsMobile.Value)
             {
                 _explicitCommServer.Sequence_ReadDataObjectRequest(context.NewChild(), _commissioningSession.General.RAW_DATA);
-                context.Yield();
+                yield return context.WaitForResponse();
 
                 if (context.ExecutionResult.IsSuccessful())
                 {
@@ -358,7 +366,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                     {
                         // cancelation without error
                         sender.ExecutionCanceled();
-                        return;
+                        yield break;
                     }
                 }
                 else
@@ -366,7 +374,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                     // transfer error
                     _commissioningSession.Commissioning.CommissioningResult.Value = CommissioningResultEnumList.CommissioningResultEnum.Error;
                     sender.ExecutionFinishedWithError();
-                    return;
+                    yield break;
                 }
             }
 
@@ -388,13 +396,13 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                 // request below decides success.
                 _commissioningSession.Segment_[segmentIndex].General.C_H1_ENABLE.SetVariantValueAndFlags(new BooleanValue(true), EDataObjectFlags.NoFlags, EDataObjectFlags.SourceSynchronousFlag);
                 _explicitCommServer.Sequence_WriteDataObjectRequest(context.NewChild(), _commissioningSession.Segment_[segmentIndex].General.C_H1_ENABLE);
-                context.Yield();
+                yield return context.WaitForResponse();
             }
 
             // Locks direct communication to the selected segment. Only a successful lock sets
             // _uiModeLocked, which Sequence_UnlockAndReset needs before it releases the lock.
             _commissioningSession.UIMode_.Sequence_RequestDirectCommunication(context.NewChild(), SegmentEnumHelper.ConvertFromSegmentId(segmentIndex), true, true, 5000);
-            context.Yield();
+            yield return context.WaitForResponse();
 
             if (context.ExecutionResult.IsSuccessful())
             {
@@ -431,17 +439,25 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         [Sequence]
         private void Sequence_SegmentStartMonitoring(SequenceContext context, CommandDataObject sender)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_SegmentStartMonitoring_Steps(context, sender));
+        }
+
+        /// <summary>
+        /// Step form: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_SegmentStartMonitoring_Steps(SequenceContext context, CommandDataObject sender)
+        {
             Progress.IsMarquee = true;
             Progress.Value = 50;
             Status.ResetToDefault();
 
             _moduleTimerServer.SynchronizeRequest(context.RequestIdentifier);
-            context.Yield();
+            yield return context.WaitForResponse();
 
             // Node tag monitoring must be stopped before the snapshot takes over the node tag
             // list.
             _commissioningSession.Commissioning.NodeTagging.Sequence_CancelNodeTagMonitoring(context.NewChild(), null);
-            context.Yield();
+            yield return context.WaitForResponse();
 
             // preparing node monitoring and wait for init
             _commissioningSession.Snapshot.NodesTagList = _commissioningSession.Commissioning.NodeTagging.FieldDeviceTagInfoList;
@@ -452,7 +468,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
             _monitoringInitializedSubscriber = new CommissioningContainer.MonitoringInitializedSubscriber(_commissioningSession.Snapshot);
             _monitoringInitializedSubscriber.WaitForInit(context.RequestIdentifier);
 
-            context.Yield();
+            yield return context.WaitForResponse();
 
             _monitoringInitializedSubscriber = null;
 
@@ -462,12 +478,20 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         [Sequence]
         private void Sequence_SegmentStartSnapshot(SequenceContext context, CommandDataObject sender)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_SegmentStartSnapshot_Steps(context, sender));
+        }
+
+        /// <summary>
+        /// Step form: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_SegmentStartSnapshot_Steps(SequenceContext context, CommandDataObject sender)
+        {
             // The device is polled until D_DATA_STORAGE_STATE reads false. While it stays true the
             // read repeats with no limit. A failed read ends the command with an Error result.
             while (true)
             {
                 _explicitCommServer.Sequence_ReadMultipleDataObjectsRequest(context.NewChild(), 0, _commissioningSession.Configuration.D_DATA_STORAGE_STATE, _commissioningSession.Configuration.D_ST_REV);
-                context.Yield();
+                yield return context.WaitForResponse();
 
                 if (context.ExecutionResult.IsSuccessful() && !_commissioningSession.Configuration.D_DATA_STORAGE_STATE.Value)
                     break;
@@ -476,7 +500,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                 {
                     _commissioningSession.Commissioning.CommissioningResult.Value = CommissioningResultEnumList.CommissioningResultEnum.Error;
                     sender.ExecutionFinishedWithError();
-                    return;
+                    yield break;
                 }
             }
 
@@ -495,7 +519,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 
             var startSnapshotWaiter = new CoroutineCommandWaiter();
             startSnapshotWaiter.StartCommandAndWaitFinishedRequest(context.RequestIdentifier, _commissioningSession.Snapshot.StartSnapshot);
-            context.Yield();
+            yield return context.WaitForResponse();
 
             // Only a successful snapshot provides _loggingReport. The report, alarm limit and
             // download commands all require it.
@@ -512,7 +536,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                 DoOsciRecords.IsApplicable = SnapshotOscilloscopeContainer.OsciRecordingPossible(_loggingReport.Snapshot.Segment.Nodes);
 
                 _commissioningSession.Snapshot.Sequence_KillMonitoring(context.NewChild());
-                context.Yield();
+                yield return context.WaitForResponse();
 
                 sender.ExecutionFinishedWithSuccess();
             }
@@ -529,6 +553,14 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 
         [Sequence]
         private void Sequence_SegmentGenerateSnapshotReport(SequenceContext context, CommandDataObject sender)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_SegmentGenerateSnapshotReport_Steps(context, sender));
+        }
+
+        /// <summary>
+        /// Step form: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_SegmentGenerateSnapshotReport_Steps(SequenceContext context, CommandDataObject sender)
         {
             // Requires a snapshot taken by Sequence_SegmentStartSnapshot in this run;
             // _loggingReport is null after unlock and reset.
@@ -549,7 +581,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                                                                                    _loggingReport.Snapshot.Segment.Nodes,
                                                                                    _commissioningSession.UIMode_.SegmentId_.Value.ToString(CultureInfo.InvariantCulture),
                                                                                    _commissioningSession.Management.D_FIELDBUS_TYPE.Value);
-                context.Yield();
+                yield return context.WaitForResponse();
             }
 
             // After a cancel the report is not serialized, so SnapshotReport keeps its previous,
@@ -574,6 +606,14 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         [Sequence]
         private void Sequence_CalculateAlarmLimits(SequenceContext context, CommandDataObject sender)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_CalculateAlarmLimits_Steps(context, sender));
+        }
+
+        /// <summary>
+        /// Step form: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_CalculateAlarmLimits_Steps(SequenceContext context, CommandDataObject sender)
+        {
             DbC.RequireMemberNotNull(this, _loggingReport, _relayOutputReportWriter, _selectedSegment);
 
             // ConfiguredNodesIndexList is cleared before the calculation, so an empty list
@@ -582,7 +622,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
             ConfiguredNodesIndexList.ResetToDefault();
 
             _moduleTimerServer.SynchronizeRequest(context.RequestIdentifier);
-            context.Yield();
+            yield return context.WaitForResponse();
 
             _alarmLimitCalculator.CalculateAlarmLimits(_loggingReport.Snapshot);
 
@@ -612,7 +652,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
             if (_loggingReport.Snapshot.IsBaselineCapable)
             {
                 sender.ExecutionFinishedWithSuccess();
-                return;
+                yield break;
             }
             else if (!_reportWarningsNotIgnored)
             {
@@ -620,7 +660,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 
                 var snapshotItems = SnapshotConverter.CreateSnapshotItems(SnapshotReport.Value);
                 _snapshotStore.Sequence_AddSnapshotReport(context.NewChild(), snapshotItems);
-                context.Yield();
+                yield return context.WaitForResponse();
             }
 
             // A snapshot that is not baseline capable always ends with NoBaseline and a canceled
@@ -631,6 +671,14 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 
         [Sequence]
         private void Sequence_SegmentDownloadStart(SequenceContext context, CommandDataObject sender)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_SegmentDownloadStart_Steps(context, sender));
+        }
+
+        /// <summary>
+        /// Step form: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_SegmentDownloadStart_Steps(SequenceContext context, CommandDataObject sender)
         {
             DbC.RequireMemberNotNull(this, _loggingReport, _selectedSegment);
             // Download is allowed only after a baseline-capable snapshot;
@@ -649,7 +697,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
             {
                 _selectedSegment.General.C_H1_ENABLE.SetVariantValueAndFlags(new BooleanValue(false), EDataObjectFlags.NoFlags, EDataObjectFlags.SourceSynchronousFlag);
                 _explicitCommServer.Sequence_WriteDataObjectRequest(context.NewChild(), _selectedSegment.General.C_H1_ENABLE);
-                context.Yield();
+                yield return context.WaitForResponse();
             }
 
             var setter = new SegmentConfigurationSetter(this);
@@ -662,7 +710,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
             // With no writable objects the child sets no result, and ExecutionResult is whatever
             // the previous step left.
             Sequence_WriteMultipleDataObjects(context.NewChild(), dataObjects);
-            context.Yield();
+            yield return context.WaitForResponse();
 
             if (context.ExecutionResult.IsSuccessful())
             {
@@ -672,7 +720,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                 {
                     var activeSegmentRemoveAllInactiveUnconfiguredNodesWaiter = new CoroutineCommandWaiter();
                     activeSegmentRemoveAllInactiveUnconfiguredNodesWaiter.StartCommandAndWaitFinishedRequest(context.RequestIdentifier, _selectedSegment.Reset.RemoveAllInactiveUnconfiguredNodesInternal);
-                    context.Yield();
+                    yield return context.WaitForResponse();
                 }
 
                 if (context.ExecutionResult.IsSuccessful())
@@ -689,13 +737,13 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                     if (!mobile)
                     {
                         _explicitCommServer.Sequence_WriteDataObjectRequest(context.NewChild(), _selectedSegment.General.RAW_DATA);
-                        context.Yield();
+                        yield return context.WaitForResponse();
 
                         if (context.ExecutionResult.IsSuccessful())
                         {
                             _selectedSegment.General.C_H1_ENABLE.SetVariantValueAndFlags(new BooleanValue(true), EDataObjectFlags.NoFlags, EDataObjectFlags.SourceSynchronousFlag);
                             _explicitCommServer.Sequence_WriteDataObjectRequest(context.NewChild(), _selectedSegment.General.C_H1_ENABLE);
-                            context.Yield();
+                            yield return context.WaitForResponse();
 
                             if (context.ExecutionResult.IsSuccessful())
                                 _commissioningSession.Commissioning.CommissioningResult.Value = CommissioningResultEnumList.CommissioningResultEnum.SegmentSuccessful;
@@ -720,12 +768,12 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
             // The snapshot report is stored whether or not the download succeeded.
             var snapshotItems = SnapshotConverter.CreateSnapshotItems(SnapshotReport.Value);
             _snapshotStore.Sequence_AddSnapshotReport(context.NewChild(), snapshotItems);
-            context.Yield();
+            yield return context.WaitForResponse();
 
             // Runs before the command finishes so the direct communication lock is released before
             // the UI continues.
             Sequence_UnlockAndReset(context.NewChild());
-            context.Yield();
+            yield return context.WaitForResponse();
 
             sender.ExecutionFinishedWithSuccess();
 
@@ -734,6 +782,14 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 
         [Sequence]
         private void Sequence_WriteMultipleDataObjects(SequenceContext context, IDataObjectBase[] dataObjects)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_WriteMultipleDataObjects_Steps(context, dataObjects));
+        }
+
+        /// <summary>
+        /// Step form: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_WriteMultipleDataObjects_Steps(SequenceContext context, IDataObjectBase[] dataObjects)
         {
             DbC.RequireParameterNotNull(this, dataObjects);
 
@@ -751,7 +807,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                     _downloadRequestIdentifier = context.RequestIdentifier;
 
                     _explicitCommServer.Sequence_WriteMultipleDataObjectsRequest(context.NewChild(), _downloadRequestIdentifier, accessableDataObjects); //asynchronous request
-                    context.Yield(); //wait for end of request
+                    yield return context.WaitForResponse(); //wait for end of request
 
                     _downloadRequestIdentifier = -1;
                     _explicitCommClient.WriteMultipleProgressNotification -= SegmentReadWriteMultipleProgressNotification;
@@ -763,6 +819,14 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         [Sequence]
         public void Sequence_SegmentCancelCommissioning(SequenceContext context)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_SegmentCancelCommissioning_Steps(context));
+        }
+
+        /// <summary>
+        /// Step form: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_SegmentCancelCommissioning_Steps(SequenceContext context)
+        {
             // When no segment run is active, only the result and command state below are updated.
             if (_segmentCommissioningRunning)
             {
@@ -771,17 +835,17 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                 if (_activeSegmentStartCommissioning)
                 {
                     _requestIdentifier = context.RequestIdentifier;
-                    context.Yield();
+                    yield return context.WaitForResponse();
                 }
 
                 _commissioningSession.Commissioning.NodeTagging.Sequence_CancelNodeTagMonitoring(context.NewChild(), null);
-                context.Yield();
+                yield return context.WaitForResponse();
 
                 if (_monitoringInitializedSubscriber != null)
                     _monitoringInitializedSubscriber.Cancel();
                 
                 _commissioningSession.Snapshot.Sequence_KillMonitoring(context.NewChild());
-                context.Yield();
+                yield return context.WaitForResponse();
 
                 // A cancel during report generation sets _sequenceCanceled so the report is not
                 // serialized. It then waits until Sequence_SegmentGenerateSnapshotReport resumes
@@ -795,15 +859,15 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                     {
                         var cancelWaiter = new CoroutineCommandWaiter();
                         cancelWaiter.StartCommandAndWaitFinishedRequest(context.RequestIdentifier, _commissioningSession.Oscilloscope.Recording.CancelRecording);
-                        context.Yield();
+                        yield return context.WaitForResponse();
                     }
 
                     _requestIdentifier = context.RequestIdentifier;
-                    context.Yield();
+                    yield return context.WaitForResponse();
                 }
 
                 Sequence_UnlockAndReset(context.NewChild());
-                context.Yield();
+                yield return context.WaitForResponse();
 
                 _segmentCommissioningRunning = false;
                 // _sequenceCanceled is cleared only after the report sequence has resumed this
@@ -824,10 +888,18 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         [Sequence]
         public void Sequence_RestartCommissioning(SequenceContext context)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_RestartCommissioning_Steps(context));
+        }
+
+        /// <summary>
+        /// Step form: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_RestartCommissioning_Steps(SequenceContext context)
+        {
             if (_segmentCommissioningRunning)
             {
                 Sequence_UnlockAndReset(context.NewChild());
-                context.Yield();
+                yield return context.WaitForResponse();
 
                 _segmentCommissioningRunning = false;
             }
@@ -836,12 +908,20 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         [Sequence]
         private void Sequence_UnlockAndReset(SequenceContext context)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_UnlockAndReset_Steps(context));
+        }
+
+        /// <summary>
+        /// Step form: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_UnlockAndReset_Steps(SequenceContext context)
+        {
             // The lock is released only if this container acquired it and the UI mode still
             // reports it as owner.
             if (_commissioningSession.UIMode_.IsLockOwner_.Value && _uiModeLocked)
             {
                 _commissioningSession.UIMode_.Sequence_ReleaseDirectCommunication(context.NewChild());
-                context.Yield();
+                yield return context.WaitForResponse();
             }
 
             // Clearing these fields ends the run's state. Later report, alarm limit or download
