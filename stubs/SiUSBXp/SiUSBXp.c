@@ -10,6 +10,15 @@
  *    byte and its bytes: 192 its device mapping, 193 its OOS limits (both below), 197 reads its tag
  *    (the device list shows it), 198 writes it, 194 sets its active client byte (the answer
  *    repeats the request);
+ *  - its non-volatile storages (storage type 2 FRAM, 8 sections, and the flash, 16 sections; the
+ *    NV content it holds comes from "fdh1-nv" in the state folder, one section a line,
+ *    tab-separated: <serial> <storage type> <section index> <section type> <entry id>
+ *    <segment uuid, 32 hex digits as the Guid's bytes> <segment tag> <data, hex>):
+ *    204 reads the directory of a storage (request: storage type), 205 the details of the
+ *    sections listed (storage type, count, indices), 206 changes sections' types (storage type,
+ *    count, then index, type and main index each), 207 reads a section's data (storage type,
+ *    index, start offset (2 bytes), largest answer), 208 writes it (storage type, index, start
+ *    offset (2), transfer done, then the block); numbers little-endian;
  *  - Read Device Identification (0x2B, MEI type 14): code 1 the basic objects (0 vendor name,
  *    1 product code "FDH-1", 2 software revision), code 3 the private ones from the object asked
  *    for (0x80 protocol revision "0002": incompatible 00, compatible 02; 0x81 serial number),
@@ -39,6 +48,10 @@
 #define FIELD_LEN 64
 #define MAX_DEVICES 16
 #define REGISTERS 256
+#define NV_STORAGES 2
+#define NV_SECTIONS 16
+#define NV_DATA 4096
+#define STORAGE_FRAM 2
 
 typedef struct {
 	char serial[FIELD_LEN];
@@ -46,8 +59,19 @@ typedef struct {
 	char revision[FIELD_LEN];
 } fdh1_device;
 
+/* A section of a non-volatile storage: a main section of its own (no continuations). */
+typedef struct {
+	unsigned char type, valid;
+	uint16_t entry_id, length;
+	unsigned char uuid[16];
+	char tag[32];
+	uint32_t change_counter;
+	unsigned char data[NV_DATA];
+} nv_section;
+
 typedef struct {
 	fdh1_device dev;
+	nv_section nv[NV_STORAGES][NV_SECTIONS];
 	uint16_t registers[REGISTERS];
 	unsigned char active_client;
 	unsigned char answer[LINE_LEN];
@@ -126,6 +150,52 @@ int SI_GetProductString(uint32_t deviceNum, char *deviceString, uint32_t flags)
 	return SI_SUCCESS;
 }
 
+static unsigned hex_bytes(const char *hex, unsigned char *out, unsigned max)
+{
+	unsigned n = 0, b;
+	while (n < max && sscanf(hex + 2 * n, "%2x", &b) == 1)
+		out[n++] = (unsigned char)b;
+	return n;
+}
+
+/* Loads the NV sections of the device from "fdh1-nv" in the state folder. */
+static void read_nv(fdh1_handle *h)
+{
+	char path[1024], line[2 * NV_DATA + 256];
+	FILE *f;
+	config_path(path, sizeof path);
+	strcpy(path + strlen(path) - strlen("fdh1-usb"), "fdh1-nv");
+	f = fopen(path, "r");
+	if (f == NULL)
+		return;
+	while (fgets(line, sizeof line, f) != NULL) {
+		char *field[8];
+		unsigned n = 0, storage, index, type, entry;
+		nv_section *sec;
+		line[strcspn(line, "\r\n")] = '\0';
+		field[n++] = strtok(line, "\t");
+		while (n < 8 && (field[n] = strtok(NULL, "\t")) != NULL)
+			n++;
+		if (n < 7 || strcmp(field[0], h->dev.serial) != 0)
+			continue;
+		storage = atoi(field[1]) == STORAGE_FRAM ? 0 : 1;
+		index = atoi(field[2]);
+		type = atoi(field[3]);
+		entry = atoi(field[4]);
+		if (index >= NV_SECTIONS)
+			continue;
+		sec = &h->nv[storage][index];
+		sec->type = (unsigned char)type;
+		sec->valid = 1;
+		sec->entry_id = (uint16_t)entry;
+		hex_bytes(field[5], sec->uuid, 16);
+		snprintf(sec->tag, sizeof sec->tag, "%s", field[6]);
+		sec->length = n > 7 ? (uint16_t)hex_bytes(field[7], sec->data, NV_DATA) : 0;
+		sec->change_counter = 1;
+	}
+	fclose(f);
+}
+
 int SI_Open(uint32_t deviceNum, void **handle)
 {
 	fdh1_device devs[MAX_DEVICES];
@@ -137,6 +207,7 @@ int SI_Open(uint32_t deviceNum, void **handle)
 		return SI_DEVICE_NOT_FOUND;
 	h = calloc(1, sizeof *h);
 	h->dev = devs[deviceNum];
+	read_nv(h);
 	*handle = h;
 	return SI_SUCCESS;
 }
@@ -163,7 +234,7 @@ static const uint32_t device_mapping[] = {
 	64, 16, 24, 12,
 	32, 32, 96, 96, 8,
 	64, 12, 12, 4, 49, 49,
-	16, 4096, 8, 64, 8, 16, 65536, 32, 1, 12, 262144
+	16, 4096, 8, 16, 8, 60, 65536, 32, 1, 12, 262144
 };
 
 /* Its OOS limits (MEI type 193), little-endian: segment noise (mV, 2 bytes), jitter (0.1 us, 1),
@@ -185,11 +256,36 @@ static unsigned object(unsigned char *out, unsigned char id, const char *text)
 	return 2 + len;
 }
 
+static unsigned put16(unsigned char *out, unsigned v)
+{
+	out[0] = v & 0xFF;
+	out[1] = (v >> 8) & 0xFF;
+	return 2;
+}
+
+/* The sections of the storage a request names (its first byte). */
+static nv_section *storage(fdh1_handle *h, unsigned char type)
+{
+	return h->nv[type == STORAGE_FRAM ? 0 : 1];
+}
+
+static unsigned section_count(unsigned char type)
+{
+	return type == STORAGE_FRAM ? 8 : NV_SECTIONS;
+}
+
 /* The answer data (after the MEI type) of an encapsulated interface transport; 0 where the
  * device has no such type. */
 static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned char *data, unsigned len, unsigned char *out)
 {
 	unsigned n;
+	if (type >= 204 && type <= 208) {
+		/* the request is a block too: its length byte, then the block */
+		if (len < 1 || len < 1u + data[0])
+			return 0;
+		len = data[0];
+		data++;
+	}
 	switch (type) {
 	case 14: /* Read Device Identification */
 		if (len < 2 || (data[0] != 1 && data[0] != 3))
@@ -245,9 +341,105 @@ static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned 
 		h->dev.tag[data[0]] = '\0';
 		memcpy(out, data, 1 + data[0]);
 		return 1 + data[0];
+	case 204: /* NV directory: storage type, section size, entries, free ones, the entries */
+		if (len < 1)
+			return 0;
+		{
+			nv_section *nv = storage(h, data[0]);
+			unsigned count = section_count(data[0]), free = 0, i;
+			out[1] = data[0];
+			put16(out + 2, data[0] == STORAGE_FRAM ? NV_DATA : 0xFFFF);
+			out[4] = (unsigned char)count;
+			n = 6;
+			for (i = 0; i < count; i++, n += device_mapping[22]) {
+				memset(out + n, 0, device_mapping[22]);
+				out[n] = (unsigned char)i;
+				out[n + 1] = nv[i].type;
+				out[n + 2] = nv[i].valid;
+				out[n + 3] = (unsigned char)i; /* a main section, no continuations */
+				put16(out + n + 5, nv[i].entry_id);
+				free += nv[i].type == 0;
+			}
+			out[5] = (unsigned char)free;
+			out[0] = (unsigned char)(n - 1);
+			return n;
+		}
+	case 205: /* NV section details: storage type, count, a record each */
+		if (len < 2 || len < 2u + data[1])
+			return 0;
+		{
+			nv_section *nv = storage(h, data[0]);
+			unsigned i, size = device_mapping[23];
+			out[1] = data[0];
+			out[2] = data[1];
+			n = 3;
+			for (i = 0; i < data[1]; i++, n += size) {
+				unsigned char index = data[2 + i];
+				if (index >= section_count(data[0]))
+					return 0;
+				memset(out + n, 0, size);
+				out[n] = index;
+				out[n + 1] = nv[index].type;
+				out[n + 2] = nv[index].valid;
+				out[n + 3] = index;
+				put16(out + n + 5, nv[index].length);
+				memcpy(out + n + 7, nv[index].uuid, 16);
+				memcpy(out + n + 23, nv[index].tag, strlen(nv[index].tag));
+				put16(out + n + 55, nv[index].change_counter & 0xFFFF);
+				put16(out + n + 57, nv[index].change_counter >> 16);
+			}
+			out[0] = (unsigned char)(n - 1);
+			return n;
+		}
+	case 206: /* change NV sections: storage type, count, index/type/main index each */
+		if (len < 2 || len < 2u + 3u * data[1])
+			return 0;
+		{
+			nv_section *nv = storage(h, data[0]);
+			unsigned i;
+			for (i = 0; i < data[1]; i++) {
+				unsigned char index = data[2 + 3 * i];
+				if (index >= section_count(data[0]))
+					return 0;
+				nv[index].type = data[3 + 3 * i];
+				nv[index].change_counter++;
+			}
+		}
+		break;
+	case 207: /* read NV section data: storage type, index, start offset, largest answer */
+		if (len < 5 || data[1] >= section_count(data[0]))
+			return 0;
+		{
+			nv_section *sec = &storage(h, data[0])[data[1]];
+			unsigned offset = data[2] | (data[3] << 8);
+			n = offset < sec->length ? sec->length - offset : 0;
+			if (n > data[4])
+				n = data[4];
+			out[0] = (unsigned char)n;
+			memcpy(out + 1, sec->data + offset, n);
+			return 1 + n;
+		}
+	case 208: /* write NV section data: storage type, index, start offset, done, the block */
+		if (len < 5 || data[1] >= section_count(data[0]))
+			return 0;
+		{
+			nv_section *sec = &storage(h, data[0])[data[1]];
+			unsigned offset = data[2] | (data[3] << 8), size = len - 5;
+			if (offset + size > NV_DATA)
+				return 0;
+			memcpy(sec->data + offset, data + 5, size);
+			if (offset + size > sec->length)
+				sec->length = (uint16_t)(offset + size);
+			sec->valid = data[4] != 0;
+		}
+		break;
 	default:
 		return 0;
 	}
+	/* a write's answer repeats its request */
+	out[0] = (unsigned char)len;
+	memcpy(out + 1, data, len);
+	return 1 + len;
 }
 
 /* The device takes one request PDU and prepares its answer. */

@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using Briririx.Services.Implementation.Communication.DeviceModelCommunicationService;
 using Briririx.Adm.DeviceModelCommunication.Modbus;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.DesignByContract;
@@ -8,11 +10,17 @@ using PrireLin.Infrastructure.Helper;
 
 namespace Briririx.Fdh1.DeviceModel.Communication
 {
+    using Nv = Fdh1CommunicationContext.Nv;
+
     /// <summary>
     /// An FDH-1 parameter as one block of an encapsulated interface transport of its own type: a read
     /// asks for object 0 (request data 0, as the FDH-1 device list asks for the tag), the answer is
     /// the block's length byte and its bytes; a write sends the length byte and the bytes of the
-    /// value (a byte value as its one byte), the answer repeats them.
+    /// value (a byte value as its one byte), the answer repeats them. Where the parameter's context
+    /// names an NV location (Fdh1CommunicationContext.Nv), the request's block starts with it, in
+    /// the order of Nv's keys below (a byte each, the start offset two bytes little-endian, a list
+    /// its count and its items, a section entry its index, type and main index), a write's value
+    /// after it.
     /// </summary>
     public class Fdh1MeiBlock : IModbusMEIRequestDataGenerator, IModbusMEIResponseParser, IAllocatable
     {
@@ -23,17 +31,52 @@ namespace Briririx.Fdh1.DeviceModel.Communication
 
         public byte[] GenerateRequestData(IDictionary context, TransactionEntry t)
         {
+            List<byte> block = NvLocation(context);
             WriteTransactionEntry write = t as WriteTransactionEntry;
-            if (write == null)
+            if (write == null && block.Count == 0)
                 return new byte[] { 0 };
-            DbC.Assert(this, write.ParameterValue.Length == 1, "one parameter a block");
-            CoDIAValue value = write.ParameterValue[0].Data;
-            U8Value u8 = value as U8Value;
-            byte[] data = u8 != null ? new[] { u8.Value } : ((ByteArrayValue)value).Value;
-            byte[] request = new byte[1 + data.Length];
-            request[0] = Convert.ToByte(data.Length);
-            Array.Copy(data, 0, request, 1, data.Length);
-            return request;
+            if (write != null)
+            {
+                DbC.Assert(this, write.ParameterValue.Length == 1, "one parameter a block");
+                CoDIAValue value = write.ParameterValue[0].Data;
+                U8Value u8 = value as U8Value;
+                ByteArrayValue bytes = value as ByteArrayValue;
+                if (u8 != null)
+                    block.Add(u8.Value);
+                else if (bytes != null && bytes.Value != null)
+                    block.AddRange(bytes.Value);
+            }
+            block.Insert(0, Convert.ToByte(block.Count));
+            return block.ToArray();
+        }
+
+        private static List<byte> NvLocation(IDictionary context)
+        {
+            List<byte> block = new List<byte>();
+            if (context == null)
+                return block;
+            foreach (string key in new[] { Nv.StorageType, Nv.SectionIndex, Nv.StartOffset, Nv.MaxResponseBytes, Nv.TransferDone, Nv.SectionList, Nv.SectionEntries })
+            {
+                object entry = context.Contains(key) ? context[key] : null;
+                if (entry is ushort)
+                    block.AddRange(BitConverter.GetBytes((ushort)entry));
+                else if (entry is bool)
+                    block.Add((bool)entry ? (byte)1 : (byte)0);
+                else if (entry is byte[])
+                {
+                    block.Add(Convert.ToByte(((byte[])entry).Length));
+                    block.AddRange((byte[])entry);
+                }
+                else if (entry is Fdh1CommunicationContext.NvSectionEntry[])
+                {
+                    block.Add(Convert.ToByte(((Fdh1CommunicationContext.NvSectionEntry[])entry).Length));
+                    foreach (Fdh1CommunicationContext.NvSectionEntry section in (Fdh1CommunicationContext.NvSectionEntry[])entry)
+                        block.AddRange(new[] { section.SectionIndex, section.SectionType, section.MainEntryIndex });
+                }
+                else if (entry != null)
+                    block.Add(Convert.ToByte(entry));
+            }
+            return block;
         }
 
         /// <summary>

@@ -11,17 +11,27 @@ namespace Briririx.Fdh1.DeviceModel.Management
     /// <summary>
     /// The sequences of the segment management that its callers start: each runs its body of the
     /// input form (the ..._Impl marked SequenceFunction or SequenceFragment) in one piece, each wait waiting for its answer; a body ends at its first Break.
+    /// The connection indication and the configured segments' read, started on the application's
+    /// timer thread that brings their answers, run their step form.
     /// </summary>
     public partial class SegmentManagementContainer
     {
         public void Sequence_ConnectionIndication(SequenceContext context, Online.Fdh1SystemOnlineDeviceModel onlineDeviceModel, DeviceMapping deviceMapping, IDeviceModelCommunicationServer deviceModelCommunication, ConnectionHandle handle)
         {
+#if COROUTINE_COMPILER_INPUT_FORM
             CoRoutine.ExecuteSequenceFunction(context, () => Sequence_ConnectionIndication_Impl(context, onlineDeviceModel, deviceMapping, deviceModelCommunication, handle));
+#else
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_ConnectionIndication_Steps(context, onlineDeviceModel, deviceMapping, deviceModelCommunication, handle));
+#endif
         }
 
         public void Sequence_ReadConfiguredSegments(SequenceContext context)
         {
+#if COROUTINE_COMPILER_INPUT_FORM
             CoRoutine.ExecuteSequenceFunctionInOnePiece(context, Sequence_ReadConfiguredSegments_Impl(context));
+#else
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_ReadConfiguredSegments_Steps(context));
+#endif
         }
 
         public void Sequence_DownloadConfiguredSegments(SequenceContext context, CommandDataObject sender, String argument)

@@ -59,6 +59,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
          this.DownloadConfiguredSegments.ExecuteCommandEvent += (sender, e) => this.Sequence_DownloadConfiguredSegments(new SequenceContext(this._sequenceDomain), e.Command, e.Argument);
       }
 
+#if COROUTINE_COMPILER_INPUT_FORM
       [SequenceFragment(nameof(Sequence_ConnectionIndication))]
       private void Sequence_ConnectionIndication_Impl(SequenceContext context, Online.Fdh1SystemOnlineDeviceModel onlineDeviceModel, DeviceMapping deviceMapping, IDeviceModelCommunicationServer deviceModelCommunication, ConnectionHandle handle) {
          this._onlineDeviceModel = onlineDeviceModel;
@@ -67,6 +68,19 @@ namespace Briririx.Fdh1.DeviceModel.Management {
          this._connectionHandle = handle;
          this.Sequence_ReadConfiguredSegments(context.NewChild());
       }
+#else
+      /// <summary>
+      /// Step form of Sequence_ConnectionIndication: it waits for the configured segments' read.
+      /// </summary>
+      private IEnumerable Sequence_ConnectionIndication_Steps(SequenceContext context, Online.Fdh1SystemOnlineDeviceModel onlineDeviceModel, DeviceMapping deviceMapping, IDeviceModelCommunicationServer deviceModelCommunication, ConnectionHandle handle) {
+         this._onlineDeviceModel = onlineDeviceModel;
+         this._deviceMapping = deviceMapping;
+         this._commServer = deviceModelCommunication;
+         this._connectionHandle = handle;
+         this.Sequence_ReadConfiguredSegments(context.NewChild());
+         yield return context.WaitForResponse();
+      }
+#endif
 
       /// <summary>
       /// Once the connection is lost the device values are no longer known to be current, so they
@@ -79,6 +93,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
          this.FreeSegmentSectionCount.IsSourceSynchronized = false;
       }
 
+#if COROUTINE_COMPILER_INPUT_FORM
       [SequenceFunction(nameof(Sequence_ReadConfiguredSegments))]
       private IEnumerable Sequence_ReadConfiguredSegments_Impl(SequenceContext context) {
          // read NV directory from flash
@@ -148,6 +163,80 @@ namespace Briririx.Fdh1.DeviceModel.Management {
             }
          }
       }
+#else
+      /// <summary>
+      /// Step form of Sequence_ReadConfiguredSegments: each wait of the input form
+      /// (if (context.WaitForResponse())) and Break yields until the answer is there.
+      /// </summary>
+      private IEnumerable Sequence_ReadConfiguredSegments_Steps(SequenceContext context) {
+         // read NV directory from flash
+         DbC.RequireMemberNotNull(this, this._onlineDeviceModel, this._deviceMapping);
+         this._onlineDeviceModel.NvManagement.Sequence_ReadDirectory(context.NewChild(), this._explicitCommServer, EStorageType.Flash1, this._deviceMapping);
+         yield return context.WaitForResponse(); {
+            if (context.ExecutionResult.IsSuccessful()) {
+               this._nvDirectoryFlash = context.ExecutionResult.Result.ToObject() as NvDirectory;
+               List<NvDirectory.MainSection> sections = new List<NvDirectory.MainSection>();
+               int segmentSectionCount = 0, otherSectionCount = 0;
+               if(this._nvDirectoryFlash.AvailableSections != null) {
+                  foreach(NvDirectory.MainSection section in this._nvDirectoryFlash.AvailableSections) {
+                     if(section.SectionType == ESectionType.OperationalSegment || section.SectionType == ESectionType.HistoricSegment) {
+                        sections.Add(section);
+                        // Each section takes one main entry plus its continuation entries.
+                        // Example: a section with 2 continuations takes 3 sections.
+                        segmentSectionCount += Convert.ToInt32(1 + section.NumberOfContinuationEntries);
+                     } else {
+                        otherSectionCount += Convert.ToInt32(1 + section.NumberOfContinuationEntries);
+                     }
+                  }//for
+               }
+
+               // Free = total - other - segment, and Overall = total - other. Example: with 64
+               // total, 10 other and 6 segment sections, Free is 48 and Overall is 54.
+               Int32 flashSectionCount = Convert.ToInt32(this._deviceMapping.NVSTORAGE_TYPE_1_SECTION_COUNT);
+               DbC.Assert(this, segmentSectionCount <= flashSectionCount, "There cannot be more sections used than available!");
+
+               this.FreeSegmentSectionCount.DeviceValue = new I32Value(flashSectionCount - otherSectionCount - segmentSectionCount);
+               this.OverallSegmentSectionCount.DeviceValue = new I32Value(flashSectionCount - otherSectionCount);
+
+               // determine if a customized segment exist
+               this._explicitCommServer.Sequence_ReadDataObjectRequest(context.NewChild(), this.D_CUSTOMIZEDSEG_CTR);
+               yield return context.WaitForResponse(); {
+                  if (context.ExecutionResult.IsSuccessful()) {
+                     // The customized segment is always listed first, under the index
+                     // UInt16.MaxValue, so it cannot clash with a real section index.
+                     ConfiguredSegment customizedSegment = new ConfiguredSegment(UInt16.MaxValue, CustomizedSegmentUuid, "", D_CUSTOMIZEDSEG_CTR.Value);
+                     // Size is sections.Count + 1 because slot 0 is taken by the customized
+                     // segment.
+                     ConfiguredSegment[] configuredSegments = new ConfiguredSegment[sections.Count + 1];
+                     configuredSegments[0] = customizedSegment;
+
+                     // add nv registered segments if any
+                     for (int i = 0; i < sections.Count; ++i) {
+                        NvDirectory.MainSection section = sections[i];
+                        configuredSegments[i + 1] = new ConfiguredSegment((UInt16)section.SectionIndex, section.SegmentUuid, section.SegmentTag, section.ChangeCounter);
+                     }
+                     this.ConfiguredSegments.DeviceValue = new GenericListValue<ConfiguredSegment>(configuredSegments);
+                  } else {
+                     // failed to fetch D_CUSTOMIZEDSEG_CTR
+                     Log.Warn(this, "SessionManagementContainer: Error reading D_CUSTOMIZEDSEG_CTR: " + context.ExecutionResult.Result.ResponseCode.Message);
+                     this._messagingServer.ShowInputDialogRequest(context.RequestIdentifier, new LocalizedStringValue("Briririx.Fdh1.DeviceModel.Strings", "Management.Error.ReadCustomizedSegmentCounter.Title", "1f237352-2cb1-4403-8cfc-7042d559f185", "Error reading configured segments", "Error title if reading of configured segments fail")
+                                                                    , new LocalizedStringValue("Briririx.Fdh1.DeviceModel.Strings", "Management.Error.ReadCustomizedSegmentCounter.Text", "14f2ec6b-7d17-4e84-ba83-59c2344ef5b0", "Error reading the customized segments counter. The internal error code is: {0}.", "Error title if reading of configured segments fail", context.ExecutionResult.Result.ResponseCode.Message)
+                                                                    , InputDialogIcon.Error, InputDialogButtons.Ok, InputDialogButton.Ok);
+                     yield return context.WaitForResponse();
+                  }
+               }
+            } else {
+               // failed to fetch nv directory
+               this._nvDirectoryFlash = null;
+               Log.Warn(this, "SessionManagementContainer: Error reading NvManagement: " + context.ExecutionResult.Result.ResponseCode.Message);
+               this._messagingServer.ShowInputDialogRequest(context.RequestIdentifier, new LocalizedStringValue("Briririx.Fdh1.DeviceModel.Strings", "Management.Error.ReadConfiguredSegments.Title", "098a082e-1f62-42d3-9a80-bcb3160ee301", "Error reading configured segments", "Error title if reading of configured segments fail")
+                                                              , new LocalizedStringValue("Briririx.Fdh1.DeviceModel.Strings", "Management.Error.ReadConfiguredSegments.Text", "7dd24ce0-2919-44fe-bd03-0c2c5e2341a9", "Error reading the configured segments entry. The internal error code is: {0}.", "Error title if reading of configured segments fail", context.ExecutionResult.Result.ResponseCode.Message)
+                                                              , InputDialogIcon.Error, InputDialogButtons.Ok, InputDialogButton.Ok);
+               yield return context.WaitForResponse();
+            }
+         }
+      }
+#endif
 
       private static ESectionType GetSectionType(Briririx.DataTypes.Snapshot.DataStore.SnapshotDataStore store) {
          ESectionType retVal = ESectionType.OperationalSegment;
