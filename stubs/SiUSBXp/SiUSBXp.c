@@ -351,8 +351,8 @@ static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned 
 			put16(out + 2, data[0] == STORAGE_FRAM ? NV_DATA : 0xFFFF);
 			out[4] = (unsigned char)count;
 			n = 6;
-			for (i = 0; i < count; i++, n += device_mapping[22]) {
-				memset(out + n, 0, device_mapping[22]);
+			for (i = 0; i < count; i++, n += device_mapping[24]) {
+				memset(out + n, 0, device_mapping[24]);
 				out[n] = (unsigned char)i;
 				out[n + 1] = nv[i].type;
 				out[n + 2] = nv[i].valid;
@@ -369,7 +369,7 @@ static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned 
 			return 0;
 		{
 			nv_section *nv = storage(h, data[0]);
-			unsigned i, size = device_mapping[23];
+			unsigned i, size = device_mapping[25];
 			out[1] = data[0];
 			out[2] = data[1];
 			n = 3;

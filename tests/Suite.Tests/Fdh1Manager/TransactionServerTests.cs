@@ -168,8 +168,7 @@ namespace Suite.Tests.Fdh1Manager
         /// The FDH-1 device model goes online on the FDH-1 at the USB port the host names (CommPort)
         /// through its communication (056 Communication, on the transaction server): it identifies
         /// the device and reads its tag and the layouts of its answers. In a domain of its own: the
-        /// online GUI ports' connected work stops in the NV directory read and leaves the domain's
-        /// sequences as they are.
+        /// online GUI ports' connected work leaves the domain's sequences as they are.
         /// </summary>
         [Fact]
         public void TheDeviceModelGoesOnlineOnTheFdh1AtTheHostsPortAndIdentifiesIt()
@@ -192,7 +191,7 @@ namespace Suite.Tests.Fdh1Manager
                 AppDomain.CurrentDomain.SetData("identified", test.Identify());
         }
 
-        private string Identify()
+        private string Identify(Func<global::Briririx.Fdh1.DeviceModel.StaticMainPort, string> online = null)
         {
             File.WriteAllText(Path.Combine(_stateDir, "fdh1-usb"), "F0004700\tOTHER\t1.00\nF0004711\tTANK-3\t2.14\n");
             // as the host form starts the online host: the segment's base snapshot as init data
@@ -213,6 +212,8 @@ namespace Suite.Tests.Fdh1Manager
                 DateTime end = DateTime.Now.AddSeconds(20);
                 while (deviceModel.ExplicitDataObjectCommunicationServer == null && DateTime.Now < end)
                     Application.DoEvents();
+                if (online != null)
+                    return online(deviceModel);
                 return deviceModel.OnlineDeviceModel.DEVICE_TAG.Value + ", " + deviceModel.OnlineDeviceModel.DeviceIdentification.SW_REVISION.Value + ", "
                     + deviceModel.OnlineDeviceModel.DeviceIdentification.SERIAL_NUMBER.Value + ", node basic size " + deviceModel.DeviceMapping.SNAPSHOT_NODE_BASIC_SIZE
                     + ", voltage min " + deviceModel.OosLimits.SEGMENT_VOLTAGE_MIN_OOS.ToString(System.Globalization.CultureInfo.InvariantCulture);
@@ -221,6 +222,48 @@ namespace Suite.Tests.Fdh1Manager
             {
                 ((DeviceApplicationServer)server).AbortWorkerThreads();
                 server.ReleaseNotification();
+            }
+        }
+
+        /// <summary>
+        /// Once online, the upload (056 UploadContainer, started by the online GUI port's connected
+        /// work) reads the FDH-1's FRAM directory: the records the device holds are listed.
+        /// </summary>
+        [Fact]
+        public void TheUploadListsTheRecordsTheFdh1HoldsInItsFram()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1Upload", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(ReadFram);
+                Assert.Equal("SECTION_TYPE_SNAPSHOT 00112233-4455-6677-8899-aabbccddeeff", domain.GetData("fram"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void ReadFram()
+        {
+            using (TransactionServerTests test = new TransactionServerTests())
+            {
+                File.WriteAllText(Path.Combine(test._stateDir, "fdh1-nv"), "F0004711\t2\t3\t13\t5\t33221100554477668899AABBCCDDEEFF\tTANK-3\t0102\n");
+                AppDomain.CurrentDomain.SetData("fram", test.Identify(deviceModel =>
+                {
+                    // as the online GUI port's connected work hands the connection to the upload
+                    global::Briririx.Fdh1.DeviceModel.Upload.UploadContainer upload = deviceModel.OnlineDeviceModel.Upload;
+                    test._request = () => upload.Sequence_ConnectionIndication(new SequenceContext(deviceModel.SequenceDomain), deviceModel.OnlineDeviceModel, deviceModel.DeviceMapping,
+                        deviceModel.GetMergingDeviceModelParentCommunication(new PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClient()),
+                        deviceModel.DeviceModelCommunicationManager.ConnectionHandle, deviceModel.OosLimits, deviceModel.FieldbusType, deviceModel.DeviceName, deviceModel.DeviceTag);
+                    SequenceContext context = new SequenceContext("Fdh1TransactionServerTests.Frame");
+                    context.ContextInformation.SequenceFunction = test.Sequence_Request_Proxy;
+                    CoRoutine.ExecuteSequence(context);
+                    DateTime end = DateTime.Now.AddSeconds(20);
+                    while ((upload.FramData.Value == null || upload.FramData.Value.Length == 0) && DateTime.Now < end)
+                        Application.DoEvents();
+                    return string.Join("; ", upload.FramData.Value.Select(i => i.SectionType + " " + i.SegmentUuid));
+                }));
             }
         }
 
@@ -389,7 +432,13 @@ namespace Suite.Tests.Fdh1Manager
         void IHostCallbacks.RaiseFunctionFinished(FunctionInstanceHandle functionHandle, FunctionResult functionResult) { }
         void IHostCallbacks.Sequence_CreateControlModule(SequenceContext context, FunctionIdentifier function, FunctionInstanceHandle handle, FunctionParameters parameter) { }
         void IHostCallbacks.Sequence_CloseControlModule(SequenceContext context, FunctionInstanceHandle handle) { }
-        void IHostCallbacks.Sequence_ShowInputDialog(SequenceContext context, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) { }
+        /// <summary>
+        /// The user closes each message the device application shows.
+        /// </summary>
+        void IHostCallbacks.Sequence_ShowInputDialog(SequenceContext context, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, delegate { });
+        }
         void IHostCallbacks.Sequence_ShowErrorMessage(SequenceContext context, string text, string caption, MessageBoxIcon icon) { }
         void IHostCallbacks.Sequence_OpenGui(SequenceContext context, ControlInformation controlInfo, FunctionInstanceHandle handle) { }
         void IHostCallbacks.Sequence_CloseGui(SequenceContext context, ControlInformation controlInfo, FunctionInstanceHandle handle) { }
