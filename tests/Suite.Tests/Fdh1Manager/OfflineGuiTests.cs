@@ -17,7 +17,8 @@ namespace Suite.Tests.Fdh1Manager
     /// <summary>
     /// The FDH-1 Manager edits a segment of its project offline (the database view's Edit): the host
     /// form hands the segment's base snapshot to an offline host, whose device model's offline GUI
-    /// port starts on it as the GUI connects, and the GUI shows the segment's topology.
+    /// port starts on it as the GUI connects, and the GUI shows the segment's topology and its
+    /// commissioning types (without a commissioning report the Commissioned one says so).
     /// </summary>
     public class OfflineGuiTests : IDisposable
     {
@@ -50,7 +51,7 @@ namespace Suite.Tests.Fdh1Manager
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
                 domain.SetData("project", file);
                 domain.DoCallBack(EditSegment);
-                Assert.Equal("OfflineGui: trunk length 350", domain.GetData("gui"));
+                Assert.Equal("OfflineGui: trunk length 350, Commissioned (No commissioning test record available)", domain.GetData("gui"));
             }
             finally
             {
@@ -106,7 +107,8 @@ namespace Suite.Tests.Fdh1Manager
                         shown = "OfflineGui: trunk length " + All(label.Parent).OfType<TextBox>().Single().Text;
                     }
                 }
-                AppDomain.CurrentDomain.SetData("gui", shown);
+                Control commissioning = Find((Form)dialogField.GetValue(form), c => c.Name == "enumRadioGroupCommissioning");
+                AppDomain.CurrentDomain.SetData("gui", shown + ", " + All(commissioning).OfType<RadioButton>().Select(r => r.Text).FirstOrDefault(t => t.StartsWith("Commissioned")));
                 end = DateTime.Now.AddSeconds(5);
                 while (DateTime.Now < end)
                 {

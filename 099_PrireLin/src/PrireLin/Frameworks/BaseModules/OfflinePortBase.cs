@@ -149,7 +149,7 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// Gives the session the dataset's values again.
+        /// Gives the session the dataset's values again, and its enumerations the dataset's entries.
         /// </summary>
         public void Rollback()
         {
@@ -168,6 +168,9 @@ namespace PrireLin.Frameworks.BaseModules
                     target.VariantValue = source.Value.VariantValue;
                 else
                     target.SetVariantValueAndFlags(source.Value.VariantValue, 0, 0);
+                // an enumeration shows the dataset's entries (labels, selectable entries the port sets)
+                if (!asUserChange && target is EnumerationDataObjectBase && source.Value is EnumerationDataObjectBase)
+                    ((EnumerationDataObjectBase)target).EnumEntries = ((EnumerationDataObjectBase)source.Value).EnumEntries;
             }
         }
 
