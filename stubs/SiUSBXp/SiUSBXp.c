@@ -10,6 +10,11 @@
  *    byte and its bytes: 192 its device mapping, 193 its OOS limits (both below), 197 reads its tag
  *    (the device list shows it), 198 writes it, 194 sets its active client byte (the answer
  *    repeats the request);
+ *  - its segment limits, kept while it is open: 200 writes its default segment limits, 199 reads
+ *    them; 201 connects it to a known segment (its 16 id bytes); 203 writes its current segment
+ *    limits (a part a request: write system segment, first node, node count, transfer done,
+ *    then the segment's limits or the nodes' records), 202 reads them (the segment's, then the
+ *    nodes'); requests and answers a length byte and the block, as the NV ones below;
  *  - its non-volatile storages (storage type 2 FRAM, 8 sections, and the flash, 16 sections; the
  *    NV content it holds comes from "fdh1-nv" in the state folder, one section a line,
  *    tab-separated: <serial> <storage type> <section index> <section type> <entry id>
@@ -72,6 +77,8 @@ typedef struct {
 typedef struct {
 	fdh1_device dev;
 	nv_section nv[NV_STORAGES][NV_SECTIONS];
+	unsigned char default_limits[LINE_LEN], segment_limits[LINE_LEN], node_limits[32 * 16], known_segment[16];
+	unsigned default_len, segment_len, nodes;
 	uint16_t registers[REGISTERS];
 	unsigned char active_client;
 	unsigned char answer[LINE_LEN];
@@ -279,7 +286,7 @@ static unsigned section_count(unsigned char type)
 static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned char *data, unsigned len, unsigned char *out)
 {
 	unsigned n;
-	if (type >= 204 && type <= 208) {
+	if (type >= 199 && type <= 208) {
 		/* the request is a block too: its length byte, then the block */
 		if (len < 1 || len < 1u + data[0])
 			return 0;
@@ -341,6 +348,46 @@ static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned 
 		h->dev.tag[data[0]] = '\0';
 		memcpy(out, data, 1 + data[0]);
 		return 1 + data[0];
+	case 199: /* read the default segment limits */
+		out[0] = (unsigned char)h->default_len;
+		memcpy(out + 1, h->default_limits, h->default_len);
+		return 1 + h->default_len;
+	case 200: /* write the default segment limits */
+		if (len > sizeof h->default_limits - 1)
+			return 0;
+		memcpy(h->default_limits, data, len);
+		h->default_len = len;
+		break;
+	case 201: /* connect to a known segment */
+		if (len != sizeof h->known_segment)
+			return 0;
+		memcpy(h->known_segment, data, len);
+		break;
+	case 202: /* read the current segment limits */
+		n = h->nodes * device_mapping[6];
+		if (h->segment_len + n > 250)
+			return 0;
+		out[0] = (unsigned char)(h->segment_len + n);
+		memcpy(out + 1, h->segment_limits, h->segment_len);
+		memcpy(out + 1 + h->segment_len, h->node_limits, n);
+		return 1 + h->segment_len + n;
+	case 203: /* write the current segment limits: the segment's or nodes' part */
+		if (len < 4)
+			return 0;
+		if (data[0]) {
+			if (len - 4 > sizeof h->segment_limits - 1)
+				return 0;
+			memcpy(h->segment_limits, data + 4, len - 4);
+			h->segment_len = len - 4;
+			h->nodes = 0;
+		} else {
+			if (data[1] + data[2] > 32 || len - 4 != data[2] * device_mapping[6])
+				return 0;
+			memcpy(h->node_limits + data[1] * device_mapping[6], data + 4, len - 4);
+			if (data[1] + data[2] > h->nodes)
+				h->nodes = data[1] + data[2];
+		}
+		break;
 	case 204: /* NV directory: storage type, section size, entries, free ones, the entries */
 		if (len < 1)
 			return 0;

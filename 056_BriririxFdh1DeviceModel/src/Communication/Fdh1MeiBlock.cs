@@ -11,16 +11,17 @@ using PrireLin.Infrastructure.Helper;
 namespace Briririx.Fdh1.DeviceModel.Communication
 {
     using Nv = Fdh1CommunicationContext.Nv;
+    using Limits = Fdh1CommunicationContext.WriteCurrentSegmentLimits;
 
     /// <summary>
     /// An FDH-1 parameter as one block of an encapsulated interface transport of its own type: a read
     /// asks for object 0 (request data 0, as the FDH-1 device list asks for the tag), the answer is
     /// the block's length byte and its bytes; a write sends the length byte and the bytes of the
     /// value (a byte value as its one byte), the answer repeats them. Where the parameter's context
-    /// names an NV location (Fdh1CommunicationContext.Nv), the request's block starts with it, in
-    /// the order of Nv's keys below (a byte each, the start offset two bytes little-endian, a list
-    /// its count and its items, a section entry its index, type and main index), a write's value
-    /// after it.
+    /// names an NV location (Fdh1CommunicationContext.Nv) or the part of the current segment limits
+    /// written (WriteCurrentSegmentLimits), the request's block starts with it, in the order of the
+    /// keys below (a byte each, the start offset two bytes little-endian, a list its count and its
+    /// items, a section entry its index, type and main index), a write's value after it.
     /// </summary>
     public class Fdh1MeiBlock : IModbusMEIRequestDataGenerator, IModbusMEIResponseParser, IAllocatable
     {
@@ -31,7 +32,7 @@ namespace Briririx.Fdh1.DeviceModel.Communication
 
         public byte[] GenerateRequestData(IDictionary context, TransactionEntry t)
         {
-            List<byte> block = NvLocation(context);
+            List<byte> block = ContextBytes(context);
             WriteTransactionEntry write = t as WriteTransactionEntry;
             if (write == null && block.Count == 0)
                 return new byte[] { 0 };
@@ -50,12 +51,13 @@ namespace Briririx.Fdh1.DeviceModel.Communication
             return block.ToArray();
         }
 
-        private static List<byte> NvLocation(IDictionary context)
+        private static List<byte> ContextBytes(IDictionary context)
         {
             List<byte> block = new List<byte>();
             if (context == null)
                 return block;
-            foreach (string key in new[] { Nv.StorageType, Nv.SectionIndex, Nv.StartOffset, Nv.MaxResponseBytes, Nv.TransferDone, Nv.SectionList, Nv.SectionEntries })
+            foreach (string key in new[] { Nv.StorageType, Nv.SectionIndex, Nv.StartOffset, Nv.MaxResponseBytes, Nv.TransferDone, Nv.SectionList, Nv.SectionEntries,
+                Limits.WriteSystemSegment, Limits.FirstNodeIndex, Limits.NumNodes, Limits.TransferDone })
             {
                 object entry = context.Contains(key) ? context[key] : null;
                 if (entry is ushort)

@@ -622,6 +622,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
          }
       }
 
+#if COROUTINE_COMPILER_INPUT_FORM
       [SequenceFragment(nameof(Sequence_Download_CURRENT_SEGMENT_LIMITS))]
       private IEnumerable Sequence_Download_CURRENT_SEGMENT_LIMITS_Impl(SequenceContext context, Briririx.DataTypes.Snapshot.DataStore.SnapshotDataStore baseSnapshot, UInt32 baseSnapshotRevision) {
          Int32 numNodes = baseSnapshot.CommissionedLimits.Fielddevice.Length;
@@ -675,6 +676,61 @@ namespace Briririx.Fdh1.DeviceModel.Management {
             yield return context.Break();
          }
       }
+#else
+      /// <summary>
+      /// Step form of Sequence_Download_CURRENT_SEGMENT_LIMITS: it yields until the write is
+      /// answered.
+      /// </summary>
+      private IEnumerable Sequence_Download_CURRENT_SEGMENT_LIMITS_Steps(SequenceContext context, Briririx.DataTypes.Snapshot.DataStore.SnapshotDataStore baseSnapshot, UInt32 baseSnapshotRevision) {
+         Int32 numNodes = baseSnapshot.CommissionedLimits.Fielddevice.Length;
+         // The customized segment must carry no nodes, so it always goes out as a single value.
+         DbC.Assert(this, (baseSnapshot.Segment.Id != CustomizedSegmentUuid) || (numNodes == 0), "Customized Segment must not have any nodes configured!");
+
+         DeviceParameterValue[] values;
+         if (numNodes > 0) {
+            values = new DeviceParameterValue[2];
+         } else {
+            values = new DeviceParameterValue[1];
+         }
+
+         ContextDictionary context1 = new ContextDictionary(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.Context);
+         // The first value carries the segment-level limits. TransferDone is set on it right away
+         // only when there are no node records.
+         context1.Add("Fdh1.WriteCurrentSegmentLimits.WriteSystemSegment", true); // Info: While at least one ob is in the context this is an easy way to determine if download or upload direction should be used
+         context1.Add("Fdh1.WriteCurrentSegmentLimits.FirstNodeIndex", 0);
+         context1.Add("Fdh1.WriteCurrentSegmentLimits.NumNodes", 0);
+         context1.Add("Fdh1.WriteCurrentSegmentLimits.TransferDone", (numNodes == 0));
+         using (MemoryStream buffer = new MemoryStream()) {
+            using (BinaryWriter writer = new PrireLin.Infrastructure.Helper.EndianBinaryWriter(buffer, Endianness.LittleEndian)) {
+               Serialize_DETAILED_SEGMENT_LIMITS_BASE(writer, baseSnapshotRevision, baseSnapshot, this._deviceMapping);
+               values[0] = new DeviceParameterValue(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.DeviceParameterName, context1, 0, new ByteArrayValue(buffer.ToArray()));
+            }
+         }//using
+
+         // All node limit records go out in a second value, index 1, which marks the end of the
+         // transfer.
+         if (numNodes > 0) {
+            ContextDictionary context2 = new ContextDictionary(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.Context);
+            context2.Add("Fdh1.WriteCurrentSegmentLimits.WriteSystemSegment", false);
+            context2.Add("Fdh1.WriteCurrentSegmentLimits.FirstNodeIndex", 0);
+            context2.Add("Fdh1.WriteCurrentSegmentLimits.TransferDone", true);
+            using (MemoryStream buffer = new MemoryStream()) {
+               using (BinaryWriter writer = new PrireLin.Infrastructure.Helper.EndianBinaryWriter(buffer, Endianness.LittleEndian)) {
+                  CTCommissionedLimitsFielddevice[] commissionedLimits = baseSnapshot.CommissionedLimits.Fielddevice;
+                  for (int i = 0; i < commissionedLimits.Length; ++i) {
+                     CTCommissionedLimitsFielddevice current = commissionedLimits[i];
+                     Serialize_DETAILED_NODE_LIMITS_BASIC(writer, current, this._deviceMapping);
+                  }
+                  context2.Add("Fdh1.WriteCurrentSegmentLimits.NumNodes", numNodes);
+                  values[1] = new DeviceParameterValue(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.DeviceParameterName, context2, 1, new ByteArrayValue(buffer.ToArray()));
+               }
+            }
+         }
+         this._commServer.WriteDeviceParametersRequest(context.RequestIdentifier, this._connectionHandle, (byte)0, values);
+
+         yield return context.WaitForResponse();
+      }
+#endif
 
       /// <summary>
       /// Working entry for one flash section during a download. Type says what the section will
