@@ -149,7 +149,7 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// Gives the session the dataset's values again.
+        /// Gives the session the dataset's values again (none of them modified by the session).
         /// </summary>
         public void Rollback()
         {
@@ -167,7 +167,7 @@ namespace PrireLin.Frameworks.BaseModules
                 if (asUserChange)
                     target.VariantValue = source.Value.VariantValue;
                 else
-                    target.SetVariantValueAndFlags(source.Value.VariantValue, 0, 0);
+                    target.SetVariantValueAndFlags(source.Value.VariantValue, 0, EDataObjectFlags.IsModified);
             }
         }
 

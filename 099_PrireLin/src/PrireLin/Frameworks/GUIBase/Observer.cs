@@ -66,7 +66,22 @@ namespace PrireLin.Frameworks.GUIBase
             Enabled = true;
         }
 
-        public bool Enabled { get; set; }
+        private bool _enabled;
+
+        /// <summary>A disabled observer keeps what is published; enabled again, it hands that on (Refresh).</summary>
+        public bool Enabled
+        {
+            get { return _enabled; }
+            set
+            {
+                bool enabling = value && !_enabled;
+                _enabled = value;
+                if (enabling)
+                {
+                    Refresh();
+                }
+            }
+        }
 
         /// <summary>The object the observer works for (null for one made for a handler).</summary>
         public object Owner
@@ -103,6 +118,7 @@ namespace PrireLin.Frameworks.GUIBase
         public void AddSubscription(int clientReference, DataPath dataPath)
         {
             _subscriptions[clientReference] = dataPath;
+            _lastPublished.Remove(clientReference);
         }
 
         public void AddSubscription(Subscription subscription)
@@ -113,6 +129,7 @@ namespace PrireLin.Frameworks.GUIBase
         public void RemoveSubscription(int clientReference)
         {
             _subscriptions.Remove(clientReference);
+            _lastPublished.Remove(clientReference);
         }
 
         /// <summary>Removes all subscriptions.</summary>
@@ -121,21 +138,27 @@ namespace PrireLin.Frameworks.GUIBase
         {
             Enabled = false;
             _subscriptions.Clear();
+            _lastPublished.Clear();
         }
 
         public void Clear()
         {
             _subscriptions.Clear();
+            _lastPublished.Clear();
         }
 
         /// <summary>Hands a published value to the handler (if it is one of the subscriptions).</summary>
         public void Publish(SubscriptionData data)
         {
-            if (!Enabled || !_subscriptions.ContainsKey(data.ClientReference))
+            if (!_subscriptions.ContainsKey(data.ClientReference))
             {
                 return;
             }
             _lastPublished[data.ClientReference] = data;
+            if (!Enabled)
+            {
+                return;
+            }
             if (_handler != null)
             {
                 _handler(data);

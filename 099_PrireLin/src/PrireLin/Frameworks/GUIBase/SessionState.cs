@@ -31,7 +31,7 @@ namespace PrireLin.Frameworks.GUIBase
 
         Busy = 0x80,
 
-        /// <summary>The DTM is connected to its device.</summary>
+        /// <summary>The GUI's session is online with its port's data (offline data too); the device's connection is ConnectionState.</summary>
         Online = 0x100,
 
         OfflineProcessing = 0x200,

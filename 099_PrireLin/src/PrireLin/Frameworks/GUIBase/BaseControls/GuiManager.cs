@@ -217,13 +217,14 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         #endregion
 
         /// <summary>
-        /// Connects the GUI to the device model's servers; every observer registered so far (and
-        /// from now on) is subscribed.
+        /// Connects the GUI to the device model's servers (the session is online); every observer
+        /// registered so far (and from now on) is subscribed.
         /// </summary>
         public void Connect(IExtendedBaseSubscriptionServer subscriptionServer, IDataAccessServer dataAccessServer)
         {
             _subscriptionServer = subscriptionServer;
             _dataAccessServer = dataAccessServer;
+            SetSessionState(_sessionState | SessionState.Online);
             foreach (Observer observer in _observers)
             {
                 Subscribe(observer);
@@ -399,7 +400,6 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 ConnectionState old = _connectionState;
                 _connectionState = value;
-                SetSessionState(value == ConnectionState.Connected ? _sessionState | SessionState.Online : _sessionState & ~SessionState.Online);
                 ConnectionStateChangedEventHandler handler = ConnectionStateChanged;
                 if (old != value && handler != null)
                 {
@@ -474,7 +474,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 _pendingWrites[requestId] = done;
             }
-            _dataAccessServer.WriteDataObjectsRequest(requestId, requestData);
+            RequestWrite(requestId, requestData);
         }
 
         public void Write(WriteRequestData requestData)
@@ -633,7 +633,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 Log.Error(this, "Write of " + dataPath + " while the GUI is not connected");
                 return;
             }
-            _dataAccessServer.WriteDataObjectsRequest(++_requestId,
+            RequestWrite(++_requestId,
                 new WriteRequestData[] { new WriteRequestData(new DataObjectReferenceValue(dataPath.ToString()), 0, value) });
         }
 
@@ -773,7 +773,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 _pendingWrites[requestId] = done;
             }
-            _dataAccessServer.WriteDataObjectsRequest(requestId,
+            RequestWrite(requestId,
                 new WriteRequestData[] { new WriteRequestData(new DataObjectReferenceValue(dataPath.ToString()), clientReference, value) });
         }
 
@@ -935,8 +935,21 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
+        /// <summary>Writes of commands alone (run, not applied later) leave the session unmodified.</summary>
+        private void RequestWrite(int requestId, WriteRequestData[] requestData)
+        {
+            if (Array.TrueForAll(requestData, data => data.Value is CommandValue))
+            {
+                _commandWrites.Add(requestId);
+            }
+            _dataAccessServer.WriteDataObjectsRequest(requestId, requestData);
+        }
+
+        private readonly HashSet<int> _commandWrites = new HashSet<int>();
+
         public void WriteDataObjectsResponse(int requestId, CoDIAException result, int[] clientReferences)
         {
+            bool command = _commandWrites.Remove(requestId);
             WriteCompleteNotificationDelegate done;
             if (_pendingWrites.TryGetValue(requestId, out done))
             {
@@ -948,7 +961,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 Log.Error(this, "Write failed: " + result.Message);
                 return;
             }
-            SetSessionState(_sessionState | SessionState.Modified);
+            if (!command)
+            {
+                SetSessionState(_sessionState | SessionState.Modified);
+            }
         }
 
         public void CommitResponse(int requestId, CoDIAException result)
