@@ -149,7 +149,8 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// Gives the session the dataset's values again, and its enumerations the dataset's entries.
+        /// Gives the session the dataset's values again (none of them modified by the session), and its
+        /// enumerations the dataset's entries.
         /// </summary>
         public void Rollback()
         {
@@ -167,7 +168,7 @@ namespace PrireLin.Frameworks.BaseModules
                 if (asUserChange)
                     target.VariantValue = source.Value.VariantValue;
                 else
-                    target.SetVariantValueAndFlags(source.Value.VariantValue, 0, 0);
+                    target.SetVariantValueAndFlags(source.Value.VariantValue, 0, EDataObjectFlags.IsModified);
                 // an enumeration shows the dataset's entries (labels, selectable entries the port sets)
                 if (!asUserChange && target is EnumerationDataObjectBase && source.Value is EnumerationDataObjectBase)
                     ((EnumerationDataObjectBase)target).EnumEntries = ((EnumerationDataObjectBase)source.Value).EnumEntries;
