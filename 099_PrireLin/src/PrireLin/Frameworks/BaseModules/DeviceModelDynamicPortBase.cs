@@ -96,7 +96,8 @@ namespace PrireLin.Frameworks.BaseModules
         /// <summary>
         /// What a session of the port is initialized with: the sequence domain, the module's timer,
         /// resource manager, the messaging service, the explicit communication of sessions (see
-        /// the main port's; also as the main port's), its client and the offline device model.
+        /// the main port's; also as the main port's), its client, the offline device model and the
+        /// module's main port.
         /// </summary>
         protected virtual void GetSessionInitData(RequiredServices requiredServices, IDictionary initData)
         {
@@ -113,6 +114,7 @@ namespace PrireLin.Frameworks.BaseModules
             initData[PrireLinConst.DataObjectContainerServicesIdentifier.ExplicitDataObjectCommunicationClient] = _explicitDataObjectCommunicationClient;
             initData[PrireLinConst.DataObjectContainerServicesIdentifier.ExplicitMainPortDataObjectCommunicationServer] = MainPort.SessionExplicitDataObjectCommunicationServer;
             initData[PrireLinConst.DataObjectContainerServicesIdentifier.OfflineDeviceModel] = Dataset;
+            initData[PrireLinConst.DataObjectContainerServicesIdentifier.MainPort] = MainPort;
         }
 
         /// <summary>
