@@ -10,8 +10,9 @@ namespace Suite.Tests.BaseModules
 {
     /// <summary>
     /// Offline ports whose own initialization works on their session's data objects (010's firmware
-    /// update and snapshot explorer GUI ports), in the ADM DTM's device application as its FDT host
-    /// starts it: the port base decorates the session before the port's Initialize.
+    /// update and snapshot explorer GUI ports; the snapshot explorer's is in the configuration), in the
+    /// ADM DTM's device application as its FDT host starts it: the port base decorates the session
+    /// before the port's Initialize.
     /// </summary>
     public class OfflinePortInitializeTests
     {
@@ -23,10 +24,8 @@ namespace Suite.Tests.BaseModules
                 configuration.Load(stream);
             XmlDocumentFragment ports = configuration.CreateDocumentFragment();
             ports.InnerXml = "<Port alias='FirmwareUpdateGui' type='FirmwareUpdateGuiPort' />"
-                + "<Port alias='SnapshotExplorerGui' type='SnapshotExplorerGuiPort' />"
                 + "<Service port='FirmwareUpdateGui' alias='Communication' type='PrireLin.Services.Application.Communication.DeviceModelCommunicationService.IDeviceModelCommunicationServer' module='DeviceModelCommunication' />"
-                + "<Service port='FirmwareUpdateGui' alias='DataSync' type='BrinoLin.Services.Application.DataAccess.DataSynchronizationService.IDataSynchronizationServer' module='Host' />"
-                + "<Service port='SnapshotExplorerGui' alias='DataSync' type='BrinoLin.Services.Application.DataAccess.DataSynchronizationService.IDataSynchronizationServer' module='Host' />";
+                + "<Service port='FirmwareUpdateGui' alias='DataSync' type='BrinoLin.Services.Application.DataAccess.DataSynchronizationService.IDataSynchronizationServer' module='Host' />";
             configuration.SelectSingleNode("/DeviceApplication/Module[@instance='DeviceModel']").AppendChild(ports);
             using (DeviceApplication application = DeviceApplication.Load(configuration))
             {

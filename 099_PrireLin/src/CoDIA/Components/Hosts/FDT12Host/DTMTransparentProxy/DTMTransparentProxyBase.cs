@@ -373,7 +373,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		{
 			FunctionDescriptor function = FindFunction(functionCall);
 			// A function with a user interface is opened by the frame through GetActiveXGuid.
-			if (function == null || function.IsGuiFunction || !UserMayStart(function))
+			if (function == null || function.IsGuiFunction)
 				return false;
 			int requestId = ++_requestId;
 			_startingActions[requestId] = new ParameterAction { InvokeId = invokeId, Function = true };
@@ -891,7 +891,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		}
 
 		/// <summary>
-		/// False, reported to the frame, for a function whose FDT root menu entry shows only to users
+		/// False, reported to the frame, for a GUI function whose FDT root menu entry shows only to users
 		/// above the lowest level (FunctionReferenceMenuEntry.MinimumVisibleUserCapabilities, e.g. the
 		/// ADM's OEM access for the application developer) while the host's user is below it (the
 		/// service mode gives the service level).
