@@ -98,6 +98,22 @@ namespace Suite.Tests.AdmDtm
             });
         }
 
+        /// <summary>
+        /// The device model gone online, the GUI's subscriptions bring the device's values: the port
+        /// reads the subscribed device parameters through the sessions' communication, and the
+        /// label shows the ADM's serial number (the stand-in's "00000001").
+        /// </summary>
+        [Fact]
+        public void TheAdvancedOnlineGuiShowsTheSerialNumberReadForItsSubscription()
+        {
+            WithAdmGui("OnlineGui", (gui, port) =>
+            {
+                Control label = gui.Controls.Find("labelSystemInfoSerialNo", true).Single();
+                port.MainPort.Sequence_WaitOnline(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.SequenceDomain));
+                Assert.True(AlvatecTestSetup.WaitFor(() => label.Controls.Cast<Control>().Any(text => text.Text.Trim() == "00000001"), 60000), "no serial number shown");
+            });
+        }
+
         [Fact]
         public void TheSlimOnlineGuiOpensOnTheAdmAndItsSessionReadsTheAdmsIdentification()
         {

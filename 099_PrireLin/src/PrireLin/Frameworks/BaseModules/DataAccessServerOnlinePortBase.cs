@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
@@ -28,6 +29,7 @@ namespace PrireLin.Frameworks.BaseModules
         private readonly bool _lockDataset;
         private DataAccessMode _accessMode = DataAccessMode.BlockMode;
         private int _subscriptionId;
+        private Dictionary<string, DataObjectBase> _sessionDataObjects;
 
         protected DataAccessServerOnlinePortBase(bool lockDataset, OnlineSessionBase session)
             : base(true, session)
@@ -53,7 +55,15 @@ namespace PrireLin.Frameworks.BaseModules
             DeviceModelStaticMainPortBase mainPort = MainPort as DeviceModelStaticMainPortBase;
             if (mainPort != null && mainPort != (object)this)
             {
-                mainPort.ConnectedIndication += delegate(object sender, EventArgs e) { if (ConnectedIndication != null) ConnectedIndication(this, e); };
+                mainPort.ConnectedIndication += delegate(object sender, EventArgs e)
+                {
+                    DataObjectBase[] subscribed;
+                    lock (_subscribed)
+                        subscribed = _subscribed.ToArray();
+                    ReadDeviceParameters(subscribed);
+                    if (ConnectedIndication != null)
+                        ConnectedIndication(this, e);
+                };
                 mainPort.DisconnectedIndication += delegate(object sender, EventArgs e) { if (DisconnectedIndication != null) DisconnectedIndication(this, e); };
             }
         }
@@ -83,9 +93,72 @@ namespace PrireLin.Frameworks.BaseModules
         {
             if (path.StartsWith("$."))
                 path = path.Substring(2);
+            // the session's tree stands once it is decorated: its data objects are collected once
+            if (_sessionDataObjects == null || _sessionDataObjects.Count == 0)
+                _sessionDataObjects = DataObjectContainerDatasetBase.DataObjects(SessionDataObjectContainer);
             DataObjectBase dataObject;
-            DataObjectContainerDatasetBase.DataObjects(SessionDataObjectContainer).TryGetValue(SessionManager.FilterReference(path), out dataObject);
+            _sessionDataObjects.TryGetValue(SessionManager.FilterReference(path), out dataObject);
             return dataObject;
+        }
+
+        private readonly List<DataObjectBase> _subscribed = new List<DataObjectBase>();
+
+        /// <summary>
+        /// A GUI subscribed to the session's data objects (or took its subscription back): the
+        /// device parameters among them are read once the device model is online, as it goes online
+        /// and, where it is, at once.
+        /// </summary>
+        internal void Subscribed(List<DataObjectBase> dataObjects, bool subscribed)
+        {
+            lock (_subscribed)
+            {
+                if (subscribed)
+                    _subscribed.AddRange(dataObjects);
+                else
+                    dataObjects.ForEach(dataObject => _subscribed.Remove(dataObject));
+            }
+            if (subscribed && MainPort.ExplicitDataObjectCommunicationServer != null)
+                ReadDeviceParameters(dataObjects);
+        }
+
+        /// <summary>
+        /// Reads the device parameters among the data objects (for a member of a record, the record)
+        /// through the sessions' explicit communication, in the context of the online device
+        /// model's data object of the same path (e.g. an FF block's index offset) where it has
+        /// one, and takes the device's values, so that the session shows them. The read runs in the
+        /// online sequence domain, apart from the module's sequences (which a port's deactivation
+        /// waits for).
+        /// </summary>
+        private void ReadDeviceParameters(IEnumerable<DataObjectBase> dataObjects)
+        {
+            List<DataObjectBase> parameters = new List<DataObjectBase>();
+            foreach (DataObjectBase dataObject in dataObjects)
+            {
+                DataObjectBase parameter = dataObject;
+                while (parameter != null && !parameter.IsDeviceParameter)
+                    parameter = parameter.Parent as DataObjectBase;
+                if (parameter != null && !parameters.Contains(parameter))
+                    parameters.Add(parameter);
+            }
+            if (parameters.Count == 0)
+                return;
+            System.Collections.IDictionary[] contexts = parameters.ConvertAll(parameter =>
+            {
+                DataObjectBase master = MainPort.OnlineDeviceModel.FindDataObject(parameter.Name) as DataObjectBase;
+                return (master ?? parameter).Context;
+            }).ToArray();
+            SequenceContext context = new SequenceContext(MainPort.OnlineSequenceDomain);
+            context.OnExecutionFinished += delegate(SequenceContext done)
+            {
+                PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClientData.ReadDeviceParametersResponse response =
+                    done.ExecutionResult.Result as PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClientData.ReadDeviceParametersResponse;
+                if (response == null || response.DeviceParameters == null)
+                    return;
+                foreach (PrireLin.Services.Application.Communication.DeviceModelCommunicationService.DeviceParameterValue value in response.DeviceParameters)
+                    if (value.ClientId >= 1 && value.ClientId <= parameters.Count && value.Data != null && (value.Result == null || value.Result.IsSuccess()))
+                        parameters[value.ClientId - 1].DeviceValue = value.Data;
+            };
+            MainPort.SessionExplicitDataObjectCommunicationServer.Sequence_ReadMultipleDataObjectDeviceValuesRequest(context, 0, parameters.ToArray(), contexts);
         }
 
         /// <summary>

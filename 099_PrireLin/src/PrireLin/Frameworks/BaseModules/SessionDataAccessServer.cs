@@ -153,6 +153,7 @@ namespace PrireLin.Frameworks.BaseModules
             foreach (EnumerationDataObject enumeration in EnumerationListsOf(subscription))
                 enumeration.EnumEntriesChanged += subscription.Changed;
             _subscriptions[subscriptionId] = subscription;
+            Subscribed(subscription, true);
             clientReferences = found.ToArray();
             return subscriptionId;
         }
@@ -178,7 +179,19 @@ namespace PrireLin.Frameworks.BaseModules
             foreach (EnumerationDataObject enumeration in EnumerationListsOf(subscription))
                 enumeration.EnumEntriesChanged -= subscription.Changed;
             _subscriptions.Remove(subscriptionId);
+            Subscribed(subscription, false);
             return CoDIAException.Success;
+        }
+
+        /// <summary>
+        /// An online port reads the device parameters its GUIs subscribe to (their values, not
+        /// their attributes).
+        /// </summary>
+        private void Subscribed(Subscription subscription, bool subscribed)
+        {
+            DataAccessServerOnlinePortBase online = _port as DataAccessServerOnlinePortBase;
+            if (online != null)
+                online.Subscribed(subscription.Entries.FindAll(entry => !subscription.Attributes.ContainsKey(entry.Key)).ConvertAll(entry => entry.Value), subscribed);
         }
 
         public void SubscribeRequest(int requestId, DataReference[] dataReferences)
