@@ -133,5 +133,23 @@ namespace Suite.Tests.Framework
             Assert.Equal("p", _result);
             Assert.True(context.IsFinished());
         }
+
+        [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        private static void Sequence_Short(SequenceContext context)
+        {
+        }
+
+        /// <summary>
+        /// A context whose sequence function is static and has fewer than two "_" in its name (as
+        /// the framework's Sequence_NothingToDo) prints itself, as a DbC failure logs it.
+        /// </summary>
+        [Fact]
+        public void AContextOfAStaticSequenceFunctionWithAShortNamePrintsItself()
+        {
+            SequenceContext context = new SequenceContext(Domain);
+            context.ContextInformation.SequenceFunction = Sequence_Short;
+            Assert.StartsWith("Sequence_Short [", context.ToString());
+            Assert.Contains(typeof(SequenceFunctionTests).FullName, context.ToString(true));
+        }
     }
 }

@@ -876,10 +876,10 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 				fullMethodName = ContextInformation.SequenceFunction.Method.Name;
 				var last = fullMethodName.LastIndexOf(FunctionNameSeparator, StringComparison.Ordinal);
 				// Drops the last two underscore-separated parts of the method name, so "Foo_a_b"
-				// becomes "Foo [id]". A name with fewer than two separators gives a negative index
-				// and throws.
-				last = fullMethodName.LastIndexOf(FunctionNameSeparator, last - 1, StringComparison.Ordinal);
-				fullMethodName = fullMethodName.Substring(0, last) + " [" + RequestIdentifier + "]";
+				// becomes "Foo [id]"; a name with fewer than two separators stays whole.
+				if (last > 0)
+					last = fullMethodName.LastIndexOf(FunctionNameSeparator, last - 1, StringComparison.Ordinal);
+				fullMethodName = (last > 0 ? fullMethodName.Substring(0, last) : fullMethodName) + " [" + RequestIdentifier + "]";
 			}
 			else if (_Disposed)
 				fullMethodName = "<SequenceFunction not set (already disposed)> [" + RequestIdentifier +
@@ -902,7 +902,8 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			{
 				string qualifyingScopeNames;
 				if (!_Disposed && ContextInformation.SequenceFunction != null)
-					qualifyingScopeNames = ContextInformation.SequenceFunction.Target.ToString();
+					// a static sequence function has no target: its class names the scope
+					qualifyingScopeNames = (ContextInformation.SequenceFunction.Target ?? ContextInformation.SequenceFunction.Method.DeclaringType).ToString();
 				else if (_Disposed)
 					qualifyingScopeNames = "<Unknown sequence function (already disposed)>";
 				else

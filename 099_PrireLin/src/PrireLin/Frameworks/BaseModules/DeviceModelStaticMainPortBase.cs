@@ -239,14 +239,21 @@ namespace PrireLin.Frameworks.BaseModules
                     information.CommunicationEnabled.Value = value != null;
                 }
                 EventHandler indication = value != null ? ConnectedIndication : (wasOnline ? DisconnectedIndication : null);
-                if (indication != null)
-                    indication(this, EventArgs.Empty);
-                if (value != null)
+                try
                 {
-                    int[] waiting = _waitingOnline.ToArray();
-                    _waitingOnline.Clear();
-                    foreach (int requestId in waiting)
-                        CoRoutine.ContinueSequence(requestId);
+                    if (indication != null)
+                        indication(this, EventArgs.Empty);
+                }
+                finally
+                {
+                    // the sequences waiting for the device model to go online continue, whatever a handler does
+                    if (value != null)
+                    {
+                        int[] waiting = _waitingOnline.ToArray();
+                        _waitingOnline.Clear();
+                        foreach (int requestId in waiting)
+                            CoRoutine.ContinueSequence(requestId);
+                    }
                 }
             }
         }
