@@ -304,8 +304,7 @@ namespace Briririx.Adm.DeviceModel
             if (context.ExecutionPosition > 2)  throw new ExecutionFinishedException();
             if (Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
             DbC.RequireParameterNotNull(this, context);
-            // Enforces a single activation; CheckActivation can run on every online-session
-            // change, so a second call while active fails this check.
+            // Enforces a single activation (CheckActivation starts none once activated).
             DbC.Require(this, false == _activated, "Already activated");
             DbC.RequireMemberNotNull(this, _activateDeactivateMutex);
             // When the mutex is busy, yield and resume at position 1; when it is free, go straight
@@ -359,8 +358,8 @@ namespace Briririx.Adm.DeviceModel
         private void CheckActivation()
         {
             // Activation is only started once no online session is left, so an offline firmware
-            // update never runs alongside an online one.
-            if (FirmwareSession.SessionState.NumberOfOnlineSessions.Value == 0)
+            // update never runs alongside an online one; a port already activated stays so.
+            if (!_activated && FirmwareSession.SessionState.NumberOfOnlineSessions.Value == 0)
                 Sequence_Activate(new SequenceContext(SequenceDomain));
         }
         #endregion

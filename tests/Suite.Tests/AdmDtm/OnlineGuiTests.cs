@@ -22,7 +22,8 @@ namespace Suite.Tests.AdmDtm
     /// The ADM DTM in the frame's topology as a user builds it (ALVATEC, its port, the ADM below
     /// the port), against the ALVATEC server stand-in with the ADM stand-in attached on the port
     /// DTM's address ("fdsh://", MODBUS address 1): its online GUIs open on the device model's
-    /// online GUI ports and show the device's identification (product code, software revision) read from it.
+    /// online GUI ports and show the device's identification (product code, software revision) read from it;
+    /// the ADM's release closes its connection through the port's channel.
     /// </summary>
     [Collection("Alvatec")]
     public class OnlineGuiTests
@@ -58,6 +59,13 @@ namespace Suite.Tests.AdmDtm
                         Assert.True(gui.PrepareToRelease());
                     }
                     frame.ReleaseDtmForSystemTag("FdtFrame_3");
+                    // the ADM's close through the port's channel is answered: the port keeps no connection of it
+                    Assert.True(adm.ReleaseDtm());
+                    IDtm port = (IDtm)frame.GetDtmForSystemTag("FdtFrame_2");
+                    object channel = ((DeviceApplication)typeof(DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(port)).GetModule("FdtAdapter").GetPort("FdtToModbus");
+                    object proxy = channel.GetType().GetField("_commAdapter", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(channel);
+                    Assert.Empty((System.Collections.IDictionary)proxy.GetType().GetField("_commReferences", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(proxy));
+                    frame.ReleaseDtmForSystemTag("FdtFrame_2");
                 }
                 finally
                 {
