@@ -13,7 +13,7 @@
 // ADM's identification objects: the basic ones (read device id code 1: 0 vendor name, 1 product
 // code "HD2-DM-A", 2 software revision) and, streamed from the object asked for (code 3), the
 // private ones (0x80 protocol revision "0006": incompatible 00, compatible 06; 0x81 serial
-// number), each object id, length, ASCII bytes; another MEI type or code is illegal data value (3).
+// number, 0x82 supported languages "1033"), each object id, length, ASCII bytes; another MEI type or code is illegal data value (3).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,7 +35,7 @@ namespace AdmDevice
 		/// <summary>The identification objects of an ADM by object id.</summary>
 		private static readonly SortedDictionary<byte, string> Identification = new SortedDictionary<byte, string>
 		{
-			{ 0, "Dordevel+Quadalio" }, { 1, "HD2-DM-A" }, { 2, "1.00" }, { 0x80, "0006" }, { 0x81, "00000001" }
+			{ 0, "Dordevel+Quadalio" }, { 1, "HD2-DM-A" }, { 2, "1.00" }, { 0x80, "0006" }, { 0x81, "00000001" }, { 0x82, "1033" }
 		};
 
 		/// <summary>The registers of the ADMs: port/address/H (holding) or I (input) -> registers.</summary>

@@ -22,10 +22,8 @@ namespace Suite.Tests.BaseModules
             using (System.IO.Stream stream = typeof(global::Briririx.Adm.Dtm.Adm).Assembly.GetManifestResourceStream("Briririx.Adm.Dtm.DeviceApplication.xml"))
                 configuration.Load(stream);
             XmlDocumentFragment ports = configuration.CreateDocumentFragment();
-            ports.InnerXml = "<Port alias='FirmwareUpdateGui' type='FirmwareUpdateGuiPort' />"
-                + "<Port alias='SnapshotExplorerGui' type='SnapshotExplorerGuiPort' />"
-                + "<Service port='FirmwareUpdateGui' alias='Communication' type='PrireLin.Services.Application.Communication.DeviceModelCommunicationService.IDeviceModelCommunicationServer' module='DeviceModelCommunication' />"
-                + "<Service port='FirmwareUpdateGui' alias='DataSync' type='BrinoLin.Services.Application.DataAccess.DataSynchronizationService.IDataSynchronizationServer' module='Host' />"
+            // (the firmware update port is configured in it)
+            ports.InnerXml = "<Port alias='SnapshotExplorerGui' type='SnapshotExplorerGuiPort' />"
                 + "<Service port='SnapshotExplorerGui' alias='DataSync' type='BrinoLin.Services.Application.DataAccess.DataSynchronizationService.IDataSynchronizationServer' module='Host' />";
             configuration.SelectSingleNode("/DeviceApplication/Module[@instance='DeviceModel']").AppendChild(ports);
             using (DeviceApplication application = DeviceApplication.Load(configuration))

@@ -118,16 +118,20 @@ namespace PrireLin.Frameworks.DataObjects
 							array.SetValue(Activator.CreateInstance(elementType), i);
 						}
 						// an array element (a segment, a block, a node) knows its index under the array's name
-						// (context "Segment" = 2) while it is decorated, and tells it the data objects below it
+						// (context "Segment" = 2) and under the member name its attribute gives (a node's
+						// "Adm.NodeIndex") while it is decorated, and tells it the data objects below it
 						DataObjectContainerBase element = array.GetValue(i) as DataObjectContainerBase;
 						BrinoLin.BasicDataTypes.U32Value index = new BrinoLin.BasicDataTypes.U32Value((uint)i);
-						if (element != null)
-							element.SetContext(field.Name, index);
-						else
-							((DataObjectBase)array.GetValue(i)).SetContextEntry(field.Name, index);
+						string[] keys = size == null || size.MemberName == null ? new[] { field.Name } : new[] { field.Name, size.MemberName };
+						foreach (string key in keys)
+							if (element != null)
+								element.SetContext(key, index);
+							else
+								((DataObjectBase)array.GetValue(i)).SetContextEntry(key, index);
 						DecorateChild(array.GetValue(i), childName + "[" + i + "]", attributes, forceInternal, initializationFinished, isSession);
 						if (element != null)
-							element.SetContext(field.Name, index);
+							foreach (string key in keys)
+								element.SetContext(key, index);
 					}
 					continue;
 				}

@@ -229,7 +229,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
         /// Reads a device communication configuration: a root element with one Transaction element
         /// a transaction (attributes id, direction Read or Write), holding its Command elements
         /// (name, value) and, in the order of their data, its Parameter elements (name, datatype,
-        /// converter).
+        /// converter, elementcount: the elements of its value, 1 where absent).
         /// </summary>
         protected DeviceCommunication LoadDeviceCommunicationCfg(Stream xmlFile)
         {
@@ -242,7 +242,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                 transaction.direction = (TransactionEntry.TransactionDirection)Enum.Parse(typeof(TransactionEntry.TransactionDirection), (string)element.Attribute("direction"));
                 transaction.Command = element.Elements("Command").Select(c => new Command((string)c.Attribute("name"), (string)c.Attribute("value"))).ToArray();
                 transaction.Parameters = element.Elements("Parameter").Select(p => new TransactionParameter(new DeviceParameter((string)p.Attribute("name"),
-                    new ParameterClass(Datatype((string)p.Attribute("datatype")), Converter((string)p.Attribute("converter")), 1)))).ToArray();
+                    new ParameterClass(Datatype((string)p.Attribute("datatype")), Converter((string)p.Attribute("converter")), (int?)p.Attribute("elementcount") ?? 1)))).ToArray();
                 transactions.Add(transaction);
             }
             DeviceCommunication configuration = new DeviceCommunication();
