@@ -10,7 +10,7 @@ namespace Suite.Tests.BaseModules
 {
     /// <summary>
     /// Offline ports whose own initialization works on their session's data objects (010's firmware
-    /// update and snapshot explorer GUI ports; the snapshot explorer's is in the configuration), in the
+    /// update and snapshot explorer GUI ports, both in its configuration), in the
     /// ADM DTM's device application as its FDT host starts it: the port base decorates the session
     /// before the port's Initialize.
     /// </summary>
@@ -22,11 +22,6 @@ namespace Suite.Tests.BaseModules
             XmlDocument configuration = new XmlDocument();
             using (System.IO.Stream stream = typeof(global::Briririx.Adm.Dtm.Adm).Assembly.GetManifestResourceStream("Briririx.Adm.Dtm.DeviceApplication.xml"))
                 configuration.Load(stream);
-            XmlDocumentFragment ports = configuration.CreateDocumentFragment();
-            ports.InnerXml = "<Port alias='FirmwareUpdateGui' type='FirmwareUpdateGuiPort' />"
-                + "<Service port='FirmwareUpdateGui' alias='Communication' type='PrireLin.Services.Application.Communication.DeviceModelCommunicationService.IDeviceModelCommunicationServer' module='DeviceModelCommunication' />"
-                + "<Service port='FirmwareUpdateGui' alias='DataSync' type='BrinoLin.Services.Application.DataAccess.DataSynchronizationService.IDataSynchronizationServer' module='Host' />";
-            configuration.SelectSingleNode("/DeviceApplication/Module[@instance='DeviceModel']").AppendChild(ports);
             using (DeviceApplication application = DeviceApplication.Load(configuration))
             {
                 application.AddModule("Host", new ModuleAppWrapper("PrireLin.Components.FdtHost", "Host", new Hashtable(), application.Timer, new DtmHostPort()));
