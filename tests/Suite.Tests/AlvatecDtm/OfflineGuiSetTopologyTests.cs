@@ -122,5 +122,22 @@ namespace Suite.Tests.AlvatecDtm
                 Assert.Equal("P-NORTH", Assert.Single(session.Topology.Tree.Value.Ports).Tag.Trim());
             });
         }
+
+        /// <summary>
+        /// The wizard imports a configuration file: the file's ports.
+        /// </summary>
+        [Fact]
+        public void TheTopologyWizardImportsAFile()
+        {
+            WithGui("TopologyGui", (gui, application, configFile) =>
+            {
+                TopologySession session = AlvatecTestSetup.Field<TopologySession>(application.GetModule("DeviceModel").GetPort("TopologyGui"), "_session");
+                string file = Path.Combine(Path.GetTempPath(), "import.xml");
+                File.WriteAllText(file, File.ReadAllText(configFile).Replace("COM4", "COM9").Replace("P-NORTH", "P-FILE"));
+                session.TopologyFilename.Value = file;
+                Finish(() => session.ImportTopologyFromFileContainer.Start.StartCommand(), session.ImportTopologyFromFileContainer.Start);
+                Assert.Equal("P-FILE", Assert.Single(session.Topology.Tree.Value.Ports).Tag.Trim());
+            });
+        }
     }
 }

@@ -81,20 +81,20 @@ namespace Suite.Tests.GuiControls
                 // a refused write leaves the session as it was, an accepted one modifies it
                 manager.Write(new DataPath("A"), new U32Value(1));
                 manager.WriteDataObjectsResponse(server.Writes[0], new CoDIAException("refused"), new int[0]);
-                Assert.Equal(SessionState.None, manager.SessionState);
+                Assert.Equal(SessionState.Online, manager.SessionState);
                 manager.Write(new DataPath("A"), new U32Value(2));
                 manager.WriteDataObjectsResponse(server.Writes[1], null, new int[0]);
-                Assert.Equal(SessionState.Modified, manager.SessionState);
+                Assert.Equal(SessionState.Online | SessionState.Modified, manager.SessionState);
 
                 // a failed commit keeps the changes, a successful one clears them
                 results.Clear();
                 manager.Commit(results.Add);
                 manager.CommitResponse(server.Commits[0], new CoDIAException("failed"));
-                Assert.Equal(SessionState.Modified, manager.SessionState);
+                Assert.Equal(SessionState.Online | SessionState.Modified, manager.SessionState);
                 manager.Commit(results.Add);
                 manager.CommitResponse(server.Commits[1], null);
                 Assert.Equal(new[] { false, true }, results);
-                Assert.Equal(SessionState.None, manager.SessionState);
+                Assert.Equal(SessionState.Online, manager.SessionState);
             }
         }
 
