@@ -139,5 +139,27 @@ namespace Suite.Tests.AlvatecDtm
                 Assert.Equal("P-FILE", Assert.Single(session.Topology.Tree.Value.Ports).Tag.Trim());
             });
         }
+
+        /// <summary>
+        /// Import Device Tags (the offline GUI's file dialog, then the session's command) adds the
+        /// devices of the file's segments to the project's segments of the same tag.
+        /// </summary>
+        [Fact]
+        public void ImportDeviceTagsAddsTheFilesDevicesToTheSegmentOfTheSameTag()
+        {
+            WithGui("OfflineGui", (gui, application, configFile) =>
+            {
+                global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui offline = gui.Controls.OfType<global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui>().Single();
+                AlvatecOfflineSession session = AlvatecTestSetup.Field<AlvatecOfflineSession>(application.GetModule("DeviceModel").GetPort("OfflineGui"), "_session");
+                session.Topology.Tree.Value = global::Briririx.Alvatec.DeviceModel.TopologyHandling.TopologyImporter.AlvatecConfig2TEAlvatec(session.Topology.Tree.Value.Revision,
+                    new global::AlleLix.ALVATECConfig("PLANT", 1, global::AlleLix.ConfigType.ItemStateString, new[] { new global::AlleLix.ConfigPort(new global::AlleLix.PortHandle("COM4", "P-NORTH"), new[] { new global::AlleLix.DmaHandle(7, "ADM-7", new[] { "S1", "S2", "S3", "S4" }) }) }));
+                OpenFileDialog dialog = AlvatecTestSetup.Field<OpenFileDialog>(offline, "dialogOpenAlvatecConfig");
+                dialog.FileName = Path.Combine(Path.GetTempPath(), "tags.xml");
+                File.WriteAllText(dialog.FileName, "<config><tagALVATEC>OTHER</tagALVATEC><pArrConfig><item><portHandle><name>COM2</name><tag>P</tag></portHandle><dmaHandle><dmaAddress>3</dmaAddress><tag>ADM-3</tag><tagSeg1>X</tagSeg1><tagSeg2>S1</tagSeg2><tagSeg3>Y</tagSeg3><tagSeg4>Z</tagSeg4><nodesSeg2><item><address>20</address><tag>FT-101</tag></item></nodesSeg2></dmaHandle></item></pArrConfig></config>");
+                Finish(() => typeof(global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui).GetMethod("ImportDeviceTags", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(offline, new object[] { null, new PrireLin.Components.GUI.ShellControls.ModalDialogFramework.CommonDialogClosedEventArgs(dialog, DialogResult.OK) }), session.ImportDeviceTags);
+                Assert.Equal("FT-101", Assert.Single(session.Topology.Tree.Value.Ports[0].ADMs[0].Segments[0].Nodes).Tag.Trim());
+            });
+        }
     }
 }
