@@ -1,3 +1,4 @@
+#if COROUTINE_COMPILER_INPUT_FORM
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Services.Application.Communication;
 using Briririx.DataTypes.Fdh1;
@@ -54,3 +55,4 @@ namespace Briririx.Fdh1.DeviceModel.Snapshot
     }
   }
 }
+#endif

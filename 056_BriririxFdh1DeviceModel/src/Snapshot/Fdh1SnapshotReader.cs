@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 using BrinoLin.BasicDataTypes;
@@ -29,6 +30,7 @@ namespace Briririx.Fdh1.DeviceModel.Snapshot
   public partial class Fdh1SnapshotReader : DataObjectContainerBase
   {
     #region sequences
+#if COROUTINE_COMPILER_INPUT_FORM
 
     #region Sequence ReadActiveSnapshot
     [Sequence]
@@ -311,6 +313,151 @@ namespace Briririx.Fdh1.DeviceModel.Snapshot
                                              (byte) context.SequenceParameters[8]/*@{reuseEnd}@*/);
     #endregion
 
+#else
+    [Sequence]
+    public void Sequence_ReadActiveSnapshot(SequenceContext context,
+                                            IDeviceModelCommunicationServer commServer,
+                                            ConnectionHandle handle,
+                                            Fdh1GeneralMeiHelper.DeviceMapping deviceMapping,
+                                            Fdh1GeneralMeiHelper.OosLimits oosLimits,
+                                            bool fieldDeviceTagMismatchDetected)
+    {
+      CoRoutine.ExecuteSequenceFunction(context, Sequence_ReadSnapshot_Steps(context, commServer, handle, deviceMapping, oosLimits,
+                                                                             Fdh1SnapshotMeiHelper.ESnapshotType.ActiveMeasurement,
+                                                                             Fdh1NvDirectoryEnums.EStorageType.ESTORAGE_TYPE_SYSTEM, 0,
+                                                                             fieldDeviceTagMismatchDetected, 20));
+    }
+
+    [Sequence]
+    public void Sequence_ReadRunningSnapshot(SequenceContext context,
+                                             IDeviceModelCommunicationServer commServer,
+                                             ConnectionHandle handle,
+                                             Fdh1GeneralMeiHelper.DeviceMapping deviceMapping,
+                                             Fdh1GeneralMeiHelper.OosLimits oosLimits)
+    {
+      CoRoutine.ExecuteSequenceFunction(context, Sequence_ReadSnapshot_Steps(context, commServer, handle, deviceMapping, oosLimits,
+                                                                             Fdh1SnapshotMeiHelper.ESnapshotType.RunningSnapshot,
+                                                                             Fdh1NvDirectoryEnums.EStorageType.ESTORAGE_TYPE_SYSTEM, 0,
+                                                                             false, 20));
+    }
+
+    [Sequence]
+    public void Sequence_ReadNvSnapshot(SequenceContext context,
+                                        IDeviceModelCommunicationServer commServer,
+                                        ConnectionHandle handle,
+                                        Fdh1GeneralMeiHelper.DeviceMapping deviceMapping,
+                                        Fdh1GeneralMeiHelper.OosLimits oosLimits,
+                                        Fdh1NvDirectoryEnums.EStorageType nvStorageType,
+                                        byte nvSectionIndex)
+    {
+      CoRoutine.ExecuteSequenceFunction(context, Sequence_ReadSnapshot_Steps(context, commServer, handle, deviceMapping, oosLimits,
+                                                                             Fdh1SnapshotMeiHelper.ESnapshotType.ReadFromNv,
+                                                                             nvStorageType, nvSectionIndex, false, 20));
+    }
+
+    [Sequence]
+    void Sequence_ReadSnapshot(SequenceContext context,
+                               IDeviceModelCommunicationServer commServer,
+                               ConnectionHandle handle,
+                               Fdh1GeneralMeiHelper.DeviceMapping deviceMapping,
+                               Fdh1GeneralMeiHelper.OosLimits oosLimits,
+                               Fdh1SnapshotMeiHelper.ESnapshotType snapshotType,
+                               Fdh1NvDirectoryEnums.EStorageType nvStorageType = Fdh1NvDirectoryEnums.EStorageType.ESTORAGE_TYPE_SYSTEM,
+                               byte nvSectionIndex = 0,
+                               bool fieldDeviceTagMismatchDetected = false,
+                               byte numExpertMessages = 20)
+    {
+      CoRoutine.ExecuteSequenceFunction(context, Sequence_ReadSnapshot_Steps(context, commServer, handle, deviceMapping, oosLimits, snapshotType,
+                                                                             nvStorageType, nvSectionIndex, fieldDeviceTagMismatchDetected, numExpertMessages));
+    }
+
+    /// <summary>
+    /// Step form of Sequence_ReadSnapshot (each wait of the input form yields until the answer is
+    /// there); the three public reads run it with their fixed arguments in their own context.
+    /// </summary>
+    private IEnumerable Sequence_ReadSnapshot_Steps(SequenceContext context,
+                                                    IDeviceModelCommunicationServer commServer,
+                                                    ConnectionHandle handle,
+                                                    Fdh1GeneralMeiHelper.DeviceMapping deviceMapping,
+                                                    Fdh1GeneralMeiHelper.OosLimits oosLimits,
+                                                    Fdh1SnapshotMeiHelper.ESnapshotType snapshotType,
+                                                    Fdh1NvDirectoryEnums.EStorageType nvStorageType,
+                                                    byte nvSectionIndex,
+                                                    bool fieldDeviceTagMismatchDetected,
+                                                    byte numExpertMessages)
+    {
+      DeviceParameterDescription[] descriptions = CreateDescriptions(Treenode,
+                                                                     deviceMapping,
+                                                                     snapshotType,
+                                                                     nvStorageType,
+                                                                     nvSectionIndex,
+                                                                     numExpertMessages,
+                                                                     fieldDeviceTagMismatchDetected);
+      commServer.ReadDeviceParametersRequest(context.RequestIdentifier, handle, (byte) 0, descriptions);
+      yield return context.WaitForResponse();
+
+      // The result is read from ExecutionResult on both paths, so a failed request passes its
+      // response code on to the caller.
+      DeviceModelCommunicationClientData.ReadDeviceParametersResponse readDeviceParametersResponse = context.ExecutionResult.Result as DeviceModelCommunicationClientData.ReadDeviceParametersResponse;
+      if (!context.ExecutionResult.IsSuccessful() || readDeviceParametersResponse == null)
+      {
+        context.SetSequenceResult(context.ExecutionResult.Result.ResponseCode, null);
+        yield break;
+      }
+
+      // The response needs at least the two fixed blocks. Any parameters after them are optional
+      // extended message data.
+      DbC.Assert(this, readDeviceParametersResponse.DeviceParameters.Length >= 2, "Device parameter response invalid");
+      // Every returned parameter must be a ByteArrayValue, because the casts below do not check
+      // the type again.
+      for (int index = 0; index < readDeviceParametersResponse.DeviceParameters.Length; index++)
+        DbC.Assert(this, readDeviceParametersResponse.DeviceParameters[index].Data is ByteArrayValue, "Wrong device parameter response type");
+
+      // create system and segment data block
+      byte[] systemAndSegmentData = ((ByteArrayValue) readDeviceParametersResponse.DeviceParameters[0].Data).Value;
+
+      // create snapshot node data block
+      byte[] snapshotNodeData = ((ByteArrayValue) readDeviceParametersResponse.DeviceParameters[1].Data).Value;
+
+      // create extended message data block: joins the node data returned by the split requests
+      // in request order, so the nodes come out in ascending index order.
+      List<byte> extendedMessage = new List<byte>();
+      for (int i = 2; i < readDeviceParametersResponse.DeviceParameters.Length; i++)
+        extendedMessage.AddRange(((ByteArrayValue) readDeviceParametersResponse.DeviceParameters[i].Data).Value);
+
+      // Only the basic parser reports a segment mismatch. For the extended types the flag stays
+      // false.
+      bool segmentMismatch = false;
+      Fdh1SnapshotNodes nodes = null;
+      switch (snapshotType)
+      {
+      case Fdh1SnapshotMeiHelper.ESnapshotType.ActiveMeasurement:
+        // parse levels
+        nodes = Fdh1SnapshotNodesBasic.Parse(deviceMapping,
+                                             oosLimits,
+                                             systemAndSegmentData,
+                                             snapshotNodeData,
+                                             extendedMessage.ToArray(),
+                                             out segmentMismatch);
+        break;
+      case Fdh1SnapshotMeiHelper.ESnapshotType.RunningSnapshot:
+      case Fdh1SnapshotMeiHelper.ESnapshotType.ReadFromNv:
+        nodes = Fdh1SnapshotNodesExtended.Parse(deviceMapping,
+                                                oosLimits,
+                                                systemAndSegmentData,
+                                                snapshotNodeData,
+                                                extendedMessage.ToArray());
+        break;
+      default:
+        DbC.Fail(this, "Invalid type: " + snapshotType);
+        break;
+      }
+
+      // The caller receives the parse result as an array in this order: nodes first, then the
+      // segment mismatch flag.
+      context.SetSequenceResult(CoDIAException.Success, new object[] {nodes, segmentMismatch});
+    }
+#endif
     #endregion
 
     #region private helper methods
