@@ -15,6 +15,8 @@
  *    limits (a part a request: write system segment, first node, node count, transfer done,
  *    then the segment's limits or the nodes' records), 202 reads them (the segment's, then the
  *    nodes'); requests and answers a length byte and the block, as the NV ones below;
+ *  - 195 reads a part of its snapshot (request: snapshot type, NV storage type and section, expert
+ *    message count, system and segment wanted, first node, node count, tag mismatch; see snapshot());
  *  - its non-volatile storages (storage type 2 FRAM, 8 sections, and the flash, 16 sections; the
  *    NV content it holds comes from "fdh1-nv" in the state folder, one section a line,
  *    tab-separated: <serial> <storage type> <section index> <section type> <entry id>
@@ -237,10 +239,10 @@ int SI_Close(void *handle)
  * sector, oscilloscope node data, largest recording). */
 static const uint32_t device_mapping[] = {
 	32,
-	40, 16, 24, 36,
+	40, 20, 24, 36,
 	64, 16, 24, 12,
-	32, 32, 96, 96, 8,
-	64, 12, 12, 4, 49, 49,
+	16, 32, 224, 96, 8,
+	64, 49, 12, 4, 49, 49,
 	16, 4096, 8, 16, 8, 60, 65536, 32, 1, 12, 262144
 };
 
@@ -281,12 +283,67 @@ static unsigned section_count(unsigned char type)
 	return type == STORAGE_FRAM ? 8 : NV_SECTIONS;
 }
 
+/* A part of the FDH-1's live snapshot (MEI type 195), measured from its own state: the request
+ * names the part (data[4] system and segment: the new node tags byte, the system, the segment; else
+ * data[6] nodes from node data[5]; else its expert messages, of which it has none). The system: the
+ * structure revision 1, its bus type FF, battery 100 %, its clock (C_ACTUAL_TIME, registers 14/15),
+ * fieldbus powered (3). The segment: commissioned while it holds current segment limits (203),
+ * communication active, each level measured in the middle of its OOS limits (voltage, signal
+ * level; noise and jitter at half their limit). A node a record of the current node limits it
+ * holds: its address, active and valid (0x0021), its signal level in the middle of its limits,
+ * its live list appearance, its current limits (the record's). Numbers little-endian. */
+static unsigned snapshot(fdh1_handle *h, const unsigned char *data, unsigned len, unsigned char *out)
+{
+	unsigned n = 1, i, k;
+	unsigned volt = ((oos_limits[7] | oos_limits[8] << 8) + (oos_limits[9] | oos_limits[10] << 8)) / 2;
+	unsigned level = ((oos_limits[3] | oos_limits[4] << 8) + (oos_limits[5] | oos_limits[6] << 8)) / 2;
+	uint32_t now = (uint32_t)h->registers[14] << 16 | h->registers[15];
+	if (len < 8)
+		return 0;
+	if (data[4]) {
+		memset(out + 1, 0, 1 + device_mapping[9] + device_mapping[11]);
+		n += 1;
+		put16(out + n, 1);
+		out[n + 2] = 0; /* FF */
+		out[n + 3] = 100;
+		put16(out + n + 4, now & 0xFFFF);
+		put16(out + n + 6, now >> 16);
+		out[n + 8] = 3;
+		n += device_mapping[9];
+		out[n + 1] = h->segment_len > 0;
+		out[n + 2] = out[n + 3] = out[n + 4] = 1;
+		for (k = 0; k < 3; k++) {
+			put16(out + n + 5 + 2 * k, volt);
+			put16(out + n + 14 + 2 * k, (oos_limits[0] | oos_limits[1] << 8) / 2);
+			out[n + 20 + k] = oos_limits[2] / 2;
+			put16(out + n + 23 + 2 * k, level);
+			put16(out + n + 29 + 2 * k, level);
+		}
+		n += device_mapping[11];
+	} else if (data[6]) {
+		for (i = data[5]; i < h->nodes && i < (unsigned)data[5] + data[6]; i++, n += device_mapping[15]) {
+			const unsigned char *limits = h->node_limits + i * device_mapping[6];
+			unsigned low = limits[2] | limits[3] << 8, high = limits[4] | limits[5] << 8;
+			memset(out + n, 0, device_mapping[15]);
+			out[n] = limits[0];
+			for (k = 0; k < 3; k++) {
+				put16(out + n + 1 + 2 * k, 0x0021);
+				put16(out + n + 7 + 2 * k, high > low ? (low + high) / 2 : level);
+			}
+			out[n + 22] = 1;
+			memcpy(out + n + 37, limits + 1, device_mapping[8]);
+		}
+	}
+	out[0] = (unsigned char)(n - 1);
+	return n;
+}
+
 /* The answer data (after the MEI type) of an encapsulated interface transport; 0 where the
  * device has no such type. */
 static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned char *data, unsigned len, unsigned char *out)
 {
 	unsigned n;
-	if (type >= 199 && type <= 208) {
+	if (type == 195 || (type >= 199 && type <= 208)) {
 		/* the request is a block too: its length byte, then the block */
 		if (len < 1 || len < 1u + data[0])
 			return 0;
@@ -336,6 +393,8 @@ static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned 
 		h->active_client = data[1];
 		memcpy(out, data, 2);
 		return 2;
+	case 195: /* a part of the snapshot */
+		return snapshot(h, data, len, out);
 	case 197: /* read the tag */
 		n = strlen(h->dev.tag);
 		out[0] = (unsigned char)n;

@@ -12,14 +12,15 @@ namespace Briririx.Fdh1.DeviceModel.Communication
 {
     using Nv = Fdh1CommunicationContext.Nv;
     using Limits = Fdh1CommunicationContext.WriteCurrentSegmentLimits;
+    using Snapshot = Fdh1CommunicationContext.Snapshot;
 
     /// <summary>
     /// An FDH-1 parameter as one block of an encapsulated interface transport of its own type: a read
     /// asks for object 0 (request data 0, as the FDH-1 device list asks for the tag), the answer is
     /// the block's length byte and its bytes; a write sends the length byte and the bytes of the
     /// value (a byte value as its one byte), the answer repeats them. Where the parameter's context
-    /// names an NV location (Fdh1CommunicationContext.Nv) or the part of the current segment limits
-    /// written (WriteCurrentSegmentLimits), the request's block starts with it, in the order of the
+    /// names an NV location (Fdh1CommunicationContext.Nv), the part of the current segment limits
+    /// written (WriteCurrentSegmentLimits) or the part of a snapshot read (Snapshot), the request's block starts with it, in the order of the
     /// keys below (a byte each, the start offset two bytes little-endian, a list its count and its
     /// items, a section entry its index, type and main index), a write's value after it.
     /// </summary>
@@ -57,7 +58,9 @@ namespace Briririx.Fdh1.DeviceModel.Communication
             if (context == null)
                 return block;
             foreach (string key in new[] { Nv.StorageType, Nv.SectionIndex, Nv.StartOffset, Nv.MaxResponseBytes, Nv.TransferDone, Nv.SectionList, Nv.SectionEntries,
-                Limits.WriteSystemSegment, Limits.FirstNodeIndex, Limits.NumNodes, Limits.TransferDone })
+                Limits.WriteSystemSegment, Limits.FirstNodeIndex, Limits.NumNodes, Limits.TransferDone,
+                Snapshot.SnapshotType, Snapshot.NvStorageType, Snapshot.NvSectionIndex, Snapshot.NumExpertMessages, Snapshot.ReadSystemAndSegment,
+                Snapshot.FirstNodeIndex, Snapshot.NumNodes, Snapshot.FieldDeviceTagMismatchDetected })
             {
                 object entry = context.Contains(key) ? context[key] : null;
                 if (entry is ushort)
