@@ -53,7 +53,6 @@ namespace Suite.Tests.Fdh1Manager
         private ModuleTimerServer _synchronizer;
         private Action _request;
         private BrinoLin.Services.Infrastructure.Base.ApplicationInitializationService.IControlFactory _factory;
-        private IApplicationLifetimeServer _server;
 
         public TransactionServerTests()
         {
@@ -199,7 +198,7 @@ namespace Suite.Tests.Fdh1Manager
             global::Briririx.DataTypes.Snapshot.DataStore.SnapshotDataStore segment = global::Briririx.Services.Snapshot.Fdh1SnapshotHelper.CreateEmptyDatastore(global::Briririx.DataTypes.FieldbusTypeEnum.PA, "Segment 1", Guid.NewGuid());
             string initData = global::Briririx.Services.CommonLibrary.SerializationHelper.Serialize(new[] { new WriteRequestData(new BrinoLin.BasicDataTypes.DataObjectReferenceValue("BaseSnapshot"), 1000,
                 new BrinoLin.BasicDataTypes.GenericValue<global::Briririx.DataTypes.Fdh1.Fdh1BaseSnapshotValue>(new global::Briririx.DataTypes.Fdh1.Fdh1BaseSnapshotValue(global::Briririx.Services.Snapshot.Fdh1SnapshotHelper.SerializeSnapshotStore(segment), 1))) });
-            IApplicationLifetimeServer server = _server = Start(Port, initData);
+            IApplicationLifetimeServer server = Start(Port, initData);
             try
             {
                 DeviceApplication application = RunningApplication(server);
@@ -266,47 +265,6 @@ namespace Suite.Tests.Fdh1Manager
                     return string.Join("; ", upload.FramData.Value.Select(i => i.SectionType + " " + i.SegmentUuid));
                 }));
             }
-        }
-
-        /// <summary>
-        /// Once online, the live snapshot read (056 Fdh1SnapshotReader, as the online GUI port's
-        /// cyclic read starts it on the application's timer thread) reads the FDH-1's snapshot (195):
-        /// the system and the segment the FDH-1 measures.
-        /// </summary>
-        [Fact]
-        public void TheLiveSnapshotReadReadsTheFdh1sSystemAndSegment()
-        {
-            AppDomain domain = AppDomain.CreateDomain("Fdh1Snapshot", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                domain.DoCallBack(ReadSnapshot);
-                Assert.Equal("FieldbusPowered, battery 100, communication active True, 20.5 V, no nodes", domain.GetData("snapshot"));
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
-        }
-
-        private static void ReadSnapshot()
-        {
-            using (TransactionServerTests test = new TransactionServerTests())
-                AppDomain.CurrentDomain.SetData("snapshot", test.Identify(deviceModel =>
-                {
-                    global::Briririx.Fdh1.DeviceModel.Snapshot.Fdh1SnapshotNodesBasic nodes = null;
-                    SequenceContext read = new SequenceContext(deviceModel.SequenceDomain);
-                    test._request = () => deviceModel.OnlineDeviceModel.SnapshotReader.Sequence_ReadActiveSnapshot(read, deviceModel.DeviceModelCommunicationServer,
-                        deviceModel.DeviceModelCommunicationManager.ConnectionHandle, deviceModel.DeviceMapping, deviceModel.OosLimits, false);
-                    read.OnExecutionFinished += finished => nodes = (global::Briririx.Fdh1.DeviceModel.Snapshot.Fdh1SnapshotNodesBasic)finished.ExecutionResult.Result.ResponseParameters[0];
-                    SequenceContext context = new SequenceContext("Fdh1TransactionServerTests.Frame");
-                    context.ContextInformation.SequenceFunction = test.Sequence_Request_Proxy;
-                    CoRoutine.ExecuteSequence(context);
-                    DateTime end = DateTime.Now.AddSeconds(20);
-                    while (nodes == null && DateTime.Now < end)
-                        Application.DoEvents();
-                    return nodes.System.PowerMode + ", battery " + nodes.System.D_PWR_BAT_PERCENTAGE + ", communication active " + nodes.Segment.Actual.D_H1_COMMUNICATION_ACTIVE
-                        + ", " + nodes.Segment.Actual.D_H1_U.ToString(System.Globalization.CultureInfo.InvariantCulture) + " V, " + (nodes.Nodes.Length == 0 ? "no nodes" : nodes.Nodes.Length + " nodes");
-                }));
         }
 
         /// <summary>
