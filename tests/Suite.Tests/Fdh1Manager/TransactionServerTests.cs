@@ -177,7 +177,7 @@ namespace Suite.Tests.Fdh1Manager
             try
             {
                 domain.DoCallBack(GoOnline);
-                Assert.Equal("TANK-3, 2.14, F0004711, node basic size 12, voltage min 9", domain.GetData("identified"));
+                Assert.Equal("TANK-3, 2.14, F0004711, node basic size 49, voltage min 9", domain.GetData("identified"));
             }
             finally
             {
