@@ -55,23 +55,8 @@ namespace Suite.Tests.AlvatecPort
         {
             Frame frame = new Frame();
             global::Briririx.AlvatecPort.Dtm.AlvatecPort dtm = new global::Briririx.AlvatecPort.Dtm.AlvatecPort();
-            Assert.True(dtm.Environment("Tests_7", frame));
-            Assert.True(dtm.InitNew("ALVATECPortMain.GenericFDTMain"));
-            try
-            {
-                DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase)
-                    .GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dtm);
-                run(dtm, frame, (global::Briririx.AlvatecPort.DeviceModel.AlvatecPortOfflineDeviceModel)application.GetModule("DeviceModel").MainPort.ModuleDataset.DataObjectContainer);
-            }
-            finally
-            {
-                Assert.True(dtm.ReleaseDtm());
-            }
-        }
-
-        private static bool Invoke(IDtm dtm, Frame frame, string functionId)
-        {
-            // a window the DTM shows meanwhile is closed (a timer: it ticks in the windows' modal loops)
+            // a window the DTM shows meanwhile, also while it is released (a message of the comm
+            // server's dropped connection), is closed (a timer: it ticks in the windows' modal loops)
             using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
             {
                 closer.Tick += delegate
@@ -83,9 +68,25 @@ namespace Suite.Tests.AlvatecPort
                     }
                 };
                 closer.Start();
-                Assert.True(dtm.InvokeFunctionRequest(functionId, "<FDT><FunctionCall functionId=\"" + functionId + "\" /></FDT>"));
-                Assert.True(AlvatecTestSetup.WaitFor(() => frame.Finished.ContainsKey(functionId), 60000), functionId + " never ends");
+                Assert.True(dtm.Environment("Tests_7", frame));
+                Assert.True(dtm.InitNew("ALVATECPortMain.GenericFDTMain"));
+                try
+                {
+                    DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase)
+                        .GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dtm);
+                    run(dtm, frame, (global::Briririx.AlvatecPort.DeviceModel.AlvatecPortOfflineDeviceModel)application.GetModule("DeviceModel").MainPort.ModuleDataset.DataObjectContainer);
+                }
+                finally
+                {
+                    Assert.True(dtm.ReleaseDtm());
+                }
             }
+        }
+
+        private static bool Invoke(IDtm dtm, Frame frame, string functionId)
+        {
+            Assert.True(dtm.InvokeFunctionRequest(functionId, "<FDT><FunctionCall functionId=\"" + functionId + "\" /></FDT>"));
+            Assert.True(AlvatecTestSetup.WaitFor(() => frame.Finished.ContainsKey(functionId), 60000), functionId + " never ends");
             return frame.Finished[functionId];
         }
 
