@@ -85,10 +85,10 @@ namespace Suite.Tests.Alvatec
         /// <summary>
         /// Waits until the server started as the service answers GetStatus with OK.
         /// </summary>
-        public static bool WaitForServer()
+        public static bool WaitForServer(int port = Port)
         {
             ALVATECServer.ALVATEC client = new ALVATECServer.ALVATEC();
-            client.Url = "http://127.0.0.1:" + Port;
+            client.Url = "http://127.0.0.1:" + port;
             return WaitFor(() =>
             {
                 try

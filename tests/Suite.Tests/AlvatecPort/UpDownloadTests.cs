@@ -47,6 +47,7 @@ namespace Suite.Tests.AlvatecPort
                     key.SetValue("Port", 25061);
                 }
                 new AlvatecServiceCtrl().Start();
+                Assert.True(AlvatecTestSetup.WaitForServer(25061));
                 run();
             }
         }
