@@ -277,7 +277,7 @@ namespace Briririx.Adm.DeviceModelCommunication
         /// A device model that opens by itself (its context holds no open parameters of a lower
         /// layer) opens the MODBUS connection to its ADM: the address of its context entry
         /// "Adm.ModbusAddress", the COM port of "AlvatecPort.ComPort" where the context names one
-        /// (else none: the parent's channel knows the port), a normal connect.
+        /// (a data object or a value; else none: the parent's channel knows the port), a normal connect.
         /// </summary>
         protected override OpenRequestParameters ConvertOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters parameters)
         {
@@ -285,8 +285,8 @@ namespace Briririx.Adm.DeviceModelCommunication
             if (lower == parameters && parameters.Context != null && parameters.Context.Contains("Adm.ModbusAddress"))
             {
                 object address = parameters.Context["Adm.ModbusAddress"];
-                PrireLin.Frameworks.DataObjects.StringDataObject port = parameters.Context["AlvatecPort.ComPort"] as PrireLin.Frameworks.DataObjects.StringDataObject;
-                lower = new ModbusOpenRequestParameters(port == null ? string.Empty : port.Value,
+                object port = parameters.Context["AlvatecPort.ComPort"];
+                lower = new ModbusOpenRequestParameters(port is PrireLin.Frameworks.DataObjects.StringDataObject ? ((PrireLin.Frameworks.DataObjects.StringDataObject)port).Value : port is StringValue ? ((StringValue)port).Value : string.Empty,
                     address is PrireLin.Frameworks.DataObjects.U8DataObject ? ((PrireLin.Frameworks.DataObjects.U8DataObject)address).Value : ((U8Value)address).Value,
                     (uint)ModbusConnectType.Normal);
             }

@@ -14,8 +14,9 @@
  *    1 product code "FDH-1", 2 software revision), code 3 the private ones from the object asked
  *    for (0x80 protocol revision "0002": incompatible 00, compatible 02; 0x81 serial number),
  *    each object id, length, ASCII bytes;
- *  - write multiple registers (0x10) sets its holding registers (e.g. its clock, C_ACTUAL_TIME at
- *    14);
+ *  - write multiple registers (0x10) and write single register (0x06) set its holding registers
+ *    (e.g. its clock, C_ACTUAL_TIME at 14; the reset into its bootloader at 20);
+ *  - firmware blocks (MEI type 133) in its bootloader (firmware_block below);
  * a broadcast (address 0) is not answered; another MEI type is the MODBUS exception "illegal data
  * value", any other request "illegal function". Only the calls the device list and the direct
  * MODBUS port make are here. */
@@ -50,6 +51,8 @@ typedef struct {
 	fdh1_device dev;
 	uint16_t registers[REGISTERS];
 	unsigned char active_client;
+	int boot; /* in its bootloader (see firmware_block) */
+	char firmware_version[FIELD_LEN];
 	unsigned char answer[LINE_LEN];
 	unsigned answer_len;
 } fdh1_handle;
@@ -185,6 +188,33 @@ static unsigned object(unsigned char *out, unsigned char id, const char *text)
 	return 2 + len;
 }
 
+#define RESET_REGISTER 20
+#define RESET_TO_BOOTLOADER 2
+#define FIRMWARE_VERSION_AT 32
+#define FIRMWARE_VERSION_LEN 20
+
+/* A firmware block (MEI type 133: block number high byte first, length, bytes), taken in its
+ * bootloader only (holding register 20 set to 2 puts it there): the version its header names
+ * (bytes 32-51 of the image, zero-terminated) is kept from block 0; the closing block 0xFFFF
+ * starts the new firmware, which then reports that version, 0xFFFE starts the old one. The answer
+ * is the boot type word 0 and result byte 0 (accepted). */
+static unsigned firmware_block(fdh1_handle *h, const unsigned char *data, unsigned len, unsigned char *out)
+{
+	unsigned block;
+	if (!h->boot || len < 3 || len < 3u + data[2])
+		return 0;
+	block = (data[0] << 8) | data[1];
+	if (block == 0 && data[2] >= FIRMWARE_VERSION_AT + FIRMWARE_VERSION_LEN)
+		snprintf(h->firmware_version, FIELD_LEN, "%.*s", FIRMWARE_VERSION_LEN, (const char *)data + 3 + FIRMWARE_VERSION_AT);
+	if (block == 0xFFFF || block == 0xFFFE) {
+		h->boot = 0;
+		if (block == 0xFFFF && h->firmware_version[0] != '\0')
+			snprintf(h->dev.revision, FIELD_LEN, "%s", h->firmware_version);
+	}
+	out[0] = out[1] = out[2] = 0;
+	return 3;
+}
+
 /* The answer data (after the MEI type) of an encapsulated interface transport; 0 where the
  * device has no such type. */
 static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned char *data, unsigned len, unsigned char *out)
@@ -212,8 +242,14 @@ static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned 
 				n += object(out + n, 0x81, h->dev.serial);
 				out[4]++;
 			}
+			if (data[1] <= 0x82) { /* the languages its firmware holds */
+				n += object(out + n, 0x82, "1033");
+				out[4]++;
+			}
 		}
 		return n;
+	case 133: /* firmware block */
+		return firmware_block(h, data, len, out);
 	case 192: /* device mapping */
 		out[0] = sizeof device_mapping;
 		for (n = 0; n < sizeof device_mapping / sizeof device_mapping[0]; n++) {
@@ -269,6 +305,19 @@ int SI_Write(void *handle, const unsigned char *buffer, uint32_t bytesToWrite, u
 			h->answer_len = 3;
 		} else {
 			h->answer_len += 3;
+		}
+	} else if (buffer[1] == 0x06 && bytesToWrite >= 6) { /* write single register */
+		unsigned address = (buffer[2] << 8) | buffer[3], value = (buffer[4] << 8) | buffer[5];
+		if (address >= REGISTERS) {
+			h->answer[1] = 0x86;
+			h->answer[2] = 0x02; /* illegal data address */
+			h->answer_len = 3;
+		} else {
+			h->registers[address] = value;
+			if (address == RESET_REGISTER && value == RESET_TO_BOOTLOADER)
+				h->boot = 1;
+			memcpy(h->answer + 1, buffer + 1, 5);
+			h->answer_len = 6;
 		}
 	} else if (buffer[1] == 0x10 && bytesToWrite >= 7) {
 		unsigned start = (buffer[2] << 8) | buffer[3], count = (buffer[4] << 8) | buffer[5], i;
