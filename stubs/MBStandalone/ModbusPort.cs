@@ -5,7 +5,7 @@
 // device is not part of the stand-in, so a request on an opened serial port fails with an
 // IOException. A USB port ("USB_VID=<vid>_PID=<pid>_SERNR=<serial>") is the USBXpress device of
 // that serial number (SiUSBXp.dll, under Mono the FDH-1 device stand-in of stubs/SiUSBXp): an
-// encapsulated interface transport or write multiple registers request goes to it as one MODBUS
+// encapsulated interface transport, write multiple or single register request goes to it as one MODBUS
 // PDU (address, function code, data) and its answer comes back as the response (an exception
 // answer as MBExceptionRes; a broadcast, address 0, has none).
 // Built into Suite (it takes AlleLix's MODBUS types), not into Stubs.
@@ -82,6 +82,7 @@ namespace MBStandalone
             byte[] pdu;
             MBReadEncapsulatedReq mei = request as MBReadEncapsulatedReq;
             MBWriteMultipleRegistersReq write = request as MBWriteMultipleRegistersReq;
+            MBWriteSingleRegisterReq single = request as MBWriteSingleRegisterReq;
             if (mei != null)
             {
                 byte[] meiData = mei.MeiData ?? new byte[0];
@@ -106,6 +107,8 @@ namespace MBStandalone
                     pdu[8 + 2 * i] = (byte)values[i];
                 }
             }
+            else if (single != null)
+                pdu = new byte[] { 0, 0x06, (byte)(single.RegisterAddress >> 8), (byte)single.RegisterAddress, (byte)(single.RegisterValue >> 8), (byte)single.RegisterValue };
             else
                 throw new IOException("No MODBUS device answers " + request + " on " + _portName);
             pdu[0] = request.ModbusAddress;
@@ -120,6 +123,8 @@ namespace MBStandalone
                 throw new IOException("The USB device " + _portName + " does not answer");
             if ((answer[1] & 0x80) != 0)
                 return new MBExceptionRes(answer[0], request.Reference, answer[2], answer[2], mei != null ? mei.MeiType : (byte)0, request.FunctionCode);
+            if (single != null)
+                return new MBWriteSingleRegisterRes(answer[0], request.Reference, (ushort)((answer[2] << 8) | answer[3]), (ushort)((answer[4] << 8) | answer[5]));
             if (write != null)
                 return new MBWriteMultipleRegistersRes(answer[0], request.Reference, (ushort)((answer[2] << 8) | answer[3]), (ushort)((answer[4] << 8) | answer[5]));
             byte[] data = new byte[read - 3];

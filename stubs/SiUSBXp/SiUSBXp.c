@@ -12,7 +12,8 @@
  *    repeats the request);
  *  - Read Device Identification (0x2B, MEI type 14): code 1 the basic objects (0 vendor name,
  *    1 product code "FDH-1", 2 software revision), code 3 the private ones from the object asked
- *    for (0x80 protocol revision "0002": incompatible 00, compatible 02; 0x81 serial number),
+ *    for (0x80 protocol revision "0002": incompatible 00, compatible 02; 0x81 serial number;
+ *    0x82 the languages of its firmware, 0x83 the firmware's version),
  *    each object id, length, ASCII bytes;
  *  - write multiple registers (0x10) and write single register (0x06) set its holding registers
  *    (e.g. its clock, C_ACTUAL_TIME at 14; the reset into its bootloader at 20);
@@ -197,7 +198,7 @@ static unsigned object(unsigned char *out, unsigned char id, const char *text)
  * bootloader only (holding register 20 set to 2 puts it there): the version its header names
  * (bytes 32-51 of the image, zero-terminated) is kept from block 0; the closing block 0xFFFF
  * starts the new firmware, which then reports that version, 0xFFFE starts the old one. The answer
- * is the boot type word 0 and result byte 0 (accepted). */
+ * is a block (length byte 3): the boot type word 0 and result byte 0 (accepted). */
 static unsigned firmware_block(fdh1_handle *h, const unsigned char *data, unsigned len, unsigned char *out)
 {
 	unsigned block;
@@ -211,8 +212,9 @@ static unsigned firmware_block(fdh1_handle *h, const unsigned char *data, unsign
 		if (block == 0xFFFF && h->firmware_version[0] != '\0')
 			snprintf(h->dev.revision, FIELD_LEN, "%s", h->firmware_version);
 	}
-	out[0] = out[1] = out[2] = 0;
-	return 3;
+	out[0] = 3;
+	out[1] = out[2] = out[3] = 0;
+	return 4;
 }
 
 /* The answer data (after the MEI type) of an encapsulated interface transport; 0 where the
@@ -242,8 +244,12 @@ static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned 
 				n += object(out + n, 0x81, h->dev.serial);
 				out[4]++;
 			}
-			if (data[1] <= 0x82) { /* the languages its firmware holds */
-				n += object(out + n, 0x82, "1033");
+			if (data[1] <= 0x82) { /* the languages its firmware holds (LCIDs in hex, ";"-separated) */
+				n += object(out + n, 0x82, "0409");
+				out[4]++;
+			}
+			if (data[1] <= 0x83) { /* the version of the firmware it runs */
+				n += object(out + n, 0x83, h->dev.revision);
 				out[4]++;
 			}
 		}

@@ -227,7 +227,7 @@ namespace Suite.Tests.Fdh1Manager
         /// <summary>
         /// The host's device application server names the control of a GUI module whose port the
         /// host's configuration names (the GUI form of the module's namespace), and refuses one it
-        /// names none for (the firmware update GUI: no port of the FDH-1 device model serves it).
+        /// names none for (the ADM monitoring GUI: no port of the FDH-1 device model serves it).
         /// </summary>
         [Fact]
         public void TheServerNamesTheControlOfAGuiModuleWithAPortOnly()
@@ -240,11 +240,11 @@ namespace Suite.Tests.Fdh1Manager
                 Assert.Equal(typeof(global::Briririx.Fdh1.Gui.CheckSegment.CheckSegmentGui).FullName, _factory.GetControlClass());
                 Assert.Equal(typeof(global::Briririx.Fdh1.Gui.CheckSegment.CheckSegmentGui).Assembly.FullName, _factory.GetControlAssembly());
 
-                server.GetControlFactoryRequest(4, "Briririx.Fdh1.Gui.FirmwareUpdate");
+                server.GetControlFactoryRequest(4, "Briririx.Adm.Gui.Monitoring");
                 DateTime end = DateTime.Now.AddSeconds(20);
                 while (!_answered.WaitOne(20) && DateTime.Now < end)
                     Application.DoEvents();
-                Assert.Equal("No control module Briririx.Fdh1.Gui.FirmwareUpdate", _result.Message);
+                Assert.Equal("No control module Briririx.Adm.Gui.Monitoring", _result.Message);
                 Assert.Null(_factory);
             }
             finally

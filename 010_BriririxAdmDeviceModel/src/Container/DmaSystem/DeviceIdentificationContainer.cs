@@ -151,7 +151,9 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem {
                 // For FDH-1 the product code alone does not settle the capabilities. The device
                 // name elsewhere in the tree decides which helper is used.
                 PrireLin.Frameworks.DataObjects.StringDataObject DeviceNameDataObject = (((PrireLin.Frameworks.DataObjects.Framework.IDataObjectNavigation)(this.Treenode)).FindDataObject("$.DeviceTypeInformation.DeviceName") as PrireLin.Frameworks.DataObjects.StringDataObject);
-                if ((DeviceNameDataObject.Value == "DM-AM")) {
+                // A tree without device type information (the firmware update session) takes the
+                // FDH-1 table.
+                if ((DeviceNameDataObject != null && DeviceNameDataObject.Value == "DM-AM")) {
                     // An FDH-1 that reports the device name DM-AM is treated as a DM-AM at the
                     // fixed revision 6. The revision read from PROTOCOL_REVISION is ignored on
                     // this path, so capabilities do not follow the connected device's reported

@@ -9,14 +9,14 @@ using Xunit;
 namespace Suite.Tests.Fdh1Manager
 {
     /// <summary>
-    /// The FDH-1 Manager's firmware update and oscilloscope functions: the host opens their GUI
-    /// modules bound to the device model's ports its device application names for them.
+    /// The FDH-1 Manager's oscilloscope function: the host opens its GUI module (the ADM's, 027)
+    /// bound to the device model's online port its device application names for it.
     /// </summary>
-    public class FirmwareUpdateAndOscilloscopeTests : IDisposable
+    public class OscilloscopeTests : IDisposable
     {
         private readonly string _stateDir = Path.Combine(Path.GetTempPath(), "fdh1-fw-" + Guid.NewGuid().ToString("N"));
 
-        public FirmwareUpdateAndOscilloscopeTests()
+        public OscilloscopeTests()
         {
             Directory.CreateDirectory(_stateDir);
             Environment.SetEnvironmentVariable("WIN32_STANDIN_DIR", _stateDir);
@@ -28,12 +28,10 @@ namespace Suite.Tests.Fdh1Manager
             Directory.Delete(_stateDir, true);
         }
 
-        [Theory]
-        [InlineData("FirmwareUpdate", "FirmwareUpdateGui")]
-        [InlineData("Oscilloscope", "OscilloscopeGui")]
-        public void TheManagerOpensTheGui(string function, string shown)
+        [Fact]
+        public void TheManagerOpensTheOscilloscopeGui()
         {
-            Assert.Equal(shown, Run(function, shown));
+            Assert.Equal("OscilloscopeGui", Run("Oscilloscope", "OscilloscopeGui"));
         }
 
         private string Run(string function, string shown)

@@ -1,0 +1,173 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Briririx.Fdh1.Shared;
+using PrireLin.Components.GUI.NativeControls;
+using PrireLin.DataTypes;
+using PrireLin.Frameworks.GUIBase.StandardControls;
+using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
+using PrireLin.Tools.FirmwareFileFramework.Crc;
+using Xunit;
+
+namespace Suite.Tests.Fdh1Manager
+{
+    /// <summary>
+    /// The firmware update from the FDH-1 Manager: the host opens the firmware update GUI (062) on
+    /// the device model's firmware update port, the user picks a firmware file and starts; the
+    /// update manager resets the FDH-1 on USB into its bootloader, writes the file's blocks and
+    /// reads the FDH-1's identification once it runs the new firmware.
+    /// </summary>
+    public class Fdh1FirmwareUpdateTests : IDisposable
+    {
+        private readonly string _stateDir = Path.Combine(Path.GetTempPath(), "fdh1-fwup-" + Guid.NewGuid().ToString("N"));
+
+        public Fdh1FirmwareUpdateTests()
+        {
+            Directory.CreateDirectory(_stateDir);
+            Environment.SetEnvironmentVariable("WIN32_STANDIN_DIR", _stateDir);
+            File.WriteAllText(Path.Combine(_stateDir, "fdh1-usb"), "F0004711\tTANK-3\t1.0.0.0\n");
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("WIN32_STANDIN_DIR", null);
+            Directory.Delete(_stateDir, true);
+        }
+
+        private static byte[] Crc(byte[] data, int start, int end)
+        {
+            CrcCcittKermit crc = new CrcCcittKermit();
+            crc.Write(data, start, end - start);
+            return crc.CRC;
+        }
+
+        /// <summary>A firmware file as 003's AdmFirmwareFile reads it (header revision 1).</summary>
+        private string FirmwareFile(string type, string version)
+        {
+            byte[] image = new byte[256 + 450];
+            Encoding.ASCII.GetBytes(type).CopyTo(image, 0);
+            Encoding.ASCII.GetBytes(version).CopyTo(image, 32);
+            image[66] = 1;
+            BitConverter.GetBytes(450).CopyTo(image, 250);
+            byte[] dataCrc = Crc(image, 256, image.Length);
+            image[254] = dataCrc[0];
+            image[255] = dataCrc[1];
+            byte[] headerCrc = Crc(image, 0, 248);
+            image[248] = headerCrc[0];
+            image[249] = headerCrc[1];
+            string path = Path.Combine(_stateDir, "firmware.bin");
+            File.WriteAllBytes(path, image);
+            return path;
+        }
+
+        [Fact]
+        public void TheFirmwareFileIsWrittenToTheFdh1()
+        {
+            Assert.Equal("Firmware update successfully finished! 2.1.0.3", Run(FirmwareFile("FDH-1 FIRMWARE", "2.1.0.3")));
+        }
+
+        private static string Run(string file)
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1FirmwareUpdate", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.SetData("file", file);
+                domain.DoCallBack(Update);
+                return (string)domain.GetData("result");
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            Type type = owner.GetType();
+            FieldInfo field = null;
+            while (field == null && type != null)
+            {
+                field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+                type = type.BaseType;
+            }
+            return (T)field.GetValue(owner);
+        }
+
+        private static bool Until(Func<bool> done, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        private static string Text(Control control)
+        {
+            return control is UniversalLabel ? Field<Control>(control, "_label").Text : Field<TextBox>(control, "_textBox").Text;
+        }
+
+        private static void Update()
+        {
+            string file = (string)AppDomain.CurrentDomain.GetData("file");
+            string result = "no GUI";
+            using (SingleControlHostForm form = new SingleControlHostForm(new string[0]))
+            using (Timer yes = new Timer { Interval = 50 })
+            {
+                // the GUI's warning that data on the FDH-1 may be lost: Yes
+                yes.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                        Field<Button[]>(box, "buttons").First(b => b != null && b.Text.Replace("&", "") == "Yes").PerformClick();
+                };
+                yes.Start();
+                form.Show();
+                // the host of the FDH-1 the user picked (its USB port), as the host form starts it
+                HostManager hostManager = Field<HostManager>(form, "_hostManager");
+                hostManager.ExecuteOnlineFunction("FirmwareUpdate",
+                    new System.Collections.Generic.Dictionary<string, string> { { "FieldbusType", "1" }, { "CommPort", "USB_VID=10C4_PID=8862_SERNR=F0004711" } });
+                global::Briririx.Fdh1.Gui.FirmwareUpdate.FirmwareUpdateGui gui = null;
+                if (Until(() => (gui = Field<Form>(form, "_modalDialog") == null ? null : Field<Form>(form, "_modalDialog").Controls.OfType<global::Briririx.Fdh1.Gui.FirmwareUpdate.FirmwareUpdateGui>().SingleOrDefault()) != null, 30))
+                {
+                    // the device model takes the host's port as it goes online (not yet from the host)
+                    object server = Field<object>(Field<object>(Field<object>(hostManager, "_onlineHost"), "_applicationLifetimeManager"), "_deviceApplicationServer");
+                    ((global::Briririx.Fdh1.DeviceModel.StaticMainPort)Field<BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.DeviceApplication>(server, "_application")
+                        .GetModule("DeviceModel").MainPort).CopyCommunicationSettingsFromOfflineToOnlineDeviceModel();
+                    RadioButtonGroup source = Field<RadioButtonGroup>(Field<EnumRadioGroup>(gui, "enumRadioGroupInternalOrFile"), "radioGroupValue");
+                    Until(() => source.Items.Count == 2, 20);
+                    source.Items.Cast<RadioButtonGroupItem>().Single(i => ((EnumerationListEntry)i.Tag).Value.Value == 1).Checked = true;
+                    StringTextbox fileName = Field<StringTextbox>(gui, "fileName");
+                    TextBox box = Field<TextBox>(fileName, "_textBox");
+                    Until(() => !box.ReadOnly && box.Enabled, 20);
+                    box.Text = file;
+                    typeof(StringTextbox).GetMethod("Commit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fileName, null);
+                    StringTextbox deviceType = Field<StringTextbox>(gui, "fileDeviceType");
+                    Until(() => Text(deviceType) != "", 20);
+                    Button next = null;
+                    if (!Until(() => (next = Buttons(gui).FirstOrDefault(b => b.Text == "Next >" && b.Visible && b.Enabled)) != null, 5))
+                        result = "Start not available";
+                    else
+                    {
+                        next.PerformClick();
+                        UniversalLabel finished = Field<UniversalLabel>(gui, "universalLabelMessageFinishedSuccessOrError");
+                        Until(() => Text(finished) != "", 60);
+                        result = Text(finished) + " " + Text(Field<StringTextbox>(gui, "softwareRevision"));
+                    }
+                }
+                AppDomain.CurrentDomain.SetData("result", result);
+                Until(() => false, 5);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Button> Buttons(Control parent)
+        {
+            return parent.Controls.OfType<Button>().Concat(parent.Controls.Cast<Control>().SelectMany(Buttons));
+        }
+    }
+}
