@@ -50,8 +50,20 @@ namespace Briririx.Adm.DeviceModelCommunication
 
         #region Construction
         public AdmDMCommMasterServer(string sequenceDomain, ITransactionErrorUserInteraction transactionErrorUI)
+            : this(sequenceDomain, transactionErrorUI, null)
+        {
+        }
+
+        /// <summary>
+        /// A device served besides the ADM's transactions (the FDH-1) gives its own configuration,
+        /// which is taken first: its transactions carry its parameters, the ADM's the others.
+        /// </summary>
+        protected AdmDMCommMasterServer(string sequenceDomain, ITransactionErrorUserInteraction transactionErrorUI, System.IO.Stream ownConfiguration)
             : base(sequenceDomain, _MAX_MODBUS_PACKING, transactionErrorUI)
         {
+            if (ownConfiguration != null)
+                using (ownConfiguration)
+                    Initialize(LoadDeviceCommunicationCfg(ownConfiguration));
             // the ADM's transactions, from the configuration embedded beside this class
             string resourceName = typeof(AdmDMCommMasterServer).Namespace + ".Resources.DeviceCommunicationAdm.xml";
             using (System.IO.Stream stream = _thisAssembly.GetManifestResourceStream(resourceName))
