@@ -169,7 +169,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
                         {
                             if (entry != null && entry.Visible)
                             {
-                                radioGroupValue.Items.Add(new RadioButtonGroupItem(TextOf(entry.Label), true, false, entry, null, false));
+                                radioGroupValue.Items.Add(new RadioButtonGroupItem(TextOf(entry.Label), entry.Selectable, false, entry, null, false));
                             }
                         }
                     }
