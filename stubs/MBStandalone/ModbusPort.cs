@@ -5,7 +5,7 @@
 // device is not part of the stand-in, so a request on an opened serial port fails with an
 // IOException. A USB port ("USB_VID=<vid>_PID=<pid>_SERNR=<serial>") is the USBXpress device of
 // that serial number (SiUSBXp.dll, under Mono the FDH-1 device stand-in of stubs/SiUSBXp): an
-// encapsulated interface transport, write multiple or single register request goes to it as one MODBUS
+// encapsulated interface transport, write multiple or single register or read input registers request goes to it as one MODBUS
 // PDU (address, function code, data) and its answer comes back as the response (an exception
 // answer as MBExceptionRes; a broadcast, address 0, has none).
 // Built into Suite (it takes AlleLix's MODBUS types), not into Stubs.
@@ -83,6 +83,7 @@ namespace MBStandalone
             MBReadEncapsulatedReq mei = request as MBReadEncapsulatedReq;
             MBWriteMultipleRegistersReq write = request as MBWriteMultipleRegistersReq;
             MBWriteSingleRegisterReq single = request as MBWriteSingleRegisterReq;
+            MBReadInputRegistersReq input = request as MBReadInputRegistersReq;
             if (mei != null)
             {
                 byte[] meiData = mei.MeiData ?? new byte[0];
@@ -109,6 +110,8 @@ namespace MBStandalone
             }
             else if (single != null)
                 pdu = new byte[] { 0, 0x06, (byte)(single.RegisterAddress >> 8), (byte)single.RegisterAddress, (byte)(single.RegisterValue >> 8), (byte)single.RegisterValue };
+            else if (input != null)
+                pdu = new byte[] { 0, 0x04, (byte)(input.StartingAddress >> 8), (byte)input.StartingAddress, (byte)(input.Quantity >> 8), (byte)input.Quantity };
             else
                 throw new IOException("No MODBUS device answers " + request + " on " + _portName);
             pdu[0] = request.ModbusAddress;
@@ -127,6 +130,13 @@ namespace MBStandalone
                 return new MBWriteSingleRegisterRes(answer[0], request.Reference, (ushort)((answer[2] << 8) | answer[3]), (ushort)((answer[4] << 8) | answer[5]));
             if (write != null)
                 return new MBWriteMultipleRegistersRes(answer[0], request.Reference, (ushort)((answer[2] << 8) | answer[3]), (ushort)((answer[4] << 8) | answer[5]));
+            if (input != null)
+            {
+                ushort[] registers = new ushort[answer[2] / 2];
+                for (int i = 0; i < registers.Length; i++)
+                    registers[i] = (ushort)((answer[3 + 2 * i] << 8) | answer[4 + 2 * i]);
+                return new MBReadInputRegistersRes(answer[0], request.Reference, registers);
+            }
             byte[] data = new byte[read - 3];
             Array.Copy(answer, 3, data, 0, data.Length);
             return new MBReadEncapsulatedRes(answer[0], request.Reference, answer[2], data);

@@ -33,6 +33,7 @@
  *    each object id, length, ASCII bytes;
  *  - write multiple registers (0x10) and write single register (0x06) set its holding registers
  *    (e.g. its clock, C_ACTUAL_TIME at 14; the reset into its bootloader at 20);
+ *  - read input registers (0x04): 2 and 3 its customized segments counter (see input_registers);
  *  - firmware blocks (MEI type 133) in its bootloader (firmware_block below);
  * a broadcast (address 0) is not answered; another MEI type is the MODBUS exception "illegal data
  * value", any other request "illegal function". Only the calls the device list and the direct
@@ -370,6 +371,25 @@ static unsigned firmware_block(fdh1_handle *h, const unsigned char *data, unsign
 	return 4;
 }
 
+/* Its input registers 2 and 3 (U32, high word first): the customized segments counter, the revision
+ * (D_SVREV, bytes 48-51 of the block, little-endian, after the segment's 16 id bytes and 32 tag
+ * bytes) of the default segment limits written to it (its customized segment), 0 while none is
+ * written. Puts count registers from start into out (big-endian); 0 where it has no such register. */
+static int input_registers(fdh1_handle *h, unsigned start, unsigned count, unsigned char *out)
+{
+	const unsigned char *rev = h->default_limits + 48;
+	uint32_t counter = h->default_len >= 52 ? (uint32_t)rev[0] | rev[1] << 8 | rev[2] << 16 | (uint32_t)rev[3] << 24 : 0;
+	unsigned i;
+	if (start < 2 || start + count > 4)
+		return 0;
+	for (i = start; i < start + count; i++) {
+		uint16_t value = i == 2 ? counter >> 16 : counter & 0xFFFF;
+		*out++ = value >> 8;
+		*out++ = value & 0xFF;
+	}
+	return 1;
+}
+
 /* The answer data (after the MEI type) of an encapsulated interface transport; 0 where the
  * device has no such type. */
 static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned char *data, unsigned len, unsigned char *out)
@@ -622,6 +642,16 @@ int SI_Write(void *handle, const unsigned char *buffer, uint32_t bytesToWrite, u
 				h->boot = 1;
 			memcpy(h->answer + 1, buffer + 1, 5);
 			h->answer_len = 6;
+		}
+	} else if (buffer[1] == 0x04 && bytesToWrite >= 6) { /* read input registers */
+		unsigned start = (buffer[2] << 8) | buffer[3], count = (buffer[4] << 8) | buffer[5];
+		h->answer[1] = 0x04;
+		h->answer[2] = (unsigned char)(2 * count);
+		h->answer_len = 3 + 2 * count;
+		if (!input_registers(h, start, count, h->answer + 3)) {
+			h->answer[1] = 0x84;
+			h->answer[2] = 0x02; /* illegal data address */
+			h->answer_len = 3;
 		}
 	} else if (buffer[1] == 0x10 && bytesToWrite >= 7) {
 		unsigned start = (buffer[2] << 8) | buffer[3], count = (buffer[4] << 8) | buffer[5], i;

@@ -268,6 +268,49 @@ namespace Suite.Tests.Fdh1Manager
         }
 
         /// <summary>
+        /// Once online, the segment management (the online GUI port's connected work) reads the
+        /// FDH-1's flash directory and its customized segments counter, and lists the customized
+        /// segment first, with the revision its data was written with (none written: 0).
+        /// </summary>
+        [Fact]
+        public void TheSegmentManagementListsTheCustomizedSegmentWithItsRevision()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1Customized", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(ReadConfiguredSegments);
+                Assert.Equal("customized segment, revision 0; 1 segment(s)", domain.GetData("segments"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void ReadConfiguredSegments()
+        {
+            using (TransactionServerTests test = new TransactionServerTests())
+            {
+                AppDomain.CurrentDomain.SetData("segments", test.Identify(deviceModel =>
+                {
+                    global::Briririx.Fdh1.DeviceModel.Management.SegmentManagementContainer management = deviceModel.OnlineDeviceModel.SegmentManagement;
+                    test._request = () => management.Sequence_ConnectionIndication(new SequenceContext(deviceModel.SequenceDomain), deviceModel.OnlineDeviceModel, deviceModel.DeviceMapping,
+                        deviceModel.GetMergingDeviceModelParentCommunication(new PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClient()),
+                        deviceModel.DeviceModelCommunicationManager.ConnectionHandle);
+                    SequenceContext context = new SequenceContext("Fdh1TransactionServerTests.Frame");
+                    context.ContextInformation.SequenceFunction = test.Sequence_Request_Proxy;
+                    CoRoutine.ExecuteSequence(context);
+                    DateTime end = DateTime.Now.AddSeconds(20);
+                    while ((management.ConfiguredSegments.Value == null || management.ConfiguredSegments.Value.Length == 0) && DateTime.Now < end)
+                        Application.DoEvents();
+                    global::Briririx.DataTypes.Fdh1.ConfiguredSegment[] segments = management.ConfiguredSegments.Value ?? new global::Briririx.DataTypes.Fdh1.ConfiguredSegment[0];
+                    return string.Join(", ", segments.Select(c => (c.Uuid == global::Briririx.Services.Fdh1Const.CustomizedSegmentUuid ? "customized segment" : c.Label) + ", revision " + c.DeviceRevision))
+                        + "; " + segments.Length + " segment(s)";
+                }));
+            }
+        }
+
+        /// <summary>
         /// The host's device application server names the control of a GUI module whose port the
         /// host's configuration names (the GUI form of the module's namespace), and refuses one it
         /// names none for (the ADM monitoring GUI: no port of the FDH-1 device model serves it).
