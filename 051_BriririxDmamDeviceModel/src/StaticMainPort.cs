@@ -167,10 +167,27 @@ namespace Briririx.Dmam.DeviceModel
 
 		#region Online sequences
 		/// <summary>
+		/// Starts a sequence of this port (its step-form implementation) on the context.
+		/// </summary>
+		private static void StartSequence(SequenceContext context, BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction sequenceFunction, params object[] sequenceParameters)
+		{
+			if (context == null)
+				context = new SequenceContext();
+			context.ContextInformation.SequenceFunction = sequenceFunction;
+			CoRoutine.ExecuteSequence(context, sequenceParameters);
+		}
+
+		/// <summary>
 		/// Coroutine-style sequence. Position 0 prepares the online model and starts the base
 		/// activation; position 1 resumes after it and builds the sync objects.
 		/// </summary>
 		protected override void Sequence_ActivateOnlineServices(SequenceContext context)
+		{
+			StartSequence(context, new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction(Sequence_ActivateOnlineServices_Implementation));
+		}
+
+		[SequenceImplementationFound]
+		private void Sequence_ActivateOnlineServices_Implementation(SequenceContext context)
 		{
 			if (context.ExecutionPosition < 0)
 				throw new ExecutionNotStartedException();
@@ -268,6 +285,18 @@ namespace Briririx.Dmam.DeviceModel
 		/// error.
 		/// </summary>
 		public override void Sequence_DeviceIdentification(SequenceContext context, IExplicitDataObjectCommunicationServer explicitComm, int numberOfOpenConnections, OpenRequestParameters parameters)
+		{
+			StartSequence(context, new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction(Sequence_DeviceIdentification_Entry), explicitComm, numberOfOpenConnections, parameters);
+		}
+
+		[SequenceImplementationFound]
+		private void Sequence_DeviceIdentification_Entry(SequenceContext context)
+		{
+			object[] d = context.SequenceParameters;
+			Sequence_DeviceIdentification_Implementation(context, (IExplicitDataObjectCommunicationServer)d[0], (int)d[1], (OpenRequestParameters)d[2]);
+		}
+
+		private void Sequence_DeviceIdentification_Implementation(SequenceContext context, IExplicitDataObjectCommunicationServer explicitComm, int numberOfOpenConnections, OpenRequestParameters parameters)
 		{
 			int position = context.ExecutionPosition;
 			if (position < 0)
@@ -433,6 +462,12 @@ namespace Briririx.Dmam.DeviceModel
 		/// </summary>
 		protected override void Sequence_DeactivateOnlineServices(SequenceContext context)
 		{
+			StartSequence(context, new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction(Sequence_DeactivateOnlineServices_Implementation));
+		}
+
+		[SequenceImplementationFound]
+		private void Sequence_DeactivateOnlineServices_Implementation(SequenceContext context)
+		{
 			if (context.ExecutionPosition < 0)
 				throw new ExecutionNotStartedException();
 
@@ -510,6 +545,12 @@ namespace Briririx.Dmam.DeviceModel
 		/// never read from the device.
 		/// </summary>
 		protected override void Sequence_IsDeviceDataChanged(SequenceContext context)
+		{
+			StartSequence(context, new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction(Sequence_IsDeviceDataChanged_Implementation));
+		}
+
+		[SequenceImplementationFound]
+		private void Sequence_IsDeviceDataChanged_Implementation(SequenceContext context)
 		{
 			if (context.ExecutionPosition < 0)
 				throw new ExecutionNotStartedException();
@@ -593,6 +634,18 @@ namespace Briririx.Dmam.DeviceModel
 		/// writes back only those that were true. Positions 0 to 2 are the resume points.
 		/// </summary>
 		private void Sequence_ResetAllWarnings(SequenceContext context, IExplicitDataObjectCommunicationServer explicitComm, IDataObjectBase[] warningObjectList)
+		{
+			StartSequence(context, new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction(Sequence_ResetAllWarnings_Entry), explicitComm, warningObjectList);
+		}
+
+		[SequenceImplementationFound]
+		private void Sequence_ResetAllWarnings_Entry(SequenceContext context)
+		{
+			object[] d = context.SequenceParameters;
+			Sequence_ResetAllWarnings_Implementation(context, (IExplicitDataObjectCommunicationServer)d[0], (IDataObjectBase[])d[1]);
+		}
+
+		private void Sequence_ResetAllWarnings_Implementation(SequenceContext context, IExplicitDataObjectCommunicationServer explicitComm, IDataObjectBase[] warningObjectList)
 		{
 			int position = context.ExecutionPosition;
 			if (position < 0)

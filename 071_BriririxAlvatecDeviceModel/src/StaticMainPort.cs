@@ -121,6 +121,23 @@ namespace Briririx.Alvatec.DeviceModel
             base.Dispose(disposing);
 		}
 
+        /// <summary>
+        /// The transactions of the ALVATEC's child DM-AM (through the passthrough): each request is
+        /// rebuilt with the same Modbus item and failure flag, addressed to the DM-AM's port.
+        /// </summary>
+        public override PrireLin.Services.Application.Communication.TransactionManagementService.TransactionRequestBase[] TransformTransactionRequests(PrireLin.Services.Application.Communication.TransactionManagementService.TransactionRequestBase[] transactions, BrinoLin.Services.Application.Communication.ConnectionHandle handle)
+        {
+            DbC.Assert(this, transactions != null, "No transactions for transformation available");
+            var newTransactions = new PrireLin.Services.Application.Communication.TransactionManagementService.TransactionRequestBase[transactions.Length];
+            for (int i = 0; i < transactions.Length; i++)
+            {
+                var t = transactions[i] as Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusTransactionRequest;
+                DbC.Assert(this, t != null, "TransactionRequestBase has wrong type");
+                newTransactions[i] = new Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusTransactionRequest(Briririx.Services.DmaConst.PORT_NAME_DMAM, t.ModbusProtocolItem, t.MayFail);
+            }
+            return newTransactions;
+        }
+
 		#endregion // Overridden Methods
 		#endregion // Methods
 	}

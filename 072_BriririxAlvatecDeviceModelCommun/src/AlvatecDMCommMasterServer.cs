@@ -342,6 +342,15 @@ namespace Briririx.Alvatec.DeviceModelCommunication
         /// </summary>
         protected override OpenRequestParameters ConvertOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters parameters)
         {
+            // a child's (DM-AM's) MODBUS connection through the passthrough: the port and address the
+            // device model's GetOpenRequestParameters put in the context
+            StringValue port = parameters.Context == null ? null : parameters.Context["AlvatecPort.ComPort"] as StringValue;
+            if (port != null)
+            {
+                U8Value address = parameters.Context["Adm.ModbusAddress"] as U8Value;
+                U32Value connectType = parameters.Context["Adm.ModbusConnectType"] as U32Value;
+                return new ModbusOpenRequestParameters(port.Value, address == null ? (byte)0 : address.Value, connectType == null ? 0u : connectType.Value);
+            }
             PrireLin.Frameworks.DataObjects.StringDataObject ip = parameters.Context == null ? null
                 : parameters.Context[AlvatecCommunicationContext.KeyAlvatecIpAddress] as PrireLin.Frameworks.DataObjects.StringDataObject;
             if (ip == null)
@@ -360,6 +369,9 @@ namespace Briririx.Alvatec.DeviceModelCommunication
         /// </summary>
         protected override CloseRequestParameters CreateCloseRequestParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters)
         {
+            ModbusOpenRequestParameters modbus = openParameters == null ? null : ConvertOpenRequestParameters(openParameters) as ModbusOpenRequestParameters;
+            if (modbus != null)
+                return new ModbusCloseRequestParameters(modbus.ComPortName, modbus.ModbusAddress);
             return new AlvatecCloseRequestParameters();
         }
 

@@ -3,11 +3,12 @@
 // between. A serial port is opened as the operating system has it (opening a port that does not
 // exist fails as with the library); no device is attached there, and the MODBUS RTU framing of the
 // device is not part of the stand-in, so a request on an opened serial port fails with an
-// IOException. A USB port ("USB_VID=<vid>_PID=<pid>_SERNR=<serial>") is the USBXpress device of
-// that serial number (SiUSBXp.dll, under Mono the FDH-1 device stand-in of stubs/SiUSBXp): an
-// encapsulated interface transport or write multiple registers request goes to it as one MODBUS
-// PDU (address, function code, data) and its answer comes back as the response (an exception
-// answer as MBExceptionRes; a broadcast, address 0, has none).
+// IOException. A USB port ("USB_VID=<vid>_PID=<pid>_SERNR=<serial>", or "..._DEVNR=<n>" for the
+// n-th device of that vendor and product, as the DM-AM names its port) is that USBXpress device
+// (SiUSBXp.dll, under Mono the device stand-in of stubs/SiUSBXp): an encapsulated interface
+// transport, read holding or input registers, write single or multiple registers request goes to
+// it as one MODBUS PDU (address, function code, data) and its answer comes back as the response
+// (an exception answer as MBExceptionRes; a broadcast, address 0, has none).
 // Built into Suite (it takes AlleLix's MODBUS types), not into Stubs.
 using System;
 using System.IO;
@@ -48,18 +49,20 @@ namespace MBStandalone
         {
             string[] parts = portName.Split('_');
             string vid = null, pid = null, serial = null;
+            int number = -1;
             foreach (string part in parts)
             {
                 if (part.StartsWith("VID=")) vid = part.Substring(4);
                 else if (part.StartsWith("PID=")) pid = part.Substring(4);
                 else if (part.StartsWith("SERNR=")) serial = portName.Substring(portName.IndexOf("SERNR=", StringComparison.Ordinal) + 6);
+                else if (part.StartsWith("DEVNR=")) number = int.Parse(part.Substring(6));
             }
             uint count = 0;
             if (SIUSBXP.SI_GetNumDevices(ref count) == 0)
             {
                 for (uint i = 0; i < count; i++)
                 {
-                    if (ProductString(i, 3) == vid && ProductString(i, 4) == pid && ProductString(i, 0) == serial)
+                    if (ProductString(i, 3) == vid && ProductString(i, 4) == pid && (serial != null ? ProductString(i, 0) == serial : number-- == 0))
                     {
                         IntPtr handle = IntPtr.Zero;
                         if (SIUSBXP.SI_Open(i, ref handle) == 0)
@@ -82,7 +85,15 @@ namespace MBStandalone
             byte[] pdu;
             MBReadEncapsulatedReq mei = request as MBReadEncapsulatedReq;
             MBWriteMultipleRegistersReq write = request as MBWriteMultipleRegistersReq;
-            if (mei != null)
+            MBReadRegistersReq registerRead = request as MBReadRegistersReq;
+            MBWriteSingleRegisterReq single = request as MBWriteSingleRegisterReq;
+            if (registerRead != null || single != null)
+            {
+                ushort first = registerRead != null ? registerRead.StartingAddress : single.RegisterAddress, second = registerRead != null ? registerRead.Quantity : single.RegisterValue;
+                pdu = new byte[] { 0, registerRead is MBReadInputRegistersReq ? (byte)0x04 : registerRead != null ? (byte)0x03 : (byte)0x06,
+                    (byte)(first >> 8), (byte)first, (byte)(second >> 8), (byte)second };
+            }
+            else if (mei != null)
             {
                 byte[] meiData = mei.MeiData ?? new byte[0];
                 pdu = new byte[3 + meiData.Length];
@@ -120,6 +131,16 @@ namespace MBStandalone
                 throw new IOException("The USB device " + _portName + " does not answer");
             if ((answer[1] & 0x80) != 0)
                 return new MBExceptionRes(answer[0], request.Reference, answer[2], answer[2], mei != null ? mei.MeiType : (byte)0, request.FunctionCode);
+            if (single != null)
+                return new MBWriteSingleRegisterRes(answer[0], request.Reference, (ushort)((answer[2] << 8) | answer[3]), (ushort)((answer[4] << 8) | answer[5]));
+            if (registerRead != null)
+            {
+                ushort[] registers = new ushort[answer[2] / 2];
+                for (int i = 0; i < registers.Length; i++)
+                    registers[i] = (ushort)((answer[3 + 2 * i] << 8) | answer[4 + 2 * i]);
+                return registerRead is MBReadInputRegistersReq ? (ModbusResponse)new MBReadInputRegistersRes(answer[0], request.Reference, registers)
+                    : new MBReadHoldingRegistersRes(answer[0], request.Reference, registers);
+            }
             if (write != null)
                 return new MBWriteMultipleRegistersRes(answer[0], request.Reference, (ushort)((answer[2] << 8) | answer[3]), (ushort)((answer[4] << 8) | answer[5]));
             byte[] data = new byte[read - 3];

@@ -2,8 +2,10 @@
  * together with the FDH-1 devices on its USB ports. No USB device is here: the attached FDH-1s are
  * read from a plain text file, "fdh1-usb" in the stand-in state folder ($WIN32_STANDIN_DIR, else
  * $HOME/.win32-standin), one device a line, tab-separated:
- *   <serial number> <tag> [<software revision>]
- * Each reports the FDH-1's USB vendor/product ids 10C4/8862. An opened device answers the MODBUS
+ *   <serial number> <tag> [<software revision> [DM-AM]]
+ * Each reports the FDH-1's USB vendor/product ids 10C4/8862; one whose line ends in "DM-AM" is a
+ * DM-AM instead (product id 0000, product code "DM-AM", protocol revision "0006"), whose port the
+ * DM-AM names by its number (DEVNR). An opened device answers the MODBUS
  * requests written to it, one request PDU a write (unit address, function code, data; the pipe is
  * reliable, so no CRC), from its own state, kept while the device is open:
  *  - encapsulated interface transport (function 0x2B) of the FDH-1's types, each block a length
@@ -14,8 +16,9 @@
  *    1 product code "FDH-1", 2 software revision), code 3 the private ones from the object asked
  *    for (0x80 protocol revision "0002": incompatible 00, compatible 02; 0x81 serial number),
  *    each object id, length, ASCII bytes;
- *  - write multiple registers (0x10) sets its holding registers (e.g. its clock, C_ACTUAL_TIME at
- *    14);
+ *  - write multiple registers (0x10) and write single register (0x06) set its holding registers
+ *    (e.g. its clock, C_ACTUAL_TIME at 14), read holding (0x03) and input registers (0x04) read
+ *    them (65536 each, all 0 when opened; past the last one: illegal data address);
  * a broadcast (address 0) is not answered; another MEI type is the MODBUS exception "illegal data
  * value", any other request "illegal function". Only the calls the device list and the direct
  * MODBUS port make are here. */
@@ -38,17 +41,19 @@
 #define LINE_LEN 256
 #define FIELD_LEN 64
 #define MAX_DEVICES 16
-#define REGISTERS 256
+#define REGISTERS 65536
 
 typedef struct {
 	char serial[FIELD_LEN];
 	char tag[FIELD_LEN];
 	char revision[FIELD_LEN];
+	int dmam;
 } fdh1_device;
 
 typedef struct {
 	fdh1_device dev;
 	uint16_t registers[REGISTERS];
+	uint16_t inputs[REGISTERS];
 	unsigned char active_client;
 	unsigned char answer[LINE_LEN];
 	unsigned answer_len;
@@ -89,6 +94,10 @@ static unsigned read_devices(fdh1_device *devs, unsigned max)
 			snprintf(devs[n].tag, FIELD_LEN, "%.*s", (int)(rev ? rev - tab - 1 : (long)strlen(tab + 1)), tab + 1);
 			if (rev != NULL)
 				snprintf(devs[n].revision, FIELD_LEN, "%s", rev + 1);
+			rev = rev ? strchr(rev + 1, '\t') : NULL;
+			devs[n].dmam = rev != NULL && strcmp(rev + 1, "DM-AM") == 0;
+			if (rev != NULL)
+				devs[n].revision[rev - strchr(tab + 1, '\t') - 1] = '\0';
 		}
 		n++;
 	}
@@ -116,9 +125,9 @@ int SI_GetProductString(uint32_t deviceNum, char *deviceString, uint32_t flags)
 		return SI_DEVICE_NOT_FOUND;
 	switch (flags) {
 	case SI_RETURN_SERIAL_NUMBER: value = devs[deviceNum].serial; break;
-	case SI_RETURN_DESCRIPTION: value = "FDH-1"; break;
+	case SI_RETURN_DESCRIPTION: value = devs[deviceNum].dmam ? "DM-AM" : "FDH-1"; break;
 	case SI_RETURN_VID: value = "10C4"; break;
-	case SI_RETURN_PID: value = "8862"; break;
+	case SI_RETURN_PID: value = devs[deviceNum].dmam ? "0000" : "8862"; break;
 	default: return SI_INVALID_PARAMETER;
 	}
 	/* The caller's buffer holds 128 characters (SI_MAX_DEVICE_STRLEN). */
@@ -200,12 +209,12 @@ static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned 
 		n = 5;
 		if (data[0] == 1) {
 			n += object(out + n, 0, "Dordevel+Quadalio");
-			n += object(out + n, 1, "FDH-1");
+			n += object(out + n, 1, h->dev.dmam ? "DM-AM" : "FDH-1");
 			n += object(out + n, 2, h->dev.revision);
 			out[4] = 3;
 		} else {
 			if (data[1] <= 0x80) {
-				n += object(out + n, 0x80, "0002");
+				n += object(out + n, 0x80, h->dev.dmam ? "0006" : "0002");
 				out[4]++;
 			}
 			if (data[1] <= 0x81) {
@@ -281,6 +290,26 @@ int SI_Write(void *handle, const unsigned char *buffer, uint32_t bytesToWrite, u
 				h->registers[start + i] = (buffer[7 + 2 * i] << 8) | buffer[8 + 2 * i];
 			memcpy(h->answer + 1, buffer + 1, 5);
 			h->answer_len = 6;
+		}
+	} else if ((buffer[1] == 0x03 || buffer[1] == 0x04 || buffer[1] == 0x06) && bytesToWrite >= 6) {
+		unsigned start = (buffer[2] << 8) | buffer[3], count = (buffer[4] << 8) | buffer[5], i;
+		uint16_t *regs = buffer[1] == 0x04 ? h->inputs : h->registers;
+		if (buffer[1] == 0x06) {
+			h->registers[start] = (uint16_t)count;
+			memcpy(h->answer + 1, buffer + 1, 5);
+			h->answer_len = 6;
+		} else if (count == 0 || count > 125 || start + count > REGISTERS) {
+			h->answer[1] = buffer[1] | 0x80;
+			h->answer[2] = 0x02; /* illegal data address */
+			h->answer_len = 3;
+		} else {
+			h->answer[1] = buffer[1];
+			h->answer[2] = (unsigned char)(count * 2);
+			for (i = 0; i < count; i++) {
+				h->answer[3 + 2 * i] = regs[start + i] >> 8;
+				h->answer[4 + 2 * i] = regs[start + i] & 0xFF;
+			}
+			h->answer_len = 3 + count * 2;
 		}
 	} else {
 		h->answer[1] = buffer[1] | 0x80;
