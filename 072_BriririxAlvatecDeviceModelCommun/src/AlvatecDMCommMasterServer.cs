@@ -365,7 +365,8 @@ namespace Briririx.Alvatec.DeviceModelCommunication
 
         /// <summary>
         /// A device model that hands no close parameters of its own (one that opened by itself with
-        /// its ALVATEC communication settings) closes its connection to the ALVATEC.
+        /// its ALVATEC communication settings) closes its connection to the ALVATEC; a child's MODBUS
+        /// connection through the passthrough closes that port.
         /// </summary>
         protected override CloseRequestParameters CreateCloseRequestParametersFromOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters openParameters)
         {
