@@ -167,6 +167,14 @@ namespace Briririx.Dmam.DeviceModel
 
 		#region Online sequences
 		/// <summary>
+		/// The identification writes the sync objects the activation prepares.
+		/// </summary>
+		protected override bool ActivatesOnlineServicesBeforeIdentification
+		{
+			get { return true; }
+		}
+
+		/// <summary>
 		/// Starts a sequence of this port (its step-form implementation) on the context.
 		/// </summary>
 		private static void StartSequence(SequenceContext context, BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction sequenceFunction, params object[] sequenceParameters)

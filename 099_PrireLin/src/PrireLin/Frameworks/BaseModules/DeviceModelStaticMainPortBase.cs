@@ -451,7 +451,7 @@ namespace PrireLin.Frameworks.BaseModules
         /// <summary>
         /// Takes the device model online through its communication ("Communication"): opens the
         /// connection with the open request parameters, identifies the device, activates the
-        /// online services and then hands the explicit communication to the port. Where going
+        /// online services (in the other order where the device model asks for it) and then hands the explicit communication to the port. Where going
         /// online fails, the sequences waiting for it end with the failure.
         /// </summary>
         private void Sequence_GoOnline(SequenceContext context)
@@ -495,7 +495,10 @@ namespace PrireLin.Frameworks.BaseModules
                     _opened = new ExplicitDataObjectCommunicationServer(communication, opened.Handle);
                     _openedHandle = opened.Handle;
                     _communicationManager.ConnectionHandle = _openedHandle;
-                    Sequence_DeviceIdentification(context.NewChild(), _opened, 1, null);
+                    if (ActivatesOnlineServicesBeforeIdentification)
+                        Sequence_ActivateOnlineServices(context.NewChild());
+                    else
+                        Sequence_DeviceIdentification(context.NewChild(), _opened, 1, null);
                     context.Yield();
                     if (context.WaitForResponse(2))
                         return;
@@ -507,7 +510,10 @@ namespace PrireLin.Frameworks.BaseModules
                         failed = context.ExecutionResult.Result.ResponseCode;
                         break;
                     }
-                    Sequence_ActivateOnlineServices(context.NewChild());
+                    if (ActivatesOnlineServicesBeforeIdentification)
+                        Sequence_DeviceIdentification(context.NewChild(), _opened, 1, null);
+                    else
+                        Sequence_ActivateOnlineServices(context.NewChild());
                     context.Yield();
                     if (context.WaitForResponse(3))
                         return;
@@ -533,6 +539,15 @@ namespace PrireLin.Frameworks.BaseModules
                     CoRoutine.ContinueSequence(requestId, failed);
             }
             context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+        }
+
+        /// <summary>
+        /// Whether going online activates the online services before it identifies the device (a
+        /// device model whose identification writes what the activation prepared); else after.
+        /// </summary>
+        protected virtual bool ActivatesOnlineServicesBeforeIdentification
+        {
+            get { return false; }
         }
 
         /// <summary>
