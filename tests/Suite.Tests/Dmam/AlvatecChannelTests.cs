@@ -63,11 +63,7 @@ namespace Suite.Tests.Dmam
             }
             finally
             {
-                // (an ALVATEC whose comm server served a direct-port connection does not stop: its
-                // release is left to run out in the background)
-                System.Threading.Thread release = new System.Threading.Thread(frame.ReleaseAll) { IsBackground = true };
-                release.Start();
-                release.Join(20000);
+                frame.ReleaseAll();
                 Environment.SetEnvironmentVariable("WIN32_STANDIN_DIR", null);
                 Directory.Delete(state, true);
             }

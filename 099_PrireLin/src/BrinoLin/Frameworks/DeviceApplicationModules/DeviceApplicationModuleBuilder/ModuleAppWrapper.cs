@@ -213,12 +213,14 @@ namespace BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBu
                 System.Windows.Forms.Application.DoEvents();
                 System.Threading.Thread.Sleep(10);
             }
-            ChangeState(false, delegate(CoDIAException result)
+            // (the last answer may come on a worker thread of the module, e.g. a direct port's: a
+            // thread of the pool aborts them, not the one to be aborted)
+            ChangeState(false, result => System.Threading.ThreadPool.QueueUserWorkItem(delegate
             {
                 _mainPort.StatemachineContribution.AbortModuleWorkerThreads();
                 if (done != null)
                     done(result);
-            });
+            }));
         }
 
         private readonly List<PortBase> _connections = new List<PortBase>();
