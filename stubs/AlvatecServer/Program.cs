@@ -6,8 +6,11 @@
 // the DTM's helper functions: GetPorts (the ports of the configuration it keeps),
 // GetAlarmsAndWarnings, FindNeighbours, LocateDiagGateways, ScanPort2, doModbus. No devices are attached to
 // it but the ADMs of its configuration that stubs/AdmDevice attaches (ConnectDma and doModbus reach
-// their registers): each ADM is reported not available (GetAlarmsAndWarnings), it finds no diagnostic
-// gateways, locates none and finds no ADM on a port (ScanPort2).
+// their registers): each ADM is reported not available (GetAlarmsAndWarnings), and it finds no ADM on
+// a port (ScanPort2). Its diagnostic gateways are the ports of its configuration named by an IPv4
+// address (the port's tag is the gateway's): FindNeighbours lists each in the subnet asked for that
+// shares its first three numbers, the others in the local subnet; LocateDiagGateways answers 0 for
+// each of them (and prints "Locate <address> := True|False"), host-not-found for any other address.
 // It serves on 127.0.0.1 at the port of the settings key (HKLM\Software\Dordevel+Quadalio\ALVATEC\Settings,
 // value Port, 25061 if absent). It keeps the configuration it is sent, in the file
 // <temp>/ALVATECService.config.xml (in the config.xml layout). While it serves, the settings
@@ -222,12 +225,12 @@ namespace AlvatecServer
 				case "FindNeighbours":
 					result = new XElement(Ns + "FindNeighboursResponse", new XElement(Ns + "FindNeighboursResult",
 						new XElement(Ns + "result", Success),
-						new XElement(Ns + "subnets", new[] { Subnet("127.0.0.1", true) }
-							.Concat(ItemsOf(call, "remoteSubnets").Select(subnet => Subnet(subnet, false))))));
+						new XElement(Ns + "subnets", new[] { Subnet("127.0.0.1", true, ItemsOf(call, "remoteSubnets")) }
+							.Concat(ItemsOf(call, "remoteSubnets").Select(subnet => Subnet(subnet, false, null))))));
 					break;
 				case "LocateDiagGateways":
 					result = new XElement(Ns + "LocateDiagGatewaysResponse", new XElement(Ns + "LocateDiagGatewaysResult",
-						ItemsOf(call, "diagGateways").Select(gateway => new XElement(Ns + "item", ErrorHostNotFound))));
+						ItemsOf(call, "diagGateways").Select(gateway => new XElement(Ns + "item", Locate(gateway.Trim(), (string)call.Element(Ns + "enable"))))));
 					break;
 				case "ScanPort2":
 					// one result a port scanned: the ADMs answering at its addresses, none (none is attached)
@@ -409,12 +412,48 @@ namespace AlvatecServer
 		}
 
 		/// <summary>
-		/// A subnet searched for diagnostic gateways: none answers.
+		/// A subnet searched for diagnostic gateways: the gateways of the configuration in it (see
+		/// InSubnet) answer.
 		/// </summary>
-		private static XElement Subnet(string name, bool isLocal)
+		private static XElement Subnet(string name, bool isLocal, IEnumerable<string> remoteSubnets)
 		{
 			return new XElement(Ns + "item", new XElement(Ns + "name", name), new XElement(Ns + "status", Success),
-				new XElement(Ns + "diagGateways"), new XElement(Ns + "isLocal", isLocal ? "true" : "false"));
+				new XElement(Ns + "diagGateways", ConfiguredGateways()
+					.Where(g => isLocal ? !remoteSubnets.Any(r => InSubnet(g.Key, r)) : InSubnet(g.Key, name))
+					.Select(g => new XElement(Ns + "item", new XElement(Ns + "tag", g.Value),
+						new XElement(Ns + "ipv4address", BitConverter.ToUInt32(IPAddress.Parse(g.Key).GetAddressBytes(), 0)),
+						new XElement(Ns + "ipv4LockedBy", 0), new XElement(Ns + "unicastOK", "true"), new XElement(Ns + "productGroup", "DGW_V1")))),
+				new XElement(Ns + "isLocal", isLocal ? "true" : "false"));
+		}
+
+		/// <summary>
+		/// The ports of the configuration kept that are diagnostic gateways (named by an IPv4
+		/// address): address and tag.
+		/// </summary>
+		private static IEnumerable<KeyValuePair<string, string>> ConfiguredGateways()
+		{
+			IPAddress address;
+			return ConfiguredPorts().Where(p => p.Key.Count(c => c == '.') == 3 && IPAddress.TryParse(p.Key, out address));
+		}
+
+		/// <summary>
+		/// Whether the gateway's address shares its first three numbers with the subnet's.
+		/// </summary>
+		private static bool InSubnet(string gateway, string subnet)
+		{
+			return gateway.Substring(0, gateway.LastIndexOf('.')) == subnet.Trim().Substring(0, Math.Max(0, subnet.Trim().LastIndexOf('.')));
+		}
+
+		/// <summary>
+		/// Locates (its LEDs flash while enabled) a gateway of the configuration: 0; another address
+		/// is not found.
+		/// </summary>
+		private static uint Locate(string gateway, string enable)
+		{
+			if (!ConfiguredGateways().Any(g => g.Key == gateway))
+				return ErrorHostNotFound;
+			Console.WriteLine("Locate " + gateway + " := " + (enable == "true" ? "True" : "False"));
+			return Success;
 		}
 
 		private static IEnumerable<string> ItemsOf(XElement call, string parameter)

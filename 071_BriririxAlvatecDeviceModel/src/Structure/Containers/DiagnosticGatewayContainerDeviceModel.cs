@@ -142,6 +142,16 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
             SequenceContext context, CommandDataObject sender,
             GenericListDataObject<DiagnosticGatewayDeviceItem> diagnosticGatewayList, StringArrayDataObject accessPointList)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_UpdateGateways_Steps(context, sender, diagnosticGatewayList, accessPointList));
+        }
+
+        /// <summary>
+        /// Step form of Sequence_UpdateGateways: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_UpdateGateways_Steps(
+            SequenceContext context, CommandDataObject sender,
+            GenericListDataObject<DiagnosticGatewayDeviceItem> diagnosticGatewayList, StringArrayDataObject accessPointList)
+        {
             DbC.RequireMemberNotNull(this, _onlineCommands);
 
             if (!_communicationInformation.CommunicationEnabled.Value)
@@ -157,23 +167,19 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                     InputDialogIcon.Warning,
                     InputDialogButtons.Ok,
                     InputDialogButton.Button_1);
-                context.Yield();
-                if (context.WaitForResponse(1)) return;
-                context.BreakAfterYield = true;
+                yield return context.WaitForResponse();
 
                 DbC.AssertResponseSuccess(this, context, "ShowInputDialogRequest failed");
                 sender.ExecutionFinishedWithError();
 
-                context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
-                return;
+                yield break;
             }
 
             if (!_onlineCommands.FindNeighboursCommand.IsReady)
             {
                 sender.ExecutionFinishedWithSuccess();
 
-                context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
-                return;
+                yield break;
             }
 
             //
@@ -197,9 +203,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
             _onlineCommands.FindNeighboursCommand.AddUsingSubscriber(this);
             _onlineCommands.FindNeighboursCommand.StartCommand();
 
-            context.Yield();
-            if (context.WaitForResponse(2)) return;
-            context.BreakAfterYield = true;
+            yield return context.WaitForResponse();
 
             _onlineCommands.FindNeighboursCommand.RemoveUsingSubscriber(this);
             _commandIdentifiers.Remove(_onlineCommands.FindNeighboursCommand);
@@ -280,7 +284,6 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
             accessPointList.Value = (string[])newAccessPointList.ToArray(typeof(string));
 
             sender.ExecutionFinishedWithSuccess();
-            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         private string GetReadableIp(uint ipv4Address)
@@ -301,6 +304,15 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 
         [Sequence]
         private void Sequence_AddAccessPointToList(SequenceContext context, CommandDataObject sender, string accessPoint,
+            StringArrayDataObject accessPointList)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_AddAccessPointToList_Steps(context, sender, accessPoint, accessPointList));
+        }
+
+        /// <summary>
+        /// Step form of Sequence_AddAccessPointToList: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_AddAccessPointToList_Steps(SequenceContext context, CommandDataObject sender, string accessPoint,
             StringArrayDataObject accessPointList)
         {
             DbC.RequireParameterNotNull(this, accessPoint);
@@ -327,15 +339,12 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                     InputDialogIcon.Information,
                     InputDialogButtons.Ok,
                     InputDialogButton.Button_1);
-                context.Yield();
-                if (context.WaitForResponse(1)) return;
-                context.BreakAfterYield = true;
+                yield return context.WaitForResponse();
 
                 DbC.AssertResponseSuccess(this, context, "ShowInputDialogRequest failed");
             }
 
             sender.ExecutionFinishedWithSuccess();
-            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         protected void RemoveAccessPointFromList(CommandDataObject sender, string accessPoint,
@@ -360,12 +369,21 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
         {
             _doLocate = _communicationInformation.CommunicationEnabled.Value;
 
-            this.Sequence_ShowLocateDialog(new SequenceContext(_sequenceDomain));
+            // the locating runs while the dialog is open (a host may show it before it answers)
             if (_doLocate) this.Sequence_DoLocate(new SequenceContext(_sequenceDomain), e);
+            this.Sequence_ShowLocateDialog(new SequenceContext(_sequenceDomain));
         }
 
         [Sequence]
         private void Sequence_ShowLocateDialog(SequenceContext context)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_ShowLocateDialog_Steps(context));
+        }
+
+        /// <summary>
+        /// Step form of Sequence_ShowLocateDialog: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_ShowLocateDialog_Steps(SequenceContext context)
         {
             if (!_communicationInformation.CommunicationEnabled.Value)
             {
@@ -380,13 +398,10 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                     InputDialogIcon.Warning,
                     InputDialogButtons.Ok,
                     InputDialogButton.Button_1);
-                context.Yield();
-                if (context.WaitForResponse(1)) return;
-                context.BreakAfterYield = true;
+                yield return context.WaitForResponse();
 
                 DbC.AssertResponseSuccess(this, context, "ShowInputDialogRequest failed");
-                context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
-                return;
+                yield break;
             }
 
             _messagingServer.ShowInputDialogRequest(context.RequestIdentifier,
@@ -400,17 +415,21 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                 InputDialogIcon.Information,
                 InputDialogButtons.Ok,
                 InputDialogButton.Button_1);
-            context.Yield();
-            if (context.WaitForResponse(2)) return;
-            context.BreakAfterYield = true;
+            yield return context.WaitForResponse();
 
             _doLocate = false;
-
-            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         [Sequence]
         private void Sequence_DoLocate(SequenceContext context, CommandExecutionEventArgs e)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_DoLocate_Steps(context, e));
+        }
+
+        /// <summary>
+        /// Step form of Sequence_DoLocate: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_DoLocate_Steps(SequenceContext context, CommandExecutionEventArgs e)
         {
             DbC.RequireMemberNotNull(this, _onlineCommands);
 
@@ -427,17 +446,13 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                 _onlineCommands.ScanPortSettings.LocateEnable.Value = true;
                 _onlineCommands.LocateDiagGatewaysCommand.StartCommand();
 
-                context.Yield();
-                if (context.WaitForResponse(1)) return;
-                context.BreakAfterYield = true;
+                yield return context.WaitForResponse();
 
                 // so the do-while shouldn't block the they yield
                 if (!_doLocate) continue;
 
                 _timerServer.DelayRequest(context.RequestIdentifier, TimeSpan.FromMilliseconds(2000));
-                context.Yield();
-                if (context.WaitForResponse(2)) return;
-                context.BreakAfterYield = true;
+                yield return context.WaitForResponse();
             }
 
             // disable activation of led for finishing blinking while disabling loop
@@ -445,15 +460,11 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
             _onlineCommands.ScanPortSettings.LocateEnable.Value = false;
             _onlineCommands.LocateDiagGatewaysCommand.StartCommand();
 
-            context.Yield();
-            if (context.WaitForResponse(3)) return;
-            context.BreakAfterYield = true;
+            yield return context.WaitForResponse();
 
             _onlineCommands.LocateDiagGatewaysCommand.RemoveUsingSubscriber(this);
             _commandIdentifiers.Remove(_onlineCommands.LocateDiagGatewaysCommand);
             e.Command.ExecutionFinishedWithSuccess();
-
-            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
         public void ChangedIndication(object sender, IPublishingReasons reason, object argument)

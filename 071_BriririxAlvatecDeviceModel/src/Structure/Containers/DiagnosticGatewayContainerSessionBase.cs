@@ -62,6 +62,14 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 		[Sequence]
 		private void Sequence_LocateGateways(SequenceContext context, CommandDataObject sender)
 		{
+			CoRoutine.ExecuteSequenceFunction(context, Sequence_LocateGateways_Steps(context, sender));
+		}
+
+		/// <summary>
+		/// Step form of Sequence_LocateGateways: the wait a yield.
+		/// </summary>
+		private IEnumerable Sequence_LocateGateways_Steps(SequenceContext context, CommandDataObject sender)
+		{
 			// With an empty list no command starts, yet the sender is still reported as
 			// successful.
 			string[] gateways = LocateGatewayList.Value;
@@ -76,7 +84,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 				LocateGatewayCommand_.StartCommand(new string[] { gatewayList });
 				// Suspends here until ChangedIndication continues the sequence once the command
 				// finishes, with success or with error.
-				context.Yield();
+				yield return context.WaitForResponse();
 				LocateGatewayCommand_.RemoveUsingSubscriber(this);
 			}
 			// Success is reported even when the command itself ended with an error.

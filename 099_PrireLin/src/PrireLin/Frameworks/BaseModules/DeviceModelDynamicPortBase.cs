@@ -122,7 +122,9 @@ namespace PrireLin.Frameworks.BaseModules
         /// command of the same path in the session's master tree (the dataset, the online device
         /// model): started, it starts that command with its arguments and ends as that one ends,
         /// with its results; the data objects beside it (the command's results, e.g. a configuration
-        /// read) take the master's values first, where the session has not changed them.
+        /// read) take the master's values first, where the session has not changed them. So is any
+        /// other session command that has no handler of its own when it is started (the offline
+        /// session's gateway commands: the dataset's gateway container carries them out).
         /// </summary>
         protected static void HandOnDeviceModelCommands(DataObjectContainerBase session, DataObjectContainerBase master)
         {
@@ -130,7 +132,7 @@ namespace PrireLin.Frameworks.BaseModules
             System.Collections.Generic.Dictionary<string, DataObjectBase> sessions = DataObjectContainerDatasetBase.DataObjects(session);
             foreach (System.Collections.Generic.KeyValuePair<string, DataObjectBase> entry in sessions)
             {
-                DeviceModelCommandDataObject command = entry.Value as DeviceModelCommandDataObject;
+                CommandDataObject command = entry.Value as CommandDataObject;
                 DataObjectBase found;
                 if (command == null || !masters.TryGetValue(entry.Key, out found) || !(found is CommandDataObject))
                     continue;
@@ -154,6 +156,8 @@ namespace PrireLin.Frameworks.BaseModules
                 };
                 command.ExecuteCommandEvent += delegate(object sender, CommandExecutionEventArgs e)
                 {
+                    if (!(command is DeviceModelCommandDataObject) && command.ExecuteHandlerCount > 1)
+                        return;
                     handedOn = true;
                     executer.StartCommand(e.Command.Value.Arguments);
                 };

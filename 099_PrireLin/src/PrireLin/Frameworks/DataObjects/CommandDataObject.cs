@@ -28,6 +28,14 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
+		/// How many handlers ExecuteCommandEvent has.
+		/// </summary>
+		internal int ExecuteHandlerCount
+		{
+			get { return ExecuteCommandEvent == null ? 0 : ExecuteCommandEvent.GetInvocationList().Length; }
+		}
+
+		/// <summary>
 		/// The argument the command was started with.
 		/// </summary>
 		public string Argument
