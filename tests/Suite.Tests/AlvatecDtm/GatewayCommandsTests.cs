@@ -44,10 +44,10 @@ namespace Suite.Tests.AlvatecDtm
 
         /// <summary>
         /// The DTM as the frame creates it, taken online by a function (GetPorts; the configuration
-        /// question is closed), its offline GUI open in a window; the windows shown meanwhile are
-        /// closed and their titles kept.
+        /// question is closed), the GUI of the function open in a window; the windows shown meanwhile
+        /// are closed and their titles kept.
         /// </summary>
-        private static void WithGui(Action<global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui, AlvatecOfflineSession, StaticMainPort, List<string>> run)
+        private static void WithGui(string functionId, Action<Control, DeviceApplication, List<string>> run)
         {
             using (new AlvatecTestSetup())
             {
@@ -81,14 +81,11 @@ namespace Suite.Tests.AlvatecDtm
                         using (Form window = new Form { Size = new Size(1000, 900), Tag = "gui" })
                         using (global::Briririx.Alvatec.Dtm.AlvatecGui gui = new global::Briririx.Alvatec.Dtm.AlvatecGui { Dock = DockStyle.Fill })
                         {
-                            Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"OfflineGui\" /></FDT>"));
+                            Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"" + functionId + "\" /></FDT>"));
                             window.Controls.Add(gui);
                             window.Show();
-                            global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui offline = gui.Controls.OfType<global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui>().Single();
-                            DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase)
-                                .GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dtm);
-                            AlvatecOfflineSession session = AlvatecTestSetup.Field<AlvatecOfflineSession>(application.GetModule("DeviceModel").GetPort("OfflineGui"), "_session");
-                            run(offline, session, (StaticMainPort)application.GetModule("DeviceModel").MainPort, shown);
+                            run(gui.Controls[0], (DeviceApplication)typeof(DTMTransparentProxyBase)
+                                .GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dtm), shown);
                             Assert.True(gui.PrepareToRelease());
                         }
                     }
@@ -105,8 +102,10 @@ namespace Suite.Tests.AlvatecDtm
         [Fact]
         public void AddAccessPointTakesAnIpAddressAndRefusesAnotherText()
         {
-            WithGui((offline, session, deviceModel, shown) =>
+            WithGui("OfflineGui", (offline, application, shown) =>
             {
+                AlvatecOfflineSession session = AlvatecTestSetup.Field<AlvatecOfflineSession>(application.GetModule("DeviceModel").GetPort("OfflineGui"), "_session");
+                StaticMainPort deviceModel = (StaticMainPort)application.GetModule("DeviceModel").MainPort;
                 session.DiagnosticGatewayProperties.AddAccessPointCommand.StartCommand("127.0.1.1");
                 Assert.True(AlvatecTestSetup.WaitFor(() => deviceModel.AlvatecDataset.DiagnosticGatewayProperties.AccessPointList.Value.Contains("127.0.1.1"), 20000), "the access point never reaches the dataset");
                 Assert.True(AlvatecTestSetup.WaitFor(() => session.DiagnosticGatewayProperties.DiagnosticGatewayList.Value.Any(g => g.AccessPoint == "127.0.1.1"), 20000), "the access point never reaches the GUI's list");
@@ -122,8 +121,10 @@ namespace Suite.Tests.AlvatecDtm
         [Fact]
         public void UpdateListsTheServersGatewaysAndRemoveDropsAnAccessPoint()
         {
-            WithGui((offline, session, deviceModel, shown) =>
+            WithGui("OfflineGui", (offline, application, shown) =>
             {
+                AlvatecOfflineSession session = AlvatecTestSetup.Field<AlvatecOfflineSession>(application.GetModule("DeviceModel").GetPort("OfflineGui"), "_session");
+                StaticMainPort deviceModel = (StaticMainPort)application.GetModule("DeviceModel").MainPort;
                 session.DiagnosticGatewayProperties.AddAccessPointCommand.StartCommand("127.0.1.1");
                 Assert.True(AlvatecTestSetup.WaitFor(() => session.DiagnosticGatewayProperties.AddAccessPointCommand.State == ECommandState.Success, 20000), "the access point is never added");
                 session.DiagnosticGatewayProperties.UpdateGatewayListCommand.StartCommand();
@@ -140,8 +141,10 @@ namespace Suite.Tests.AlvatecDtm
         [Fact]
         public void LocateFlashesTheSelectedGatewaysWhileItsDialogIsOpen()
         {
-            WithGui((offline, session, deviceModel, shown) =>
+            WithGui("OfflineGui", (offline, application, shown) =>
             {
+                AlvatecOfflineSession session = AlvatecTestSetup.Field<AlvatecOfflineSession>(application.GetModule("DeviceModel").GetPort("OfflineGui"), "_session");
+                StaticMainPort deviceModel = (StaticMainPort)application.GetModule("DeviceModel").MainPort;
                 session.DiagnosticGatewayProperties.LocateGatewayList.Value = new[] { "127.0.0.9" };
                 session.DiagnosticGatewayProperties.LocateGatewayCommand.StartCommand();
                 Assert.True(AlvatecTestSetup.WaitFor(() => session.DiagnosticGatewayProperties.LocateGatewayCommand.State == ECommandState.Success, 30000),
@@ -149,6 +152,54 @@ namespace Suite.Tests.AlvatecDtm
                 Assert.Contains("Locating Diagnostic Gateways", shown);
                 // the server found the gateway (host-not-found for another address)
                 Assert.Equal(new uint[] { 0 }, deviceModel.AlvatecDataset.OnlineCommands.Parameters.LOCATE_DIAG_GATEWAYS.Value);
+            });
+        }
+    
+
+        /// <summary>
+        /// The topology wizard's gateway source (079 on the TopologyGui port): the session's update
+        /// lists the server's gateways; with none selected the wizard asks before it goes on; one
+        /// selected is scanned and becomes a port of the wizard's topology.
+        /// </summary>
+        [Fact]
+        public void TheWizardScansASelectedGateway()
+        {
+            WithGui("TopologyGui", (wizard, application, shown) =>
+            {
+                TopologySession session = AlvatecTestSetup.Field<TopologySession>(application.GetModule("DeviceModel").GetPort("TopologyGui"), "_session");
+                session.DiagnosticGatewayProperties.UpdateGatewayListCommand.StartCommand();
+                Assert.True(AlvatecTestSetup.WaitFor(() => session.DiagnosticGatewayProperties.DiagnosticGatewayList.Value.Any(g => g.Tag == "DGW-LOCAL"), 30000), "the gateways never reach the wizard; shown: " + string.Join(", ", shown));
+                // none selected: the wizard asks, and not answered Yes it does not go on
+                session.DiagnosticGatewayProperties.ShowErrorWhenNoGatewaySelectedCommand.StartCommand();
+                Assert.True(AlvatecTestSetup.WaitFor(() => session.DiagnosticGatewayProperties.ShowErrorWhenNoGatewaySelectedCommand.IsReady, 20000), "the question is never answered");
+                Assert.Equal(ECommandState.Error, session.DiagnosticGatewayProperties.ShowErrorWhenNoGatewaySelectedCommand.State);
+                Assert.Contains("No Gateway selected", shown);
+                global::Briririx.DataTypes.DiagnosticGatewayDeviceItem[] gateways = session.DiagnosticGatewayProperties.DiagnosticGatewayList.Value;
+                gateways.Single(g => g.Tag == "DGW-LOCAL").Selected = true;
+                session.DiagnosticGatewayProperties.DiagnosticGatewayList.Value = gateways;
+                session.DiagnosticGatewayProperties.ShowErrorWhenNoGatewaySelectedCommand.StartCommand();
+                Assert.Equal(ECommandState.Success, session.DiagnosticGatewayProperties.ShowErrorWhenNoGatewaySelectedCommand.State);
+                session.ScanDiagGatewayPortProgressContainer.Start.StartCommand();
+                Assert.True(AlvatecTestSetup.WaitFor(() => session.ScanDiagGatewayPortProgressContainer.Start.IsReady, 30000), "the scan never ends");
+                Assert.Equal("127.0.0.9", session.Topology.Tree.Value.Ports.Single().Address.Address);
+            });
+        }
+
+        /// <summary>
+        /// The wizard's Set topology (SetTopologyCommandContainer in step form): the wizard's topology
+        /// (the project's: no ports) goes to the server, and the result says so.
+        /// </summary>
+        [Fact]
+        public void TheWizardSetsItsTopologyToTheServer()
+        {
+            WithGui("TopologyGui", (wizard, application, shown) =>
+            {
+                TopologySession session = AlvatecTestSetup.Field<TopologySession>(application.GetModule("DeviceModel").GetPort("TopologyGui"), "_session");
+                session.SetTopologyContainer.Start.StartCommand();
+                Assert.True(AlvatecTestSetup.WaitFor(() => session.SetTopologyContainer.Start.IsReady, 30000), "Set topology never ends; shown: " + string.Join(", ", shown));
+                Assert.Equal(ECommandState.Success, session.SetTopologyContainer.Start.State);
+                Assert.Equal("Successfully set Topology to ALVATEC server", session.WizardResultDescription.Value.ToString());
+                Assert.DoesNotContain("127.0.0.9", File.ReadAllText(Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml")));
             });
         }
     }

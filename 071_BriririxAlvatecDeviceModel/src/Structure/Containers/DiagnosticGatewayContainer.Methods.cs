@@ -120,13 +120,20 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
         }
 
         /// <summary>
-        /// Coroutine-style sequence: it is entered at position 0, shows the dialog, yields, and is
-        /// re-entered when the dialog response arrives.
+        /// Coroutine-style sequence: it shows the dialog, yields, and goes on when the dialog
+        /// response arrives.
         /// </summary>
         [Sequence(eSequenceFlags.NoNeedForResume)]
         void Sequence_ShowErrorWhenNoGatewaySelected(SequenceContext context, CommandDataObject sender)
         {
-            if (context.ExecutionPosition == 0)
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_ShowErrorWhenNoGatewaySelected_Steps(context, sender));
+        }
+
+        /// <summary>
+        /// Step form of Sequence_ShowErrorWhenNoGatewaySelected: the wait a yield.
+        /// </summary>
+        private System.Collections.IEnumerable Sequence_ShowErrorWhenNoGatewaySelected_Steps(SequenceContext context, CommandDataObject sender)
+        {
             {
                 bool gatewaySelected = false;
 
@@ -156,12 +163,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                         InputDialogIcon.Question,
                         InputDialogButtons.YesNo,
                         InputDialogButton.No);
-                    context.Yield();
-
-                    // While the response is still pending, control jumps to the end, keeps the
-                    // local flag on the context and returns until the sequence is resumed.
-                    if (context.WaitForResponse(1)) goto WAIT_FOR_RESPONSE;
-                    context.BreakAfterYield = true;
+                    yield return context.WaitForResponse();
 
                     DbC.AssertResponseType(this, context, typeof(ShowInputDialogResponse));
                     // If the dialog response is not a success, the command is given no finish
@@ -185,14 +187,6 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                 {
                     sender.ExecutionFinishedWithSuccess();
                 }
-                
-                // Marks the sequence as finished on every path that reaches here, with or without
-                // the dialog.
-                context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
-                return;
-
-            WAIT_FOR_RESPONSE:
-                context.PushObject(gatewaySelected);
             }
         }
     }
