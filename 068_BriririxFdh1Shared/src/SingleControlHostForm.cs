@@ -2465,6 +2465,7 @@ namespace Briririx.Fdh1.Shared
             context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed] // the offline port answers the read before the yield
 		private void Sequence_OfflineParameterizationClosed_Proxy_62A8A5BB(SequenceContext context)
 		{
 			object[] sParams = context.SequenceParameters;

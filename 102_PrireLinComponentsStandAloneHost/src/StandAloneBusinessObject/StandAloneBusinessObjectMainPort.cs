@@ -542,6 +542,7 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed] // the function manager answers the cancel before the yield
         private void Sequence_CancelFunctionAndWaitFinishedProxy(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;
@@ -605,9 +606,10 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject
 
                 if (cancelSucceeded)
                 {
-                    // Registered only after a successful cancel. Until FunctionFinished finds the
-                    // handle here, this sequence stays suspended.
-                    _functionWaitingSequence = new FunctionWaitingSequence(handle, context.RequestIdentifier);
+                    // Registered only after a successful cancel, under the handle the cancel
+                    // answers (the function's own, which its finished notification names). Until
+                    // FunctionFinished finds the handle here, this sequence stays suspended.
+                    _functionWaitingSequence = new FunctionWaitingSequence(_cancelResponse.FunctionHandle ?? handle, context.RequestIdentifier);
                     _functionWaitingSequences.Add(_functionWaitingSequence);
 
                     context.Yield();

@@ -51,7 +51,7 @@ namespace Suite.Tests.Fdh1Manager
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
                 domain.SetData("project", file);
                 domain.DoCallBack(EditSegment);
-                Assert.Equal("OfflineGui: trunk length 350, Commissioned (No commissioning test record available)", domain.GetData("gui"));
+                Assert.Equal("OfflineGui: trunk length 350, Commissioned (No commissioning test record available), closed, stored", domain.GetData("gui"));
             }
             finally
             {
@@ -108,13 +108,15 @@ namespace Suite.Tests.Fdh1Manager
                     }
                 }
                 Control commissioning = Find((Form)dialogField.GetValue(form), c => c.Name == "enumRadioGroupCommissioning");
-                AppDomain.CurrentDomain.SetData("gui", shown + ", " + All(commissioning).OfType<RadioButton>().Select(r => r.Text).FirstOrDefault(t => t.StartsWith("Commissioned")));
-                end = DateTime.Now.AddSeconds(5);
-                while (DateTime.Now < end)
-                {
+                shown += ", " + All(commissioning).OfType<RadioButton>().Select(r => r.Text).FirstOrDefault(t => t.StartsWith("Commissioned"));
+                // the user closes the dialog: the host ends the offline function and stores the segment's
+                // data (its offline edit then ends)
+                ((Form)dialogField.GetValue(form)).Close();
+                end = DateTime.Now.AddSeconds(30);
+                while (dialogField.GetValue(form) != null && DateTime.Now < end)
                     Application.DoEvents();
-                    System.Threading.Thread.Sleep(10);
-                }
+                AppDomain.CurrentDomain.SetData("gui", shown + (dialogField.GetValue(form) == null ? ", closed" : ", open")
+                    + (typeof(SingleControlHostForm).GetField("_offlineEditArgs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form) == null ? ", stored" : ", not stored"));
             }
         }
     }

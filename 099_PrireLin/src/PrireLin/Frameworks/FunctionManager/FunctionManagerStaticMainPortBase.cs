@@ -123,6 +123,26 @@ namespace PrireLin.Frameworks.FunctionManager
             }
         }
 
+        /// <summary>
+        /// The function execution server a client gets: the host cancels a GUI function with the
+        /// handle it gave the function (the executor's), which names the function manager's own.
+        /// </summary>
+        private sealed class Server : FunctionExecutionServer, IFunctionExecutionServer
+        {
+            private readonly FunctionManagerStaticMainPortBase _port;
+
+            public Server(FunctionManagerStaticMainPortBase port) : base(port.SequenceDomain)
+            {
+                _port = port;
+            }
+
+            void IFunctionExecutionServer.CancelRequest(int requestId, FunctionInstanceHandle functionHandle)
+            {
+                Running running = _port.ByExecutorHandle(functionHandle);
+                CancelRequest(requestId, running != null ? running.Handle : functionHandle);
+            }
+        }
+
         private readonly ExecutorClient _executorClient;
         private readonly Dictionary<int, Running> _starting = new Dictionary<int, Running>();
         private readonly List<Running> _running = new List<Running>();
@@ -186,7 +206,7 @@ namespace PrireLin.Frameworks.FunctionManager
                 return new MenuDataServer(this, (IBaseSubscriptionClient)client);
             if (serviceName != typeof(IFunctionExecutionServer))
                 return base.GetService(serviceName, client);
-            FunctionExecutionServer server = new FunctionExecutionServer(SequenceDomain);
+            FunctionExecutionServer server = new Server(this);
             server.SetClient((IFunctionExecutionClient)client);
             foreach (PrireLinFunctionDescriptor function in GetFunctions())
             {
