@@ -159,16 +159,24 @@ namespace CoDIA.Components.DeviceApplicationServer
             return null;
         }
 
+        /// <summary>
+        /// Stops the application on a thread of its own, as it is started: a module's deactivation
+        /// waits for its sequences to end, among them those of the asking host's own sequence that
+        /// goes on meanwhile (a GUI whose closing terminates its host).
+        /// </summary>
         public void ReleaseApplicationRequest(int requestId)
         {
-            CoDIAException result = CoDIAException.Success;
-            if (_application != null)
+            new Thread(delegate()
             {
-                result = _application.Stop();
-                _application.Dispose();
-                _application = null;
-            }
-            Answer(delegate { _client.ReleaseApplicationResponse(requestId, result); });
+                CoDIAException result = CoDIAException.Success;
+                if (_application != null)
+                {
+                    result = _application.Stop();
+                    _application.Dispose();
+                    _application = null;
+                }
+                _client.ReleaseApplicationResponse(requestId, result);
+            }) { IsBackground = true, Name = "DeviceApplicationStop" }.Start();
         }
 
         public void ReleaseNotification()
