@@ -8,7 +8,9 @@
 // answers from them: Read Holding Registers (3), Read Input Registers (4), Write Single Register
 // (6), Write Multiple Registers (16); holding registers keep what is written (the registers of a
 // read or write past 65535 give the exception illegal data address, 2); any other function is the
-// exception illegal function (1). An exception response carries the error code of the device
+// exception illegal function (1). A save request (holding register 27 set, the register 007's
+// configuration gives C_SAVE_DATA_CMD) stores the holding registers in the ADM's non-volatile
+// store, then clears the register (the command is done). An exception response carries the error code of the device
 // (0x100) and the MODBUS exception code. Read Device Identification (43, MEI type 14) gives the
 // ADM's identification objects: the basic ones (read device id code 1: 0 vendor name, 1 product
 // code "HD2-DM-A", 2 software revision) and, streamed from the object asked for (code 3), the
@@ -31,6 +33,7 @@ namespace AdmDevice
 		private const ushort DeviceError = 0x100;
 		private const uint IllegalFunction = 1, IllegalDataAddress = 2, IllegalDataValue = 3;
 		private const byte ReadDeviceIdentification = 14;
+		private const ushort SaveDataCommand = 27;
 
 		/// <summary>The identification objects of an ADM by object id.</summary>
 		private static readonly SortedDictionary<byte, string> Identification = new SortedDictionary<byte, string>
@@ -40,6 +43,9 @@ namespace AdmDevice
 
 		/// <summary>The registers of the ADMs: port/address/H (holding) or I (input) -> registers.</summary>
 		private static readonly Dictionary<string, ushort[]> Registers = new Dictionary<string, ushort[]>();
+
+		/// <summary>The holding registers each ADM stored at its last save request (its non-volatile memory).</summary>
+		private static readonly Dictionary<string, ushort[]> Stored = new Dictionary<string, ushort[]>();
 
 		/// <summary>
 		/// A ConnectDma/ConnectDma2 of an ADM (not PortOnly) or a DisconnectDma of one: 0 for an ADM
@@ -83,6 +89,7 @@ namespace AdmDevice
 				case "MBWriteSingleRegisterReq":
 					ushort value = UShort(request, "registerValue");
 					Of(key + "H")[start] = value;
+					Save(key);
 					return Response(request, "MBWriteSingleRegisterRes", "WriteSingleRegisters",
 						new XElement(Ns + "startingAddress", start), new XElement(Ns + "registerValue", value));
 				case "MBWriteMultipleRegisterReq":
@@ -90,6 +97,7 @@ namespace AdmDevice
 					if (start + values.Length > 65536)
 						return Exception(request, type, IllegalDataAddress);
 					Array.Copy(values, 0, Of(key + "H"), start, values.Length);
+					Save(key);
 					return Response(request, "MBWriteMultipleRegisterRes", "WriteMultipleRegisters",
 						new XElement(Ns + "startingAddress", start), new XElement(Ns + "quantityRegisters", values.Length));
 				case "MBReadEncapsulatedReq":
@@ -114,6 +122,19 @@ namespace AdmDevice
 			if (!Registers.TryGetValue(key, out registers))
 				Registers[key] = registers = new ushort[65536];
 			return registers;
+		}
+
+		/// <summary>
+		/// Carries out a save request of the ADM: its holding registers are stored, and the request
+		/// register is cleared.
+		/// </summary>
+		private static void Save(string key)
+		{
+			ushort[] holding = Of(key + "H");
+			if (holding[SaveDataCommand] == 0)
+				return;
+			holding[SaveDataCommand] = 0;
+			Stored[key] = (ushort[])holding.Clone();
 		}
 
 		private static ushort UShort(XElement request, string name)

@@ -121,6 +121,7 @@ namespace PrireLin.Frameworks.BaseModules
                     _onlineDeviceModel = (OnlineDeviceModelBase)Activator.CreateInstance(_onlineDeviceModelType);
                     _onlineDeviceModel.Decorate(string.Empty, false, null, false);
                     AddToplevelContext(_onlineDeviceModel, _onlineDeviceModel.Context);
+                    DeviceCommandExecution.Follow(this, _onlineDeviceModel);
                     SetInformation(_onlineDeviceModel);
                     if (_initData != null)
                         _onlineDeviceModel.Initialize(_initData);

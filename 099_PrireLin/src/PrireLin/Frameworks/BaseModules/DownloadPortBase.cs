@@ -81,7 +81,7 @@ namespace PrireLin.Frameworks.BaseModules
                 DataObjectBase source = dataObject as DataObjectBase;
                 if (source != null && paths.TryGetValue(source, out path) && online.TryGetValue(path, out target))
                 {
-                    target.VariantValue = source.VariantValue;
+                    CopyValue(source, target);
                     _written.Add(target);
                 }
                 ReportProgress(handle, dataObjects.Length, ++written);

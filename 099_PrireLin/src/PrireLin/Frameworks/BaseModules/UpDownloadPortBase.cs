@@ -267,23 +267,31 @@ namespace PrireLin.Frameworks.BaseModules
                 DataObjectBase target;
                 if ((source.Value.UnclonedVariantValue == null && !(source.Value is SimpleRecordDataObjectBase)) || !targets.TryGetValue(source.Key, out target))
                     continue;
-                if (source.Value is SimpleRecordDataObjectBase && target is SimpleRecordDataObjectBase && source.Value.GetType() != target.GetType())
-                {
-                    // records of two forms (an online record has members the offline one has not):
-                    // member by member, by their names
-                    foreach (System.Reflection.FieldInfo field in target.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
-                    {
-                        System.Reflection.FieldInfo sourceField = source.Value.GetType().GetField(field.Name);
-                        DataObjectBase member = field.GetValue(target) as DataObjectBase, value = sourceField == null ? null : sourceField.GetValue(source.Value) as DataObjectBase;
-                        if (member != null && value != null)
-                            member.VariantValue = value.VariantValue;
-                    }
-                }
-                else
-                    target.VariantValue = source.Value.VariantValue;
+                CopyValue(source.Value, target);
                 copied.Add(source.Key);
             }
             return copied;
+        }
+
+        /// <summary>
+        /// Gives the target the source's value.
+        /// </summary>
+        protected static void CopyValue(DataObjectBase source, DataObjectBase target)
+        {
+            if (source is SimpleRecordDataObjectBase && target is SimpleRecordDataObjectBase && source.GetType() != target.GetType())
+            {
+                // records of two forms (an online record has members the offline one has not):
+                // member by member, by their names
+                foreach (System.Reflection.FieldInfo field in target.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+                {
+                    System.Reflection.FieldInfo sourceField = source.GetType().GetField(field.Name);
+                    DataObjectBase member = field.GetValue(target) as DataObjectBase, value = sourceField == null ? null : sourceField.GetValue(source) as DataObjectBase;
+                    if (member != null && value != null)
+                        member.VariantValue = value.VariantValue;
+                }
+            }
+            else
+                target.VariantValue = source.VariantValue;
         }
     }
 }
