@@ -34,6 +34,23 @@ namespace Suite.Tests.AdmDtm
         /// </summary>
         internal static void WithAdmGui(string functionId, Action<Control, DataAccessServerOnlinePortBase> job)
         {
+            WithAdm((frame, adm) =>
+            {
+                using (global::Briririx.Adm.Dtm.AdmGui gui = new global::Briririx.Adm.Dtm.AdmGui())
+                {
+                    Assert.True(gui.Init(adm, "<FDT><FunctionCall functionId=\"" + functionId + "\" /></FDT>"));
+                    DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(adm);
+                    job(gui.Controls.Cast<Control>().Single(), (DataAccessServerOnlinePortBase)application.GetModule("DeviceModel").GetPort(functionId == "SlimOnline" ? "SlimOnlineGui" : functionId));
+                    Assert.True(gui.PrepareToRelease());
+                }
+            });
+        }
+
+        /// <summary>
+        /// The project ALVATEC / port / ADM in the frame stand-in; the job gets the frame and the ADM.
+        /// </summary>
+        internal static void WithAdm(Action<FdtFrame.Frame, IDtm> job)
+        {
             using (new AlvatecTestSetup())
             {
                 using (RegistryKey key = Registry.LocalMachine.CreateSubKey(AlvatecConst.RegistrySettings.REGKEY_PF_SETTINGS))
@@ -51,13 +68,7 @@ namespace Suite.Tests.AdmDtm
                     Assert.True(frame.AddChild("FdtFrame_1", "ALVATECPortMain.GenericFDTMain", "FdtFrame_2"));
                     Assert.True(frame.AddChild("FdtFrame_2", "DMEMain.GenericFDTMain", "FdtFrame_3"));
                     IDtm adm = (IDtm)frame.GetDtmForSystemTag("FdtFrame_3");
-                    using (global::Briririx.Adm.Dtm.AdmGui gui = new global::Briririx.Adm.Dtm.AdmGui())
-                    {
-                        Assert.True(gui.Init(adm, "<FDT><FunctionCall functionId=\"" + functionId + "\" /></FDT>"));
-                        DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(adm);
-                        job(gui.Controls.Cast<Control>().Single(), (DataAccessServerOnlinePortBase)application.GetModule("DeviceModel").GetPort(functionId == "SlimOnline" ? "SlimOnlineGui" : functionId));
-                        Assert.True(gui.PrepareToRelease());
-                    }
+                    job(frame, adm);
                     frame.ReleaseDtmForSystemTag("FdtFrame_3");
                     // the ADM's close through the port's channel is answered: the port keeps no connection of it
                     Assert.True(adm.ReleaseDtm());
