@@ -10,9 +10,10 @@ namespace Suite.Tests.AdmGui
     /// <summary>
     /// The ADM's commissioning wizard (020) in the frame's topology (ALVATEC / port / ADM, the ADM
     /// stand-in on the port), on the device model's commissioning port: the segment commissioning's
-    /// start goes to the device (its first step reads the system's RAW_DATA, which 007 has no
-    /// transaction for: a transfer error ends the run with the result Error), and the wizard closes
-    /// (its port's deactivation kills the commissioning).
+    /// start goes to the device (its first step reads the system's RAW_DATA, C_RAW: the stand-in's
+    /// system was never commissioned, so with system commissioning first, as the wizard starts, the
+    /// start is canceled without error), and the wizard closes (its port's deactivation kills the
+    /// commissioning).
     /// </summary>
     [Collection("Alvatec")]
     public class CommissioningGuiTests
@@ -28,8 +29,8 @@ namespace Suite.Tests.AdmGui
                 var result = (GenericNonExtendableEnumerationDataObject<CommissioningResultEnumList.CommissioningResultEnum>)port.FindSessionDataObject("Commissioning.CommissioningResult");
                 start.StartCommand("1");
                 Assert.True(AlvatecTestSetup.WaitFor(() => start.State == ECommandState.Success || start.State == ECommandState.Error || start.State == ECommandState.Canceled, 60000), "the start never ends: " + start.State);
-                if (start.State == ECommandState.Error)
-                    Assert.Equal(CommissioningResultEnumList.CommissioningResultEnum.Error, result.Value);
+                Assert.Equal(ECommandState.Canceled, start.State);
+                Assert.NotEqual(CommissioningResultEnumList.CommissioningResultEnum.Error, result.Value);
             });
         }
     }
