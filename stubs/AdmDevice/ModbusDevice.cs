@@ -10,7 +10,13 @@
 // read or write past 65535 give the exception illegal data address, 2); any other function is the
 // exception illegal function (1). A save request (holding register 27 set, the register 007's
 // configuration gives C_SAVE_DATA_CMD) stores the holding registers in the ADM's non-volatile
-// store, then clears the register (the command is done). An exception response carries the error code of the device
+// store, then clears the register (the command is done). Its alarm history is the lines of the
+// file <temp>/AdmDevice.alarmhistory that name it ("port:address alarmIndex fieldDeviceAddress
+// category time", the time in seconds since 1970-01-01 UTC; none without the file), served in the
+// registers 007's configuration gives: the number of entries in input register 38, and the range
+// asked for in holding registers 30 (start index) and 31 (number of entries) from input register
+// 2000, 16 bytes an entry (alarm index, field device address, category, time made, the ADM's time
+// now, 4 bytes 0). An exception response carries the error code of the device
 // (0x100) and the MODBUS exception code. Read Device Identification (43, MEI type 14) gives the
 // ADM's identification objects: the basic ones (read device id code 1: 0 vendor name, 1 product
 // code "HD2-DM-A", 2 software revision) and, streamed from the object asked for (code 3), the
@@ -34,6 +40,7 @@ namespace AdmDevice
 		private const uint IllegalFunction = 1, IllegalDataAddress = 2, IllegalDataValue = 3;
 		private const byte ReadDeviceIdentification = 14;
 		private const ushort SaveDataCommand = 27;
+		private const ushort AlarmHistoryStart = 30, AlarmHistoryCount = 31, AlarmHistoryCounter = 38, AlarmHistoryData = 2000;
 
 		/// <summary>The identification objects of an ADM by object id.</summary>
 		private static readonly SortedDictionary<byte, string> Identification = new SortedDictionary<byte, string>
@@ -83,6 +90,8 @@ namespace AdmDevice
 					int quantity = UShort(request, "quantity");
 					if (start + quantity > 65536)
 						return Exception(request, type, IllegalDataAddress);
+					if (type == "MBReadInputRegisterReq")
+						AlarmHistory(port, address, key);
 					ushort[] registers = Of(key + (type == "MBReadHoldingRegisterReq" ? "H" : "I"));
 					return Response(request, type.Replace("Req", "Res"), type == "MBReadHoldingRegisterReq" ? "ReadHoldingRegisters" : "ReadInputRegisters",
 						new XElement(Ns + "inData", registers.Skip(start).Take(quantity).Select(r => new XElement(Ns + "item", r))));
@@ -135,6 +144,31 @@ namespace AdmDevice
 				return;
 			holding[SaveDataCommand] = 0;
 			Stored[key] = (ushort[])holding.Clone();
+		}
+
+		/// <summary>
+		/// Puts the ADM's alarm history into its input registers: the number of entries and the
+		/// entries of the range asked for.
+		/// </summary>
+		private static void AlarmHistory(string port, string address, string key)
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "AdmDevice.alarmhistory");
+			string[][] entries = (System.IO.File.Exists(file) ? System.IO.File.ReadAllLines(file) : new string[0])
+				.Select(line => line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
+				.Where(fields => fields.Length == 5 && fields[0] == port + ":" + address).ToArray();
+			ushort[] input = Of(key + "I"), holding = Of(key + "H");
+			input[AlarmHistoryCounter] = (ushort)entries.Length;
+			uint now = (uint)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+			for (int i = 0; i < holding[AlarmHistoryCount]; i++)
+			{
+				int index = holding[AlarmHistoryStart] + i, register = AlarmHistoryData + 8 * i;
+				if (index >= entries.Length || register + 8 > 65536)
+					break;
+				uint time = uint.Parse(entries[index][4]);
+				ushort[] entry = { ushort.Parse(entries[index][1]), (ushort)(byte.Parse(entries[index][2]) << 8 | byte.Parse(entries[index][3])),
+					(ushort)(time >> 16), (ushort)time, (ushort)(now >> 16), (ushort)now, 0, 0 };
+				Array.Copy(entry, 0, input, register, entry.Length);
+			}
 		}
 
 		private static ushort UShort(XElement request, string name)
