@@ -13,7 +13,7 @@
 // ADM's identification objects: the basic ones (read device id code 1: 0 vendor name, 1 product
 // code "HD2-DM-A", 2 software revision) and, streamed from the object asked for (code 3), the
 // private ones (0x80 protocol revision "0006": incompatible 00, compatible 06; 0x81 serial
-// number, 0x82 supported languages "1033"), each object id, length, ASCII bytes; another MEI type or code is illegal data value (3).
+// number, 0x82 supported languages "1033"), each object id, length, ASCII bytes; another MEI type (but the history's, HistoryData.cs) or code is illegal data value (3).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +21,7 @@ using System.Xml.Linq;
 
 namespace AdmDevice
 {
-	internal static class ModbusDevice
+	internal static partial class ModbusDevice
 	{
 		private static readonly XNamespace Ns = "urn:alvatec";
 		private static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
@@ -94,6 +94,8 @@ namespace AdmDevice
 						new XElement(Ns + "startingAddress", start), new XElement(Ns + "quantityRegisters", values.Length));
 				case "MBReadEncapsulatedReq":
 					byte[] mei = Convert.FromBase64String((string)request.Element(Ns + "meiData") ?? "");
+					if ((string)request.Element(Ns + "meiType") == ReadHistoryData.ToString())
+						return HistoryEntries(request, key, mei);
 					if ((string)request.Element(Ns + "meiType") != ReadDeviceIdentification.ToString() || mei.Length < 2 || mei[0] != 1 && mei[0] != 3)
 						return Exception(request, type, IllegalDataValue);
 					// basic: objects 0-2; extended: the private objects from the one asked for

@@ -1,6 +1,7 @@
 using System;
 using Briririx.Adm.DeviceModel.DmaStructure.Container.HistoryExport;
 using Briririx.Services.History.Writer;
+using Briririx.Services.Implementation.Communication.DeviceModelCommunicationService;
 using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
@@ -11,19 +12,20 @@ using PrireLin.Frameworks.DataObjects.Framework;
 namespace Briririx.Adm.DeviceModel.Container.HistoryExport
 {
     /// <summary>
-    /// The history download (Sequence_HistoryDownload): the entries from the device's last history
-    /// index backwards, at most NumberOfEntries of them (and, with ExportUntilReboot, up to the
-    /// entry that marks the last reboot). Each entry is read through the explicit communication
-    /// as its system, segment and node group history data objects, the entry's index in their
-    /// context ("Adm.HistoryIndex"), and added to a history writer. It ends with the response
-    /// parameters the StartHistoryExport sequence reads: the history revision of the data and the
-    /// writer, or on failure the main and detail status texts.
+    /// The history download (Sequence_HistoryDownload): first the device's last history index and
+    /// the values the history file names (product code, serial number, software revision, fieldbus
+    /// type, history period) are read, then the entries from the last history index backwards, at
+    /// most NumberOfEntries of them (and, with ExportUntilReboot, up to the entry that marks the
+    /// last reboot). Each entry is read through the explicit communication as its system, segment
+    /// and node group history data objects, each with its history request settings in its context
+    /// ("Adm.HistorySettings": the entry's index, segment 0 for the system, else the one-based
+    /// segment, the one-based first node of a node group and the count of its nodes), and added to
+    /// a history writer. It ends with the response parameters the StartHistoryExport sequence
+    /// reads: the history revision of the data and the writer, or on failure the main and detail
+    /// status texts.
     /// </summary>
     public partial class HistoryExportContainer
     {
-        /// <summary>The context entry of the history data objects that selects the entry read.</summary>
-        public const string HistoryIndexContextKey = "Adm.HistoryIndex";
-
         private HistoryWriter _downloadWriter;
         private HWSystemHandler _downloadSystemHandler;
         private HWSegmentHandler _downloadSegmentHandler;
@@ -44,16 +46,26 @@ namespace Briririx.Adm.DeviceModel.Container.HistoryExport
         }
 
         /// <summary>
-        /// Asks for the entry at _downloadIndex; the sequence goes on at position 1 with the answer.
+        /// Asks for the entry at _downloadIndex; the sequence goes on at position 2 with the answer.
         /// </summary>
         private bool RequestHistoryEntry(SequenceContext context)
         {
             IDataObjectBase[] dataObjects = HistoryDataObjects();
-            foreach (IDataObjectBase dataObject in dataObjects)
-                ((DataObjectBase)dataObject).SetContextEntry(HistoryIndexContextKey, new U16Value(_downloadIndex));
+            byte segment = (byte)(_segmentId + 1);
+            HISTORYDATA_System.SetContextEntry(ModbusCommunicationContext.KeyHistorySettings, new ModbusCommunicationContext.HistorySettings(_downloadIndex, 0, 0, 1));
+            HISTORYDATA_Segment.SetContextEntry(ModbusCommunicationContext.KeyHistorySettings, new ModbusCommunicationContext.HistorySettings(_downloadIndex, segment, 0, 1));
+            for (int i = 0; i < HISTORYDATA_Nodes.Length; i++)
+                HISTORYDATA_Nodes[i].HistoryData.SetContextEntry(ModbusCommunicationContext.KeyHistorySettings,
+                    new ModbusCommunicationContext.HistorySettings(_downloadIndex, segment, (byte)(i * NODES_PER_READ + 1), NODES_PER_READ));
+            return RequestRead(context, 2, dataObjects);
+        }
+
+        /// <summary>Reads the data objects; the sequence goes on at the position with the answer.</summary>
+        private bool RequestRead(SequenceContext context, int position, params IDataObjectBase[] dataObjects)
+        {
             _explicitCommServer.Sequence_ReadMultipleDataObjectsRequest(context.NewChild(), 0, dataObjects);
             context.Yield();
-            if (context.WaitForResponse(1))
+            if (context.WaitForResponse(position))
                 return true;
             context.BreakAfterYield = true;
             return false;
@@ -63,7 +75,7 @@ namespace Briririx.Adm.DeviceModel.Container.HistoryExport
         {
             if (context.ExecutionPosition < 0)
                 throw new ExecutionNotStartedException();
-            if (context.ExecutionPosition > 1)
+            if (context.ExecutionPosition > 2)
                 throw new ExecutionFinishedException();
             context.ExecutionState = SequenceContext.SequenceExecutionState.Running;
 
@@ -71,7 +83,18 @@ namespace Briririx.Adm.DeviceModel.Container.HistoryExport
             {
                 BreakIfRequested(context);
                 DbC.RequireMemberNotNull(this, _explicitCommServer);
+                if (RequestRead(context, 1, _dataObjectLastHistoryIndex, _dataObjectProductCode, _dataObjectSerialNumber, _dataObjectSwRevision, _dataObjectFieldbusType, _dataObjectHistoryPeriod))
+                    return;
+            }
 
+            if (context.ExecutionPosition <= 1)
+            {
+                if (!context.ExecutionResult.IsSuccessful())
+                {
+                    context.SetSequenceResult(new CoDIAException("History download failed"), new object[] { _errMsgFailed, _errMsgFailed_ErrorOccured });
+                    context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+                    return;
+                }
                 _newExportDate = DateTime.Now;
                 _downloadWriter = new HistoryWriter(_deviceTag, _dataObjectProductCode.Value, _segmentTag, _dataObjectSerialNumber.Value,
                     _dataObjectFieldbusType.Value.ToString(), _newExportDate, _dataObjectHistoryPeriod.Value, _dataObjectSwRevision.Value,

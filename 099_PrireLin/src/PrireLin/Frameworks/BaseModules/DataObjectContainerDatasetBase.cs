@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Reflection;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
@@ -51,14 +52,23 @@ namespace PrireLin.Frameworks.BaseModules
         /// </summary>
         public static Dictionary<string, DataObjectBase> DataObjects(DataObjectContainerBase root)
         {
+            return DataObjects(root, false);
+        }
+
+        /// <summary>
+        /// As DataObjects; with internal, the data objects of internal fields too (which the tree's
+        /// decoration names as well, e.g. a session's internal device model commands).
+        /// </summary>
+        public static Dictionary<string, DataObjectBase> DataObjects(DataObjectContainerBase root, bool @internal)
+        {
             Dictionary<string, DataObjectBase> dataObjects = new Dictionary<string, DataObjectBase>();
-            Collect(root, dataObjects);
+            Collect(root, dataObjects, @internal);
             return dataObjects;
         }
 
-        private static void Collect(DataObjectContainerBase container, Dictionary<string, DataObjectBase> dataObjects)
+        private static void Collect(DataObjectContainerBase container, Dictionary<string, DataObjectBase> dataObjects, bool @internal)
         {
-            foreach (FieldInfo field in container.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            foreach (FieldInfo field in Array.FindAll(container.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance), f => f.IsPublic || @internal && f.IsAssembly))
             foreach (object child in field.GetValue(container) as System.Array ?? new[] { field.GetValue(container) })
             {
                 DataObjectBase dataObject = child as DataObjectBase;
@@ -66,7 +76,7 @@ namespace PrireLin.Frameworks.BaseModules
                     dataObjects[dataObject.Name] = dataObject;
                 DataObjectContainerBase childContainer = child as DataObjectContainerBase;
                 if (childContainer != null && childContainer.Parent == container)
-                    Collect(childContainer, dataObjects);
+                    Collect(childContainer, dataObjects, @internal);
             }
         }
     }

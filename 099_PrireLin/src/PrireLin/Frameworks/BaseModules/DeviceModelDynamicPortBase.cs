@@ -126,8 +126,8 @@ namespace PrireLin.Frameworks.BaseModules
         /// </summary>
         protected static void HandOnDeviceModelCommands(DataObjectContainerBase session, DataObjectContainerBase master)
         {
-            System.Collections.Generic.Dictionary<string, DataObjectBase> masters = DataObjectContainerDatasetBase.DataObjects(master);
-            System.Collections.Generic.Dictionary<string, DataObjectBase> sessions = DataObjectContainerDatasetBase.DataObjects(session);
+            System.Collections.Generic.Dictionary<string, DataObjectBase> masters = DataObjectContainerDatasetBase.DataObjects(master, true);
+            System.Collections.Generic.Dictionary<string, DataObjectBase> sessions = DataObjectContainerDatasetBase.DataObjects(session, true);
             foreach (System.Collections.Generic.KeyValuePair<string, DataObjectBase> entry in sessions)
             {
                 DeviceModelCommandDataObject command = entry.Value as DeviceModelCommandDataObject;

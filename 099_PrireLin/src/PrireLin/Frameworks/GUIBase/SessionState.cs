@@ -38,6 +38,7 @@ namespace PrireLin.Frameworks.GUIBase
 
         NewDeviceDownload = 0x400,
 
+        /// <summary>The session's data has reached the GUI (its communication state first).</summary>
         ParameterGroupLocalSet = 0x800,
 
         /// <summary>The dataset is being worked on offline (processing, new device download).</summary>

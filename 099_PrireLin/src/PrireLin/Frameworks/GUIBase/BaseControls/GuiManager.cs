@@ -218,13 +218,28 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         /// <summary>
         /// Connects the GUI to the device model's servers (the session is online); every observer
-        /// registered so far (and from now on) is subscribed.
+        /// registered so far (and from now on) is subscribed. The session's communication state
+        /// (which follows the device model's) is the GUI's ConnectionState; with its first value the
+        /// session's data has reached the GUI (ParameterGroupLocalSet).
         /// </summary>
         public void Connect(IExtendedBaseSubscriptionServer subscriptionServer, IDataAccessServer dataAccessServer)
         {
             _subscriptionServer = subscriptionServer;
             _dataAccessServer = dataAccessServer;
             SetSessionState(_sessionState | SessionState.Online);
+            if (subscriptionServer != null)
+            {
+                Observer connection = new Observer(delegate(BrinoLin.Services.Application.DataAccess.BaseSubscriptionService.SubscriptionData data)
+                {
+                    GenericEnumValue<EConnectionState> state = data.Value as GenericEnumValue<EConnectionState>;
+                    ConnectionState = state != null && state.Value == EConnectionState.Connected ? ConnectionState.Connected : ConnectionState.Disconnected;
+                    SetSessionState(_sessionState | SessionState.ParameterGroupLocalSet);
+                });
+                connection.AddSubscription(0, new DataPath("CommunicationInformation.ConnectionState"));
+                // a session without communication information leaves the GUI disconnected
+                connection.Error += delegate(object sender, ObserverErrorEventArgs e) { e.Handled = true; };
+                _observers.Add(connection);
+            }
             foreach (Observer observer in _observers)
             {
                 Subscribe(observer);
@@ -390,8 +405,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         }
 
         /// <summary>
-        /// Whether the DTM is connected to its device, as the host hands it on; a change is told
-        /// through ConnectionStateChanged.
+        /// Whether the DTM is connected to its device, as the GUI's session tells it (Connect); a
+        /// change is told through ConnectionStateChanged.
         /// </summary>
         public ConnectionState ConnectionState
         {

@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Briririx.DataTypes;
+using PrireLin.Components.GUI.NativeControls;
+using PrireLin.Frameworks.GUIBase;
+using PrireLin.Frameworks.GUIBase.StandardControls;
+using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
+using Suite.Tests.Alvatec;
+using Xunit;
+
+namespace Suite.Tests.AdmDtm
+{
+    /// <summary>
+    /// History Export (022) on the ADM of ALVATEC / port / ADM, as a user runs it: the GUI follows
+    /// the device model's connection, its Start of segment 1 and Next export the ADM stand-in's
+    /// history (entries read from its last history index backwards) to a CSV and to a .his file.
+    /// </summary>
+    [Collection("Alvatec")]
+    public class HistoryExportTests
+    {
+        private static T Field<T>(object gui, string name)
+        {
+            return (T)gui.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gui);
+        }
+
+        [Fact]
+        public void TheConnectedAdmsHistoryIsExportedToCsvAndHis()
+        {
+            OnlineGuiTests.WithAdmGui("HistoryExport", (gui, port) =>
+            {
+                Control start = Field<Control>(gui, "buttonStartSegment1");
+                Wizard wizard = Field<Wizard>(gui, "exportWizard");
+                port.MainPort.Sequence_WaitOnline(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.SequenceDomain));
+                Assert.True(AlvatecTestSetup.WaitFor(() => start.Enabled, 60000), "the start button stays disabled");
+                Assert.Equal(ConnectionState.Connected, ((PrireLin.Frameworks.GUIBase.BaseControls.BaseForm)gui).GuiManager.ConnectionState);
+                foreach (HistoryExportTypeEnum type in new[] { HistoryExportTypeEnum.CSV, HistoryExportTypeEnum.HIS })
+                {
+                    string file = Path.Combine(Path.GetTempPath(), "history." + type.ToString().ToLowerInvariant());
+                    File.Delete(file);
+                    ((Button)start).PerformClick();
+                    EnumRadioGroup exportType = Field<EnumRadioGroup>(gui, "enumRadioGroup1");
+                    RadioButtonGroup group = Field<RadioButtonGroup>(exportType, "radioGroupValue");
+                    Assert.True(AlvatecTestSetup.WaitFor(() => group.Items.Count > (int)type, 20000), "no export types");
+                    group.Items.Cast<RadioButtonGroupItem>().Single(i => ((PrireLin.DataTypes.EnumerationListEntry)i.Tag).Value.Value == (int)type).Checked = true;
+                    Field<StringTextbox>(gui, "stringTextboxExportFileName").Value = file;
+                    WizardPage select = wizard.CurrentPage;
+                    Assert.True(AlvatecTestSetup.WaitFor(() => { wizard.PerformNext(); return wizard.CurrentPage != select; }, 20000), "Next does not start the export");
+                    Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "defaultWizardPageFinished"), 60000), "the export does not finish");
+                    Assert.True(File.Exists(file), Field<Control>(gui, "universalLabelFinishedSubStatus").Text);
+                    if (type == HistoryExportTypeEnum.CSV)
+                        Assert.Contains(";", File.ReadAllText(file));
+                    typeof(Wizard).GetMethod("Restart", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wizard, null);
+                }
+            });
+        }
+    }
+}
