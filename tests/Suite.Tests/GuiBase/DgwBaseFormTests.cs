@@ -20,9 +20,10 @@ namespace Suite.Tests.GuiBase
         private class SubscriptionServer : IExtendedBaseSubscriptionServer
         {
             public readonly List<DataReference[]> Subscribed = new List<DataReference[]>();
+            public readonly List<int> Requests = new List<int>();
 
             public void PublishRequest(int requestId, int subscriptionId) { }
-            public void SubscribeRequest(int requestId, DataReference[] dataReferences) { Subscribed.Add(dataReferences); }
+            public void SubscribeRequest(int requestId, DataReference[] dataReferences) { Subscribed.Add(dataReferences); Requests.Add(requestId); }
             public void UnsubscribeRequest(int requestId, int subscriptionId) { }
             public void ExecuteMultipleRequest(int requestId, SubscribeRequestContainer[] subscribeRequests, UnsubscribeRequestContainer[] unsubscribeRequests) { }
         }
@@ -38,9 +39,9 @@ namespace Suite.Tests.GuiBase
                 CodiaResourceManager.RegisterDeviceType("Suite.Tests.GuiBase", "1");
                 gui.Initialize(CodiaResourceManager.GetResourceManager("Suite.Tests.GuiBase", "1"), server, null);
 
-                DataReference admMode = server.Subscribed.SelectMany(r => r)
-                    .Single(r => r.DataObjectReference.ToString() == "ResourceBlock.DgwResourceBlockParameters.ADM_MODE_DM");
-                gui.GuiManager.SubscribeResponse(1, null, new[] { admMode.ClientReference }, 7);
+                int request = server.Subscribed.FindIndex(s => s.Any(r => r.DataObjectReference.ToString() == "ResourceBlock.DgwResourceBlockParameters.ADM_MODE_DM"));
+                DataReference admMode = server.Subscribed[request].Single(r => r.DataObjectReference.ToString() == "ResourceBlock.DgwResourceBlockParameters.ADM_MODE_DM");
+                gui.GuiManager.SubscribeResponse(server.Requests[request], null, new[] { admMode.ClientReference }, 7);
                 MessageArea area = form.Controls[0].Controls.OfType<MessageArea>().Single();
 
                 foreach (AdmModeEnum mode in new[] { AdmModeEnum.Service, AdmModeEnum.AlvatecMode, AdmModeEnum.Commissioning, AdmModeEnum.AlvatecMode })

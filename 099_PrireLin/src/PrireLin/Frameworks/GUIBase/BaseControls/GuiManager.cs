@@ -227,6 +227,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             _subscriptionServer = subscriptionServer;
             _dataAccessServer = dataAccessServer;
             SetSessionState(_sessionState | SessionState.Online);
+            foreach (Observer observer in _observers)
+            {
+                Subscribe(observer);
+            }
             if (subscriptionServer != null)
             {
                 Observer connection = new Observer(delegate(BrinoLin.Services.Application.DataAccess.BaseSubscriptionService.SubscriptionData data)
@@ -239,10 +243,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 // a session without communication information leaves the GUI disconnected
                 connection.Error += delegate(object sender, ObserverErrorEventArgs e) { e.Handled = true; };
                 _observers.Add(connection);
-            }
-            foreach (Observer observer in _observers)
-            {
-                Subscribe(observer);
+                Subscribe(connection);
             }
         }
 
