@@ -1,5 +1,5 @@
 // Stand-in for the ADM's history (part of the ADM stand-in, ModbusDevice.cs): the history entries
-// an ADM keeps, answered to the read history data request (43, MEI type 0x85, a number chosen here:
+// an ADM keeps, answered to the read history data request (43, MEI type 196, a number chosen here:
 // the device's is not in the repository). The ADM has the entries 0 to its last history index
 // (input register 25, D_LAST_HISTORY_INDEX); each entry is made from the ADM's own state as it is
 // now, in the layout of history revision 4 (big-endian): the system record (index, reboot flag of
@@ -19,7 +19,7 @@ namespace AdmDevice
 {
 	internal static partial class ModbusDevice
 	{
-		private const byte ReadHistoryData = 0x85;
+		private const byte ReadHistoryData = 196;
 		private const int HistoryDataLength = 104;
 		// the module type the ADM's segments have (module A; none as B)
 		private const byte SegmentModuleType = 1;
