@@ -50,8 +50,20 @@ namespace Briririx.Adm.DeviceModelCommunication
 
         #region Construction
         public AdmDMCommMasterServer(string sequenceDomain, ITransactionErrorUserInteraction transactionErrorUI)
+            : this(sequenceDomain, transactionErrorUI, null)
+        {
+        }
+
+        /// <summary>
+        /// A device served besides the ADM's transactions (the FDH-1) gives its own configuration,
+        /// which is taken first: its transactions carry its parameters, the ADM's the others.
+        /// </summary>
+        protected AdmDMCommMasterServer(string sequenceDomain, ITransactionErrorUserInteraction transactionErrorUI, System.IO.Stream ownConfiguration)
             : base(sequenceDomain, _MAX_MODBUS_PACKING, transactionErrorUI)
         {
+            if (ownConfiguration != null)
+                using (ownConfiguration)
+                    Initialize(LoadDeviceCommunicationCfg(ownConfiguration));
             // the ADM's transactions, from the configuration embedded beside this class
             string resourceName = typeof(AdmDMCommMasterServer).Namespace + ".Resources.DeviceCommunicationAdm.xml";
             using (System.IO.Stream stream = _thisAssembly.GetManifestResourceStream(resourceName))
@@ -277,7 +289,7 @@ namespace Briririx.Adm.DeviceModelCommunication
         /// A device model that opens by itself (its context holds no open parameters of a lower
         /// layer) opens the MODBUS connection to its ADM: the address of its context entry
         /// "Adm.ModbusAddress", the COM port of "AlvatecPort.ComPort" where the context names one
-        /// (else none: the parent's channel knows the port), a normal connect.
+        /// (a data object or a value; else none: the parent's channel knows the port), a normal connect.
         /// </summary>
         protected override OpenRequestParameters ConvertOpenRequestParameters(DeviceModelCommunicationOpenRequestParameters parameters)
         {
@@ -285,8 +297,8 @@ namespace Briririx.Adm.DeviceModelCommunication
             if (lower == parameters && parameters.Context != null && parameters.Context.Contains("Adm.ModbusAddress"))
             {
                 object address = parameters.Context["Adm.ModbusAddress"];
-                PrireLin.Frameworks.DataObjects.StringDataObject port = parameters.Context["AlvatecPort.ComPort"] as PrireLin.Frameworks.DataObjects.StringDataObject;
-                lower = new ModbusOpenRequestParameters(port == null ? string.Empty : port.Value,
+                object port = parameters.Context["AlvatecPort.ComPort"];
+                lower = new ModbusOpenRequestParameters(port is PrireLin.Frameworks.DataObjects.StringDataObject ? ((PrireLin.Frameworks.DataObjects.StringDataObject)port).Value : port is StringValue ? ((StringValue)port).Value : string.Empty,
                     address is PrireLin.Frameworks.DataObjects.U8DataObject ? ((PrireLin.Frameworks.DataObjects.U8DataObject)address).Value : ((U8Value)address).Value,
                     (uint)ModbusConnectType.Normal);
             }
