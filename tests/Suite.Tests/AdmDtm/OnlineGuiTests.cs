@@ -34,6 +34,14 @@ namespace Suite.Tests.AdmDtm
         /// </summary>
         internal static void WithAdmGui(string functionId, Action<Control, DataAccessServerOnlinePortBase> job)
         {
+            WithAdmGui(functionId, (gui, port, adm) => job(gui, port));
+        }
+
+        /// <summary>
+        /// The same; the job gets the ADM DTM too.
+        /// </summary>
+        internal static void WithAdmGui(string functionId, Action<Control, DataAccessServerOnlinePortBase, IDtm> job)
+        {
             using (new AlvatecTestSetup())
             {
                 using (RegistryKey key = Registry.LocalMachine.CreateSubKey(AlvatecConst.RegistrySettings.REGKEY_PF_SETTINGS))
@@ -55,7 +63,7 @@ namespace Suite.Tests.AdmDtm
                     {
                         Assert.True(gui.Init(adm, "<FDT><FunctionCall functionId=\"" + functionId + "\" /></FDT>"));
                         DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(adm);
-                        job(gui.Controls.Cast<Control>().Single(), (DataAccessServerOnlinePortBase)application.GetModule("DeviceModel").GetPort(functionId == "SlimOnline" ? "SlimOnlineGui" : functionId));
+                        job(gui.Controls.Cast<Control>().Single(), (DataAccessServerOnlinePortBase)application.GetModule("DeviceModel").GetPort(functionId == "SlimOnline" ? "SlimOnlineGui" : functionId), adm);
                         Assert.True(gui.PrepareToRelease());
                     }
                     frame.ReleaseDtmForSystemTag("FdtFrame_3");
@@ -114,11 +122,70 @@ namespace Suite.Tests.AdmDtm
         [Fact]
         public void TheAdvancedOnlineGuiShowsTheSerialNumberReadForItsSubscription()
         {
+            WithAdmGui("OnlineGui", WaitForSerialNumber);
+        }
+
+        /// <summary>
+        /// The serial number shown, the GUI's subscribed parameters are monitored.
+        /// </summary>
+        private static void WaitForSerialNumber(Control gui, DataAccessServerOnlinePortBase port)
+        {
+            Control label = gui.Controls.Find("labelSystemInfoSerialNo", true).Single();
+            port.MainPort.Sequence_WaitOnline(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.SequenceDomain));
+            Assert.True(AlvatecTestSetup.WaitFor(() => label.Controls.Cast<Control>().Any(text => text.Text.Trim() == "00000001"), 60000), "no serial number shown");
+        }
+
+        /// <summary>
+        /// While the GUI is open its subscribed device parameters are read again and again: a
+        /// history period the ADM takes after the first read (written to the device, past the
+        /// session's data object) reaches the session without the GUI being opened again.
+        /// </summary>
+        [Fact]
+        public void AValueTheAdmTakesWhileTheOnlineGuiIsOpenReachesItsSession()
+        {
             WithAdmGui("OnlineGui", (gui, port) =>
             {
-                Control label = gui.Controls.Find("labelSystemInfoSerialNo", true).Single();
-                port.MainPort.Sequence_WaitOnline(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.SequenceDomain));
-                Assert.True(AlvatecTestSetup.WaitFor(() => label.Controls.Cast<Control>().Any(text => text.Text.Trim() == "00000001"), 60000), "no serial number shown");
+                WaitForSerialNumber(gui, port);
+                DataObjectBase period = port.FindSessionDataObject("Management.C_HISTORY_PERIOD");
+                Assert.Equal("0", period.VariantValue.ToString());
+                BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.SequenceDomain);
+                bool written = false;
+                context.OnExecutionFinished += delegate { written = true; };
+                port.MainPort.SessionExplicitDataObjectCommunicationServer.Sequence_WriteMultipleDataObjectValuesRequest(context, 1, new IDataObjectBase[] { period }, new BrinoLin.BasicDataTypes.CoDIAValue[] { new BrinoLin.BasicDataTypes.U16Value(15) });
+                Assert.True(AlvatecTestSetup.WaitFor(() => written, 30000), "the write never ends");
+                Assert.True(context.ExecutionResult.IsSuccessful());
+                Assert.True(AlvatecTestSetup.WaitFor(() => period.VariantValue.ToString() == "15", 30000), "the ADM's new value never reached the session");
+            });
+        }
+
+        /// <summary>
+        /// Communication Info, invoked as the frame invokes a function without a GUI while the
+        /// online GUI is open, shows the device parameters the device model communication monitors.
+        /// </summary>
+        [Fact]
+        public void CommunicationInfoShowsTheParametersTheOnlineGuiMonitors()
+        {
+            WithAdmGui("OnlineGui", (gui, port, adm) =>
+            {
+                WaitForSerialNumber(gui, port);
+                string shown = null;
+                using (Timer closer = new Timer { Interval = 100 })
+                {
+                    closer.Tick += delegate
+                    {
+                        foreach (Form window in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
+                        {
+                            FieldInfo text = window.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                            shown = window.Text + ": " + (text == null ? null : text.GetValue(window));
+                            window.Close();
+                        }
+                    };
+                    closer.Start();
+                    Assert.True(adm.InvokeFunctionRequest("DumpMonitoredParameters", "<FDT><FunctionCall functionId=\"DumpMonitoredParameters\" /></FDT>"));
+                    Assert.True(AlvatecTestSetup.WaitFor(() => shown != null, 30000), "no Communication Info shown");
+                }
+                Assert.StartsWith("Communication Info: ", shown);
+                Assert.Contains("SERIAL_NUMBER", shown);
             });
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
@@ -60,11 +61,18 @@ namespace PrireLin.Frameworks.BaseModules
                     DataObjectBase[] subscribed;
                     lock (_subscribed)
                         subscribed = _subscribed.ToArray();
-                    ReadDeviceParameters(subscribed);
+                    RefreshDeviceParameters(subscribed);
                     if (ConnectedIndication != null)
                         ConnectedIndication(this, e);
                 };
-                mainPort.DisconnectedIndication += delegate(object sender, EventArgs e) { if (DisconnectedIndication != null) DisconnectedIndication(this, e); };
+                mainPort.DisconnectedIndication += delegate(object sender, EventArgs e)
+                {
+                    // the connection's monitoring has ended with it
+                    lock (_subscribed)
+                        _monitored.Clear();
+                    if (DisconnectedIndication != null)
+                        DisconnectedIndication(this, e);
+                };
             }
         }
 
@@ -104,9 +112,15 @@ namespace PrireLin.Frameworks.BaseModules
         private readonly List<DataObjectBase> _subscribed = new List<DataObjectBase>();
 
         /// <summary>
+        /// The device parameters monitored for the GUIs' subscriptions, with their client ids.
+        /// </summary>
+        private readonly Dictionary<DataObjectBase, int> _monitored = new Dictionary<DataObjectBase, int>();
+
+        /// <summary>
         /// A GUI subscribed to the session's data objects (or took its subscription back): the
-        /// device parameters among them are read once the device model is online, as it goes online
-        /// and, where it is, at once.
+        /// device parameters among them are monitored while subscribed (read once where the module
+        /// has no monitoring) once the device model is online, as it goes online and, where it is,
+        /// at once.
         /// </summary>
         internal void Subscribed(List<DataObjectBase> dataObjects, bool subscribed)
         {
@@ -118,35 +132,91 @@ namespace PrireLin.Frameworks.BaseModules
                     dataObjects.ForEach(dataObject => _subscribed.Remove(dataObject));
             }
             if (subscribed && MainPort.ExplicitDataObjectCommunicationServer != null)
-                ReadDeviceParameters(dataObjects);
+                RefreshDeviceParameters(dataObjects);
+            else if (!subscribed)
+                UnmonitorDeviceParameters();
         }
 
         /// <summary>
-        /// Reads the device parameters among the data objects (for a member of a record, the record)
-        /// through the sessions' explicit communication, in the context of the online device
-        /// model's data object of the same path (e.g. an FF block's index offset) where it has
-        /// one, and takes the device's values, so that the session shows them. The read runs in the
-        /// online sequence domain, apart from the module's sequences (which a port's deactivation
-        /// waits for).
+        /// The device parameters among the data objects (for a member of a record, the record).
         /// </summary>
-        private void ReadDeviceParameters(IEnumerable<DataObjectBase> dataObjects)
+        private static List<DataObjectBase> DeviceParameters(IEnumerable<DataObjectBase> dataObjects)
         {
             List<DataObjectBase> parameters = new List<DataObjectBase>();
+            HashSet<DataObjectBase> found = new HashSet<DataObjectBase>();
             foreach (DataObjectBase dataObject in dataObjects)
             {
                 DataObjectBase parameter = dataObject;
                 while (parameter != null && !parameter.IsDeviceParameter)
                     parameter = parameter.Parent as DataObjectBase;
-                if (parameter != null && !parameters.Contains(parameter))
+                if (parameter != null && found.Add(parameter))
                     parameters.Add(parameter);
             }
-            if (parameters.Count == 0)
-                return;
-            System.Collections.IDictionary[] contexts = parameters.ConvertAll(parameter =>
+            return parameters;
+        }
+
+        /// <summary>
+        /// The contexts the device parameters are read in: the online device model's data object of
+        /// the same path (e.g. an FF block's index offset) where it has one.
+        /// </summary>
+        private System.Collections.IDictionary[] Contexts(List<DataObjectBase> parameters)
+        {
+            return parameters.ConvertAll(parameter =>
             {
                 DataObjectBase master = MainPort.OnlineDeviceModel.FindDataObject(parameter.Name) as DataObjectBase;
                 return (master ?? parameter).Context;
             }).ToArray();
+        }
+
+        /// <summary>
+        /// Monitors the device parameters among the data objects not monitored yet through the
+        /// module's monitoring, else reads them once.
+        /// </summary>
+        private void RefreshDeviceParameters(IEnumerable<DataObjectBase> dataObjects)
+        {
+            List<DataObjectBase> parameters = DeviceParameters(dataObjects);
+            if (!MainPort.MonitoringConfigured)
+            {
+                ReadDeviceParameters(parameters);
+                return;
+            }
+            lock (_subscribed)
+            {
+                parameters = parameters.FindAll(parameter => !_monitored.ContainsKey(parameter));
+                if (parameters.Count == 0)
+                    return;
+                int[] clientIds = MainPort.MonitorDataObjects(parameters.ToArray(), Contexts(parameters));
+                for (int i = 0; i < parameters.Count; i++)
+                    _monitored[parameters[i]] = clientIds[i];
+            }
+        }
+
+        /// <summary>
+        /// Takes back the monitoring of the device parameters no subscription holds any more.
+        /// </summary>
+        private void UnmonitorDeviceParameters()
+        {
+            lock (_subscribed)
+            {
+                HashSet<DataObjectBase> needed = new HashSet<DataObjectBase>(DeviceParameters(_subscribed));
+                List<DataObjectBase> gone = _monitored.Keys.Where(parameter => !needed.Contains(parameter)).ToList();
+                if (gone.Count == 0)
+                    return;
+                MainPort.UnmonitorDataObjects(gone.ConvertAll(parameter => _monitored[parameter]).ToArray());
+                gone.ForEach(parameter => _monitored.Remove(parameter));
+            }
+        }
+
+        /// <summary>
+        /// Reads the device parameters through the sessions' explicit communication and takes the
+        /// device's values, so that the session shows them. The read runs in the online sequence
+        /// domain, apart from the module's sequences (which a port's deactivation waits for).
+        /// </summary>
+        private void ReadDeviceParameters(List<DataObjectBase> parameters)
+        {
+            if (parameters.Count == 0)
+                return;
+            System.Collections.IDictionary[] contexts = Contexts(parameters);
             SequenceContext context = new SequenceContext(MainPort.OnlineSequenceDomain);
             context.OnExecutionFinished += delegate(SequenceContext done)
             {

@@ -230,6 +230,13 @@ namespace PrireLin.Frameworks.BaseModules
                 if (old != null)
                     old.DataObjectsWritten -= DeviceDataObjectsWritten;
                 _explicitDataObjectCommunicationServer = value;
+                // the connection's monitoring ends with it
+                if (value == null)
+                    lock (_monitoredDataObjects)
+                    {
+                        _monitoredDataObjects.Clear();
+                        _monitoredParameters.Clear();
+                    }
                 ExplicitDataObjectCommunicationServer written = value as ExplicitDataObjectCommunicationServer;
                 if (written != null)
                     written.DataObjectsWritten += DeviceDataObjectsWritten;
@@ -620,6 +627,7 @@ namespace PrireLin.Frameworks.BaseModules
             // the messaging client the answers to its messages (e.g. the config evaluation's dialogs)
             return InternalGetServiceClient(portAliasName, requestedService)
                 ?? (requestedService == typeof(IDeviceModelCommunicationServer) ? CommunicationClient()
+                : requestedService == typeof(IDeviceParameterMonitoringServer) ? MonitoringClient()
                 : requestedService == typeof(IMessagingServer) ? new BrinoLin.Services.Implementation.Clients.Application.UserInteraction.MessagingService.MessagingClient()
                 : requestedService == typeof(PrireLin.Services.Application.StartStopServerService.IStartStopServerServer) ? new PrireLin.Services.Implementation.Application.StartStopServerService.StartStopServerClient() : (IAbstractClient)null);
         }
@@ -646,6 +654,109 @@ namespace PrireLin.Frameworks.BaseModules
             };
             return client;
         }
+
+        #region monitoring of device parameters
+
+        private readonly Dictionary<int, DataObjectBase> _monitoredDataObjects = new Dictionary<int, DataObjectBase>();
+        private readonly Dictionary<int, DeviceParameterDescription> _monitoredParameters = new Dictionary<int, DeviceParameterDescription>();
+        private int _monitoringClientId;
+
+        private IDeviceParameterMonitoringServer MonitoringServer
+        {
+            get { return BoundServices == null ? null : BoundServices.GetOptionalService("Communication", typeof(IDeviceParameterMonitoringServer)) as IDeviceParameterMonitoringServer; }
+        }
+
+        /// <summary>
+        /// Whether the module is bound to a monitoring of device parameters ("Communication").
+        /// </summary>
+        public bool MonitoringConfigured
+        {
+            get { return MonitoringServer != null; }
+        }
+
+        private IAbstractClient MonitoringClient()
+        {
+            PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceParameterMonitoringClient client =
+                new PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceParameterMonitoringClient();
+            client.DeviceParameterValueNotification += MonitoredValues;
+            return client;
+        }
+
+        /// <summary>
+        /// Monitors the data objects' device parameters (each in the context given) on the
+        /// connection the device model is online with: the values the communication tells of go to
+        /// the data objects as the device's. The client ids returned take it back
+        /// (UnmonitorDataObjects); going offline ends it.
+        /// </summary>
+        public int[] MonitorDataObjects(DataObjectBase[] dataObjects, IDictionary[] contexts)
+        {
+            DeviceParameterDescription[] descriptions = new DeviceParameterDescription[dataObjects.Length];
+            int[] clientIds = new int[dataObjects.Length];
+            lock (_monitoredDataObjects)
+            {
+                for (int i = 0; i < dataObjects.Length; i++)
+                {
+                    clientIds[i] = ++_monitoringClientId;
+                    descriptions[i] = PrireLin.Frameworks.BaseModules.ExplicitDataObjectCommunicationServer.Describe(dataObjects[i], contexts[i], clientIds[i]);
+                    _monitoredDataObjects[clientIds[i]] = dataObjects[i];
+                    _monitoredParameters[clientIds[i]] = descriptions[i];
+                }
+            }
+            Monitoring((server, requestId, handle) => server.MonitorDeviceParametersRequest(requestId, handle, descriptions));
+            return clientIds;
+        }
+
+        public void UnmonitorDataObjects(int[] clientIds)
+        {
+            List<DeviceParameterDescription> descriptions = new List<DeviceParameterDescription>();
+            lock (_monitoredDataObjects)
+            {
+                foreach (int clientId in clientIds)
+                {
+                    DeviceParameterDescription description;
+                    if (!_monitoredParameters.TryGetValue(clientId, out description))
+                        continue;
+                    descriptions.Add(description);
+                    _monitoredParameters.Remove(clientId);
+                    _monitoredDataObjects.Remove(clientId);
+                }
+            }
+            if (descriptions.Count > 0)
+                Monitoring((server, requestId, handle) => server.UnmonitorDeviceParametersRequest(requestId, handle, descriptions.ToArray()));
+        }
+
+        /// <summary>
+        /// A request of the monitoring on the open connection, in the online sequence domain.
+        /// </summary>
+        private void Monitoring(Action<IDeviceParameterMonitoringServer, int, ConnectionHandle> request)
+        {
+            IDeviceParameterMonitoringServer server = MonitoringServer;
+            ConnectionHandle handle = _communicationManager.ConnectionHandle;
+            if (server == null || handle == null)
+                return;
+            SequenceContext context = new SequenceContext(OnlineSequenceDomain);
+            CoRoutine.ExecuteSequenceFunction(context, MonitoringRequest(context, requestId => request(server, requestId, handle)));
+        }
+
+        private static IEnumerable MonitoringRequest(SequenceContext context, Action<int> request)
+        {
+            request(context.RequestIdentifier);
+            yield return context.WaitForResponse();
+        }
+
+        private void MonitoredValues(ConnectionHandle handle, DeviceParameterValue[] values)
+        {
+            foreach (DeviceParameterValue value in values)
+            {
+                DataObjectBase dataObject;
+                lock (_monitoredDataObjects)
+                    _monitoredDataObjects.TryGetValue(value.ClientId, out dataObject);
+                if (dataObject != null && value.Data != null && (value.Result == null || value.Result.IsSuccess()))
+                    dataObject.DeviceValue = value.Data;
+            }
+        }
+
+        #endregion
 
         /// <summary>
         /// The client this port hands to the server of a service it requires; null where it has

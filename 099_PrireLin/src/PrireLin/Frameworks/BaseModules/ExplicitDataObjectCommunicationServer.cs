@@ -86,7 +86,7 @@ namespace PrireLin.Frameworks.BaseModules
             return result == null || result.ResponseCode == null ? CoDIAException.Success : result.ResponseCode;
         }
 
-        private static DeviceParameterDescription Describe(IDataObjectBase dataObject, IDictionary context, int clientId)
+        internal static DeviceParameterDescription Describe(IDataObjectBase dataObject, IDictionary context, int clientId)
         {
             DataObjectBase data = (DataObjectBase)dataObject;
             string name = data.DeviceParameterName ?? ((IDataObjectName)data).Name;

@@ -33,9 +33,11 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
     /// methods of the derived server and its transaction error user interaction. Device
     /// parameters are read and written through the device transactions configured for them, which
     /// the derived server builds (TransactionEntries2DeviceTransactions) and evaluates
-    /// (ProcessTransactionResponse).
+    /// (ProcessTransactionResponse). The parameters its clients monitor are read again cycle
+    /// after cycle on the open connection (at least CyclicTransactionsMinimumDelay apart), and each
+    /// client is told the values that changed.
     /// </summary>
-    public abstract class DMCommMasterServer : IDeviceModelCommunicationMultiClientServer
+    public abstract class DMCommMasterServer : IDeviceModelCommunicationMultiClientServer, IDeviceParameterMonitoringMultiClientServer
     {
         private readonly string _sequenceDomain;
         private readonly int _transactionsPerRequest;
@@ -163,6 +165,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
         private void LowerClient_ConnectionAborted(ConnectionHandle handle, AbortResponseParameters parameters)
         {
             _connectionOpen = false;
+            DropMonitored(handle);
             AbortResponseParameters notification = parameters;
             if (_openParameters != null)
                 notification = CreateAbortNotificationParametersFromOpenRequestParameters(_openParameters) ?? parameters;
@@ -341,6 +344,31 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                 context.SetSequenceResult(_answer(context, context.ExecutionResult.Result));
                 context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
             }
+
+            /// <summary>
+            /// The same for a request answered at once, before the sequence yields (the
+            /// monitoring's: this server takes them as they come).
+            /// </summary>
+            [SequenceImplementationFound]
+            [SynchronousExecutionAllowed]
+            public void RunAnsweredAtOnce(SequenceContext context)
+            {
+                if (context.ExecutionPosition < 0)
+                    throw new ExecutionNotStartedException();
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+                if (context.ExecutionPosition > 1)
+                    throw new ExecutionFinishedException();
+                if (context.ExecutionPosition == 0)
+                {
+                    _request(context.RequestIdentifier);
+                    context.Yield();
+                    if (context.WaitForResponse(1))
+                        return;
+                    context.BreakAfterYield = true;
+                }
+                context.SetSequenceResult(_answer(context, context.ExecutionResult.Result));
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+            }
         }
 
         /// <summary>
@@ -432,6 +460,12 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             CoRoutine.ExecuteSequence(context);
         }
 
+        private static void AnswerAtOnce(SequenceContext context, Action<int> answer)
+        {
+            context.ContextInformation.SequenceFunction = new ForwardSequence(answer, (c, result) => result).RunAnsweredAtOnce;
+            CoRoutine.ExecuteSequence(context);
+        }
+
         private static void Forward(SequenceContext context, Action<int> request, Func<SequenceContext, AsyncResult, AsyncResult> answer)
         {
             context.ContextInformation.SequenceFunction = new ForwardSequence(request, answer).Run;
@@ -484,6 +518,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                     {
                         _connectionOpen = false;
                         _openParameters = null;
+                        DropMonitored(handle);
                     }
                     return new CommunicationManagementClientData.CloseConnectionResponse(c.RequestIdentifier, response.ResponseCode,
                         ConvertCloseResponseParameters(lower, response.ResponseCode, handle, response.Parameters));
@@ -501,6 +536,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                     CommunicationManagementClientData.AbortConnectionResponse response = (CommunicationManagementClientData.AbortConnectionResponse)result;
                     _connectionOpen = false;
                     _openParameters = null;
+                    DropMonitored(handle);
                     return new CommunicationManagementClientData.AbortConnectionResponse(c.RequestIdentifier, response.ResponseCode,
                         ConvertAbortResponseParameters(lower, response.ResponseCode, handle, response.Parameters));
                 });
@@ -665,6 +701,174 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
         private static int ParameterIndex(Transaction transaction, string deviceParameterName)
         {
             return Array.FindIndex(transaction.Parameters, p => p.deviceParameter.name == deviceParameterName);
+        }
+
+        #endregion
+
+        #region monitoring
+
+        /// <summary>
+        /// A device parameter a client monitors on a connection, and the value it was told last
+        /// (null: none yet, or the value was declared invalid).
+        /// </summary>
+        private sealed class MonitoredParameter
+        {
+            public IDeviceParameterMonitoringClient Client;
+            public ConnectionHandle Handle;
+            public DeviceParameterDescription Description;
+            public DeviceParameterValue Notified;
+        }
+
+        private readonly List<MonitoredParameter> _monitored = new List<MonitoredParameter>();
+        private bool _cycleRunning;
+        private Timer _cycleTimer;
+
+        /// <summary>
+        /// The client's parameters of the same client id and name (as a filter gave them) as those given.
+        /// </summary>
+        private Predicate<MonitoredParameter> Of(IDeviceParameterMonitoringClient client, DeviceParameterDescription[] deviceParameters)
+        {
+            return m => m.Client == client && Array.Exists(deviceParameters, d => d.ClientId == m.Description.ClientId && d.DeviceParameterName == m.Description.DeviceParameterName);
+        }
+
+        private void Monitor(IDeviceParameterMonitoringClient client, ConnectionHandle handle, DeviceParameterDescription[] deviceParameters)
+        {
+            lock (_monitored)
+                foreach (DeviceParameterDescription description in deviceParameters)
+                    _monitored.Add(new MonitoredParameter { Client = client, Handle = handle, Description = description });
+        }
+
+        /// <summary>
+        /// A connection closed or aborted monitors nothing any more.
+        /// </summary>
+        private void DropMonitored(ConnectionHandle handle)
+        {
+            lock (_monitored)
+                _monitored.RemoveAll(m => object.Equals(m.Handle, handle));
+        }
+
+        public void Sequence_MonitorDeviceParametersRequest(SequenceContext context, IDeviceParameterMonitoringClient client, ConnectionHandle handle, DeviceParameterDescription[] deviceParameters)
+        {
+            _filters.ForEach(f => f.FilterMonitorRequest(deviceParameters));
+            Monitor(client, handle, deviceParameters);
+            AnswerAtOnce(context, requestId => client.MonitorDeviceParametersResponse(requestId, CoDIAException.Success, handle));
+            StartCycle();
+        }
+
+        public void Sequence_UnmonitorDeviceParametersRequest(SequenceContext context, IDeviceParameterMonitoringClient client, ConnectionHandle handle, DeviceParameterDescription[] deviceParameters)
+        {
+            _filters.ForEach(f => f.FilterUnmonitorRequest(deviceParameters));
+            lock (_monitored)
+                _monitored.RemoveAll(Of(client, deviceParameters));
+            AnswerAtOnce(context, requestId => client.UnmonitorDeviceParametersResponse(requestId, CoDIAException.Success, handle));
+        }
+
+        /// <summary>
+        /// The client's values of the parameters are no longer valid: it is told them again with
+        /// the next cycle.
+        /// </summary>
+        public void Sequence_MonitoredDeviceParametersInvalidRequest(SequenceContext context, IDeviceParameterMonitoringClient client, ConnectionHandle handle, DeviceParameterDescription[] deviceParameters)
+        {
+            _filters.ForEach(f => f.FilterMonitoredInvalidRequest(deviceParameters));
+            lock (_monitored)
+                _monitored.FindAll(Of(client, deviceParameters)).ForEach(m => m.Notified = null);
+            AnswerAtOnce(context, requestId => client.MonitoredDeviceParametersInvalidResponse(requestId, CoDIAException.Success, handle));
+        }
+
+        public void Sequence_MonitoredDeviceParametersContextChangedRequest(SequenceContext context, IDeviceParameterMonitoringClient client, ConnectionHandle handle, DeviceParameterDescription[] oldDeviceParameters, DeviceParameterDescription[] newDeviceParameters)
+        {
+            _filters.ForEach(f => f.FilterMoitoredContextChangedRequest(oldDeviceParameters, newDeviceParameters));
+            lock (_monitored)
+                _monitored.RemoveAll(Of(client, oldDeviceParameters));
+            Monitor(client, handle, newDeviceParameters);
+            AnswerAtOnce(context, requestId => client.MonitoredDeviceParametersContextChangedResponse(requestId, CoDIAException.Success, handle));
+            StartCycle();
+        }
+
+        private void StartCycle()
+        {
+            lock (_monitored)
+            {
+                if (_cycleRunning || _monitored.Count == 0)
+                    return;
+                _cycleRunning = true;
+            }
+            Cycle(null);
+        }
+
+        /// <summary>
+        /// A cycle: the parameters monitored on the open connection are read (as a read request
+        /// of them), the clients told the values that changed, and the next cycle follows after
+        /// CyclicTransactionsMinimumDelay; the cycles end while nothing is monitored there.
+        /// </summary>
+        private void Cycle(object state)
+        {
+            MonitoredParameter[] monitored;
+            lock (_monitored)
+            {
+                monitored = _connectionOpen ? _monitored.FindAll(m => object.Equals(m.Handle, _connectionHandle)).ToArray() : new MonitoredParameter[0];
+                if (monitored.Length == 0)
+                {
+                    _cycleRunning = false;
+                    return;
+                }
+            }
+            SequenceContext context = new SequenceContext(_sequenceDomain);
+            context.OnExecutionFinished += delegate(SequenceContext done)
+            {
+                Notify(monitored, done.ExecutionResult.Result as DeviceModelCommunicationClientData.ReadDeviceParametersResponse);
+                Timer previous = _cycleTimer;
+                _cycleTimer = new Timer(Cycle, null, CyclicTransactionsMinimumDelay, TimeSpan.FromMilliseconds(-1));
+                if (previous != null)
+                    previous.Dispose();
+            };
+            Sequence_ReadDeviceParametersRequest(context, null, monitored[0].Handle, 0, Array.ConvertAll(monitored, m => m.Description));
+        }
+
+        private static bool IsSuccess(DeviceParameterValue value)
+        {
+            return value.Result == null || value.Result.IsSuccess();
+        }
+
+        /// <summary>
+        /// Tells each client the values read of its parameters still monitored that differ from
+        /// those it was told last.
+        /// </summary>
+        private void Notify(MonitoredParameter[] monitored, DeviceModelCommunicationClientData.ReadDeviceParametersResponse response)
+        {
+            if (response == null || response.DeviceParameters == null || response.DeviceParameters.Length != monitored.Length)
+                return;
+            Dictionary<IDeviceParameterMonitoringClient, List<DeviceParameterValue>> changed = new Dictionary<IDeviceParameterMonitoringClient, List<DeviceParameterValue>>();
+            lock (_monitored)
+            {
+                for (int i = 0; i < monitored.Length; i++)
+                {
+                    DeviceParameterValue value = response.DeviceParameters[i];
+                    MonitoredParameter parameter = monitored[i];
+                    if (!_monitored.Contains(parameter) || parameter.Notified != null && IsSuccess(parameter.Notified) == IsSuccess(value) && object.Equals(parameter.Notified.Data, value.Data))
+                        continue;
+                    parameter.Notified = value;
+                    if (!changed.ContainsKey(parameter.Client))
+                        changed.Add(parameter.Client, new List<DeviceParameterValue>());
+                    changed[parameter.Client].Add(value);
+                }
+            }
+            foreach (KeyValuePair<IDeviceParameterMonitoringClient, List<DeviceParameterValue>> client in changed)
+            {
+                DeviceParameterValue[] values = client.Value.ToArray();
+                _filters.ForEach(f => f.FilterDeviceParameterNotification(values));
+                client.Key.DeviceParameterValueNotification(monitored[0].Handle, values);
+            }
+        }
+
+        /// <summary>
+        /// The parameters monitored, a line each: name, client id and the value last told.
+        /// </summary>
+        public string[] DumpMonitoredParameters()
+        {
+            lock (_monitored)
+                return _monitored.ConvertAll(m => m.Description.DeviceParameterName + " (" + m.Description.ClientId + "): "
+                    + (m.Notified == null ? "no value yet" : !IsSuccess(m.Notified) ? m.Notified.Result.Message : Convert.ToString(m.Notified.Data))).ToArray();
         }
 
         #endregion
