@@ -799,7 +799,8 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
         /// <summary>
         /// A cycle: the parameters monitored on the open connection are read (as a read request
         /// of them), the clients told the values that changed, and the next cycle follows after
-        /// CyclicTransactionsMinimumDelay; the cycles end while nothing is monitored there.
+        /// CyclicTransactionsMinimumDelay; the cycles end while nothing is monitored there, and
+        /// where a read fails as a whole.
         /// </summary>
         private void Cycle(object state)
         {
@@ -816,7 +817,16 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             SequenceContext context = new SequenceContext(_sequenceDomain);
             context.OnExecutionFinished += delegate(SequenceContext done)
             {
-                Notify(monitored, done.ExecutionResult.Result as DeviceModelCommunicationClientData.ReadDeviceParametersResponse);
+                DeviceModelCommunicationClientData.ReadDeviceParametersResponse response = done.ExecutionResult.Result as DeviceModelCommunicationClientData.ReadDeviceParametersResponse;
+                if (response == null)
+                {
+                    // the read itself failed (no answer of the communication below): the cycles
+                    // end until the next monitoring request
+                    lock (_monitored)
+                        _cycleRunning = false;
+                    return;
+                }
+                Notify(monitored, response);
                 Timer previous = _cycleTimer;
                 _cycleTimer = new Timer(Cycle, null, CyclicTransactionsMinimumDelay, TimeSpan.FromMilliseconds(-1));
                 if (previous != null)
@@ -836,7 +846,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
         /// </summary>
         private void Notify(MonitoredParameter[] monitored, DeviceModelCommunicationClientData.ReadDeviceParametersResponse response)
         {
-            if (response == null || response.DeviceParameters == null || response.DeviceParameters.Length != monitored.Length)
+            if (response.DeviceParameters == null || response.DeviceParameters.Length != monitored.Length)
                 return;
             Dictionary<IDeviceParameterMonitoringClient, List<DeviceParameterValue>> changed = new Dictionary<IDeviceParameterMonitoringClient, List<DeviceParameterValue>>();
             lock (_monitored)
