@@ -89,7 +89,7 @@ namespace PrireLin.Frameworks.BaseModules
             return doc;
         }
 
-        private static void Save(DataObjectContainerBase container, XmlElement element)
+        private static void Save(object container, XmlElement element)
         {
             foreach (FieldInfo field in container.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
@@ -101,6 +101,9 @@ namespace PrireLin.Frameworks.BaseModules
                 DataObjectContainerBase childContainer = child as DataObjectContainerBase;
                 if (childContainer != null && childContainer.Parent == container)
                     Save(childContainer, Append(element, "SubTree", field.Name));
+                // a persistent record (MODE_BLK): its persistent members below it
+                if (child is SimpleRecordDataObjectBase && dataObject.IsPersistent)
+                    Save(child, Append(element, "SubTree", field.Name));
             }
         }
 
@@ -137,7 +140,7 @@ namespace PrireLin.Frameworks.BaseModules
             }
         }
 
-        private static void Load(DataObjectContainerBase container, XmlElement element)
+        private static void Load(object container, XmlElement element)
         {
             foreach (XmlNode node in element.ChildNodes)
             {
@@ -150,8 +153,8 @@ namespace PrireLin.Frameworks.BaseModules
                 IPersistenceSerializer value = dataObject == null ? null : dataObject.UnclonedVariantValue as IPersistenceSerializer;
                 if (child.Name == "DataObject" && value != null)
                     dataObject.VariantValue = (CoDIAValue)value.Deserialize(child);
-                else if (child.Name == "SubTree" && target is DataObjectContainerBase)
-                    Load((DataObjectContainerBase)target, child);
+                else if (child.Name == "SubTree" && (target is DataObjectContainerBase || target is SimpleRecordDataObjectBase))
+                    Load(target, child);
             }
         }
 

@@ -102,6 +102,19 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
+        /// The session's data object at the path; in an offline session also a member of a record
+        /// ("MODE_BLK.TARGET"; an online session's record members stay unserved: the release of an
+        /// AlvatecPort DTM whose online GUI read its records from the device never ended).
+        /// </summary>
+        private DataObjectBase Find(string path)
+        {
+            DataObjectBase dataObject = _port.FindSessionDataObject(path);
+            int dot = path.LastIndexOf('.');
+            SimpleRecordDataObjectBase record = dataObject == null && dot > 0 && !(_port is DataAccessServerOnlinePortBase) ? _port.FindSessionDataObject(path.Substring(0, dot)) as SimpleRecordDataObjectBase : null;
+            return record != null ? record.FindDataObject(path.Substring(dot + 1)) as DataObjectBase : dataObject;
+        }
+
+        /// <summary>
         /// The attribute of the data object the GUI asks for, null where it has none.
         /// </summary>
         private static CoDIAValue AttributeValue(DataObjectBase dataObject, string attribute)
@@ -113,6 +126,10 @@ namespace PrireLin.Frameworks.BaseModules
             EnumerationDataObject enumeration = dataObject as EnumerationDataObject;
             if (attribute == AttributeNames.EnumerationListAttributeName && enumeration != null)
                 return enumeration.EnumEntries;
+            // an FF bit enumeration's bits: its enum's members, those of its visible mask shown
+            PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.FFBitEnumerationDataObject bits = dataObject as PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF.FFBitEnumerationDataObject;
+            if (attribute == AttributeNames.BitEnumerationListAttributeName && bits != null && bits.EnumType != null)
+                return new PrireLin.DataTypes.BitEnumerationListValue(PrireLin.Infrastructure.Helper.EnumListGenerator.CreateBitEnumerationList(bits.EnumType, bits.VisibleMask));
             return null;
         }
 
@@ -123,12 +140,12 @@ namespace PrireLin.Frameworks.BaseModules
             foreach (DataReference reference in dataReferences)
             {
                 string path = reference.DataObjectReference.ToString();
-                DataObjectBase dataObject = _port.FindSessionDataObject(path);
+                DataObjectBase dataObject = Find(path);
                 int dot = path.LastIndexOf('.');
                 if (dataObject == null && dot > 0)
                 {
                     string attribute = path.Substring(dot + 1);
-                    dataObject = _port.FindSessionDataObject(path.Substring(0, dot));
+                    dataObject = Find(path.Substring(0, dot));
                     if (dataObject != null && AttributeValue(dataObject, attribute) == null)
                         dataObject = null;
                     if (dataObject != null)
@@ -246,7 +263,7 @@ namespace PrireLin.Frameworks.BaseModules
             List<ReadResponseData> data = new List<ReadResponseData>();
             foreach (DataReference reference in dataReferences)
             {
-                DataObjectBase dataObject = _port.FindSessionDataObject(reference.DataObjectReference.ToString());
+                DataObjectBase dataObject = Find(reference.DataObjectReference.ToString());
                 if (dataObject != null)
                     data.Add(new ReadResponseData(null, reference.ClientReference, dataObject.VariantValue, dataObject.Name));
             }
@@ -259,7 +276,7 @@ namespace PrireLin.Frameworks.BaseModules
             CoDIAException result = CoDIAException.Success;
             foreach (WriteRequestData write in writeRequestDatas)
             {
-                DataObjectBase dataObject = _port.FindSessionDataObject(write.DataObjectReference.ToString());
+                DataObjectBase dataObject = Find(write.DataObjectReference.ToString());
                 if (dataObject == null || !dataObject.IsDAWritable)
                 {
                     result = new CoDIAException("Data object not writable: " + write.DataObjectReference);

@@ -48,10 +48,15 @@ namespace PrireLin.Services.ProtocolSpecific.FF
 		/// SIX, Service, ManagerProg, TARGET and eBlockMode_MR are the modes 014's settings name; MODE_BLK's byte holds neither
 		/// (bits chosen here above it).
 		/// </summary>
+		[EnumEntryLabel("SIX")]
 		SIX = 256,
+		[EnumEntryLabel("Service")]
 		Service = 512,
+		[EnumEntryLabel("ManagerProg")]
 		ManagerProg = 1024,
+		[EnumEntryLabel("TARGET")]
 		TARGET = 2048,
+		[EnumEntryLabel("eBlockMode_MR")]
 		eBlockMode_MR = 4096,
 	}
 
