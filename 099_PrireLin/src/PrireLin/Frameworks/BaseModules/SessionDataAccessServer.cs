@@ -290,15 +290,25 @@ namespace PrireLin.Frameworks.BaseModules
             DataAccessClient.WriteDataObjectsResponse(requestId, result, written.ToArray());
         }
 
+        /// <summary>
+        /// An offline port's session is applied (reset) through its session manager, whose
+        /// listeners hear of it (e.g. a check of the settings applied).
+        /// </summary>
         public void CommitRequest(int requestId)
         {
-            _port.Commit();
+            if (_port is OfflinePortBase)
+                ((OfflinePortBase)_port).SessionManager.SessionManager.Apply();
+            else
+                _port.Commit();
             DataAccessClient.CommitResponse(requestId, CoDIAException.Success);
         }
 
         public void RollbackRequest(int requestId)
         {
-            _port.Rollback();
+            if (_port is OfflinePortBase)
+                ((OfflinePortBase)_port).SessionManager.SessionManager.Reset();
+            else
+                _port.Rollback();
             DataAccessClient.RollbackResponse(requestId, CoDIAException.Success);
         }
 
