@@ -36,8 +36,10 @@
  *  - write multiple registers (0x10) and write single register (0x06) set its holding registers
  *    (e.g. its clock, C_ACTUAL_TIME at 14; the reset into its bootloader at 20), read holding
  *    registers (0x03) read them (65536, all 0 when opened; past the last one: illegal data address);
- *  - read input registers (0x04): an FDH-1's 2 and 3 its customized segments counter (see
- *    input_registers), a DM-AM's its 65536 input registers (all 0);
+ *    holding register 21 its NV write transaction (C_NV_TRANSACTION_ACTIVE: 1 while it is open,
+ *    0 ends it and counts its NV transaction revision one up);
+ *  - read input registers (0x04): an FDH-1's 2 and 3 its customized segments counter, 4 and 5 its
+ *    NV transaction revision (see input_registers), a DM-AM's its 65536 input registers (all 0);
  *  - firmware blocks (MEI type 133) in its bootloader (firmware_block below);
  * a broadcast (address 0) is not answered; another MEI type is the MODBUS exception "illegal data
  * value", any other request "illegal function". Only the calls the device list and the direct
@@ -92,6 +94,7 @@ typedef struct {
 	uint16_t registers[REGISTERS];
 	uint16_t inputs[REGISTERS];
 	unsigned char active_client;
+	uint32_t nv_transaction_rev; /* NV write transactions ended while it is open */
 	int boot; /* in its bootloader (see firmware_block) */
 	char firmware_version[FIELD_LEN];
 	unsigned char answer[LINE_LEN];
@@ -355,6 +358,7 @@ static unsigned snapshot(fdh1_handle *h, const unsigned char *data, unsigned len
 
 #define RESET_REGISTER 20
 #define RESET_TO_BOOTLOADER 2
+#define NV_TRANSACTION_REGISTER 21
 #define FIRMWARE_VERSION_AT 32
 #define FIRMWARE_VERSION_LEN 20
 
@@ -384,16 +388,18 @@ static unsigned firmware_block(fdh1_handle *h, const unsigned char *data, unsign
 /* Its input registers 2 and 3 (U32, high word first): the customized segments counter, the revision
  * (D_SVREV, bytes 48-51 of the block, little-endian, after the segment's 16 id bytes and 32 tag
  * bytes) of the default segment limits written to it (its customized segment), 0 while none is
- * written. Puts count registers from start into out (big-endian); 0 where it has no such register. */
+ * written; 4 and 5 (U32, high word first) its NV transaction revision. Puts count registers from
+ * start into out (big-endian); 0 where it has no such register. */
 static int input_registers(fdh1_handle *h, unsigned start, unsigned count, unsigned char *out)
 {
 	const unsigned char *rev = h->default_limits + 48;
 	uint32_t counter = h->default_len >= 52 ? (uint32_t)rev[0] | rev[1] << 8 | rev[2] << 16 | (uint32_t)rev[3] << 24 : 0;
 	unsigned i;
-	if (start < 2 || start + count > 4)
+	if (start < 2 || start + count > 6)
 		return 0;
 	for (i = start; i < start + count; i++) {
-		uint16_t value = i == 2 ? counter >> 16 : counter & 0xFFFF;
+		uint32_t value32 = i < 4 ? counter : h->nv_transaction_rev;
+		uint16_t value = i % 2 == 0 ? value32 >> 16 : value32 & 0xFFFF;
 		*out++ = value >> 8;
 		*out++ = value & 0xFF;
 	}
@@ -647,6 +653,8 @@ int SI_Write(void *handle, const unsigned char *buffer, uint32_t bytesToWrite, u
 			h->answer[2] = 0x02; /* illegal data address */
 			h->answer_len = 3;
 		} else {
+			if (address == NV_TRANSACTION_REGISTER && h->registers[address] != 0 && value == 0)
+				h->nv_transaction_rev++;
 			h->registers[address] = value;
 			if (address == RESET_REGISTER && value == RESET_TO_BOOTLOADER)
 				h->boot = 1;
