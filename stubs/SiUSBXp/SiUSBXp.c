@@ -25,7 +25,8 @@
  *    <segment uuid, 32 hex digits as the Guid's bytes> <segment tag> <data, hex>):
  *    204 reads the directory of a storage (request: storage type), 205 the details of the
  *    sections listed (storage type, count, indices), 206 changes sections' types (storage type,
- *    count, then index, type and main index each), 207 reads a section's data (storage type,
+ *    count, then index, type and main index each; type 0x0b erases the section, which then
+ *    reads as NotEmpty, 2, as 056's erase waits for), 207 reads a section's data (storage type,
  *    index, start offset (2 bytes), largest answer), 208 writes it (storage type, index, start
  *    offset (2), transfer done, then the block); numbers little-endian;
  *  - Read Device Identification (0x2B, MEI type 14): code 1 the basic objects (0 vendor name,
@@ -68,6 +69,8 @@
 #define NV_SECTIONS 16
 #define NV_DATA 4096
 #define STORAGE_FRAM 2
+#define NV_ERASE 0x0b /* the section type of a 206 request that erases the section */
+#define NV_ERASED 2 /* NotEmpty (003's Fdh1NvDirectoryEnums.ESectionType), an erased section's type */
 
 typedef struct {
 	char serial[FIELD_LEN];
@@ -587,6 +590,12 @@ static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned 
 					return 0;
 				nv[index].type = data[3 + 3 * i];
 				nv[index].change_counter++;
+				if (nv[index].type == NV_ERASE) {
+					memset(nv[index].data, 0xFF, NV_DATA);
+					nv[index].length = 0;
+					nv[index].valid = 0;
+					nv[index].type = NV_ERASED;
+				}
 			}
 		}
 		break;
