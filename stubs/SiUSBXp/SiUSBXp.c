@@ -25,7 +25,8 @@
  *    <segment uuid, 32 hex digits as the Guid's bytes> <segment tag> <data, hex>):
  *    204 reads the directory of a storage (request: storage type), 205 the details of the
  *    sections listed (storage type, count, indices), 206 changes sections' types (storage type,
- *    count, then index, type and main index each), 207 reads a section's data (storage type,
+ *    count, then index, type and main index each; type 0x0b erases the section, which then
+ *    reads as NotEmpty, 2, as 056's erase waits for), 207 reads a section's data (storage type,
  *    index, start offset (2 bytes), largest answer), 208 writes it (storage type, index, start
  *    offset (2), transfer done, then the block); numbers little-endian;
  *  - Read Device Identification (0x2B, MEI type 14): code 1 the basic objects (0 vendor name,
@@ -36,8 +37,10 @@
  *  - write multiple registers (0x10) and write single register (0x06) set its holding registers
  *    (e.g. its clock, C_ACTUAL_TIME at 14; the reset into its bootloader at 20), read holding
  *    registers (0x03) read them (65536, all 0 when opened; past the last one: illegal data address);
- *  - read input registers (0x04): an FDH-1's 2 and 3 its customized segments counter (see
- *    input_registers), a DM-AM's its 65536 input registers (all 0);
+ *    holding register 21 its NV write transaction (C_NV_TRANSACTION_ACTIVE: 1 while it is open,
+ *    0 ends it and counts its NV transaction revision one up);
+ *  - read input registers (0x04): an FDH-1's 2 and 3 its customized segments counter, 4 and 5 its
+ *    NV transaction revision (see input_registers), a DM-AM's its 65536 input registers (all 0);
  *  - firmware blocks (MEI type 133) in its bootloader (firmware_block below);
  * a broadcast (address 0) is not answered; another MEI type is the MODBUS exception "illegal data
  * value", any other request "illegal function". Only the calls the device list and the direct
@@ -66,6 +69,8 @@
 #define NV_SECTIONS 16
 #define NV_DATA 4096
 #define STORAGE_FRAM 2
+#define NV_ERASE 0x0b /* the section type of a 206 request that erases the section */
+#define NV_ERASED 2 /* NotEmpty (003's Fdh1NvDirectoryEnums.ESectionType), an erased section's type */
 
 typedef struct {
 	char serial[FIELD_LEN];
@@ -92,6 +97,7 @@ typedef struct {
 	uint16_t registers[REGISTERS];
 	uint16_t inputs[REGISTERS];
 	unsigned char active_client;
+	uint32_t nv_transaction_rev; /* NV write transactions ended while it is open */
 	int boot; /* in its bootloader (see firmware_block) */
 	char firmware_version[FIELD_LEN];
 	unsigned char answer[LINE_LEN];
@@ -355,6 +361,7 @@ static unsigned snapshot(fdh1_handle *h, const unsigned char *data, unsigned len
 
 #define RESET_REGISTER 20
 #define RESET_TO_BOOTLOADER 2
+#define NV_TRANSACTION_REGISTER 21
 #define FIRMWARE_VERSION_AT 32
 #define FIRMWARE_VERSION_LEN 20
 
@@ -384,16 +391,18 @@ static unsigned firmware_block(fdh1_handle *h, const unsigned char *data, unsign
 /* Its input registers 2 and 3 (U32, high word first): the customized segments counter, the revision
  * (D_SVREV, bytes 48-51 of the block, little-endian, after the segment's 16 id bytes and 32 tag
  * bytes) of the default segment limits written to it (its customized segment), 0 while none is
- * written. Puts count registers from start into out (big-endian); 0 where it has no such register. */
+ * written; 4 and 5 (U32, high word first) its NV transaction revision. Puts count registers from
+ * start into out (big-endian); 0 where it has no such register. */
 static int input_registers(fdh1_handle *h, unsigned start, unsigned count, unsigned char *out)
 {
 	const unsigned char *rev = h->default_limits + 48;
 	uint32_t counter = h->default_len >= 52 ? (uint32_t)rev[0] | rev[1] << 8 | rev[2] << 16 | (uint32_t)rev[3] << 24 : 0;
 	unsigned i;
-	if (start < 2 || start + count > 4)
+	if (start < 2 || start + count > 6)
 		return 0;
 	for (i = start; i < start + count; i++) {
-		uint16_t value = i == 2 ? counter >> 16 : counter & 0xFFFF;
+		uint32_t value32 = i < 4 ? counter : h->nv_transaction_rev;
+		uint16_t value = i % 2 == 0 ? value32 >> 16 : value32 & 0xFFFF;
 		*out++ = value >> 8;
 		*out++ = value & 0xFF;
 	}
@@ -581,6 +590,12 @@ static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned 
 					return 0;
 				nv[index].type = data[3 + 3 * i];
 				nv[index].change_counter++;
+				if (nv[index].type == NV_ERASE) {
+					memset(nv[index].data, 0xFF, NV_DATA);
+					nv[index].length = 0;
+					nv[index].valid = 0;
+					nv[index].type = NV_ERASED;
+				}
 			}
 		}
 		break;
@@ -647,6 +662,8 @@ int SI_Write(void *handle, const unsigned char *buffer, uint32_t bytesToWrite, u
 			h->answer[2] = 0x02; /* illegal data address */
 			h->answer_len = 3;
 		} else {
+			if (address == NV_TRANSACTION_REGISTER && h->registers[address] != 0 && value == 0)
+				h->nv_transaction_rev++;
 			h->registers[address] = value;
 			if (address == RESET_REGISTER && value == RESET_TO_BOOTLOADER)
 				h->boot = 1;
