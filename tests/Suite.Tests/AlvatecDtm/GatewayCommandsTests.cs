@@ -9,6 +9,7 @@ using ALVATEC;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using Briririx.Alvatec.DeviceModel;
 using Briririx.Alvatec.DeviceModel.Structure;
+using Briririx.DataTypes.ALVATECTopology;
 using Briririx.Services;
 using CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy;
 using Jigfdt.Fdt100;
@@ -99,6 +100,10 @@ namespace Suite.Tests.AlvatecDtm
         }
 
 
+        /// <summary>
+        /// The topology tree shows the diagnostic gateway port; selected, it shows the gateway panel,
+        /// whose Add button adds an IP address as access point and refuses another text.
+        /// </summary>
         [Fact]
         public void AddAccessPointTakesAnIpAddressAndRefusesAnotherText()
         {
@@ -106,13 +111,21 @@ namespace Suite.Tests.AlvatecDtm
             {
                 AlvatecOfflineSession session = AlvatecTestSetup.Field<AlvatecOfflineSession>(application.GetModule("DeviceModel").GetPort("OfflineGui"), "_session");
                 StaticMainPort deviceModel = (StaticMainPort)application.GetModule("DeviceModel").MainPort;
-                session.DiagnosticGatewayProperties.AddAccessPointCommand.StartCommand("127.0.1.1");
+                AlvatecTestSetup.Field<PrireLin.Components.GUI.NativeControls.AdvancedTabControl.AdvancedTabControl>(offline, "extendedTabControlALVATEC").SelectedTabPage = AlvatecTestSetup.Field<PrireLin.Components.GUI.NativeControls.AdvancedTabControl.AdvancedTabPage>(offline, "extendedTabPageALVATECTopology");
+                TreeView view = AlvatecTestSetup.Field<TreeView>(AlvatecTestSetup.Field<Control>(offline, "alvatecTopologyTreeview"), "treeViewTopology");
+                CommandButton add = AlvatecTestSetup.Field<CommandButton>(offline, "commandButtonAddAccessPoint");
+                Assert.True(AlvatecTestSetup.WaitFor(() => view.Nodes.Count == 1 && view.Nodes[0].Nodes.Cast<TreeNode>().Any(n => n.Tag is TEDiagnosticGatewayPort), 20000), "the tree never shows the diagnostic gateway port");
+                Assert.False(add.Visible);
+                view.SelectedNode = view.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Tag is TEDiagnosticGatewayPort);
+                Assert.True(AlvatecTestSetup.WaitFor(() => add.Visible, 20000), "the gateway panel never shows");
+                AlvatecTestSetup.Field<Control>(offline, "stringTextboxAddAccessPointIPAddress").Text = "127.0.1.1";
+                add.PerformClick();
                 Assert.True(AlvatecTestSetup.WaitFor(() => deviceModel.AlvatecDataset.DiagnosticGatewayProperties.AccessPointList.Value.Contains("127.0.1.1"), 20000), "the access point never reaches the dataset");
                 Assert.True(AlvatecTestSetup.WaitFor(() => session.DiagnosticGatewayProperties.DiagnosticGatewayList.Value.Any(g => g.AccessPoint == "127.0.1.1"), 20000), "the access point never reaches the GUI's list");
 
                 // the GUI's Add button refuses another text
                 AlvatecTestSetup.Field<Control>(offline, "stringTextboxAddAccessPointIPAddress").Text = "127.0.1";
-                AlvatecTestSetup.Field<CommandButton>(offline, "commandButtonAddAccessPoint").PerformClick();
+                add.PerformClick();
                 Assert.True(AlvatecTestSetup.WaitFor(() => shown.Contains("IP address invalid/empty"), 20000), "no word of the wrong address: " + string.Join(", ", shown));
                 Assert.Equal(new[] { "127.0.1.1" }, deviceModel.AlvatecDataset.DiagnosticGatewayProperties.AccessPointList.Value);
             });

@@ -45,9 +45,8 @@ namespace Suite.Tests.AlvatecDtm
                     AlvatecTestSetup.Field<PrireLin.Components.GUI.NativeControls.AdvancedTabControl.AdvancedTabControl>(offline, "extendedTabControlALVATEC").SelectedTabPage = AlvatecTestSetup.Field<PrireLin.Components.GUI.NativeControls.AdvancedTabControl.AdvancedTabPage>(offline, "extendedTabPageALVATECTopology");
                     AlvatecTopologyTreeview tree = AlvatecTestSetup.Field<AlvatecTopologyTreeview>(offline, "alvatecTopologyTreeview");
                     TreeView view = AlvatecTestSetup.Field<TreeView>(tree, "treeViewTopology");
-                    Assert.True(AlvatecTestSetup.WaitFor(() => view.Nodes.Count == 1 && view.Nodes[0].Nodes.Count == 1, 20000), "the tree never shows the ALVATEC and its port");
-                    TreeNode portNode = view.Nodes[0].Nodes[0];
-                    Assert.IsType<TEPort>(portNode.Tag);
+                    Assert.True(AlvatecTestSetup.WaitFor(() => view.Nodes.Count == 1 && view.Nodes[0].Nodes.Count == 2, 20000), "the tree never shows the ALVATEC, its port and its diagnostic gateway port");
+                    TreeNode portNode = view.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Tag is TEPort);
 
                     DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase)
                         .GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(alvatec);

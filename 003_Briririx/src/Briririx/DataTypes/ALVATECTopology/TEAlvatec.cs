@@ -6,7 +6,7 @@ using System.Linq;
 namespace Briririx.DataTypes.ALVATECTopology
 {
 	/// <summary>
-	/// Root of an ALVATEC topology: the ALVATEC with its ports. The revision counts the changes made to
+	/// Root of an ALVATEC topology: the ALVATEC with its ports and its diagnostic gateway port. The revision counts the changes made to
 	/// the tree as a whole; contexts taken from the tree carry it.
 	/// </summary>
 	[Serializable]
@@ -14,6 +14,12 @@ namespace Briririx.DataTypes.ALVATECTopology
 	{
 		private ushort _revision;
 		private readonly List<TEPort> _ports = new List<TEPort>();
+		private readonly TEDiagnosticGatewayPort _diagnosticGatewayPort = new TEDiagnosticGatewayPort();
+
+		public TEAlvatec()
+		{
+			_diagnosticGatewayPort.Parent = this;
+		}
 
 		public ushort Revision
 		{
@@ -109,9 +115,12 @@ namespace Briririx.DataTypes.ALVATECTopology
 			return parent != null && _ports.Contains(parent) && parent.RemoveAdm(adm);
 		}
 
+		/// <summary>
+		/// The ports, then the diagnostic gateway port (not one of the Ports).
+		/// </summary>
 		public override TopologyElement[] ChildElements
 		{
-			get { return Ports; }
+			get { return Ports.Concat(new TopologyElement[] { _diagnosticGatewayPort }).ToArray(); }
 		}
 
 		public void AddPort(TEPort port)
@@ -197,10 +206,14 @@ namespace Briririx.DataTypes.ALVATECTopology
 
 		/// <summary>
 		/// The element the context names, or null when it names none (the root, an invalid context,
-		/// the diagnostic gateway port, or a position out of range).
+		/// or a position out of range).
 		/// </summary>
 		public TopologyElement Get(TopologyContext context)
 		{
+			if (context.Type == TopologyContext.ContextType.DiagnosticPort)
+			{
+				return _diagnosticGatewayPort;
+			}
 			if (context.Type < TopologyContext.ContextType.Alvatec || context.Type > TopologyContext.ContextType.FieldDevice)
 			{
 				return null;
