@@ -309,16 +309,19 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
 		[DAWritable(FreezeSessionBeforeWrite = false)]
 		public BooleanDataObject EnsureUnmodifiedSessionOnSwitch;
 
+		[SessionManagementBaseTarget("Locked")]
 		[NoConstraints()]
 		public BooleanDataObject Locked;
 
 		[NoConstraints()]
 		public BooleanDataObject IsLockOwner;
 
+		[SessionManagementBaseTarget("SegmentId")]
 		[NoConstraints()]
 		[FireEventOnEveryWriteAccess()]
 		public U8DataObject SegmentId;
 
+		[SessionManagementBaseTarget("Enabled")]
 		[NoConstraints()]
 		public BooleanDataObject Enabled;
 
