@@ -329,20 +329,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             [SequenceImplementationFound]
             public void Run(SequenceContext context)
             {
-                if (context.ExecutionPosition < 0)
-                    throw new ExecutionNotStartedException();
-                context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
-                if (context.ExecutionPosition > 1)
-                    throw new ExecutionFinishedException();
-                if (context.ExecutionPosition == 0)
-                {
-                    _request(context.RequestIdentifier);
-                    context.Yield();
-                    if (context.WaitForResponse(1))
-                        return;
-                }
-                context.SetSequenceResult(_answer(context, context.ExecutionResult.Result));
-                context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+                Step(context, false);
             }
 
             /// <summary>
@@ -352,6 +339,11 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
             [SequenceImplementationFound]
             [SynchronousExecutionAllowed]
             public void RunAnsweredAtOnce(SequenceContext context)
+            {
+                Step(context, true);
+            }
+
+            private void Step(SequenceContext context, bool breakAfterYield)
             {
                 if (context.ExecutionPosition < 0)
                     throw new ExecutionNotStartedException();
@@ -364,7 +356,8 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                     context.Yield();
                     if (context.WaitForResponse(1))
                         return;
-                    context.BreakAfterYield = true;
+                    if (breakAfterYield)
+                        context.BreakAfterYield = true;
                 }
                 context.SetSequenceResult(_answer(context, context.ExecutionResult.Result));
                 context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
