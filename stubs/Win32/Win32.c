@@ -419,3 +419,58 @@ int UnregisterDeviceNotification(void *handle)
 {
     return handle != NULL;
 }
+
+/* Shell32 (the FDH-1 Manager's document manager). This shell has no registry of file types:
+ * SHGetFileInfo finds no icon or type name for any file (the caller then shows its default
+ * entry). ShellExecute opens a file with the program of its type as the desktop does, through
+ * the freedesktop opener xdg-open, which runs on by itself: 2 (ERROR_FILE_NOT_FOUND) when there
+ * is no such file, 31 (SE_ERR_NOASSOC) when no opener could be started, else 42 (above 32:
+ * started). */
+#include <fcntl.h>
+#include <spawn.h>
+#include <sys/wait.h>
+
+#define ERROR_FILE_NOT_FOUND 2
+#define SE_ERR_NOASSOC 31
+#define SHELL_EXECUTE_STARTED 42
+
+extern char **environ;
+
+void *SHGetFileInfo(const char *path, unsigned attributes, void *info, unsigned size, unsigned flags)
+{
+    return NULL;
+}
+
+void *ShellExecute(void *window, const char *operation, const char *file, const char *parameters,
+                   const char *directory, int show)
+{
+    struct stat st;
+    int result[2], started = ENOENT;
+    pid_t child;
+
+    if (file == NULL || stat(file, &st) != 0)
+        return (void *)(intptr_t)ERROR_FILE_NOT_FOUND;
+    if (pipe(result) != 0)
+        return (void *)(intptr_t)SE_ERR_NOASSOC;
+    /* the opener keeps neither end */
+    fcntl(result[0], F_SETFD, FD_CLOEXEC);
+    fcntl(result[1], F_SETFD, FD_CLOEXEC);
+    child = fork();
+    if (child == 0) {
+        /* the opener is a grandchild, so it is nobody's child to wait for once this one ends */
+        char *argv[] = { "xdg-open", (char *)file, NULL };
+        pid_t opener;
+        int error = posix_spawnp(&opener, "xdg-open", NULL, NULL, argv, environ);
+        if (write(result[1], &error, sizeof error) != sizeof error)
+            _exit(1);
+        _exit(0);
+    }
+    close(result[1]);
+    if (child > 0) {
+        if (read(result[0], &started, sizeof started) != sizeof started)
+            started = ENOENT;
+        waitpid(child, NULL, 0);
+    }
+    close(result[0]);
+    return (void *)(intptr_t)(started == 0 ? SHELL_EXECUTE_STARTED : SE_ERR_NOASSOC);
+}

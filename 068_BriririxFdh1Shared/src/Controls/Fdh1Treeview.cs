@@ -14,7 +14,7 @@ namespace Briririx.Fdh1.Shared.Controls
     /// The tree of a project database: its folders and segments (each node's Tag is the
     /// Fdh1DataBaseItem), folders first, each level sorted by label, with the icons of the document
     /// manager. The unspecific and the customized segment are shown only where asked for; the
-    /// highlighted item (the active segment) is shown in bold.
+    /// highlighted item (the active segment) is shown in bold. Drops are allowed.
     /// </summary>
     public class Fdh1Treeview : TreeView
     {
@@ -29,6 +29,7 @@ namespace Briririx.Fdh1.Shared.Controls
         private Fdh1Root databaseRoot;
         private IDocumentManager documentManager;
         private Fdh1DataBaseItem highlightedItem;
+        private List<TreeNode> shownNodes;
         private TreeElements visibleTreeElements = TreeElements.OnlySegmentsAndFolders;
         private bool showUnspecificSegment = true;
         private bool showCustomizedSegment = true;
@@ -37,6 +38,8 @@ namespace Briririx.Fdh1.Shared.Controls
         {
             this.images.ColorDepth = ColorDepth.Depth32Bit;
             this.ImageList = this.images;
+            // items are moved and files added by dropping them on the tree (the management GUI turns it off)
+            this.AllowDrop = true;
         }
 
         public TreeElements VisibleTreeElements
@@ -105,13 +108,19 @@ namespace Briririx.Fdh1.Shared.Controls
             this.Populate();
         }
 
-        /// <summary>Builds the tree again from the database; the selected item stays selected.</summary>
+        /// <summary>
+        /// Builds the tree again from the database; the selected item stays selected. An item shown
+        /// before keeps its node (callers go on with it, e.g. expand a drop's target node) and so
+        /// whether it is expanded.
+        /// </summary>
         public void Populate()
         {
             Fdh1DataBaseItem selected = this.SelectedNode == null ? null : this.SelectedNode.Tag as Fdh1DataBaseItem;
             this.BeginUpdate();
             try
             {
+                this.shownNodes = new List<TreeNode>();
+                CollectNodes(this.Nodes, this.shownNodes);
                 this.Nodes.Clear();
                 if (this.databaseRoot != null)
                 {
@@ -120,6 +129,7 @@ namespace Briririx.Fdh1.Shared.Controls
             }
             finally
             {
+                this.shownNodes = null;
                 this.EndUpdate();
             }
             this.HighlightedItem = this.highlightedItem;
@@ -207,7 +217,17 @@ namespace Briririx.Fdh1.Shared.Controls
 
         private TreeNode CreateNode(Fdh1DataBaseItem item, TreeNodeCollection nodes)
         {
-            TreeNode node = new TreeNode(item.Label);
+            TreeNode node = this.shownNodes == null ? null : this.shownNodes.Find(n => item.Equals(n.Tag));
+            if (node == null)
+            {
+                node = new TreeNode();
+            }
+            else
+            {
+                this.shownNodes.Remove(node);
+                node.Nodes.Clear();
+            }
+            node.Text = item.Label;
             node.Tag = item;
             node.ImageKey = node.SelectedImageKey = this.GetImageKey(item);
             nodes.Add(node);
@@ -230,6 +250,15 @@ namespace Briririx.Fdh1.Shared.Controls
                 this.images.Images.Add(info.Extension, info.Icon);
             }
             return info.Extension;
+        }
+
+        private static void CollectNodes(TreeNodeCollection nodes, List<TreeNode> collected)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                collected.Add(node);
+                CollectNodes(node.Nodes, collected);
+            }
         }
 
         private static TreeNode Find(Fdh1DataBaseItem item, TreeNodeCollection nodes)
