@@ -18,7 +18,10 @@
 //                                         reach each other through the frame's topology
 //                                         (IFdtTopology) and lock their data sets with it; each
 //                                         further --add-child <ProgId> goes below the one added
-//                                         last, and the functions named after it are the last one's
+//                                         last, and the functions named after it are the last one's;
+//                                         a DTM may have the frame create children of a DTM type of
+//                                         its catalogue (the DTMs beside it, IDtmInformation) below
+//                                         it, and delete them (IFdtTopology.CreateChild/DeleteChild)
 //   FdtFrame.exe <ProgId> ... --set-address <address>  sets the bus address of the DTM added last
 //                                         (its parameters with the DtmDevice's busAddress changed,
 //                                         IDtm.SetParameters) and prints its parameters after; a
@@ -38,6 +41,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Jigfdt.Fdt100;
 
 namespace FdtFrame
@@ -54,8 +58,8 @@ namespace FdtFrame
 		private readonly System.Collections.Generic.Dictionary<string, string> _parents = new System.Collections.Generic.Dictionary<string, string>();
 		/// <summary>The DTM objects handed out (GetDtmForSystemTag) and not yet given back, by system tag.</summary>
 		private readonly System.Collections.Generic.Dictionary<string, int> _handedOut = new System.Collections.Generic.Dictionary<string, int>();
-		/// <summary>The system tags whose data sets are locked (each DTM locks its own).</summary>
-		private readonly System.Collections.Generic.HashSet<string> _lockedDataSets = new System.Collections.Generic.HashSet<string>();
+		/// <summary>The system tags whose data sets are locked (each DTM locks its own), with how often each is locked and not yet unlocked.</summary>
+		private readonly System.Collections.Generic.Dictionary<string, int> _lockedDataSets = new System.Collections.Generic.Dictionary<string, int>();
 		/// <summary>A control of the frame's GUI thread (the thread that made the frame), whose handle marshals.</summary>
 		private readonly Control _guiThread = new Control();
 
@@ -323,12 +327,16 @@ namespace FdtFrame
 
 		/// <summary>
 		/// Each DTM locks its own data set (its node's), whatever other DTMs hold; the node has one
-		/// DTM object, so a lock it holds is granted again.
+		/// DTM object, so a lock it holds is granted again (and stays until unlocked as often).
 		/// </summary>
 		public bool LockDataSet(string systemTag)
 		{
 			lock (_nodes)
-				_lockedDataSets.Add(systemTag);
+			{
+				int count;
+				_lockedDataSets.TryGetValue(systemTag, out count);
+				_lockedDataSets[systemTag] = count + 1;
+			}
 			Console.WriteLine(systemTag + ": data set locked");
 			return true;
 		}
@@ -336,10 +344,106 @@ namespace FdtFrame
 		public bool UnlockDataSet(string systemTag)
 		{
 			lock (_nodes)
-				if (!_lockedDataSets.Remove(systemTag))
+			{
+				int count;
+				if (!_lockedDataSets.TryGetValue(systemTag, out count))
 					return false;
+				if (count > 1)
+					_lockedDataSets[systemTag] = count - 1;
+				else
+					_lockedDataSets.Remove(systemTag);
+			}
 			Console.WriteLine(systemTag + ": data set unlocked");
 			return true;
+		}
+
+		/// <summary>The frame's catalogue: each DTM class of this program's folder that tells its information, by ProgId.</summary>
+		private System.Collections.Generic.Dictionary<string, XElement> _catalogue;
+
+		private System.Collections.Generic.Dictionary<string, XElement> Catalogue
+		{
+			get
+			{
+				lock (_nodes)
+					if (_catalogue == null)
+					{
+						_catalogue = new System.Collections.Generic.Dictionary<string, XElement>();
+						foreach (Type type in FindTypes(t => typeof(IDtmInformation).IsAssignableFrom(t) && typeof(IDtm).IsAssignableFrom(t) && t.IsDefined(typeof(ProgIdAttribute), false)))
+						{
+							IDtmInformation information = (IDtmInformation)Activator.CreateInstance(type);
+							_catalogue[((ProgIdAttribute)type.GetCustomAttributes(typeof(ProgIdAttribute), false)[0]).Value] = XElement.Parse(information.GetInformation(string.Empty));
+						}
+					}
+				return _catalogue;
+			}
+		}
+
+		private static readonly XNamespace FdtTypes = "x-schema:FDTDataTypesSchema.xml";
+
+		public string GetDtmInfoList()
+		{
+			XNamespace information = "x-schema:DTMInformationSchema.xml";
+			return new XElement(information + "FDT", new XAttribute(XNamespace.Xmlns + "fdt", FdtTypes.NamespaceName),
+				Catalogue.Values.SelectMany(i => i.Elements())).ToString(SaveOptions.DisableFormatting);
+		}
+
+		/// <summary>
+		/// Creates a DTM of the device type (its VersionInformation's name, vendor and version as the
+		/// catalogue lists them) below the node, as --add-child does, on the frame's GUI thread.
+		/// </summary>
+		public object CreateChild(string deviceType, string systemTag)
+		{
+			XElement wanted = XElement.Parse(deviceType).Descendants(FdtTypes + "VersionInformation").First();
+			string progId = Catalogue.Where(d => d.Value.Descendants(FdtTypes + "DtmDeviceType").Elements(FdtTypes + "VersionInformation")
+				.Any(v => new[] { "name", "vendor", "version" }.All(a => (string)v.Attribute(a) == (string)wanted.Attribute(a)))).Select(d => d.Key).FirstOrDefault();
+			if (progId == null)
+				return null;
+			return _guiThread.Invoke((Func<object>)delegate
+			{
+				string child;
+				lock (_nodes)
+					child = Enumerable.Range(_nodes.Count + 1, _nodes.Count + 1).Select(n => "FdtFrame_" + n).First(t => !_nodes.ContainsKey(t));
+				if (!AddChild(systemTag, progId, child))
+					return null;
+				lock (_nodes)
+					return _nodes[child];
+			});
+		}
+
+		/// <summary>
+		/// Deletes the node, once its parent's channel agreed and was told (on the frame's GUI
+		/// thread), with the nodes below it.
+		/// </summary>
+		public bool DeleteChild(string systemTag)
+		{
+			return (bool)_guiThread.Invoke((Func<bool>)delegate
+			{
+				string parent;
+				IDtm parentDtm = null;
+				lock (_nodes)
+					if (_parents.TryGetValue(systemTag, out parent) && parent != null)
+						_nodes.TryGetValue(parent, out parentDtm);
+				IFdtChannelSubTopology channel = parentDtm as IFdtChannelSubTopology;
+				bool removed = channel != null && channel.ValidateRemoveChild(systemTag) && channel.OnRemoveChild(systemTag);
+				Console.WriteLine(parent + ": child " + systemTag + (removed ? " removed" : " not removed"));
+				if (!removed)
+					return false;
+				string[] tags;
+				lock (_nodes)
+					tags = _nodes.Keys.Where(t => t == systemTag || Above(systemTag, t)).OrderByDescending(Depth).ToArray();
+				foreach (string tag in tags)
+					RemoveNode(tag);
+				return true;
+			});
+		}
+
+		/// <summary>Whether the node stands somewhere above the other.</summary>
+		private bool Above(string systemTag, string other)
+		{
+			for (string parent = _parents[other]; parent != null && _parents.ContainsKey(parent); parent = _parents[parent])
+				if (parent == systemTag)
+					return true;
+			return false;
 		}
 
 		/// <summary>
@@ -466,7 +570,7 @@ namespace FdtFrame
 				return false;
 			_guiThread.BeginInvoke((MethodInvoker)delegate
 			{
-				Form window = CreateWindow(dtm, System.Xml.Linq.XElement.Parse(functionCall).Element("FunctionCall").Attribute("functionId").Value, functionCall, clsid);
+				Form window = CreateWindow(dtm, XElement.Parse(functionCall).Element("FunctionCall").Attribute("functionId").Value, functionCall, clsid);
 				if (window == null)
 					return;
 				window.FormClosed += delegate { window.Dispose(); };
@@ -689,6 +793,11 @@ namespace FdtFrame
 
 		private static Type FindType(Predicate<Type> match)
 		{
+			return FindTypes(match).FirstOrDefault();
+		}
+
+		private static System.Collections.Generic.IEnumerable<Type> FindTypes(Predicate<Type> match)
+		{
 			string folder = Path.GetDirectoryName(typeof(Frame).Assembly.Location);
 			foreach (string file in Directory.GetFiles(folder, "*.dll"))
 			{
@@ -707,9 +816,8 @@ namespace FdtFrame
 				}
 				foreach (Type type in types)
 					if (type != null && type.IsClass && !type.IsAbstract && match(type))
-						return type;
+						yield return type;
 			}
-			return null;
 		}
 	}
 }

@@ -93,6 +93,59 @@ namespace Suite.Tests.AlvatecDtm
             }
         }
 
+        /// <summary>
+        /// The topology wizard's Set topology (079 on 071's TopologyGui port; not to the server) has
+        /// the frame create a port DTM below the ALVATEC for each new port of the imported file (and
+        /// the ADM DTMs below it, one only without the operation licence), and delete the DTMs of
+        /// what the next file no longer has.
+        /// </summary>
+        [Fact]
+        public void SetTopologyCreatesAndDeletesThePortDtms()
+        {
+            FdtFrame.Frame frame = new FdtFrame.Frame();
+            IDtm alvatec = frame.CreateDtm("ALVATECCommMain.GenericFDTMain");
+            Assert.True(frame.AddNode("FdtFrame_1", alvatec, null, "ALVATECCommMain.GenericFDTMain"));
+            Func<string, string[]> children = tag => System.Text.RegularExpressions.Regex.Matches(frame.GetChildNodes(tag), "systemTag=\"([^\"]*)\"").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToArray();
+            // (the licence's refusal is closed: the timer ticks while the test waits)
+            using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
+            using (global::Briririx.Alvatec.Dtm.AlvatecGui gui = new global::Briririx.Alvatec.Dtm.AlvatecGui())
+            {
+                closer.Tick += delegate
+                {
+                    foreach (System.Windows.Forms.Form window in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible).ToArray())
+                        window.Close();
+                };
+                closer.Start();
+                try
+                {
+                    Assert.True(gui.Init(alvatec, "<FDT><FunctionCall functionId=\"TopologyGui\" /></FDT>"));
+                    BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.DeviceApplication application = (BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.DeviceApplication)
+                        typeof(CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy.DTMTransparentProxyBase).GetField("_application", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(alvatec);
+                    global::Briririx.Alvatec.DeviceModel.Structure.TopologySession session = Suite.Tests.Alvatec.AlvatecTestSetup.Field<global::Briririx.Alvatec.DeviceModel.Structure.TopologySession>(application.GetModule("DeviceModel").GetPort("TopologyGui"), "_session");
+                    session.SetTopologyToALVATEC.Value = false;
+                    session.TopologyFilename.Value = Path.Combine(Path.GetTempPath(), "ports.xml");
+                    const string adms = "<dmaHandle><dmaAddress>7</dmaAddress></dmaHandle><dmaHandle><dmaAddress>8</dmaAddress></dmaHandle>";
+                    foreach (string ports in new[] { "<item><portHandle><name>COM4</name><tag>P4</tag></portHandle>" + adms + "</item><item><portHandle><name>COM5</name><tag>P5</tag></portHandle></item>",
+                        "<item><portHandle><name>COM4</name><tag>P4</tag></portHandle></item>" })
+                    {
+                        File.WriteAllText(session.TopologyFilename.Value, "<config><tagALVATEC>PLANT</tagALVATEC><nConfigRevision>1</nConfigRevision><pArrConfig>" + ports + "</pArrConfig></config>");
+                        foreach (PrireLin.Frameworks.DataObjects.CommandDataObject command in new[] { session.ImportTopologyFromFileContainer.Start, session.SetTopologyContainer.Start })
+                        {
+                            command.StartCommand();
+                            Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => command.State != PrireLin.DataTypes.ECommandState.Inactive && command.IsReady, 60000), "the command stays " + command.State);
+                        }
+                        Assert.Equal(ports.Contains("COM5") ? 2 : 1, children("FdtFrame_1").Length);
+                        Assert.Equal(ports.Contains("dmaHandle") ? 1 : 0, children("FdtFrame_1").Sum(port => children(port).Length));
+                    }
+                    Assert.True(gui.PrepareToRelease());
+                }
+                finally
+                {
+                    frame.ReleaseAll();
+                }
+            }
+        }
+
         private sealed class TopologyClient : IFcdTopologyClient
         {
             public readonly AutoResetEvent Answered = new AutoResetEvent(false);

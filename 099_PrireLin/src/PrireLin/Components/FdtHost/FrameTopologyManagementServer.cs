@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Security;
 using System.Threading;
 using System.Xml;
 using BrinoLin.Infrastructure.Exceptions;
@@ -7,6 +8,7 @@ using BrinoLin.Services.Extension.Fdt.Topology;
 using BrinoLin.Services.Extension.Fdt.Topology.TopologyManagementService;
 using CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy;
 using Jigfdt.Fdt100;
+using PrireLin.Services.Extensions.Fdt.Helper;
 
 namespace PrireLin.Components.FdtHost
 {
@@ -147,17 +149,39 @@ namespace PrireLin.Components.FdtHost
 
         public void GetDtmTypesRequest(int requestId, NestedCallHandle nestedCallHandle)
         {
-            Answer(delegate { _client.GetDtmTypesResponse(requestId, new CoDIAException("The frame lists no DTM types"), null); });
+            IFdtTopology topology = Topology;
+            string types = topology == null ? null : topology.GetDtmInfoList();
+            Answer(delegate { _client.GetDtmTypesResponse(requestId, types == null ? NoTopology() : CoDIAException.Success, types); });
         }
 
+        /// <summary>
+        /// The frame creates the child below the channel's DTM (its parent validates and takes it,
+        /// on the frame's GUI thread), off this thread: the parent's topology events are served
+        /// by the modules meanwhile.
+        /// </summary>
         public void CreateChildDtmRequest(int requestId, NestedCallHandle nestedCallHandle, DtmChannel channel, DtmType dtmType)
         {
-            Answer(delegate { _client.CreateChildDtmResponse(requestId, new CoDIAException("The frame creates no DTM on request"), null); });
+            IFdtTopology topology = Topology;
+            string parent = channel == null || channel.SystemTag == null ? _systemTag : channel.SystemTag;
+            string deviceType = "<FDT xmlns=\"x-schema:DTMInformationSchema.xml\" xmlns:fdt=\"" + FdtXmlDocument.FdtDataTypesNamespace + "\"><fdt:DtmDeviceType><fdt:VersionInformation name=\""
+                + SecurityElement.Escape(dtmType.Name) + "\" vendor=\"" + SecurityElement.Escape(dtmType.Vendor) + "\" version=\"" + SecurityElement.Escape(dtmType.Version) + "\" /></fdt:DtmDeviceType></FDT>";
+            Answer(delegate
+            {
+                IDtm child = topology == null ? null : topology.CreateChild(deviceType, parent) as IDtm;
+                DTMTransparentProxyBase proxy = child as DTMTransparentProxyBase;
+                _client.CreateChildDtmResponse(requestId, child == null ? new CoDIAException("The frame created no " + dtmType.Name + " below " + parent) : CoDIAException.Success,
+                    proxy == null ? null : new DtmReference(proxy.SystemTag));
+            });
         }
 
         public void DeleteChildDtmRequest(int requestId, NestedCallHandle nestedCallHandle, DtmReference dtm, DtmChannel channel)
         {
-            Answer(delegate { _client.DeleteChildDtmResponse(requestId, new CoDIAException("The frame deletes no DTM on request")); });
+            IFdtTopology topology = Topology;
+            Answer(delegate
+            {
+                bool deleted = topology != null && dtm != null && topology.DeleteChild(dtm.SystemTag);
+                _client.DeleteChildDtmResponse(requestId, deleted ? CoDIAException.Success : new CoDIAException("The frame deleted no DTM " + dtm));
+            });
         }
     }
 }

@@ -42,7 +42,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 	/// </summary>
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public abstract class DTMTransparentProxyBase : IDtm, IDtmActiveXInformation, IFdtCommunication, IFdtChannelSubTopology, IDtmChannel
+	public abstract class DTMTransparentProxyBase : IDtm, IDtmActiveXInformation, IFdtCommunication, IFdtChannelSubTopology, IDtmChannel, IDtmInformation
 	{
 		/// <summary>The operation state in which a frame asks for the functions of a DTM it has not yet connected.</summary>
 		public const string OfflineOperationState = "offline";
@@ -264,6 +264,8 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			hostPort.DtmFunctions = _functions;
 			functionManager.ServiceModeChanged += delegate { hostPort.UserCapabilities = functionManager.ServiceMode ? EUserCapabilities.Service : EUserCapabilities.None; };
 			_functionExecution = (IFunctionExecutionServer)functionManager.GetService(typeof(IFunctionExecutionServer), new FunctionClient(this));
+			// from the start: the children the DTM has the frame create are handed on to it
+			BindTopologyEvents();
 		}
 
 		/// <summary>
@@ -407,6 +409,33 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 
 		#endregion
 
+		/// <summary>The vendor the DTMs of this family name (the FDT adapters look their child DTMs' types up by it).</summary>
+		public const string Vendor = "OBNEREL GmbH";
+
+		/// <summary>
+		/// The DTM's information (DTMInformationSchema): its name, vendor and version, and its one
+		/// device type of the same, by which a frame's catalogue lists it.
+		/// </summary>
+		public string GetInformation(string parameterPath)
+		{
+			XmlDocument document = new XmlDocument();
+			XmlElement fdt = document.CreateElement("FDT", "x-schema:DTMInformationSchema.xml");
+			document.AppendChild(fdt);
+			XmlElement info = document.CreateElement("DtmInfo", fdt.NamespaceURI);
+			fdt.AppendChild(info);
+			XmlElement deviceType = document.CreateElement("fdt", "DtmDeviceType", FdtXmlDocument.FdtDataTypesNamespace);
+			foreach (XmlElement parent in new[] { info, deviceType })
+			{
+				XmlElement version = document.CreateElement("fdt", "VersionInformation", FdtXmlDocument.FdtDataTypesNamespace);
+				version.SetAttribute("name", _dtmName);
+				version.SetAttribute("vendor", Vendor);
+				version.SetAttribute("version", GetType().Assembly.GetName().Version.ToString());
+				parent.AppendChild(version);
+			}
+			info.AppendChild(deviceType);
+			return document.OuterXml;
+		}
+
 		/// <summary>
 		/// The DTM's parameters: its device type (the DTM's name) and its DtmDevice as its FDT
 		/// adapter gives it (tag, address, exported variables); no DtmDevice where it has none.
@@ -495,19 +524,26 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		private TopologyEventsClient _topologyEventsClient;
 
 		/// <summary>
+		/// Takes the DTM's topology events server (that of its FDT adapter; none where it has none),
+		/// which its FDT adapter's parent server needs once the server is handed out.
+		/// </summary>
+		private void BindTopologyEvents()
+		{
+			_topologyEventsClient = new TopologyEventsClient();
+			_topologyEvents = (BrinoLin.Services.Extension.Fdt.Topology.TopologyEventsService.ITopologyEventsServer)FindProvidedService(
+				typeof(BrinoLin.Services.Extension.Fdt.Topology.TopologyEventsService.ITopologyEventsServer), _topologyEventsClient);
+		}
+
+		/// <summary>
 		/// Tells the DTM's topology events server (that of its FDT adapter) of the frame's
 		/// topology step and waits for its answer; false where it refuses or the DTM has none.
 		/// </summary>
 		private bool TopologyEvent(Action<BrinoLin.Services.Extension.Fdt.Topology.TopologyEventsService.ITopologyEventsServer, int> request)
 		{
 			if (_topologyEvents == null)
-			{
-				_topologyEventsClient = new TopologyEventsClient();
-				_topologyEvents = (BrinoLin.Services.Extension.Fdt.Topology.TopologyEventsService.ITopologyEventsServer)FindProvidedService(
-					typeof(BrinoLin.Services.Extension.Fdt.Topology.TopologyEventsService.ITopologyEventsServer), _topologyEventsClient);
-				if (_topologyEvents == null)
-					return false;
-			}
+				BindTopologyEvents();
+			if (_topologyEvents == null)
+				return false;
 			return _topologyEventsClient.Wait(++_requestId, id => request(_topologyEvents, id)).IsSuccess();
 		}
 
@@ -527,6 +563,18 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 		public bool OnChildParameterChanged(string childSystemTag)
 		{
 			return TopologyEvent((server, id) => server.ChildDtmParametersChangedRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
+		}
+
+		/// <inheritdoc />
+		public bool ValidateRemoveChild(string childSystemTag)
+		{
+			return TopologyEvent((server, id) => server.ValidateRemoveChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(_systemTag, this), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
+		}
+
+		/// <inheritdoc />
+		public bool OnRemoveChild(string childSystemTag)
+		{
+			return TopologyEvent((server, id) => server.RemoveChildDtmRequest(id, null, new BrinoLin.Services.Extension.Fdt.Topology.DtmChannel(_systemTag, this), new BrinoLin.Services.Extension.Fdt.Topology.DtmReference(childSystemTag)));
 		}
 
 		/// <summary>
