@@ -59,11 +59,22 @@ namespace Suite.Tests.AlvatecDtm
                     XmlElement element = document.CreateElement("DiagnosticGatewayDeciceValue");
                     new PersistentGenericValue<DiagnosticGatewayDeviceItem>(new DiagnosticGatewayDeviceItem("GW-1", "127.0.0.9", "127.0.0.1", DiagnosticGatewayStatus.NotAssigned, DiagnosticGatewayFlags.None, 0, "")).Serialize(element);
                     document.AppendChild(element);
+                    // as a drag from the gateway list arrives at the tree: over the ALVATEC it is refused,
+                    // over the port linked, then dropped there
+                    DataObject data = new DataObject(DataFormats.Text, document.InnerXml);
+                    MethodInfo dragOver = typeof(Control).GetMethod("OnDragOver", BindingFlags.Instance | BindingFlags.NonPublic);
+                    Point over = view.PointToScreen(new Point(view.Nodes[0].Bounds.X + 2, view.Nodes[0].Bounds.Y + 2));
+                    DragEventArgs args = new DragEventArgs(data, 0, over.X, over.Y, DragDropEffects.Link, DragDropEffects.None);
+                    dragOver.Invoke(tree, new object[] { args });
+                    Assert.Equal(DragDropEffects.None, args.Effect);
                     Point drop = view.PointToScreen(new Point(portNode.Bounds.X + 2, portNode.Bounds.Y + 2));
-                    typeof(global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui).GetMethod("alvatecTopologyTreeview_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Invoke(offline, new object[] { tree, new DragEventArgs(new DataObject(DataFormats.Text, document.InnerXml), 0, drop.X, drop.Y, DragDropEffects.Link, DragDropEffects.Link) });
+                    args = new DragEventArgs(data, 0, drop.X, drop.Y, DragDropEffects.Link, DragDropEffects.None);
+                    dragOver.Invoke(tree, new object[] { args });
+                    Assert.Equal(DragDropEffects.Link, args.Effect);
+                    typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new DragEventArgs(data, 0, drop.X, drop.Y, DragDropEffects.Link, args.Effect) });
                     Assert.True(AlvatecTestSetup.WaitFor(() => session.Topology.Tree.Value.Ports.Single().Tag == "GW-1", 20000), "the dropped gateway never reaches the port");
                     Assert.Equal("127.0.0.9", session.Topology.Tree.Value.Ports.Single().Address.Address);
+                    Assert.True(AlvatecTestSetup.WaitFor(() => view.Nodes[0].Nodes.Cast<TreeNode>().Any(n => n.Text.Contains("GW-1")), 20000), "the tree never shows the port's new tag");
                     Assert.True(gui.PrepareToRelease());
                 }
             }
