@@ -17,7 +17,8 @@ namespace PrireLin.Components.FdtHost
     /// the frame's nodes above and below the DTM's system tag (IFdtTopology); an allocated DTM
     /// instance is the frame's DTM object of the node, whose direct servers (those of its FDT
     /// adapter) it reaches, and whose parameters and channels (IDtmChannel) it reads; the children
-    /// of a channel are those of its DTM's node. Answers come after the request returns.
+    /// of a channel are those of its DTM's node; the DTM types are the frame's catalogue, and the
+    /// frame creates and deletes a channel's children. Answers come after the request returns.
     /// </summary>
     public class FrameTopologyManagementServer : ITopologyManagementServer
     {
