@@ -42,6 +42,8 @@
  *  - read input registers (0x04): an FDH-1's 2 and 3 its customized segments counter, 4 and 5 its
  *    NV transaction revision (see input_registers), a DM-AM's its 65536 input registers (all 0);
  *  - firmware blocks (MEI type 133) in its bootloader (firmware_block below);
+ *  - a DM-AM's history (MEI type 196): the entries made from its registers as the ADM stand-in's
+ *    (stubs/AdmDevice/HistoryData.c, included here);
  * a broadcast (address 0) is not answered; another MEI type is the MODBUS exception "illegal data
  * value", any other request "illegal function". Only the calls the device list and the direct
  * MODBUS port make are here. */
@@ -49,6 +51,7 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include "../AdmDevice/HistoryData.c"
 
 #define SI_SUCCESS 0x00
 #define SI_DEVICE_NOT_FOUND 0xFF
@@ -644,7 +647,12 @@ int SI_Write(void *handle, const unsigned char *buffer, uint32_t bytesToWrite, u
 	if (buffer == NULL || bytesToWrite < 2)
 		return SI_INVALID_PARAMETER;
 	h->answer[0] = buffer[0];
-	if (buffer[1] == 0x2B && bytesToWrite >= 3) {
+	if (buffer[1] == 0x2B && bytesToWrite >= 3 && buffer[2] == 196 && h->dev.dmam) { /* its history */
+		int n = adm_history_entry(h->inputs, h->registers, h->dev.revision, buffer + 3, bytesToWrite - 3, h->answer + 3);
+		h->answer[1] = n > 0 ? 0x2B : 0xAB;
+		h->answer[2] = n > 0 ? 196 : -n;
+		h->answer_len = n > 0 ? 3 + n : 3;
+	} else if (buffer[1] == 0x2B && bytesToWrite >= 3) {
 		h->answer[1] = 0x2B;
 		h->answer[2] = buffer[2];
 		h->answer_len = encapsulated(h, buffer[2], buffer + 3, bytesToWrite - 3, h->answer + 3);
