@@ -27,7 +27,7 @@ namespace Suite.Tests.Adm
         }
 
         /// <summary>What an ADM1 DTM saved: its values as compressed resources behind the "CW" header.</summary>
-        private static MemoryStream Adm1Project()
+        internal static MemoryStream Adm1Project()
         {
             MemoryStream resx = new MemoryStream();
             ResXResourceWriter writer = new ResXResourceWriter(resx);

@@ -30,8 +30,12 @@ namespace Suite.Tests.Dmam
             return (T)gui.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gui);
         }
 
-        [Fact]
-        public void TheDmamsHistoryIsExportedToCsv()
+        /// <summary>
+        /// The DM-AM below the ALVATEC in the frame, the USB stand-in's DM-AM attached, the DM-AM's
+        /// GUI of the function opened on it; the job gets the GUI's form, the port it works on and
+        /// the stand-in's state folder.
+        /// </summary>
+        internal static void WithDmamGui(string functionId, Action<Control, DataAccessServerOnlinePortBase, string> job)
         {
             string state = Path.Combine(Path.GetTempPath(), "dmam-usb-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(state);
@@ -44,29 +48,10 @@ namespace Suite.Tests.Dmam
                 Assert.True(frame.AddChild("FdtFrame_1", "DM_AMMain.GenericFDTMain", "FdtFrame_2"));
                 IDtm dmam = (IDtm)frame.GetDtmForSystemTag("FdtFrame_2");
                 DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dmam);
-                DataAccessServerOnlinePortBase port = (DataAccessServerOnlinePortBase)application.GetModule("DeviceModel").GetPort("HistoryExport");
                 using (global::Briririx.Dmam.Dtm.DmamGui host = new global::Briririx.Dmam.Dtm.DmamGui())
                 {
-                    Assert.True(host.Init(dmam, "<FDT><FunctionCall functionId=\"HistoryExport\" /></FDT>"));
-                    Control gui = host.Controls.Cast<Control>().Single();
-                    Control start = Field<Control>(gui, "buttonStartSegment1");
-                    Wizard wizard = Field<Wizard>(gui, "exportWizard");
-                    port.MainPort.Sequence_WaitOnline(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.SequenceDomain));
-                    Assert.True(AlvatecTestSetup.WaitFor(() => start.Enabled, 60000), "the start button stays disabled");
-                    string file = Path.Combine(state, "history.csv");
-                    ((Button)start).PerformClick();
-                    RadioButtonGroup group = Field<RadioButtonGroup>(Field<EnumRadioGroup>(gui, "enumRadioGroup1"), "radioGroupValue");
-                    Assert.True(AlvatecTestSetup.WaitFor(() => group.Items.Count > (int)HistoryExportTypeEnum.CSV, 20000), "no export types");
-                    group.Items.Cast<RadioButtonGroupItem>().Single(i => ((PrireLin.DataTypes.EnumerationListEntry)i.Tag).Value.Value == (int)HistoryExportTypeEnum.CSV).Checked = true;
-                    Field<StringTextbox>(gui, "stringTextboxExportFileName").Value = file;
-                    WizardPage select = wizard.CurrentPage;
-                    Assert.True(AlvatecTestSetup.WaitFor(() => { wizard.PerformNext(); return wizard.CurrentPage != select; }, 20000), "Next does not start the export");
-                    Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "defaultWizardPageFinished"), 60000), "the export does not finish");
-                    Assert.True(File.Exists(file), "no CSV written");
-                    // the DM-AM's serial number, and its one entry (index 0, the reboot flag set) from its history answer
-                    string[] csv = File.ReadAllLines(file);
-                    Assert.Contains("Serial Number;'DMAM0042'", csv);
-                    Assert.Contains(csv, line => line.StartsWith("0;1;"));
+                    Assert.True(host.Init(dmam, "<FDT><FunctionCall functionId=\"" + functionId + "\" /></FDT>"));
+                    job(host.Controls.Cast<Control>().Single(), (DataAccessServerOnlinePortBase)application.GetModule("DeviceModel").GetPort(functionId), state);
                     Assert.True(host.PrepareToRelease());
                 }
             }
@@ -76,6 +61,32 @@ namespace Suite.Tests.Dmam
                 Environment.SetEnvironmentVariable("WIN32_STANDIN_DIR", null);
                 Directory.Delete(state, true);
             }
+        }
+
+        [Fact]
+        public void TheDmamsHistoryIsExportedToCsv()
+        {
+            WithDmamGui("HistoryExport", (gui, port, state) =>
+            {
+                Control start = Field<Control>(gui, "buttonStartSegment1");
+                Wizard wizard = Field<Wizard>(gui, "exportWizard");
+                port.MainPort.Sequence_WaitOnline(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.SequenceDomain));
+                Assert.True(AlvatecTestSetup.WaitFor(() => start.Enabled, 60000), "the start button stays disabled");
+                string file = Path.Combine(state, "history.csv");
+                ((Button)start).PerformClick();
+                RadioButtonGroup group = Field<RadioButtonGroup>(Field<EnumRadioGroup>(gui, "enumRadioGroup1"), "radioGroupValue");
+                Assert.True(AlvatecTestSetup.WaitFor(() => group.Items.Count > (int)HistoryExportTypeEnum.CSV, 20000), "no export types");
+                group.Items.Cast<RadioButtonGroupItem>().Single(i => ((PrireLin.DataTypes.EnumerationListEntry)i.Tag).Value.Value == (int)HistoryExportTypeEnum.CSV).Checked = true;
+                Field<StringTextbox>(gui, "stringTextboxExportFileName").Value = file;
+                WizardPage select = wizard.CurrentPage;
+                Assert.True(AlvatecTestSetup.WaitFor(() => { wizard.PerformNext(); return wizard.CurrentPage != select; }, 20000), "Next does not start the export");
+                Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "defaultWizardPageFinished"), 60000), "the export does not finish");
+                Assert.True(File.Exists(file), "no CSV written");
+                // the DM-AM's serial number, and its one entry (index 0, the reboot flag set) from its history answer
+                string[] csv = File.ReadAllLines(file);
+                Assert.Contains("Serial Number;'DMAM0042'", csv);
+                Assert.Contains(csv, line => line.StartsWith("0;1;"));
+            });
         }
     }
 }

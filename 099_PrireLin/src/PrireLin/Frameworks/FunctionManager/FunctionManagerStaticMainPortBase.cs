@@ -160,17 +160,28 @@ namespace PrireLin.Frameworks.FunctionManager
         /// </summary>
         protected abstract IFunctionManagerHooks GetHooks();
 
+        private IFunctionManagerHooks _hooks;
+
+        /// <summary>
+        /// The hooks, asked for once: the functions they enable and disable (e.g. while a firmware
+        /// update runs) are the ones this port lists and starts.
+        /// </summary>
+        private IFunctionManagerHooks Hooks
+        {
+            get { return _hooks ?? (_hooks = GetHooks()); }
+        }
+
         /// <summary>
         /// The functions the device application offers.
         /// </summary>
         public PrireLinFunctionDescriptor[] GetFunctions()
         {
-            return GetHooks().GetFunctions();
+            return Hooks.GetFunctions();
         }
 
         public MenuDescriptor[] GetMenus()
         {
-            return GetHooks().GetMenus();
+            return Hooks.GetMenus();
         }
 
         /// <summary>
@@ -233,7 +244,7 @@ namespace PrireLin.Frameworks.FunctionManager
             {
                 _running.Add(running);
             }
-            GetHooks().FunctionStarted(handle, descriptor, RunningFunctions());
+            Hooks.FunctionStarted(handle, descriptor, RunningFunctions());
             if (descriptor.InternalName == PrireLinFunctionDescriptor.ToggleServiceModeFunctionName)
             {
                 _serviceMode = !_serviceMode;
@@ -295,7 +306,7 @@ namespace PrireLin.Frameworks.FunctionManager
                     return;
             }
             running.Server.FunctionExecutionFinishedNotification(running.Handle, result, functionResult);
-            GetHooks().FunctionTerminated(running.Handle, running.Descriptor, RunningFunctions());
+            Hooks.FunctionTerminated(running.Handle, running.Descriptor, RunningFunctions());
         }
 
         private bool Cancel(Running running)
