@@ -308,8 +308,8 @@ namespace Briririx.Dmam.FunctionManager
     #region implement abstract members
 
     /// <summary>
-    /// Each call builds a new hooks instance with its own descriptors and menus. Lockdown state is
-    /// not shared between instances.
+    /// Each call builds a new hooks instance with its own descriptors and menus; the function
+    /// manager base asks once, so the lockdown holds on the descriptors it lists.
     /// </summary>
     protected override IFunctionManagerHooks GetHooks()
     {

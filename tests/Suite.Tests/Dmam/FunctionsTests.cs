@@ -132,9 +132,22 @@ namespace Suite.Tests.Dmam
             {
                 WithDmam((dtm, frame) =>
                 {
+                    string shown = null;
                     using (Form window = new Form())
                     using (global::Briririx.Dmam.Dtm.DmamGui gui = new global::Briririx.Dmam.Dtm.DmamGui { Dock = DockStyle.Fill })
+                    using (Timer closer = new Timer { Interval = 100 })
                     {
+                        // a message the DTM shows meanwhile is closed and fails the test
+                        closer.Tick += delegate
+                        {
+                            foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f != window).ToArray())
+                            {
+                                FieldInfo text = other.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                                shown = other.Text + ": " + (text == null ? null : text.GetValue(other));
+                                other.Close();
+                            }
+                        };
+                        closer.Start();
                         window.Controls.Add(gui);
                         window.Show();
                         Assert.True(gui.Init(dtm, Call("SnapshotExplorerGui")));
@@ -146,7 +159,8 @@ namespace Suite.Tests.Dmam
                         dialog.FileName = file;
                         explorer.GetType().GetMethod("OpenFileDialog_Closed", BindingFlags.NonPublic | BindingFlags.Instance)
                             .Invoke(explorer, new object[] { null, new PrireLin.Components.GUI.ShellControls.ModalDialogFramework.CommonDialogClosedEventArgs(dialog, DialogResult.OK) });
-                        Assert.True(AlvatecTestSetup.WaitFor(() => segment.Text.Contains("(1)"), 20000), segment.Text);
+                        Assert.True(AlvatecTestSetup.WaitFor(() => segment.Text.Contains("(1)"), 20000), segment.Text + " " + shown);
+                        Assert.Null(shown);
                         Assert.True(gui.PrepareToRelease());
                     }
                 });
