@@ -218,6 +218,17 @@ namespace PrireLin.Frameworks.BaseModules
                 return;
             System.Collections.IDictionary[] contexts = Contexts(parameters);
             SequenceContext context = new SequenceContext(MainPort.OnlineSequenceDomain);
+            lock (_subscribed)
+                _reads++;
+            bool ended = false;
+            context.OnExecutionFinished += delegate(SequenceContext done)
+            {
+                if (!ended)
+                {
+                    ended = true;
+                    ReadEnded();
+                }
+            };
             context.OnExecutionFinished += delegate(SequenceContext done)
             {
                 PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClientData.ReadDeviceParametersResponse response =
@@ -232,10 +243,80 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// The online session's values are the device's: there is nothing to take over.
+        /// The device reads in flight, and the sequences waiting for their end (the port's
+        /// deactivation: the device model goes offline only once they ended).
         /// </summary>
+        private int _reads;
+        private readonly List<int> _waitingForReads = new List<int>();
+
+        private void ReadEnded()
+        {
+            int[] waiting;
+            lock (_subscribed)
+            {
+                if (--_reads > 0)
+                    return;
+                waiting = _waitingForReads.ToArray();
+                _waitingForReads.Clear();
+            }
+            foreach (int requestId in waiting)
+                CoRoutine.ContinueSequence(requestId);
+        }
+
+        /// <summary>
+        /// The sequence waits for the device reads in flight (false where none is).
+        /// </summary>
+        private bool WaitForReads(int requestId)
+        {
+            lock (_subscribed)
+            {
+                if (_reads == 0)
+                    return false;
+                _waitingForReads.Add(requestId);
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Applies the online session: the device parameters changed in the session (for a member of
+        /// a record, the record) are written to the device, in the online device model's contexts;
+        /// the session then holds them as the device's. done (may be null) hears the result.
+        /// </summary>
+        public void Commit(Action<BrinoLin.Infrastructure.Exceptions.CoDIAException> done)
+        {
+            List<DataObjectBase> changed = new List<DataObjectBase>();
+            foreach (DataObjectBase dataObject in DataObjectContainerDatasetBase.DataObjects(SessionDataObjectContainer).Values)
+            {
+                SimpleRecordDataObjectBase record = dataObject as SimpleRecordDataObjectBase;
+                if (dataObject.IsSessionModified || (record != null && record.Members().Any(member => member.IsSessionModified)))
+                    changed.Add(dataObject);
+            }
+            List<DataObjectBase> parameters = DeviceParameters(changed);
+            if (parameters.Count == 0)
+            {
+                if (done != null)
+                    done(BrinoLin.Infrastructure.Exceptions.CoDIAException.Success);
+                return;
+            }
+            BrinoLin.BasicDataTypes.CoDIAValue[] values = parameters.ConvertAll(parameter => parameter.DeviceValue).ToArray();
+            DataObjectBase[] masters = parameters.ConvertAll(parameter => MainPort.OnlineDeviceModel.FindDataObject(parameter.Name) as DataObjectBase ?? parameter).ToArray();
+            SequenceContext context = new SequenceContext(MainPort.OnlineSequenceDomain);
+            context.OnExecutionFinished += delegate(SequenceContext written)
+            {
+                BrinoLin.Infrastructure.Exceptions.CoDIAException result = written.ExecutionResult.Result == null || written.ExecutionResult.Result.ResponseCode == null
+                    ? BrinoLin.Infrastructure.Exceptions.CoDIAException.Success : written.ExecutionResult.Result.ResponseCode;
+                if (result.IsSuccess())
+                    for (int i = 0; i < parameters.Count; i++)
+                        parameters[i].DeviceValue = values[i];
+                if (done != null)
+                    done(result);
+            };
+            MainPort.SessionExplicitDataObjectCommunicationServer.Sequence_WriteMultipleDataObjectValuesRequest(context, 0, masters, values);
+        }
+
         public void Commit()
         {
+            Commit(null);
         }
 
         public void Rollback()
@@ -291,6 +372,13 @@ namespace PrireLin.Frameworks.BaseModules
                     if (activate && dataSync != null)
                     {
                         dataSync.LockDatasetRequest(context.RequestIdentifier);
+                        context.Yield();
+                        if (context.WaitForResponse(1))
+                            return;
+                        context.BreakAfterYield = true;
+                    }
+                    else if (!activate && WaitForReads(context.RequestIdentifier))
+                    {
                         context.Yield();
                         if (context.WaitForResponse(1))
                             return;

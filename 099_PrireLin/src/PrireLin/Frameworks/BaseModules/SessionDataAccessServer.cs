@@ -102,15 +102,13 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// The session's data object at the path; in an offline session also a member of a record
-        /// ("MODE_BLK.TARGET"; an online session's record members stay unserved: the release of an
-        /// AlvatecPort DTM whose online GUI read its records from the device never ended).
+        /// The session's data object at the path, also a member of a record ("MODE_BLK.TARGET").
         /// </summary>
         private DataObjectBase Find(string path)
         {
             DataObjectBase dataObject = _port.FindSessionDataObject(path);
             int dot = path.LastIndexOf('.');
-            SimpleRecordDataObjectBase record = dataObject == null && dot > 0 && !(_port is DataAccessServerOnlinePortBase) ? _port.FindSessionDataObject(path.Substring(0, dot)) as SimpleRecordDataObjectBase : null;
+            SimpleRecordDataObjectBase record = dataObject == null && dot > 0 ? _port.FindSessionDataObject(path.Substring(0, dot)) as SimpleRecordDataObjectBase : null;
             return record != null ? record.FindDataObject(path.Substring(dot + 1)) as DataObjectBase : dataObject;
         }
 
@@ -292,12 +290,18 @@ namespace PrireLin.Frameworks.BaseModules
 
         /// <summary>
         /// An offline port's session is applied (reset) through its session manager, whose
-        /// listeners hear of it (e.g. a check of the settings applied).
+        /// listeners hear of it (e.g. a check of the settings applied); an online port's is written
+        /// to the device, answered once written.
         /// </summary>
         public void CommitRequest(int requestId)
         {
             if (_port is OfflinePortBase)
                 ((OfflinePortBase)_port).SessionManager.SessionManager.Apply();
+            else if (_port is DataAccessServerOnlinePortBase)
+            {
+                ((DataAccessServerOnlinePortBase)_port).Commit(result => DataAccessClient.CommitResponse(requestId, result));
+                return;
+            }
             else
                 _port.Commit();
             DataAccessClient.CommitResponse(requestId, CoDIAException.Success);
