@@ -8,7 +8,9 @@ using Jigfdt.Fdt100;
 using Microsoft.Win32;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.BaseModules;
+using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
 using Suite.Tests.Alvatec;
 using Xunit;
 
@@ -18,7 +20,9 @@ namespace Suite.Tests.AlvatecPort
     /// The online GUI's (091) header commands Remove Writelock and Set ALVATEC mode on the device
     /// model's (085) OnlineGui port, against the server stand-in's FF port device (write-locked at
     /// its start): the session's commands are carried out by the online device model's, which
-    /// write the device's WRITE_LOCK and ADM_MODE through the port's FF communication (086).
+    /// write the device's WRITE_LOCK and ADM_MODE through the port's FF communication (086). The
+    /// IO block's mode selector (a record member, MODE_BLK.TARGET) lists its modes and Update writes
+    /// the mode chosen.
     /// </summary>
     [Collection("Alvatec")]
     public class OnlineCommandsTests
@@ -34,20 +38,56 @@ namespace Suite.Tests.AlvatecPort
             return command.State == ECommandState.Success;
         }
 
+        /// <summary>The server stand-in started, and an AlvatecPort DTM for its port device.</summary>
+        private static global::Briririx.AlvatecPort.Dtm.AlvatecPort StartDtm(string environment)
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(AlvatecConst.RegistrySettings.REGKEY_PF_SETTINGS))
+            {
+                key.SetValue("Port", 25061);
+            }
+            new AlvatecServiceCtrl().Start();
+            Assert.True(AlvatecTestSetup.WaitFor(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", 25061).Close(); return true; } catch (System.Net.Sockets.SocketException) { return false; } }, 20000));
+            global::Briririx.AlvatecPort.Dtm.AlvatecPort dtm = new global::Briririx.AlvatecPort.Dtm.AlvatecPort();
+            Assert.True(dtm.Environment(environment, new Frame()));
+            Assert.True(dtm.InitNew("ALVATECPortMain.GenericFDTMain"));
+            return dtm;
+        }
+
+        private static DataAccessServerOnlinePortBase OnlineGuiPort(global::Briririx.AlvatecPort.Dtm.AlvatecPort dtm)
+        {
+            DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dtm);
+            return (DataAccessServerOnlinePortBase)application.GetModule("DeviceModel").GetPort("OnlineGui");
+        }
+
+        /// <summary>
+        /// The GUI closed and the DTM released while the GUI's records (the IO board's) are still
+        /// read from the device: the device model goes offline once the reads ended.
+        /// </summary>
+        [Fact]
+        public void TheDtmReleasesWhileTheOnlineGuiReadsTheDevice()
+        {
+            using (new AlvatecTestSetup())
+            {
+                global::Briririx.AlvatecPort.Dtm.AlvatecPort dtm = StartDtm("Tests_9");
+                using (global::Briririx.AlvatecPort.Dtm.AlvatecPortGui gui = new global::Briririx.AlvatecPort.Dtm.AlvatecPortGui())
+                {
+                    Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"AlvatecPortOnlineGui\" /></FDT>"));
+                    DeviceModelStaticMainPortBase model = OnlineGuiPort(dtm).MainPort;
+                    model.Sequence_WaitOnline(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(model.SequenceDomain));
+                    global::Briririx.AlvatecPort.DeviceModel.AlvatecPortOnlineDeviceModel device = (global::Briririx.AlvatecPort.DeviceModel.AlvatecPortOnlineDeviceModel)model.OnlineDeviceModel;
+                    Assert.True(AlvatecTestSetup.WaitFor(() => device.CommunicationInformation.ConnectionState.Value == EConnectionState.Connected, 30000), "not online");
+                    Assert.True(gui.PrepareToRelease());
+                }
+                Assert.True(dtm.ReleaseDtm());
+            }
+        }
+
         [Fact]
         public void RemoveWritelockThenSetAlvatecMode()
         {
             using (new AlvatecTestSetup())
             {
-                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(AlvatecConst.RegistrySettings.REGKEY_PF_SETTINGS))
-                {
-                    key.SetValue("Port", 25061);
-                }
-                new AlvatecServiceCtrl().Start();
-                Assert.True(AlvatecTestSetup.WaitFor(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", 25061).Close(); return true; } catch (System.Net.Sockets.SocketException) { return false; } }, 20000));
-                global::Briririx.AlvatecPort.Dtm.AlvatecPort dtm = new global::Briririx.AlvatecPort.Dtm.AlvatecPort();
-                Assert.True(dtm.Environment("Tests_8", new Frame()));
-                Assert.True(dtm.InitNew("ALVATECPortMain.GenericFDTMain"));
+                global::Briririx.AlvatecPort.Dtm.AlvatecPort dtm = StartDtm("Tests_8");
                 try
                 {
                     using (global::Briririx.AlvatecPort.Dtm.AlvatecPortGui gui = new global::Briririx.AlvatecPort.Dtm.AlvatecPortGui())
@@ -60,8 +100,7 @@ namespace Suite.Tests.AlvatecPort
                         };
                         closer.Start();
                         Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"AlvatecPortOnlineGui\" /></FDT>"));
-                        DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dtm);
-                        DataAccessServerOnlinePortBase port = (DataAccessServerOnlinePortBase)application.GetModule("DeviceModel").GetPort("OnlineGui");
+                        DataAccessServerOnlinePortBase port = OnlineGuiPort(dtm);
                         global::Briririx.AlvatecPort.DeviceModel.AlvatecPortOnlineDeviceModel device = (global::Briririx.AlvatecPort.DeviceModel.AlvatecPortOnlineDeviceModel)port.MainPort.OnlineDeviceModel;
                         // the device model online (identified) as the GUI shows the device's write lock
                         port.MainPort.Sequence_WaitOnline(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.SequenceDomain));
@@ -71,6 +110,20 @@ namespace Suite.Tests.AlvatecPort
                         Assert.Equal(global::PrireLin.Services.ProtocolSpecific.FF.EResourceWriteLock.Unlocked, device.ResourceBlock.FFResourceBlockParameters.WRITE_LOCK.Value);
                         Assert.True(Run((CommandDataObject)port.FindSessionDataObject("SwitchToAlvatecMode")));
                         Assert.Equal(global::Briririx.DataTypes.ZenraFen.AdmModeEnum.AlvatecMode, device.ResourceBlock.DgwResourceBlockParameters.ADM_MODE.Value);
+
+                        // the IO block's mode selector lists the target modes; the one chosen is written to the device with Update
+                        System.Windows.Forms.Control online = gui.Controls.OfType<global::Briririx.AlvatecPort.Gui.Online.OnlineGui>().Single();
+                        RadioButtonGroup modes = online.Controls.Find("modeBlockSelector", true).Single().Controls.OfType<RadioButtonGroup>().Single();
+                        FFModeBlockRecord modeBlock = (FFModeBlockRecord)port.FindSessionDataObject("TransducerBlockIO.MODE_BLK");
+                        Assert.True(AlvatecTestSetup.WaitFor(() => modes.Items.Count > 0 && modeBlock.IsSourceSynchronized, 30000), "no modes listed");
+                        Assert.Equal(new[] { "Auto", "Oos" }, modes.Items.Select(item => item.Text));
+                        modes.Items[1].Checked = true;
+                        Assert.True(AlvatecTestSetup.WaitFor(() => modeBlock.TARGET.IsSessionModified, 10000), "mode not chosen");
+                        // Update (the GUI's controls stay locked: the device's ADM_MODE 2 is the GUI's FF mode)
+                        ((global::PrireLin.Frameworks.GUIBase.BaseControls.GuiManager)online.GetType().GetField("guiManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(online)).PerformSessionAction(global::PrireLin.Frameworks.GUIBase.SessionAction.Update);
+                        Assert.True(AlvatecTestSetup.WaitFor(() => !modeBlock.TARGET.IsSessionModified, 30000), "mode not written");
+                        port.MainPort.ExplicitDataObjectCommunicationServer.Sequence_ReadDataObjectRequest(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.OnlineSequenceDomain), device.TransducerBlockIO.MODE_BLK);
+                        Assert.True(AlvatecTestSetup.WaitFor(() => device.TransducerBlockIO.MODE_BLK.TARGET.Value == 128u, 30000), "the device's target mode: " + device.TransducerBlockIO.MODE_BLK.TARGET.Value);
                         Assert.True(gui.PrepareToRelease());
                     }
                 }

@@ -278,40 +278,50 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// Applies the online session: the device parameters changed in the session (for a member of
-        /// a record, the record) are written to the device, in the online device model's contexts;
-        /// the session then holds them as the device's. done (may be null) hears the result.
+        /// The data objects the GUIs wrote since the session was last applied or reset.
+        /// </summary>
+        private readonly List<DataObjectBase> _written = new List<DataObjectBase>();
+
+        internal void Written(DataObjectBase dataObject)
+        {
+            lock (_written)
+                if (!_written.Contains(dataObject))
+                    _written.Add(dataObject);
+        }
+
+        /// <summary>
+        /// Applies the online session: the device parameters the GUIs wrote (for a member of a
+        /// record, the record) are written to the device in the online device model's contexts;
+        /// the values written are then no longer session modified. done (may be null) hears the
+        /// result.
         /// </summary>
         public void Commit(Action<BrinoLin.Infrastructure.Exceptions.CoDIAException> done)
         {
-            List<DataObjectBase> changed = new List<DataObjectBase>();
-            foreach (DataObjectBase dataObject in DataObjectContainerDatasetBase.DataObjects(SessionDataObjectContainer).Values)
+            List<DataObjectBase> written;
+            lock (_written)
             {
-                SimpleRecordDataObjectBase record = dataObject as SimpleRecordDataObjectBase;
-                if (dataObject.IsSessionModified || (record != null && record.Members().Any(member => member.IsSessionModified)))
-                    changed.Add(dataObject);
+                written = new List<DataObjectBase>(_written);
+                _written.Clear();
             }
-            List<DataObjectBase> parameters = DeviceParameters(changed);
+            List<DataObjectBase> parameters = DeviceParameters(written);
             if (parameters.Count == 0)
             {
                 if (done != null)
                     done(BrinoLin.Infrastructure.Exceptions.CoDIAException.Success);
                 return;
             }
-            BrinoLin.BasicDataTypes.CoDIAValue[] values = parameters.ConvertAll(parameter => parameter.DeviceValue).ToArray();
             DataObjectBase[] masters = parameters.ConvertAll(parameter => MainPort.OnlineDeviceModel.FindDataObject(parameter.Name) as DataObjectBase ?? parameter).ToArray();
             SequenceContext context = new SequenceContext(MainPort.OnlineSequenceDomain);
-            context.OnExecutionFinished += delegate(SequenceContext written)
+            context.OnExecutionFinished += delegate(SequenceContext ended)
             {
-                BrinoLin.Infrastructure.Exceptions.CoDIAException result = written.ExecutionResult.Result == null || written.ExecutionResult.Result.ResponseCode == null
-                    ? BrinoLin.Infrastructure.Exceptions.CoDIAException.Success : written.ExecutionResult.Result.ResponseCode;
+                BrinoLin.Infrastructure.Exceptions.CoDIAException result = ended.ExecutionResult.Result == null || ended.ExecutionResult.Result.ResponseCode == null
+                    ? BrinoLin.Infrastructure.Exceptions.CoDIAException.Success : ended.ExecutionResult.Result.ResponseCode;
                 if (result.IsSuccess())
-                    for (int i = 0; i < parameters.Count; i++)
-                        parameters[i].DeviceValue = values[i];
+                    written.ForEach(dataObject => dataObject.IsSessionModified = false);
                 if (done != null)
                     done(result);
             };
-            MainPort.SessionExplicitDataObjectCommunicationServer.Sequence_WriteMultipleDataObjectValuesRequest(context, 0, masters, values);
+            MainPort.SessionExplicitDataObjectCommunicationServer.Sequence_WriteMultipleDataObjectValuesRequest(context, 0, masters, parameters.ConvertAll(parameter => parameter.DeviceValue).ToArray());
         }
 
         public void Commit()
@@ -321,6 +331,8 @@ namespace PrireLin.Frameworks.BaseModules
 
         public void Rollback()
         {
+            lock (_written)
+                _written.Clear();
         }
 
         DataAccessMode ISessionDataAccessPort.AccessMode

@@ -281,6 +281,8 @@ namespace PrireLin.Frameworks.BaseModules
                     continue;
                 }
                 dataObject.VariantValue = write.Value;
+                if (_port is DataAccessServerOnlinePortBase)
+                    ((DataAccessServerOnlinePortBase)_port).Written(dataObject);
                 written.Add(write.ClientReference);
             }
             if (_port.AccessMode == DataAccessMode.DirectMode)
