@@ -43,7 +43,15 @@ namespace Suite.Tests.Dmam
                     Assert.True(dtm.Environment("Tests_OG", new Frame()));
                     Assert.True(dtm.InitNew("DM_AMMain.GenericFDTMain"));
                     using (global::Briririx.Dmam.Dtm.DmamGui gui = new global::Briririx.Dmam.Dtm.DmamGui())
+                    using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
                     {
+                        // the fieldbus type dialog (the device's RAW_DATA.FIELDBUS_TYPE_ADJUSTED not read: false) is cancelled
+                        closer.Tick += delegate
+                        {
+                            foreach (Form window in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray())
+                                window.Close();
+                        };
+                        closer.Start();
                         Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"OnlineGui\" /></FDT>"));
                         global::Briririx.Dmam.Gui.Online.OnlineGui online = Assert.Single(gui.Controls.OfType<global::Briririx.Dmam.Gui.Online.OnlineGui>());
                         for (int i = 0; i < 25; i++)
