@@ -292,8 +292,8 @@ namespace PrireLin.Frameworks.BaseModules
         /// <summary>
         /// Applies the online session: the device parameters the GUIs wrote (for a member of a
         /// record, the record) are written to the device in the online device model's contexts;
-        /// the values written are then no longer session modified. done (may be null) hears the
-        /// result.
+        /// the values written are then no longer session modified (where the write failed, the next
+        /// Apply writes them again). done (may be null) hears the result.
         /// </summary>
         public void Commit(Action<BrinoLin.Infrastructure.Exceptions.CoDIAException> done)
         {
@@ -318,6 +318,8 @@ namespace PrireLin.Frameworks.BaseModules
                     ? BrinoLin.Infrastructure.Exceptions.CoDIAException.Success : ended.ExecutionResult.Result.ResponseCode;
                 if (result.IsSuccess())
                     written.ForEach(dataObject => dataObject.IsSessionModified = false);
+                else
+                    written.ForEach(Written);
                 if (done != null)
                     done(result);
             };
