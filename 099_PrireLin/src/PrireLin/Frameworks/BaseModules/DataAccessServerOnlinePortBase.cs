@@ -218,6 +218,17 @@ namespace PrireLin.Frameworks.BaseModules
                 return;
             System.Collections.IDictionary[] contexts = Contexts(parameters);
             SequenceContext context = new SequenceContext(MainPort.OnlineSequenceDomain);
+            lock (_subscribed)
+                _reads++;
+            bool ended = false;
+            context.OnExecutionFinished += delegate(SequenceContext done)
+            {
+                if (!ended)
+                {
+                    ended = true;
+                    ReadEnded();
+                }
+            };
             context.OnExecutionFinished += delegate(SequenceContext done)
             {
                 PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClientData.ReadDeviceParametersResponse response =
@@ -232,14 +243,98 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// The online session's values are the device's: there is nothing to take over.
+        /// The device reads in flight, and the sequences waiting for their end (the port's
+        /// deactivation: the device model goes offline only once they ended).
         /// </summary>
+        private int _reads;
+        private readonly List<int> _waitingForReads = new List<int>();
+
+        private void ReadEnded()
+        {
+            int[] waiting;
+            lock (_subscribed)
+            {
+                if (--_reads > 0)
+                    return;
+                waiting = _waitingForReads.ToArray();
+                _waitingForReads.Clear();
+            }
+            foreach (int requestId in waiting)
+                CoRoutine.ContinueSequence(requestId);
+        }
+
+        /// <summary>
+        /// The sequence waits for the device reads in flight (false where none is).
+        /// </summary>
+        private bool WaitForReads(int requestId)
+        {
+            lock (_subscribed)
+            {
+                if (_reads == 0)
+                    return false;
+                _waitingForReads.Add(requestId);
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// The data objects the GUIs wrote since the session was last applied or reset.
+        /// </summary>
+        private readonly List<DataObjectBase> _written = new List<DataObjectBase>();
+
+        internal void Written(DataObjectBase dataObject)
+        {
+            lock (_written)
+                if (!_written.Contains(dataObject))
+                    _written.Add(dataObject);
+        }
+
+        /// <summary>
+        /// Applies the online session: the device parameters the GUIs wrote (for a member of a
+        /// record, the record) are written to the device in the online device model's contexts;
+        /// the values written are then no longer session modified (where the write failed, the next
+        /// Apply writes them again). done (may be null) hears the result.
+        /// </summary>
+        public void Commit(Action<BrinoLin.Infrastructure.Exceptions.CoDIAException> done)
+        {
+            List<DataObjectBase> written;
+            lock (_written)
+            {
+                written = new List<DataObjectBase>(_written);
+                _written.Clear();
+            }
+            List<DataObjectBase> parameters = DeviceParameters(written);
+            if (parameters.Count == 0)
+            {
+                if (done != null)
+                    done(BrinoLin.Infrastructure.Exceptions.CoDIAException.Success);
+                return;
+            }
+            DataObjectBase[] masters = parameters.ConvertAll(parameter => MainPort.OnlineDeviceModel.FindDataObject(parameter.Name) as DataObjectBase ?? parameter).ToArray();
+            SequenceContext context = new SequenceContext(MainPort.OnlineSequenceDomain);
+            context.OnExecutionFinished += delegate(SequenceContext ended)
+            {
+                BrinoLin.Infrastructure.Exceptions.CoDIAException result = ended.ExecutionResult.Result == null || ended.ExecutionResult.Result.ResponseCode == null
+                    ? BrinoLin.Infrastructure.Exceptions.CoDIAException.Success : ended.ExecutionResult.Result.ResponseCode;
+                if (result.IsSuccess())
+                    written.ForEach(dataObject => dataObject.IsSessionModified = false);
+                else
+                    written.ForEach(Written);
+                if (done != null)
+                    done(result);
+            };
+            MainPort.SessionExplicitDataObjectCommunicationServer.Sequence_WriteMultipleDataObjectValuesRequest(context, 0, masters, parameters.ConvertAll(parameter => parameter.DeviceValue).ToArray());
+        }
+
         public void Commit()
         {
+            Commit(null);
         }
 
         public void Rollback()
         {
+            lock (_written)
+                _written.Clear();
         }
 
         DataAccessMode ISessionDataAccessPort.AccessMode
@@ -291,6 +386,13 @@ namespace PrireLin.Frameworks.BaseModules
                     if (activate && dataSync != null)
                     {
                         dataSync.LockDatasetRequest(context.RequestIdentifier);
+                        context.Yield();
+                        if (context.WaitForResponse(1))
+                            return;
+                        context.BreakAfterYield = true;
+                    }
+                    else if (!activate && WaitForReads(context.RequestIdentifier))
+                    {
                         context.Yield();
                         if (context.WaitForResponse(1))
                             return;
