@@ -28,7 +28,10 @@
  *    count, then index, type and main index each; type 0x0b erases the section, which then
  *    reads as NotEmpty, 2, as 056's erase waits for), 207 reads a section's data (storage type,
  *    index, start offset (2 bytes), largest answer), 208 writes it (storage type, index, start
- *    offset (2), transfer done, then the block); numbers little-endian;
+ *    offset (2), transfer done, then the block); numbers little-endian; a flash section of
+ *    a segment type (3 operational, 4 historic) takes its segment's id, tag and revision
+ *    (its details' change counter) from the head of the record written to it (the known
+ *    segment data both records start with: 16 id bytes, 32 tag bytes, the revision);
  *  - Read Device Identification (0x2B, MEI type 14): code 1 the basic objects (0 vendor name,
  *    1 product code "FDH-1", 2 software revision), code 3 the private ones from the object asked
  *    for (0x80 protocol revision "0002": incompatible 00, compatible 02; 0x81 serial number;
@@ -71,6 +74,8 @@
 #define STORAGE_FRAM 2
 #define NV_ERASE 0x0b /* the section type of a 206 request that erases the section */
 #define NV_ERASED 2 /* NotEmpty (003's Fdh1NvDirectoryEnums.ESectionType), an erased section's type */
+#define NV_OPERATIONAL_SEGMENT 3
+#define NV_HISTORIC_SEGMENT 4
 
 typedef struct {
 	char serial[FIELD_LEN];
@@ -260,8 +265,8 @@ int SI_Close(void *handle)
  * sector, oscilloscope node data, largest recording). */
 static const uint32_t device_mapping[] = {
 	32,
-	40, 20, 24, 36,
-	64, 16, 24, 12,
+	40, 20, 72, 72,
+	96, 16, 80, 12,
 	16, 32, 224, 96, 8,
 	64, 49, 12, 4, 49, 49,
 	16, 4096, 8, 16, 8, 60, 65536, 32, 1, 12, 262144
@@ -624,6 +629,13 @@ static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned 
 			if (offset + size > sec->length)
 				sec->length = (uint16_t)(offset + size);
 			sec->valid = data[4] != 0;
+			if (data[0] != STORAGE_FRAM && offset == 0 && size >= 52
+				&& (sec->type == NV_OPERATIONAL_SEGMENT || sec->type == NV_HISTORIC_SEGMENT)) {
+				memcpy(sec->uuid, data + 5, 16);
+				memset(sec->tag, 0, sizeof sec->tag);
+				memcpy(sec->tag, data + 21, sizeof sec->tag - 1);
+				sec->change_counter = data[53] | data[54] << 8 | (uint32_t)data[55] << 16 | (uint32_t)data[56] << 24;
+			}
 		}
 		break;
 	default:

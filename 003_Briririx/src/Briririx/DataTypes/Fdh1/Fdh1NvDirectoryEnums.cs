@@ -25,13 +25,12 @@ namespace Briririx.DataTypes.Fdh1
 			HistoricSegment,
 			SnapshotReport,
 			SnapshotReport_Filled,
-			SnapshotPart2,
-			SnapshotInclusion,
 			ScalingReport,
 			FailureMarginReport,
 			HistoryRecording,
 			OscilloscopeRecording,
-			SECTION_TYPE_SNAPSHOT,
+			// 0x0b is no section type: a directory change to it erases the section (056's Sequence_EraseSection)
+			SECTION_TYPE_SNAPSHOT = 0x0c,
 			SECTION_TYPE_OSCILLOSCOPE,
 			SECTION_TYPE_OSCILLOSCOPE_TPR,
 			SECTION_TYPE_OSCILLOSCOPE_PD,
@@ -39,7 +38,11 @@ namespace Briririx.DataTypes.Fdh1
 			SECTION_TYPE_HISTORY_BUFFER,
 			SECTION_TYPE_FAILURE_MARGIN,
 			SECTION_TYPE_FAILURE_PROTOCOL,
-			SECTION_TYPE_EXCESS
+			SECTION_TYPE_EXCESS,
+			// the section writer's names of the two segment records: a historic segment (baseline
+			// report or commissioning run) keeps its detailed limits, an operational one its known data
+			SnapshotPart2 = HistoricSegment,
+			SnapshotInclusion = OperationalSegment
 		}
 	}
 }
