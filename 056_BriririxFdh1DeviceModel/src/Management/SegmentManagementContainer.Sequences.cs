@@ -11,9 +11,9 @@ namespace Briririx.Fdh1.DeviceModel.Management
     /// <summary>
     /// The sequences of the segment management that its callers start: each runs its body of the
     /// input form (the ..._Impl marked SequenceFunction or SequenceFragment) in one piece, each wait waiting for its answer; a body ends at its first Break.
-    /// The connection indication, the configured segments' read and the current segment limits'
-    /// download, started on the application's timer thread that brings their answers, run their
-    /// step form.
+    /// The connection indication, the configured segments' read and download (with the customized
+    /// segment's data) and the current segment limits' download, started on the application's timer
+    /// thread that brings their answers, run their step form.
     /// </summary>
     public partial class SegmentManagementContainer
     {
@@ -37,12 +37,20 @@ namespace Briririx.Fdh1.DeviceModel.Management
 
         public void Sequence_DownloadConfiguredSegments(SequenceContext context, CommandDataObject sender, String argument)
         {
+#if COROUTINE_COMPILER_INPUT_FORM
             CoRoutine.ExecuteSequenceFunctionInOnePiece(context, Sequence_DownloadConfiguredSegments_Impl(context, sender, argument));
+#else
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_DownloadConfiguredSegments_Steps(context, sender, argument));
+#endif
         }
 
         public void Sequence_DownloadCustomizedSegmentData(SequenceContext context, string baseSnapshot, UInt32 baseSnapshotRevision)
         {
+#if COROUTINE_COMPILER_INPUT_FORM
             CoRoutine.ExecuteSequenceFunctionInOnePiece(context, Sequence_DownloadCustomizedSegmentData_Impl(context, baseSnapshot, baseSnapshotRevision));
+#else
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_DownloadCustomizedSegmentData_Steps(context, baseSnapshot, baseSnapshotRevision));
+#endif
         }
 
         public void Sequence_Download_CURRENT_SEGMENT_LIMITS(SequenceContext context, SnapshotDataStore baseSnapshot, UInt32 baseSnapshotRevision)

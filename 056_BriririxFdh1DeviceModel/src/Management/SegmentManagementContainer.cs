@@ -248,6 +248,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
          return retVal;
       }
 
+#if COROUTINE_COMPILER_INPUT_FORM
       [SequenceFunction(nameof(Sequence_DownloadConfiguredSegments))]
       private IEnumerable Sequence_DownloadConfiguredSegments_Impl(SequenceContext context, CommandDataObject sender, String argument) {
          DbC.RequireMemberNotNull(this, this._nvDirectoryFlash);
@@ -601,7 +602,335 @@ namespace Briririx.Fdh1.DeviceModel.Management {
          // finished exactly once.
          LAST:;
       }
+#else
+      /// <summary>
+      /// Step form of Sequence_DownloadConfiguredSegments: each wait of the input form (if (context.WaitForResponse())) yields until the answer is there (run in one piece on the application timer thread, which brings the answers, it waited for ever).
+      /// </summary>
+      private IEnumerable Sequence_DownloadConfiguredSegments_Steps(SequenceContext context, CommandDataObject sender, String argument) {
+         DbC.RequireMemberNotNull(this, this._nvDirectoryFlash);
 
+         // set download status to active
+         this.DownloadConfiguredSegmentsStatus.Status.Value = LocalizedStringValue.Empty;
+         this.DownloadConfiguredSegmentsStatus.Progress.Value = 0;
+
+         BaseSnapshotWrapper[] baseSnapshots = BaseSnapshotWrapperArray.Deserialize(argument);
+         BaseSnapshotWrapper baseSnapshotCustomizedSegment = null;
+         Dictionary<Guid, BaseSnapshotWrapper> baseSnapshotDictionary = new Dictionary<Guid, BaseSnapshotWrapper>(baseSnapshots.Length);
+         foreach(BaseSnapshotWrapper current in baseSnapshots) {
+            // The customized segment is not kept in a flash section. It is written separately
+            // through DEFAULT_SEGMENT_LIMITS after the sector loop.
+            if (CustomizedSegmentUuid == current.SegmentGuid) baseSnapshotCustomizedSegment = current;
+            else baseSnapshotDictionary.Add(current.SegmentGuid, current);
+         }//foreach
+
+         // The map holds one entry per flash section, indexed by SectionIndex. Every index has to
+         // be filled, either from the free list or from the available list, before the sector loop
+         // can run.
+         SegmentStorageSection[] sectionMap = new SegmentStorageSection[(int)this._nvDirectoryFlash.TotalNumberOfSections];
+
+         // free sections
+         foreach(NvDirectory.MainSection section in this._nvDirectoryFlash.FreeSections) {
+            // Each section index may belong to only one entry. A duplicate would mean the
+            // directory read from the device is inconsistent.
+            DbC.Assert(this, sectionMap[section.SectionIndex] == null, "SectionIndex already used by another section!");
+            sectionMap[section.SectionIndex] = new SegmentStorageSection(section, SegmentStorageSection.DataType.Free);
+         }
+         // populated segment sections
+         foreach(NvDirectory.MainSection section in this._nvDirectoryFlash.AvailableSections) {
+            DbC.Assert(this, sectionMap[section.SectionIndex] == null, "SectionIndex already used by another section!");
+            if(section.SectionType != ESectionType.OperationalSegment && section.SectionType != ESectionType.HistoricSegment) {
+               // custom data
+               sectionMap[section.SectionIndex] = new SegmentStorageSection(section, SegmentStorageSection.DataType.Unknown);
+               if(section.ContinuationSections != null) {
+                  foreach(NvDirectory.ContinuationSection continuation in section.ContinuationSections) {
+                     DbC.Assert(this, sectionMap[continuation.SectionIndex] == null, "SectionIndex already used by another section!");
+                     sectionMap[continuation.SectionIndex] = new SegmentStorageSection(section, SegmentStorageSection.DataType.Unknown);
+                  }//foreach
+               }
+            } else {
+               // segment section
+               DbC.Assert(this, section.ContinuationSections == null || section.ContinuationSections.Length == 0, "Unexpectedly found section with ContinuationSection(s)!");
+
+               BaseSnapshotWrapper baseSnapshot;
+               // The device holds a segment for which no reference data was sent, so the section
+               // is freed during the download.
+               if(!baseSnapshotDictionary.TryGetValue(section.SegmentUuid, out baseSnapshot)) {
+                  // we have no reference data because BaseSnapshot element could not be found
+                  sectionMap[section.SectionIndex] = new SegmentStorageSection(section, SegmentStorageSection.DataType.Free, needsChange: true);
+
+               } else if (baseSnapshot.BaseSnapshot == null) {
+                  // we have no reference data because the uuid is zero or something else went wrong during fetch in host controller
+                  sectionMap[section.SectionIndex] = new SegmentStorageSection(section, SegmentStorageSection.DataType.Unknown);
+                  // Entries that match a section on the device are removed from the dictionary.
+                  // Whatever is left afterwards are new segments that still need a free section.
+                  baseSnapshotDictionary.Remove(section.SegmentUuid);
+
+               } else {
+                  // we have reference data
+                  sectionMap[section.SectionIndex] = new SegmentStorageSection(section, baseSnapshot, baseSnapshot.IsChanged);
+                  baseSnapshotDictionary.Remove(section.SegmentUuid);
+               }
+            }
+         }//foreach
+         
+         foreach(var section in sectionMap) {
+            // Any gap in the map would cause a null dereference in the sector loop below.
+            DbC.Assert(this, section != null, "NV section map shall not have gaps at this point!");
+         }
+
+         // allocate known data to free sections
+         int knownIndex = 0;
+         // Each new segment takes the lowest free section that is still open. knownIndex only
+         // moves forward, so no section is ever assigned twice.
+         foreach(BaseSnapshotWrapper current in baseSnapshotDictionary.Values) {
+            while ((knownIndex < sectionMap.Length) && (sectionMap[knownIndex].Type != SegmentStorageSection.DataType.Free)) {
+               knownIndex++;
+            }//while
+            if (knownIndex < sectionMap.Length) {
+               sectionMap[knownIndex].Type = SegmentStorageSection.DataType.Known;
+               sectionMap[knownIndex].KnownData = current;
+               sectionMap[knownIndex].NeedsChange = true;
+               knownIndex++;
+            } else {
+               // The download stops before anything is written to the device, so the flash is left
+               // unchanged when space runs out.
+               Log.Error(this, "Not enough space to download all segments to device!");
+               sender.ExecutionFinishedWithError();
+               goto LAST;
+            }
+         }//foreach
+
+         // begin download
+         this.DownloadConfiguredSegmentsStatus.Status.Value = new LocalizedStringValue("Briririx.Fdh1.DeviceModel.Strings", "Management.DownloadConfiguredSegments.Progress", "0fad5239-4775-4bd9-b217-b002ae514068", "Updating device segment records.", "Text shown while configured segments are downloaded.");
+         this.DownloadConfiguredSegmentsStatus.Progress.Value = 1;
+         LocalizedString downloadFailed = new LocalizedString("Briririx.Fdh1.DeviceModel.Strings", "Management.Download.Failed", "0762920c-f7f3-4859-be16-a596366a4fb0", "Communication error during download!", "Text shown on final page when download failed due to a communication error.");
+
+         // lock flash for write transaction
+         this.C_NV_TRANSACTION_ACTIVE.Value = true; // Lock NV
+         this._explicitCommServer.Sequence_WriteDataObjectRequest(context.NewChild(), this.C_NV_TRANSACTION_ACTIVE);
+         yield return context.WaitForResponse(); {
+            if(!context.ExecutionResult.IsSuccessful()) {
+               Log.Error(this, "SegmentManagementContainer: Error writing C_NV_TRANSACTION_ACTIVE: " + context.ExecutionResult.Result.ResponseCode.Message);
+               sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+            }
+         }
+
+         // initiate download
+         if(sender.Value.Arguments.Length >= 2) {
+            // update database id
+            this._onlineDeviceModel.Information.DATABASE_INFO.Value = sender.Value.Arguments[1];
+            this._explicitCommServer.Sequence_WriteDataObjectRequest(context.NewChild(), this._onlineDeviceModel.Information.DATABASE_INFO);
+            yield return context.WaitForResponse(); {
+               if(!context.ExecutionResult.IsSuccessful()) {
+                  Log.Error(this, "SegmentManagementContainer: Error writing DATABASE_INFO: " + context.ExecutionResult.Result.ResponseCode.Message);
+                  sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+               }
+            }
+         }//if
+
+         // The sector loop assumes the total section count is a whole multiple of the sector size.
+         // Otherwise the last sector would index past the end of the map.
+         DbC.Assert(this, this._nvDirectoryFlash.TotalNumberOfSections % this._deviceMapping.NVSTORAGE_FLASH_NUMBER_OF_SECTIONS_IN_SECTOR == 0, "Section count shall be a multiple of sections per sector!");
+         // Flash can only be erased a whole sector at a time, so the section map is walked one
+         // sector per step. Example: 64 sections with 8 per sector give 8 sectors, starting at
+         // sections 0, 8, 16 and so on up to 56.
+         for (int sectorIndex = 0; sectorIndex < this._nvDirectoryFlash.TotalNumberOfSections; sectorIndex += (int)this._deviceMapping.NVSTORAGE_FLASH_NUMBER_OF_SECTIONS_IN_SECTOR) {
+            //// step 1: free sections that are no longer used, detect sections that need a rewrite
+            bool sectorNeedsErase = false;
+            for (int dirIndex = 0; dirIndex < this._deviceMapping.NVSTORAGE_FLASH_NUMBER_OF_SECTIONS_IN_SECTOR; ++dirIndex) {
+               if (sectionMap[sectorIndex + dirIndex].NeedsChange == true) {
+                  if (sectionMap[sectorIndex + dirIndex].Type == SegmentStorageSection.DataType.Free) {
+                     // Freeing only changes the directory entry, so nothing else in the sector has
+                     // to be erased or rewritten for it.
+                     this._onlineDeviceModel.NvManagement.Sequence_ChangeMainSection(context.NewChild(), EStorageType.Flash1, (Byte)(sectorIndex + dirIndex), ESectionType.Free, this._explicitCommServer);
+                     yield return context.WaitForResponse(); {
+                        if(!context.ExecutionResult.IsSuccessful()) {
+                           Log.Error(this, "Could not free configured segment: " + sectionMap[sectorIndex + dirIndex].DeviceSection.SegmentUuid + " on Section Index " + (sectorIndex + dirIndex));
+                           sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+                           goto LAST;
+                        }
+                        // free is done: remove changed flag
+                        sectionMap[sectorIndex + dirIndex].DeviceSection.SectionType = ESectionType.Free;
+                        sectionMap[sectorIndex + dirIndex].NeedsChange = false;
+                     }
+                     continue;
+                  } else {
+                     // hold user data section back in cache, write it later!
+                     sectorNeedsErase = true;
+                     continue;
+                  }
+               }
+            }//for
+
+            if (sectorNeedsErase) {
+               //// step 2: back up unmodified user data for write back and mark segments as free
+               for (Int32 dirIndex = 0; dirIndex < this._deviceMapping.NVSTORAGE_FLASH_NUMBER_OF_SECTIONS_IN_SECTOR; ++dirIndex) {
+                  // Any Unknown section in this sector has to be read out before the erase, or its
+                  // data would be lost. This covers sections kept as they are and segments whose
+                  // reference data could not be fetched.
+                  if (sectionMap[sectorIndex + dirIndex].Type == SegmentStorageSection.DataType.Unknown) {
+                     // cache un-modified data
+                     List<byte> unknownData = new List<byte>();
+                     this._onlineDeviceModel.NvManagement.Sequence_ReadSection(context.NewChild(), sectionMap[sectorIndex + dirIndex].DeviceSection, this._explicitCommServer, unknownData);
+                     yield return context.WaitForResponse(); {
+                        if(!context.ExecutionResult.IsSuccessful()) {
+                           Log.Error(this, "Could not upload segment data: " + sectionMap[sectorIndex + dirIndex].DeviceSection.SegmentUuid + " on Section Index " + (sectorIndex + dirIndex));
+                           sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+                           goto LAST;
+                        }
+                        sectionMap[sectorIndex + dirIndex].UnknownData = unknownData;
+                     }
+                  }
+
+                  // Before the erase, every section in the sector that is not already free is
+                  // marked free. After the erase, only Known and Unknown sections are given their
+                  // type back in step 4.
+                  if (sectionMap[sectorIndex + dirIndex].DeviceSection.SectionType != ESectionType.Free) {
+                     this._onlineDeviceModel.NvManagement.Sequence_ChangeMainSection(context.NewChild(), EStorageType.Flash1, (Byte)(sectorIndex + dirIndex), ESectionType.Free, this._explicitCommServer);
+                     yield return context.WaitForResponse(); {
+                        if (!context.ExecutionResult.IsSuccessful()) {
+                           Log.Error(this, "Could not free configured segment: " + sectionMap[sectorIndex + dirIndex].DeviceSection.SegmentUuid + " on Section Index " + (sectorIndex + dirIndex));
+                           sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+                           goto LAST;
+                        }
+                     }
+                  }
+               }//for
+
+               //// step 3: erase flash sector
+               this._onlineDeviceModel.NvManagement.Sequence_EraseSection(context.NewChild(), sectionMap[sectorIndex].DeviceSection, this._explicitCommServer, this._deviceMapping);
+               yield return context.WaitForResponse(); {
+                  if (!context.ExecutionResult.IsSuccessful()) {
+                     Log.Error(this, "Failed to erase sector starting at section " + sectorIndex);
+                     sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+                     goto LAST;
+                  }
+               }
+
+               //// step 4: iterate over sections and set type
+               for (Int32 dirIndex = 0; dirIndex < this._deviceMapping.NVSTORAGE_FLASH_NUMBER_OF_SECTIONS_IN_SECTOR; ++dirIndex) {
+                  // Sections of type Free stay free after the erase. This covers segments that
+                  // were dropped and free sections that nothing was allocated to.
+                  switch (sectionMap[sectorIndex + dirIndex].Type) {
+                     case SegmentStorageSection.DataType.Known: {
+                           // The tag from the wrapper overrides the tag in the stored snapshot
+                           // before it is written. The section type also depends on the
+                           // deserialized store.
+                           Briririx.DataTypes.Snapshot.DataStore.SnapshotDataStore storage = Fdh1SnapshotHelper.DeserializeSnapshotStore(sectionMap[sectorIndex + dirIndex].KnownData.BaseSnapshot);
+                           storage.Segment.TAG = sectionMap[sectorIndex + dirIndex].KnownData.Tag;
+                           ESectionType sectionType = GetSectionType(storage);
+
+                           // change section mode
+                           this._onlineDeviceModel.NvManagement.Sequence_ChangeMainSection(context.NewChild(), EStorageType.Flash1, (Byte)(sectorIndex + dirIndex), sectionType, this._explicitCommServer);
+                           yield return context.WaitForResponse(); {
+                              if (!context.ExecutionResult.IsSuccessful()) {
+                                 Log.Error(this, "Could not change section type: " + sectionType + " on Section Index " + (sectorIndex + dirIndex));
+                                 sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+                                 goto LAST;
+                              }
+                           }
+
+                           this._onlineDeviceModel.NvManagement.Sequence_WriteSectionData(context.NewChild(), this._deviceMapping, EStorageType.Flash1, (Byte)(sectorIndex + dirIndex), sectionType, this._commServer, this._connectionHandle, sectionMap[sectorIndex + dirIndex].KnownData.BaseSnapshotRevision, storage);
+                           yield return context.WaitForResponse(); {
+                              if (!context.ExecutionResult.IsSuccessful()) {
+                                 Log.Error(this, "Could not download segment data: " + sectionMap[sectorIndex + dirIndex].KnownData.SegmentGuid + " on Section Index " + (sectorIndex + dirIndex));
+                                 sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+                                 goto LAST;
+                              }
+                           }
+                           break;
+                        }
+                     case SegmentStorageSection.DataType.Unknown: {
+                           // update the section type
+                           this._onlineDeviceModel.NvManagement.Sequence_ChangeMainSection(context.NewChild(), EStorageType.Flash1, (Byte)(sectorIndex + dirIndex), sectionMap[sectorIndex + dirIndex].DeviceSection.SectionType, this._explicitCommServer);
+                           yield return context.WaitForResponse(); {
+                              if (!context.ExecutionResult.IsSuccessful()) {
+                                 Log.Error(this, "Could not change section type: " + sectionMap[sectorIndex + dirIndex].DeviceSection.SectionType + " on Section Index " + (sectorIndex + dirIndex));
+                                 sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+                                 goto LAST;
+                              }
+                              MemoryStream stream = new MemoryStream(sectionMap[sectorIndex + dirIndex].UnknownData.ToArray());
+                              {
+                                 this._onlineDeviceModel.NvManagement.Sequence_WriteSectionData(context.NewChild(), this._deviceMapping, EStorageType.Flash1, (Byte)(sectorIndex + dirIndex), this._commServer, this._connectionHandle, stream);
+                                 yield return context.WaitForResponse(); {
+                                    if (!context.ExecutionResult.IsSuccessful()) {
+                                       Log.Error(this, "Could not download segment data: Section Index " + (sectorIndex + dirIndex));
+                                       sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+                                       goto LAST;
+                                    }
+                                    stream.Close();
+                                 }
+                              }
+                           }
+                           break;
+                        }
+                     case SegmentStorageSection.DataType.Free: {
+                           break;
+                        }
+                  }//switch
+               }//for
+            }
+
+            // update status
+            this.DownloadConfiguredSegmentsStatus.Progress.Value = Math.Min(this.DownloadConfiguredSegmentsStatus.Progress.Max, this.DownloadConfiguredSegmentsStatus.Progress.Max / this._nvDirectoryFlash.TotalNumberOfSections * Convert.ToUInt32(sectorIndex + this._deviceMapping.NVSTORAGE_FLASH_NUMBER_OF_SECTIONS_IN_SECTOR));
+         }//for
+
+         ///// if appropriate: handle customized data
+         if(baseSnapshotCustomizedSegment != null) {
+            // The customized segment is written only when it has changed, and only after the flash
+            // sectors are done.
+            if (baseSnapshotCustomizedSegment.IsChanged) {
+               this.DownloadConfiguredSegmentsStatus.Status.Value = new LocalizedStringValue("Briririx.Fdh1.DeviceModel.Strings", "Management.DownloadCustomizedSegment.Progress", "23cbd1d9-6c74-4c0f-9dde-6d7477e377d7", "Updating customized segment record.", "Text shown while customized segment is downloaded.");
+               this.Sequence_DownloadCustomizedSegmentData(context.NewChild(), baseSnapshotCustomizedSegment.BaseSnapshot, baseSnapshotCustomizedSegment.BaseSnapshotRevision);
+               yield return context.WaitForResponse(); {
+                  if (!context.ExecutionResult.IsSuccessful()) {
+                     Log.Error(this, "SegmentManagementContainer: Error from Sequence_DownloadCustomizedSegmentData: " + context.ExecutionResult.Result.ResponseCode.Message);
+                     sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+                     goto LAST;
+                  }
+               }
+            }//if
+         }//if
+
+         // unlock nv-memory
+         this.C_NV_TRANSACTION_ACTIVE.Value = false;
+         this._explicitCommServer.Sequence_WriteDataObjectRequest(context.NewChild(), this.C_NV_TRANSACTION_ACTIVE);
+         yield return context.WaitForResponse(); {
+            if (!context.ExecutionResult.IsSuccessful()) {
+               Log.Error(this, "SegmentManagementContainer: Error writing C_NV_TRANSACTION_ACTIVE: " + context.ExecutionResult.Result.ResponseCode.Message);
+               sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+            }
+         }
+
+         // read NV transaction revision
+         this._explicitCommServer.Sequence_ReadDataObjectRequest(context.NewChild(), D_NV_TRANSACTION_REV);
+         yield return context.WaitForResponse(); {
+            if (!context.ExecutionResult.IsSuccessful()) {
+               Log.Error(this, "SegmentManagementContainer: Error reading D_NV_TRANSACTION_REV: " + context.ExecutionResult.Result.ResponseCode.Message);
+               sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+            }
+         }
+         this.DownloadConfiguredSegmentsStatus.Progress.Value = this.DownloadConfiguredSegmentsStatus.Progress.Max;
+         this.DownloadConfiguredSegmentsStatus.Status.Value = new LocalizedStringValue("Briririx.Fdh1.DeviceModel.Strings", "Management.ReadConfiguredSegments.Progress", "71fbc902-e3e8-4cd0-aeb0-0e97fbb34e46", "Validating downloaded segment records.", "Text shown while configured segments are re-read after download.");
+
+         // re-fetch configured segments
+         this.Sequence_ReadConfiguredSegments(context.NewChild());
+         yield return context.WaitForResponse(); {
+         }
+         // re-read snaphot from device
+         this._onlineDeviceModel.Upload.Sequence_ReadAvailableFramData(context.NewChild());
+         yield return context.WaitForResponse(); {
+         }
+
+         // raise download complete
+         sender.ExecutionFinishedWithSuccess(this._onlineDeviceModel.DeviceIdentification.SERIAL_NUMBER.Value, this.D_NV_TRANSACTION_REV.Value.ToString(CultureInfo.InvariantCulture));
+         // All error paths jump here, after the ExecutionFinishedWithError call, so the command is
+         // finished exactly once.
+         LAST:;
+      }
+#endif
+
+#if COROUTINE_COMPILER_INPUT_FORM
       [SequenceFragment(nameof(Sequence_DownloadCustomizedSegmentData))]
       private IEnumerable Sequence_DownloadCustomizedSegmentData_Impl(SequenceContext context, string baseSnapshot, UInt32 baseSnapshotRevision) {
          DbC.RequireMemberNotNull(this, this._explicitCommServer, this._onlineDeviceModel, this._deviceMapping);
@@ -621,6 +950,27 @@ namespace Briririx.Fdh1.DeviceModel.Management {
             yield return context.Break();
          }
       }
+#else
+      /// <summary>
+      /// Step form of Sequence_DownloadCustomizedSegmentData: it yields until the write is answered.
+      /// </summary>
+      private IEnumerable Sequence_DownloadCustomizedSegmentData_Steps(SequenceContext context, string baseSnapshot, UInt32 baseSnapshotRevision) {
+         DbC.RequireMemberNotNull(this, this._explicitCommServer, this._onlineDeviceModel, this._deviceMapping);
+
+         Briririx.DataTypes.Snapshot.DataStore.SnapshotDataStore cfg = Fdh1SnapshotHelper.DeserializeSnapshotStore(baseSnapshot);
+         {
+            using (MemoryStream buffer = new MemoryStream()) {
+               using (BinaryWriter writer = new PrireLin.Infrastructure.Helper.EndianBinaryWriter(buffer, Endianness.LittleEndian)) {
+                  Serialize_DETAILED_SEGMENT_LIMITS_BASE(writer, baseSnapshotRevision, cfg, this._deviceMapping);
+                  this._onlineDeviceModel.Segment.DEFAULT_SEGMENT_LIMITS.Value = buffer.ToArray();
+               }
+            }
+         }
+         this._explicitCommServer.Sequence_WriteDataObjectRequest(context.NewChild(), this._onlineDeviceModel.Segment.DEFAULT_SEGMENT_LIMITS);
+         yield return context.WaitForResponse(); {
+         }
+      }
+#endif
 
 #if COROUTINE_COMPILER_INPUT_FORM
       [SequenceFragment(nameof(Sequence_Download_CURRENT_SEGMENT_LIMITS))]

@@ -311,6 +311,65 @@ namespace Suite.Tests.Fdh1Manager
         }
 
         /// <summary>
+        /// The configured segments' download as the management GUI's Start hands it to the device
+        /// model (the segments the user keeps, each with its base snapshot; the project's ident): a
+        /// segment the FDH-1 holds in its flash that the user removed is freed, and the FDH-1 no
+        /// longer lists it when its segments are read again (the USB stand-in keeps the change).
+        /// </summary>
+        [Fact]
+        public void TheDownloadRemovesASegmentTheUserDeletedFromTheFdh1()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1Download", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(DownloadSegments);
+                Assert.Equal("PUMP-7 listed; Success; customized segment, revision 0; 1 segment(s)", domain.GetData("download"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void DownloadSegments()
+        {
+            using (TransactionServerTests test = new TransactionServerTests())
+            {
+                // an operational segment (section type 3) in the FDH-1's flash (storage type 3), section 0
+                File.WriteAllText(Path.Combine(test._stateDir, "fdh1-nv"), "F0004711\t3\t0\t3\t0\t33221100554477668899AABBCCDDEEFF\tPUMP-7\t0102\n");
+                AppDomain.CurrentDomain.SetData("download", test.Identify(deviceModel =>
+                {
+                    global::Briririx.Fdh1.DeviceModel.Management.SegmentManagementContainer management = deviceModel.OnlineDeviceModel.SegmentManagement;
+                    test._request = () => management.Sequence_ConnectionIndication(new SequenceContext(deviceModel.SequenceDomain), deviceModel.OnlineDeviceModel, deviceModel.DeviceMapping,
+                        deviceModel.GetMergingDeviceModelParentCommunication(new PrireLin.Services.Implementation.Application.Communication.DeviceModelCommunicationService.DeviceModelCommunicationClient()),
+                        deviceModel.DeviceModelCommunicationManager.ConnectionHandle);
+                    test.RunOnTimer();
+                    DateTime end = DateTime.Now.AddSeconds(20);
+                    while ((management.ConfiguredSegments.Value == null || management.ConfiguredSegments.Value.Length == 0) && DateTime.Now < end)
+                        Application.DoEvents();
+                    string listed = management.ConfiguredSegments.Value.Any(c => c.Label == "PUMP-7") ? "PUMP-7 listed" : "PUMP-7 not listed";
+                    // the user deleted PUMP-7 from the FDH-1's list and started the download
+                    string kept = global::Briririx.Services.CommonLibrary.SerializationHelper.Serialize(new global::Briririx.DataTypes.Fdh1.BaseSnapshotWrapper[0]);
+                    test._request = () => management.DownloadConfiguredSegments.StartCommand(kept, "project-1");
+                    test.RunOnTimer();
+                    end = DateTime.Now.AddSeconds(30);
+                    while ((management.DownloadConfiguredSegments.State == ECommandState.Enabled || !management.DownloadConfiguredSegments.IsReady) && DateTime.Now < end)
+                        Application.DoEvents();
+                    global::Briririx.DataTypes.Fdh1.ConfiguredSegment[] segments = management.ConfiguredSegments.Value;
+                    return listed + "; " + (management.DownloadConfiguredSegments.State == ECommandState.Success ? "Success" : management.DownloadConfiguredSegments.State.ToString()) + "; " + string.Join(", ", segments.Select(c => (c.Uuid == global::Briririx.Services.Fdh1Const.CustomizedSegmentUuid ? "customized segment" : c.Label) + ", revision " + c.DeviceRevision))
+                        + "; " + segments.Length + " segment(s)";
+                }));
+            }
+        }
+
+        private void RunOnTimer()
+        {
+            SequenceContext context = new SequenceContext("Fdh1TransactionServerTests.Frame");
+            context.ContextInformation.SequenceFunction = Sequence_Request_Proxy;
+            CoRoutine.ExecuteSequence(context);
+        }
+
+        /// <summary>
         /// The host's device application server names the control of a GUI module whose port the
         /// host's configuration names (the GUI form of the module's namespace), and refuses one it
         /// names none for (the ADM monitoring GUI: no port of the FDH-1 device model serves it).

@@ -76,7 +76,8 @@ namespace PrireLin.Frameworks.DataObjects
 				{
 					continue;
 				}
-				if (!isSession && elementType.IsDefined(typeof(SessionOnlyContainerAttribute), true))
+				// a device model's container derived from a session's (e.g. the FDH-1's information) is the device model's
+				if (!isSession && elementType.IsDefined(typeof(SessionOnlyContainerAttribute), true) && !elementType.IsDefined(typeof(DeviceModelOnlyContainerAttribute), false))
 				{
 					continue;
 				}
