@@ -3,9 +3,7 @@ using System.Collections;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using PrireLin;
-using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
-using PrireLin.Frameworks.DataObjects.Framework;
 
 namespace PrireLin.Frameworks.BaseModules
 {
@@ -44,32 +42,8 @@ namespace PrireLin.Frameworks.BaseModules
                     MainPort.AddSessionState(_session.SessionState);
                     _session.SetMasterTree(MainPort.OnlineDeviceModel);
                     HandOnDeviceModelCommands(_session, MainPort.OnlineDeviceModel);
-                    FollowVirtualDeviceParameters(_session, MainPort.OnlineDeviceModel);
                 }
                 return _session;
-            }
-        }
-
-        /// <summary>
-        /// A virtual device parameter of the session (a value the device model keeps, e.g. what it
-        /// read from the device; not a command: see HandOnDeviceModelCommands) shows the value of
-        /// the online device model's data object of the same path and follows it.
-        /// </summary>
-        private static void FollowVirtualDeviceParameters(DataObjectContainerBase session, DataObjectContainerBase master)
-        {
-            System.Collections.Generic.Dictionary<string, DataObjectBase> masters = DataObjectContainerDatasetBase.DataObjects(master, true);
-            foreach (System.Collections.Generic.KeyValuePair<string, DataObjectBase> entry in DataObjectContainerDatasetBase.DataObjects(session, true))
-            {
-                DataObjectBase dataObject = entry.Value, masterValue;
-                if (!dataObject.IsVirtualDeviceParameter || dataObject is CommandDataObjectBase || !masters.TryGetValue(entry.Key, out masterValue))
-                    continue;
-                EventHandler follow = delegate
-                {
-                    if (masterValue.UnclonedVariantValue != null)
-                        dataObject.SetVariantValueAndFlags(masterValue.VariantValue, EDataObjectFlags.None, EDataObjectFlags.None);
-                };
-                masterValue.Changed += follow;
-                follow(masterValue, EventArgs.Empty);
             }
         }
 

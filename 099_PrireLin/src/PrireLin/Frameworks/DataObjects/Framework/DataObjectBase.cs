@@ -755,10 +755,6 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				Label = ((ConstantLabelAttribute)attribute).Label;
 			}
-			else if (attribute is DynamicLabelAttribute)
-			{
-				Label = ((DynamicLabelAttribute)attribute).Label;
-			}
 			else if (attribute is ConstantHelpAttribute)
 			{
 				Help = ((ConstantHelpAttribute)attribute).Help;
