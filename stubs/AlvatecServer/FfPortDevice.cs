@@ -7,7 +7,7 @@
 // with the objects of its resource block (from index 1000) and IO transducer block (from 1200) at
 // the indexes and sizes the AlvatecPort DTM's device communication gives them, zero-filled, and
 // its identification: ST_REV 1, MANUFAC_ID 0x502B46 (1010), DEV_TYPE 5 (1011), DEV_REV 1 (1012),
-// WRITE_LOCK 2 = locked (1034), SERIAL_NUMBER "FF-PORT-1" (1070), ADM_MODE 2 = ALVATEC mode (1071).
+// WRITE_LOCK 2 = locked (1034), SERIAL_NUMBER "FF-PORT-1" (1070), ADM_MODE 2 = FF mode (1071).
 // While WRITE_LOCK is 2 the device refuses a write of any other object (status E_FB_WRITE_LOCK, 4).
 using System;
 using System.Collections.Generic;

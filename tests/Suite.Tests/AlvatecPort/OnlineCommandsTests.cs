@@ -119,7 +119,7 @@ namespace Suite.Tests.AlvatecPort
                         Assert.Equal(new[] { "Auto", "Oos" }, modes.Items.Select(item => item.Text));
                         modes.Items[1].Checked = true;
                         Assert.True(AlvatecTestSetup.WaitFor(() => modeBlock.TARGET.IsSessionModified, 10000), "mode not chosen");
-                        // Update (the GUI's controls stay locked: the device's ADM_MODE 2 is the GUI's FF mode)
+                        // Update
                         ((global::PrireLin.Frameworks.GUIBase.BaseControls.GuiManager)online.GetType().GetField("guiManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(online)).PerformSessionAction(global::PrireLin.Frameworks.GUIBase.SessionAction.Update);
                         Assert.True(AlvatecTestSetup.WaitFor(() => !modeBlock.TARGET.IsSessionModified, 30000), "mode not written");
                         port.MainPort.ExplicitDataObjectCommunicationServer.Sequence_ReadDataObjectRequest(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.OnlineSequenceDomain), device.TransducerBlockIO.MODE_BLK);

@@ -44,11 +44,12 @@ namespace Suite.Tests.GuiBase
                 gui.GuiManager.SubscribeResponse(server.Requests[request], null, new[] { admMode.ClientReference }, 7);
                 MessageArea area = form.Controls[0].Controls.OfType<MessageArea>().Single();
 
-                foreach (AdmModeEnum mode in new[] { AdmModeEnum.Service, AdmModeEnum.AlvatecMode, AdmModeEnum.Commissioning, AdmModeEnum.AlvatecMode })
+                // 2: the FF mode
+                foreach (int mode in new[] { (int)AdmModeEnum.Service, 2, (int)AdmModeEnum.AlvatecMode, 2 })
                 {
                     gui.GuiManager.PublishNotification(new[] { new PublishNotificationData(7, new[] {
-                        new SubscriptionData(null, admMode.ClientReference, new I32Value((int)mode), true, false, "ADM_MODE_DM") }) });
-                    Assert.Equal(mode == AdmModeEnum.AlvatecMode ? 0 : 1, area.Messages.Count);
+                        new SubscriptionData(null, admMode.ClientReference, new I32Value(mode), true, false, "ADM_MODE_DM") }) });
+                    Assert.Equal(mode == 2 ? 0 : 1, area.Messages.Count);
                 }
             }
         }

@@ -4,7 +4,7 @@ namespace Briririx.DataTypes.ZenraFen
 {
     /// <summary>
     /// ADM_MODE of the gateway's resource block: the mode of its advanced diagnostic modules
-    /// (AlvatecMode, 2, is the value the AlvatecPort online GUI reports).
+    /// (2 is the FF mode, as the AlvatecPort online GUI's AdmModeFF; numbered in order around it).
     /// </summary>
     public enum AdmModeEnum
     {
@@ -13,8 +13,8 @@ namespace Briririx.DataTypes.ZenraFen
         [EnumEntryLabel("Commissioning")]
         Commissioning = 1,
         [EnumEntryLabel("AlvatecMode")]
-        AlvatecMode = 2,
+        AlvatecMode = 3,
         [EnumEntryLabel("OffSpec")]
-        OffSpec = 3
+        OffSpec = 4
     }
 }
