@@ -33,7 +33,6 @@ namespace Suite.Tests.AdmDtm
             {
                 Control start = Field<Control>(gui, "buttonStartSegment1");
                 Wizard wizard = Field<Wizard>(gui, "exportWizard");
-                port.MainPort.Sequence_WaitOnline(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.SequenceDomain));
                 Assert.True(AlvatecTestSetup.WaitFor(() => start.Enabled, 60000), "the start button stays disabled");
                 Assert.Equal(ConnectionState.Connected, ((PrireLin.Frameworks.GUIBase.BaseControls.BaseForm)gui).GuiManager.ConnectionState);
                 foreach (HistoryExportTypeEnum type in new[] { HistoryExportTypeEnum.CSV, HistoryExportTypeEnum.HIS })

@@ -142,7 +142,6 @@ namespace Suite.Tests.AdmDtm
         private static void WaitForSerialNumber(Control gui, DataAccessServerOnlinePortBase port)
         {
             Control label = gui.Controls.Find("labelSystemInfoSerialNo", true).Single();
-            port.MainPort.Sequence_WaitOnline(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.SequenceDomain));
             Assert.True(AlvatecTestSetup.WaitFor(() => label.Controls.Cast<Control>().Any(text => text.Text.Trim() == "00000001"), 60000), "no serial number shown");
         }
 

@@ -255,8 +255,15 @@ namespace PrireLin.Frameworks.BaseModules
 
         #endregion
 
+        /// <summary>
+        /// A GUI opened on the port (it goes online): the device model is taken online through its
+        /// communication, apart from the activation (which does not wait for it), so that the GUI
+        /// follows the connection.
+        /// </summary>
         protected override void Sequence_ActivatePort(SequenceContext context)
         {
+            if (MainPort.CommunicationConfigured)
+                MainPort.Sequence_WaitOnline(new SequenceContext(MainPort.SequenceDomain));
             RunLocked(context, true);
         }
 
