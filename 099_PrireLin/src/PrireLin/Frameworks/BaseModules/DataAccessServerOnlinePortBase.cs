@@ -180,15 +180,20 @@ namespace PrireLin.Frameworks.BaseModules
                 ReadDeviceParameters(parameters);
                 return;
             }
+            // (the monitoring's requests are made outside the lock: they take the co-routine's lock,
+            // which the device model's going online holds as its indication takes this one)
             lock (_subscribed)
             {
                 parameters = parameters.FindAll(parameter => !_monitored.ContainsKey(parameter));
                 if (parameters.Count == 0)
                     return;
-                int[] clientIds = MainPort.MonitorDataObjects(parameters.ToArray(), Contexts(parameters));
-                for (int i = 0; i < parameters.Count; i++)
-                    _monitored[parameters[i]] = clientIds[i];
+                parameters.ForEach(parameter => _monitored[parameter] = 0);
             }
+            int[] clientIds = MainPort.MonitorDataObjects(parameters.ToArray(), Contexts(parameters));
+            lock (_subscribed)
+                for (int i = 0; i < parameters.Count; i++)
+                    if (_monitored.ContainsKey(parameters[i]))
+                        _monitored[parameters[i]] = clientIds[i];
         }
 
         /// <summary>
@@ -196,15 +201,17 @@ namespace PrireLin.Frameworks.BaseModules
         /// </summary>
         private void UnmonitorDeviceParameters()
         {
+            int[] clientIds;
             lock (_subscribed)
             {
                 HashSet<DataObjectBase> needed = new HashSet<DataObjectBase>(DeviceParameters(_subscribed));
                 List<DataObjectBase> gone = _monitored.Keys.Where(parameter => !needed.Contains(parameter)).ToList();
                 if (gone.Count == 0)
                     return;
-                MainPort.UnmonitorDataObjects(gone.ConvertAll(parameter => _monitored[parameter]).ToArray());
+                clientIds = gone.ConvertAll(parameter => _monitored[parameter]).ToArray();
                 gone.ForEach(parameter => _monitored.Remove(parameter));
             }
+            MainPort.UnmonitorDataObjects(clientIds);
         }
 
         /// <summary>
