@@ -19,6 +19,10 @@ namespace Suite.Tests.AlvatecPort
             global::Briririx.AlvatecPort.Dtm.AlvatecPort dtm = new global::Briririx.AlvatecPort.Dtm.AlvatecPort();
             Assert.True(dtm.Environment("Tests_3", new Frame()));
             Assert.True(dtm.InitNew("ALVATECPortMain.GenericFDTMain"));
+            // the GUI takes the device model online, which fails without the ALVATEC server: its message is closed
+            Timer closer = new Timer { Interval = 100 };
+            closer.Tick += delegate { foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToArray()) box.Close(); };
+            closer.Start();
             try
             {
                 using (global::Briririx.AlvatecPort.Dtm.AlvatecPortGui gui = new global::Briririx.AlvatecPort.Dtm.AlvatecPortGui())
@@ -46,6 +50,7 @@ namespace Suite.Tests.AlvatecPort
             finally
             {
                 Assert.True(dtm.ReleaseDtm());
+                closer.Dispose();
             }
         }
     }
