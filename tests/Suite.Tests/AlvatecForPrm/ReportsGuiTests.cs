@@ -35,19 +35,20 @@ namespace Suite.Tests.AlvatecForPrm
                 global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrm dtm = new global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrm();
                 Assert.True(dtm.Environment("Tests_1", new Frame()));
                 Assert.True(dtm.InitNew("ZalraTix.AlvatecForPrm"));
+                // (the dialogs of going online, which opening the GUI starts, are closed until the DTM is released)
+                System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
+                closer.Tick += delegate
+                {
+                    foreach (System.Windows.Forms.Form window in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible && f.Modal).ToArray())
+                        window.Close();
+                };
+                closer.Start();
                 try
                 {
                     DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dtm);
                     ((global::Briririx.AlvatecForPrm.DeviceModel.StaticMainPort)application.GetModule("DeviceModel").MainPort).AlvatecDatasetPrm.CommSettings.IpPort.Value = AlvatecTestSetup.Port;
                     using (global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrmGui gui = new global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrmGui())
-                    using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
                     {
-                        closer.Tick += delegate
-                        {
-                            foreach (System.Windows.Forms.Form window in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible && f.Modal).ToArray())
-                                window.Close();
-                        };
-                        closer.Start();
                         Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"Reports\" /></FDT>"));
                         global::Briririx.Alvatec.ReportsGui.AlvatecReportsGui reports = gui.Controls.OfType<global::Briririx.Alvatec.ReportsGui.AlvatecReportsGui>().Single();
                         Assert.True(AlvatecTestSetup.WaitFor(() => reports.GuiManager.SessionState.HasFlag(global::PrireLin.Frameworks.GUIBase.SessionState.DataAccessStarted), 20000), "the reports GUI never connects");
@@ -57,6 +58,7 @@ namespace Suite.Tests.AlvatecForPrm
                 finally
                 {
                     Assert.True(dtm.ReleaseDtm());
+                    closer.Dispose();
                 }
             }
         }
