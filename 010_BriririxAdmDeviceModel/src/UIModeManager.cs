@@ -71,6 +71,11 @@ namespace Briririx.Adm.DeviceModel
       _uiModeContainer.DeviceModelUnlock_Internal.ExecuteCommandEvent += new EventHandler<CommandExecutionEventArgs>(UIModeDeviceModelUnlock_ExecuteCommandEvent);
       _uiModeContainer.DeviceModelDecreaseRelevantModifiedSessionCount_Internal.ExecuteCommandEvent += new EventHandler<CommandExecutionEventArgs>(DeviceModelDecreaseRelevantModifiedSessionCount_Internal_ExecuteCommandEvent);
       _uiModeContainer.DeviceModelIncreaseRelevantModifiedSessionCount_Internal.ExecuteCommandEvent += new EventHandler<CommandExecutionEventArgs>(DeviceModelIncreaseRelevantModifiedSessionCount_Internal_ExecuteCommandEvent);
+
+      // a desire started before this manager existed (a session's, before going online) waits
+      // Active: it is carried out now, as while disconnected
+      if (_uiModeContainer.DeviceModelDesire_Internal.State == PrireLin.DataTypes.ECommandState.Active)
+        UiModeDesire_ExecuteCommandEvent(this, new CommandExecutionEventArgs(_uiModeContainer.DeviceModelDesire_Internal, _uiModeContainer.DeviceModelDesire_Internal.Arguments));
     }
 
     public void Dispose()

@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.BaseModules;
@@ -23,6 +26,34 @@ namespace Suite.Tests.AdmDtm
                 Assert.IsType<global::Briririx.Adm.Gui.Diagnostics.DiagnosticsGui>(gui);
                 OnlineGuiTests.ReadIdentification(port);
             });
+        }
+
+        /// <summary>
+        /// Online, the GUI's UI mode request is carried out and its alarm history list shows the
+        /// entries the ADM holds.
+        /// </summary>
+        [Fact]
+        public void TheDiagnosticsGuiShowsTheAdmsAlarmHistory()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "AdmDevice.alarmhistory");
+            uint now = (uint)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+            File.WriteAllLines(file, new[] { "fdsh://:1 5 0 1 " + (now - 60), "fdsh://:1 9 17 2 " + (now - 30) });
+            try
+            {
+                OnlineGuiTests.WithAdmGui("Diagnostics", (gui, port) =>
+                {
+                    global::Briririx.Adm.Controls.AlarmLists.AlarmHistory history = (global::Briririx.Adm.Controls.AlarmLists.AlarmHistory)typeof(global::Briririx.Adm.Gui.Diagnostics.DiagnosticsGui)
+                        .GetField("alarmHistory1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gui);
+                    Xceed.Grid.GridControl grid = (Xceed.Grid.GridControl)typeof(global::Briririx.Adm.Controls.AlarmLists.AlarmHistory)
+                        .GetField("gridHistoryList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(history);
+                    port.MainPort.Sequence_WaitOnline(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.SequenceDomain));
+                    Assert.True(AlvatecTestSetup.WaitFor(() => grid.DataRows.Count == 2, 60000), "the alarm history shows " + grid.DataRows.Count + " entries");
+                });
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 }

@@ -370,6 +370,10 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
             // loop as running.
             _sequenceMonitoringActive = true;
             _killMonitoring = false;
+            // (so also where a monitor cannot begin: without the segment planner's catalogue the
+            // loop ends, and a kill waiting for it ends too)
+            try
+            {
             while (!_killMonitoring)
             {
                 /* Start new snapshot monitoring */
@@ -459,9 +463,13 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
                     _snapshotMonitoring = null;
                 }
             }
+            }
+            finally
+            {
             // Reset only after the loop has ended; Sequence_KillMonitoring polls this flag to know
             // when shutdown is done.
             _sequenceMonitoringActive = false;
+            }
         }
 
         /// <summary>

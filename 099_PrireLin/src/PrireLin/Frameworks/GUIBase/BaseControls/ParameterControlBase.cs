@@ -148,15 +148,18 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         {
             get
             {
-                if (_dataPath == null)
+                // (a valid data path without a path of its own is its root's, as a data path panel's:
+                // the alarm lists append their data objects to it)
+                DataPath path = _dataPath ?? (_dataPathValid ? DataPath.Empty : null);
+                if (path == null)
                 {
                     return null;
                 }
                 if (_rootPathProvider != null && _rootPathProvider.FullDataPath != null)
                 {
-                    return _rootPathProvider.FullDataPath.Append(_dataPath);
+                    return _rootPathProvider.FullDataPath.Append(path);
                 }
-                return new DataPath(string.Empty).Append(_dataPath);
+                return new DataPath(string.Empty).Append(path);
             }
         }
 

@@ -109,7 +109,9 @@ namespace Briririx.Components.DeviceModel.DMA.Algorithms.Diagnostics
                             else                            
                                 _repeatSequence = true;
                         }
-                        else                        
+                        // (a clear asked for changes the command's value; the pass's own write of
+                        // it changes only its flags, and resetting there would start the pass anew)
+                        else if (reason.ValueChanged)
                             if (_sequenceRunning)                            
                                 _resetAfterSequenceFinished = true;                            
                             else
