@@ -539,8 +539,16 @@ namespace FdtFrame
 			Type guiType = FindType(t => t.IsDefined(typeof(GuidAttribute), false) && t.GUID == guid);
 			Control gui = guiType == null ? null : Activator.CreateInstance(guiType) as Control;
 			IDtmActiveXControl control = gui as IDtmActiveXControl;
-			if (control == null || !control.Init(dtm, functionCall))
+			if (control == null)
 				return null;
+			// with the timer for the windows the GUI shows while it starts
+			using (Timer closer = new Timer { Interval = 100 })
+			{
+				closer.Tick += CloseShownWindows;
+				closer.Enabled = System.Environment.GetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN") == "1";
+				if (!control.Init(dtm, functionCall))
+					return null;
+			}
 			Form window = new Form();
 			window.Text = functionId;
 			window.Size = new System.Drawing.Size(800, 600);
