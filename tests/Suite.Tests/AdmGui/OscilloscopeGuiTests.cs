@@ -90,15 +90,24 @@ namespace Suite.Tests.AdmGui
         /// </summary>
         private static void ClickAndChooseFile(ToolStripItem item, Form window, string fileName)
         {
+            ClickAndAnswer(item, window, delegate(Form dialog)
+            {
+                Label name = All(dialog).OfType<Label>().First(l => l.Text.StartsWith("File name"));
+                All(dialog).OfType<ComboBox>().OrderBy(c => Math.Abs(c.Top - name.Top)).First().Text = fileName;
+                All(dialog).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+            });
+        }
+
+        /// <summary>Clicks a tool strip item as the user does and answers the modal dialog it opens.</summary>
+        private static void ClickAndAnswer(ToolStripItem item, Form window, Action<Form> answerDialog)
+        {
             EventHandler answer = null;
             answer = delegate
             {
                 foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != window && f.Visible && f.Modal).ToArray())
                 {
                     Application.Idle -= answer;
-                    Label name = All(dialog).OfType<Label>().First(l => l.Text.StartsWith("File name"));
-                    All(dialog).OfType<ComboBox>().OrderBy(c => Math.Abs(c.Top - name.Top)).First().Text = fileName;
-                    All(dialog).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+                    answerDialog(dialog);
                 }
             };
             Application.Idle += answer;
@@ -172,6 +181,26 @@ namespace Suite.Tests.AdmGui
                 PrireLin.Components.GUI.NativeControls.Oscilloscope.OscilloscopeData copy = new PrireLin.Components.GUI.NativeControls.Oscilloscope.OscilloscopeData(file);
                 Assert.Equal(new[] { 0, 0.4, 0.8, 0.4, 0, -0.4, -0.8, -0.4 }, copy.Samples);
                 Assert.Equal("bus", copy.Description);
+            });
+        }
+
+        /// <summary>
+        /// The shown recording is printed (Print, the print dialog's Print on the default printer):
+        /// a PostScript job reaches the printer. The machine's printer (set up by .ci/run, see the
+        /// README) is the CUPS queue that writes each job to this file.
+        /// </summary>
+        [Fact]
+        public void TheShownRecordingIsPrintedOnThePrinter()
+        {
+            const string printerOutput = "/var/spool/suite-printer/print.ps";
+            WithAnOpenedRecording(delegate(Form window, global::Briririx.Adm.Gui.Oscilloscope.OscilloscopeGui oscilloscope, RecentOsciRecording recording, string folder)
+            {
+                File.Delete(printerOutput);
+                ToolStripItem print = (ToolStripItem)Field(oscilloscope, "toolbuttonPrint");
+                Assert.True(print.Enabled);
+                ClickAndAnswer(print, window, dialog => All(dialog).OfType<Button>().First(b => b.Text == "Print" || b.Text == "OK").PerformClick());
+                WaitFor(() => File.Exists(printerOutput) && File.ReadAllText(printerOutput).Contains("%%EOF"), "no print job reached the printer " + printerOutput);
+                Assert.StartsWith("%!PS", File.ReadAllText(printerOutput));
             });
         }
 
