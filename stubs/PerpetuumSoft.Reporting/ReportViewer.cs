@@ -1,9 +1,10 @@
 // Stand-in for the PerpetuumSoft Reporting library (PerpetuumSoft.Reporting.View.ReportViewer): shows
 // the document a report slot prepared, as text (the current page, or all pages in Continuous mode),
 // in its paint box on the second panel of its split container (the first, the library's side panel,
-// stays empty); the zoom scales the text. The stand-in has no designer, no file opening, no
-// toolbar, status bar or splash form of its own and no licensing (their settings are kept, not
-// used).
+// stays empty); the zoom scales the text. Its toolbar (ShowToolBar, on as the library's) has the
+// Print button alone, which prints the document on the default printer. The stand-in has no
+// designer, no file opening, no status bar or splash form of its own and no licensing (their
+// settings are kept, not used).
 using System;
 using System.Drawing;
 using System.Text;
@@ -18,6 +19,7 @@ namespace PerpetuumSoft.Reporting.View
     {
         private readonly SplitContainer splitContainer = new SplitContainer();
         private readonly TextBox paintBox = new TextBox();
+        private readonly ToolStrip toolStrip = new ToolStrip();
         private readonly float baseFontSize;
         private ReportSlot _source;
         private int _pageIndex;
@@ -36,6 +38,9 @@ namespace PerpetuumSoft.Reporting.View
             splitContainer.Dock = DockStyle.Fill;
             splitContainer.Panel2.Controls.Add(paintBox);
             Controls.Add(splitContainer);
+            toolStrip.Dock = DockStyle.Top;
+            toolStrip.Items.Add("Print", null, delegate { PrintReport(); });
+            Controls.Add(toolStrip);
         }
 
         public ReportSlot Source
@@ -99,7 +104,17 @@ namespace PerpetuumSoft.Reporting.View
 
         public bool ShowStatusBarGrip { get; set; }
 
-        public bool ShowToolBar { get; set; }
+        private bool _showToolBar = true;
+
+        public bool ShowToolBar
+        {
+            get { return _showToolBar; }
+            set
+            {
+                _showToolBar = value;
+                toolStrip.Visible = value;
+            }
+        }
 
         public Form SplashForm { get; set; }
 

@@ -119,11 +119,12 @@ namespace Suite.Tests.Adm
         /// <summary>
         /// The offline GUI's print: the device model's print port gives the dataset's print tree
         /// (general settings, board, supply voltages, segments), which the DTM shows as a report; a
-        /// system never commissioned prints so instead of a date.
+        /// system never commissioned prints so instead of a date. The report's Print goes to the printer.
         /// </summary>
         [Fact]
         public void ThePrintFunctionShowsTheDatasetAsAReport()
         {
+            File.Delete(Suite.Tests.AdmGui.OscilloscopeGuiTests.PrinterOutput);
             Frame frame = new Frame();
             global::Briririx.Adm.Dtm.Adm dtm = new global::Briririx.Adm.Dtm.Adm();
             Assert.True(dtm.Environment("Tests_3", frame));
@@ -135,6 +136,7 @@ namespace Suite.Tests.Adm
                 {
                     PerpetuumSoft.Reporting.View.ReportViewer viewer = window.Controls.OfType<PerpetuumSoft.Reporting.View.ReportViewer>().Single();
                     shown = string.Join("\n", viewer.Document.Pages.SelectMany(page => page));
+                    viewer.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(item => item.Text == "Print").PerformClick();
                     window.Close();
                 }
             };
@@ -146,6 +148,7 @@ namespace Suite.Tests.Adm
                 Assert.Contains("Last System Commissioning Date: Not commissioned", shown);
                 Assert.Contains("Motherboard Information", shown);
                 Assert.Contains("Primary Supply Voltage", shown);
+                Suite.Tests.AdmGui.OscilloscopeGuiTests.WaitForPrintJob();
             }
             finally
             {

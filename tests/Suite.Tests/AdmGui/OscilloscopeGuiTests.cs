@@ -189,18 +189,25 @@ namespace Suite.Tests.AdmGui
         /// a PostScript job reaches the printer. The machine's printer (set up by .ci/run, see the
         /// README) is the CUPS queue that writes each job to this file.
         /// </summary>
+        internal const string PrinterOutput = "/var/spool/suite-printer/print.ps";
+
+        /// <summary>Waits until a whole print job reached the printer; it is PostScript.</summary>
+        internal static void WaitForPrintJob()
+        {
+            WaitFor(() => File.Exists(PrinterOutput) && File.ReadAllText(PrinterOutput).Contains("%%EOF"), "no print job reached the printer " + PrinterOutput);
+            Assert.StartsWith("%!PS", File.ReadAllText(PrinterOutput));
+        }
+
         [Fact]
         public void TheShownRecordingIsPrintedOnThePrinter()
         {
-            const string printerOutput = "/var/spool/suite-printer/print.ps";
             WithAnOpenedRecording(delegate(Form window, global::Briririx.Adm.Gui.Oscilloscope.OscilloscopeGui oscilloscope, RecentOsciRecording recording, string folder)
             {
-                File.Delete(printerOutput);
+                File.Delete(PrinterOutput);
                 ToolStripItem print = (ToolStripItem)Field(oscilloscope, "toolbuttonPrint");
                 Assert.True(print.Enabled);
                 ClickAndAnswer(print, window, dialog => All(dialog).OfType<Button>().First(b => b.Text == "Print" || b.Text == "OK").PerformClick());
-                WaitFor(() => File.Exists(printerOutput) && File.ReadAllText(printerOutput).Contains("%%EOF"), "no print job reached the printer " + printerOutput);
-                Assert.StartsWith("%!PS", File.ReadAllText(printerOutput));
+                WaitForPrintJob();
             });
         }
 
