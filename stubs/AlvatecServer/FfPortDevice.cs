@@ -5,7 +5,8 @@
 // keeps the bytes and answers the status 0. The device holds in memory what was written to it; an
 // object it does not have is not readable (status E_FB_DATA_NO_READ, -125). A port's device starts
 // with the objects of its resource block (from index 1000) and IO transducer block (from 1200) at
-// the indexes and sizes the AlvatecPort DTM's device communication gives them, zero-filled, and
+// the indexes and sizes the AlvatecPort DTM's device communication gives them, zero-filled, both
+// blocks' MODE_BLK (1005, 1205: target, actual, permitted, normal) Auto, Auto, Auto|OOS, Auto, and
 // its identification: ST_REV 1, MANUFAC_ID 0x502B46 (1010), DEV_TYPE 5 (1011), DEV_REV 1 (1012),
 // WRITE_LOCK 2 = locked (1034), SERIAL_NUMBER "FF-PORT-1" (1070), ADM_MODE 2 = FF mode (1071).
 // While WRITE_LOCK is 2 the device refuses a write of any other object (status E_FB_WRITE_LOCK, 4).
@@ -38,6 +39,8 @@ namespace AlvatecServer
 		{
 			Initial["/1001/0"] = new byte[] { 0, 1 };
 			Initial["/1201/0"] = new byte[] { 0, 1 };
+			Initial["/1005/0"] = new byte[] { 8, 8, 0x88, 8 };
+			Initial["/1205/0"] = new byte[] { 8, 8, 0x88, 8 };
 			Initial["/1010/0"] = new byte[] { 0, 0x50, 0x2B, 0x46 };
 			Initial["/1011/0"] = new byte[] { 0, 5 };
 			Initial["/1012/0"] = new byte[] { 1 };

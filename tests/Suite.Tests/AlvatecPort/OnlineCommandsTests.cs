@@ -67,7 +67,11 @@ namespace Suite.Tests.AlvatecPort
         public void TheDtmReleasesWhileTheOnlineGuiReadsTheDevice()
         {
             using (new AlvatecTestSetup())
+            using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
             {
+                // going online tells that the new project differs from the device: the message is closed
+                closer.Tick += delegate { foreach (System.Windows.Forms.Form box in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible).ToArray()) box.Close(); };
+                closer.Start();
                 global::Briririx.AlvatecPort.Dtm.AlvatecPort dtm = StartDtm("Tests_9");
                 using (global::Briririx.AlvatecPort.Dtm.AlvatecPortGui gui = new global::Briririx.AlvatecPort.Dtm.AlvatecPortGui())
                 {

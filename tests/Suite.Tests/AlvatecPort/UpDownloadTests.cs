@@ -142,5 +142,26 @@ namespace Suite.Tests.AlvatecPort
                 Assert.True(Invoke(dtm, frame, "Upload"), string.Join("; ", frame.Errors));
             }));
         }
+
+        /// <summary>
+        /// Going online, the device model tells where the device's blocks (their ST_REVs) differ from
+        /// the project's: a new project's do; after an upload they agree, so going online again (the
+        /// comm server dropped the connection after the refused download) tells nothing.
+        /// </summary>
+        [Fact]
+        public void GoingOnlineTellsWhetherTheDevicesDataDifferFromTheProject()
+        {
+            WithServer(() => WithDtm((dtm, frame, dataset) =>
+            {
+                Assert.True(Invoke(dtm, frame, "Upload"));
+                Assert.True(AlvatecTestSetup.WaitFor(() => frame.Errors.Contains("window Device data"), 30000), string.Join("; ", frame.Errors));
+                Assert.False(Invoke(dtm, frame, "Download"));
+                frame.Errors.Clear();
+                bool done;
+                frame.Finished.TryRemove("Upload", out done);
+                Assert.True(Invoke(dtm, frame, "Upload"), string.Join("; ", frame.Errors));
+                Assert.False(AlvatecTestSetup.WaitFor(() => frame.Errors.Contains("window Device data"), 5000));
+            }));
+        }
     }
 }

@@ -460,7 +460,8 @@ namespace PrireLin.Frameworks.BaseModules
         /// Takes the device model online through its communication ("Communication"): opens the
         /// connection with the open request parameters, identifies the device, activates the
         /// online services (in the other order where the device model asks for it) and then hands the explicit communication to the port. Where going
-        /// online fails, the sequences waiting for it end with the failure.
+        /// online fails, the sequences waiting for it end with the failure. Online, it brings dataset
+        /// and device together (Sequence_DatasetDeviceSynchronization, message only).
         /// </summary>
         private void Sequence_GoOnline(SequenceContext context)
         {
@@ -471,7 +472,7 @@ namespace PrireLin.Frameworks.BaseModules
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
         private void Sequence_GoOnline_Proxy(SequenceContext context)
         {
-            if (context.ExecutionPosition > 3)
+            if (context.ExecutionPosition > 4)
                 throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
             context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
             IDeviceModelCommunicationServer communication = BoundServices == null ? null
@@ -536,6 +537,14 @@ namespace PrireLin.Frameworks.BaseModules
                     _goingOnline = false;
                     DirectExplicitDataObjectCommunicationServer = _opened;
                     ExplicitDataObjectCommunicationServer = _opened;
+                    // online: the user learns where the device's data differ from the dataset
+                    Sequence_DatasetDeviceSynchronization(context.NewChild(), true);
+                    context.Yield();
+                    if (context.WaitForResponse(4))
+                        return;
+                    context.BreakAfterYield = true;
+                    break;
+                case 4:
                     break;
             }
             if (failed != null)
@@ -911,15 +920,31 @@ namespace PrireLin.Frameworks.BaseModules
 
         /// <summary>
         /// Brings dataset and device together after the device went online (messageOnly: only tell
-        /// the user how they differ). The base has nothing of its own to bring together; a device
-        /// model that compares its dataset with the device does it here.
+        /// the user how they differ): asks the device model whether the device's data differ from
+        /// the dataset (Sequence_IsDeviceDataChanged) and, where they differ or the device holds no
+        /// data yet (Blank), tells the user so through the messaging service. No choice is offered.
         /// </summary>
         protected virtual void Sequence_DatasetDeviceSynchronization(SequenceContext context, bool messageOnly)
         {
             if (context == null)
                 context = new SequenceContext(SequenceDomain);
-            context.ContextInformation.SequenceFunction = Sequence_NothingToDo;
-            CoRoutine.ExecuteSequence(context, new object[0]);
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_DatasetDeviceSynchronization_Steps(context));
+        }
+
+        private IEnumerable Sequence_DatasetDeviceSynchronization_Steps(SequenceContext context)
+        {
+            Sequence_IsDeviceDataChanged(context.NewChild());
+            yield return context.WaitForResponse();
+            object state = context.ExecutionResult.IsSuccessful() ? context.ExecutionResult.Result.ToObject() : null;
+            if (MessagingServer == null || !(state is EDeviceDataState) || ((EDeviceDataState)state != EDeviceDataState.Different && (EDeviceDataState)state != EDeviceDataState.Blank))
+                yield break;
+            MessagingServer.ShowInputDialogRequest(context.RequestIdentifier,
+                new BrinoLin.BasicDataTypes.LocalizedStringValue("PrireLin.Frameworks.BaseModules.Strings", "DatasetDeviceSynchronization.Title", "3d1f6c0e-5b8a-4f2e-9c41-7a2d9e8b6f10", "Device data", "Title of the message telling that the device's data differ from the project"),
+                (EDeviceDataState)state == EDeviceDataState.Blank
+                    ? new BrinoLin.BasicDataTypes.LocalizedStringValue("PrireLin.Frameworks.BaseModules.Strings", "DatasetDeviceSynchronization.Blank", "8b6e2a41-0c7d-4e95-b3f8-1d5a6c9e2b74", "The device holds no configuration data yet.", "Message when the device went online holding no configuration")
+                    : new BrinoLin.BasicDataTypes.LocalizedStringValue("PrireLin.Frameworks.BaseModules.Strings", "DatasetDeviceSynchronization.Different", "c47a9d52-6e1b-4f03-8a2c-5b9e7d1f3a68", "The data in the device differ from the data in the project.", "Message when the device's data differ from the project's"),
+                InputDialogIcon.Information, InputDialogButtons.Ok, InputDialogButton.Ok);
+            yield return context.WaitForResponse();
         }
 
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
