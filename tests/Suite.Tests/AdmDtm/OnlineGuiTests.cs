@@ -60,7 +60,11 @@ namespace Suite.Tests.AdmDtm
         internal static void WithAdm(Action<FdtFrame.Frame, IDtm> job)
         {
             using (new AlvatecTestSetup())
+            using (Timer closer = new Timer { Interval = 100 })
             {
+                // going online tells that the ADM stand-in (its registers 0) holds no configuration: the message is closed
+                closer.Tick += delegate { foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Text == "Device data").ToArray()) box.Close(); };
+                closer.Start();
                 using (RegistryKey key = Registry.LocalMachine.CreateSubKey(AlvatecConst.RegistrySettings.REGKEY_PF_SETTINGS))
                     key.SetValue("Port", (int)global::Briririx.Services.AlvatecConst.DefaultPort);
                 File.WriteAllText(Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml"), "<config><tagALVATEC>PLANT-A</tagALVATEC><nConfigRevision>1</nConfigRevision><pArrConfig>" +
