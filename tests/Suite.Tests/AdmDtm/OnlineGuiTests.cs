@@ -187,7 +187,7 @@ namespace Suite.Tests.AdmDtm
                 {
                     closer.Tick += delegate
                     {
-                        foreach (Form window in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
+                        foreach (Form window in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Text != "Device data").ToArray())
                         {
                             FieldInfo text = window.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                             shown = window.Text + ": " + (text == null ? null : text.GetValue(window));
