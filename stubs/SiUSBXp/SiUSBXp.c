@@ -38,7 +38,7 @@
  *    0x82 the languages of its firmware, 0x83 the firmware's version),
  *    each object id, length, ASCII bytes;
  *  - write multiple registers (0x10) and write single register (0x06) set its holding registers
- *    (e.g. its clock, C_ACTUAL_TIME at 14; the reset into its bootloader at 20), read holding
+ *    (e.g. its clock, C_ACTUAL_TIME at 14; the reset into its bootloader at 20, a DM-AM's at 26), read holding
  *    registers (0x03) read them (65536, all 0 when opened; past the last one: illegal data address);
  *    holding register 21 its NV write transaction (C_NV_TRANSACTION_ACTIVE: 1 while it is open,
  *    0 ends it and counts its NV transaction revision one up);
@@ -368,6 +368,7 @@ static unsigned snapshot(fdh1_handle *h, const unsigned char *data, unsigned len
 }
 
 #define RESET_REGISTER 20
+#define DMAM_RESET_REGISTER 26 /* a DM-AM's reset (C_RESET_CMD) as 007 numbers the ADM's registers */
 #define RESET_TO_BOOTLOADER 2
 #define NV_TRANSACTION_REGISTER 21
 #define FIRMWARE_VERSION_AT 32
@@ -685,7 +686,7 @@ int SI_Write(void *handle, const unsigned char *buffer, uint32_t bytesToWrite, u
 			if (address == NV_TRANSACTION_REGISTER && h->registers[address] != 0 && value == 0)
 				h->nv_transaction_rev++;
 			h->registers[address] = value;
-			if (address == RESET_REGISTER && value == RESET_TO_BOOTLOADER)
+			if (address == (h->dev.dmam ? DMAM_RESET_REGISTER : RESET_REGISTER) && value == RESET_TO_BOOTLOADER)
 				h->boot = 1;
 			memcpy(h->answer + 1, buffer + 1, 5);
 			h->answer_len = 6;

@@ -32,10 +32,10 @@ namespace Suite.Tests.Dmam
 
         /// <summary>
         /// The DM-AM below the ALVATEC in the frame, the USB stand-in's DM-AM attached, the DM-AM's
-        /// GUI of the function opened on it; the job gets the GUI's form, the port it works on and
-        /// the stand-in's state folder.
+        /// GUI of the function opened on it; the job gets the GUI's form, the port it works on (its
+        /// alias the function's, unless named) and the stand-in's state folder.
         /// </summary>
-        internal static void WithDmamGui(string functionId, Action<Control, DataAccessServerOnlinePortBase, string> job)
+        internal static void WithDmamGui<TPort>(string functionId, Action<Control, TPort, string> job, string port = null)
         {
             string state = Path.Combine(Path.GetTempPath(), "dmam-usb-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(state);
@@ -51,7 +51,7 @@ namespace Suite.Tests.Dmam
                 using (global::Briririx.Dmam.Dtm.DmamGui host = new global::Briririx.Dmam.Dtm.DmamGui())
                 {
                     Assert.True(host.Init(dmam, "<FDT><FunctionCall functionId=\"" + functionId + "\" /></FDT>"));
-                    job(host.Controls.Cast<Control>().Single(), (DataAccessServerOnlinePortBase)application.GetModule("DeviceModel").GetPort(functionId), state);
+                    job(host.Controls.Cast<Control>().Single(), (TPort)(object)application.GetModule("DeviceModel").GetPort(port ?? functionId), state);
                     Assert.True(host.PrepareToRelease());
                 }
             }
@@ -66,7 +66,7 @@ namespace Suite.Tests.Dmam
         [Fact]
         public void TheDmamsHistoryIsExportedToCsv()
         {
-            WithDmamGui("HistoryExport", (gui, port, state) =>
+            WithDmamGui<DataAccessServerOnlinePortBase>("HistoryExport", (gui, port, state) =>
             {
                 Control start = Field<Control>(gui, "buttonStartSegment1");
                 Wizard wizard = Field<Wizard>(gui, "exportWizard");
