@@ -66,11 +66,25 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
-        private static void ConnectControls(Control parent, IControlManager controlManager)
+        /// <summary>
+        /// As a GUI's managed controls (BaseForm): a control that is a container is initialized
+        /// (its commands made) before it is connected to the data.
+        /// </summary>
+        private void ConnectControls(Control parent, IControlManager controlManager)
         {
             foreach (Control control in parent.Controls)
             {
                 IManageableControl manageable = control as IManageableControl;
+                IManagedControlContainer container = control as IManagedControlContainer;
+                if (container != null)
+                {
+                    ParameterControlBase parameterControl = control as ParameterControlBase;
+                    if (parameterControl != null)
+                    {
+                        parameterControl.PrepareResourceManager(ResourceManager);
+                    }
+                    container.Initialize(controlManager, InteractionManager, controlManager as IInformationManager, ResourceManager);
+                }
                 if (manageable != null)
                 {
                     controlManager.RegisterManageableControl(manageable);
