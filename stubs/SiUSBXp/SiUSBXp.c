@@ -375,7 +375,7 @@ static unsigned snapshot(fdh1_handle *h, const unsigned char *data, unsigned len
 #define FIRMWARE_VERSION_LEN 20
 
 /* A firmware block (MEI type 133: block number high byte first, length, bytes), taken in its
- * bootloader only (holding register 20 set to 2 puts it there): the version its header names
+ * bootloader only (holding register 20, a DM-AM's 26, set to 2 puts it there): the version its header names
  * (bytes 32-51 of the image, zero-terminated) is kept from block 0; the closing block 0xFFFF
  * starts the new firmware, which then reports that version, 0xFFFE starts the old one. The answer
  * is a block (length byte 3): the boot type word 0 and result byte 0 (accepted). */
