@@ -57,16 +57,18 @@ namespace Briririx.Adm.Gui.Commissioning
 
 		private void ProgressWizardSegmentPageInitCommissioning_Next(object sender, ExtActionPageSwitchEventArgs e)
 		{
-			if (progressWizardSegmentPageInitCommissioning.CommandResult == ECommandState.Done)
+			// The start is canceled without error while the system is not commissioned: the page
+			// that offers System Commissioning first (the segment number stays for the run after it).
+			if (progressWizardSegmentPageInitCommissioning.CommandResult == ECommandState.Canceled)
 			{
 				e.NewIndex = wizardCommissioning.Pages.IndexOf(defaultWizardSystemBeforeSegmentPage);
 			}
 			else
 			{
-				// Clearing the arguments on any result other than Done means a repeated attempt on
+				// Clearing the arguments on any result other than Canceled means a repeated attempt on
 				// this page starts without the previous command's arguments.
 				progressWizardSegmentPageInitCommissioning.CommandArgs = null;
-				// Only an Error result jumps to the cancel page; any other non-Done result leaves
+				// Only an Error result jumps to the cancel page; a started commissioning leaves
 				// NewIndex unchanged.
 				if (progressWizardSegmentPageInitCommissioning.CommandResult == ECommandState.Error)
 				{

@@ -120,6 +120,7 @@ namespace PrireLin.Frameworks.BaseModules
                 {
                     _onlineDeviceModel = (OnlineDeviceModelBase)Activator.CreateInstance(_onlineDeviceModelType);
                     _onlineDeviceModel.Decorate(string.Empty, false, null, false);
+                    _onlineDeviceModel.TakeInstanceDefaults(Dataset);
                     AddToplevelContext(_onlineDeviceModel, _onlineDeviceModel.Context);
                     DeviceCommandExecution.Follow(this, _onlineDeviceModel);
                     SetInformation(_onlineDeviceModel);

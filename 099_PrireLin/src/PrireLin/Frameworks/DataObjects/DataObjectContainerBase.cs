@@ -283,6 +283,71 @@ namespace PrireLin.Frameworks.DataObjects
 		{
 			_masterTree = masterTree;
 			FollowSessionManagementBase(this);
+			TakeInstanceDefaults(masterTree);
+		}
+
+		/// <summary>
+		/// The tree (of which this is the root) takes the defaults of their own that the data objects
+		/// of the other tree have (a session its master's, the online device model the dataset's),
+		/// now and as they come.
+		/// </summary>
+		internal void TakeInstanceDefaults(DataObjectContainerBase masterTree)
+		{
+			DataObjectBase[] instanceDefaults;
+			lock (masterTree._sessions)
+			{
+				masterTree._sessions.Add(this);
+				instanceDefaults = masterTree._instanceDefaults.ToArray();
+			}
+			foreach (DataObjectBase instanceDefault in instanceDefaults)
+			{
+				FollowInstanceDefault(instanceDefault);
+			}
+		}
+
+		private readonly List<DataObjectBase> _instanceDefaults = new List<DataObjectBase>();
+		private readonly List<DataObjectContainerBase> _sessions = new List<DataObjectContainerBase>();
+
+		/// <summary>
+		/// A data object of the tree (of which this is the root) has a default of its own (the device
+		/// model's, CreateInstanceAttribute("Default")): the trees that take the tree's take it.
+		/// </summary>
+		internal void AddInstanceDefault(DataObjectBase dataObject)
+		{
+			DataObjectContainerBase[] sessions;
+			lock (_sessions)
+			{
+				if (_instanceDefaults.Contains(dataObject))
+					return;
+				_instanceDefaults.Add(dataObject);
+				sessions = _sessions.ToArray();
+			}
+			foreach (DataObjectContainerBase session in sessions)
+			{
+				session.FollowInstanceDefault(dataObject);
+			}
+		}
+
+		/// <summary>
+		/// The tree's namesake of the master tree's data object takes its default and value, now and
+		/// as they change, as a default of its own.
+		/// </summary>
+		private void FollowInstanceDefault(DataObjectBase masterObject)
+		{
+			DataObjectBase dataObject = Resolve(masterObject.Name) as DataObjectBase;
+			if (dataObject == null)
+				return;
+			AddInstanceDefault(dataObject);
+			EventHandler follow = delegate
+			{
+				dataObject.DefaultValue = masterObject.DefaultValue;
+				if (masterObject.UnclonedVariantValue != null)
+				{
+					dataObject.SetVariantValueAndFlags(masterObject.VariantValue, EDataObjectFlags.None, EDataObjectFlags.None);
+				}
+			};
+			masterObject.Changed += follow;
+			follow(masterObject, EventArgs.Empty);
 		}
 
 		/// <summary>
