@@ -1,6 +1,9 @@
-using Briririx.Adm.DeviceModel.DataObjects;
+using System;
+using System.Reflection;
+using System.Windows.Forms;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.DataObjects;
+using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
 using Suite.Tests.Alvatec;
 using Suite.Tests.AdmDtm;
 using Xunit;
@@ -9,28 +12,40 @@ namespace Suite.Tests.AdmGui
 {
     /// <summary>
     /// The ADM's commissioning wizard (020) in the frame's topology (ALVATEC / port / ADM, the ADM
-    /// stand-in on the port), on the device model's commissioning port: the segment commissioning's
-    /// start goes to the device (its first step reads the system's RAW_DATA, C_RAW: the stand-in's
-    /// system was never commissioned, so with system commissioning first, as the wizard starts, the
-    /// start is canceled without error), and the wizard closes (its port's deactivation kills the
-    /// commissioning).
+    /// stand-in on the port), clicked through as a user does: Segment 1's commissioning reads the
+    /// system's RAW_DATA (C_RAW); the stand-in's system was never commissioned, so the start is
+    /// canceled without error and the wizard offers System Commissioning first; without it the
+    /// segment commissioning starts on the ADM and takes the commissioning lock (UI mode locked).
+    /// The wizard's close cancels the commissioning (the port's deactivation).
     /// </summary>
     [Collection("Alvatec")]
     public class CommissioningGuiTests
     {
+        private static T Field<T>(object gui, string name)
+        {
+            return (T)gui.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gui);
+        }
+
         [Fact]
-        public void TheSegmentCommissioningStartsOnTheAdmAndTheWizardCloses()
+        public void TheSegmentCommissioningAsksForSystemCommissioningFirstAndThenTakesTheLock()
         {
             OnlineGuiTests.WithAdmGui("CommissioningGui", (gui, port) =>
             {
-                Assert.IsType<global::Briririx.Adm.Gui.Commissioning.CommissioningGui>(gui);
-                Assert.True(AlvatecTestSetup.WaitFor(() => port.FindSessionDataObject("Commissioning.Segment.StartCommissioning") != null, 60000), "no session");
+                Wizard wizard = Field<Wizard>(gui, "wizardCommissioning");
+                Control segment1 = Field<Control>(gui, "buttonSegment1Commissioning");
+                Assert.True(AlvatecTestSetup.WaitFor(() => Field<Control>(gui, "parameterSectionMainPageSegmentCommissioning").Enabled, 60000), "not connected");
                 CommandDataObject start = (CommandDataObject)port.FindSessionDataObject("Commissioning.Segment.StartCommissioning");
-                var result = (GenericNonExtendableEnumerationDataObject<CommissioningResultEnumList.CommissioningResultEnum>)port.FindSessionDataObject("Commissioning.CommissioningResult");
-                start.StartCommand("1");
-                Assert.True(AlvatecTestSetup.WaitFor(() => start.State == ECommandState.Success || start.State == ECommandState.Error || start.State == ECommandState.Canceled, 60000), "the start never ends: " + start.State);
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(segment1, new object[] { EventArgs.Empty });
+                Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "defaultWizardSystemBeforeSegmentPage"), 60000), "not asked for system commissioning: " + wizard.CurrentPage.Name + " " + start.State);
                 Assert.Equal(ECommandState.Canceled, start.State);
-                Assert.NotEqual(CommissioningResultEnumList.CommissioningResultEnum.Error, result.Value);
+                CheckBox runSystem = Field<CheckBox>(Field<object>(gui, "booleanCheckboxSystemBeforeSegmentCommissioning"), "_checkBox");
+                Assert.True(AlvatecTestSetup.WaitFor(() => runSystem.Checked, 20000), "System Commissioning is not proposed");
+                runSystem.Checked = false;
+                wizard.PerformNext();
+                Assert.True(AlvatecTestSetup.WaitFor(() => start.State == ECommandState.Success || start.State == ECommandState.Error, 60000), "the start never ends: " + start.State);
+                Assert.Equal(ECommandState.Success, start.State);
+                Assert.True(((BooleanDataObject)port.MainPort.OnlineDeviceModel.FindDataObject("UIMode.Locked")).Value, "no commissioning lock");
+                Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "defaultWizardSegmentTopologyPage"), 20000), wizard.CurrentPage.Name);
             });
         }
     }

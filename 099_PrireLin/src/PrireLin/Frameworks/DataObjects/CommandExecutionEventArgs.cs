@@ -30,11 +30,12 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
-		/// The first argument, or null when the command was started without one.
+		/// The first argument, or empty when the command was started without one (the handlers
+		/// compare it with String.Empty: the segment commissioning's start then takes segment 1).
 		/// </summary>
 		public string Argument
 		{
-			get { return _arguments.Length > 0 ? _arguments[0] : null; }
+			get { return _arguments.Length > 0 ? _arguments[0] : String.Empty; }
 		}
 	}
 }
