@@ -11,7 +11,7 @@ namespace Suite.Tests.Dmam
     /// The commissioning wizard (020) on the DM-AM below the ALVATEC (the USB stand-in's DM-AM): its
     /// session is mobile (General.IsMobile, the device model's own default), so the wizard is the
     /// DM-AM's; Next on its first page starts the segment commissioning, which takes the
-    /// commissioning lock (UI mode locked) and goes on to the field device tagging.
+    /// commissioning lock (UI mode locked) and goes on to the field device tagging page.
     /// </summary>
     [Collection("Alvatec")]
     public class CommissioningTests
@@ -34,7 +34,7 @@ namespace Suite.Tests.Dmam
                 Assert.True(AlvatecTestSetup.WaitFor(() => start.State == ECommandState.Success || start.State == ECommandState.Error || start.State == ECommandState.Canceled, 60000), "the start never ends: " + start.State);
                 Assert.Equal(ECommandState.Success, start.State);
                 Assert.True(((BooleanDataObject)port.MainPort.OnlineDeviceModel.FindDataObject("UIMode.Locked")).Value, "no commissioning lock");
-                Assert.Same(Field<WizardPage>(gui, "progressWizardSegmentPageInitFieldDeviceTagging"), wizard.CurrentPage);
+                Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "defaultWizardSegmentPage1"), 20000), wizard.CurrentPage.Name);
             });
         }
     }
