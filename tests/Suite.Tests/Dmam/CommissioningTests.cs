@@ -24,7 +24,7 @@ namespace Suite.Tests.Dmam
         [Fact]
         public void TheDmamWizardStartsTheCommissioningAndTakesTheLock()
         {
-            HistoryExportTests.WithDmamGui("CommissioningGui", (gui, port, state) =>
+            HistoryExportTests.WithDmamGui<PrireLin.Frameworks.BaseModules.DataAccessServerOnlinePortBase>("CommissioningGui", (gui, port, state) =>
             {
                 Wizard wizard = Field<Wizard>(gui, "wizardCommissioning");
                 Assert.Same(Field<WizardPage>(gui, "defaultWizardMainPageMobile"), wizard.CurrentPage);
