@@ -108,6 +108,9 @@ namespace Suite.Tests.Fdh1Manager
         /// <summary>Answers the save dialog the click opens with the file, as the user types its name and saves.</summary>
         private static void SaveAs(SaveFileDialog dialog, string file, Action click)
         {
+            // (the dialog opens in the file's folder: Mono's dialogs start in the folder the last one
+            // of the process was left in, which a test before may have deleted; saving there shows a message)
+            dialog.InitialDirectory = Path.GetDirectoryName(file);
             using (Timer answer = new Timer { Interval = 50 })
             {
                 answer.Tick += delegate
