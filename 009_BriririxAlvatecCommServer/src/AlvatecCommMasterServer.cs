@@ -1844,8 +1844,6 @@ namespace Briririx.Alvatec.CommServer {
         }
         DbC.Fail(this, "Unknown transaction type: " + request.GetType());
       }
-      ri.Response(ex, res);
-
       if (ex.IsSuccess())
         _ui.ResetMessage();
       else {
@@ -1854,6 +1852,8 @@ namespace Briririx.Alvatec.CommServer {
         if (_connections.Count == 0)
           Send(EventID.CommError);
       }
+      // (answered once the connection is dropped: the client hears of the abort first)
+      ri.Response(ex, res);
     }
 
     ///<remarks>
@@ -2198,6 +2198,14 @@ namespace Briririx.Alvatec.CommServer {
       // The queue lock is held while clients are notified and devices are disconnected, so no
       // request for a removed handle can be enqueued and run in between.
       lock (_queue) {
+        // send message and remove from list (first: a client hears of the abort before its
+        // requests fail, so what it starts on their failure opens a new connection)
+        foreach (AlvatecConnectionHandle handle in connectionHandles) {
+          if (_connections.Find(handle) != null) {
+            _connections.Remove(handle);
+            handle.Client.ConnectionAbortedNotification(handle, GetAbortResponseParameters(handle));
+          }
+        }
         // get non-hanging RequestItems
         int count;
         do {
@@ -2217,13 +2225,6 @@ namespace Briririx.Alvatec.CommServer {
         } while (count > 0);
         _queue = newRequestQueue; // _queue = all not removed RequestItems
 
-        // send message and remove from list
-        foreach (AlvatecConnectionHandle handle in connectionHandles) {
-          if (_connections.Find(handle) != null) {
-            _connections.Remove(handle);
-            handle.Client.ConnectionAbortedNotification(handle, GetAbortResponseParameters(handle));
-          }
-        }
         // If other connections stay open, the Modbus devices just removed are disconnected
         // explicitly, because the port stays in use. The first failure stops the loop.
         if (_connections.Count > 0) {
