@@ -157,7 +157,8 @@ namespace Suite.Tests.AdmDtm
             {
                 WaitForSerialNumber(gui, port);
                 DataObjectBase period = port.FindSessionDataObject("Management.C_HISTORY_PERIOD");
-                Assert.Equal("0", period.VariantValue.ToString());
+                // (read from the ADM: till then the session holds the default, 1440)
+                Assert.True(AlvatecTestSetup.WaitFor(() => period.VariantValue.ToString() == "0", 30000), "the ADM's period never reached the session: " + period.VariantValue);
                 BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.SequenceDomain);
                 bool written = false;
                 context.OnExecutionFinished += delegate { written = true; };
