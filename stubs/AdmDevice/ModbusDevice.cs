@@ -16,12 +16,12 @@
 // registers 007's configuration gives: the number of entries in input register 38, and the range
 // asked for in holding registers 30 (start index) and 31 (number of entries) from input register
 // 2000, 16 bytes an entry (alarm index, field device address, category, time made, the ADM's time
-// now, 4 bytes 0). An exception response carries the error code of the device
+// now, 4 bytes 0). Its oscilloscope records its segment's signal (Oscilloscope.cs). An exception response carries the error code of the device
 // (0x100) and the MODBUS exception code. Read Device Identification (43, MEI type 14) gives the
 // ADM's identification objects: the basic ones (read device id code 1: 0 vendor name, 1 product
 // code "HD2-DM-A", 2 software revision) and, streamed from the object asked for (code 3), the
 // private ones (0x80 protocol revision "0006": incompatible 00, compatible 06; 0x81 serial
-// number, 0x82 supported languages "1033"), each object id, length, ASCII bytes; another MEI type (but the history's, HistoryData.cs) or code is illegal data value (3).
+// number, 0x82 supported languages "1033"), each object id, length, ASCII bytes; another MEI type (but the history's, HistoryData.cs, and the oscilloscope's, Oscilloscope.cs) or code is illegal data value (3).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -91,7 +91,10 @@ namespace AdmDevice
 					if (start + quantity > 65536)
 						return Exception(request, type, IllegalDataAddress);
 					if (type == "MBReadInputRegisterReq")
+					{
 						AlarmHistory(port, address, key);
+						OsziUpdate(key);
+					}
 					ushort[] registers = Of(key + (type == "MBReadHoldingRegisterReq" ? "H" : "I"));
 					return Response(request, type.Replace("Req", "Res"), type == "MBReadHoldingRegisterReq" ? "ReadHoldingRegisters" : "ReadInputRegisters",
 						new XElement(Ns + "inData", registers.Skip(start).Take(quantity).Select(r => new XElement(Ns + "item", r))));
@@ -99,6 +102,7 @@ namespace AdmDevice
 					ushort value = UShort(request, "registerValue");
 					Of(key + "H")[start] = value;
 					Save(key);
+					OsziCommand(key, start, 1);
 					return Response(request, "MBWriteSingleRegisterRes", "WriteSingleRegisters",
 						new XElement(Ns + "startingAddress", start), new XElement(Ns + "registerValue", value));
 				case "MBWriteMultipleRegisterReq":
@@ -107,12 +111,15 @@ namespace AdmDevice
 						return Exception(request, type, IllegalDataAddress);
 					Array.Copy(values, 0, Of(key + "H"), start, values.Length);
 					Save(key);
+					OsziCommand(key, start, values.Length);
 					return Response(request, "MBWriteMultipleRegisterRes", "WriteMultipleRegisters",
 						new XElement(Ns + "startingAddress", start), new XElement(Ns + "quantityRegisters", values.Length));
 				case "MBReadEncapsulatedReq":
 					byte[] mei = Convert.FromBase64String((string)request.Element(Ns + "meiData") ?? "");
 					if ((string)request.Element(Ns + "meiType") == ReadHistoryData.ToString())
 						return HistoryEntries(request, key, mei);
+					if ((string)request.Element(Ns + "meiType") == ReadOsziData.ToString())
+						return OsziData(request, key, mei);
 					if ((string)request.Element(Ns + "meiType") != ReadDeviceIdentification.ToString() || mei.Length < 2 || mei[0] != 1 && mei[0] != 3)
 						return Exception(request, type, IllegalDataValue);
 					// basic: objects 0-2; extended: the private objects from the one asked for

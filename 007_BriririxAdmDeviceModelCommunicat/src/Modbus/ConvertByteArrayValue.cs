@@ -17,6 +17,7 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
 
         public CoDIAValue FromByteArray(byte[] data, int offset, int noOfElements, out int noOfBytes)
         {
+            noOfElements = Math.Min(noOfElements, data.Length - offset);
             byte[] bytes = new byte[noOfElements];
             Array.Copy(data, offset, bytes, 0, noOfElements);
             noOfBytes = noOfElements;

@@ -88,7 +88,7 @@ namespace Suite.Tests.AdmGui
         /// Clicks a tool strip item as the user does, answering the file dialog it opens with the
         /// file name given (typed into the dialog's file name box, then its Open/Save button).
         /// </summary>
-        private static void ClickAndChooseFile(ToolStripItem item, Form window, string fileName)
+        internal static void ClickAndChooseFile(ToolStripItem item, Form window, string fileName)
         {
             EventHandler answer = null;
             answer = delegate

@@ -3,7 +3,9 @@ using PrireLin.Infrastructure.Helper;
 namespace Briririx.DataTypes
 {
     /// <summary>
-    /// The states of an oscilloscope recording (device model) and of the recorder (GUI).
+    /// The states of an oscilloscope recording (device model), which the recorder (GUI) reads under
+    /// its own names: recording (the data comes), finishing (a part of several done), done, and
+    /// cancelled (the recording ended without data, cancelled or failed).
     /// </summary>
     public enum OsciRecordingState
     {
@@ -27,13 +29,9 @@ namespace Briririx.DataTypes
         Finished,
         [EnumEntryLabel]
         Error,
-        [EnumEntryLabel]
-        RecorderRecording,
-        [EnumEntryLabel]
-        RecorderFinishing,
-        [EnumEntryLabel]
-        RecorderDone,
-        [EnumEntryLabel]
-        RecorderCancelled
+        RecorderRecording = TransferData,
+        RecorderFinishing = WaitForMultiRecord,
+        RecorderDone = Finished,
+        RecorderCancelled = Error
     }
 }

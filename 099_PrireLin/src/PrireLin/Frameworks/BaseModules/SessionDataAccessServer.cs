@@ -263,7 +263,7 @@ namespace PrireLin.Frameworks.BaseModules
             {
                 DataObjectBase dataObject = Find(reference.DataObjectReference.ToString());
                 if (dataObject != null)
-                    data.Add(new ReadResponseData(null, reference.ClientReference, dataObject.VariantValue, dataObject.Name));
+                    data.Add(new ReadResponseData(new Flags(dataObject), reference.ClientReference, dataObject.VariantValue, dataObject.Name));
             }
             DataAccessClient.ReadDataObjectsResponse(requestId, CoDIAException.Success, data.ToArray());
         }
