@@ -45,10 +45,10 @@ namespace Suite.Tests.AdmDtm
                     ListView recent = (ListView)Field(control, "listviewRecentRecordings");
                     BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.DeviceApplication application = (BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.DeviceApplication)typeof(CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy.DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(adm);
                     PrireLin.Frameworks.BaseModules.DataAccessServerOnlinePortBase port = (PrireLin.Frameworks.BaseModules.DataAccessServerOnlinePortBase)application.GetModule("DeviceModel").GetPort("OscilloscopeGui");
-                    Assert.True(AlvatecTestSetup.WaitFor(() => port.MainPort.OnlineDeviceModel.CommunicationInformation.ConnectionState.Value == PrireLin.DataTypes.EConnectionState.Connected, 60000), "never connected");
-                    Assert.True(AlvatecTestSetup.WaitFor(() => start.Enabled, 60000), "Start never enabled");
+                    Assert.True(AlvatecTestSetup.WaitFor(() => port.MainPort.OnlineDeviceModel.CommunicationInformation.ConnectionState.Value == PrireLin.DataTypes.EConnectionState.Connected, 30000), "never connected");
+                    Assert.True(AlvatecTestSetup.WaitFor(() => start.Enabled, 30000), "Start never enabled");
                     ((Button)start).PerformClick();
-                    Assert.True(AlvatecTestSetup.WaitFor(() => recent.Items.Count == 1 && ((RecentOsciRecording)recent.Items[0].Tag).State != RecentOsciRecordingState.Recording, 120000),
+                    Assert.True(AlvatecTestSetup.WaitFor(() => recent.Items.Count == 1 && ((RecentOsciRecording)recent.Items[0].Tag).State != RecentOsciRecordingState.Recording, 60000),
                         "no recording done: " + port.FindSessionDataObject("Oscilloscope.Recording.RecordingError").VariantValue);
                     RecentOsciRecording recording = (RecentOsciRecording)recent.Items[0].Tag;
                     double[] samples = recording.OsciDataStore.Data.Samples;
