@@ -23,12 +23,6 @@ namespace Briririx.DataTypes.Fdh1
 			NotEmpty,
 			OperationalSegment,
 			HistoricSegment,
-			SnapshotReport,
-			SnapshotReport_Filled,
-			ScalingReport,
-			FailureMarginReport,
-			HistoryRecording,
-			OscilloscopeRecording,
 			// 0x0b is no section type: a directory change to it erases the section (056's Sequence_EraseSection)
 			SECTION_TYPE_SNAPSHOT = 0x0c,
 			SECTION_TYPE_OSCILLOSCOPE,
@@ -42,7 +36,15 @@ namespace Briririx.DataTypes.Fdh1
 			// the section writer's names of the two segment records: a historic segment (baseline
 			// report or commissioning run) keeps its detailed limits, an operational one its known data
 			SnapshotPart2 = HistoricSegment,
-			SnapshotInclusion = OperationalSegment
+			SnapshotInclusion = OperationalSegment,
+			// the upload GUI's names of the records it lists (inferred from how 056's upload reads each:
+			// the snapshot-read types are its snapshot/commissioning reports, PD being the analysed exception report)
+			SnapshotReport = SECTION_TYPE_SNAPSHOT,
+			SnapshotReport_Filled = SECTION_TYPE_OSCILLOSCOPE_PD,
+			ScalingReport = SECTION_TYPE_OSCILLOSCOPE_TPR,
+			FailureMarginReport = SECTION_TYPE_FAILURE_MARGIN,
+			HistoryRecording = SECTION_TYPE_HISTORY_BUFFER,
+			OscilloscopeRecording = SECTION_TYPE_OSCILLOSCOPE
 		}
 	}
 }

@@ -131,10 +131,66 @@ namespace PrireLin.Frameworks.BaseModules
                 else
                     dataObjects.ForEach(dataObject => _subscribed.Remove(dataObject));
             }
+            MirrorVirtualDeviceParameters(dataObjects, subscribed);
             if (subscribed && MainPort.ExplicitDataObjectCommunicationServer != null)
                 RefreshDeviceParameters(dataObjects);
             else if (!subscribed)
                 UnmonitorDeviceParameters();
+        }
+
+        /// <summary>
+        /// The virtual device parameters the GUIs subscribed to, each with the listener that hands
+        /// it the value of the online device model's data object of the same path.
+        /// </summary>
+        private readonly Dictionary<DataObjectBase, VirtualDeviceParameterMirror> _mirrored = new Dictionary<DataObjectBase, VirtualDeviceParameterMirror>();
+
+        /// <summary>
+        /// A virtual device parameter holds what the device model works out (e.g. a directory it
+        /// read), not a value of the device: while subscribed, the session's takes the online device
+        /// model's value as it is and as it changes.
+        /// </summary>
+        private void MirrorVirtualDeviceParameters(List<DataObjectBase> dataObjects, bool subscribed)
+        {
+            foreach (DataObjectBase dataObject in dataObjects.Where(d => d.IsVirtualDeviceParameter))
+            {
+                DataObjectBase master = MainPort.OnlineDeviceModel == null ? null : MainPort.OnlineDeviceModel.FindDataObject(dataObject.Name) as DataObjectBase;
+                if (master == null || master == dataObject)
+                    continue;
+                VirtualDeviceParameterMirror mirror;
+                lock (_mirrored)
+                {
+                    if (subscribed == _mirrored.ContainsKey(dataObject))
+                        continue;
+                    if (subscribed)
+                        _mirrored[dataObject] = mirror = new VirtualDeviceParameterMirror(dataObject);
+                    else
+                    {
+                        mirror = _mirrored[dataObject];
+                        _mirrored.Remove(dataObject);
+                    }
+                }
+                if (subscribed)
+                    master.AddListeningSubscriberFireUpdate(mirror);
+                else
+                    master.RemoveListeningSubscriber(mirror);
+            }
+        }
+
+        private sealed class VirtualDeviceParameterMirror : ISyncSubscriber
+        {
+            private readonly DataObjectBase _sessionDataObject;
+
+            public VirtualDeviceParameterMirror(DataObjectBase sessionDataObject)
+            {
+                _sessionDataObject = sessionDataObject;
+            }
+
+            public void ChangedIndication(object sender, IPublishingReasons reason, object argument)
+            {
+                DataObjectBase master = (DataObjectBase)sender;
+                if (master.UnclonedVariantValue != null)
+                    _sessionDataObject.DeviceValue = master.DeviceValue;
+            }
         }
 
         /// <summary>

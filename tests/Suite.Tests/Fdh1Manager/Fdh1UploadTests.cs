@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Briririx.Fdh1.Gui.Upload;
+using Briririx.Fdh1.Shared;
+using Briririx.Fdh1.Shared.Database;
+using Briririx.Services;
+using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
+using Xunit;
+
+namespace Suite.Tests.Fdh1Manager
+{
+    /// <summary>
+    /// The upload from the FDH-1 Manager: online on the FDH-1 on USB, the upload GUI (067) lists the
+    /// records of the FDH-1's FRAM by their type, and Next uploads them into the project, a record of
+    /// a segment the project does not know into its unspecific segment.
+    /// </summary>
+    public class Fdh1UploadTests : IDisposable
+    {
+        private readonly string _stateDir = Path.Combine(Path.GetTempPath(), "fdh1-upload-" + Guid.NewGuid().ToString("N"));
+
+        public Fdh1UploadTests()
+        {
+            Directory.CreateDirectory(_stateDir);
+            Environment.SetEnvironmentVariable("WIN32_STANDIN_DIR", _stateDir);
+            File.WriteAllText(Path.Combine(_stateDir, "fdh1-usb"), "F0004711\tTANK-3\n");
+            // an oscilloscope recording (section type 0x0d) in FRAM section 1, record 7: its header
+            // (55 bytes, all 0) and 20 samples
+            File.WriteAllText(Path.Combine(_stateDir, "fdh1-nv"), "F0004711\t2\t1\t13\t7\t" + new string('0', 32) + "\tTANK-3\t"
+                + new string('0', 110) + string.Concat(Enumerable.Range(1, 20).Select(i => i.ToString("X2"))) + "\n");
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("WIN32_STANDIN_DIR", null);
+            Directory.Delete(_stateDir, true);
+        }
+
+        [Fact]
+        public void TheUploadAddsTheFdh1sOscilloscopeRecordingToTheProject()
+        {
+            string file = Path.Combine(_stateDir, "plant.fdh1");
+            SqlDatabase database = SqlDatabase.CreateNew(file);
+            database.Open();
+            database.SetProjectSettings("FieldbusType", "1");
+            database.Close();
+            // the host finds its device application beside the program (see DeviceGuiTests)
+            AppDomain domain = AppDomain.CreateDomain("Fdh1Upload", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.SetData("project", file);
+                domain.DoCallBack(Upload);
+                Assert.Equal("1 listed, uploaded: Oscilloscope #7", domain.GetData("result"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            Type type = owner.GetType();
+            FieldInfo field = null;
+            while (field == null && type != null)
+            {
+                field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+                type = type.BaseType;
+            }
+            return (T)field.GetValue(owner);
+        }
+
+        private static bool Until(Func<bool> done, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            return new[] { parent }.Concat(parent.Controls.Cast<Control>().SelectMany(All));
+        }
+
+        private static void Upload()
+        {
+            string result = "no GUI";
+            using (SingleControlHostForm form = new SingleControlHostForm(new[] { (string)AppDomain.CurrentDomain.GetData("project") }))
+            {
+                form.Show();
+                typeof(SingleControlHostForm).GetMethod("SingleControlHostFormActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+                Until(() => Field<SqlDatabase>(form, "_projectFile") != null, 30);
+                // online on the FDH-1 the user picked (the online GUI docks), then its Upload
+                HostManager hostManager = Field<HostManager>(form, "_hostManager");
+                hostManager.ExecuteOnlineFunction("OnlineGui", new Dictionary<string, string> { { "FieldbusType", "1" }, { "CommPort", "USB_VID=10C4_PID=8862_SERNR=F0004711" } });
+                Until(() => false, 5);
+                hostManager.ExecuteOnlineFunction("UploadGui");
+                UploadGui gui = null;
+                if (Until(() => (gui = Field<Form>(form, "_modalDialog") == null ? null : All(Field<Form>(form, "_modalDialog")).OfType<UploadGui>().SingleOrDefault()) != null, 30))
+                {
+                    Xceed.Grid.GridControl grid = Field<Xceed.Grid.GridControl>(gui, "gridDeviceData");
+                    Until(() => grid.DataRows.Count > 0, 30);
+                    result = grid.DataRows.Count + " listed";
+                    Button next = All(gui).OfType<Button>().FirstOrDefault(b => b.Text == "Next >" && b.Visible && b.Enabled);
+                    if (next != null)
+                    {
+                        next.PerformClick();
+                        Wizard wizard = Field<Wizard>(gui, "wizard");
+                        Until(() => wizard.SelectedPage.Name == "wizardpageFinal", 30);
+                        Segment unspecific = Field<SqlDatabase>(form, "_projectFile").GetSegment(Fdh1Const.UnspecificSegmentUuid);
+                        result += ", uploaded: " + string.Join("; ", unspecific.GetDocuments().Select(d => d.Type + " " + d.Label.Split(' ')[2]));
+                    }
+                }
+                AppDomain.CurrentDomain.SetData("result", result);
+                Until(() => false, 5);
+            }
+        }
+    }
+}
