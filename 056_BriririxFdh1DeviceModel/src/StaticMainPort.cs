@@ -157,12 +157,12 @@ namespace Briririx.Fdh1.DeviceModel
                 _lastDeviceIdentError = ELastDeviceIdentError.None;
                 if( CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context) ) Debugger.Break();
                 // Call device identification request: the FDH-1's identification, its tag and the
-                // layouts its answers follow (device mapping, OOS limits).
+                // layouts its answers follow (device mapping, OOS limits), and the licence key it holds.
                 explicitComm.Sequence_ReadMultipleDataObjectsRequest(context.NewChild(), 0,
                     OnlineDeviceModel.DeviceIdentification.VENDOR_NAME, OnlineDeviceModel.DeviceIdentification.PRODUCT_CODE,
                     OnlineDeviceModel.DeviceIdentification.SW_REVISION, OnlineDeviceModel.DeviceIdentification.PROTOCOL_REVISION,
                     OnlineDeviceModel.DeviceIdentification.SERIAL_NUMBER, OnlineDeviceModel.DEVICE_TAG,
-                    OnlineDeviceModel.DEVICE_MAPPING, OnlineDeviceModel.OOS_LIMITS);
+                    OnlineDeviceModel.DEVICE_MAPPING, OnlineDeviceModel.OOS_LIMITS, OnlineDeviceModel.LICENSING_DATA);
                 context.Yield(); // here we wait until an device identification event occurs
                 if (context.WaitForResponse(1)) return;
                 context.BreakAfterYield = true;
@@ -680,6 +680,17 @@ namespace Briririx.Fdh1.DeviceModel
             // The open parameters are ignored here, and only the handle decides the close
             // parameters.
             return base.GetCloseRequestParameters((OpenRequestParameters)null, handle);
+        }
+
+        /// <summary>
+        /// The licensing server answers the licence management's requests (LicenseManagement) through
+        /// a licensing client, as the ADM's device model takes it.
+        /// </summary>
+        protected override BrinoLin.Services.AbstractService.IAbstractClient InternalGetServiceClient(string portAliasName, Type requestedService)
+        {
+            if (requestedService == typeof(PrireLin.Services.Application.Licensing.LicensingService.ILicensingServer))
+                return new PrireLin.Services.Implementation.Application.Licensing.LicensingService.LicensingClient();
+            return base.InternalGetServiceClient(portAliasName, requestedService);
         }
 
         /// <summary>

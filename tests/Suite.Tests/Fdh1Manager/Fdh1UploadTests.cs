@@ -104,22 +104,25 @@ namespace Suite.Tests.Fdh1Manager
                 Until(() => false, 5);
                 hostManager.ExecuteOnlineFunction("UploadGui");
                 UploadGui gui = null;
-                if (Until(() => (gui = Field<Form>(form, "_modalDialog") == null ? null : All(Field<Form>(form, "_modalDialog")).OfType<UploadGui>().SingleOrDefault()) != null, 30))
+                if (Until(() => (gui = Field<Form>(form, "_modalDialog") == null ? null : All(Field<Form>(form, "_modalDialog")).OfType<UploadGui>().SingleOrDefault()) != null, 20))
                 {
                     Xceed.Grid.GridControl grid = Field<Xceed.Grid.GridControl>(gui, "gridDeviceData");
-                    Until(() => grid.DataRows.Count > 0, 30);
+                    Until(() => grid.DataRows.Count > 0, 20);
                     result = grid.DataRows.Count + " listed";
                     Button next = All(gui).OfType<Button>().FirstOrDefault(b => b.Text == "Next >" && b.Visible && b.Enabled);
-                    if (next != null)
+                    if (next != null && grid.DataRows.Count > 0)
                     {
                         next.PerformClick();
                         Wizard wizard = Field<Wizard>(gui, "wizard");
-                        Until(() => wizard.SelectedPage.Name == "wizardpageFinal", 30);
+                        Until(() => wizard.SelectedPage.Name == "wizardpageFinal", 20);
                         Segment unspecific = Field<SqlDatabase>(form, "_projectFile").GetSegment(Fdh1Const.UnspecificSegmentUuid);
                         result += ", uploaded: " + string.Join("; ", unspecific.GetDocuments().Select(d => d.Type + " " + d.Label.Split(' ')[2]));
                     }
                 }
                 AppDomain.CurrentDomain.SetData("result", result);
+                // the user closes the upload
+                if (Field<Form>(form, "_modalDialog") != null)
+                    Field<Form>(form, "_modalDialog").Close();
                 Until(() => false, 5);
             }
         }

@@ -268,6 +268,53 @@ namespace Suite.Tests.Fdh1Manager
         }
 
         /// <summary>
+        /// The licence management of the connected FDH-1 (056 LicenseManagement, which the licensing
+        /// GUI's Associate and the licence check start from): the FDH-1's key is read as it is
+        /// identified (the stand-in holds none) and the licensing server is asked for the free keys:
+        /// it has none.
+        /// </summary>
+        [Fact]
+        public void TheLicenceManagementReadsTheFdh1sKeyAndFindsNoFreeLicence()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1Licensing", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(AskLicensingServer);
+                Assert.Equal("key '' (32 bytes), free 0, asked", domain.GetData("licensing"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void AskLicensingServer()
+        {
+            using (TransactionServerTests test = new TransactionServerTests())
+            {
+                AppDomain.CurrentDomain.SetData("licensing", test.Identify(deviceModel =>
+                {
+                    global::Briririx.Fdh1.DeviceModel.Licensing.LicenseManagement licensing = deviceModel.LicenseManagement;
+                    bool asked = false;
+                    test._request = () =>
+                    {
+                        SequenceContext update = new SequenceContext(deviceModel.SequenceDomain);
+                        update.OnExecutionFinished += delegate { asked = update.ExecutionResult.IsSuccessful(); };
+                        licensing.Sequence_UpdateLicensingData(update);
+                    };
+                    SequenceContext context = new SequenceContext("Fdh1TransactionServerTests.Frame");
+                    context.ContextInformation.SequenceFunction = test.Sequence_Request_Proxy;
+                    CoRoutine.ExecuteSequence(context);
+                    DateTime end = DateTime.Now.AddSeconds(20);
+                    while (!asked && DateTime.Now < end)
+                        Application.DoEvents();
+                    byte[] key = deviceModel.OnlineDeviceModel.LICENSING_DATA.Value;
+                    return "key '" + System.Text.Encoding.ASCII.GetString(key).Trim('\0') + "' (" + key.Length + " bytes), free " + licensing.UnusedLicensingKeyInRegistry.Count + (asked ? ", asked" : ", not asked");
+                }));
+            }
+        }
+
+        /// <summary>
         /// Once online, the segment management (the online GUI port's connected work) reads the
         /// FDH-1's flash directory and its customized segments counter, and lists the customized
         /// segment first, with the revision its data was written with (none written: 0).
