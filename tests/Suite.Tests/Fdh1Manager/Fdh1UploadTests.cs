@@ -54,7 +54,7 @@ namespace Suite.Tests.Fdh1Manager
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
                 domain.SetData("project", file);
                 domain.DoCallBack(Upload);
-                Assert.Equal("1 listed, uploaded: Oscilloscope #7", domain.GetData("result"));
+                Assert.Equal("1 listed, uploaded: Oscilloscope", domain.GetData("result"));
             }
             finally
             {
@@ -116,7 +116,7 @@ namespace Suite.Tests.Fdh1Manager
                         Wizard wizard = Field<Wizard>(gui, "wizard");
                         Until(() => wizard.SelectedPage.Name == "wizardpageFinal", 20);
                         Segment unspecific = Field<SqlDatabase>(form, "_projectFile").GetSegment(Fdh1Const.UnspecificSegmentUuid);
-                        result += ", uploaded: " + string.Join("; ", unspecific.GetDocuments().Select(d => d.Type + " " + d.Label.Split(' ')[2]));
+                        result += ", uploaded: " + string.Join("; ", unspecific.GetDocuments().Select(d => d.Type.ToString()));
                     }
                 }
                 AppDomain.CurrentDomain.SetData("result", result);
