@@ -170,7 +170,11 @@ namespace PrireLin.Frameworks.BaseModules
                     }
                 }
                 if (subscribed)
-                    master.AddListeningSubscriberFireUpdate(mirror);
+                {
+                    // the value it has now is handed on apart from the subscription's own answer
+                    master.AddListeningSubscriber(mirror);
+                    System.Threading.ThreadPool.QueueUserWorkItem(delegate { mirror.ChangedIndication(master, null, null); });
+                }
                 else
                     master.RemoveListeningSubscriber(mirror);
             }
