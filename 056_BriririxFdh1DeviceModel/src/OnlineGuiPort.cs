@@ -172,10 +172,22 @@ namespace Briririx.Fdh1.DeviceModel
         {
             if(context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
             context.ExecutionState = SequenceContext.SequenceExecutionState.Running;
-            if(context.ExecutionPosition == 0)
+            if(context.ExecutionPosition > 1) throw new ExecutionFinishedException();
+            if(context.ExecutionPosition == 0 && MainPort.CommunicationConfigured)
             {
+                // the session reads the online device model's base snapshot, which the online
+                // services take from the host's init data: it activates once the model is online
+                MainPort.Sequence_WaitOnline(context.NewChild());
+                context.Yield();
+                if(context.WaitForResponse(1)) return;
+                context.BreakAfterYield = true;
             }
-            if(context.ExecutionPosition > 0) throw new ExecutionFinishedException();
+            if(context.ExecutionPosition == 1 && !context.ExecutionResult.IsSuccessful())
+            {
+                context.SetSequenceResult(context.ExecutionResult.Result.ResponseCode);
+                context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+                return;
+            }
             if(CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
             SessionDataObjectContainer.Activate(MainPort);
             context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;

@@ -324,6 +324,7 @@ namespace Briririx.Fdh1.Shared
     }
 
     [SequenceImplementationFound]
+    [SynchronousExecutionAllowed] // the port's data access server answers the subscribe request before the yield
     private void Sequence_RegisterSubscriptionData_Proxy_B18DB87D(SequenceContext context)
     {
       Object[] parameterList = context.SequenceParameters;

@@ -755,6 +755,10 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			{
 				Label = ((ConstantLabelAttribute)attribute).Label;
 			}
+			else if (attribute is DynamicLabelAttribute)
+			{
+				Label = ((DynamicLabelAttribute)attribute).Label;
+			}
 			else if (attribute is ConstantHelpAttribute)
 			{
 				Help = ((ConstantHelpAttribute)attribute).Help;
