@@ -1,9 +1,12 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using PrireLin;
+using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.DefaultTrees;
+using PrireLin.Frameworks.DataObjects.Framework;
 
 namespace PrireLin.Frameworks.BaseModules
 {
@@ -42,8 +45,34 @@ namespace PrireLin.Frameworks.BaseModules
                     MainPort.AddSessionState(_session.SessionState);
                     _session.SetMasterTree(MainPort.OnlineDeviceModel);
                     HandOnDeviceModelCommands(_session, MainPort.OnlineDeviceModel);
+                    FollowOnlineDeviceModel();
                 }
                 return _session;
+            }
+        }
+
+        /// <summary>
+        /// The session shows the values the device model sets in its online device model itself
+        /// (e.g. the segments it read from the device): the value there and its later ones, where the
+        /// session has not changed it; device parameters (the port reads them from the device),
+        /// commands (handed on) and data objects that follow a session management base excepted.
+        /// </summary>
+        private void FollowOnlineDeviceModel()
+        {
+            Dictionary<string, DataObjectBase> targets = DataObjectContainerDatasetBase.DataObjects(_session);
+            foreach (KeyValuePair<string, DataObjectBase> entry in DataObjectContainerDatasetBase.DataObjects(MainPort.OnlineDeviceModel))
+            {
+                DataObjectBase source = entry.Value, target;
+                if (source.IsDeviceParameter || source is CommandDataObjectBase || !targets.TryGetValue(entry.Key, out target)
+                    || target.IsDeviceParameter || target is CommandDataObjectBase || target.SessionManagementBaseTarget != null)
+                    continue;
+                EventHandler follow = delegate
+                {
+                    if (!target.IsSessionModified && source.UnclonedVariantValue != null)
+                        target.SetVariantValueAndFlags(source.VariantValue, 0, 0);
+                };
+                source.Changed += follow;
+                follow(source, EventArgs.Empty);
             }
         }
 

@@ -214,6 +214,18 @@ namespace PrireLin.Frameworks.BaseModules
             int[] clientReferences;
             int subscriptionId = Subscribe(dataReferences, out clientReferences);
             SubscriptionClient.SubscribeResponse(requestId, CoDIAException.Success, clientReferences, subscriptionId);
+            // the subscribed values are published once as the subscription stands (a client that asks
+            // nothing more, as the stand-alone host's, learns them so), after the answer has reached it
+            System.Threading.ThreadPool.QueueUserWorkItem(delegate
+            {
+                Subscription subscription;
+                if (!_subscriptions.TryGetValue(subscriptionId, out subscription))
+                    return;
+                List<SubscriptionData> data = new List<SubscriptionData>();
+                foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
+                    data.Add(Data(subscription, entry, true));
+                SubscriptionClient.PublishNotification(new[] { new PublishNotificationData(subscriptionId, data.ToArray()) });
+            });
         }
 
         public void PublishRequest(int requestId, int subscriptionId)
