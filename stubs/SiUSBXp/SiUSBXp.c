@@ -15,7 +15,8 @@
  *  - its segment limits, kept while it is open: 200 writes its default segment limits, 199 reads
  *    them; 201 connects it to a known segment (its 16 id bytes); 203 writes its current segment
  *    limits (a part a request: write system segment, first node, node count, transfer done,
- *    then the segment's limits or the nodes' records), 202 reads them (the segment's, then the
+ *    then the segment's limits or the nodes' records, each as the FDH-1 device model writes it:
+ *    the address and the node quality limits, unpadded), 202 reads them (the segment's, then the
  *    nodes'); requests and answers a length byte and the block, as the NV ones below;
  *  - 195 reads a part of its snapshot (request: snapshot type, NV storage type and section, expert
  *    message count, system and segment wanted, first node, node count, tag mismatch; see snapshot());
@@ -321,6 +322,10 @@ static unsigned section_count(unsigned char type)
  * level; noise and jitter at half their limit). A node a record of the current node limits it
  * holds: its address, active and valid (0x0021), its signal level in the middle of its limits,
  * its live list appearance, its current limits (the record's). Numbers little-endian. */
+/* A node's record of the current segment limits as the FDH-1 device model writes it (203): its
+ * address, then its quality limits (flags byte, low and high signal level, 2 bytes each). */
+#define NODE_LIMITS_LEN 6
+
 static unsigned snapshot(fdh1_handle *h, const unsigned char *data, unsigned len, unsigned char *out)
 {
 	unsigned n = 1, i, k;
@@ -351,7 +356,7 @@ static unsigned snapshot(fdh1_handle *h, const unsigned char *data, unsigned len
 		n += device_mapping[11];
 	} else if (data[6]) {
 		for (i = data[5]; i < h->nodes && i < (unsigned)data[5] + data[6]; i++, n += device_mapping[15]) {
-			const unsigned char *limits = h->node_limits + i * device_mapping[6];
+			const unsigned char *limits = h->node_limits + i * NODE_LIMITS_LEN;
 			unsigned low = limits[2] | limits[3] << 8, high = limits[4] | limits[5] << 8;
 			memset(out + n, 0, device_mapping[15]);
 			out[n] = limits[0];
@@ -360,7 +365,7 @@ static unsigned snapshot(fdh1_handle *h, const unsigned char *data, unsigned len
 				put16(out + n + 7 + 2 * k, high > low ? (low + high) / 2 : level);
 			}
 			out[n + 22] = 1;
-			memcpy(out + n + 37, limits + 1, device_mapping[8]);
+			memcpy(out + n + 37, limits + 1, NODE_LIMITS_LEN - 1);
 		}
 	}
 	out[0] = (unsigned char)(n - 1);
@@ -512,7 +517,7 @@ static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned 
 		memcpy(h->known_segment, data, len);
 		break;
 	case 202: /* read the current segment limits */
-		n = h->nodes * device_mapping[6];
+		n = h->nodes * NODE_LIMITS_LEN;
 		if (h->segment_len + n > 250)
 			return 0;
 		out[0] = (unsigned char)(h->segment_len + n);
@@ -529,9 +534,9 @@ static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned 
 			h->segment_len = len - 4;
 			h->nodes = 0;
 		} else {
-			if (data[1] + data[2] > 32 || len - 4 != data[2] * device_mapping[6])
+			if (data[1] + data[2] > 32 || len - 4 != data[2] * NODE_LIMITS_LEN)
 				return 0;
-			memcpy(h->node_limits + data[1] * device_mapping[6], data + 4, len - 4);
+			memcpy(h->node_limits + data[1] * NODE_LIMITS_LEN, data + 4, len - 4);
 			if (data[1] + data[2] > h->nodes)
 				h->nodes = data[1] + data[2];
 		}
