@@ -215,17 +215,20 @@ namespace PrireLin.Frameworks.BaseModules
             int subscriptionId = Subscribe(dataReferences, out clientReferences);
             SubscriptionClient.SubscribeResponse(requestId, CoDIAException.Success, clientReferences, subscriptionId);
             // the subscribed values are published once as the subscription stands (a client that asks
-            // nothing more, as the stand-alone host's, learns them so), after the answer has reached it
-            System.Threading.ThreadPool.QueueUserWorkItem(delegate
-            {
-                Subscription subscription;
-                if (!_subscriptions.TryGetValue(subscriptionId, out subscription))
-                    return;
-                List<SubscriptionData> data = new List<SubscriptionData>();
-                foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
-                    data.Add(Data(subscription, entry, true));
-                SubscriptionClient.PublishNotification(new[] { new PublishNotificationData(subscriptionId, data.ToArray()) });
-            });
+            // nothing more, as the stand-alone host's form, learns them so), after the answer has
+            // reached it: on the subscribing GUI thread, once the work at hand is done
+            System.Threading.SynchronizationContext caller = System.Threading.SynchronizationContext.Current;
+            if (caller != null)
+                caller.Post(delegate
+                {
+                    Subscription subscription;
+                    if (!_subscriptions.TryGetValue(subscriptionId, out subscription))
+                        return;
+                    List<SubscriptionData> data = new List<SubscriptionData>();
+                    foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
+                        data.Add(Data(subscription, entry, true));
+                    SubscriptionClient.PublishNotification(new[] { new PublishNotificationData(subscriptionId, data.ToArray()) });
+                }, null);
         }
 
         public void PublishRequest(int requestId, int subscriptionId)
