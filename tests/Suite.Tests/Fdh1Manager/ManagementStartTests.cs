@@ -34,9 +34,9 @@ namespace Suite.Tests.Fdh1Manager
         [Fact]
         public void TheManagementGuisStartDownloadsTheSegmentsAndRemovesOneTheProjectHasNot()
         {
-            File.WriteAllText(Path.Combine(_stateDir, "fdh1-usb"), "F0004711\tTANK-3\t2.14\n");
+            File.WriteAllText(Path.Combine(_stateDir, "fdh1-usb"), "F0004733\tTANK-3\t2.14\n");
             // an operational segment (section type 3) in the FDH-1's flash (storage type 3), section 0
-            File.WriteAllText(Path.Combine(_stateDir, "fdh1-nv"), "F0004711\t3\t0\t3\t0\t33221100554477668899AABBCCDDEEFF\tPUMP-7\t0102\n");
+            File.WriteAllText(Path.Combine(_stateDir, "fdh1-nv"), "F0004733\t3\t0\t3\t0\t33221100554477668899AABBCCDDEEFF\tPUMP-7\t0102\n");
             string file = Path.Combine(_stateDir, "plant.fdh1");
             SqlDatabase database = SqlDatabase.CreateNew(file);
             database.Open();
