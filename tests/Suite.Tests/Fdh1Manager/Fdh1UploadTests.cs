@@ -39,7 +39,7 @@ namespace Suite.Tests.Fdh1Manager
             Directory.Delete(_stateDir, true);
         }
 
-        [Fact(Skip = "the online GUI's session activation goes fatal until the DynamicLabel fix (branch fdhmgmt17) is merged; then this runs (and passes with it)")]
+        [Fact]
         public void TheUploadAddsTheFdh1sOscilloscopeRecordingToTheProject()
         {
             string file = Path.Combine(_stateDir, "plant.fdh1");
