@@ -48,6 +48,8 @@ namespace Suite.Tests.Fdh1Manager
                     form.Controls.Add(tabs);
                     string templates = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "programs", "FDH1Manager", "DeviceApplications", "Device.Fdh1", "Resources"));
                     DocumentManager documents = new DocumentManager(tabs, resources, templates);
+                    // (the report style chosen last is kept for the user: a run before may have left one)
+                    documents.SetPersistentSetting("ReportViewer.ReportTemplate", null);
                     DataBaseManagement view = new DataBaseManagement();
                     form.Controls.Add(view);
                     view.Initialize(resources, documents, null);

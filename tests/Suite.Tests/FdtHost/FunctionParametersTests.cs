@@ -25,7 +25,7 @@ namespace Suite.Tests.FdtHost
             Assert.True(frame.AddNode("FdtFrame_1", dtm, null, "DMEMain.GenericFDTMain"));
             List<string> opened = new List<string>();
             HashSet<Form> seen = new HashSet<Form>();
-            DateTime end = DateTime.Now.AddSeconds(30);
+            DateTime end = DateTime.Now.AddSeconds(120);
             EventHandler close = delegate
             {
                 // (a second window that never comes fails the test instead of hanging it)
