@@ -20,7 +20,7 @@
  *    nodes'); requests and answers a length byte and the block, as the NV ones below;
  *  - 195 reads a part of its snapshot (request: snapshot type, NV storage type and section, expert
  *    message count, system and segment wanted, first node, node count, tag mismatch; see snapshot());
- *  - its non-volatile storages (storage type 2 FRAM, 8 sections, and the flash, 16 sections; the
+ *  - its non-volatile storages (storage type 0 FRAM, 8 sections, and the flash, 16 sections; the
  *    NV content it holds comes from "fdh1-nv" in the state folder, one section a line,
  *    tab-separated: <serial> <storage type> <section index> <section type> <entry id>
  *    <segment uuid, 32 hex digits as the Guid's bytes> <segment tag> <data, hex>):
@@ -75,7 +75,7 @@
 #define NV_STORAGES 2
 #define NV_SECTIONS 16
 #define NV_DATA 4096
-#define STORAGE_FRAM 2
+#define STORAGE_FRAM 0
 #define NV_ERASE 0x0b /* the section type of a 206 request that erases the section */
 #define NV_ERASED 2 /* NotEmpty (003's Fdh1NvDirectoryEnums.ESectionType), an erased section's type */
 #define NV_OPERATIONAL_SEGMENT 3

@@ -27,10 +27,10 @@ namespace Suite.Tests.Fdh1Manager
             Directory.CreateDirectory(_stateDir);
             Environment.SetEnvironmentVariable("WIN32_STANDIN_DIR", _stateDir);
             File.WriteAllText(Path.Combine(_stateDir, "fdh1-usb"), "F0004711\tTANK-3\n");
-            // an oscilloscope recording (section type 0x0d) in FRAM section 1, record 7: its header
-            // (55 bytes, all 0) and 20 samples
-            File.WriteAllText(Path.Combine(_stateDir, "fdh1-nv"), "F0004711\t2\t1\t13\t7\t" + new string('0', 32) + "\tTANK-3\t"
-                + new string('0', 110) + string.Concat(Enumerable.Range(1, 20).Select(i => i.ToString("X2"))) + "\n");
+            // two oscilloscope recordings (section type 0x0d) in FRAM (storage type 0) sections 1 and 2,
+            // records 7 and 8: a header (55 bytes, all 0) and 20 samples each
+            File.WriteAllText(Path.Combine(_stateDir, "fdh1-nv"), string.Concat(new[] { 7, 8 }.Select(id => "F0004711\t0\t" + (id - 6) + "\t13\t" + id + "\t"
+                + new string('0', 32) + "\tTANK-3\t" + new string('0', 110) + string.Concat(Enumerable.Range(1, 20).Select(i => i.ToString("X2"))) + "\n")));
         }
 
         public void Dispose()
@@ -54,7 +54,8 @@ namespace Suite.Tests.Fdh1Manager
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
                 domain.SetData("project", file);
                 domain.DoCallBack(Upload);
-                Assert.Equal("1 listed, uploaded: Oscilloscope", domain.GetData("result"));
+                // each record once, named by its record id
+                Assert.Equal("2 listed, uploaded: Oscilloscope #7; Oscilloscope #8", domain.GetData("result"));
             }
             finally
             {
@@ -116,7 +117,7 @@ namespace Suite.Tests.Fdh1Manager
                         Wizard wizard = Field<Wizard>(gui, "wizard");
                         Until(() => wizard.SelectedPage.Name == "wizardpageFinal", 20);
                         Segment unspecific = Field<SqlDatabase>(form, "_projectFile").GetSegment(Fdh1Const.UnspecificSegmentUuid);
-                        result += ", uploaded: " + string.Join("; ", unspecific.GetDocuments().Select(d => d.Type.ToString()));
+                        result += ", uploaded: " + string.Join("; ", unspecific.GetDocuments().Select(d => d.Type + " " + d.Label.Split(' ')[2]).OrderBy(d => d));
                     }
                 }
                 AppDomain.CurrentDomain.SetData("result", result);

@@ -248,7 +248,7 @@ namespace Suite.Tests.Fdh1Manager
         {
             using (TransactionServerTests test = new TransactionServerTests())
             {
-                File.WriteAllText(Path.Combine(test._stateDir, "fdh1-nv"), "F0004711\t2\t3\t12\t5\t33221100554477668899AABBCCDDEEFF\tTANK-3\t0102\n");
+                File.WriteAllText(Path.Combine(test._stateDir, "fdh1-nv"), "F0004711\t0\t3\t12\t5\t33221100554477668899AABBCCDDEEFF\tTANK-3\t0102\n");
                 AppDomain.CurrentDomain.SetData("fram", test.Identify(deviceModel =>
                 {
                     // as the online GUI port's connected work hands the connection to the upload

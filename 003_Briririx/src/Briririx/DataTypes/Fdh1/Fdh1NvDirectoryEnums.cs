@@ -11,9 +11,12 @@ namespace Briririx.DataTypes.Fdh1
 		{
 			Normal,
 			ESTORAGE_TYPE_SYSTEM,
-			STORAGE_TYPE_FRAM,
-			Flash1,
-			FbfFlash
+			Flash1 = 3,
+			FbfFlash,
+			// the device mapping gives the FRAM's section size with storage type 0's section count (type 1's
+			// is the flash's, 056's segment management): the FRAM is the storage whose directory entries
+			// carry the record ids (056's directory parser: Normal), by which the upload picks its records
+			STORAGE_TYPE_FRAM = Normal
 		}
 
 		public enum ESectionType : byte
