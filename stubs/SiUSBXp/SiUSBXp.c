@@ -44,10 +44,14 @@
  *    holding register 21 its NV write transaction (C_NV_TRANSACTION_ACTIVE: 1 while it is open,
  *    0 ends it and counts its NV transaction revision one up);
  *  - read input registers (0x04): an FDH-1's 2 and 3 its customized segments counter, 4 and 5 its
- *    NV transaction revision (see input_registers), a DM-AM's its 65536 input registers (all 0);
+ *    NV transaction revision (see input_registers), a DM-AM's its 65536 input registers (all 0 but
+ *    its oscilloscope's);
  *  - firmware blocks (MEI type 133) in its bootloader (firmware_block below);
  *  - a DM-AM's history (MEI type 196): the entries made from its registers as the ADM stand-in's
  *    (stubs/AdmDevice/HistoryData.c, included here);
+ *  - a DM-AM's oscilloscope (Oscilloscope.c, included here): a run bit written to holding register
+ *    100 records its segment's signal, its state and results are input registers 100-110 as they
+ *    are when read, the recorded bytes MEI type 199 (on an FDH-1 199 reads its default segment limits);
  * a broadcast (address 0) is not answered; another MEI type is the MODBUS exception "illegal data
  * value", any other request "illegal function". Only the calls the device list and the direct
  * MODBUS port make are here. */
@@ -56,6 +60,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include "../AdmDevice/HistoryData.c"
+#include "Oscilloscope.c"
 
 #define SI_SUCCESS 0x00
 #define SI_DEVICE_NOT_FOUND 0xFF
@@ -106,6 +111,7 @@ typedef struct {
 	uint16_t registers[REGISTERS];
 	uint16_t inputs[REGISTERS];
 	unsigned char active_client;
+	oszi_recording oszi; /* a DM-AM's oscilloscope */
 	uint32_t nv_transaction_rev; /* NV write transactions ended while it is open */
 	int boot; /* in its bootloader (see firmware_block) */
 	char firmware_version[FIELD_LEN];
@@ -670,6 +676,11 @@ int SI_Write(void *handle, const unsigned char *buffer, uint32_t bytesToWrite, u
 		h->answer[1] = n > 0 ? 0x2B : 0xAB;
 		h->answer[2] = n > 0 ? 196 : -n;
 		h->answer_len = n > 0 ? 3 + n : 3;
+	} else if (buffer[1] == 0x2B && bytesToWrite >= 3 && buffer[2] == 199 && h->dev.dmam) { /* its oscilloscope's recorded bytes */
+		int n = oszi_data(&h->oszi, buffer + 3, bytesToWrite - 3, h->answer + 3);
+		h->answer[1] = n > 0 ? 0x2B : 0xAB;
+		h->answer[2] = n > 0 ? 199 : -n;
+		h->answer_len = n > 0 ? 3 + n : 3;
 	} else if (buffer[1] == 0x2B && bytesToWrite >= 3) {
 		h->answer[1] = 0x2B;
 		h->answer[2] = buffer[2];
@@ -693,6 +704,8 @@ int SI_Write(void *handle, const unsigned char *buffer, uint32_t bytesToWrite, u
 			h->registers[address] = value;
 			if (address == (h->dev.dmam ? DMAM_RESET_REGISTER : RESET_REGISTER) && value == RESET_TO_BOOTLOADER)
 				h->boot = 1;
+			if (h->dev.dmam)
+				oszi_command(&h->oszi, h->registers, h->inputs, address, 1);
 			memcpy(h->answer + 1, buffer + 1, 5);
 			h->answer_len = 6;
 		}
@@ -715,12 +728,16 @@ int SI_Write(void *handle, const unsigned char *buffer, uint32_t bytesToWrite, u
 		} else {
 			for (i = 0; i < count; i++)
 				h->registers[start + i] = (buffer[7 + 2 * i] << 8) | buffer[8 + 2 * i];
+			if (h->dev.dmam)
+				oszi_command(&h->oszi, h->registers, h->inputs, start, count);
 			memcpy(h->answer + 1, buffer + 1, 5);
 			h->answer_len = 6;
 		}
 	} else if ((buffer[1] == 0x03 || buffer[1] == 0x04) && bytesToWrite >= 6) {
 		unsigned start = (buffer[2] << 8) | buffer[3], count = (buffer[4] << 8) | buffer[5], i;
 		uint16_t *regs = buffer[1] == 0x04 ? h->inputs : h->registers;
+		if (buffer[1] == 0x04 && h->dev.dmam)
+			oszi_update(&h->oszi, h->inputs);
 		if (count == 0 || count > 125 || start + count > REGISTERS) {
 			h->answer[1] = buffer[1] | 0x80;
 			h->answer[2] = 0x02; /* illegal data address */
