@@ -44,12 +44,20 @@ namespace Suite.Tests.Dmam
                 double[] samples = ((RecentOsciRecording)recent.Items[0].Tag).OsciDataStore.Data.Samples;
                 Assert.Equal(32768, samples.Length);
                 Assert.True(samples.Max() > 0.2 && samples.Min() < -0.2, samples.Min() + " .. " + samples.Max());
-                string saved = Path.Combine(state, "recording.xml");
-                ((SaveFileDialog)Field(control, "dialogSaveOsciXmlFile")).InitialDirectory = state;
-                AdmGui.OscilloscopeGuiTests.ClickAndChooseFile((ToolStripItem)Field(gui, "menuitemSaveAs"), null, saved);
-                System.Xml.XmlDocument file = new System.Xml.XmlDocument();
-                file.Load(saved);
-                Assert.Equal(samples, new PrireLin.Components.GUI.NativeControls.Oscilloscope.OscilloscopeData(file).Samples);
+                // saved in a folder that stays (Mono's file dialogs start in the last one used)
+                string saved = Path.Combine(Path.GetTempPath(), "dmam-osci-" + Guid.NewGuid().ToString("N") + ".xml");
+                ((SaveFileDialog)Field(control, "dialogSaveOsciXmlFile")).InitialDirectory = Path.GetTempPath();
+                try
+                {
+                    AdmGui.OscilloscopeGuiTests.ClickAndChooseFile((ToolStripItem)Field(gui, "menuitemSaveAs"), null, saved);
+                    System.Xml.XmlDocument file = new System.Xml.XmlDocument();
+                    file.Load(saved);
+                    Assert.Equal(samples, new PrireLin.Components.GUI.NativeControls.Oscilloscope.OscilloscopeData(file).Samples);
+                }
+                finally
+                {
+                    File.Delete(saved);
+                }
             });
         }
     }
