@@ -26,7 +26,7 @@ namespace Suite.Tests.Dmam
             return new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(All));
         }
 
-        [Fact(Skip = "passes alone and with its filter; in a full clean-clone run the dialog did not open within its wait (cause not yet found)")]
+        [Fact]
         public void ADuplicateAddressInTheAddressFilterIsRefused()
         {
             IDataObjectNavigation session = null;
@@ -60,7 +60,11 @@ namespace Suite.Tests.Dmam
                 dialogs.Start();
                 HistoryExportTests.WithDmamGui<DataAccessServerOnlinePortBase>("OnlineGui", (gui, port, state) =>
                 {
-                    port.MainPort.Sequence_WaitOnline(new SequenceContext(port.MainPort.SequenceDomain));
+                    // online, and the device's values the GUI's subscriptions read then in the session
+                    SequenceContext online = new SequenceContext(port.MainPort.SequenceDomain);
+                    port.MainPort.Sequence_WaitOnline(online);
+                    FieldInfo reads = typeof(DataAccessServerOnlinePortBase).GetField("_reads", BindingFlags.Instance | BindingFlags.NonPublic);
+                    Assert.True(AlvatecTestSetup.WaitFor(() => online.IsFinished() && (int)reads.GetValue(port) == 0, 30000), "the DM-AM does not go online");
                     session = (IDataObjectNavigation)port.SessionDataObjectContainer;
                     // the address filter on (the GUI's checkbox), then its Configure button
                     ((BooleanDataObject)session.FindDataObject("Segment[0].NodeManagement.C_H1_PROFIBUS_ADDRESS_FILTER")).Value = true;

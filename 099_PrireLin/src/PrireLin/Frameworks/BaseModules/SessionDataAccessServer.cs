@@ -77,6 +77,8 @@ namespace PrireLin.Frameworks.BaseModules
         private readonly ISessionDataAccessPort _port;
         private readonly IAbstractClient _client;
         private readonly Dictionary<int, Subscription> _subscriptions = new Dictionary<int, Subscription>();
+        // the subscriptions whose values the client asked for itself (PublishRequest)
+        private readonly HashSet<int> _publishRequested = new HashSet<int>();
 
         public SessionDataAccessServer(ISessionDataAccessPort port, IAbstractClient client)
         {
@@ -194,6 +196,7 @@ namespace PrireLin.Frameworks.BaseModules
             foreach (EnumerationDataObject enumeration in EnumerationListsOf(subscription))
                 enumeration.EnumEntriesChanged -= subscription.Changed;
             _subscriptions.Remove(subscriptionId);
+            _publishRequested.Remove(subscriptionId);
             Subscribed(subscription, false);
             return CoDIAException.Success;
         }
@@ -216,13 +219,14 @@ namespace PrireLin.Frameworks.BaseModules
             SubscriptionClient.SubscribeResponse(requestId, CoDIAException.Success, clientReferences, subscriptionId);
             // the subscribed values are published once as the subscription stands (a client that asks
             // nothing more, as the stand-alone host's form, learns them so), after the answer has
-            // reached it: on the subscribing GUI thread, once the work at hand is done
+            // reached it: on the subscribing GUI thread, once the work at hand is done; not where the
+            // client asked for them itself (a GUI's manager), which has them once
             System.Threading.SynchronizationContext caller = System.Threading.SynchronizationContext.Current;
             if (caller != null)
                 caller.Post(delegate
                 {
                     Subscription subscription;
-                    if (!_subscriptions.TryGetValue(subscriptionId, out subscription))
+                    if (!_subscriptions.TryGetValue(subscriptionId, out subscription) || _publishRequested.Contains(subscriptionId))
                         return;
                     List<SubscriptionData> data = new List<SubscriptionData>();
                     foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
@@ -239,6 +243,7 @@ namespace PrireLin.Frameworks.BaseModules
                 SubscriptionClient.PublishResponse(requestId, new CoDIAException("Unknown subscription " + subscriptionId), null);
                 return;
             }
+            _publishRequested.Add(subscriptionId);
             List<SubscriptionData> data = new List<SubscriptionData>();
             foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
                 data.Add(Data(subscription, entry, true));
