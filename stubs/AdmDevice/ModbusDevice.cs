@@ -4,9 +4,10 @@
 // without the file, as before), built
 // into the ALVATEC server stand-in, which hands it its clients' ConnectDma/ConnectDma2 (connect
 // types other than PortOnly), DisconnectDma of a DMA, and the doModbus requests to its MODBUS
-// address. An ADM holds 65536 holding and 65536 input registers, all 0 at the server's start, and
-// answers from them: Read Holding Registers (3), Read Input Registers (4), Write Single Register
-// (6), Write Multiple Registers (16); holding registers keep what is written (the registers of a
+// address. An ADM holds 65536 holding and 65536 input registers, all 0 at the server's start but
+// the segment state (input register 31, D_SEG_STATE): segment 0 enabled, the segment its
+// oscilloscope records (Oscilloscope.cs); it answers from them: Read Holding Registers (3), Read
+// Input Registers (4), Write Single Register (6), Write Multiple Registers (16); holding registers keep what is written (the registers of a
 // read or write past 65535 give the exception illegal data address, 2); any other function is the
 // exception illegal function (1). A save request (holding register 27 set, the register 007's
 // configuration gives C_SAVE_DATA_CMD) stores the holding registers in the ADM's non-volatile
@@ -39,7 +40,7 @@ namespace AdmDevice
 		private const ushort DeviceError = 0x100;
 		private const uint IllegalFunction = 1, IllegalDataAddress = 2, IllegalDataValue = 3;
 		private const byte ReadDeviceIdentification = 14;
-		private const ushort SaveDataCommand = 27;
+		private const ushort SaveDataCommand = 27, SegmentState = 31, Segment0Enabled = 0x01;
 		private const ushort AlarmHistoryStart = 30, AlarmHistoryCount = 31, AlarmHistoryCounter = 38, AlarmHistoryData = 2000;
 
 		/// <summary>The identification objects of an ADM by object id.</summary>
@@ -138,7 +139,11 @@ namespace AdmDevice
 		{
 			ushort[] registers;
 			if (!Registers.TryGetValue(key, out registers))
+			{
 				Registers[key] = registers = new ushort[65536];
+				if (key.EndsWith("I"))
+					registers[SegmentState] = Segment0Enabled;
+			}
 			return registers;
 		}
 

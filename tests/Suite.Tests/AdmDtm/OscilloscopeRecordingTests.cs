@@ -26,7 +26,7 @@ namespace Suite.Tests.AdmDtm
         /// transferred and shown (the bus's telegrams swing past +-0.2 V in the default range of
         /// 0.625 Vpp), and saved it holds the same samples.
         /// </summary>
-        [Fact(Skip = "passes alone and with AdmDtm, but hung in 3 of 5 long runs (Adm filter, full suite) at a call past its waits")]
+        [Fact]
         public void TheOscilloscopeRecordsTheAdmsSegmentAndTheRecordingIsSaved()
         {
             OnlineGuiTests.WithAdm((frame, adm) =>
@@ -46,7 +46,7 @@ namespace Suite.Tests.AdmDtm
                     BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.DeviceApplication application = (BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.DeviceApplication)typeof(CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy.DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(adm);
                     PrireLin.Frameworks.BaseModules.DataAccessServerOnlinePortBase port = (PrireLin.Frameworks.BaseModules.DataAccessServerOnlinePortBase)application.GetModule("DeviceModel").GetPort("OscilloscopeGui");
                     Assert.True(AlvatecTestSetup.WaitFor(() => port.MainPort.OnlineDeviceModel.CommunicationInformation.ConnectionState.Value == PrireLin.DataTypes.EConnectionState.Connected, 30000), "never connected");
-                    Assert.True(AlvatecTestSetup.WaitFor(() => start.Enabled, 30000), "Start never enabled");
+                    Assert.True(AlvatecTestSetup.WaitFor(() => start.CanSelect, 30000), "Start never shown enabled");
                     ((Button)start).PerformClick();
                     Assert.True(AlvatecTestSetup.WaitFor(() => recent.Items.Count == 1 && ((RecentOsciRecording)recent.Items[0].Tag).State != RecentOsciRecordingState.Recording, 60000),
                         "no recording done: " + port.FindSessionDataObject("Oscilloscope.Recording.RecordingError").VariantValue);
@@ -55,6 +55,8 @@ namespace Suite.Tests.AdmDtm
                     Assert.Equal(32768, samples.Length);
                     Assert.True(samples.Max() > 0.2 && samples.Min() < -0.2, samples.Min() + " .. " + samples.Max());
                     string saved = Path.Combine(folder, "recording.xml");
+                    // (Mono's dialog opens in the folder the last one of the process was left in, which a test before may have deleted: a message then)
+                    ((FileDialog)Field(control, "dialogSaveOsciXmlFile")).InitialDirectory = folder;
                     AdmGui.OscilloscopeGuiTests.ClickAndChooseFile((ToolStripItem)Field(oscilloscope, "menuitemSaveAs"), window, saved);
                     System.Xml.XmlDocument file = new System.Xml.XmlDocument();
                     file.Load(saved);

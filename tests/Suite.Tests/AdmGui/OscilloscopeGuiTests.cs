@@ -148,6 +148,9 @@ namespace Suite.Tests.AdmGui
                     Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"Oscilloscope\" /></FDT>"));
                     global::Briririx.Adm.Gui.Oscilloscope.OscilloscopeGui oscilloscope = gui.Controls.OfType<global::Briririx.Adm.Gui.Oscilloscope.OscilloscopeGui>().Single();
                     ListView recent = (ListView)Field(Field(oscilloscope, "oscilloscopeControl"), "listviewRecentRecordings");
+                    // (Mono's dialogs open in the folder the last one of the process was left in, which a test before may have deleted: a message then)
+                    foreach (string dialog in new[] { "dialogOpenFile", "dialogSaveOsciXmlFile", "dialogExportImage" })
+                        ((FileDialog)Field(Field(oscilloscope, "oscilloscopeControl"), dialog)).InitialDirectory = folder;
                     ClickAndChooseFile((ToolStripItem)Field(oscilloscope, "toolbuttonOpenFile"), window, opened);
                     RecentOsciRecording recording = (RecentOsciRecording)recent.Items.Cast<ListViewItem>().Single().Tag;
                     Assert.Equal(opened, recording.FileName);

@@ -216,6 +216,16 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
+        /// The data objects and the arguments of the session's rules that calculate them: a
+        /// subscribed value (e.g. a segment's status) follows the device parameters it is calculated from.
+        /// </summary>
+        private List<DataObjectBase> WithRuleArguments(IEnumerable<DataObjectBase> dataObjects)
+        {
+            List<DataObjectBase> all = dataObjects.ToList();
+            return all.Concat(all.SelectMany(dataObject => SessionDataObjectContainer.DependencyArguments(dataObject)).OfType<DataObjectBase>()).ToList();
+        }
+
+        /// <summary>
         /// The contexts the device parameters are read in: the online device model's data object of
         /// the same path (e.g. an FF block's index offset) where it has one.
         /// </summary>
@@ -234,7 +244,7 @@ namespace PrireLin.Frameworks.BaseModules
         /// </summary>
         private void RefreshDeviceParameters(IEnumerable<DataObjectBase> dataObjects)
         {
-            List<DataObjectBase> parameters = DeviceParameters(dataObjects);
+            List<DataObjectBase> parameters = DeviceParameters(WithRuleArguments(dataObjects));
             if (!MainPort.MonitoringConfigured)
             {
                 ReadDeviceParameters(parameters);
@@ -264,7 +274,7 @@ namespace PrireLin.Frameworks.BaseModules
             int[] clientIds;
             lock (_subscribed)
             {
-                HashSet<DataObjectBase> needed = new HashSet<DataObjectBase>(DeviceParameters(_subscribed));
+                HashSet<DataObjectBase> needed = new HashSet<DataObjectBase>(DeviceParameters(WithRuleArguments(_subscribed)));
                 List<DataObjectBase> gone = _monitored.Keys.Where(parameter => !needed.Contains(parameter)).ToList();
                 if (gone.Count == 0)
                     return;

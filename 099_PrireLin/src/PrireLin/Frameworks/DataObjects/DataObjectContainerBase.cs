@@ -249,6 +249,17 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
+		/// The arguments of the tree's rules that calculate the data object (the values it follows).
+		/// </summary>
+		public IEnumerable<IAttribute> DependencyArguments(IDataObjectBase dataObject)
+		{
+			foreach (ArgumentListeningDependencyBase dependency in Root._dependencies)
+				if (dependency.DataObject == dataObject)
+					foreach (IAttribute argument in dependency.Arguments)
+						yield return argument;
+		}
+
+		/// <summary>
 		/// True while the rules of the tree are held (the tree loads values, or a transaction runs).
 		/// </summary>
 		internal bool RulesSuspended
