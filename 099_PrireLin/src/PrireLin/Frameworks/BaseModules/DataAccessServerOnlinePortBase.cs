@@ -222,7 +222,8 @@ namespace PrireLin.Frameworks.BaseModules
         private List<DataObjectBase> WithRuleArguments(IEnumerable<DataObjectBase> dataObjects)
         {
             List<DataObjectBase> all = dataObjects.ToList();
-            return all.Concat(all.SelectMany(dataObject => SessionDataObjectContainer.DependencyArguments(dataObject)).OfType<DataObjectBase>()).ToList();
+            all.AddRange(SessionDataObjectContainer.DependencyArguments(new HashSet<DataObjectBase>(all)).OfType<DataObjectBase>());
+            return all;
         }
 
         /// <summary>

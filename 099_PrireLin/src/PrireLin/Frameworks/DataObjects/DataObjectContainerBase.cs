@@ -249,14 +249,15 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
-		/// The arguments of the tree's rules that calculate the data object (the values it follows).
+		/// The arguments of the tree's rules that calculate the data objects (the values they follow).
 		/// </summary>
-		public IEnumerable<IAttribute> DependencyArguments(IDataObjectBase dataObject)
+		public List<IAttribute> DependencyArguments(ICollection<DataObjectBase> dataObjects)
 		{
-			foreach (ArgumentListeningDependencyBase dependency in Root._dependencies)
-				if (dependency.DataObject == dataObject)
-					foreach (IAttribute argument in dependency.Arguments)
-						yield return argument;
+			List<IAttribute> arguments = new List<IAttribute>();
+			foreach (ArgumentListeningDependencyBase dependency in Root._dependencies.ToArray())
+				if (dependency.DataObject is DataObjectBase && dataObjects.Contains((DataObjectBase)dependency.DataObject))
+					arguments.AddRange(dependency.Arguments);
+			return arguments;
 		}
 
 		/// <summary>
