@@ -216,6 +216,17 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
+        /// The data objects and the arguments of the session's rules that calculate them: a
+        /// subscribed value (e.g. a segment's status) follows the device parameters it is calculated from.
+        /// </summary>
+        private List<DataObjectBase> WithRuleArguments(IEnumerable<DataObjectBase> dataObjects)
+        {
+            List<DataObjectBase> all = dataObjects.ToList();
+            all.AddRange(SessionDataObjectContainer.DependencyArguments(new HashSet<DataObjectBase>(all)).OfType<DataObjectBase>());
+            return all;
+        }
+
+        /// <summary>
         /// The contexts the device parameters are read in: the online device model's data object of
         /// the same path (e.g. an FF block's index offset) where it has one.
         /// </summary>
@@ -234,7 +245,7 @@ namespace PrireLin.Frameworks.BaseModules
         /// </summary>
         private void RefreshDeviceParameters(IEnumerable<DataObjectBase> dataObjects)
         {
-            List<DataObjectBase> parameters = DeviceParameters(dataObjects);
+            List<DataObjectBase> parameters = DeviceParameters(WithRuleArguments(dataObjects));
             if (!MainPort.MonitoringConfigured)
             {
                 ReadDeviceParameters(parameters);
@@ -264,7 +275,7 @@ namespace PrireLin.Frameworks.BaseModules
             int[] clientIds;
             lock (_subscribed)
             {
-                HashSet<DataObjectBase> needed = new HashSet<DataObjectBase>(DeviceParameters(_subscribed));
+                HashSet<DataObjectBase> needed = new HashSet<DataObjectBase>(DeviceParameters(WithRuleArguments(_subscribed)));
                 List<DataObjectBase> gone = _monitored.Keys.Where(parameter => !needed.Contains(parameter)).ToList();
                 if (gone.Count == 0)
                     return;

@@ -249,6 +249,18 @@ namespace PrireLin.Frameworks.DataObjects
 		}
 
 		/// <summary>
+		/// The arguments of the tree's rules that calculate the data objects (the values they follow).
+		/// </summary>
+		public List<IAttribute> DependencyArguments(ICollection<DataObjectBase> dataObjects)
+		{
+			List<IAttribute> arguments = new List<IAttribute>();
+			foreach (ArgumentListeningDependencyBase dependency in Root._dependencies.ToArray())
+				if (dependency.DataObject is DataObjectBase && dataObjects.Contains((DataObjectBase)dependency.DataObject))
+					arguments.AddRange(dependency.Arguments);
+			return arguments;
+		}
+
+		/// <summary>
 		/// True while the rules of the tree are held (the tree loads values, or a transaction runs).
 		/// </summary>
 		internal bool RulesSuspended
