@@ -132,7 +132,8 @@ namespace Suite.Tests.AlvatecDtm
                         foreach (PrireLin.Frameworks.DataObjects.CommandDataObject command in new[] { session.ImportTopologyFromFileContainer.Start, session.SetTopologyContainer.Start })
                         {
                             command.StartCommand();
-                            Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => command.State != PrireLin.DataTypes.ECommandState.Inactive && command.IsReady, 60000), "the command stays " + command.State);
+                            // (the frame makes and releases port and ADM DTMs meanwhile: over a minute on a loaded machine)
+                            Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => command.State != PrireLin.DataTypes.ECommandState.Inactive && command.IsReady, 180000), "the command stays " + command.State);
                         }
                         Assert.Equal(ports.Contains("COM5") ? 2 : 1, children("FdtFrame_1").Length);
                         Assert.Equal(ports.Contains("dmaHandle") ? 1 : 0, children("FdtFrame_1").Sum(port => children(port).Length));
