@@ -1,8 +1,8 @@
-/* Stand-in for the DM-AM's oscilloscope, part of the USB stand-in's DM-AM (SiUSBXp.c includes this
- * file): the same device as the ADM stand-in's oscilloscope (stubs/AdmDevice/Oscilloscope.cs, C#:
- * the ADM stand-in is a managed program, this one a native library), in the registers 007's
- * configuration gives (numbered there), which the DM-AM's device model (051 on 010) reads and
- * writes through the ADM's device model communication: C_OSZI_START in holding register 100
+/* Stand-in for the oscilloscope of the ADM-like devices: the DM-AM of the USB stand-in (SiUSBXp.c
+ * includes this file) and the ADM of stubs/AdmDevice (Oscilloscope.cs, through this file built as
+ * libAdmOscilloscope.so beside the programs), in the registers 007's configuration gives (numbered
+ * there), which their device models (010, 051 on 010) read and write through the ADM's device model
+ * communication: C_OSZI_START in holding register 100
  * (segment in bits 0-1, run bit 2), the record settings in 101-106 (measurement: amplitude index
  * in bits 0-1, record length index in bits 8-15; trigger events; trigger address, 0xFFFF all;
  * trigger level, 0..255 spanning the range; pretrigger in ms, 0xFFFF automatic; trigger timeout in
@@ -15,7 +15,7 @@
  * bytes) is the trigger's FF bus time (1/32 ms since 1972-01-01 UTC in the first 8 of 18 bytes,
  * high byte first) and the internal master's state (enabled, primary mode, ADC correction factor:
  * none, 0).
- * The segment's bus is the DM-AM's own: no field device answers, so the link master probes the
+ * The segment's bus is the device's own: no field device answers, so the link master probes the
  * node addresses 20-247 in turn, one every 2 ms since the library's first use (a probe node
  * telegram: preamble 0x55, start delimiter, frame control 0x82 (chosen here), the address, end
  * delimiter, Manchester coded at 31.25 kbit/s, +-0.25 V). A run bit written arms a recording of
@@ -29,6 +29,7 @@
  * trigger (half the samples when automatic). The run bit cleared stops it: state 0, no data. The
  * 16-bit byte count is 0: the whole buffer (65536 bytes, the 32-bit count), more than it holds. */
 #include <stdint.h>
+#include <stdlib.h>
 #include <string.h>
 #include <sys/time.h>
 
@@ -57,7 +58,7 @@
 
 static const double oszi_amplitude_vpp[] = { 0.625, 1.25, 2.29, 4.0 };
 
-/* A recording of the DM-AM: its times in us since the bus's start. */
+/* A recording of a device: its times in us since the bus's start. */
 typedef struct {
 	int armed, recorded;
 	double started, trigger, first_sample, sample_time, range, timeout;
@@ -73,6 +74,12 @@ static double oszi_unix_us(void)
 	struct timeval tv;
 	gettimeofday(&tv, NULL);
 	return tv.tv_sec * 1e6 + tv.tv_usec;
+}
+
+/* A new recording, not armed (the ADM stand-in's, one a device). */
+oszi_recording *oszi_new(void)
+{
+	return calloc(1, sizeof(oszi_recording));
 }
 
 static double oszi_now(void)
@@ -153,9 +160,9 @@ static void oszi_find_trigger(oszi_recording *r, const uint16_t *holding)
 	}
 }
 
-/* A write of the DM-AM's holding registers start..start+count-1: a run bit written arms a new
+/* A write of the device's holding registers start..start+count-1: a run bit written arms a new
  * recording with the settings as they are, a run bit cleared stops the recording. */
-static void oszi_command(oszi_recording *r, const uint16_t *holding, uint16_t *input, unsigned start, unsigned count)
+void oszi_command(oszi_recording *r, const uint16_t *holding, uint16_t *input, unsigned start, unsigned count)
 {
 	uint16_t measurement = holding[OSZI_MEASUREMENT];
 	double pretrigger;
@@ -180,9 +187,9 @@ static void oszi_command(oszi_recording *r, const uint16_t *holding, uint16_t *i
 	input[OSZI_STATE] = 1;
 }
 
-/* Puts the state of the DM-AM's recording as it is now into its input registers, and its results
+/* Puts the state of the device's recording as it is now into its input registers, and its results
  * and samples once recorded. */
-static void oszi_update(oszi_recording *r, uint16_t *input)
+void oszi_update(oszi_recording *r, uint16_t *input)
 {
 	double now = oszi_now();
 	int i;
@@ -224,7 +231,7 @@ static void oszi_update(oszi_recording *r, uint16_t *input)
  * out and returns its length, or the MODBUS exception code, negative: illegal data value (3) for a
  * short request, illegal data address (2) for an offset past the recorded bytes or any block while
  * nothing is recorded. */
-static int oszi_data(const oszi_recording *r, const unsigned char *mei, unsigned len, unsigned char *out)
+int oszi_data(const oszi_recording *r, const unsigned char *mei, unsigned len, unsigned char *out)
 {
 	unsigned char additional[OSZI_ADDITIONAL_DATA];
 	const unsigned char *data = r->recorded ? r->data : NULL;
