@@ -78,6 +78,21 @@ namespace Xceed.Grid
                     _grid.OnSelectedRowsChanged();
                 }
             }
+
+            /// <summary>Makes the row (none for null) the one selected, told once.</summary>
+            public void SelectOnly(Row row)
+            {
+                bool changed = Count > 0 || row != null;
+                Items.Clear();
+                if (row != null)
+                {
+                    Items.Add(row);
+                }
+                if (changed)
+                {
+                    _grid.OnSelectedRowsChanged();
+                }
+            }
         }
 
         private void OnSelectedRowsChanged()
@@ -324,11 +339,7 @@ namespace Xceed.Grid
                     return;
                 }
                 _currentRow = value;
-                _selectedRows.Clear();
-                if (value != null && SelectionMode != SelectionMode.None)
-                {
-                    _selectedRows.Add(value);
-                }
+                _selectedRows.SelectOnly(value != null && SelectionMode != SelectionMode.None ? value : null);
                 Invalidate();
                 OnCurrentRowChanged(EventArgs.Empty);
             }
