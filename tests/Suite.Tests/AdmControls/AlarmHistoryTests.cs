@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -8,6 +10,7 @@ using BrinoLin.BasicDataTypes;
 using BrinoLin.Infrastructure.Localization;
 using BrinoLin.Services.Application.DataAccess;
 using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
+using PrireLin.Components.GUI.ShellControls.ModalDialogFramework;
 using PrireLin.Components.GUI.Xceed.Grid;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.BaseControls;
@@ -30,8 +33,8 @@ namespace Suite.Tests.AdmControls
             public void ExecuteMultipleRequest(int requestId, SubscribeRequestContainer[] subscribeRequests, UnsubscribeRequestContainer[] unsubscribeRequests) { }
         }
 
-        [Fact]
-        public void TheAdmsAlarmHistoryNamesWhereEachEntryStandsFromItsIndex()
+        /// <summary>The ADM diagnostics GUI's alarm history (021) on the session's history list, as a GUI module holds it.</summary>
+        private static void ShowHistory(Action<AlarmHistory> check)
         {
             using (Form form = new Form())
             using (BaseForm host = new BaseForm { Dock = DockStyle.Fill })
@@ -59,7 +62,15 @@ namespace Suite.Tests.AdmControls
                         new AlarmHistorySessionItem(0x0400 | (1 << 6) | 3, 0, enumAlarmHistoryCategory.WarningComing, now - 7200, now),
                         new AlarmHistorySessionItem(0x0800 | 9, 17, enumAlarmHistoryCategory.AlarmGoing, now - 10 * 86400, now) }),
                     true, false, "AlarmHistoryList") }) });
+                check(history);
+            }
+        }
 
+        [Fact]
+        public void TheAdmsAlarmHistoryNamesWhereEachEntryStandsFromItsIndex()
+        {
+            ShowHistory(history =>
+            {
                 ExtendedGridControl grid = (ExtendedGridControl)typeof(AlarmHistory).GetField("gridHistoryList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(history);
                 int description = ((Xceed.Grid.Column)typeof(AlarmHistory).GetField("columnDescription", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(history)).Index;
                 int age = ((Xceed.Grid.Column)typeof(AlarmHistory).GetField("columnAge", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(history)).Index;
@@ -67,7 +78,27 @@ namespace Suite.Tests.AdmControls
                 // alarms the catalogue does not describe are named by their index
                 Assert.Equal(new[] { "Unknown (5)", "Segment 2: Unknown (443)", "Address 17: Unknown (809)" }, rows.Select(r => (string)r.Cells[description].Value));
                 Assert.Equal(new[] { "within last 24 hours", "within last 24 hours", "older than one week" }, rows.Select(r => (string)r.Cells[age].Value));
-            }
+            });
+        }
+
+        [Fact]
+        public void ExportToCsvWritesALineAnEntryInTheOrderShown()
+        {
+            ShowHistory(history =>
+            {
+                // Export to CSV, once the save dialog is answered OK with a file name
+                SaveFileDialog dialog = (SaveFileDialog)typeof(AlarmHistory).GetField("saveFileDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(history);
+                dialog.FileName = Path.Combine(Path.GetTempPath(), "AlarmHistoryTests-" + Guid.NewGuid() + ".csv");
+                typeof(AlarmHistory).GetMethod("SaveFileDialog_Closed", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(history, new object[] { this, new CommonDialogClosedEventArgs(dialog, DialogResult.OK) });
+
+                string[] lines = File.ReadAllLines(dialog.FileName);
+                File.Delete(dialog.FileName);
+                Assert.Equal(3, lines.Length);
+                Assert.EndsWith(";0;0;\"Out of specification\";\"Appear\";\"Unknown (5)\"", lines[0]);
+                Assert.EndsWith(";2;0;\"Maintenance required\";\"Appear\";\"Segment 2: Unknown (443)\"", lines[1]);
+                Assert.EndsWith(";1;17;\"Out of specification\";\"Disappear\";\"Address 17: Unknown (809)\"", lines[2]);
+            });
         }
     }
 }
