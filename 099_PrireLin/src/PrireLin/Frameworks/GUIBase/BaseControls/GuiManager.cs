@@ -167,7 +167,12 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public void SetManagedByGuiFramework(object item, bool value)
         {
             Control control = item as Control;
-            if (control == null)
+            if (control == null && item is IManagedComponent)
+            {
+                // a managed component marked through its IManageableControl side (039's DTM function controller)
+                SetManagedByGuiFramework((IManagedComponent)item, value);
+            }
+            else if (control == null)
             {
                 _managedDataComponents.Remove(item);
                 if (value)

@@ -76,7 +76,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             DataPathChangedEventHandler handler = FullDataPathChanged;
             if (handler != null)
             {
-                handler(this, new DataPathChangedEventArgs(FullDataPath, FullDataPathValid));
+                // no full path yet (a root without one): the empty path, not valid (031's alarm editors append to it)
+                handler(this, new DataPathChangedEventArgs(FullDataPath ?? DataPath.Empty, FullDataPathValid));
             }
         }
 

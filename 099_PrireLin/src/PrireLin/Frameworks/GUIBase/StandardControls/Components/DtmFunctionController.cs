@@ -11,7 +11,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Components
     /// enabled while its function is (a function the DTM does not have disables it), and
     /// ExecuteFunction asks the host to run the control's function.
     /// </summary>
-    public class DtmFunctionController : Component, IManagedComponent
+    public class DtmFunctionController : Component, IManagedComponent, IManageableControl
     {
         private readonly Dictionary<Control, string> _functions = new Dictionary<Control, string>();
         private IInteractionManager _interactionManager;
