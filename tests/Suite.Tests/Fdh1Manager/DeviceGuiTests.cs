@@ -54,13 +54,14 @@ namespace Suite.Tests.Fdh1Manager
 
         /// <summary>
         /// The online GUI docks in the FDH-1 tab; the wizards' first Next starts their job: Check
-        /// Segment reads the segment (its progress page), the failure margin test lists the segment's
-        /// devices to pick from.
+        /// Segment and the commissioning wizard read the segment (their progress page), the failure
+        /// margin test lists the segment's devices to pick from.
         /// </summary>
         [Theory]
         [InlineData("OnlineGui", "OnlineGui")]
         [InlineData("CheckSegmentGui", "ProgressWizardPage")]
         [InlineData("FailureMarginTestGui", "DeviceList")]
+        [InlineData("CommissioningGui", "ProgressWizardPage")]
         public void TheManagerOpensTheDeviceGuiAndStartsItsJob(string function, string shown)
         {
             AppDomain domain = AppDomain.CreateDomain("Fdh1DeviceGui", null, AppDomain.CurrentDomain.SetupInformation);
@@ -75,6 +76,49 @@ namespace Suite.Tests.Fdh1Manager
             finally
             {
                 AppDomain.Unload(domain);
+            }
+        }
+
+        /// <summary>
+        /// Communication Info (057's DumpMonitoredParameters on its CommDebugSupportPort, which the
+        /// device model communication serves) is started on the FDH-1's device application: the
+        /// host holds the running function's handle.
+        /// </summary>
+        [Fact]
+        public void TheManagerRunsCommunicationInfo()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1DeviceGui", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.DoCallBack(RunCommunicationInfo);
+                Assert.Equal(true, domain.GetData("ran"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void RunCommunicationInfo()
+        {
+            using (SingleControlHostForm form = new SingleControlHostForm(new string[0]))
+            {
+                form.Show();
+                HostManager hostManager = (HostManager)typeof(SingleControlHostForm).GetField("_hostManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                hostManager.ExecuteOnlineFunction("DumpMonitoredParameters");
+                FieldInfo hostField = typeof(HostManager).GetField("_onlineHost", BindingFlags.Instance | BindingFlags.NonPublic);
+                FieldInfo running = typeof(PrireLin.Components.StandAloneHost.HostBase).GetField("_runningFunctions", BindingFlags.Instance | BindingFlags.NonPublic);
+                bool ran = false;
+                DateTime end = DateTime.Now.AddSeconds(30);
+                while (DateTime.Now < end && !ran)
+                {
+                    Application.DoEvents();
+                    object host = hostField.GetValue(hostManager);
+                    ran = host != null && ((System.Collections.IDictionary)running.GetValue(host)).Count > 0;
+                }
+                AppDomain.CurrentDomain.SetData("ran", ran);
+                Settle();
             }
         }
 
