@@ -123,6 +123,53 @@ namespace Suite.Tests.Fdh1Manager
         }
 
         /// <summary>
+        /// Help > About shows the program's about box; a double click on its logo asks for the
+        /// service mode password, which the box checks as it closes: a wrong one leaves service
+        /// mode off.
+        /// </summary>
+        [Fact]
+        public void TheAboutBoxAsksForTheServiceModePasswordAndRefusesAWrongOne()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1DeviceGui", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.DoCallBack(AskForServiceMode);
+                Assert.Equal("Please enter password for service mode:, service mode False", domain.GetData("about"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void AskForServiceMode()
+        {
+            using (SingleControlHostForm form = new SingleControlHostForm(new string[0]))
+            using (Timer answer = new Timer { Interval = 200 })
+            {
+                form.Show();
+                string shown = "no about box";
+                answer.Tick += delegate
+                {
+                    PrireLin.Components.StandAloneHost.AboutBox about = Application.OpenForms.OfType<PrireLin.Components.StandAloneHost.AboutBox>().FirstOrDefault();
+                    if (about == null)
+                        return;
+                    answer.Stop();
+                    typeof(PrireLin.Components.StandAloneHost.AboutBox).GetMethod("PictureBoxPfLogo_DoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(about, new object[] { null, EventArgs.Empty });
+                    ((Control)typeof(PrireLin.Components.StandAloneHost.AboutBox).GetField("textboxPassword", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(about)).Text = "service";
+                    string prompt = ((Control)typeof(PrireLin.Components.StandAloneHost.AboutBox).GetField("labelApplication", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(about)).Text;
+                    about.Close();
+                    shown = prompt + ", service mode " + about.ServiceModeActivated;
+                };
+                answer.Start();
+                ((ToolStripMenuItem)typeof(SingleControlHostForm).GetField("menuitemAbout", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
+                AppDomain.CurrentDomain.SetData("about", shown);
+                Settle();
+            }
+        }
+
+        /// <summary>
         /// The host's start work still running when the form is disposed holds the domain's unload
         /// for a minute under Mono; a few seconds more of the form let it end.
         /// </summary>
