@@ -129,7 +129,8 @@ namespace Suite.Tests.Fdh1Manager
                 {
                     documents.Open(added);
                     string opened = Path.Combine(opener, "opened");
-                    for (int i = 0; i < 100 && !File.Exists(opened); i++)
+                    // the file is there as the opener's shell starts writing it
+                    for (int i = 0; i < 100 && (!File.Exists(opened) || new FileInfo(opened).Length == 0); i++)
                         Thread.Sleep(50);
                     Assert.Equal("terminal block X1", File.ReadAllText(opened));
                 }
