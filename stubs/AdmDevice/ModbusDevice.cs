@@ -20,9 +20,9 @@
 // now, 4 bytes 0). Its oscilloscope records its segment's signal (Oscilloscope.cs). An exception response carries the error code of the device
 // (0x100) and the MODBUS exception code. Read Device Identification (43, MEI type 14) gives the
 // ADM's identification objects: the basic ones (read device id code 1: 0 vendor name, 1 product
-// code "HD2-DM-A", 2 software revision) and, streamed from the object asked for (code 3), the
+// code "HD2-DM-A", 2 software revision, "1.00" until a firmware update (Firmware.cs) gives another) and, streamed from the object asked for (code 3), the
 // private ones (0x80 protocol revision "0006": incompatible 00, compatible 06; 0x81 serial
-// number, 0x82 supported languages "1033"), each object id, length, ASCII bytes; another MEI type (but the history's, HistoryData.cs, and the oscilloscope's, Oscilloscope.cs) or code is illegal data value (3).
+// number, 0x82 supported languages "1033"), each object id, length, ASCII bytes; another MEI type (but the history's, HistoryData.cs, the oscilloscope's, Oscilloscope.cs, and the firmware block, Firmware.cs) or code is illegal data value (3).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -104,6 +104,7 @@ namespace AdmDevice
 					Of(key + "H")[start] = value;
 					Save(key);
 					OsziCommand(key, start, 1);
+					ResetCommandWritten(key, start, 1);
 					return Response(request, "MBWriteSingleRegisterRes", "WriteSingleRegisters",
 						new XElement(Ns + "startingAddress", start), new XElement(Ns + "registerValue", value));
 				case "MBWriteMultipleRegisterReq":
@@ -113,6 +114,7 @@ namespace AdmDevice
 					Array.Copy(values, 0, Of(key + "H"), start, values.Length);
 					Save(key);
 					OsziCommand(key, start, values.Length);
+					ResetCommandWritten(key, start, values.Length);
 					return Response(request, "MBWriteMultipleRegisterRes", "WriteMultipleRegisters",
 						new XElement(Ns + "startingAddress", start), new XElement(Ns + "quantityRegisters", values.Length));
 				case "MBReadEncapsulatedReq":
@@ -121,13 +123,18 @@ namespace AdmDevice
 						return HistoryEntries(request, key, mei);
 					if ((string)request.Element(Ns + "meiType") == ReadOsziData.ToString())
 						return OsziData(request, key, mei);
+					if ((string)request.Element(Ns + "meiType") == FirmwareBlock.ToString())
+						return FirmwareBlockAnswer(request, key, mei);
 					if ((string)request.Element(Ns + "meiType") != ReadDeviceIdentification.ToString() || mei.Length < 2 || mei[0] != 1 && mei[0] != 3)
 						return Exception(request, type, IllegalDataValue);
 					// basic: objects 0-2; extended: the private objects from the one asked for
 					KeyValuePair<byte, string>[] objects = Identification.Where(o => mei[0] == 1 ? o.Key < 0x80 : o.Key >= mei[1]).ToArray();
 					List<byte> data = new List<byte> { mei[0], 0x83, 0, 0, (byte)objects.Length };
 					foreach (KeyValuePair<byte, string> o in objects)
-						data.AddRange(new[] { o.Key, (byte)o.Value.Length }.Concat(System.Text.Encoding.ASCII.GetBytes(o.Value)));
+					{
+						string text = o.Key == 2 ? Revision(key) : o.Value;
+						data.AddRange(new[] { o.Key, (byte)text.Length }.Concat(System.Text.Encoding.ASCII.GetBytes(text)));
+					}
 					return Response(request, "MBReadEncapsulatedRes", "EncapsulatedInterfaceTransport",
 						new XElement(Ns + "meiType", ReadDeviceIdentification), new XElement(Ns + "meiData", Convert.ToBase64String(data.ToArray())));
 				default:
