@@ -6,8 +6,8 @@
 // the DTM's helper functions: GetPorts (the ports of the configuration it keeps),
 // GetAlarmsAndWarnings, FindNeighbours, LocateDiagGateways, ScanPort2, doModbus. No devices are attached to
 // it but the ADMs of its configuration that stubs/AdmDevice attaches (ConnectDma and doModbus reach
-// their registers): each ADM is reported not available (GetAlarmsAndWarnings), and it finds no ADM on
-// a port (ScanPort2). Its diagnostic gateways are the ports of its configuration named by an IPv4
+// their registers): each ADM is reported not available (GetAlarmsAndWarnings); a scan of a port
+// (ScanPort2) finds the attached ones in the address range asked for. Its diagnostic gateways are the ports of its configuration named by an IPv4
 // address (the port's tag is the gateway's): FindNeighbours lists each in the subnet asked for that
 // shares its first three numbers, the others in the local subnet; LocateDiagGateways answers 0 for
 // each of them (and prints "Locate <address> := True|False"), host-not-found for any other address.
@@ -233,11 +233,13 @@ namespace AlvatecServer
 						ItemsOf(call, "diagGateways").Select(gateway => new XElement(Ns + "item", Locate(gateway.Trim(), (string)call.Element(Ns + "enable"))))));
 					break;
 				case "ScanPort2":
-					// one result a port scanned: the ADMs answering at its addresses, none (none is attached)
+					// one result a port scanned: the ADMs attached at its addresses (stubs/AdmDevice)
 					XElement settings = call.Element(Ns + "settings");
 					result = new XElement(Ns + "ScanPort2Response", new XElement(Ns + "ScanPort2Result",
 						(settings == null ? Enumerable.Empty<XElement>() : settings.Elements()).Select(setting =>
-							new XElement(Ns + "item", new XElement(Ns + "result", Success), new XElement(Ns + "dmaConfig")))));
+							new XElement(Ns + "item", new XElement(Ns + "result", Success), new XElement(Ns + "dmaConfig",
+								ScannedAdms(((string)setting.Element(Ns + "portHandle").Element(Ns + "name") ?? "").Trim(),
+									UInt32Of(setting, "startAddress"), UInt32Of(setting, "endAddress")))))));
 					break;
 				case "doModbus":
 					result = new XElement(Ns + "doModbusResponse", new XElement(Ns + "doModbusResult",
@@ -382,6 +384,29 @@ namespace AlvatecServer
 				new XElement(Ns + "reference", (string)request.Element(Ns + "reference") ?? "0"),
 				new XElement(Ns + "error", new XElement(Ns + "errorCode", errorCode), new XElement(Ns + "exceptionCode", exceptionCode),
 					new XElement(Ns + "meiType", (string)request.Element(Ns + "meiType") ?? "0"))));
+		}
+
+		/// <summary>
+		/// The ADMs a scan of the port finds from the start to the end address: those the configuration
+		/// kept names there that are attached (AdmConfigured), each with its port and DMA handle as
+		/// configured.
+		/// </summary>
+		private static IEnumerable<XElement> ScannedAdms(string port, uint startAddress, uint endAddress)
+		{
+			if (!File.Exists(ConfigurationFile))
+			{
+				return new XElement[0];
+			}
+			string[] tags = { "tag", "tagSeg1", "tagSeg2", "tagSeg3", "tagSeg4" };
+			return XElement.Load(ConfigurationFile).Descendants("item")
+				.Where(item => item.Element("portHandle") != null && item.Element("dmaHandle") != null)
+				.Select(item => new { Port = item.Element("portHandle"), Dma = item.Element("dmaHandle"), Address = byte.Parse((string)item.Element("dmaHandle").Element("dmaAddress") ?? "0") })
+				.Where(adm => adm.Address >= startAddress && adm.Address <= endAddress && AdmConfigured(port, adm.Address)
+					&& ((string)adm.Port.Element("name") ?? "").Trim() == port)
+				.Select(adm => new XElement(Ns + "item",
+					new XElement(Ns + "portHandle", new XElement(Ns + "name", port), new XElement(Ns + "tag", (string)adm.Port.Element("tag") ?? "")),
+					new XElement(Ns + "dmaHandle", new XElement(Ns + "dmaAddress", adm.Address),
+						tags.Select(tag => new XElement(Ns + tag, (string)adm.Dma.Element(tag) ?? "")))));
 		}
 
 		/// <summary>

@@ -141,6 +141,44 @@ namespace Suite.Tests.AlvatecDtm
         }
 
         /// <summary>
+        /// The wizard's port scan: the server's ports listed (a configured one ticked), its ADMs
+        /// attached within the scan range found as new and checked; in the verification unticking
+        /// the new port unticks its ADM too.
+        /// </summary>
+        [Fact]
+        public void TheTopologyWizardScansTheTickedPortsWithinTheRange()
+        {
+            WithGui("TopologyGui", (gui, application, configFile) =>
+            {
+                TopologySession session = AlvatecTestSetup.Field<TopologySession>(application.GetModule("DeviceModel").GetPort("TopologyGui"), "_session");
+                File.WriteAllText(configFile, File.ReadAllText(configFile).Replace("</pArrConfig>",
+                    "<item><portHandle><name>COM4</name><tag>P-NORTH</tag></portHandle><dmaHandle><dmaAddress>40</dmaAddress><tag>ADM-40</tag></dmaHandle></item></pArrConfig>"));
+                string attached = Path.Combine(Path.GetTempPath(), "AdmDevice.attached");
+                File.WriteAllText(attached, "COM4:7\nCOM4:40\n");
+                try
+                {
+                    Finish(() => session.ScanPortProgressContainer.GetScanPortsCommand.StartCommand(), session.ScanPortProgressContainer.GetScanPortsCommand);
+                    Assert.True(Assert.Single(session.ScanPortProgressContainer.ScanPorts.Value, p => p.Name == "COM4").Selected);
+                    Finish(() => session.ScanPortProgressContainer.Start.StartCommand(), session.ScanPortProgressContainer.Start);
+                }
+                finally
+                {
+                    File.Delete(attached);
+                }
+                global::Briririx.DataTypes.ALVATECTopology.TEPort port = Assert.Single(session.Topology.Tree.Value.Ports);
+                // the default range 1 to 31: the ADM at 40 is not scanned
+                Assert.Equal((byte)7, Assert.Single(port.ADMs).Address);
+                Assert.Equal(global::Briririx.DataTypes.ALVATECTopology.TopologyElement.CheckBoxState.Checked, port.ADMs[0].ModificationCheckBoxState);
+
+                session.CheckedChangedTopologyElementCommand.StartCommand("ALVATEC/0");
+                Assert.True(AlvatecTestSetup.WaitFor(() => session.CheckedChangedTopologyElementCommand.IsReady, 20000), "the verification never takes the click");
+                port = session.Topology.Tree.Value.Ports[0];
+                Assert.Equal(global::Briririx.DataTypes.ALVATECTopology.TopologyElement.CheckBoxState.Unchecked, port.ModificationCheckBoxState);
+                Assert.Equal(global::Briririx.DataTypes.ALVATECTopology.TopologyElement.CheckBoxState.Unchecked, port.ADMs[0].ModificationCheckBoxState);
+            });
+        }
+
+        /// <summary>
         /// Import Device Tags (the offline GUI's file dialog, then the session's command) adds the
         /// devices of the file's segments to the project's segments of the same tag.
         /// </summary>

@@ -122,7 +122,9 @@ namespace PrireLin.Frameworks.BaseModules
         /// command of the same path in the session's master tree (the dataset, the online device
         /// model): started, it starts that command with its arguments and ends as that one ends,
         /// with its results; the data objects beside it (the command's results, e.g. a configuration
-        /// read) take the master's values first, where the session has not changed them. So is any
+        /// read) take the master's values first, where the session has not changed them; those beside
+        /// it that bypass the session management (its settings, e.g. the port to scan) go to the
+        /// master before it starts. So is any
         /// other session command that has no handler of its own when it is started (the offline
         /// session's gateway commands: the dataset's gateway container carries them out).
         /// </summary>
@@ -159,6 +161,13 @@ namespace PrireLin.Frameworks.BaseModules
                     if (!(command is DeviceModelCommandDataObject) && command.ExecuteHandlerCount > 1)
                         return;
                     handedOn = true;
+                    foreach (System.Collections.Generic.KeyValuePair<string, DataObjectBase> setting in sessions)
+                    {
+                        DataObjectBase target;
+                        if (setting.Value.BypassSessionManagement && setting.Key.StartsWith(beside) && setting.Value.UnclonedVariantValue != null
+                            && masters.TryGetValue(setting.Key, out target))
+                            target.SetVariantValueAndFlags(setting.Value.VariantValue, EDataObjectFlags.None, EDataObjectFlags.None);
+                    }
                     executer.StartCommand(e.Command.Value.Arguments);
                 };
             }
