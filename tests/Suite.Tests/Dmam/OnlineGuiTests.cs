@@ -11,8 +11,8 @@ namespace Suite.Tests.Dmam
     /// <summary>
     /// The frame opens the DM-AM's Online Parameterization: the online GUI (055) on the device
     /// model's online GUI port (051, on 010's monitoring port), whose activation starts the
-    /// session's monitoring loop; closing the GUI stops the loop and deactivates the port, and the
-    /// DTM's release ends.
+    /// session's monitoring loop (the licensing server refuses the expert system's licence); closing
+    /// the GUI stops the loop and deactivates the port, and the DTM's release ends.
     /// </summary>
     public class OnlineGuiTests
     {
@@ -33,6 +33,7 @@ namespace Suite.Tests.Dmam
         public void TheFrameOpensTheOnlineGuiWithTheSessionsValuesAndItsReleaseEnds()
         {
             string fieldbusType = null;
+            bool? licensed = null;
             bool released = false;
             Exception failed = null;
             Thread frame = new Thread(() =>
@@ -59,6 +60,12 @@ namespace Suite.Tests.Dmam
                             Application.DoEvents();
                             Thread.Sleep(20);
                         }
+                        // the port's activation asked the licensing server for the expert system's licence: refused
+                        var application = (global::BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.DeviceApplication)typeof(global::CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy.DTMTransparentProxyBase)
+                            .GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dtm);
+                        var session = (global::Briririx.Adm.DeviceModel.SnapshotSessionBase)((global::PrireLin.Frameworks.BaseModules.DataAccessServerOnlinePortBase)application.GetModule("DeviceModel").GetPort("OnlineGui")).SessionDataObjectContainer;
+                        if (global::Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => session.SystemOnlineDeviceModel != null, 20000))
+                            licensed = session.Snapshot.ExpertSystemLicensed;
                         // the settings page shows the session's fieldbus type (Management.C_FIELDBUS_TYPE)
                         fieldbusType = TextsOf((Control)typeof(global::Briririx.Dmam.Gui.Online.OnlineGui)
                             .GetField("comboboxFieldbusType", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(online));
@@ -77,6 +84,7 @@ namespace Suite.Tests.Dmam
             Assert.True(frame.Join(120000), "the DTM's release hangs");
             Assert.Null(failed);
             Assert.Contains("PROFIBUS PA", fieldbusType);
+            Assert.False(licensed);
             Assert.True(released);
         }
     }

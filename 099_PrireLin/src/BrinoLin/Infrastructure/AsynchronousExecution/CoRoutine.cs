@@ -140,7 +140,21 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			{
 				// The child reports back through the parent's BreakAfterYield, so the parent stops
 				// right after its own yield while the child is still suspended.
-				parentContext.BreakAfterYield = breakAfterYield;
+				InPlaceSequence inPlace = getInPlaceSequence(parentContext);
+				if (inPlace == null)
+				{
+					parentContext.BreakAfterYield = breakAfterYield;
+				}
+				else
+				{
+					// a parent run in one piece holds no lock while it runs: a child continued and
+					// finished meanwhile on another thread has answered it already (under this lock)
+					lock (inPlace)
+					{
+						if (!(breakAfterYield && context.IsFinished()))
+							parentContext.BreakAfterYield = breakAfterYield;
+					}
+				}
 			}
 		}
 		//-----------------------------------------------------------------------------
@@ -875,6 +889,15 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 
 		[ThreadStatic]
 		private static Stack<SequenceContext> _InPlaceStack;
+
+		/// <summary>
+		/// The lock under which a sequence run in one piece is continued (null for a stepped one);
+		/// its own thread takes it where it suspends at its yield, so that no answer is lost meanwhile.
+		/// </summary>
+		internal static object InPlaceLock(SequenceContext context)
+		{
+			return getInPlaceSequence(context);
+		}
 
 		private static InPlaceSequence getInPlaceSequence(SequenceContext context)
 		{

@@ -488,17 +488,22 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		{
 			bool breakIsRequested = false;
 			_ExecutionPosition = executionPosition;
-			if (BreakAfterYield)
+			// run in one piece, it suspends under the lock its answer comes under (an answer
+			// before the suspension clears BreakAfterYield, one after it finds it suspended)
+			lock (CoRoutine.InPlaceLock(this) ?? new object())
 			{
-				_SequenceExecutionState = SequenceExecutionState.SuspendedAfterYield;
-				_StackLocked = true;
-				breakIsRequested = true;
-				if (RunsDefinitionInPlace)
+				if (BreakAfterYield)
 				{
-					// a [SequenceDefinition] run in one piece waits here and goes on after the answer
-					CoRoutine.After(this);
-					breakIsRequested = false;
+					_SequenceExecutionState = SequenceExecutionState.SuspendedAfterYield;
+					_StackLocked = true;
+					breakIsRequested = true;
 				}
+			}
+			if (breakIsRequested && RunsDefinitionInPlace)
+			{
+				// a [SequenceDefinition] run in one piece waits here and goes on after the answer
+				CoRoutine.After(this);
+				breakIsRequested = false;
 			}
 			return breakIsRequested;
 		}
