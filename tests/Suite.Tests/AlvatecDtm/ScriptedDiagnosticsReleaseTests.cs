@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using ALVATEC;
 using Briririx.Services;
 using Microsoft.Win32;
@@ -30,27 +29,19 @@ namespace Suite.Tests.AlvatecDtm
                     "<dmaHandle><dmaAddress>7</dmaAddress></dmaHandle></item></pArrConfig></config>");
                 new AlvatecServiceCtrl().Start();
                 Assert.True(AlvatecTestSetup.WaitForServer());
-                TextWriter console = Console.Out;
-                StringWriter output = new StringWriter();
-                string close = Environment.GetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN");
-                Thread gui = new Thread(() => FdtFrame.Frame.Main(new[] { "ALVATECCommMain.GenericFDTMain", "Diagnostics" })) { IsBackground = true };
-                gui.SetApartmentState(ApartmentState.STA);
+                // the frame runs as its own process, as a user starts it
                 bool ended;
+                string output;
                 try
                 {
-                    Console.SetOut(output);
-                    Environment.SetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN", "1");
-                    gui.Start();
-                    ended = gui.Join(60000);
+                    ended = global::Suite.Tests.FdtHost.FrameProcess.Run("ALVATECCommMain.GenericFDTMain Diagnostics", 60000, out output);
                 }
                 finally
                 {
-                    Console.SetOut(console);
-                    Environment.SetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN", close);
                     Registry.CurrentUser.DeleteSubKeyTree(AlvatecConst.Registry.REGISTRY_SETTINGS_PATH, false);
                 }
                 Assert.True(ended, "the frame's release hangs: " + output);
-                Assert.Contains("window Configuration is different", output.ToString());
+                Assert.Contains("window Configuration is different", output);
             }
         }
     }

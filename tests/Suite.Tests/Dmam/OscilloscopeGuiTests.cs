@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using Xunit;
 
 namespace Suite.Tests.Dmam
@@ -16,26 +15,11 @@ namespace Suite.Tests.Dmam
         [Fact]
         public void TheOscilloscopeClosedOfflineCancelsTheRecordingAndTheReleaseEnds()
         {
-            TextWriter console = Console.Out;
-            StringWriter output = new StringWriter();
-            string close = Environment.GetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN");
-            Thread gui = new Thread(() => FdtFrame.Frame.Main(new[] { "DM_AMMain.GenericFDTMain", "Oscilloscope" })) { IsBackground = true };
-            gui.SetApartmentState(ApartmentState.STA);
-            bool ended;
-            try
-            {
-                Console.SetOut(output);
-                Environment.SetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN", "1");
-                gui.Start();
-                ended = gui.Join(120000);
-            }
-            finally
-            {
-                Console.SetOut(console);
-                Environment.SetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN", close);
-            }
+            // the frame runs as its own process, as a user starts it
+            string output;
+            bool ended = global::Suite.Tests.FdtHost.FrameProcess.Run("DM_AMMain.GenericFDTMain Oscilloscope", 120000, out output);
             Assert.True(ended, "the frame's release hangs: " + output);
-            string text = output.ToString();
+            string text = output;
             Assert.Contains("opened Oscilloscope" + Environment.NewLine + "FdtFrame_1: data set unlocked", text);
         }
     }
