@@ -2,14 +2,12 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using Briririx.Adm.DeviceModel.FirmwareUpdate;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy;
 using PrireLin.Frameworks.BaseModules;
 using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
-using PrireLin.Tools.FirmwareFileFramework.Crc;
 using Suite.Tests.Alvatec;
 using Xunit;
 
@@ -23,25 +21,10 @@ namespace Suite.Tests.AdmDtm
     [Collection("Alvatec")]
     public class FirmwareUpdateTests
     {
-        private static byte[] Crc(byte[] data, int start, int end)
-        {
-            CrcCcittKermit crc = new CrcCcittKermit();
-            crc.Write(data, start, end - start);
-            return crc.CRC;
-        }
-
         [Fact]
         public void TheFirmwareFileIsWrittenToTheAdm()
         {
-            byte[] image = new byte[256 + 450];
-            Encoding.ASCII.GetBytes("HD2-DM-A FIRMWARE").CopyTo(image, 0);
-            Encoding.ASCII.GetBytes("1.07").CopyTo(image, 32);
-            image[66] = 1;
-            BitConverter.GetBytes(450).CopyTo(image, 250);
-            Crc(image, 256, image.Length).CopyTo(image, 254);
-            Crc(image, 0, 248).CopyTo(image, 248);
-            string file = Path.Combine(Path.GetTempPath(), "adm_update.bin");
-            File.WriteAllBytes(file, image);
+            string file = Suite.Tests.Dmam.FirmwareUpdateTests.FirmwareFile(Path.GetTempPath(), "HD2-DM-A", "1.07");
             OnlineGuiTests.WithAdm((frame, adm) =>
             {
                 using (global::Briririx.Adm.Dtm.AdmGui gui = new global::Briririx.Adm.Dtm.AdmGui())

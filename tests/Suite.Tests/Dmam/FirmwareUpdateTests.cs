@@ -26,17 +26,17 @@ namespace Suite.Tests.Dmam
             return crc.CRC;
         }
 
-        /// <summary>A DM-AM firmware file as 003's AdmFirmwareFile reads it (header revision 1).</summary>
-        private static string FirmwareFile(string folder, string version)
+        /// <summary>A firmware file of the device (DM-AM, ADM) as 003's AdmFirmwareFile reads it (header revision 1).</summary>
+        internal static string FirmwareFile(string folder, string device, string version)
         {
             byte[] image = new byte[256 + 450];
-            Encoding.ASCII.GetBytes("DM-AM FIRMWARE").CopyTo(image, 0);
+            Encoding.ASCII.GetBytes(device + " FIRMWARE").CopyTo(image, 0);
             Encoding.ASCII.GetBytes(version).CopyTo(image, 32);
             image[66] = 1;
             BitConverter.GetBytes(450).CopyTo(image, 250);
             Crc(image, 256, image.Length).CopyTo(image, 254);
             Crc(image, 0, 248).CopyTo(image, 248);
-            string path = Path.Combine(folder, "dmam.bin");
+            string path = Path.Combine(folder, device + ".bin");
             File.WriteAllBytes(path, image);
             return path;
         }
@@ -48,7 +48,7 @@ namespace Suite.Tests.Dmam
             {
                 FirmwareUpdateContainer firmware = ((SystemFirmwareUpdateSession)port.SessionDataObjectContainer).FirmwareUpdate;
                 firmware.InternalOrFile.Value = 1;
-                firmware.UpdateFile.FileName.Value = FirmwareFile(state, "2.1.0.3");
+                firmware.UpdateFile.FileName.Value = FirmwareFile(state, "DM-AM", "2.1.0.3");
                 Assert.True(AlvatecTestSetup.WaitFor(() => firmware.Start.IsDAWritable, 20000), "Start stays disabled");
                 ((Wizard)gui.GetType().GetField("fwupWizard", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gui)).PerformNext();
                 Assert.True(AlvatecTestSetup.WaitFor(() => !string.IsNullOrEmpty(firmware.MessageFinishedSuccessOrError.Value), 120000), "the update does not end");

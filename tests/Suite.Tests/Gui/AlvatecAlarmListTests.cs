@@ -19,8 +19,8 @@ namespace Suite.Tests.Gui
 {
     public class AlvatecAlarmListTests
     {
-        /// <summary>The diagnostics GUI's control manager as the list sees it: keeps its observer, records its writes.</summary>
-        private class Manager : IControlManager, IDataManager
+        /// <summary>A GUI's control manager as a list control sees it (the diagnostics GUI's, the offline GUI's): keeps its observers, records its writes.</summary>
+        internal class Manager : IControlManager, IDataManager
         {
             public readonly List<Observer> Observers = new List<Observer>();
             public readonly List<string> Written = new List<string>();
@@ -52,13 +52,14 @@ namespace Suite.Tests.Gui
 
             public void Read(BrinoLin.Services.Application.DataAccess.DataReference reference, ReadCompleteNotificationDelegate done) { }
 
-            public void Write(DataPath dataPath, CoDIAValue value) { }
+            public void Write(DataPath dataPath, CoDIAValue value) { Write(0, dataPath, value, null); }
 
             public void Write(int clientReference, DataPath dataPath, CoDIAValue value) { Write(clientReference, dataPath, value, null); }
 
             public void Write(int clientReference, DataPath dataPath, CoDIAValue value, WriteCompleteNotificationDelegate done)
             {
-                Written.Add(dataPath + " " + string.Join(",", ((CommandValue)value).Arguments ?? new string[0]));
+                string[] arguments = value is CommandValue ? ((CommandValue)value).Arguments : ((StringArrayValue)value).Value;
+                Written.Add(dataPath + " " + string.Join(",", arguments ?? new string[0]));
             }
 
             public void Publish(string path, CoDIAValue value)
@@ -82,7 +83,7 @@ namespace Suite.Tests.Gui
             return alarm;
         }
 
-        private static ExtendedGridControl FindGrid(Control parent)
+        internal static ExtendedGridControl FindGrid(Control parent)
         {
             foreach (Control child in parent.Controls)
             {
@@ -95,7 +96,7 @@ namespace Suite.Tests.Gui
             return null;
         }
 
-        private static void Call(Control control, string method, EventArgs e)
+        internal static void Call(Control control, string method, EventArgs e)
         {
             typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
         }

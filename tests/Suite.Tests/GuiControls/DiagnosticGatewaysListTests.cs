@@ -1,102 +1,27 @@
-using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Briririx.Alvatec.Controls;
 using Briririx.DataTypes;
 using BrinoLin.BasicDataTypes;
-using BrinoLin.Infrastructure.Localization;
-using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
 using PrireLin.Components.GUI.Xceed.Grid;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase;
-using PrireLin.Frameworks.GUIBase.BaseControls;
 using Xunit;
 
 namespace Suite.Tests.GuiControls
 {
     public class DiagnosticGatewaysListTests
     {
-        /// <summary>The offline GUI's control manager as the list sees it: keeps its observer, records its writes.</summary>
-        private class Manager : IControlManager, IDataManager
-        {
-            public readonly List<Observer> Observers = new List<Observer>();
-            public readonly List<string> Written = new List<string>();
-
-            public IResourceManager ResourceManager
-            {
-                get
-                {
-                    CodiaResourceManager.RegisterDeviceType("Suite.Tests.GuiControls.Gateways", "1");
-                    return CodiaResourceManager.GetResourceManager("Suite.Tests.GuiControls.Gateways", "1");
-                }
-            }
-
-            public IInteractionManager InteractionManager { get { return null; } }
-
-            public void RegisterManageableControl(IManageableControl control) { }
-
-            public void UnregisterManageableControl(IManageableControl control) { }
-
-            public void RegisterObserver(Observer observer) { Observers.Add(observer); }
-
-            public void AddObserver(Observer observer) { Observers.Add(observer); }
-
-            public void AddObserver(ObserverCollection observers) { Observers.AddRange(observers); }
-
-            public void Read(int clientReference, DataPath dataPath, ReadCompleteNotificationDelegate done) { }
-
-            public void Read(BrinoLin.Services.Application.DataAccess.DataReference[] references, ReadCompleteNotificationDelegate done) { }
-
-            public void Read(BrinoLin.Services.Application.DataAccess.DataReference reference, ReadCompleteNotificationDelegate done) { }
-
-            public void Write(DataPath dataPath, CoDIAValue value) { Write(0, dataPath, value, null); }
-
-            public void Write(int clientReference, DataPath dataPath, CoDIAValue value) { Write(clientReference, dataPath, value, null); }
-
-            public void Write(int clientReference, DataPath dataPath, CoDIAValue value, WriteCompleteNotificationDelegate done)
-            {
-                string[] arguments = value is CommandValue ? ((CommandValue)value).Arguments : ((StringArrayValue)value).Value;
-                Written.Add(dataPath + " " + string.Join(",", arguments ?? new string[0]));
-            }
-
-            public void Publish(string path, CoDIAValue value)
-            {
-                Observer observer = Observers.Single(o => o.Subscriptions.Values.Any(p => p.ToString() == path));
-                int reference = observer.Subscriptions.Single(s => s.Value.ToString() == path).Key;
-                observer.Publish(new SubscriptionData(null, reference, value, true, false, path));
-            }
-        }
-
-        private static ExtendedGridControl FindGrid(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                ExtendedGridControl grid = child as ExtendedGridControl ?? FindGrid(child);
-                if (grid != null)
-                {
-                    return grid;
-                }
-            }
-            return null;
-        }
-
-        private static void Call(Control control, string method, EventArgs e)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
-        }
-
         private static void ClickRemoveIcon(ExtendedGridControl grid, Xceed.Grid.Group group)
         {
             using (Bitmap bitmap = new Bitmap(grid.Width, grid.Height))
             using (Graphics graphics = Graphics.FromImage(bitmap))
             {
-                Call(grid, "OnPaint", new PaintEventArgs(graphics, new Rectangle(0, 0, grid.Width, grid.Height)));
+                Suite.Tests.Gui.AlvatecAlarmListTests.Call(grid, "OnPaint", new PaintEventArgs(graphics, new Rectangle(0, 0, grid.Width, grid.Height)));
             }
             Rectangle title = group.HeaderRows.OfType<Xceed.Grid.GroupManagerRow>().Single().DisplayRectangle;
-            Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, title.Right - 2, title.Y + title.Height / 2, 0));
+            Suite.Tests.Gui.AlvatecAlarmListTests.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, title.Right - 2, title.Y + title.Height / 2, 0));
         }
 
         [Fact]
@@ -112,7 +37,8 @@ namespace Suite.Tests.GuiControls
                 list.DataPathValid = true;
                 form.Controls.Add(list);
                 form.Show();
-                Manager manager = new Manager();
+                // the offline GUI's control manager as the list sees it
+                Suite.Tests.Gui.AlvatecAlarmListTests.Manager manager = new Suite.Tests.Gui.AlvatecAlarmListTests.Manager();
                 list.Connect(manager);
 
                 manager.Publish("DiagnosticGatewayProperties.RemoveAccessPointCommand", new CommandValue(ECommandState.Inactive));
@@ -122,7 +48,7 @@ namespace Suite.Tests.GuiControls
                     new DiagnosticGatewayDeviceItem("DGW-3", "127.0.4.1", "127.0.0.4", DiagnosticGatewayStatus.NewlyCreated, DiagnosticGatewayFlags.None, 0, null),
                     new DiagnosticGatewayDeviceItem("", "", "127.0.0.5", DiagnosticGatewayStatus.NotFound, DiagnosticGatewayFlags.None, 17, null) }));
 
-                ExtendedGridControl grid = FindGrid(list);
+                ExtendedGridControl grid = Suite.Tests.Gui.AlvatecAlarmListTests.FindGrid(list);
                 Assert.Equal(4, grid.DataRows.Count);
                 // one group an access point, titled with its scan state
                 Assert.Equal(new[] { "127.0.0.4: Not scanned yet", "127.0.0.5: No Diagnostic Gateway found (0x17)", "Local Subnet" },
