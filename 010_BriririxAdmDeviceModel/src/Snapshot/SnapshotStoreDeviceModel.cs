@@ -28,9 +28,14 @@ namespace Briririx.Adm.DeviceModel.Snapshot
 		public override void Sequence_SynchronizePersistentSnapshots(
 			SequenceContext context, int index)
 		{
+			CoRoutine.BeginSequenceImplementation(context, index);
+			CoRoutine.EnterSequence();
 			PersistentStorage.Sequence_SynchronizePersistentSnapshots(
 				context.NewChild(), this, index);
 			context.Yield();
+			if (context.WaitForResponse(1)) CoRoutine.After(context);
+			else context.BreakAfterYield = true;
+			CoRoutine.ExitSequence();
 		}
 
 		public override SnapshotStoreSegmentDeviceModel[] Segment_

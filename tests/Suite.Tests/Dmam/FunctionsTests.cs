@@ -116,8 +116,7 @@ namespace Suite.Tests.Dmam
             });
         }
 
-        [Fact]
-        public void AnOpenedDmamSnapshotFileIsListed()
+        private static string DmamSnapshotFile()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dms");
             Guid id = Guid.NewGuid();
@@ -128,6 +127,15 @@ namespace Suite.Tests.Dmam
                 "<SystemConfiguration><C_FIELDBUS_TYPE>FF</C_FIELDBUS_TYPE></SystemConfiguration><SystemData />" +
                 "<SegmentData Nr=\"1\" TAG=\"Seg-1\"><NumericValue Name=\"D_H1_U\"><Value Value=\"25.5\" timestamp=\"0\" /></NumericValue><Nodes /></SegmentData>" +
                 "</Snapshot></DMALoggingRoot>") }, file);
+            return file;
+        }
+
+        [Fact]
+        public void OpenedDmamSnapshotFilesAreListed()
+        {
+            // a second file after the first: the first import's end (the store's synchronization
+            // with the dataset) leaves the snapshot store free for the next
+            string[] files = { DmamSnapshotFile(), DmamSnapshotFile() };
             try
             {
                 WithDmam((dtm, frame) =>
@@ -156,10 +164,13 @@ namespace Suite.Tests.Dmam
                         object explorer = Field(explorerGui, "snapshotExplorer");
                         Assert.True(AlvatecTestSetup.WaitFor(() => segment.Text.Contains("(0)"), 20000), segment.Text);
                         OpenFileDialog dialog = (OpenFileDialog)Field(explorer, "openFileDialog");
-                        dialog.FileName = file;
-                        explorer.GetType().GetMethod("OpenFileDialog_Closed", BindingFlags.NonPublic | BindingFlags.Instance)
-                            .Invoke(explorer, new object[] { null, new PrireLin.Components.GUI.ShellControls.ModalDialogFramework.CommonDialogClosedEventArgs(dialog, DialogResult.OK) });
-                        Assert.True(AlvatecTestSetup.WaitFor(() => segment.Text.Contains("(1)"), 20000), segment.Text + " " + shown);
+                        for (int i = 0; i < files.Length; i++)
+                        {
+                            dialog.FileName = files[i];
+                            explorer.GetType().GetMethod("OpenFileDialog_Closed", BindingFlags.NonPublic | BindingFlags.Instance)
+                                .Invoke(explorer, new object[] { null, new PrireLin.Components.GUI.ShellControls.ModalDialogFramework.CommonDialogClosedEventArgs(dialog, DialogResult.OK) });
+                            Assert.True(AlvatecTestSetup.WaitFor(() => segment.Text.Contains("(" + (i + 1) + ")"), 20000), segment.Text + " " + shown);
+                        }
                         Assert.Null(shown);
                         Assert.True(gui.PrepareToRelease());
                     }
@@ -167,7 +178,8 @@ namespace Suite.Tests.Dmam
             }
             finally
             {
-                File.Delete(file);
+                foreach (string file in files)
+                    File.Delete(file);
             }
         }
 
