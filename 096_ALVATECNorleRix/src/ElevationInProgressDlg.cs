@@ -36,6 +36,8 @@ namespace ALVATEC.NorleRix
 			// the designer.
 			this.Font = System.Windows.Forms.SystemInformation.MenuFont;
 			AutoScaleBaseSize = System.Drawing.Size.Empty;
+			// an empty base size scales nothing (Mono divides by it unless AutoScale is off)
+			AutoScale = false;
 			
 			//  The title and the label text are taken from the language resource DLLs.
 			

@@ -54,8 +54,9 @@ namespace ALVATEC.NorleRix
             this.Font = System.Windows.Forms.SystemInformation.MenuFont;
 			
             // Set after InitializeComponent so the designer's base size gives way to the menu font
-            // set above.
+            // set above: an empty base size scales nothing (Mono divides by it unless AutoScale is off).
             AutoScaleBaseSize = System.Drawing.Size.Empty;
+            AutoScale = false;
             this.Text = resourceManager.GetString(new LocalizedString("NorleRix.Strings", "SetConfigInProgressDlgTitle", "063618f2-f77f-4541-b536-9a2fa9ad79f3", "NorleRix - Task in progress", "Title of the dialog shown while setting ALVATEC configuration"));
             label.Text = resourceManager.GetString(new LocalizedString("NorleRix.Strings", "SetConfigInProgressDlgLabel", "19eb6c27-20b0-4d23-b0b6-581a64a29ef3", "Setting ALVATEC configuration, please wait...", "Message of the dialog shown while setting ALVATEC configuration"));
 		}
