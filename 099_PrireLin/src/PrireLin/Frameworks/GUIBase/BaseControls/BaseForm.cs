@@ -52,7 +52,6 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
             panelIdentificationArea.Dock = DockStyle.Top;
             panelUserToolbar.Dock = DockStyle.Top;
-            panelUserToolbar.Visible = false;
             messageArea.Dock = DockStyle.Top;
             messageArea.AutoSize = true;
             panelContent.Dock = DockStyle.Fill;
@@ -76,7 +75,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             set { _toolbarsVisible = value; panelUserToolbar.Visible = value; }
         }
 
-        private bool _toolbarsVisible;
+        private bool _toolbarsVisible = true;
 
         /// <summary>
         /// Shows the identification area.
