@@ -123,8 +123,10 @@ namespace Briririx.Fdh1.DeviceModel
             if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
             #endregion
 
-            // The session is deactivated first so its listeners are removed before the port reads
+            // The session's edits (the GUI has no Apply: closing it keeps them) go into the dataset,
+            // then the session is deactivated so its listeners are removed before the port reads
             // the edited values back into the snapshot.
+            Commit();
             SessionDataObjectContainer.Deactivate();
             SavePersistence();
 

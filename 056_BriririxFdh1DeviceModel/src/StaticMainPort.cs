@@ -231,8 +231,15 @@ namespace Briririx.Fdh1.DeviceModel
         /// Sequence_IsDeviceDataChanged called by StaticMainPortBase during upload/download process
         /// </summary>
         /// <returns>EDeviceDataState.Changed will mark the device as changed</returns>
-        [SequenceImplementation]
         protected override void Sequence_IsDeviceDataChanged(SequenceContext context)
+        {
+            context.ContextInformation.SequenceFunction = Sequence_IsDeviceDataChanged_Impl;
+            CoRoutine.ExecuteSequence(context, new object[0]);
+        }
+
+        [SequenceImplementation]
+        [SequenceImplementationFound]
+        private void Sequence_IsDeviceDataChanged_Impl(SequenceContext context)
         {
             if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
             context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;

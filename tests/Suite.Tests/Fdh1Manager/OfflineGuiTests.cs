@@ -59,6 +59,89 @@ namespace Suite.Tests.Fdh1Manager
             }
         }
 
+        /// <summary>
+        /// The user picks another measure position in the segment's offline GUI and closes it with the
+        /// window's X: opened again, the GUI shows the position picked.
+        /// </summary>
+        [Fact]
+        public void TheMeasurePositionPickedIsThereWhenTheSegmentIsOpenedAgain()
+        {
+            string file = Path.Combine(_stateDir, "plant.fdh1");
+            SqlDatabase database = SqlDatabase.CreateNew(file);
+            database.Open();
+            database.SetProjectSettings("FieldbusType", "1");
+            database.Close();
+            AppDomain domain = AppDomain.CreateDomain("Fdh1OfflineMeasurePosition", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.SetData("project", file);
+                domain.DoCallBack(PickMeasurePosition);
+                Assert.Equal("Middle, Undefined", domain.GetData("positions"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void PickMeasurePosition()
+        {
+            using (SingleControlHostForm form = new SingleControlHostForm(new[] { (string)AppDomain.CurrentDomain.GetData("project") }))
+            {
+                Segment segment = OpenProjectWithSegment(form);
+                ComboBox position = MeasurePosition(form, segment);
+                string shown = position.Text;
+                position.SelectedIndex = position.Items.Cast<object>().Select(i => i.ToString()).ToList().IndexOf("Undefined");
+                CloseDialog(form);
+                AppDomain.CurrentDomain.SetData("positions", shown + ", " + MeasurePosition(form, segment).Text);
+                CloseDialog(form);
+            }
+        }
+
+        private static ComboBox MeasurePosition(SingleControlHostForm form, Segment segment)
+        {
+            form.EditSegment(segment.Uuid);
+            FieldInfo dialogField = typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic);
+            ComboBox position = null;
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (DateTime.Now < end && (position == null || position.Text == ""))
+            {
+                Application.DoEvents();
+                Form dialog = (Form)dialogField.GetValue(form);
+                Control control = dialog == null ? null : Find(dialog, c => c.Name == "enumComboboxMeasurePosition");
+                position = control == null ? null : All(control).OfType<ComboBox>().Single();
+            }
+            return position;
+        }
+
+        private static void CloseDialog(SingleControlHostForm form)
+        {
+            FieldInfo dialogField = typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic);
+            FieldInfo editField = typeof(SingleControlHostForm).GetField("_offlineEditArgs", BindingFlags.Instance | BindingFlags.NonPublic);
+            ((Form)dialogField.GetValue(form)).Close();
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while ((dialogField.GetValue(form) != null || editField.GetValue(form) != null) && DateTime.Now < end)
+                Application.DoEvents();
+        }
+
+        /// <summary>The project opened as the window is first activated, with a new segment in its plant folder.</summary>
+        private static Segment OpenProjectWithSegment(SingleControlHostForm form)
+        {
+            form.Show();
+            typeof(SingleControlHostForm).GetMethod("SingleControlHostFormActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+            FieldInfo projectField = typeof(SingleControlHostForm).GetField("_projectFile", BindingFlags.Instance | BindingFlags.NonPublic);
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (projectField.GetValue(form) == null && DateTime.Now < end)
+                Application.DoEvents();
+            DataBaseManagement view = (DataBaseManagement)typeof(SingleControlHostForm).GetField("dataBaseManagement", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            Folder plant = ((SqlDatabase)projectField.GetValue(form)).GetRoot().GetSubFolders().Single();
+            typeof(DataBaseManagement).GetMethod("CreateSegment", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { plant, null });
+            Segment segment = plant.GetSegments().Single();
+            view.SetSegmentBaseSnapshot(segment.Uuid, Fdh1SnapshotHelper.SerializeSnapshotStore(Fdh1SnapshotHelper.CreateEmptyDatastore(FieldbusTypeEnum.PA, segment.Label, segment.Uuid)));
+            return segment;
+        }
+
         private static Control Find(Control parent, Func<Control, bool> match)
         {
             if (match(parent))
