@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Briririx.AlvatecForPrm.ProjectBuilder.Controls;
 using Jigfdt.Fdt100;
+using PrireLin.Components.GUI.NativeControls.AdvancedTabControl;
 using Xunit;
 
 namespace Suite.Tests.AlvatecForPrm
@@ -38,12 +39,19 @@ namespace Suite.Tests.AlvatecForPrm
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes))).ToArray();
         }
 
+        /// <summary>The titles of the dialog windows the user answered.</summary>
+        private readonly System.Collections.Generic.List<string> _titles = new System.Collections.Generic.List<string>();
+
+        /// <summary>The file the user types into a file dialog.</summary>
+        private string _fileToOpen;
+
         /// <summary>
-        /// Runs the job on the project builder of the offline GUI the DTM opens, with the device path
-        /// file read in; the user confirms the changes, selects every segment, imports tags from a
-        /// host files folder and exports to the device path file's folder.
+        /// Runs the job on the offline GUI the DTM opens in a frame window, on its topology tab, with
+        /// the device path file read in through the toolbar; the user types the file, confirms the
+        /// changes, selects every segment, imports tags from a host files folder and exports to the
+        /// device path file's folder.
         /// </summary>
-        private static void OnOfflineGui(string devicePathFile, Action<PRMControl> job)
+        private void OnOfflineGui(string devicePathFile, Action<global::Briririx.AlvatecForPrm.OfflineGui.OfflineGui> job)
         {
             global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrm dtm = new global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrm();
             Assert.True(dtm.Environment("Tests_1", new Frame()));
@@ -53,6 +61,14 @@ namespace Suite.Tests.AlvatecForPrm
                 foreach (Form window in Application.OpenForms.OfType<Form>().Where(f => f.Visible && f.Modal).ToArray())
                 {
                     Control[] controls = All(window);
+                    _titles.Add(window.Text);
+                    Button open = controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
+                    if (open != null)
+                    {
+                        controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = _fileToOpen;
+                        open.PerformClick();
+                        continue;
+                    }
                     var source = controls.OfType<global::Briririx.AlvatecForPrm.OfflineGui.Controls.ImportTagDialog>().SingleOrDefault();
                     var select = controls.OfType<global::Briririx.AlvatecForPrm.ProjectBuilder.Devices.SelectSegment>().SingleOrDefault();
                     if (source != null)
@@ -72,10 +88,14 @@ namespace Suite.Tests.AlvatecForPrm
             Application.Idle += answer;
             try
             {
-                using (global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrmGui gui = new global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrmGui())
+                using (Form window = new Form { Size = new System.Drawing.Size(800, 600) })
+                using (global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrmGui gui = new global::Briririx.AlvatecForPrm.Dtm.AlvatecForPrmGui { Dock = DockStyle.Fill })
                 {
                     Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"OfflineGui\" /></FDT>"));
-                    PRMControl builder = (PRMControl)Field(gui.Controls.OfType<global::Briririx.AlvatecForPrm.OfflineGui.OfflineGui>().Single(), "prmProjectBuilderControl");
+                    window.Controls.Add(gui);
+                    window.Show();
+                    var offline = gui.Controls.OfType<global::Briririx.AlvatecForPrm.OfflineGui.OfflineGui>().Single();
+                    PRMControl builder = (PRMControl)Field(offline, "prmProjectBuilderControl");
                     object state = Field(builder, "parameterState");
                     DateTime end = DateTime.Now.AddSeconds(20);
                     while (!(bool)state.GetType().GetProperty("IsInitialized").GetValue(state, null))
@@ -84,8 +104,11 @@ namespace Suite.Tests.AlvatecForPrm
                         Application.DoEvents();
                         System.Threading.Thread.Sleep(20);
                     }
-                    ReadDevicePathFile(builder, devicePathFile);
-                    job(builder);
+                    ((AdvancedTabControl)Field(offline, "tabControl")).SelectedTabPage = (AdvancedTabPage)Field(offline, "tabProjectBuilder");
+                    ReadDevicePathFile(offline, devicePathFile);
+                    Assert.Contains("Merge Result", _titles);
+                    Assert.Contains("Select FF-H1 Segments for ADM", _titles);
+                    job(offline);
                     Assert.True(gui.PrepareToRelease());
                 }
             }
@@ -96,15 +119,24 @@ namespace Suite.Tests.AlvatecForPrm
             }
         }
 
-        /// <summary>The device path file as its file dialog hands it over.</summary>
-        private static void ReadDevicePathFile(PRMControl builder, string file)
+        /// <summary>The user clicks the toolbar button, shown and enabled in the GUI's user toolbar.</summary>
+        private static void Click(global::Briririx.AlvatecForPrm.OfflineGui.OfflineGui offline, string button)
         {
-            typeof(PRMControl).GetMethod("OpenDevicePathDialog", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(builder, new object[] { file });
+            ToolStripItem item = (ToolStripItem)Field(offline, button);
+            Assert.True(item.Owner.Visible && item.Available && item.Enabled, button + " is not shown");
+            item.PerformClick();
         }
 
-        private static global::Briririx.Shared.Gui.ProjectBuilder.Data.Segment[] Segments(PRMControl builder)
+        /// <summary>Read Device Path File from the toolbar; the user types the file in the file dialog.</summary>
+        private void ReadDevicePathFile(global::Briririx.AlvatecForPrm.OfflineGui.OfflineGui offline, string file)
         {
-            return ((global::Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC)Field(builder, "alvatec")).GetSegments(true);
+            _fileToOpen = file;
+            Click(offline, "toolbuttonUpdateDevicePathFile");
+        }
+
+        private static global::Briririx.Shared.Gui.ProjectBuilder.Data.Segment[] Segments(global::Briririx.AlvatecForPrm.OfflineGui.OfflineGui offline)
+        {
+            return ((global::Briririx.Shared.Gui.ProjectBuilder.Data.ALVATEC)Field(Field(offline, "prmProjectBuilderControl"), "alvatec")).GetSegments(true);
         }
 
         [Fact]
@@ -119,11 +151,11 @@ namespace Suite.Tests.AlvatecForPrm
                 "[Device Structure List]\nCount=1\n[Device1]\nNodeAddress=0x17\nDeviceID=ID-1\nDeviceRevision=2\nPdTag=TT-104\nManufacturerID=417\nDeviceType=1025\n");
             try
             {
-                OnOfflineGui(Path.Combine(folder, "devicepath.txt"), builder =>
+                OnOfflineGui(Path.Combine(folder, "devicepath.txt"), offline =>
                 {
-                    ((FolderBrowserDialog)Field(builder, "folderBrowseDialog")).SelectedPath = Path.Combine(folder, "hosts");
-                    builder.ImportDeviceTags();
-                    var segments = Segments(builder);
+                    ((FolderBrowserDialog)Field(Field(offline, "prmProjectBuilderControl"), "folderBrowseDialog")).SelectedPath = Path.Combine(folder, "hosts");
+                    Click(offline, "toolbuttonImportDeviceTags");
+                    var segments = Segments(offline);
                     Assert.Equal(new[] { "Z_0102-10234-1", "Z_0102-10234-2" }, segments.Select(s => s.TagName));
                     Assert.Empty(segments[0].DeviceTags);
                     Assert.Equal(new[] { "TT-104" }, segments[1].DeviceTags.Where(t => t.Address == 23).Select(t => t.TagName));
@@ -147,7 +179,8 @@ namespace Suite.Tests.AlvatecForPrm
             File.WriteAllText(Path.Combine(folder, "devicepath.txt"), "FCS,PRJ1,0102,10234,1,IOM=ALF111\n");
             try
             {
-                OnOfflineGui(Path.Combine(folder, "devicepath.txt"), builder => builder.Export());
+                OnOfflineGui(Path.Combine(folder, "devicepath.txt"), offline => Click(offline, "toolbuttonExport"));
+                Assert.Contains("Export For PRM", _titles);
                 Assert.Equal(new[] { "ADMBitmap.bmp", "ADM_devices_mimosa.xml", "Report.pdf", "devicepath.txt" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
             }
             finally
@@ -168,10 +201,10 @@ namespace Suite.Tests.AlvatecForPrm
             File.WriteAllText(newer, "FCS,PRJ1,0102,10234,1,IOM=ALF111\nFCS,PRJ1,0102,10631,3,IOM=ALF111\n");
             try
             {
-                OnOfflineGui(first, builder =>
+                OnOfflineGui(first, offline =>
                 {
-                    ReadDevicePathFile(builder, newer);
-                    Assert.Equal(new[] { "Z_0102-10234-1", "Z_0102-10631-3" }, Segments(builder).Select(s => s.TagName).OrderBy(t => t));
+                    ReadDevicePathFile(offline, newer);
+                    Assert.Equal(new[] { "Z_0102-10234-1", "Z_0102-10631-3" }, Segments(offline).Select(s => s.TagName).OrderBy(t => t));
                 });
             }
             finally

@@ -75,7 +75,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 }
                 window.ControlBox = !dialog.HidesSystemCloseButton;
                 dialog.InitialLayout(Screen.FromControl(_owner ?? window).WorkingArea.Size);
-                window.Text = dialog.Title;
+                window.Load += delegate { window.Text = dialog.Title; };
                 window.ClientSize = new Size(dialog.Width, dialog.Height);
                 window.Controls.Add(dialog);
                 window.ClientSize = new Size(dialog.Width, Math.Max(dialog.Height, AutoSizing.ContentHeight(dialog)));
