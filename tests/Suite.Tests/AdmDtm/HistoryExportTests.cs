@@ -43,7 +43,11 @@ namespace Suite.Tests.AdmDtm
                     EnumRadioGroup exportType = Field<EnumRadioGroup>(gui, "enumRadioGroup1");
                     RadioButtonGroup group = Field<RadioButtonGroup>(exportType, "radioGroupValue");
                     Assert.True(AlvatecTestSetup.WaitFor(() => group.Items.Count > (int)type, 20000), "no export types");
-                    group.Items.Cast<RadioButtonGroupItem>().Single(i => ((PrireLin.DataTypes.EnumerationListEntry)i.Tag).Value.Value == (int)type).Checked = true;
+                    // the user clicks the type's entry, seen within the group
+                    RadioButton entry = group.Controls.OfType<RadioButton>().Single(b => ((PrireLin.DataTypes.EnumerationListEntry)((RadioButtonGroupItem)b.Tag).Tag).Value.Value == (int)type);
+                    Assert.True(exportType.ClientRectangle.Contains(new System.Drawing.Rectangle(entry.Left + group.Left, entry.Top + group.Top, entry.Width, entry.Height)), entry.Text + " is outside the group");
+                    entry.PerformClick();
+                    Assert.Equal((int)type, exportType.Value);
                     Field<StringTextbox>(gui, "stringTextboxExportFileName").Value = file;
                     WizardPage select = wizard.CurrentPage;
                     Assert.True(AlvatecTestSetup.WaitFor(() => { wizard.PerformNext(); return wizard.CurrentPage != select; }, 20000), "Next does not start the export");

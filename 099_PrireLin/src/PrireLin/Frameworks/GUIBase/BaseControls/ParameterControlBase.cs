@@ -547,7 +547,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                 return Size;
             }
             Control edit = GetEditControl();
-            int height = edit == null ? 0 : edit.Height;
+            int height = edit == null ? 0 : edit.AutoSize ? Math.Max(edit.Height, edit.GetPreferredSize(new Size(edit.Width, 0)).Height) : edit.Height;
             if (LabelSettings.Visible)
             {
                 height = Math.Max(height, LabelSettings.Size.Height);
