@@ -61,6 +61,9 @@ namespace Briririx.Adm.Controls
 
 			// Update texts etc according to selected language
 			buttonCancel.Text = ResourceManager.GetString("Resources.PrireLin.CommonStrings", "SessionAction.Cancel", "a76667fd-fee0-47dd-9ac8-2b5be9c0acb8", "Cancel", "Used to cancel the fieldbus selection dialog");
+			// the buttons' images are blank placeholders: their fieldbus types' names tell them apart
+			buttonFoundationFieldbus.Text = ResourceManager.GetString(PrireLin.Infrastructure.Helper.EnumAttributeExtractor.GetEnumEntryLabel(Briririx.DataTypes.FieldbusTypeEnum.FF));
+			buttonProfibus.Text = ResourceManager.GetString(PrireLin.Infrastructure.Helper.EnumAttributeExtractor.GetEnumEntryLabel(Briririx.DataTypes.FieldbusTypeEnum.PA));
 
 
 		}

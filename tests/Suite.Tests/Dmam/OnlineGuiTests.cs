@@ -29,6 +29,11 @@ namespace Suite.Tests.Dmam
             return control.Text + "|" + string.Join("|", control.Controls.Cast<Control>().Select(TextsOf));
         }
 
+        private static System.Collections.Generic.IEnumerable<Control> ControlsOf(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(ControlsOf(c)));
+        }
+
         [Fact]
         public void TheFrameOpensTheOnlineGuiWithTheSessionsValuesAndItsReleaseEnds()
         {
@@ -46,11 +51,11 @@ namespace Suite.Tests.Dmam
                     using (global::Briririx.Dmam.Dtm.DmamGui gui = new global::Briririx.Dmam.Dtm.DmamGui())
                     using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
                     {
-                        // the fieldbus type dialog (the device's RAW_DATA.FIELDBUS_TYPE_ADJUSTED not read: false) is cancelled
+                        // the fieldbus type dialog (the device's RAW_DATA.FIELDBUS_TYPE_ADJUSTED not read: false) offers the types: the user clicks one
                         closer.Tick += delegate
                         {
                             foreach (Form window in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray())
-                                window.Close();
+                                ControlsOf(window).OfType<Button>().Single(b => b.Visible && b.Text == "FOUNDATION fieldbus H1").PerformClick();
                         };
                         closer.Start();
                         Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"OnlineGui\" /></FDT>"));
@@ -83,7 +88,7 @@ namespace Suite.Tests.Dmam
             frame.Start();
             Assert.True(frame.Join(120000), "the DTM's release hangs");
             Assert.Null(failed);
-            Assert.Contains("PROFIBUS PA", fieldbusType);
+            Assert.Contains("FOUNDATION fieldbus H1", fieldbusType);
             Assert.False(licensed);
             Assert.True(released);
         }
