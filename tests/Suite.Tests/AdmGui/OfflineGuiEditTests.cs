@@ -69,6 +69,54 @@ namespace Suite.Tests.AdmGui
         }
 
         /// <summary>
+        /// A value changed on the system level, the user's switch to Segment 1 asks in words whether
+        /// to apply the changes; No keeps the system level.
+        /// </summary>
+        [Fact]
+        public void SwitchingTheViewWithAChangedValueAsksInWords()
+        {
+            global::Briririx.Adm.Dtm.Adm dtm = new global::Briririx.Adm.Dtm.Adm();
+            Assert.True(dtm.Environment("Tests_OV", new Frame()));
+            Assert.True(dtm.InitNew("DMEMain.GenericFDTMain"));
+            string asked = null;
+            try
+            {
+                using (Form window = new Form())
+                using (global::Briririx.Adm.Dtm.AdmGui gui = new global::Briririx.Adm.Dtm.AdmGui { Dock = DockStyle.Fill })
+                using (Timer answer = new Timer { Interval = 100 })
+                {
+                    window.Controls.Add(gui);
+                    window.Show();
+                    Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"OfflineGui\" /></FDT>"));
+                    Control offline = gui.Controls.OfType<global::Briririx.Adm.Gui.Offline.OfflineGui>().Single();
+                    SmartTreeView tree = (SmartTreeView)offline.Controls.Find("treeViewNavigation", true).Single();
+                    WaitFor(() => tree.Enabled, "the session never reaches the navigation tree");
+                    ComboBox box = ((EnumCombobox)offline.Controls.Find("comboboxSystemConfHistoryPeriod", true).Single()).Controls.OfType<ComboBox>().Single();
+                    WaitFor(() => box.Enabled && box.Items.Count > 1 && box.SelectedIndex >= 0, "the history period is not editable");
+                    box.SelectedIndex = box.SelectedIndex == 0 ? 1 : 0;
+                    answer.Tick += delegate
+                    {
+                        foreach (Form question in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToArray())
+                        {
+                            asked = question.Text + "|" + question.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(question);
+                            question.Controls.OfType<Button>().Single(b => b.Text == "No").PerformClick();
+                        }
+                    };
+                    answer.Start();
+                    tree.SelectedItem = tree.Items.Cast<SmartItem>().SelectMany(i => new[] { i }.Concat(i.Items.Cast<SmartItem>())).Single(i => i.Text == "Segment 1");
+                    WaitFor(() => asked != null, "no question asked");
+                    Assert.True(offline.Controls.Find("panelSystemLevel", true).Single().Visible);
+                    Assert.True(gui.PrepareToRelease());
+                }
+            }
+            finally
+            {
+                Assert.True(dtm.ReleaseDtm());
+            }
+            Assert.Matches("^[^|]+[|].+$", asked);
+        }
+
+        /// <summary>
         /// The user picks another history period on the system level and applies it: the session
         /// writes it to the device model's data object, which the offline print then shows.
         /// </summary>

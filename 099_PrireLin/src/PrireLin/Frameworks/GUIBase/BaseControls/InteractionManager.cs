@@ -248,7 +248,10 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
 
         public void EnsureUnmodifiedSessionOnViewSwitch(SequenceResultDelegate done)
         {
-            EnsureUnmodifiedSession(done, LocalizedString.Empty, LocalizedString.Empty, LocalizedString.Empty, LocalizedString.Empty);
+            EnsureUnmodifiedSession(done,
+                new LocalizedString("GUIBase.Strings", "ViewSwitch.SessionModified.Title", "e0a28046-a3cf-4d8d-bd5c-d0b8bd8ac565", "Switch view", "Title of the question asked when the user switches the view while the session is modified"),
+                new LocalizedString("GUIBase.Strings", "ViewSwitch.SessionModified.ValidModified", "89713b03-22ed-4cae-a0a0-bfd79f4a3c61", "The current view contains changed values. Do you want to apply the changes?", "Question asked when the user switches the view while the session is modified"),
+                LocalizedString.Empty, LocalizedString.Empty);
         }
 
         public void EnsureUnmodifiedSession(SequenceResultDelegate done, LocalizedString title, LocalizedString validModified,
