@@ -87,7 +87,12 @@ namespace Briririx.Fdh1.DeviceModel
             OosLimits = new Fdh1GeneralMeiHelper.OosLimits();
             // Each disconnect indication starts a fresh disconnect sequence with its own context.
             // Nothing here waits for it or checks its result.
-            DisconnectedIndication += delegate { Sequence_Disconnect(new SequenceContext(SequenceDomain)); };
+            DisconnectedIndication += delegate
+            {
+                SequenceContext context = new SequenceContext(SequenceDomain);
+                context.ContextInformation.SequenceFunction = Sequence_Disconnect;
+                CoRoutine.ExecuteSequence(context, new object[0]);
+            };
         }
         
         public IDeviceModelCommunicationServer DeviceModelCommunicationServer { get; private set; }
@@ -597,6 +602,7 @@ namespace Briririx.Fdh1.DeviceModel
         /// Tells the device that no client connection is active any more.
         /// </summary>
         [SequenceImplementation]
+        [SequenceImplementationFound]
         private void Sequence_Disconnect(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
             if (context.ExecutionPosition < 0) throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Briririx.Fdh1.Shared;
+using Briririx.Fdh1.Shared.Database;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase.StandardControls;
@@ -66,7 +67,7 @@ namespace Suite.Tests.Fdh1Manager
         [Fact]
         public void TheFirmwareFileIsWrittenToTheFdh1()
         {
-            Assert.Equal("Firmware update successfully finished! 2.1.0.3", Run(FirmwareFile("FDH-1 FIRMWARE", "2.1.0.3")));
+            Assert.Equal("Firmware update successfully finished! FDH-1 2.1.0.3 F0004711", Run(FirmwareFile("FDH-1 FIRMWARE", "2.1.0.3")));
         }
 
         private static string Run(string file)
@@ -76,6 +77,12 @@ namespace Suite.Tests.Fdh1Manager
             {
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
                 domain.SetData("file", file);
+                string project = Path.Combine(Path.GetDirectoryName(file), "plant.fdh1");
+                SqlDatabase database = SqlDatabase.CreateNew(project);
+                database.Open();
+                database.SetProjectSettings("FieldbusType", "1");
+                database.Close();
+                domain.SetData("project", project);
                 domain.DoCallBack(Update);
                 return (string)domain.GetData("result");
             }
@@ -117,7 +124,7 @@ namespace Suite.Tests.Fdh1Manager
         {
             string file = (string)AppDomain.CurrentDomain.GetData("file");
             string result = "no GUI";
-            using (SingleControlHostForm form = new SingleControlHostForm(new string[0]))
+            using (SingleControlHostForm form = new SingleControlHostForm(new[] { (string)AppDomain.CurrentDomain.GetData("project") }))
             using (Timer yes = new Timer { Interval = 50 })
             {
                 // the GUI's warning that data on the FDH-1 may be lost: Yes
@@ -128,17 +135,16 @@ namespace Suite.Tests.Fdh1Manager
                 };
                 yes.Start();
                 form.Show();
-                // the host of the FDH-1 the user picked (its USB port), as the host form starts it
-                HostManager hostManager = Field<HostManager>(form, "_hostManager");
-                hostManager.ExecuteOnlineFunction("FirmwareUpdate",
-                    new System.Collections.Generic.Dictionary<string, string> { { "FieldbusType", "1" }, { "CommPort", "USB_VID=10C4_PID=8862_SERNR=F0004711" } });
+                // the project opens as the window is first activated: the attached FDH-1 connects and
+                // its online GUI docks; All Functions > Update Firmware/Language... once it is enabled
+                typeof(SingleControlHostForm).GetMethod("SingleControlHostFormActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+                ToolStripMenuItem menuItem = null;
+                Until(() => (menuItem = All(form).Where(c => c.GetType().Name == "IdentificationArea").Select(c => Field<ToolStripMenuItem>(c, "menuitemOpenFirmwareUpdate")).FirstOrDefault()) != null && menuItem.Enabled, 30);
+                ((Button)All(form).First(c => c.Text == "All Functions...")).PerformClick();
+                menuItem.PerformClick();
                 global::Briririx.Fdh1.Gui.FirmwareUpdate.FirmwareUpdateGui gui = null;
                 if (Until(() => (gui = Field<Form>(form, "_modalDialog") == null ? null : Field<Form>(form, "_modalDialog").Controls.OfType<global::Briririx.Fdh1.Gui.FirmwareUpdate.FirmwareUpdateGui>().SingleOrDefault()) != null, 30))
                 {
-                    // the device model takes the host's port as it goes online (not yet from the host)
-                    object server = Field<object>(Field<object>(Field<object>(hostManager, "_onlineHost"), "_applicationLifetimeManager"), "_deviceApplicationServer");
-                    ((global::Briririx.Fdh1.DeviceModel.StaticMainPort)Field<BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.DeviceApplication>(server, "_application")
-                        .GetModule("DeviceModel").MainPort).CopyCommunicationSettingsFromOfflineToOnlineDeviceModel();
                     RadioButtonGroup source = Field<RadioButtonGroup>(Field<EnumRadioGroup>(gui, "enumRadioGroupInternalOrFile"), "radioGroupValue");
                     Until(() => source.Items.Count == 2, 20);
                     source.Items.Cast<RadioButtonGroupItem>().Single(i => ((EnumerationListEntry)i.Tag).Value.Value == 1).Checked = true;
@@ -157,12 +163,19 @@ namespace Suite.Tests.Fdh1Manager
                         next.PerformClick();
                         UniversalLabel finished = Field<UniversalLabel>(gui, "universalLabelMessageFinishedSuccessOrError");
                         Until(() => Text(finished) != "", 60);
-                        result = Text(finished) + " " + Text(Field<StringTextbox>(gui, "softwareRevision"));
+                        // the dialog shows the connected FDH-1: its product code, new revision and serial
+                        result = Text(finished) + " " + Text(Field<StringTextbox>(gui, "protocolRevision")) + " " + Text(Field<StringTextbox>(gui, "softwareRevision"))
+                            + " " + Text(Field<StringTextbox>(gui, "serialNumber"));
                     }
                 }
                 AppDomain.CurrentDomain.SetData("result", result);
                 Until(() => false, 5);
             }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            return new[] { parent }.Concat(parent.Controls.Cast<Control>().SelectMany(All));
         }
 
         private static System.Collections.Generic.IEnumerable<Button> Buttons(Control parent)

@@ -228,6 +228,9 @@ namespace PrireLin.Frameworks.BaseModules
             protected set
             {
                 bool wasOnline = _explicitDataObjectCommunicationServer != null;
+                // going offline is told while the connection is still there (the FDH-1 tells the device its client leaves)
+                if (value == null && wasOnline && DisconnectedIndication != null)
+                    DisconnectedIndication(this, EventArgs.Empty);
                 ExplicitDataObjectCommunicationServer old = _explicitDataObjectCommunicationServer as ExplicitDataObjectCommunicationServer;
                 if (old != null)
                     old.DataObjectsWritten -= DeviceDataObjectsWritten;
@@ -247,7 +250,7 @@ namespace PrireLin.Frameworks.BaseModules
                     information.ConnectionState.Value = value != null ? EConnectionState.Connected : EConnectionState.Disconnected;
                     information.CommunicationEnabled.Value = value != null;
                 }
-                EventHandler indication = value != null ? ConnectedIndication : (wasOnline ? DisconnectedIndication : null);
+                EventHandler indication = value != null ? ConnectedIndication : null;
                 try
                 {
                     if (indication != null)
@@ -354,7 +357,7 @@ namespace PrireLin.Frameworks.BaseModules
             if (context.ExecutionPosition == 0 && _explicitDataObjectCommunicationServer == null)
             {
                 _waitingOnline.Add(context.RequestIdentifier);
-                if (!_goingOnline)
+                if (!_goingOnline && !_communicationDisabled)
                     Sequence_GoOnline(new SequenceContext(SequenceDomain));
                 context.Yield();
                 if (context.WaitForResponse(1))
@@ -860,7 +863,7 @@ namespace PrireLin.Frameworks.BaseModules
                 if (_onlineDeviceModel != null)
                     _onlineDeviceModel.Initialize(_initData);
             }
-            RunSteps(new Action<SequenceContext>[] { Sequence_ActivateModule, Sequence_ActivateOfflineServices }, 0,
+            RunSteps(new Action<SequenceContext>[] { Sequence_FollowHostCommunication, Sequence_ActivateModule, Sequence_ActivateOfflineServices }, 0,
                 delegate(CoDIAException result) { PortConnectClient.PortActivateResponse(requestId, result); });
         }
 
@@ -868,6 +871,39 @@ namespace PrireLin.Frameworks.BaseModules
         {
             RunSteps(new Action<SequenceContext>[] { Sequence_GoOffline, Sequence_DeactivateOfflineServices, Sequence_DeactivateModule }, 0,
                 delegate(CoDIAException result) { PortConnectClient.PortDeactivateResponse(requestId, result); });
+        }
+
+        private bool _communicationDisabled;
+
+        /// <summary>
+        /// Follows the stand-alone host's OnlineFunctionsEnabled ("HostData", where bound): while the
+        /// host has communication disabled (its firmware update opens the device's port itself) the
+        /// device model closes its connection and goes online again only once the host enables it.
+        /// </summary>
+        private void Sequence_FollowHostCommunication(SequenceContext context)
+        {
+            BrinoLin.Services.Implementation.Clients.Application.DataAccess.BaseSubscriptionService.BaseSubscriptionClient client =
+                new BrinoLin.Services.Implementation.Clients.Application.DataAccess.BaseSubscriptionService.BaseSubscriptionClient();
+            BrinoLin.Services.Application.DataAccess.BaseSubscriptionService.IBaseSubscriptionServer hostData = BoundServices.GetService("HostData",
+                typeof(BrinoLin.Services.Application.DataAccess.BaseSubscriptionService.IBaseSubscriptionServer), client) as BrinoLin.Services.Application.DataAccess.BaseSubscriptionService.IBaseSubscriptionServer;
+            if (hostData == null)
+                return;
+            client.Published += delegate(PrireLin.Services.Application.DataAccess.PublishNotificationData[] data)
+            {
+                _communicationDisabled = !((BrinoLin.BasicDataTypes.BooleanValue)data[0].Data[0].Value).Value;
+                if (_communicationDisabled)
+                    Sequence_GoOffline(new SequenceContext(SequenceDomain));
+                else if (_waitingOnline.Count > 0 && !_goingOnline)
+                    Sequence_GoOnline(new SequenceContext(SequenceDomain));
+            };
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_FollowHostCommunication_Steps(context, hostData));
+        }
+
+        private IEnumerable Sequence_FollowHostCommunication_Steps(SequenceContext context, BrinoLin.Services.Application.DataAccess.BaseSubscriptionService.IBaseSubscriptionServer hostData)
+        {
+            hostData.SubscribeRequest(context.RequestIdentifier, new[] { new BrinoLin.Services.Application.DataAccess.DataReference(
+                new BrinoLin.BasicDataTypes.DataObjectReferenceValue("DeviceFunctionsInformation.OnlineFunctionsEnabled"), 1) });
+            yield return context.WaitForResponse();
         }
 
         /// <summary>

@@ -319,7 +319,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
                 return;
             }
             WizardAction action = page.ConnectionBreakAction.IsSet ? page.ConnectionBreakAction : _connectionBreakAction;
-            ExtActionPageSwitchEventArgs args = page.Raise(null, action, action.Target(_currentIndex, _pages.Count, false));
+            // an action that names nothing keeps the page (e.g. the firmware update's device check connecting and disconnecting)
+            ExtActionPageSwitchEventArgs args = page.Raise(null, action, action.IsSet ? action.Target(_currentIndex, _pages.Count, false) : _currentIndex);
             ExtActionPageSwitchEventHandler handler = ConnectionBreak;
             if (handler != null)
             {
