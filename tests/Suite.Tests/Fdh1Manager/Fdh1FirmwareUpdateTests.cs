@@ -70,6 +70,15 @@ namespace Suite.Tests.Fdh1Manager
             Assert.Equal("Firmware update successfully finished! FDH-1 2.1.0.3 F0004711", Run(FirmwareFile("FDH-1 FIRMWARE", "2.1.0.3")));
         }
 
+        /// <summary>A file that is no firmware (its header cannot be read) cannot be started.</summary>
+        [Fact]
+        public void AFileThatIsNoFirmwareIsRefused()
+        {
+            string path = Path.Combine(_stateDir, "notes.bin");
+            File.WriteAllText(path, "These are notes, no firmware.");
+            Assert.Equal("Start not available", Run(path));
+        }
+
         private static string Run(string file)
         {
             AppDomain domain = AppDomain.CreateDomain("Fdh1FirmwareUpdate", null, AppDomain.CurrentDomain.SetupInformation);
@@ -162,9 +171,11 @@ namespace Suite.Tests.Fdh1Manager
                     {
                         next.PerformClick();
                         UniversalLabel finished = Field<UniversalLabel>(gui, "universalLabelMessageFinishedSuccessOrError");
-                        Until(() => Text(finished) != "", 60);
-                        // the dialog shows the connected FDH-1: its product code, new revision and serial
-                        result = Text(finished) + " " + Text(Field<StringTextbox>(gui, "protocolRevision")) + " " + Text(Field<StringTextbox>(gui, "softwareRevision"))
+                        // the wizard shows its last page, which tells how the update ended
+                        if (!Until(() => All(gui).Any(c => c.Visible && c.Text == "Firmware Update - Step 3 of 3"), 60))
+                            result = "no result page";
+                        else // the dialog shows the connected FDH-1: its product code, new revision and serial
+                            result = Text(finished) + " " + Text(Field<StringTextbox>(gui, "protocolRevision")) + " " + Text(Field<StringTextbox>(gui, "softwareRevision"))
                             + " " + Text(Field<StringTextbox>(gui, "serialNumber"));
                     }
                 }

@@ -191,6 +191,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             {
                 ShowPage(StartPageIndex);
             }
+            else if (CurrentPage != null)
+            {
+                // the page shown as the wizard loaded (before it had its control manager)
+                ObserveStart(CurrentPage);
+                RefreshButtons();
+            }
         }
 
         public void Release(ReleaseReason reason)
@@ -249,7 +255,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             _buttonBack.Visible = page.BackAction.Enabled != BooleanSetting.Invisible;
             _buttonNext.Visible = page.NextAction.Enabled != BooleanSetting.Invisible;
             _buttonBack.Enabled = _currentIndex > 0 && page.BackAction.IsEnabled;
-            _buttonNext.Enabled = _currentIndex < _pages.Count - 1 && page.NextAction.IsEnabled && (!start || _startAllowed);
+            _buttonNext.Enabled = _currentIndex < _pages.Count - 1 && page.NextAction.IsEnabled && _startAllowed;
             _buttonCancel.Enabled = page.CancelAction.IsEnabled;
             _buttonClose.Visible = page.CloseVisible;
             _buttonClose.Enabled = page.CloseAction.IsEnabled;
@@ -265,14 +271,14 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         }
 
         /// <summary>
-        /// On a start page, the Start button can be pressed while the command its Next action
-        /// names may be written (is DA-writable).
+        /// On a start page, or a page whose Next executes a command (e.g. the firmware update's Start),
+        /// the button can be pressed while the command its Next action names may be written (is DA-writable).
         /// </summary>
         private void ObserveStart(WizardPage page)
         {
             _startObserver = null;
             _startAllowed = true;
-            if (!IsStartPage(page) || page.NextAction.CommandDataPath == null || _controlManager == null)
+            if ((!IsStartPage(page) && page.NextAction.SessionAction != SessionAction.ExecuteCommand) || page.NextAction.CommandDataPath == null || _controlManager == null)
             {
                 return;
             }
@@ -327,7 +333,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
                 handler(this, args);
             }
             page.OnConnectionBreak(args);
-            if (args.Cancel || args.NewIndex < 0 || args.NewIndex >= _pages.Count)
+            if (args.Cancel || args.NewIndex < 0 || args.NewIndex >= _pages.Count || (!action.IsSet && args.NewIndex == _currentIndex))
             {
                 RefreshButtons();
                 return;
