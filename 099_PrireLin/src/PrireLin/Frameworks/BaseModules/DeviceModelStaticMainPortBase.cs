@@ -874,11 +874,12 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         private bool _communicationDisabled;
+        private bool _resumeOnline;
 
         /// <summary>
         /// Follows the stand-alone host's OnlineFunctionsEnabled ("HostData", where bound): while the
         /// host has communication disabled (its firmware update opens the device's port itself) the
-        /// device model closes its connection and goes online again only once the host enables it.
+        /// device model closes its connection and goes online again (where it was online) once the host enables it.
         /// </summary>
         private void Sequence_FollowHostCommunication(SequenceContext context)
         {
@@ -892,9 +893,15 @@ namespace PrireLin.Frameworks.BaseModules
             {
                 _communicationDisabled = !((BrinoLin.BasicDataTypes.BooleanValue)data[0].Data[0].Value).Value;
                 if (_communicationDisabled)
+                {
+                    _resumeOnline = _resumeOnline || _explicitDataObjectCommunicationServer != null || _goingOnline;
                     Sequence_GoOffline(new SequenceContext(SequenceDomain));
-                else if (_waitingOnline.Count > 0 && !_goingOnline)
+                }
+                else if ((_resumeOnline || _waitingOnline.Count > 0) && !_goingOnline)
+                {
+                    _resumeOnline = false;
                     Sequence_GoOnline(new SequenceContext(SequenceDomain));
+                }
             };
             CoRoutine.ExecuteSequenceFunction(context, Sequence_FollowHostCommunication_Steps(context, hostData));
         }
