@@ -61,11 +61,11 @@ namespace Suite.Tests.AdmGui
                     object explorer = Field(explorerGui, "snapshotExplorer");
                     WaitFor(() => segment2.Text.Contains("(0)"), () => segment2.Text);
 
-                    // the user picks the file in the explorer's open dialog
-                    OpenFileDialog dialog = (OpenFileDialog)Field(explorer, "openFileDialog");
-                    dialog.FileName = file;
-                    explorer.GetType().GetMethod("OpenFileDialog_Closed", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(explorer, new object[] { null, new PrireLin.Components.GUI.ShellControls.ModalDialogFramework.CommonDialogClosedEventArgs(dialog, DialogResult.OK) });
+                    // the user clicks the toolbar's Open and picks the file in its dialog
+                    ToolStripItem open = (ToolStripItem)Field(Field(explorerGui, "snapshotExplorerToolbar"), "toolbuttonOpen");
+                    WaitFor(() => open.Visible && open.Enabled, () => "Open: visible " + open.Visible + ", enabled " + open.Enabled);
+                    ((FileDialog)Field(explorer, "openFileDialog")).InitialDirectory = Path.GetDirectoryName(file);
+                    OscilloscopeGuiTests.ClickAndChooseFile(open, window, file);
 
                     WaitFor(() => segment2.Text.Contains("(1)"), () => segment2.Text);
                     Assert.True(gui.PrepareToRelease());

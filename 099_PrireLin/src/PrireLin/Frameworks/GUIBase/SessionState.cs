@@ -4,8 +4,8 @@ namespace PrireLin.Frameworks.GUIBase
 {
     /// <summary>
     /// The state of the GUI's session with the dataset; the low four bits tell of changes not yet
-    /// applied, 0xF000 of states that keep the GUI from showing data (errors, licence, locks),
-    /// 0xF0000 of the session's data being there for the GUI.
+    /// applied, 0x0FF0 of a session busy (the GUIs' busy/mode masks), 0xF000 of states that keep the
+    /// GUI from showing data (errors, licence, locks), 0xF0000 of the session's data being there for the GUI.
     /// </summary>
     [Flags]
     public enum SessionState
@@ -32,14 +32,14 @@ namespace PrireLin.Frameworks.GUIBase
         Busy = 0x80,
 
         /// <summary>The GUI's session is online with its port's data (offline data too); the device's connection is ConnectionState.</summary>
-        Online = 0x100,
+        Online = 0x400000,
 
         OfflineProcessing = 0x200,
 
         NewDeviceDownload = 0x400,
 
         /// <summary>The session's data has reached the GUI (its communication state first).</summary>
-        ParameterGroupLocalSet = 0x800,
+        ParameterGroupLocalSet = 0x800000,
 
         /// <summary>The dataset is being worked on offline (processing, new device download).</summary>
         MaskOffline = OfflineProcessing | NewDeviceDownload,
