@@ -24,7 +24,7 @@ namespace Suite.Tests.AdmDtm
         /// <summary>
         /// The user starts a recording: the ADM records its segment's signal, the recording is
         /// transferred and shown (the bus's telegrams swing past +-0.2 V in the default range of
-        /// 0.625 Vpp), and saved it holds the same samples.
+        /// 0.625 Vpp), and saved (the toolbar's Save) it holds the same samples.
         /// </summary>
         [Fact]
         public void TheOscilloscopeRecordsTheAdmsSegmentAndTheRecordingIsSaved()
@@ -57,7 +57,10 @@ namespace Suite.Tests.AdmDtm
                     string saved = Path.Combine(folder, "recording.xml");
                     // (Mono's dialog opens in the folder the last one of the process was left in, which a test before may have deleted: a message then)
                     ((FileDialog)Field(control, "dialogSaveOsciXmlFile")).InitialDirectory = folder;
-                    AdmGui.OscilloscopeGuiTests.ClickAndChooseFile((ToolStripItem)Field(oscilloscope, "menuitemSaveAs"), window, saved);
+                    // the user saves it with the toolbar's Save
+                    ToolStripItem save = (ToolStripItem)Field(oscilloscope, "toolbuttonSaveFile");
+                    Assert.True(save.Visible && save.Enabled, "Save not shown enabled");
+                    AdmGui.OscilloscopeGuiTests.ClickAndChooseFile(save, window, saved);
                     System.Xml.XmlDocument file = new System.Xml.XmlDocument();
                     file.Load(saved);
                     Assert.Equal(samples, new PrireLin.Components.GUI.NativeControls.Oscilloscope.OscilloscopeData(file).Samples);

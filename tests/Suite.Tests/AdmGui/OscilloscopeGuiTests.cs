@@ -116,7 +116,11 @@ namespace Suite.Tests.AdmGui
                 pump.Start();
                 try
                 {
-                    item.PerformClick();
+                    // (a split button: its button part, as the user clicks it)
+                    if (item is ToolStripSplitButton)
+                        ((ToolStripSplitButton)item).PerformButtonClick();
+                    else
+                        item.PerformClick();
                 }
                 finally
                 {
