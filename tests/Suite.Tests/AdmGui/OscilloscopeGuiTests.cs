@@ -85,10 +85,10 @@ namespace Suite.Tests.AdmGui
         }
 
         /// <summary>
-        /// Clicks a tool strip item as the user does, answering the file dialog it opens with the
-        /// file name given (typed into the dialog's file name box, then its Open/Save button).
+        /// Clicks a tool strip item (or a button) as the user does, answering the file dialog it opens
+        /// with the file name given (typed into the dialog's file name box, then its Open/Save button).
         /// </summary>
-        internal static void ClickAndChooseFile(ToolStripItem item, Form window, string fileName)
+        internal static void ClickAndChooseFile(System.ComponentModel.Component item, Form window, string fileName)
         {
             ClickAndAnswer(item, window, delegate(Form dialog)
             {
@@ -99,7 +99,7 @@ namespace Suite.Tests.AdmGui
         }
 
         /// <summary>Clicks a tool strip item as the user does and answers the modal dialog it opens.</summary>
-        private static void ClickAndAnswer(ToolStripItem item, Form window, Action<Form> answerDialog)
+        private static void ClickAndAnswer(System.ComponentModel.Component item, Form window, Action<Form> answerDialog)
         {
             EventHandler answer = null;
             answer = delegate
@@ -119,8 +119,10 @@ namespace Suite.Tests.AdmGui
                     // (a split button: its button part, as the user clicks it)
                     if (item is ToolStripSplitButton)
                         ((ToolStripSplitButton)item).PerformButtonClick();
+                    else if (item is ToolStripItem)
+                        ((ToolStripItem)item).PerformClick();
                     else
-                        item.PerformClick();
+                        ((Button)item).PerformClick();
                 }
                 finally
                 {

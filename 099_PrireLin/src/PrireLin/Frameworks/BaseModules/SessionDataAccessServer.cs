@@ -123,6 +123,8 @@ namespace PrireLin.Frameworks.BaseModules
                 return dataObject.Label;
             if (attribute == AttributeNames.HelpAttributeName)
                 return dataObject.Help;
+            if (attribute == AttributeNames.ErrorHelpAttributeName)
+                return dataObject.ErrorHelp;
             EnumerationDataObject enumeration = dataObject as EnumerationDataObject;
             if (attribute == AttributeNames.EnumerationListAttributeName && enumeration != null)
                 return enumeration.EnumEntries;

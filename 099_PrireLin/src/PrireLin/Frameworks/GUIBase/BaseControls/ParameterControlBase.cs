@@ -8,6 +8,7 @@ using BrinoLin.Services.Application.DataAccess.BaseSubscriptionService;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Frameworks.GUIBase.AggregationClasses;
 using PrireLin.Frameworks.GUIBase.ControlServices;
+using PrireLin.DataTypes;
 using PrireLin.Services.Application.DataAccess;
 
 namespace PrireLin.Frameworks.GUIBase.BaseControls
@@ -449,6 +450,11 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             AddStandardSubscriptions(observer);
             AddObserver(observer);
             controlManager.RegisterObserver(observer);
+            // the data object's error help (where it has one) is the tooltip while its constraints are not satisfied
+            Observer errorHelp = new Observer(delegate(SubscriptionData data) { _errorHelp = TextOf(data.Value); ShowHelp(); });
+            errorHelp.Error += delegate(object sender, ObserverErrorEventArgs e) { e.Handled = true; };
+            errorHelp.AddSubscription(HelpSubscriptionId, FullDataPath.Append(new DataPath(AttributeNames.ErrorHelpAttributeName)));
+            controlManager.RegisterObserver(errorHelp);
         }
 
         private void ObserverPublished(SubscriptionData data)
@@ -465,6 +471,9 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                         _applicable = data.Flags.IsApplicable;
                         _stateReceived = true;
                         _writable = data.Flags.IsDAWritable;
+                        IDataObjectFlagsValue flags = data.Flags as IDataObjectFlagsValue;
+                        _constraintError = flags != null && !flags.AreConstraintsSatisfied;
+                        ShowHelp();
                         parameterState.ParameterControl = _writable ? ParameterControlType.InputField : ParameterControlType.Standard;
                         ApplyState();
                     }
@@ -476,11 +485,21 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                     }
                     break;
                 case HelpSubscriptionId:
-                    tooltipProxy.SetToolTip(this, TextOf(data.Value));
+                    _help = TextOf(data.Value);
+                    ShowHelp();
                     break;
             }
             bool validationParameterChanged;
             ObserverValueChanged(data, out validationParameterChanged);
+        }
+
+        private string _help;
+        private string _errorHelp;
+        private bool _constraintError;
+
+        private void ShowHelp()
+        {
+            tooltipProxy.SetToolTip(this, _constraintError && !string.IsNullOrEmpty(_errorHelp) ? _errorHelp : _help);
         }
 
         /// <summary>The text of a string or localized string value.</summary>

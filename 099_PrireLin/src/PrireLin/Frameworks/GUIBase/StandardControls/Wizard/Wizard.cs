@@ -249,7 +249,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             _buttonBack.Visible = page.BackAction.Enabled != BooleanSetting.Invisible;
             _buttonNext.Visible = page.NextAction.Enabled != BooleanSetting.Invisible;
             _buttonBack.Enabled = _currentIndex > 0 && page.BackAction.IsEnabled;
-            _buttonNext.Enabled = _currentIndex < _pages.Count - 1 && page.NextAction.IsEnabled && (!start || _startAllowed);
+            _buttonNext.Enabled = _currentIndex < _pages.Count - 1 && page.NextAction.IsEnabled && _startAllowed;
             _buttonCancel.Enabled = page.CancelAction.IsEnabled;
             _buttonClose.Visible = page.CloseVisible;
             _buttonClose.Enabled = page.CloseAction.IsEnabled;
@@ -265,14 +265,14 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         }
 
         /// <summary>
-        /// On a start page, the Start button can be pressed while the command its Next action
-        /// names may be written (is DA-writable).
+        /// On a start page, or where the Next action executes its command, the Start / Next button
+        /// can be pressed while the command its Next action names may be written (is DA-writable).
         /// </summary>
         private void ObserveStart(WizardPage page)
         {
             _startObserver = null;
             _startAllowed = true;
-            if (!IsStartPage(page) || page.NextAction.CommandDataPath == null || _controlManager == null)
+            if ((!IsStartPage(page) && page.NextAction.SessionAction != SessionAction.ExecuteCommand) || page.NextAction.CommandDataPath == null || _controlManager == null)
             {
                 return;
             }
