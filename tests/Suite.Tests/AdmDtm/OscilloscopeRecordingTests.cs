@@ -54,6 +54,9 @@ namespace Suite.Tests.AdmDtm
                     double[] samples = recording.OsciDataStore.Data.Samples;
                     Assert.Equal(32768, samples.Length);
                     Assert.True(samples.Max() > 0.2 && samples.Min() < -0.2, samples.Min() + " .. " + samples.Max());
+                    // the tab shows the whole recording (its view was set before the samples came)
+                    var view = recording.AssignedOsciControl.DisplayData;
+                    Assert.Equal((samples.Length - 1) * recording.OsciDataStore.Data.SampleInterval, view.TimePerDivision * view.HorizontalDivisions, 6);
                     string saved = Path.Combine(folder, "recording.xml");
                     // (Mono's dialog opens in the folder the last one of the process was left in, which a test before may have deleted: a message then)
                     ((FileDialog)Field(control, "dialogSaveOsciXmlFile")).InitialDirectory = folder;

@@ -13,7 +13,8 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
         public OscilloscopeDataStore(OscilloscopeData data)
         {
             _data = data;
-            int sampleCount = data.Samples.Length;
+            // a recording still to come is shown over the samples its size holds (two bytes a sample)
+            int sampleCount = Math.Max(data.Samples.Length, data.Size / 2);
             _displayData = new OscilloscopeDisplayData(sampleCount > 1 ? (sampleCount - 1) * data.SampleInterval : 0.0);
             data.DirtyChanged += delegate { OnPropertiesChanged("RecordDate"); };
         }

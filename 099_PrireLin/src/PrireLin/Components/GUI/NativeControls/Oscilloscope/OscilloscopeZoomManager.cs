@@ -22,11 +22,10 @@ namespace PrireLin.Components.GUI.NativeControls.Oscilloscope
             displayData.TimePerDivision = (end - start) / displayData.HorizontalDivisions;
         }
 
-        /// <summary>Shows the whole recording (all samples it holds by now).</summary>
+        /// <summary>Shows the whole recording (also one whose samples are still to come).</summary>
         public void Zoom1to1()
         {
-            OscilloscopeData data = _owner.DataStore.Data;
-            ZoomToRange(0.0, System.Math.Max(0, data.Samples.Length - 1) * data.SampleInterval);
+            ZoomToRange(0.0, _owner.DisplayData.TimeLength);
         }
 
         /// <summary>
