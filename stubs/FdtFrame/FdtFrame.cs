@@ -19,6 +19,8 @@
 //                                         (IFdtTopology) and lock their data sets with it; each
 //                                         further --add-child <ProgId> goes below the one added
 //                                         last, and the functions named after it are the last one's;
+//                                         --dtm <systemTag> (FdtFrame_1, FdtFrame_2, ...) picks the DTM
+//                                         of the project the functions named after it are for;
 //                                         a DTM may have the frame create children of a DTM type of
 //                                         its catalogue (the DTMs beside it, IDtmInformation) below
 //                                         it, and delete them (IFdtTopology.CreateChild/DeleteChild)
@@ -117,6 +119,9 @@ namespace FdtFrame
 						lock (frame._nodes)
 							dtm = frame._nodes[child];
 					}
+					else if (args[i] == "--dtm" && i + 1 < args.Length && frame._nodes.ContainsKey(args[i + 1]))
+						lock (frame._nodes)
+							done = (dtm = frame._nodes[args[++i]]) != null;
 					else if (args[i] == "--set-address" && i + 1 < args.Length)
 						done = frame.SetAddress("FdtFrame_" + nodes, args[++i]);
 					else if (args[i] == "--child-read" && i + 2 < args.Length)
@@ -557,7 +562,7 @@ namespace FdtFrame
 			window.Shown += delegate { Console.WriteLine("opened " + functionId); };
 			window.FormClosing += delegate { control.PrepareToRelease(); };
 			if (System.Environment.GetEnvironmentVariable("FDTFRAME_CLOSE_WHEN_SHOWN") == "1")
-				window.Shown += delegate { window.Close(); };
+				window.Shown += delegate { WriteTexts(window, false); window.Close(); };
 			return window;
 		}
 
@@ -588,8 +593,8 @@ namespace FdtFrame
 		}
 
 		/// <summary>
-		/// Scripted runs: a window the DTM shows is written out (its title and the text of its text
-		/// boxes) and closed.
+		/// Scripted runs: a window the DTM shows is written out (its title, the text of its text
+		/// boxes and its trees' nodes) and closed.
 		/// </summary>
 		private static void CloseShownWindows(object sender, EventArgs e)
 		{
@@ -601,12 +606,24 @@ namespace FdtFrame
 			}
 		}
 
-		private static void WriteTexts(Control control)
+		private static void WriteTexts(Control control, bool textBoxes = true)
 		{
-			if (control is TextBoxBase)
+			if (textBoxes && control is TextBoxBase)
 				Console.WriteLine(control.Text);
+			if (control is TreeView)
+				WriteNodes(((TreeView)control).Nodes, string.Empty);
 			foreach (Control child in control.Controls)
-				WriteTexts(child);
+				WriteTexts(child, textBoxes);
+		}
+
+		/// <summary>A tree's nodes, each child indented below its parent.</summary>
+		private static void WriteNodes(TreeNodeCollection nodes, string indent)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				Console.WriteLine(indent + node.Text);
+				WriteNodes(node.Nodes, indent + "  ");
+			}
 		}
 
 		public void OnErrorMessage(string systemTag, string errorMessage)

@@ -23,6 +23,20 @@ namespace Suite.Tests.AlvatecDtm
     public class OfflineGuiTopologyTabTests
     {
         /// <summary>
+        /// From the frame, as a user picks the ALVATEC after adding a port DTM below it: its offline
+        /// GUI opens (not the port's) and its topology tree holds the port below the ALVATEC.
+        /// </summary>
+        [Fact]
+        public void TheParentsOfflineGuiOpenedFromTheFrameShowsThePortBelowIt()
+        {
+            // the frame runs as its own process, as a user starts it
+            string output;
+            bool ended = global::Suite.Tests.FdtHost.FrameProcess.Run("ALVATECCommMain.GenericFDTMain --add-child ALVATECPortMain.GenericFDTMain --dtm FdtFrame_1 OfflineGui", 60000, out output);
+            Assert.True(ended, "the frame never ends: " + output);
+            Assert.Matches(@"opened OfflineGui\n(.*\n)*<ALVATEC>.*\n( .*\n)*  <fdsh://,PORT001>Port", output);
+        }
+
+        /// <summary>
         /// The tree shows the project's topology offline; selecting the port shows its properties,
         /// and a diagnostic gateway dropped on it becomes the port's address.
         /// </summary>
