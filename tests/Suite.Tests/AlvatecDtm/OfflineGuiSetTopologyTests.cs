@@ -124,6 +124,83 @@ namespace Suite.Tests.AlvatecDtm
         }
 
         /// <summary>
+        /// The topology wizard in a window as the frame shows it, the configuration check's question
+        /// closed (not answered Yes), once its source entries are seen; run gets the wizard, its
+        /// Next button and the source entries a user sees.
+        /// </summary>
+        private static void WithWizard(Action<global::Briririx.Alvatec.TopologyGui.TopologyGui, PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard, Button, RadioButton[]> run)
+        {
+            WithGui("TopologyGui", (gui, application, configFile) =>
+            {
+                using (Form window = new Form { Size = new System.Drawing.Size(1000, 800) })
+                using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
+                {
+                    closer.Tick += delegate
+                    {
+                        foreach (Form shown in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f != window).ToArray())
+                            shown.Close();
+                    };
+                    closer.Start();
+                    gui.Dock = DockStyle.Fill;
+                    window.Controls.Add(gui);
+                    window.Show();
+                    global::Briririx.Alvatec.TopologyGui.TopologyGui topology = gui.Controls.OfType<global::Briririx.Alvatec.TopologyGui.TopologyGui>().Single();
+                    PrireLin.Frameworks.GUIBase.StandardControls.EnumRadioGroup source = AlvatecTestSetup.Field<PrireLin.Frameworks.GUIBase.StandardControls.EnumRadioGroup>(topology, "enumImportSource");
+                    PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard wizard = AlvatecTestSetup.Field<PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard>(topology, "wizard");
+                    Func<RadioButton[]> entries = () => source.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<RadioButton>())
+                        .Where(b => b.Visible && source.ClientRectangle.Contains(source.PointToClient(b.PointToScreen(new System.Drawing.Point(b.Width / 2, b.Height / 2))))).ToArray();
+                    Assert.True(AlvatecTestSetup.WaitFor(() => entries().Length == 4, 20000), "the sources seen: " + string.Join(", ", entries().Select(b => b.Text)));
+                    run(topology, wizard, AlvatecTestSetup.Field<Button>(wizard, "_buttonNext"), entries());
+                }
+            });
+        }
+
+        /// <summary>
+        /// The wizard offers its four sources; the server's configuration picked as a user clicks its
+        /// entry, Next (the DTM connected) reads it and goes on to the verification.
+        /// </summary>
+        [Fact]
+        public void TheTopologyWizardOffersItsSourcesAndGoesOnFromTheServerSource()
+        {
+            WithWizard((topology, wizard, next, entries) =>
+            {
+                entries.Single(b => b.Text == "TopologyFromDtmDescription").PerformClick();
+                Assert.True(AlvatecTestSetup.WaitFor(() => next.Enabled, 30000), "Next never becomes usable");
+                next.PerformClick();
+                Assert.True(AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == AlvatecTestSetup.Field<object>(topology, "wizardVerifyTopologyPage"), 30000), "the wizard stays on " + wizard.SelectedPage.StepTitle);
+            });
+        }
+
+        /// <summary>
+        /// The port scan as a user runs it: Next on the scan settings page starts the scan on its
+        /// progress page, and the verification's tree shows the port found with its ADM.
+        /// </summary>
+        [Fact]
+        public void TheTopologyWizardsPortScanShowsThePortFoundInTheVerification()
+        {
+            string attached = Path.Combine(Path.GetTempPath(), "AdmDevice.attached");
+            File.WriteAllText(attached, "COM4:7\n");
+            try
+            {
+                WithWizard((topology, wizard, next, entries) =>
+                {
+                    entries.Single(b => b.Text == "TopologyFromScan").PerformClick();
+                    Assert.True(AlvatecTestSetup.WaitFor(() => next.Enabled, 30000), "Next never becomes usable");
+                    next.PerformClick();
+                    Assert.True(AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == AlvatecTestSetup.Field<object>(topology, "wizardScanSettingsPage") && next.Enabled, 30000), "the scan settings never show");
+                    next.PerformClick();
+                    TreeView tree = AlvatecTestSetup.Field<TreeView>(AlvatecTestSetup.Field<global::Briririx.Alvatec.Controls.AlvatecTopology.AlvatecTopologyTreeview>(topology, "alvatecTopologyTreeview"), "treeViewTopology");
+                    Assert.True(AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == AlvatecTestSetup.Field<object>(topology, "wizardVerifyTopologyPage")
+                        && tree.Nodes.Count == 1 && tree.Nodes[0].Nodes.Cast<TreeNode>().Any(n => n.Text.Contains("COM4") && n.Nodes.Count == 1), 60000), "the verification never shows the port found; on " + wizard.SelectedPage.StepTitle);
+                });
+            }
+            finally
+            {
+                File.Delete(attached);
+            }
+        }
+
+        /// <summary>
         /// The wizard imports a configuration file: the file's ports.
         /// </summary>
         [Fact]

@@ -32,7 +32,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
         /// Step form. Each port's addresses scanLowerLimit..scanUpperLimit are scanned
         /// NumAdmsPerScanRequest at a time through the online ScanPort command (position 1 is the
         /// answer to each request, woken by ChangedIndication). The ADMs each answer names
-        /// (SCAN_PORT) go into a copy of the session topology under their port, a port or ADM not in
+        /// (SCAN_PORT) go into a copy of the session topology (one revision above, as a changed topology is told apart) under their port, a port or ADM not in
         /// it yet marked Inserted and checked; the copy becomes the session topology when all
         /// requests are done or the scan was cancelled (Deactivate). Progress counts the requests.
         /// A failed request ends the scan with its error as the wizard's result.
@@ -53,6 +53,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
             {
                 _cancelScan = false;
                 topology = (TEAlvatec)_topologyContainer.Value.Copy();
+                topology.IncreaseRevision();
                 int requestsPerPort = scanUpperLimit < (int)scanLowerLimit ? 0 : (scanUpperLimit - (int)scanLowerLimit) / NumAdmsPerScanRequest + 1;
                 Progress.Min = 0;
                 Progress.Max = (uint)(requestsPerPort * ports.Length);

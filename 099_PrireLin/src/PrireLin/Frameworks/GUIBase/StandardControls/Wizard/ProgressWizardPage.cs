@@ -27,7 +27,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
 
         /// <summary>
         /// The command (relative to the page's data path) the page starts when it is shown; the
-        /// wizard moves on once it has ended. None while null.
+        /// wizard moves on once it has ended. While null: "Start", unless the action that led to
+        /// the page started its command.
         /// </summary>
         public DataPath StartCommandDataPath { get; set; }
 

@@ -586,14 +586,18 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             }
         }
 
-        /// <summary>A progress page with a start command starts it when shown, and the wizard watches it.</summary>
+        /// <summary>
+        /// A progress page starts its start command when shown (one that names none: its
+        /// container's Start, unless the action that led to it started its command), and the
+        /// wizard watches it.
+        /// </summary>
         private void StartCommand(ProgressWizardPage progress)
         {
-            if (progress == null || progress.StartCommandDataPath == null || progress.FullDataPath == null || _controlManager == null)
+            if (progress == null || (progress.StartCommandDataPath == null && _commandObserver != null) || progress.FullDataPath == null || _controlManager == null)
             {
                 return;
             }
-            DataPath command = progress.FullDataPath.Append(progress.StartCommandDataPath);
+            DataPath command = progress.FullDataPath.Append(progress.StartCommandDataPath ?? new DataPath("Start"));
             ObserveCommand(command);
             _controlManager.Write(command, new CommandValue(ECommandState.Start, progress.CommandArgs ?? new string[0]));
         }
