@@ -93,16 +93,16 @@ namespace Briririx.ZenraFenComm.Gui.OfflineGui
 				InteractionManager.ShowFdtMessageBox(
 						new LocalizedString(
 								"ZenraFenComm.OfflineGui.Strings",
-								"ConnectToSubnetDialog.InvalidIpAddressFormatError.Text",
-								"3cc3fdb4-5090-4d7d-96b1-ab0c5e2cdf3e",
-								"The entered IP address is invalid. Only addresses consisting of four numbers between 0 and 255, seperated by a point are valid.",
-								"Message shown to the user, when at least one field of the entered ip address is empty."),
-						new LocalizedString(
-								"ZenraFenComm.OfflineGui.Strings",
 								"ConnectToSubnetDialog.InvalidIpAddressFormatError.Caption",
 								"1f041e51-e2f6-460d-910d-72690ccb677e",
 								"Input error",
 								"Messagebox caption shown to the user, when at least one field of the entered ip address is empty."),
+						new LocalizedString(
+								"ZenraFenComm.OfflineGui.Strings",
+								"ConnectToSubnetDialog.InvalidIpAddressFormatError.Text",
+								"3cc3fdb4-5090-4d7d-96b1-ab0c5e2cdf3e",
+								"The entered IP address is invalid. Only addresses consisting of four numbers between 0 and 255, seperated by a point are valid.",
+								"Message shown to the user, when at least one field of the entered ip address is empty."),
 						MessageBoxIcon.Error,
 						MessageBoxButtons.OK,
 						MessageBoxDefaultButton.Button1,
