@@ -8,7 +8,8 @@
 // the indexes and sizes the AlvatecPort DTM's device communication gives them, zero-filled, both
 // blocks' MODE_BLK (1005, 1205: target, actual, permitted, normal) Auto, Auto, Auto|OOS, Auto, and
 // its identification: ST_REV 1, MANUFAC_ID 0x502B46 (1010), DEV_TYPE 5 (1011), DEV_REV 1 (1012),
-// WRITE_LOCK 2 = locked (1034), SERIAL_NUMBER "FF-PORT-1" (1070), ADM_MODE 2 = FF mode (1071).
+// WRITE_LOCK 2 = locked (1034), SERIAL_NUMBER "FF-PORT-1" (1070), ADM_MODE 2 = FF mode (1071), and
+// the IO board a diagnostic gateway's port carries: IO_BOARD_INFO (1255) board type 2 = FF420, software revision "1.00".
 // While WRITE_LOCK is 2 the device refuses a write of any other object (status E_FB_WRITE_LOCK, 4).
 using System;
 using System.Collections.Generic;
@@ -47,6 +48,7 @@ namespace AlvatecServer
 			Initial[WriteLock] = new byte[] { 2 };
 			Initial["/1070/0"] = System.Text.Encoding.ASCII.GetBytes("FF-PORT-1".PadRight(32));
 			Initial["/1071/0"] = new byte[] { 2 };
+			Initial["/1255/0"] = new byte[] { 2 }.Concat(System.Text.Encoding.ASCII.GetBytes("1.00".PadRight(16))).ToArray();
 		}
 
 		private static readonly HashSet<string> ConnectedPorts = new HashSet<string>();

@@ -11,6 +11,7 @@ using PrireLin.Frameworks.BaseModules;
 using PrireLin.Components.GUI.NativeControls;
 using PrireLin.Frameworks.DataObjects;
 using PrireLin.Frameworks.DataObjects.ProtocolSpecific.FF;
+using PrireLin.Frameworks.GUIBase.StandardControls;
 using Suite.Tests.Alvatec;
 using Xunit;
 
@@ -21,8 +22,8 @@ namespace Suite.Tests.AlvatecPort
     /// model's (085) OnlineGui port, against the server stand-in's FF port device (write-locked at
     /// its start): the session's commands are carried out by the online device model's, which
     /// write the device's WRITE_LOCK and ADM_MODE through the port's FF communication (086). The
-    /// IO block's mode selector (a record member, MODE_BLK.TARGET) lists its modes and Update writes
-    /// the mode chosen.
+    /// IO block's mode selector (a record member, MODE_BLK.TARGET) lists its modes, the IO board view
+    /// shows for the device's FF420 board, and Update writes the mode chosen and the Alert Key typed in it.
     /// </summary>
     [Collection("Alvatec")]
     public class OnlineCommandsTests
@@ -110,24 +111,34 @@ namespace Suite.Tests.AlvatecPort
                         port.MainPort.Sequence_WaitOnline(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.SequenceDomain));
                         Assert.True(AlvatecTestSetup.WaitFor(() => device.CommunicationInformation.ConnectionState.Value == EConnectionState.Connected, 30000), "not online");
                         Assert.Equal(global::PrireLin.Services.ProtocolSpecific.FF.EResourceWriteLock.Locked, device.ResourceBlock.FFResourceBlockParameters.WRITE_LOCK.Value);
+                        // the port device's FF420 board on its fieldbus (Standard) port: the IO board view shows (locked)
+                        System.Windows.Forms.Control online = gui.Controls.OfType<global::Briririx.AlvatecPort.Gui.Online.OnlineGui>().Single();
+                        IntegerTextbox alertKey = (IntegerTextbox)online.Controls.Find("tbio", true).Single().Controls.Find("integerAlertKey", true).Single();
+                        Assert.True(AlvatecTestSetup.WaitFor(() => online.Controls.Find("panelZenraFen", true).Single().Visible && !alertKey.Enabled, 30000), "the IO board view is not shown");
+                        Assert.False(online.Controls.Find("messageAreaContent", true).Single().Visible);
                         Assert.True(Run((CommandDataObject)port.FindSessionDataObject("RemoveWriteLock")));
                         Assert.Equal(global::PrireLin.Services.ProtocolSpecific.FF.EResourceWriteLock.Unlocked, device.ResourceBlock.FFResourceBlockParameters.WRITE_LOCK.Value);
                         Assert.True(Run((CommandDataObject)port.FindSessionDataObject("SwitchToAlvatecMode")));
                         Assert.Equal(global::Briririx.DataTypes.ZenraFen.AdmModeEnum.AlvatecMode, device.ResourceBlock.DgwResourceBlockParameters.ADM_MODE.Value);
 
                         // the IO block's mode selector lists the target modes; the one chosen is written to the device with Update
-                        System.Windows.Forms.Control online = gui.Controls.OfType<global::Briririx.AlvatecPort.Gui.Online.OnlineGui>().Single();
                         RadioButtonGroup modes = online.Controls.Find("modeBlockSelector", true).Single().Controls.OfType<RadioButtonGroup>().Single();
                         FFModeBlockRecord modeBlock = (FFModeBlockRecord)port.FindSessionDataObject("TransducerBlockIO.MODE_BLK");
                         Assert.True(AlvatecTestSetup.WaitFor(() => modes.Items.Count > 0 && modeBlock.IsSourceSynchronized, 30000), "no modes listed");
                         Assert.Equal(new[] { "Auto", "Oos" }, modes.Items.Select(item => item.Text));
                         modes.Items[1].Checked = true;
                         Assert.True(AlvatecTestSetup.WaitFor(() => modeBlock.TARGET.IsSessionModified, 10000), "mode not chosen");
+                        // unlocked, the IO board view takes the Alert Key typed in; Update writes it with the mode
+                        Assert.True(AlvatecTestSetup.WaitFor(() => alertKey.Enabled, 30000), "the IO board view stays locked");
+                        ((System.Windows.Forms.TextBox)typeof(NumericTextboxBase).GetField("_textBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(alertKey)).Text = "17";
+                        typeof(NumericTextboxBase).GetMethod("Commit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(alertKey, null);
                         // Update
                         ((global::PrireLin.Frameworks.GUIBase.BaseControls.GuiManager)online.GetType().GetField("guiManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(online)).PerformSessionAction(global::PrireLin.Frameworks.GUIBase.SessionAction.Update);
                         Assert.True(AlvatecTestSetup.WaitFor(() => !modeBlock.TARGET.IsSessionModified, 30000), "mode not written");
                         port.MainPort.ExplicitDataObjectCommunicationServer.Sequence_ReadDataObjectRequest(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.OnlineSequenceDomain), device.TransducerBlockIO.MODE_BLK);
                         Assert.True(AlvatecTestSetup.WaitFor(() => device.TransducerBlockIO.MODE_BLK.TARGET.Value == 128u, 30000), "the device's target mode: " + device.TransducerBlockIO.MODE_BLK.TARGET.Value);
+                        port.MainPort.ExplicitDataObjectCommunicationServer.Sequence_ReadDataObjectRequest(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.OnlineSequenceDomain), device.TransducerBlockIO.ALERT_KEY);
+                        Assert.True(AlvatecTestSetup.WaitFor(() => device.TransducerBlockIO.ALERT_KEY.Value == 17, 30000), "the device's alert key: " + device.TransducerBlockIO.ALERT_KEY.Value);
                         Assert.True(gui.PrepareToRelease());
                     }
                 }
