@@ -7,7 +7,7 @@
  * revision 4 (big-endian): the system record (index, reboot flag of entry 0, revision, software
  * revision, actual time from input registers 16/17, supply voltages from input registers 0 and 1,
  * last time sync from 28/29, temperature from 33), the segment record (H1 enable from the
- * segment's holding register 8, module type A 1, voltage and current from its input registers 0
+ * segment's holding register 0, module type A 1, voltage and current from its input registers 0
  * and 17; a segment's registers start at 4096 times its number) and the node records (none live:
  * all 0, no node). The request (5 bytes: index high, low, segment (0 the system, 1-4 a segment),
  * node (from 1), count) is echoed before 104 data bytes (8 node records of 13, the largest
@@ -55,7 +55,7 @@ int adm_history_entry(const uint16_t *inputs, const uint16_t *holding, const cha
 		history_word(out + n, inputs[33]);
 	} else if (mei[3] == 0) {
 		segment = 4096 * mei[2];
-		out[n++] = holding[segment + 8] != 0;
+		out[n++] = holding[segment] != 0;
 		out[n] = SEGMENT_MODULE_TYPE;
 		n += 4;
 		n += history_word(out + n, inputs[segment]);

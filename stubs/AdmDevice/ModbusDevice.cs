@@ -6,7 +6,7 @@
 // types other than PortOnly), DisconnectDma of a DMA, and the doModbus requests to its MODBUS
 // address. An ADM holds 65536 holding and 65536 input registers, all 0 at the server's start but
 // the segment state (input register 31, D_SEG_STATE): segment 0 enabled, the segment its
-// oscilloscope records (Oscilloscope.cs); it answers from them: Read Holding Registers (3), Read
+// oscilloscope records (Oscilloscope.cs), and so its C_H1_ENABLE (holding register 4096) set; it answers from them: Read Holding Registers (3), Read
 // Input Registers (4), Write Single Register (6), Write Multiple Registers (16); holding registers keep what is written (the registers of a
 // read or write past 65535 give the exception illegal data address, 2); any other function is the
 // exception illegal function (1). A save request (holding register 27 set, the register 007's
@@ -22,7 +22,7 @@
 // ADM's identification objects: the basic ones (read device id code 1: 0 vendor name, 1 product
 // code "HD2-DM-A", 2 software revision, "1.00" until a firmware update (Firmware.cs) gives another) and, streamed from the object asked for (code 3), the
 // private ones (0x80 protocol revision "0006": incompatible 00, compatible 06; 0x81 serial
-// number, 0x82 supported languages "1033"), each object id, length, ASCII bytes; another MEI type (but the history's, HistoryData.cs, the oscilloscope's, Oscilloscope.cs, and the firmware block, Firmware.cs) or code is illegal data value (3).
+// number, 0x82 supported languages "1033"), each object id, length, ASCII bytes; another MEI type (but the history's, HistoryData.cs, the oscilloscope's, Oscilloscope.cs, the firmware block, Firmware.cs, and the report data, ReportData.cs) or code is illegal data value (3).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -125,6 +125,9 @@ namespace AdmDevice
 						return OsziData(request, key, mei);
 					if ((string)request.Element(Ns + "meiType") == FirmwareBlock.ToString())
 						return FirmwareBlockAnswer(request, key, mei);
+					XElement report = ReportAnswer(request, key, byte.Parse((string)request.Element(Ns + "meiType") ?? "0"), mei);
+					if (report != null)
+						return report;
 					if ((string)request.Element(Ns + "meiType") != ReadDeviceIdentification.ToString() || mei.Length < 2 || mei[0] != 1 && mei[0] != 3)
 						return Exception(request, type, IllegalDataValue);
 					// basic: objects 0-2; extended: the private objects from the one asked for
@@ -150,6 +153,8 @@ namespace AdmDevice
 				Registers[key] = registers = new ushort[65536];
 				if (key.EndsWith("I"))
 					registers[SegmentState] = Segment0Enabled;
+				else
+					registers[SegmentBlock] = 1;
 			}
 			return registers;
 		}

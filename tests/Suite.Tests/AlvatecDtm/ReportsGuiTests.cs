@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ALVATEC;
 using Briririx.Adm.Controls.ReportWizard;
 using Briririx.DataTypes.Reports;
+using Briririx.DataTypes.Snapshot;
 using Briririx.Services;
 using Jigfdt.Fdt100;
 using Microsoft.Win32;
@@ -18,9 +19,10 @@ namespace Suite.Tests.AlvatecDtm
     /// <summary>
     /// The ALVATEC DTM (074) opens its reports GUI (078, with 001's report wizard) as an FDT frame
     /// asks for it, on the device model's ReportsGui port. The surge protector status report reads
-    /// the server's configuration and asks each configured ADM over MODBUS (doModbus); the server
-    /// stand-in reaches none, so each segment of the ADM is reported as not reachable; the wizard's
-    /// last page shows the report through its template.
+    /// the server's configuration and asks each configured ADM over MODBUS (doModbus): each segment
+    /// of an ADM the server stand-in does not reach is reported as not reachable; an attached ADM
+    /// (stubs/AdmDevice) answers from its registers, so its monitored segment (its first) gets its
+    /// status; the wizard's last page shows the report through its template.
     /// </summary>
     [Collection("Alvatec")]
     public class ReportsGuiTests
@@ -43,7 +45,7 @@ namespace Suite.Tests.AlvatecDtm
         }
 
         [Fact]
-        public void TheSurgeProtectorReportTellsOfEachSegmentOfAnAdmNotReached()
+        public void TheSurgeProtectorReportTellsTheStatusOfAReachedAdmsSegmentAndOfEachSegmentOfAnAdmNotReached()
         {
             using (new AlvatecTestSetup())
             {
@@ -53,7 +55,10 @@ namespace Suite.Tests.AlvatecDtm
                 }
                 File.WriteAllText(Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml"),
                     "<config><tagALVATEC>PLANT-R</tagALVATEC><nConfigRevision>2</nConfigRevision><pArrConfig><item><portHandle><name>COM4</name><tag>P-NORTH</tag></portHandle>" +
-                    "<dmaHandle><dmaAddress>7</dmaAddress><tag>ADM-7</tag><tagSeg1>S1</tagSeg1><tagSeg2>S2</tagSeg2><tagSeg3>S3</tagSeg3><tagSeg4>S4</tagSeg4></dmaHandle></item></pArrConfig></config>");
+                    "<dmaHandle><dmaAddress>7</dmaAddress><tag>ADM-7</tag><tagSeg1>S1</tagSeg1><tagSeg2>S2</tagSeg2><tagSeg3>S3</tagSeg3><tagSeg4>S4</tagSeg4></dmaHandle></item>" +
+                    "<item><portHandle><name>COM6</name><tag>P-EAST</tag></portHandle><dmaHandle><dmaAddress>11</dmaAddress><tag>ADM-E11</tag><tagSeg1>E1</tagSeg1><tagSeg2>E2</tagSeg2><tagSeg3>E3</tagSeg3><tagSeg4>E4</tagSeg4></dmaHandle></item></pArrConfig></config>");
+                string attached = Path.Combine(Path.GetTempPath(), "AdmDevice.attached");
+                File.WriteAllText(attached, "COM6:11\n");
                 new AlvatecServiceCtrl().Start();
                 Assert.True(AlvatecTestSetup.WaitForServer());
                 global::Briririx.Alvatec.Dtm.Alvatec dtm = new global::Briririx.Alvatec.Dtm.Alvatec();
@@ -86,8 +91,11 @@ namespace Suite.Tests.AlvatecDtm
                             Thread.Sleep(20);
                         }
                         SurgeProtectorStatusData report = Assert.IsType<SurgeProtectorStatusData>(viewer.Report);
-                        Assert.Equal(new[] { "S1", "S2", "S3", "S4" }, report.Segments.Select(s => s.Tag.Trim()));
-                        Assert.All(report.Segments, s => Assert.Equal("ADM not reachable: ADM-7", s.TrunkAlarmRemark.ToString()));
+                        Assert.Equal(new[] { "S1", "S2", "S3", "S4", "E1" }, report.Segments.Select(s => s.Tag.Trim()));
+                        Assert.All(report.Segments.Take(4), s => Assert.Equal("ADM not reachable: ADM-7", s.TrunkAlarmRemark.ToString()));
+                        // the ADM's registers as it starts: its trunk alarm and its nodes' coupler error alarms disabled, no coupler error
+                        Assert.Equal(new object[] { STEQuality.Unknown, "Trunk alarm disabled", STEQuality.Good, "Coupler error alarm disabled" },
+                            new object[] { report.Segments[4].TrunkAlarmQuality, report.Segments[4].TrunkAlarmRemark.ToString(), report.Segments[4].CouplerErrorQuality, report.Segments[4].CouplerErrorRemark.ToString() });
                         Assert.Equal("page3ShowReport", wizard.CurrentPage.Name);
                         // the last page shows the report, from its template beside the device model's assembly
                         PerpetuumSoft.Reporting.DOM.Document shown = AlvatecTestSetup.Field<PerpetuumSoft.Reporting.View.ReportViewer>(
@@ -102,6 +110,7 @@ namespace Suite.Tests.AlvatecDtm
                 finally
                 {
                     Assert.True(dtm.ReleaseDtm());
+                    File.Delete(attached);
                     Registry.CurrentUser.DeleteSubKeyTree(AlvatecConst.Registry.REGISTRY_SETTINGS_PATH, false);
                 }
             }

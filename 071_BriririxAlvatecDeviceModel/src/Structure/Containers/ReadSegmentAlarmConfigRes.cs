@@ -4,11 +4,11 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 {
     /// <summary>
     /// A segment's alarm configuration (18 holding registers from 0x8000 + 0x1000 * segment), one
-    /// register an alarm, bit 0 enabling it as an alarm; the last (17) is the trunk alarm.
+    /// register an alarm (as 007 numbers them), bit 0 enabling it as an alarm; the trunk alarm is 15.
     /// </summary>
     public class ReadSegmentAlarmConfigRes
     {
-        private const int TrunkAlarmRegister = 17;
+        private const int TrunkAlarmRegister = 15;
 
         public ReadSegmentAlarmConfigRes(MBReadHoldingRegistersRes response)
         {
