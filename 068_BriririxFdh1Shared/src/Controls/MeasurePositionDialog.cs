@@ -80,7 +80,7 @@ namespace Briririx.Fdh1.Shared.Controls
 
         public void Initialize(IInteractionManager interactionManager, IInformationManager informationManager, IResourceManager resourceManager)
         {
-            this.Title = resourceManager.GetString("Briririx.Fdh1.Shared.Strings", "MeasurePositionDialog.Title", string.Empty, "Measure Position", "Title of the dialog in which the user tells where in the segment the snapshot was measured");
+            this.Title = resourceManager.GetString("Briririx.Fdh1.Shared.Strings", "MeasurePositionDialog.Title", "407f89dc-be68-47ee-b10f-52adcad8ca14", "Measure Position", "Title of the dialog in which the user tells where in the segment the snapshot was measured");
             this.buttonOk.Text = resourceManager.GetString(
                 "PrireLin.CommonStrings",
                 "MessageboxButton.Ok",

@@ -119,7 +119,7 @@ namespace Briririx.Fdh1.Shared.Controls
 
         public void Initialize(IInteractionManager interactionManager, IInformationManager informationManager, IResourceManager resourceManager)
         {
-            this.Title = resourceManager.GetString("Briririx.Fdh1.Shared.Strings", "SelectFdh1Dialog.Title", string.Empty, "Select FDH-1", "Title of the dialog in which the user selects one of the connected FDH-1 devices");
+            this.Title = resourceManager.GetString("Briririx.Fdh1.Shared.Strings", "SelectFdh1Dialog.Title", "2acf0e99-89e9-4048-a329-a9bf889183c6", "Select FDH-1", "Title of the dialog in which the user selects one of the connected FDH-1 devices");
             this.buttonOk.Text = resourceManager.GetString(
                 "PrireLin.CommonStrings",
                 "MessageboxButton.Ok",

@@ -1,3 +1,5 @@
+[assembly: BrinoLin.Infrastructure.Localization.EmbeddedResX("Briririx.Fdh1.Shared.Strings.resources")]
+
 namespace Briririx.Fdh1.Shared.Documents
 {
     /// <summary>

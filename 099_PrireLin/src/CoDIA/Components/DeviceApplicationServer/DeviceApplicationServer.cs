@@ -42,6 +42,8 @@ namespace CoDIA.Components.DeviceApplicationServer
             public static IApplicationLifetimeServer Create(AssemblyResolver resolver, string deviceType, string instanceId, string deviceApplicationPath, string frameworkPath, string resourcesPath, Hashtable commonModuleConfig, ISynchronizeInvoke invoke)
             {
                 CodiaResourceManager.RegisterDeviceType(deviceType, instanceId);
+                foreach (EmbeddedResXAttribute resource in typeof(DeviceApplicationServer).Assembly.GetCustomAttributes(typeof(EmbeddedResXAttribute), true))
+                    CodiaResourceManager.RegisterResourceFile(deviceType, typeof(DeviceApplicationServer).Assembly.ToString(), resource.ResourceNamespace);
                 return new DeviceApplicationServer(deviceApplicationPath, commonModuleConfig, deviceType, instanceId);
             }
         }

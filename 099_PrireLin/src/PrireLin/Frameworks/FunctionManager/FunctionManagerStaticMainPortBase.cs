@@ -87,6 +87,7 @@ namespace PrireLin.Frameworks.FunctionManager
             public PrireLinFunctionDescriptor Descriptor;
             public IFunctionExecutionServer Executor;
             public FunctionInstanceHandle ExecutorHandle;
+            public Action Cancelled;
         }
 
         /// <summary>
@@ -126,19 +127,30 @@ namespace PrireLin.Frameworks.FunctionManager
         /// <summary>
         /// The function execution server a client gets: the host cancels a GUI function with the
         /// handle it gave the function (the executor's), which names the function manager's own.
+        /// A function another client started (one a GUI module invoked) is cancelled for this
+        /// client too, which hears of its end under the handle it gave.
         /// </summary>
         private sealed class Server : FunctionExecutionServer, IFunctionExecutionServer
         {
             private readonly FunctionManagerStaticMainPortBase _port;
+            private readonly IFunctionExecutionClient _client;
 
-            public Server(FunctionManagerStaticMainPortBase port) : base(port.SequenceDomain)
+            public Server(FunctionManagerStaticMainPortBase port, IFunctionExecutionClient client) : base(port.SequenceDomain)
             {
                 _port = port;
+                _client = client;
             }
 
             void IFunctionExecutionServer.CancelRequest(int requestId, FunctionInstanceHandle functionHandle)
             {
                 Running running = _port.ByExecutorHandle(functionHandle);
+                if (running != null && running.Server != this)
+                {
+                    running.Cancelled = () => _client.FunctionFinishedNotification(CoDIAException.Success, functionHandle, null);
+                    _client.CancelResponse(requestId, CoDIAException.Success, functionHandle);
+                    _port.Cancel(running);
+                    return;
+                }
                 CancelRequest(requestId, running != null ? running.Handle : functionHandle);
             }
         }
@@ -217,7 +229,7 @@ namespace PrireLin.Frameworks.FunctionManager
                 return new MenuDataServer(this, (IBaseSubscriptionClient)client);
             if (serviceName != typeof(IFunctionExecutionServer))
                 return base.GetService(serviceName, client);
-            FunctionExecutionServer server = new Server(this);
+            FunctionExecutionServer server = new Server(this, (IFunctionExecutionClient)client);
             server.SetClient((IFunctionExecutionClient)client);
             foreach (PrireLinFunctionDescriptor function in GetFunctions())
             {
@@ -306,6 +318,8 @@ namespace PrireLin.Frameworks.FunctionManager
                     return;
             }
             running.Server.FunctionExecutionFinishedNotification(running.Handle, result, functionResult);
+            if (running.Cancelled != null)
+                running.Cancelled();
             Hooks.FunctionTerminated(running.Handle, running.Descriptor, RunningFunctions());
         }
 
