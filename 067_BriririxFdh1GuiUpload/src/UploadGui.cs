@@ -1334,6 +1334,7 @@ namespace Briririx.Fdh1.Gui.Upload
             // UploadGui
             //
             this.Name = "UploadGui";
+            this.Size = new System.Drawing.Size(1024, 705);
             this.panelContent.ResumeLayout(false);
             this.wizard.ResumeLayout(false);
             this.wizardpageDeviceData.PanelContent.ResumeLayout(false);

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Briririx.Fdh1.Gui.Online;
 using Briririx.Fdh1.Gui.Upload;
 using Briririx.Fdh1.Shared;
 using Briririx.Fdh1.Shared.Database;
@@ -16,7 +17,7 @@ namespace Suite.Tests.Fdh1Manager
     /// <summary>
     /// The upload from the FDH-1 Manager: online on the FDH-1 on USB, the upload GUI (067) lists the
     /// records of the FDH-1's FRAM by their type, and Next uploads them into the project, a record of
-    /// a segment the project does not know into its unspecific segment.
+    /// a segment the project does not know into its unspecific segment; its Close button closes it.
     /// </summary>
     public class Fdh1UploadTests : IDisposable
     {
@@ -55,7 +56,7 @@ namespace Suite.Tests.Fdh1Manager
                 domain.SetData("project", file);
                 domain.DoCallBack(Upload);
                 // each record once, named by its record id
-                Assert.Equal("2 listed, uploaded: Oscilloscope #7; Oscilloscope #8", domain.GetData("result"));
+                Assert.Equal("2 listed, uploaded: Oscilloscope #7; Oscilloscope #8, closed", domain.GetData("result"));
             }
             finally
             {
@@ -103,7 +104,10 @@ namespace Suite.Tests.Fdh1Manager
                 HostManager hostManager = Field<HostManager>(form, "_hostManager");
                 hostManager.ExecuteOnlineFunction("OnlineGui", new Dictionary<string, string> { { "FieldbusType", "1" }, { "CommPort", "USB_VID=10C4_PID=8862_SERNR=F0004711" } });
                 Until(() => false, 5);
-                hostManager.ExecuteOnlineFunction("UploadGui");
+                // All Functions > Upload test records... of the online GUI
+                Control identification = null;
+                Until(() => (identification = All(Field<Control>(form, "tabpageFdh1")).FirstOrDefault(c => c is IdentificationArea)) != null, 20);
+                Field<ToolStripMenuItem>(identification, "menuitemOpenUpload").PerformClick();
                 UploadGui gui = null;
                 if (Until(() => (gui = Field<Form>(form, "_modalDialog") == null ? null : All(Field<Form>(form, "_modalDialog")).OfType<UploadGui>().SingleOrDefault()) != null, 20))
                 {
@@ -120,10 +124,12 @@ namespace Suite.Tests.Fdh1Manager
                         result += ", uploaded: " + string.Join("; ", unspecific.GetDocuments().Select(d => d.Type + " " + d.Label.Split(' ')[2]).OrderBy(d => d));
                     }
                 }
+                // the user closes the upload by its Close button
+                Button close = gui == null ? null : All(gui).OfType<Button>().FirstOrDefault(b => b.Text == "Close" && b.Visible);
+                if (close != null)
+                    close.PerformClick();
+                result += Until(() => Field<Form>(form, "_modalDialog") == null, 20) ? ", closed" : ", open";
                 AppDomain.CurrentDomain.SetData("result", result);
-                // the user closes the upload
-                if (Field<Form>(form, "_modalDialog") != null)
-                    Field<Form>(form, "_modalDialog").Close();
                 Until(() => false, 5);
             }
         }
