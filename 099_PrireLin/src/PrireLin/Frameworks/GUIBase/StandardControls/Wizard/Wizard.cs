@@ -191,6 +191,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             {
                 ShowPage(StartPageIndex);
             }
+            else if (CurrentPage != null)
+            {
+                // the page shown as the wizard loaded (before it had its control manager)
+                ObserveStart(CurrentPage);
+                RefreshButtons();
+            }
         }
 
         public void Release(ReleaseReason reason)
@@ -319,14 +325,15 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
                 return;
             }
             WizardAction action = page.ConnectionBreakAction.IsSet ? page.ConnectionBreakAction : _connectionBreakAction;
-            ExtActionPageSwitchEventArgs args = page.Raise(null, action, action.Target(_currentIndex, _pages.Count, false));
+            // an action that names nothing keeps the page (e.g. the firmware update's device check connecting and disconnecting)
+            ExtActionPageSwitchEventArgs args = page.Raise(null, action, action.IsSet ? action.Target(_currentIndex, _pages.Count, false) : _currentIndex);
             ExtActionPageSwitchEventHandler handler = ConnectionBreak;
             if (handler != null)
             {
                 handler(this, args);
             }
             page.OnConnectionBreak(args);
-            if (args.Cancel || args.NewIndex < 0 || args.NewIndex >= _pages.Count)
+            if (args.Cancel || args.NewIndex < 0 || args.NewIndex >= _pages.Count || (!action.IsSet && args.NewIndex == _currentIndex))
             {
                 RefreshButtons();
                 return;
