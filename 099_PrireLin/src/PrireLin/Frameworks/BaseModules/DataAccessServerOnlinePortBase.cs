@@ -241,11 +241,13 @@ namespace PrireLin.Frameworks.BaseModules
 
         /// <summary>
         /// Monitors the device parameters among the data objects not monitored yet through the
-        /// module's monitoring, else reads them once.
+        /// module's monitoring, else reads them once; one the online device model lacks (of a
+        /// session-only container, e.g. the commissioning's module types, filled by the model) is
+        /// not the device's.
         /// </summary>
         private void RefreshDeviceParameters(IEnumerable<DataObjectBase> dataObjects)
         {
-            List<DataObjectBase> parameters = DeviceParameters(WithRuleArguments(dataObjects));
+            List<DataObjectBase> parameters = DeviceParameters(WithRuleArguments(dataObjects)).FindAll(parameter => MainPort.OnlineDeviceModel.FindDataObject(parameter.Name) != null);
             if (!MainPort.MonitoringConfigured)
             {
                 ReadDeviceParameters(parameters);

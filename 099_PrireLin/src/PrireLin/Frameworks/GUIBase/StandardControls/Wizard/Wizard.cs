@@ -187,8 +187,10 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             {
                 guiManager.ConnectionStateChanged += GuiManagerConnectionStateChanged;
             }
+            // (a GUI's designer hides its managed wizard until then, e.g. the ADM commissioning's)
             if (_currentIndex < 0 && _pages.Count > 0)
             {
+                Visible = true;
                 ShowPage(StartPageIndex);
             }
         }
