@@ -204,6 +204,38 @@ namespace Suite.Tests.AdmDtm
             });
         }
 
+        /// <summary>
+        /// With the ADM not attached (another address on the port) its connect times out at the
+        /// ALVATEC server: the port DTM's ConnectResponse carries the device's error to the ADM,
+        /// whose communication tells the user that the device does not answer.
+        /// </summary>
+        [Fact]
+        public void TheAdvancedOnlineGuiTellsThatTheAdmDoesNotAnswer()
+        {
+            WithAdm((frame, adm) =>
+            {
+                File.WriteAllText(Path.Combine(Path.GetTempPath(), "AdmDevice.attached"), "fdsh://:5\n");
+                string shown = null;
+                using (Timer closer = new Timer { Interval = 100 })
+                using (global::Briririx.Adm.Dtm.AdmGui gui = new global::Briririx.Adm.Dtm.AdmGui())
+                {
+                    closer.Tick += delegate
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Text == "HD2-DM-A").ToArray())
+                        {
+                            shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+                            box.Close();
+                        }
+                    };
+                    closer.Start();
+                    Assert.True(gui.Init(adm, "<FDT><FunctionCall functionId=\"OnlineGui\" /></FDT>"));
+                    Assert.True(AlvatecTestSetup.WaitFor(() => shown != null, 60000), "no message");
+                    Assert.True(gui.PrepareToRelease());
+                }
+                Assert.StartsWith("The connection to the device could not be opened: the device does not answer.", shown);
+            });
+        }
+
         [Fact]
         public void TheSlimOnlineGuiOpensOnTheAdmAndItsSessionReadsTheAdmsIdentification()
         {

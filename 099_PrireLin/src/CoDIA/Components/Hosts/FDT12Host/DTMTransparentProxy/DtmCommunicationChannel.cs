@@ -125,7 +125,7 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 				request.Events.OnConnectResponse(request.InvokeId, opened.XmlDocument);
 			}
 			else
-				request.Events.OnConnectResponse(request.InvokeId, result.Message);
+				request.Events.OnConnectResponse(request.InvokeId, opened != null ? opened.XmlDocument : result.Message);
 		}
 
 		public void ExecuteTransactionsResponse(int requestId, CoDIAException result, ConnectionHandle handle, TransactionResponseBase[] transactionResponses)

@@ -134,9 +134,9 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			{
 				XmlDocument document = Document(response);
 				XmlAttribute reference = document == null ? null : (XmlAttribute)document.SelectSingleNode("//*[local-name()='ConnectResponse']/@*[local-name()='communicationReference']");
-				if (reference == null)
+				if (reference == null || reference.Value.Length == 0)
 				{
-					Respond(delegate { _client.OpenConnectionResponse(requestId, new CannotOpenConnectionException("The parent DTM did not connect: " + response), null, null); });
+					Respond(delegate { _client.OpenConnectionResponse(requestId, new CannotOpenConnectionException("The parent DTM did not connect: " + response), null, document == null ? null : new FdtCommOpenResponseParameters(Guid.Empty, response)); });
 					return;
 				}
 				lock (_connections)

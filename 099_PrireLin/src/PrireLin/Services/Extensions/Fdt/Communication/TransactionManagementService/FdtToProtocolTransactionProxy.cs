@@ -115,7 +115,8 @@ namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementSe
             CommunicationManagementClientData.OpenConnectionResponse response = (CommunicationManagementClientData.OpenConnectionResponse)context.ExecutionResult.Result;
             if (!response.ResponseCode.IsSuccess())
             {
-                _oneAndOnlyClient.OpenConnectionResponse(requestId, response.ResponseCode, null, null);
+                // the ConnectResponse without a communication reference carries the failure (e.g. the device's exception code)
+                _oneAndOnlyClient.OpenConnectionResponse(requestId, response.ResponseCode, null, new FdtCommOpenResponseParameters(Guid.Empty, XmlDocumentFormatter.Format(_docMgr.CreateDocument(response.ResponseCode, response.ResponseData, string.Empty, open))));
                 yield break;
             }
             Guid commReference = Guid.NewGuid();

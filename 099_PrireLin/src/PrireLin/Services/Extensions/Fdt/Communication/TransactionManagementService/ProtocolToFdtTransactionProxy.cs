@@ -151,7 +151,7 @@ namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementSe
             CoDIAException result = answer.ResponseCode;
             OpenResponseParameters response = null;
             string commReference = null;
-            if (result.IsSuccess() && opened != null)
+            if (opened != null)
             {
                 XmlDocument document = _docMgr.CheckConnectResponseDocument(opened.XmlDocument, out result, out commReference);
                 if (document != null)
@@ -161,6 +161,9 @@ namespace PrireLin.Services.Extensions.Fdt.Communication.TransactionManagementSe
             {
                 result = new CannotOpenConnectionException("The parent's channel gave no connect response");
             }
+            // (the parent's ConnectResponse tells why it did not connect; a connect that failed stays failed)
+            if (result.IsSuccess() && !answer.ResponseCode.IsSuccess())
+                result = answer.ResponseCode;
             if (result.IsSuccess())
                 _handleToCommunicationReference[answer.Handle] = commReference;
             _oneAndOnlyClient.OpenConnectionResponse(requestId, result, result.IsSuccess() ? answer.Handle : null, response);
