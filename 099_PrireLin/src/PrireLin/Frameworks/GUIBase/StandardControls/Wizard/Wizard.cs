@@ -187,8 +187,10 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             {
                 guiManager.ConnectionStateChanged += GuiManagerConnectionStateChanged;
             }
+            // (a GUI's designer hides its managed wizard until then, e.g. the ADM commissioning's)
             if (_currentIndex < 0 && _pages.Count > 0)
             {
+                Visible = true;
                 ShowPage(StartPageIndex);
             }
             else if (CurrentPage != null)
@@ -271,8 +273,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         }
 
         /// <summary>
-        /// On a start page, or a page whose Next executes a command (e.g. the firmware update's Start),
-        /// the button can be pressed while the command its Next action names may be written (is DA-writable).
+        /// On a start page, or where the Next action executes its command, the Start / Next button
+        /// can be pressed while the command its Next action names may be written (is DA-writable).
         /// </summary>
         private void ObserveStart(WizardPage page)
         {
@@ -593,14 +595,18 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             }
         }
 
-        /// <summary>A progress page with a start command starts it when shown, and the wizard watches it.</summary>
+        /// <summary>
+        /// A progress page starts its start command when shown (one that names none: its
+        /// container's Start, unless the action that led to it started its command), and the
+        /// wizard watches it.
+        /// </summary>
         private void StartCommand(ProgressWizardPage progress)
         {
-            if (progress == null || progress.StartCommandDataPath == null || progress.FullDataPath == null || _controlManager == null)
+            if (progress == null || (progress.StartCommandDataPath == null && _commandObserver != null) || progress.FullDataPath == null || _controlManager == null)
             {
                 return;
             }
-            DataPath command = progress.FullDataPath.Append(progress.StartCommandDataPath);
+            DataPath command = progress.FullDataPath.Append(progress.StartCommandDataPath ?? new DataPath("Start"));
             ObserveCommand(command);
             _controlManager.Write(command, new CommandValue(ECommandState.Start, progress.CommandArgs ?? new string[0]));
         }
