@@ -67,7 +67,7 @@ namespace Suite.Tests.Fdh1Manager
         [Fact]
         public void TheFirmwareFileIsWrittenToTheFdh1()
         {
-            Assert.Equal("Firmware update successfully finished! FDH-1 2.1.0.3 F0004711", Run(FirmwareFile("FDH-1 FIRMWARE", "2.1.0.3")));
+            Assert.Equal("Firmware update successfully finished! FDH-1 2.1.0.3 F0004711, closed", Run(FirmwareFile("FDH-1 FIRMWARE", "2.1.0.3")));
         }
 
         /// <summary>A file that is no firmware (its header cannot be read) cannot be started.</summary>
@@ -177,6 +177,9 @@ namespace Suite.Tests.Fdh1Manager
                         else // the dialog shows the connected FDH-1: its product code, new revision and serial
                             result = Text(finished) + " " + Text(Field<StringTextbox>(gui, "protocolRevision")) + " " + Text(Field<StringTextbox>(gui, "softwareRevision"))
                             + " " + Text(Field<StringTextbox>(gui, "serialNumber"));
+                        // the user closes the dialog with its Close button
+                        Buttons(gui).First(b => b.Text == "Close" && b.Visible).PerformClick();
+                        result += Until(() => Field<Form>(form, "_modalDialog") == null || !Field<Form>(form, "_modalDialog").Visible, 30) ? ", closed" : ", open";
                     }
                 }
                 AppDomain.CurrentDomain.SetData("result", result);
