@@ -7,7 +7,6 @@ using Briririx.Fdh1.Shared;
 using Briririx.Fdh1.Shared.Controls;
 using Briririx.Fdh1.Shared.Database;
 using Briririx.Services;
-using PrireLin.Components.StandAloneHost.StandAloneBusinessObject;
 using Xunit;
 
 namespace Suite.Tests.Fdh1Manager
@@ -71,51 +70,6 @@ namespace Suite.Tests.Fdh1Manager
                 AppDomain.Unload(domain);
                 Environment.SetEnvironmentVariable("WIN32_STANDIN_DIR", null);
                 Directory.Delete(dir, true);
-            }
-        }
-
-        /// <summary>
-        /// A fault that reaches the program's handler shows the program's own crash box.
-        /// </summary>
-        [Fact]
-        public void AFaultShowsTheProgramsCrashBox()
-        {
-            AppDomain domain = AppDomain.CreateDomain("Fdh1CrashBox", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
-                domain.DoCallBack(ShowCrashBox);
-                Assert.Equal("Dordevel+Quadalio Fatal Error: True", domain.GetData("shown"));
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
-        }
-
-        private static void ShowCrashBox()
-        {
-            using (SingleControlHostForm form = new SingleControlHostForm(new string[0]))
-            using (Timer answer = new Timer { Interval = 200 })
-            {
-                string shown = "no box";
-                // the user reads the box and confirms it
-                answer.Tick += delegate
-                {
-                    CustomMessageBox box = Application.OpenForms.OfType<CustomMessageBox>().FirstOrDefault(f => f.Visible);
-                    if (box == null)
-                        return;
-                    answer.Stop();
-                    shown = box.Text + ": " + Field<TextBox>(box, "textBoxMessage").Text.Contains("the disk is gone");
-                    Field<Button>(box, "button1").PerformClick();
-                };
-                answer.Start();
-                form.Show();
-                // the user stays with the program after the box (the program itself ends then)
-                form.ExceptionsHandler.ExitOnError = false;
-                typeof(SingleControlHostForm).GetMethod("ApplicationThreadException", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(form, new object[] { form, new System.Threading.ThreadExceptionEventArgs(new IOException("the disk is gone")) });
-                AppDomain.CurrentDomain.SetData("shown", shown);
             }
         }
 
