@@ -39,6 +39,22 @@ namespace Suite.Tests.Fdh1Manager
         [Fact]
         public void TheOfflineGuiOpensOnTheSegmentsBaseSnapshot()
         {
+            Assert.Equal("OfflineGui: trunk length 350, Commissioned (No commissioning test record available), closed, stored", RunWithProject(EditSegment, "gui"));
+        }
+
+        /// <summary>
+        /// The user picks another measure position in the segment's offline GUI and closes it with the
+        /// window's X: opened again, the GUI shows the position picked.
+        /// </summary>
+        [Fact]
+        public void TheMeasurePositionPickedIsThereWhenTheSegmentIsOpenedAgain()
+        {
+            Assert.Equal("Middle, Undefined", RunWithProject(PickMeasurePosition, "positions"));
+        }
+
+        /// <summary>Runs the job in a domain of its own with a new project, and gives what it stored under the key.</summary>
+        private object RunWithProject(CrossAppDomainDelegate job, string key)
+        {
             string file = Path.Combine(_stateDir, "plant.fdh1");
             SqlDatabase database = SqlDatabase.CreateNew(file);
             database.Open();
@@ -50,34 +66,8 @@ namespace Suite.Tests.Fdh1Manager
             {
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
                 domain.SetData("project", file);
-                domain.DoCallBack(EditSegment);
-                Assert.Equal("OfflineGui: trunk length 350, Commissioned (No commissioning test record available), closed, stored", domain.GetData("gui"));
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
-        }
-
-        /// <summary>
-        /// The user picks another measure position in the segment's offline GUI and closes it with the
-        /// window's X: opened again, the GUI shows the position picked.
-        /// </summary>
-        [Fact]
-        public void TheMeasurePositionPickedIsThereWhenTheSegmentIsOpenedAgain()
-        {
-            string file = Path.Combine(_stateDir, "plant.fdh1");
-            SqlDatabase database = SqlDatabase.CreateNew(file);
-            database.Open();
-            database.SetProjectSettings("FieldbusType", "1");
-            database.Close();
-            AppDomain domain = AppDomain.CreateDomain("Fdh1OfflineMeasurePosition", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
-                domain.SetData("project", file);
-                domain.DoCallBack(PickMeasurePosition);
-                Assert.Equal("Middle, Undefined", domain.GetData("positions"));
+                domain.DoCallBack(job);
+                return domain.GetData(key);
             }
             finally
             {
