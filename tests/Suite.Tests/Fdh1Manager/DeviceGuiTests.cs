@@ -4,7 +4,10 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Briririx.Fdh1.Gui.Licensing;
+using Briririx.Fdh1.Gui.Online;
 using Briririx.Fdh1.Shared;
+using Briririx.Fdh1.Shared.Database;
+using PrireLin.Components.StandAloneHost.StandAloneBusinessObject;
 using PrireLin.Frameworks.GUIBase.StandardControls;
 using Xunit;
 
@@ -53,22 +56,23 @@ namespace Suite.Tests.Fdh1Manager
         }
 
         /// <summary>
-        /// The online GUI docks in the FDH-1 tab; the wizards' first Next starts their job: Check
+        /// The project opens on the attached FDH-1 and the online GUI docks in the FDH-1 tab; the
+        /// GUIs its All Functions menu opens show as dialogs, and the wizards' first Next starts their job: Check
         /// Segment and the commissioning wizard read the segment (their progress page), the failure
         /// margin test lists the segment's devices to pick from.
         /// </summary>
         [Theory]
-        [InlineData("OnlineGui", "OnlineGui")]
-        [InlineData("CheckSegmentGui", "ProgressWizardPage")]
-        [InlineData("FailureMarginTestGui", "DeviceList")]
-        [InlineData("CommissioningGui", "ProgressWizardPage")]
-        public void TheManagerOpensTheDeviceGuiAndStartsItsJob(string function, string shown)
+        [InlineData(null, "OnlineGui")]
+        [InlineData("menuitemOpenSegmentCheck", "ProgressWizardPage")]
+        [InlineData("menuitemOpenFailureMarginTest", "DeviceList")]
+        [InlineData("menuitemOpenCommissioningWizard", "ProgressWizardPage")]
+        public void TheManagerOpensTheDeviceGuiAndStartsItsJob(string menuItem, string shown)
         {
             AppDomain domain = AppDomain.CreateDomain("Fdh1DeviceGui", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
-                domain.SetData("function", function);
+                domain.SetData("menuItem", menuItem);
                 domain.SetData("shown", shown);
                 domain.DoCallBack(OpenGuiAndGoOn);
                 Assert.Equal(shown, domain.GetData("gui"));
@@ -92,7 +96,7 @@ namespace Suite.Tests.Fdh1Manager
             {
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
                 domain.DoCallBack(RunCommunicationInfo);
-                Assert.Equal(true, domain.GetData("ran"));
+                Assert.Equal("True", domain.GetData("ran"));
             }
             finally
             {
@@ -102,9 +106,8 @@ namespace Suite.Tests.Fdh1Manager
 
         private static void RunCommunicationInfo()
         {
-            using (SingleControlHostForm form = new SingleControlHostForm(new string[0]))
+            using (SingleControlHostForm form = OpenProject())
             {
-                form.Show();
                 HostManager hostManager = (HostManager)typeof(SingleControlHostForm).GetField("_hostManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
                 hostManager.ExecuteOnlineFunction("DumpMonitoredParameters");
                 FieldInfo hostField = typeof(HostManager).GetField("_onlineHost", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -117,7 +120,7 @@ namespace Suite.Tests.Fdh1Manager
                     object host = hostField.GetValue(hostManager);
                     ran = host != null && ((System.Collections.IDictionary)running.GetValue(host)).Count > 0;
                 }
-                AppDomain.CurrentDomain.SetData("ran", ran);
+                AppDomain.CurrentDomain.SetData("ran", ran + CrashBox());
                 Settle();
             }
         }
@@ -170,6 +173,62 @@ namespace Suite.Tests.Fdh1Manager
         }
 
         /// <summary>
+        /// The program runs the FDH-1's functions with a project open on an attached FDH-1 (the stand-in's
+        /// fdh1-usb): it has started the online host with the project's fieldbus type and the FDH-1's port
+        /// (SingleControlHostForm.CreateInitArguments).
+        /// </summary>
+        internal static SingleControlHostForm OpenProject()
+        {
+            string dir = Environment.GetEnvironmentVariable("WIN32_STANDIN_DIR");
+            File.WriteAllText(Path.Combine(dir, "fdh1-usb"), "F0004711\tTANK-3\n");
+            string file = Path.Combine(dir, "plant.fdh1");
+            SqlDatabase database = SqlDatabase.CreateNew(file);
+            database.Open();
+            database.SetProjectSettings("FieldbusType", "1");
+            database.Close();
+            SingleControlHostForm form = new SingleControlHostForm(new[] { file });
+            Timer crashBox = new Timer { Interval = 200 };
+            crashBox.Tick += ConfirmCrashBox;
+            crashBox.Start();
+            form.Disposed += delegate { crashBox.Dispose(); };
+            form.Show();
+            typeof(SingleControlHostForm).GetMethod("SingleControlHostFormActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+            FieldInfo project = typeof(SingleControlHostForm).GetField("_projectFile", BindingFlags.Instance | BindingFlags.NonPublic);
+            DateTime end = DateTime.Now.AddSeconds(30);
+            // the project opens on the attached FDH-1: the program goes online, its online GUI docks
+            Control tab = (Control)typeof(SingleControlHostForm).GetField("tabpageFdh1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            while ((project.GetValue(form) == null || Find(tab, c => c.GetType().Name == "IdentificationArea") == null) && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return form;
+        }
+
+        /// <summary>
+        /// The program's crash box that showed while the form was open (its first line), confirmed
+        /// as the user does, so that a fault ends the test with its message instead of holding it.
+        /// </summary>
+        internal static string CrashBox()
+        {
+            return (string)AppDomain.CurrentDomain.GetData("crash");
+        }
+
+        private static void ConfirmCrashBox(object sender, EventArgs e)
+        {
+            CustomMessageBox box = Application.OpenForms.OfType<CustomMessageBox>().FirstOrDefault(f => f.Visible);
+            if (box == null)
+                return;
+            AppDomain.CurrentDomain.SetData("crash", CrashBox() + ", crash box: " + Field<TextBox>(box, "textBoxMessage").Lines.FirstOrDefault());
+            Field<Button>(box, "button1").PerformClick();
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>
         /// The host's start work still running when the form is disposed holds the domain's unload
         /// for a minute under Mono; a few seconds more of the form let it end.
         /// </summary>
@@ -192,13 +251,13 @@ namespace Suite.Tests.Fdh1Manager
 
         private static void OpenGuiAndGoOn()
         {
-            string function = (string)AppDomain.CurrentDomain.GetData("function");
+            string menuItem = (string)AppDomain.CurrentDomain.GetData("menuItem");
             string shown = (string)AppDomain.CurrentDomain.GetData("shown");
-            using (SingleControlHostForm form = new SingleControlHostForm(new string[0]))
+            using (SingleControlHostForm form = OpenProject())
             {
-                form.Show();
-                HostManager hostManager = (HostManager)typeof(SingleControlHostForm).GetField("_hostManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-                hostManager.ExecuteOnlineFunction(function);
+                // All Functions > ... of the online GUI
+                if (menuItem != null)
+                    Field<ToolStripMenuItem>(Find(form, c => c is IdentificationArea), menuItem).PerformClick();
                 FieldInfo dialogField = typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic);
                 Control tab = (Control)typeof(SingleControlHostForm).GetField("tabpageFdh1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
                 Control found = null;
@@ -218,18 +277,17 @@ namespace Suite.Tests.Fdh1Manager
                     if (next || dialog == null)
                         found = Find(gui, c => c.GetType().Name == shown);
                 }
-                AppDomain.CurrentDomain.SetData("gui", found == null ? "nothing" : found.GetType().Name);
+                AppDomain.CurrentDomain.SetData("gui", (found == null ? "nothing" : found.GetType().Name) + CrashBox());
                 Settle();
             }
         }
 
         private static void OpenLicensingGui()
         {
-            using (SingleControlHostForm form = new SingleControlHostForm(new string[0]))
+            using (SingleControlHostForm form = OpenProject())
             {
-                form.Show();
                 HostManager hostManager = (HostManager)typeof(SingleControlHostForm).GetField("_hostManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-                hostManager.ExecuteOnlineFunction("LicensingGui");
+                Field<ToolStripMenuItem>(Find(form, c => c is IdentificationArea), "menuItemLicensing").PerformClick();
                 FieldInfo dialogField = typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic);
                 LicensingGui gui = null;
                 Control freeLicences = null;
@@ -245,7 +303,7 @@ namespace Suite.Tests.Fdh1Manager
                         freeLicences = (Control)typeof(UniversalLabel).GetField("_label", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(label);
                     }
                 }
-                AppDomain.CurrentDomain.SetData("gui", gui == null ? "no GUI" : "Licensing: " + (freeLicences == null ? "" : freeLicences.Text));
+                AppDomain.CurrentDomain.SetData("gui", (gui == null ? "no GUI" : "Licensing: " + (freeLicences == null ? "" : freeLicences.Text)) + CrashBox());
                 Settle();
             }
         }

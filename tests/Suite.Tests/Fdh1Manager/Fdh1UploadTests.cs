@@ -100,11 +100,7 @@ namespace Suite.Tests.Fdh1Manager
                 form.Show();
                 typeof(SingleControlHostForm).GetMethod("SingleControlHostFormActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
                 Until(() => Field<SqlDatabase>(form, "_projectFile") != null, 30);
-                // online on the FDH-1 the user picked (the online GUI docks), then its Upload
-                HostManager hostManager = Field<HostManager>(form, "_hostManager");
-                hostManager.ExecuteOnlineFunction("OnlineGui", new Dictionary<string, string> { { "FieldbusType", "1" }, { "CommPort", "USB_VID=10C4_PID=8862_SERNR=F0004711" } });
-                Until(() => false, 5);
-                // All Functions > Upload test records... of the online GUI
+                // the program goes online on the attached FDH-1 (the online GUI docks); All Functions > Upload test records... of the online GUI
                 Control identification = null;
                 Until(() => (identification = All(Field<Control>(form, "tabpageFdh1")).FirstOrDefault(c => c is IdentificationArea)) != null, 20);
                 Field<ToolStripMenuItem>(identification, "menuitemOpenUpload").PerformClick();

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Briririx.Fdh1.Gui.Online;
 using Briririx.Fdh1.Shared;
 using Briririx.Fdh1.Gui.Management;
 using Briririx.Fdh1.Shared.Database;
@@ -90,8 +91,10 @@ namespace Suite.Tests.Fdh1Manager
                 FieldInfo connected = typeof(SingleControlHostForm).GetField("_isConnected", BindingFlags.Instance | BindingFlags.NonPublic);
                 Wait(() => (bool)connected.GetValue(form));
                 string shown = (bool)connected.GetValue(form) ? "connected" : "not connected";
-                HostManager hostManager = (HostManager)typeof(SingleControlHostForm).GetField("_hostManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-                hostManager.ExecuteOnlineFunction("ManagementGui");
+                // All Functions > Management... of the online GUI
+                Control identification = null;
+                Wait(() => (identification = Find(form, c => c is IdentificationArea)) != null);
+                ((ToolStripMenuItem)typeof(IdentificationArea).GetField("menuitemOpenManagement", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(identification)).PerformClick();
                 FieldInfo dialogField = typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic);
                 Func<Control> dialog = () => (Form)dialogField.GetValue(form);
                 Func<string, Control> text = t => dialog() == null ? null : Find(dialog(), c => c.Text == t && c.Visible);

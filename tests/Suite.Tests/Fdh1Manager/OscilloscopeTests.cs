@@ -62,9 +62,8 @@ namespace Suite.Tests.Fdh1Manager
         {
             string function = (string)AppDomain.CurrentDomain.GetData("function");
             string shown = (string)AppDomain.CurrentDomain.GetData("shown");
-            using (SingleControlHostForm form = new SingleControlHostForm(new string[0]))
+            using (SingleControlHostForm form = DeviceGuiTests.OpenProject())
             {
-                form.Show();
                 HostManager hostManager = (HostManager)typeof(SingleControlHostForm).GetField("_hostManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
                 hostManager.ExecuteOnlineFunction(function);
                 FieldInfo dialogField = typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic);

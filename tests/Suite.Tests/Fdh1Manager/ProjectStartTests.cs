@@ -7,6 +7,7 @@ using Briririx.Fdh1.Shared;
 using Briririx.Fdh1.Shared.Controls;
 using Briririx.Fdh1.Shared.Database;
 using Briririx.Services;
+using PrireLin.Components.StandAloneHost.StandAloneBusinessObject;
 using Xunit;
 
 namespace Suite.Tests.Fdh1Manager
@@ -70,6 +71,59 @@ namespace Suite.Tests.Fdh1Manager
                 AppDomain.Unload(domain);
                 Environment.SetEnvironmentVariable("WIN32_STANDIN_DIR", null);
                 Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// A fault that reaches the program's handler shows the program's own crash box.
+        /// </summary>
+        [Fact]
+        public void AFaultShowsTheProgramsCrashBox()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1CrashBox", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.DoCallBack(ShowCrashBox);
+                Assert.Equal("Dordevel+Quadalio Fatal Error: True", domain.GetData("shown"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void ShowCrashBox()
+        {
+            using (SingleControlHostForm form = new SingleControlHostForm(new string[0]))
+            using (Timer answer = new Timer { Interval = 200 })
+            {
+                string shown = "no box";
+                // the user reads the box and confirms it
+                answer.Tick += delegate
+                {
+                    CustomMessageBox box = Application.OpenForms.OfType<CustomMessageBox>().FirstOrDefault(f => f.Visible);
+                    if (box == null)
+                        return;
+                    answer.Stop();
+                    shown = box.Text + ": " + Field<TextBox>(box, "textBoxMessage").Text.Contains("the disk is gone");
+                    Field<Button>(box, "button1").PerformClick();
+                };
+                answer.Start();
+                form.Show();
+                // the user stays with the program after the box (the program itself ends then)
+                form.ExceptionsHandler.ExitOnError = false;
+                // a fault in work the window's message loop runs
+                Timer fault = new Timer { Interval = 50 };
+                fault.Tick += delegate { fault.Stop(); throw new IOException("the disk is gone"); };
+                fault.Start();
+                DateTime end = DateTime.Now.AddSeconds(20);
+                while (shown == "no box" && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+                AppDomain.CurrentDomain.SetData("shown", shown);
             }
         }
 
