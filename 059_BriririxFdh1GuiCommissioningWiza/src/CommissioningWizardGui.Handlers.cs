@@ -7,6 +7,7 @@ using BrinoLin.Services.Application.DataAccess.DataAccessService;
 using Briririx.DataTypes.Snapshot.DataStore;
 using Briririx.Fdh1.Shared.Database;
 using Briririx.Services.Snapshot;
+using PrireLin.DataTypes;
 using PrireLin.Frameworks.GUIBase;
 using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
 
@@ -18,6 +19,8 @@ namespace Briririx.Fdh1.Gui.CommissioningWizard
     /// </summary>
     public partial class CommissioningWizardGui
     {
+        private bool _commissioningStarted;
+
         /// <summary>
         /// The topology panel is bound while the start page is shown (DefaultWizardPageStartPageLeave unbinds it).
         /// </summary>
@@ -46,6 +49,16 @@ namespace Briririx.Fdh1.Gui.CommissioningWizard
                         ? null : _hostFormCallbacks.Database.GetSegment(new Guid(uuid.Value));
                     string caption = resourceManagerProvider.ResourceManager.GetString(_defaultParameterSectionTopologyCaption);
                     parameterSectionStartTopology.HeaderCaption.Text = segment == null ? caption : caption + " - " + segment.Label;
+                    if (segment != null && !_commissioningStarted)
+                    {
+                        // Commissioning starts on the active segment once it is known, with its base
+                        // snapshot from the project ("Select Segment..." then selects another one).
+                        _commissioningStarted = true;
+                        string baseSnapshot;
+                        uint baseSnapshotRevision;
+                        segment.GetBaseSnapshot(out baseSnapshot, out baseSnapshotRevision);
+                        guiManager.DataAccessManager.Write(815, new DataPath("Commissioning.StartCommissioning"), new CommandValue(ECommandState.Execute, new string[] { baseSnapshot }), null);
+                    }
                 }
             }
         }

@@ -83,10 +83,18 @@ namespace Briririx.Fdh1.DeviceModel.Commissioning
 
         private int _nodeTagMonitoringRequestIdentifier = -1;
         /// <summary>
-        /// Runs as a coroutine: each context.Yield() suspends until the pending request (command
+        /// Runs as a coroutine: each wait suspends until the pending request (command
         /// finish or timer) resumes it, so the loop below does not block the thread.
         /// </summary>
         private void Sequence_StartNodeTagMonitoring(SequenceContext context, CommandDataObject sender)
+        {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_StartNodeTagMonitoring_Steps(context, sender));
+        }
+
+        /// <summary>
+        /// Step form: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_StartNodeTagMonitoring_Steps(SequenceContext context, CommandDataObject sender)
         {
             #region Coroutine
 
@@ -102,7 +110,7 @@ namespace Briririx.Fdh1.DeviceModel.Commissioning
             {
                 CoroutineCommandWaiter waitForCommand = new CoroutineCommandWaiter();
                 waitForCommand.StartCommandAndWaitFinishedRequest(context.RequestIdentifier, _commissioningSession.Management.EnableCommunication);
-                context.Yield();
+                yield return context.WaitForResponse();
             }
 
             ActivateNodeSubscribers();
@@ -158,7 +166,7 @@ namespace Briririx.Fdh1.DeviceModel.Commissioning
                     sender.ExecutionFinishedWithSuccess();
 
                 _moduleTimerServer.DelayRequest(context.RequestIdentifier, new TimeSpan(0, 0, 0, 0, 100));
-                context.Yield();
+                yield return context.WaitForResponse();
             }
 
             // cancel monitoring
@@ -203,6 +211,14 @@ namespace Briririx.Fdh1.DeviceModel.Commissioning
         /// </summary>
         public void Sequence_CancelNodeTagMonitoring(SequenceContext context, CommandDataObject sender)
         {
+            CoRoutine.ExecuteSequenceFunction(context, Sequence_CancelNodeTagMonitoring_Steps(context, sender));
+        }
+
+        /// <summary>
+        /// Step form: each wait a yield.
+        /// </summary>
+        private IEnumerable Sequence_CancelNodeTagMonitoring_Steps(SequenceContext context, CommandDataObject sender)
+        {
             #region Coroutine
 
             _cancel = true;
@@ -210,7 +226,7 @@ namespace Briririx.Fdh1.DeviceModel.Commissioning
             if (_activeNodeTagMonitoring)
             {
                 _nodeTagMonitoringRequestIdentifier = context.RequestIdentifier;
-                context.Yield();
+                yield return context.WaitForResponse();
             }
 
             ResetInvalidModifiedFieldDeviceTags();

@@ -235,13 +235,14 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
                 return;
             }
             page.OnPageSwitch(true, new PageSwitchEventArgs(oldIndex, index));
-            StartCommand(page as ProgressWizardPage);
             page.Dock = DockStyle.Fill;
             _panelPage.Controls.Add(page);
             _labelTitle.Text = page.StepTitle;
             _labelDescription.Text = page.StepDescription;
             ObserveStart(page);
             RefreshButtons();
+            // last: a command that ends at once shows the page after it from here
+            StartCommand(page as ProgressWizardPage);
         }
 
         /// <summary>The buttons as the page shown and its actions allow.</summary>
