@@ -19,14 +19,30 @@ namespace Briririx.Fdh1.Gui.CommissioningWizard
     /// </summary>
     public partial class CommissioningWizardGui
     {
-        private bool _commissioningStarted;
+        /// <summary>The segment the FDH-1 is on (CommInformation.SegmentUuid), once it is known.</summary>
+        private Segment _activeSegment;
 
         /// <summary>
-        /// The topology panel is bound while the start page is shown (DefaultWizardPageStartPageLeave unbinds it).
+        /// The topology panel is bound while the start page is shown (DefaultWizardPageStartPageLeave
+        /// unbinds it); Restart (from the result page) starts commissioning anew.
         /// </summary>
         private void DefaultWizardPageStartPageEnter(object sender, PageSwitchEventArgs e)
         {
             dataPathPanelTopology.DataPathValid = true;
+            if (e.OldIndex == wizardCommissioning.Pages.IndexOf(defaultWizardPageCommissioningResult))
+                StartCommissioningOnActiveSegment();
+        }
+
+        /// <summary>
+        /// Commissioning starts on the active segment with its base snapshot from the project
+        /// ("Select Segment..." selects another one the same way).
+        /// </summary>
+        private void StartCommissioningOnActiveSegment()
+        {
+            string baseSnapshot;
+            uint baseSnapshotRevision;
+            _activeSegment.GetBaseSnapshot(out baseSnapshot, out baseSnapshotRevision);
+            guiManager.DataAccessManager.Write(815, new DataPath("Commissioning.StartCommissioning"), new CommandValue(ECommandState.Execute, new string[] { baseSnapshot }), null);
         }
 
         /// <summary>
@@ -49,16 +65,11 @@ namespace Briririx.Fdh1.Gui.CommissioningWizard
                         ? null : _hostFormCallbacks.Database.GetSegment(new Guid(uuid.Value));
                     string caption = resourceManagerProvider.ResourceManager.GetString(_defaultParameterSectionTopologyCaption);
                     parameterSectionStartTopology.HeaderCaption.Text = segment == null ? caption : caption + " - " + segment.Label;
-                    if (segment != null && !_commissioningStarted)
-                    {
-                        // Commissioning starts on the active segment once it is known, with its base
-                        // snapshot from the project ("Select Segment..." then selects another one).
-                        _commissioningStarted = true;
-                        string baseSnapshot;
-                        uint baseSnapshotRevision;
-                        segment.GetBaseSnapshot(out baseSnapshot, out baseSnapshotRevision);
-                        guiManager.DataAccessManager.Write(815, new DataPath("Commissioning.StartCommissioning"), new CommandValue(ECommandState.Execute, new string[] { baseSnapshot }), null);
-                    }
+                    // the wizard commissions the active segment once it is known
+                    bool known = _activeSegment != null;
+                    _activeSegment = segment ?? _activeSegment;
+                    if (!known && segment != null)
+                        StartCommissioningOnActiveSegment();
                 }
             }
         }

@@ -164,7 +164,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
         // instead turn into a step or cancel command.
         DbC.Require(this, count <= SNAPSHOT_MEASUREMENT_CYCLES_MAX, "Measurement cycle count > " + SNAPSHOT_MEASUREMENT_CYCLES_MAX);
         // The cast to ushort is needed because the OR is evaluated as int.
-        Sequence_WriteResetCmd(context.NewChild(), (ushort)(C_H1_RESET_CMD_START_SNAPSHOT | count));
+        Sequence_WriteResetCmd(context, (ushort)(C_H1_RESET_CMD_START_SNAPSHOT | count));
     }
 
     /// <summary>
@@ -174,7 +174,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
     [Sequence]
     public void Sequence_DoStartSingleSteppedSnapshot(SequenceContext context)
     {
-      Sequence_WriteResetCmd(context.NewChild(), C_H1_RESET_CMD_START_SINGLE_STEPPED_SNAPSHOT);
+      Sequence_WriteResetCmd(context, C_H1_RESET_CMD_START_SINGLE_STEPPED_SNAPSHOT);
     }
 
     /// <summary>
@@ -184,7 +184,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
     [Sequence]
     public void Sequence_DoExecuteNextStepSnapshot(SequenceContext context)
     {
-        Sequence_WriteResetCmd(context.NewChild(), C_H1_RESET_CMD_EXECUTE_NEXT_STEP_SNAPSHOT);
+        Sequence_WriteResetCmd(context, C_H1_RESET_CMD_EXECUTE_NEXT_STEP_SNAPSHOT);
     }
 
     /// <summary>
@@ -194,7 +194,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
     [Sequence]
     public void Sequence_DoExecuteLastStepSnapshot(SequenceContext context)
     {
-        Sequence_WriteResetCmd(context.NewChild(), C_H1_RESET_CMD_EXECUTE_LAST_STEP_SNAPSHOT);
+        Sequence_WriteResetCmd(context, C_H1_RESET_CMD_EXECUTE_LAST_STEP_SNAPSHOT);
     }
 
     /// <summary>
@@ -204,7 +204,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
     [Sequence]
     public void Sequence_DoCancelSnapshot(SequenceContext context)
     {
-      Sequence_WriteResetCmd(context.NewChild(), C_H1_RESET_CMD_CANCEL_SNAPSHOT);
+      Sequence_WriteResetCmd(context, C_H1_RESET_CMD_CANCEL_SNAPSHOT);
     }
 
     /// <summary>
@@ -215,17 +215,26 @@ namespace Briririx.Fdh1.DeviceModel.Structure
     [Sequence]
     private void Sequence_WriteResetCmd(SequenceContext context, ushort value)
     {
+      CoRoutine.ExecuteSequenceFunction(context, Sequence_WriteResetCmd_Steps(context, value));
+    }
+
+    /// <summary>
+    /// Step form: each wait a yield.
+    /// </summary>
+    private IEnumerable Sequence_WriteResetCmd_Steps(SequenceContext context, ushort value)
+    {
       DbC.RequireMemberNotNull(this, _commServer);
       // A true result means the mutex is held by another request, so this sequence yields and
       // resumes once it gets the lock.
       if (_resetMutex.WaitOne(context.RequestIdentifier))
       {
-        context.Yield();
+        yield return context.WaitForResponse();
       }
       // The value must be set only after the lock is taken, because another sequence could
       // overwrite the shared object.
       C_H1_RESET_CMD_INTERNAL.Value = value;
       _commServer.Sequence_WriteDataObjectRequest(context.NewChild(), C_H1_RESET_CMD_INTERNAL);
+      yield return context.WaitForResponse();
       // A response of any other type fails the assertion, and in that case the mutex is not
       // released.
       DbC.AssertResponseType(this, context, typeof(PrireLin.Frameworks.DataObjects.Communication.ExplicitDataObjectCommunicationClientData.WriteDataObjectResponse));

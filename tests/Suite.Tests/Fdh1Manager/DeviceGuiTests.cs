@@ -58,14 +58,15 @@ namespace Suite.Tests.Fdh1Manager
         /// <summary>
         /// The project opens on the attached FDH-1 and the online GUI docks in the FDH-1 tab; the
         /// GUIs its All Functions menu opens show as dialogs, and the wizards' first Next starts their job: Check
-        /// Segment and the commissioning wizard read the segment (their progress page), the failure
+        /// Segment reads the segment (its progress page), the commissioning wizard, started on the
+        /// FDH-1's segment, sets the topology and goes on to its field device tagging page, the failure
         /// margin test lists the segment's devices to pick from.
         /// </summary>
         [Theory]
         [InlineData(null, "OnlineGui")]
         [InlineData("menuitemOpenSegmentCheck", "ProgressWizardPage")]
         [InlineData("menuitemOpenFailureMarginTest", "DeviceList")]
-        [InlineData("menuitemOpenCommissioningWizard", "ProgressWizardPage")]
+        [InlineData("menuitemOpenCommissioningWizard", "FieldDeviceTagging")]
         public void TheManagerOpensTheDeviceGuiAndStartsItsJob(string menuItem, string shown)
         {
             AppDomain domain = AppDomain.CreateDomain("Fdh1DeviceGui", null, AppDomain.CurrentDomain.SetupInformation);

@@ -621,7 +621,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             ObserveCommand(commandPath, false, delegate(CommandValue result)
             {
                 ProgressWizardPage progress = CurrentPage as ProgressWizardPage;
-                if (progress != null && _currentIndex < _pages.Count - 1)
+                if (progress != null)
                 {
                     progress.CommandResult = result.State;
                     progress.CommandResultArgs = result.Arguments ?? new string[0];
