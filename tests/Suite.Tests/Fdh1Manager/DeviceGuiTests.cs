@@ -85,6 +85,58 @@ namespace Suite.Tests.Fdh1Manager
         }
 
         /// <summary>
+        /// The commissioning wizard records no snapshot on the stand-in (the FDH-1's snapshot state has no
+        /// device transaction): the commissioning is canceled and the wizard ends on its result page,
+        /// whose Restart starts it anew on the segment, so that Next goes on to the tagging page again.
+        /// </summary>
+        [Fact]
+        public void TheCommissioningWizardEndsOnItsResultPageAndRestarts()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1DeviceGui", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.DoCallBack(CommissionAndRestart);
+                Assert.Equal("Restart, FieldDeviceTagging", domain.GetData("gui"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void CommissionAndRestart()
+        {
+            using (SingleControlHostForm form = OpenProject())
+            {
+                Field<ToolStripMenuItem>(Find(form, c => c is IdentificationArea), "menuitemOpenCommissioningWizard").PerformClick();
+                FieldInfo dialogField = typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic);
+                string shown = "";
+                DateTime end = DateTime.Now.AddSeconds(60);
+                while (DateTime.Now < end && !shown.EndsWith("FieldDeviceTagging"))
+                {
+                    Application.DoEvents();
+                    Form dialog = (Form)dialogField.GetValue(form);
+                    if (dialog == null)
+                        continue;
+                    Control restart = Find(dialog, c => c is Button && c.Text == "Restart" && c.Visible && c.Enabled);
+                    Control next = Find(dialog, c => c is Button && c.Text == "Next >" && c.Enabled);
+                    if (restart != null)
+                    {
+                        ((Button)restart).PerformClick();
+                        shown = "Restart";
+                    }
+                    else if (shown == "Restart" && Find(dialog, c => c.GetType().Name == "FieldDeviceTagging") != null)
+                        shown += ", FieldDeviceTagging";
+                    else if (next != null)
+                        ((Button)next).PerformClick();
+                }
+                AppDomain.CurrentDomain.SetData("gui", shown + CrashBox());
+                Settle();
+            }
+        }
+
+        /// <summary>
         /// Communication Info (057's DumpMonitoredParameters on its CommDebugSupportPort, which the
         /// device model communication serves) is started on the FDH-1's device application: the
         /// host holds the running function's handle.

@@ -195,7 +195,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             }
             else if (CurrentPage != null)
             {
-                // the page shown as the wizard loaded (before it had its control manager)
+                // the page shown as the wizard loaded (before it had its control manager and its texts)
+                _labelTitle.Text = CurrentPage.StepTitle;
+                _labelDescription.Text = CurrentPage.StepDescription;
                 ObserveStart(CurrentPage);
                 RefreshButtons();
             }
