@@ -110,18 +110,22 @@ namespace Suite.Tests.Fdh1Manager
                     Field<Button>(box, "button1").PerformClick();
                 };
                 answer.Start();
-                form.Show();
                 // the user stays with the program after the box (the program itself ends then)
                 form.ExceptionsHandler.ExitOnError = false;
-                // a fault in work the window's message loop runs
-                Timer fault = new Timer { Interval = 50 };
-                fault.Tick += delegate { fault.Stop(); throw new IOException("the disk is gone"); };
-                fault.Start();
-                DateTime end = DateTime.Now.AddSeconds(20);
-                while (shown == "no box" && DateTime.Now < end)
+                // a fault in the work of the program's message loop; after the box the user closes the window
+                using (Timer fault = new Timer { Interval = 100 })
                 {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(10);
+                    fault.Tick += delegate
+                    {
+                        fault.Stop();
+                        if (shown != "no box")
+                            form.Close();
+                        else
+                            throw new IOException("the disk is gone");
+                    };
+                    fault.Start();
+                    answer.Tick += delegate { fault.Start(); };
+                    form.Run();
                 }
                 AppDomain.CurrentDomain.SetData("shown", shown);
             }
