@@ -61,6 +61,9 @@ namespace Suite.Tests.GuiControls
 
                 Click(wizard, "< Back");
                 Assert.Same(error, wizard.CurrentPage);
+                // a GUI localizes the step texts after the page shows: the header takes them
+                error.StepTitle = "Reading failed";
+                Assert.Contains(wizard.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())), c => c is Label && c.Text == "Reading failed");
             }
         }
 

@@ -238,10 +238,20 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             StartCommand(page as ProgressWizardPage);
             page.Dock = DockStyle.Fill;
             _panelPage.Controls.Add(page);
-            _labelTitle.Text = page.StepTitle;
-            _labelDescription.Text = page.StepDescription;
+            ShowStepTexts(page);
             ObserveStart(page);
             RefreshButtons();
+        }
+
+        /// <summary>The header shows the step texts of the page shown.</summary>
+        internal void ShowStepTexts(WizardPage page)
+        {
+            if (page != CurrentPage)
+            {
+                return;
+            }
+            _labelTitle.Text = page.StepTitle;
+            _labelDescription.Text = page.StepDescription;
         }
 
         /// <summary>The buttons as the page shown and its actions allow.</summary>

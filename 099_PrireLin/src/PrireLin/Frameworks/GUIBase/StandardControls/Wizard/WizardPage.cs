@@ -42,9 +42,21 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
 
         internal Wizard OwnerWizard { get; set; }
 
-        public string StepTitle { get; set; }
+        private string _stepTitle;
+        private string _stepDescription;
 
-        public string StepDescription { get; set; }
+        /// <summary>The header's title while the page is shown (a GUI localizes it after the page shows).</summary>
+        public string StepTitle
+        {
+            get { return _stepTitle; }
+            set { _stepTitle = value; if (OwnerWizard != null) OwnerWizard.ShowStepTexts(this); }
+        }
+
+        public string StepDescription
+        {
+            get { return _stepDescription; }
+            set { _stepDescription = value; if (OwnerWizard != null) OwnerWizard.ShowStepTexts(this); }
+        }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public WizardAction BackAction
