@@ -14,7 +14,8 @@ namespace Suite.Tests.Fdh1Manager
     /// <summary>
     /// The FDH-1 Manager's Management GUI (064) from the program: connected to the FDH-1 of the USB
     /// stand-in, the host opens the GUI on the online host, and its Start downloads the segments the
-    /// project keeps for the FDH-1 (none here): a segment the FDH-1 holds in its flash is removed.
+    /// project keeps for the FDH-1 (none here): a segment the FDH-1 holds in its flash is removed. The
+    /// online GUI's menu item opens it only for a premium (licensed) FDH-1.
     /// </summary>
     public class ManagementStartTests : IDisposable
     {
@@ -50,7 +51,7 @@ namespace Suite.Tests.Fdh1Manager
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
                 domain.SetData("project", file);
                 domain.DoCallBack(StartDownload);
-                Assert.Equal("connected, PUMP-7 listed, Download completed successfully., PUMP-7 gone", domain.GetData("gui"));
+                Assert.Equal("connected, Download segment records (Premium only)... shut, PUMP-7 listed, Download completed successfully., PUMP-7 gone", domain.GetData("gui"));
             }
             finally
             {
@@ -91,11 +92,15 @@ namespace Suite.Tests.Fdh1Manager
                 FieldInfo connected = typeof(SingleControlHostForm).GetField("_isConnected", BindingFlags.Instance | BindingFlags.NonPublic);
                 Wait(() => (bool)connected.GetValue(form));
                 string shown = (bool)connected.GetValue(form) ? "connected" : "not connected";
-                // All Functions > Management... of the online GUI
+                // All Functions > Management... of the online GUI is for premium FDH-1s: with no licence it stays shut
                 Control identification = null;
                 Wait(() => (identification = Find(form, c => c is IdentificationArea)) != null);
-                ((ToolStripMenuItem)typeof(IdentificationArea).GetField("menuitemOpenManagement", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(identification)).PerformClick();
+                ToolStripMenuItem management = (ToolStripMenuItem)typeof(IdentificationArea).GetField("menuitemOpenManagement", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(identification);
+                Wait(() => management.Text.Contains("(Premium only)"));
+                management.PerformClick();
                 FieldInfo dialogField = typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic);
+                shown += dialogField.GetValue(form) == null ? ", " + management.Text + " shut" : ", Management opened";
+                ((HostManager)typeof(SingleControlHostForm).GetField("_hostManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).ExecuteOnlineFunction("ManagementGui");
                 Func<Control> dialog = () => (Form)dialogField.GetValue(form);
                 Func<string, Control> text = t => dialog() == null ? null : Find(dialog(), c => c.Text == t && c.Visible);
                 Func<Control> gui = () => dialog() == null ? null : Find(dialog(), c => c is ManagementGui);
