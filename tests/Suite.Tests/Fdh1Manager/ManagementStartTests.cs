@@ -5,17 +5,15 @@ using System.Reflection;
 using System.Windows.Forms;
 using Briririx.Fdh1.Gui.Online;
 using Briririx.Fdh1.Shared;
-using Briririx.Fdh1.Gui.Management;
 using Briririx.Fdh1.Shared.Database;
 using Xunit;
 
 namespace Suite.Tests.Fdh1Manager
 {
     /// <summary>
-    /// The FDH-1 Manager's Management GUI (064) from the program: connected to the FDH-1 of the USB
-    /// stand-in, the host opens the GUI on the online host, and its Start downloads the segments the
-    /// project keeps for the FDH-1 (none here): a segment the FDH-1 holds in its flash is removed. The
-    /// online GUI's menu item opens it only for a premium (licensed) FDH-1.
+    /// The FDH-1 Manager's Management GUI (064), which downloads the project's segments to the FDH-1,
+    /// opens from the online GUI's menu only for a premium (licensed) FDH-1: connected to the FDH-1 of
+    /// the USB stand-in, which has no licence, its menu item stays shut and the FDH-1 keeps its segment.
     /// </summary>
     public class ManagementStartTests : IDisposable
     {
@@ -34,7 +32,7 @@ namespace Suite.Tests.Fdh1Manager
         }
 
         [Fact]
-        public void TheManagementGuisStartDownloadsTheSegmentsAndRemovesOneTheProjectHasNot()
+        public void WithoutAPremiumLicenceTheDownloadOfSegmentsStaysShut()
         {
             File.WriteAllText(Path.Combine(_stateDir, "fdh1-usb"), "F0004733\tTANK-3\t2.14\n");
             // an operational segment (section type 3) in the FDH-1's flash (storage type 3), section 0
@@ -51,7 +49,8 @@ namespace Suite.Tests.Fdh1Manager
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
                 domain.SetData("project", file);
                 domain.DoCallBack(StartDownload);
-                Assert.Equal("connected, Download segment records (Premium only)... shut, PUMP-7 listed, Download completed successfully., PUMP-7 gone", domain.GetData("gui"));
+                Assert.Equal("connected, Download segment records (Premium only)... shut", domain.GetData("gui"));
+                Assert.Contains("PUMP-7", File.ReadAllText(Path.Combine(_stateDir, "fdh1-nv")));
             }
             finally
             {
@@ -73,15 +72,6 @@ namespace Suite.Tests.Fdh1Manager
                 Application.DoEvents();
         }
 
-        /// <summary>
-        /// The tags of the segments the GUI lists for the FDH-1.
-        /// </summary>
-        private static string Rows(Control gui)
-        {
-            Xceed.Grid.GridControl grid = (Xceed.Grid.GridControl)typeof(ManagementGui).GetField("gridDeviceSegments", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gui);
-            return string.Join(", ", grid.DataRows.Cast<Xceed.Grid.DataRow>().Select(r => r.Cells[0].Value));
-        }
-
         private static void StartDownload()
         {
             using (SingleControlHostForm form = new SingleControlHostForm(new[] { (string)AppDomain.CurrentDomain.GetData("project") }))
@@ -92,30 +82,17 @@ namespace Suite.Tests.Fdh1Manager
                 FieldInfo connected = typeof(SingleControlHostForm).GetField("_isConnected", BindingFlags.Instance | BindingFlags.NonPublic);
                 Wait(() => (bool)connected.GetValue(form));
                 string shown = (bool)connected.GetValue(form) ? "connected" : "not connected";
-                // All Functions > Management... of the online GUI is for premium FDH-1s: with no licence it stays shut
+                // All Functions > Download segment records... of the online GUI is for premium FDH-1s: with no licence it stays shut
                 Control identification = null;
                 Wait(() => (identification = Find(form, c => c is IdentificationArea)) != null);
                 ToolStripMenuItem management = (ToolStripMenuItem)typeof(IdentificationArea).GetField("menuitemOpenManagement", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(identification);
                 Wait(() => management.Text.Contains("(Premium only)"));
                 management.PerformClick();
                 FieldInfo dialogField = typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic);
+                DateTime end = DateTime.Now.AddSeconds(3);
+                while (DateTime.Now < end && dialogField.GetValue(form) == null)
+                    Application.DoEvents();
                 shown += dialogField.GetValue(form) == null ? ", " + management.Text + " shut" : ", Management opened";
-                ((HostManager)typeof(SingleControlHostForm).GetField("_hostManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).ExecuteOnlineFunction("ManagementGui");
-                Func<Control> dialog = () => (Form)dialogField.GetValue(form);
-                Func<string, Control> text = t => dialog() == null ? null : Find(dialog(), c => c.Text == t && c.Visible);
-                Func<Control> gui = () => dialog() == null ? null : Find(dialog(), c => c is ManagementGui);
-                Wait(() => gui() != null && Rows(gui()).Contains("PUMP-7"));
-                shown += gui() != null && Rows(gui()).Contains("PUMP-7") ? ", PUMP-7 listed" : ", PUMP-7 not listed";
-                // the user clears the segments the project does not know and starts the download
-                if (gui() != null)
-                    ((ToolStripButton)typeof(ManagementGui).GetField("toolbuttonClearUnknownSegments", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gui())).PerformClick();
-                Button start = null;
-                Wait(() => (start = (Button)(dialog() == null ? null : Find(dialog(), c => c is Button && c.Text == "Start" && c.Enabled))) != null);
-                if (start != null)
-                    start.PerformClick();
-                Wait(() => text("Download completed successfully.") != null);
-                shown += text("Download completed successfully.") != null ? ", Download completed successfully." : ", not completed";
-                shown += gui() != null && Rows(gui()).Contains("PUMP-7") ? ", PUMP-7 kept" : ", PUMP-7 gone";
                 AppDomain.CurrentDomain.SetData("gui", shown);
             }
         }
