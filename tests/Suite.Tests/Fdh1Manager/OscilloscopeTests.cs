@@ -3,18 +3,23 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Briririx.Fdh1.Gui.Online;
 using Briririx.Fdh1.Shared;
+using Briririx.Fdh1.Shared.Database;
+using PrireLin.Components.GUI.NativeControls.AdvancedTabControl;
 using Xunit;
 
 namespace Suite.Tests.Fdh1Manager
 {
     /// <summary>
-    /// The FDH-1 Manager's oscilloscope function: the host opens its GUI module (the ADM's, 027)
-    /// bound to the device model's online port its device application names for it.
+    /// The FDH-1 Manager's oscilloscope: online on the FDH-1 on USB, the online GUI's Oscilloscope tab
+    /// offers Start Recording, whose recording becomes a document of the FDH-1's segment; recording is
+    /// premium only, and the stand-in's FDH-1 holds no licence (the licensing server refuses), so the
+    /// start button says so and stays disabled: a click records nothing.
     /// </summary>
     public class OscilloscopeTests : IDisposable
     {
-        private readonly string _stateDir = Path.Combine(Path.GetTempPath(), "fdh1-fw-" + Guid.NewGuid().ToString("N"));
+        private readonly string _stateDir = Path.Combine(Path.GetTempPath(), "fdh1-osci-" + Guid.NewGuid().ToString("N"));
 
         public OscilloscopeTests()
         {
@@ -29,26 +34,36 @@ namespace Suite.Tests.Fdh1Manager
         }
 
         [Fact]
-        public void TheManagerOpensTheOscilloscopeGui()
+        public void TheStartButtonOfAnUnlicensedFdh1RecordsNothing()
         {
-            Assert.Equal("OscilloscopeGui", Run("Oscilloscope", "OscilloscopeGui"));
-        }
-
-        private string Run(string function, string shown)
-        {
-            AppDomain domain = AppDomain.CreateDomain("Fdh1FirmwareGui", null, AppDomain.CurrentDomain.SetupInformation);
+            // the host finds its device application beside the program (see DeviceGuiTests)
+            AppDomain domain = AppDomain.CreateDomain("Fdh1Oscilloscope", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
-                domain.SetData("function", function);
-                domain.SetData("shown", shown);
-                domain.DoCallBack(OpenGui);
-                return (string)domain.GetData("gui");
+                domain.DoCallBack(Record);
+                Assert.Equal("Start Recording (Premium only), disabled, 0 recordings", domain.GetData("result"));
             }
             finally
             {
                 AppDomain.Unload(domain);
             }
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        private static bool Until(Func<bool> done, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return done();
         }
 
         private static Control Find(Control parent, Func<Control, bool> match)
@@ -58,31 +73,28 @@ namespace Suite.Tests.Fdh1Manager
             return parent.Controls.Cast<Control>().Select(c => Find(c, match)).FirstOrDefault(c => c != null);
         }
 
-        private static void OpenGui()
+        private static void Record()
         {
-            string function = (string)AppDomain.CurrentDomain.GetData("function");
-            string shown = (string)AppDomain.CurrentDomain.GetData("shown");
             using (SingleControlHostForm form = DeviceGuiTests.OpenProject())
             {
-                HostManager hostManager = (HostManager)typeof(SingleControlHostForm).GetField("_hostManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-                hostManager.ExecuteOnlineFunction(function);
-                FieldInfo dialogField = typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic);
-                Control found = null;
-                DateTime end = DateTime.Now.AddSeconds(30);
-                while (DateTime.Now < end && found == null)
+                string result = "no online GUI";
+                OnlineGui gui = (OnlineGui)Find(form, c => c is OnlineGui);
+                if (gui != null)
                 {
-                    Application.DoEvents();
-                    Form dialog = (Form)dialogField.GetValue(form);
-                    if (dialog != null)
-                        found = Find(dialog, c => c.GetType().Name == shown);
+                    // the user selects the Oscilloscope tab and clicks its start button
+                    Field<AdvancedTabControl>(gui, "tabcontrolOnlineParam").SelectedTabPage = Field<AdvancedTabPage>(gui, "tabpageOscilloscope");
+                    Button start = Field<Button>(gui, "buttonStartOsciRecording");
+                    // the online session applies the FDH-1's premium state as it activates
+                    Until(() => start.Visible && start.Text.EndsWith(")"), 30);
+                    result = start.Text + (start.Enabled ? ", enabled" : ", disabled");
+                    start.PerformClick();
+                    SqlDatabase project = Field<SqlDatabase>(form, "_projectFile");
+                    Func<int> recordings = () => project.GetSegments().Sum(s => s.GetDocuments(SqlDatabaseDef.Documents.Type_Values.Oscilloscope).Count());
+                    Until(() => recordings() > 0, 5);
+                    result += ", " + recordings() + " recordings";
                 }
-                AppDomain.CurrentDomain.SetData("gui", found == null ? "nothing" : found.GetType().Name);
-                DateTime settle = DateTime.Now.AddSeconds(5);
-                while (DateTime.Now < settle)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(10);
-                }
+                AppDomain.CurrentDomain.SetData("result", result + DeviceGuiTests.CrashBox());
+                Until(() => false, 5);
             }
         }
     }
