@@ -36,13 +36,28 @@ namespace Suite.Tests.Fdh1Manager
         [Fact]
         public void TheStartButtonOfAnUnlicensedFdh1RecordsNothing()
         {
+            Assert.Equal("Start Recording (Premium only), disabled, 0 recordings", Run(Record));
+        }
+
+        /// <summary>
+        /// Change Record Settings... opens the record settings: the amplitude offers the ranges its
+        /// data object's type lists, each trigger event check box is named by its data object's label.
+        /// </summary>
+        [Fact]
+        public void TheRecordSettingsListTheAmplitudesAndNameTheTriggerEvents()
+        {
+            Assert.Equal("+/- 0.625; +/- 1.250, 0 of 19 trigger events unnamed, Framing Error", Run(ShowSettings));
+        }
+
+        private static string Run(CrossAppDomainDelegate job)
+        {
             // the host finds its device application beside the program (see DeviceGuiTests)
             AppDomain domain = AppDomain.CreateDomain("Fdh1Oscilloscope", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
-                domain.DoCallBack(Record);
-                Assert.Equal("Start Recording (Premium only), disabled, 0 recordings", domain.GetData("result"));
+                domain.DoCallBack(job);
+                return (string)domain.GetData("result");
             }
             finally
             {
@@ -73,16 +88,24 @@ namespace Suite.Tests.Fdh1Manager
             return parent.Controls.Cast<Control>().Select(c => Find(c, match)).FirstOrDefault(c => c != null);
         }
 
+        /// <summary>The online GUI with its Oscilloscope tab selected, as the user selects it.</summary>
+        private static OnlineGui OscilloscopeTab(SingleControlHostForm form)
+        {
+            OnlineGui gui = (OnlineGui)Find(form, c => c is OnlineGui);
+            if (gui != null)
+                Field<AdvancedTabControl>(gui, "tabcontrolOnlineParam").SelectedTabPage = Field<AdvancedTabPage>(gui, "tabpageOscilloscope");
+            return gui;
+        }
+
         private static void Record()
         {
             using (SingleControlHostForm form = DeviceGuiTests.OpenProject())
             {
                 string result = "no online GUI";
-                OnlineGui gui = (OnlineGui)Find(form, c => c is OnlineGui);
+                OnlineGui gui = OscilloscopeTab(form);
                 if (gui != null)
                 {
-                    // the user selects the Oscilloscope tab and clicks its start button
-                    Field<AdvancedTabControl>(gui, "tabcontrolOnlineParam").SelectedTabPage = Field<AdvancedTabPage>(gui, "tabpageOscilloscope");
+                    // the user clicks the tab's start button
                     Button start = Field<Button>(gui, "buttonStartOsciRecording");
                     // the online session applies the FDH-1's premium state as it activates
                     Until(() => start.Visible && start.Text.EndsWith(")"), 30);
@@ -92,6 +115,43 @@ namespace Suite.Tests.Fdh1Manager
                     Func<int> recordings = () => project.GetSegments().Sum(s => s.GetDocuments(SqlDatabaseDef.Documents.Type_Values.Oscilloscope).Count());
                     Until(() => recordings() > 0, 5);
                     result += ", " + recordings() + " recordings";
+                }
+                AppDomain.CurrentDomain.SetData("result", result + DeviceGuiTests.CrashBox());
+                Until(() => false, 5);
+            }
+        }
+
+        private static void ShowSettings()
+        {
+            using (SingleControlHostForm form = DeviceGuiTests.OpenProject())
+            using (Timer look = new Timer { Interval = 200 })
+            {
+                string result = "no online GUI";
+                OnlineGui gui = OscilloscopeTab(form);
+                if (gui != null)
+                {
+                    result = "no settings dialog";
+                    // the dialog is modal: a look at it once its values have come
+                    DateTime shown = DateTime.MaxValue;
+                    look.Tick += delegate
+                    {
+                        OsciSettingsDialog settings = Application.OpenForms.Cast<Form>().Select(f => (OsciSettingsDialog)Find(f, c => c is OsciSettingsDialog)).FirstOrDefault(d => d != null && d.Visible);
+                        if (settings == null)
+                            return;
+                        if (shown == DateTime.MaxValue)
+                            shown = DateTime.Now.AddSeconds(3);
+                        if (DateTime.Now < shown)
+                            return;
+                        look.Stop();
+                        ComboBox amplitude = (ComboBox)Find(Field<Control>(Field<Control>(settings, "oscilloscopeRecordSettingsGeneral"), "comboboxRecordAmplitude"), c => c is ComboBox);
+                        CheckBox[] events = Field<Control>(settings, "oscilloscopeRecordSettingsTriggerEvents").Controls.Cast<Control>()
+                            .SelectMany(section => section.Controls.Cast<Control>()).Select(c => (CheckBox)Find(c, b => b is CheckBox)).Where(b => b != null).ToArray();
+                        result = string.Join("; ", amplitude.Items.Cast<object>().Select(amplitude.GetItemText)) + ", " + events.Count(b => b.Text == "") + " of " + events.Length
+                            + " trigger events unnamed, " + events.Select(b => b.Text).FirstOrDefault();
+                        settings.FindForm().Close();
+                    };
+                    look.Start();
+                    Field<Button>(gui, "buttonOsciSettings").PerformClick();
                 }
                 AppDomain.CurrentDomain.SetData("result", result + DeviceGuiTests.CrashBox());
                 Until(() => false, 5);

@@ -1,7 +1,7 @@
 namespace PrireLin.Frameworks.GUIBase
 {
     /// <summary>
-    /// The text beside a check box: the data object's label, a fixed text, or none.
+    /// The text beside a check box: the data object's label, a fixed text, or none (Blank).
     /// </summary>
     public enum CaptionStyle
     {
@@ -11,10 +11,11 @@ namespace PrireLin.Frameworks.GUIBase
 
         UseFixedText = Static,
 
-        None = 2,
+        /// <summary>No caption style of its own: the data object's label (the oscilloscope's trigger events).</summary>
+        None = Dynamic,
 
-        /// <summary>The same as None.</summary>
-        Blank = None,
+        /// <summary>No text.</summary>
+        Blank = 2,
 
         /// <summary>The same as Dynamic: the data object's label.</summary>
         Label = Dynamic,

@@ -721,12 +721,15 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 
 		/// <summary>
 		/// Gives the data object its own copy of an attribute of its type's template ("Default",
-		/// "EnumerationList"), so that setting it changes this data object only. Each data object keeps
-		/// its own attributes (DefaultValue ...), so there is nothing to copy; a default of its own
+		/// "EnumerationList"), so that setting it changes this data object only: an enumeration list
+		/// the template holds becomes the data object's entries; a default of its own
 		/// ("Default") is the instance's: the sessions of its tree take it and its value.
 		/// </summary>
 		public void CreateInstanceAttribute(string attributeName)
 		{
+			EnumerationListAttributeDataObject entries = StaticTemplate.GetAttribute(attributeName) as EnumerationListAttributeDataObject;
+			if (entries != null)
+				SetAttributeValue(attributeName, entries.VariantValue);
 			DataObjectContainerBase root = attributeName == "Default" && Parent != null ? Parent.FindDataObject("$") as DataObjectContainerBase : null;
 			if (root != null)
 			{

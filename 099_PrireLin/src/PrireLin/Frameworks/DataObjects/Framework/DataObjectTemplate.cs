@@ -18,5 +18,14 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		{
 			_attributes[name] = value;
 		}
+
+		/// <summary>
+		/// The attribute of this template, else of the templates below it; null where none has it.
+		/// </summary>
+		public object GetAttribute(string name)
+		{
+			object value;
+			return _attributes.TryGetValue(name, out value) ? value : Parent == null ? null : Parent.GetAttribute(name);
+		}
 	}
 }
