@@ -3,18 +3,23 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Briririx.Fdh1.Gui.Online;
 using Briririx.Fdh1.Shared;
+using Briririx.Fdh1.Shared.Database;
+using PrireLin.Components.GUI.NativeControls.AdvancedTabControl;
 using Xunit;
 
 namespace Suite.Tests.Fdh1Manager
 {
     /// <summary>
-    /// The FDH-1 Manager's oscilloscope function: the host opens its GUI module (the ADM's, 027)
-    /// bound to the device model's online port its device application names for it.
+    /// The FDH-1 Manager's oscilloscope: online on the FDH-1 on USB, the online GUI's Oscilloscope tab
+    /// offers Start Recording, whose recording becomes a document of the FDH-1's segment; recording is
+    /// premium only, and the stand-in's FDH-1 holds no licence (the licensing server refuses), so the
+    /// start button says so and stays disabled: a click records nothing.
     /// </summary>
     public class OscilloscopeTests : IDisposable
     {
-        private readonly string _stateDir = Path.Combine(Path.GetTempPath(), "fdh1-fw-" + Guid.NewGuid().ToString("N"));
+        private readonly string _stateDir = Path.Combine(Path.GetTempPath(), "fdh1-osci-" + Guid.NewGuid().ToString("N"));
 
         public OscilloscopeTests()
         {
@@ -29,26 +34,51 @@ namespace Suite.Tests.Fdh1Manager
         }
 
         [Fact]
-        public void TheManagerOpensTheOscilloscopeGui()
+        public void TheStartButtonOfAnUnlicensedFdh1RecordsNothing()
         {
-            Assert.Equal("OscilloscopeGui", Run("Oscilloscope", "OscilloscopeGui"));
+            Assert.Equal("Start Recording (Premium only), disabled, 0 recordings", Run(Record));
         }
 
-        private string Run(string function, string shown)
+        /// <summary>
+        /// Change Record Settings... opens the record settings: the amplitude offers the ranges its
+        /// data object's type lists, each trigger event check box is named by its data object's label.
+        /// </summary>
+        [Fact]
+        public void TheRecordSettingsListTheAmplitudesAndNameTheTriggerEvents()
         {
-            AppDomain domain = AppDomain.CreateDomain("Fdh1FirmwareGui", null, AppDomain.CurrentDomain.SetupInformation);
+            Assert.Equal("+/- 0.625; +/- 1.250, 0 of 19 trigger events unnamed, Framing Error", Run(ShowSettings));
+        }
+
+        private static string Run(CrossAppDomainDelegate job)
+        {
+            // the host finds its device application beside the program (see DeviceGuiTests)
+            AppDomain domain = AppDomain.CreateDomain("Fdh1Oscilloscope", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
-                domain.SetData("function", function);
-                domain.SetData("shown", shown);
-                domain.DoCallBack(OpenGui);
-                return (string)domain.GetData("gui");
+                domain.DoCallBack(job);
+                return (string)domain.GetData("result");
             }
             finally
             {
                 AppDomain.Unload(domain);
             }
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        private static bool Until(Func<bool> done, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return done();
         }
 
         private static Control Find(Control parent, Func<Control, bool> match)
@@ -58,31 +88,73 @@ namespace Suite.Tests.Fdh1Manager
             return parent.Controls.Cast<Control>().Select(c => Find(c, match)).FirstOrDefault(c => c != null);
         }
 
-        private static void OpenGui()
+        /// <summary>The online GUI with its Oscilloscope tab selected, as the user selects it.</summary>
+        private static OnlineGui OscilloscopeTab(SingleControlHostForm form)
         {
-            string function = (string)AppDomain.CurrentDomain.GetData("function");
-            string shown = (string)AppDomain.CurrentDomain.GetData("shown");
+            OnlineGui gui = (OnlineGui)Find(form, c => c is OnlineGui);
+            if (gui != null)
+                Field<AdvancedTabControl>(gui, "tabcontrolOnlineParam").SelectedTabPage = Field<AdvancedTabPage>(gui, "tabpageOscilloscope");
+            return gui;
+        }
+
+        private static void Record()
+        {
             using (SingleControlHostForm form = DeviceGuiTests.OpenProject())
             {
-                HostManager hostManager = (HostManager)typeof(SingleControlHostForm).GetField("_hostManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-                hostManager.ExecuteOnlineFunction(function);
-                FieldInfo dialogField = typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic);
-                Control found = null;
-                DateTime end = DateTime.Now.AddSeconds(30);
-                while (DateTime.Now < end && found == null)
+                string result = "no online GUI";
+                OnlineGui gui = OscilloscopeTab(form);
+                if (gui != null)
                 {
-                    Application.DoEvents();
-                    Form dialog = (Form)dialogField.GetValue(form);
-                    if (dialog != null)
-                        found = Find(dialog, c => c.GetType().Name == shown);
+                    // the user clicks the tab's start button
+                    Button start = Field<Button>(gui, "buttonStartOsciRecording");
+                    // the online session applies the FDH-1's premium state as it activates
+                    Until(() => start.Visible && start.Text.EndsWith(")"), 30);
+                    result = start.Text + (start.Enabled ? ", enabled" : ", disabled");
+                    start.PerformClick();
+                    SqlDatabase project = Field<SqlDatabase>(form, "_projectFile");
+                    Func<int> recordings = () => project.GetSegments().Sum(s => s.GetDocuments(SqlDatabaseDef.Documents.Type_Values.Oscilloscope).Count());
+                    Until(() => recordings() > 0, 5);
+                    result += ", " + recordings() + " recordings";
                 }
-                AppDomain.CurrentDomain.SetData("gui", found == null ? "nothing" : found.GetType().Name);
-                DateTime settle = DateTime.Now.AddSeconds(5);
-                while (DateTime.Now < settle)
+                AppDomain.CurrentDomain.SetData("result", result + DeviceGuiTests.CrashBox());
+                Until(() => false, 5);
+            }
+        }
+
+        private static void ShowSettings()
+        {
+            using (SingleControlHostForm form = DeviceGuiTests.OpenProject())
+            using (Timer look = new Timer { Interval = 200 })
+            {
+                string result = "no online GUI";
+                OnlineGui gui = OscilloscopeTab(form);
+                if (gui != null)
                 {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(10);
+                    result = "no settings dialog";
+                    // the dialog is modal: a look at it once its values have come
+                    DateTime shown = DateTime.MaxValue;
+                    look.Tick += delegate
+                    {
+                        OsciSettingsDialog settings = Application.OpenForms.Cast<Form>().Select(f => (OsciSettingsDialog)Find(f, c => c is OsciSettingsDialog)).FirstOrDefault(d => d != null && d.Visible);
+                        if (settings == null)
+                            return;
+                        if (shown == DateTime.MaxValue)
+                            shown = DateTime.Now.AddSeconds(3);
+                        if (DateTime.Now < shown)
+                            return;
+                        look.Stop();
+                        ComboBox amplitude = (ComboBox)Find(Field<Control>(Field<Control>(settings, "oscilloscopeRecordSettingsGeneral"), "comboboxRecordAmplitude"), c => c is ComboBox);
+                        CheckBox[] events = Field<Control>(settings, "oscilloscopeRecordSettingsTriggerEvents").Controls.Cast<Control>()
+                            .SelectMany(section => section.Controls.Cast<Control>()).Select(c => (CheckBox)Find(c, b => b is CheckBox)).Where(b => b != null).ToArray();
+                        result = string.Join("; ", amplitude.Items.Cast<object>().Select(amplitude.GetItemText)) + ", " + events.Count(b => b.Text == "") + " of " + events.Length
+                            + " trigger events unnamed, " + events.Select(b => b.Text).FirstOrDefault();
+                        settings.FindForm().Close();
+                    };
+                    look.Start();
+                    Field<Button>(gui, "buttonOsciSettings").PerformClick();
                 }
+                AppDomain.CurrentDomain.SetData("result", result + DeviceGuiTests.CrashBox());
+                Until(() => false, 5);
             }
         }
     }

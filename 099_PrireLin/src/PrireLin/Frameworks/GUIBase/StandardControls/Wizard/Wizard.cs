@@ -239,12 +239,22 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             page.OnPageSwitch(true, new PageSwitchEventArgs(oldIndex, index));
             page.Dock = DockStyle.Fill;
             _panelPage.Controls.Add(page);
-            _labelTitle.Text = page.StepTitle;
-            _labelDescription.Text = page.StepDescription;
+            ShowStepTexts(page);
             ObserveStart(page);
             RefreshButtons();
             // last: a command that ends at once shows the page after it from here
             StartCommand(page as ProgressWizardPage);
+        }
+
+        /// <summary>The header shows the step texts of the page shown.</summary>
+        internal void ShowStepTexts(WizardPage page)
+        {
+            if (page != CurrentPage)
+            {
+                return;
+            }
+            _labelTitle.Text = page.StepTitle;
+            _labelDescription.Text = page.StepDescription;
         }
 
         /// <summary>The buttons as the page shown and its actions allow.</summary>
