@@ -195,9 +195,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             }
             else if (CurrentPage != null)
             {
-                // the page shown as the wizard loaded (before it had its control manager and its texts)
-                _labelTitle.Text = CurrentPage.StepTitle;
-                _labelDescription.Text = CurrentPage.StepDescription;
+                // the page shown as the wizard loaded (before it had its control manager)
                 ObserveStart(CurrentPage);
                 RefreshButtons();
             }
