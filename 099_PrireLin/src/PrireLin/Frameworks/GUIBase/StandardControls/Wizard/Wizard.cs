@@ -51,6 +51,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
 
         public Wizard()
         {
+            // a GUI places its wizard in its content panel, which the wizard fills
+            Dock = DockStyle.Fill;
             _labelTitle.Font = new Font(Font, FontStyle.Bold);
             _labelTitle.Dock = DockStyle.Top;
             _labelTitle.Height = 20;
