@@ -41,12 +41,14 @@ namespace Suite.Tests.Fdh1Manager
 
         /// <summary>
         /// Change Record Settings... opens the record settings: the amplitude offers the ranges its
-        /// data object's type lists, each trigger event check box is named by its data object's label.
+        /// data object's type lists, the recording length the lengths its rule gives a user without
+        /// service mode (1, 2 and 4 records of the data size), each trigger event check box is named
+        /// by its data object's label.
         /// </summary>
         [Fact]
         public void TheRecordSettingsListTheAmplitudesAndNameTheTriggerEvents()
         {
-            Assert.Equal("+/- 0.625; +/- 1.250, 0 of 19 trigger events unnamed, Framing Error", Run(ShowSettings));
+            Assert.Equal("+/- 0.625; +/- 1.250, 32.768; 65.536; 131.072, 0 of 19 trigger events unnamed, Framing Error", Run(ShowSettings));
         }
 
         private static string Run(CrossAppDomainDelegate job)
@@ -144,14 +146,18 @@ namespace Suite.Tests.Fdh1Manager
                             return;
                         look.Stop();
                         ComboBox amplitude = (ComboBox)Find(Field<Control>(Field<Control>(settings, "oscilloscopeRecordSettingsGeneral"), "comboboxRecordAmplitude"), c => c is ComboBox);
+                        ComboBox length = (ComboBox)Find(Field<Control>(Field<Control>(settings, "oscilloscopeRecordSettingsGeneral"), "comboboxRecordLength"), c => c is ComboBox);
                         CheckBox[] events = Field<Control>(settings, "oscilloscopeRecordSettingsTriggerEvents").Controls.Cast<Control>()
                             .SelectMany(section => section.Controls.Cast<Control>()).Select(c => (CheckBox)Find(c, b => b is CheckBox)).Where(b => b != null).ToArray();
-                        result = string.Join("; ", amplitude.Items.Cast<object>().Select(amplitude.GetItemText)) + ", " + events.Count(b => b.Text == "") + " of " + events.Length
+                        result = string.Join("; ", amplitude.Items.Cast<object>().Select(amplitude.GetItemText)) + ", " + string.Join("; ", length.Items.Cast<object>().Select(length.GetItemText)) + ", " + events.Count(b => b.Text == "") + " of " + events.Length
                             + " trigger events unnamed, " + events.Select(b => b.Text).FirstOrDefault();
                         settings.FindForm().Close();
                     };
                     look.Start();
-                    Field<Button>(gui, "buttonOsciSettings").PerformClick();
+                    // the user clicks it once the tab shows it
+                    Button change = Field<Button>(gui, "buttonOsciSettings");
+                    Until(() => change.CanSelect, 30);
+                    change.PerformClick();
                 }
                 AppDomain.CurrentDomain.SetData("result", result + DeviceGuiTests.CrashBox());
                 Until(() => false, 5);

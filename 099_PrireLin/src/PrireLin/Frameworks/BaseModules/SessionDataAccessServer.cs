@@ -84,6 +84,15 @@ namespace PrireLin.Frameworks.BaseModules
         {
             _port = port;
             _client = client;
+            // the session holds its GUI's user capabilities as the host changes them (None before)
+            GUIBase.IInformationManager user = client as GUIBase.IInformationManager;
+            if (user != null)
+                user.UserCapabilitiesChanged += delegate(object sender, GUIBase.UserCapabilitiesChangedEventArgs e)
+                {
+                    GenericEnumDataObject<PrireLin.DataTypes.EUserCapabilities> target = Find("UserInformation.UserCapabilities") as GenericEnumDataObject<PrireLin.DataTypes.EUserCapabilities>;
+                    if (target != null)
+                        target.Value = e.UserCapabilities;
+                };
         }
 
         private IBaseSubscriptionClient SubscriptionClient { get { return (IBaseSubscriptionClient)_client; } }

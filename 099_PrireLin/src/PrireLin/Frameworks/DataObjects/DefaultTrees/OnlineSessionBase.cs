@@ -24,5 +24,7 @@ namespace PrireLin.Frameworks.DataObjects.DefaultTrees
         public EnvironmentInformationContainer EnvironmentInformation;
 
         public CapabilitiesDataObject Capabilities;
+
+        public UserInformationContainer UserInformation;
     }
 }
