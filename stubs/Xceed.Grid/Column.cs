@@ -31,8 +31,12 @@ namespace Xceed.Grid
             DataType = dataType;
         }
 
-        /// <summary>Whether the column's cells are not edited.</summary>
-        public bool ReadOnly { get; set; }
+        private bool? _readOnly;
+
+        /// <summary>Whether the column's cells are not edited; once set, it rules them over the grid's ReadOnly.</summary>
+        public bool ReadOnly { get { return _readOnly ?? false; } set { _readOnly = value; } }
+
+        internal bool ReadOnlySet { get { return _readOnly.HasValue; } }
 
         /// <summary>Whether the rows can be grouped by the column.</summary>
         public bool CanBeGrouped { get; set; } = true;

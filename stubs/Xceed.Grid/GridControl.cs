@@ -717,7 +717,7 @@ namespace Xceed.Grid
                     cell.RaiseMouse("Down", e);
                     cell.RaiseClick();
                     // a check box cell of an editable column is ticked or cleared by a click
-                    if (cell.Value is bool && (SingleClickEdit || wasCurrent) && !ReadOnly && !cell.ReadOnly && cell.EnterEdit())
+                    if (cell.Value is bool && (SingleClickEdit || wasCurrent) && (!ReadOnly || clicked.ReadOnlySet) && !cell.ReadOnly && cell.EnterEdit())
                     {
                         cell.Value = !(bool)cell.Value;
                     }

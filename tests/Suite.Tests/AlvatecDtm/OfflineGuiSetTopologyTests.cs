@@ -26,15 +26,21 @@ namespace Suite.Tests.AlvatecDtm
     [Collection("Alvatec")]
     public class OfflineGuiSetTopologyTests
     {
-        private sealed class Frame : IFdtContainer
+        private sealed class Frame : IFdtContainer, IDtmEvents
         {
+            public volatile bool Finished;
+            public void OnErrorMessage(string systemTag, string errorMessage) { }
+            public void OnUploadFinished(string systemTag, string invokeId, bool success) { }
+            public void OnDownloadFinished(string systemTag, string invokeId, bool success) { }
+            public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success) { Finished = true; }
         }
 
         /// <summary>
         /// The DTM created as the frame does it, with the server stand-in holding the configuration
-        /// given, and the GUI of the function opened on it.
+        /// given, and the GUI of the function opened on it; with a configuration of its own, the DTM
+        /// is taken online first, as the frame does with a function (GetPorts).
         /// </summary>
-        private static void WithGui(string functionId, Action<global::Briririx.Alvatec.Dtm.AlvatecGui, DeviceApplication, string> run)
+        private static void WithGui(string functionId, Action<global::Briririx.Alvatec.Dtm.AlvatecGui, DeviceApplication, string> run, string onlineWith = null)
         {
             using (new AlvatecTestSetup())
             {
@@ -43,19 +49,29 @@ namespace Suite.Tests.AlvatecDtm
                     key.SetValue("IpPort", AlvatecTestSetup.Port.ToString());
                 }
                 string configFile = Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml");
-                File.WriteAllText(configFile, "<config><tagALVATEC>PLANT-S</tagALVATEC><nConfigRevision>1</nConfigRevision><pArrConfig><item><portHandle><name>COM4</name><tag>P-NORTH</tag></portHandle><dmaHandle><dmaAddress>7</dmaAddress></dmaHandle></item></pArrConfig></config>");
+                File.WriteAllText(configFile, onlineWith ?? "<config><tagALVATEC>PLANT-S</tagALVATEC><nConfigRevision>1</nConfigRevision><pArrConfig><item><portHandle><name>COM4</name><tag>P-NORTH</tag></portHandle><dmaHandle><dmaAddress>7</dmaAddress></dmaHandle></item></pArrConfig></config>");
                 new AlvatecServiceCtrl().Start();
                 Assert.True(AlvatecTestSetup.WaitForServer());
                 global::Briririx.Alvatec.Dtm.Alvatec dtm = new global::Briririx.Alvatec.Dtm.Alvatec();
                 try
                 {
-                    Assert.True(dtm.Environment("Tests_1", new Frame()));
+                    Frame frame = new Frame();
+                    Assert.True(dtm.Environment("Tests_1", frame));
                     Assert.True(dtm.InitNew("ALVATECCommMain.GenericFDTMain"));
+                    DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase)
+                        .GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dtm);
+                    if (onlineWith != null)
+                        using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
+                        {
+                            // the configuration check's question closed (not answered Yes)
+                            closer.Tick += delegate { foreach (Form shown in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray()) shown.Close(); };
+                            closer.Start();
+                            Assert.True(dtm.InvokeFunctionRequest("GetPorts", "<FDT><FunctionCall functionId=\"GetPorts\" /></FDT>"));
+                            Assert.True(AlvatecTestSetup.WaitFor(() => frame.Finished, 60000), "GetPorts never ends");
+                        }
                     using (global::Briririx.Alvatec.Dtm.AlvatecGui gui = new global::Briririx.Alvatec.Dtm.AlvatecGui())
                     {
                         Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"" + functionId + "\" /></FDT>"));
-                        DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase)
-                            .GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dtm);
                         run(gui, application, configFile);
                         Assert.True(gui.PrepareToRelease());
                     }
@@ -128,7 +144,7 @@ namespace Suite.Tests.AlvatecDtm
         /// closed (not answered Yes), once its source entries are seen; run gets the wizard, its
         /// Next button and the source entries a user sees.
         /// </summary>
-        private static void WithWizard(Action<global::Briririx.Alvatec.TopologyGui.TopologyGui, PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard, Button, RadioButton[]> run)
+        private static void WithWizard(Action<global::Briririx.Alvatec.TopologyGui.TopologyGui, PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard, Button, RadioButton[]> run, string onlineWith = null)
         {
             WithGui("TopologyGui", (gui, application, configFile) =>
             {
@@ -152,7 +168,7 @@ namespace Suite.Tests.AlvatecDtm
                     Assert.True(AlvatecTestSetup.WaitFor(() => entries().Length == 4, 20000), "the sources seen: " + string.Join(", ", entries().Select(b => b.Text)));
                     run(topology, wizard, AlvatecTestSetup.Field<Button>(wizard, "_buttonNext"), entries());
                 }
-            });
+            }, onlineWith);
         }
 
         /// <summary>
@@ -198,6 +214,36 @@ namespace Suite.Tests.AlvatecDtm
             {
                 File.Delete(attached);
             }
+        }
+
+        /// <summary>
+        /// The gateway source as a user runs it, the DTM online from the frame: the server's
+        /// gateways listed, a click on a row's tick box picks that gateway, and Next scans it on to
+        /// the verification.
+        /// </summary>
+        [Fact]
+        public void TheTopologyWizardScansTheGatewayPickedInItsList()
+        {
+            WithWizard((topology, wizard, next, entries) =>
+            {
+                entries.Single(b => b.Text == "GatewayTopology").PerformClick();
+                Assert.True(AlvatecTestSetup.WaitFor(() => next.Enabled, 30000), "Next never becomes usable");
+                next.PerformClick();
+                global::PrireLin.Components.GUI.Xceed.Grid.ExtendedGridControl grid = Suite.Tests.Gui.AlvatecAlarmListTests.FindGrid(AlvatecTestSetup.Field<Control>(topology, "diagnosticGatewaysListControl1"));
+                Func<Xceed.Grid.Cell> tick = () => grid.DataRows.Cast<Xceed.Grid.DataRow>().Where(r => (string)r.Cells["columnTag"].Value == "DGW-B").Select(r => r.Cells["column1"]).SingleOrDefault();
+                Func<System.Drawing.Point> centre = () => new System.Drawing.Point(tick().DisplayRectangle.X + tick().DisplayRectangle.Width / 2, tick().DisplayRectangle.Y + tick().DisplayRectangle.Height / 2);
+                Assert.True(AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == AlvatecTestSetup.Field<object>(topology, "wizardScanDiagGatewaysPage") && tick() != null
+                    && tick().DisplayRectangle.Height > 0 && topology.RectangleToScreen(topology.ClientRectangle).Contains(grid.PointToScreen(centre())), 30000), "the gateway list never shows DGW-B");
+                Suite.Tests.Gui.AlvatecAlarmListTests.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, centre().X, centre().Y, 0));
+                // Next clicked takes the focus: the list leaves, writing the tick
+                next.Focus();
+                next.PerformClick();
+                TreeView tree = AlvatecTestSetup.Field<TreeView>(AlvatecTestSetup.Field<global::Briririx.Alvatec.Controls.AlvatecTopology.AlvatecTopologyTreeview>(topology, "alvatecTopologyTreeview"), "treeViewTopology");
+                Assert.True(AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == AlvatecTestSetup.Field<object>(topology, "wizardVerifyTopologyPage")
+                    && tree.Nodes.Count == 1 && tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).SequenceEqual(new[] { "<127.0.1.5,DGW-B>Port" }), 60000), "the verification never shows the gateway picked; on " + wizard.SelectedPage.StepTitle);
+            }, "<config><tagALVATEC>PLANT-S</tagALVATEC><nConfigRevision>1</nConfigRevision><pArrConfig>" +
+                "<item><portHandle><name>127.0.0.9</name><tag>DGW-A</tag></portHandle><dmaHandle><dmaAddress>1</dmaAddress></dmaHandle></item>" +
+                "<item><portHandle><name>127.0.1.5</name><tag>DGW-B</tag></portHandle><dmaHandle><dmaAddress>2</dmaAddress></dmaHandle></item></pArrConfig></config>");
         }
 
         /// <summary>
