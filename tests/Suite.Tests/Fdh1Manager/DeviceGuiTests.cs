@@ -295,7 +295,7 @@ namespace Suite.Tests.Fdh1Manager
             }
         }
 
-        private static Control Find(Control parent, Func<Control, bool> match)
+        internal static Control Find(Control parent, Func<Control, bool> match)
         {
             if (match(parent))
                 return parent;

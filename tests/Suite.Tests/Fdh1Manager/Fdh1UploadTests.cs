@@ -76,7 +76,7 @@ namespace Suite.Tests.Fdh1Manager
             return (T)field.GetValue(owner);
         }
 
-        private static bool Until(Func<bool> done, int seconds)
+        internal static bool Until(Func<bool> done, int seconds)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!done() && DateTime.Now < end)

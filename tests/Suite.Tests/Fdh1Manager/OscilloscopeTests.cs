@@ -72,28 +72,10 @@ namespace Suite.Tests.Fdh1Manager
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
-        private static bool Until(Func<bool> done, int seconds)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            return done();
-        }
-
-        private static Control Find(Control parent, Func<Control, bool> match)
-        {
-            if (match(parent))
-                return parent;
-            return parent.Controls.Cast<Control>().Select(c => Find(c, match)).FirstOrDefault(c => c != null);
-        }
-
         /// <summary>The online GUI with its Oscilloscope tab selected, as the user selects it.</summary>
         private static OnlineGui OscilloscopeTab(SingleControlHostForm form)
         {
-            OnlineGui gui = (OnlineGui)Find(form, c => c is OnlineGui);
+            OnlineGui gui = (OnlineGui)DeviceGuiTests.Find(form, c => c is OnlineGui);
             if (gui != null)
                 Field<AdvancedTabControl>(gui, "tabcontrolOnlineParam").SelectedTabPage = Field<AdvancedTabPage>(gui, "tabpageOscilloscope");
             return gui;
@@ -110,16 +92,16 @@ namespace Suite.Tests.Fdh1Manager
                     // the user clicks the tab's start button
                     Button start = Field<Button>(gui, "buttonStartOsciRecording");
                     // the online session applies the FDH-1's premium state as it activates
-                    Until(() => start.Visible && start.Text.EndsWith(")"), 30);
+                    Fdh1UploadTests.Until(() => start.Visible && start.Text.EndsWith(")"), 30);
                     result = start.Text + (start.Enabled ? ", enabled" : ", disabled");
                     start.PerformClick();
                     SqlDatabase project = Field<SqlDatabase>(form, "_projectFile");
                     Func<int> recordings = () => project.GetSegments().Sum(s => s.GetDocuments(SqlDatabaseDef.Documents.Type_Values.Oscilloscope).Count());
-                    Until(() => recordings() > 0, 5);
+                    Fdh1UploadTests.Until(() => recordings() > 0, 5);
                     result += ", " + recordings() + " recordings";
                 }
                 AppDomain.CurrentDomain.SetData("result", result + DeviceGuiTests.CrashBox());
-                Until(() => false, 5);
+                Fdh1UploadTests.Until(() => false, 5);
             }
         }
 
@@ -137,7 +119,7 @@ namespace Suite.Tests.Fdh1Manager
                     DateTime shown = DateTime.MaxValue;
                     look.Tick += delegate
                     {
-                        OsciSettingsDialog settings = Application.OpenForms.Cast<Form>().Select(f => (OsciSettingsDialog)Find(f, c => c is OsciSettingsDialog)).FirstOrDefault(d => d != null && d.Visible);
+                        OsciSettingsDialog settings = Application.OpenForms.Cast<Form>().Select(f => (OsciSettingsDialog)DeviceGuiTests.Find(f, c => c is OsciSettingsDialog)).FirstOrDefault(d => d != null && d.Visible);
                         if (settings == null)
                             return;
                         if (shown == DateTime.MaxValue)
@@ -145,10 +127,10 @@ namespace Suite.Tests.Fdh1Manager
                         if (DateTime.Now < shown)
                             return;
                         look.Stop();
-                        ComboBox amplitude = (ComboBox)Find(Field<Control>(Field<Control>(settings, "oscilloscopeRecordSettingsGeneral"), "comboboxRecordAmplitude"), c => c is ComboBox);
-                        ComboBox length = (ComboBox)Find(Field<Control>(Field<Control>(settings, "oscilloscopeRecordSettingsGeneral"), "comboboxRecordLength"), c => c is ComboBox);
+                        ComboBox amplitude = (ComboBox)DeviceGuiTests.Find(Field<Control>(Field<Control>(settings, "oscilloscopeRecordSettingsGeneral"), "comboboxRecordAmplitude"), c => c is ComboBox);
+                        ComboBox length = (ComboBox)DeviceGuiTests.Find(Field<Control>(Field<Control>(settings, "oscilloscopeRecordSettingsGeneral"), "comboboxRecordLength"), c => c is ComboBox);
                         CheckBox[] events = Field<Control>(settings, "oscilloscopeRecordSettingsTriggerEvents").Controls.Cast<Control>()
-                            .SelectMany(section => section.Controls.Cast<Control>()).Select(c => (CheckBox)Find(c, b => b is CheckBox)).Where(b => b != null).ToArray();
+                            .SelectMany(section => section.Controls.Cast<Control>()).Select(c => (CheckBox)DeviceGuiTests.Find(c, b => b is CheckBox)).Where(b => b != null).ToArray();
                         result = string.Join("; ", amplitude.Items.Cast<object>().Select(amplitude.GetItemText)) + ", " + string.Join("; ", length.Items.Cast<object>().Select(length.GetItemText)) + ", " + events.Count(b => b.Text == "") + " of " + events.Length
                             + " trigger events unnamed, " + events.Select(b => b.Text).FirstOrDefault();
                         settings.FindForm().Close();
@@ -156,11 +138,11 @@ namespace Suite.Tests.Fdh1Manager
                     look.Start();
                     // the user clicks it once the tab shows it
                     Button change = Field<Button>(gui, "buttonOsciSettings");
-                    Until(() => change.CanSelect, 30);
+                    Fdh1UploadTests.Until(() => change.CanSelect, 30);
                     change.PerformClick();
                 }
                 AppDomain.CurrentDomain.SetData("result", result + DeviceGuiTests.CrashBox());
-                Until(() => false, 5);
+                Fdh1UploadTests.Until(() => false, 5);
             }
         }
     }
