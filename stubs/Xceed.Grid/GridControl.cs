@@ -3,7 +3,8 @@
 // column (a title row per group, the groups' own GroupManagerRows, which are told when their rows
 // change and of the mouse over them), and the visible footer text rows; a click makes a data row the current (and selected) row,
 // a double-click on it raises its cell's DoubleClick; a click on a check box (bool) cell of an editable
-// column ticks or clears it (the first click with SingleClickEdit, else a click in the current row).
+// column ticks or clears it (the first click with SingleClickEdit, else a click in the current row); a bool
+// cell without a viewer of its own shows as a check box.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -424,10 +425,15 @@ namespace Xceed.Grid
             return columns;
         }
 
-        /// <summary>The width a column is painted with (the auto-size column may widen it).</summary>
+        /// <summary>The width a column is painted with (the auto-size column may widen it): at least its title's while a column manager row shows it.</summary>
         protected virtual int GetColumnWidth(Column column, IList<Column> visibleColumns)
         {
-            return column.Width;
+            bool titled = false;
+            foreach (Row row in _fixedHeaderRows)
+            {
+                titled |= row.Visible && row is ColumnManagerRow;
+            }
+            return titled ? Math.Max(column.Width, TextRenderer.MeasureText(column.Title ?? string.Empty, Font).Width + 4) : column.Width;
         }
 
         private string GroupKey(Row row, Group group)
@@ -610,6 +616,14 @@ namespace Xceed.Grid
                         if (cell != null)
                         {
                             cell.DisplayRectangle = cellBounds;
+                            if (viewer == DefaultViewer && cell.Value is bool)
+                            {
+                                // a bool value shows as a check box, as the library's default viewer of a bool does
+                                ControlPaint.DrawCheckBox(g, cellBounds.X + (cellBounds.Width - 13) / 2, cellBounds.Y + (cellBounds.Height - 13) / 2, 13, 13,
+                                    (bool)cell.Value ? ButtonState.Checked | ButtonState.Flat : ButtonState.Flat);
+                                x += width;
+                                continue;
+                            }
                             if (viewer.PaintForeground(cell, new GridPaintEventArgs(g, cellBounds)))
                             {
                                 x += width;

@@ -1,21 +1,22 @@
 namespace PrireLin.Frameworks.GUIBase
 {
     /// <summary>
-    /// The text beside a check box: the data object's label, a fixed text, or none (Blank).
+    /// The text beside a check box: the data object's label, or a fixed text (Static).
     /// </summary>
     public enum CaptionStyle
     {
         Dynamic = 0,
 
-        Static = 1,
+        /// <summary>The fixed text (value 2, as the designers give it with a FixedText).</summary>
+        Static = 2,
 
         UseFixedText = Static,
 
         /// <summary>No caption style of its own: the data object's label (the oscilloscope's trigger events).</summary>
         None = Dynamic,
 
-        /// <summary>No text.</summary>
-        Blank = 2,
+        /// <summary>No caption beside: the check box shows the data object's label.</summary>
+        Blank = Dynamic,
 
         /// <summary>The same as Dynamic: the data object's label.</summary>
         Label = Dynamic,

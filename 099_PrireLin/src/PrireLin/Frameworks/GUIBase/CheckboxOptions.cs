@@ -26,9 +26,9 @@ namespace PrireLin.Frameworks.GUIBase
             set
             {
                 _text = value;
-                if (value != CaptionStyle.Dynamic)
+                if (value == CaptionStyle.Static)
                 {
-                    _checkBox.Text = value == CaptionStyle.Static ? _fixedText : string.Empty;
+                    _checkBox.Text = _fixedText;
                 }
             }
         }

@@ -74,6 +74,20 @@ namespace PrireLin.Components.GUI.NativeControls
             ApplyAutoHide();
         }
 
+        /// <summary>A control docked at the top or bottom keeps the room its margin asks for at its sides (a result beside its icon).</summary>
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            foreach (Control control in Controls)
+            {
+                Padding margin = control.Margin;
+                if ((control.Dock == DockStyle.Top || control.Dock == DockStyle.Bottom) && margin.Horizontal > 0 && margin != new Padding(3))
+                {
+                    control.SetBounds(control.Left + margin.Left, control.Top, control.Width - margin.Horizontal, control.Height);
+                }
+            }
+        }
+
         public override Size GetPreferredSize(Size proposedSize)
         {
             return AutoSizing.Limit(_autoSizeDirection, this, base.GetPreferredSize(proposedSize));

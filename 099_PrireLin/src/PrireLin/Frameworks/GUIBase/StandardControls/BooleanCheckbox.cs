@@ -104,7 +104,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
                     handler(this, EventArgs.Empty);
                 }
             }
-            else if (updateEvent.ClientReference == LabelSubscriptionId && CheckboxOptions.Text == CaptionStyle.Dynamic)
+            else if (updateEvent.ClientReference == LabelSubscriptionId && CheckboxOptions.Text != CaptionStyle.Static)
             {
                 _checkBox.Text = TextOf(updateEvent.Value);
             }

@@ -23,7 +23,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         public EnumRadioGroup()
         {
             _groupOptions = new ControlOptions(radioGroupValue);
-            radioGroupValue.Dock = DockStyle.Left;
+            radioGroupValue.Dock = DockStyle.Fill;
             radioGroupValue.CheckedChanged += new CheckedChangedEventHandler(OnRadioGroupValue_CheckedChanged);
             Controls.Add(radioGroupValue);
         }

@@ -122,7 +122,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         {
             _labelOptions = new LabelOptions(_label);
             _label.AutoSize = false;
-            _label.Dock = DockStyle.Left;
+            // the value takes the control's width beside the caption, as the control's AutoSize or size says
+            _label.Dock = DockStyle.Fill;
             Controls.Add(_label);
         }
 
@@ -166,12 +167,24 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
                     return;
                 }
                 _label.Text = text;
+                if (AutoSize && Parent != null)
+                {
+                    Parent.PerformLayout(this, "Text");
+                }
                 System.EventHandler handler = ValueChanged;
                 if (handler != null)
                 {
                     handler(this, System.EventArgs.Empty);
                 }
             }
+        }
+
+        /// <summary>A multi-line label is as high as the lines of its text at its width.</summary>
+        public override System.Drawing.Size GetPreferredSize(System.Drawing.Size proposedSize)
+        {
+            System.Drawing.Size size = base.GetPreferredSize(proposedSize);
+            int lines = TextRenderer.MeasureText(_label.Text, _label.Font, new System.Drawing.Size(_label.Width, int.MaxValue), TextFormatFlags.WordBreak | TextFormatFlags.NoPrefix).Height;
+            return _label.ForceSingleLine ? size : new System.Drawing.Size(size.Width, System.Math.Max(size.Height, lines + Padding.Vertical));
         }
 
         protected override Control GetEditControl()

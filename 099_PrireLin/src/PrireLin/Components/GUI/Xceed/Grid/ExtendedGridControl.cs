@@ -55,14 +55,14 @@ namespace PrireLin.Components.GUI.Xceed.Grid
             if (column != AutoSizeColumn || visibleColumns.Count == 0 || AutoSizeColumnMode == ColumnAutoSizeMode.None
                 || (AutoSizeColumnMode == ColumnAutoSizeMode.LastVisibleColumn && visibleColumns[visibleColumns.Count - 1] != column))
             {
-                return column.Width;
+                return base.GetColumnWidth(column, visibleColumns);
             }
             int others = 0;
             foreach (global::Xceed.Grid.Column other in visibleColumns)
             {
                 if (other != column)
                 {
-                    others += other.Width;
+                    others += base.GetColumnWidth(other, visibleColumns);
                 }
             }
             return Math.Max(AutoSizeColumnMinWidth, ClientSize.Width - others);

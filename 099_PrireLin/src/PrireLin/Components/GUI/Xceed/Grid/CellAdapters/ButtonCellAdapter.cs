@@ -1,4 +1,8 @@
 using System;
+using System.Drawing;
+using System.Windows.Forms;
+using global::Xceed.Grid;
+using global::Xceed.Grid.Viewers;
 
 namespace PrireLin.Components.GUI.Xceed.Grid.CellAdapters
 {
@@ -6,7 +10,8 @@ namespace PrireLin.Components.GUI.Xceed.Grid.CellAdapters
     /// Makes a cell a button: its value is a ButtonCellData (put there when the adapter is
     /// assigned, unless it holds one), and a click on the cell runs the click handler (sender: the
     /// cell). A toggle button changes its Checked state first; a read-only one (or one in a read-only
-    /// cell) does nothing.
+    /// cell) does nothing. The cell shows as a button (pressed while checked) with the data's image and
+    /// text, and its tooltip while the mouse is over it.
     /// </summary>
     public class ButtonCellAdapter : CellAdapterBase
     {
@@ -16,6 +21,8 @@ namespace PrireLin.Components.GUI.Xceed.Grid.CellAdapters
         private readonly bool _toggle;
         private readonly EventHandler _click;
         private readonly bool _readOnly;
+        private static readonly ToolTip CellTooltip = new ToolTip();
+        private static readonly ButtonViewer Viewer = new ButtonViewer();
 
         public ButtonCellAdapter(EventHandler click)
             : this(false, click, false)
@@ -47,11 +54,14 @@ namespace PrireLin.Components.GUI.Xceed.Grid.CellAdapters
                 if (base.AssignedCell != null)
                 {
                     base.AssignedCell.Click -= CellClick;
+                    base.AssignedCell.MouseMove -= CellMouseMove;
                 }
                 base.AssignedCell = value;
                 if (value != null)
                 {
                     value.Click += CellClick;
+                    value.MouseMove += CellMouseMove;
+                    value.CellViewerManager = Viewer;
                 }
             }
         }
@@ -79,6 +89,38 @@ namespace PrireLin.Components.GUI.Xceed.Grid.CellAdapters
             if (_click != null)
             {
                 _click(AssignedCell, EventArgs.Empty);
+            }
+        }
+
+        private void CellMouseMove(object sender, MouseEventArgs e)
+        {
+            ButtonCellData data = AssignedCell.Value as ButtonCellData;
+            Control grid = AssignedCell.ParentRow == null ? null : AssignedCell.ParentRow.GridControl;
+            string tooltip = data == null ? string.Empty : data.Tooltip ?? string.Empty;
+            if (grid != null && CellTooltip.GetToolTip(grid) != tooltip)
+            {
+                CellTooltip.SetToolTip(grid, tooltip);
+            }
+        }
+
+        /// <summary>Paints a button cell as a button, pressed while checked, with its image and text.</summary>
+        private class ButtonViewer : CellViewerManager
+        {
+            protected override void PaintCellForeground(Cell cell, GridPaintEventArgs e, ref bool handled)
+            {
+                ButtonCellData data = cell.Value as ButtonCellData;
+                if (data == null)
+                {
+                    return;
+                }
+                Rectangle bounds = e.ClientRectangle;
+                ControlPaint.DrawButton(e.Graphics, bounds, data.Checked ? ButtonState.Pushed : ButtonState.Normal);
+                if (data.Image != null)
+                {
+                    e.Graphics.DrawImage(data.Image, bounds.X + (bounds.Width - data.Image.Width) / 2, bounds.Y + (bounds.Height - data.Image.Height) / 2, data.Image.Width, data.Image.Height);
+                }
+                TextRenderer.DrawText(e.Graphics, data.Text, cell.Font ?? Control.DefaultFont, bounds, SystemColors.ControlText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                handled = true;
             }
         }
     }
