@@ -56,6 +56,8 @@ namespace Suite.Tests.AdmDtm
                     Assert.True(AlvatecTestSetup.WaitFor(() => source.Controls.OfType<RadioButton>().Count() == 2, 20000), "no firmware sources");
                     RadioButton fromDisk = source.Controls.OfType<RadioButton>().Single(b => ((PrireLin.DataTypes.EnumerationListEntry)((RadioButtonGroupItem)b.Tag).Tag).Value.Value == 1);
                     Assert.True(fromDisk.CanSelect && source.ClientRectangle.Contains(fromDisk.Bounds), fromDisk.Text + " is not shown");
+                    RadioButton provided = source.Controls.OfType<RadioButton>().Single(b => b != fromDisk);
+                    Assert.True(provided.GetPreferredSize(System.Drawing.Size.Empty).Width <= provided.Width, provided.Text + " is cut");
                     fromDisk.PerformClick();
                     Button browse = Field<Button>(Field<CommandButton>(form, "commandButtonBrowse"), "_button");
                     Assert.True(AlvatecTestSetup.WaitFor(() => browse.CanSelect, 20000), "Browse stays disabled");

@@ -31,6 +31,12 @@ namespace Suite.Tests.AdmDtm
         {
             OnlineGuiTests.WithAdmGui("HistoryExport", (gui, port) =>
             {
+                // in a window, as the frame shows it
+                Form window = new Form { ClientSize = new System.Drawing.Size(960, 600) };
+                Control host = gui.Parent;
+                host.Dock = DockStyle.Fill;
+                window.Controls.Add(host);
+                window.Show();
                 Control start = Field<Control>(gui, "buttonStartSegment1");
                 Wizard wizard = Field<Wizard>(gui, "exportWizard");
                 Assert.True(AlvatecTestSetup.WaitFor(() => start.Enabled, 60000), "the start button stays disabled");
@@ -53,10 +59,19 @@ namespace Suite.Tests.AdmDtm
                     Assert.True(AlvatecTestSetup.WaitFor(() => { wizard.PerformNext(); return wizard.CurrentPage != select; }, 20000), "Next does not start the export");
                     Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "defaultWizardPageFinished"), 60000), "the export does not finish");
                     Assert.True(File.Exists(file), Field<Control>(gui, "universalLabelFinishedSubStatus").Text);
+                    // the result reads whole, beside its icon
+                    Label result = Field<Label>(Field<UniversalLabel>(gui, "universalLabelFinishedStatus"), "_label");
+                    Control icon = Field<Control>(gui, "imagePicturebox1");
+                    Assert.True(AlvatecTestSetup.WaitFor(() => result.Text.Length > 0, 20000), "no result");
+                    System.Drawing.Size text = TextRenderer.MeasureText(result.Text, result.Font, new System.Drawing.Size(result.Width, int.MaxValue), TextFormatFlags.WordBreak);
+                    Assert.True(text.Width <= result.Width && text.Height <= result.Height && result.RectangleToScreen(result.ClientRectangle).Left >= icon.RectangleToScreen(icon.ClientRectangle).Right,
+                        result.Text + " is cut: " + result.Width + "x" + result.Height);
                     if (type == HistoryExportTypeEnum.CSV)
                         Assert.Contains(";", File.ReadAllText(file));
                     typeof(Wizard).GetMethod("Restart", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wizard, null);
                 }
+                window.Controls.Remove(host);
+                window.Dispose();
             });
         }
     }

@@ -48,7 +48,7 @@ namespace Suite.Tests.Fdh1Manager
         [Fact]
         public void TheRecordSettingsListTheAmplitudesAndNameTheTriggerEvents()
         {
-            Assert.Equal("+/- 0.625; +/- 1.250, 32.768; 65.536; 131.072, 0 of 19 trigger events unnamed, Framing Error", Run(ShowSettings));
+            Assert.Equal("+/- 0.625; +/- 1.250, 32.768; 65.536; 131.072, 0 of 19 trigger events unnamed, Framing Error, Immediately open recording(s)", Run(ShowSettings));
         }
 
         private static string Run(CrossAppDomainDelegate job)
@@ -132,7 +132,8 @@ namespace Suite.Tests.Fdh1Manager
                         CheckBox[] events = Field<Control>(settings, "oscilloscopeRecordSettingsTriggerEvents").Controls.Cast<Control>()
                             .SelectMany(section => section.Controls.Cast<Control>()).Select(c => (CheckBox)DeviceGuiTests.Find(c, b => b is CheckBox)).Where(b => b != null).ToArray();
                         result = string.Join("; ", amplitude.Items.Cast<object>().Select(amplitude.GetItemText)) + ", " + string.Join("; ", length.Items.Cast<object>().Select(length.GetItemText)) + ", " + events.Count(b => b.Text == "") + " of " + events.Length
-                            + " trigger events unnamed, " + events.Select(b => b.Text).FirstOrDefault();
+                            + " trigger events unnamed, " + events.Select(b => b.Text).FirstOrDefault()
+                            + ", " + DeviceGuiTests.Find(Field<Control>(Field<Control>(settings, "oscilloscopeRecordSettingsGeneral"), "checkboxOpenRecordsInTabs"), c => c is CheckBox).Text;
                         settings.FindForm().Close();
                     };
                     look.Start();
