@@ -56,7 +56,7 @@ namespace Suite.Tests.Fdh1Manager
                 domain.SetData("project", file);
                 domain.DoCallBack(Upload);
                 // each record once, named by its record id
-                Assert.Equal("2 listed, uploaded: Oscilloscope #7; Oscilloscope #8, closed", domain.GetData("result"));
+                Assert.Equal("2 listed, Mark item to be deleted from device (no upload)., uploaded: Oscilloscope #7; Oscilloscope #8, closed", domain.GetData("result"));
             }
             finally
             {
@@ -110,6 +110,11 @@ namespace Suite.Tests.Fdh1Manager
                     Xceed.Grid.GridControl grid = Field<Xceed.Grid.GridControl>(gui, "gridDeviceData");
                     Until(() => grid.DataRows.Count > 0, 20);
                     result = grid.DataRows.Count + " listed";
+                    // the mouse over a row's delete toggle tells what it does
+                    Xceed.Grid.Cell delete = grid.DataRows[0].Cells[Field<Xceed.Grid.Column>(gui, "columnActionDelete").Index];
+                    Until(() => !delete.DisplayRectangle.IsEmpty, 5);
+                    typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.None, 0, delete.DisplayRectangle.X + 2, delete.DisplayRectangle.Y + 2, 0) });
+                    result += ", " + ((ToolTip)typeof(PrireLin.Components.GUI.Xceed.Grid.CellAdapters.ButtonCellAdapter).GetField("CellTooltip", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).GetToolTip(grid);
                     Button next = All(gui).OfType<Button>().FirstOrDefault(b => b.Text == "Next >" && b.Visible && b.Enabled);
                     if (next != null && grid.DataRows.Count > 0)
                     {
