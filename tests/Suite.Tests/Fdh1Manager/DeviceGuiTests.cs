@@ -137,6 +137,39 @@ namespace Suite.Tests.Fdh1Manager
         }
 
         /// <summary>
+        /// The online GUI's Segment Diagnostics show each column title whole: a column is painted at
+        /// least as wide as its title (the Identifier column's 48 px cut "Identifier" at both ends).
+        /// </summary>
+        [Fact]
+        public void TheSegmentDiagnosticsShowTheirColumnTitlesWhole()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1DeviceGui", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.DoCallBack(ShowDiagnostics);
+                Assert.Equal("Identifier, Quality, Description", domain.GetData("gui"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void ShowDiagnostics()
+        {
+            using (SingleControlHostForm form = OpenProject())
+            {
+                Xceed.Grid.GridControl grid = (Xceed.Grid.GridControl)Find(form, c => c.Name == "gridDiagnosticMessages");
+                MethodInfo painted = typeof(Xceed.Grid.GridControl).GetMethod("GetColumnWidth", BindingFlags.Instance | BindingFlags.NonPublic);
+                System.Collections.Generic.List<Xceed.Grid.Column> columns = grid.Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
+                AppDomain.CurrentDomain.SetData("gui", string.Join(", ", columns.Where(c => (int)painted.Invoke(grid, new object[] { c, columns }) - 4 >= TextRenderer.MeasureText(c.Title, grid.Font).Width)
+                    .Select(c => c.Title)) + CrashBox());
+                Settle();
+            }
+        }
+
+        /// <summary>
         /// Communication Info (057's DumpMonitoredParameters on its CommDebugSupportPort, which the
         /// device model communication serves) is started on the FDH-1's device application: the
         /// host holds the running function's handle.
