@@ -494,8 +494,9 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             _panelButtons.Enabled = false;
             ShowMessage("Executing...");
             ClearMessage(action);
+            System.Action<CommandValue> finished;
             ObserveCommand(action.CommandDataPath, behaviour == CommandBehavior.ExecuteAndWaitForBeingIdle,
-                delegate(CommandValue result)
+                finished = delegate(CommandValue result)
                 {
                     _panelButtons.Enabled = true;
                     ShowMessage(null);
@@ -506,7 +507,24 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
                         ShowPage(args.NewIndex);
                     }
                 });
-            _controlManager.Write(action.CommandDataPath, Command(argument));
+            Observer observer = _commandObserver;
+            IDataAccessManager dataAccess = _controlManager as IDataAccessManager;
+            if (dataAccess == null)
+            {
+                _controlManager.Write(action.CommandDataPath, Command(argument));
+                return;
+            }
+            // a command the session refuses (not writable, as the history export's Cancel before an
+            // export runs) never runs: it ends as an error, and the page is given back
+            dataAccess.Write(new BrinoLin.Services.Application.DataAccess.DataAccessService.WriteRequestData(
+                new DataObjectReferenceValue(action.CommandDataPath.ToString()), 0, Command(argument)), delegate(BrinoLin.Infrastructure.Exceptions.CoDIAException exception, int[] references)
+                {
+                    if (exception != null && !exception.IsSuccess() && _commandObserver == observer)
+                    {
+                        _commandObserver = null;
+                        finished(new CommandValue(ECommandState.Error));
+                    }
+                });
         }
 
         /// <summary>The start of a command with the argument (none for null).</summary>
