@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
 using Briririx.DataTypes;
@@ -33,9 +34,10 @@ namespace Suite.Tests.Dmam
         /// <summary>
         /// The DM-AM below the ALVATEC in the frame, the USB stand-in's DM-AM attached, the DM-AM's
         /// GUI of the function opened on it; the job gets the GUI's form, the port it works on (its
-        /// alias the function's, unless named) and the stand-in's state folder.
+        /// alias the function's, unless named) and the stand-in's state folder; before (if any) has
+        /// the DM-AM first.
         /// </summary>
-        internal static void WithDmamGui<TPort>(string functionId, Action<Control, TPort, string> job, string port = null)
+        internal static void WithDmamGui<TPort>(string functionId, Action<Control, TPort, string> job, string port = null, Action<IDtm> before = null)
         {
             string state = Path.Combine(Path.GetTempPath(), "dmam-usb-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(state);
@@ -47,6 +49,8 @@ namespace Suite.Tests.Dmam
                 Assert.True(frame.AddNode("FdtFrame_1", frame.CreateDtm("ALVATECCommMain.GenericFDTMain"), null, "ALVATECCommMain.GenericFDTMain"));
                 Assert.True(frame.AddChild("FdtFrame_1", "DM_AMMain.GenericFDTMain", "FdtFrame_2"));
                 IDtm dmam = (IDtm)frame.GetDtmForSystemTag("FdtFrame_2");
+                if (before != null)
+                    before(dmam);
                 DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dmam);
                 using (global::Briririx.Dmam.Dtm.DmamGui host = new global::Briririx.Dmam.Dtm.DmamGui())
                 {
@@ -61,6 +65,70 @@ namespace Suite.Tests.Dmam
                 Environment.SetEnvironmentVariable("WIN32_STANDIN_DIR", null);
                 Directory.Delete(state, true);
             }
+        }
+
+        /// <summary>
+        /// The online GUI opened a second time once the DM-AM is online (its monitoring cannot
+        /// begin: no PFSegPlan.DAT) opens, and sits with the processor idle; the history export
+        /// after it takes the file name typed, and its Cancel gives the page back.
+        /// </summary>
+        [Fact]
+        public void TheOnlineGuiOpensTwiceAndTheHistoryExportAfterItTakesTextAndCancels()
+        {
+            Exception failed = null;
+            Thread frame = new Thread(() =>
+            {
+                try
+                {
+                    using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
+                    {
+                        // the fieldbus type question: the user clicks a type
+                        closer.Tick += delegate
+                        {
+                            foreach (Form window in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray())
+                                OnlineGuiTests.ControlsOf(window).OfType<Button>().First(b => b.Text == "FOUNDATION fieldbus H1").PerformClick();
+                        };
+                        closer.Start();
+                        WithDmamGui<DataAccessServerOnlinePortBase>("HistoryExport", (gui, port, state) =>
+                        {
+                            Control start = Field<Control>(gui, "buttonStartSegment1");
+                            Wizard wizard = Field<Wizard>(gui, "exportWizard");
+                            Assert.True(AlvatecTestSetup.WaitFor(() => start.Enabled, 60000), "the start button stays disabled");
+                            ((Button)start).PerformClick();
+                            TextBox text = Field<TextBox>(Field<StringTextbox>(gui, "stringTextboxExportFileName"), "_textBox");
+                            text.Text = Path.Combine(state, "history.csv");
+                            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(text, new object[] { new KeyEventArgs(Keys.Enter) });
+                            Button next = Field<Button>(wizard, "_buttonNext"), cancel = Field<Button>(wizard, "_buttonCancel");
+                            Assert.True(AlvatecTestSetup.WaitFor(() => next.Enabled, 20000), "the file name typed is not taken");
+                            cancel.PerformClick();
+                            Assert.True(AlvatecTestSetup.WaitFor(() => cancel.Enabled, 20000), "Cancel stays at Executing...");
+                        }, before: dmam =>
+                        {
+                            DeviceModelStaticMainPortBase model = (DeviceModelStaticMainPortBase)((DeviceApplication)typeof(DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dmam)).GetModule("DeviceModel").MainPort;
+                            for (int open = 0; open < 2; open++)
+                                using (global::Briririx.Dmam.Dtm.DmamGui online = new global::Briririx.Dmam.Dtm.DmamGui())
+                                {
+                                    Assert.True(online.Init(dmam, "<FDT><FunctionCall functionId=\"OnlineGui\" /></FDT>"));
+                                    Assert.True(AlvatecTestSetup.WaitFor(() => ((global::Briririx.Dmam.DeviceModel.SystemOnlineDeviceModel)model.OnlineDeviceModel).CommunicationInformation.ConnectionState.Value == PrireLin.DataTypes.EConnectionState.Connected, 60000), "the DM-AM does not go online");
+                                    AlvatecTestSetup.WaitFor(() => false, 1000);
+                                    TimeSpan used = System.Diagnostics.Process.GetCurrentProcess().TotalProcessorTime;
+                                    AlvatecTestSetup.WaitFor(() => false, 3000);
+                                    Assert.True((System.Diagnostics.Process.GetCurrentProcess().TotalProcessorTime - used).TotalMilliseconds < 1000, "the idle online GUI keeps the processor busy");
+                                    Assert.True(online.PrepareToRelease());
+                                }
+                        });
+                    }
+                }
+                catch (Exception exception)
+                {
+                    failed = exception;
+                }
+            });
+            frame.SetApartmentState(ApartmentState.STA);
+            frame.IsBackground = true;
+            frame.Start();
+            Assert.True(frame.Join(120000), "the second online GUI does not open");
+            Assert.Null(failed);
         }
 
         [Fact]

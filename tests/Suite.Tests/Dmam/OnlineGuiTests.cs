@@ -29,7 +29,7 @@ namespace Suite.Tests.Dmam
             return control.Text + "|" + string.Join("|", control.Controls.Cast<Control>().Select(TextsOf));
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> ControlsOf(Control control)
+        internal static System.Collections.Generic.IEnumerable<Control> ControlsOf(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(ControlsOf(c)));
         }

@@ -384,10 +384,21 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
                     if (_connected && _systemOnlineDeviceModelBase.UIMode_.Enabled_.Value)
                     {
                         // A new monitor is bound to the segment selected at this moment; a later
-                        // segment change ends it at the bottom of the loop.
-                        _snapshotMonitoring = new SnapshotMonitoring(_systemOnlineDeviceModelBase.UIMode_.SegmentId_.Value,
+                        // segment change ends it at the bottom of the loop. One that cannot begin (no
+                        // PFSegPlan.DAT) ends the loop, also where its step runs in the port's activation (the
+                        // device already connected), and is not kept for the next loop, which it would fail.
+                        SnapshotMonitoring monitoring = new SnapshotMonitoring(_systemOnlineDeviceModelBase.UIMode_.SegmentId_.Value,
                             _systemOnlineDeviceModelBase, _moduleTimerServer, _monitoringDelay, _nodeTimeout, _snapshotDelay);
-                        _snapshotMonitoring.BeginMonitoring();
+                        try
+                        {
+                            monitoring.BeginMonitoring();
+                        }
+                        catch (Exception exception)
+                        {
+                            Log.Error(this, "The monitoring cannot begin", exception);
+                            yield break;
+                        }
+                        _snapshotMonitoring = monitoring;
                         // Restarts the pass so the new monitor is used under the connection check
                         // below.
                         continue;
