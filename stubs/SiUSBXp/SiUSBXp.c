@@ -7,7 +7,7 @@
  * DM-AM instead (product id 0000, product code "DM-AM", protocol revision "0006"), whose port the
  * DM-AM names by its number (DEVNR). An opened device answers the MODBUS
  * requests written to it, one request PDU a write (unit address, function code, data; the pipe is
- * reliable, so no CRC), from its own state, kept while the device is open:
+ * reliable, so no CRC), from its own state, kept while the device is open (the firmware it runs for good, see keep_firmware):
  *  - encapsulated interface transport (function 0x2B) of the FDH-1's types, each block a length
  *    byte and its bytes: 192 its device mapping, 193 its OOS limits (both below), 197 reads its tag
  *    (the device list shows it), 198 writes it, 194 sets its active client byte (the answer
@@ -385,10 +385,32 @@ static unsigned snapshot(fdh1_handle *h, const unsigned char *data, unsigned len
 #define FIRMWARE_VERSION_AT 32
 #define FIRMWARE_VERSION_LEN 20
 
+/* The device keeps the firmware it runs: its line in "fdh1-usb" takes the software revision (its
+ * other lines and fields stay as they are), so that it reports it when it is opened again. */
+static void keep_firmware(const fdh1_device *dev)
+{
+	fdh1_device devs[MAX_DEVICES];
+	char path[1024];
+	unsigned n = read_devices(devs, MAX_DEVICES), i;
+	FILE *f;
+	config_path(path, sizeof path);
+	f = fopen(path, "w");
+	if (f == NULL)
+		return;
+	for (i = 0; i < n; i++) {
+		const char *revision = strcmp(devs[i].serial, dev->serial) == 0 ? dev->revision : devs[i].revision;
+		fprintf(f, "%s\t%s", devs[i].serial, devs[i].tag);
+		if (revision[0] != '\0' || devs[i].dmam)
+			fprintf(f, "\t%s%s", revision, devs[i].dmam ? "\tDM-AM" : "");
+		fputc('\n', f);
+	}
+	fclose(f);
+}
+
 /* A firmware block (MEI type 133: block number high byte first, length, bytes), taken in its
  * bootloader only (holding register 20, a DM-AM's 26, set to 2 puts it there): the version its header names
  * (bytes 32-51 of the image, zero-terminated) is kept from block 0; the closing block 0xFFFF
- * starts the new firmware, which then reports that version, 0xFFFE starts the old one. The answer
+ * starts the new firmware, which then reports that version (also once opened again), 0xFFFE starts the old one. The answer
  * is a block (length byte 3): the boot type word 0 and result byte 0 (accepted). */
 static unsigned firmware_block(fdh1_handle *h, const unsigned char *data, unsigned len, unsigned char *out)
 {
@@ -400,8 +422,10 @@ static unsigned firmware_block(fdh1_handle *h, const unsigned char *data, unsign
 		snprintf(h->firmware_version, FIELD_LEN, "%.*s", FIRMWARE_VERSION_LEN, (const char *)data + 3 + FIRMWARE_VERSION_AT);
 	if (block == 0xFFFF || block == 0xFFFE) {
 		h->boot = 0;
-		if (block == 0xFFFF && h->firmware_version[0] != '\0')
+		if (block == 0xFFFF && h->firmware_version[0] != '\0') {
 			snprintf(h->dev.revision, FIELD_LEN, "%s", h->firmware_version);
+			keep_firmware(&h->dev);
+		}
 	}
 	out[0] = 3;
 	out[1] = out[2] = out[3] = 0;

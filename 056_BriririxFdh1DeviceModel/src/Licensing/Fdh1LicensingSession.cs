@@ -22,21 +22,27 @@ namespace Briririx.Fdh1.DeviceModel.Licensing
         public GenericListDataObject<Fdh1LicensingInfo> LicensingInfo;
 
         [NoConstraints]
+        [ConstantLabel("Briririx.Fdh1.DeviceModel.Strings", "Licensing.NumFreeLicenses", "d2b9fb72-21d4-481c-b4af-7466cf797467", "Free licenses", "Licensing Gui: Label for the number of free licenses")]
         public U32DataObject NumFreeLicenses;
 
+        /// <summary>The end of the time-limited evaluation licence; not applicable while there is none.</summary>
         [NoConstraints]
+        [ConstantLabel("Briririx.Fdh1.DeviceModel.Strings", "Licensing.SuperLicenseEndTime", "0fbbbafb-4ff6-4959-8b59-35ce643ee22d", "Evaluation license valid until", "Licensing Gui: Label for the end time of the time-limited evaluation license")]
         public DateTimeDataObject SuperLicenseEndTime;
 
         /// <summary>Associates a free licence with the connected FDH-1.</summary>
         [DAWritable, NoConstraints]
+        [ConstantLabel("Briririx.Fdh1.DeviceModel.Strings", "Licensing.AssociateCurrentDevice", "e01ff3fa-b366-49a1-aeb8-9f5b8b7b6bbf", "Associate License to Device", "Licensing Gui: Caption of the button that associates a free license with the connected FDH-1")]
         public CommandDataObject AssociateCurrentDevice;
 
         /// <summary>Takes the licence from the connected FDH-1.</summary>
         [DAWritable, NoConstraints]
+        [ConstantLabel("Briririx.Fdh1.DeviceModel.Strings", "Licensing.DeassociateCurrentDevice", "4750ce14-08b1-481c-a336-d1e5eeafc1cb", "Remove License from Device", "Licensing Gui: Caption of the button that takes the license from the connected FDH-1")]
         public CommandDataObject DeassociateCurrentDevice;
 
         /// <summary>Adding licences needs the licence activation tool, which is not part of this program.</summary>
         [DAWritable, NoConstraints]
+        [ConstantLabel("Briririx.Fdh1.DeviceModel.Strings", "Licensing.ActivationTool", "5b49dc43-cf77-4448-a94c-ce938d8b28f3", "Add License Key...", "Licensing Gui: Caption of the button that starts the license activation tool")]
         public CommandDataObject ActivationTool;
 
         private StaticMainPort _mainPort;
@@ -84,6 +90,7 @@ namespace Briririx.Fdh1.DeviceModel.Licensing
             LicensingInfo.Value = licenses.LicensedDevices.List.ToArray();
             NumFreeLicenses.Value = (uint)licenses.UnusedLicensingKeyInRegistry.Count;
             SuperLicenseEndTime.Value = licenses.SuperLicenseEndTime;
+            SuperLicenseEndTime.IsApplicable = licenses.SuperLicenseEndTime != System.DateTime.MinValue;
         }
 
         private void AssociateCurrentDeviceExecuteCommandEvent(object sender, CommandExecutionEventArgs e)

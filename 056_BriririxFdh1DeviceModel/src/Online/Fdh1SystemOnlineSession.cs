@@ -31,6 +31,9 @@ namespace Briririx.Fdh1.DeviceModel.Online
             "Device Tag", "Management Gui: Help for the Device tag")]
         [DAWritable]
         [NoConstraints]
+        [DeviceParameterWritable]
+        [ConstantDeviceFilter(0, typeof(PrireLin.Frameworks.DataObjects.Filters.ByteArrayToASCIIString))]
+        [ConstantDeviceFilter(1, typeof(PrireLin.Frameworks.DataObjects.Filters.StringPadAndTrimRight), 0x20)]
         public StringDataObject DEVICE_TAG;
 
         [NoConstraints]

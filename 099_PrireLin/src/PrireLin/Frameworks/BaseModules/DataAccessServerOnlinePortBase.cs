@@ -411,10 +411,21 @@ namespace PrireLin.Frameworks.BaseModules
             Commit(null);
         }
 
+        /// <summary>
+        /// Drops the online session's edits: the device parameters the GUIs wrote since the last
+        /// Apply take the device's values again (read once).
+        /// </summary>
         public void Rollback()
         {
+            List<DataObjectBase> written;
             lock (_written)
+            {
+                written = new List<DataObjectBase>(_written);
                 _written.Clear();
+            }
+            written.ForEach(dataObject => dataObject.IsSessionModified = false);
+            if (MainPort.ExplicitDataObjectCommunicationServer != null)
+                ReadDeviceParameters(DeviceParameters(written).FindAll(parameter => MainPort.OnlineDeviceModel.FindDataObject(parameter.Name) != null));
         }
 
         DataAccessMode ISessionDataAccessPort.AccessMode

@@ -854,7 +854,8 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		}
 
 		/// <summary>
-		/// Calculates all constraints of the data object; it is valid when every one holds.
+		/// Calculates all constraints of the data object; it is valid when every one holds. A new
+		/// result or error help (a constraint may set it) is told to listeners and subscribers.
 		/// </summary>
 		internal void EvaluateConstraints()
 		{
@@ -866,11 +867,12 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			try
 			{
 				bool satisfied = true;
+				LocalizedStringValue errorHelp = ErrorHelp;
 				foreach (ConstraintBase constraint in _constraints)
 				{
 					satisfied &= constraint.Calculate();
 				}
-				if (satisfied != _areConstraintsSatisfied)
+				if (satisfied != _areConstraintsSatisfied || !Equals(errorHelp, ErrorHelp))
 				{
 					_areConstraintsSatisfied = satisfied;
 					OnStateChanged();

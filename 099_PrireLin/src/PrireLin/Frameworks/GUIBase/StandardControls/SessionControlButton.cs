@@ -6,7 +6,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
     /// <summary>
     /// A button that carries out a session action of its GUI when clicked (e.g. Apply commits the
     /// changes, Cancel discards them), before its Click handlers run. The GUI's control manager
-    /// connects it to the session manager.
+    /// connects it to the session manager; from then on it can be pressed (a designer leaves it
+    /// disabled until then).
     /// </summary>
     public class SessionControlButton : AdvancedButton, IManageableControl
     {
@@ -22,9 +23,11 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             set { SessionControlType = value; }
         }
 
+        /// <summary>Connects the button to its GUI's session, whose action it can carry out from now on.</summary>
         internal void Connect(ISessionManager sessionManager)
         {
             _sessionManager = sessionManager;
+            Enabled = true;
         }
 
         protected override void OnClick(EventArgs e)

@@ -449,7 +449,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
 
         /// <summary>
         /// Asks the page's Cancel handlers and carries out the cancel action; one that names a
-        /// page switches to it. ParallelCommandExecution starts its command beside the one the
+        /// page switches to it, one that names none closes the wizard. ParallelCommandExecution starts its command beside the one the
         /// page waits for, and the page stays.
         /// </summary>
         private void CancelPage()
@@ -480,6 +480,10 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
             if (Run(action, true, args.CommandArgument) && target >= 0 && target < _pages.Count)
             {
                 ShowPage(target);
+            }
+            else if (action.SwitchTo == PageSelection.Default && action.SessionAction != SessionAction.CloseSession)
+            {
+                CloseSession();
             }
         }
 
