@@ -36,6 +36,7 @@ namespace Suite.Tests.Fdh1Manager
             Directory.Delete(_stateDir, true);
         }
 
+        /// <summary>The licensing GUI shows its values and command buttons with their data objects' labels; without a time-limited licence no evaluation end.</summary>
         [Fact]
         public void TheManagerOpensTheLicensingGuiBoundToTheDeviceModel()
         {
@@ -47,7 +48,7 @@ namespace Suite.Tests.Fdh1Manager
             {
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
                 domain.DoCallBack(OpenLicensingGui);
-                Assert.Equal("Licensing: 0", domain.GetData("gui"));
+                Assert.Equal("Licensing: Free licenses 0; Add License Key..., Associate License to Device; evaluation end shown False", domain.GetData("gui"));
             }
             finally
             {
@@ -335,6 +336,50 @@ namespace Suite.Tests.Fdh1Manager
             }
         }
 
+        /// <summary>All Functions > Edit FDH-1 Tag... opens with the FDH-1's tag; its Cancel closes it.</summary>
+        [Fact]
+        public void TheTagDialogShowsTheFdh1sTag()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1DeviceGui", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.DoCallBack(EditTag);
+                Assert.Equal("TANK-3, closed", domain.GetData("gui"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void EditTag()
+        {
+            using (SingleControlHostForm form = OpenProject())
+            using (Timer look = new Timer { Interval = 200 })
+            {
+                string shown = "no dialog";
+                DateTime end = DateTime.Now.AddSeconds(10);
+                // the dialog is modal: a look at it once its value has come, then Cancel
+                look.Tick += delegate
+                {
+                    EditDeviceTagDialog dialog = Application.OpenForms.Cast<Form>().Select(f => (EditDeviceTagDialog)Find(f, c => c is EditDeviceTagDialog)).FirstOrDefault(d => d != null && d.Visible);
+                    TextBox tag = dialog == null ? null : Field<TextBox>(Field<StringTextbox>(dialog, "textboxDeviceTag"), "_textBox");
+                    if (tag == null || (tag.Text == "" && DateTime.Now < end))
+                        return;
+                    look.Stop();
+                    shown = tag.Text;
+                    Field<SessionControlButton>(dialog, "buttonCancel").PerformClick();
+                };
+                look.Start();
+                Field<ToolStripMenuItem>(Find(form, c => c is IdentificationArea), "menuitemChangeDeviceTag").PerformClick();
+                Fdh1UploadTests.Until(() => !look.Enabled, 20);
+                shown += Fdh1UploadTests.Until(() => Application.OpenForms.Cast<Form>().All(f => Find(f, c => c is EditDeviceTagDialog) == null || !f.Visible), 10) ? ", closed" : ", open";
+                AppDomain.CurrentDomain.SetData("gui", shown + CrashBox());
+                Settle();
+            }
+        }
+
         private static void OpenLicensingGui()
         {
             using (SingleControlHostForm form = OpenProject())
@@ -343,20 +388,24 @@ namespace Suite.Tests.Fdh1Manager
                 Field<ToolStripMenuItem>(Find(form, c => c is IdentificationArea), "menuItemLicensing").PerformClick();
                 FieldInfo dialogField = typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic);
                 LicensingGui gui = null;
+                UniversalLabel label = null;
                 Control freeLicences = null;
                 DateTime end = DateTime.Now.AddSeconds(30);
-                while (DateTime.Now < end && (freeLicences == null || freeLicences.Text != "0"))
+                while (DateTime.Now < end && (freeLicences == null || freeLicences.Text != "0" || label.Caption == ""))
                 {
                     Application.DoEvents();
                     Form dialog = (Form)dialogField.GetValue(form);
                     gui = dialog == null ? null : dialog.Controls.OfType<LicensingGui>().SingleOrDefault();
                     if (gui != null)
                     {
-                        UniversalLabel label = (UniversalLabel)typeof(LicensingGui).GetField("universalLabelFreeLic", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gui);
-                        freeLicences = (Control)typeof(UniversalLabel).GetField("_label", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(label);
+                        label = Field<UniversalLabel>(gui, "universalLabelFreeLic");
+                        freeLicences = Field<Control>(label, "_label");
                     }
                 }
-                AppDomain.CurrentDomain.SetData("gui", (gui == null ? "no GUI" : "Licensing: " + (freeLicences == null ? "" : freeLicences.Text)) + CrashBox());
+                string shown = gui == null ? "no GUI" : "Licensing: " + label.Caption + " " + freeLicences.Text + "; "
+                    + string.Join(", ", new[] { "commandButtonAddLicense", "commandButtonAssociateLicense", "commandButtonDeassociateLicense" }.Select(b => Find(Field<Control>(gui, b), c => c is Button)).Where(b => b.Visible).Select(b => b.Text))
+                    + "; evaluation end shown " + Field<Control>(gui, "parameterSectionSuperLicense").Visible;
+                AppDomain.CurrentDomain.SetData("gui", shown + CrashBox());
                 Settle();
             }
         }

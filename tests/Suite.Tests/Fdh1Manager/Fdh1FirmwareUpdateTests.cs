@@ -64,19 +64,20 @@ namespace Suite.Tests.Fdh1Manager
             return path;
         }
 
+        /// <summary>The FDH-1 keeps its new firmware: Restart and Check Device (it is opened again) read its version.</summary>
         [Fact]
         public void TheFirmwareFileIsWrittenToTheFdh1()
         {
-            Assert.Equal("Firmware update successfully finished! FDH-1 2.1.0.3 F0004711, closed", Run(FirmwareFile("FDH-1 FIRMWARE", "2.1.0.3")));
+            Assert.Equal("Firmware update successfully finished! FDH-1 2.1.0.3 F0004711, checked again: 2.1.0.3, closed", Run(FirmwareFile("FDH-1 FIRMWARE", "2.1.0.3")));
         }
 
-        /// <summary>A file that is no firmware (its header cannot be read) cannot be started.</summary>
+        /// <summary>A file that is no firmware (its header cannot be read) cannot be started; the file name's tooltip says why.</summary>
         [Fact]
         public void AFileThatIsNoFirmwareIsRefused()
         {
             string path = Path.Combine(_stateDir, "notes.bin");
             File.WriteAllText(path, "These are notes, no firmware.");
-            Assert.Equal("Start not available", Run(path));
+            Assert.Equal("Start not available: Error reading firmware file:Invalid firmware file (error parsing header).", Run(path));
         }
 
         private static string Run(string file)
@@ -166,7 +167,7 @@ namespace Suite.Tests.Fdh1Manager
                     Until(() => Text(deviceType) != "", 20);
                     Button next = null;
                     if (!Until(() => (next = Buttons(gui).FirstOrDefault(b => b.Text == "Next >" && b.Visible && b.Enabled)) != null, 5))
-                        result = "Start not available";
+                        result = "Start not available: " + Field<ToolTip>(fileName, "tooltipProxy").GetToolTip(fileName).Split('\n').Last();
                     else
                     {
                         next.PerformClick();
@@ -177,6 +178,15 @@ namespace Suite.Tests.Fdh1Manager
                         else // the dialog shows the connected FDH-1: its product code, new revision and serial
                             result = Text(finished) + " " + Text(Field<StringTextbox>(gui, "protocolRevision")) + " " + Text(Field<StringTextbox>(gui, "softwareRevision"))
                             + " " + Text(Field<StringTextbox>(gui, "serialNumber"));
+                        // Restart, and Check Device reads the FDH-1 anew
+                        Buttons(gui).First(b => b.Text == "Restart" && b.Visible).PerformClick();
+                        StringTextbox revision = Field<StringTextbox>(gui, "softwareRevision");
+                        Until(() => Text(revision) == "", 10);
+                        Button check = Buttons(Field<CommandButton>(gui, "commandButtonCheckDevice")).First();
+                        Until(() => check.Enabled, 20);
+                        check.PerformClick();
+                        Until(() => Text(revision) != "", 30);
+                        result += ", checked again: " + Text(revision);
                         // the user closes the dialog with its Close button
                         Buttons(gui).First(b => b.Text == "Close" && b.Visible).PerformClick();
                         result += Until(() => Field<Form>(form, "_modalDialog") == null || !Field<Form>(form, "_modalDialog").Visible, 30) ? ", closed" : ", open";

@@ -43,6 +43,19 @@ namespace Suite.Tests.Fdh1Manager
         [Fact]
         public void TheUploadAddsTheFdh1sOscilloscopeRecordingToTheProject()
         {
+            // each record once, named by its record id
+            Assert.Equal("2 listed, uploaded: Oscilloscope #7; Oscilloscope #8, closed", Run(false));
+        }
+
+        /// <summary>Cancel on the upload's first page closes it.</summary>
+        [Fact]
+        public void CancelClosesTheUpload()
+        {
+            Assert.Equal("2 listed, closed", Run(true));
+        }
+
+        private string Run(bool cancel)
+        {
             string file = Path.Combine(_stateDir, "plant.fdh1");
             SqlDatabase database = SqlDatabase.CreateNew(file);
             database.Open();
@@ -54,9 +67,9 @@ namespace Suite.Tests.Fdh1Manager
             {
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
                 domain.SetData("project", file);
+                domain.SetData("cancel", cancel);
                 domain.DoCallBack(Upload);
-                // each record once, named by its record id
-                Assert.Equal("2 listed, uploaded: Oscilloscope #7; Oscilloscope #8, closed", domain.GetData("result"));
+                return (string)domain.GetData("result");
             }
             finally
             {
@@ -111,7 +124,7 @@ namespace Suite.Tests.Fdh1Manager
                     Until(() => grid.DataRows.Count > 0, 20);
                     result = grid.DataRows.Count + " listed";
                     Button next = All(gui).OfType<Button>().FirstOrDefault(b => b.Text == "Next >" && b.Visible && b.Enabled);
-                    if (next != null && grid.DataRows.Count > 0)
+                    if (next != null && grid.DataRows.Count > 0 && !(bool)AppDomain.CurrentDomain.GetData("cancel"))
                     {
                         next.PerformClick();
                         Wizard wizard = Field<Wizard>(gui, "wizard");
@@ -120,8 +133,9 @@ namespace Suite.Tests.Fdh1Manager
                         result += ", uploaded: " + string.Join("; ", unspecific.GetDocuments().Select(d => d.Type + " " + d.Label.Split(' ')[2]).OrderBy(d => d));
                     }
                 }
-                // the user closes the upload by its Close button
-                Button close = gui == null ? null : All(gui).OfType<Button>().FirstOrDefault(b => b.Text == "Close" && b.Visible);
+                // the user closes the upload by its Close button (or cancels it on its first page)
+                string button = (bool)AppDomain.CurrentDomain.GetData("cancel") ? "Cancel" : "Close";
+                Button close = gui == null ? null : All(gui).OfType<Button>().FirstOrDefault(b => b.Text == button && b.Visible);
                 if (close != null)
                     close.PerformClick();
                 result += Until(() => Field<Form>(form, "_modalDialog") == null, 20) ? ", closed" : ", open";

@@ -51,6 +51,69 @@ namespace Suite.Tests.Fdh1Manager
             Assert.Equal("+/- 0.625; +/- 1.250, 32.768; 65.536; 131.072, 0 of 19 trigger events unnamed, Framing Error", Run(ShowSettings));
         }
 
+        /// <summary>OK applies the amplitude picked; closing the dialog by X drops the one picked then (the tab shows the applied one).</summary>
+        [Fact]
+        public void OkAppliesTheRecordSettings()
+        {
+            Assert.Equal("+/- 1.250 applied, +/- 1.250 after X", Run(ApplySettings));
+        }
+
+        private static void ApplySettings()
+        {
+            using (SingleControlHostForm form = DeviceGuiTests.OpenProject())
+            using (Timer look = new Timer { Interval = 200 })
+            {
+                string result = "no online GUI";
+                OnlineGui gui = OscilloscopeTab(form);
+                if (gui != null)
+                {
+                    Control shown = Field<Control>(Field<Control>(Field<Control>(gui, "oscilloscopeRecordSettingsInfo"), "labelAmplitude"), "_label");
+                    Button change = Field<Button>(gui, "buttonOsciSettings");
+                    int step = 0;
+                    DateTime wait = DateTime.MaxValue;
+                    result = "no settings dialog";
+                    // the user picks an amplitude and clicks OK; then picks the other one and closes the dialog by X
+                    look.Tick += delegate
+                    {
+                        OsciSettingsDialog settings = Application.OpenForms.Cast<Form>().Select(f => (OsciSettingsDialog)DeviceGuiTests.Find(f, c => c is OsciSettingsDialog)).FirstOrDefault(d => d != null && d.Visible);
+                        ComboBox amplitude = settings == null ? null : (ComboBox)DeviceGuiTests.Find(Field<Control>(Field<Control>(settings, "oscilloscopeRecordSettingsGeneral"), "comboboxRecordAmplitude"), c => c is ComboBox);
+                        if (DateTime.Now < wait && step % 3 != 0)
+                            return;
+                        if (step % 3 == 0 && amplitude != null && amplitude.Items.Count == 2)
+                        {
+                            amplitude.SelectedIndex = step == 0 ? 1 : 0;
+                            wait = DateTime.Now.AddSeconds(2);
+                            step++;
+                        }
+                        else if (step == 1 || step == 4)
+                        {
+                            if (step == 1)
+                                Field<Button>(settings, "buttonOk").PerformClick();
+                            else
+                                settings.FindForm().Close();
+                            wait = DateTime.Now.AddSeconds(2);
+                            step++;
+                        }
+                        else if (step == 2 || step == 5)
+                        {
+                            result = step == 2 ? shown.Text + " applied" : result + ", " + shown.Text + " after X";
+                            step++;
+                            if (step == 3) // (clicked after the tick: a modal dialog opened in it would hold the timer)
+                                gui.BeginInvoke(new MethodInvoker(change.PerformClick));
+                            else
+                                look.Stop();
+                        }
+                    };
+                    look.Start();
+                    Fdh1UploadTests.Until(() => change.CanSelect, 30);
+                    change.PerformClick();
+                    Fdh1UploadTests.Until(() => step == 6, 60);
+                }
+                AppDomain.CurrentDomain.SetData("result", result + DeviceGuiTests.CrashBox());
+                Fdh1UploadTests.Until(() => false, 5);
+            }
+        }
+
         private static string Run(CrossAppDomainDelegate job)
         {
             // the host finds its device application beside the program (see DeviceGuiTests)
