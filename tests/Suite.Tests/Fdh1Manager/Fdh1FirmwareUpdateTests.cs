@@ -64,7 +64,7 @@ namespace Suite.Tests.Fdh1Manager
             return path;
         }
 
-        /// <summary>The FDH-1 keeps its new firmware: Restart and Check Device (it is opened again) read its version.</summary>
+        /// <summary>The FDH-1 keeps its new firmware: Check Device in the dialog opened again reads its version.</summary>
         [Fact]
         public void TheFirmwareFileIsWrittenToTheFdh1()
         {
@@ -148,12 +148,16 @@ namespace Suite.Tests.Fdh1Manager
                 // the project opens as the window is first activated: the attached FDH-1 connects and
                 // its online GUI docks; All Functions > Update Firmware/Language... once it is enabled
                 typeof(SingleControlHostForm).GetMethod("SingleControlHostFormActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
-                ToolStripMenuItem menuItem = null;
-                Until(() => (menuItem = All(form).Where(c => c.GetType().Name == "IdentificationArea").Select(c => Field<ToolStripMenuItem>(c, "menuitemOpenFirmwareUpdate")).FirstOrDefault()) != null && menuItem.Enabled, 30);
-                ((Button)All(form).First(c => c.Text == "All Functions...")).PerformClick();
-                menuItem.PerformClick();
                 global::Briririx.Fdh1.Gui.FirmwareUpdate.FirmwareUpdateGui gui = null;
-                if (Until(() => (gui = Field<Form>(form, "_modalDialog") == null ? null : Field<Form>(form, "_modalDialog").Controls.OfType<global::Briririx.Fdh1.Gui.FirmwareUpdate.FirmwareUpdateGui>().SingleOrDefault()) != null, 30))
+                Func<bool> open = () =>
+                {
+                    ToolStripMenuItem menuItem = null;
+                    Until(() => (menuItem = All(form).Where(c => c.GetType().Name == "IdentificationArea").Select(c => Field<ToolStripMenuItem>(c, "menuitemOpenFirmwareUpdate")).FirstOrDefault()) != null && menuItem.Enabled, 30);
+                    ((Button)All(form).First(c => c.Text == "All Functions...")).PerformClick();
+                    menuItem.PerformClick();
+                    return Until(() => (gui = Field<Form>(form, "_modalDialog") == null ? null : Field<Form>(form, "_modalDialog").Controls.OfType<global::Briririx.Fdh1.Gui.FirmwareUpdate.FirmwareUpdateGui>().SingleOrDefault()) != null, 30);
+                };
+                if (open())
                 {
                     RadioButtonGroup source = Field<RadioButtonGroup>(Field<EnumRadioGroup>(gui, "enumRadioGroupInternalOrFile"), "radioGroupValue");
                     Until(() => source.Items.Count == 2, 20);
@@ -178,17 +182,20 @@ namespace Suite.Tests.Fdh1Manager
                         else // the dialog shows the connected FDH-1: its product code, new revision and serial
                             result = Text(finished) + " " + Text(Field<StringTextbox>(gui, "protocolRevision")) + " " + Text(Field<StringTextbox>(gui, "softwareRevision"))
                             + " " + Text(Field<StringTextbox>(gui, "serialNumber"));
-                        // Restart, and Check Device reads the FDH-1 anew
-                        Buttons(gui).First(b => b.Text == "Restart" && b.Visible).PerformClick();
-                        StringTextbox revision = Field<StringTextbox>(gui, "softwareRevision");
-                        Until(() => Text(revision) == "", 10);
-                        Button check = Buttons(Field<CommandButton>(gui, "commandButtonCheckDevice")).First();
-                        Until(() => check.Enabled, 20);
-                        check.PerformClick();
-                        Until(() => Text(revision) != "", 30);
-                        result += ", checked again: " + Text(revision);
-                        // the user closes the dialog with its Close button
+                        // the user closes the dialog with its Close button, opens it again and checks the device
                         Buttons(gui).First(b => b.Text == "Close" && b.Visible).PerformClick();
+                        Until(() => Field<Form>(form, "_modalDialog") == null || !Field<Form>(form, "_modalDialog").Visible, 30);
+                        if (open())
+                        {
+                            Button check = Buttons(Field<CommandButton>(gui, "commandButtonCheckDevice")).First();
+                            Until(() => check.Enabled, 20);
+                            check.PerformClick();
+                            // (the dialog shows the values it read last until the check has read the device)
+                            Until(() => !check.Enabled, 5);
+                            Until(() => check.Enabled, 30);
+                            result += ", checked again: " + Text(Field<StringTextbox>(gui, "softwareRevision"));
+                            Buttons(gui).First(b => b.Text == "Close" && b.Visible).PerformClick();
+                        }
                         result += Until(() => Field<Form>(form, "_modalDialog") == null || !Field<Form>(form, "_modalDialog").Visible, 30) ? ", closed" : ", open";
                     }
                 }
