@@ -64,19 +64,20 @@ namespace Suite.Tests.Fdh1Manager
             return path;
         }
 
+        /// <summary>The FDH-1 keeps its new firmware: Check Device in the dialog opened again reads its version.</summary>
         [Fact]
         public void TheFirmwareFileIsWrittenToTheFdh1()
         {
-            Assert.Equal("Firmware update successfully finished! FDH-1 2.1.0.3 F0004711, closed", Run(FirmwareFile("FDH-1 FIRMWARE", "2.1.0.3")));
+            Assert.Equal("Firmware update successfully finished! FDH-1 2.1.0.3 F0004711, checked again: 2.1.0.3, closed", Run(FirmwareFile("FDH-1 FIRMWARE", "2.1.0.3")));
         }
 
-        /// <summary>A file that is no firmware (its header cannot be read) cannot be started.</summary>
+        /// <summary>A file that is no firmware (its header cannot be read) cannot be started; the file name's tooltip says why.</summary>
         [Fact]
         public void AFileThatIsNoFirmwareIsRefused()
         {
             string path = Path.Combine(_stateDir, "notes.bin");
             File.WriteAllText(path, "These are notes, no firmware.");
-            Assert.Equal("Start not available", Run(path));
+            Assert.Equal("Start not available: Error reading firmware file:Invalid firmware file (error parsing header).", Run(path));
         }
 
         private static string Run(string file)
@@ -147,12 +148,16 @@ namespace Suite.Tests.Fdh1Manager
                 // the project opens as the window is first activated: the attached FDH-1 connects and
                 // its online GUI docks; All Functions > Update Firmware/Language... once it is enabled
                 typeof(SingleControlHostForm).GetMethod("SingleControlHostFormActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
-                ToolStripMenuItem menuItem = null;
-                Until(() => (menuItem = All(form).Where(c => c.GetType().Name == "IdentificationArea").Select(c => Field<ToolStripMenuItem>(c, "menuitemOpenFirmwareUpdate")).FirstOrDefault()) != null && menuItem.Enabled, 30);
-                ((Button)All(form).First(c => c.Text == "All Functions...")).PerformClick();
-                menuItem.PerformClick();
                 global::Briririx.Fdh1.Gui.FirmwareUpdate.FirmwareUpdateGui gui = null;
-                if (Until(() => (gui = Field<Form>(form, "_modalDialog") == null ? null : Field<Form>(form, "_modalDialog").Controls.OfType<global::Briririx.Fdh1.Gui.FirmwareUpdate.FirmwareUpdateGui>().SingleOrDefault()) != null, 30))
+                Func<bool> open = () =>
+                {
+                    ToolStripMenuItem menuItem = null;
+                    Until(() => (menuItem = All(form).Where(c => c.GetType().Name == "IdentificationArea").Select(c => Field<ToolStripMenuItem>(c, "menuitemOpenFirmwareUpdate")).FirstOrDefault()) != null && menuItem.Enabled, 30);
+                    ((Button)All(form).First(c => c.Text == "All Functions...")).PerformClick();
+                    menuItem.PerformClick();
+                    return Until(() => (gui = Field<Form>(form, "_modalDialog") == null ? null : Field<Form>(form, "_modalDialog").Controls.OfType<global::Briririx.Fdh1.Gui.FirmwareUpdate.FirmwareUpdateGui>().SingleOrDefault()) != null, 30);
+                };
+                if (open())
                 {
                     RadioButtonGroup source = Field<RadioButtonGroup>(Field<EnumRadioGroup>(gui, "enumRadioGroupInternalOrFile"), "radioGroupValue");
                     Until(() => source.Items.Count == 2, 20);
@@ -166,7 +171,7 @@ namespace Suite.Tests.Fdh1Manager
                     Until(() => Text(deviceType) != "", 20);
                     Button next = null;
                     if (!Until(() => (next = Buttons(gui).FirstOrDefault(b => b.Text == "Next >" && b.Visible && b.Enabled)) != null, 5))
-                        result = "Start not available";
+                        result = "Start not available: " + Field<ToolTip>(fileName, "tooltipProxy").GetToolTip(fileName).Split('\n').Last();
                     else
                     {
                         next.PerformClick();
@@ -177,8 +182,20 @@ namespace Suite.Tests.Fdh1Manager
                         else // the dialog shows the connected FDH-1: its product code, new revision and serial
                             result = Text(finished) + " " + Text(Field<StringTextbox>(gui, "protocolRevision")) + " " + Text(Field<StringTextbox>(gui, "softwareRevision"))
                             + " " + Text(Field<StringTextbox>(gui, "serialNumber"));
-                        // the user closes the dialog with its Close button
+                        // the user closes the dialog with its Close button, opens it again and checks the device
                         Buttons(gui).First(b => b.Text == "Close" && b.Visible).PerformClick();
+                        Until(() => Field<Form>(form, "_modalDialog") == null || !Field<Form>(form, "_modalDialog").Visible, 30);
+                        if (open())
+                        {
+                            Button check = Buttons(Field<CommandButton>(gui, "commandButtonCheckDevice")).First();
+                            Until(() => check.Enabled, 20);
+                            check.PerformClick();
+                            // (the dialog shows the values it read last until the check has read the device)
+                            Until(() => !check.Enabled, 5);
+                            Until(() => check.Enabled, 30);
+                            result += ", checked again: " + Text(Field<StringTextbox>(gui, "softwareRevision"));
+                            Buttons(gui).First(b => b.Text == "Close" && b.Visible).PerformClick();
+                        }
                         result += Until(() => Field<Form>(form, "_modalDialog") == null || !Field<Form>(form, "_modalDialog").Visible, 30) ? ", closed" : ", open";
                     }
                 }

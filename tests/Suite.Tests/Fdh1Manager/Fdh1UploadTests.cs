@@ -43,6 +43,19 @@ namespace Suite.Tests.Fdh1Manager
         [Fact]
         public void TheUploadAddsTheFdh1sOscilloscopeRecordingToTheProject()
         {
+            // each record once, named by its record id
+            Assert.Equal("2 listed, Mark item to be deleted from device (no upload)., uploaded: Oscilloscope #7; Oscilloscope #8, closed", Run(false));
+        }
+
+        /// <summary>Cancel on the upload's first page closes it.</summary>
+        [Fact]
+        public void CancelClosesTheUpload()
+        {
+            Assert.Equal("2 listed, Mark item to be deleted from device (no upload)., closed", Run(true));
+        }
+
+        private string Run(bool cancel)
+        {
             string file = Path.Combine(_stateDir, "plant.fdh1");
             SqlDatabase database = SqlDatabase.CreateNew(file);
             database.Open();
@@ -54,9 +67,9 @@ namespace Suite.Tests.Fdh1Manager
             {
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
                 domain.SetData("project", file);
+                domain.SetData("cancel", cancel);
                 domain.DoCallBack(Upload);
-                // each record once, named by its record id
-                Assert.Equal("2 listed, Mark item to be deleted from device (no upload)., uploaded: Oscilloscope #7; Oscilloscope #8, closed", domain.GetData("result"));
+                return (string)domain.GetData("result");
             }
             finally
             {
@@ -116,7 +129,7 @@ namespace Suite.Tests.Fdh1Manager
                     typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.None, 0, delete.DisplayRectangle.X + 2, delete.DisplayRectangle.Y + 2, 0) });
                     result += ", " + ((ToolTip)typeof(PrireLin.Components.GUI.Xceed.Grid.CellAdapters.ButtonCellAdapter).GetField("CellTooltip", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).GetToolTip(grid);
                     Button next = All(gui).OfType<Button>().FirstOrDefault(b => b.Text == "Next >" && b.Visible && b.Enabled);
-                    if (next != null && grid.DataRows.Count > 0)
+                    if (next != null && grid.DataRows.Count > 0 && !(bool)AppDomain.CurrentDomain.GetData("cancel"))
                     {
                         next.PerformClick();
                         Wizard wizard = Field<Wizard>(gui, "wizard");
@@ -125,8 +138,9 @@ namespace Suite.Tests.Fdh1Manager
                         result += ", uploaded: " + string.Join("; ", unspecific.GetDocuments().Select(d => d.Type + " " + d.Label.Split(' ')[2]).OrderBy(d => d));
                     }
                 }
-                // the user closes the upload by its Close button
-                Button close = gui == null ? null : All(gui).OfType<Button>().FirstOrDefault(b => b.Text == "Close" && b.Visible);
+                // the user closes the upload by its Close button (or cancels it on its first page)
+                string button = (bool)AppDomain.CurrentDomain.GetData("cancel") ? "Cancel" : "Close";
+                Button close = gui == null ? null : All(gui).OfType<Button>().FirstOrDefault(b => b.Text == button && b.Visible);
                 if (close != null)
                     close.PerformClick();
                 result += Until(() => Field<Form>(form, "_modalDialog") == null, 20) ? ", closed" : ", open";
