@@ -56,6 +56,7 @@ namespace Briririx.Fdh1.Shared
         }
 
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        [SynchronousExecutionAllowed] // the port's data access server answers the write request before the yield
         private void Sequence_WriteData_Proxy(SequenceContext context)
         {
             Object[] parameters = context.SequenceParameters;

@@ -856,6 +856,7 @@ namespace Briririx.Fdh1.Shared
     }
 
     [SequenceImplementationFound]
+    [SynchronousExecutionAllowed] // the host's subscription server answers the unsubscribe request before the yield
     private void Sequence_TerminateHost_Proxy_5F465350(SequenceContext context)
     {
       Object[] parameterList = context.SequenceParameters;

@@ -9,6 +9,7 @@ namespace Briririx.Fdh1.DeviceModel.Structure
         /// <summary>
         /// Used ComPort of the FDH-1.
         /// </summary>
+        [DAWritable]
         [NoConstraints]
         [ConstantStringDefault("USB_VID=10C4_PID=8862_SERNR=")]
         [ToplevelContextInformation("AlvatecPort.ComPort")]

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Briririx.Fdh1.Gui.Licensing;
 using Briririx.Fdh1.Gui.Online;
 using Briririx.Fdh1.Shared;
+using Briririx.Fdh1.Shared.Controls;
 using Briririx.Fdh1.Shared.Database;
 using PrireLin.Components.StandAloneHost.StandAloneBusinessObject;
 using PrireLin.Frameworks.GUIBase.StandardControls;
@@ -230,10 +231,10 @@ namespace Suite.Tests.Fdh1Manager
         /// fdh1-usb): it has started the online host with the project's fieldbus type and the FDH-1's port
         /// (SingleControlHostForm.CreateInitArguments).
         /// </summary>
-        internal static SingleControlHostForm OpenProject()
+        internal static SingleControlHostForm OpenProject(string devices = "F0004711\tTANK-3\n")
         {
             string dir = Environment.GetEnvironmentVariable("WIN32_STANDIN_DIR");
-            File.WriteAllText(Path.Combine(dir, "fdh1-usb"), "F0004711\tTANK-3\n");
+            File.WriteAllText(Path.Combine(dir, "fdh1-usb"), devices);
             string file = Path.Combine(dir, "plant.fdh1");
             SqlDatabase database = SqlDatabase.CreateNew(file);
             database.Open();
@@ -242,6 +243,15 @@ namespace Suite.Tests.Fdh1Manager
             SingleControlHostForm form = new SingleControlHostForm(new[] { file });
             Timer crashBox = new Timer { Interval = 200 };
             crashBox.Tick += ConfirmCrashBox;
+            // with two FDH-1s attached the user works with the first
+            crashBox.Tick += delegate
+            {
+                Control select = Application.OpenForms.Cast<Form>().Select(f => Find(f, c => c is SelectFdh1Dialog && c.Visible)).FirstOrDefault(c => c != null);
+                if (select == null)
+                    return;
+                Field<ListBox>(select, "listboxDevices").SelectedIndex = 0;
+                Field<Button>(select, "buttonOk").PerformClick();
+            };
             crashBox.Start();
             form.Disposed += delegate { crashBox.Dispose(); };
             form.Show();
@@ -333,6 +343,36 @@ namespace Suite.Tests.Fdh1Manager
                 AppDomain.CurrentDomain.SetData("gui", (found == null ? "nothing" : found.GetType().Name) + CrashBox());
                 Settle();
             }
+        }
+
+        /// <summary>
+        /// File > Exit with the FDH-1 connected: the program ends its hosts (their subscriptions
+        /// taken back first) and closes.
+        /// </summary>
+        [Fact]
+        public void FileExitWithTheFdh1ConnectedEndsTheProgram()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1DeviceGui", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.DoCallBack(ExitConnected);
+                Assert.Equal("closed", domain.GetData("gui"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void ExitConnected()
+        {
+            SingleControlHostForm form = OpenProject();
+            Field<ToolStripMenuItem>(form, "menuitemExit").PerformClick();
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (DateTime.Now < end && !form.IsDisposed)
+                Application.DoEvents();
+            AppDomain.CurrentDomain.SetData("gui", (form.IsDisposed ? "closed" : "open") + CrashBox());
         }
 
         private static void OpenLicensingGui()

@@ -693,6 +693,12 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
                         context.ExecutionResult.UnhandledExceptions.UnhandledException;
 					isCallSequenceFinish = true;
 				}
+				else if (exception != null)
+				{
+					// a child's own exception that its parent, already failed, does not keep still
+					// ends the child (as below): left registered, its domain would never be empty
+					isCallSequenceFinish = true;
+				}
                 // Notice: store exception as variable for diagnostic purpose.
                 DbC.Require(typeof(CoRoutine), context.ExecutionResult.UnhandledExceptions.UnhandledException is CoDIAException, "Exception should be wrapped into CoDIAException");
                 // The result is set from the stored exception; if it is not a CoDIAException, the

@@ -356,6 +356,14 @@ namespace PrireLin.Frameworks.BaseModules
             context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
             if (context.ExecutionPosition == 0 && _explicitDataObjectCommunicationServer == null)
             {
+                if (_deactivating)
+                {
+                    // the module stops: its ports' last requests (e.g. a cancel as the online port
+                    // deactivates) do not take it online again
+                    context.SetSequenceResult(new CannotOpenConnectionException("Device model deactivated"));
+                    context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+                    return;
+                }
                 _waitingOnline.Add(context.RequestIdentifier);
                 if (!_goingOnline && !_communicationDisabled)
                     Sequence_GoOnline(new SequenceContext(SequenceDomain));
@@ -851,6 +859,7 @@ namespace PrireLin.Frameworks.BaseModules
 
         private void PortConnectClient_PortActivateRequest(int requestId)
         {
+            _deactivating = false;
             if (!_datasetInitializedFull)
             {
                 // the services of all ports are initialized before the module is activated
@@ -867,8 +876,11 @@ namespace PrireLin.Frameworks.BaseModules
                 delegate(CoDIAException result) { PortConnectClient.PortActivateResponse(requestId, result); });
         }
 
+        private bool _deactivating;
+
         private void PortConnectClient_PortDeactivateRequest(int requestId)
         {
+            _deactivating = true;
             RunSteps(new Action<SequenceContext>[] { Sequence_GoOffline, Sequence_DeactivateOfflineServices, Sequence_DeactivateModule }, 0,
                 delegate(CoDIAException result) { PortConnectClient.PortDeactivateResponse(requestId, result); });
         }
