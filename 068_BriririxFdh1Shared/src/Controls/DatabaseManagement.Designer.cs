@@ -247,20 +247,17 @@ namespace Briririx.Fdh1.Shared.Controls
 				SelectElementInternal(null);
 		}
 
+		// CancelEdit is set once, to its answer: Mono's setter ends the edit as soon as it is set to true
 		private void TreeviewMainBeforeLabelEdit(object sender, NodeLabelEditEventArgs e)
 		{
-			e.CancelEdit = true;
 			Fdh1DataBaseItem dataBaseItem = e.Node.Tag as Fdh1DataBaseItem;
-			if (dataBaseItem != null)
-				e.CancelEdit = !CanRenameElement(dataBaseItem);
+			e.CancelEdit = dataBaseItem == null || !CanRenameElement(dataBaseItem);
 		}
 
 		private void TreeviewMainAfterLabelEdit(object sender, NodeLabelEditEventArgs e)
 		{
-			e.CancelEdit = true;
 			Fdh1DataBaseItem dataBaseItem = e.Node.Tag as Fdh1DataBaseItem;
-			if (dataBaseItem != null)
-				e.CancelEdit = !RenameElement(dataBaseItem, e.Label, e.Node);
+			e.CancelEdit = dataBaseItem == null || !RenameElement(dataBaseItem, e.Label, e.Node);
 		}
 
 		private void TreeviewMainItemDrag(object sender, ItemDragEventArgs e)
@@ -1611,6 +1608,7 @@ namespace Briririx.Fdh1.Shared.Controls
 			this.sectionElementDocuments.PaddingInner = new System.Windows.Forms.Padding(24, 8, 16, 16);
 			this.sectionElementDocuments.Size = new System.Drawing.Size(428, 412);
 			this.sectionElementDocuments.TabIndex = 1;
+			this.sectionElementDocuments.Visible = false;
 			// 
 			// listviewDocuments
 			// 
@@ -1752,6 +1750,7 @@ namespace Briririx.Fdh1.Shared.Controls
 			this.sectionElementConfiguration.PaddingInner = new System.Windows.Forms.Padding(24, 8, 16, 16);
 			this.sectionElementConfiguration.Size = new System.Drawing.Size(428, 86);
 			this.sectionElementConfiguration.TabIndex = 2;
+			this.sectionElementConfiguration.Visible = false;
 			// 
 			// buttonActivateSegment
 			// 
@@ -1845,6 +1844,7 @@ namespace Briririx.Fdh1.Shared.Controls
 			this.sectionElementInfo.PaddingInner = new System.Windows.Forms.Padding(24, 8, 16, 16);
 			this.sectionElementInfo.Size = new System.Drawing.Size(428, 80);
 			this.sectionElementInfo.TabIndex = 0;
+			this.sectionElementInfo.Visible = false;
 			// 
 			// panelElementDescription
 			// 

@@ -142,5 +142,58 @@ namespace Suite.Tests.Fdh1Manager
                 }
             });
         }
+
+        private static T Field<T>(Control tree, string name)
+        {
+            DataBaseManagement view = tree.FindForm().Controls.OfType<DataBaseManagement>().Single();
+            return (T)typeof(DataBaseManagement).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+        }
+
+        /// <summary>
+        /// A project just opened, nothing selected: the view offers no element's edits (Edit Segment
+        /// Configuration... needs a segment); a segment selected offers them.
+        /// </summary>
+        [Fact]
+        public void WithNothingSelectedTheViewOffersNoSegmentConfiguration()
+        {
+            Segment segment = null;
+            WithView((north, south) => segment = UserSegment.Create(north), (tree, documents) =>
+            {
+                Control edit = Field<Control>(tree, "buttonEditSegmentConfig");
+                Application.DoEvents();
+                Assert.False(edit.Visible);
+                tree.SelectedNode = tree.Find(segment);
+                Assert.True(edit.Visible);
+            });
+        }
+
+        /// <summary>
+        /// A folder added from the tree's context menu opens its name for editing; Rename from the
+        /// context menu opens the edit box, and the name typed there is the folder's.
+        /// </summary>
+        [Fact]
+        public void AFolderIsRenamedFromTheContextMenu()
+        {
+            Folder north = null;
+            WithView((n, s) => north = n, (tree, documents) =>
+            {
+                ContextMenuStrip menu = Field<ContextMenuStrip>(tree, "contextmenuTree");
+                tree.SelectedNode = tree.Find(north);
+                menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Create Folder").PerformClick();
+                TreeNode added = tree.Find(north).Nodes.Cast<TreeNode>().Single();
+                Assert.True(added.IsEditing);
+                added.EndEdit(true);
+
+                tree.SelectedNode = tree.Find(north);
+                menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Rename Element").PerformClick();
+                Assert.True(tree.Find(north).IsEditing);
+                TextBox box = tree.Controls.OfType<TextBox>().Single(t => t.Visible);
+                box.Text = "Pumps";
+                tree.Find(north).EndEdit(false);
+                Application.DoEvents();
+                Assert.Equal("Pumps", tree.Find(north).Text);
+                Assert.Equal("Pumps", ((Folder)tree.Find(north).Tag).Label);
+            });
+        }
     }
 }
