@@ -52,6 +52,45 @@ namespace Suite.Tests.Fdh1Manager
             Assert.Equal("Middle, Undefined", RunWithProject(PickMeasurePosition, "positions"));
         }
 
+        /// <summary>
+        /// Two field devices added in the segment's offline GUI (Add Device: addresses 1 and 2): the
+        /// device information shows the address of the device picked in the list.
+        /// </summary>
+        [Fact]
+        public void TheDeviceInformationShowsTheDevicePickedInTheList()
+        {
+            Assert.Equal("2, 1", RunWithProject(PickDevice, "address"));
+        }
+
+        private static void PickDevice()
+        {
+            using (SingleControlHostForm form = new SingleControlHostForm(new[] { (string)AppDomain.CurrentDomain.GetData("project") }))
+            {
+                MeasurePosition(form, OpenProjectWithSegment(form));
+                Control gui = Find((Form)typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form), c => c.GetType().Name == "OfflineGui");
+                Func<string, object> field = name => gui.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gui);
+                PrireLin.Frameworks.GUIBase.StandardControls.Grid.CodiaGrid grid = (PrireLin.Frameworks.GUIBase.StandardControls.Grid.CodiaGrid)field("gridFieldDevices");
+                Control address = (Control)typeof(PrireLin.Frameworks.GUIBase.StandardControls.UniversalLabel).GetField("_label", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(field("universalLabelDeviceSetAddress"));
+                ToolStripButton add = (ToolStripButton)field("toolbuttonAddFieldDevice");
+                for (int devices = 1; devices <= 2; devices++)
+                {
+                    add.PerformClick();
+                    DateTime end = DateTime.Now.AddSeconds(10);
+                    while (DateTime.Now < end && grid.InnerGridControl.DataRows.Cast<Xceed.Grid.DataRow>().Count(r => r.Visible) < devices)
+                        Application.DoEvents();
+                }
+                string shown = address.Text;
+                // the user picks the first device of the list
+                grid.InnerGridControl.SelectedRows.Clear();
+                grid.InnerGridControl.SelectedRows.Add(grid.InnerGridControl.DataRows.Cast<Xceed.Grid.DataRow>().First(r => r.Visible));
+                DateTime until = DateTime.Now.AddSeconds(5);
+                while (DateTime.Now < until && address.Text == shown)
+                    Application.DoEvents();
+                AppDomain.CurrentDomain.SetData("address", shown + ", " + address.Text);
+                CloseDialog(form);
+            }
+        }
+
         /// <summary>Runs the job in a domain of its own with a new project, and gives what it stored under the key.</summary>
         private object RunWithProject(CrossAppDomainDelegate job, string key)
         {

@@ -140,7 +140,33 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         public IDataPathProvider RootPathProvider
         {
             get { return _rootPathProvider; }
-            set { _rootPathProvider = value; }
+            set
+            {
+                StandardControls.DataPathPanel panel = _rootPathProvider as StandardControls.DataPathPanel;
+                if (panel != null)
+                {
+                    panel.FullDataPathChanged -= RootPathProviderFullDataPathChanged;
+                }
+                _rootPathProvider = value;
+                panel = value as StandardControls.DataPathPanel;
+                if (panel != null)
+                {
+                    panel.FullDataPathChanged += RootPathProviderFullDataPathChanged;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The data path panel the path is resolved against took another path (e.g. the device a
+        /// list's selection picks): the connected control is bound anew, to its new full path.
+        /// </summary>
+        private void RootPathProviderFullDataPathChanged(object sender, DataPathChangedEventArgs e)
+        {
+            if (_controlManager != null)
+            {
+                _controlManager.UnregisterManageableControl(this);
+                _controlManager.RegisterManageableControl(this);
+            }
         }
 
         /// <summary>The data path, resolved against the root path provider.</summary>
