@@ -375,6 +375,37 @@ namespace Suite.Tests.Fdh1Manager
             AppDomain.CurrentDomain.SetData("gui", (form.IsDisposed ? "closed" : "open") + CrashBox());
         }
 
+        /// <summary>
+        /// Two FDH-1s attached, the project open on the first: picking the other from the FDH-1 menu
+        /// makes it the program's FDH-1 (the host writes its port to the online device model) without
+        /// the crash box.
+        /// </summary>
+        [Fact]
+        public void PickingTheOtherFdh1FromTheMenuTakesIt()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1DeviceGui", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.DoCallBack(SwitchFdh1);
+                Assert.Equal("F0004712", domain.GetData("gui"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void SwitchFdh1()
+        {
+            using (SingleControlHostForm form = OpenProject("F0004711\tTANK-3\nF0004712\tPUMP-4\n"))
+            {
+                Field<ToolStripMenuItem>(form, "menuFdh1").DropDownItems[1].PerformClick();
+                Settle();
+                AppDomain.CurrentDomain.SetData("gui", Field<Fdh1DeviceList>(form, "_fdh1DeviceList").CurrentDevice.Serial + CrashBox());
+            }
+        }
+
         private static void OpenLicensingGui()
         {
             using (SingleControlHostForm form = OpenProject())
