@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Briririx.Fdh1.Gui.Licensing;
 using Briririx.Fdh1.Gui.Online;
 using Briririx.Fdh1.Shared;
+using Briririx.Fdh1.Shared.Controls;
 using Briririx.Fdh1.Shared.Database;
 using PrireLin.Components.StandAloneHost.StandAloneBusinessObject;
 using PrireLin.Frameworks.GUIBase.StandardControls;
@@ -264,10 +265,10 @@ namespace Suite.Tests.Fdh1Manager
         /// fdh1-usb): it has started the online host with the project's fieldbus type and the FDH-1's port
         /// (SingleControlHostForm.CreateInitArguments).
         /// </summary>
-        internal static SingleControlHostForm OpenProject()
+        internal static SingleControlHostForm OpenProject(string devices = "F0004711\tTANK-3\n")
         {
             string dir = Environment.GetEnvironmentVariable("WIN32_STANDIN_DIR");
-            File.WriteAllText(Path.Combine(dir, "fdh1-usb"), "F0004711\tTANK-3\n");
+            File.WriteAllText(Path.Combine(dir, "fdh1-usb"), devices);
             string file = Path.Combine(dir, "plant.fdh1");
             SqlDatabase database = SqlDatabase.CreateNew(file);
             database.Open();
@@ -276,6 +277,15 @@ namespace Suite.Tests.Fdh1Manager
             SingleControlHostForm form = new SingleControlHostForm(new[] { file });
             Timer crashBox = new Timer { Interval = 200 };
             crashBox.Tick += ConfirmCrashBox;
+            // with two FDH-1s attached the user works with the first
+            crashBox.Tick += delegate
+            {
+                Control select = Application.OpenForms.Cast<Form>().Select(f => Find(f, c => c is SelectFdh1Dialog && c.Visible)).FirstOrDefault(c => c != null);
+                if (select == null)
+                    return;
+                Field<ListBox>(select, "listboxDevices").SelectedIndex = 0;
+                Field<Button>(select, "buttonOk").PerformClick();
+            };
             crashBox.Start();
             form.Disposed += delegate { crashBox.Dispose(); };
             form.Show();
@@ -410,6 +420,67 @@ namespace Suite.Tests.Fdh1Manager
                 shown += Fdh1UploadTests.Until(() => Application.OpenForms.Cast<Form>().All(f => Find(f, c => c is EditDeviceTagDialog) == null || !f.Visible), 10) ? ", closed" : ", open";
                 AppDomain.CurrentDomain.SetData("gui", shown + CrashBox());
                 Settle();
+            }
+        }
+
+        /// <summary>
+        /// File > Exit with the FDH-1 connected: the program ends its hosts (their subscriptions
+        /// taken back first) and closes.
+        /// </summary>
+        [Fact]
+        public void FileExitWithTheFdh1ConnectedEndsTheProgram()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1DeviceGui", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.DoCallBack(ExitConnected);
+                Assert.Equal("closed", domain.GetData("gui"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void ExitConnected()
+        {
+            SingleControlHostForm form = OpenProject();
+            Field<ToolStripMenuItem>(form, "menuitemExit").PerformClick();
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (DateTime.Now < end && !form.IsDisposed)
+                Application.DoEvents();
+            AppDomain.CurrentDomain.SetData("gui", (form.IsDisposed ? "closed" : "open") + CrashBox());
+        }
+
+        /// <summary>
+        /// Two FDH-1s attached, the project open on the first: picking the other from the FDH-1 menu
+        /// makes it the program's FDH-1 (the host writes its port to the online device model) without
+        /// the crash box.
+        /// </summary>
+        [Fact]
+        public void PickingTheOtherFdh1FromTheMenuTakesIt()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1DeviceGui", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.DoCallBack(SwitchFdh1);
+                Assert.Equal("F0004712", domain.GetData("gui"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void SwitchFdh1()
+        {
+            using (SingleControlHostForm form = OpenProject("F0004711\tTANK-3\nF0004712\tPUMP-4\n"))
+            {
+                Field<ToolStripMenuItem>(form, "menuFdh1").DropDownItems[1].PerformClick();
+                Settle();
+                AppDomain.CurrentDomain.SetData("gui", Field<Fdh1DeviceList>(form, "_fdh1DeviceList").CurrentDevice.Serial + CrashBox());
             }
         }
 
