@@ -43,12 +43,13 @@ namespace Suite.Tests.Fdh1Manager
         /// Change Record Settings... opens the record settings: the amplitude offers the ranges its
         /// data object's type lists, the recording length the lengths its rule gives a user without
         /// service mode (1, 2 and 4 records of the data size), each trigger event check box is named
-        /// by its data object's label.
+        /// by its data object's label. The tab and the dialog name the recording mode by the
+        /// data object's false string (not "False").
         /// </summary>
         [Fact]
         public void TheRecordSettingsListTheAmplitudesAndNameTheTriggerEvents()
         {
-            Assert.Equal("+/- 0.625; +/- 1.250, 32.768; 65.536; 131.072, 0 of 19 trigger events unnamed, Framing Error, Immediately open recording(s)", Run(ShowSettings));
+            Assert.Equal("Record data with module, Record data with module checked, +/- 0.625; +/- 1.250, 32.768; 65.536; 131.072, 0 of 19 trigger events unnamed, Framing Error, Immediately open recording(s)", Run(ShowSettings));
         }
 
         /// <summary>OK applies the amplitude picked; closing the dialog by X drops the one picked then (the tab shows the applied one).</summary>
@@ -194,7 +195,9 @@ namespace Suite.Tests.Fdh1Manager
                         ComboBox length = (ComboBox)DeviceGuiTests.Find(Field<Control>(Field<Control>(settings, "oscilloscopeRecordSettingsGeneral"), "comboboxRecordLength"), c => c is ComboBox);
                         CheckBox[] events = Field<Control>(settings, "oscilloscopeRecordSettingsTriggerEvents").Controls.Cast<Control>()
                             .SelectMany(section => section.Controls.Cast<Control>()).Select(c => (CheckBox)DeviceGuiTests.Find(c, b => b is CheckBox)).Where(b => b != null).ToArray();
-                        result = string.Join("; ", amplitude.Items.Cast<object>().Select(amplitude.GetItemText)) + ", " + string.Join("; ", length.Items.Cast<object>().Select(length.GetItemText)) + ", " + events.Count(b => b.Text == "") + " of " + events.Length
+                        result = Field<Control>(Field<Control>(Field<Control>(gui, "oscilloscopeRecordSettingsInfo"), "labelExternalRecording"), "_label").Text + ", "
+                            + DeviceGuiTests.Find(Field<Control>(settings, "radiogroupExternalTrigger"), c => c is RadioButton && ((RadioButton)c).Checked)?.Text + " checked, "
+                            + string.Join("; ", amplitude.Items.Cast<object>().Select(amplitude.GetItemText)) + ", " + string.Join("; ", length.Items.Cast<object>().Select(length.GetItemText)) + ", " + events.Count(b => b.Text == "") + " of " + events.Length
                             + " trigger events unnamed, " + events.Select(b => b.Text).FirstOrDefault()
                             + ", " + DeviceGuiTests.Find(Field<Control>(Field<Control>(settings, "oscilloscopeRecordSettingsGeneral"), "checkboxOpenRecordsInTabs"), c => c is CheckBox).Text;
                         settings.FindForm().Close();

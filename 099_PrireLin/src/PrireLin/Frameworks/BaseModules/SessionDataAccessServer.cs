@@ -134,6 +134,14 @@ namespace PrireLin.Frameworks.BaseModules
                 return dataObject.Help;
             if (attribute == AttributeNames.ErrorHelpAttributeName)
                 return dataObject.ErrorHelp;
+            BooleanDataObject flag = dataObject as BooleanDataObject;
+            if (attribute == AttributeNames.TrueStringAttributeName && flag != null)
+                return flag.TrueString;
+            if (attribute == AttributeNames.FalseStringAttributeName && flag != null)
+                return flag.FalseString;
+            // a flag's radio group: its false string is entry 0, its true string entry 1
+            if (attribute == AttributeNames.EnumerationListAttributeName && flag != null && flag.TrueString != null && flag.FalseString != null)
+                return new PrireLin.DataTypes.EnumerationListValue(new[] { new PrireLin.DataTypes.EnumerationListEntry(flag.FalseString, 0), new PrireLin.DataTypes.EnumerationListEntry(flag.TrueString, 1) });
             EnumerationDataObject enumeration = dataObject as EnumerationDataObject;
             if (attribute == AttributeNames.EnumerationListAttributeName && enumeration != null)
                 return enumeration.EnumEntries;
@@ -192,7 +200,7 @@ namespace PrireLin.Frameworks.BaseModules
             foreach (KeyValuePair<int, DataObjectBase> entry in subscription.Entries)
             {
                 string attribute;
-                if (subscription.Attributes.TryGetValue(entry.Key, out attribute) && attribute == AttributeNames.EnumerationListAttributeName)
+                if (subscription.Attributes.TryGetValue(entry.Key, out attribute) && attribute == AttributeNames.EnumerationListAttributeName && entry.Value is EnumerationDataObject)
                     yield return (EnumerationDataObject)entry.Value;
             }
         }

@@ -114,6 +114,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         }
 
         public const int BitEnumerationListSubscriptionId = int.MinValue + 11;
+        public const int TrueStringSubscriptionId = int.MinValue + 12;
+        public const int FalseStringSubscriptionId = int.MinValue + 13;
 
         private readonly AdvancedLabel _label = new AdvancedLabel();
         private readonly LabelOptions _labelOptions;
@@ -133,6 +135,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
         private CoDIAValue _value;
         private BitEnumerationListValue _bitEntries;
         private EnumerationListValue _entries;
+        private CoDIAValue _trueString;
+        private CoDIAValue _falseString;
         private string _bitEnumerationSeparator = ", ";
 
         public DataObjectType DataType { get; set; }
@@ -213,6 +217,11 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             {
                 paramObserver.AddSubscription(BitEnumerationListSubscriptionId, FullDataPath.Append(new DataPath(AttributeNames.BitEnumerationListAttributeName)));
             }
+            if (DataType == DataObjectType.Bool)
+            {
+                paramObserver.AddSubscription(TrueStringSubscriptionId, FullDataPath.Append(new DataPath(AttributeNames.TrueStringAttributeName)));
+                paramObserver.AddSubscription(FalseStringSubscriptionId, FullDataPath.Append(new DataPath(AttributeNames.FalseStringAttributeName)));
+            }
         }
 
         /// <summary>The labels of the entries whose bits are all set in the value, in the list's order.</summary>
@@ -246,7 +255,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
                     }
                 }
             }
-            return TextOf(_value);
+            CoDIAValue text = _value is BooleanValue ? (((BooleanValue)_value).Value ? _trueString : _falseString) : null;
+            return TextOf(text ?? _value);
         }
 
         protected override void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged)
@@ -265,6 +275,16 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             else if (updateEvent.ClientReference == EnumerationListSubscriptionId)
             {
                 _entries = updateEvent.Value as EnumerationListValue;
+                _valueText = ValueText();
+            }
+            else if (updateEvent.ClientReference == TrueStringSubscriptionId)
+            {
+                _trueString = updateEvent.Value;
+                _valueText = ValueText();
+            }
+            else if (updateEvent.ClientReference == FalseStringSubscriptionId)
+            {
+                _falseString = updateEvent.Value;
                 _valueText = ValueText();
             }
             else if (updateEvent.ClientReference == UnitSubscriptionId)
