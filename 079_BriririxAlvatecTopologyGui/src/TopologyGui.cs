@@ -736,12 +736,13 @@ namespace Briririx.Alvatec.TopologyGui
         #endregion
 
         /// <summary>
-        /// A cancelled gateway check keeps the wizard on the page it came from, so the user can
-        /// select a gateway and retry.
+        /// A cancelled gateway check (No to going on without a gateway: the check ends with the
+        /// error "Cancel") keeps the wizard on the page it came from, so the user can select a
+        /// gateway and retry.
         /// </summary>
         private void NextAction_CommandExecutionFinished(object sender, SwitchCommandExecutionFinishedEventArgs e)
         {
-            if (e.CommandExecutionResult == ECommandState.Cancel)
+            if (e.CommandExecutionResult != ECommandState.Success)
             {
                 e.NewIndex = e.OldIndex;
             }

@@ -35,6 +35,8 @@ namespace Suite.Tests.AlvatecDtm
             public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success) { Finished = true; }
         }
 
+        private const string Plant = "<config><tagALVATEC>PLANT-S</tagALVATEC><nConfigRevision>1</nConfigRevision><pArrConfig><item><portHandle><name>COM4</name><tag>P-NORTH</tag></portHandle><dmaHandle><dmaAddress>7</dmaAddress></dmaHandle></item></pArrConfig></config>";
+
         /// <summary>
         /// The DTM created as the frame does it, with the server stand-in holding the configuration
         /// given, and the GUI of the function opened on it; with a configuration of its own, the DTM
@@ -49,7 +51,7 @@ namespace Suite.Tests.AlvatecDtm
                     key.SetValue("IpPort", AlvatecTestSetup.Port.ToString());
                 }
                 string configFile = Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml");
-                File.WriteAllText(configFile, onlineWith ?? "<config><tagALVATEC>PLANT-S</tagALVATEC><nConfigRevision>1</nConfigRevision><pArrConfig><item><portHandle><name>COM4</name><tag>P-NORTH</tag></portHandle><dmaHandle><dmaAddress>7</dmaAddress></dmaHandle></item></pArrConfig></config>");
+                File.WriteAllText(configFile, onlineWith ?? Plant);
                 new AlvatecServiceCtrl().Start();
                 Assert.True(AlvatecTestSetup.WaitForServer());
                 global::Briririx.Alvatec.Dtm.Alvatec dtm = new global::Briririx.Alvatec.Dtm.Alvatec();
@@ -144,7 +146,7 @@ namespace Suite.Tests.AlvatecDtm
         /// closed (not answered Yes), once its source entries are seen; run gets the wizard, its
         /// Next button and the source entries a user sees.
         /// </summary>
-        private static void WithWizard(Action<global::Briririx.Alvatec.TopologyGui.TopologyGui, PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard, Button, RadioButton[]> run, string onlineWith = null)
+        private static void WithWizard(Action<global::Briririx.Alvatec.TopologyGui.TopologyGui, PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard, Button, RadioButton[], DeviceApplication> run, string onlineWith = null, string keep = null)
         {
             WithGui("TopologyGui", (gui, application, configFile) =>
             {
@@ -153,7 +155,7 @@ namespace Suite.Tests.AlvatecDtm
                 {
                     closer.Tick += delegate
                     {
-                        foreach (Form shown in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f != window).ToArray())
+                        foreach (Form shown in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f != window && f.Text != keep).ToArray())
                             shown.Close();
                     };
                     closer.Start();
@@ -166,25 +168,25 @@ namespace Suite.Tests.AlvatecDtm
                     Func<RadioButton[]> entries = () => source.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<RadioButton>())
                         .Where(b => b.Visible && source.ClientRectangle.Contains(source.PointToClient(b.PointToScreen(new System.Drawing.Point(b.Width / 2, b.Height / 2))))).ToArray();
                     Assert.True(AlvatecTestSetup.WaitFor(() => entries().Length == 4, 20000), "the sources seen: " + string.Join(", ", entries().Select(b => b.Text)));
-                    run(topology, wizard, AlvatecTestSetup.Field<Button>(wizard, "_buttonNext"), entries());
+                    run(topology, wizard, AlvatecTestSetup.Field<Button>(wizard, "_buttonNext"), entries(), application);
                 }
             }, onlineWith);
         }
 
         /// <summary>
         /// The wizard offers its four sources; the server's configuration picked as a user clicks its
-        /// entry, Next (the DTM connected) reads it and goes on to the verification.
+        /// entry, Next (the DTM online from the frame) reads it and goes on to the verification.
         /// </summary>
         [Fact]
         public void TheTopologyWizardOffersItsSourcesAndGoesOnFromTheServerSource()
         {
-            WithWizard((topology, wizard, next, entries) =>
+            WithWizard((topology, wizard, next, entries, application) =>
             {
                 entries.Single(b => b.Text == "TopologyFromDtmDescription").PerformClick();
                 Assert.True(AlvatecTestSetup.WaitFor(() => next.Enabled, 30000), "Next never becomes usable");
                 next.PerformClick();
                 Assert.True(AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == AlvatecTestSetup.Field<object>(topology, "wizardVerifyTopologyPage"), 30000), "the wizard stays on " + wizard.SelectedPage.StepTitle);
-            });
+            }, Plant);
         }
 
         /// <summary>
@@ -198,7 +200,7 @@ namespace Suite.Tests.AlvatecDtm
             File.WriteAllText(attached, "COM4:7\n");
             try
             {
-                WithWizard((topology, wizard, next, entries) =>
+                WithWizard((topology, wizard, next, entries, application) =>
                 {
                     entries.Single(b => b.Text == "TopologyFromScan").PerformClick();
                     Assert.True(AlvatecTestSetup.WaitFor(() => next.Enabled, 30000), "Next never becomes usable");
@@ -208,7 +210,7 @@ namespace Suite.Tests.AlvatecDtm
                     TreeView tree = AlvatecTestSetup.Field<TreeView>(AlvatecTestSetup.Field<global::Briririx.Alvatec.Controls.AlvatecTopology.AlvatecTopologyTreeview>(topology, "alvatecTopologyTreeview"), "treeViewTopology");
                     Assert.True(AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == AlvatecTestSetup.Field<object>(topology, "wizardVerifyTopologyPage")
                         && tree.Nodes.Count == 1 && tree.Nodes[0].Nodes.Cast<TreeNode>().Any(n => n.Text.Contains("COM4") && n.Nodes.Count == 1), 60000), "the verification never shows the port found; on " + wizard.SelectedPage.StepTitle);
-                });
+                }, Plant);
             }
             finally
             {
@@ -224,7 +226,7 @@ namespace Suite.Tests.AlvatecDtm
         [Fact]
         public void TheTopologyWizardScansTheGatewayPickedInItsList()
         {
-            WithWizard((topology, wizard, next, entries) =>
+            WithWizard((topology, wizard, next, entries, application) =>
             {
                 entries.Single(b => b.Text == "GatewayTopology").PerformClick();
                 Assert.True(AlvatecTestSetup.WaitFor(() => next.Enabled, 30000), "Next never becomes usable");
@@ -244,6 +246,83 @@ namespace Suite.Tests.AlvatecDtm
             }, "<config><tagALVATEC>PLANT-S</tagALVATEC><nConfigRevision>1</nConfigRevision><pArrConfig>" +
                 "<item><portHandle><name>127.0.0.9</name><tag>DGW-A</tag></portHandle><dmaHandle><dmaAddress>1</dmaAddress></dmaHandle></item>" +
                 "<item><portHandle><name>127.0.1.5</name><tag>DGW-B</tag></portHandle><dmaHandle><dmaAddress>2</dmaAddress></dmaHandle></item></pArrConfig></config>");
+        }
+
+        private const string Online = "<config><tagALVATEC>PLANT-S</tagALVATEC><nConfigRevision>1</nConfigRevision><pArrConfig></pArrConfig></config>";
+
+        /// <summary>
+        /// From the frame (the DTM online), the file source as the wizard first shows it, a file
+        /// picked: Next imports it on to the verification; Next there sets it (its ALVATEC tag too)
+        /// and the result page's Close leaves the tag as the ALVATEC's, on the offline GUI and the server.
+        /// </summary>
+        private static void ImportFile(Action<global::Briririx.Alvatec.TopologyGui.TopologyGui, PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard, Button, DeviceApplication> run)
+        {
+            WithWizard((topology, wizard, next, entries, application) =>
+            {
+                Assert.True(entries.Single(b => b.Text == "TopologyFromFile").Checked);
+                string file = Path.Combine(Path.GetTempPath(), "import.xml");
+                File.WriteAllText(file, Online.Replace("PLANT-S", "FILE-ALV"));
+                AlvatecTestSetup.Field<PrireLin.Frameworks.GUIBase.StandardControls.StringTextbox>(topology, "stringTextboxTopologyFilename").Value = file;
+                Assert.True(AlvatecTestSetup.WaitFor(() => next.Enabled, 30000), "Next never becomes usable");
+                next.PerformClick();
+                Assert.True(AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == AlvatecTestSetup.Field<object>(topology, "wizardVerifyTopologyPage") && next.Enabled, 30000), "the wizard stays on " + wizard.SelectedPage.StepTitle);
+                run(topology, wizard, next, application);
+            }, Online);
+        }
+
+        [Fact]
+        public void TheTopologyWizardGoesOnFromTheFileSourceAsFirstShown()
+        {
+            ImportFile((topology, wizard, next, application) => { });
+        }
+
+        [Fact]
+        public void TheTagTheTopologyWizardSetsIsTheAlvatecsAfterClose()
+        {
+            AlvatecOfflineSession offline = null;
+            ImportFile((topology, wizard, next, application) =>
+            {
+                offline = AlvatecTestSetup.Field<AlvatecOfflineSession>(application.GetModule("DeviceModel").GetPort("OfflineGui"), "_session");
+                next.PerformClick();
+                Assert.True(AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == AlvatecTestSetup.Field<object>(topology, "wizardResultPage"), 60000), "the wizard stays on " + wizard.SelectedPage.StepTitle);
+                AlvatecTestSetup.Field<Button>(wizard, "_buttonClose").PerformClick();
+            });
+            Assert.Equal("FILE-ALV", offline.AlvatecDeviceInformation.TAG.Value);
+            Assert.Contains("<tagALVATEC>FILE-ALV ", File.ReadAllText(Path.Combine(Path.GetTempPath(), "ALVATECService.config.xml")));
+        }
+
+        /// <summary>
+        /// The gateway source, no gateway ticked: Next asks whether to go on without one, and No
+        /// keeps the gateway list.
+        /// </summary>
+        [Fact]
+        public void NoToGoingOnWithoutAGatewayStaysOnTheGatewayList()
+        {
+            WithWizard((topology, wizard, next, entries, application) =>
+            {
+                entries.Single(b => b.Text == "GatewayTopology").PerformClick();
+                Assert.True(AlvatecTestSetup.WaitFor(() => next.Enabled, 30000), "Next never becomes usable");
+                next.PerformClick();
+                object gateways = AlvatecTestSetup.Field<object>(topology, "wizardScanDiagGatewaysPage");
+                Assert.True(AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == gateways && next.Enabled, 30000), "the gateway list never shows");
+                bool answered = false;
+                using (System.Windows.Forms.Timer no = new System.Windows.Forms.Timer { Interval = 100 })
+                {
+                    // (the question's modal loop runs the timer)
+                    no.Tick += delegate
+                    {
+                        Form question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "No Gateway selected");
+                        if (question != null && (answered = true))
+                            question.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<Button>().Single(b => b.Text.Replace("&", "") == "No").PerformClick();
+                    };
+                    no.Start();
+                    next.PerformClick();
+                    Assert.True(AlvatecTestSetup.WaitFor(() => answered && AlvatecTestSetup.Field<Control>(wizard, "_panelButtons").Enabled, 30000), "the question's answer never reaches the wizard");
+                }
+                Thread.Sleep(500);
+                Application.DoEvents();
+                Assert.Same(gateways, wizard.SelectedPage);
+            }, Online, "No Gateway selected");
         }
 
         /// <summary>

@@ -17,8 +17,9 @@ namespace PrireLin.Frameworks.BaseModules
     /// <summary>
     /// A port of a device model module that works offline on a session: the session's data
     /// objects start with the values of the module's dataset; Commit writes the session's values
-    /// into the dataset, Rollback takes the dataset's again. The port's offline sequences run as
-    /// it is activated and deactivated.
+    /// into the dataset, Rollback takes the dataset's again; a value the session writes while it
+    /// bypasses the session management goes to the dataset at once. The port's offline sequences
+    /// run as it is activated and deactivated.
     /// </summary>
     public abstract class OfflinePortBase : DeviceModelDynamicPortBase
     {
@@ -136,6 +137,12 @@ namespace PrireLin.Frameworks.BaseModules
                 {
                     if (!target.IsSessionModified && source.UnclonedVariantValue != null)
                         target.SetVariantValueAndFlags(source.VariantValue, 0, 0);
+                };
+                // a value the session writes while it bypasses the session management goes to the dataset at once
+                target.Changed += delegate
+                {
+                    if (target.BypassSessionManagement && target.IsSessionModified && target.UnclonedVariantValue != null && !Equals(target.UnclonedVariantValue, source.UnclonedVariantValue))
+                        source.VariantValue = target.VariantValue;
                 };
             }
         }

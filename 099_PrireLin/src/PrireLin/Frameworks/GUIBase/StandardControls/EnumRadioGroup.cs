@@ -52,16 +52,21 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             }
         }
 
-        /// <summary>Raised with ValueChanged: the value shown was updated.</summary>
+        /// <summary>Raised with ValueChanged, and on every value the data object publishes (its first one too, changed or not).</summary>
         public event EventHandler ValueUpdated;
 
-        private void OnValueChanged()
+        private void OnValueUpdated()
         {
             EventHandler updated = ValueUpdated;
             if (updated != null)
             {
                 updated(this, EventArgs.Empty);
             }
+        }
+
+        private void OnValueChanged()
+        {
+            OnValueUpdated();
             EventHandler handler = ValueChanged;
             if (handler != null)
             {
@@ -198,11 +203,13 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
             {
                 _value = ((I32Value)updateEvent.Value).Value;
                 ShowValue();
+                OnValueUpdated();
             }
             else if (updateEvent.ClientReference == ValueSubscriptionId && updateEvent.Value is U32Value)
             {
                 _value = ((U32Value)updateEvent.Value).Value;
                 ShowValue();
+                OnValueUpdated();
             }
         }
     }

@@ -258,7 +258,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         }
 
         /// <summary>The buttons as the page shown and its actions allow.</summary>
-        private void RefreshButtons()
+        internal void RefreshButtons()
         {
             WizardPage page = CurrentPage;
             if (page == null)

@@ -9,8 +9,23 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
     /// </summary>
     public class WizardAction : VirtualWizardAction
     {
-        /// <summary>DISABLED, False or Invisible: the button cannot be pressed.</summary>
-        public BooleanSetting Enabled { get; set; }
+        private BooleanSetting _enabled;
+
+        /// <summary>DISABLED, False or Invisible: the button cannot be pressed (a change shows on the wizard's button at once).</summary>
+        public BooleanSetting Enabled
+        {
+            get { return _enabled; }
+            set
+            {
+                _enabled = value;
+                if (EnabledChanged != null)
+                {
+                    EnabledChanged(this, System.EventArgs.Empty);
+                }
+            }
+        }
+
+        internal event System.EventHandler EnabledChanged;
 
         public bool IsEnabled
         {

@@ -15,6 +15,12 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Wizard
         private readonly WizardAction _closeAction = new WizardAction();
         private readonly WizardAction _restartAction = new WizardAction();
 
+        public WizardPage()
+        {
+            // the wizard's Next button follows its page's NextAction.Enabled
+            _nextAction.EnabledChanged += delegate { if (OwnerWizard != null) OwnerWizard.RefreshButtons(); };
+        }
+
         public event ExtActionPageSwitchEventHandler Next;
 
         public event ExtActionPageSwitchEventHandler Back;
