@@ -36,7 +36,8 @@
 //                                         reads or writes the FF object (after the FMS initiate) or
 //                                         identifies the device, disconnects
 // and prints the answers the DTM sends back. FDTFRAME_APPLICATION=<name> names the frame application
-// that the frame plays to its DTMs (IFdtContainerInformation; none where unset).
+// that the frame plays to its DTMs (IFdtContainerInformation; none where unset); FDTFRAME_USER_LEVEL=<level>
+// (operator, maintenance ...) the level of the frame's user it hands each DTM (IDtm.Config; none where unset).
 using System;
 using System.IO;
 using System.Linq;
@@ -151,7 +152,10 @@ namespace FdtFrame
 		/// </summary>
 		public bool AddNode(string systemTag, IDtm dtm, string parentSystemTag, string progId)
 		{
-			if (!dtm.Environment(systemTag, this) || !dtm.InitNew(progId))
+			string userLevel = System.Environment.GetEnvironmentVariable("FDTFRAME_USER_LEVEL");
+			if (!dtm.Environment(systemTag, this)
+				|| (userLevel != null && !dtm.Config(new XElement("FDT", new XElement("UserInformation", new XAttribute("userLevel", userLevel))).ToString()))
+				|| !dtm.InitNew(progId))
 				return false;
 			lock (_nodes)
 			{

@@ -11,6 +11,12 @@ namespace Jigfdt.Fdt100
 		/// <summary>Hands the DTM its system tag and the frame that hosts it.</summary>
 		bool Environment(string systemTag, IFdtContainer container);
 
+		/// <summary>
+		/// Hands the DTM the frame's user information (FDT user information XML: the element
+		/// UserInformation with the user's userLevel, e.g. operator or maintenance).
+		/// </summary>
+		bool Config(string userInformation);
+
 		/// <summary>Creates the DTM's data set with default values for the given device type.</summary>
 		bool InitNew(string deviceType);
 

@@ -28,8 +28,13 @@ namespace Suite.Tests.AlvatecPort
     [Collection("Alvatec")]
     public class OnlineCommandsTests
     {
-        private sealed class Frame : IFdtContainer
+        private sealed class Frame : IFdtContainer, IDtmEvents
         {
+            public readonly System.Collections.Concurrent.ConcurrentDictionary<string, bool> Finished = new System.Collections.Concurrent.ConcurrentDictionary<string, bool>();
+            public void OnErrorMessage(string systemTag, string errorMessage) { }
+            public void OnUploadFinished(string systemTag, string invokeId, bool success) { }
+            public void OnDownloadFinished(string systemTag, string invokeId, bool success) { }
+            public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success) { Finished[invokeId] = success; }
         }
 
         private static bool Run(CommandDataObject command)
@@ -40,7 +45,7 @@ namespace Suite.Tests.AlvatecPort
         }
 
         /// <summary>The server stand-in started, and an AlvatecPort DTM for its port device.</summary>
-        private static global::Briririx.AlvatecPort.Dtm.AlvatecPort StartDtm(string environment)
+        private static global::Briririx.AlvatecPort.Dtm.AlvatecPort StartDtm(string environment, Frame frame = null, string userLevel = null)
         {
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(AlvatecConst.RegistrySettings.REGKEY_PF_SETTINGS))
             {
@@ -49,7 +54,9 @@ namespace Suite.Tests.AlvatecPort
             new AlvatecServiceCtrl().Start();
             Assert.True(AlvatecTestSetup.WaitFor(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", 25061).Close(); return true; } catch (System.Net.Sockets.SocketException) { return false; } }, 20000));
             global::Briririx.AlvatecPort.Dtm.AlvatecPort dtm = new global::Briririx.AlvatecPort.Dtm.AlvatecPort();
-            Assert.True(dtm.Environment(environment, new Frame()));
+            Assert.True(dtm.Environment(environment, frame ?? new Frame()));
+            // the frame's user, as the frame hands it on
+            Assert.True(userLevel == null || dtm.Config("<FDT><UserInformation userLevel=\"" + userLevel + "\" /></FDT>"));
             Assert.True(dtm.InitNew("ALVATECPortMain.GenericFDTMain"));
             return dtm;
         }
@@ -114,7 +121,8 @@ namespace Suite.Tests.AlvatecPort
                         // the port device's FF420 board on its fieldbus (Standard) port: the IO board view shows (locked)
                         System.Windows.Forms.Control online = gui.Controls.OfType<global::Briririx.AlvatecPort.Gui.Online.OnlineGui>().Single();
                         IntegerTextbox alertKey = (IntegerTextbox)online.Controls.Find("tbio", true).Single().Controls.Find("integerAlertKey", true).Single();
-                        Assert.True(AlvatecTestSetup.WaitFor(() => online.Controls.Find("panelZenraFen", true).Single().Visible && !alertKey.Enabled, 30000), "the IO board view is not shown");
+                        System.Windows.Forms.TextBox alertKeyBox = (System.Windows.Forms.TextBox)typeof(NumericTextboxBase).GetField("_textBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(alertKey);
+                        Assert.True(AlvatecTestSetup.WaitFor(() => online.Controls.Find("panelZenraFen", true).Single().Visible && alertKeyBox.ReadOnly, 30000), "the IO board view is not shown");
                         Assert.False(online.Controls.Find("messageAreaContent", true).Single().Visible);
                         Assert.True(Run((CommandDataObject)port.FindSessionDataObject("RemoveWriteLock")));
                         Assert.Equal(global::PrireLin.Services.ProtocolSpecific.FF.EResourceWriteLock.Unlocked, device.ResourceBlock.FFResourceBlockParameters.WRITE_LOCK.Value);
@@ -129,8 +137,8 @@ namespace Suite.Tests.AlvatecPort
                         modes.Items[1].Checked = true;
                         Assert.True(AlvatecTestSetup.WaitFor(() => modeBlock.TARGET.IsSessionModified, 10000), "mode not chosen");
                         // unlocked, the IO board view takes the Alert Key typed in; Update writes it with the mode
-                        Assert.True(AlvatecTestSetup.WaitFor(() => alertKey.Enabled, 30000), "the IO board view stays locked");
-                        ((System.Windows.Forms.TextBox)typeof(NumericTextboxBase).GetField("_textBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(alertKey)).Text = "17";
+                        Assert.True(AlvatecTestSetup.WaitFor(() => !alertKeyBox.ReadOnly, 30000), "the IO board view stays locked");
+                        alertKeyBox.Text = "17";
                         typeof(NumericTextboxBase).GetMethod("Commit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(alertKey, null);
                         // Update
                         ((global::PrireLin.Frameworks.GUIBase.BaseControls.GuiManager)online.GetType().GetField("guiManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(online)).PerformSessionAction(global::PrireLin.Frameworks.GUIBase.SessionAction.Update);
@@ -140,6 +148,52 @@ namespace Suite.Tests.AlvatecPort
                         port.MainPort.ExplicitDataObjectCommunicationServer.Sequence_ReadDataObjectRequest(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(port.MainPort.OnlineSequenceDomain), device.TransducerBlockIO.ALERT_KEY);
                         Assert.True(AlvatecTestSetup.WaitFor(() => device.TransducerBlockIO.ALERT_KEY.Value == 17, 30000), "the device's alert key: " + device.TransducerBlockIO.ALERT_KEY.Value);
                         Assert.True(gui.PrepareToRelease());
+                    }
+                }
+                finally
+                {
+                    Assert.True(dtm.ReleaseDtm());
+                }
+            }
+        }
+
+        /// <summary>
+        /// From the frame, its user an operator: the online GUI shows the write-locked device's
+        /// banner, whose Remove Writelock (clicked) unlocks the device, and the Download then writes.
+        /// </summary>
+        [Fact]
+        public void AnOperatorRemovesTheWritelockFromItsBannerAndDownloads()
+        {
+            using (new AlvatecTestSetup())
+            {
+                Frame frame = new Frame();
+                global::Briririx.AlvatecPort.Dtm.AlvatecPort dtm = StartDtm("Tests_10", frame, "operator");
+                try
+                {
+                    using (System.Windows.Forms.Form window = new System.Windows.Forms.Form { Size = new System.Drawing.Size(1000, 800) })
+                    using (global::Briririx.AlvatecPort.Dtm.AlvatecPortGui gui = new global::Briririx.AlvatecPort.Dtm.AlvatecPortGui())
+                    using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
+                    {
+                        // going online tells that the new project differs from the device: the message is closed
+                        closer.Tick += delegate { foreach (System.Windows.Forms.Form box in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible && f != window).ToArray()) box.Close(); };
+                        closer.Start();
+                        Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"AlvatecPortOnlineGui\" /></FDT>"));
+                        gui.Dock = System.Windows.Forms.DockStyle.Fill;
+                        window.Controls.Add(gui);
+                        window.Show();
+                        System.Windows.Forms.Control online = gui.Controls.OfType<global::Briririx.AlvatecPort.Gui.Online.OnlineGui>().Single();
+                        System.Windows.Forms.Control banners = online.Controls.Find("headerMessageArea", true).Single();
+                        System.Func<System.Drawing.Rectangle> removeWritelock = () => ((System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<System.Drawing.Rectangle, global::PrireLin.Components.GUI.NativeControls.MessageArea.MessageCommand>>)typeof(global::PrireLin.Components.GUI.NativeControls.MessageArea.MessageArea).GetField("_commandBounds", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(banners))
+                            .Where(c => c.Value.Text == "Remove Writelock" && c.Value.Enabled).Select(c => c.Key).FirstOrDefault();
+                        Assert.True(AlvatecTestSetup.WaitFor(() => { banners.Refresh(); return !removeWritelock().IsEmpty; }, 30000), "the Writelock banner never shows");
+                        System.Drawing.Rectangle command = removeWritelock();
+                        Suite.Tests.Gui.AlvatecAlarmListTests.Call(banners, "OnMouseClick", new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, command.X + command.Width / 2, command.Y + command.Height / 2, 0));
+                        global::Briririx.AlvatecPort.DeviceModel.AlvatecPortOnlineDeviceModel device = (global::Briririx.AlvatecPort.DeviceModel.AlvatecPortOnlineDeviceModel)OnlineGuiPort(dtm).MainPort.OnlineDeviceModel;
+                        Assert.True(AlvatecTestSetup.WaitFor(() => device.ResourceBlock.FFResourceBlockParameters.WRITE_LOCK.Value == global::PrireLin.Services.ProtocolSpecific.FF.EResourceWriteLock.Unlocked, 30000), "the device stays locked");
+                        Assert.True(gui.PrepareToRelease());
+                        Assert.True(dtm.InvokeFunctionRequest("Download", "<FDT><FunctionCall functionId=\"Download\" /></FDT>"));
+                        Assert.True(AlvatecTestSetup.WaitFor(() => frame.Finished.ContainsKey("Download"), 60000), "Download never ends");
+                        Assert.True(frame.Finished["Download"]);
                     }
                 }
                 finally

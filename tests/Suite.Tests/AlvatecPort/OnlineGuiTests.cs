@@ -33,17 +33,19 @@ namespace Suite.Tests.AlvatecPort
                     global::Briririx.ZenraFen.Controls.AlvatecPort.AlvatecPortIO io = online.Controls.Find("tbio", true).OfType<global::Briririx.ZenraFen.Controls.AlvatecPort.AlvatecPortIO>().Single();
                     Assert.Contains("tabInputConfig", io.tabControl.TabPages.Cast<Control>().Select(p => p.Name));
 
-                    // the device's write lock locks the GUI's controls; the header's Remove Writelock command stays usable
+                    // the device's write lock makes the GUI's parameters read only (its tabs stay usable); the header's Remove Writelock command stays usable
                     BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+                    TextBox alertKey = (TextBox)typeof(PrireLin.Frameworks.GUIBase.StandardControls.NumericTextboxBase).GetField("_textBox", own).GetValue(io.Controls.Find("integerAlertKey", true).Single());
                     online.GetType().GetField("writeLock", own).SetValue(online, 2);
                     online.GetType().GetMethod("UpdateVisibility", own).Invoke(online, null);
-                    Assert.False(io.Enabled);
+                    Assert.True(alertKey.ReadOnly);
+                    Assert.True(io.tabControl.Enabled);
                     Assert.True(online.Controls.Find("headerMessageArea", true).Single().Enabled);
                     online.GetType().GetField("writeLock", own).SetValue(online, 0);
                     // (and a device not in mode 2, which the device model not yet online holds by default)
                     online.GetType().GetField("admMode", own).SetValue(online, 0);
                     online.GetType().GetMethod("UpdateVisibility", own).Invoke(online, null);
-                    Assert.True(io.Enabled);
+                    Assert.False(alertKey.ReadOnly);
                     Assert.True(gui.PrepareToRelease());
                 }
             }

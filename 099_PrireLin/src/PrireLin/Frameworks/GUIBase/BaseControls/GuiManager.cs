@@ -457,17 +457,40 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         #endregion
 
         /// <summary>
-        /// Keeps the user from working with the GUI's managed controls (e.g. while a dialog decides
-        /// whether it may go on); the message areas and their commands (remove the write lock) stay usable.
+        /// Keeps the user from changing what the GUI's managed controls show (e.g. while the
+        /// device is write-locked): their parameters are read only, but where a control's
+        /// ParameterState ignores the user lock; the rest (tabs, the message areas and their
+        /// commands, such as remove the write lock) stays usable.
         /// </summary>
         public void LockUserInterface()
         {
-            _managedControls.ForEach(c => c.Enabled = false);
+            SetUserLock(true);
         }
 
         public void UnlockUserInterface()
         {
-            _managedControls.ForEach(c => c.Enabled = true);
+            SetUserLock(false);
+        }
+
+        /// <summary>Whether the user interface is locked (LockUserInterface).</summary>
+        public bool UserInterfaceLocked { get; private set; }
+
+        private void SetUserLock(bool locked)
+        {
+            UserInterfaceLocked = locked;
+            _managedControls.ForEach(ApplyUserLock);
+        }
+
+        private static void ApplyUserLock(Control control)
+        {
+            if (control is ParameterControlBase)
+            {
+                ((ParameterControlBase)control).ApplyUserLock();
+            }
+            foreach (Control child in control.Controls)
+            {
+                ApplyUserLock(child);
+            }
         }
 
         /// <summary>Closes the GUI's session: the window that shows the GUI is closed.</summary>

@@ -519,6 +519,12 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             get { return _applicable; }
         }
 
+        /// <summary>The GUI's user interface was locked or unlocked (GuiManager.LockUserInterface): the control is read only while it is locked.</summary>
+        internal void ApplyUserLock()
+        {
+            ApplyState();
+        }
+
         private void ApplyState()
         {
             StandardControls.AutoHideController.ApplicabilityChanged(this);
@@ -544,7 +550,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             {
                 captionLabel.Enabled = _applicable;
             }
-            bool readOnly = !_writable;
+            GuiManager guiManager = _controlManager as GuiManager;
+            bool readOnly = !_writable || (guiManager != null && guiManager.UserInterfaceLocked && !parameterState.IgnoreUserLock);
             parameterState.IsEnabled = _applicable;
             parameterState.IsReadOnly = readOnly;
             ControlStateChanged(_applicable && !(TreatReadonlyAsDisabled && readOnly), readOnly);

@@ -178,6 +178,25 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			return true;
 		}
 
+		// the user capabilities of the frame's user (IDtm.Config), the host's outside the service mode
+		private EUserCapabilities _frameUser = EUserCapabilities.None;
+
+		/// <summary>
+		/// Takes the frame's user: an operator (Operator) or a maintenance user (MaintenanceSupervisor);
+		/// any other level has no capabilities of its own (None).
+		/// </summary>
+		public bool Config(string userInformation)
+		{
+			XmlDocument document = new XmlDocument();
+			document.LoadXml(userInformation);
+			XmlElement user = document.SelectSingleNode("//*[local-name()='UserInformation']") as XmlElement;
+			string level = user == null ? null : user.GetAttribute("userLevel");
+			_frameUser = level == "operator" ? EUserCapabilities.Operator : level == "maintenance" ? EUserCapabilities.MaintenanceSupervisor : EUserCapabilities.None;
+			if (_hostPort != null)
+				_hostPort.UserCapabilities = _frameUser;
+			return true;
+		}
+
 		/// <inheritdoc />
 		public bool InitNew(string deviceType)
 		{
@@ -262,7 +281,8 @@ namespace CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy
 			_menus = functionManager.GetMenus();
 			_hostPort = hostPort;
 			hostPort.DtmFunctions = _functions;
-			functionManager.ServiceModeChanged += delegate { hostPort.UserCapabilities = functionManager.ServiceMode ? EUserCapabilities.Service : EUserCapabilities.None; };
+			hostPort.UserCapabilities = _frameUser;
+			functionManager.ServiceModeChanged += delegate { hostPort.UserCapabilities = functionManager.ServiceMode ? EUserCapabilities.Service : _frameUser; };
 			_functionExecution = (IFunctionExecutionServer)functionManager.GetService(typeof(IFunctionExecutionServer), new FunctionClient(this));
 			// from the start: the children the DTM has the frame create are handed on to it
 			BindTopologyEvents();
