@@ -39,12 +39,19 @@ namespace Suite.Tests.AdmGui
                 "</Snapshot></DMALoggingRoot>";
         }
 
+        /// <summary>
+        /// The file's report is listed; a click on its row shows it (the templates in the DTM's
+        /// resources path), and Open imports a second file after it.
+        /// </summary>
         [Fact]
         public void AnOpenedSnapshotFileListsItsReport()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dms");
             Guid id = Guid.NewGuid();
             new DmsConverter().Save(new[] { new SnapshotItem(id, Snapshot(id)) }, file);
+            string second = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dms");
+            Guid secondId = Guid.NewGuid();
+            new DmsConverter().Save(new[] { new SnapshotItem(secondId, Snapshot(secondId).Replace("Nr=\"2\"", "Nr=\"3\"")) }, second);
             global::Briririx.Adm.Dtm.Adm dtm = new global::Briririx.Adm.Dtm.Adm();
             Assert.True(dtm.Environment("Tests_SE", new Frame()));
             Assert.True(dtm.InitNew("DMEMain.GenericFDTMain"));
@@ -52,7 +59,12 @@ namespace Suite.Tests.AdmGui
             {
                 using (Form window = new Form())
                 using (global::Briririx.Adm.Dtm.AdmGui gui = new global::Briririx.Adm.Dtm.AdmGui { Dock = DockStyle.Fill })
+                using (Timer closer = new Timer { Interval = 100 })
                 {
+                    // an error message shown meanwhile is closed and fails the test
+                    string shown = null;
+                    closer.Tick += delegate { foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToArray()) { shown = box.Text; box.Close(); } };
+                    closer.Start();
                     window.Controls.Add(gui);
                     window.Show();
                     Assert.True(gui.Init(dtm, "<FDT><FunctionCall functionId=\"SnapshotExplorerGui\" /></FDT>"));
@@ -68,6 +80,22 @@ namespace Suite.Tests.AdmGui
                     OscilloscopeGuiTests.ClickAndChooseFile(open, window, file);
 
                     WaitFor(() => segment2.Text.Contains("(1)"), () => segment2.Text);
+
+                    // the user opens the segment's list and clicks the row below the column titles
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(segment2, new object[] { EventArgs.Empty });
+                    Xceed.Grid.GridControl grid = (Xceed.Grid.GridControl)Field(explorer, "gridSegmentSnapshots");
+                    WaitFor(() => grid.DataRows.Count == 1, () => "rows: " + grid.DataRows.Count);
+                    int rowHeight = (int)typeof(Xceed.Grid.GridControl).GetProperty("RowHeight", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid);
+                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, rowHeight + 2, 0) });
+                    global::Briririx.Adm.Controls.Reporting.ReportViewer viewer = (global::Briririx.Adm.Controls.Reporting.ReportViewer)Field(explorer, "snapshotReportViewer");
+                    WaitFor(() => viewer.ReportActive, () => "no report shown: " + shown);
+
+                    // Open again, enabled once the import has ended (its progress hidden)
+                    Control progress = (Control)Field(explorerGui, "statusBarProgress");
+                    WaitFor(() => open.Enabled && !progress.Visible, () => "Open enabled " + open.Enabled + ", progress shown " + progress.Visible);
+                    TaskItem segment3 = (TaskItem)Field(explorerGui, "taskItemSegment3");
+                    OscilloscopeGuiTests.ClickAndChooseFile(open, window, second);
+                    WaitFor(() => segment3.Text.Contains("(1)"), () => segment3.Text);
                     Assert.True(gui.PrepareToRelease());
                 }
             }
@@ -75,6 +103,7 @@ namespace Suite.Tests.AdmGui
             {
                 Assert.True(dtm.ReleaseDtm());
                 File.Delete(file);
+                File.Delete(second);
             }
         }
 

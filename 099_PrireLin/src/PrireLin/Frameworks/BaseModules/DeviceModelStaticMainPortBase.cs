@@ -97,6 +97,8 @@ namespace PrireLin.Frameworks.BaseModules
                     _moduleDatasetManager = new ModuleDatasetManager((DataObjectContainerDatasetBase)Activator.CreateInstance(datasetType));
                     // the module's other ports reach it as the port's ModuleDataset
                     base.ModuleDataset = _moduleDatasetManager.Dataset;
+                    // the offline device model's resources are where the online one's are
+                    Dataset.EnvironmentInformation.ResourcesPath.Value = System.IO.Path.GetDirectoryName(GetType().Assembly.Location);
                 }
                 return _moduleDatasetManager;
             }

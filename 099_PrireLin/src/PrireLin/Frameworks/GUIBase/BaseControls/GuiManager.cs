@@ -30,6 +30,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         // the GUI's thread (the one creating the manager), for answers before the owner has a handle
         private readonly System.Threading.SynchronizationContext _guiContext = System.Threading.SynchronizationContext.Current;
         private readonly System.Threading.Thread _guiThread = System.Threading.Thread.CurrentThread;
+        // the actions handed to the GUI's thread that have not run yet
+        private int _queued;
         private readonly List<Control> _managedControls = new List<Control>();
         private readonly List<IManagedComponent> _managedComponents = new List<IManagedComponent>();
         private readonly List<Observer> _observers = new List<Observer>();
@@ -846,16 +848,27 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             _subscriptionServer.SubscribeRequest(requestId, references.ToArray());
         }
 
-        /// <summary>Runs the action on the GUI's thread.</summary>
+        /// <summary>
+        /// Runs the action on the GUI's thread, after those handed to it before (an answer of the
+        /// GUI's thread waits for the answers other threads have queued there).
+        /// </summary>
         private void OnGuiThread(MethodInvoker action)
         {
-            if (_owner != null && _owner.IsHandleCreated && _owner.InvokeRequired)
+            bool behindQueued = _queued > 0 && System.Threading.Thread.CurrentThread == _guiThread;
+            MethodInvoker queued = delegate
             {
-                _owner.BeginInvoke(action);
+                System.Threading.Interlocked.Decrement(ref _queued);
+                action();
+            };
+            if (_owner != null && _owner.IsHandleCreated && (_owner.InvokeRequired || behindQueued))
+            {
+                System.Threading.Interlocked.Increment(ref _queued);
+                _owner.BeginInvoke(queued);
             }
-            else if (System.Threading.Thread.CurrentThread != _guiThread && _guiContext != null)
+            else if ((System.Threading.Thread.CurrentThread != _guiThread || behindQueued) && _guiContext != null)
             {
-                _guiContext.Post(delegate { action(); }, null);
+                System.Threading.Interlocked.Increment(ref _queued);
+                _guiContext.Post(delegate { queued(); }, null);
             }
             else
             {

@@ -24,6 +24,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Components
 
         private readonly Dictionary<object, Binding> _bindings = new Dictionary<object, Binding>();
         private IControlManager _controlManager;
+        private bool _starting;
 
         public CommandExecuter()
         {
@@ -117,7 +118,15 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Components
             }
             binding.Finished = finished;
             binding.Started = true;
-            binding.Adapter.ExecuteCommand(arguments);
+            _starting = true;
+            try
+            {
+                binding.Adapter.ExecuteCommand(arguments);
+            }
+            finally
+            {
+                _starting = false;
+            }
             return true;
         }
 
@@ -133,9 +142,17 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Components
                 binding.Started = false;
                 CommandExecutionFinishedDelegate finished = binding.Finished;
                 binding.Finished = null;
-                if (finished != null)
+                string[] arguments = binding.Adapter.Arguments;
+                // a command that ends while it is started (its port on this thread) ends for the
+                // caller once ExecuteControlCommand has returned, as an answer from the port does
+                System.Threading.SynchronizationContext gui = System.Threading.SynchronizationContext.Current;
+                if (finished != null && _starting && gui != null)
                 {
-                    finished(state, binding.Adapter.Arguments);
+                    gui.Post(delegate { finished(state, arguments); }, null);
+                }
+                else if (finished != null)
+                {
+                    finished(state, arguments);
                 }
             }
         }

@@ -9,7 +9,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Components
 {
     /// <summary>
     /// The progress (percent) of a data object, shown as a bar at the bottom of the GUI's form
-    /// while the work runs (above 0 and below 100 percent).
+    /// while the work runs (above 0 and below 100 percent, applicable).
     /// </summary>
     public class StatusBarProgress : Control, IManagedDataComponent, IDataPathProvider, ISupportInitialize
     {
@@ -104,7 +104,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Components
             }
             int percent = Math.Max(0, Math.Min(100, Convert.ToInt32(data.Value.BoxedValue)));
             _bar.Value = percent;
-            bool running = percent > 0 && percent < 100;
+            // the device model hides a progress it has ended by making it not applicable
+            bool running = percent > 0 && percent < 100 && !(data.Flags != null && data.Flags.IsNotApplicable);
             Visible = running;
             if (running == _running)
             {
