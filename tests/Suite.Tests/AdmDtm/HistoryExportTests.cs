@@ -35,6 +35,8 @@ namespace Suite.Tests.AdmDtm
                 Wizard wizard = Field<Wizard>(gui, "exportWizard");
                 Assert.True(AlvatecTestSetup.WaitFor(() => start.Enabled, 60000), "the start button stays disabled");
                 Assert.Equal(ConnectionState.Connected, ((PrireLin.Frameworks.GUIBase.BaseControls.BaseForm)gui).GuiManager.ConnectionState);
+                // the page's title, as its designer's template names the step
+                Assert.Equal("History Export - Step 1 of 4", AlvatecTestSetup.Field<Label>(wizard, "_labelTitle").Text);
                 foreach (HistoryExportTypeEnum type in new[] { HistoryExportTypeEnum.CSV, HistoryExportTypeEnum.HIS })
                 {
                     string file = Path.Combine(Path.GetTempPath(), "history." + type.ToString().ToLowerInvariant());
