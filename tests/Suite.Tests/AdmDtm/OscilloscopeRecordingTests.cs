@@ -11,7 +11,8 @@ namespace Suite.Tests.AdmDtm
 {
     /// <summary>
     /// The ADM's oscilloscope GUI (027) opened from the frame on the ADM below ALVATEC and port,
-    /// the ADM stand-in attached: Start records on the ADM through the device model's recording.
+    /// the ADM stand-in attached: Start records on the ADM through the device model's recording,
+    /// again after a recording.
     /// </summary>
     [Collection("Alvatec")]
     public class OscilloscopeRecordingTests
@@ -67,6 +68,15 @@ namespace Suite.Tests.AdmDtm
                     System.Xml.XmlDocument file = new System.Xml.XmlDocument();
                     file.Load(saved);
                     Assert.Equal(samples, new PrireLin.Components.GUI.NativeControls.Oscilloscope.OscilloscopeData(file).Samples);
+                    // more recordings without the GUI opened again: the user goes back to the settings' tab
+                    PrireLin.Components.GUI.NativeControls.AdvancedTabControl.AdvancedTabControlBase tabs = (PrireLin.Components.GUI.NativeControls.AdvancedTabControl.AdvancedTabControlBase)Field(control, "tabcontrolOsci");
+                    for (int count = 2; count <= 3; count++)
+                    {
+                        tabs.SelectedTabPage = (PrireLin.Components.GUI.NativeControls.AdvancedTabControl.AdvancedTabPageBase)Field(control, "tabpageSettings");
+                        Assert.True(AlvatecTestSetup.WaitFor(() => start.CanSelect, 30000), "Start stays disabled after recording " + (count - 1));
+                        ((Button)start).PerformClick();
+                        Assert.True(AlvatecTestSetup.WaitFor(() => recent.Items.Count == count && ((RecentOsciRecording)recent.Items[count - 1].Tag).State != RecentOsciRecordingState.Recording, 60000), "no recording " + count);
+                    }
                     Assert.True(gui.PrepareToRelease());
                 }
                 Directory.Delete(folder, true);

@@ -519,8 +519,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
             int requestId = ++_requestId;
             _pendingReads[requestId] = done;
-            _dataAccessServer.ReadDataObjectsRequest(requestId,
-                new DataReference[] { new DataReference(new DataObjectReferenceValue(dataPath.ToString()), clientReference) });
+            RequestRead(requestId, new DataReference[] { new DataReference(new DataObjectReferenceValue(dataPath.ToString()), clientReference) });
         }
 
         public void Read(DataReference[] dataReferences, ReadCompleteNotificationDelegate done)
@@ -532,7 +531,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
             int requestId = ++_requestId;
             _pendingReads[requestId] = done;
-            _dataAccessServer.ReadDataObjectsRequest(requestId, dataReferences);
+            RequestRead(requestId, dataReferences);
         }
 
         public void Read(DataReference dataReference, ReadCompleteNotificationDelegate done)
@@ -854,7 +853,13 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// </summary>
         private void OnGuiThread(MethodInvoker action)
         {
-            bool behindQueued = _queued > 0 && System.Threading.Thread.CurrentThread == _guiThread;
+            OnGuiThread(action, false);
+        }
+
+        /// <summary>The same; later: queued on the GUI's thread also when called there.</summary>
+        private void OnGuiThread(MethodInvoker action, bool later)
+        {
+            bool behindQueued = (later || _queued > 0) && System.Threading.Thread.CurrentThread == _guiThread;
             MethodInvoker queued = delegate
             {
                 System.Threading.Interlocked.Decrement(ref _queued);
@@ -955,6 +960,27 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         {
         }
 
+        /// <summary>
+        /// Asks the server for the values; an answer it gives while asked reaches the caller after
+        /// the call, as one from another thread does (callers go on after the call, e.g. disable a
+        /// command till the answer).
+        /// </summary>
+        private void RequestRead(int requestId, DataReference[] dataReferences)
+        {
+            _readRequested = requestId;
+            try
+            {
+                _dataAccessServer.ReadDataObjectsRequest(requestId, dataReferences);
+            }
+            finally
+            {
+                _readRequested = 0;
+            }
+        }
+
+        // the read request being made on the GUI's thread
+        private int _readRequested;
+
         public void ReadDataObjectsResponse(int requestId, CoDIAException result, ReadResponseData[] dataObjects)
         {
             ReadCompleteNotificationDelegate done;
@@ -965,7 +991,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             _pendingReads.Remove(requestId);
             if (done != null)
             {
-                OnGuiThread(delegate { done(result, dataObjects); });
+                OnGuiThread(delegate { done(result, dataObjects); }, requestId == _readRequested && System.Threading.Thread.CurrentThread == _guiThread);
             }
         }
 
