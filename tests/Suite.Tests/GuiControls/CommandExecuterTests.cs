@@ -66,6 +66,9 @@ namespace Suite.Tests.GuiControls
                     delegate(ECommandState state, string[] messages) { finished = state; results = messages; }, "A1"));
 
                 Assert.Equal(new[] { "A1" }, ran);
+                // (ended while started, it is reported once ExecuteControlCommand has returned)
+                Assert.Equal(ECommandState.None, finished);
+                Application.DoEvents();
                 Assert.Equal(ECommandState.Success, finished);
                 Assert.Equal(new[] { "done" }, results);
                 Assert.Equal(ECommandState.Success, executer[button].CommandState);

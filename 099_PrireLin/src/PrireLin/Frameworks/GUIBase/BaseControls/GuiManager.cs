@@ -30,8 +30,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         // the GUI's thread (the one creating the manager), for answers before the owner has a handle
         private readonly System.Threading.SynchronizationContext _guiContext = System.Threading.SynchronizationContext.Current;
         private readonly System.Threading.Thread _guiThread = System.Threading.Thread.CurrentThread;
-        // the actions handed to the GUI's thread that have not run yet
-        private int _queued;
+        // the publications handed to the GUI's thread that have not run yet, by subscription
+        private readonly Dictionary<int, int> _queued = new Dictionary<int, int>();
         private readonly List<Control> _managedControls = new List<Control>();
         private readonly List<IManagedComponent> _managedComponents = new List<IManagedComponent>();
         private readonly List<Observer> _observers = new List<Observer>();
@@ -847,10 +847,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             _subscriptionServer.SubscribeRequest(requestId, references.ToArray());
         }
 
-        /// <summary>
-        /// Runs the action on the GUI's thread, after those handed to it before (an answer of the
-        /// GUI's thread waits for the answers other threads have queued there).
-        /// </summary>
+        /// <summary>Runs the action on the GUI's thread.</summary>
         private void OnGuiThread(MethodInvoker action)
         {
             OnGuiThread(action, false);
@@ -859,21 +856,14 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// <summary>The same; later: queued on the GUI's thread also when called there.</summary>
         private void OnGuiThread(MethodInvoker action, bool later)
         {
-            bool behindQueued = (later || _queued > 0) && System.Threading.Thread.CurrentThread == _guiThread;
-            MethodInvoker queued = delegate
+            bool onGui = System.Threading.Thread.CurrentThread == _guiThread;
+            if (_owner != null && _owner.IsHandleCreated && (_owner.InvokeRequired || (later && onGui)))
             {
-                System.Threading.Interlocked.Decrement(ref _queued);
-                action();
-            };
-            if (_owner != null && _owner.IsHandleCreated && (_owner.InvokeRequired || behindQueued))
-            {
-                System.Threading.Interlocked.Increment(ref _queued);
-                _owner.BeginInvoke(queued);
+                _owner.BeginInvoke(action);
             }
-            else if ((System.Threading.Thread.CurrentThread != _guiThread || behindQueued) && _guiContext != null)
+            else if ((!onGui || later) && _guiContext != null)
             {
-                System.Threading.Interlocked.Increment(ref _queued);
-                _guiContext.Post(delegate { queued(); }, null);
+                _guiContext.Post(delegate { action(); }, null);
             }
             else
             {
@@ -881,14 +871,40 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
+        /// <summary>
+        /// Publishes on the GUI's thread in the order the values changed: one made on the GUI's
+        /// thread waits for those of its subscriptions other threads have queued there before.
+        /// </summary>
         private void Dispatch(PublishNotificationData[] data)
         {
             if (data == null)
             {
                 return;
             }
+            bool queued = System.Threading.Thread.CurrentThread != _guiThread;
+            lock (_queued)
+            {
+                foreach (PublishNotificationData notification in data)
+                {
+                    int count;
+                    queued |= _queued.TryGetValue(notification.SubscriptionId, out count) && count > 0;
+                }
+                foreach (PublishNotificationData notification in data)
+                {
+                    int count;
+                    _queued.TryGetValue(notification.SubscriptionId, out count);
+                    _queued[notification.SubscriptionId] = queued ? count + 1 : count;
+                }
+            }
             OnGuiThread(delegate
             {
+                lock (_queued)
+                {
+                    foreach (PublishNotificationData notification in data)
+                    {
+                        _queued[notification.SubscriptionId] -= queued ? 1 : 0;
+                    }
+                }
                 foreach (PublishNotificationData notification in data)
                 {
                     Observer observer;
@@ -900,7 +916,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                         }
                     }
                 }
-            });
+            }, queued);
         }
 
         #region IExtendedBaseSubscriptionClient
