@@ -14,7 +14,8 @@ namespace Suite.Tests.AdmDtm
     /// ADM with the ADM stand-in attached: the wizard (hidden by its designer) shows its first page
     /// once initialized, and the device parameters its page shows stay monitored (the session's
     /// commissioning module types, which the model fills, are not read from the device: their
-    /// segment register had no segment, which ended the monitoring and, in the frame, the process).
+    /// segment register had no segment, which ended the monitoring and, in the frame, the process);
+    /// its rows read as the designer lays them out.
     /// </summary>
     [Collection("Alvatec")]
     public class CommissioningWizardTests
@@ -33,6 +34,14 @@ namespace Suite.Tests.AdmDtm
                     Wizard wizard = AlvatecTestSetup.Field<Wizard>(gui, "wizardCommissioning");
                     Assert.True(AlvatecTestSetup.WaitFor(() => wizard.Visible && wizard.CurrentPage == AlvatecTestSetup.Field<WizardPage>(gui, "defaultWizardMainPage"), 20000), "the first page is not shown");
                     Assert.True(AlvatecTestSetup.WaitFor(() => AlvatecTestSetup.Field<Control>(gui, "parameterSectionMainPageSegmentCommissioning").Enabled, 60000), "not connected");
+                    // the page reads as its designer lays it out: no two controls of a commissioning row overlap
+                    // (the date docked beside the buttons by its margin, a button as wide as its designer set it)
+                    Control[] shown = new[] { "parameterSectionMainPageSystemCommissioning", "parameterSectionMainPageSegmentCommissioning" }
+                        .SelectMany(section => AlvatecTestSetup.Field<Control>(gui, section).Controls.Cast<Control>())
+                        .SelectMany(row => row.Controls.Cast<Control>()).Where(c => c.Visible).ToArray();
+                    foreach (Control a in shown)
+                        foreach (Control b in shown)
+                            Assert.True(a == b || !a.RectangleToScreen(a.ClientRectangle).IntersectsWith(b.RectangleToScreen(b.ClientRectangle)), a.Name + " " + a.Bounds + " overlaps " + b.Name + " " + b.Bounds);
                     Control fieldbusType = gui.Controls.Find("enumComboboxMainPageFieldbusType", true).Single().Controls.OfType<ComboBox>().Single();
                     Assert.True(AlvatecTestSetup.WaitFor(() => fieldbusType.Text == "FOUNDATION fieldbus H1", 30000), fieldbusType.Text);
                     // written to the ADM past the session's data object

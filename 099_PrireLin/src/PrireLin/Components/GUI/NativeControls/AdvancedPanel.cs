@@ -74,9 +74,25 @@ namespace PrireLin.Components.GUI.NativeControls
             ApplyAutoHide();
         }
 
+        /// <summary>Docked controls keep their margins (see <see cref="MarginDockLayout"/>).</summary>
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            MarginDockLayout.Layout(this);
+        }
+
+        protected override void OnVisibleChanged(System.EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible)
+            {
+                PerformLayout();
+            }
+        }
+
         public override Size GetPreferredSize(Size proposedSize)
         {
-            return AutoSizing.Limit(_autoSizeDirection, this, base.GetPreferredSize(proposedSize));
+            return AutoSizing.Limit(_autoSizeDirection, this, MarginDockLayout.Grow(this, base.GetPreferredSize(proposedSize)));
         }
     }
 }

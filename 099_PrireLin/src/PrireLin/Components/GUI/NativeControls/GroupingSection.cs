@@ -106,9 +106,25 @@ namespace PrireLin.Components.GUI.NativeControls
         /// </summary>
         public AutoSizeDirection AutoSizeDirection { get; set; }
 
+        /// <summary>Docked controls keep their margins (see <see cref="MarginDockLayout"/>).</summary>
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            MarginDockLayout.Layout(this);
+        }
+
+        protected override void OnVisibleChanged(System.EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible)
+            {
+                PerformLayout();
+            }
+        }
+
         public override Size GetPreferredSize(Size proposedSize)
         {
-            Size size = _collapsed ? new Size(Width, Padding.Top) : base.GetPreferredSize(proposedSize);
+            Size size = _collapsed ? new Size(Width, Padding.Top) : MarginDockLayout.Grow(this, base.GetPreferredSize(proposedSize));
             return AutoSizeDirection == AutoSizeDirection.Vertical ? new Size(Width, size.Height) : size;
         }
 

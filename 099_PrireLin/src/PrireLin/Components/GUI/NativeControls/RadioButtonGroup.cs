@@ -147,7 +147,8 @@ namespace PrireLin.Components.GUI.NativeControls
                 button.Enabled = item.Enabled;
                 button.Checked = item.Checked;
                 button.Tag = item;
-                button.Margin = new Padding(0, 0, 0, _itemSpacing);
+                // (the spacing inside the button: a margin would add it once more below the docked button)
+                button.Margin = Padding.Empty;
                 button.Padding = new Padding(0, 0, 0, _itemSpacing);
             }
             ResumeLayout(true);
