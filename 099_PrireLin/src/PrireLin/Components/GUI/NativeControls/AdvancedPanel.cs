@@ -74,23 +74,25 @@ namespace PrireLin.Components.GUI.NativeControls
             ApplyAutoHide();
         }
 
-        /// <summary>A control docked at the top or bottom keeps the room its margin asks for at its sides (a result beside its icon).</summary>
+        /// <summary>Docked controls keep their margins (see <see cref="MarginDockLayout"/>).</summary>
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
-            foreach (Control control in Controls)
+            MarginDockLayout.Layout(this);
+        }
+
+        protected override void OnVisibleChanged(System.EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible)
             {
-                Padding margin = control.Margin;
-                if ((control.Dock == DockStyle.Top || control.Dock == DockStyle.Bottom) && margin.Horizontal > 0 && margin != new Padding(3))
-                {
-                    control.SetBounds(control.Left + margin.Left, control.Top, control.Width - margin.Horizontal, control.Height);
-                }
+                PerformLayout();
             }
         }
 
         public override Size GetPreferredSize(Size proposedSize)
         {
-            return AutoSizing.Limit(_autoSizeDirection, this, base.GetPreferredSize(proposedSize));
+            return AutoSizing.Limit(_autoSizeDirection, this, MarginDockLayout.Grow(this, base.GetPreferredSize(proposedSize)));
         }
     }
 }

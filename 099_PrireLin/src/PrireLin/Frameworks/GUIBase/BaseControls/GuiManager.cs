@@ -30,6 +30,8 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         // the GUI's thread (the one creating the manager), for answers before the owner has a handle
         private readonly System.Threading.SynchronizationContext _guiContext = System.Threading.SynchronizationContext.Current;
         private readonly System.Threading.Thread _guiThread = System.Threading.Thread.CurrentThread;
+        // the publications handed to the GUI's thread that have not run yet, by subscription
+        private readonly Dictionary<int, int> _queued = new Dictionary<int, int>();
         private readonly List<Control> _managedControls = new List<Control>();
         private readonly List<IManagedComponent> _managedComponents = new List<IManagedComponent>();
         private readonly List<Observer> _observers = new List<Observer>();
@@ -540,8 +542,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
             int requestId = ++_requestId;
             _pendingReads[requestId] = done;
-            _dataAccessServer.ReadDataObjectsRequest(requestId,
-                new DataReference[] { new DataReference(new DataObjectReferenceValue(dataPath.ToString()), clientReference) });
+            RequestRead(requestId, new DataReference[] { new DataReference(new DataObjectReferenceValue(dataPath.ToString()), clientReference) });
         }
 
         public void Read(DataReference[] dataReferences, ReadCompleteNotificationDelegate done)
@@ -553,7 +554,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
             int requestId = ++_requestId;
             _pendingReads[requestId] = done;
-            _dataAccessServer.ReadDataObjectsRequest(requestId, dataReferences);
+            RequestRead(requestId, dataReferences);
         }
 
         public void Read(DataReference dataReference, ReadCompleteNotificationDelegate done)
@@ -872,11 +873,18 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         /// <summary>Runs the action on the GUI's thread.</summary>
         private void OnGuiThread(MethodInvoker action)
         {
-            if (_owner != null && _owner.IsHandleCreated && _owner.InvokeRequired)
+            OnGuiThread(action, false);
+        }
+
+        /// <summary>The same; later: queued on the GUI's thread also when called there.</summary>
+        private void OnGuiThread(MethodInvoker action, bool later)
+        {
+            bool onGui = System.Threading.Thread.CurrentThread == _guiThread;
+            if (_owner != null && _owner.IsHandleCreated && (_owner.InvokeRequired || (later && onGui)))
             {
                 _owner.BeginInvoke(action);
             }
-            else if (System.Threading.Thread.CurrentThread != _guiThread && _guiContext != null)
+            else if ((!onGui || later) && _guiContext != null)
             {
                 _guiContext.Post(delegate { action(); }, null);
             }
@@ -886,14 +894,40 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             }
         }
 
+        /// <summary>
+        /// Publishes on the GUI's thread in the order the values changed: one made on the GUI's
+        /// thread waits for those of its subscriptions other threads have queued there before.
+        /// </summary>
         private void Dispatch(PublishNotificationData[] data)
         {
             if (data == null)
             {
                 return;
             }
+            bool queued = System.Threading.Thread.CurrentThread != _guiThread;
+            lock (_queued)
+            {
+                foreach (PublishNotificationData notification in data)
+                {
+                    int count;
+                    queued |= _queued.TryGetValue(notification.SubscriptionId, out count) && count > 0;
+                }
+                foreach (PublishNotificationData notification in data)
+                {
+                    int count;
+                    _queued.TryGetValue(notification.SubscriptionId, out count);
+                    _queued[notification.SubscriptionId] = queued ? count + 1 : count;
+                }
+            }
             OnGuiThread(delegate
             {
+                lock (_queued)
+                {
+                    foreach (PublishNotificationData notification in data)
+                    {
+                        _queued[notification.SubscriptionId] -= queued ? 1 : 0;
+                    }
+                }
                 foreach (PublishNotificationData notification in data)
                 {
                     Observer observer;
@@ -905,7 +939,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
                         }
                     }
                 }
-            });
+            }, queued);
         }
 
         #region IExtendedBaseSubscriptionClient
@@ -965,6 +999,27 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
         {
         }
 
+        /// <summary>
+        /// Asks the server for the values; an answer it gives while asked reaches the caller after
+        /// the call, as one from another thread does (callers go on after the call, e.g. disable a
+        /// command till the answer).
+        /// </summary>
+        private void RequestRead(int requestId, DataReference[] dataReferences)
+        {
+            _readRequested = requestId;
+            try
+            {
+                _dataAccessServer.ReadDataObjectsRequest(requestId, dataReferences);
+            }
+            finally
+            {
+                _readRequested = 0;
+            }
+        }
+
+        // the read request being made on the GUI's thread
+        private int _readRequested;
+
         public void ReadDataObjectsResponse(int requestId, CoDIAException result, ReadResponseData[] dataObjects)
         {
             ReadCompleteNotificationDelegate done;
@@ -975,7 +1030,7 @@ namespace PrireLin.Frameworks.GUIBase.BaseControls
             _pendingReads.Remove(requestId);
             if (done != null)
             {
-                OnGuiThread(delegate { done(result, dataObjects); });
+                OnGuiThread(delegate { done(result, dataObjects); }, requestId == _readRequested && System.Threading.Thread.CurrentThread == _guiThread);
             }
         }
 
