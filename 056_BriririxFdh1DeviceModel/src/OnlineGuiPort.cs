@@ -190,6 +190,7 @@ namespace Briririx.Fdh1.DeviceModel
             }
             if(CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
             SessionDataObjectContainer.Activate(MainPort);
+            SessionDataObjectContainer.CommInformation.ComPort.AddListeningSubscriber(this);
             context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
 
@@ -260,6 +261,7 @@ namespace Briririx.Fdh1.DeviceModel
             context.BreakAfterYield = true;
             __sequencePosition2:;
             if(CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
+            SessionDataObjectContainer.CommInformation.ComPort.RemoveListeningSubscriber(this);
             SessionDataObjectContainer.Deactivate();
             context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
@@ -678,14 +680,18 @@ namespace Briririx.Fdh1.DeviceModel
 
 
         /// <summary>
-        /// Only value changes of the base snapshot are recorded. The flag is consumed by the cyclic
-        /// read loop, not here.
+        /// Value changes of the base snapshot are recorded (the flag is consumed by the cyclic
+        /// read loop, not here); a COM port written sets the module's CommPort.
         /// </summary>
         public void ChangedIndication(object sender, IPublishingReasons reason, object argument)
         {
             if(sender == OnlineDeviceModel.BaseSnapshot)
               if(reason.ValueChanged)
                 _baseSnapshotChanged = true;
+            // the host switched to another FDH-1 (its port written): the module's CommPort, which
+            // each going online opens, is that FDH-1's from now on
+            if(sender == SessionDataObjectContainer.CommInformation.ComPort && reason.ValueChanged)
+                MainPort.ModuleConfig["CommPort"] = SessionDataObjectContainer.CommInformation.ComPort.Value;
         }
     }
 }

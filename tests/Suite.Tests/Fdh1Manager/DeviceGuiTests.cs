@@ -10,6 +10,7 @@ using Briririx.Fdh1.Shared.Controls;
 using Briririx.Fdh1.Shared.Database;
 using PrireLin.Components.StandAloneHost.StandAloneBusinessObject;
 using PrireLin.Frameworks.GUIBase.StandardControls;
+using PrireLin.Components.GUI.NativeControls.AdvancedTabControl;
 using Xunit;
 
 namespace Suite.Tests.Fdh1Manager
@@ -455,8 +456,8 @@ namespace Suite.Tests.Fdh1Manager
 
         /// <summary>
         /// Two FDH-1s attached, the project open on the first: picking the other from the FDH-1 menu
-        /// makes it the program's FDH-1 (the host writes its port to the online device model) without
-        /// the crash box.
+        /// makes it the program's FDH-1 (the host writes its port to the online device model, which
+        /// connects it: the FDH-1 tab shows its tag) without the crash box.
         /// </summary>
         [Fact]
         public void PickingTheOtherFdh1FromTheMenuTakesIt()
@@ -466,7 +467,7 @@ namespace Suite.Tests.Fdh1Manager
             {
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
                 domain.DoCallBack(SwitchFdh1);
-                Assert.Equal("F0004712", domain.GetData("gui"));
+                Assert.Equal("F0004712 PUMP-4", domain.GetData("gui"));
             }
             finally
             {
@@ -480,7 +481,8 @@ namespace Suite.Tests.Fdh1Manager
             {
                 Field<ToolStripMenuItem>(form, "menuFdh1").DropDownItems[1].PerformClick();
                 Settle();
-                AppDomain.CurrentDomain.SetData("gui", Field<Fdh1DeviceList>(form, "_fdh1DeviceList").CurrentDevice.Serial + CrashBox());
+                Settle();
+                AppDomain.CurrentDomain.SetData("gui", Field<Fdh1DeviceList>(form, "_fdh1DeviceList").CurrentDevice.Serial + " " + Field<AdvancedVerticalTabPage>(form, "tabpageFdh1").AdditionalTabText + CrashBox());
             }
         }
 
