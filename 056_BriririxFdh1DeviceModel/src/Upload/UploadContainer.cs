@@ -938,8 +938,8 @@ namespace Briririx.Fdh1.DeviceModel.Upload
         sender.ExecutionCanceled();
       else
       {
-        // With nothing to delete no request ran (no result). As with upload, the enumerator still points at the record that failed.
-        if (sectionsToDelete.Count > 0 && !context.ExecutionResult.IsSuccessful())
+        // As with upload, the enumerator still points at the record that failed.
+        if (!context.ExecutionResult.IsSuccessful())
         {
           Log.Warn(this, "Error during deletion of record with id " + enumerator.Current.EntryId + " (SectionType: " + enumerator.Current.SectionType + ")", context.ExecutionResult.Result.ResponseCode);
 
@@ -1008,8 +1008,8 @@ namespace Briririx.Fdh1.DeviceModel.Upload
         sender.ExecutionCanceled();
       else
       {
-        // With nothing to delete no request ran (no result). As with upload, the enumerator still points at the record that failed.
-        if (sectionsToDelete.Count > 0 && !context.ExecutionResult.IsSuccessful())
+        // As with upload, the enumerator still points at the record that failed.
+        if (!context.ExecutionResult.IsSuccessful())
         {
           Log.Warn(this, "Error during deletion of record with id " + enumerator.Current.EntryId + " (SectionType: " + enumerator.Current.SectionType + ")", context.ExecutionResult.Result.ResponseCode);
 

@@ -25,12 +25,11 @@ namespace Briririx.Fdh1.DeviceModel.Upload
             GenericEnumDataObject<EConnectionState> connectionState =
                 (GenericEnumDataObject<EConnectionState>)this.Treenode.FindDataObject("$.CommunicationInformation.ConnectionState");
             // Online and not uploading; a running upload blocks starting another one.
-            // Delete follows the upload writability, so deleting is never allowed while an upload
-            // runs or when offline; it is set first: a client that hears the upload's end through
-            // the upload's writability starts the delete at once.
-            this.DeleteFramData.IsDAWritable = connectionState.Value == EConnectionState.Online &&
+            this.UploadFramData.IsDAWritable = connectionState.Value == EConnectionState.Online &&
                                                 this.UploadFramData.State != ECommandState.Running;
-            this.UploadFramData.IsDAWritable = this.DeleteFramData.IsDAWritable;
+            // Delete follows the upload writability, so deleting is never allowed while an upload
+            // runs or when offline.
+            this.DeleteFramData.IsDAWritable = this.UploadFramData.IsDAWritable;
         }
         #endregion
     }

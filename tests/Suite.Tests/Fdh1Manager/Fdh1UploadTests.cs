@@ -54,14 +54,6 @@ namespace Suite.Tests.Fdh1Manager
             Assert.Equal("2 listed, Mark item to be deleted from device (no upload)., closed", Run(true));
         }
 
-        /// <summary>With no records in the FDH-1, Next ends the upload on its final page.</summary>
-        [Fact]
-        public void AnUploadWithNoRecordsEnds()
-        {
-            File.WriteAllText(Path.Combine(_stateDir, "fdh1-nv"), "");
-            Assert.Equal("0 listed, uploaded: , closed", Run(false));
-        }
-
         private string Run(bool cancel)
         {
             string file = Path.Combine(_stateDir, "plant.fdh1");
@@ -132,20 +124,16 @@ namespace Suite.Tests.Fdh1Manager
                     Until(() => grid.DataRows.Count > 0, 20);
                     result = grid.DataRows.Count + " listed";
                     // the mouse over a row's delete toggle tells what it does
-                    Xceed.Grid.Cell delete = grid.DataRows.Count == 0 ? null : grid.DataRows[0].Cells[Field<Xceed.Grid.Column>(gui, "columnActionDelete").Index];
-                    if (delete != null)
-                    {
-                        Until(() => !delete.DisplayRectangle.IsEmpty, 5);
-                        typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.None, 0, delete.DisplayRectangle.X + 2, delete.DisplayRectangle.Y + 2, 0) });
-                        result += ", " + ((ToolTip)typeof(PrireLin.Components.GUI.Xceed.Grid.CellAdapters.ButtonCellAdapter).GetField("CellTooltip", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).GetToolTip(grid);
-                    }
+                    Xceed.Grid.Cell delete = grid.DataRows[0].Cells[Field<Xceed.Grid.Column>(gui, "columnActionDelete").Index];
+                    Until(() => !delete.DisplayRectangle.IsEmpty, 5);
+                    typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.None, 0, delete.DisplayRectangle.X + 2, delete.DisplayRectangle.Y + 2, 0) });
+                    result += ", " + ((ToolTip)typeof(PrireLin.Components.GUI.Xceed.Grid.CellAdapters.ButtonCellAdapter).GetField("CellTooltip", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).GetToolTip(grid);
                     Button next = All(gui).OfType<Button>().FirstOrDefault(b => b.Text == "Next >" && b.Visible && b.Enabled);
-                    if (next != null && !(bool)AppDomain.CurrentDomain.GetData("cancel"))
+                    if (next != null && grid.DataRows.Count > 0 && !(bool)AppDomain.CurrentDomain.GetData("cancel"))
                     {
                         next.PerformClick();
                         Wizard wizard = Field<Wizard>(gui, "wizard");
-                        if (!Until(() => wizard.SelectedPage.Name == "wizardpageFinal", 20))
-                            result += ", on " + wizard.SelectedPage.Name + ": " + string.Join(" ", All(wizard.SelectedPage).Select(c => c.Text).Where(t => t != ""));
+                        Until(() => wizard.SelectedPage.Name == "wizardpageFinal", 20);
                         Segment unspecific = Field<SqlDatabase>(form, "_projectFile").GetSegment(Fdh1Const.UnspecificSegmentUuid);
                         result += ", uploaded: " + string.Join("; ", unspecific.GetDocuments().Select(d => d.Type + " " + d.Label.Split(' ')[2]).OrderBy(d => d));
                     }

@@ -452,15 +452,14 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		protected void OnChanged()
 		{
 			EvaluateConstraints();
-			// the rules listening to the data object run before the clients hear of the change
-			IPublishingReasons reason = _valueChangePending ? PublishingReasons.ValueChange : PublishingReasons.FlagsChange;
-			_valueChangePending = false;
-			FireSubscriber(reason, null);
 			EventHandler handler = Changed;
 			if (handler != null)
 			{
 				handler(this, EventArgs.Empty);
 			}
+			IPublishingReasons reason = _valueChangePending ? PublishingReasons.ValueChange : PublishingReasons.FlagsChange;
+			_valueChangePending = false;
+			FireSubscriber(reason, null);
 		}
 
 		/// <summary>
