@@ -54,6 +54,14 @@ namespace Suite.Tests.Fdh1Manager
             Assert.Equal("2 listed, Mark item to be deleted from device (no upload)., closed", Run(true));
         }
 
+        /// <summary>With no records in the FDH-1, Next stays disabled (067 disables it for an empty list) and Cancel ends the upload.</summary>
+        [Fact]
+        public void AnUploadWithNoRecordsEnds()
+        {
+            File.WriteAllText(Path.Combine(_stateDir, "fdh1-nv"), "");
+            Assert.Equal("0 listed, closed", Run(true));
+        }
+
         private string Run(bool cancel)
         {
             string file = Path.Combine(_stateDir, "plant.fdh1");
@@ -124,16 +132,20 @@ namespace Suite.Tests.Fdh1Manager
                     Until(() => grid.DataRows.Count > 0, 20);
                     result = grid.DataRows.Count + " listed";
                     // the mouse over a row's delete toggle tells what it does
-                    Xceed.Grid.Cell delete = grid.DataRows[0].Cells[Field<Xceed.Grid.Column>(gui, "columnActionDelete").Index];
-                    Until(() => !delete.DisplayRectangle.IsEmpty, 5);
-                    typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.None, 0, delete.DisplayRectangle.X + 2, delete.DisplayRectangle.Y + 2, 0) });
-                    result += ", " + ((ToolTip)typeof(PrireLin.Components.GUI.Xceed.Grid.CellAdapters.ButtonCellAdapter).GetField("CellTooltip", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).GetToolTip(grid);
+                    Xceed.Grid.Cell delete = grid.DataRows.Count == 0 ? null : grid.DataRows[0].Cells[Field<Xceed.Grid.Column>(gui, "columnActionDelete").Index];
+                    if (delete != null)
+                    {
+                        Until(() => !delete.DisplayRectangle.IsEmpty, 5);
+                        typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.None, 0, delete.DisplayRectangle.X + 2, delete.DisplayRectangle.Y + 2, 0) });
+                        result += ", " + ((ToolTip)typeof(PrireLin.Components.GUI.Xceed.Grid.CellAdapters.ButtonCellAdapter).GetField("CellTooltip", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).GetToolTip(grid);
+                    }
                     Button next = All(gui).OfType<Button>().FirstOrDefault(b => b.Text == "Next >" && b.Visible && b.Enabled);
-                    if (next != null && grid.DataRows.Count > 0 && !(bool)AppDomain.CurrentDomain.GetData("cancel"))
+                    if (next != null && (grid.DataRows.Count == 0 || !(bool)AppDomain.CurrentDomain.GetData("cancel")))
                     {
                         next.PerformClick();
                         Wizard wizard = Field<Wizard>(gui, "wizard");
-                        Until(() => wizard.SelectedPage.Name == "wizardpageFinal", 20);
+                        if (!Until(() => wizard.SelectedPage.Name == "wizardpageFinal", 20))
+                            result += ", on " + wizard.SelectedPage.Name + ": " + string.Join(" ", All(wizard.SelectedPage).Select(c => c.Text).Where(t => t != ""));
                         Segment unspecific = Field<SqlDatabase>(form, "_projectFile").GetSegment(Fdh1Const.UnspecificSegmentUuid);
                         result += ", uploaded: " + string.Join("; ", unspecific.GetDocuments().Select(d => d.Type + " " + d.Label.Split(' ')[2]).OrderBy(d => d));
                     }
