@@ -34,7 +34,7 @@ namespace Suite.Tests.AlvatecDtm
             "<item><portHandle><name>127.0.0.9</name><tag>DGW-LOCAL</tag></portHandle><dmaHandle><dmaAddress>1</dmaAddress></dmaHandle></item>" +
             "<item><portHandle><name>127.0.1.5</name><tag>DGW-REMOTE</tag></portHandle><dmaHandle><dmaAddress>2</dmaAddress></dmaHandle></item></pArrConfig></config>";
 
-        private sealed class Frame : IFdtContainer, IDtmEvents
+        internal sealed class Frame : IFdtContainer, IDtmEvents
         {
             public readonly System.Collections.Concurrent.ConcurrentDictionary<string, bool> Finished = new System.Collections.Concurrent.ConcurrentDictionary<string, bool>();
             public void OnErrorMessage(string systemTag, string errorMessage) { }

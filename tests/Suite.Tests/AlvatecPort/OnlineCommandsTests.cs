@@ -28,15 +28,6 @@ namespace Suite.Tests.AlvatecPort
     [Collection("Alvatec")]
     public class OnlineCommandsTests
     {
-        private sealed class Frame : IFdtContainer, IDtmEvents
-        {
-            public readonly System.Collections.Concurrent.ConcurrentDictionary<string, bool> Finished = new System.Collections.Concurrent.ConcurrentDictionary<string, bool>();
-            public void OnErrorMessage(string systemTag, string errorMessage) { }
-            public void OnUploadFinished(string systemTag, string invokeId, bool success) { }
-            public void OnDownloadFinished(string systemTag, string invokeId, bool success) { }
-            public void OnInvokedFunctionFinished(string systemTag, string invokeId, bool success) { Finished[invokeId] = success; }
-        }
-
         private static bool Run(CommandDataObject command)
         {
             command.StartCommand();
@@ -45,7 +36,7 @@ namespace Suite.Tests.AlvatecPort
         }
 
         /// <summary>The server stand-in started, and an AlvatecPort DTM for its port device.</summary>
-        private static global::Briririx.AlvatecPort.Dtm.AlvatecPort StartDtm(string environment, Frame frame = null, string userLevel = null)
+        private static global::Briririx.AlvatecPort.Dtm.AlvatecPort StartDtm(string environment, AlvatecDtm.GatewayCommandsTests.Frame frame = null, string userLevel = null)
         {
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(AlvatecConst.RegistrySettings.REGKEY_PF_SETTINGS))
             {
@@ -54,7 +45,7 @@ namespace Suite.Tests.AlvatecPort
             new AlvatecServiceCtrl().Start();
             Assert.True(AlvatecTestSetup.WaitFor(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", 25061).Close(); return true; } catch (System.Net.Sockets.SocketException) { return false; } }, 20000));
             global::Briririx.AlvatecPort.Dtm.AlvatecPort dtm = new global::Briririx.AlvatecPort.Dtm.AlvatecPort();
-            Assert.True(dtm.Environment(environment, frame ?? new Frame()));
+            Assert.True(dtm.Environment(environment, frame ?? new AlvatecDtm.GatewayCommandsTests.Frame()));
             // the frame's user, as the frame hands it on
             Assert.True(userLevel == null || dtm.Config("<FDT><UserInformation userLevel=\"" + userLevel + "\" /></FDT>"));
             Assert.True(dtm.InitNew("ALVATECPortMain.GenericFDTMain"));
@@ -166,7 +157,7 @@ namespace Suite.Tests.AlvatecPort
         {
             using (new AlvatecTestSetup())
             {
-                Frame frame = new Frame();
+                AlvatecDtm.GatewayCommandsTests.Frame frame = new AlvatecDtm.GatewayCommandsTests.Frame();
                 global::Briririx.AlvatecPort.Dtm.AlvatecPort dtm = StartDtm("Tests_10", frame, "operator");
                 try
                 {
