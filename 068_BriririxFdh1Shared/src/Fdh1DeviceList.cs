@@ -423,7 +423,7 @@ namespace Briririx.Fdh1.Shared
             return true;
         }
 
-        private void UpdateDeviceMenu()
+        public void UpdateDeviceMenu()
         {
             // Remove all previous menu items
             foreach (ToolStripMenuItem i in deviceMenu.DropDownItems)

@@ -554,6 +554,13 @@ namespace Briririx.Fdh1.Shared
                             var dm = d.Value as StringValue;
                             DbC.Require(this, dm != null, "Unexpected value type! Expected StringValue.");
                             this.tabpageFdh1.AdditionalTabText = dm.Value;
+                            // the FDH-1 menu names the device by the tag it has
+                            Fdh1DeviceList.Device device = this._fdh1DeviceList.CurrentDevice;
+                            if (device != null && device.Tag != dm.Value)
+                            {
+                                device.Tag = dm.Value;
+                                this._fdh1DeviceList.UpdateDeviceMenu();
+                            }
                         }
                         continue;
                     case (int)SubscriptionId.SegmentUuid:

@@ -7,10 +7,10 @@
  * DM-AM instead (product id 0000, product code "DM-AM", protocol revision "0006"), whose port the
  * DM-AM names by its number (DEVNR). An opened device answers the MODBUS
  * requests written to it, one request PDU a write (unit address, function code, data; the pipe is
- * reliable, so no CRC), from its own state, kept while the device is open (the firmware it runs for good, see keep_firmware):
+ * reliable, so no CRC), from its own state, kept while the device is open (its tag and the firmware it runs for good, see keep_device):
  *  - encapsulated interface transport (function 0x2B) of the FDH-1's types, each block a length
  *    byte and its bytes: 192 its device mapping, 193 its OOS limits (both below), 197 reads its tag
- *    (the device list shows it), 198 writes it, 194 sets its active client byte (the answer
+ *    (the device list shows it), 198 writes it (kept, see keep_device), 194 sets its active client byte (the answer
  *    repeats the request);
  *  - its segment limits, kept while it is open: 200 writes its default segment limits, 199 reads
  *    them; 201 connects it to a known segment (its 16 id bytes); 203 writes its current segment
@@ -385,9 +385,9 @@ static unsigned snapshot(fdh1_handle *h, const unsigned char *data, unsigned len
 #define FIRMWARE_VERSION_AT 32
 #define FIRMWARE_VERSION_LEN 20
 
-/* The device keeps the firmware it runs: its line in "fdh1-usb" takes the software revision (its
- * other lines and fields stay as they are), so that it reports it when it is opened again. */
-static void keep_firmware(const fdh1_device *dev)
+/* The device keeps its tag and the firmware it runs: its line in "fdh1-usb" takes the tag and the
+ * software revision (its other lines and fields stay as they are), so that it reports them when it is opened again. */
+static void keep_device(const fdh1_device *dev)
 {
 	fdh1_device devs[MAX_DEVICES];
 	char path[1024];
@@ -398,8 +398,9 @@ static void keep_firmware(const fdh1_device *dev)
 	if (f == NULL)
 		return;
 	for (i = 0; i < n; i++) {
-		const char *revision = strcmp(devs[i].serial, dev->serial) == 0 ? dev->revision : devs[i].revision;
-		fprintf(f, "%s\t%s", devs[i].serial, devs[i].tag);
+		const fdh1_device *kept = strcmp(devs[i].serial, dev->serial) == 0 ? dev : &devs[i];
+		const char *revision = kept->revision;
+		fprintf(f, "%s\t%s", devs[i].serial, kept->tag);
 		if (revision[0] != '\0' || devs[i].dmam)
 			fprintf(f, "\t%s%s", revision, devs[i].dmam ? "\tDM-AM" : "");
 		fputc('\n', f);
@@ -424,7 +425,7 @@ static unsigned firmware_block(fdh1_handle *h, const unsigned char *data, unsign
 		h->boot = 0;
 		if (block == 0xFFFF && h->firmware_version[0] != '\0') {
 			snprintf(h->dev.revision, FIELD_LEN, "%s", h->firmware_version);
-			keep_firmware(&h->dev);
+			keep_device(&h->dev);
 		}
 	}
 	out[0] = 3;
@@ -530,6 +531,7 @@ static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned 
 			return 0;
 		memcpy(h->dev.tag, data + 1, data[0]);
 		h->dev.tag[data[0]] = '\0';
+		keep_device(&h->dev);
 		memcpy(out, data, 1 + data[0]);
 		return 1 + data[0];
 	case 199: /* read the default segment limits */

@@ -397,9 +397,28 @@ namespace Suite.Tests.Fdh1Manager
             }
         }
 
+        /// <summary>A tag typed in the tag dialog and taken with OK names the FDH-1 in the FDH-1 menu.</summary>
+        [Fact]
+        public void TheTagTakenWithOkNamesTheFdh1InTheMenu()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Fdh1DeviceGui", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
+                domain.SetData("tag", "PUMP_C17");
+                domain.DoCallBack(EditTag);
+                Assert.Equal("TANK-3, closed, PUMP_C17 (FDH-1 - #F0004711)", domain.GetData("gui"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
         private static void EditTag()
         {
-            using (SingleControlHostForm form = OpenProject())
+            string newTag = (string)AppDomain.CurrentDomain.GetData("tag");
+            using (SingleControlHostForm form = OpenProject(newTag == null ? "F0004711\tTANK-3\n" : "F0004711\tTANK-3\nF0004712\tPUMP-4\n"))
             using (Timer look = new Timer { Interval = 200 })
             {
                 string shown = "no dialog";
@@ -413,12 +432,20 @@ namespace Suite.Tests.Fdh1Manager
                         return;
                     look.Stop();
                     shown = tag.Text;
-                    Field<SessionControlButton>(dialog, "buttonCancel").PerformClick();
+                    if (newTag != null)
+                        Field<StringTextbox>(dialog, "textboxDeviceTag").Value = newTag;
+                    Field<SessionControlButton>(dialog, newTag == null ? "buttonCancel" : "buttonOk").PerformClick();
                 };
                 look.Start();
                 Field<ToolStripMenuItem>(Find(form, c => c is IdentificationArea), "menuitemChangeDeviceTag").PerformClick();
                 Fdh1UploadTests.Until(() => !look.Enabled, 20);
                 shown += Fdh1UploadTests.Until(() => Application.OpenForms.Cast<Form>().All(f => Find(f, c => c is EditDeviceTagDialog) == null || !f.Visible), 10) ? ", closed" : ", open";
+                ToolStripMenuItem menu = Field<ToolStripMenuItem>(form, "menuFdh1");
+                if (newTag != null)
+                {
+                    Fdh1UploadTests.Until(() => menu.DropDownItems[0].Text.StartsWith(newTag), 10);
+                    shown += ", " + menu.DropDownItems[0].Text;
+                }
                 AppDomain.CurrentDomain.SetData("gui", shown + CrashBox());
                 Settle();
             }
