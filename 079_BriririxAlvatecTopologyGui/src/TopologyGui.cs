@@ -265,11 +265,13 @@ namespace Briririx.Alvatec.TopologyGui
         }
 
         /// <summary>
-        /// A cancelled file import skips verification and goes straight to the summary.
+        /// A file import that does not succeed (a file that cannot be read or is no topology file:
+        /// the import ends with an error) skips verification and goes straight to the summary,
+        /// which shows why; Restart there leads back to picking a file.
         /// </summary>
         private void wizardProgressImportFile_Next(object sender, ExtActionPageSwitchEventArgs e)
         {
-            if (this.wizardProgressImportFile.CommandResult == ECommandState.Cancel)
+            if (this.wizardProgressImportFile.CommandResult != ECommandState.Success)
             {
                 e.NewIndex = this.wizardResultPage.Index;
             }

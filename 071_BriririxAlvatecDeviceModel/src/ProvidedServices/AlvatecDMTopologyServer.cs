@@ -246,15 +246,13 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 						}
 
 						TEAdm child = new TEAdm(port);
-						// Old tag and address are reused only when both are given, and each only
-						// if it is unique on the port. Otherwise the TEAdm defaults stay.
-						if(!String.IsNullOrEmpty(admTag) && admAddress != 0)
-						{
-							if(port.IsUniqueAdmAddress(admAddress))
-								child.Address = admAddress;
-							if(port.IsUniqueAdmTag(admTag))
-								child.Tag = admTag;
-						}
+						// Old tag and address are each reused when given and unique on the port
+						// (a file's ADM without segment tags comes with its address alone).
+						// Otherwise the TEAdm defaults stay.
+						if(admAddress != 0 && port.IsUniqueAdmAddress(admAddress))
+							child.Address = admAddress;
+						if(!String.IsNullOrEmpty(admTag) && port.IsUniqueAdmTag(admTag))
+							child.Tag = admTag;
 						// The old UUID is kept only if no element in the tree already has it, so
 						// IDs stay unique.
 						if(oldParameters.Uuid != Guid.Empty

@@ -147,6 +147,55 @@ namespace Suite.Tests.AlvatecDtm
             }
         }
 
+        /// <summary>
+        /// The topology wizard from the frame as a user runs it: a file picked whose ADM has a tag
+        /// but no segment tags (015 then reads none of its tags), setting it to the server unticked,
+        /// Next to the verification and Next there: the ADM DTM the frame creates is at the file's address.
+        /// </summary>
+        [Fact]
+        public void TheTopologyWizardSetsAFilesAdmAtItsAddress()
+        {
+            FdtFrame.Frame frame = new FdtFrame.Frame();
+            IDtm alvatec = frame.CreateDtm("ALVATECCommMain.GenericFDTMain");
+            Assert.True(frame.AddNode("FdtFrame_1", alvatec, null, "ALVATECCommMain.GenericFDTMain"));
+            Func<string, string> child = tag => System.Text.RegularExpressions.Regex.Match(frame.GetChildNodes(tag), "systemTag=\"([^\"]*)\"").Groups[1].Value;
+            using (System.Windows.Forms.Form window = new System.Windows.Forms.Form { Size = new System.Drawing.Size(1000, 800) })
+            using (global::Briririx.Alvatec.Dtm.AlvatecGui gui = new global::Briririx.Alvatec.Dtm.AlvatecGui())
+            {
+                try
+                {
+                    Assert.True(gui.Init(alvatec, "<FDT><FunctionCall functionId=\"TopologyGui\" /></FDT>"));
+                    gui.Dock = System.Windows.Forms.DockStyle.Fill;
+                    window.Controls.Add(gui);
+                    window.Show();
+                    global::Briririx.Alvatec.TopologyGui.TopologyGui topology = gui.Controls.OfType<global::Briririx.Alvatec.TopologyGui.TopologyGui>().Single();
+                    PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard wizard = Suite.Tests.Alvatec.AlvatecTestSetup.Field<PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard>(topology, "wizard");
+                    System.Windows.Forms.Button next = Suite.Tests.Alvatec.AlvatecTestSetup.Field<System.Windows.Forms.Button>(wizard, "_buttonNext");
+                    PrireLin.Frameworks.GUIBase.StandardControls.BooleanCheckbox setToServer = Suite.Tests.Alvatec.AlvatecTestSetup.Field<PrireLin.Frameworks.GUIBase.StandardControls.BooleanCheckbox>(topology, "checkboxSetTopology");
+                    Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => setToServer.Value != null, 20000), "the wizard never shows its settings");
+                    ((System.Windows.Forms.CheckBox)typeof(PrireLin.Frameworks.GUIBase.StandardControls.BooleanCheckbox).GetField("_checkBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(setToServer)).Checked = false;
+                    string file = Path.Combine(Path.GetTempPath(), "adm.xml");
+                    File.WriteAllText(file, "<config><tagALVATEC>PLANT</tagALVATEC><pArrConfig><item><portHandle><name>COM6</name><tag>P-Q6</tag></portHandle><dmaHandle><dmaAddress>23</dmaAddress><tag>ADM-Q6</tag></dmaHandle></item></pArrConfig></config>");
+                    Suite.Tests.Alvatec.AlvatecTestSetup.Field<PrireLin.Frameworks.GUIBase.StandardControls.StringTextbox>(topology, "stringTextboxTopologyFilename").Value = file;
+                    Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => next.Enabled, 30000), "Next never becomes usable");
+                    next.PerformClick();
+                    Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == Suite.Tests.Alvatec.AlvatecTestSetup.Field<object>(topology, "wizardVerifyTopologyPage") && next.Enabled, 30000), "the wizard stays on " + wizard.SelectedPage.StepTitle);
+                    next.PerformClick();
+                    // (the frame makes the port and ADM DTMs meanwhile)
+                    Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == Suite.Tests.Alvatec.AlvatecTestSetup.Field<object>(topology, "wizardResultPage"), 180000), "the wizard stays on " + wizard.SelectedPage.StepTitle);
+                    string adm = child(child("FdtFrame_1"));
+                    string parameters = ((IDtm)frame.GetDtmForSystemTag(adm)).GetParameters(string.Empty);
+                    frame.ReleaseDtmForSystemTag(adm);
+                    Assert.Contains("busAddress=\"023\"", parameters);
+                    Assert.True(gui.PrepareToRelease());
+                }
+                finally
+                {
+                    frame.ReleaseAll();
+                }
+            }
+        }
+
         private sealed class TopologyClient : IFcdTopologyClient
         {
             public readonly AutoResetEvent Answered = new AutoResetEvent(false);

@@ -254,20 +254,38 @@ namespace Suite.Tests.AlvatecDtm
         /// From the frame (the DTM online), the file source as the wizard first shows it, a file
         /// picked: Next imports it on to the verification; Next there sets it (its ALVATEC tag too)
         /// and the result page's Close leaves the tag as the ALVATEC's, on the offline GUI and the server.
+        /// A file of the content given leads to the page named.
         /// </summary>
-        private static void ImportFile(Action<global::Briririx.Alvatec.TopologyGui.TopologyGui, PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard, Button, DeviceApplication> run)
+        private static void ImportFile(Action<global::Briririx.Alvatec.TopologyGui.TopologyGui, PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard, Button, DeviceApplication> run,
+            string content = null, string page = "wizardVerifyTopologyPage")
         {
             WithWizard((topology, wizard, next, entries, application) =>
             {
                 Assert.True(entries.Single(b => b.Text == "TopologyFromFile").Checked);
                 string file = Path.Combine(Path.GetTempPath(), "import.xml");
-                File.WriteAllText(file, Online.Replace("PLANT-S", "FILE-ALV"));
+                File.WriteAllText(file, content ?? Online.Replace("PLANT-S", "FILE-ALV"));
                 AlvatecTestSetup.Field<PrireLin.Frameworks.GUIBase.StandardControls.StringTextbox>(topology, "stringTextboxTopologyFilename").Value = file;
                 Assert.True(AlvatecTestSetup.WaitFor(() => next.Enabled, 30000), "Next never becomes usable");
                 next.PerformClick();
-                Assert.True(AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == AlvatecTestSetup.Field<object>(topology, "wizardVerifyTopologyPage") && next.Enabled, 30000), "the wizard stays on " + wizard.SelectedPage.StepTitle);
+                Assert.True(AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == AlvatecTestSetup.Field<object>(topology, page) && (next.Enabled || content != null), 30000), "the wizard stays on " + wizard.SelectedPage.StepTitle);
                 run(topology, wizard, next, application);
             }, Online);
+        }
+
+        /// <summary>
+        /// A file that is no topology file: Next does not go on to the verification; the summary
+        /// shows why, and its Restart leads back to picking a file.
+        /// </summary>
+        [Fact]
+        public void TheTopologyWizardShowsWhyAFileIsNoTopology()
+        {
+            ImportFile((topology, wizard, next, application) =>
+            {
+                PrireLin.Frameworks.GUIBase.StandardControls.UniversalListbox result = AlvatecTestSetup.Field<PrireLin.Frameworks.GUIBase.StandardControls.UniversalListbox>(topology, "listboxWizardResult");
+                Assert.True(AlvatecTestSetup.WaitFor(() => ((string)result.Value).StartsWith("The given config file could not be imported or read."), 20000), "the summary reads: " + result.Value);
+                AlvatecTestSetup.Field<Button>(wizard, "_buttonRestart").PerformClick();
+                Assert.Same(AlvatecTestSetup.Field<object>(topology, "wizardStartPage"), wizard.SelectedPage);
+            }, "some notes, no topology", "wizardResultPage");
         }
 
         [Fact]
