@@ -59,6 +59,67 @@ namespace Suite.Tests.Fdh1Manager
             Assert.Equal("+/- 1.250 applied, +/- 1.250 after X", Run(ApplySettings));
         }
 
+        /// <summary>
+        /// A record count of 0, below its data object's minimum, is refused: OK leaves the dialog
+        /// open; Cancel then returns the values changed in the dialog (the record count is 1 again).
+        /// </summary>
+        [Fact]
+        public void ZeroRecordingsAreRefusedAndCancelReturnsTheChangedValues()
+        {
+            Assert.Equal("0: dialog open after OK, 1 (Immediately open recording(s)) after 5 and Cancel", Run(RefuseAndCancel));
+        }
+
+        private static void RefuseAndCancel()
+        {
+            using (SingleControlHostForm form = DeviceGuiTests.OpenProject())
+            using (Timer look = new Timer { Interval = 200 })
+            {
+                string result = "no online GUI";
+                OnlineGui gui = OscilloscopeTab(form);
+                if (gui != null)
+                {
+                    Control shown = Field<Control>(Field<Control>(Field<Control>(gui, "oscilloscopeRecordSettingsInfo"), "labelRecordCount"), "_label");
+                    Button change = Field<Button>(gui, "buttonOsciSettings");
+                    int step = 0;
+                    DateTime wait = DateTime.MinValue;
+                    result = "no settings dialog";
+                    // the user types 0 recordings and clicks OK; then types 5 and clicks Cancel
+                    look.Tick += delegate
+                    {
+                        OsciSettingsDialog settings = Application.OpenForms.Cast<Form>().Select(f => (OsciSettingsDialog)DeviceGuiTests.Find(f, c => c is OsciSettingsDialog)).FirstOrDefault(d => d != null && d.Visible);
+                        TextBox count = settings == null ? null : (TextBox)DeviceGuiTests.Find(Field<Control>(Field<Control>(settings, "oscilloscopeRecordSettingsGeneral"), "textboxRecordCount"), c => c is TextBox);
+                        if (DateTime.Now < wait || (step == 0 && (count == null || count.Text != "1")))
+                            return;
+                        wait = DateTime.Now.AddSeconds(2);
+                        if (step == 0 || step == 2)
+                        {
+                            if (count == null)
+                            {
+                                result = "0: dialog closed after OK, " + shown.Text;
+                                step = 5;
+                                return;
+                            }
+                            if (step == 2)
+                                result = "0: dialog open after OK";
+                            count.Text = step == 0 ? "0" : "5";
+                            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(count, new object[] { new KeyEventArgs(Keys.Enter) });
+                        }
+                        else if (step == 1 || step == 3)
+                            Field<Button>(settings, step == 1 ? "buttonOk" : "buttonCancel").PerformClick();
+                        else
+                            result += ", " + shown.Text + " after 5 and Cancel";
+                        step++;
+                    };
+                    look.Start();
+                    Fdh1UploadTests.Until(() => change.CanSelect, 30);
+                    change.PerformClick();
+                    Fdh1UploadTests.Until(() => step == 5, 30);
+                }
+                AppDomain.CurrentDomain.SetData("result", result + DeviceGuiTests.CrashBox());
+                Fdh1UploadTests.Until(() => false, 5);
+            }
+        }
+
         private static void ApplySettings()
         {
             using (SingleControlHostForm form = DeviceGuiTests.OpenProject())

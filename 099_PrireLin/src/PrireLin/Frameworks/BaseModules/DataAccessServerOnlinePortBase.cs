@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BrinoLin.BasicDataTypes;
 using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.Attributes;
 using BrinoLin.Infrastructure.AsynchronousExecution;
 using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
@@ -358,30 +359,56 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// The data objects the GUIs wrote since the session was last applied or reset.
+        /// The data objects the GUIs wrote since the session was last applied or reset, each with
+        /// the value it had before.
         /// </summary>
-        private readonly List<DataObjectBase> _written = new List<DataObjectBase>();
+        private readonly Dictionary<DataObjectBase, CoDIAValue> _written = new Dictionary<DataObjectBase, CoDIAValue>();
 
+        /// <summary>A GUI writes the data object (told before the value is set).</summary>
         internal void Written(DataObjectBase dataObject)
         {
             lock (_written)
-                if (!_written.Contains(dataObject))
-                    _written.Add(dataObject);
+                if (!_written.ContainsKey(dataObject))
+                    _written.Add(dataObject, dataObject.VariantValue);
+        }
+
+        private Dictionary<DataObjectBase, CoDIAValue> TakeWritten()
+        {
+            lock (_written)
+            {
+                Dictionary<DataObjectBase, CoDIAValue> written = new Dictionary<DataObjectBase, CoDIAValue>(_written);
+                _written.Clear();
+                return written;
+            }
+        }
+
+        /// <summary>The data objects stay written (not applied), with the values they had before.</summary>
+        private void KeepWritten(Dictionary<DataObjectBase, CoDIAValue> written)
+        {
+            lock (_written)
+                foreach (KeyValuePair<DataObjectBase, CoDIAValue> entry in written)
+                    if (!_written.ContainsKey(entry.Key))
+                        _written.Add(entry.Key, entry.Value);
         }
 
         /// <summary>
         /// Applies the online session: the device parameters the GUIs wrote (for a member of a
         /// record, the record) are written to the device in the online device model's contexts;
         /// the values written are then no longer session modified (where the write failed, the next
-        /// Apply writes them again). done (may be null) hears the result.
+        /// Apply writes them again). A value written whose constraints are not satisfied is refused:
+        /// nothing is applied. done (may be null) hears the result.
         /// </summary>
         public void Commit(Action<BrinoLin.Infrastructure.Exceptions.CoDIAException> done)
         {
-            List<DataObjectBase> written;
-            lock (_written)
+            Dictionary<DataObjectBase, CoDIAValue> all = TakeWritten();
+            List<DataObjectBase> written = all.Keys.ToList();
+            List<DataObjectBase> refused = written.FindAll(dataObject => !dataObject.AreConstraintsSatisfied);
+            if (refused.Count > 0)
             {
-                written = new List<DataObjectBase>(_written);
-                _written.Clear();
+                KeepWritten(all);
+                if (done != null)
+                    done(new BrinoLin.Infrastructure.Exceptions.CoDIAException("Constraints not satisfied: " + string.Join(", ", refused.ConvertAll(dataObject => dataObject.Name))));
+                return;
             }
             List<DataObjectBase> parameters = DeviceParameters(written);
             if (parameters.Count == 0)
@@ -399,7 +426,7 @@ namespace PrireLin.Frameworks.BaseModules
                 if (result.IsSuccess())
                     written.ForEach(dataObject => dataObject.IsSessionModified = false);
                 else
-                    written.ForEach(Written);
+                    KeepWritten(all);
                 if (done != null)
                     done(result);
             };
@@ -412,17 +439,16 @@ namespace PrireLin.Frameworks.BaseModules
         }
 
         /// <summary>
-        /// Drops the online session's edits: the device parameters the GUIs wrote since the last
-        /// Apply take the device's values again (read once).
+        /// Drops the online session's edits: the data objects the GUIs wrote since the last Apply
+        /// take the values they had before, the device parameters among them the device's again (read once).
         /// </summary>
         public void Rollback()
         {
-            List<DataObjectBase> written;
-            lock (_written)
-            {
-                written = new List<DataObjectBase>(_written);
-                _written.Clear();
-            }
+            Dictionary<DataObjectBase, CoDIAValue> all = TakeWritten();
+            List<DataObjectBase> written = all.Keys.ToList();
+            foreach (KeyValuePair<DataObjectBase, CoDIAValue> entry in all)
+                if (entry.Value != null)
+                    entry.Key.SetVariantValueAndFlags(entry.Value);
             written.ForEach(dataObject => dataObject.IsSessionModified = false);
             if (MainPort.ExplicitDataObjectCommunicationServer != null)
                 ReadDeviceParameters(DeviceParameters(written).FindAll(parameter => MainPort.OnlineDeviceModel.FindDataObject(parameter.Name) != null));

@@ -319,9 +319,9 @@ namespace PrireLin.Frameworks.BaseModules
                     result = new CoDIAException("Data object not writable: " + write.DataObjectReference);
                     continue;
                 }
-                dataObject.VariantValue = write.Value;
                 if (_port is DataAccessServerOnlinePortBase)
                     ((DataAccessServerOnlinePortBase)_port).Written(dataObject);
+                dataObject.VariantValue = write.Value;
                 written.Add(write.ClientReference);
             }
             if (_port.AccessMode == DataAccessMode.DirectMode)

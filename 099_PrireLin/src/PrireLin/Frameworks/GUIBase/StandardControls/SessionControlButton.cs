@@ -5,7 +5,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 {
     /// <summary>
     /// A button that carries out a session action of its GUI when clicked (e.g. Apply commits the
-    /// changes, Cancel discards them), before its Click handlers run. The GUI's control manager
+    /// changes, Cancel discards them), before its Click handlers run (after an Apply, once it succeeded). The GUI's control manager
     /// connects it to the session manager; from then on it can be pressed (a designer leaves it
     /// disabled until then).
     /// </summary>
@@ -32,6 +32,13 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
 
         protected override void OnClick(EventArgs e)
         {
+            // an Apply's click handlers (a dialog's OK closes it) run once the changes are applied
+            BaseControls.GuiManager guiManager = _sessionManager as BaseControls.GuiManager;
+            if (guiManager != null && SessionControlType == SessionAction.Apply)
+            {
+                guiManager.Commit(delegate(bool success) { if (success) base.OnClick(e); });
+                return;
+            }
             if (_sessionManager != null && SessionControlType != SessionAction.None)
             {
                 _sessionManager.PerformSessionAction(SessionControlType);
