@@ -3,7 +3,9 @@
 // document lists the template's lines, each "[name]" in them replaced by the text of the manager's
 // data source of that name ("[name.Member...]": of that member path on it); a line whose path passes
 // through a list to a member its elements have (a data band) stands once for each of its elements
-// (none for an empty list).
+// (none for an empty list or none there), a list met further on the path within it once for each
+// of that list's elements; a line "[Subreport name]" stands for the lines of the manager's report
+// of that name.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -103,21 +105,31 @@ namespace PerpetuumSoft.Reporting.Components
         {
             if (Manager == null || Manager.DataSources == null)
                 return new[] { line };
+            Match subreport = Regex.Match(line, @"^\[Subreport (\w+)\]$");
+            ReportSlot slot = subreport.Success ? Manager.Reports.FirstOrDefault(r => r.ReportName == subreport.Groups[1].Value) : null;
+            if (slot != null)
+                return slot.LoadTemplate().SelectMany(l => slot.FillIn(l)).ToList();
+            return FillIn(line, new List<int>());
+        }
+
+        /// <summary>The line filled in with the elements chosen of the first lists its paths pass through, once for each element of the next.</summary>
+        private IEnumerable<string> FillIn(string line, List<int> elements)
+        {
             List<int> counts = new List<int>();
-            string once = FillIn(line, -1, counts);
+            string once = FillIn(line, elements, counts);
             if (counts.Count == 0)
                 return new[] { once };
             List<string> lines = new List<string>();
             for (int element = 0; element < counts.Max(); element++)
-                lines.Add(FillIn(line, element, null));
+                lines.AddRange(FillIn(line, new List<int>(elements) { element }));
             return lines;
         }
 
         /// <summary>
-        /// The line with each "[name...]" replaced; a list on a path to a member of its elements gives
-        /// its element of the index (none there: empty), or with a negative index adds its count to counts.
+        /// The line with each "[name...]" replaced; the n-th list on a path to a member of its elements
+        /// gives its element of the n-th index (none there: empty), or, past the indexes, adds its count to counts.
         /// </summary>
-        private string FillIn(string line, int element, List<int> counts)
+        private string FillIn(string line, List<int> elements, List<int> counts)
         {
             // "[name]" is the data source's text, "[name.Member.Member]" that of a property or field
             // path on it; a name that is no data source stays as it is.
@@ -126,28 +138,32 @@ namespace PerpetuumSoft.Reporting.Components
                 if (Array.IndexOf(Manager.DataSources.Names, m.Groups[1].Value) < 0)
                     return m.Value;
                 object value = Manager.DataSources[m.Groups[1].Value];
+                int depth = 0;
+                // where a member holds nothing, the path goes on by the members' types: a band on it has no elements
+                Type type = null;
                 foreach (string member in m.Groups[2].Value.Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    if (value == null)
-                        break;
+                    if (value != null)
+                        type = value.GetType();
                     // a member that the list itself has not is one of its elements (a data band)
-                    if (value is IEnumerable && !(value is string) && value.GetType().GetProperty(member) == null && value.GetType().GetField(member) == null)
+                    if (type != null && type != typeof(string) && typeof(IEnumerable).IsAssignableFrom(type) && type.GetProperty(member, Type.EmptyTypes) == null && type.GetField(member) == null)
                     {
-                        List<object> elements = ((IEnumerable)value).Cast<object>().ToList();
-                        if (element < 0)
+                        List<object> items = value == null ? new List<object>() : ((IEnumerable)value).Cast<object>().ToList();
+                        if (depth == elements.Count)
                         {
-                            counts.Add(elements.Count);
+                            counts.Add(items.Count);
                             return string.Empty;
                         }
-                        value = element < elements.Count ? elements[element] : null;
-                        if (value == null)
-                            break;
+                        value = elements[depth] < items.Count ? items[elements[depth]] : null;
+                        depth++;
+                        type = value != null ? value.GetType() : type.IsArray ? type.GetElementType() : type.IsGenericType ? type.GetGenericArguments()[0] : null;
                     }
-                    PropertyInfo property = value.GetType().GetProperty(member);
-                    FieldInfo field = property == null ? value.GetType().GetField(member) : null;
-                    if (property == null && field == null)
+                    PropertyInfo property = type == null ? null : type.GetProperty(member, Type.EmptyTypes);
+                    FieldInfo field = property == null && type != null ? type.GetField(member) : null;
+                    if (property == null && field == null && value != null)
                         throw new InvalidOperationException("The report's data source has no member " + m.Value + ".");
-                    value = property != null ? property.GetValue(value, null) : field.GetValue(value);
+                    type = property != null ? property.PropertyType : field != null ? field.FieldType : null;
+                    value = value == null ? null : property != null ? property.GetValue(value, null) : field.GetValue(value);
                 }
                 return value == null ? string.Empty : value.ToString();
             });

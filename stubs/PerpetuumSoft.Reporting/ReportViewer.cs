@@ -89,7 +89,10 @@ namespace PerpetuumSoft.Reporting.View
             set
             {
                 _zoom = value;
-                paintBox.Font = new Font(paintBox.Font.FontFamily, (float)Math.Max(1.0, baseFontSize * value.Scale));
+                float size = (float)Math.Max(1.0, baseFontSize * value.Scale);
+                // the same font again would leave Mono's text box showing the first line of a new text alone
+                if (size != paintBox.Font.Size)
+                    paintBox.Font = new Font(paintBox.Font.FontFamily, size);
                 paintBox.Invalidate();
             }
         }

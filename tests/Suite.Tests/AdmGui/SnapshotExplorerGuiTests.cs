@@ -35,13 +35,13 @@ namespace Suite.Tests.AdmGui
                 "<Device ModuleType=\"HD2-DM-A\" SerialNumber=\"SN-1\" SWRevision=\"2.1\" DTMRevision=\"1.0\" />" +
                 "<SystemConfiguration><C_FIELDBUS_TYPE>FF</C_FIELDBUS_TYPE></SystemConfiguration>" +
                 "<SystemData><NumericValue Name=\"D_U_PWR_PRI\"><Value Value=\"24.1\" timestamp=\"0\" /></NumericValue></SystemData>" +
-                "<SegmentData Nr=\"2\" TAG=\"Seg-2\"><NumericValue Name=\"D_H1_U\"><Value Value=\"25.5\" timestamp=\"0\" /></NumericValue><Nodes /></SegmentData>" +
+                "<SegmentData Nr=\"2\" TAG=\"Seg-2\"><NumericValue Name=\"D_H1_U\"><Value Value=\"25.5\" timestamp=\"0\" /></NumericValue><Nodes><Fielddevice Address=\"21\" Tag=\"PT-101\"><NumericValue Name=\"D_NODE_SIGNAL_LEVEL\"><Value Value=\"612\" timestamp=\"0\" /></NumericValue></Fielddevice></Nodes></SegmentData>" +
                 "</Snapshot></DMALoggingRoot>";
         }
 
         /// <summary>
         /// The file's report is listed; a click on its row shows it (the templates in the DTM's
-        /// resources path), and Open imports a second file after it.
+        /// resources path) with the snapshot's data, and Open imports a second file after it.
         /// </summary>
         [Fact]
         public void AnOpenedSnapshotFileListsItsReport()
@@ -89,6 +89,10 @@ namespace Suite.Tests.AdmGui
                     typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, rowHeight + 2, 0) });
                     global::Briririx.Adm.Controls.Reporting.ReportViewer viewer = (global::Briririx.Adm.Controls.Reporting.ReportViewer)Field(explorer, "snapshotReportViewer");
                     WaitFor(() => viewer.ReportActive, () => "no report shown: " + shown);
+                    string report = string.Join("\n", ((PerpetuumSoft.Reporting.View.ReportViewer)Field(viewer, "perpetuumReportViewer")).Document.Pages.SelectMany(p => p));
+                    string time = new DateTime(2026, 12, 1, 10, 0, 0, DateTimeKind.Utc).ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss");
+                    foreach (string expected in new[] { "Segment: Seg-2", "Date: " + time, "Description: plant walk", "serial number SN-1", "21 PT-101 D_NODE_SIGNAL_LEVEL: min 612, max 612" })
+                        Assert.Contains(expected, report);
 
                     // Open again, enabled once the import has ended (its progress hidden)
                     Control progress = (Control)Field(explorerGui, "statusBarProgress");
