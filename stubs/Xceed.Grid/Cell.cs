@@ -131,12 +131,19 @@ namespace Xceed.Grid
         /// <summary>The template cell this cell was made from: its handlers are called too.</summary>
         internal Cell Template { get; set; }
 
+        /// <summary>Raised when the cell's value was set.</summary>
+        public event EventHandler ValueChanged;
+
         public object Value
         {
             get { return _value; }
             set
             {
                 _value = value;
+                if (ValueChanged != null)
+                {
+                    ValueChanged(this, EventArgs.Empty);
+                }
                 if (ParentRow != null)
                 {
                     ParentRow.OnCellValueChanged();

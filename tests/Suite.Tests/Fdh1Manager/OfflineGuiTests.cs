@@ -91,6 +91,83 @@ namespace Suite.Tests.Fdh1Manager
             }
         }
 
+        /// <summary>
+        /// A device added in the Field Devices tab (Add Device; the new device is the one picked): its
+        /// Signal Level Limits show below the device information, a row each with the device's values.
+        /// </summary>
+        [Fact]
+        public void TheSignalLevelLimitsShowThePickedDevicesValues()
+        {
+            Assert.Equal("Out of spec. low 200 True; Maintenance low 400 False; Maintenance high 1200 False; Out of spec. high 1200 True; Hysteresis 50",
+                RunWithProject(ShowSignalLevels, "limits"));
+        }
+
+        /// <summary>
+        /// The Segment Limits tab: every row label and value can be read whole, and the page scrolls to
+        /// the grid's last column.
+        /// </summary>
+        [Fact]
+        public void TheSegmentLimitsCanBeReadWhole()
+        {
+            Assert.Equal("", RunWithProject(ReadSegmentLimits, "cut"));
+        }
+
+        private static void ShowSignalLevels()
+        {
+            using (SingleControlHostForm form = new SingleControlHostForm(new[] { (string)AppDomain.CurrentDomain.GetData("project") }))
+            {
+                MeasurePosition(form, OpenProjectWithSegment(form));
+                Func<string, object> field = OfflineGuiField(form);
+                ((PrireLin.Components.GUI.NativeControls.AdvancedTabControl.AdvancedTabControl)field("advancedTabControl")).SelectedTabPage =
+                    (PrireLin.Components.GUI.NativeControls.AdvancedTabControl.AdvancedTabPage)field("pageDevices");
+                ((ToolStripButton)field("toolbuttonAddFieldDevice")).PerformClick();
+                PrireLin.Frameworks.GUIBase.StandardControls.Grid.CodiaGrid grid = (PrireLin.Frameworks.GUIBase.StandardControls.Grid.CodiaGrid)field("gridFDSignalLevel");
+                string shown = "";
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (DateTime.Now < end && !shown.StartsWith("Out of spec. low 2"))
+                {
+                    Application.DoEvents();
+                    // the rows the grid painted within its bounds, as they read
+                    shown = string.Join("; ", grid.InnerGridControl.DataRows.Cast<Xceed.Grid.DataRow>()
+                        .Where(r => r.Cells.Cast<Xceed.Grid.Cell>().All(c => !c.DisplayRectangle.IsEmpty && c.DisplayRectangle.Bottom <= grid.InnerGridControl.ClientSize.Height))
+                        .Select(r => string.Join(" ", r.Cells.Cast<Xceed.Grid.Cell>().Skip(1).Select(c => c.Value)).Trim()));
+                }
+                AppDomain.CurrentDomain.SetData("limits", shown);
+                CloseDialog(form);
+            }
+        }
+
+        private static void ReadSegmentLimits()
+        {
+            using (SingleControlHostForm form = new SingleControlHostForm(new[] { (string)AppDomain.CurrentDomain.GetData("project") }))
+            {
+                MeasurePosition(form, OpenProjectWithSegment(form));
+                Func<string, object> field = OfflineGuiField(form);
+                Panel page = (Panel)field("pageLimits");
+                ((PrireLin.Components.GUI.NativeControls.AdvancedTabControl.AdvancedTabControl)field("advancedTabControl")).SelectedTabPage =
+                    (PrireLin.Components.GUI.NativeControls.AdvancedTabControl.AdvancedTabPage)page;
+                PrireLin.Frameworks.GUIBase.StandardControls.Grid.CodiaGrid grid = (PrireLin.Frameworks.GUIBase.StandardControls.Grid.CodiaGrid)field("segmentConf");
+                DateTime end = DateTime.Now.AddSeconds(5);
+                while (DateTime.Now < end)
+                    Application.DoEvents();
+                // a text is cut where its cell is narrower than it, or lies beyond the grid's edge or the page's scrolling
+                Control inner = grid.InnerGridControl;
+                AppDomain.CurrentDomain.SetData("cut", string.Join(", ", grid.InnerGridControl.DataRows.Cast<Xceed.Grid.DataRow>().Where(r => r.Visible)
+                    .SelectMany(r => r.Cells.Cast<Xceed.Grid.Cell>()).Where(c => c.Value is string)
+                    .Where(c => TextRenderer.MeasureText((string)c.Value, inner.Font).Width > c.DisplayRectangle.Width + 4
+                        || c.DisplayRectangle.Right > inner.ClientSize.Width || grid.Right > page.DisplayRectangle.Right)
+                    .Select(c => (string)c.Value)));
+                CloseDialog(form);
+            }
+        }
+
+        /// <summary>A field of the offline GUI in the form's dialog, by name.</summary>
+        private static Func<string, object> OfflineGuiField(SingleControlHostForm form)
+        {
+            Control gui = Find((Form)typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form), c => c.GetType().Name == "OfflineGui");
+            return name => gui.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gui);
+        }
+
         /// <summary>Runs the job in a domain of its own with a new project, and gives what it stored under the key.</summary>
         private object RunWithProject(CrossAppDomainDelegate job, string key)
         {

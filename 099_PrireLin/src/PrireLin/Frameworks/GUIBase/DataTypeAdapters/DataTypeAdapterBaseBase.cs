@@ -25,6 +25,8 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
 
         private Observer _observer;
 
+        private IDataManager _dataManager;
+
         protected IResourceManager resourceManager;
 
         /// <summary>Whether the value has arrived and is of the data object's type.</summary>
@@ -100,6 +102,7 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
         public void Initialize(IDataManager dataManager, IResourceManager resMan)
         {
             resourceManager = resMan;
+            _dataManager = dataManager;
             OnInitialize();
             DataPath path = FullDataPath;
             if (dataManager == null || path == null)
@@ -110,6 +113,22 @@ namespace PrireLin.Frameworks.GUIBase.DataTypeAdapters
             _observer.AddSubscription(ValueSubscriptionId, path);
             AddObserver(_observer);
             dataManager.AddObserver(_observer);
+        }
+
+        /// <summary>Whether the data object may be written (as its last update said).</summary>
+        public bool IsWritable
+        {
+            get { return _writable; }
+        }
+
+        /// <summary>Writes the value to the data object (once the adapter is initialized).</summary>
+        public void Write(BrinoLin.BasicDataTypes.CoDIAValue value)
+        {
+            IControlManager controlManager = _dataManager as IControlManager;
+            if (controlManager != null && FullDataPath != null)
+            {
+                controlManager.Write(FullDataPath, value);
+            }
         }
 
         public void Release()

@@ -6,7 +6,8 @@ namespace PrireLin.Components.GUI.Xceed.Grid
 {
     /// <summary>
     /// A grid whose AutoSizeColumn takes the width left over by the other columns (at least
-    /// AutoSizeColumnMinWidth), and that, with AutoHeight, takes the height of all its rows.
+    /// AutoSizeColumnMinWidth), and that, with AutoHeight, takes the height of all its rows. Its
+    /// preferred size shows all its rows and columns.
     /// </summary>
     public class ExtendedGridControl : global::Xceed.Grid.GridControl
     {
@@ -34,7 +35,8 @@ namespace PrireLin.Components.GUI.Xceed.Grid
 
         public int AutoSizeColumnMinWidth { get; set; }
 
-        public ColumnAutoSizeMode AutoSizeColumnMode { get; set; }
+        /// <summary>By default the AutoSizeColumn takes the width left over wherever it stands.</summary>
+        public ColumnAutoSizeMode AutoSizeColumnMode { get; set; } = ColumnAutoSizeMode.MaxAvailable;
 
         public bool AutoHeight
         {
@@ -66,6 +68,30 @@ namespace PrireLin.Components.GUI.Xceed.Grid
                 }
             }
             return Math.Max(AutoSizeColumnMinWidth, ClientSize.Width - others);
+        }
+
+        /// <summary>
+        /// The size of all rows and visible columns, with the border; the AutoSizeColumn as wide
+        /// as its title and cells (at least AutoSizeColumnMinWidth).
+        /// </summary>
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            List<global::Xceed.Grid.Column> visibleColumns = new List<global::Xceed.Grid.Column>();
+            foreach (global::Xceed.Grid.Column column in Columns)
+            {
+                if (column.Visible)
+                {
+                    visibleColumns.Add(column);
+                }
+            }
+            int width = 2;
+            foreach (global::Xceed.Grid.Column column in visibleColumns)
+            {
+                width += column == AutoSizeColumn && AutoSizeColumnMode != ColumnAutoSizeMode.None
+                    ? Math.Max(AutoSizeColumnMinWidth, GetFittedWidth(column))
+                    : GetColumnWidth(column, visibleColumns);
+            }
+            return new Size(width, ContentHeight);
         }
 
         /// <summary>Makes the column as wide as its widest title or cell text, within its MinWidth and MaxWidth.</summary>

@@ -4,8 +4,8 @@ using PrireLin.Components.GUI.Xceed.Grid.CellAdapters;
 namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
 {
     /// <summary>
-    /// A cell of a Codia grid row. Its data lies at its row's path followed by its own DataPath,
-    /// else by its column's; its CellAdapter fills it from that data.
+    /// A cell of a Codia grid row. Its data lies at its row's path followed by its column's and
+    /// then its own DataPath (each where set); its CellAdapter fills it from that data.
     /// </summary>
     public class CodiaCell : ExtendedDataCell, IDataPathProvider, IDataStateProvider
     {
@@ -37,7 +37,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
                 CodiaRow row = ParentRow as CodiaRow;
                 DataPath rowPath = row != null ? row.FullDataPath : null;
                 CodiaColumn column = ParentColumn;
-                DataPath own = DataPath ?? (column != null ? column.DataPath : null);
+                DataPath columnPath = column != null ? column.DataPath : null;
+                DataPath own = columnPath != null && DataPath != null ? columnPath.Append(DataPath) : DataPath ?? columnPath;
                 if (rowPath == null)
                 {
                     return own;

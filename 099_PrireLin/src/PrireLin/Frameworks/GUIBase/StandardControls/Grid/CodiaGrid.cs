@@ -27,7 +27,7 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
 
         public CodiaGrid()
         {
-            _dataPathProvider = new DataPathProvider(this);
+            _dataPathProvider = new DataPathProvider(this, OwnFullDataPathChanged);
             _innerGridControl.Dock = DockStyle.Fill;
             _innerGridControl.DataRowTemplate = _rowTemplate;
             _innerGridControl.FixedHeaderRows.Add(_headerRow);
@@ -105,6 +105,13 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
                 templateCell.Initialize(column.FieldName);
                 _rowTemplate.Cells.Add(templateCell);
             }
+        }
+
+        /// <summary>The size that shows the inner grid's rows and columns (an auto-sized grid takes it).</summary>
+        public override System.Drawing.Size GetPreferredSize(System.Drawing.Size proposedSize)
+        {
+            System.Drawing.Size inner = _innerGridControl.GetPreferredSize(proposedSize);
+            return new System.Drawing.Size(inner.Width + Padding.Horizontal, inner.Height + Padding.Vertical);
         }
 
         /// <summary>Makes the column as wide as its widest title or cell text.</summary>
@@ -247,6 +254,33 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls.Grid
                 }
             }
             _dataManager = null;
+        }
+
+        /// <summary>
+        /// The grid's path or its root's changed (e.g. the device a data path panel shows): a
+        /// started grid binds its cells anew, to their new full paths.
+        /// </summary>
+        private void OwnFullDataPathChanged(object sender, DataPathChangedEventArgs e)
+        {
+            if (_dataManager == null)
+            {
+                return;
+            }
+            foreach (DataTypeAdapterBaseBase adapter in _connectedAdapters)
+            {
+                adapter.Release();
+            }
+            _connectedAdapters.Clear();
+            foreach (global::Xceed.Grid.DataRow row in _innerGridControl.DataRows)
+            {
+                foreach (global::Xceed.Grid.Cell cell in row.Cells)
+                {
+                    if (cell is CodiaCell)
+                    {
+                        ConnectCell((CodiaCell)cell);
+                    }
+                }
+            }
         }
 
         /// <summary>Subscribes the data of the cell's adapter, once the grid is started.</summary>
