@@ -791,6 +791,7 @@ namespace Briririx.Adm.DeviceModel
         }
 
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
         private void Sequence_DeviceIdentification_Entry(SequenceContext context)
         {
             object[] sequenceParameters = context.SequenceParameters;

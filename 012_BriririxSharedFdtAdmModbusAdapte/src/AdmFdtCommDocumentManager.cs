@@ -230,6 +230,7 @@ public class AdmFdtCommDocumentManager : FdtCommDocumentManager
     /// once the user has closed it (position 1).
     /// </summary>
     [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound(SequenceSynchronizationType.NonBlocking)]
+    [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
     private void Sequence_ShowUnsupportedVersionError_Impl(SequenceContext context)
     {
         if (context.ExecutionPosition < 0)

@@ -166,6 +166,7 @@ LabelSequenceExitCoRoutine:
 
 
     [SequenceImplementationFound]
+    [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
     private void Sequence_OpenResponseReceived_Proxy_0F7299DF(SequenceContext context)
     {
       object[] sequenceParameters = context.SequenceParameters;
@@ -309,6 +310,7 @@ LabelSequenceExitCoRoutine:
 
 
     [SequenceImplementationFound]
+    [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
     private void Sequence_TransactionResponseReceived_Proxy_254275CB(SequenceContext context)
     {
       object[] sequenceParameters = context.SequenceParameters;
@@ -412,6 +414,7 @@ LabelSequenceExitCoRoutine:
 
 
     [SequenceImplementationFound]
+    [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
     private void Sequence_TransactionResponseConversionFailed_Proxy_3A255B78(SequenceContext context)
     {
       object[] sequenceParameters = context.SequenceParameters;

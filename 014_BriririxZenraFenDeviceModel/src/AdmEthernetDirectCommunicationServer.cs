@@ -80,6 +80,7 @@ namespace Briririx.ZenraFen.DeviceModel
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
         private void Sequence_OpenDirectCommunication_Proxy_CED761A8(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;

@@ -606,6 +606,7 @@ namespace Briririx.ZenraFen.DeviceModel
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
         private void Sequence_DeviceIdentification_Proxy(SequenceContext context)
         {
             object[] sequenceParameters = context.SequenceParameters;

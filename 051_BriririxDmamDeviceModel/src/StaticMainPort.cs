@@ -298,6 +298,7 @@ namespace Briririx.Dmam.DeviceModel
 		}
 
 		[SequenceImplementationFound]
+		[SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
 		private void Sequence_DeviceIdentification_Entry(SequenceContext context)
 		{
 			object[] d = context.SequenceParameters;

@@ -401,6 +401,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
         }
 
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
+        [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
         private void Sequence_ValidateAddChildDtm_Proxy(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;

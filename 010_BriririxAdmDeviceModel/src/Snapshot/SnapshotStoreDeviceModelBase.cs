@@ -523,6 +523,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
     /// </summary>
     /// <param name="context">The <see cref="SequenceContext"/> under which this sequence is executed.</param>
     [SequenceImplementationFound]
+    [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
     private void Sequence_AddSnapshotReport_Proxy_8A93EC56(SequenceContext context)
     {
       object[] args = context.SequenceParameters;
@@ -1227,6 +1228,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
     /// </summary>
     /// <param name="context">The <see cref="SequenceContext"/> under which this sequence is executed.</param>
     [SequenceImplementationFound]
+    [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
     private void Sequence_ImportSnapshotReport_Proxy_B44A4A15(SequenceContext context)
     {
       object[] args = context.SequenceParameters;

@@ -780,6 +780,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
         }
 
         [SequenceImplementationFoundAttribute]
+        [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
         private void Sequence_StartSnapshot_Proxy_A1C77AA8(SequenceContext context)
         {
             object[] parameters = context.SequenceParameters;

@@ -107,6 +107,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
 		}
 
 		[SequenceImplementationFound]
+		[SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
 		private void Sequence_ConfigureADMModes_Proxy(SequenceContext context)
 		{
 			object[] parameters = context.SequenceParameters;

@@ -584,6 +584,7 @@ namespace Briririx.ZenraFenComm.DeviceModel.Structure
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
         private void Sequence_ShowMessage_Proxy_3E816239(SequenceContext context)
         {
             object[] _params = context.SequenceParameters;

@@ -41,7 +41,8 @@ namespace Suite.Tests.AdmGui
 
         /// <summary>
         /// The file's report is listed; a click on its row shows it (the templates in the DTM's
-        /// resources path), and Open imports a second file after it.
+        /// resources path); a file that is no snapshot file is refused (the error box, OK) and the
+        /// explorer stays with its report, and Open imports a second file after it.
         /// </summary>
         [Fact]
         public void AnOpenedSnapshotFileListsItsReport()
@@ -50,6 +51,7 @@ namespace Suite.Tests.AdmGui
             Guid id = Guid.NewGuid();
             new DmsConverter().Save(new[] { new SnapshotItem(id, Snapshot(id)) }, file);
             string second = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dms");
+            string broken = Path.Combine(Path.GetTempPath(), "h2-broken.dms");
             Guid secondId = Guid.NewGuid();
             new DmsConverter().Save(new[] { new SnapshotItem(secondId, Snapshot(secondId).Replace("Nr=\"2\"", "Nr=\"3\"")) }, second);
             global::Briririx.Adm.Dtm.Adm dtm = new global::Briririx.Adm.Dtm.Adm();
@@ -61,9 +63,9 @@ namespace Suite.Tests.AdmGui
                 using (global::Briririx.Adm.Dtm.AdmGui gui = new global::Briririx.Adm.Dtm.AdmGui { Dock = DockStyle.Fill })
                 using (Timer closer = new Timer { Interval = 100 })
                 {
-                    // an error message shown meanwhile is closed and fails the test
+                    // an error message shown meanwhile is answered with its OK
                     string shown = null;
-                    closer.Tick += delegate { foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToArray()) { shown = box.Text; box.Close(); } };
+                    closer.Tick += delegate { foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToArray()) { shown = box.Text; box.Controls.OfType<Button>().Single().PerformClick(); } };
                     closer.Start();
                     window.Controls.Add(gui);
                     window.Show();
@@ -93,6 +95,11 @@ namespace Suite.Tests.AdmGui
                     // Open again, enabled once the import has ended (its progress hidden)
                     Control progress = (Control)Field(explorerGui, "statusBarProgress");
                     WaitFor(() => open.Enabled && !progress.Visible, () => "Open enabled " + open.Enabled + ", progress shown " + progress.Visible);
+                    File.WriteAllText(broken, "no snapshot file");
+                    OscilloscopeGuiTests.ClickAndChooseFile(open, window, broken);
+                    WaitFor(() => shown == "Error importing DMS-file" && open.Enabled && !progress.Visible, () => "box " + shown + ", Open enabled " + open.Enabled);
+                    Assert.False(explorerGui.IsDisposed);
+                    Assert.Contains("(1)", segment2.Text);
                     TaskItem segment3 = (TaskItem)Field(explorerGui, "taskItemSegment3");
                     OscilloscopeGuiTests.ClickAndChooseFile(open, window, second);
                     WaitFor(() => segment3.Text.Contains("(1)"), () => segment3.Text);
@@ -104,6 +111,7 @@ namespace Suite.Tests.AdmGui
                 Assert.True(dtm.ReleaseDtm());
                 File.Delete(file);
                 File.Delete(second);
+                File.Delete(broken);
             }
         }
 

@@ -187,6 +187,7 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 
     #region Proxy for sequence sequence
     [SequenceImplementationFound]
+    [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
     private void Sequence_LoadProject_Proxy_41DB0AA3( SequenceContext context)
     {
       object[] parameter = context.SequenceParameters;

@@ -209,6 +209,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container {
     }
 
     [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFoundAttribute()]
+    [BrinoLin.Infrastructure.AsynchronousExecution.SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
     private void Sequence_ShowMessageWhenActivateFDSimulateNotAllowed_Proxy_3DCDE246(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
     {
       object[] sequenceParameters = (object[])context.SequenceParameters;

@@ -328,6 +328,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         }
 
         [SequenceImplementationFound]
+        [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
         private void Sequence_ShowMessageWhenActivateFDSimulateNotAllowed_Proxy(SequenceContext context)
         {
             Sequence_ShowMessageWhenActivateFDSimulateNotAllowed_Impl(context, (CommandDataObject) context.SequenceParameters[0]);

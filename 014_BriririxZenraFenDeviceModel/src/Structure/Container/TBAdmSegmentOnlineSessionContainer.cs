@@ -335,6 +335,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
         }
 
         [SequenceImplementationFound()]
+        [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
         private void Sequence_ShowMessageNoFreeIndexFound_Proxy(SequenceContext context)
         {
             // Slot order must match the Impl's save block and the arguments given to

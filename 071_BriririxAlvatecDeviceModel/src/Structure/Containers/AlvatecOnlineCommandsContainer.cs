@@ -100,6 +100,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 		}
 
 		[SequenceImplementationFound]
+		[SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
 		private static void Sequence_Command_Proxy(SequenceContext context)
 		{
 			((Action<SequenceContext, CommandDataObject>)context.SequenceParameters[1])(context, (CommandDataObject)context.SequenceParameters[0]);

@@ -394,6 +394,7 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
     }
     [SequenceImplementationFound(SequenceSynchronizationType.NonBlocking)]
 
+    [SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
     private void Sequence_ShowErrorMessage_Proxy_0873495A(SequenceContext context)
     {
       object[] p_args = context.SequenceParameters;
