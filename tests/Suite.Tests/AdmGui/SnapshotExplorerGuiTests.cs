@@ -41,7 +41,8 @@ namespace Suite.Tests.AdmGui
 
         /// <summary>
         /// The file's report is listed; a click on its row shows it (the templates in the DTM's
-        /// resources path) with the snapshot's data, and Open imports a second file after it.
+        /// resources path) with the snapshot's data, again after a click on the segment and on the row,
+        /// and Open imports a second file after it.
         /// </summary>
         [Fact]
         public void AnOpenedSnapshotFileListsItsReport()
@@ -89,10 +90,20 @@ namespace Suite.Tests.AdmGui
                     typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, rowHeight + 2, 0) });
                     global::Briririx.Adm.Controls.Reporting.ReportViewer viewer = (global::Briririx.Adm.Controls.Reporting.ReportViewer)Field(explorer, "snapshotReportViewer");
                     WaitFor(() => viewer.ReportActive, () => "no report shown: " + shown);
-                    string report = string.Join("\n", ((PerpetuumSoft.Reporting.View.ReportViewer)Field(viewer, "perpetuumReportViewer")).Document.Pages.SelectMany(p => p));
                     string time = new DateTime(2026, 12, 1, 10, 0, 0, DateTimeKind.Utc).ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss");
-                    foreach (string expected in new[] { "Segment: Seg-2", "Date: " + time, "Description: plant walk", "serial number SN-1", "21 PT-101 D_NODE_SIGNAL_LEVEL: min 612, max 612" })
-                        Assert.Contains(expected, report);
+                    // shown again after a click on the segment and on the same row
+                    for (int shownAgain = 0; shownAgain < 2; shownAgain++)
+                    {
+                        if (shownAgain == 1)
+                        {
+                            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(segment2, new object[] { EventArgs.Empty });
+                            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, rowHeight + 2, 0) });
+                            WaitFor(() => viewer.ReportActive, () => "no report shown again: " + shown);
+                        }
+                        string report = string.Join("\n", ((TextBox)Field(Field(viewer, "perpetuumReportViewer"), "paintBox")).Lines);
+                        foreach (string expected in new[] { "Segment: Seg-2", "Date: " + time, "Description: plant walk", "serial number SN-1", "21 PT-101 D_NODE_SIGNAL_LEVEL: min 612, max 612" })
+                            Assert.Contains(expected, report);
+                    }
 
                     // Open again, enabled once the import has ended (its progress hidden)
                     Control progress = (Control)Field(explorerGui, "statusBarProgress");

@@ -429,7 +429,13 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 			if (Equals(_value, value))
 			{
 				if (_fireOnEveryWrite)
+				{
+					// the data access subscriptions (the GUI's observers) listen to Changed
+					EventHandler handler = Changed;
+					if (handler != null)
+						handler(this, EventArgs.Empty);
 					FireSubscriber(PublishingReasons.ValueWrite, null);
+				}
 				return;
 			}
 			_value = value;
