@@ -48,5 +48,34 @@ namespace Suite.Tests.AdmGui
                 Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "defaultWizardSegmentTopologyPage"), 20000), wizard.CurrentPage.Name);
             });
         }
+
+        /// <summary>
+        /// System Commissioning stops at "Initializing Data for Diagnostic Overview" (the monitoring
+        /// needs PFSegPlan.DAT); the wizard's Cancel there ends it on its result page (the cancel
+        /// command's end was never told, so "Canceling Commissioning" stayed with every button disabled).
+        /// </summary>
+        [Fact]
+        public void CancelWhileTheDiagnosticOverviewInitializesEndsTheWizard()
+        {
+            OnlineGuiTests.WithAdmGui("CommissioningGui", (gui, port) =>
+            {
+                Control host = gui.Parent;
+                using (Form window = new Form { Size = new System.Drawing.Size(800, 600) })
+                {
+                    host.Dock = DockStyle.Fill;
+                    window.Controls.Add(host);
+                    window.Show();
+                    Wizard wizard = Field<Wizard>(gui, "wizardCommissioning");
+                    Assert.True(AlvatecTestSetup.WaitFor(() => Field<Control>(gui, "parameterSectionMainPageSystemCommissioning").Enabled, 60000), "not connected");
+                    Field<Button>(gui, "buttonSystemCommissioning").PerformClick();
+                    CommandDataObject start = (CommandDataObject)port.FindSessionDataObject("Commissioning.System.StartCommissioning");
+                    Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "progressWizardSystemPageInitMonitoring") && start.State == ECommandState.Active, 20000), wizard.CurrentPage.Name + " " + start.State);
+                    Field<Button>(wizard, "_buttonCancel").PerformClick();
+                    Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "defaultWizardFinalPage"), 30000), wizard.CurrentPage.Name);
+                    Assert.True(Field<Button>(wizard, "_buttonClose").Enabled);
+                    window.Controls.Remove(host);
+                }
+            });
+        }
     }
 }

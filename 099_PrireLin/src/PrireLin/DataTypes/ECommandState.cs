@@ -71,7 +71,8 @@ namespace PrireLin.DataTypes
 		Active_ = Active,
 		Succeeded = Success,
 		Successful = Success,
-		cmdsCommandRequested = Start,
+		/// <summary>The command was requested and runs (as Active: 010's commissioning cancel ends its command while it runs).</summary>
+		cmdsCommandRequested = Active,
 		/// <summary>The command ended well (as Success).</summary>
 		cmdCompleted = Success,
 		/// <summary>
