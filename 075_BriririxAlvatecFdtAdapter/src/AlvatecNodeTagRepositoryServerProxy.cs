@@ -104,6 +104,7 @@ namespace Briririx.Alvatec.FdtAdapter
       context.SequenceParameters[4] = segmentIndex;
     }
     [SequenceImplementationFound]
+    [SynchronousExecutionAllowed] // the node tag server answers before the yield
     private void Sequence_GetNodeTagsRequest_Proxy_B5C2ECC4( SequenceContext context )
     {
       object[] parameters = context.SequenceParameters;

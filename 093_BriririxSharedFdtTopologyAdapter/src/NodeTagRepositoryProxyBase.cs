@@ -305,6 +305,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
         }
 
         [SequenceImplementationFoundAttribute]
+        [SynchronousExecutionAllowed] // the node tag server answers before the yield
         private void Sequence_GetNodeTagsRequest_Proxy_8EAB4A43(SequenceContext context)
         {
             object[] sequenceParameters = context.SequenceParameters;

@@ -46,6 +46,19 @@ namespace Suite.Tests.AdmGui
                 Assert.Equal(ECommandState.Success, start.State);
                 Assert.True(((BooleanDataObject)port.MainPort.OnlineDeviceModel.FindDataObject("UIMode.Locked")).Value, "no commissioning lock");
                 Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "defaultWizardSegmentTopologyPage"), 20000), wizard.CurrentPage.Name);
+                // Next reads the node tags, which the servers answer within the request, on to the
+                // field device tags page, and Cancel ends there
+                using (Form window = new Form { Size = new System.Drawing.Size(800, 600) })
+                {
+                    window.Controls.Add(gui.Parent);
+                    window.Show();
+                    Button next = Field<Button>(wizard, "_buttonNext");
+                    next.PerformClick();
+                    Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "defaultWizardSegmentPage1") && next.Enabled, 60000), wizard.CurrentPage.Name);
+                    Field<Button>(wizard, "_buttonCancel").PerformClick();
+                    Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "defaultWizardFinalPage"), 30000), wizard.CurrentPage.Name);
+                    window.Controls.Remove(gui.Parent);
+                }
             });
         }
 

@@ -89,6 +89,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 		/// types there must match.
 		/// </summary>
 		[SequenceImplementationFoundAttribute]
+		[SynchronousExecutionAllowed] // the node tag servers answer before the yield
 		private void Sequence_SegmentGetAlvatecRepositoryTags_Proxy_0439BA2F(SequenceContext context)
 		{
 			object[] parameters = context.SequenceParameters;
@@ -158,6 +159,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 		}
 
 		[SequenceImplementationFoundAttribute]
+		[SynchronousExecutionAllowed] // the node tag servers answer before the yield
 		private void Sequence_SegmentGetHostInterfaces_Proxy_B57CC8A6(SequenceContext context)
 		{
 			object[] parameters = context.SequenceParameters;
@@ -220,6 +222,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 		}
 
 		[SequenceImplementationFoundAttribute]
+		[SynchronousExecutionAllowed] // the node tag servers answer before the yield
 		private void Sequence_SegmentReadFieldDeviceTags_Proxy_7D8A30FD(SequenceContext context)
 		{
 			object[] parameters = context.SequenceParameters;
