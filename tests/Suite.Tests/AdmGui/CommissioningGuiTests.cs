@@ -83,6 +83,8 @@ namespace Suite.Tests.AdmGui
                     Field<Button>(gui, "buttonSystemCommissioning").PerformClick();
                     CommandDataObject start = (CommandDataObject)port.FindSessionDataObject("Commissioning.System.StartCommissioning");
                     Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "progressWizardSystemPageInitMonitoring") && start.State == ECommandState.Active, 20000), wizard.CurrentPage.Name + " " + start.State);
+                    // the init waits for the diagnostic data once the device model has switched to direct communication (its UI mode locked)
+                    Assert.True(AlvatecTestSetup.WaitFor(() => ((BooleanDataObject)port.FindSessionDataObject("UIMode.Locked")).Value, 20000), "UI mode not locked");
                     Field<Button>(wizard, "_buttonCancel").PerformClick();
                     Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "defaultWizardFinalPage"), 30000), wizard.CurrentPage.Name);
                     Assert.True(Field<Button>(wizard, "_buttonClose").Enabled);
