@@ -66,6 +66,7 @@ namespace Suite.Tests.AdmGui
         /// System Commissioning stops at "Initializing Data for Diagnostic Overview" (the monitoring
         /// needs PFSegPlan.DAT); the wizard's Cancel there ends it on its result page (the cancel
         /// command's end was never told, so "Canceling Commissioning" stayed with every button disabled).
+        /// Cancel comes as soon as the page shows, so the start may resume after it: it must still end.
         /// </summary>
         [Fact]
         public void CancelWhileTheDiagnosticOverviewInitializesEndsTheWizard()
@@ -83,10 +84,11 @@ namespace Suite.Tests.AdmGui
                     Field<Button>(gui, "buttonSystemCommissioning").PerformClick();
                     CommandDataObject start = (CommandDataObject)port.FindSessionDataObject("Commissioning.System.StartCommissioning");
                     Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "progressWizardSystemPageInitMonitoring") && start.State == ECommandState.Active, 20000), wizard.CurrentPage.Name + " " + start.State);
-                    // the init waits for the diagnostic data once the device model has switched to direct communication (its UI mode locked)
-                    Assert.True(AlvatecTestSetup.WaitFor(() => ((BooleanDataObject)port.FindSessionDataObject("UIMode.Locked")).Value, 20000), "UI mode not locked");
+                    // Cancel at once, mostly while the start still waits for direct communication (before its UI mode lock)
                     Field<Button>(wizard, "_buttonCancel").PerformClick();
                     Assert.True(AlvatecTestSetup.WaitFor(() => wizard.CurrentPage == Field<WizardPage>(gui, "defaultWizardFinalPage"), 30000), wizard.CurrentPage.Name);
+                    // a start that resumes after the cancel gives its lock back and ends
+                    Assert.True(AlvatecTestSetup.WaitFor(() => start.State != ECommandState.Active, 5000), "start still " + start.State);
                     Assert.True(Field<Button>(wizard, "_buttonClose").Enabled);
                     window.Controls.Remove(host);
                 }

@@ -244,7 +244,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
     /// <summary>
     /// Resumable coroutine. Each WaitForResponse(n) that returns true leaves through the break to
     /// the resume section, which saves the locals. The next call then resumes at ExecutionPosition
-    /// n. Positions 0 to 4 are valid.
+    /// n. Positions 0 to 5 are valid.
     /// </summary>
     private void Sequence_SystemStartMonitoring_Impl_DE043F7E(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context, CommandDataObject sender)
     {
@@ -267,7 +267,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         segmentId = (int)context.PopObject();
       }
 
-      if (context.ExecutionPosition > 4)
+      if (context.ExecutionPosition > 5)
         throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
 
       do
@@ -369,14 +369,27 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
           }
 
           _uiModeLocked = true;
-          // Completion of this wait means live monitoring data is available. A cancel meanwhile
-          // calls Cancel on this subscriber.
-          _monitoringInitializedSubscriber = new CommissioningContainer.MonitoringInitializedSubscriber(_commissioningSession.Snapshot);
-          _monitoringInitializedSubscriber.WaitForInit(context.RequestIdentifier);
-          context.Yield();
-          if (context.WaitForResponse(4))
-            break;
-          context.BreakAfterYield = true;
+          // A cancel that completed while this sequence waited found no subscriber, so the lock
+          // taken here is given back and the command ends instead of waiting.
+          if (!_monitoringActive)
+          {
+            Sequence_UnlockAndDisable(context.NewChild());
+            context.Yield();
+            if (context.WaitForResponse(5))
+              break;
+            context.BreakAfterYield = true;
+          }
+          else
+          {
+            // Completion of this wait means live monitoring data is available. A cancel meanwhile
+            // calls Cancel on this subscriber.
+            _monitoringInitializedSubscriber = new CommissioningContainer.MonitoringInitializedSubscriber(_commissioningSession.Snapshot);
+            _monitoringInitializedSubscriber.WaitForInit(context.RequestIdentifier);
+            context.Yield();
+            if (context.WaitForResponse(4))
+              break;
+            context.BreakAfterYield = true;
+          }
         }
 
         if (BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break(); // AB_Sequence_SystemStartMonitoring_Impl_DE043F7E
@@ -825,6 +838,9 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         if (BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break(); // AB_Sequence_SystemCancelCommissioning_Impl_96CCBB93
 
         _monitoringActive = false;
+        // A start that resumed during this cancel may have created its subscriber meanwhile.
+        if (_monitoringInitializedSubscriber != null)
+          _monitoringInitializedSubscriber.Cancel();
       }
 
       _loggingReport = null;
@@ -903,6 +919,8 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         if (unlockRequested)
         {
           if (BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break(); // AB_Sequence_UnlockAndDisable_Impl_F973B9FE
+          // Released, so a later UnlockAndDisable does not release it a second time.
+          _uiModeLocked = false;
         }
 
         // Disable segment if required
