@@ -172,6 +172,8 @@ namespace PerpetuumSoft.Reporting.View
 
         private void ShowDocument()
         {
+            // a selection left on the old text (Ctrl+A) would stay on its removed lines in Mono's text box
+            paintBox.Select(0, 0);
             Document document = Document;
             if (document == null)
             {

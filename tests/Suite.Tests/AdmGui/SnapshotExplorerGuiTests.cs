@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -106,6 +107,22 @@ namespace Suite.Tests.AdmGui
                         foreach (string expected in new[] { "Segment: Seg-2", "Date: " + time, "Description: plant walk", "serial number SN-1", "21 PT-101 D_NODE_SIGNAL_LEVEL: min 612, max 612" })
                             Assert.Contains(expected, report);
                     }
+
+                    // the user clicks into the report and selects it all with Ctrl+A (mouse and keys sent to the X display), then
+                    // picks Compact in the settings menu: the report shows Compact and the explorer stays
+                    TextBox paintBox = (TextBox)Field(Field(viewer, "perpetuumReportViewer"), "paintBox");
+                    window.Size = new System.Drawing.Size(800, 600);
+                    System.Drawing.Point at = paintBox.PointToScreen(new System.Drawing.Point(paintBox.Width / 2, paintBox.Height / 2));
+                    using (Process keys = Process.Start("xdotool", "mousemove --sync " + at.X + " " + at.Y + " click 1 key ctrl+a"))
+                        WaitFor(() => keys.HasExited && paintBox.SelectedText.Replace("\r", "") == paintBox.Text.Replace("\r", ""), () => "selected: " + paintBox.SelectionLength + " focused " + paintBox.Focused + " at " + at + " active " + Form.ActiveForm);
+                    ToolStripDropDownItem settings = (ToolStripDropDownItem)Field(Field(explorerGui, "snapshotExplorerToolbar"), "toolbuttonSettings");
+                    settings.ShowDropDown();
+                    ToolStripMenuItem style = settings.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "Report Style");
+                    style.ShowDropDown();
+                    style.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Compact").PerformClick();
+                    WaitFor(() => paintBox.Lines.Length > 0 && paintBox.Lines[0] == "Snapshot report (compact)", () => "report: " + paintBox.Lines.FirstOrDefault() + ", box " + shown);
+                    Assert.Null(shown);
+                    Assert.False(explorerGui.IsDisposed);
 
                     // Open again, enabled once the import has ended (its progress hidden)
                     Control progress = (Control)Field(explorerGui, "statusBarProgress");
