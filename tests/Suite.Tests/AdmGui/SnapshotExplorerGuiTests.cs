@@ -114,7 +114,7 @@ namespace Suite.Tests.AdmGui
                     window.Size = new System.Drawing.Size(800, 600);
                     System.Drawing.Point at = paintBox.PointToScreen(new System.Drawing.Point(paintBox.Width / 2, paintBox.Height / 2));
                     using (Process keys = Process.Start("xdotool", "mousemove --sync " + at.X + " " + at.Y + " click 1 key ctrl+a"))
-                        WaitFor(() => keys.HasExited && paintBox.SelectedText.Replace("\r", "") == paintBox.Text.Replace("\r", ""), () => "selected: " + paintBox.SelectionLength + " focused " + paintBox.Focused + " at " + at + " active " + Form.ActiveForm);
+                        WaitFor(() => keys.HasExited && paintBox.SelectedText.Replace("\r", "") == paintBox.Text.Replace("\r", ""), () => "selected: " + paintBox.SelectionLength);
                     ToolStripDropDownItem settings = (ToolStripDropDownItem)Field(Field(explorerGui, "snapshotExplorerToolbar"), "toolbuttonSettings");
                     settings.ShowDropDown();
                     ToolStripMenuItem style = settings.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "Report Style");
