@@ -159,40 +159,91 @@ namespace Suite.Tests.AlvatecDtm
             IDtm alvatec = frame.CreateDtm("ALVATECCommMain.GenericFDTMain");
             Assert.True(frame.AddNode("FdtFrame_1", alvatec, null, "ALVATECCommMain.GenericFDTMain"));
             Func<string, string> child = tag => System.Text.RegularExpressions.Regex.Match(frame.GetChildNodes(tag), "systemTag=\"([^\"]*)\"").Groups[1].Value;
+            try
+            {
+                SetTopologyFromFile(alvatec, "<config><tagALVATEC>PLANT</tagALVATEC><pArrConfig><item><portHandle><name>COM6</name><tag>P-Q6</tag></portHandle><dmaHandle><dmaAddress>23</dmaAddress><tag>ADM-Q6</tag></dmaHandle></item></pArrConfig></config>");
+                string adm = child(child("FdtFrame_1"));
+                string parameters = ((IDtm)frame.GetDtmForSystemTag(adm)).GetParameters(string.Empty);
+                frame.ReleaseDtmForSystemTag(adm);
+                Assert.Contains("busAddress=\"023\"", parameters);
+            }
+            finally
+            {
+                frame.ReleaseAll();
+            }
+        }
+
+        /// <summary>
+        /// The topology wizard opened from the frame as a user runs it on a file of the content given,
+        /// setting it to the server unticked: Next to the verification, Next there to the result.
+        /// </summary>
+        private static void SetTopologyFromFile(IDtm alvatec, string content)
+        {
             using (System.Windows.Forms.Form window = new System.Windows.Forms.Form { Size = new System.Drawing.Size(1000, 800) })
             using (global::Briririx.Alvatec.Dtm.AlvatecGui gui = new global::Briririx.Alvatec.Dtm.AlvatecGui())
             {
-                try
+                Assert.True(gui.Init(alvatec, "<FDT><FunctionCall functionId=\"TopologyGui\" /></FDT>"));
+                gui.Dock = System.Windows.Forms.DockStyle.Fill;
+                window.Controls.Add(gui);
+                window.Show();
+                global::Briririx.Alvatec.TopologyGui.TopologyGui topology = gui.Controls.OfType<global::Briririx.Alvatec.TopologyGui.TopologyGui>().Single();
+                PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard wizard = Suite.Tests.Alvatec.AlvatecTestSetup.Field<PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard>(topology, "wizard");
+                System.Windows.Forms.Button next = Suite.Tests.Alvatec.AlvatecTestSetup.Field<System.Windows.Forms.Button>(wizard, "_buttonNext");
+                PrireLin.Frameworks.GUIBase.StandardControls.BooleanCheckbox setToServer = Suite.Tests.Alvatec.AlvatecTestSetup.Field<PrireLin.Frameworks.GUIBase.StandardControls.BooleanCheckbox>(topology, "checkboxSetTopology");
+                Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => setToServer.Value != null, 20000), "the wizard never shows its settings");
+                ((System.Windows.Forms.CheckBox)typeof(PrireLin.Frameworks.GUIBase.StandardControls.BooleanCheckbox).GetField("_checkBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(setToServer)).Checked = false;
+                string file = Path.Combine(Path.GetTempPath(), "adm.xml");
+                File.WriteAllText(file, content);
+                Suite.Tests.Alvatec.AlvatecTestSetup.Field<PrireLin.Frameworks.GUIBase.StandardControls.StringTextbox>(topology, "stringTextboxTopologyFilename").Value = file;
+                Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => next.Enabled, 30000), "Next never becomes usable");
+                next.PerformClick();
+                Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == Suite.Tests.Alvatec.AlvatecTestSetup.Field<object>(topology, "wizardVerifyTopologyPage") && next.Enabled, 30000), "the wizard stays on " + wizard.SelectedPage.StepTitle);
+                next.PerformClick();
+                // (the frame makes the port and ADM DTMs meanwhile)
+                Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == Suite.Tests.Alvatec.AlvatecTestSetup.Field<object>(topology, "wizardResultPage"), 180000), "the wizard stays on " + wizard.SelectedPage.StepTitle);
+                Assert.True(gui.PrepareToRelease());
+            }
+        }
+
+        /// <summary>
+        /// The wizard run twice (the first file renames the ALVATEC, the second renames its ADM and
+        /// adds a port), then the offline GUI in the same frame: its tree shows the second file's
+        /// topology, also after its OK.
+        /// </summary>
+        [Fact]
+        public void TheOfflineGuiShowsWhatTheSecondWizardRunSet()
+        {
+            FdtFrame.Frame frame = new FdtFrame.Frame();
+            IDtm alvatec = frame.CreateDtm("ALVATECCommMain.GenericFDTMain");
+            Assert.True(frame.AddNode("FdtFrame_1", alvatec, null, "ALVATECCommMain.GenericFDTMain"));
+            const string crane = "<item><portHandle><name>COM6</name><tag>P-CRANE</tag></portHandle><dmaHandle><dmaAddress>22</dmaAddress><tag>ADM-CRANE22</tag><tagSeg1>CR22-1</tagSeg1><tagSeg2>CR22-2</tagSeg2><tagSeg3>CR22-3</tagSeg3><tagSeg4>CR22-4</tagSeg4></dmaHandle></item>";
+            try
+            {
+                SetTopologyFromFile(alvatec, "<config><tagALVATEC>CRANE-3</tagALVATEC><pArrConfig>" + crane + "</pArrConfig></config>");
+                SetTopologyFromFile(alvatec, "<config><tagALVATEC>CRANE-3</tagALVATEC><pArrConfig>" + crane.Replace("CR22", "CR22B").Replace("ADM-CRANE22", "ADM-CRANE22B")
+                    + "<item><portHandle><name>COM7</name><tag>P-SILO</tag></portHandle></item></pArrConfig></config>");
+                using (System.Windows.Forms.Form window = new System.Windows.Forms.Form { Size = new System.Drawing.Size(1000, 800) })
+                using (global::Briririx.Alvatec.Dtm.AlvatecGui gui = new global::Briririx.Alvatec.Dtm.AlvatecGui { Dock = System.Windows.Forms.DockStyle.Fill })
                 {
-                    Assert.True(gui.Init(alvatec, "<FDT><FunctionCall functionId=\"TopologyGui\" /></FDT>"));
-                    gui.Dock = System.Windows.Forms.DockStyle.Fill;
+                    Assert.True(gui.Init(alvatec, "<FDT><FunctionCall functionId=\"OfflineGui\" /></FDT>"));
                     window.Controls.Add(gui);
                     window.Show();
-                    global::Briririx.Alvatec.TopologyGui.TopologyGui topology = gui.Controls.OfType<global::Briririx.Alvatec.TopologyGui.TopologyGui>().Single();
-                    PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard wizard = Suite.Tests.Alvatec.AlvatecTestSetup.Field<PrireLin.Frameworks.GUIBase.StandardControls.Wizard.Wizard>(topology, "wizard");
-                    System.Windows.Forms.Button next = Suite.Tests.Alvatec.AlvatecTestSetup.Field<System.Windows.Forms.Button>(wizard, "_buttonNext");
-                    PrireLin.Frameworks.GUIBase.StandardControls.BooleanCheckbox setToServer = Suite.Tests.Alvatec.AlvatecTestSetup.Field<PrireLin.Frameworks.GUIBase.StandardControls.BooleanCheckbox>(topology, "checkboxSetTopology");
-                    Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => setToServer.Value != null, 20000), "the wizard never shows its settings");
-                    ((System.Windows.Forms.CheckBox)typeof(PrireLin.Frameworks.GUIBase.StandardControls.BooleanCheckbox).GetField("_checkBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(setToServer)).Checked = false;
-                    string file = Path.Combine(Path.GetTempPath(), "adm.xml");
-                    File.WriteAllText(file, "<config><tagALVATEC>PLANT</tagALVATEC><pArrConfig><item><portHandle><name>COM6</name><tag>P-Q6</tag></portHandle><dmaHandle><dmaAddress>23</dmaAddress><tag>ADM-Q6</tag></dmaHandle></item></pArrConfig></config>");
-                    Suite.Tests.Alvatec.AlvatecTestSetup.Field<PrireLin.Frameworks.GUIBase.StandardControls.StringTextbox>(topology, "stringTextboxTopologyFilename").Value = file;
-                    Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => next.Enabled, 30000), "Next never becomes usable");
-                    next.PerformClick();
-                    Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == Suite.Tests.Alvatec.AlvatecTestSetup.Field<object>(topology, "wizardVerifyTopologyPage") && next.Enabled, 30000), "the wizard stays on " + wizard.SelectedPage.StepTitle);
-                    next.PerformClick();
-                    // (the frame makes the port and ADM DTMs meanwhile)
-                    Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(() => wizard.SelectedPage == Suite.Tests.Alvatec.AlvatecTestSetup.Field<object>(topology, "wizardResultPage"), 180000), "the wizard stays on " + wizard.SelectedPage.StepTitle);
-                    string adm = child(child("FdtFrame_1"));
-                    string parameters = ((IDtm)frame.GetDtmForSystemTag(adm)).GetParameters(string.Empty);
-                    frame.ReleaseDtmForSystemTag(adm);
-                    Assert.Contains("busAddress=\"023\"", parameters);
+                    global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui offline = gui.Controls.OfType<global::Briririx.Alvatec.OfflineGui.AlvatecOfflineGui>().Single();
+                    Suite.Tests.Alvatec.AlvatecTestSetup.Field<PrireLin.Components.GUI.NativeControls.AdvancedTabControl.AdvancedTabControl>(offline, "extendedTabControlALVATEC").SelectedTabPage = Suite.Tests.Alvatec.AlvatecTestSetup.Field<PrireLin.Components.GUI.NativeControls.AdvancedTabControl.AdvancedTabPage>(offline, "extendedTabPageALVATECTopology");
+                    System.Windows.Forms.TreeView view = Suite.Tests.Alvatec.AlvatecTestSetup.Field<System.Windows.Forms.TreeView>(Suite.Tests.Alvatec.AlvatecTestSetup.Field<System.Windows.Forms.Control>(offline, "alvatecTopologyTreeview"), "treeViewTopology");
+                    Func<System.Windows.Forms.TreeNodeCollection, string> texts = null;
+                    texts = nodes => string.Concat(nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text + "\n" + texts(n.Nodes)));
+                    Func<bool> shown = () => texts(view.Nodes).Contains("<022,ADM-CRANE22B>") && texts(view.Nodes).Contains("CR22B-4") && texts(view.Nodes).Contains("P-SILO") && !texts(view.Nodes).Contains("ADM-CRANE22>");
+                    Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(shown, 20000), "the tree shows: " + texts(view.Nodes));
+                    Suite.Tests.Alvatec.AlvatecTestSetup.Field<System.Windows.Forms.Button>(Suite.Tests.Alvatec.AlvatecTestSetup.Field<PrireLin.Frameworks.GUIBase.StandardControls.ActionArea>(offline, "actionArea"), "_buttonOk").PerformClick();
+                    Thread.Sleep(1000);
+                    Assert.True(Suite.Tests.Alvatec.AlvatecTestSetup.WaitFor(shown, 20000), "after OK the tree shows: " + texts(view.Nodes));
                     Assert.True(gui.PrepareToRelease());
                 }
-                finally
-                {
-                    frame.ReleaseAll();
-                }
+            }
+            finally
+            {
+                frame.ReleaseAll();
             }
         }
 

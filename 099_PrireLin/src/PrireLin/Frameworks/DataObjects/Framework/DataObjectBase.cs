@@ -179,13 +179,19 @@ namespace PrireLin.Frameworks.DataObjects.Framework
 		}
 
 		/// <summary>
-		/// A copy of the value; writing it marks the session modified.
+		/// A copy of the value; writing it marks the session modified, except where a rule of the data
+		/// object writes it while it calculates.
 		/// </summary>
 		public virtual CoDIAValue VariantValue
 		{
 			get { return _value == null ? null : (CoDIAValue)_value.Clone(); }
-			set { SetValue(value, true); }
+			set { SetValue(value, CalculatingRules == 0); }
 		}
+
+		/// <summary>
+		/// The number of the data object's rules calculating it at the moment.
+		/// </summary>
+		internal int CalculatingRules { get; set; }
 
 		/// <summary>
 		/// The stored value itself, not to be changed by the caller.

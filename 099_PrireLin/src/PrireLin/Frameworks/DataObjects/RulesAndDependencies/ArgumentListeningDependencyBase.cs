@@ -168,7 +168,11 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 			{
 				return;
 			}
+			// the rule's write of its data object is no change of the session
+			DataObjectBase target = _dataObject as DataObjectBase;
 			_calculating = true;
+			if (target != null)
+				target.CalculatingRules++;
 			try
 			{
 				Calculate(sender);
@@ -176,6 +180,8 @@ namespace PrireLin.Frameworks.DataObjects.RulesAndDependencies
 			finally
 			{
 				_calculating = false;
+				if (target != null)
+					target.CalculatingRules--;
 			}
 		}
 	}
