@@ -44,7 +44,15 @@ namespace Suite.Tests.Fdh1Manager
         public void TheUploadAddsTheFdh1sOscilloscopeRecordingToTheProject()
         {
             // each record once, named by its record id
-            Assert.Equal("2 listed, Mark item to be deleted from device (no upload)., uploaded: Oscilloscope #7; Oscilloscope #8, closed", Run(false));
+            Assert.Equal("2 listed, Mark item to be deleted from device (no upload)., summary of 2 lines as wide as its place and as high as its lines, uploaded: Oscilloscope #7; Oscilloscope #8, closed", Run(false));
+        }
+
+        /// <summary>A record that fails (a snapshot record needs the absent PFSegPlan.DAT) ends the upload; the summary shows its message whole.</summary>
+        [Fact]
+        public void TheSummaryShowsTheFailureWhole()
+        {
+            File.WriteAllText(Path.Combine(_stateDir, "fdh1-nv"), "F0004711\t0\t3\t12\t31\t" + new string('0', 32) + "\tTANK-3\t" + new string('0', 110) + "\n");
+            Assert.Equal("1 listed, Mark item to be deleted from device (no upload)., summary of 1 lines as wide as its place and as high as its lines, uploaded: , closed", Run(false));
         }
 
         /// <summary>Cancel on the upload's first page closes it.</summary>
@@ -146,6 +154,12 @@ namespace Suite.Tests.Fdh1Manager
                         Wizard wizard = Field<Wizard>(gui, "wizard");
                         if (!Until(() => wizard.SelectedPage.Name == "wizardpageFinal", 20))
                             result += ", on " + wizard.SelectedPage.Name + ": " + string.Join(" ", All(wizard.SelectedPage).Select(c => c.Text).Where(t => t != ""));
+                        // the summary label, docked at the top beside the result image, is as wide as its place and as high as its lines
+                        Label summary = Field<Label>(gui, "labelSummary");
+                        int lines = summary.Text.Split('\n').Length;
+                        Until(() => false, 1);
+                        result += ", summary of " + lines + " lines " + (summary.Width == summary.Parent.DisplayRectangle.Width - summary.Margin.Horizontal ? "as wide as its place" : summary.Width + " wide")
+                            + (summary.Height >= lines * summary.Font.Height ? " and as high as its lines" : ", " + summary.Height + " high");
                         Segment unspecific = Field<SqlDatabase>(form, "_projectFile").GetSegment(Fdh1Const.UnspecificSegmentUuid);
                         result += ", uploaded: " + string.Join("; ", unspecific.GetDocuments().Select(d => d.Type + " " + d.Label.Split(' ')[2]).OrderBy(d => d));
                     }

@@ -15,6 +15,7 @@ namespace PrireLin.Components.GUI.NativeControls
         private AdvancedLabelEllipsis _ellipsis = AdvancedLabelEllipsis.None;
         private AutoSizeDirection _autoSizeDirection = AutoSizeDirection.Horizontal;
         private ToolTip _toolTip;
+        private int _placeWidth;
 
         /// <summary>
         /// The text shown as tooltip over the label (null: none).
@@ -159,12 +160,23 @@ namespace PrireLin.Components.GUI.NativeControls
         {
             if (_autoSizeDirection == AutoSizeDirection.Vertical && !_keepOneLineOnAutoSize)
             {
-                int width = Width;
+                // as wide as its place: the width a layout proposes, else the one it was last given
+                int width = proposedSize.Width > 1 && proposedSize.Width < int.MaxValue ? proposedSize.Width : _placeWidth;
                 Size text = TextRenderer.MeasureText(Text, Font, new Size(width - Padding.Horizontal, int.MaxValue),
                                                      TextFormatFlags.WordBreak | TextFormatFlags.NoPrefix);
                 return new Size(width, text.Height + Padding.Vertical);
             }
             return base.GetPreferredSize(proposedSize);
+        }
+
+        /// <summary>
+        /// Mono's label takes an auto-sized label's bounds from its preferred size: the width a
+        /// layout gives a Vertical one is kept as its place.
+        /// </summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            _placeWidth = width;
+            base.SetBoundsCore(x, y, width, height, specified);
         }
 
         protected override void OnPaint(PaintEventArgs e)
