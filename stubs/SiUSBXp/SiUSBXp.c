@@ -27,8 +27,9 @@
  *    204 reads the directory of a storage (request: storage type), 205 the details of the
  *    sections listed (storage type, count, indices), 206 changes sections' types (storage type,
  *    count, then index, type and main index each; type 0x0b erases the section, which then
- *    reads as NotEmpty, 2, as 056's erase waits for), 207 reads a section's data (storage type,
- *    index, start offset (2 bytes), largest answer), 208 writes it (storage type, index, start
+ *    reads as NotEmpty, 2, as 056's erase waits for; type 0x14, excess, 056's delete of a record,
+ *    frees it: it reads as Free, 0, which 056's directory leaves out of the records), 207 reads a
+ *    section's data (storage type, index, start offset (2 bytes), largest answer), 208 writes it (storage type, index, start
  *    offset (2), transfer done, then the block); numbers little-endian; a flash section of
  *    a segment type (3 operational, 4 historic) takes its segment's id, tag and revision
  *    (its details' change counter) from the head of the record written to it (the known
@@ -83,6 +84,7 @@
 #define STORAGE_FRAM 0
 #define NV_ERASE 0x0b /* the section type of a 206 request that erases the section */
 #define NV_ERASED 2 /* NotEmpty (003's Fdh1NvDirectoryEnums.ESectionType), an erased section's type */
+#define NV_EXCESS 0x14 /* SECTION_TYPE_EXCESS: a 206 request of it frees the section (Free, 0) */
 #define NV_OPERATIONAL_SEGMENT 3
 #define NV_HISTORIC_SEGMENT 4
 
@@ -642,6 +644,8 @@ static unsigned encapsulated(fdh1_handle *h, unsigned char type, const unsigned 
 					nv[index].valid = 0;
 					nv[index].type = NV_ERASED;
 				}
+				if (nv[index].type == NV_EXCESS)
+					nv[index].type = 0;
 			}
 		}
 		break;

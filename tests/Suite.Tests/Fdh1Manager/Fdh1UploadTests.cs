@@ -9,6 +9,7 @@ using Briririx.Fdh1.Gui.Upload;
 using Briririx.Fdh1.Shared;
 using Briririx.Fdh1.Shared.Database;
 using Briririx.Services;
+using PrireLin.Components.StandAloneHost.StandAloneBusinessObject;
 using PrireLin.Frameworks.GUIBase.StandardControls.Wizard;
 using Xunit;
 
@@ -47,6 +48,13 @@ namespace Suite.Tests.Fdh1Manager
             Assert.Equal("2 listed, Mark item to be deleted from device (no upload)., summary of 2 lines as wide as its place and as high as its lines, uploaded: Oscilloscope #7; Oscilloscope #8, closed", Run(false));
         }
 
+        /// <summary>Upload opened again after an upload that deleted the records it uploaded: it lists none of them, and Cancel closes it.</summary>
+        [Fact]
+        public void UploadOpenedAgainListsNoDeletedRecord()
+        {
+            Assert.EndsWith("uploaded: Oscilloscope #7; Oscilloscope #8, closed, again 0 listed, closed", Run(false, true));
+        }
+
         /// <summary>A record that fails (a snapshot record needs the absent PFSegPlan.DAT) ends the upload; the summary shows its message whole.</summary>
         [Fact]
         public void TheSummaryShowsTheFailureWhole()
@@ -70,7 +78,7 @@ namespace Suite.Tests.Fdh1Manager
             Assert.Equal("0 listed, closed", Run(true));
         }
 
-        private string Run(bool cancel)
+        private string Run(bool cancel, bool again = false)
         {
             string file = Path.Combine(_stateDir, "plant.fdh1");
             SqlDatabase database = SqlDatabase.CreateNew(file);
@@ -84,6 +92,7 @@ namespace Suite.Tests.Fdh1Manager
                 domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALVATEC.UacHelper.exe"), new string[0]);
                 domain.SetData("project", file);
                 domain.SetData("cancel", cancel);
+                domain.SetData("again", again);
                 domain.DoCallBack(Upload);
                 return (string)domain.GetData("result");
             }
@@ -134,7 +143,8 @@ namespace Suite.Tests.Fdh1Manager
                 Until(() => (identification = All(Field<Control>(form, "tabpageFdh1")).FirstOrDefault(c => c is IdentificationArea)) != null, 20);
                 Field<ToolStripMenuItem>(identification, "menuitemOpenUpload").PerformClick();
                 UploadGui gui = null;
-                if (Until(() => (gui = Field<Form>(form, "_modalDialog") == null ? null : All(Field<Form>(form, "_modalDialog")).OfType<UploadGui>().SingleOrDefault()) != null, 20))
+                Func<bool> opened = () => (gui = Field<Form>(form, "_modalDialog") == null ? null : All(Field<Form>(form, "_modalDialog")).OfType<UploadGui>().SingleOrDefault()) != null;
+                if (Until(opened, 20))
                 {
                     Xceed.Grid.GridControl grid = Field<Xceed.Grid.GridControl>(gui, "gridDeviceData");
                     Until(() => grid.DataRows.Count > 0, 20);
@@ -170,6 +180,24 @@ namespace Suite.Tests.Fdh1Manager
                 if (close != null)
                     close.PerformClick();
                 result += Until(() => Field<Form>(form, "_modalDialog") == null, 20) ? ", closed" : ", open";
+                if ((bool)AppDomain.CurrentDomain.GetData("again"))
+                {
+                    // All Functions > Upload test records... once more lists what the FDH-1 still holds; Cancel closes it
+                    // (a crash box is told and confirmed, the program kept)
+                    form.ExceptionsHandler.ExitOnError = false;
+                    Timer crash = new Timer { Interval = 200, Enabled = true };
+                    crash.Tick += delegate { Form box = Application.OpenForms.OfType<CustomMessageBox>().FirstOrDefault(f => f.Visible); if (box != null) { result += ", crash box"; box.Close(); } };
+                    Field<ToolStripMenuItem>(identification, "menuitemOpenUpload").PerformClick();
+                    if (Until(opened, 20))
+                    {
+                        // an empty list disables Next (067)
+                        Button next = All(gui).OfType<Button>().First(b => b.Text == "Next >" && b.Visible);
+                        Until(() => !next.Enabled, 10);
+                        result += ", again " + Field<Xceed.Grid.GridControl>(gui, "gridDeviceData").DataRows.Count + " listed" + (next.Enabled ? ", Next enabled" : "");
+                        All(gui).OfType<Button>().First(b => b.Text == "Cancel" && b.Visible).PerformClick();
+                    }
+                    result += Until(() => Field<Form>(form, "_modalDialog") == null, 20) ? ", closed" : ", open";
+                }
                 AppDomain.CurrentDomain.SetData("result", result);
                 Until(() => false, 5);
             }
