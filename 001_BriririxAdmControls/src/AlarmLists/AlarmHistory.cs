@@ -980,6 +980,17 @@ namespace Briririx.Adm.Controls.AlarmLists
     {
       SortedList alarmFilterList = new SortedList();
 
+      // Addresses the user has unchecked keep their state when the entries are rebuilt.
+      ArrayList uncheckedAddresses = new ArrayList();
+      foreach (SmartItem subItem in this.toolAddressFilter.Items)
+      {
+        if (subItem is CheckBoxNode &&
+          !(subItem as CheckBoxNode).Checked)
+        {
+          uncheckedAddresses.Add(subItem.Tag);
+        }
+      }
+
       foreach (DataRow row in this.gridHistoryList.DataRows)
       {
         AlarmHistorySessionItem alarm = row.Tag as AlarmHistorySessionItem;
@@ -987,7 +998,7 @@ namespace Briririx.Adm.Controls.AlarmLists
         {
           CheckBoxNode addressItem = new CheckBoxNode(
             ((byte)alarm.Address).ToString());
-          addressItem.Checked = true;
+          addressItem.Checked = !uncheckedAddresses.Contains(alarm.Address);
           addressItem.Tag = (row.Tag as AlarmHistorySessionItem).Address;
 
           // Entries are keyed by address in a SortedList. Repeated alarms from one device produce

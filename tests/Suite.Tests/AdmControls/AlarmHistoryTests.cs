@@ -82,6 +82,28 @@ namespace Suite.Tests.AdmControls
         }
 
         [Fact]
+        public void AnAddressUncheckedInTheFilterStaysHiddenWhenTheHistoryIsUpdated()
+        {
+            ShowHistory(history =>
+            {
+                BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+                ExtendedGridControl grid = (ExtendedGridControl)typeof(AlarmHistory).GetField("gridHistoryList", flags).GetValue(history);
+                ((Xceed.SmartUI.Controls.ToolBar.CheckTool)typeof(AlarmHistory).GetField("toolFilterOnOff", flags).GetValue(history)).Checked = true;
+                // the user unchecks the field device at 17 in the address filter
+                Xceed.SmartUI.Controls.ToolBar.MenuTool addresses = (Xceed.SmartUI.Controls.ToolBar.MenuTool)typeof(AlarmHistory).GetField("toolAddressFilter", flags).GetValue(history);
+                ((Xceed.SmartUI.Controls.OptionList.CheckBoxNode)addresses.Items[0]).Checked = false;
+
+                // the next update of the history list
+                AlarmHistorySessionItem[] items = grid.DataRows.Cast<Xceed.Grid.DataRow>().Select(r => (AlarmHistorySessionItem)r.Tag).ToArray();
+                typeof(AlarmHistory).GetMethod("ObserverValueChanged", flags).Invoke(history, new object[] {
+                    new SubscriptionData(null, 0, new GenericListValue<AlarmHistorySessionItem>(items), true, false, "AlarmHistoryList"), null });
+
+                Assert.False(((Xceed.SmartUI.Controls.OptionList.CheckBoxNode)addresses.Items[0]).Checked);
+                Assert.Equal(new[] { true, true, false }, grid.DataRows.Cast<Xceed.Grid.DataRow>().Select(r => r.Visible));
+            });
+        }
+
+        [Fact]
         public void ExportToCsvWritesALineAnEntryInTheOrderShown()
         {
             ShowHistory(history =>
