@@ -74,10 +74,11 @@ namespace Briririx.Adm.Controls.DeviceNavigation
 
 		protected override int GetInitiallySelectedSegmentIndex()
 		{
-			// Without a controller, -1 is returned as the initial segment index.
+			// Without a controller, -1 is returned as the initial segment index. The controller's
+			// -1 (system) and -2 (no segment yet) pass through unchanged.
 			if (uiModeController != null)
 			{
-				return uiModeController.Segment;
+				return uiModeController.Segment < 0 ? uiModeController.Segment : SegmentNumberToIndex(uiModeController.Segment);
 			}
 
 			return -1;
