@@ -623,15 +623,15 @@ namespace Briririx.Adm.Controls.NodeEditors
             {
                 // Tag is set only once the command reports a Description. Until then it holds no
                 // text for the tooltip.
-                tooltipTemplate.Text = buttonAddNewFieldDevice.Tag.ToString();
+                tooltipTemplate.Text = Convert.ToString(buttonAddNewFieldDevice.Tag);
             }
             else if (control == buttonDeleteFieldDevice)
             {
-                tooltipTemplate.Text = buttonDeleteFieldDevice.Tag.ToString();
+                tooltipTemplate.Text = Convert.ToString(buttonDeleteFieldDevice.Tag);
             }
             else if (control == buttonDeleteInactiveFieldDevices)
             {
-                tooltipTemplate.Text = buttonDeleteInactiveFieldDevices.Tag.ToString();
+                tooltipTemplate.Text = Convert.ToString(buttonDeleteInactiveFieldDevices.Tag);
             }
 
             return tooltipTemplate;
