@@ -419,11 +419,11 @@ namespace Briririx.Adm.Controls.NodeEditors
 		public PrireLin.Components.GUI.NativeControls.AdvancedTooltip.ITooltipTemplate GetLocalTooltip(object control, PrireLin.Components.GUI.NativeControls.AdvancedTooltip.TooltipEvent ttEvent)
 		{
 			TooltipTemplate t = new TooltipTemplate();
-            if (control == this.buttonAddAllActiveDevices) t.Text = this.buttonAddAllActiveDevices.Tag.ToString();
-            else if (control == this.buttonAddAllDevices) t.Text = this.buttonAddAllDevices.Tag.ToString();
-            else if (control == this.buttonAddSelectedDevice) t.Text = this.buttonAddSelectedDevice.Tag.ToString();
-            else if (control == this.buttonRemoveAllInactiveDevices) t.Text = this.buttonRemoveAllInactiveDevices.Tag.ToString();
-            else if (control == this.buttonRemoveInactiveDevice) t.Text = this.buttonRemoveInactiveDevice.Tag.ToString();
+            if (control == this.buttonAddAllActiveDevices) t.Text = Convert.ToString(this.buttonAddAllActiveDevices.Tag);
+            else if (control == this.buttonAddAllDevices) t.Text = Convert.ToString(this.buttonAddAllDevices.Tag);
+            else if (control == this.buttonAddSelectedDevice) t.Text = Convert.ToString(this.buttonAddSelectedDevice.Tag);
+            else if (control == this.buttonRemoveAllInactiveDevices) t.Text = Convert.ToString(this.buttonRemoveAllInactiveDevices.Tag);
+            else if (control == this.buttonRemoveInactiveDevice) t.Text = Convert.ToString(this.buttonRemoveInactiveDevice.Tag);
 			return t;
 		}
 
