@@ -122,7 +122,7 @@ namespace Briririx.Adm.Controls.Reporting
 
 				// Throwing here makes precompile and display fail in the same way, as a
 				// ScriptException carrying the compiler errors.
-				if (cr != null && cr.Errors.Count > 0)
+				if (cr != null && cr.Errors.HasErrors)
 					throw new ScriptException(cr);
 			}
 		}
@@ -836,9 +836,13 @@ namespace Briririx.Adm.Controls.Reporting
 				}
 				catch (ScriptException e)
 				{
-					// Only script errors are logged and skipped, so one bad template does not stop
+					// Errors are logged and skipped, so one bad template does not stop
 					// the rest from compiling.
 					Log.Warn(typeof(ReportViewer), "Unable to compile report " + path, e);
+				}
+				catch (Exception e)
+				{
+					Log.Warn(typeof(ReportViewer), "Unable to load report " + path, e);
 				}
 			}
 		}

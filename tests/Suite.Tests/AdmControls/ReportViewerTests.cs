@@ -44,5 +44,23 @@ namespace Suite.Tests.AdmControls
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void APrecompileThreadSkipsAMissingTemplateInsteadOfEndingTheProgram()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ReportViewerTests-" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                File.WriteAllLines(Path.Combine(dir, "Summary.rst"), new[] { "Report of [Default]" });
+                // the body of the precompile thread that PrecompileReportsInLowPrioThread starts
+                typeof(global::Briririx.Adm.Controls.Reporting.ReportViewer).GetMethod("Target", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(null, new object[] { new object[] { new[] { Path.Combine(dir, "Missing.rst"), Path.Combine(dir, "Summary.rst") }, new System.Reflection.Assembly[0] } });
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }
