@@ -203,6 +203,10 @@ namespace Briririx.Adm.Controls
 				if (value != showFwUpdate)
 				{
 					showFwUpdate = value;
+
+					//just trigger the handler
+					DataPathProviderImplFullDataPathChanged(this,
+						new DataPathChangedEventArgs(dataPathProviderImpl.FullDataPath, dataPathProviderImpl.FullDataPathValid));
 				}
 			}
 		}
@@ -716,7 +720,7 @@ namespace Briririx.Adm.Controls
 					resourceManager.GetImage("PrireLin.CommonImages", "IconStyle.Information", "441bbebb-c4a6-4c25-92c2-97004ee3e0a5"));
 			}
 
-			if ((!isCommissioned) && (commissionedCheckEnabled))
+			if ((!isCommissioned) && (commissionedCheckEnabled) && (this.showBaseLineInactive))
 			{
 				// This branch applies only to a segment where the topology settings are ignored
 				// and the mobile flag is set. That extra text asks for at least the topology.
