@@ -369,8 +369,8 @@ namespace Briririx.Adm.Controls
             template.Text = stringBuilder.ToString();
             template.Caption = dataTypeAdapter.Label;
 
-            // Both Ok and BadState leave the tooltip without a state icon.
-            if (this.dataTypeAdapter.DataState != DataState.Ok && this.dataTypeAdapter.DataState != DataState.BadState)
+            // Only Ok leaves the tooltip without a state icon.
+            if (this.dataTypeAdapter.DataState != DataState.Ok)
                 template.Icon = this.dataTypeAdapter.DataStateImage;
 
             // Platzierung des Tooltips
