@@ -76,6 +76,8 @@ namespace Briririx.Services.CommonLibrary
       _numParsed = indexLen + 1;	// all 5 fields (count, ts, status, len) read
       _longCounter = _counter = counter;
       _longTimestamp = _timestamp = timestamp;
+      _timestampLow = (byte)(timestamp & 0xFF);
+      _timestampHigh = (byte)(timestamp >> 8);
       _status = status;
       // Any status above Inverted (CrcError, TelegramError, LengthError, OverrunError, AdmOverrun,
       // or an unknown value) counts as an error frame.
