@@ -67,12 +67,11 @@ namespace Briririx.Services.CommonLibrary.DravevioExcelSupport {
 		public string AspectColumn {get {return this.aspectColumn;} set {this.aspectColumn = value;}}
 
 		/// <summary>
-		/// Throws a NullReferenceException when the value is null, even though the constructor
-		/// accepts a null value.
+		/// A null value, which the constructor accepts, contributes zero to the hash code.
 		/// </summary>
 		public override int GetHashCode() {
 
-			return this.value.GetHashCode()
+			return (this.value == null ? 0 : this.value.GetHashCode())
 				^ this.aspect.GetHashCode()
 				^ this.propertyColumn.GetHashCode()
 				^ this.aspectColumn.GetHashCode();
