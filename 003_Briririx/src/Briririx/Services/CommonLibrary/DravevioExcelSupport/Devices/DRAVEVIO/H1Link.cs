@@ -83,8 +83,8 @@ namespace Briririx.Services.CommonLibrary.DravevioExcelSupport.Devices.DRAVEVIO
       }
       set
       {
-        if (value < 1)
-          throw new ArgumentException("Address has to be >= 1!", "OrdinalLinkId");
+        if (value < 0)
+          throw new ArgumentException("Address has to be >= 0!", "OrdinalLinkId");
         SetPropertyValue(OrdinalLinkIdPropertyColumnTitle, value.ToString(), OpcControlConnectionAspectColumnValue, OpcControlConnectionAspectColumnTitle);
       }
     }
