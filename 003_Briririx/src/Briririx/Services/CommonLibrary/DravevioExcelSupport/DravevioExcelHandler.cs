@@ -109,9 +109,9 @@ namespace Briririx.Services.CommonLibrary.DravevioExcelSupport
         public static DravevioRoot ParseFile(ExcelApplication excel, string file, string worksheetName)
         {
             ExcelApplication excelInstance;
-            // A caller-supplied instance that survives parsing still has Quit called on it,
-            // because keepExcelOpen is false; it is only left alone if an exception occurs.
-            return ParseFileInternal(excel, false, out excelInstance, file, worksheetName, null, null);
+            // A caller-supplied instance that survives parsing is left open for further use,
+            // because keepExcelOpen is true; the caller disposes it.
+            return ParseFileInternal(excel, true, out excelInstance, file, worksheetName, null, null);
         }
 
         /// <summary>
