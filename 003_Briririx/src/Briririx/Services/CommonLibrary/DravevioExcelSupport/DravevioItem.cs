@@ -349,8 +349,8 @@ namespace Briririx.Services.CommonLibrary.DravevioExcelSupport {
 		}
 
 		/// <summary>
-		/// Added or replaced items are only validated here; reparenting and clearing Parent happen
-		/// only for other actions, so Add does not set Parent.
+		/// Added or replaced items are validated before the change (Add, Replace); new items are
+		/// reparented to this item and removed items get their Parent cleared once it is done.
 		/// </summary>
 		private void Items_Changed (object sender, ObservableCollectionChangedEventArgs e) {
 			
@@ -530,9 +530,8 @@ namespace Briririx.Services.CommonLibrary.DravevioExcelSupport {
 		}
 		
 		public override int GetHashCode() {
-			// Mixes in the base hash, which is based on the object's identity, and the array's
-			// reference hash, so two equal items usually give different hashes.
-			int hash = base.GetHashCode() ^ this._typeStructure.GetHashCode() ^ this._path.GetHashCode();
+			// Type structure and path are hashed ignoring case, matching Equals.
+			int hash = string.Join(".", this._typeStructure).ToLower(CultureInfo.InvariantCulture).GetHashCode() ^ this._path.ToLower(CultureInfo.InvariantCulture).GetHashCode();
 			if (this._items != null) {
 				foreach (DravevioItem item in this._items)
 					hash ^= item.GetHashCode();
