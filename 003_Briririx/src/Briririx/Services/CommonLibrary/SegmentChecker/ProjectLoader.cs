@@ -420,7 +420,7 @@ namespace Briririx.Services.CommonLibrary.SegmentChecker
 
 		public string CableSegmentXPath()
 		{
-		    return Device.SelectSingleNode("Device/@SegmentXPath").Value;
+		    return Device.SelectSingleNode("Cable/@SegmentXPath").Value;
 		}
 
         /// <summary>
