@@ -284,7 +284,7 @@ namespace Briririx.Services.History.Converter
 			}
 			// Creation of the hashtable with all fielddevices and a empty status information.
 			for(int i=0; i<_nodeAddressList.Count; i++)
-				_lastNodeStatusHT.Add( _nodeAddressList[i], (ushort) 0 );
+				_lastNodeStatusHT[_nodeAddressList[i]] = (ushort) 0;
 
 			// Writing of the history header.
 			outbuffer.Append("Address");
