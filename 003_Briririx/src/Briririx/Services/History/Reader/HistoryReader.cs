@@ -56,13 +56,16 @@ namespace Briririx.Services.History.Reader
             // loop starts again from row 0.
             historyDataSet.ReadXml(stream);
 
+            h2eHT.Clear();
+            hIndexList.Clear();
+
             int entriesCount = historyDataSet.Entry.Rows.Count;
 
             for (int i = 0; i < entriesCount; i++)
             {
                 ushort hIndex = getHistoryIndex(i);
-                // Hashtable.Add throws on a duplicate HistoryIndex, whether within one file or
-                // from a second load, leaving the list unsorted and partly filled.
+                // Hashtable.Add throws on a duplicate HistoryIndex in the loaded data, leaving the
+                // list unsorted and partly filled.
                 h2eHT.Add(hIndex, i); 
                 hIndexList.Add(hIndex);
             }
