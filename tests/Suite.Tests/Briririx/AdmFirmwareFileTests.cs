@@ -141,6 +141,21 @@ namespace Suite.Tests.Briririx
         }
 
         [Fact]
+        public void OldFormatFileWhosePayloadEndsInTheDeviceTypesFirstLetterIsRead()
+        {
+            // header revision 0: the size counts the whole file, the payload ends in 'A' of "ADM"
+            byte[] image = Image("2.10", new byte[] { 0x10, 0x20, (byte)'A' });
+            image[66] = 0;
+            BitConverter.GetBytes(image.Length).CopyTo(image, 250);
+
+            CoDIAException result;
+            MultiFirmwareFile firmware = FirmwareUpdateHelper.GetFirmwareFile(out result, file, image);
+
+            Assert.True(result.IsSuccess());
+            Assert.Equal("ADM", firmware.DeviceType);
+        }
+
+        [Fact]
         public void DamagedHeaderIsRefused()
         {
             byte[] image = Image("2.10", Payload);

@@ -416,6 +416,10 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
                     {
                         continue;
                     }
+                    if (i + deviceType.Length >= dataLength)
+                    {
+                        break;
+                    }
                     fileType = chEncoding.GetString(fwData, i, deviceType.Length);
                     if (fileType.Equals(deviceType))
                     {
