@@ -633,8 +633,13 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
       switch(errCodeEnum)
       {
         case AlvatecErrorCode.Port:
-          // Connection errors are reported as port messages, so a COM port name is required.
-          DbC.RequireParameterNotNull(this, comPort);
+          // Connection errors are reported as port messages, so a COM port name is required unless
+          // this instance does not show port-layer messages. In that case the message is filtered out.
+          DbC.Require(this, comPort != null || (_commLayer & ModbusCommunicationLayer.Port) == 0, 
+            new LazyString("No COM port given although COM port error message shall be shown. ComPort: ", comPort, 
+                            ", modbusAddress: ", modbusAddress, ", _commLayer: ", _commLayer, ", errCode: ", errCode,
+                            ", exCode: ", exCode)
+            );
           switch(exCodeEnum)
           {
             case AlvatecExceptionCode.System_ErrorOpenFailed:
