@@ -471,7 +471,7 @@ namespace Briririx.Services.Snapshot.Converter
                 node.Quality.D_NODE_SIGNAL_LEVEL.Item.GoodLoSpecified = true;
                 node.Quality.D_NODE_SIGNAL_LEVEL.Item.GoodHi = store.Quality.D_H1_SIGNAL_LEVEL_MAX.Item.GoodHi;
                 node.Quality.D_NODE_SIGNAL_LEVEL.Item.GoodHiSpecified = true;
-                node.Quality.D_NODE_SIGNAL_LEVEL.Item.OutOfSpecHi = store.Quality.D_H1_SIGNAL_LEVEL_MIN.Item.OutOfSpecHi;
+                node.Quality.D_NODE_SIGNAL_LEVEL.Item.OutOfSpecHi = store.Quality.D_H1_SIGNAL_LEVEL_MAX.Item.OutOfSpecHi;
             }
         }
 
