@@ -37,7 +37,7 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
         }
 
         /// <summary>
-        /// Decoding constructor. targetIds stays null unless a target list child is read.
+        /// Decoding constructor. targetIds starts empty and is replaced when a target list child is read.
         /// </summary>
         private Asn1ConfigurationRoot(Asn1RegistrationData regData)
             : base(regData)
@@ -47,6 +47,7 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
             {
                 throw new ArgumentException(string.Format("Cannot create this ASN1 element with the passed data! (Expected: {0}; Passed {1}", DefaultRegistrationData, regData), "regData");
             }
+            targetIds = new Asn1ConfigurationTargetIds();
         }
 
         protected override Dictionary<Asn1RegistrationData, Type> ContextTypeMapping

@@ -49,6 +49,7 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1 {
         private Asn1ConfigurationRoot(Asn1RegistrationData regData) : base(regData) {
             Asn1RegistrationData tmp = DefaultRegistrationData;
             if (!tmp.Equals(regData)) throw new System.ArgumentException(string.Format("Cannot create this ASN1 element with the passed data! (Expected: {0}; Passed {1}", DefaultRegistrationData, regData), "regData");
+            this.targetIds = new Asn1ConfigurationTargetIds();
         }
 
 
