@@ -701,7 +701,10 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
 
                //3.2 if forced length > min required bytes -> pad (with 0x00)
                if (lenghtOfLength > minNoLengthOfLength) //Pad
+               {
                    firmwareWriter.WriteByte(0, (int)(lenghtOfLength - minNoLengthOfLength));
+                   lenghtOfLength = (uint)minNoLengthOfLength;
+               }
 
 
                for (; lenghtOfLength > 0; lenghtOfLength--)
