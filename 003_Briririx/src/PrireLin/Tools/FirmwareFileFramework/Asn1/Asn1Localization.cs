@@ -66,8 +66,8 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
                 Dictionary<Asn1RegistrationData, Type> retVal =
                     new Dictionary<Asn1RegistrationData, Type>();
                 // Both children use plain context tags 0 and 1 instead of named fields, and
-                // AddChild compares against the primitive types' default registration data; the
-                // two must agree for decoding to work.
+                // AddChild accepts these tags as well as the primitive types' default registration
+                // data; the two must agree for decoding to work.
                 retVal.Add( new Asn1RegistrationData( Asn1Class.ContextSpecific, Asn1ContentType.Primitive, 0 ), typeof( Asn1UnsignedInteger ) );
                 retVal.Add( new Asn1RegistrationData( Asn1Class.ContextSpecific, Asn1ContentType.Primitive, 1 ), typeof( Asn1Utf8String ) );
                 return retVal;
@@ -78,11 +78,11 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
         {
             Asn1RegistrationData regData = child.RegistrationData;
             // Matching is by tag, while the position arguments still enforce id-before-text order.
-            if( regData.Equals( Asn1UnsignedInteger.DefaultRegistrationData ) )
+            if( regData.Equals( Asn1UnsignedInteger.DefaultRegistrationData ) || regData.Equals( new Asn1RegistrationData( Asn1Class.ContextSpecific, Asn1ContentType.Primitive, 0 ) ) )
             {
                 lcid = ValidateAddedChild<Asn1UnsignedInteger>( child, childNo, 0, 0 );
             }
-            else if( regData.Equals( Asn1Utf8String.DefaultRegistrationData ) )
+            else if( regData.Equals( Asn1Utf8String.DefaultRegistrationData ) || regData.Equals( new Asn1RegistrationData( Asn1Class.ContextSpecific, Asn1ContentType.Primitive, 1 ) ) )
             {
                 text = ValidateAddedChild<Asn1Utf8String>( child, childNo, 1, 1, lcid );
             }
