@@ -51,12 +51,12 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
             Value = firmwareReader.ReadBytes(dataLength);
         }
 
-        protected override void SerializeData(FirmwareWriter firmwareWriter, byte[] value)
+        protected override void SerializeData2(FirmwareWriter firmwareWriter, byte[] value)
         {
             // Nothing is written for null or empty content, which matches the zero-length read
             // above.
             if (value != null && value.Length > 0)
-                firmwareWriter.WriteBytes(Value);
+                firmwareWriter.WriteBytes(value);
         }
 
         protected override byte[] DeserializeData(string data, Version version)
