@@ -332,7 +332,7 @@ namespace PrireLin.Tools.FirmwareFileFramework
           // Immediately get and store value first (for faster stream access), then continue to evaluate meta data size
           maxChunkContentSize -= ChunkDataOffsetFieldSize;
           chunkDataOffset = firmwareReader.ReadUInt32();
-          if (chunkDataOffset.Value >= maxChunkContentSize)
+          if (chunkDataOffset.Value > maxChunkContentSize)
             throw new FirmwareReaderException(firmwareReader, "Illegal value for 'DataOffset' field. Data offset would be located outside chunk data!");
 
           // The stored offset is relative to the content start. Adding the 20 byte V1 minimum

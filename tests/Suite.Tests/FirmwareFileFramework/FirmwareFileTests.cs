@@ -66,6 +66,19 @@ namespace Suite.Tests.FirmwareFileFramework
         }
 
         [Fact]
+        public void AlignedChunkWithoutDataReadsBack()
+        {
+            const string template = "<Firmware version=\"2.0\">" +
+                "<Chunk type=\"#5\" id=\"10\" crc=\"1\" dataOffsetAlignment=\"4\"><Content><Data></Data></Content></Chunk></Firmware>";
+            MemoryStream image = new MemoryStream();
+            new Firmware(new MemoryStream(Encoding.UTF8.GetBytes(template))).SerializeBinary(image);
+
+            Firmware firmware = new Firmware(new MemoryStream(image.ToArray()));
+
+            Assert.Equal((ushort)10, firmware.Chunks[0].Id);
+        }
+
+        [Fact]
         public void UnknownTargetGivesNoImage()
         {
             WriteImage();

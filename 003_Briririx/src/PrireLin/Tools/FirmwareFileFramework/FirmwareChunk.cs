@@ -377,7 +377,7 @@ namespace PrireLin.Tools.FirmwareFileFramework
                     // kept relative for the padding skip and stored absolute on the chunk.
                     dataOffsetAbs = firmwareReader.ReadUInt32();
                     // this allows to set offset to remaining chunk size for padding to next 4 byte alignment
-                    if (dataOffsetAbs.Value >= remainingChunkLength)
+                    if (dataOffsetAbs.Value > remainingChunkLength)
                         throw new FirmwareReaderException(
                             firmwareReader,
                             "Illegal value for 'DataOffset' field. Data offset would be located outside chunk data!");
