@@ -79,6 +79,20 @@ namespace Suite.Tests.FirmwareFileFramework
         }
 
         [Fact]
+        public void NegativeMetaDataValueReadsBack()
+        {
+            const string template = "<Firmware version=\"2.0\"><Chunk type=\"#5\" id=\"10\" crc=\"1\">" +
+                "<MetaData asn1=\"A|C|10\"><MetaKeyValue asn1=\"A|C|11\"><Key asn1=\"A|P|0\">65536</Key>" +
+                "<Value asn1=\"U|P|2\">-1</Value></MetaKeyValue></MetaData><Content><Data>qrvM</Data></Content></Chunk></Firmware>";
+            MemoryStream image = new MemoryStream();
+            new Firmware(new MemoryStream(Encoding.UTF8.GetBytes(template))).SerializeBinary(image);
+
+            Firmware firmware = new Firmware(new MemoryStream(image.ToArray()));
+
+            Assert.Equal(-1, ((Asn1Integer)firmware.Chunks[0].MetaData.Items[0].Value).Value);
+        }
+
+        [Fact]
         public void UnknownTargetGivesNoImage()
         {
             WriteImage();

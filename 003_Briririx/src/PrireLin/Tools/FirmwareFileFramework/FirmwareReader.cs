@@ -134,7 +134,7 @@ namespace PrireLin.Tools.FirmwareFileFramework {
 
         public Int64 ReadInt(int numOfBytes) {
             // Reads an n-byte big-endian value into the low end of an 8-byte buffer, with zeros
-            // above it.
+            // above it, or 0xFF bytes when the value is negative.
             if (numOfBytes <= 0 || numOfBytes > 8) throw new ArgumentException("numOfBytes has to be between 1 and 8!", "numOfBytes");
             byte[] tmp = new byte[8];
             byte[] bytes = tmp;
@@ -142,8 +142,11 @@ namespace PrireLin.Tools.FirmwareFileFramework {
             // For example, with n = 2 and bytes 01 02, the buffer becomes 00..00 01 02, and after
             // reversal it reads as 258.
             this.ReadBytesInternal(ref bytes, 8 - numOfBytes, numOfBytes);
+            if ((bytes[8 - numOfBytes] & 0x80) != 0) {
+                for (int i = 0; i < 8 - numOfBytes; i++) bytes[i] = 0xFF;
+            }
             Array.Reverse(bytes);
-            // No sign extension is done, so a short negative value such as FF for -1 reads as 255.
+            // Sign extension is done, so a short negative value such as FF reads as -1.
             return BitConverter.ToInt64(bytes, 0);
         }
 
