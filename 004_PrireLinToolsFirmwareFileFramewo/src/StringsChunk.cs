@@ -116,8 +116,8 @@ namespace PrireLin.Tools.FirmwareFileFramework
 				if (indirectedText.StartsWith("%%"))
 					indirectedText = indirectedText.Substring(2);
 
-				// CommonStrings must be set here, or this loop throws; the first matching
-				// identifier wins.
+				// Without CommonStrings no lookup is done; the first matching identifier wins.
+				if (this.CommonStrings != null)
 				foreach (Asn1CommonString commonString in this.CommonStrings.Items)
 				{
 					if (commonString.Identifier.Value == indirectedText)

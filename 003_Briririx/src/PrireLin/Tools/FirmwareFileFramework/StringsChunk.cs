@@ -190,9 +190,10 @@ namespace PrireLin.Tools.FirmwareFileFramework
                 if (indirectedText.StartsWith("%%") == true)
                     indirectedText = indirectedText.Substring(2);
 
-                // CommonStrings must be set here, which holds after either deserialization path
-                // has produced content or after a serialize call. The first identifier that
-                // matches wins.
+                // CommonStrings may still be null when no deserialization path has produced
+                // content and no serialize call was made; then no lookup is done. The first
+                // identifier that matches wins.
+                if (this.CommonStrings != null)
                 foreach (Asn1CommonString commonString in this.CommonStrings.Items)
         {
                     if (commonString.Identifier.Value == indirectedText)
