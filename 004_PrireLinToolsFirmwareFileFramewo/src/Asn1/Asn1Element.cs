@@ -437,7 +437,10 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
                 // Check if length value requires more bytes than forced/minimum length
                 uint requiredActualLength = (uint)SerializationHelper.GetMinRequiredBytes(asn1ValueLength);
                 if (actualLength > requiredActualLength)
+                {
                     firmwareWriter.WriteByte(0x00, (int)(actualLength - requiredActualLength));
+                    actualLength = requiredActualLength;
+                }
 
                 while (actualLength > 0)
                 {
