@@ -70,6 +70,7 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
 
             if (!DefaultRegistrationData.Equals(regData))
                 throw new ArgumentException(string.Format("Cannot create this ASN1 element with the passed data! (Expected: {0}; Passed {1}", DefaultRegistrationData, regData), "regData");
+            text = new Asn1Utf8String();
 
         }
 
@@ -82,8 +83,8 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
         #region ContextTypeMapping
 
         /// <summary>
-        /// Declares context tags 0 and 1, yet AddChild and SerializeData work with each child
-        /// type's default registration data.
+        /// Declares context tags 0 and 1, which AddChild accepts as well as each child type's
+        /// default registration data; SerializeData writes the default registration data.
         /// </summary>
         protected override Dictionary<Asn1RegistrationData, Type> ContextTypeMapping
         {
@@ -101,16 +102,16 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
         #region AddChild
 
         /// <summary>
-        /// Children are told apart by universal type, so there must be exactly one integer and one
-        /// string, with the integer first.
+        /// Children are told apart by type or context tag, so there must be exactly one integer and
+        /// one string, with the integer first.
         /// </summary>
         protected override void AddChild(int childNo, Asn1Element child)
         {
-            if (child.RegistrationData.Equals(Asn1UnsignedInteger.DefaultRegistrationData))
+            if (child.RegistrationData.Equals(Asn1UnsignedInteger.DefaultRegistrationData) || child.RegistrationData.Equals(new Asn1RegistrationData(Asn1Class.ContextSpecific, Asn1ContentType.Primitive, 0)))
             {
                 lcid = ValidateAddedChild<Asn1UnsignedInteger>(child, childNo, 0, 0);
             }
-            else if (child.RegistrationData.Equals(Asn1Utf8String.DefaultRegistrationData))
+            else if (child.RegistrationData.Equals(Asn1Utf8String.DefaultRegistrationData) || child.RegistrationData.Equals(new Asn1RegistrationData(Asn1Class.ContextSpecific, Asn1ContentType.Primitive, 1)))
             {
                 text = ValidateAddedChild<Asn1Utf8String>(child, childNo, 1, 1, lcid);
             }
