@@ -71,7 +71,7 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
             // Null and empty values write nothing.
             if (value != null && value.Length > 0)
             {
-                firmwareWriter.WriteBytes(Value);
+                firmwareWriter.WriteBytes(value);
             }
         }
         #endregion

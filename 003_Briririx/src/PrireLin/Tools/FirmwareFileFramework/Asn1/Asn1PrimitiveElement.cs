@@ -67,7 +67,7 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
             return SerializationHelper.FromBase64WrappedString(data);
         }
 
-        protected override void SerializeData(XmlNode contentNode, Version version)
+        protected override void SerializeData2(XmlNode contentNode, Version version)
         {
             // Empty content leaves the node text untouched, so reading it back yields an empty
             // array.
