@@ -55,6 +55,10 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
 		{
 			get
 			{
+				if (assignedChunks == null)
+				{
+					assignedChunks = new Asn1AssignedChunks();
+				}
 				return assignedChunks.Items;
 			}
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using PrireLin.Tools.FirmwareFileFramework;
@@ -90,6 +91,19 @@ namespace Suite.Tests.FirmwareFileFramework
             Firmware firmware = new Firmware(new MemoryStream(image.ToArray()));
 
             Assert.Equal(-1, ((Asn1Integer)firmware.Chunks[0].MetaData.Items[0].Value).Value);
+        }
+
+        [Fact]
+        public void OptionValueWithoutChunksKeepsTheTargetsImage()
+        {
+            string template = Template.Replace("</AssignedChunks><Version", "</AssignedChunks><Options asn1=\"C|C|2\"><Option asn1=\"A|C|16\">" +
+                "<Name asn1=\"C|P|0\">Mode</Name><OptionValues asn1=\"C|C|2\"><OptionValue asn1=\"A|C|17\"><Value asn1=\"C|P|0\">plain</Value>" +
+                "</OptionValue></OptionValues></Option></Options><Version");
+            Firmware firmware = new Firmware(new MemoryStream(Encoding.UTF8.GetBytes(template)));
+
+            byte[] image = firmware.GetBinaryImage("GW-A", new Dictionary<string, string> { { "Mode", "plain" } });
+
+            Assert.Equal(new ushort[] { 10, 11 }, new Firmware(new MemoryStream(image)).Chunks.ConvertAll(c => c.Id).ToArray());
         }
 
         [Fact]
