@@ -63,8 +63,7 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
                 }
             }
             _req.RegisterValues = new ushort[_req.Quantity];
-            // Every value is converted with the first parameter's converter, not with each
-            // parameter's own converter.
+            // Every value is converted with its own parameter's converter.
             Tconversionclass = t.Transaction.Parameters[0].deviceParameter._parameterclass.Tconversionclass;
             BrinoLin.Infrastructure.DesignByContract.DbC.Assert(this, Tconversionclass != null,
                                                              "conversionclass not found!");
@@ -84,7 +83,7 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
                     if (v.DeviceParameterName == p.name)
                     {
                         // found the correct value for the current parameter
-                        values.AddRange(conv.ToUshortArray(v.Data));
+                        values.AddRange(ConverterAllocationCache.GetDatatypeConverter(p._parameterclass.Tconversionclass).ToUshortArray(v.Data));
                         break;
                     }
                 }
