@@ -222,6 +222,10 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                     return ex;
                 }
 
+            // A second open, refused by the base, must not take over the open connection's port lock.
+            if (_currentConnection != null)
+                return base.OpenConnection(mbParams, out openResParams, out showErrorMsg);
+
             // Try to lock the port. If we can't, don't open it.
             bool fModbusPortLockable;
             try

@@ -1416,7 +1416,8 @@ namespace Briririx.Alvatec.CommServer.DirectPort
             UInt32 connectType = mbParams.ConnectType;
 
             DbC.Require(this, !string.IsNullOrEmpty(mbParams.ComPortName), "Invalid COM port name");
-            _portName = mbParams.ComPortName;
+            if (_currentConnection == null)
+                _portName = mbParams.ComPortName;
 
             openResParams = null;
 
