@@ -119,6 +119,8 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
             // Clears a cancel left over from an earlier run, so Cancel only affects a run that is
             // already in progress.
             _cancel = false;
+            _nodeList.Clear();
+            _nodesMeasuredList.Clear();
 
             // Resetting the measured bits first makes every node report NodeMeasured again only
             // after a fresh measurement, so the snapshot does not pick up values from before this
@@ -481,9 +483,9 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
         {
             NodesShortListItem nodeShortListItem = GetNodeForAddress(segment, nodeAddress);
 
-            // Takes the address from the short list item, so it depends on the address still being
-            // in NODES_SHORT_LIST.
-            FieldDeviceValue fieldDeviceValue = new FieldDeviceValue(nodeShortListItem.ADDRESS);
+            // Takes the address passed in, so it does not depend on the address still being in
+            // NODES_SHORT_LIST.
+            FieldDeviceValue fieldDeviceValue = new FieldDeviceValue(nodeAddress);
             fieldDeviceValue.Valid = false;
             _snapshot.SetFieldDevice(fieldDeviceValue);
         }
