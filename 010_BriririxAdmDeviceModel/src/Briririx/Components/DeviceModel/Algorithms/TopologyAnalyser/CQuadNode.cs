@@ -191,7 +191,7 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
 				node.RemoveAllChildren();				
 				_children.Remove(node);
 				if(!node.IsCable)
-					_root.RemoveFlat(this);
+					_root.RemoveFlat(node);
 			}
 		}
 
