@@ -65,22 +65,22 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
 
         public CComplex calc_u2_given_u1_ZL(CComplex u1, CComplex ZL)
         {
-            return ZL / (A.A12 + A.A11 * ZL);
+            return u1 * ZL / (A.A12 + A.A11 * ZL);
         }
 
         public CComplex calc_u1_given_u2_ZL(CComplex u2, CComplex ZL)
         {
-            return (A.A12 + A.A11 * ZL) / ZL;
+            return u2 * (A.A12 + A.A11 * ZL) / ZL;
         }
 
         public CComplex calc_i1_given_i2_ZL(CComplex i2, CComplex ZL)
         {
-            return new CComplex(-1, 0) / (A.A21 * ZL + A.A22);
+            return (CComplex)(-1.0) * (A.A21 * ZL + A.A22) * i2;
         }
 
         public CComplex calc_i2_given_i1_ZL(CComplex i1, CComplex ZL)
         {
-            return (CComplex)(-1.0) * (A.A21 * ZL + A.A22);
+            return new CComplex(-1, 0) * i1 / (A.A21 * ZL + A.A22);
         }
 
         public CComplex calc_u1_given_u2_i2(CComplex u2, CComplex i2)
