@@ -233,8 +233,8 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser.Math
         /// </returns>
         public static double Arg(CComplex a)
         {
-            //    result = arctan( a.Img / a.Real )
-            return System.Math.Atan(a.Img/a.Real);
+            //    result = atan2( a.Img, a.Real )
+            return System.Math.Atan2(a.Img, a.Real);
         }
 
         /// <summary>
