@@ -497,9 +497,13 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       // The entry is looked up by the full flagged value, not by list position.
       EnumerationListEntry entry = NodeTagImportSource.EnumEntries[index];
       String niInterface = entry.Label.Value.DefaultText;
-      // If cancel is already pending, no read is started. The command is not completed on that
-      // path, but the import flag is still cleared and any waiting cancel is resumed.
-      if (_cancel) goto ImportFinished;
+      // If cancel is already pending, no read is started. The command is reported canceled on that
+      // path, and the import flag is still cleared and any waiting cancel is resumed.
+      if (_cancel)
+      {
+        sender.ExecutionCanceled();
+        goto ImportFinished;
+      }
       _commissioningSession.Commissioning.NodeTagRepository.Sequence_SegmentReadFieldDeviceTags(context.NewChild(), niInterface);
       context.Yield(); 
       if (context.WaitForResponse(1)) {
