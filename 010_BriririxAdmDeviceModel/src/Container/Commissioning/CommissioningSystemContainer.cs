@@ -642,6 +642,13 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 
         if (BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break(); // AB_Sequence_CalculateAlarmLimits_Impl_354FE297
 
+        if (_loggingReport == null)
+        {
+          sender.ExecutionFinishedWithError();
+          context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Finished;
+          return;
+        }
+
         // Calculates the alarm limits synchronously from the snapshot data into the Commissioning
         // node.
         _alarmLimitCalculator.CalculateAlarmLimits(_loggingReport.Snapshot);
