@@ -142,12 +142,16 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
 			// is in use.
 			DbC.Require(this, _systemOnlineDeviceModelBase.UIMode_.Locked_.Value, "UI-Mode shall be locked before requesting Snapshot mode!");
 			// The monitoring loop consumes this request and sets SnapshotMode; this sequence
-			// blocks, polling every 100 ms, until that happens, with no timeout.
+			// blocks, polling every 100 ms, until that happens, the request is dropped or the
+			// monitoring loop is not running.
 			_requestSnapshotMode = true;
 
 			// wait until the monitoring sequence has switched to snapshot mode
-			while (!SnapshotMode.Value)
+			while (!SnapshotMode.Value && _requestSnapshotMode && _sequenceMonitoringActive)
 				context.Wait(100);
+
+			// a request that was not consumed is not left pending for a later loop
+			_requestSnapshotMode = false;
 		}
 
         [SequenceImplementation]
@@ -323,15 +327,19 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
 			// is in use.
 			DbC.Require(this, _systemOnlineDeviceModelBase.UIMode_.Locked_.Value, "UI-Mode shall be locked before requesting Snapshot mode!");
 			// The monitoring loop consumes this request and sets SnapshotMode; this sequence
-			// waits, polling every 100 ms, until that happens, with no timeout.
+			// waits, polling every 100 ms, until that happens, the request is dropped or the
+			// monitoring loop is not running.
 			_requestSnapshotMode = true;
 
 			// wait until the monitoring sequence has switched to snapshot mode
-			while (!SnapshotMode.Value)
+			while (!SnapshotMode.Value && _requestSnapshotMode && _sequenceMonitoringActive)
 			{
 				_moduleTimerServer.DelayRequest(context.RequestIdentifier, TimeSpan.FromMilliseconds(100));
 				yield return context.WaitForResponse();
 			}
+
+			// a request that was not consumed is not left pending for a later loop
+			_requestSnapshotMode = false;
 		}
 
         [SequenceImplementation]
