@@ -217,9 +217,9 @@ namespace Briririx.Adm.DeviceModel.DataObjects
                 // if not FF supported (FF device History not supported at null)
                 values[D_NODE_FF_TOKEN_MISSES_INDEX] = ((U16Value)D_NODE_FF_TOKEN_MISSES.DeviceValue).Value;
 
-                // Polarity is taken from the enumeration value and cast down to ushort, unlike the
-                // other words, which read the raw device value.
-                values[D_NODE_POLARITY_INDEX] = (ushort)D_NODE_POLARITY.Value;
+                // Polarity is taken from the I32 device value and cast down to ushort, matching
+                // the I32Value written by the setter.
+                values[D_NODE_POLARITY_INDEX] = (ushort)((I32Value)D_NODE_POLARITY.DeviceValue).Value;
                 // Signal, noise and jitter read the raw U16 device value, before the filters that
                 // turn it into a double.
                 values[D_NODE_SIGNAL_LEVEL_INDEX] = ((U16Value)D_NODE_SIGNAL_LEVEL.DeviceValue).Value;
