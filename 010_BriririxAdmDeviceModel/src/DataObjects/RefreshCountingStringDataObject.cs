@@ -89,10 +89,12 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 				if (reason.RefreshDesired || reason.PropagateAddRootRefreshCause)
 				{
 					_refreshCount++;
+					RaiseRefreshCountChanged(_refreshCount - 1);
 				}
 				else if (reason.NoRefreshDesired || reason.PropagateRemoveRootRefreshCause)
 				{
 					_refreshCount--;
+					RaiseRefreshCountChanged(_refreshCount + 1);
 				}
 			}
 		}
