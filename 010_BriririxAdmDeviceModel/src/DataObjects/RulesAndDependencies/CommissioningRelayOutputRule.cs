@@ -58,12 +58,12 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
             
             for (int i = 1; i < Arguments.Length;  i+=2)
             {
-               if(Arguments[i] != null)
+               if(Arguments[i] != null && Arguments[i + 1] != null)
                     if ( ((BooleanDataObject)Arguments[i]).Value == true)
                     {
                         throwflowenabled = true;
-                        // Only the enabled flag is checked for null, so an enabled channel must
-                        // have a non-null start time.
+                        // Both the enabled flag and the start time are checked for null, so a
+                        // channel with either slot null is skipped.
                         DateTime startDateTime = ((DateTimeDataObject)Arguments[i + 1]).Value;
                         // Strictly later is required; a start time equal to the session
                         // modification time forbids the command.
