@@ -190,7 +190,8 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
             }
 
             (DataObject as LocalizedStringDataObject).SetVariantValueAndFlags(new BrinoLin.BasicDataTypes.LocalizedStringValue(new UnlocalizedString(stringBuilder.ToString(), elements.ToArray())),
-                0, sumDataObjectAttributes);
+                sumDataObjectAttributes,
+                (EDataObjectFlags.IsModified | EDataObjectFlags.ConstraintsNotCalculatable | EDataObjectFlags.DependenciesNotCalculatable) & ~sumDataObjectAttributes);
         }
 
 
