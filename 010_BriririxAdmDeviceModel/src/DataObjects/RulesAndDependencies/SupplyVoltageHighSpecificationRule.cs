@@ -35,9 +35,9 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies {
 			if (((BoardRedDataObject)Arguments[1]).Value == BoardRedEnumList.BoardRedEnum.RED) {
 				bool result = ((IDataObjectState)Arguments[0]).IsInsecure || ((IDataObjectState)Arguments[1]).IsInsecure;
 
-				// Steps by two, so only the first argument of each module pair affects insecurity;
-				// the second of each pair is not checked here.
-				for (int index = 2; index < Arguments.Length; index += 2) {
+				// Every module argument of each pair affects insecurity; null entries are
+				// skipped.
+				for (int index = 2; index < Arguments.Length; index++) {
 					if (Arguments[index] != null)
 						result |= ((IDataObjectState)Arguments[index]).IsInsecure;
 				}
@@ -49,7 +49,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies {
 		public override void Calculate(object sender) {
 			bool allModulesHaveValue0orFF = true;
 
-			// Every module argument is inspected, unlike Calculatable which steps by two;
+			// Every module argument is inspected, as in Calculatable;
 			// non-applicable and null entries are ignored.
 			for (int index = 2; index < Arguments.Length; index++) {
 				// if at least one of the applicable argument elements is 0x01 or 0xFF use default value instead
