@@ -65,24 +65,24 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.NodeManagement
             {
                 ConfiguredNodeAddressRecordDataObject[] changedMasterArray = changedMaster.ToArray(typeof(ConfiguredNodeAddressRecordDataObject)) as ConfiguredNodeAddressRecordDataObject[];
                 ConfiguredNodeAddressRecordDataObject[] changedSessionArray = changedSession.ToArray(typeof(ConfiguredNodeAddressRecordDataObject)) as ConfiguredNodeAddressRecordDataObject[];
-                // The session's configured flag for each changed entry is saved before the master
+                // The device model's configured flag for each changed entry is saved before the master
                 // flags are cleared.
                 bool[] wereConfigured = new bool[changedMasterArray.Length];
                 // handle none-configured nodes - temporarily set CONFIGURED to false to allow write, because it is deactivated by using comm
                 for (int index = 0; index < changedMasterArray.Length; index++)
                 {
                     ConfiguredNodeAddressRecordDataObject current = (changedMasterArray[index] as ConfiguredNodeAddressRecordDataObject);
-                    wereConfigured[index] = changedSessionArray[index].CONFIGURED.Value;
+                    wereConfigured[index] = current.CONFIGURED.Value;
                     current.CONFIGURED.Value = false;
                 }
                 // The write is started with a fresh context in this handler's domain, and the
                 // flags are restored right after the call returns.
                 Sequence_WriteObjects(new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext(_sequenceDomain), changedMasterArray);
-                for (int index = 0; index < changedSessionArray.Length; index++)
+                for (int index = 0; index < changedMasterArray.Length; index++)
                 {
-                    ConfiguredNodeAddressRecordDataObject current = (changedSessionArray[index] as ConfiguredNodeAddressRecordDataObject);
-                    // Each changed session entry gets back its saved configured flag so the later
-                    // apply carries the edited value.
+                    ConfiguredNodeAddressRecordDataObject current = (changedMasterArray[index] as ConfiguredNodeAddressRecordDataObject);
+                    // Each changed device-model entry gets back its saved configured flag so the
+                    // temporary clearing does not persist.
                     current.CONFIGURED.Value = wereConfigured[index];
                 }
             }
