@@ -87,6 +87,8 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.NodeManagement
 				timingByFunction = ( (long)functionTicks ) + ticksNeeded;
 			}
 			_function2Ticks[function] = timingByFunction;
+			_indicationCount++;
+			Print();
 		}
 	}
 }
