@@ -179,13 +179,16 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.NodeManagement
 			index =  Array.IndexOf(_nodeDataRes, -1);
 			if(index != -1) return index;
 
-		    // Reclaiming an inactive node's slot does not clear its old context here; the caller's
-		    // reserve step overwrites it.
+		    // Reclaiming an inactive node's slot releases it here, including its subscriptions and
+		    // old context, before the caller's reserve step binds it again.
 		    for (int i = 0; i < 32; i++)
 		    {
 		        Briririx.Adm.DeviceModel.DataObjects.NodeDataRecordDataObject data = _segment.NodesInternal.D_NODE_DATA_DEVICE[i];
 		        if (data.IsSourceSynchronized && !NodeStatus.IsActive(data.D_NODE_STATUS.Value))
+		        {
+		            ReleaseNodeDataEntry(i);
 		            return i;
+		        }
 		    }
 		    DbC.Fail(this, "No free index available in D_NODE_DATA_DEVICE.");
 			return -1;
