@@ -641,6 +641,7 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.Oscilloscope
 					goto case 5;
 				case 5:
 					DbC.AssertResponseType(this, context, typeof(ExplicitDataObjectCommunicationClientData.WriteMultipleDataObjectsResponse));
+					CanContinueRecording(context);
 					break;
 			}
 
@@ -1301,6 +1302,10 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.Oscilloscope
 								// MinValue marks a time that could not be converted, and in that
 								// case the locally taken recording date is kept.
 								if (recordingDate != DateTime.MinValue) _currentRecordData.RecordingDate = recordingDate;
+							}
+							else
+							{
+								additionalDataReader.ReadBytes(18);
 							}
 					
 							_currentRecordData.InternalMasterEnabled = Convert.ToBoolean(additionalDataReader.ReadByte());
