@@ -201,13 +201,15 @@ namespace Briririx.Adm.DeviceModel.FirmwareUpdate
             FirmwareUpdate.UpdateFile.FileFirmwareVersion.Value = mff.FirmwareRevision;
             FirmwareUpdate.UpdateFile.FileProtocolRevision.Value = mff.ProtocolRevision;
             IList<EnumerationListEntry> cultureUIEntries = CreateLanguageEnumerationEntries(mff.GetSupportedLanguages());
-            int entryCount = cultureUIEntries.Count;
+            bool selectedEntryExists = false;
+            foreach (EnumerationListEntry entry in cultureUIEntries)
+                selectedEntryExists |= entry.Value.Value == FirmwareUpdate.UpdateFile.FileSupportedLanguages.Value;
             FirmwareUpdate.UpdateFile.FileSupportedLanguages.EnumEntries = new EnumerationListValue(cultureUIEntries);
-            // A previously selected language index can be out of range after a new file with fewer
-            // variants is loaded; it falls back to the first entry, which always exists because at
-            // least one entry is created.
-            if (FirmwareUpdate.UpdateFile.FileSupportedLanguages.Value >= entryCount)
-                FirmwareUpdate.UpdateFile.FileSupportedLanguages.Value = 0;
+            // A previously selected language index can be missing from the entries after a new file
+            // is loaded; it falls back to the first entry, which always exists because at least one
+            // entry is created.
+            if (!selectedEntryExists)
+                FirmwareUpdate.UpdateFile.FileSupportedLanguages.Value = cultureUIEntries[0].Value.Value;
 
             string communicationMessage = _firmwareUpdateMgr.CommErrorMessage != null
                 ? _resourceManager.GetString(_firmwareUpdateMgr.CommErrorMessage)
@@ -350,10 +352,14 @@ namespace Briririx.Adm.DeviceModel.FirmwareUpdate
                 FirmwareUpdate.UpdateFile.FileName.IsDAWritable = false;
                 selectedLanguage = FirmwareUpdate.UpdateFile.FileSupportedLanguages.Value;
                 // A selected language index past the end of the variant list, or no variant list
-                // at all, ends the sequence silently without downloading and without finishing the
-                // command.
+                // at all, ends the sequence without downloading; the controls are re-enabled and
+                // the command is finished with an error.
                 if (_firmwareUpdateMgr.FirmwareFile.FirmwareFiles == null || selectedLanguage >= _firmwareUpdateMgr.FirmwareFile.FirmwareFiles.Count)
                 {
+                    FirmwareUpdate.CheckDevice.IsDAWritable = true;
+                    if (FirmwareUpdate.InternalOrFile.Value == 1)
+                        FirmwareUpdate.UpdateFile.FileName.IsDAWritable = true;
+                    sender.ExecutionFinishedWithError();
                     context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
                     return;
                 }
@@ -540,8 +546,8 @@ namespace Briririx.Adm.DeviceModel.FirmwareUpdate
             IList<EnumerationListEntry> entries = new List<EnumerationListEntry>();
             int consecutiveIndex = 0;
 
-            // Null lists are skipped without using up an index, so the entry values stay
-            // consecutive and match positions among the non-null lists only.
+            // Null lists are skipped but still use up an index, so each entry value matches
+            // the position of its variant.
             foreach (CultureInfo[] cultureList in supportedCultureLists)
             {
                 if (cultureList != null)
@@ -550,8 +556,9 @@ namespace Briririx.Adm.DeviceModel.FirmwareUpdate
                     foreach (CultureInfo ci in cultureList)
                         langSuppInNativeName.Add(ci.NativeName);
                     string languageString = string.Join(";", langSuppInNativeName.ToArray());
-                    entries.Add(new EnumerationListEntry(new LocalizedStringValue(new UnlocalizedString(languageString)), consecutiveIndex++));
+                    entries.Add(new EnumerationListEntry(new LocalizedStringValue(new UnlocalizedString(languageString)), consecutiveIndex));
                 }
+                consecutiveIndex++;
             }
 
             // The UI needs at least one entry, so a file without language information yields a
