@@ -70,8 +70,8 @@ namespace Briririx.Adm.DeviceModel.Persistence
         {
             // remove baseline mode:
             XmlNodeList baselineMode = doc.SelectNodes("//DataObject[@Name='BaselineMode']");
-            foreach (XmlNode node in baselineMode)
-                node.ParentNode.RemoveChild(node);
+            for (int i = baselineMode.Count - 1; i >= 0; i--)
+                baselineMode[i].ParentNode.RemoveChild(baselineMode[i]);
 
             // Topology must be moved before the snapshot node is removed; both steps depend on the
             // original V0 layout.
