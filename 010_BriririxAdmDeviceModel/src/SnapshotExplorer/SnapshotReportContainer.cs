@@ -422,11 +422,19 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
 
               string xmlDmaLoggingRoot = ((object[])context.ExecutionResult.Result.ResponseParameters)[0] as string;
 
-              // WriteReportToCsv throws on a null or empty report or on an I/O error. There is no
-              // catch here, so such an exception propagates out of the sequence.
-              this.WriteReportToCsv(xmlDmaLoggingRoot, filename);
+              // WriteReportToCsv throws on a null or empty report or on an I/O error. The catch
+              // below logs such an exception and completes the command with an error.
+              try
+              {
+                this.WriteReportToCsv(xmlDmaLoggingRoot, filename);
 
-              sender.ExecutionFinishedWithSuccess();
+                sender.ExecutionFinishedWithSuccess();
+              }
+              catch (Exception ex)
+              {
+                Log.Error(this, "Export error", ex);
+                sender.ExecutionFinishedWithError();
+              }
             }
             else
             {
