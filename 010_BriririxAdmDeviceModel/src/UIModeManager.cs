@@ -163,6 +163,8 @@ namespace Briririx.Adm.DeviceModel
       // flag changes, and only the outermost run (count 1) copies C_UI_MODE into the Enabled and
       // SegmentId status objects.
       _updateCount++;
+      try
+      {
       Log.Info(this, "Enter Sequence_UpdateUIMode (segmentId=" + segmentId + ")");
 
       // wait until the UI mode has been initialized
@@ -234,7 +236,11 @@ namespace Briririx.Adm.DeviceModel
 
 
       Log.Info(this, "Exit Sequence_UpdateUIMode");
-      _updateCount--;
+      }
+      finally
+      {
+        _updateCount--;
+      }
 
     }
 
