@@ -304,7 +304,7 @@ namespace Briririx.Adm.DeviceModel
 
                     if (desiredTargetSegment != SegmentEnum.None && desiredTargetSegment != SegmentEnum.DontCare)
                     {
-                        selectArguments = new string[] { targetSegmentId.ToString() };
+                        selectArguments = new string[] { ((int)desiredTargetSegment).ToString() };
                         uiMode.SelectSegment.StartCommand(selectArguments);
                     }
 
