@@ -113,7 +113,7 @@ namespace Briririx.ZenraFen.DeviceModel
 			// The session gets both the direct server and the session-wrapped server.
 			SessionDataObjectContainer.Activate(_admEthernetMainPortCommunicationServer, _admEthernetSessionCommunicationServer);
 
-			context.ExecutionState = SequenceContext.SequenceExecutionState.YIELD_PROCESS;
+			context.ExecutionState = SequenceContext.SequenceExecutionState.FINISHED;
 		}
 
 		[SequenceImplementationFound()]
@@ -163,7 +163,7 @@ namespace Briririx.ZenraFen.DeviceModel
 			// Deactivation mirrors activation in a single step.
 			SessionDataObjectContainer.Deactivate();
 
-			context.ExecutionState = SequenceContext.SequenceExecutionState.YIELD_PROCESS;
+			context.ExecutionState = SequenceContext.SequenceExecutionState.FINISHED;
 		}
 
 		[SequenceImplementationFound()]
