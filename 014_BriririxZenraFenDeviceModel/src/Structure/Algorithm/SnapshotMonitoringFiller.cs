@@ -784,7 +784,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
                 SetLimit(fieldDevice.D_NODE_SIGNAL_LEVEL,
                          segment.H1_SIGNAL_LEVEL_MIN.AlarmLowLimit.Default, !commissioned,
                          segment.H1_SIGNAL_LEVEL_MAX.AlarmHighLimit.Default, !commissioned, 
-                         2200, true, 2200, false,
+                         2200, false, 2200, false,
                          segment.TopologyLimits.SignalLevelMin.Value, segment.TopologyLimits.SignalLevelMax.Value,
                          0, 2200);
                 fieldDevice.D_NODE_SIGNAL_LEVEL.Value = device.SIGNAL_LEVEL.Value;
