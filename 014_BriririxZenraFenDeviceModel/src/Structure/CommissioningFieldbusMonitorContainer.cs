@@ -348,12 +348,15 @@ private void Sequence_Cancel_Impl_495A1F0E(SequenceContext context)
     if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
     // Stores this request id so that the monitor's last step can resume this sequence once it has
     // wound down.
-    _fieldbusMonitorRequestIdentifier = context.RequestIdentifier;
+    if (_activeFieldbusMonitor)
+    {
+      _fieldbusMonitorRequestIdentifier = context.RequestIdentifier;
 
-    context.Yield();
+      context.Yield();
 
-    if (context.WaitForResponse(2)) return;
-    context.BreakAfterYield = true;
+      if (context.WaitForResponse(2)) return;
+      context.BreakAfterYield = true;
+    }
     position = 2;
   }
 
