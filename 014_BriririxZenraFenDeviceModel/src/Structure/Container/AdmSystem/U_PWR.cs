@@ -14,7 +14,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container.AdmSystem
     /// The device delivers a float that the filter widens to double, shown with one decimal place.
     /// </summary>
     [ConstantDeviceFilter(typeof(global::PrireLin.Frameworks.DataObjects.Filters.FloatToDouble)), NoConstraints]
-    [ConstantFormatString("{0:0.0}"),ConstantUnit(UnitEnum.s)]
+    [ConstantFormatString("{0:0.0}"),ConstantUnit(UnitEnum.V)]
     public PrireLin.Frameworks.DataObjects.DoubleDataObject Actual;
   }
 
