@@ -703,8 +703,9 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 						// the cancel request identifier are shared fields of this container.
 						if (_commissioningCommandActive)
 						{
-							error = new CoDIAException("Sequence_StartCommissioningCommand() is already active");
-							goto SequenceEpilogue;
+							context.SetSequenceResult(new CoDIAException("Sequence_StartCommissioningCommand() is already active"));
+							context.ExecutionState = SequenceContext.SequenceExecutionState.Flushed;
+							return;
 						}
 
 						_commissioningCommandActive = true;
@@ -755,10 +756,10 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 						if ((context.ExecutionResult.IsSuccessful()) &&
 							(!IsCommandCanceled))
 						{
-							// The command is written only when the status read back is not Idle;
-							// an Idle status ends the sequence with an error and nothing is
+							// The command is written only when the status read back is Idle;
+							// any other status ends the sequence with an error and nothing is
 							// written.
-							if (COMMISSIONING_STATUS.Value != (int)CommissioningStatusEnum.Idle)
+							if (COMMISSIONING_STATUS.Value == (int)CommissioningStatusEnum.Idle)
 							{
 								COMMISSIONING_CMD.Value = (int)cmd;
 
@@ -772,7 +773,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 							}
 							else
 							{
-								// The device reported Idle, so the command is not written.
+								// The device did not report Idle, so the command is not written.
 								error = new CoDIAException(string.Format("Invalid commissioning status: {0}", COMMISSIONING_STATUS.Value));
 							}
 						}
@@ -909,7 +910,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 				context.SetSequenceResult(new CoDIAException("Commissioning command was canceled"));
 			}
 
-			// Runs on every exit path, including the "already active" one, so
+			// Runs on every exit path except the "already active" one, so
 			// _commissioningCommandActive is cleared before the next command can start.
 			ResetProgress();
 			_commissioningCommandActive = false;
