@@ -464,18 +464,20 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
             // later steps.
             uint oldBlockModeTarget = 0;
             TBAdmOnlineSessionContainer segmentAdapter = null;
+            bool modeWriteFailed = false;
 
             if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
             context.ExecutionState = SequenceContext.SequenceExecutionState.Running;
 
-            // Locals do not survive a yield, so on every re-entry after step 0 the adapter and old
-            // target are popped in the reverse of the order they were pushed at the end of the
+            // Locals do not survive a yield, so on every re-entry after step 0 the adapter, old
+            // target and write flag are popped in the reverse of the order they were pushed at the end of the
             // method. Changing the push order there breaks these casts.
             if (context.ExecutionPosition != 0)
             {
                 // Restore the local state kept while waiting for the response
                 segmentAdapter = (TBAdmOnlineSessionContainer)context.PopObject();
                 oldBlockModeTarget = (uint)context.PopObject();
+                modeWriteFailed = (bool)context.PopObject();
             }
             if (context.ExecutionPosition > 4) throw new ExecutionFinishedException();
 
@@ -554,8 +556,11 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
                     goto case 3;
                 case 3:
                     // The old mode is restored only when the caller asks for it and it differed
-                    // from Auto. If the H1_MODE write failed, the restore still runs, and its
-                    // result then replaces that failure.
+                    // from Auto. If the H1_MODE write failed, the restore still runs, but that
+                    // failure is kept as the result.
+                    modeWriteFailed = !context.ExecutionResult.IsSuccessful();
+                    if (modeWriteFailed)
+                        context.SetSequenceResult(context.ExecutionResult.Result);
                     if (!restoreInitialBlockMode || oldBlockModeTarget == 0x80)
                         goto case 4;
 
@@ -573,15 +578,17 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
                         System.Diagnostics.Debugger.Break();
                     goto case 4;
                 case 4:
-                    // The result passed on is that of the last request run: the restore write if
-                    // it ran, otherwise the H1_MODE write.
-                    context.SetSequenceResult(context.ExecutionResult.Result);
+                    // A failed H1_MODE write stays the result. Otherwise the result passed on is
+                    // that of the last request run: the restore write if it ran, otherwise the H1_MODE write.
+                    if (!modeWriteFailed)
+                        context.SetSequenceResult(context.ExecutionResult.Result);
 
                     context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
                     return;
             }
 
             // Waiting for the response: keep the local state and the parameters for the next step
+            context.PushObject(modeWriteFailed);
             context.PushObject(oldBlockModeTarget);
             context.PushObject(segmentAdapter);
             context.SequenceParameters[0] = mode;
