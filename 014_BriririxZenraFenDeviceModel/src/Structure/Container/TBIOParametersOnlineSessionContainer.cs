@@ -701,13 +701,24 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 		/// </summary>
 		private void ConfigureTemperatureInputDiag(CabinetBlocksDescription.Input input)
 		{
-			// Only id -1 is handled as internal. Every other id, including 0, -2 and invalid ones,
-			// falls through to temperature input 2.
+			// Id -1 is handled as internal, -2 as the difference of inputs 1 and 2, and 0 as no
+			// measured input. Every other id, including invalid ones, falls through to temperature
+			// input 2.
 			if (input.Id == -1)
 			{
 				TEMP_INPUT_INT_SETTINGS.HYSTERESIS.Value = TEMP_INPUT_INT_SETTINGS.HYSTERESIS.Default;
 				return;					
 			}
+			if (input.Id == -2)
+			{
+				TEMP_INPUT_1_SETTINGS.PORT_USAGE.Value = false;
+				TEMP_INPUT_1_SETTINGS.HYSTERESIS.Value = TEMP_INPUT_1_SETTINGS.HYSTERESIS.Default;
+				TEMP_INPUT_2_SETTINGS.PORT_USAGE.Value = false;
+				TEMP_INPUT_2_SETTINGS.HYSTERESIS.Value = TEMP_INPUT_2_SETTINGS.HYSTERESIS.Default;
+				return;
+			}
+			if (input.Id == 0)
+				return;
 			
 			TempInputSettingsRecord tisr;
 			if (input.Id == 1)
