@@ -77,7 +77,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container.UIMode
                 _connectionState == ConnectionState.OnlineIdle)
                 {
                     // enqueue the action request
-                    _commQueue.Enqueue(new CommQueueItem((int)newSegment));
+                    _commQueue.Enqueue(new CommQueueItem(SegmentEnumHelper.ConvertToSegmentId(newSegment)));
                     // Only OnlineIdle starts a writer. While Online, the running WriteParams loop
                     // picks up the new item itself.
                     if (_connectionState == ConnectionState.OnlineIdle)
