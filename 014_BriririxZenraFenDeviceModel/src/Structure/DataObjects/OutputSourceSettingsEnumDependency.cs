@@ -50,10 +50,10 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
                 list = EnumListGenerator.CreateEnumerationList(
                     typeof(OutputSourceSettingsEnum));
             
-            // Hides by position and not by value, so the entry at index 1 depends on which list
-            // was built.
+            // Hides by position and not by value; in the reduced list Actual is the last entry,
+            // otherwise it is at index 1.
             if(argument1.Value == 1)
-                list[1].Visible = false; // Actual
+                list[(argument2 != null && argument2.Value == 1) ? list.Count - 1 : 1].Visible = false; // Actual
 			
 			data.Value = list;
         }
