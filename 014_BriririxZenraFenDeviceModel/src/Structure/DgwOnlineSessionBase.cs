@@ -107,6 +107,10 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
             {
                TestDirectCommAdmReachableCommand.StartCommand();
             }
+            else if (pendingAdmAddress != paaIdle)
+            {
+               pendingAdmAddress = AdmAddress.Value;
+            }
          }
       }
       #endregion

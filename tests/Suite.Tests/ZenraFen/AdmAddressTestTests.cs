@@ -100,5 +100,22 @@ namespace Suite.Tests.ZenraFen
             Assert.Equal(DirectCommAdmStatusEnum.REACHABLE, session.DirectCommAdmReachable.Value);
             Assert.Equal(ECommandState.Success, session.TestDirectCommAdmReachableCommand.State);
         }
+
+        [Fact]
+        public void AnAddressChangedWhileASubscribedTestRunsIsTestedNextByTheSameRun()
+        {
+            Session session = NewSession();
+            session.SubscribeAdmAddressChanges();
+            session.Tested.Clear();
+            session.Hold = true;
+            session.AdmAddress.Value = 7;
+            session.AdmAddress.Value = 8;
+
+            CoRoutine.ContinueSequence(session.Pending[0].RequestIdentifier, CoDIAException.Success);
+            Assert.Equal(new byte[] { 7, 8 }, session.Tested);
+            CoRoutine.ContinueSequence(session.Pending[1].RequestIdentifier, CoDIAException.Success);
+            Assert.Equal(8, session.MODBUS_ADDRESS.Value);
+            Assert.Equal(DirectCommAdmStatusEnum.REACHABLE, session.DirectCommAdmReachable.Value);
+        }
     }
 }
