@@ -643,6 +643,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
 			SnapshotRawData snapshotNodeData = default(SnapshotRawData);
 			AdmCapabilities admCapabilities = default(AdmCapabilities);
 			int requestIdentifierCancelSnapshot = default(int);
+			bool wrongSnapshot = false;
 
 			if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Running;
@@ -883,6 +884,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
 
 					case WrongSnapshotStep:
 						context.SetSequenceResult(new CoDIAException("Read snapshot is not the requested one:\n" + dgwSnapshotHeader));
+						wrongSnapshot = true;
 						step = FinishStep;
 						break;
 
@@ -891,7 +893,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
 						// receive exactly one of these three completions.
 						if (_sequenceSnapshotCanceled)
 							sender.ExecutionCanceled();
-						else if (context.ExecutionResult.IsSuccessful())
+						else if (context.ExecutionResult.IsSuccessful() && !wrongSnapshot)
 							sender.ExecutionFinishedWithSuccess();
 						else
 						{
@@ -1228,7 +1230,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
 				DbC.RequireMemberNotNull(this, _loggingReport);
 
 				// Storing is disabled first, so the same report cannot be added twice. It is
-				// enabled again only by the next successful snapshot.
+				// enabled again by the next successful snapshot, or when adding the report fails.
 				sender.IsDAWritable = false;
 				_loggingReport.Snapshot.Description = snapshotDescription;
 				snapshotContainerString = SnapshotReader.Serialize(_loggingReport.Snapshot.SerializableReport);
@@ -1246,7 +1248,13 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
 				context.BreakAfterYield = true;
 			}
 			if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
-			sender.ExecutionFinishedWithSuccess();
+			if (context.ExecutionResult.IsSuccessful())
+				sender.ExecutionFinishedWithSuccess();
+			else
+			{
+				sender.IsDAWritable = true;
+				sender.ExecutionFinishedWithError();
+			}
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Completed;
 		}
 
