@@ -214,17 +214,22 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
 							foreach (DataObjectBase dbo in datasets)
 							{
 								// Records are marked as synchronized after a successful read; a
-								// non-record object, which here is only ADM_XD_STATUS, is flagged
-								// as session-modified instead.
+								// non-record object, which here is only ADM_XD_STATUS, is marked
+								// as not session-modified instead.
 								if (dbo.IsRecord)
 								{
 									(dbo as RecordDataObjectBase).RecordIsSourceSynchronized = true;
 								}
 								else
 								{
-									dbo.IsSessionModified = true;
+									dbo.IsSessionModified = false;
 								}
 							}
+						}
+						else
+						{
+							sender.ExecutionFinishedWithError("Could not read MODE_BLK");
+							break;
 						}
 					}
 
