@@ -146,7 +146,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging.Honeywell
 		
 		/// <summary>
 		/// Builds the device tree for one block by its class name. Unknown classes give null, and a
-		/// null child list is passed to AddChildren as is.
+		/// null child list is skipped rather than passed to AddChildren.
 		/// </summary>
 		private static HoneywellDevice[] GetChildBlock(XmlNode root, XmlNamespaceManager nsmgr)
 		{
@@ -160,7 +160,9 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging.Honeywell
 					FIM4FB fim = new FIM4FB(root, nsmgr);
 					foreach (XmlNode node in root.SelectNodes("default:EmbBlocks/default:Block", nsmgr))
 					{
-						fim.AddChildren(GetChildBlock(node, nsmgr));
+						HoneywellDevice[] embList = GetChildBlock(node, nsmgr);
+						if (embList != null)
+							fim.AddChildren(embList);
 					}
 					hdList = new HoneywellDevice[] { fim };
 					break;
@@ -176,7 +178,8 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging.Honeywell
 					for (int i = 0; i < xmlnl.Count; i++)
 					{
 						HoneywellDevice[] childList = GetChildBlock(xmlnl[i], nsmgr);
-						hdList[i/4].AddChildren(childList);
+						if (childList != null)
+							hdList[i/4].AddChildren(childList);
 					}
 					break;
 
