@@ -54,7 +54,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging.Honeywell
     {
       var parsers = new ArrayList();
       var fi = new FileInfo(filename);
-      var sr = new StreamReader(fi.FullName, Encoding.Unicode);
+      using (var sr = new StreamReader(fi.FullName, Encoding.Unicode))
       while (true)
       {
         string line = sr.ReadLine();
