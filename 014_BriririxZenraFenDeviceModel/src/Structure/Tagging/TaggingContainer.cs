@@ -439,7 +439,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging
                     XmlNodeList diffSegNodes = diffAdmNode.SelectNodes("Node[@template='segment']");
                     foreach (XmlElement diffSegNode in diffSegNodes)
                     {
-                        XmlElement baseSegNode = baseAdmNode.SelectSingleNode("//Node[@template='segment' and @tag_='" + diffSegNode.Attributes["tag_"].Value + "' and @address='" + diffSegNode.Attributes["address"].Value + "']") as XmlElement;
+                        XmlElement baseSegNode = baseAdmNode.SelectSingleNode("Node[@template='segment' and @tag_='" + diffSegNode.Attributes["tag_"].Value + "' and @address='" + diffSegNode.Attributes["address"].Value + "']") as XmlElement;
 
                         if (baseSegNode == null)
                         {
@@ -982,11 +982,14 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging
                                     }
 
                                     // A slot freed above has its address already queued for
-                                    // writing. This check keeps the same data object from being
+                                    // writing. These checks keep the same data object from being
                                     // added twice.
                                     if (!dataObjectsToWrite.Contains(taggerSegTB.FDConfigured[nextTaggerFDConIdx].DEVICE_SET_ADDRESS))
                                     {
                                         dataObjectsToWrite.Add(taggerSegTB.FDConfigured[nextTaggerFDConIdx].DEVICE_SET_ADDRESS);
+                                    }
+                                    if (!dataObjectsToWrite.Contains(taggerSegTB.FDConfigured[nextTaggerFDConIdx].DEVICE_TAG))
+                                    {
                                         dataObjectsToWrite.Add(taggerSegTB.FDConfigured[nextTaggerFDConIdx].DEVICE_TAG);
                                     }
 
