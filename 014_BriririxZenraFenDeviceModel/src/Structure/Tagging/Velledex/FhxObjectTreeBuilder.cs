@@ -101,7 +101,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging.Velledex {
                     ExtractString( node, "block[@name='PORT_ASSIGNMENT']/property[@name='PATH']", "value", "" ),
                     ExtractString( node, "property[@name='PHYSICAL_DEVICE_ID']", "value", "" ),
                     ExtractString( node, "property[@name='REVISION']", "value", "" ),
-                    ExtractString( node, "attribute[@name='DESCRIPTION']", "value", "" ) ); 
+                    ExtractString( node, "property[@name='DESCRIPTION']|attribute[@name='DESCRIPTION']", "value", "" ) ); 
                 // Keyed by device NAME, so duplicate device names throw, and the devices are
                 // linked in name order.
                 devices.Add( fd.Name, fd );
