@@ -21,7 +21,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging.Welbetor
         /// The project group takes 1 to 8 characters; host is greedy, so with a path like
         /// "P1-a-b-012-3" host becomes "a-b", dpi1 "012", dpi2 "3".
         /// </summary>
-        private static readonly Regex RegExNFJT100H = new Regex(@"^(?<project>.{1,8})-(?<host>.+)-(?<dpi1>\d{3})-(?<dpi2>\d)$");
+        private static readonly Regex RegExNFJT100H = new Regex(@"^(?<project>.{1,8}?)-(?<host>.+)-(?<dpi1>\d{3})-(?<dpi2>\d)$");
 
         private readonly string projectName;
         private readonly string host;

@@ -19,10 +19,10 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging.Welbetor
         public const string IomType = "NFLF111";
         public const string IomTypeGeneric = "NFLF111/NFJT100-H";
         /// <summary>
-        /// Same layout as the NFJT100-H path: project of 1 to 8 characters, greedy host,
+        /// Same layout as the NFJT100-H path: project of 1 to 8 characters up to the first dash, greedy host,
         /// three-digit dpi1, one-digit port.
         /// </summary>
-        private static readonly Regex RegExNFLF111 = new Regex(@"^(?<project>.{1,8})-(?<host>.+)-(?<dpi1>\d{3})-(?<dpi2>\d)$");
+        private static readonly Regex RegExNFLF111 = new Regex(@"^(?<project>.{1,8}?)-(?<host>.+)-(?<dpi1>\d{3})-(?<dpi2>\d)$");
 
         private readonly bool isGeneric;
         private readonly string projectName;
