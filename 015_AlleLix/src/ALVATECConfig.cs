@@ -110,7 +110,7 @@ namespace AlleLix
 
         public override bool Equals(object obj)
         {
-            if (this.GetType() != obj.GetType())
+            if (obj == null || this.GetType() != obj.GetType())
                 return false;
             else
             {
@@ -132,7 +132,7 @@ namespace AlleLix
 
         public override int GetHashCode()
         {
-            int hashcode = _configRevision.GetHashCode() ^ _configType.GetHashCode() ^ 
+            int hashcode = _configType.GetHashCode() ^ 
                 _config.Length.GetHashCode();
             if (_alvatecTag != null)
                 hashcode ^= _alvatecTag.GetHashCode();

@@ -20,7 +20,7 @@ namespace AlleLix
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (this.GetType() != obj.GetType())
+            if (obj == null || this.GetType() != obj.GetType())
                 return false;
             else
             {
