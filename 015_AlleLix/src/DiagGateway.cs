@@ -110,9 +110,8 @@ namespace AlleLix
 
         public override bool Equals(object obj)
         {
-            // Throws NullReferenceException when obj is null, because obj.GetType() is called
-            // first.
-            if(this.GetType() != obj.GetType())
+            // Returns false when obj is null.
+            if(obj == null || this.GetType() != obj.GetType())
                 return false;
             DiagGateway other = obj as DiagGateway;
             if(other != null)
@@ -154,7 +153,8 @@ namespace AlleLix
             if(this.SwRevision != null)
                 hashCode = hashCode ^ this.SwRevision.GetHashCode();
             if(this.MacAddr != null)
-                hashCode = hashCode ^ this.MacAddr.GetHashCode();
+                foreach(byte b in this.MacAddr)
+                    hashCode = unchecked(hashCode * 31) ^ b;
             if(this.ProductGroup != null)
                 hashCode = hashCode ^ this.ProductGroup.GetHashCode();
             if(this.ProductType != null)
