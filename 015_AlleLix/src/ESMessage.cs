@@ -35,7 +35,7 @@ namespace AlleLix
         public String Text
         {
             get { return _text; }
-            set { _text = value; }
+            set { _text = value ?? string.Empty; }
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace AlleLix
 
         public override bool Equals(object obj)
         {
-            if (this.GetType() != obj.GetType())
+            if (obj == null || this.GetType() != obj.GetType())
                 return false;
             else
             {
