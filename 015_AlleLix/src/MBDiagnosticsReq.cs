@@ -103,7 +103,11 @@ namespace AlleLix
             {
                 MBDiagnosticsReq res = obj as MBDiagnosticsReq;
                 // The data words are compared one by one after the sub-function and length match.
-                if (_subFunction == res._subFunction && _data.Length == res._data.Length)
+                if (_subFunction == res._subFunction && _data == null && res._data == null)
+                {
+                    return true;
+                }
+                if (_subFunction == res._subFunction && _data != null && res._data != null && _data.Length == res._data.Length)
                 {
                     for (int i = 0; i < _data.Length; ++i)
                     {
@@ -127,8 +131,21 @@ namespace AlleLix
         /// <b>Version:</b> 2.12.00
         public override int GetHashCode()
         {
-            // The data term is the array object's hash, not one computed from its contents.
-            return base.GetHashCode() ^ FunctionCode.GetHashCode() ^ _subFunction.GetHashCode() ^ _data.GetHashCode();
+            // The data term is computed from the array's contents.
+            return base.GetHashCode() ^ FunctionCode.GetHashCode() ^ _subFunction.GetHashCode() ^ DataHashCode(_data);
+        }
+
+        private static int DataHashCode(ushort[] data)
+        {
+            int hash = 0;
+            if (data != null)
+            {
+                foreach (ushort value in data)
+                {
+                    hash = unchecked(hash * 31 + value);
+                }
+            }
+            return hash;
         }
 
         #region ICloneable Members
