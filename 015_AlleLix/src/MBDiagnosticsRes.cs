@@ -101,6 +101,10 @@ namespace AlleLix
                 MBDiagnosticsRes res = obj as MBDiagnosticsRes;
                 // The comparison is by content, so separately received responses carrying the same
                 // words are equal.
+                if (_inData == null || res._inData == null)
+                {
+                    return _subFunction == res._subFunction && _inData == res._inData;
+                }
                 if (_subFunction == res._subFunction && _inData.Length == res._inData.Length)
                 {
                     for (int i = 0; i < _inData.Length; ++i)
@@ -126,9 +130,16 @@ namespace AlleLix
         public override int GetHashCode()
         {
             // The function code appears twice, once from the base hash and once here, so the two
-            // cancel. The array term is the array object's hash, not one computed from its
-            // contents.
-            return base.GetHashCode() ^ FunctionCode.GetHashCode() ^ _subFunction.GetHashCode() ^ _inData.GetHashCode();
+            // cancel. The array term is computed from its contents.
+            int dataHash = 0;
+            if (_inData != null)
+            {
+                foreach (ushort word in _inData)
+                {
+                    dataHash = unchecked(dataHash * 31 + word);
+                }
+            }
+            return base.GetHashCode() ^ FunctionCode.GetHashCode() ^ _subFunction.GetHashCode() ^ dataHash;
         }
         #region ICloneable Members
 
