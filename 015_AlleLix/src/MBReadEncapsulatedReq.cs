@@ -121,6 +121,10 @@ namespace AlleLix
             if (base.Equals(obj) && obj is MBReadEncapsulatedReq)
             {
                 MBReadEncapsulatedReq res = obj as MBReadEncapsulatedReq;
+                if (_meiData == null || res._meiData == null)
+                {
+                    return _meiType == res._meiType && _meiData == res._meiData;
+                }
                 // The payload bytes are compared one by one, so two separate arrays with the same
                 // content are equal.
                 if (_meiType == res._meiType && _meiData.Length == res._meiData.Length)
@@ -147,8 +151,16 @@ namespace AlleLix
         /// <b>Version:</b> 2.12.00
         public override int GetHashCode()
         {
-            // The payload term is the array object's hash, not one computed from its bytes.
-            return base.GetHashCode() ^ FunctionCode.GetHashCode() ^ _meiType.GetHashCode() ^ _meiData.GetHashCode();
+            // The payload term is computed from the array's bytes, or 0 when there is no array.
+            int dataHash = 0;
+            if (_meiData != null)
+            {
+                foreach (byte b in _meiData)
+                {
+                    dataHash = dataHash * 31 + b;
+                }
+            }
+            return base.GetHashCode() ^ FunctionCode.GetHashCode() ^ _meiType.GetHashCode() ^ dataHash;
         }
 
         /// <summary>
