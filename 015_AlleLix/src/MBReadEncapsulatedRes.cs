@@ -105,6 +105,10 @@ namespace AlleLix
             if (base.Equals(obj) && obj is MBReadEncapsulatedRes)
             {
                 MBReadEncapsulatedRes res = obj as MBReadEncapsulatedRes;
+                if (_meiType == res._meiType && (_meiData == null || res._meiData == null))
+                {
+                    return _meiData == res._meiData;
+                }
                 // The payload bytes are compared one by one after the MEI type and length match.
                 if (_meiType == res._meiType && _meiData.Length == res._meiData.Length)
                 {
@@ -130,9 +134,26 @@ namespace AlleLix
         /// <b>Version:</b> 2.12.00
         public override int GetHashCode()
         {
-            // The function code appears twice and the two cancel. The payload term is the array
-            // object's hash, not one computed from its contents.
-            return base.GetHashCode() ^ FunctionCode.GetHashCode() ^ _meiType.GetHashCode() ^ _meiData.GetHashCode();
+            // The function code appears twice and the two cancel. The payload term is computed
+            // from the array's contents.
+            return base.GetHashCode() ^ FunctionCode.GetHashCode() ^ _meiType.GetHashCode() ^ DataHash(_meiData);
+        }
+
+        private static int DataHash(byte[] data)
+        {
+            if (data == null)
+            {
+                return 0;
+            }
+            int hash = 17;
+            unchecked
+            {
+                foreach (byte b in data)
+                {
+                    hash = hash * 31 + b;
+                }
+            }
+            return hash;
         }
 
         #region ICloneable Members
