@@ -76,6 +76,8 @@ namespace AlleLix
                 MBReadRegistersRes other = obj as MBReadRegistersRes;
                 // Two responses are equal only when their register values match element by
                 // element.
+                if(_inData == null || other._inData == null)
+                    return _inData == other._inData;
                 if(_inData.Length == other._inData.Length)
                 {
                     for(int i = 0; i < _inData.Length; i++)
@@ -91,10 +93,17 @@ namespace AlleLix
 
         public override int GetHashCode()
         {
-            // This hashes the array reference, not its contents, so equal responses can give
-            // different hash codes.
-            return base.GetHashCode()
-                ^ _inData.GetHashCode();
+            // This hashes the array contents, so equal responses give equal hash codes.
+            int hash = base.GetHashCode();
+            if (_inData != null)
+            {
+                unchecked
+                {
+                    foreach (ushort value in _inData)
+                        hash = hash * 31 + value;
+                }
+            }
+            return hash;
         }
 
         #endregion
