@@ -153,6 +153,11 @@ namespace AlleLix
             if (base.Equals(obj) && obj is MBWriteMultipleRegistersReq)
             {
                 MBWriteMultipleRegistersReq wmmr = obj as MBWriteMultipleRegistersReq;
+                if (_registerValues == null || wmmr._registerValues == null)
+                {
+                    return _startingAddress == wmmr._startingAddress && _quantity == wmmr._quantity &&
+                        _registerValues == wmmr._registerValues;
+                }
                 // The array contents are compared element by element, so two separate arrays
                 // holding the same values are equal.
                 if (_startingAddress == wmmr._startingAddress && _quantity == wmmr._quantity &&
@@ -180,9 +185,17 @@ namespace AlleLix
         /// <b>Version:</b> 2.12.00
         public override int GetHashCode()
         {
-            // The array term is the array object's own hash, not one computed from its contents.
-            return base.GetHashCode() ^ FunctionCode.GetHashCode() ^ _startingAddress.GetHashCode() ^
-                _quantity.GetHashCode() ^ _registerValues.GetHashCode();
+            // The array term is computed from its contents, matching Equals.
+            int hash = base.GetHashCode() ^ FunctionCode.GetHashCode() ^ _startingAddress.GetHashCode() ^
+                _quantity.GetHashCode();
+            if (_registerValues != null)
+            {
+                foreach (ushort v in _registerValues)
+                {
+                    hash = unchecked(hash * 31 + v);
+                }
+            }
+            return hash;
         }
 
         /// <summary>
