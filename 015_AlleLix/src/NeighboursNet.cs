@@ -163,7 +163,7 @@ namespace AlleLix
 
         public override bool Equals(object obj)
         {
-            if(this.GetType() != obj.GetType())
+            if(obj == null || this.GetType() != obj.GetType())
                 return false;
             NeighboursNet other = obj as NeighboursNet;
             if(other != null)
@@ -186,10 +186,11 @@ namespace AlleLix
 
             if(this.Name != null)
                 hashCode = hashCode ^ this.Name.GetHashCode();
-            // Throws on a null entry, which FromHessian can leave after a failed parse.
+            // Skips null entries, which FromHessian can leave after a failed parse.
             foreach (DiagGateway diagGw in this.DiagGateways)
             {
-                hashCode = hashCode ^ diagGw.GetHashCode();
+                if(diagGw != null)
+                    hashCode = hashCode ^ diagGw.GetHashCode();
             }
             return hashCode;
         }
@@ -206,8 +207,8 @@ namespace AlleLix
             DiagGateway[] diagGwCopies = new DiagGateway[this.DiagGateways.Length];
             for(int i = 0; i < this.DiagGateways.Length; i++)
             {
-                // Throws on a null entry, which FromHessian can leave after a failed parse.
-                diagGwCopies[i] = this.DiagGateways[i].Clone() as DiagGateway;
+                // Keeps null entries, which FromHessian can leave after a failed parse.
+                diagGwCopies[i] = this.DiagGateways[i] == null ? null : this.DiagGateways[i].Clone() as DiagGateway;
             }
 
             return new NeighboursNet(
