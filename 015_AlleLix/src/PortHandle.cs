@@ -88,7 +88,7 @@ namespace AlleLix
 
         public override bool Equals(object obj)
         {
-            if (this.GetType() != obj.GetType())
+            if (obj == null || this.GetType() != obj.GetType())
                 return false;
             else
             {
