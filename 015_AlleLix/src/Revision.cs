@@ -76,7 +76,7 @@ namespace AlleLix
         {
             // The exact runtime type is compared before any field, so an object of another type
             // never compares equal.
-            if (this.GetType() != obj.GetType())
+            if (obj == null || this.GetType() != obj.GetType())
                 return false;
             else
             {
