@@ -33,8 +33,8 @@ namespace AlleLix
 
         public override bool Equals(object obj)
         {
-            // Throws NullReferenceException when obj is null.
-            if(this.GetType() != obj.GetType())
+            // Returns false when obj is null.
+            if(obj == null || this.GetType() != obj.GetType())
                 return false;
             ScanPortResult other = obj as ScanPortResult;
             if(other != null)

@@ -39,8 +39,8 @@ namespace AlleLix
 
         public override bool Equals(object obj)
         {
-            // Throws NullReferenceException when obj is null.
-            if(this.GetType() != obj.GetType())
+            // Returns false when obj is null.
+            if(obj == null || this.GetType() != obj.GetType())
                 return false;
             ScanPortSettings other = obj as ScanPortSettings;
             if(other != null)
