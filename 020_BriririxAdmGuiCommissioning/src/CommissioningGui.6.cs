@@ -203,7 +203,7 @@ namespace Briririx.Adm.Gui.Commissioning
 
             rowSystemPage3MotherboardPrimarySupply[columnSystemPage3MotherboardHysteresis].CellAdapter = new TextCellAdapter(new DoubleAdapter(), false);
 
-			rowSystemPage3MotherboardPrimarySupply.EndInit();
+			rowSystemPage3MotherboardPrimarySupply.EndEdit();
 			#endregion
 
 			#region Secondary Supply
