@@ -320,6 +320,12 @@ namespace Briririx.Adm.Gui.Monitoring
                 this.progressSpinner1.VisiblePreset =
                     PrireLin.Components.GUI.NativeControls.BooleanSetting.False;
             }
+            else
+            {
+                // A valid segment leaves the spinner to "Snapshot.ShowSpinner" again.
+                this.progressSpinner1.VisiblePreset =
+                    PrireLin.Components.GUI.NativeControls.BooleanSetting.UNDEFINED;
+            }
 
             // The snapshot toolbar is usable only while a valid segment is selected.
             // disabledSegmentOverlay_VisibleChanged also sets Enabled, so the later of the two
