@@ -274,6 +274,10 @@ namespace Briririx.Adm.Gui.Oem
 							// missing from this update. The loop below hides and caches exactly
 							// those.
 							knownNodes.Remove(nodesShortList[i].ADDRESS);
+							// The node's list position may have changed, so the reused row is
+							// rebound to its current index through the cache.
+							cachedRows.Add(row);
+							row = CreateSegmentNodeRow(nodesShortList[i].INDEX, nodesShortList[i].STATUS.ConfiguredNodeAddressSet);
 						}
 
 						// Rows are keyed by node ADDRESS. ListDictionary.Add throws if the same
