@@ -111,9 +111,9 @@ namespace Briririx.Adm.Gui.Online
             columnMotherboardHighWarningConfig.DataPathValid = true;
             columnMotherboardHighWarningConfig.Width = 20;
 
-            // This column is declared with the text data type while the other state columns use
-            // the image type; each row still sets an image cell adapter on it.
-            columnMotherboardHighAlarmState = new CodiaColumn("HighAlarmState", TextCellAdapter.ColumnDataType);
+            // This column is declared with the image data type like the other state columns;
+            // each row sets an image cell adapter on it.
+            columnMotherboardHighAlarmState = new CodiaColumn("HighAlarmState", ImageCellAdapter.ColumnDataType);
             columnMotherboardHighAlarmState.Title = "";
             columnMotherboardHighAlarmState.DataPath = new DataPath("AlarmHigh.ALARM_STATE");
             columnMotherboardHighAlarmState.DataPathValid = true;
