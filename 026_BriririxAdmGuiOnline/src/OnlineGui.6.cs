@@ -160,7 +160,7 @@ namespace Briririx.Adm.Gui.Online {
       
       // column HIGH ALARM
       this.columnConfNodeHighAlarmState = 
-				new CodiaColumn("HighAlarmState", TextCellAdapter.ColumnDataType);
+				new CodiaColumn("HighAlarmState", ImageCellAdapter.ColumnDataType);
       this.columnConfNodeHighAlarmState.Title = "";
       this.columnConfNodeHighAlarmState.DataPath = 
 				new DataPath("AlarmHigh.ALARM_STATE");
