@@ -172,11 +172,12 @@ namespace Briririx.Adm.NIFBusInterface
                     }
                     catch (Exception exception)
                     {
-                        // When the device list cannot be built, the pending id is cleared and the
-                        // failure is only logged; no response reaches the client.
+                        // When the device list cannot be built, the pending id is cleared, the
+                        // failure is logged and reported to the client.
                         _session.Close();
                         _requestId = -1;
                         Log.Warn(this, "Warning: Building device list failed: " + exception.Message, exception);            
+                        _originalClient.GetNodeTagsResponse(requestId, new CoDIAException(exception.Message, exception), new NodeTagInfo[] { });
                     }
                 }
                 else
