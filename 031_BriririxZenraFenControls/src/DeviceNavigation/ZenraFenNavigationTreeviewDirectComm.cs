@@ -52,9 +52,6 @@ namespace Briririx.ZenraFen.Controls.DeviceNavigation
 		public ZenraFenNavigationTreeviewDirectComm() : base()
 		{
 			CommonInitialize();
-			// Only this constructor hooks selection changes, so the other constructors leave
-			// segment state unchanged on selection.
-			base.VT.SelectedNodeChanged += new VirtualTreeNodeChangedEventHandler(VT_SelectedNodeChanged);
 		}
 		
 		/// <summary>
@@ -78,6 +75,7 @@ namespace Briririx.ZenraFen.Controls.DeviceNavigation
 		{
 			// The tree starts disabled until UpdateEnableState sees a connection and no locks.
 			base.Enabled = false;
+			base.VT.SelectedNodeChanged += new VirtualTreeNodeChangedEventHandler(VT_SelectedNodeChanged);
 		}
 
 		/// <summary>
