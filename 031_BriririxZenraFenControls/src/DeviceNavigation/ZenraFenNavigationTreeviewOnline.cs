@@ -51,9 +51,22 @@ namespace Briririx.ZenraFen.Controls.DeviceNavigation
 		{
 			base.Initialize(dataManager, interactionManager, informationManager, resourceManager);
 			informationManager.ConnectionStateChanged += new ConnectionStateChangedEventHandler(informationManager_ConnectionStateChanged);
+			this.connectionInformationManager = informationManager;
 			// Applies the current state at once, since the event only fires on later changes;
 			// without this the tree stays disabled until the next transition.
 			informationManager_ConnectionStateChanged(this, new ConnectionStateChangedEventArgs(informationManager.ConnectionState, ConnectionState.Offline));
+		}
+
+		private IInformationManager connectionInformationManager;
+
+		public override void Release(ReleaseReason reason)
+		{
+			if (this.connectionInformationManager != null)
+			{
+				this.connectionInformationManager.ConnectionStateChanged -= new ConnectionStateChangedEventHandler(informationManager_ConnectionStateChanged);
+				this.connectionInformationManager = null;
+			}
+			base.Release(reason);
 		}
 
     	#endregion
