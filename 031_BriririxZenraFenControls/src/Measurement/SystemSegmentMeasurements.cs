@@ -227,7 +227,7 @@ namespace Briririx.ZenraFen.Controls.Measurement
 
 
 		#endregion
-		[DefaultValue(true)]
+		[DefaultValue(false)]
 		[Category("Codia Settings")]
 		public bool ShowBaseLineActive
 		{
