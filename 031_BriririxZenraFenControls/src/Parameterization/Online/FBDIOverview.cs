@@ -76,9 +76,9 @@ namespace Briririx.ZenraFen.Controls.Parameterization.Online
 					"OUT_D", "Label FBDI Parameter OUT_D");
 
             paramFieldValueD.LabelSettings.FixedText = resManager.GetString(
-                    "Briririx.ZenraFen.Controls.Strings", "Parameters.FIELD_DEVICE_D",
+                    "Briririx.ZenraFen.Controls.Strings", "Parameters.FIELD_VALUE_D",
                     "50aba661-9d2e-427c-8e90-59186afa7029",
-                    "FIELD_DEVICE_D", "Label FBDI Parameter FIELD_DEVICE_D");
+                    "FIELD_VALUE_D", "Label FBDI Parameter FIELD_VALUE_D");
 
             paramPVD.LabelSettings.FixedText = resManager.GetString(
                     "Briririx.ZenraFen.Controls.Strings", "Parameters.PV_D",
