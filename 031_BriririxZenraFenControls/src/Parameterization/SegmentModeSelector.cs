@@ -29,9 +29,10 @@ namespace Briririx.ZenraFen.Controls.Parameterization {
 		/// </summary>
 		public int SegmentModeValue {
 			get {
-				// Casts the combobox value directly; this throws if the value is not an int, for
+				// Returns the default int value if the combobox value is not an int, for
 				// example while the parameter is not subscribed.
-				return (int)enumSegmentMode.Value;
+				object value = enumSegmentMode.Value;
+				return value is int ? (int)value : default(int);
 			}
 		}
 
