@@ -569,11 +569,12 @@ namespace Briririx.ZenraFen.Controls.Parameterization.TBIO {
         }
 
         /// <summary>
-        /// Only the rows are cleared; _manager is kept. A later update with the same serialized
-        /// text therefore will not rebuild the grid.
+        /// The rows are cleared and _manager is dropped, so the next matching update always
+        /// rebuilds the grid.
         /// </summary>
         protected override void ResetControl() {
             grid.DataRows.Clear();
+            _manager = null;
             UpdateButtonStates();
         }
 
