@@ -69,8 +69,7 @@ namespace Briririx.Dmam.Gui.Online
             //
 
             this.dataObserver = new Observer(this);
-            // Only dataObserver is added to the data access manager, in GuiManager_Initialized.
-            // showSpinnerObserver is never added in this class.
+            // Both observers are added to the data access manager, in GuiManager_Initialized.
             this.dataObserver.AddSubscription((int)SubscriptionId.FieldbusTypeAdjusted, 
                 new DataPath("General.RAW_DATA.FIELDBUS_TYPE_ADJUSTED"));
 			this.dataObserver.Enabled = true;
@@ -79,7 +78,7 @@ namespace Briririx.Dmam.Gui.Online
 
             this.showSpinnerObserver = new Observer(this);
             this.showSpinnerObserver.AddSubscription((int)SubscriptionId.ShowSpinner,
-                new DataPath("Snapshot.Segment.ShowSpinner"));
+                new DataPath("Snapshot.ShowSpinner"));
             this.showSpinnerObserver.Enabled = true;
             this.showSpinnerObserver.Update += 
 				new ObserverUpdateEventHandler(ShowSpinnerObserver_Update);
@@ -145,13 +144,14 @@ namespace Briririx.Dmam.Gui.Online
         #region event handlers...
 
         /// <summary>
-        /// The handler detaches itself, so the data observer is added to the data access manager
+        /// The handler detaches itself, so the observers are added to the data access manager
         /// only once, after the GUI manager is ready.
         /// </summary>
         private void GuiManager_Initialized(object sender, EventArgs e)
         {
             this.guiManager.Initialized -= new EventHandler(GuiManager_Initialized);
             this.dataAccessManager.AddObserver(this.dataObserver);
+            this.dataAccessManager.AddObserver(this.showSpinnerObserver);
         }
 
         /// <summary>
