@@ -409,9 +409,11 @@ namespace Briririx.Fdh1.DeviceModel.Commissioning
             if (AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
 
             // Nothing to cancel when no commissioning is running. The sequence ends without
-            // touching the result or the sender.
+            // touching the result and only finishes the sender.
             if (!_commissioningRunning)
             {
+                if (sender != null)
+                    sender.ExecutionFinishedWithSuccess();
                 goto SequenceEnd;
             }
 
@@ -495,7 +497,9 @@ namespace Briririx.Fdh1.DeviceModel.Commissioning
             RestoreBaseSnapshot:
             // -Sequence_CancelCommissioningImplementationPart2-
 
-            SetBaseSnapshot(_originalBaseSnapshot);
+            // After a restart the original baseline has already been written back and cleared.
+            if (_originalBaseSnapshot != null)
+                SetBaseSnapshot(_originalBaseSnapshot);
 
             // Returns the master to the state captured when the wizard started.
             _session.Segment.SnapshotCreation.Sequence_SwitchCommunication(context.NewChild(), _initialMasterEnabled);
