@@ -297,7 +297,7 @@ namespace Briririx.Fdh1.DeviceModel.MeiHelper
 
         /// <summary>
         /// Builds standalone section objects from a details reply, without a directory. Unlike the
-        /// overload above, it reads no segment tag.
+        /// overload above, it does not keep the segment tag.
         /// </summary>
         public static NvDirectory.SectionBase[] ParseNvSectionDetails(BinaryReader reader, Fdh1GeneralMeiHelper.DeviceMapping mapping)
         {
@@ -342,6 +342,7 @@ namespace Briririx.Fdh1.DeviceModel.MeiHelper
                 tSection.DataLength = reader.ReadUInt16();
 
                 tSection.SegmentUuid = new Guid(reader.ReadBytes(16));
+                reader.ReadBytes(32); // Skip segment tag, which precedes the change counter
 
                 if (tSection is NvDirectory.MainSection)
                 {
@@ -353,8 +354,7 @@ namespace Briririx.Fdh1.DeviceModel.MeiHelper
 
                 long tParsedDetailsSize = reader.BaseStream.Position - tStartPos;
 
-                // Skips the padding at the end of the fixed-size record, which also covers the
-                // segment tag bytes that are not read here.
+                // Skips the padding at the end of the fixed-size record.
                 reader.ReadBytes((int)(mapping.NVSECTION_DETAILS_SIZE - tParsedDetailsSize));
             }
 
