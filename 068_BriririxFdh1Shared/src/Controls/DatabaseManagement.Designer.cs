@@ -1173,6 +1173,7 @@ namespace Briririx.Fdh1.Shared.Controls
 					HandleDatabaseException(
 						new LocalizedString("Briririx.Fdh1.Shared.Strings", "Database.DeleteFailed.BaseMessage", "af3f7ed5-605a-44e8-b2a4-5f4b60cc027a", "The item '{0}' could not be deleted for the following reason:", "Base message for the rename action", element.Label),
 						ex);
+					return;
 				}
 
 				if (documentDeletedEventArgs != null)
