@@ -261,16 +261,18 @@ namespace Briririx.Fdh1.Shared.Database
 			// Events stay suspended while the row has an empty label and no parent; finally
 			// resumes them even when creation fails.
 			segment.Database.SuspendEvents();
-			Document newDocument = CreateInstance(segment.Database.CreateDocument(documentType, "", data, dateAdded, tag), "",
-				documentType, dateAdded.Value, tag, segment.Database);
+			Document newDocument = null;
 			try
 			{
+				newDocument = CreateInstance(segment.Database.CreateDocument(documentType, "", data, dateAdded, tag), "",
+					documentType, dateAdded.Value, tag, segment.Database);
 				newDocument.Rename(label);
 				segment.Add(newDocument);
 			}
 			catch
 			{
-				segment.Database.Delete(newDocument);
+				if (newDocument != null)
+					segment.Database.Delete(newDocument);
 				throw;
 			}
 			finally
