@@ -902,7 +902,7 @@ namespace Briririx.Fdh1.Shared.Database {
 			// The whole file is read into memory in one Read call. The array size follows
 			// FileInfo.Length as cached when the FileInfo was taken.
 			var data = new byte[fileInfo.Length];
-			using (var fileStream = fileInfo.Open(FileMode.Open)) {
+			using (var fileStream = fileInfo.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) {
 				fileStream.Read(data, 0, data.Length);
 			}
 			// The label is empty, so a second such document in the same segment collides on the
