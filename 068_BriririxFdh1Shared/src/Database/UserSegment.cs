@@ -34,6 +34,8 @@ namespace Briririx.Fdh1.Shared.Database
             try
             {
                 segment.Rename(label);
+                if (!folder.Database.IsSegmentNameUnique(label, folder))
+                    throw new Fdh1DataBaseException(Fdh1DataBaseErrorCode.LabelNotUnique);
                 folder.Add(segment);
             }
             catch
