@@ -252,10 +252,10 @@ namespace Briririx.Fdh1.Shared.Documents
 					// The format is chosen from the filter entry the user picked in the dialog,
 					// not from the file name's extension.
 					switch(dialogSaveFile.FilterIndex) {
-						case 1: bitmap.Save(dialogSaveFile.FileName, ImageFormat.Jpeg); break;
-						case 2: bitmap.Save(dialogSaveFile.FileName, ImageFormat.Png); break;
-						case 3: bitmap.Save(dialogSaveFile.FileName, ImageFormat.Gif); break;
-						case 4: bitmap.Save(dialogSaveFile.FileName, ImageFormat.Bmp); break;
+						case 1: bitmap.Save(dialogSaveFile.FileName, ImageFormat.Bmp); break;
+						case 2: bitmap.Save(dialogSaveFile.FileName, ImageFormat.Gif); break;
+						case 3: bitmap.Save(dialogSaveFile.FileName, ImageFormat.Jpeg); break;
+						case 4: bitmap.Save(dialogSaveFile.FileName, ImageFormat.Png); break;
 					}
 					bitmap.Dispose();
 				}
