@@ -55,6 +55,10 @@ namespace Briririx.Fdh1.Shared.Documents
         /// dialog.
         /// </summary>
         private System.Drawing.Printing.PaperKind printPaperKind = System.Drawing.Printing.PaperKind.A4;
+        /// <summary>
+        /// The name of the report template currently shown.
+        /// </summary>
+        private string reportTemplateName;
         #endregion
 
         #region Construction
@@ -257,7 +261,7 @@ namespace Briririx.Fdh1.Shared.Documents
                 reportFactory.Description = dialog.Content ?? "";
                 IsDirty = true;
                 // Force update of the report
-                reportViewerControl.ShowReport(reportFactory.ReportArgs, reportFactory.ReportArgs.DefaultReportTemplate.Name, reportFactory.ReportsPath);
+                reportViewerControl.ShowReport(reportFactory.ReportArgs, reportTemplateName, reportFactory.ReportsPath);
             }
         }
 
@@ -355,6 +359,7 @@ namespace Briririx.Fdh1.Shared.Documents
             reportViewerControl.RenderReport(template);
 
             toolbarReportViewer.UpdateReportTemplateMenu(template);
+            reportTemplateName = template;
 
             host.SetPersistentSetting(ReportTemplateSettingsKey, template);
         }
@@ -575,6 +580,7 @@ namespace Briririx.Fdh1.Shared.Documents
             }
            
             toolbarReportViewer.UpdateReportTemplateMenu(newTemplates, templateName);
+            reportTemplateName = templateName;
          
             #endregion
 

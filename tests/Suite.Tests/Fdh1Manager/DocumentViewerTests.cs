@@ -100,6 +100,8 @@ namespace Suite.Tests.Fdh1Manager
                     answer.Start();
                     Field<ToolStripButton>(toolbar, "toolbuttonEditDescription").PerformClick();
                 }
+                // the report is shown anew in the style chosen
+                Assert.Equal("Snapshot report (compact)", page.Document.Pages[0][0]);
                 Assert.Equal("Snapshot Report 1*", tabs.SelectedTabPage.Text);
                 Field<ToolStripButton>(toolbar, "toolbuttonSave").PerformClick();
                 Assert.Equal("Snapshot Report 1", tabs.SelectedTabPage.Text);
