@@ -1067,7 +1067,11 @@ namespace Briririx.Fdh1.Shared
 
             // These handlers keep segment base snapshots in step with documents that are added,
             // moved or deleted in the database view. A failed open returns before this point, and
-            // a closed project's file is disposed; nothing shown removes the handlers.
+            // a closed project's file is disposed; each handler is removed before it is added, so
+            // it is attached only once.
+            this.dataBaseManagement.DocumentAdded -= this.DataBaseManagementDocumentAdded;
+            this.dataBaseManagement.DocumentMoved -= this.DataBaseManagementDocumentMoved;
+            this.dataBaseManagement.DocumentDeleted -= this.DataBaseManagementDocumentDeleted;
             this.dataBaseManagement.DocumentAdded += this.DataBaseManagementDocumentAdded;
             this.dataBaseManagement.DocumentMoved += this.DataBaseManagementDocumentMoved;
             this.dataBaseManagement.DocumentDeleted += this.DataBaseManagementDocumentDeleted;
