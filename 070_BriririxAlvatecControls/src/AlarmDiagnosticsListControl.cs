@@ -119,6 +119,8 @@ namespace Briririx.Alvatec.Controls
                                 (entry.Row.Cells[colButton.Index] as ExtendedDataCell).ResetReadOnly();
                             }
 
+                            (entry.Row.Cells[colButton.Index] as ExtendedDataCell).Tag = alarm.SegmentUuid;
+
                             entry.Row.EndEdit();
                         }
                     }
@@ -243,11 +245,12 @@ namespace Briririx.Alvatec.Controls
         }
 
         /// <summary>
-        /// Clears the rows and the stored list, but _segmentHash is not cleared here.
+        /// Clears the rows, the stored list and _segmentHash.
         /// </summary>
         protected override void ResetControl()
         {
             this.grid.DataRows.Clear();
+            this._segmentHash.Clear();
             this.grid.Enabled = false;
 
             this._currentalarms = null;
@@ -276,7 +279,7 @@ namespace Briririx.Alvatec.Controls
                 // one request.
                 this.colButton.ReadOnly = true;
 
-                // The Tag holds the segment UUID set when the row was created, and it is sent as
+                // The Tag holds the segment UUID set when the row was created or updated, and it is sent as
                 // the command argument.
                 string filename = detailViewButtonControl.Tag.ToString();
                 

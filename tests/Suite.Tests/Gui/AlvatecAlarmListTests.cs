@@ -148,6 +148,13 @@ namespace Suite.Tests.Gui
                 // a segment gone from the list loses its row
                 manager.Publish("AlarmsAndWarnings", new GenericListValue<AlvatecAlarmsAndWarningsItem>(new[] { Alarm("S2", Guid.Empty) }));
                 Assert.Equal("S2", grid.DataRows.Single().Cells["Segment"].Value);
+
+                // a segment that gets its DTM opens that one
+                Guid added = Guid.NewGuid();
+                manager.Publish("AlarmsAndWarnings", new GenericListValue<AlvatecAlarmsAndWarningsItem>(new[] { Alarm("S2", added) }));
+                manager.Publish("$.OpenAdmDTMCommand", new CommandValue(ECommandState.Inactive));
+                ClickOpen(grid, grid.DataRows.Single());
+                Assert.Equal("OpenAdmDTMCommand " + added, manager.Written.Last());
             }
         }
     }
