@@ -137,6 +137,10 @@ namespace Briririx.Alvatec.Controls.AlvatecTopology
 						TENode[] nodes = modulElement.ChildElements as TENode[];
 						UpdateGridRows(nodes);
 					}
+					else
+					{
+						deviceGrid.DataRows.Clear();
+					}
 				}
 				else
 				{
