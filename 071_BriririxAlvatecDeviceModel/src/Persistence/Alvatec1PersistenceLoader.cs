@@ -96,7 +96,8 @@ namespace Briririx.Alvatec.DeviceModel.Persistence
             if (portSep >= 0 && portSep < proxyString.Length)
             {                
                 deviceModel.CommSettings.ProxyAddress.DeviceValue = new StringValue(proxyString.Substring(0, portSep));
-                deviceModel.CommSettings.ProxyPort.DeviceValue = new U16Value(UInt16.Parse(proxyString.Substring(portSep + 1)));
+                if (portSep < proxyString.Length - 1)
+                    deviceModel.CommSettings.ProxyPort.DeviceValue = new U16Value(UInt16.Parse(proxyString.Substring(portSep + 1)));
             }
             else if (portSep == -1 && proxyString.Length > 0)
                 deviceModel.CommSettings.ProxyAddress.DeviceValue = new StringValue(proxyString);
