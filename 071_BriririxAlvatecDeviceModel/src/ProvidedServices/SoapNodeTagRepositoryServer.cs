@@ -25,10 +25,12 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
         private IModuleTimerServer _timerServer;
         private AlvatecTopologyObject _deviceModelTopology;
         /// <summary>
-        /// Holds the request identifier of the sequence waiting for GetTopologyCommand. -1 means
+        /// Holds the request identifier of the latest sequence waiting for GetTopologyCommand. -1 means
         /// none is waiting, so completion indications are ignored.
         /// </summary>
         private int _reqId = -1;
+        // All request identifiers of the sequences waiting for GetTopologyCommand.
+        private readonly System.Collections.Generic.List<int> _waitingReqIds = new System.Collections.Generic.List<int>();
 
         public SoapNodeTagRepositoryServer(string sequenceDomain, INodeTagRepositoryClient client,
             AlvatecOnlineCommandsSessionContainer onlineCommandsContainer, IModuleTimerServer timerServer,
@@ -82,6 +84,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
             // This must be set before StartCommand. A completion indication raised during the
             // start would otherwise find -1 and never resume the sequence.
             _reqId = context.RequestIdentifier;
+            _waitingReqIds.Add(context.RequestIdentifier);
             _onlineCommands.GetTopologyCommand.AddUsingSubscriber(this);
             _onlineCommands.GetTopologyCommand.StartCommand();
             // Suspends until ChangedIndication calls ContinueSequence with the stored identifier.
@@ -207,11 +210,13 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
                 }
                 if (change)
                 {
-                    // The identifier is cleared before continuing. A second DONE or FAILED
+                    // The identifiers are cleared before continuing. A second DONE or FAILED
                     // indication then cannot resume the same sequence twice.
-                    int rid = _reqId;
+                    int[] rids = _waitingReqIds.ToArray();
+                    _waitingReqIds.Clear();
                     _reqId = -1;
-                    CoRoutine.ContinueSequence(rid);
+                    foreach (int rid in rids)
+                        CoRoutine.ContinueSequence(rid);
                 }
             }
         }
