@@ -204,18 +204,17 @@ namespace Briririx.Alvatec.DeviceModel
                     // treated as user edits of the dataset. It is re-enabled at the end of this
                     // block. An exception from the parsing below would skip the re-enable.
                     ModuleDatasetManager.PersistenceManager.DisableDirtyNotification();
-                    AlvatecDatasetBase.CommSettings.IpAddress.Value = regKey.GetValue("IpAddress", AlvatecDatasetBase.CommSettings.IpAddress.Value) as string;
+                    AlvatecDatasetBase.CommSettings.IpAddress.Value = Convert.ToString(regKey.GetValue("IpAddress", AlvatecDatasetBase.CommSettings.IpAddress.Value));
                     tempPort = AlvatecDatasetBase.CommSettings.IpPort.Value;
-                    // The registry value is read as a string and parsed. The current port,
+                    // The registry value is converted to a string and parsed. The current port,
                     // formatted as text, is the default, so a missing value keeps the existing
-                    // setting. A value that is not a string becomes null, and a number outside
-                    // 0..65535 makes UInt16.Parse throw.
-                    AlvatecDatasetBase.CommSettings.IpPort.Value = UInt16.Parse(regKey.GetValue("IpPort", tempPort.ToString()) as string);
-                    AlvatecDatasetBase.CommSettings.ProxyAddress.Value = regKey.GetValue("ProxyAddress", AlvatecDatasetBase.CommSettings.ProxyAddress.Value) as string;
+                    // setting. A number outside 0..65535 makes UInt16.Parse throw.
+                    AlvatecDatasetBase.CommSettings.IpPort.Value = UInt16.Parse(Convert.ToString(regKey.GetValue("IpPort", tempPort.ToString())));
+                    AlvatecDatasetBase.CommSettings.ProxyAddress.Value = Convert.ToString(regKey.GetValue("ProxyAddress", AlvatecDatasetBase.CommSettings.ProxyAddress.Value));
                     tempProxyPort = AlvatecDatasetBase.CommSettings.ProxyPort.Value;
-                    AlvatecDatasetBase.CommSettings.ProxyPort.Value = UInt16.Parse(regKey.GetValue("ProxyPort", tempProxyPort.ToString()) as string);
+                    AlvatecDatasetBase.CommSettings.ProxyPort.Value = UInt16.Parse(Convert.ToString(regKey.GetValue("ProxyPort", tempProxyPort.ToString())));
                     tempProxyType = ((I32DataObject)AlvatecDatasetBase.CommSettings.ProxyType).Value;
-                    ((I32DataObject)AlvatecDatasetBase.CommSettings.ProxyType).Value = UInt16.Parse(regKey.GetValue("ProxyType", tempProxyType.ToString()) as string);
+                    ((I32DataObject)AlvatecDatasetBase.CommSettings.ProxyType).Value = UInt16.Parse(Convert.ToString(regKey.GetValue("ProxyType", tempProxyType.ToString())));
                     regKey.Close();
 
 
