@@ -241,6 +241,14 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                                 neighbourNet.Status, GetReadableIp(diagGateway.Ipv4LockedBy));
                             gatewayList.Add(newDiagnosticGatewayDeviceItem);
                         }
+
+                        if (!neighbourNet.IsLocal && neighboursStatus == DiagnosticGatewayStatus.NoDiagGateways)
+                        {
+                            // No Diagnostic Gateway reachable via unicast, thus just the access point field shall be filled in the list...
+                            var unreachableDiagnosticGateway = new DiagnosticGatewayDeviceItem(string.Empty, accessPoint, accessPoint,
+                                neighboursStatus, accessPointFlags, neighbourNet.Status, string.Empty);
+                            gatewayList.Add(unreachableDiagnosticGateway);
+                        }
                     }
                     else if (!neighbourNet.IsLocal && neighbourNet.Status == 0x23000005)
                     {
