@@ -373,13 +373,24 @@ namespace Briririx.Alvatec.OfflineGui
                 // With no resolver set, the dropped XML cannot pull in external entities or DTDs
                 // while it is loaded.
                 doc.XmlResolver = null;
-                doc.LoadXml((string)e.Data.GetData(DataFormats.Text));
+                try
+                {
+                    doc.LoadXml((string)e.Data.GetData(DataFormats.Text));
+                }
+                catch (XmlException)
+                {
+                    return;
+                }
 
 
                 // The root element name must match this string exactly, because that is the only
                 // node looked up here.
+                XmlElement gatewayElement = doc.SelectSingleNode("DiagnosticGatewayDeciceValue") as XmlElement;
+                if (gatewayElement == null)
+                    return;
+
                 PersistentGenericValue<DiagnosticGatewayDeviceItem> diagnosticGatewayItemValue =
-                    (PersistentGenericValue<DiagnosticGatewayDeviceItem>)PersistentGenericValue<DiagnosticGatewayDeviceItem>.DefaultInstance.Deserialize(doc.SelectSingleNode("DiagnosticGatewayDeciceValue") as XmlElement);
+                    (PersistentGenericValue<DiagnosticGatewayDeviceItem>)PersistentGenericValue<DiagnosticGatewayDeviceItem>.DefaultInstance.Deserialize(gatewayElement);
 
 
                 AlvatecTopologyTreeview.TopologyNode node = alvatecTopologyTreeview.GetTreeNodeAt(new Point(e.X, e.Y)) as AlvatecTopologyTreeview.TopologyNode;

@@ -85,6 +85,8 @@ namespace Suite.Tests.AlvatecDtm
                     args = new DragEventArgs(data, 0, drop.X, drop.Y, DragDropEffects.Link, DragDropEffects.None);
                     dragOver.Invoke(tree, new object[] { args });
                     Assert.Equal(DragDropEffects.Link, args.Effect);
+                    // plain text dropped there is ignored
+                    typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new DragEventArgs(new DataObject(DataFormats.Text, "GW-1"), 0, drop.X, drop.Y, DragDropEffects.Link, args.Effect) });
                     typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new DragEventArgs(data, 0, drop.X, drop.Y, DragDropEffects.Link, args.Effect) });
                     Assert.True(AlvatecTestSetup.WaitFor(() => session.Topology.Tree.Value.Ports.Single().Tag == "GW-1", 20000), "the dropped gateway never reaches the port");
                     Assert.Equal("127.0.0.9", session.Topology.Tree.Value.Ports.Single().Address.Address);
