@@ -921,6 +921,15 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Controls
 				//Remove old entries
 				this.treeView.Nodes[0].Nodes.Clear();
 
+				//add the empty ports
+				foreach (Port p in this.alvatec.Ports)
+				{
+					if (p.Items.Count == 0)
+					{
+						this.treeView.AddNode(this.treeView.Nodes[0].Nodes, p.Title, p, 2);
+					}
+				}
+
 				//Build new treeview
 				foreach (Segment segment in this.alvatec.GetSegments(true))
 				{
@@ -993,15 +1002,24 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Controls
 				//Assume that everything went well, set the port's ip address and port type
 				Port port = this.dragOverNode.Tag as Port;
 				System.Xml.XmlDocument xmlDocument = new System.Xml.XmlDocument();
-				//This is xml DataFormats.Text data
-				xmlDocument.LoadXml(e.Data.GetData(System.Windows.Forms.DataFormats.Text) as System.String);
+				//This is xml DataFormats.Text data; other text is ignored
+				try
+				{
+					xmlDocument.LoadXml(e.Data.GetData(System.Windows.Forms.DataFormats.Text) as System.String);
+				}
+				catch (System.Xml.XmlException)
+				{
+					return;
+				}
+				System.Xml.XmlElement gatewayElement = xmlDocument.SelectSingleNode("DiagnosticGatewayDeciceValue") as System.Xml.XmlElement;
+				if (gatewayElement == null)
+					return;
 
 				//Deserialize the Xml data and get the DiagnosticGatewayDeviceItem and then assign it to the port
 				BasicDataTypes.PersistentGenericValue<DataTypes.DiagnosticGatewayDeviceItem> gatewayDevice =
 								(BasicDataTypes.PersistentGenericValue<DataTypes.DiagnosticGatewayDeviceItem>)
 								BasicDataTypes.PersistentGenericValue<DataTypes.DiagnosticGatewayDeviceItem>
-											.DefaultInstance.Deserialize(
-													xmlDocument.SelectSingleNode("DiagnosticGatewayDeciceValue") as System.Xml.XmlElement);
+											.DefaultInstance.Deserialize(gatewayElement);
 				DataTypes.DiagnosticGatewayDeviceItem gateway = gatewayDevice.Value;
 
 				// Assigning the gateway sets the port address to the gateway IP and its type to
@@ -1017,7 +1035,7 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Controls
 
 				return;
 			}
-			else if (this.dragOverNode != null) // check if there is any drag-over node to which we could move our DM-A
+			else if (this.dragOverNode != null && e.Data.GetDataPresent(typeof(System.Windows.Forms.TreeNode))) // check if there is any drag-over node to which we could move our DM-A
 			{															// stuff to
 				TreeNode dragNode = e.Data.GetData(typeof(System.Windows.Forms.TreeNode)) as TreeNode;
 
