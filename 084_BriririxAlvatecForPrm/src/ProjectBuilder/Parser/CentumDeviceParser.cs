@@ -76,13 +76,16 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Parser
         private void SearchDeviceHsfFiles(string rootPath, ref ArrayList foundFiles)
         {
             // A folder counts as a project when it holds any .prj file; its device list is
-            // expected in HFS\device.hfs, whether or not that file exists.
+            // expected in HFS\device.hfs, and only an existing file is queued.
             string[] prjFiles = Directory.GetFiles(rootPath, "*.prj"); // search for prj files
             if (prjFiles.Length > 0)
             {
                 string hfsPath = Path.Combine(rootPath, "HFS");
                 FileInfo fileInfo = new FileInfo(Path.Combine(hfsPath, "device.hfs"));
-                foundFiles.Add(fileInfo);
+                if (fileInfo.Exists)
+                {
+                    foundFiles.Add(fileInfo);
+                }
             }
 
             string[] hpsFolders = Directory.GetDirectories(rootPath);
