@@ -134,6 +134,7 @@ namespace Briririx.AlvatecPort.DeviceModel
           // The previous target mode is saved before it is replaced so the post-download hook can
           // write it back.
           _store[ffBlock.MODE_BLK.TARGET] = ffBlock.MODE_BLK.TARGET.Value;
+          _store[ffBlock.MODE_BLK.PERMITTED] = ffBlock.MODE_BLK.PERMITTED.Value;
           // PERMITTED is reset to its default too, so the device accepts the out-of-service
           // target.
           ffBlock.MODE_BLK.TARGET.Value = 128u; // Out of service
@@ -231,6 +232,7 @@ namespace Briririx.AlvatecPort.DeviceModel
             // The unboxing cast needs the stored value to be a uint, which the pre-download hook
             // stores for every block TARGET.
             ffBlock.MODE_BLK.TARGET.Value = (uint)_store[ffBlock.MODE_BLK.TARGET];
+            ffBlock.MODE_BLK.PERMITTED.Value = (uint)_store[ffBlock.MODE_BLK.PERMITTED];
           }
 
           // Write the restored values to the device
