@@ -489,7 +489,7 @@ namespace Briririx.AlvatecPort.FdtAdapter
                             if (parentUuid == Guid.Empty)
                             {
                                 // Take the UUID from the Dataset
-                                parentUuid = new Guid(_dataset.Container.Uuid.Value);
+                                parentUuid = string.IsNullOrEmpty(_dataset.Container.Uuid.Value) ? Guid.Empty : new Guid(_dataset.Container.Uuid.Value);
                                 if (parentUuid == Guid.Empty)
                                 {
                                     // Create temporary uuid
