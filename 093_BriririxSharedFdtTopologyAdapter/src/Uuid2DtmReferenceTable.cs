@@ -150,9 +150,16 @@ namespace Briririx.Shared.FdtTopologyAdapter
 			if (obj.GetType() != GetType())
 				return false;
 
-			// Equality rests on the summed hash codes alone, so two different tables with the same
-			// sum count as equal.
-			return GetHashCode() == obj.GetHashCode();
+			// Equal when both tables hold the same keys, each mapped to an equal value.
+			Uuid2DtmReferenceTable other = (Uuid2DtmReferenceTable) obj;
+			if (_value.Count != other._value.Count)
+				return false;
+
+			foreach (DictionaryEntry entry in _value)
+				if (!other._value.Contains(entry.Key) || !object.Equals(entry.Value, other._value[entry.Key]))
+					return false;
+
+			return true;
 		}
 
 		/// <summary>
