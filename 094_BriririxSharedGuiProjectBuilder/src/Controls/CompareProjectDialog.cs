@@ -46,6 +46,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
 		private ALVATEC				_alvatec;
 		private bool 		   _delDevicesVisible = true;
 		private bool 		   _newDevicesVisible = true;
+		private bool 		   _cancelVisible = true;
 		private int		 expandLevel = 4;
 
 		#endregion Private Fields
@@ -255,7 +256,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
 		{
 			get
 			{
-				return btnCancel.Visible;
+				return _cancelVisible;
 			}
 			set
 			{
@@ -263,6 +264,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
 				// leave OK in the wrong slot.
 				if(value != CancelVisible)
 				{
+					_cancelVisible = value;
 					btnCancel.Visible = value;
 					// Hiding Cancel moves OK into Cancel's right-hand slot (624 and 712 in the
 					// designer), and showing it again swaps them back.
