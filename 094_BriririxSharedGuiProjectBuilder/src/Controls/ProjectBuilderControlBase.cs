@@ -264,7 +264,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
 
                     ChangeAddress   ca  =   new ChangeAddress(node);
                     ca.DataSource       =   lst;
-                    ca.SelectedItem     =   adm.Address;
+                    ca.SelectedItem     =   adm.Address.ToString();
 
                     this.InteractionManager.ShowCustomDialog(ca, new CustomDialogClosedEventHandler(this.Change_DialogClosed));
                 }

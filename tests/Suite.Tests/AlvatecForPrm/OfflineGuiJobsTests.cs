@@ -190,6 +190,34 @@ namespace Suite.Tests.AlvatecForPrm
         }
 
         /// <summary>
+        /// Change Address on an ADM, confirmed with the address the dialog shows: the ADM keeps it.
+        /// </summary>
+        [Fact]
+        public void ConfirmingTheAddressDialogUnchangedKeepsTheAdmsAddress()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "FCS,PRJ1,0102,10234,1,IOM=ALF111\n");
+            try
+            {
+                OnOfflineGui(file, offline =>
+                {
+                    object builder = Field(offline, "prmProjectBuilderControl");
+                    TreeView tree = (TreeView)Field(builder, "treeView");
+                    TreeNode admNode = Nodes(tree.Nodes).First(n => n.Tag is global::Briririx.Shared.Gui.ProjectBuilder.Data.Adm);
+                    int address = ((global::Briririx.Shared.Gui.ProjectBuilder.Data.Adm)admNode.Tag).Address;
+                    tree.SelectedNode = admNode;
+                    ((MenuItem)Field(builder, "ctMenuItemChangeAddress")).PerformClick();
+                    Assert.Contains("Change Address", _titles);
+                    Assert.Equal(address, ((global::Briririx.Shared.Gui.ProjectBuilder.Data.Adm)admNode.Tag).Address);
+                });
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
         /// Compare projects: a newer device path file of the project; its new devices come in, its
         /// deleted ones leave.
         /// </summary>
