@@ -49,9 +49,8 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Data
 
         public override string Title
         {
-            // Throws NullReferenceException when no device is assigned, because device is read
-            // without a null check.
-            get { return string.Format("<{0},{1}>{2}", Address, TagName, device.DevicePath); }
+            // When no device is assigned, the device path part is left empty.
+            get { return string.Format("<{0},{1}>{2}", Address, TagName, device == null ? string.Empty : device.DevicePath); }
         }
 
         public override string TagName
