@@ -36,7 +36,7 @@ namespace ALVATEC.NorleRix
 		
 		public override bool Equals(object obj)
 		{
-			if (this.GetType() != obj.GetType())
+			if (obj == null || this.GetType() != obj.GetType())
 			{
 				return false;
 			}
@@ -45,8 +45,7 @@ namespace ALVATEC.NorleRix
 			{
 				return false;
 			}
-			// The arrays are compared element by element, while GetHashCode uses the array
-			// references.
+			// The arrays are compared element by element, and GetHashCode hashes their elements.
 			bool result =
 				this.Status == other.Status &&
 				this.SoapPort == other.SoapPort &&
@@ -67,15 +66,24 @@ namespace ALVATEC.NorleRix
 				this.ReadTimeout.GetHashCode();
 			if (this.SoapClients != null)
 			{
-				// Hashes the array reference, so equal but separate arrays can give different hash
-				// codes.
-				hashCode ^= this.SoapClients.GetHashCode();
+				// Hashes the array elements, so equal but separate arrays give the same hash code.
+				hashCode ^= ArrayHash(this.SoapClients);
 			}
 			if (this.UsedComPorts != null)
 			{
-				hashCode ^= this.UsedComPorts.GetHashCode();
+				hashCode ^= ArrayHash(this.UsedComPorts);
 			}
 			return hashCode;
+		}
+		
+		private static int ArrayHash(string[] array)
+		{
+			int hash = 0;
+			foreach (string item in array)
+			{
+				hash = unchecked(hash * 31 + (item == null ? 0 : item.GetHashCode()));
+			}
+			return hash;
 		}
 		
 		/// <summary>
