@@ -15,10 +15,10 @@ namespace ALVATEC.NorleRix
             var assembly = typeof(AlvatecOpcVersion).Assembly;
             // Typed lookup first; the assembly version attribute wins over the informational one
             // when both are present.
-            var attributes1 = assembly.GetCustomAttributes(typeof(AssemblyVersionAttribute), true) as AssemblyVersionAttribute[];
-            if(attributes1 != null && attributes1.Length > 0 && attributes1[0] != null)
+            var attributes1 = assembly.GetName().Version;
+            if(attributes1 != null && attributes1 != new Version(0, 0, 0, 0))
             {
-                return attributes1[0].Version;
+                return attributes1.ToString();
             }
             var attributes2 = assembly.GetCustomAttributes(typeof(AssemblyInformationalVersionAttribute), true) as AssemblyInformationalVersionAttribute[];
             if(attributes2 != null && attributes2.Length > 0 && attributes2[0] != null)
