@@ -31,7 +31,7 @@ namespace ALVATEC.NorleRix
 
         public override bool Equals(object obj)
         {
-            if (GetType() != obj.GetType())
+            if (obj == null || GetType() != obj.GetType())
             {
                 return false;
             }

@@ -32,8 +32,8 @@ namespace ALVATEC.NorleRix
 
         public override bool Equals(object obj)
         {
-            // A null argument throws here, because obj.GetType() is called before any null check.
-            if (GetType() != obj.GetType())
+            // A null argument returns false before obj.GetType() is called.
+            if (obj == null || GetType() != obj.GetType())
             {
                 return false;
             }
