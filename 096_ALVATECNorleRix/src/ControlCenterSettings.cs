@@ -23,11 +23,11 @@ namespace ALVATEC.NorleRix
 		}
 		
 		/// <summary>
-		/// Throws on a null argument, because GetType is called on obj.
+		/// Returns false on a null argument before GetType is called on obj.
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			if (this.GetType() != obj.GetType())
+			if (obj == null || this.GetType() != obj.GetType())
 			{
 				return false;
 			}
