@@ -140,7 +140,14 @@ namespace ALVATEC.NorleRix
       ElevationInProgressDlg elevationInProgressDialog = _elevationInProgressDialog;
       if (elevationInProgressDialog != null)
       {
-        elevationInProgressDialog.Close();
+        try
+        {
+          elevationInProgressDialog.BeginInvoke(new MethodInvoker(elevationInProgressDialog.Close));
+        }
+        catch (InvalidOperationException)
+        {
+          // The dialog has already been closed and its handle destroyed.
+        }
       }
     }
 
@@ -186,7 +193,8 @@ namespace ALVATEC.NorleRix
         // A background thread, so a helper that never exits does not keep this application alive.
         waitProcessExit.IsBackground = true;
         waitProcessExit.Name = "WaitProcessExit";
-        waitProcessExit.Start();
+        // The thread starts once the dialog is shown, so its handle exists when the thread closes it.
+        _elevationInProgressDialog.Shown += delegate { waitProcessExit.Start(); };
 
         // Each time the progress dialog is activated, the helper's window is raised in front of
         // it.
