@@ -118,8 +118,8 @@ namespace ALVATEC.NorleRix
                 // the thread.
                 _soapException = exc;
             }
-            // Close is called from the worker thread, whether the task succeeded or failed.
-            this.Close();
+            // Close is marshalled to the UI thread, whether the task succeeded or failed.
+            this.BeginInvoke(new MethodInvoker(this.Close));
         }
 
         #region Windows Form Designer generated code
