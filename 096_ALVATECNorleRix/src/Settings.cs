@@ -25,7 +25,7 @@ namespace ALVATEC.NorleRix
 		
 		public override bool Equals(object obj)
 		{
-			if (this.GetType() != obj.GetType())
+			if (obj == null || this.GetType() != obj.GetType())
 			{
 				return false;
 			}

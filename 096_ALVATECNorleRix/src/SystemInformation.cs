@@ -31,7 +31,7 @@ namespace ALVATEC.NorleRix
 		
 		public override bool Equals(object obj)
 		{
-			if (this.GetType() != obj.GetType())
+			if (obj == null || this.GetType() != obj.GetType())
 			{
 				return false;
 			}
