@@ -43,11 +43,18 @@ namespace ALVATEC.NorleRix
         }
 
         /// <summary>
-        /// The finalizer releases ownership if Dispose was never called.
+        /// The finalizer attempts to release ownership if Dispose was never called; failures are ignored.
         /// </summary>
         ~SingleProgramInstance()
         {
-            Release();
+            try
+            {
+                Release();
+            }
+            catch(Exception)
+            {
+                // The finalizer thread does not own the mutex; the system releases it when the owner exits.
+            }
         }
 
         public bool IsSingleInstance
