@@ -242,12 +242,12 @@ static int set_service_account(const char *service, const char *account)
 	return f != NULL && fclose(f) == 0;
 }
 
-unsigned OpenSCManagerW(unsigned machineName, unsigned dbName, unsigned access)
+uintptr_t OpenSCManagerW(const uint16_t *machineName, const uint16_t *dbName, unsigned access)
 {
 	return SCM_HANDLE;
 }
 
-unsigned OpenServiceW(unsigned scm, const uint16_t *serviceName, unsigned access)
+uintptr_t OpenServiceW(uintptr_t scm, const uint16_t *serviceName, unsigned access)
 {
 	char name[256];
 	unsigned i;
@@ -266,7 +266,7 @@ unsigned OpenServiceW(unsigned scm, const uint16_t *serviceName, unsigned access
 	return 0;
 }
 
-int CloseServiceHandle(unsigned handle)
+int CloseServiceHandle(uintptr_t handle)
 {
 	if (handle == SCM_HANDLE)
 		return 1;
@@ -286,7 +286,7 @@ struct query_service_config {
 	uint16_t *lpDependencies, *lpServiceStartName, *lpDisplayName;
 };
 
-int QueryServiceConfigW(unsigned handle, void *buffer, int size, unsigned *needed)
+int QueryServiceConfigW(uintptr_t handle, void *buffer, int size, unsigned *needed)
 {
 	char account[256];
 	struct query_service_config *qsc = buffer;
@@ -315,7 +315,7 @@ int QueryServiceConfigW(unsigned handle, void *buffer, int size, unsigned *neede
 }
 
 /* Only the log-on account is kept; it must be LocalSystem or a known local account. */
-int ChangeServiceConfigW(unsigned handle, unsigned serviceType, unsigned startType, unsigned errorControl,
+int ChangeServiceConfigW(uintptr_t handle, unsigned serviceType, unsigned startType, unsigned errorControl,
 	const uint16_t *binaryPathName, const uint16_t *loadOrderGroup, void *tagId, const uint16_t *dependencies,
 	const uint16_t *serviceStartName, const uint16_t *password, const uint16_t *displayName)
 {
@@ -366,7 +366,7 @@ static int running_service_pid(const char *service)
 	return pid > 0 && kill(pid, 0) == 0 ? pid : 0;
 }
 
-int QueryServiceStatus(unsigned handle, struct service_status *status)
+int QueryServiceStatus(uintptr_t handle, struct service_status *status)
 {
 	if (handle >= MAX_SERVICES || opened_services[handle] == NULL) {
 		errno = ERROR_INVALID_HANDLE;
@@ -380,7 +380,7 @@ int QueryServiceStatus(unsigned handle, struct service_status *status)
 
 /* A control code is accepted while the service runs; the stand-in ALVATEC server reads its
  * settings when it starts, so a "settings changed" code asks nothing more of it. */
-int ControlService(unsigned handle, unsigned control, struct service_status *status)
+int ControlService(uintptr_t handle, unsigned control, struct service_status *status)
 {
 	if (!QueryServiceStatus(handle, status))
 		return 0;

@@ -386,19 +386,19 @@ namespace ALVATEC
 		public const uint SERVICE_CONTROL_USER_START = 0x00000080;
 
 		[DllImport("Advapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]  
-		static extern uint OpenSCManager(uint machineName, uint dbName, uint access);  
+		static extern IntPtr OpenSCManager(IntPtr machineName, IntPtr dbName, uint access);  
 		[DllImport("Advapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]  
-		static extern uint OpenService(uint hSCM, string serviceName, uint access);  
+		static extern IntPtr OpenService(IntPtr hSCM, string serviceName, uint access);  
 		[DllImport("Advapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]  
-		static extern bool CloseServiceHandle(uint handle);  
+		static extern bool CloseServiceHandle(IntPtr handle);  
 		[DllImport("Advapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]  
-		static extern bool ControlService(uint handle, uint control, IntPtr status);  
+		static extern bool ControlService(IntPtr handle, uint control, IntPtr status);  
 		[DllImport("Advapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]  
-		static extern bool QueryServiceStatus(uint handle, IntPtr status); 
+		static extern bool QueryServiceStatus(IntPtr handle, IntPtr status); 
 		[DllImport("Advapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]  
-		static extern bool QueryServiceConfig(uint hService, IntPtr lpServiceConfig, int cbBufSize, out uint pcbBytesNeeded);  
+		static extern bool QueryServiceConfig(IntPtr hService, IntPtr lpServiceConfig, int cbBufSize, out uint pcbBytesNeeded);  
 		[DllImport("Advapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]  
-		static extern bool ChangeServiceConfig(uint hService, uint dwServiceType, uint dwStartType, uint dwErrorControl, string lpBinaryPathName, string lpLoadOrderGroup, IntPtr lpdwTagId, string lpDependencies, string lpServiceStartName, string lpPassword, string lpDisplayName);  
+		static extern bool ChangeServiceConfig(IntPtr hService, uint dwServiceType, uint dwStartType, uint dwErrorControl, string lpBinaryPathName, string lpLoadOrderGroup, IntPtr lpdwTagId, string lpDependencies, string lpServiceStartName, string lpPassword, string lpDisplayName);  
  
 		/// <summary>
 		/// Send a control code to a service
@@ -409,11 +409,11 @@ namespace ALVATEC
 		public static int SendServiceControlWord(string serviceName, uint control)
 		{
 			int retVal = 0;
-			uint scman = OpenSCManager(0, 0, SC_MANAGER_ALL_ACCESS);
-			if (scman != 0)
+			IntPtr scman = OpenSCManager(IntPtr.Zero, IntPtr.Zero, SC_MANAGER_ALL_ACCESS);
+			if (scman != IntPtr.Zero)
 			{
-				uint svc = OpenService(scman, serviceName, SERVICE_ALL_ACCESS);
-				if (svc != 0)
+				IntPtr svc = OpenService(scman, serviceName, SERVICE_ALL_ACCESS);
+				if (svc != IntPtr.Zero)
 				{
 					SERVICE_STATUS pStatus = new SERVICE_STATUS();
 					int bufferSize = Marshal.SizeOf(typeof(SERVICE_STATUS));
@@ -476,11 +476,11 @@ namespace ALVATEC
 		{
 			changed = false;
 			int retVal = 0;
-			uint scman = OpenSCManager(0, 0, SC_MANAGER_ALL_ACCESS);
-			if (scman != 0)
+			IntPtr scman = OpenSCManager(IntPtr.Zero, IntPtr.Zero, SC_MANAGER_ALL_ACCESS);
+			if (scman != IntPtr.Zero)
 			{
-				uint hService = OpenService(scman, serviceName, SERVICE_ALL_ACCESS);
-				if (hService != 0)
+				IntPtr hService = OpenService(scman, serviceName, SERVICE_ALL_ACCESS);
+				if (hService != IntPtr.Zero)
 				{
 					uint bytesNeeded;
 					// The first call uses a zero-length buffer only to learn the required size.
@@ -585,11 +585,11 @@ namespace ALVATEC
 		{
 			userName = null;
 			int retVal = 0;
-			uint scman = OpenSCManager(0, 0, SC_MANAGER_ALL_ACCESS);
-			if (scman != 0)
+			IntPtr scman = OpenSCManager(IntPtr.Zero, IntPtr.Zero, SC_MANAGER_ALL_ACCESS);
+			if (scman != IntPtr.Zero)
 			{
-				uint hService = OpenService(scman, serviceName, SERVICE_ALL_ACCESS);
-				if (hService != 0)
+				IntPtr hService = OpenService(scman, serviceName, SERVICE_ALL_ACCESS);
+				if (hService != IntPtr.Zero)
 				{
 					uint bytesNeeded;
 					if (!QueryServiceConfig(hService, IntPtr.Zero, 0, out bytesNeeded) && Marshal.GetLastWin32Error() == ERROR_INSUFFICIENT_BUFFER)
