@@ -570,7 +570,7 @@ namespace ALVATEC.OpcWizard
             string password = textBoxPassword.Text;
 
 
-            if ((userName == _userNone) || (comboBoxUsers.Text == _userNone))
+            if (!checkBoxChangeAlvatecUser.Checked || (userName == _userNone) || (comboBoxUsers.Text == _userNone))
             {
                 // nothing to do . Alvatec runs as local system
                 return true;

@@ -100,6 +100,24 @@ namespace Suite.Tests.DcomWizard
             }
         }
 
+        [Fact]
+        public void FinishingWithTheServiceAccountBoxUntickedLeavesTheServiceAccount()
+        {
+            File.WriteAllText(Path.Combine(_stateDir, "service-accounts"), "ALVATECService\t.\\alice\n");
+            using (WizardDriver wizard = new WizardDriver(new RecordingRegistrator()))
+            {
+                wizard.Click("buttonNext");
+                wizard.Field<ComboBox>("comboBoxUsers").Text = "alice";
+                wizard.Field<CheckBox>("checkBoxAllowAnonymous").Checked = false;
+                wizard.Field<CheckBox>("checkBoxChangeAlvatecUser").Checked = false;
+                wizard.Click("buttonNext");
+
+                Assert.Empty(wizard.Messages);
+                Assert.Same(wizard.Field<WizardPage>("wizardPageFinished"), wizard.CurrentPage);
+                Assert.Equal("ALVATECService\t.\\alice\n", StateFile("service-accounts"));
+            }
+        }
+
         [Theory]
         [InlineData("", "Empty user name. Please enter a user name for remote access or select anonymous access.")]
         [InlineData("carol", "The user you have selected is unknown.")]
@@ -239,8 +257,9 @@ namespace Suite.Tests.DcomWizard
 
             public void Dispose()
             {
-                _timer.Dispose();
+                Answer = "No";
                 _dialog.Close();
+                _timer.Dispose();
                 _dialog.Dispose();
                 Application.DoEvents();
             }

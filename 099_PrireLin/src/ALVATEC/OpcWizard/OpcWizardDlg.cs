@@ -736,7 +736,8 @@ namespace ALVATEC.OpcWizard
       string serviceUserName = textBoxServiceUserName.Text;
       string password = textBoxPassword.Text;
 
-      if (serviceUserName == _userNone
+      if (false == checkBoxChangeAlvatecUser.Checked
+          || serviceUserName == _userNone
           || comboBoxUsers.Text == _userNone)
         return true;
 
