@@ -97,7 +97,7 @@ namespace BrinoLin.BasicDataTypes
             foreach (T elem in Value)
             {
                 XmlElement sub = e.OwnerDocument.CreateElement("Entry");
-                sub.InnerText = elem.ToString();
+                sub.InnerText = Convert.ToString(elem, System.Globalization.CultureInfo.InvariantCulture);
                 e.AppendChild(sub);
             }
         }
