@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using BrinoLin.Infrastructure.AsynchronousExecution;
+using BrinoLin.Infrastructure.AsynchronousExecution.Implementation;
 using BrinoLin.Infrastructure.Exceptions;
 using BrinoLin.Services.Implementation.Clients.Infrastructure.Base;
 using BrinoLin.Services.Infrastructure.Base.TimerService;
@@ -61,5 +63,45 @@ namespace Suite.Tests.Infrastructure
             Assert.Equal(new[] { "delay 42 True" }, client.Answers);
             Assert.False(CoRoutine.IsSequenceRunning(sequence));
         }
+
+        private readonly ManualResetEvent _finishing = new ManualResetEvent(false);
+
+        /// <summary>Yields once; continued, it takes its time to finish.</summary>
+        [SequenceImplementationFound]
+        private void Sequence_FinishSlowly_Proxy(SequenceContext context)
+        {
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
+            if (context.ExecutionPosition == 0)
+            {
+                context.Yield();
+                if (context.WaitForResponse(1))
+                    return;
+                context.BreakAfterYield = true;
+            }
+            _finishing.Set();
+            Thread.Sleep(300); // the domain is cancelled meanwhile
+            context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
+        }
+
+        [Fact]
+        public void CancellingADomainWhileItsSequenceFinishesOnAnotherThreadEnds()
+        {
+            const string domain = "CoRoutineTests.Cancel";
+            SequenceContext context = new SequenceContext(domain, SequenceSynchronizationType.Required);
+            context.ContextInformation.SequenceFunction = Sequence_FinishSlowly_Proxy;
+            CoRoutine.ExecuteSequence(context);
+            int id = context.RequestIdentifier;
+            Exception error = null;
+            Thread finisher = new Thread(() => { try { CoRoutine.ContinueSequence(id); } catch (Exception e) { error = e; } }) { IsBackground = true };
+            finisher.Start();
+            Assert.True(_finishing.WaitOne(5000));
+            Thread canceller = new Thread(() => { try { CoRoutine.CancelSequence(domain); } catch (Exception e) { error = e; } }) { IsBackground = true };
+            canceller.Start();
+
+            Assert.True(canceller.Join(5000) && finisher.Join(5000), "the cancel and the finish block each other");
+            Assert.Null(error);
+            Assert.False(CoRoutine.IsSequenceRunning(id));
+        }
+
     }
 }

@@ -274,7 +274,11 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 				{
 					lock (context.ContextInformation.SyncRoot)
 					{
-						cancelSequenceExecution(context);
+						// A sequence that finished meanwhile on another thread is already unregistered.
+						if (context.Registered)
+						{
+							cancelSequenceExecution(context);
+						}
 					}
 				}
 				else
@@ -313,20 +317,20 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static void CancelSequence(string sequenceDomainName)
 		{
-			// Unlike the overload for all sequences, this loop cancels while holding the registry
-			// lock; the nested lock taken during unregistering works only because the same thread
-			// re-enters the monitor.
+			// As in the overload for all sequences, the domain's contexts are copied under the
+			// registry lock and cancelled outside it.
+			SequenceContext[] contexts;
 			lock (_SyncRoot)
 			{
-				SequenceContext[] contexts = SequenceDomains.GetDomainSequences(sequenceDomainName);
-				foreach (SequenceContext context in contexts)
+				contexts = SequenceDomains.GetDomainSequences(sequenceDomainName);
+			}
+			foreach (SequenceContext context in contexts)
+			{
+				// Contexts of a domain can already be disposed while still listed, and
+				// cancelling them again is skipped.
+				if (!context.IsDisposed())
 				{
-					// Contexts of a domain can already be disposed while still listed, and
-					// cancelling them again is skipped.
-					if (!context.IsDisposed())
-					{
-						CancelSequence(context.RequestIdentifier);
-					}
+					CancelSequence(context.RequestIdentifier);
 				}
 			}
 		}
