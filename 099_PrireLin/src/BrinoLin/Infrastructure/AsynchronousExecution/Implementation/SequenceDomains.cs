@@ -210,9 +210,9 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation
 		{
 			lock( _sequenceDomains )
 			{
-                // The live key collection is returned, not a copy; reading it outside the lock can
-                // fail while domains change.
-                return _sequenceDomains.Keys;
+                // A copy of the keys is returned, so callers can read it outside the lock while
+                // domains change.
+                return new List<string>(_sequenceDomains.Keys);
 			}
 		}
 
@@ -223,47 +223,48 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation
 		/// </summary>
 		public void CancelAllDomainsStartingWith(string domainNameStart)
 		{
-			lock(_sequenceDomains)
+			bool mustLookup;
+			List<int> failedRequests = new List<int>();
+			do
 			{
-				bool mustLookup;
-				do
+				mustLookup = false;
+				int requestIdentifier = 0;
+				// Only the first sequence not yet failed in a matching domain is looked up per pass,
+				// under the lock; it is cancelled outside it, because cancelling takes the context's
+				// lock, and a sequence finishing under that lock takes this one to leave its domain.
+				lock(_sequenceDomains)
 				{
-					mustLookup = false;
-					// Only the first sequence of the first matching domain is cancelled per pass;
-					// the enumeration then stops, because cancelling may change the dictionary,
-					// and a new pass begins.
 					foreach(KeyValuePair<string, List<SequenceContext>> pair in _sequenceDomains)
 					{
 						string domainName = pair.Key;
 						if (domainName.StartsWith(domainNameStart)) 
 						{
 							List<SequenceContext> domainSequences = pair.Value;
-							if (domainSequences.Count > 0)
+							SequenceContext firstSequenceContext = domainSequences.Find(delegate(SequenceContext c) { return !failedRequests.Contains(c.RequestIdentifier); });
+							if (firstSequenceContext != null)
 							{
 								mustLookup = true;
-								SequenceContext firstSequenceContext = domainSequences[0];
-								int requestIdentifier = firstSequenceContext.RequestIdentifier;
-								try
-								{
-									// CancelSequence is called while the lock is held; it
-									// presumably removes the context through RemoveSequence on the
-									// same thread, which the reentrant lock allows.
-									CoRoutine.CancelSequence(requestIdentifier);
-									break;
-								}
-								catch(Exception ex)
-								{
-									Log.Warn(this, "Failed to cancel sequence " + requestIdentifier + ": " + ex);
-									// After a failed cancel the same context is chosen again on
-									// the next pass, so a sequence that keeps failing keeps the
-									// loop running.
-									break;
-								}
+								requestIdentifier = firstSequenceContext.RequestIdentifier;
+								break;
 							}
 						}
 					}
-				} while (mustLookup);
-			}
+				}
+				if (mustLookup)
+				{
+					try
+					{
+						CoRoutine.CancelSequence(requestIdentifier);
+					}
+					catch(Exception ex)
+					{
+						Log.Warn(this, "Failed to cancel sequence " + requestIdentifier + ": " + ex);
+						// After a failed cancel the context is skipped on later
+						// passes, so the loop ends.
+						failedRequests.Add(requestIdentifier);
+					}
+				}
+			} while (mustLookup);
 		}
 	}
 }
