@@ -95,10 +95,10 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation
 				int oldUpperInterval = _MaxSequenceId;
 				reset();
 				// If the previous range ended low, the new range starts just above it, e.g. an
-				// upper limit of 100 gives identifiers from 2147483647 upward.
+				// upper limit of 100 gives identifiers from 101 upward.
 				if (oldUpperInterval < Int32.MaxValue / 2)
 				{
-					_MinSequenceId = _MaxSequenceId + 1; 
+					_MinSequenceId = oldUpperInterval; 
 				}
 			}
 			else
