@@ -103,5 +103,14 @@ namespace Suite.Tests.Infrastructure
             Assert.False(CoRoutine.IsSequenceRunning(id));
         }
 
+        [Fact]
+        public void AWaitHandleDisposedWithoutEndWaitLeavesLaterSequencesAlone()
+        {
+            const string domain = "CoRoutineTests.Wait";
+            CoRoutine.BeginWait(domain).Dispose();
+
+            SequenceContext context = new SequenceContext(domain);
+            CoRoutine.CancelSequence(context.RequestIdentifier);
+        }
     }
 }

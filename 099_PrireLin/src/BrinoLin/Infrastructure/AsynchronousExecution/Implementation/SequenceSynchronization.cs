@@ -90,6 +90,11 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation
                         SequenceContext.OnExecutionFinishedEventHandler(this.context_OnExecutionFinished);   
                 }
                 
+                if (_IsOnSequenceContextRegisteredEventUsed)
+                {
+                    CoRoutine.OnSequenceContextRegistered -= new CoRoutine.RegisterContextEventHandler(CoRoutine_OnSequenceContextRegistered);
+                }
+
                 _SyncEvent.Close();
                 _SyncEvent = null;   
                 _Contexts = null;
@@ -107,12 +112,12 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation
         {
             DbC.RequireParameterNotNull(this, contexts);
 
-            // Contexts are stored before the lock and even when the wait is already started, so
+            // Contexts are stored even when the wait is already started, so
             // EndWait detaches every one of them.
-            _Contexts.AddRange(contexts);
-
             lock (this) // for _IsWaitStarted and  _WaitingSequencesCounter
             {
+                _Contexts.AddRange(contexts);
+
                 // An empty array skips the already-started check, but the wait is still marked as
                 // started.
                 if (contexts.Length > 0)
@@ -203,8 +208,9 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation
 
                 _IsOnSequenceContextRegisteredEventUsed = false;
                 // Resetting state lets this object be reused for another BeginWait and EndWait
-                // pair; the event itself is not reset.
+                // pair; the event is reset as well.
                 _WaitingSequencesCounter = 0;
+                _SyncEvent.Reset();
             }
 
             // Only the last exception reported by any sequence is rethrown; earlier ones are
@@ -225,6 +231,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation
                     // if it fails create new CoRoutineException
                     exceptionToThrow = new CoRoutineException("Unhandled exception in sequence function", _LastException);
                 }
+                _LastException = null;
                 // Thrown after all handlers are detached, so an exception leaves no subscriptions
                 // behind.
                 throw exceptionToThrow;
@@ -334,6 +341,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation
                     if (context.IsDisposed() == false)
                     {
                         _WaitingSequencesCounter++;
+                        _SyncEvent.Reset();
                         context.ExecutionResult.UnhandledExceptions.OnUnhandledException +=
                             new SequenceExceptionsHandler.UnhandledExceptionEventHandler(UnhandledExceptions_OnUnhandledException);
                     }
