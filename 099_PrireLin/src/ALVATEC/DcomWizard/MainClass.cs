@@ -45,8 +45,12 @@ namespace ALVATEC.DcomWizard
          string path = Path.GetDirectoryName(asm.CodeBase.Replace("file:///", ""));
          string configFile = (path != null ? Path.Combine(path, "log4netConfig.xml") : "log4netConfig.xml");
          // The embedded logging config is used only when neither an external config beside the
-         // assembly nor the fixed override file exists.
-         if (!File.Exists(configFile) && !File.Exists(@"C:\tmp\logger.conf.xml"))
+         // assembly nor, in debug builds, the fixed override file exists.
+         if (!File.Exists(configFile)
+#if DEBUG
+             && !File.Exists(@"C:\tmp\logger.conf.xml")
+#endif
+            )
          {
             Stream stream = asm.GetManifestResourceStream(typeof(MainClass), "log4netConfig.xml");
             if (stream == null)

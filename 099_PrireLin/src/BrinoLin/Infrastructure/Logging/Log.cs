@@ -211,8 +211,8 @@ namespace BrinoLin.Infrastructure.Logging
     /// <summary>
     /// Initializes the Logging subsystem via log4net. The config file can only be specified once.
     /// The configuration file is chosen in the following order:
-    /// 1) if the file C:\tmp\logger.conf.xml exists, take this one as configuration file
-    /// 2) if the file C:\tmp\log4netconfig.xml exists, take this one as configuration file
+    /// 1) in debug builds only, if the file C:\tmp\logger.conf.xml exists, take this one as configuration file
+    /// 2) in debug builds only, if the file C:\tmp\log4netconfig.xml exists, take this one as configuration file
     /// 3) otherwise the file specified by the call
     /// </summary>
     /// <param name="filePath">
@@ -238,6 +238,7 @@ namespace BrinoLin.Infrastructure.Logging
       _configFilePath = filePath;
 
       FileInfo configFile = new FileInfo(filePath);
+#if DEBUG
       if (File.Exists("C:\\tmp\\logger.conf.xml"))
       {
         configFile = new FileInfo("C:\\tmp\\logger.conf.xml");
@@ -246,6 +247,7 @@ namespace BrinoLin.Infrastructure.Logging
       {
         configFile = new FileInfo("C:\\tmp\\log4netconfig.xml");
       }
+#endif
 
       try
       {
