@@ -53,12 +53,12 @@ namespace BrinoLin.Infrastructure.Remoting.Proxies
       {
         InitializeServerObject(constructionCallMessage);
         // The construction case has no early return. A construction message that is also an
-        // IMethodCallMessage continues into the method branch below.
+        // IMethodCallMessage is kept out of the method branch below.
         returnMessage = new ConstructionResponse(null, (IMethodCallMessage) Message);
       }
 
       var methodCallMessage = Message as IMethodCallMessage;
-      if (methodCallMessage != null)
+      if (methodCallMessage != null && constructionCallMessage == null)
       {
         var methodInfo = methodCallMessage.MethodBase as MethodInfo;
         DbC.RequireParameterNotNull(this, methodInfo);
