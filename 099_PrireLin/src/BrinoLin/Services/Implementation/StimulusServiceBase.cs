@@ -43,6 +43,7 @@ namespace BrinoLin.Services.Implementation
 				//delete all delegates to event handlers
 				ExternalStimulusFinishedEvent = null;
 			}
+			base.Dispose(disposing);
 		}
 		#endregion protected ...
 		#endregion Methods ...
