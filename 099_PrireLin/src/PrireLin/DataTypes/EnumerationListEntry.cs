@@ -225,9 +225,8 @@ namespace PrireLin.DataTypes
     /// </summary>
     public override int GetHashCode()
     {
-      // Starting from base.GetHashCode ties the hash to whatever the base implementation returns,
-      // not only to the fields compared in Equals.
-      int hashCode = base.GetHashCode();
+      // Starting from zero ties the hash only to the fields compared in Equals.
+      int hashCode = 0;
 
       if (_label != null)
       {
