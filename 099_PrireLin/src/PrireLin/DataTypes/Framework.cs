@@ -93,7 +93,7 @@ namespace PrireLin.DataTypes
 		public readonly LocalizedString Help;
 		public readonly string Identifier;
 		public readonly LocalizedImage Icon = LocalizedImage.Empty;
-		private readonly System.Collections.Generic.List<MenuEntry> _menuEntries = new System.Collections.Generic.List<MenuEntry>();
+		private System.Collections.Generic.List<MenuEntry> _menuEntries = new System.Collections.Generic.List<MenuEntry>();
 
 		// Constructors
 		public MenuDescriptor() { }
@@ -141,9 +141,11 @@ namespace PrireLin.DataTypes
 
 		public object Clone ()
 		{
-			// MemberwiseClone copies the field references, so the clone and this instance share
-			// one entry list.
-			return this.MemberwiseClone();
+			// MemberwiseClone copies the field references, so the clone gets its own entry list;
+			// the entries themselves are still shared.
+			MenuDescriptor clone = (MenuDescriptor)this.MemberwiseClone();
+			clone._menuEntries = new System.Collections.Generic.List<MenuEntry>(_menuEntries);
+			return clone;
 		}
 
 	}
