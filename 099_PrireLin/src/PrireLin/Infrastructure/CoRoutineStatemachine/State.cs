@@ -195,8 +195,7 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 			}
 			
 			// Position 1 resumes inside the transition loop and position 2 resumes after the
-			// superstate call. Once this state holds a transition list for the event, the
-			// superstate is never asked, even when no transition in that list fires.
+			// superstate call. When no transition of this state fires, the superstate is asked.
 			if (context.ExecutionPosition == 1 || (context.ExecutionPosition == 0 && _transitions[eventID] != null))
 			{
 				bool resumed = context.ExecutionPosition == 1;
@@ -246,9 +245,9 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 					}
 				}
 			}
-			else if (context.ExecutionPosition == 2 || Superstate != null)
+			if (!suspended && !result.HasFired && (context.ExecutionPosition == 2 || Superstate != null))
 			{
-				if (context.ExecutionPosition == 0)
+				if (context.ExecutionPosition != 2)
 				{
 					Superstate.Sequence_Dispatch(context.NewChild(), origin, eventID, args);
 
