@@ -389,9 +389,9 @@ namespace PrireLin.Infrastructure.Helper {
 
 				BitEnumerationListEntry baseEntry = null;
 				foreach (BitEnumerationListEntry it in baseList.Values) {
-					// The unboxing cast in this test only works when the extension enum has a uint
-					// underlying type.
-					if (it.Value.Value == (UInt32) ext.Value) {
+					// The extension value is converted to UInt32 here, so any underlying type
+					// with a value in that range can be compared.
+					if (it.Value.Value == Convert.ToUInt32(ext.Value)) {
 						baseEntry = it;
 						break;
 					}
