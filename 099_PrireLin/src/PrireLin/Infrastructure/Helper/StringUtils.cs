@@ -107,9 +107,15 @@ namespace PrireLin.Infrastructure.Helper
 
         while (pos >= 0)
         {
-          // Only the single preceding character is checked. A separator after an escaped escape
-          // char, such as "\\;", is therefore treated as escaped and not split.
-          if (pos == 0 || escapedString[pos - 1] != escapeChar)
+          // The run of preceding escape chars is counted. An even count, such as "\\;", means the
+          // separator itself is not escaped and is split.
+          int escapeCount = 0;
+          while (pos - escapeCount > 0 && escapedString[pos - escapeCount - 1] == escapeChar)
+          {
+            escapeCount++;
+          }
+
+          if (escapeCount % 2 == 0)
           {
             stringList.Push(escapedString.Substring(startFrom, pos - startFrom));
             //must not begin with 0, even if is there, so what...
@@ -168,12 +174,12 @@ namespace PrireLin.Infrastructure.Helper
           // there is something to append
           if (pos < escapedString.Length - 1)
           {
-            // The character after the escape is looked up among the plain characters. With
-            // aliases, that matches EscapeString only if each alias equals its own character.
-            int i = allEscapedChars.IndexOf(escapedString[pos + 1]);
+            // The character after the escape is looked up among the written forms (aliases if
+            // given), matching what EscapeString produces.
+            int i = listOfChars.IndexOf(escapedString[pos + 1]);
             if (i >= 0)
             {
-              stringBuilder.Append(listOfChars[i]);
+              stringBuilder.Append(allEscapedChars[i]);
               valid = true;
             }
           }
