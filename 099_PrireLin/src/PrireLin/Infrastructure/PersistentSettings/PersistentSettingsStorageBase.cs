@@ -32,6 +32,7 @@ namespace PrireLin.Infrastructure.PersistentSettings
 		private static readonly Dictionary<string, int> _storagesRefCount = new Dictionary<string, int>();
 		
 		private readonly string _persistencePath;
+		private bool _disposed;
 
 		protected PersistentSettingsStorageBase(System.Environment.SpecialFolder baseFolder, string persistenceIdentifier)
 		{
@@ -265,6 +266,9 @@ namespace PrireLin.Infrastructure.PersistentSettings
 
 		public void Dispose()
 		{
+			if(_disposed)
+				return;
+			_disposed = true;
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
