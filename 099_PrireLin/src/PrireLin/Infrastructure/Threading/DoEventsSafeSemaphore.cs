@@ -32,10 +32,10 @@ namespace PrireLin.Infrastructure.Threading
                 int result;
                 do
                 {
-                    // Only WAIT_TIMEOUT loops, so any other result, including a failure, leads
-                    // back to rechecking the counter.
+                    // Only WAIT_TIMEOUT with the counter still zero loops, so any other result,
+                    // including a failure, leads back to rechecking the counter.
                     result = Win32Api.WaitForSingleObject( this._waitProducerEvent.SafeWaitHandle.DangerousGetHandle(), 1000 /*ms*/ );
-                } while( result == 0x102 /*WAIT_TIMEOUT*/ );
+                } while( result == 0x102 /*WAIT_TIMEOUT*/ && Thread.VolatileRead( ref this._counter ) == 0 );
 
                 this._counterMutex.WaitOne();
             }
