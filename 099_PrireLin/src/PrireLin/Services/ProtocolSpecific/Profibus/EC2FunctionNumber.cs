@@ -12,7 +12,7 @@ namespace PrireLin.Services.ProtocolSpecific.Profibus
 
         Initiate = 0x57,
 
-        Abort = 0x48,
+        Abort = 0x58,
 
         /* Base + 46 = Read Var */
         Read = 0x5E,
