@@ -32,11 +32,10 @@ namespace PrireLin.Services.ProtocolSpecific.Profibus
         /// <returns>true if value is a valid Visible String, false otherwise</returns>
         public static bool IsValidVisibleString (string value, bool acceptEmptyValue = true)
         {
-            // Only rejects empty input when empty values are not accepted; otherwise empty falls
-            // through to the regex, which matches it.
-            if (String.IsNullOrEmpty (value) && !acceptEmptyValue)
+            // Null or empty input is valid exactly when empty values are accepted.
+            if (String.IsNullOrEmpty (value))
             {
-                return false;
+                return acceptEmptyValue;
             }
 
             return VisibleStringRegex.IsMatch (value);
@@ -152,13 +151,13 @@ namespace PrireLin.Services.ProtocolSpecific.Profibus
 
             /// <summary>
             /// Copies the block starting at offset out of the buffer; fails when fewer bytes remain
-            /// than the header claims.
+            /// than the header claims, or when the header claims zero bytes.
             /// </summary>
             protected static bool ExtractBlockData (byte [] data, int offset, byte blockSize, out byte[] blockData)
             {
                 var remaining = data.Length - offset;
 
-                if (blockSize <= remaining)
+                if (blockSize > 0 && blockSize <= remaining)
                 {
                     // When the block spans the whole buffer the array is reused, so the block
                     // shares storage with the caller's data.
@@ -292,17 +291,18 @@ namespace PrireLin.Services.ProtocolSpecific.Profibus
                 set
                 {
                     if (value == null) value = new byte[0];
-                    // The new length is the four fixed bytes plus the user data; casting to byte
-                    // wraps for totals above 255.
+                    DbC.Require (this, value.Length <= MaximumBlockSize - MinimumBlockSize, "Invalid DiagUserData length");
+                    // The new length is the four fixed bytes plus the user data.
                     var dataLength = (byte) (MinimumBlockSize + value.Length);
                     if (Data.Length != dataLength)
                     {
                         var data = new byte[dataLength];
-                        // The fixed header bytes are kept when the buffer is replaced, but the
-                        // header's size bits are not rewritten.
+                        // The fixed header bytes are kept when the buffer is replaced, and the
+                        // header's size bits are rewritten.
                         if (Data != null && Data.Length > 0)
                             Array.Copy (Data, data, Math.Min (Data.Length, MinimumBlockSize));
                         SetData (data);
+                        Data [0] = (byte) ((Data [0] & 0xC0) | dataLength);
                     }
                     if (value.Length > 0)
                         Array.Copy (value, 0, Data, 4, value.Length);
