@@ -172,7 +172,7 @@ namespace PrireLin.Services.ProtocolSpecific.Profibus
 
             public static bool IsCustomIdentifier(uint identifier)
             {
-                return (identifier & BlockIdMask) == CustomBlockIdentifer;
+                return ((identifier & BlockIdMask) >> 8) == CustomBlockIdentifer;
             }
 
             public bool IsCustom { get { return IsCustomIdentifier(Identifier); } }
