@@ -81,6 +81,7 @@ namespace PrireLin.Services.ProtocolSpecific.Profinet
             for (int i = 0; i < labels.Length; ++i)
             {
                 // Empty labels from doubled dots drop out here and are removed below.
+                labels[i] = Regex.Replace(labels[i], "[^a-z0-9\\-\\u0080-\\uFFFF]", "");
                 labels[i] = labels[i].Trim('-');
 
                 // Non-ASCII labels become punycode; the label loses one character at a time until
