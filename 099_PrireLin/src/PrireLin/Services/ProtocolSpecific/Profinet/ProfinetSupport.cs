@@ -344,9 +344,9 @@ namespace PrireLin.Services.ProtocolSpecific.Profinet
             byte messageType = reader.ReadByte();
             byte flags1 = reader.ReadByte();
 
-            // Only the fourth status byte is tested. A nonzero value returns the first three bytes
+            // All four status bytes are tested. Any nonzero value returns the first three bytes
             // as the error codes.
-            if (flags1 != 0) //PNIO status reports an error
+            if (major != 0 || minor != 0 || messageType != 0 || flags1 != 0) //PNIO status reports an error
             {
                 return new ProfinetErrorResponse(relatedRequest, messageType, minor, major, null);
             }
