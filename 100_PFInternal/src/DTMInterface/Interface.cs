@@ -200,7 +200,8 @@ private void InternalEnableAutoUpdate(Object stateInfo)
 			(status.GetNum() != 0))
 		{
 			currentRevisionNumber = newRevisionNumber;
-			foreach (Delegate curHandler in AutoUpdate.GetInvocationList())
+			DevListCompletedDelegate handlers = AutoUpdate;
+			foreach (Delegate curHandler in (handlers == null ? new Delegate[0] : handlers.GetInvocationList()))
 			{
 				DevListCompletedDelegate curMemberHandler =
 					curHandler as DevListCompletedDelegate;
@@ -216,6 +217,10 @@ private void InternalEnableAutoUpdate(Object stateInfo)
 							newDevices.CopyTo(tmp1,0);
 							Status tmp2 = new Status(status.GetNum());
 							tmp.Invoke(curMemberHandler, new Object[] {tmp1, tmp2});
+						}
+						else
+						{
+							curMemberHandler(newDevices, status);
 						}
 					}
 				}
