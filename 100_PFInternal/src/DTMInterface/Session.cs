@@ -142,9 +142,12 @@ private void InternalBuildInterfaceList(Object stateInfo)
 		ISynchronizeInvoke tmp = _del.Target as ISynchronizeInvoke;
 		if (tmp.InvokeRequired)
 		{
-			InterfaceListNode[] tmp1 =
-				new InterfaceListNode[interfaceList.Length];
-			interfaceList.CopyTo(tmp1,0);
+			InterfaceListNode[] tmp1 = null;
+			if (interfaceList != null)
+			{
+				tmp1 = new InterfaceListNode[interfaceList.Length];
+				interfaceList.CopyTo(tmp1,0);
+			}
 			tmp.Invoke(_del, new Object[] {tmp1});
 		}
 		else
