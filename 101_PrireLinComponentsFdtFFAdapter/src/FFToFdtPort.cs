@@ -43,10 +43,10 @@ namespace PrireLin.Components.FdtFFAdapter
             ITransactionManagementServer service = requiredServices.GetService(FdtTransactionManagementServerPortAlias,
                 typeof(ITransactionManagementServer)) as ITransactionManagementServer;
 
-            DbC.Assert(this, service != null, "Didn't get FDT transaction server");
-            // The proxy needs its downstream server before InitializeServicesResponse signals
-            // readiness.
-            _commAdapter.SetNextTransactionServer(service);
+            // When present, the proxy gets its downstream server before InitializeServicesResponse
+            // signals readiness.
+            if (service != null)
+                _commAdapter.SetNextTransactionServer(service);
 
             PortConnectClient.PortDeactivateRequest += new BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder.StateChangeRequestDelegate(PortConnectClient_PortDeactivateRequest);
 
