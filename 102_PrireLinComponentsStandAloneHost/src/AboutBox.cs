@@ -228,6 +228,7 @@ namespace PrireLin.Components.StandAloneHost
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             string assemblyTitle = string.Empty;
             string assemblyCopyright = string.Empty;
             object[] attributes = this._versionInfoAssembly.GetCustomAttributes(false);
