@@ -349,6 +349,9 @@ namespace PrireLin.Components.StandAloneHost
 
 			toolbuttonDisableCommunication.Enabled = false;
 
+			toolbuttonCloseCurrentTab.Enabled = false;
+			menuItemCloseCurrentTab.Enabled = false;
+
 			while(toolstripMain.Items.Count > _toolbarFunctionsOffset)
 				toolstripMain.Items.RemoveAt(toolstripMain.Items.Count - 1);
             
