@@ -169,7 +169,7 @@ namespace PrireLin.Components.StandAloneHost
 			}
 			else
 			{
-				response = (object)context.ExecutionResult.Result as BrinoLin.Services.Implementation.Clients.Infrastructure.Base.DataPersistencyClientData.GetPersistentDataResponse;
+				response = context.ExecutionResult.Result.ToObject() as BrinoLin.Services.Implementation.Clients.Infrastructure.Base.DataPersistencyClientData.GetPersistentDataResponse;
 				DbC.Assert(this, !(response == null), "Persistency object should be not null.");
 				DbC.Assert(this, !(response.Data == null), "Persistent data should be not null.");
 				// The raw bytes from the server are re-encoded together with their encoding
