@@ -59,9 +59,9 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject.Types
       ResourcesPath = ResourcesPath + HostPaths.DeviceApplicationResourcesFolder;
       ResourcesPath = ResourcesPath + Path.DirectorySeparatorChar;
 
-      // The shared data path is taken from the framework path, not from the device application
-      // folder or DeviceApplicationSharedDataFolder.
-      SharedDataPath = frameworkPath;
+      // The shared data path is taken from the device application folder and
+      // DeviceApplicationSharedDataFolder.
+      SharedDataPath = DeviceApplicationPath + HostPaths.DeviceApplicationSharedDataFolder + Path.DirectorySeparatorChar;
     }
   }
 }
