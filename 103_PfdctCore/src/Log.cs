@@ -319,7 +319,7 @@ namespace PfdctCore {
         {
             lock (logCache)
             {
-                if (logItem.ContentEqual(lastLogEntry))
+                if (logItem.ContentEqual(lastLogEntry) && Log.logCache.Count > 0)
                 {
                     logItem.Repetitions = lastLogEntry.Repetitions + 1;
                     logCache.RemoveAt(Log.logCache.Count - 1);
