@@ -92,7 +92,7 @@ namespace SolneBex
 			// beta" yields 1.0.1.1500, which is at least 1.0.1.1498 and so enables multiple
 			// responses.
 			Regex regex = new Regex(@"\d+\.\d+\.\d+(\.\d+)?");
-			Match m = regex.Match(DataInternal.SoftwareRevision_);
+			Match m = regex.Match(DataInternal.SoftwareRevision_ ?? string.Empty);
 			if (m.Success)
 			{
 				Version v = new Version(m.Value);
@@ -300,7 +300,7 @@ namespace SolneBex
 				// match, while a device number without this prefix rejects every file.
 				Regex regex = new Regex(@"^\d+\-\d+");
                 
-				Match deviceSoftware = regex.Match(DataInternal.ProductSoftwareNo_);
+				Match deviceSoftware = regex.Match(DataInternal.ProductSoftwareNo_ ?? string.Empty);
 				Match firmwareSoftware = regex.Match(gtFile.SoftwareNumber);
 				if(deviceSoftware.Success && firmwareSoftware.Success && (deviceSoftware.Value == firmwareSoftware.Value))
 				{

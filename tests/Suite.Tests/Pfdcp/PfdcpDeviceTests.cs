@@ -1,5 +1,7 @@
 using System;
 using System.ComponentModel;
+using System.IO;
+using System.Text;
 using System.Threading;
 using LORVINOR.FT.Communication.Pfdcp;
 using LORVINOR.FT.Net;
@@ -69,6 +71,33 @@ namespace Suite.Tests.Pfdcp
                     device.WaitDown();
                     client.Close();
                 }
+            }
+        }
+
+        [Fact]
+        public void FirmwareFileForGatewayWithoutSoftwareNumberIsAMismatch()
+        {
+            // header: signature, software number, image length, CRC-16 of its first 248 bytes
+            byte[] file = new byte[257];
+            Encoding.ASCII.GetBytes("HD2-GT FIRMWARE").CopyTo(file, 0);
+            Encoding.ASCII.GetBytes("123-45").CopyTo(file, 0x36);
+            BitConverter.GetBytes(1).CopyTo(file, 250);
+            ushort crc = 0;
+            for (int i = 0; i < 248 * 8; i++)
+                crc = (((file[i / 8] >> (i % 8)) ^ crc) & 1) != 0 ? (ushort)((crc >> 1) ^ 0x8408) : (ushort)(crc >> 1);
+            BitConverter.GetBytes(crc).CopyTo(file, 248);
+            string path = Path.GetTempFileName();
+            File.WriteAllBytes(path, file);
+            try
+            {
+                // the gateway has not reported its software number
+                IPfdctFirmwareFileInfo info = new DGW(null, null, null).ValidateFirmwareFile(path);
+                Assert.False(info.IsValid);
+                Assert.Equal("Invalid firmware file (software number mismatch)!", info.ValidationError);
+            }
+            finally
+            {
+                File.Delete(path);
             }
         }
 
