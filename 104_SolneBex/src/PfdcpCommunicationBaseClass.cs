@@ -765,6 +765,12 @@ namespace SolneBex
                         Log.Info(this, "Starting communication thread");
                         // The event must be reset before the new thread starts. Otherwise the loop
                         // and the first wait would see the old cancel and exit at once.
+                        // The previous thread is joined first so that it sees the cancel before
+                        // the reset and never runs beside the new thread.
+                        if (commThread != null)
+                        {
+                            commThread.Join();
+                        }
                         cancelCommThreadEvent.Reset();
                         commThread = new Thread(CommThreadFunction);
                         commThread.IsBackground = true;
