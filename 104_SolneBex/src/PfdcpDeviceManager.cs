@@ -582,11 +582,14 @@ namespace SolneBex
 
 						UpdateSubnetNames();
 
-						CommQueue.Clear();
-						CommQueue.Add(CommTaskScanDevices.CreateRemoteScanTask(
-							new PfdcpCommParams(IPAddress.EmptyIPv4Address, MacAddress.EmptyMACAddress, proxy, ManagesLocalSubnet),
-							scanProductGroup));
-						NewTaskEvent.Set();
+						lock (CommQueue)
+						{
+							CommQueue.Clear();
+							CommQueue.Add(CommTaskScanDevices.CreateRemoteScanTask(
+								new PfdcpCommParams(IPAddress.EmptyIPv4Address, MacAddress.EmptyMACAddress, proxy, ManagesLocalSubnet),
+								scanProductGroup));
+							NewTaskEvent.Set();
+						}
 					}
 					else if (proxyDevice.Instance.State == PfdctDeviceState.Identifying)
 					{
@@ -599,12 +602,15 @@ namespace SolneBex
 						// directly until the branch below restores routing once it is Configured
 						// again.
 						proxy.SwitchProxy(null);
-						CommQueue.Clear();
-						CommQueue.Add(new CommTaskGetValues((int)CommTaskId.ScanRequest,
-							new PfdcpCommParams(proxyDevice.Address, MacAddress.EmptyMACAddress, null, ManagesLocalSubnet),
-							TimeSpan.FromSeconds(10),
-							PfdcpDeviceIdentificationData.DeviceIdentificationKeys));
-						NewTaskEvent.Set();
+						lock (CommQueue)
+						{
+							CommQueue.Clear();
+							CommQueue.Add(new CommTaskGetValues((int)CommTaskId.ScanRequest,
+								new PfdcpCommParams(proxyDevice.Address, MacAddress.EmptyMACAddress, null, ManagesLocalSubnet),
+								TimeSpan.FromSeconds(10),
+								PfdcpDeviceIdentificationData.DeviceIdentificationKeys));
+							NewTaskEvent.Set();
+						}
 					}
 				}
 				else if (!proxy.ProxyDeviceAssigned && proxyDevice.Instance.State == PfdctDeviceState.Configured)
@@ -612,11 +618,14 @@ namespace SolneBex
 					Log.Info(this, "Communication to Proxy device successful. Restarting proxy communication.");
 					proxy.SwitchProxy(proxyDevice.Instance.GetDeviceProxy());
 					UpdateSubnetNames();
-					CommQueue.Clear();
-					CommQueue.Add(CommTaskScanDevices.CreateRemoteScanTask(
-						new PfdcpCommParams(IPAddress.EmptyIPv4Address, MacAddress.EmptyMACAddress, proxy, ManagesLocalSubnet),
-						scanProductGroup));
-					NewTaskEvent.Set();
+					lock (CommQueue)
+					{
+						CommQueue.Clear();
+						CommQueue.Add(CommTaskScanDevices.CreateRemoteScanTask(
+							new PfdcpCommParams(IPAddress.EmptyIPv4Address, MacAddress.EmptyMACAddress, proxy, ManagesLocalSubnet),
+							scanProductGroup));
+						NewTaskEvent.Set();
+					}
 				}
 				else if (proxyDeviceIP != proxyDevice.Instance.IPAddress)
 				{
@@ -1061,6 +1070,7 @@ namespace SolneBex
 					}
 				}
 
+				udpAnnounceClient.Close();
 				Log.Info(this, "Announce listener thread terminated");
 			}
 		}
