@@ -289,8 +289,8 @@ namespace SolneBex
             }
 
             // An accepted device is offered to DeviceIdentification subscribers as a veto point.
-            // AddDevice starts false, so with no subscriber, or with one that leaves it unset,
-            // every device is dropped again.
+            // AddDevice starts true, so with no subscriber, or with one that leaves it unset,
+            // the device is kept.
             if (e.PfdcpDeviceInstance != null)
             {
                 PfdcpExtDeviceIdentificationEventArgs args = new PfdcpExtDeviceIdentificationEventArgs(e.IdentificationData);
@@ -478,9 +478,9 @@ namespace SolneBex
         public PfdcpExtDeviceIdentificationEventArgs(PfdcpDeviceIdentificationData identificationData)
         {
             this.IdentificationData = identificationData;
-            // Devices are rejected by default. A subscriber must set AddDevice to true to keep
+            // Devices are accepted by default. A subscriber must set AddDevice to false to drop
             // one.
-            this.AddDevice          = false;
+            this.AddDevice          = true;
         }
 
         public PfdcpDeviceIdentificationData IdentificationData { get; private set; }

@@ -66,6 +66,28 @@ namespace Suite.Tests.Pfdcp
         }
 
         [Fact]
+        public void ProtocolWithoutIdentificationSubscriberReportsTheDevice()
+        {
+            using (InvokeThread ui = new InvokeThread())
+            using (LoopbackAddress.StartGateway("GW-1", "40001234"))
+            {
+                PfdcpProtocol protocol = new PfdcpProtocol();
+                ManualResetEvent found = new ManualResetEvent(false);
+                protocol.DeviceFound += (s, e) => found.Set();
+                ui.Invoke(new System.Action(() => { protocol.Start(ui); protocol.Discover(Loopback, null); }), null);
+                try
+                {
+                    // found once configured
+                    Assert.True(found.WaitOne(15000), "device not found");
+                }
+                finally
+                {
+                    ui.Invoke(new System.Action(protocol.ShutDown), null);
+                }
+            }
+        }
+
+        [Fact]
         public void AddressWithoutDeviceIsReportedAsNoDevice()
         {
             using (InvokeThread ui = new InvokeThread())
