@@ -36,6 +36,11 @@ namespace SolneBex
         /// count.
         /// </summary>
         private ManualResetEvent sessionReturnedEvent = new ManualResetEvent(false);
+        /// <summary>
+        /// Held from LockProxyManager to UnlockProxyManager so only one configuration session or
+        /// proxy switch holds the manager at a time.
+        /// </summary>
+        private Semaphore proxyManagerSemaphore = new Semaphore(1, 1);
 
         public bool ProxyDeviceAssigned
         {
@@ -81,6 +86,7 @@ namespace SolneBex
         //--- LockProxyManager -------------------------------------------------------------------------------------------
         private void LockProxyManager()
         {
+            proxyManagerSemaphore.WaitOne();
             // Reset first so no new session can start while draining the existing ones.
             proxyManagerOperativeEvent.Reset();
             while (true)
@@ -103,6 +109,7 @@ namespace SolneBex
         private void UnlockProxyManager()
         {
             proxyManagerOperativeEvent.Set();
+            proxyManagerSemaphore.Release();
         }
 
 
@@ -140,21 +147,30 @@ namespace SolneBex
         //--- StartSession -----------------------------------------------------------------------------------------------
         public bool StartSession(object requester)
         {
-            // Blocks while a configuration session or proxy switch is running.
-            proxyManagerOperativeEvent.WaitOne();
-            if (proxy == null)
+            while (true)
             {
+                // Blocks while a configuration session or proxy switch is running.
+                proxyManagerOperativeEvent.WaitOne();
+                if (proxy == null)
+                {
+                    return false;
+                }
+                lock (sessions)
+                {
+                    // Rechecked under the lock so LockProxyManager cannot count zero sessions
+                    // and then have one added.
+                    if (!proxyManagerOperativeEvent.WaitOne(0, false))
+                    {
+                        continue;
+                    }
+                    if (!sessions.Contains(requester))
+                    {
+                        sessions.Add(requester);
+                        return true;
+                    }
+                }
                 return false;
             }
-            lock (sessions)
-            {
-                if (!sessions.Contains(requester))
-                {
-                    sessions.Add(requester);
-                    return true;
-                }
-            }
-            return false;
         }
 
         //--- EndSession -------------------------------------------------------------------------------------------------
