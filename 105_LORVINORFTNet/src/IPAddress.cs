@@ -282,7 +282,7 @@ namespace LORVINOR.FT.Net {
 		/// <see cref="EmptyIPv4Address"/> is returned.</param>
 		/// <returns><c>true</c> if a supported IP address has been found; otherwise, <c>false</c>.</returns>
 		public static bool TryParse( string ipAddressString, bool allowIPv4, bool allowIPv6, out IPAddress ipAddress ) {
-			byte[] bytes = Parse( ipAddressString );
+			byte[] bytes = ( ipAddressString == null ) ? null : Parse( ipAddressString );
 
 			if ( bytes != null ) {
 				// A valid address of a version that is not allowed is treated like a parse
