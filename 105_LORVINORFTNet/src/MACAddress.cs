@@ -85,7 +85,7 @@ namespace LORVINOR.FT.Net {
 		/// <value>
 		/// 	<c>true</c> if this MAC address is empty; otherwise, <c>false</c>.
 		/// </value>
-		public bool IsEmpty { get { return ( this == EmptyMACAddress ); } }
+		public bool IsEmpty { get { return ( ( this.macBytes == null ) || ( this == EmptyMACAddress ) ); } }
 
 		/// <summary>
 		/// Gets the MAC address bytes.
@@ -223,6 +223,9 @@ namespace LORVINOR.FT.Net {
 		public static bool operator ==( MacAddress left, MacAddress right ) {
 			// Equality compares bytes, not array references, so two instances built separately
 			// from the same six bytes are equal.
+			if ( ( left.macBytes == null ) || ( right.macBytes == null ) ) {
+				return ( left.macBytes == right.macBytes );
+			}
 			if ( left.macBytes.Length != right.macBytes.Length ) {
 				return ( false );
 			}
