@@ -725,7 +725,7 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 
         private List<UdpCommChannel> broadcastUdpChannels = new List<UdpCommChannel>();
 
-        private EventWaitHandle wakeUpWorkerThreadSignal = new EventWaitHandle(false, EventResetMode.ManualReset);
+        private EventWaitHandle wakeUpWorkerThreadSignal = new EventWaitHandle(true, EventResetMode.ManualReset);
         private Thread workerThread;
         private volatile bool exitworkerThread;
     }
