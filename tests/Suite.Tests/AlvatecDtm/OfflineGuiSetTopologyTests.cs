@@ -107,6 +107,8 @@ namespace Suite.Tests.AlvatecDtm
                 start();
                 Assert.True(AlvatecTestSetup.WaitFor(() => command.State != ECommandState.Inactive, 20000), "the command never starts");
                 Assert.True(AlvatecTestSetup.WaitFor(() => command.IsReady, 60000), "the command stays " + command.State + "; shown: " + string.Join(", ", shown));
+                // the command's result message comes on the GUI thread after the command is ready
+                AlvatecTestSetup.WaitFor(() => false, 1000);
             }
             Assert.Equal(ECommandState.Success, command.State);
         }
