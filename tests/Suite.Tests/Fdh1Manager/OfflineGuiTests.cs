@@ -225,9 +225,12 @@ namespace Suite.Tests.Fdh1Manager
         {
             FieldInfo dialogField = typeof(SingleControlHostForm).GetField("_modalDialog", BindingFlags.Instance | BindingFlags.NonPublic);
             FieldInfo editField = typeof(SingleControlHostForm).GetField("_offlineEditArgs", BindingFlags.Instance | BindingFlags.NonPublic);
+            HostManager hosts = (HostManager)typeof(SingleControlHostForm).GetField("_hostManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
             ((Form)dialogField.GetValue(form)).Close();
+            // the offline host ends after the dialog, unawaited (SingleControlHostForm.Sequence_CloseGui); an
+            // edit started before it ended ran on the ending host and its GUI never opened
             DateTime end = DateTime.Now.AddSeconds(30);
-            while ((dialogField.GetValue(form) != null || editField.GetValue(form) != null) && DateTime.Now < end)
+            while ((dialogField.GetValue(form) != null || editField.GetValue(form) != null || hosts.GetOfflineHost() != null) && DateTime.Now < end)
                 Application.DoEvents();
         }
 
