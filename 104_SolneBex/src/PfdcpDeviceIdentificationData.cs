@@ -101,7 +101,7 @@ namespace SolneBex {
         }
     }
 
-#if PFDCP_EVENTARGS_SECOND_COPY // the three event argument classes below are built from PfdcpProtocol.ProtocolAndSharedTypes.cs
+#if PFDCP_EVENTARGS_SECOND_COPY // the three event argument classes below are built from PfdcpProtocol.cs
     internal class PfdcpDeviceEventArgs : EventArgs {
         private IPfdcpDevice pfdcpDevice;
 
