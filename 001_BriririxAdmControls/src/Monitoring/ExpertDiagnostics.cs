@@ -157,7 +157,7 @@ namespace Briririx.Adm.Controls.Monitoring
 				// update; a result with no match gets a new row.
 				foreach ( DiagnosisAnalysisResult svimb in ( updateEvent.Value as GenericListValue<DiagnosisAnalysisResult> ).Value )
 				{
-					bool flag = false;
+					bool matchingRowFound = false;
 					// Tag is assumed to hold a DiagnosisAnalysisResult for every data row, since
 					// UpdateRow always sets it; a row without one would throw here.
 					foreach ( DataRow dataRow in gridDiagnosticMessages.DataRows )
@@ -167,12 +167,12 @@ namespace Briririx.Adm.Controls.Monitoring
 						{
 							UpdateRow ( dataRow, svimb );
 							reusedRows.Add ( dataRow );
-							flag = true;
+							matchingRowFound = true;
 							break;
 						}
 					}
 
-					if ( flag == false )
+					if ( matchingRowFound == false )
 					{
 						reusedRows.Add ( AddNewRow ( svimb ) );
 					}
