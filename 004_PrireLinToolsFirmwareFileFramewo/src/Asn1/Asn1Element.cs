@@ -260,10 +260,10 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
             else if (contentLength > 127)
             {
                 // Example: 0x82 0x01 0x2C means two length bytes, so the length is 0x012C = 300.
-                int num = contentLength & 0x7F;
+                int lengthByteCount = contentLength & 0x7F;
                 contentLength = 0;
 
-                for (; num > 0; num--)
+                for (; lengthByteCount > 0; lengthByteCount--)
                 {
                     // This check runs before each shift and stops contentLength from overflowing
                     // an int. An encoded length therefore has to fit in 31 bits.

@@ -145,8 +145,8 @@ namespace Briririx.Services.CommonLibrary
 
             for (int i = 0; i < 2; i++)
             {
-                UInt16 num = (Byte)bytes.Dequeue();
-                ret += (UInt16)(num << 8 * (1 - i));
+                UInt16 nextByte = (Byte)bytes.Dequeue();
+                ret += (UInt16)(nextByte << 8 * (1 - i));
             }
             return ret;
         }
@@ -159,9 +159,9 @@ namespace Briririx.Services.CommonLibrary
 
             for (int i = 0; i < 4; i++)
             {
-                UInt32 num = (Byte)bytes.Dequeue();
+                UInt32 nextByte = (Byte)bytes.Dequeue();
                 // The first byte is the most significant: { 0x00, 0x00, 0x01, 0x02 } gives 258.
-                ret += num << 8 * (3 - i);
+                ret += nextByte << 8 * (3 - i);
             }
             return ret;
         }
