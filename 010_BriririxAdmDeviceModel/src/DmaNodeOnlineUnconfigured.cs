@@ -122,10 +122,10 @@ namespace Briririx.Adm.DeviceModel {
         countObjs += ((IDataObjectBase[]) _nodeDataObjectsRevHash[rev]).Length;
       var dataObjs = new IDataObjectBase[countObjs];
       foreach (int rev in _nodeDataObjectsRevHash.Keys) {
-        var tmp1 = (IDataObjectBase[]) _nodeDataObjectsRevHash[rev];
-        tmp1.CopyTo(
+        var revisionDataObjects = (IDataObjectBase[]) _nodeDataObjectsRevHash[rev];
+        revisionDataObjects.CopyTo(
           dataObjs, i /* target index*/);
-        i += tmp1.Length;
+        i += revisionDataObjects.Length;
       }
       return dataObjs;
     }

@@ -90,16 +90,16 @@ namespace Briririx.Adm.DeviceModel
                 throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
             }
             context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Active;
-            SystemOnlineDeviceModelBase p0 = default(SystemOnlineDeviceModelBase);
-            SystemOnlineSessionBase p1 = default(SystemOnlineSessionBase);
-            int p2 = default(int);
+            SystemOnlineDeviceModelBase deviceModel = default(SystemOnlineDeviceModelBase);
+            SystemOnlineSessionBase session = default(SystemOnlineSessionBase);
+            int segmentIndex = default(int);
             // This sequence never yields, so the pop branch only matters if it is re-entered; any
             // position above 0 throws.
             if ((context.ExecutionPosition != 0))
             {
-                p2 = ((int)(context.PopObject()));
-                p1 = ((SystemOnlineSessionBase)(context.PopObject()));
-                p0 = ((SystemOnlineDeviceModelBase)(context.PopObject()));
+                segmentIndex = ((int)(context.PopObject()));
+                session = ((SystemOnlineSessionBase)(context.PopObject()));
+                deviceModel = ((SystemOnlineDeviceModelBase)(context.PopObject()));
             }
             if ((context.ExecutionPosition > 0))
             {
@@ -107,23 +107,23 @@ namespace Briririx.Adm.DeviceModel
             }
             if (BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
             // Start body
-            p0 = (MainPort.OnlineDeviceModel as SystemOnlineDeviceModelBase);
-            p1 = (SessionDataObjectContainer as SystemOnlineSessionBase);
+            deviceModel = (MainPort.OnlineDeviceModel as SystemOnlineDeviceModelBase);
+            session = (SessionDataObjectContainer as SystemOnlineSessionBase);
             // The handler array is sized by the device model's segment count, and the session must
             // expose at least as many segments, since both are indexed by the same value.
-            _configuredNodesApplyHandling = new ConfiguredNodesApplyHandler[p0.Segment_.Length];
-            for (p2 = 0; p2 < _configuredNodesApplyHandling.Length; p2++)
+            _configuredNodesApplyHandling = new ConfiguredNodesApplyHandler[deviceModel.Segment_.Length];
+            for (segmentIndex = 0; segmentIndex < _configuredNodesApplyHandling.Length; segmentIndex++)
             {
                 // A leftover handler here means deactivation did not run; a second handler would
                 // subscribe to the pre-apply event twice.
-                DbC.Assert(this, _configuredNodesApplyHandling[p2] == null, "_configuredNodesApplyHandling not deleted");
+                DbC.Assert(this, _configuredNodesApplyHandling[segmentIndex] == null, "_configuredNodesApplyHandling not deleted");
                 // (the port is activated before the device model is online: the handlers write
                 // through the sessions' explicit communication, which takes it online)
-                _configuredNodesApplyHandling[p2] = new ConfiguredNodesApplyHandler(SequenceDomain, SessionManager.SessionManager, p0.Segment_[p2], p1.Segment_[p2], MainPort.SessionExplicitDataObjectCommunicationServer);
+                _configuredNodesApplyHandling[segmentIndex] = new ConfiguredNodesApplyHandler(SequenceDomain, SessionManager.SessionManager, deviceModel.Segment_[segmentIndex], session.Segment_[segmentIndex], MainPort.SessionExplicitDataObjectCommunicationServer);
             }
             // The session is activated only after all handlers are subscribed, so no apply can
             // slip past the node write.
-            p1.Activate();
+            session.Activate();
             // End body
             context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Finished;
             return;
@@ -156,10 +156,10 @@ namespace Briririx.Adm.DeviceModel
                 throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
             }
             context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Active;
-            int p0 = default(int);
+            int segmentIndex = default(int);
             if ((context.ExecutionPosition != 0))
             {
-                p0 = ((int)(context.PopObject()));
+                segmentIndex = ((int)(context.PopObject()));
             }
             if ((context.ExecutionPosition > 0))
             {
@@ -167,11 +167,11 @@ namespace Briririx.Adm.DeviceModel
             }
             if (BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
             // Start body
-            for (p0 = 0; p0 < _configuredNodesApplyHandling.Length; p0++)
+            for (segmentIndex = 0; segmentIndex < _configuredNodesApplyHandling.Length; segmentIndex++)
             {
-                DbC.Assert(this, _configuredNodesApplyHandling[p0] != null, "_configuredNodesApplyHandling not initialized");
-                _configuredNodesApplyHandling[p0].Dispose();
-                _configuredNodesApplyHandling[p0] = null;
+                DbC.Assert(this, _configuredNodesApplyHandling[segmentIndex] != null, "_configuredNodesApplyHandling not initialized");
+                _configuredNodesApplyHandling[segmentIndex].Dispose();
+                _configuredNodesApplyHandling[segmentIndex] = null;
             }
             (SessionDataObjectContainer as SystemOnlineSessionBase).Deactivate();
             // End body

@@ -128,14 +128,14 @@ namespace Briririx.Adm.DeviceModel
                 throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
             }
             context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Active;
-            PrireLin.Services.Infrastructure.ModuleTimerService.IModuleTimerServer p1 = default(PrireLin.Services.Infrastructure.ModuleTimerService.IModuleTimerServer);
-            PrireLin.Frameworks.DataObjects.BooleanDataObject[] p2 = default(PrireLin.Frameworks.DataObjects.BooleanDataObject[]);
+            PrireLin.Services.Infrastructure.ModuleTimerService.IModuleTimerServer moduleTimer = default(PrireLin.Services.Infrastructure.ModuleTimerService.IModuleTimerServer);
+            PrireLin.Frameworks.DataObjects.BooleanDataObject[] segmentEnableFlags = default(PrireLin.Frameworks.DataObjects.BooleanDataObject[]);
             // Position 0 is the first entry; any later entry resumes after the yield and restores
             // the timer and enable flags pushed below, in reverse order of pushing.
             if ((context.ExecutionPosition != 0))
             {
-                p2 = ((PrireLin.Frameworks.DataObjects.BooleanDataObject[])(context.PopObject()));
-                p1 = ((PrireLin.Services.Infrastructure.ModuleTimerService.IModuleTimerServer)(context.PopObject()));
+                segmentEnableFlags = ((PrireLin.Frameworks.DataObjects.BooleanDataObject[])(context.PopObject()));
+                moduleTimer = ((PrireLin.Services.Infrastructure.ModuleTimerService.IModuleTimerServer)(context.PopObject()));
             }
             if ((context.ExecutionPosition != 1))
             {
@@ -149,7 +149,7 @@ namespace Briririx.Adm.DeviceModel
                 // (the UI mode's timer in the online domain: its retrigger delays run while the
                 // device model is online, and a port's deactivation waits until no co-routine of
                 // the module's domain runs)
-                p1 = new PrireLin.Services.Implementation.Infrastructure.ModuleTimerService.ModuleTimerServer(OnlineSequenceDomain, OnlineSequenceDomain,
+                moduleTimer = new PrireLin.Services.Implementation.Infrastructure.ModuleTimerService.ModuleTimerServer(OnlineSequenceDomain, OnlineSequenceDomain,
                     new PrireLin.Services.Implementation.Infrastructure.ModuleTimerService.ModuleTimerClient(), ApplicationTimer);
                 // The product code is preset again here so the online dataset carries it even when
                 // persistence was set before going online.
@@ -159,10 +159,10 @@ namespace Briririx.Adm.DeviceModel
                 UIModeOnlineContainer uIMode = OnlineDeviceModel.UIMode;
                 // One enable flag per segment; the fixed indices 0 to 3 rely on the segment array
                 // holding exactly four entries.
-                p2 = new PrireLin.Frameworks.DataObjects.BooleanDataObject[4] { OnlineDeviceModel.Segment[0].General.C_H1_ENABLE, OnlineDeviceModel.Segment[1].General.C_H1_ENABLE, OnlineDeviceModel.Segment[2].General.C_H1_ENABLE, OnlineDeviceModel.Segment[3].General.C_H1_ENABLE };
+                segmentEnableFlags = new PrireLin.Frameworks.DataObjects.BooleanDataObject[4] { OnlineDeviceModel.Segment[0].General.C_H1_ENABLE, OnlineDeviceModel.Segment[1].General.C_H1_ENABLE, OnlineDeviceModel.Segment[2].General.C_H1_ENABLE, OnlineDeviceModel.Segment[3].General.C_H1_ENABLE };
                 // (the explicit communication is set once the services are active: the UI mode manager
                 // writes through the sessions' one, which goes to it then)
-                uIMode.Activate(p2, OnlineDeviceModel.General.FixedSegment, OnlineSequenceDomain, SessionExplicitDataObjectCommunicationServer, p1);
+                uIMode.Activate(segmentEnableFlags, OnlineDeviceModel.General.FixedSegment, OnlineSequenceDomain, SessionExplicitDataObjectCommunicationServer, moduleTimer);
                 // The retrigger period comes from the configuration attribute and falls back to 60
                 // seconds when it is absent.
                 OnlineDeviceModel.UIMode.UIModeManager.RetriggerTimeInSec = GetOptionalInt32ConfigAttribute("UIMode.RetriggerTime", 60);
@@ -176,8 +176,8 @@ namespace Briririx.Adm.DeviceModel
                 // stack so the resumed call at position 1 can pop them.
                 if (context.WaitForResponse(1))
                 {
-                    context.PushObject(p1);
-                    context.PushObject(p2);
+                    context.PushObject(moduleTimer);
+                    context.PushObject(segmentEnableFlags);
                     return;
                 }
                 context.BreakAfterYield = true;

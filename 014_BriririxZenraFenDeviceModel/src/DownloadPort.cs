@@ -114,18 +114,18 @@ namespace Briririx.ZenraFen.DeviceModel
                 var dataObjectsToWrite = new IDataObjectBase[_ffBlocks.Length + 1];
                 dataObjectsToWrite[0] = dataSet.ResourceBlock.FFResourceBlockParameters.WRITE_LOCK;
 
-                int i2 = 1;
-                foreach (var dto2 in _ffBlocks)
+                int writeIndex = 1;
+                foreach (var ffBlock in _ffBlocks)
                 {
-                    dataObjectsToWrite[i2++] = dto2.MODE_BLK;
+                    dataObjectsToWrite[writeIndex++] = ffBlock.MODE_BLK;
                     // The original target mode is saved per block so the post-hook can restore it.
                     // A second run would overwrite the saved value with the out-of-service value,
                     // so the hooks are meant to alternate.
-                    _store[dto2.MODE_BLK.TARGET] = dto2.MODE_BLK.TARGET.Value;
-                    dto2.MODE_BLK.TARGET.Value = (uint)PrireLin.Services.ProtocolSpecific.FF.EBlockMode.OOS;
+                    _store[ffBlock.MODE_BLK.TARGET] = ffBlock.MODE_BLK.TARGET.Value;
+                    ffBlock.MODE_BLK.TARGET.Value = (uint)PrireLin.Services.ProtocolSpecific.FF.EBlockMode.OOS;
                     // PERMITTED is reset to its default so the out-of-service target is accepted.
                     // It is not saved and is not restored afterwards.
-                    dto2.MODE_BLK.PERMITTED.Value = dto2.MODE_BLK.PERMITTED.Default;
+                    ffBlock.MODE_BLK.PERMITTED.Value = ffBlock.MODE_BLK.PERMITTED.Default;
                 }
                 MainPort.ExplicitDataObjectCommunicationServer.Sequence_WriteMultipleDataObjectsRequest(context.NewChild(), 0, dataObjectsToWrite);
                 context.Yield();
@@ -182,12 +182,12 @@ namespace Briririx.ZenraFen.DeviceModel
                 dataObjectsToWrite[0] = dataSet.ResourceBlock.FFResourceBlockParameters.WRITE_LOCK;
 
                 i = 1;
-                foreach (var dto2 in _ffBlocks)
+                foreach (var ffBlock in _ffBlocks)
                 {
-                    dataObjectsToWrite[i++] = dto2.MODE_BLK;
+                    dataObjectsToWrite[i++] = ffBlock.MODE_BLK;
                     // The cast and unboxing throw if the pre-hook did not store a target for this
                     // block.
-                    dto2.MODE_BLK.TARGET.Value = (uint)_store[dto2.MODE_BLK.TARGET];
+                    ffBlock.MODE_BLK.TARGET.Value = (uint)_store[ffBlock.MODE_BLK.TARGET];
                 }
 	
                 MainPort.ExplicitDataObjectCommunicationServer.Sequence_WriteMultipleDataObjectsRequest(context.NewChild(), 0, dataObjectsToWrite);

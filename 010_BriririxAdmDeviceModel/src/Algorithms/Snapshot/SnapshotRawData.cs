@@ -366,9 +366,9 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 			int rulenumber = msgWord & 0x3FF;
 			if (rulenumber != 0)
 			{
-				int num = (msgWord >> 10) & 0x7;
+				int argumentCode = (msgWord >> 10) & 0x7;
 				Briririx.DataTypes.Snapshot.QualityAnalyser.RulesDescription.EArgument argument;
-				switch (num)
+				switch (argumentCode)
 				{
 					case 1: argument = Briririx.DataTypes.Snapshot.QualityAnalyser.RulesDescription.EArgument.UL; break;
 					case 2: argument = Briririx.DataTypes.Snapshot.QualityAnalyser.RulesDescription.EArgument.OL; break;

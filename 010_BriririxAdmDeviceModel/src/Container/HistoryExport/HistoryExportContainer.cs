@@ -1046,11 +1046,11 @@ namespace Briririx.Adm.DeviceModel.Container.HistoryExport
         {
             #region Variables
 
-            Exception ex, ex2;
+            Exception hisException, csvException;
             String tempHistExpFileName;
-            Exception ex3;
+            Exception tempFileException;
             String excelTemplatePath;
-            Exception ex4;
+            Exception excelException;
             object[] ex5, ex6, ex7, ex8, ex9;
 
             #endregion
@@ -1069,12 +1069,12 @@ namespace Briririx.Adm.DeviceModel.Container.HistoryExport
                 ex7 = (object[])context.PopObject();
                 ex6 = (object[])context.PopObject();
                 ex5 = (object[])context.PopObject();
-                ex4 = (Exception)context.PopObject();
+                excelException = (Exception)context.PopObject();
                 excelTemplatePath = (String)context.PopObject();
-                ex3 = (Exception)context.PopObject();
+                tempFileException = (Exception)context.PopObject();
                 tempHistExpFileName = (String)context.PopObject();
-                ex2 = (Exception)context.PopObject();
-                ex = (Exception)context.PopObject();
+                csvException = (Exception)context.PopObject();
+                hisException = (Exception)context.PopObject();
             }
 
             // Only position 0 is valid, because this sequence never yields.
@@ -1094,10 +1094,10 @@ namespace Briririx.Adm.DeviceModel.Container.HistoryExport
                 }
                 catch (Exception e)
                 {
-                    ex = e;
+                    hisException = e;
                     //Write Trace Entry
-                    BrinoLin.Infrastructure.Logging.Log.Warn(this, "Error exporting HIS file", ex);
-                    context.SetSequenceResult(new CoDIAException("error", ex), new object[] { _errMsgFailed, _errMsgFailed_HISFailed});
+                    BrinoLin.Infrastructure.Logging.Log.Warn(this, "Error exporting HIS file", hisException);
+                    context.SetSequenceResult(new CoDIAException("error", hisException), new object[] { _errMsgFailed, _errMsgFailed_HISFailed});
                 }
             }
             else if (ExportType.Value == HistoryExportTypeEnum.CSV)
@@ -1109,10 +1109,10 @@ namespace Briririx.Adm.DeviceModel.Container.HistoryExport
                 }
                 catch (Exception e)
                 {
-                    ex2 = e;
+                    csvException = e;
                     //Write Trace Entry
-                    BrinoLin.Infrastructure.Logging.Log.Warn(this, "Error exporting CSV file", ex2);
-                    context.SetSequenceResult(new CoDIAException("error", ex2), new object[] { _errMsgFailed, _errMsgFailed_CSVFailed });
+                    BrinoLin.Infrastructure.Logging.Log.Warn(this, "Error exporting CSV file", csvException);
+                    context.SetSequenceResult(new CoDIAException("error", csvException), new object[] { _errMsgFailed, _errMsgFailed_CSVFailed });
                 }
             }
             else
@@ -1134,10 +1134,10 @@ namespace Briririx.Adm.DeviceModel.Container.HistoryExport
                 }
                 catch (Exception e)
                 {
-                    ex3 = e;
+                    tempFileException = e;
                     //Write Trace Entry
-                    BrinoLin.Infrastructure.Logging.Log.Warn(this, "Error exporting XLS file", ex3);
-                    context.SetSequenceResult(new CoDIAException("error", ex3), new object[] { _errMsgFailed, _errMsgFailed_TmpFailed });
+                    BrinoLin.Infrastructure.Logging.Log.Warn(this, "Error exporting XLS file", tempFileException);
+                    context.SetSequenceResult(new CoDIAException("error", tempFileException), new object[] { _errMsgFailed, _errMsgFailed_TmpFailed });
                     tempFileWritten = false;
                 }
 
@@ -1154,10 +1154,10 @@ namespace Briririx.Adm.DeviceModel.Container.HistoryExport
                     }
                     catch (Exception e)
                     {
-                        ex4 = e;
+                        excelException = e;
                         //Write Trace Entry
-                        BrinoLin.Infrastructure.Logging.Log.Warn(this, "Error starting Excel", ex4);
-                        context.SetSequenceResult(new CoDIAException("error", ex4), new object[] { _errMsgFailed, _errMsgFailed_ExcelFailed });
+                        BrinoLin.Infrastructure.Logging.Log.Warn(this, "Error starting Excel", excelException);
+                        context.SetSequenceResult(new CoDIAException("error", excelException), new object[] { _errMsgFailed, _errMsgFailed_ExcelFailed });
                     }
                 }
             }

@@ -60,10 +60,10 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 					{
 						// A component too large for Int32 makes Version throw; the empty catch
 						// then leaves the result false.
-						Version v1 = new Version(act_str);
-						Version v2 = new Version(ads_str);
+						Version activeVersion = new Version(act_str);
+						Version adsVersion = new Version(ads_str);
 						
-						if(v2 > v1)
+						if(adsVersion > activeVersion)
 							val = true;
 					}
 					catch{}

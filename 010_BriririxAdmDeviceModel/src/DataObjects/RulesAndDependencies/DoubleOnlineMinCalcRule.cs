@@ -48,9 +48,9 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
             // Each call keeps the smaller of the source and the current target, so the target
             // holds the lowest value seen so far. A NaN source makes Math.Min return NaN, and the
             // target then stays NaN for good.
-            DoubleDataObject num = this.Arguments[0] as DoubleDataObject;
+            DoubleDataObject source = this.Arguments[0] as DoubleDataObject;
 
-            double result = System.Math.Min(num.Value,
+            double result = System.Math.Min(source.Value,
                 (this.DataObject as DoubleDataObject).Value);
 
             this.DataObject.VariantValue = new DoubleValue(result);

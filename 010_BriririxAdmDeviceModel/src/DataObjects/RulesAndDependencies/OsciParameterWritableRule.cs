@@ -39,14 +39,14 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 
 		public override void Calculate(object sender)
 		{
-			bool flag = false;
+			bool anyApplicableTrue = false;
 			// The loop stops at the first applicable true argument. Non-applicable arguments count
 			// as false whatever their value.
-			for (int i = 0; i < Arguments.Length && !flag; i++)
+			for (int i = 0; i < Arguments.Length && !anyApplicableTrue; i++)
 			{
-				flag |= (Arguments[i].IsApplicable && (Arguments[i] as BooleanDataObject).Value);
+				anyApplicableTrue |= (Arguments[i].IsApplicable && (Arguments[i] as BooleanDataObject).Value);
 			}
-			DataObject.IsDAWritable = flag;
+			DataObject.IsDAWritable = anyApplicableTrue;
 		}
 	}
 }

@@ -42,18 +42,18 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 		public override void Calculate(object sender)
 		{
 			// With only the veto argument present, writability depends on that argument alone.
-			bool flag = true;
+			bool writable = true;
 			if (Arguments.Length > 1)
 			{
-				flag = false;
-				for (int i = 1; i < Arguments.Length && !flag; i++)
+				writable = false;
+				for (int i = 1; i < Arguments.Length && !writable; i++)
 				{
-					flag |= (Arguments[i].IsApplicable && (Arguments[i] as BooleanDataObject).Value);
+					writable |= (Arguments[i].IsApplicable && (Arguments[i] as BooleanDataObject).Value);
 				}
 			}
 			// A true first argument always makes the destination read-only, whatever the other
 			// arguments are.
-			DataObject.IsDAWritable = ((Arguments[0] as BooleanDataObject).Value ? false : flag);
+			DataObject.IsDAWritable = ((Arguments[0] as BooleanDataObject).Value ? false : writable);
 		}
 	}
 }
