@@ -83,7 +83,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// <param name="msg">The message text</param>
         //-----------------------------------------------------------------------------
         public AlvatecGetRevisionException(uint exceptionCode, string msg)
-            : base(msg, 261, exceptionCode)
+            : base(msg, (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, exceptionCode)
         { }
 
         //-----------------------------------------------------------------------------
@@ -95,15 +95,15 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// <param name="inner">>Inner exception</param>
         //-----------------------------------------------------------------------------
         public AlvatecGetRevisionException(uint exceptionCode, string msg, Exception inner)
-            : base(msg, inner, 261, exceptionCode)
+            : base(msg, inner, (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, exceptionCode)
         { }
 
         public AlvatecGetRevisionException(WebException webException)
-            : base("WebException caught", webException, 261, ModbusHelper.GetExceptionCode(webException))
+            : base("WebException caught", webException, (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, ModbusHelper.GetExceptionCode(webException))
         { }
 
         public AlvatecGetRevisionException(string message, Exception inner)
-            : base(message, inner, 261, (uint)AlleLix.AlvatecExceptionCode.Unknown)
+            : base(message, inner, (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, (uint)AlleLix.AlvatecExceptionCode.Unknown)
         { }
 
         //-----------------------------------------------------------------------------
@@ -140,7 +140,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
     {
         #region Constructors
         public AlvatecGetConfigurationException(string message, Exception inner)
-            : base(message, inner, 261, 536871683u)
+            : base(message, inner, (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorGetConfigFailed)
         { }
 
         //-----------------------------------------------------------------------------
@@ -185,7 +185,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// <param name="inner">Inner exception</param>
         //-----------------------------------------------------------------------------
         public AlvatecSetConfigurationException(string message, Exception inner)
-            : base(message, inner, 261, 536871682u)
+            : base(message, inner, (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorSetConfigFailed)
         { }
 
         //-----------------------------------------------------------------------------
@@ -196,7 +196,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// <param name="message">Contains detailed descriptions.</param>
         //-----------------------------------------------------------------------------
         public AlvatecSetConfigurationException(uint exceptionCode, string message)
-            : base(message, 261, exceptionCode)
+            : base(message, (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, exceptionCode)
         { }
 
         //-----------------------------------------------------------------------------
@@ -220,7 +220,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// <param name="inner">Inner exception</param>
         //-----------------------------------------------------------------------------
         public AlvatecSetConfigurationException(uint exceptionCode, string message, Exception inner)
-            : base(message, inner, 261, exceptionCode)
+            : base(message, inner, (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, exceptionCode)
         { }
 
         //-----------------------------------------------------------------------------
@@ -347,7 +347,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// </summary>
         //-----------------------------------------------------------------------------
         public AlvatecInvalidRevisionException()
-            : base(AlleLix.AlvatecExceptionCode.PF_ErrorInvalidProtocolRevision.ToString(), 261, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorInvalidProtocolRevision)
+            : base(AlleLix.AlvatecExceptionCode.PF_ErrorInvalidProtocolRevision.ToString(), (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorInvalidProtocolRevision)
         { }
 
         //-----------------------------------------------------------------------------
@@ -357,7 +357,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// <param name="inner">The inner exception</param>
         //-----------------------------------------------------------------------------
         public AlvatecInvalidRevisionException(Exception inner)
-            : base(AlleLix.AlvatecExceptionCode.PF_ErrorInvalidProtocolRevision.ToString(), inner, 261, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorInvalidProtocolRevision)
+            : base(AlleLix.AlvatecExceptionCode.PF_ErrorInvalidProtocolRevision.ToString(), inner, (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorInvalidProtocolRevision)
         { }
 
         //-----------------------------------------------------------------------------
@@ -405,7 +405,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// </summary>
         //-----------------------------------------------------------------------------
         public AlvatecLockException()
-            : base(AlleLix.AlvatecExceptionCode.PF_ErrorLockingAlvatec.ToString(), 261, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorLockingAlvatec)
+            : base(AlleLix.AlvatecExceptionCode.PF_ErrorLockingAlvatec.ToString(), (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorLockingAlvatec)
         { }
 
         //-----------------------------------------------------------------------------
@@ -415,7 +415,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// <param name="inner">The inner exception</param>
         //-----------------------------------------------------------------------------
         public AlvatecLockException(Exception inner)
-            : base(AlleLix.AlvatecExceptionCode.PF_ErrorLockingAlvatec.ToString(), inner, 261, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorLockingAlvatec)
+            : base(AlleLix.AlvatecExceptionCode.PF_ErrorLockingAlvatec.ToString(), inner, (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorLockingAlvatec)
         { }
 
         //-----------------------------------------------------------------------------
@@ -462,7 +462,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// </summary>
         //-----------------------------------------------------------------------------
         public AlvatecRefreshLockException()
-            : base(_defaultErrorMsg, 261, 0)
+            : base(_defaultErrorMsg, (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, 0)
         { }
 
         public AlvatecRefreshLockException(ushort errorCode, uint exceptionCode, Exception inner)
@@ -481,7 +481,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// <param name="inner">The inner exception</param>
         //-----------------------------------------------------------------------------
         public AlvatecRefreshLockException(string errorMessage, Exception inner)
-            : base(errorMessage, inner, 261, 0)
+            : base(errorMessage, inner, (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, 0)
         {
         }
 
@@ -520,7 +520,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// </summary>
         //-----------------------------------------------------------------------------
         public AlvatecCommunicationLostException()
-            : base(_defaultErrorMsg, 261, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorCommunicationLost)
+            : base(_defaultErrorMsg, (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorCommunicationLost)
         { }
 
         //-----------------------------------------------------------------------------
@@ -530,7 +530,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// <param name="inner">The inner exception</param>
         //-----------------------------------------------------------------------------
         public AlvatecCommunicationLostException(Exception inner)
-            : base(_defaultErrorMsg, inner, 261, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorCommunicationLost)
+            : base(_defaultErrorMsg, inner, (ushort)AlleLix.AlvatecErrorCode.AlvatecServerProxy, (uint)AlleLix.AlvatecExceptionCode.PF_ErrorCommunicationLost)
         { }
 
         //-----------------------------------------------------------------------------
@@ -639,7 +639,7 @@ namespace Briririx.Services.Communication.AlvatecCommunicationService
         /// <param name="exceptionCode"></param>
         //-----------------------------------------------------------------------------
         public AlvatecPortCommunicationException(string message, uint exceptionCode)
-            : base(message, 257, exceptionCode)
+            : base(message, (ushort)AlleLix.AlvatecErrorCode.Port, exceptionCode)
         {
         }
 

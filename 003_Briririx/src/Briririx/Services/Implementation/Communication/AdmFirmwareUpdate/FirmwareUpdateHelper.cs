@@ -602,7 +602,7 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
             AlvatecCommunicationException alvatecException = readDeviceIdentificationResponse as AlvatecCommunicationException;
 
             // ADMTimeOut
-            if (alvatecException != null && (alvatecException.ErrorCode == 256 && alvatecException.ExceptionCode == 1460))
+            if (alvatecException != null && (alvatecException.ErrorCode == (ushort)AlleLix.AlvatecErrorCode.Device && alvatecException.ExceptionCode == (uint)AlleLix.AlvatecExceptionCode.System_ErrorTimeout))
             {
                 return true;
             }

@@ -812,14 +812,14 @@ namespace Briririx.Services.Implementation.Communication.AlvatecCommunicationSer
       AlvatecCommunicationException alvatecEx = exception as AlvatecCommunicationException;
       // 261 is the error code used when the exception is not an AlvatecCommunicationException. Its
       // exception code then stays 0.
-      ushort errorCode = 261;
+      ushort errorCode = (ushort)AlvatecErrorCode.AlvatecServerProxy;
       UInt32 exceptionCode = 0;
       if(alvatecEx != null)
       {
         // 0xFFFF from the exception is mapped to 258 before the lookup, so local connection errors
         // go through the AlvatecErrorCode mapping with a defined code.
-        if(alvatecEx.ErrorCode == 0xFFFF)// connex local error
-          errorCode = 258;
+        if(alvatecEx.ErrorCode == (ushort)AlvatecErrorCode.Invalid)// connex local error
+          errorCode = (ushort)AlvatecErrorCode.AlvatecSvr;
         else 
           errorCode = alvatecEx.ErrorCode;
         exceptionCode = alvatecEx.ExceptionCode;
