@@ -689,15 +689,15 @@ namespace Briririx.Alvatec.CommServer {
       ushort errorCode = MBProtocol.UnknownError;
       uint exceptionCode = 0;
 
-      var ex1 = exception as AlvatecCommunicationException;
-      if (ex1 != null)
+      var alvatecException = exception as AlvatecCommunicationException;
+      if (alvatecException != null)
       {
-        if (ex1.ErrorCode == Transmit.ErrorUnknownVal)
-          errorCode = 258;
+        if (alvatecException.ErrorCode == Transmit.ErrorUnknownVal)
+          errorCode = (ushort)AlvatecErrorCode.AlvatecSvr;
         else
-          errorCode = ex1.ErrorCode;
+          errorCode = alvatecException.ErrorCode;
 
-        exceptionCode = ex1.ExceptionCode;
+        exceptionCode = alvatecException.ExceptionCode;
       }
 
       _ui.ShowAlvatecCommError(errorCause, msg, _alvatecIpAddress, _alvatecTcpPort, _alvatecProxyAddress, _alvatecProxyPort, _alvatecProxyType, errorCode, exceptionCode);
@@ -2143,18 +2143,18 @@ namespace Briririx.Alvatec.CommServer {
       bool flushPort = false;
       string portName = null;
       if (ex is AlvatecModbusCommunicationException) {
-        AlvatecModbusCommunicationException ex1 = ex as AlvatecModbusCommunicationException;
+        AlvatecModbusCommunicationException modbusException = ex as AlvatecModbusCommunicationException;
         // Error code 257 means the whole port is unusable, so every connection on that port is
         // dropped, not only the one that failed.
-        if (ex1.ErrorCode == 257) {
+        if (modbusException.ErrorCode == (ushort)AlvatecErrorCode.Port) {
           flushPort = true;
           if (r.ConnectionHandle is AlvatecModbusConnectionHandle)
             portName = (r.ConnectionHandle as AlvatecModbusConnectionHandle).PortName;
         }
       }
       else if (ex is AlvatecPortCommunicationException) {
-        AlvatecPortCommunicationException ex1 = ex as AlvatecPortCommunicationException;
-        if (ex1.ErrorCode == 257) {
+        AlvatecPortCommunicationException portException = ex as AlvatecPortCommunicationException;
+        if (portException.ErrorCode == (ushort)AlvatecErrorCode.Port) {
           flushPort = true;
           if (r.ConnectionHandle is AlvatecPortConnectionHandle)
             portName = (r.ConnectionHandle as AlvatecPortConnectionHandle).PortName;

@@ -27,7 +27,7 @@ namespace Briririx.Alvatec.CommServer
   /// </summary>
   public class AlvatecServerProxy : IAlvatecServer, IDisposable
   {
-    private const ushort _myErrorCode = 261;
+    private const ushort _myErrorCode = (ushort)AlvatecErrorCode.AlvatecServerProxy;
     private const ushort _expectedProtocolRevision = 2;
     private const ushort _expectedProtocolSubrevision = 7;
 
@@ -828,10 +828,10 @@ namespace Briririx.Alvatec.CommServer
 
           ALVATECServer.ScanPortResult[] oldResult = _alvatec.ScanPort2(_accessHandle, oldSettings);
           _alvatec.Timeout = oldTimeout;
-          ScanPortResult[] result2 = ConvertAlleLix.ConvertAlvatec2PF(oldResult);
-          for (int i = 0; i < result2.Length; i++)
+          ScanPortResult[] scanResults = ConvertAlleLix.ConvertAlvatec2PF(oldResult);
+          for (int i = 0; i < scanResults.Length; i++)
           {
-            ScanPortResult currSPR = result2[i];
+            ScanPortResult currSPR = scanResults[i];
             // Results are matched to settings by index. A result without a port takes the port of
             // the setting at the same position.
             if (currSPR.ScannedPort.Port == null)
@@ -842,8 +842,8 @@ namespace Briririx.Alvatec.CommServer
               result = new AlvatecScanPortException("ALVATEC::ScanPort(): failed", currSPR.Result, currSPR.ScannedPort.Port.Name);
           }
 
-          LogTrace.Method.TerminateNormally(this, "ScanPort", result2);
-          return result2;
+          LogTrace.Method.TerminateNormally(this, "ScanPort", scanResults);
+          return scanResults;
         }
       }
       catch (System.Net.WebException ex)
@@ -858,13 +858,13 @@ namespace Briririx.Alvatec.CommServer
         AlvatecCommunicationLostException alvatecEx = new AlvatecCommunicationLostException("ALVATEC::ScanPort(): caught SoapException", ex);
         // These server fault codes are reported as a scan failure. Any other SOAP fault is
         // reported as lost communication.
-        if (alvatecEx.ExceptionCode == 110u
-          || alvatecEx.ExceptionCode == 536870921u
-          || alvatecEx.ExceptionCode == 536870923u
-          || alvatecEx.ExceptionCode == 536871170u
-          || alvatecEx.ExceptionCode == 536871172u
-          || alvatecEx.ExceptionCode == 536871431u
-          || alvatecEx.ExceptionCode == 536870913u)
+        if (alvatecEx.ExceptionCode == (uint)AlvatecExceptionCode.System_ErrorOpenFailed
+          || alvatecEx.ExceptionCode == (uint)AlvatecExceptionCode.PF_ErrorPortOpenFailed
+          || alvatecEx.ExceptionCode == (uint)AlvatecExceptionCode.PF_ErrorPortDoesNorExist
+          || alvatecEx.ExceptionCode == (uint)AlvatecExceptionCode.PF_ErrorInvalidPtr
+          || alvatecEx.ExceptionCode == (uint)AlvatecExceptionCode.PF_ErrorParameterOutOfRange
+          || alvatecEx.ExceptionCode == (uint)AlvatecExceptionCode.PF_ErrorScanportPortBusy
+          || alvatecEx.ExceptionCode == (uint)AlvatecExceptionCode.PF_ErrorCannotSendModbusrequest)
           result = new AlvatecScanPortException("ALVATEC::ScanPort(): caught SoapException", ex);
         else
           result = alvatecEx;
@@ -1210,9 +1210,9 @@ namespace Briririx.Alvatec.CommServer
       int counts = 1;
       if (comPorts != null && comPorts.Length > 0)
         counts = comPorts.Length;
-      uint[] result2 = new uint[counts];
+      uint[] timeouts = new uint[counts];
       for (int i = 0; i < counts; i++)
-        result2[i] = _DEFAULT_MAX_REQUEST_TIMEOUT;
+        timeouts[i] = _DEFAULT_MAX_REQUEST_TIMEOUT;
 
       result = CoDIAException.Success;
       try
@@ -1224,7 +1224,7 @@ namespace Briririx.Alvatec.CommServer
           case EnumAlvatecProtocolRevision.Version25:
             uint val = _alvatec.GetMaxRequestTimeout();
             for (int i = 0; i < counts; i++)
-              result2[i] = val;
+              timeouts[i] = val;
             break;
           // 2.6 and later ask separately for each port. With a null list, one request is sent with
           // an unnamed port handle.
@@ -1240,7 +1240,7 @@ namespace Briririx.Alvatec.CommServer
               config.portHandle = alvatecPort;
               timeoutData.ports = new ALVATECServer.Config[] { config };
               ALVATECServer.Timeout timeout = _alvatec.GetMaxRequestTimeout2(timeoutData);
-              result2[i] = timeout.Values[0];
+              timeouts[i] = timeout.Values[0];
             }
             break;
           case EnumAlvatecProtocolRevision.Version21:
@@ -1255,22 +1255,22 @@ namespace Briririx.Alvatec.CommServer
       {
         LogTrace.Trace(this, "ALVATEC::GetMaxRequestTimeout(): caught WebException: " + webExc.Message);
         for (int i = 0; i < counts; i++)
-          result2[i] = _DEFAULT_MAX_REQUEST_TIMEOUT;
+          timeouts[i] = _DEFAULT_MAX_REQUEST_TIMEOUT;
       }
       catch (SoapException soapExc)
       {
         LogTrace.Trace(this, "ALVATEC::GetMaxRequestTimeout(): caught SoapException: " + soapExc.Message);
         for (int i = 0; i < counts; i++)
-          result2[i] = _DEFAULT_MAX_REQUEST_TIMEOUT;
+          timeouts[i] = _DEFAULT_MAX_REQUEST_TIMEOUT;
       }
       catch (Exception exc)
       {
         Log.Warn(this, "ALVATEC::GetMaxRequestTimeout(): caught unknown Exception: " + exc.Message, null);
         for (int i = 0; i < counts; i++)
-          result2[i] = _DEFAULT_MAX_REQUEST_TIMEOUT;
+          timeouts[i] = _DEFAULT_MAX_REQUEST_TIMEOUT;
       }
-      LogTrace.Method.TerminateNormally(this, "GetMaxRequestTimeout", result2);
-      return result2;
+      LogTrace.Method.TerminateNormally(this, "GetMaxRequestTimeout", timeouts);
+      return timeouts;
     }
 
     void IAlvatecServer.ConnectDma(out CoDIAException result, AlleLix.PortHandle port,
@@ -1308,12 +1308,12 @@ namespace Briririx.Alvatec.CommServer
             break;
           case EnumAlvatecProtocolRevision.Version26:
           case EnumAlvatecProtocolRevision.Version27:
-            ALVATECServer.ConnectDmaStatus result2 = _alvatec.ConnectDma2(_accessHandle, alvatecPort, alvatecDma, connectType);
+            ALVATECServer.ConnectDmaStatus connectStatus = _alvatec.ConnectDma2(_accessHandle, alvatecPort, alvatecDma, connectType);
             // A null status from ConnectDma2 is turned into a fixed failure code.
-            if (result2 == null)
-              result = new AlvatecCannotOpenCommunicationException(_myErrorCode, 536870920u);
-            else if (result2.result != 0)
-              result = new AlvatecCannotOpenCommunicationException((ushort)AlvatecError.GetErrorCodeForExceptionCode(result2.result), result2.result, ConvertAlleLix.ConvertAlvatec2PF(result2.mbError));
+            if (connectStatus == null)
+              result = new AlvatecCannotOpenCommunicationException(_myErrorCode, (uint)AlvatecExceptionCode.PF_ErrorBadResponseData);
+            else if (connectStatus.result != 0)
+              result = new AlvatecCannotOpenCommunicationException((ushort)AlvatecError.GetErrorCodeForExceptionCode(connectStatus.result), connectStatus.result, ConvertAlleLix.ConvertAlvatec2PF(connectStatus.mbError));
             break;
           case EnumAlvatecProtocolRevision.Version21:
           case EnumAlvatecProtocolRevision.Version23:

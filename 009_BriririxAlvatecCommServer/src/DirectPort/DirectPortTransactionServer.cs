@@ -218,7 +218,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                     ex = new CoDIAException("USB devices must have address 1 and address must start with USB");
                     openResParams = new ModbusOpenResponseParameters(
                           mbParams.ComPortName, address, connectType, 
-                          536871440u);
+                          (uint)AlvatecExceptionCode.PF_ErrorInvalidModbusAddress);
                     return ex;
                 }
 

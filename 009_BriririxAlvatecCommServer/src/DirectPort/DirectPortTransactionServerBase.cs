@@ -627,8 +627,8 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                         showErrorMsg = false;
                         deviceNotLocked = new AlvatecDeviceNotLockedException();
                         exception = deviceNotLocked;
-                        exceptionError = 261;
-                        exceptionCode = 536871685;
+                        exceptionError = (ushort)AlvatecErrorCode.AlvatecServerProxy;
+                        exceptionCode = (uint)AlvatecExceptionCode.PF_ErrorCommNotAllowed;
                     }
                     else
                     {
@@ -838,7 +838,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
         {
             DbC.RequireMemberNotNull(this, _modbusPort);
 
-            MBReadEncapsulatedReq getRemoteAccessCaps = new MBReadEncapsulatedReq(address, 0, 1, 14, new byte[] { 0x01, 0x00 });
+            MBReadEncapsulatedReq getRemoteAccessCaps = new MBReadEncapsulatedReq(address, 0, 1, (byte)ModbusMeiType.ReadDeviceIdentification, new byte[] { 0x01, 0x00 });
 
             MBReadEncapsulatedReq getRemoteAccessCapsConnect3 = new MBReadEncapsulatedReq(address, 0, 1, 133, new byte[] { 0xff, 0xff, 0x00 });
 
@@ -863,7 +863,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                             MBExceptionRes exceptionResponse = response as MBExceptionRes;
 
                             // An error 171 for MEI type 133 counts as a successful connect.
-                            if ((exceptionResponse.Error.ErrorCode == (ushort)171) && (exceptionResponse.Error.MeiType == 133))
+                            if ((exceptionResponse.Error.ErrorCode == 171) && (exceptionResponse.Error.MeiType == 133))
                             {
                                 return 0;
                             }
@@ -874,7 +874,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                         {
                             // The response was neither data nor an exception, so this fixed code
                             // is returned.
-                            return 536870917;
+                            return (uint)AlvatecExceptionCode.PF_ErrorBadResponseDataFuncCode;
                         }
                     }
 
@@ -893,7 +893,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                         }
                         else
                         {
-                            return 536870917;
+                            return (uint)AlvatecExceptionCode.PF_ErrorBadResponseDataFuncCode;
                         }
                     }
 
@@ -914,7 +914,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                         }
                         else
                         {
-                            return 536870917;
+                            return (uint)AlvatecExceptionCode.PF_ErrorBadResponseDataFuncCode;
                         }
                     }
             }
@@ -1428,7 +1428,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                 showErrorMsg = false;
                 ex = new BrinoLin.Services.Application.Communication.CommunicationManagementService.CannotOpenConnectionException("Multiple concurrent connections are not supported");
                 openResParams = new ModbusOpenResponseParameters(mbParams.ComPortName, address, connectType,
-                    536871425);
+                    (uint)AlvatecExceptionCode.PF_ErrorDmaAlreadyLocked);
             }
 
             if (ex.IsSuccess())
