@@ -115,8 +115,7 @@ namespace ALVATEC.DcomPermissions
 		public static LocalRemote IsSet(string userName, bool machine,
 			bool launch)
 		{
-			LocalRemote ret = DcomPerm.DcomPerm_IsSet(userName, machine, launch);
-			return ret;
+			return DcomPerm.DcomPerm_IsSet(userName, machine, launch);
 		}
 
 		public static LocalRemote IsSet(string userName,

@@ -901,8 +901,7 @@ namespace ALVATECServer
 			// Web service doesn't accept value type enums
 			if (Enum.IsDefined(typeof(AlleLix.ConfigType), alvatecConfig.nConfigType.GetValueOrDefault()))
 				ct = (AlleLix.ConfigType)alvatecConfig.nConfigType.GetValueOrDefault();
-			AlleLix.ALVATECConfig dest = new AlleLix.ALVATECConfig(alvatecConfig.tagALVATEC, alvatecConfig.nConfigRevision, ct, pfPorts);
-			return dest;
+			return new AlleLix.ALVATECConfig(alvatecConfig.tagALVATEC, alvatecConfig.nConfigRevision, ct, pfPorts);
 		}
 
 		public static AlleLix.MBError ConvertAlvatec2PF(ALVATECServer.MBError err)

@@ -70,8 +70,7 @@ namespace AlleLix
 				// Calls the base method on purpose, because the override of ReadUInt16 would swap
 				// as well and the value would be swapped twice.
 				ushort u = base.ReadUInt16 ();
-				short s = LtoBConverter.unsigned2Signed (u);
-				return s;
+				return LtoBConverter.unsigned2Signed (u);
 			}
 
 			return base.ReadInt16 ();

@@ -107,8 +107,7 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
                                                                          _responseParserClass));
                     // The prefix length is passed to the parser so it can skip that many leading
                     // bytes of the MEI data.
-                    var r = responseParser.Parse(encResponse.MeiData, _responsePrefixLength, CommRequest);
-                    return r;
+                    return responseParser.Parse(encResponse.MeiData, _responsePrefixLength, CommRequest);
                 }
                 case MBFuncCode.ModbusException:
                     BrinoLin.Infrastructure.DesignByContract.DbC.Fail(this,

@@ -136,8 +136,7 @@ namespace PrireLin.Tools.FirmwareFileFramework {
             // Reads an n-byte big-endian value into the low end of an 8-byte buffer, with zeros
             // above it, or 0xFF bytes when the value is negative.
             if (numOfBytes <= 0 || numOfBytes > 8) throw new ArgumentException("numOfBytes has to be between 1 and 8!", "numOfBytes");
-            byte[] tmp = new byte[8];
-            byte[] bytes = tmp;
+            byte[] bytes = new byte[8];
 
             // For example, with n = 2 and bytes 01 02, the buffer becomes 00..00 01 02, and after
             // reversal it reads as 258.
@@ -173,8 +172,7 @@ namespace PrireLin.Tools.FirmwareFileFramework {
 
         public UInt64 ReadUInt(int numOfBytes) {
             if (numOfBytes <= 0 || numOfBytes > 8) throw new ArgumentException("numOfBytes has to be between 1 and 8!", "numOfBytes");
-            byte[] tmp = new byte[8];
-            byte[] bytes = tmp;
+            byte[] bytes = new byte[8];
 
             this.ReadBytesInternal(ref bytes, 8 - numOfBytes, numOfBytes);
             Array.Reverse(bytes);

@@ -82,8 +82,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging.Honeywell
           if (devices.Length > 0)
             foundDevices.AddRange(devices);
       }
-      FIMbase[] result = BuildTree((HoneywellDevice[])foundDevices.ToArray(typeof(HoneywellDevice)));
-      return result;
+      return BuildTree((HoneywellDevice[])foundDevices.ToArray(typeof(HoneywellDevice)));
     }
 
     /// <summary>

@@ -145,8 +145,7 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
 			Math.CComplexMatrix_2x2 ta = CQuadripole.QuadTerminator(ref f, ResistanceInternalTerminator.Value, CapacityInternalTerminator.Value).A;
 			// Chain matrices multiply in signal order, power supply then terminator. Swapping the
 			// operands changes the result.
-			CQuadripole q = new CQuadripole(ref f, psa * ta);
-			return q;
+			return new CQuadripole(ref f, psa * ta);
 		}
 	}
 
@@ -218,8 +217,7 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
 			// 0.04) = 0.052.
 			double r = LineResistance.Value * (1 + TemperatureCoefficient.Value * (Temperature - c_dbl20));
 			// The resistance is passed scaled by 1000 together with the length.
-			CQuadripole q = CQuadripole.QuadCable(ref f, Length, 1000*r, Inductivity.Value, Capacity.Value);
-			return q;
+			return CQuadripole.QuadCable(ref f, Length, 1000*r, Inductivity.Value, Capacity.Value);
 		}
 	}
 
@@ -299,8 +297,7 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
 			{
 				Math.CComplexMatrix_2x2 ta = CQuadripole.QuadTerminator(ref f, ResistanceInternalTerminator.Value, CapacityInternalTerminator.Value).A;
 				// The terminator is cascaded after the barrier when enabled.
-				CQuadripole q = new CQuadripole(ref f, fbba * ta);
-				return q;
+				return new CQuadripole(ref f, fbba * ta);
 			}
 			else
 			{
