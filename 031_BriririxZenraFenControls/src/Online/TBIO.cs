@@ -1357,10 +1357,10 @@ namespace Briririx.ZenraFen.Controls.Online
 			// All four on/off headers share one key and format string. The trailing number fills
 			// {0}, so the same caption text yields "On/Off Settings 1" through "On/Off Settings
 			// 4".
-			sectionOnOffSettings1.HeaderCaption.Text = ResourceManager.GetString("Briririx.ZenraFen.Controls.Strings", "Section.OnOffSettings", "f643b0db-980c-4caf-8c1c-cb75a53abd71", "On/Off Settings {0}", "TB_IO Section OnOffSettings1", (int)1);
-			sectionOnOffSettings2.HeaderCaption.Text = ResourceManager.GetString("Briririx.ZenraFen.Controls.Strings", "Section.OnOffSettings", "196ef5ac-8c5e-4053-a178-588bc83d6058", "On/Off Settings {0}", "TB_IO Section OnOffSettings2", (int)2);
-			sectionOnOffSettings3.HeaderCaption.Text = ResourceManager.GetString("Briririx.ZenraFen.Controls.Strings", "Section.OnOffSettings", "92c316b9-2eb2-4415-a4d3-c5db38ebe4c6", "On/Off Settings {0}", "TB_IO Section OnOffSettings3", (int)3);
-			sectionOnOffSettings4.HeaderCaption.Text = ResourceManager.GetString("Briririx.ZenraFen.Controls.Strings", "Section.OnOffSettings", "b617bf48-c71a-4fe6-9ac6-7c1ad8a58acd", "On/Off Settings {0}", "TB_IO Section OnOffSettings4", (int)4);
+			sectionOnOffSettings1.HeaderCaption.Text = ResourceManager.GetString("Briririx.ZenraFen.Controls.Strings", "Section.OnOffSettings", "f643b0db-980c-4caf-8c1c-cb75a53abd71", "On/Off Settings {0}", "TB_IO Section OnOffSettings1", 1);
+			sectionOnOffSettings2.HeaderCaption.Text = ResourceManager.GetString("Briririx.ZenraFen.Controls.Strings", "Section.OnOffSettings", "196ef5ac-8c5e-4053-a178-588bc83d6058", "On/Off Settings {0}", "TB_IO Section OnOffSettings2", 2);
+			sectionOnOffSettings3.HeaderCaption.Text = ResourceManager.GetString("Briririx.ZenraFen.Controls.Strings", "Section.OnOffSettings", "92c316b9-2eb2-4415-a4d3-c5db38ebe4c6", "On/Off Settings {0}", "TB_IO Section OnOffSettings3", 3);
+			sectionOnOffSettings4.HeaderCaption.Text = ResourceManager.GetString("Briririx.ZenraFen.Controls.Strings", "Section.OnOffSettings", "b617bf48-c71a-4fe6-9ac6-7c1ad8a58acd", "On/Off Settings {0}", "TB_IO Section OnOffSettings4", 4);
 			sectionRelayOutputSettings1.HeaderCaption.Text = ResourceManager.GetString("Briririx.ZenraFen.Controls.Strings", "Section.RelayOutputSettings1", "360e3f56-ee5c-48bf-becf-42ce4e32579c", "Relay Output Settings 1", "TB_IO Section Relay Output Settings 1");
 			sectionRelayOutputSettings2.HeaderCaption.Text = ResourceManager.GetString("Briririx.ZenraFen.Controls.Strings", "Section.RelayOutputSettings2", "ce1ecc44-e8dc-4541-9d45-f4fbaf034322", "Relay Output Settings 2", "TB_IO Section Relay Output Settings 2");
 			sectionCommonAlarmOutputSettings.HeaderCaption.Text = ResourceManager.GetString("Briririx.ZenraFen.Controls.Strings", "Section.CommonAlarmOutputSettings", "3449482f-b880-4a81-9f84-4f8fe62e4de2", "Common Alarm Output Settings", "TB_IO Section Common Alarm Output Settings");

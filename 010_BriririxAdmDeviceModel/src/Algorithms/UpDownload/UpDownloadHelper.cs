@@ -105,7 +105,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.UpDownload
                     
                     // The result type is asserted before the cast below; a different type would
                     // make the failure branch throw an invalid cast.
-                    DbC.Assert(this, context.ExecutionResult.Result is ExplicitDataObjectCommunicationClientData.ReadDataObjectResponse, string.Concat(((object) "Sequence_PreDownloadHook: ReadDataObjectRequest: invalid response data: "), ((object) context.ExecutionResult.Result)));
+                    DbC.Assert(this, context.ExecutionResult.Result is ExplicitDataObjectCommunicationClientData.ReadDataObjectResponse, string.Concat("Sequence_PreDownloadHook: ReadDataObjectRequest: invalid response data: ", context.ExecutionResult.Result));
                     // Only the outcome is reported; the value read is not copied anywhere by this
                     // method.
                     if(!context.ExecutionResult.IsSuccessful()) {
@@ -270,7 +270,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.UpDownload
                         Debugger.Break();
                     }
                     
-                    DbC.Assert(this, context.ExecutionResult.Result is ExplicitDataObjectCommunicationClientData.WriteMultipleDataObjectsResponse, string.Concat(((object) "Sequence_PreDownloadHook: WriteMultipleDataObjectsResponse: invalid response data: "), ((object) context.ExecutionResult.Result)));
+                    DbC.Assert(this, context.ExecutionResult.Result is ExplicitDataObjectCommunicationClientData.WriteMultipleDataObjectsResponse, string.Concat("Sequence_PreDownloadHook: WriteMultipleDataObjectsResponse: invalid response data: ", context.ExecutionResult.Result));
                     // On failure the offline model keeps the default values set at position 0; the
                     // saved values are not restored.
                     if(!context.ExecutionResult.IsSuccessful()) {
@@ -488,7 +488,7 @@ namespace Briririx.Adm.DeviceModel.Algorithms.UpDownload
                         Debugger.Break();
                     }
                     
-                    DbC.Assert(this, context.ExecutionResult.Result is ExplicitDataObjectCommunicationClientData.ReadMultipleDataObjectsResponse, string.Concat(((object) "Sequence_ReadDeviceInfoIntoOfflineDataset: ReadDataObjectRequest: invalid response data: "), ((object) context.ExecutionResult.Result)));
+                    DbC.Assert(this, context.ExecutionResult.Result is ExplicitDataObjectCommunicationClientData.ReadMultipleDataObjectsResponse, string.Concat("Sequence_ReadDeviceInfoIntoOfflineDataset: ReadDataObjectRequest: invalid response data: ", context.ExecutionResult.Result));
                     // The message names only D_ST_REV, although the serial number is part of the
                     // same request.
                     if(!context.ExecutionResult.IsSuccessful()) {
