@@ -122,17 +122,15 @@ namespace ALVATEC.DcomPermissions
 			PermissionTarget target, PermissionType permType,
 			string appClsid)
 		{
-			LocalRemote ret = DcomPerm.DcomPerm_IsSet2(userName, target,
+			return DcomPerm.DcomPerm_IsSet2(userName, target,
 				permType, appClsid);
-			return ret;
 		}
 
 		public static uint Change(string userName, bool machine,
 			bool launch, LocalRemote lr, bool add)
 		{
-			uint ret = DcomPerm.DcomPerm_Change(userName, machine, launch,
+			return DcomPerm.DcomPerm_Change(userName, machine, launch,
 				lr, add);
-			return ret;
 		}
 
 		public static uint Change(string userName,
@@ -140,23 +138,20 @@ namespace ALVATEC.DcomPermissions
 			LocalRemote lr, LocalRemote lr_activate, bool add,
 			string appClsid)
 		{
-			uint ret = DcomPerm.DcomPerm_Change2(userName,
+			return DcomPerm.DcomPerm_Change2(userName,
 				target, permType,
 				lr, lr_activate, add,
 				appClsid);
-			return ret;
 		}
 
 		public static bool GetForceGuest()
 		{
-			bool ret = DcomPerm.DcomPerm_GetForceGuest();
-			return ret;
+			return DcomPerm.DcomPerm_GetForceGuest();
 		}
 
 		public static uint SetForceGuest(bool forceGuest)
 		{
-			uint ret = DcomPerm.DcomPerm_SetForceGuest(forceGuest);
-			return ret;
+			return DcomPerm.DcomPerm_SetForceGuest(forceGuest);
 		}
 
 		public static uint ElevateApp(bool updateMachineRestrictions, 
@@ -164,17 +159,15 @@ namespace ALVATEC.DcomPermissions
 			LocalRemote activatePermissions, LocalRemote accessPermissions,
 			string appClsid)
 		{
-			uint ret = DcomPerm.DcomPerm_ElevateApp(updateMachineRestrictions,
+			return DcomPerm.DcomPerm_ElevateApp(updateMachineRestrictions,
 				userName, launchPermissions, activatePermissions, accessPermissions,
 				appClsid);
-			return ret;
 		}
 
 		public static bool RemoveAppSettings(
 			string appClsid, bool removeLaunch, bool removeAccess)
 		{
-			bool ret = DcomPerm.DcomPerm_RemoveAppSettings(appClsid, removeLaunch, removeAccess);
-			return ret;
+			return DcomPerm.DcomPerm_RemoveAppSettings(appClsid, removeLaunch, removeAccess);
 		}
 
 		public static bool IsUserValid(string user)
@@ -194,8 +187,7 @@ namespace ALVATEC.DcomPermissions
 
 		public static bool AllowAccessForUser(string userName)
 		{
-			bool ret = DcomPerm.DcomPerm_AllowAccessForUser(userName);
-			return ret;
+			return DcomPerm.DcomPerm_AllowAccessForUser(userName);
 		}
 
 		public static string[] GetLocalUsers()

@@ -731,10 +731,9 @@ namespace ALVATECServer
 			string s = dma.tag;
 			// The four segment tags are packed into one array in segment order 1 to 4. The
 			// constructor receives them as a unit, not as separate fields.
-			AlleLix.DmaHandle dest = new AlleLix.DmaHandle(dmaAddress, s,
+			return new AlleLix.DmaHandle(dmaAddress, s,
 				new string[]{dma.tagSeg1, dma.tagSeg2, dma.tagSeg3, dma.tagSeg4},
 				ConvertAlvatec2PF(dma.nodesSeg1), ConvertAlvatec2PF(dma.nodesSeg2), ConvertAlvatec2PF(dma.nodesSeg3), ConvertAlvatec2PF(dma.nodesSeg4));
-			return dest;
 		}
 
 		public static AlleLix.PortHandle ConvertAlvatec2PF(ALVATECServer.PortHandle port)
@@ -742,8 +741,7 @@ namespace ALVATECServer
 			if (port == null)
 				return null;
 
-			AlleLix.PortHandle dest = new AlleLix.PortHandle(port.name, port.tag);
-			return dest;
+			return new AlleLix.PortHandle(port.name, port.tag);
 		}
 
 		/// <summary>
@@ -768,8 +766,7 @@ namespace ALVATECServer
 			if (node == null)
 				return null;
 
-			AlleLix.Node dest = new AlleLix.Node(node.address, node.tag, node.devId, node.flags);
-			return dest;
+			return new AlleLix.Node(node.address, node.tag, node.devId, node.flags);
 		}
 
 		public static AlleLix.Node[] ConvertAlvatec2PF(Node[] nodes)
@@ -929,8 +926,7 @@ namespace ALVATECServer
 			if (alvatecFns == null)
 				return null;
 
-			AlleLix.FindNeighboursStatus dest = new AlleLix.FindNeighboursStatus(alvatecFns.result, ConvertAlvatec2PF(alvatecFns.subnets));
-			return dest;
+			return new AlleLix.FindNeighboursStatus(alvatecFns.result, ConvertAlvatec2PF(alvatecFns.subnets));
 		}
 
 		/// <summary>
@@ -955,8 +951,7 @@ namespace ALVATECServer
 			if (alvatecNn == null)
 				return null;
 
-			AlleLix.NeighboursNet dest = new AlleLix.NeighboursNet(alvatecNn.name, alvatecNn.status, ConvertAlvatec2PF(alvatecNn.diagGateways), alvatecNn.isLocal);
-			return dest;
+			return new AlleLix.NeighboursNet(alvatecNn.name, alvatecNn.status, ConvertAlvatec2PF(alvatecNn.diagGateways), alvatecNn.isLocal);
 		}
 
 		public static AlleLix.DiagGateway[] ConvertAlvatec2PF(ALVATECServer.DiagGateway[] dgws)
@@ -980,8 +975,7 @@ namespace ALVATECServer
 			// The constructor order differs from the field order used in the forward conversion.
 			// The tag, serial and revision come first, and the MAC address and product fields come
 			// last.
-			AlleLix.DiagGateway dest = new AlleLix.DiagGateway(alvatecDgw.tag, alvatecDgw.serial, alvatecDgw.swRevision, alvatecDgw.ipv4address, alvatecDgw.ipv4netmask, alvatecDgw.ipv4gw, alvatecDgw.dhcpv4Enabled, alvatecDgw.ipv4LockedBy, alvatecDgw.macAddress, alvatecDgw.ipv4AdrSource, alvatecDgw.unicastOK, alvatecDgw.productGroup, alvatecDgw.productType);
-			return dest;
+			return new AlleLix.DiagGateway(alvatecDgw.tag, alvatecDgw.serial, alvatecDgw.swRevision, alvatecDgw.ipv4address, alvatecDgw.ipv4netmask, alvatecDgw.ipv4gw, alvatecDgw.dhcpv4Enabled, alvatecDgw.ipv4LockedBy, alvatecDgw.macAddress, alvatecDgw.ipv4AdrSource, alvatecDgw.unicastOK, alvatecDgw.productGroup, alvatecDgw.productType);
 		}
 
 		public static AlleLix.ScanPortResult[] ConvertAlvatec2PF(ScanPortResult[] res)
@@ -1010,8 +1004,7 @@ namespace ALVATECServer
 			else
 				config = new AlleLix.ConfigPort(null, new AlleLix.DmaHandle[]{});
 
-			AlleLix.ScanPortResult dest = new AlleLix.ScanPortResult(alvatecRes.result, config);
-			return dest;
+			return new AlleLix.ScanPortResult(alvatecRes.result, config);
 		}
 
 		public static AlleLix.HessianObject[] ConvertAlvatec2PF(HessianObject[] alvatec)
@@ -1037,8 +1030,7 @@ namespace ALVATECServer
 			// library object does not share the web-service buffer.
 			if (alvatec.data != null)
 				xdata = (byte[])alvatec.data.Clone();
-			AlleLix.HessianObject dest = new AlleLix.HessianObject(alvatec.dataType, xdata);
-			return dest;
+			return new AlleLix.HessianObject(alvatec.dataType, xdata);
 		}
 		public static AlleLix.HessianCallData[] ConvertAlvatec2PF(HessianCallData[] alvatec)
 		{
@@ -1058,8 +1050,7 @@ namespace ALVATECServer
 			if (alvatec == null)
 				return null;
 
-			AlleLix.HessianCallData dest = new AlleLix.HessianCallData(alvatec.functionName, ConvertAlvatec2PF(alvatec.parameters));
-			return dest;
+			return new AlleLix.HessianCallData(alvatec.functionName, ConvertAlvatec2PF(alvatec.parameters));
 		}
 
 		public static AlleLix.HessianCallResponseData[] ConvertAlvatec2PF(HessianCallResponseData[] alvatec)
@@ -1080,8 +1071,7 @@ namespace ALVATECServer
 			if (alvatec == null)
 				return null;
 
-			AlleLix.HessianCallResponseData dest = new AlleLix.HessianCallResponseData(alvatec.result, ConvertAlvatec2PF(alvatec.responseObject));
-			return dest;
+			return new AlleLix.HessianCallResponseData(alvatec.result, ConvertAlvatec2PF(alvatec.responseObject));
 
 		}
 

@@ -84,8 +84,7 @@ namespace AlleLix
             if (BitConverter.IsLittleEndian != (this._endian == Endianness.LittleEndian))
             {
                 UInt32 u = base.ReadUInt32();
-                Int32 s = LtoBConverter.unsigned2Signed(u);
-                return s;
+                return LtoBConverter.unsigned2Signed(u);
             }
 
 			return base.ReadInt32 ();
@@ -99,8 +98,7 @@ namespace AlleLix
 			if (BitConverter.IsLittleEndian != (this._endian == Endianness.LittleEndian))
 			{
 				ulong u = base.ReadUInt64 ();
-				long s = LtoBConverter.unsigned2Signed (u);
-				return s;
+				return LtoBConverter.unsigned2Signed (u);
 			}
 
 			return base.ReadInt64 ();

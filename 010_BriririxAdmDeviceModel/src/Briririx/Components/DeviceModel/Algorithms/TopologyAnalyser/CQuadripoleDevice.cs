@@ -301,8 +301,7 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
 			}
 			else
 			{
-				CQuadripole q = new CQuadripole(ref f, fbba);
-				return q;
+				return new CQuadripole(ref f, fbba);
 			}
 		}
 	}
