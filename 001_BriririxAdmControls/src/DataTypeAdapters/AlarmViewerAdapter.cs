@@ -129,14 +129,14 @@ namespace Briririx.Adm.Controls.DataTypeAdapters
 					break;
 
 				case SubscriptionIdAlarmConfig:
-					BooleanValue tmp = updateEvent.Value as BooleanValue;
+					BooleanValue alarmEnabledValue = updateEvent.Value as BooleanValue;
 
-					if (tmp == null)
+					if (alarmEnabledValue == null)
 					{
 						DbC.Fail(this, string.Format("Unexpected Datatype received in observer update. Expected '{0}' but got '{1}'", typeof(BooleanValue), updateEvent.Value.GetType()));
 					}
 
-					alarmEnabled = tmp.Value;
+					alarmEnabled = alarmEnabledValue.Value;
 					UpdateAlarmImage();
 
 					break;

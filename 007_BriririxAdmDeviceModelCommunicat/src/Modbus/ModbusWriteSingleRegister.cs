@@ -46,8 +46,8 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
                                                              "Error creating conversion class instance.");
             // Only the first word is sent; a converter that returns more words would have the rest
             // dropped.
-            ushort[] tmp = conv.ToUshortArray(paramVal[0].Data);
-            _req.RegisterValue = tmp[0];
+            ushort[] registerWords = conv.ToUshortArray(paramVal[0].Data);
+            _req.RegisterValue = registerWords[0];
         }
     }
 }

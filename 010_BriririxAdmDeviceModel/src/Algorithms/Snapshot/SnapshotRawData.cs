@@ -333,22 +333,22 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 				// Messages shorter than 4 bytes are rejected because byte 3 is read below.
 				BrinoLin.Infrastructure.DesignByContract.DbC.Require(this, expertMessageLength >= ExpectedLength, "Expected expert message length must be >= "+ExpectedLength);
 
-				System.Collections.ArrayList l = new System.Collections.ArrayList();
+				System.Collections.ArrayList expertResults = new System.Collections.ArrayList();
 
 				for (int i = 0; i<expertMessageNumber; i++)
 				{
-					byte[] b = reader.ReadBytes(expertMessageLength);
+					byte[] messageBytes = reader.ReadBytes(expertMessageLength);
 					// Only slots with bit 0 of byte 3 set are translated. Slots that are skipped
 					// and messages with rule number 0 are dropped, so the array can be shorter
 					// than the message count.
-					if ((b[3]&0x01) == 0x01)
+					if ((messageBytes[3]&0x01) == 0x01)
 					{
-						Briririx.DataTypes.Snapshot.QualityAnalyser.ExpertSystemRuleResult r = TranslateExpertMessage(b);
-						if (r != null)
-							l.Add(r);
+						Briririx.DataTypes.Snapshot.QualityAnalyser.ExpertSystemRuleResult ruleResult = TranslateExpertMessage(messageBytes);
+						if (ruleResult != null)
+							expertResults.Add(ruleResult);
 					}
 				}
-				ExpertMessage = l.ToArray(typeof(Briririx.DataTypes.Snapshot.QualityAnalyser.ExpertSystemRuleResult)) as Briririx.DataTypes.Snapshot.QualityAnalyser.ExpertSystemRuleResult[];
+				ExpertMessage = expertResults.ToArray(typeof(Briririx.DataTypes.Snapshot.QualityAnalyser.ExpertSystemRuleResult)) as Briririx.DataTypes.Snapshot.QualityAnalyser.ExpertSystemRuleResult[];
 			}
 		}
 

@@ -27,10 +27,10 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies
             else
             {
                 // Only the value 2 means set; any other enumeration value clears the flag.
-                bool b = argument.Value == 2;
-                if (b != target.Value)
+                bool isSet = argument.Value == 2;
+                if (isSet != target.Value)
                 {
-                    target.Value = b;
+                    target.Value = isSet;
                     // Values taken from the argument are not counted as user edits in the session.
                     target.IsSessionModified = false;
                 }
