@@ -78,7 +78,7 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
             req.MeiData = reqGenerator.GenerateRequestData(t.TransactionContext, t);
 
             // Only for these MEI types is the request marked as allowed to fail.
-            if (_meiType == 0x8f || _meiType == 0x82 || _meiType == 0x87 || _meiType == 0x88)
+            if (_meiType == (byte)ModbusMeiType.DmaHistoryData || _meiType == (byte)ModbusMeiType.DmaHistoryDataV1 || _meiType == (byte)ModbusMeiType.DmaNodeData || _meiType == (byte)ModbusMeiType.DmaNodeAlarm)
             {
                 TransactionRequest.MayFail = true;
             }

@@ -840,7 +840,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
 
             MBReadEncapsulatedReq getRemoteAccessCaps = new MBReadEncapsulatedReq(address, 0, 1, (byte)ModbusMeiType.ReadDeviceIdentification, new byte[] { 0x01, 0x00 });
 
-            MBReadEncapsulatedReq getRemoteAccessCapsConnect3 = new MBReadEncapsulatedReq(address, 0, 1, 133, new byte[] { 0xff, 0xff, 0x00 });
+            MBReadEncapsulatedReq getRemoteAccessCapsConnect3 = new MBReadEncapsulatedReq(address, 0, 1, (byte)ModbusMeiType.DmaFirmwareUpdate, new byte[] { 0xff, 0xff, 0x00 });
 
             switch (connectType)
             {
@@ -863,7 +863,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                             MBExceptionRes exceptionResponse = response as MBExceptionRes;
 
                             // An error 171 for MEI type 133 counts as a successful connect.
-                            if ((exceptionResponse.Error.ErrorCode == 171) && (exceptionResponse.Error.MeiType == 133))
+                            if ((exceptionResponse.Error.ErrorCode == 171) && (exceptionResponse.Error.MeiType == (byte)ModbusMeiType.DmaFirmwareUpdate))
                             {
                                 return 0;
                             }
