@@ -593,9 +593,9 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
 
             asn1Element.DeserializeData(asn1Node, version);
 
-            Exception ex2 = asn1Element.Validate();
-            if (ex2 != null)
-                throw XmlDeserializationException.Create(typeof(Asn1Element), asn1Node, "Validation of deserialized node failed!", ex2);
+            Exception validationError = asn1Element.Validate();
+            if (validationError != null)
+                throw XmlDeserializationException.Create(typeof(Asn1Element), asn1Node, "Validation of deserialized node failed!", validationError);
 
             return asn1Element;
         }

@@ -156,9 +156,9 @@ namespace Briririx.Services.Snapshot.Converter
                     // encrypted ADM1 format.
                     success = LoadBriririx(filename);
                 }
-                catch (Exception e1)
+                catch (Exception briririxLoadError)
                 {
-                    Log.Debug(this, "File " + filename + " is also not an BRIRIRIX Rev. 1 DMS-file", e1);
+                    Log.Debug(this, "File " + filename + " is also not an BRIRIRIX Rev. 1 DMS-file", briririxLoadError);
                     try
                     {
                         using (FileStream fs = fi.OpenRead())
@@ -168,11 +168,11 @@ namespace Briririx.Services.Snapshot.Converter
                                 DateTime.Now.Subtract(start).TotalMilliseconds + " - " + DateTime.Now.ToString("HH:mm:ss,ffff"));
                         }
                     }
-                    catch (Exception e2)
+                    catch (Exception adm1LoadError)
                     {
                         // Failures of both formats are logged and reported only as false; nothing
                         // is thrown to the caller.
-                        Log.Error(this, "Loading " + filename + " failed!", e2);
+                        Log.Error(this, "Loading " + filename + " failed!", adm1LoadError);
                     }
                 }
             }

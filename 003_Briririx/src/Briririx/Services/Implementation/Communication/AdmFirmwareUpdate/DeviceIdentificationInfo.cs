@@ -189,12 +189,12 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
                                             {
                                                 for (int i = 0; i < SupportedLanguages.Length; i++)
                                                 {
-                                                    CultureInfo i1 = SupportedLanguages[i];
-                                                    CultureInfo i2 = dii.SupportedLanguages[i];
+                                                    CultureInfo ownLanguage = SupportedLanguages[i];
+                                                    CultureInfo otherLanguage = dii.SupportedLanguages[i];
 
                                                     // Object.Equals tolerates null entries on either
                                                     // side.
-                                                    if (!Object.Equals(i1, i2))
+                                                    if (!Object.Equals(ownLanguage, otherLanguage))
                                                         return false;
                                                 }
                                             }
