@@ -70,8 +70,7 @@ namespace AlleLix
 				// Calls the base method on purpose, because the override of ReadUInt16 would swap
 				// as well and the value would be swapped twice.
 				ushort u = base.ReadUInt16 ();
-				short s = LtoBConverter.unsigned2Signed (u);
-				return s;
+				return LtoBConverter.unsigned2Signed (u);
 			}
 
 			return base.ReadInt16 ();
@@ -85,8 +84,7 @@ namespace AlleLix
             if (BitConverter.IsLittleEndian != (this._endian == Endianness.LittleEndian))
             {
                 UInt32 u = base.ReadUInt32();
-                Int32 s = LtoBConverter.unsigned2Signed(u);
-                return s;
+                return LtoBConverter.unsigned2Signed(u);
             }
 
 			return base.ReadInt32 ();
@@ -100,8 +98,7 @@ namespace AlleLix
 			if (BitConverter.IsLittleEndian != (this._endian == Endianness.LittleEndian))
 			{
 				ulong u = base.ReadUInt64 ();
-				long s = LtoBConverter.unsigned2Signed (u);
-				return s;
+				return LtoBConverter.unsigned2Signed (u);
 			}
 
 			return base.ReadInt64 ();

@@ -260,10 +260,10 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
             else if (contentLength > 127)
             {
                 // Example: 0x82 0x01 0x2C means two length bytes, so the length is 0x012C = 300.
-                int num = contentLength & 0x7F;
+                int lengthByteCount = contentLength & 0x7F;
                 contentLength = 0;
 
-                for (; num > 0; num--)
+                for (; lengthByteCount > 0; lengthByteCount--)
                 {
                     // This check runs before each shift and stops contentLength from overflowing
                     // an int. An encoded length therefore has to fit in 31 bits.
@@ -593,9 +593,9 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
 
             asn1Element.DeserializeData(asn1Node, version);
 
-            Exception ex2 = asn1Element.Validate();
-            if (ex2 != null)
-                throw XmlDeserializationException.Create(typeof(Asn1Element), asn1Node, "Validation of deserialized node failed!", ex2);
+            Exception validationError = asn1Element.Validate();
+            if (validationError != null)
+                throw XmlDeserializationException.Create(typeof(Asn1Element), asn1Node, "Validation of deserialized node failed!", validationError);
 
             return asn1Element;
         }
