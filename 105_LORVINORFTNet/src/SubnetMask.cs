@@ -64,13 +64,13 @@ namespace LORVINOR.FT.Net
 				{
 					throw new InvalidOperationException("Can not return an IPv6 mask because this mask is IPv4!");
 				}
-				UInt16[] array = new ushort[8];
-				for (int i = 0; i < array.Length; i++)
+				UInt16[] maskParts = new ushort[8];
+				for (int i = 0; i < maskParts.Length; i++)
 				{
 					// Bytes are paired big-endian: FF, F0 give 0xFFF0.
-					array[i] = (UInt16)((maskBytes[i * 2] << 8) | maskBytes[i * 2 + 1]);
+					maskParts[i] = (UInt16)((maskBytes[i * 2] << 8) | maskBytes[i * 2 + 1]);
 				}
-				return array;
+				return maskParts;
 			}
 		}
 		public UInt32 Ipv4Mask
@@ -107,12 +107,12 @@ namespace LORVINOR.FT.Net
 		/// </summary>
 		public static Boolean TryParse(String subnetMask, Boolean allowIPv4, Boolean allowIPv6)
 		{
-			Byte[] array = Parse(subnetMask);
-			if (array != null)
+			Byte[] parsedBytes = Parse(subnetMask);
+			if (parsedBytes != null)
 			{
-				if (array.Length != 4 || !allowIPv4)
+				if (parsedBytes.Length != 4 || !allowIPv4)
 				{
-					if (array.Length == 16)
+					if (parsedBytes.Length == 16)
 					{
 						return allowIPv6;
 					}
@@ -129,10 +129,10 @@ namespace LORVINOR.FT.Net
 			// prefix length from 0 to 128. A null string throws here.
 			if (subnetMask.IndexOf('.') >= 0 || subnetMask.IndexOf(':') >= 0)
 			{
-				Byte[] array = IPAddress.Parse(subnetMask);
-				if (array != null && Validate(array))
+				Byte[] parsedBytes = IPAddress.Parse(subnetMask);
+				if (parsedBytes != null && Validate(parsedBytes))
 				{
-					return array;
+					return parsedBytes;
 				}
 			}
 			else
@@ -144,19 +144,19 @@ namespace LORVINOR.FT.Net
 					{
 						// Int32.Parse throws on non-ASCII digits that \d accepts and on
 						// overflowing numbers, and the catch then returns null.
-						Int32 num = Int32.Parse(subnetMask, NumberStyles.None);
-						if (num >= 0 && num <= 128)
+						Int32 prefixLength = Int32.Parse(subnetMask, NumberStyles.None);
+						if (prefixLength >= 0 && prefixLength <= 128)
 						{
 							Byte[] addressBytes = IPAddress.EmptyIPv6Address.AddressBytes;
 							Int32 i;
 							// Whole 255 bytes come first, then the partial byte gains one top bit
 							// per remaining bit: 20 gives FF FF F0 followed by zeros. For 128 the
 							// loop ends at index 16 and there is no partial byte.
-							for (i = 0; i < num / 8; i++)
+							for (i = 0; i < prefixLength / 8; i++)
 							{
 								addressBytes[i] = 255;
 							}
-							for (Int32 j = 0; j < num % 8; j++)
+							for (Int32 j = 0; j < prefixLength % 8; j++)
 							{
 								addressBytes[i] = (Byte)(addressBytes[i] >> 1);
 								addressBytes[i] = (Byte)(addressBytes[i] | 128);
@@ -175,22 +175,22 @@ namespace LORVINOR.FT.Net
 
 		private static Boolean Validate(Byte[] maskBytes)
 		{
-			Boolean flag = true;
+			Boolean inLeadingOnes = true;
 			for (int i = 0; i < maskBytes.Length; i++)
 			{
-				Double num = Math.Log(256 - maskBytes[i], 2.0);
-				if (Math.Abs(Math.Round(num) - num) > 0.001)
+				Double zeroBitCount = Math.Log(256 - maskBytes[i], 2.0);
+				if (Math.Abs(Math.Round(zeroBitCount) - zeroBitCount) > 0.001)
 				{
 					return false;
 				}
-				if (flag)
+				if (inLeadingOnes)
 				{
-					if (num != 0.0)
+					if (zeroBitCount != 0.0)
 					{
-						flag = false;
+						inLeadingOnes = false;
 					}
 				}
-				else if (num != 8.0)
+				else if (zeroBitCount != 8.0)
 				{
 					return false;
 				}
@@ -253,16 +253,16 @@ namespace LORVINOR.FT.Net
 				maskBytes = EmptyIPv4Mask.maskBytes;
 				return;
 			}
-			Byte[] array = IPAddress.Parse(subnetMaskString);
-			if (array == null)
+			Byte[] parsedBytes = IPAddress.Parse(subnetMaskString);
+			if (parsedBytes == null)
 			{
 				throw new ArgumentException("Parameter has an invalid format!", "subnetMaskString");
 			}
-			if (!Validate(array))
+			if (!Validate(parsedBytes))
 			{
 				throw new ArgumentException("Parameter has an invalid format!", "subnetMaskString");
 			}
-			maskBytes = array;
+			maskBytes = parsedBytes;
 		}
 
 		public override String ToString()
@@ -270,12 +270,12 @@ namespace LORVINOR.FT.Net
 			if (IsIPv4)
 			{
 				String format = "{0}.{1}.{2}.{3}";
-				object[] obj = new object[4] { maskBytes[0], maskBytes[1], maskBytes[2], maskBytes[3] };
-				return string.Format(format, obj);
+				object[] formatArgs = new object[4] { maskBytes[0], maskBytes[1], maskBytes[2], maskBytes[3] };
+				return string.Format(format, formatArgs);
 			}
 			// Prints eight full four-digit hex groups, never shortened with "::".
-			String format2 = "{0:X2}{1:X2}:{2:X2}{3:X2}:{4:X2}{5:X2}:{6:X2}{7:X2}:{8:X2}{9:X2}:{10:X2}{11:X2}:{12:X2}{13:X2}:{14:X2}{15:X2}";
-			object[] obj2 = new object[16]
+			String ipv6Format = "{0:X2}{1:X2}:{2:X2}{3:X2}:{4:X2}{5:X2}:{6:X2}{7:X2}:{8:X2}{9:X2}:{10:X2}{11:X2}:{12:X2}{13:X2}:{14:X2}{15:X2}";
+			object[] ipv6FormatArgs = new object[16]
 			{
 				maskBytes[0],
 				maskBytes[1],
@@ -294,7 +294,7 @@ namespace LORVINOR.FT.Net
 				maskBytes[14],
 				maskBytes[15]
 			};
-			return string.Format(format2, obj2);
+			return string.Format(ipv6Format, ipv6FormatArgs);
 		}
 
 		public override Boolean Equals(object obj)
@@ -308,13 +308,13 @@ namespace LORVINOR.FT.Net
 
 		public override Int32 GetHashCode()
 		{
-			Int32 num = 0;
+			Int32 hash = 0;
 			// XORs the 32-bit words: one word for IPv4, four for IPv6.
 			for (Int32 i = 0; i < maskBytes.Length; i += 4)
 			{
-				num ^= maskBytes[i] | (maskBytes[i + 1] << 8) | (maskBytes[i + 2] << 16) | (maskBytes[i + 3] << 24);
+				hash ^= maskBytes[i] | (maskBytes[i + 1] << 8) | (maskBytes[i + 2] << 16) | (maskBytes[i + 3] << 24);
 			}
-			return num;
+			return hash;
 		}
 
 		public static Boolean operator ==(SubnetMask left, SubnetMask right)
@@ -386,10 +386,8 @@ namespace LORVINOR.FT.Net
 		/// </summary>
 		static SubnetMask()
 		{
-			Byte[] array = new byte[4];
-			EmptyIPv4Mask = new SubnetMask(array);
-			UInt16[] array2 = new ushort[8];
-			EmptyIPv6Mask = new SubnetMask(array2);
+			EmptyIPv4Mask = new SubnetMask(new byte[4]);
+			EmptyIPv6Mask = new SubnetMask(new ushort[8]);
 		}
 	}
 }

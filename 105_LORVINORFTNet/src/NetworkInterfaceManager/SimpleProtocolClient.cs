@@ -40,8 +40,7 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 			{
 				get
 				{
-					TReq request = Request;
-					return request.TargetAddress;
+					return Request.TargetAddress;
 				}
 			}
 
@@ -49,8 +48,7 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 			{
 				get
 				{
-					TReq request = Request;
-					return request.Port;
+					return Request.Port;
 				}
 			}
 
@@ -66,8 +64,7 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 			{
 				get
 				{
-					TReq request = Request;
-					return request.Retries;
+					return Request.Retries;
 				}
 			}
 
@@ -75,8 +72,7 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 			{
 				get
 				{
-					TReq request = Request;
-					return request.MultipleResponsesExpected;
+					return Request.MultipleResponsesExpected;
 				}
 			}
 
@@ -84,8 +80,7 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 			{
 				get
 				{
-					TReq request = Request;
-					return request.TimeoutMs;
+					return Request.TimeoutMs;
 				}
 			}
 
@@ -190,9 +185,9 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 			{
 				throw new ArgumentNullException("respCompDelegate");
 			}
-			TRes val = default(TRes);
-			object obj = responses;
-			Monitor.Enter(obj);
+			TRes matchingResponse = default(TRes);
+			object lockedResponses = responses;
+			Monitor.Enter(lockedResponses);
 			try
 			{
 				// Removing at i is safe because the loop breaks right after.
@@ -200,7 +195,7 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 				{
 					if (respCompDelegate.Invoke(responses[i], responseId))
 					{
-						val = responses[i];
+						matchingResponse = responses[i];
 						responses.RemoveAt(i);
 						break;
 					}
@@ -208,9 +203,9 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(lockedResponses);
 			}
-			return val;
+			return matchingResponse;
 		}
 
 		public sealed override bool ParseResponse(IPEndPoint remoteEndPoint, byte[] data, out object protocolFrame)
@@ -252,9 +247,9 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 		{
 			InternalRequest internalRequest = request as InternalRequest;
 			Trace.Assert(internalRequest != null);
-			T val = protocolFrame as T;
-			Trace.Assert(val != null);
-			return IsMatch2(remoteEndPoint, val, internalRequest.Request);
+			T typedProtocolFrame = protocolFrame as T;
+			Trace.Assert(typedProtocolFrame != null);
+			return IsMatch2(remoteEndPoint, typedProtocolFrame, internalRequest.Request);
 		}
 
 		protected abstract bool IsMatch2(IPEndPoint remoteEndPoint, T protocolFrame, TReq request);
@@ -268,15 +263,15 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 			response.RetriesSent = retriesSent;
 			// The response is listed before the handle or callback fires, so a waiter can fetch it
 			// through GetResponse at once.
-			object obj = responses;
-			Monitor.Enter(obj);
+			object lockedResponses = responses;
+			Monitor.Enter(lockedResponses);
 			try
 			{
 				responses.Add(response);
 			}
 			finally
 			{
-				Monitor.Exit(obj);
+				Monitor.Exit(lockedResponses);
 			}
 			if (internalRequest.WaitHandle != null)
 			{
@@ -287,12 +282,11 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
 				if (internalRequest.CompletedTarget != null)
 				{
 					ISynchronizeInvoke completedTarget = internalRequest.CompletedTarget;
-					RequestCompletedDelegate obj2 = internalRequest.CompletedDelegate;
-					object[] array = new object[1];
-					TReq request2 = internalRequest.Request;
-					array[0] = request2;
+					RequestCompletedDelegate completedDelegate = internalRequest.CompletedDelegate;
+					object[] invokeArgs = new object[1];
+					invokeArgs[0] = internalRequest.Request;
 					// BeginInvoke queues the call on the target's thread and does not wait for it.
-					completedTarget.BeginInvoke(obj2, array);
+					completedTarget.BeginInvoke(completedDelegate, invokeArgs);
 				}
 				else
 				{
