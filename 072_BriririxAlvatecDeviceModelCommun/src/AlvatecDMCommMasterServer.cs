@@ -137,7 +137,7 @@ namespace Briririx.Alvatec.DeviceModelCommunication
                 // The flag ends up true if any port asks for tags, and the request then reads tags
                 // for every scanned port. For example, settings with flags false, true, false give
                 // true.
-                bool tmp = false;
+                bool anyReadTags = false;
                 ScanPortSettings[] scanPortSettings = new ScanPortSettings[cfg.Length];
                 for (int i = 0; i < cfg.Length; ++i)
                 {
@@ -148,10 +148,10 @@ namespace Briririx.Alvatec.DeviceModelCommunication
                         new PortHandle(setting.ComPort), 
                         (uint)setting.StartAddress, 
                         (uint)setting.EndAddress);
-                    tmp |= setting.ReadTags;
+                    anyReadTags |= setting.ReadTags;
                 }
 
-                alvatecRequest = new ScanPortRequestItem(scanPortSettings, tmp);
+                alvatecRequest = new ScanPortRequestItem(scanPortSettings, anyReadTags);
 
             }
         
@@ -193,12 +193,11 @@ namespace Briririx.Alvatec.DeviceModelCommunication
                 // If Fail returns, alvatecRequest stays null and is still wrapped in a transaction.
                 DbC.Fail(this, "Unknown transaction: " + name);
             }
-            DeviceTransactionBase[] list = new DeviceTransactionBase[]
+            return new DeviceTransactionBase[]
                 {                                    
                     new DeviceTransactionBase(entry, new AlvatecTransactionRequest(alvatecRequest))
                                                                                            
                 };
-            return list;
         }
 
         /// <summary>

@@ -81,14 +81,14 @@ namespace Briririx.AlvatecPort.DeviceModel
       int i;
       FFOfflineBlock ffBlock = null;
       FFOfflineBlock[] ffBlocks;
-      int flag;
+      int blockIndex;
 
       // Pop all context data that has to be persisted between context.Yield()s
       if (context.ExecutionPosition != 0)
       {
         // Values come off in the reverse of the order they are pushed before a yield, so pops and
         // pushes must stay mirrored; adding a variable means adding it at both ends.
-        flag = (int)context.PopObject();
+        blockIndex = (int)context.PopObject();
         ffBlocks = (FFOfflineBlock[])context.PopObject();
         ffBlock = (FFOfflineBlock)context.PopObject();
         i = (int)context.PopObject();
@@ -127,9 +127,9 @@ namespace Briririx.AlvatecPort.DeviceModel
         parameters[0] = session.ResourceBlock.FFResourceBlockParameters.WRITE_LOCK;
         i = 1;
         ffBlocks = _ffBlocks;
-        for (flag = 0; flag < ffBlocks.Length; flag++)
+        for (blockIndex = 0; blockIndex < ffBlocks.Length; blockIndex++)
         {
-          ffBlock = ffBlocks[flag];
+          ffBlock = ffBlocks[blockIndex];
           parameters[i++] = ffBlock.MODE_BLK;
           // The previous target mode is saved before it is replaced so the post-download hook can
           // write it back.
@@ -156,7 +156,7 @@ namespace Briririx.AlvatecPort.DeviceModel
           context.PushObject(i);
           context.PushObject(ffBlock);
           context.PushObject(ffBlocks);
-          context.PushObject(flag);
+          context.PushObject(blockIndex);
           return;
         }
         // Reached when the response is already there, so execution falls through to the response
@@ -191,12 +191,12 @@ namespace Briririx.AlvatecPort.DeviceModel
       int i = 0;
       FFOfflineBlock ffBlock = null;
       FFOfflineBlock[] ffBlocks = null;
-      int flag = 0;
+      int blockIndex = 0;
 
       // Pop all context data that has to be persisted between context.Yield()s
       if (context.ExecutionPosition != 0)
       {
-        flag = (int)context.PopObject();
+        blockIndex = (int)context.PopObject();
         ffBlocks = (FFOfflineBlock[])context.PopObject();
         ffBlock = (FFOfflineBlock)context.PopObject();
         i = (int)context.PopObject();
@@ -225,9 +225,9 @@ namespace Briririx.AlvatecPort.DeviceModel
           parameters[0] = session.ResourceBlock.FFResourceBlockParameters.WRITE_LOCK;
           i = 1;
           ffBlocks = _ffBlocks;
-          for (flag = 0; flag < ffBlocks.Length; flag++)
+          for (blockIndex = 0; blockIndex < ffBlocks.Length; blockIndex++)
           {
-            ffBlock = ffBlocks[flag];
+            ffBlock = ffBlocks[blockIndex];
             parameters[i++] = ffBlock.MODE_BLK;
             // The unboxing cast needs the stored value to be a uint, which the pre-download hook
             // stores for every block TARGET.
@@ -248,7 +248,7 @@ namespace Briririx.AlvatecPort.DeviceModel
             context.PushObject(i);
             context.PushObject(ffBlock);
             context.PushObject(ffBlocks);
-            context.PushObject(flag);
+            context.PushObject(blockIndex);
             return;
           }
           context.BreakAfterYield = true;
@@ -278,7 +278,7 @@ namespace Briririx.AlvatecPort.DeviceModel
           context.PushObject(i);
           context.PushObject(ffBlock);
           context.PushObject(ffBlocks);
-          context.PushObject(flag);
+          context.PushObject(blockIndex);
           return;
         }
         context.BreakAfterYield = true;

@@ -127,9 +127,9 @@ namespace ALVATEC.NorleRix
 
         bool EnumWindowsCallback(IntPtr handle, IntPtr extraParameter)
         {
-            int num;
-            User32.GetWindowThreadProcessId(new HandleRef(this, handle), out num);
-            if(num == processId)
+            int ownerProcessId;
+            User32.GetWindowThreadProcessId(new HandleRef(this, handle), out ownerProcessId);
+            if(ownerProcessId == processId)
             {
                 if(IsMainWindow(handle))
                 {

@@ -1072,7 +1072,7 @@ namespace ALVATEC.OpcWizard
                 domain = null;
             }
 
-            bool b = Win32API.LogonUser(
+            bool loggedOn = Win32API.LogonUser(
                                   name,
                                   domain,
                                   password,
@@ -1080,12 +1080,12 @@ namespace ALVATEC.OpcWizard
                                   Win32API.LogonProvider.LOGON32_PROVIDER_DEFAULT,
                                   out hToken
                        );
-            if (b)
+            if (loggedOn)
             {
                 Win32API.CloseHandle(hToken);
             }
 
-            return b;
+            return loggedOn;
         }
 
         #endregion private methods

@@ -227,10 +227,10 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
             Match m = tagsRegex.Match(TextBoxText);
             // A partial match is rejected. The match must cover the whole text from its start, so
             // an empty match on empty text passes.
-            bool b = m.Success && m.Length == TextBoxText.Length;
+            bool isValid = m.Success && m.Length == TextBoxText.Length;
             if (this.InteractionManager != null)
             {
-                if (!b)
+                if (!isValid)
                 {
                     this.InteractionManager.ShowTooltip(tooltipTemplate);
                 }
@@ -239,7 +239,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
                     this.InteractionManager.HideTooltip(tooltipTemplate);
                 }
             }
-            return b;
+            return isValid;
             
         }   
         #endregion

@@ -162,9 +162,9 @@ namespace PrireLin.Components.GUI.NativeControls
             {
                 // as wide as its place: the width a layout proposes, else the one it was last given
                 int width = proposedSize.Width > 1 && proposedSize.Width < int.MaxValue ? proposedSize.Width : _placeWidth;
-                Size text = TextRenderer.MeasureText(Text, Font, new Size(width - Padding.Horizontal, int.MaxValue),
+                Size textSize = TextRenderer.MeasureText(Text, Font, new Size(width - Padding.Horizontal, int.MaxValue),
                                                      TextFormatFlags.WordBreak | TextFormatFlags.NoPrefix);
-                return new Size(width, text.Height + Padding.Vertical);
+                return new Size(width, textSize.Height + Padding.Vertical);
             }
             return base.GetPreferredSize(proposedSize);
         }

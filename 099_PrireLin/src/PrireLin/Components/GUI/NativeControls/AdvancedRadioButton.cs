@@ -33,9 +33,9 @@ namespace PrireLin.Components.GUI.NativeControls
             {
                 int width = Width;
                 int glyph = SystemInformation.MenuCheckSize.Width + 4;
-                Size text = TextRenderer.MeasureText(Text, Font, new Size(width - glyph - Padding.Horizontal, int.MaxValue),
+                Size textSize = TextRenderer.MeasureText(Text, Font, new Size(width - glyph - Padding.Horizontal, int.MaxValue),
                                                      TextFormatFlags.WordBreak);
-                return new Size(width, System.Math.Max(text.Height, glyph) + Padding.Vertical);
+                return new Size(width, System.Math.Max(textSize.Height, glyph) + Padding.Vertical);
             }
             return base.GetPreferredSize(proposedSize);
         }
