@@ -301,8 +301,8 @@ namespace Briririx.Dmam.DeviceModel
 		[SynchronousExecutionAllowed] // the FDT host answers a message or question before the yield
 		private void Sequence_DeviceIdentification_Entry(SequenceContext context)
 		{
-			object[] d = context.SequenceParameters;
-			Sequence_DeviceIdentification_Implementation(context, (IExplicitDataObjectCommunicationServer)d[0], (int)d[1], (OpenRequestParameters)d[2]);
+			object[] parameters = context.SequenceParameters;
+			Sequence_DeviceIdentification_Implementation(context, (IExplicitDataObjectCommunicationServer)parameters[0], (int)parameters[1], (OpenRequestParameters)parameters[2]);
 		}
 
 		private void Sequence_DeviceIdentification_Implementation(SequenceContext context, IExplicitDataObjectCommunicationServer explicitComm, int numberOfOpenConnections, OpenRequestParameters parameters)
@@ -650,8 +650,8 @@ namespace Briririx.Dmam.DeviceModel
 		[SequenceImplementationFound]
 		private void Sequence_ResetAllWarnings_Entry(SequenceContext context)
 		{
-			object[] d = context.SequenceParameters;
-			Sequence_ResetAllWarnings_Implementation(context, (IExplicitDataObjectCommunicationServer)d[0], (IDataObjectBase[])d[1]);
+			object[] parameters = context.SequenceParameters;
+			Sequence_ResetAllWarnings_Implementation(context, (IExplicitDataObjectCommunicationServer)parameters[0], (IDataObjectBase[])parameters[1]);
 		}
 
 		private void Sequence_ResetAllWarnings_Implementation(SequenceContext context, IExplicitDataObjectCommunicationServer explicitComm, IDataObjectBase[] warningObjectList)

@@ -124,11 +124,11 @@ namespace Briririx.Dmam.DeviceModel
 				// resumed call sees the same arguments.
 				if (context.WaitForResponse(1))
 				{
-					object[] _sequenceParameters = context.SequenceParameters;
-					_sequenceParameters[0] = desiredSegment;
-					_sequenceParameters[1] = uiModeRequired;
-					_sequenceParameters[2] = lockrequired;
-					_sequenceParameters[3] = timeout;
+					object[] parameters = context.SequenceParameters;
+					parameters[0] = desiredSegment;
+					parameters[1] = uiModeRequired;
+					parameters[2] = lockrequired;
+					parameters[3] = timeout;
 					return;
 				}
 				// Reached only when the response has already arrived, so execution goes on to
@@ -147,8 +147,8 @@ namespace Briririx.Dmam.DeviceModel
 		[SequenceImplementationFoundAttribute()]
 		private void Sequence_RequestDirectCommunication_Proxy_6A210AEE(SequenceContext context)
 		{
-			object[] _sequenceParameters = context.SequenceParameters;
-			Sequence_RequestDirectCommunication_Impl_6A210AEE(context, (SegmentEnum) _sequenceParameters[0], (bool) _sequenceParameters[1], (bool) _sequenceParameters[2], (int) _sequenceParameters[3]);
+			object[] parameters = context.SequenceParameters;
+			Sequence_RequestDirectCommunication_Impl_6A210AEE(context, (SegmentEnum) parameters[0], (bool) parameters[1], (bool) parameters[2], (int) parameters[3]);
 		}
 		
 		/// <summary>
@@ -199,7 +199,7 @@ namespace Briririx.Dmam.DeviceModel
 		[SequenceImplementationFoundAttribute()]
 		private void Sequence_ReleaseDirectCommunication_Proxy_0FCCB23E(SequenceContext context)
 		{
-			object[] _sequenceParameters = context.SequenceParameters;
+			object[] parameters = context.SequenceParameters;
 			Sequence_ReleaseDirectCommunication_Impl_0FCCB23E(context);
 		}
 	}

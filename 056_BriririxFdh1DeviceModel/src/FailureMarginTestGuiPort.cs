@@ -55,7 +55,7 @@ public class FailureMarginTestGuiPort : OnlineGuiPort {
         }
     [SequenceImplementationFound()]
     private void Sequence_DeactivateOnlinePort_Proxy_1EBA578E(SequenceContext context) {
-        object[] el = context.SequenceParameters;
+        object[] parameters = context.SequenceParameters;
         Sequence_DeactivateOnlinePort_Impl_1EBA578E(context);
     }
         /// <summary>

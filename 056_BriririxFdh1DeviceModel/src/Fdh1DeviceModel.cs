@@ -241,9 +241,9 @@ namespace Briririx.Fdh1.DeviceModel
 			{
                 // Slots 0 to 3 hold handle, file, Modbus address and COM port, in the order set by
                 // the call function and the suspend branch.
-                object[] contextSequenceParameters = context.SequenceParameters;
+                object[] parameters = context.SequenceParameters;
 				// Casts fail if the slot order or types in the parameter array change.
-				Sequence_Child_WriteFirmwarePackets_Impl_1FBBFE65(context, (BrinoLin.Services.Application.Communication.ConnectionHandle)contextSequenceParameters[0], (Briririx.Services.Implementation.Communication.AdmFirmwareUpdate.AdmFirmwareFile)contextSequenceParameters[1], (byte)contextSequenceParameters[2], (string)contextSequenceParameters[3]);
+				Sequence_Child_WriteFirmwarePackets_Impl_1FBBFE65(context, (BrinoLin.Services.Application.Communication.ConnectionHandle)parameters[0], (Briririx.Services.Implementation.Communication.AdmFirmwareUpdate.AdmFirmwareFile)parameters[1], (byte)parameters[2], (string)parameters[3]);
 			}
 
 			/// <summary>
@@ -536,7 +536,7 @@ namespace Briririx.Fdh1.DeviceModel
 		private void Sequence_DeactivateOfflinePort_Proxy_DEF97575(SequenceContext context)
 		{
 			// This sequence takes no parameters, so the array is unused.
-			object[] contextSequenceParameters = context.SequenceParameters;
+			object[] parameters = context.SequenceParameters;
 			Sequence_DeactivateOfflinePort_Impl_DEF97575(context);
 		}
 
@@ -653,7 +653,7 @@ namespace Briririx.Fdh1.DeviceModel
 		private void Sequence_ActivateOfflinePort_Proxy_E0733A87(SequenceContext context)
 		{
 			// Parameters are not used by this sequence.
-			object[] contextSequenceParameters = context.SequenceParameters;
+			object[] parameters = context.SequenceParameters;
 			Sequence_ActivateOfflinePort_Impl_E0733A87(context);
 		}
 

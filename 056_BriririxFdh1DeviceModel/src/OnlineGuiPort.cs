@@ -201,7 +201,7 @@ namespace Briririx.Fdh1.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_ActivateOnlinePort_Proxy_E0045A2B(SequenceContext context)
         {
-            object[] __sequenceArguments = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_ActivateOnlinePort_Impl_E0045A2B(context);
         }
 
@@ -269,7 +269,7 @@ namespace Briririx.Fdh1.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_DeactivateOnlinePort_Proxy_E27248A2(SequenceContext context)
         {
-            object[] __sequenceArguments = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_DeactivateOnlinePort_Impl_E27248A2(context);
         }
 
@@ -358,7 +358,7 @@ namespace Briririx.Fdh1.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_Connected_Proxy_5EA709FB(SequenceContext context)
         {
-            object[] __sequenceArguments = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_Connected_Impl_5EA709FB(context);
         }
 
@@ -485,7 +485,7 @@ namespace Briririx.Fdh1.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_ActivateSegment_Proxy_FB240605(SequenceContext context)
         {
-            object[] __sequenceArguments = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_ActivateSegment_Impl_FB240605(context);
         }
 
@@ -620,7 +620,7 @@ namespace Briririx.Fdh1.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_CyclicReadSnapshot_Proxy_E032F891(SequenceContext context)
         {
-            object[] __sequenceArguments = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_CyclicReadSnapshot_Impl_E032F891(context);
         }
 

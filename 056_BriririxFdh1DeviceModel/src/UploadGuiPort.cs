@@ -82,7 +82,7 @@ public class UploadGuiPort : DataAccessServerOnlinePortBase {
     [SequenceImplementationFound()]
     private void Sequence_ActivateOnlinePort_Proxy_58C76389(SequenceContext context) {
         // The parameters are not used by the implementation.
-        object[] el = context.SequenceParameters;
+        object[] parameters = context.SequenceParameters;
         Sequence_ActivateOnlinePort_Impl_58C76389(context);
     }
         /// <summary>
@@ -127,7 +127,7 @@ public class UploadGuiPort : DataAccessServerOnlinePortBase {
         }
     [SequenceImplementationFound()]
     private void Sequence_DeactivateOnlinePort_Proxy_AF8DE647(SequenceContext context) {
-        object[] el = context.SequenceParameters;
+        object[] parameters = context.SequenceParameters;
         Sequence_DeactivateOnlinePort_Impl_AF8DE647(context);
     }
         /// <summary>

@@ -771,8 +771,8 @@ namespace Briririx.Fdh1.Shared
         [SequenceImplementationFound]
         private void Sequence_OpenMruProject_Proxy_B7DF324A(SequenceContext context)
         {
-           object[] sParams = context.SequenceParameters;
-           this.Sequence_OpenMruProject_Impl_B7DF324A(context, (String)sParams[0], (Boolean)sParams[1]);
+           object[] parameters = context.SequenceParameters;
+           this.Sequence_OpenMruProject_Impl_B7DF324A(context, (String)parameters[0], (Boolean)parameters[1]);
         }
 
 
@@ -811,7 +811,7 @@ namespace Briririx.Fdh1.Shared
             Segment cfcf = null;
             SnapshotDataStore cfDataStore = null;
             String cfXml = null;
-            Exception ex2 = null;
+            Exception segmentSetupError = null;
             if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
             context.ExecutionState = SequenceContext.SequenceExecutionState.Running;
             int position = context.ExecutionPosition;
@@ -820,7 +820,7 @@ namespace Briririx.Fdh1.Shared
             // means changing all three places together.
             if (position != 0)
             {
-                ex2 = (Exception)context.PopObject();
+                segmentSetupError = (Exception)context.PopObject();
                 cfXml = (String)context.PopObject();
                 cfDataStore = (SnapshotDataStore)context.PopObject();
                 cfcf = (Segment)context.PopObject();
@@ -891,7 +891,7 @@ namespace Briririx.Fdh1.Shared
                             context.PushObject(cfcf);
                             context.PushObject(cfDataStore);
                             context.PushObject(cfXml);
-                            context.PushObject(ex2);
+                            context.PushObject(segmentSetupError);
                             context.SequenceParameters[0] = file;
                             context.SequenceParameters[1] = createNew;
                             return;
@@ -1050,8 +1050,8 @@ namespace Briririx.Fdh1.Shared
             }
             catch (Exception caught)
             {
-                ex2 = caught;
-                System.Windows.Forms.MessageBox.Show(this, this._resourceManager.GetString("Briririx.Fdh1.Shared.Strings", "MessageBox.ErrorOpenProject", "df041158-255c-4f9b-83ba-f5fcb553711e", "The selected Project file '{0}' cannot be opened.\r\nDetails: {1}", "Message box text when the project file cannot be opened.", projectFile.Filename, ex2.Message),
+                segmentSetupError = caught;
+                System.Windows.Forms.MessageBox.Show(this, this._resourceManager.GetString("Briririx.Fdh1.Shared.Strings", "MessageBox.ErrorOpenProject", "df041158-255c-4f9b-83ba-f5fcb553711e", "The selected Project file '{0}' cannot be opened.\r\nDetails: {1}", "Message box text when the project file cannot be opened.", projectFile.Filename, segmentSetupError.Message),
                     this._resourceManager.GetString("Briririx.Fdh1.Shared.Strings", "Fdh1MessageboxTitle", "8d207b09-4d25-4a6d-97b7-22a8d0bbe2c6", "FDH1", "."), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 projectFile.Dispose();
                 context.SetSequenceResult(new CoDIAException());
@@ -1102,7 +1102,7 @@ namespace Briririx.Fdh1.Shared
                     context.PushObject(cfcf);
                     context.PushObject(cfDataStore);
                     context.PushObject(cfXml);
-                    context.PushObject(ex2);
+                    context.PushObject(segmentSetupError);
                     context.SequenceParameters[0] = file;
                     context.SequenceParameters[1] = createNew;
                     return;
@@ -1126,8 +1126,8 @@ namespace Briririx.Fdh1.Shared
         [SequenceImplementationFound]
         private void Sequence_OpenProjectFile_Proxy_F06D28F8(SequenceContext context)
         {
-           object[] sParams = context.SequenceParameters;
-           this.Sequence_OpenProjectFile_Impl_F06D28F8(context, (String)sParams[0], (Boolean)sParams[1]);
+           object[] parameters = context.SequenceParameters;
+           this.Sequence_OpenProjectFile_Impl_F06D28F8(context, (String)parameters[0], (Boolean)parameters[1]);
         }
 
         /// <summary>
@@ -1349,8 +1349,8 @@ namespace Briririx.Fdh1.Shared
         [SequenceImplementationFound]
 		private void Sequence_SwitchFdh1_Proxy_67E4437F(SequenceContext context)
 		{
-			object[] sParams = context.SequenceParameters;
-			this.Sequence_SwitchFdh1_Impl_67E4437F(context, (String)sParams[0], (Fdh1Host)sParams[1]);
+			object[] parameters = context.SequenceParameters;
+			this.Sequence_SwitchFdh1_Impl_67E4437F(context, (String)parameters[0], (Fdh1Host)parameters[1]);
 		}
 		
 		/// <summary>
@@ -1563,8 +1563,8 @@ namespace Briririx.Fdh1.Shared
 		[SequenceImplementationFound]
 		private void Sequence_ActivateSegment_Proxy_C176FF6A(SequenceContext context)
 		{
-			object[] sParams = context.SequenceParameters;
-			this.Sequence_ActivateSegment_Impl_C176FF6A(context, (Guid)sParams[0]);
+			object[] parameters = context.SequenceParameters;
+			this.Sequence_ActivateSegment_Impl_C176FF6A(context, (Guid)parameters[0]);
 		}
 		
 		/// <summary>
@@ -2120,8 +2120,8 @@ namespace Briririx.Fdh1.Shared
         [SequenceImplementationFound]
         private void Sequence_OpenGui_Proxy_2B7C3E11(SequenceContext context)
         {
-           object[] sParams = context.SequenceParameters;
-           this.Sequence_OpenGui_Impl_2B7C3E11(context, (IHost)sParams[0], (ControlInformation)sParams[1], (FunctionInstanceHandle)sParams[2]);
+           object[] parameters = context.SequenceParameters;
+           this.Sequence_OpenGui_Impl_2B7C3E11(context, (IHost)parameters[0], (ControlInformation)parameters[1], (FunctionInstanceHandle)parameters[2]);
         }
 
         public void Sequence_OpenGui(SequenceContext context, IHost sender, ControlInformation controlInfo, FunctionInstanceHandle handle)
@@ -2241,8 +2241,8 @@ namespace Briririx.Fdh1.Shared
         [SequenceImplementationFound]
 		private void Sequence_CloseGui_Proxy_CD1B78DB(SequenceContext context)
 		{
-			object[] sParams = context.SequenceParameters;
-			this.Sequence_CloseGui_Impl_CD1B78DB(context, (IHost)sParams[0], (ControlInformation)sParams[1], (FunctionInstanceHandle)sParams[2]);
+			object[] parameters = context.SequenceParameters;
+			this.Sequence_CloseGui_Impl_CD1B78DB(context, (IHost)parameters[0], (ControlInformation)parameters[1], (FunctionInstanceHandle)parameters[2]);
 		}
 
 		public void Sequence_CloseGui(SequenceContext context, IHost sender, ControlInformation controlInfo, FunctionInstanceHandle handle)
@@ -2479,8 +2479,8 @@ namespace Briririx.Fdh1.Shared
         [SynchronousExecutionAllowed] // the offline port answers the read before the yield
 		private void Sequence_OfflineParameterizationClosed_Proxy_62A8A5BB(SequenceContext context)
 		{
-			object[] sParams = context.SequenceParameters;
-			this.Sequence_OfflineParameterizationClosed_Impl_62A8A5BB(context, (IHost)sParams[0]);
+			object[] parameters = context.SequenceParameters;
+			this.Sequence_OfflineParameterizationClosed_Impl_62A8A5BB(context, (IHost)parameters[0]);
 		}
 		
 		/// <summary>
@@ -2566,8 +2566,8 @@ namespace Briririx.Fdh1.Shared
         [SynchronousExecutionAllowed]
         private void Sequence_ShowInputDialog_Proxy_F9F12841(SequenceContext context)
         {
-            object[] sParams = context.SequenceParameters;
-            this.Sequence_ShowInputDialog_Impl_F9F12841(context, (IHost)sParams[0], (String)sParams[1], (String)sParams[2], (MessageBoxButtons)sParams[3], (MessageBoxIcon)sParams[4], (MessageBoxDefaultButton)sParams[5]);
+            object[] parameters = context.SequenceParameters;
+            this.Sequence_ShowInputDialog_Impl_F9F12841(context, (IHost)parameters[0], (String)parameters[1], (String)parameters[2], (MessageBoxButtons)parameters[3], (MessageBoxIcon)parameters[4], (MessageBoxDefaultButton)parameters[5]);
         }
 
 		/// <summary>
@@ -2630,8 +2630,8 @@ namespace Briririx.Fdh1.Shared
         [SequenceImplementationFound]
         private void Sequence_ShowErrorMessage_Proxy_7A79D740(SequenceContext context)
         {
-           object[] sParams = context.SequenceParameters;
-           this.Sequence_ShowErrorMessage_Impl_7A79D740(context, (IHost)sParams[0], (String)sParams[1], (String)sParams[2], (MessageBoxIcon)sParams[3]);
+           object[] parameters = context.SequenceParameters;
+           this.Sequence_ShowErrorMessage_Impl_7A79D740(context, (IHost)parameters[0], (String)parameters[1], (String)parameters[2], (MessageBoxIcon)parameters[3]);
         }
         
         public void Sequence_ShowErrorMessage(SequenceContext context, IHost sender, String text, String caption, MessageBoxIcon icon)

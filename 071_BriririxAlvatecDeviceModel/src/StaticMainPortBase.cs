@@ -84,7 +84,7 @@ namespace Briririx.Alvatec.DeviceModel
         {
             // Reading SequenceParameters here keeps every proxy the same shape. Proxies with
             // parameters unpack them by position in the order they were passed to ExecuteSequence.
-            object[] dummy = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_ActivateOnlineServices_Impl_15B5FAA5(context);
         }
 
@@ -109,7 +109,7 @@ namespace Briririx.Alvatec.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_DeactivateOnlineServices_Proxy_412FF47C(SequenceContext context)
         {
-            object[] dummy = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_DeactivateOnlineServices_Impl_412FF47C(context);
         }
 
@@ -134,7 +134,7 @@ namespace Briririx.Alvatec.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_ActivateOfflineServices_Proxy_4BCC8CA3(SequenceContext context)
         {
-            object[] dummy = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_ActivateOfflineServices_Impl_4BCC8CA3(context);
         }
 
@@ -159,7 +159,7 @@ namespace Briririx.Alvatec.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_DeactivateOfflineServices_Proxy_7EFA2880(SequenceContext context)
         {
-            object[] dummy = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_DeactivateOfflineServices_Impl_7EFA2880(context);
         }
 
@@ -237,7 +237,7 @@ namespace Briririx.Alvatec.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_ActivateModule_Proxy_30539669(SequenceContext context)
         {
-            object[] dummy = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_ActivateModule_Impl_30539669(context);
         }
 
@@ -262,7 +262,7 @@ namespace Briririx.Alvatec.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_DeactivateModule_Proxy_A9C2BF00(SequenceContext context)
         {
-            object[] dummy = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_DeactivateModule_Impl_A9C2BF00(context);
         }
 
@@ -316,7 +316,7 @@ namespace Briririx.Alvatec.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_IsDeviceDataChanged_Proxy_FF5D2133(SequenceContext context)
         {
-            object[] dummy = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_IsDeviceDataChanged_Impl_FF5D2133(context);
         }
 
@@ -341,10 +341,10 @@ namespace Briririx.Alvatec.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_DeviceIdentification_Proxy_953A8443(SequenceContext context)
         {
-            object[] d = context.SequenceParameters;
+            object[] sequenceParameters = context.SequenceParameters;
             // The array indices must match the order used in Sequence_DeviceIdentification:
             // explicitComm, numberOfOpenConnections, parameters.
-            Sequence_DeviceIdentification_Impl_953A8443(context, (IExplicitDataObjectCommunicationServer)d[0], (int)d[1], (OpenRequestParameters)d[2]);
+            Sequence_DeviceIdentification_Impl_953A8443(context, (IExplicitDataObjectCommunicationServer)sequenceParameters[0], (int)sequenceParameters[1], (OpenRequestParameters)sequenceParameters[2]);
         }
 
         /// <summary>
@@ -499,10 +499,10 @@ namespace Briririx.Alvatec.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_ExecuteOnlineFunction_Proxy_7D337B41(SequenceContext context)
         {
-            object[] d = context.SequenceParameters;
+            object[] sequenceParameters = context.SequenceParameters;
             // The indices must match the order written both by Sequence_ExecuteOnlineFunction and
             // by the resume path: functionName, parameters, preventConfigEvaluation.
-            Sequence_ExecuteOnlineFunction_Impl_7D337B41(context, (string)d[0], (FunctionParameters)d[1], (bool)d[2]);
+            Sequence_ExecuteOnlineFunction_Impl_7D337B41(context, (string)sequenceParameters[0], (FunctionParameters)sequenceParameters[1], (bool)sequenceParameters[2]);
         }
     }
 }

@@ -52,12 +52,12 @@ namespace Briririx.Alvatec.DeviceModelCommunication
             // The indexes must match the argument order passed to CoRoutine.ExecuteSequence in the
             // public method: result at 0, response parameters at 1, related request at 2. The
             // casts fail if the order changes.
-            object[] ParameterArray = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_OpenResponseReceived_Impl_767B02E5(
                 context,
-                (CoDIAException)ParameterArray[0],
-                (OpenResponseParameters)ParameterArray[1],
-                (OpenRequestParameters)ParameterArray[2]);
+                (CoDIAException)parameters[0],
+                (OpenResponseParameters)parameters[1],
+                (OpenRequestParameters)parameters[2]);
         }
         private void Sequence_OpenResponseReceived_Impl_767B02E5(SequenceContext context, CoDIAException result, OpenResponseParameters parameters, OpenRequestParameters relatedRequestParameters)
         {
@@ -96,12 +96,12 @@ namespace Briririx.Alvatec.DeviceModelCommunication
         {
             // The parameter order must match the call to ExecuteSequence above. Both arrays are
             // passed through without being checked, so they may be null or empty.
-            object[] ParameterArray = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_TransactionResponseReceived_Impl_6C2E4DDB(
                 context,
-                (CoDIAException)ParameterArray[0],
-                (TransactionResponseBase[])ParameterArray[1],
-                (TransactionRequestBase[])ParameterArray[2]);
+                (CoDIAException)parameters[0],
+                (TransactionResponseBase[])parameters[1],
+                (TransactionRequestBase[])parameters[2]);
         }
         private void Sequence_TransactionResponseReceived_Impl_6C2E4DDB(SequenceContext context, CoDIAException result, TransactionResponseBase[] transactionResponses, TransactionRequestBase[] relatedTransactionRequests)
         {
@@ -129,12 +129,12 @@ namespace Briririx.Alvatec.DeviceModelCommunication
         {
             // The parameter order must match the call to ExecuteSequence above. A failed
             // conversion is only acknowledged here and is not reported anywhere else.
-            object[] ParameterArray = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_TransactionResponseConversionFailed_Impl_AADDAFD1(
                 context,
-                (CoDIAException)ParameterArray[0],
-                (TransactionResponseBase[])ParameterArray[1],
-                (TransactionRequestBase[])ParameterArray[2]);
+                (CoDIAException)parameters[0],
+                (TransactionResponseBase[])parameters[1],
+                (TransactionRequestBase[])parameters[2]);
         }
         private void Sequence_TransactionResponseConversionFailed_Impl_AADDAFD1(SequenceContext context, CoDIAException result, TransactionResponseBase[] transactionResponses, TransactionRequestBase[] relatedTransactionRequests)
         {

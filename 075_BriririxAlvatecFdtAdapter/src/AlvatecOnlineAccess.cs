@@ -58,7 +58,7 @@ namespace Briririx.Alvatec.FdtAdapter
         [SequenceImplementationFound]
         private void Sequence_IDtmSingleDeviceDataAccessItemListRequest_Proxy(SequenceContext context)
         {
-            object[] myParameters = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_IDtmSingleDeviceDataAccessItemListRequest_Impl(context);
         }
 
@@ -122,8 +122,8 @@ namespace Briririx.Alvatec.FdtAdapter
         [SequenceImplementationFound]
         private void Sequence_IDtmSingleDeviceDataAccessReadRequest_Proxy(SequenceContext context)
         {
-            object[] myParameters = context.SequenceParameters;
-            Sequence_IDtmSingleDeviceDataAccessReadRequest_Impl(context, (string[])myParameters[0]);
+            object[] parameters = context.SequenceParameters;
+            Sequence_IDtmSingleDeviceDataAccessReadRequest_Impl(context, (string[])parameters[0]);
         }
 
         /// <summary>

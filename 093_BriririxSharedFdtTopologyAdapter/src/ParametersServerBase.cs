@@ -226,8 +226,8 @@ namespace Briririx.Shared.FdtTopologyAdapter
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFoundAttribute()]
         private void Sequence_SetPrivateParametersRequest_Proxy_DB6FEEA7(SequenceContext context)
         {
-            object[] array = context.SequenceParameters;
-            Sequence_SetPrivateParametersRequest_Impl_DB6FEEA7(context, ((int)(array[0])), ((FcdDtmParameters)(array[1])));
+            object[] parameters = context.SequenceParameters;
+            Sequence_SetPrivateParametersRequest_Impl_DB6FEEA7(context, ((int)(parameters[0])), ((FcdDtmParameters)(parameters[1])));
         }
 
         private void Sequence_SetPrivateParametersRequest(SequenceContext context, int requestId, FcdDtmParameters parameters)
@@ -430,7 +430,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFoundAttribute()]
         private void Sequence_OnParameterChanged_Proxy_AF2731D5(SequenceContext context)
         {
-            object[] array = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             // This sequence takes no arguments, so SequenceParameters is read but not used.
             Sequence_OnParameterChanged_Impl_AF2731D5(context);
         }

@@ -199,8 +199,8 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
         private void Sequence_EnableRobustMaster_Proxy_92CA3F36(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
-            object[] kwargs = context.SequenceParameters;
-            Sequence_EnableRobustMaster_Impl_92CA3F36(context, (PrireLin.Frameworks.DataObjects.CommandDataObject)kwargs[0]);
+            object[] parameters = context.SequenceParameters;
+            Sequence_EnableRobustMaster_Impl_92CA3F36(context, (PrireLin.Frameworks.DataObjects.CommandDataObject)parameters[0]);
         }
         private void Sequence_EnableRobustMaster_Impl_92CA3F36(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context, PrireLin.Frameworks.DataObjects.CommandDataObject sender)
         {
@@ -271,8 +271,8 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
         private void Sequence_StartSnapshot_Proxy_C02AB7C0(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
-            object[] kwargs = context.SequenceParameters;
-            Sequence_StartSnapshot_Impl_C02AB7C0(context, (PrireLin.Frameworks.DataObjects.CommandDataObject)kwargs[0]);
+            object[] parameters = context.SequenceParameters;
+            Sequence_StartSnapshot_Impl_C02AB7C0(context, (PrireLin.Frameworks.DataObjects.CommandDataObject)parameters[0]);
         }
         private void Sequence_StartSnapshot_Impl_C02AB7C0(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context, PrireLin.Frameworks.DataObjects.CommandDataObject sender)
         {
@@ -378,8 +378,8 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
         private void Sequence_StartInjection_Proxy_C8CC3EF1(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
-            object[] kwargs = context.SequenceParameters;
-            Sequence_StartInjection_Impl_C8CC3EF1(context, (PrireLin.Frameworks.DataObjects.CommandDataObject)kwargs[0]);
+            object[] parameters = context.SequenceParameters;
+            Sequence_StartInjection_Impl_C8CC3EF1(context, (PrireLin.Frameworks.DataObjects.CommandDataObject)parameters[0]);
         }
         private void Sequence_StartInjection_Impl_C8CC3EF1(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context, PrireLin.Frameworks.DataObjects.CommandDataObject sender)
         {
@@ -591,7 +591,7 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
         private void Sequence_PollFailureMarginState_Proxy_000CBF68(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
-            object[] kwargs = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_PollFailureMarginState_Impl_000CBF68(context);
         }
         private void Sequence_PollFailureMarginState_Impl_000CBF68(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
@@ -731,8 +731,8 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
         private void Sequence_CancelFailureMarginTest_Proxy_9A8AAE0E(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
-            object[] kwargs = context.SequenceParameters;
-            Sequence_CancelFailureMarginTest_Impl_9A8AAE0E(context, (PrireLin.Frameworks.DataObjects.CommandDataObject)kwargs[0]);
+            object[] parameters = context.SequenceParameters;
+            Sequence_CancelFailureMarginTest_Impl_9A8AAE0E(context, (PrireLin.Frameworks.DataObjects.CommandDataObject)parameters[0]);
         }
         private void Sequence_CancelFailureMarginTest_Impl_9A8AAE0E(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context, PrireLin.Frameworks.DataObjects.CommandDataObject sender)
         {
@@ -871,7 +871,7 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
         private void Sequence_CheckNoise_Proxy_6BAD297E(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
-            object[] kwargs = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_CheckNoise_Impl_6BAD297E(context);
         }
         private void Sequence_CheckNoise_Impl_6BAD297E(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
@@ -943,8 +943,8 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
         private void Sequence_EnableMaster_Proxy_30AFFFC3(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
-            object[] kwargs = context.SequenceParameters;
-            Sequence_EnableMaster_Impl_30AFFFC3(context, (System.Boolean)kwargs[0], (System.Boolean)kwargs[1]);
+            object[] parameters = context.SequenceParameters;
+            Sequence_EnableMaster_Impl_30AFFFC3(context, (System.Boolean)parameters[0], (System.Boolean)parameters[1]);
         }
         private void Sequence_EnableMaster_Impl_30AFFFC3(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context, bool showMessages, bool robust)
         {
@@ -1004,7 +1004,7 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
         private void Sequence_DisableMaster_Proxy_4CC1E7DB(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
-            object[] kwargs = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_DisableMaster_Impl_4CC1E7DB(context);
         }
         private void Sequence_DisableMaster_Impl_4CC1E7DB(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
@@ -1109,7 +1109,7 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
         private void Sequence_RestoreMaster_Proxy_3A03C0C2(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
-            object[] kwargs = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_RestoreMaster_Impl_3A03C0C2(context);
         }
         private void Sequence_RestoreMaster_Impl_3A03C0C2(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)

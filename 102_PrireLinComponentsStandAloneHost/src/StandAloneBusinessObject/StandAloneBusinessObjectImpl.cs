@@ -214,10 +214,10 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject
         {
             // Re-entry point used by CoRoutine. It unpacks the arguments in the slot order that
             // the Impl method wrote.
-            object[] parameter = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_AllocateControlPort_Impl(context, 
-                (ControlInformation)parameter[0], (FunctionIdentifier)parameter[1], 
-                (FunctionInstanceHandle)parameter[2], (FunctionParameters)parameter[3]);
+                (ControlInformation)parameters[0], (FunctionIdentifier)parameters[1], 
+                (FunctionInstanceHandle)parameters[2], (FunctionParameters)parameters[3]);
         }
 
         /// <summary>
@@ -276,9 +276,9 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject
         [SequenceImplementationFound]
         private void Sequence_CloseControlPort_Proxy(SequenceContext context)
         {
-            object[] parameter = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_CloseControlPort_Impl(context, 
-                (ControlInformation)parameter[0]);
+                (ControlInformation)parameters[0]);
         }
 
         void IStandaloneBusinessObject.Sequence_CloseControlPort(SequenceContext context, 
@@ -328,9 +328,9 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject
         [SequenceImplementationFound]
         private void Sequence_ExecuteFunction_Proxy(SequenceContext context)
         {
-            object[] parameter = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_ExecuteFunction_Impl(context, 
-                (string)parameter[0]);
+                (string)parameters[0]);
         }
         
         void IStandaloneBusinessObject.Sequence_ExecuteFunction(SequenceContext context, string name)
@@ -378,8 +378,8 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject
 	    [SequenceImplementationFound]
 	    private void Sequence_CancelFunctionAndWaitFinished_Proxy(SequenceContext context)
 	    {
-	        object[] parameter = context.SequenceParameters;
-	        Sequence_CancelFunctionAndWaitFinished_Impl(context, (FunctionInstanceHandle)parameter[0]);
+	        object[] parameters = context.SequenceParameters;
+	        Sequence_CancelFunctionAndWaitFinished_Impl(context, (FunctionInstanceHandle)parameters[0]);
 	    }
 	    void IStandaloneBusinessObject.Sequence_CancelFunctionAndWaitFinished(SequenceContext context, FunctionInstanceHandle handle)
 	    {
@@ -574,9 +574,9 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject
 		[SequenceImplementationFound]
 		private void Sequence_RequestService_Proxy(SequenceContext context)
 		{
-			object[] parameter = context.SequenceParameters;
+			object[] parameters = context.SequenceParameters;
 			Sequence_RequestService_Impl(context, 
-				(string)parameter[0], (Type)parameter[1], (IAbstractClient)parameter[2]);
+				(string)parameters[0], (Type)parameters[1], (IAbstractClient)parameters[2]);
 		}		
 
 		void IStandaloneBusinessObject.Sequence_RequestService(SequenceContext context, 
@@ -726,9 +726,9 @@ namespace PrireLin.Components.StandAloneHost.StandAloneBusinessObject
 		[SequenceImplementationFound(SequenceSynchronizationType.GuiThreadCaller)]
 		private void Sequence_RequestServiceInternal_Proxy(SequenceContext context)
 		{
-			object[] parameter = context.SequenceParameters;
+			object[] parameters = context.SequenceParameters;
 			Sequence_RequestServiceInternal_Impl(context, 
-				(int)parameter[0], (string)parameter[1], (Type)parameter[2], (IAbstractClient)parameter[3]);
+				(int)parameters[0], (string)parameters[1], (Type)parameters[2], (IAbstractClient)parameters[3]);
 		}		
 
 		private void Sequence_RequestServiceInternal(SequenceContext context, int originalRequestIdentifier,

@@ -106,8 +106,8 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
     [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound()]
     private void Sequence_GetScanPorts_Proxy_F0851786(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
     {
-      object[] sfParams = context.SequenceParameters;
-      Sequence_GetScanPorts_Impl_F0851786(context, (PrireLin.Frameworks.DataObjects.CommandDataObject) sfParams[0]);
+      object[] parameters = context.SequenceParameters;
+      Sequence_GetScanPorts_Impl_F0851786(context, (PrireLin.Frameworks.DataObjects.CommandDataObject) parameters[0]);
     }
     
     //---------------------------------------------------------------------------------

@@ -219,11 +219,11 @@ namespace PrireLin.Services.Implementation.Infrastructure
         [SequenceImplementationFound]
         private void Sequence_Call_Proxy_0E1FEB09(SequenceContext context)
         {
-            object[] uls118 = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             this.Sequence_Call_Impl_0E1FEB09(context,
-                (MarshalByRefObject)uls118[0],
-                (IMethodCallMessage)uls118[1],
-                (string)uls118[2]);
+                (MarshalByRefObject)parameters[0],
+                (IMethodCallMessage)parameters[1],
+                (string)parameters[2]);
         }
 
         /// <summary>
