@@ -214,12 +214,12 @@ namespace Briririx.Fdh1.DeviceModel
         /// <param name="context">Specifies the origin for the request and the response</param>
         protected override void Sequence_ActivateOnlinePort(SequenceContext context)
         {
-            SequenceFunction __sequenceFunction = Sequence_ActivateOnlinePort_Proxy_E0045A2B;
+            SequenceFunction sequenceFunction = Sequence_ActivateOnlinePort_Proxy_E0045A2B;
             // A null context starts a new execution. A context that has already been disposed
             // cannot be reused.
             if(context == null) context = new SequenceContext();
             if(context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-            context.ContextInformation.SequenceFunction = __sequenceFunction;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             object[] args = new object[0];
             CoRoutine.ExecuteSequence(context, args);
         }
@@ -282,10 +282,10 @@ namespace Briririx.Fdh1.DeviceModel
         /// <param name="context">Specifies the origin for the request and the response</param>
         protected override void Sequence_DeactivateOnlinePort(SequenceContext context)
         {
-            SequenceFunction __sequenceFunction = Sequence_DeactivateOnlinePort_Proxy_E27248A2;
+            SequenceFunction sequenceFunction = Sequence_DeactivateOnlinePort_Proxy_E27248A2;
             if(context == null) context = new SequenceContext();
             if(context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-            context.ContextInformation.SequenceFunction = __sequenceFunction;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             object[] args = new object[0];
             CoRoutine.ExecuteSequence(context, args);;
         }
@@ -367,10 +367,10 @@ namespace Briririx.Fdh1.DeviceModel
 
         private void Sequence_Connected(SequenceContext context)
         {
-            SequenceFunction __sequenceFunction = Sequence_Connected_Proxy_5EA709FB;
+            SequenceFunction sequenceFunction = Sequence_Connected_Proxy_5EA709FB;
             if(context == null) context = new SequenceContext();
             if(context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-            context.ContextInformation.SequenceFunction = __sequenceFunction;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             object[] args = new object[0];
             CoRoutine.ExecuteSequence(context, args);
         }
@@ -494,10 +494,10 @@ namespace Briririx.Fdh1.DeviceModel
 
         private void Sequence_ActivateSegment(SequenceContext context)
         {
-            SequenceFunction __sequenceFunction = Sequence_ActivateSegment_Proxy_FB240605;
+            SequenceFunction sequenceFunction = Sequence_ActivateSegment_Proxy_FB240605;
             if(context == null) context = new SequenceContext();
             if(context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-            context.ContextInformation.SequenceFunction = __sequenceFunction;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             object[] args = new object[0];
             CoRoutine.ExecuteSequence(context, args);;
         }
@@ -629,10 +629,10 @@ namespace Briririx.Fdh1.DeviceModel
 
         private void Sequence_CyclicReadSnapshot(SequenceContext context)
         {
-            SequenceFunction __sequenceFunction = Sequence_CyclicReadSnapshot_Proxy_E032F891;
+            SequenceFunction sequenceFunction = Sequence_CyclicReadSnapshot_Proxy_E032F891;
             if(context == null) context = new SequenceContext();
             if(context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-            context.ContextInformation.SequenceFunction = __sequenceFunction;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             object[] args = new object[0];
             CoRoutine.ExecuteSequence(context, args);;
         }

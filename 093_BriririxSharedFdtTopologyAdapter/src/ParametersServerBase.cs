@@ -232,7 +232,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
         private void Sequence_SetPrivateParametersRequest(SequenceContext context, int requestId, FcdDtmParameters parameters)
         {
-            BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction sequenceFunction__ = Sequence_SetPrivateParametersRequest_Proxy_DB6FEEA7;
+            BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction sequenceFunction = Sequence_SetPrivateParametersRequest_Proxy_DB6FEEA7;
             if ((context == null))
             {
                 // A null context is replaced by a default one, which is not tied to the sequence
@@ -246,7 +246,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
                         "uence again."
                         );
             }
-            context.ContextInformation.SequenceFunction = sequenceFunction__;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             // Arguments are passed in the same order as SequenceParameters is read by the proxy.
             BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, new object[] {
                         requestId,
@@ -437,7 +437,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
         private void Sequence_OnParameterChanged(SequenceContext context)
         {
-            BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction sequenceFunction__ = Sequence_OnParameterChanged_Proxy_AF2731D5;
+            BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction sequenceFunction = Sequence_OnParameterChanged_Proxy_AF2731D5;
             if ((context == null))
             {
                 context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext();
@@ -449,7 +449,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
                         "uence again."
                         );
             }
-            context.ContextInformation.SequenceFunction = sequenceFunction__;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, new object[0]);
         }
 

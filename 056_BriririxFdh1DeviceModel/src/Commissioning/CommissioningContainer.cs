@@ -554,7 +554,7 @@ namespace Briririx.Fdh1.DeviceModel.Commissioning
 
         public void Sequence_CancelCommissioning(SequenceContext context, CommandDataObject sender)
         {
-            SequenceFunction mySequence = Sequence_CancelCommissioning_Proxy_81192770;
+            SequenceFunction sequenceFunction = Sequence_CancelCommissioning_Proxy_81192770;
 
             // A null context starts a fresh sequence. A disposed context belongs to a sequence
             // that has already finished and cannot be reused.
@@ -564,7 +564,7 @@ namespace Briririx.Fdh1.DeviceModel.Commissioning
             if (context.IsDisposed())
                 throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
 
-            context.ContextInformation.SequenceFunction = mySequence;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             CoRoutine.ExecuteSequence(context, sender);
         }
         // -Sequence_CancelCommissioningSequenceMethodEnd-
@@ -654,7 +654,7 @@ namespace Briririx.Fdh1.DeviceModel.Commissioning
 
         private void Sequence_StartMonitoring(SequenceContext context, CommandDataObject sender)
         {
-            SequenceFunction mySequence = Sequence_StartMonitoring_Proxy_33DFF123;
+            SequenceFunction sequenceFunction = Sequence_StartMonitoring_Proxy_33DFF123;
 
             if (context == null)
                 context = new SequenceContext();
@@ -662,7 +662,7 @@ namespace Briririx.Fdh1.DeviceModel.Commissioning
             if (context.IsDisposed())
                 throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
 
-            context.ContextInformation.SequenceFunction = mySequence;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             CoRoutine.ExecuteSequence(context, sender);
         }
         // -Sequence_StartMonitoringSequenceMethodEnd-
@@ -830,7 +830,7 @@ namespace Briririx.Fdh1.DeviceModel.Commissioning
 
         private void Sequence_StartSnapshot(SequenceContext context, CommandDataObject sender)
         {
-            SequenceFunction mySequence = Sequence_StartSnapshot_Proxy_6CAF561C;
+            SequenceFunction sequenceFunction = Sequence_StartSnapshot_Proxy_6CAF561C;
 
             if (context == null)
                 context = new SequenceContext();
@@ -838,7 +838,7 @@ namespace Briririx.Fdh1.DeviceModel.Commissioning
             if (context.IsDisposed())
                 throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
 
-            context.ContextInformation.SequenceFunction = mySequence;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             CoRoutine.ExecuteSequence(context, sender);
         }
         // -Sequence_StartSnapshotSequenceMethodEnd-

@@ -84,7 +84,7 @@ namespace PrireLin.Components.StandAloneHost.ActiveX
         public void Sequence_GetPersistency (SequenceContext context)
         {
             // 1. Prelude: Dispatch call to target object (as delegate with current arguments)
-            SequenceFunction sf = new SequenceFunction (Sequence_GetPersistency_Proxy_7A81F26B);
+            SequenceFunction sequenceFunction = new SequenceFunction (Sequence_GetPersistency_Proxy_7A81F26B);
 
             // A null context starts a new run. A disposed context cannot be reused once the
             // sequence has finished.
@@ -94,7 +94,7 @@ namespace PrireLin.Components.StandAloneHost.ActiveX
             if (context.IsDisposed ())
                 throw new ObjectDisposedException ("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
 
-            context.ContextInformation.SequenceFunction = sf;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             object [] parameter =
                new object []
             {
@@ -180,7 +180,7 @@ namespace PrireLin.Components.StandAloneHost.ActiveX
         public void Sequence_OpenGui (SequenceContext context, string guiName)
         {
             // 1. Prelude: Dispatch call to target object (as delegate with current arguments)
-            SequenceFunction sf = new SequenceFunction (Sequence_OpenGui_Proxy_D6C1535E);
+            SequenceFunction sequenceFunction = new SequenceFunction (Sequence_OpenGui_Proxy_D6C1535E);
 
             if (context == null)
                 context = new SequenceContext ();
@@ -188,7 +188,7 @@ namespace PrireLin.Components.StandAloneHost.ActiveX
             if (context.IsDisposed ())
                 throw new ObjectDisposedException ("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
 
-            context.ContextInformation.SequenceFunction = sf;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             object [] parameter =
                new object []
             {
@@ -356,7 +356,7 @@ namespace PrireLin.Components.StandAloneHost.ActiveX
                                                              ModuleInitializationData [] initData)
         {
             // 1. Prelude: Dispatch call to target object (as delegate with current arguments)
-            SequenceFunction sf = new SequenceFunction (Sequence_WriteModuleInitializationData_Proxy_2C8DA4D8);
+            SequenceFunction sequenceFunction = new SequenceFunction (Sequence_WriteModuleInitializationData_Proxy_2C8DA4D8);
 
             if (context == null)
                 context = new SequenceContext ();
@@ -364,7 +364,7 @@ namespace PrireLin.Components.StandAloneHost.ActiveX
             if (context.IsDisposed ())
                 throw new ObjectDisposedException ("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
 
-            context.ContextInformation.SequenceFunction = sf;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             object [] parameter =
                new object []
             {
