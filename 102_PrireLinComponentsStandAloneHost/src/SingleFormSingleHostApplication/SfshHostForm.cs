@@ -281,15 +281,15 @@ namespace PrireLin.Components.StandAloneHost.SingleFormSingleHostApplication
 					context.ExecutionState = (BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState)BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Executing)) {
 			}
 			if (context.ExecutionPosition != 0) {
-				localArray = (string[]) ((object)context.PopObject());
-				localInt = (int) ((object)context.PopObject());
-				localAllowedCommandLineArgs = (string[]) ((object)context.PopObject());
-				localFile = (FileStream) ((object)context.PopObject());
-				localErrorMessage = (string) ((object)context.PopObject());
-				localErrorException = (Exception) ((object)context.PopObject());
-				localActArg = (string) ((object)context.PopObject());
-				localCommandLineArgsList = (ArrayList) ((object)context.PopObject());
-				localPathToPersistencyFile = (string) ((object)context.PopObject());
+				localArray = (string[]) context.PopObject();
+				localInt = (int) context.PopObject();
+				localAllowedCommandLineArgs = (string[]) context.PopObject();
+				localFile = (FileStream) context.PopObject();
+				localErrorMessage = (string) context.PopObject();
+				localErrorException = (Exception) context.PopObject();
+				localActArg = (string) context.PopObject();
+				localCommandLineArgsList = (ArrayList) context.PopObject();
+				localPathToPersistencyFile = (string) context.PopObject();
 			}
 			if (context.ExecutionPosition > 3)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
