@@ -355,7 +355,7 @@ namespace PfdctCore {
                     {
                         try
                         {
-                            while (Log.logCache.Count > 500)
+                            while (Log.logCache.Count > Log.BufferSize)
                             {
                                 sw.WriteLine(Log.logCache[0]);
                                 Log.logCache.RemoveAt(0);

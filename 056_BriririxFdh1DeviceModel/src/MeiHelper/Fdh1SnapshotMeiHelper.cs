@@ -522,7 +522,7 @@ namespace Briririx.Fdh1.DeviceModel.MeiHelper
             // The whole 38 bytes are read first and passed on unchanged, while a separate reader
             // decodes 20 bytes of manufacturer, 16 bytes of model and a 16-bit version (20 + 16 +
             // 2 = 38).
-            byte[] descriptor = reader.ReadBytes(38);
+            byte[] descriptor = reader.ReadBytes(DeviceInformationLength);
             BinaryReader descriptorReader = Fdh1GeneralMeiHelper.CreateReader(descriptor);
 
             string manufacturer = Fdh1GeneralMeiHelper.FixupDeviceString(Encoding.ASCII.GetString(descriptorReader.ReadBytes(20)));
