@@ -155,62 +155,62 @@ namespace PrireLin.DataTypes
       }
 
       // The type check above guarantees this cast yields a non-null entry.
-      EnumerationListEntry obj2 = obj as EnumerationListEntry;
+      EnumerationListEntry other = obj as EnumerationListEntry;
 
       if (_label != null)
       {
-        if (!_label.Equals(obj2._label))
+        if (!_label.Equals(other._label))
         {
           return false;
         }
       }
-      else if (obj2._label != null)
+      else if (other._label != null)
       {
         return false;
       }
 
       if (_help != null)
       {
-        if (!_help.Equals(obj2._help))
+        if (!_help.Equals(other._help))
         {
           return false;
         }
       }
-      else if (obj2._help != null)
+      else if (other._help != null)
       {
         return false;
       }
 
       if (_image != null)
       {
-        if (!_image.Equals(obj2._image))
+        if (!_image.Equals(other._image))
         {
           return false;
         }
       }
-      else if (obj2._image != null)
+      else if (other._image != null)
       {
         return false;
       }
 
       if (_value != null)
       {
-        if (!_value.Equals(obj2._value))
+        if (!_value.Equals(other._value))
         {
           return false;
         }
       }
-      else if (obj2._value != null)
+      else if (other._value != null)
       {
         return false;
       }
 
-      if (!_visible.Equals(obj2._visible))
+      if (!_visible.Equals(other._visible))
       {
         return false;
       }
 
-      if (!_selectable.Equals(obj2._selectable))
+      if (!_selectable.Equals(other._selectable))
       {
         return false;
       }

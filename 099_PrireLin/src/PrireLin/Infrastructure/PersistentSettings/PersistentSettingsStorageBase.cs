@@ -254,11 +254,11 @@ namespace PrireLin.Infrastructure.PersistentSettings
 		/// </summary>
 		public override object InitializeLifetimeService() 
 		{
-			object obj = base.InitializeLifetimeService();
+			object lease = base.InitializeLifetimeService();
 			// The lease is sponsored so that the remoted object is not collected while it is still
 			// in use. Dispose unregisters it.
-			RemoteObjectLifetimeSponsor.RegisterSponsor(obj as ILease);
-			return obj;
+			RemoteObjectLifetimeSponsor.RegisterSponsor(lease as ILease);
+			return lease;
 		}
 
 

@@ -255,8 +255,8 @@ namespace PrireLin.Frameworks.GUIBase.StandardControls
                     }
                 }
             }
-            CoDIAValue text = _value is BooleanValue ? (((BooleanValue)_value).Value ? _trueString : _falseString) : null;
-            return TextOf(text ?? _value);
+            CoDIAValue booleanText = _value is BooleanValue ? (((BooleanValue)_value).Value ? _trueString : _falseString) : null;
+            return TextOf(booleanText ?? _value);
         }
 
         protected override void ObserverValueChanged(SubscriptionData updateEvent, out bool validationParamaterChanged)

@@ -76,8 +76,7 @@ namespace PrireLin.Services.Implementation.Infrastructure
             // CreateProxy registers the object with remoting.
             SynchronizerProxy realProxy = new SynchronizerProxy(type, objectToBeProxied as MarshalByRefObject, timerServer, moduleName, sequenceDomain);
 
-            MarshalByRefObject obj = realProxy.GetTransparentProxy() as MarshalByRefObject;
-            return obj;
+            return realProxy.GetTransparentProxy() as MarshalByRefObject;
         }
 
         private SynchronizerProxy(Type targetType,
