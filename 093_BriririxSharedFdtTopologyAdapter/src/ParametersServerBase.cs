@@ -106,26 +106,26 @@ namespace Briririx.Shared.FdtTopologyAdapter
                 // matching continuation.
                 sequenceResult__ = ((CoDIAException)(context.PopObject()));
             }
-            int mySwitchVariable = context.ExecutionPosition;
-            if ((mySwitchVariable == 1))
+            int position = context.ExecutionPosition;
+            if ((position == 1))
             {
                 goto Continuation0;
             }
             else
             {
-                if ((mySwitchVariable == 2))
+                if ((position == 2))
                 {
                     goto Continuation1;
                 }
                 else
                 {
-                    if ((mySwitchVariable == 3))
+                    if ((position == 3))
                     {
                         goto Continuation2;
                     }
                     else
                     {
-                        if ((mySwitchVariable > 3))
+                        if ((position > 3))
                         {
                             throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
                         }
@@ -286,32 +286,32 @@ namespace Briririx.Shared.FdtTopologyAdapter
                 response0 = ((BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse)(context.PopObject()));
                 parameter = ((Briririx.Services.Application.Topology.FcdDtmParameters)(context.PopObject()));
             }
-            int mySwitchVariable = context.ExecutionPosition;
-            if ((mySwitchVariable == 1))
+            int position = context.ExecutionPosition;
+            if ((position == 1))
             {
                 goto Continuation0;
             }
             else
             {
-                if ((mySwitchVariable == 2))
+                if ((position == 2))
                 {
                     goto Continuation1;
                 }
                 else
                 {
-                    if ((mySwitchVariable == 3))
+                    if ((position == 3))
                     {
                         goto Continuation2;
                     }
                     else
                     {
-                        if ((mySwitchVariable == 4))
+                        if ((position == 4))
                         {
                             goto Continuation3;
                         }
                         else
                         {
-                            if ((mySwitchVariable > 4))
+                            if ((position > 4))
                             {
                                 throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
                             }

@@ -222,9 +222,9 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
                     this.InteractionManager.ShowCustomDialog(ca, new CustomDialogClosedEventHandler(this.Rearrange_DialogClosed));
                 }
             }
-            catch (Exception me)
+            catch (Exception ex)
             {
-                DbC.Fail(this, "Error rearranging.", me);
+                DbC.Fail(this, "Error rearranging.", ex);
             }
         }
         
@@ -456,7 +456,7 @@ Details:
                     WriteDocumentToSession(this.xmlTopology);
                 }
             }
-            catch (Exception me)
+            catch (Exception ex)
             {
                 // A failure is shown to the user and then also reported through DbC.Fail.
                 DbC.RequireMemberNotNull(this, this.ResourceManager);
@@ -464,11 +464,11 @@ Details:
                         new LocalizedString("ProjectBuilder.Strings", "MessageBox.SaveDatabaseFailedTitle", "c7674370-da2d-43a2-a82e-8fc32e1d7062", "Internal error", @"Title of Messagebox if serializing and writing xmlTopolog to session failed." ),
                         new LocalizedString("ProjectBuilder.Strings", "MessageBox.SaveDatabaseFailedText", "5c0179af-d2a7-4815-9a80-8d8dd1e9d16e", @"Internal error:
 Writing topology to session failed.
-{0}", @"Title of Messagebox if serializing and writing xmlTopolog to session failed.", me.Message), 
+{0}", @"Title of Messagebox if serializing and writing xmlTopolog to session failed.", ex.Message), 
                         MessageBoxIcon.Error, 
                         MessageBoxButtons.OK, 
                         MessageBoxDefaultButton.Button1);
-                DbC.Fail(this, "Error saving database.", me);
+                DbC.Fail(this, "Error saving database.", ex);
             }
         }
 

@@ -103,9 +103,9 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 				alvatecConfig = TopologyConverter.CreateALVATECConfigFromFile(configDocument);
 				topology = TopologyImporter.CreateFromAlvatecConfig(_deviceModelTopology.Value, alvatecConfig);
 			}
-			catch (Exception exc1)
+			catch (Exception exc)
 			{
-				Log.Warn (this, "Create config from File throws exception: " + exc1.Message, exc1);
+				Log.Warn (this, "Create config from File throws exception: " + exc.Message, exc);
 				_sessionContainer.WizardResultDescription.Value = new LocalizedStringValue("Alvatec.Strings", "TopologyGui.ImportError.InvalidFileFormat.Text", "8b7c90c2-d0bd-4808-af9e-2e707ca4e0cb", "The given config file could not be imported.\r\nThe file format is wrong and cannot be read. Please select a valid config file.", "Status text of the wizards result page if no config could be created from the given config file.");
 				_sessionContainer.WizardResultImage.Value = new LocalizedImageValue("PrireLin.CommonImages", "Wizard.Result.Error.64px.Shadow");
 				e.Command.ExecutionFinishedWithError();
