@@ -146,7 +146,7 @@ namespace PrireLin.Services.Implementation.Infrastructure
         private void Sequence_Call_Impl_0E1FEB09(SequenceContext context, MarshalByRefObject mbrObj,
             IMethodCallMessage callMsg, string calleeInfo)
         {
-            object[] uls115 = null;
+            object[] savedLocals = null;
 
             #region Pre-Execution-Point-Handler
             // A negative position means the sequence was never started through
@@ -160,7 +160,7 @@ namespace PrireLin.Services.Implementation.Infrastructure
             // PushObject done when the sequence suspended.
             if (context.ExecutionPosition != 0)
             {
-                uls115 = (object[])(context.PopObject());
+                savedLocals = (object[])(context.PopObject());
             }
             #endregion
 
@@ -187,7 +187,7 @@ namespace PrireLin.Services.Implementation.Infrastructure
                 if (context.WaitForResponse(1))
                 {
                     //[Post]-Execution-Point-Marker
-                    context.PushObject(uls115);
+                    context.PushObject(savedLocals);
                     context.SequenceParameters[0] = mbrObj;
                     context.SequenceParameters[1] = callMsg;
                     context.SequenceParameters[2] = calleeInfo;
@@ -247,16 +247,15 @@ namespace PrireLin.Services.Implementation.Infrastructure
                     + "Re-create the SequenceContext object or set it to null to start sequence again.");
             }
             context.ContextInformation.SequenceFunction = func;
-            SequenceContext ls115 = context;
             // The argument count and order must match the indices read back in
             // Sequence_Call_Proxy_0E1FEB09.
-            const int numArgs116 = 3;
+            const int argumentCount = 3;
             // boxing
-            object[] args117 = new object[numArgs116];
-            args117[0] = (System.MarshalByRefObject)mbrObj;
-            args117[1] = (System.Runtime.Remoting.Messaging.IMethodCallMessage)callMsg;
-            args117[2] = (System.String)calleeInfo;
-            CoRoutine.ExecuteSequence(ls115, args117);
+            object[] arguments = new object[argumentCount];
+            arguments[0] = mbrObj;
+            arguments[1] = callMsg;
+            arguments[2] = calleeInfo;
+            CoRoutine.ExecuteSequence(context, arguments);
         }
 	}
 }
