@@ -98,14 +98,14 @@ private void InternalBuildDeviceList(Object stateInfo)
 	// worker's own instances.
 	if (_delCompleted.Target is ISynchronizeInvoke)
 	{
-		ISynchronizeInvoke tmp = _delCompleted.Target as ISynchronizeInvoke;
-		if (tmp.InvokeRequired)
+		ISynchronizeInvoke syncTarget = _delCompleted.Target as ISynchronizeInvoke;
+		if (syncTarget.InvokeRequired)
 		{
-			DeviceListNode[] tmp1 =
+			DeviceListNode[] devicesCopy =
 				new DeviceListNode[newDevices.Length];
-			newDevices.CopyTo(tmp1,0);
-			Status tmp2 = new Status(status.GetNum());
-			tmp.Invoke(_delCompleted, new Object[] {tmp1, tmp2});
+			newDevices.CopyTo(devicesCopy,0);
+			Status statusCopy = new Status(status.GetNum());
+			syncTarget.Invoke(_delCompleted, new Object[] {devicesCopy, statusCopy});
 		}
 		else
 		{
@@ -208,15 +208,15 @@ private void InternalEnableAutoUpdate(Object stateInfo)
 
 				if (curMemberHandler.Target is ISynchronizeInvoke)
 				{
-					ISynchronizeInvoke tmp = curMemberHandler.Target as ISynchronizeInvoke;
+					ISynchronizeInvoke syncTarget = curMemberHandler.Target as ISynchronizeInvoke;
 					{
-						if (tmp.InvokeRequired)
+						if (syncTarget.InvokeRequired)
 						{
-							DeviceListNode[] tmp1 =
+							DeviceListNode[] devicesCopy =
 								new DeviceListNode[newDevices.Length];
-							newDevices.CopyTo(tmp1,0);
-							Status tmp2 = new Status(status.GetNum());
-							tmp.Invoke(curMemberHandler, new Object[] {tmp1, tmp2});
+							newDevices.CopyTo(devicesCopy,0);
+							Status statusCopy = new Status(status.GetNum());
+							syncTarget.Invoke(curMemberHandler, new Object[] {devicesCopy, statusCopy});
 						}
 						else
 						{

@@ -139,16 +139,16 @@ private void InternalBuildInterfaceList(Object stateInfo)
 	// own thread. Any other target runs on the pool thread.
 	if (_del.Target is ISynchronizeInvoke)
 	{
-		ISynchronizeInvoke tmp = _del.Target as ISynchronizeInvoke;
-		if (tmp.InvokeRequired)
+		ISynchronizeInvoke syncTarget = _del.Target as ISynchronizeInvoke;
+		if (syncTarget.InvokeRequired)
 		{
-			InterfaceListNode[] tmp1 = null;
+			InterfaceListNode[] interfacesCopy = null;
 			if (interfaceList != null)
 			{
-				tmp1 = new InterfaceListNode[interfaceList.Length];
-				interfaceList.CopyTo(tmp1,0);
+				interfacesCopy = new InterfaceListNode[interfaceList.Length];
+				interfaceList.CopyTo(interfacesCopy,0);
 			}
-			tmp.Invoke(_del, new Object[] {tmp1});
+			syncTarget.Invoke(_del, new Object[] {interfacesCopy});
 		}
 		else
 		{
