@@ -59,9 +59,9 @@ namespace Briririx.Alvatec.FdtAdapter
       NodeTagInfo[] nodeTags = default(NodeTagInfo[]);
       if( context.ExecutionPosition < 0 ) throw new ExecutionNotStartedException();
       context.ExecutionState = SequenceContext.SequenceExecutionState.Running;
-      object[] temp_object = null;
+      object[] savedLocals = null;
       if( context.ExecutionPosition != 0 ) {
-        temp_object = (object[])context.PopObject();
+        savedLocals = (object[])context.PopObject();
         nodeTags = (NodeTagInfo[])context.PopObject();
         responseCode = (CoDIAException)context.PopObject();
         response = (GetNodeTagsResponse)context.PopObject();
@@ -96,7 +96,7 @@ namespace Briririx.Alvatec.FdtAdapter
       context.PushObject( response );
       context.PushObject( responseCode );
       context.PushObject( nodeTags );
-      context.PushObject( temp_object );
+      context.PushObject( savedLocals );
       context.SequenceParameters[0] = requestId;
       context.SequenceParameters[1] = source;
       context.SequenceParameters[2] = portId;

@@ -54,10 +54,10 @@ namespace Briririx.Alvatec.FdtAdapter
       if( context.ExecutionPosition < 0 )
         throw new ExecutionNotStartedException();
       context.ExecutionState = SequenceContext.SequenceExecutionState.Running;
-      object[] temp_object = null;
+      object[] savedLocals = null;
       if( context.ExecutionPosition != 0 )
       {
-        temp_object = (object[])context.PopObject();
+        savedLocals = (object[])context.PopObject();
         response = (GetSnapshotLocationResponse)context.PopObject();
       }
       if( context.ExecutionPosition != (1 ) )
@@ -90,7 +90,7 @@ namespace Briririx.Alvatec.FdtAdapter
       return;
     L0:
       context.PushObject( response );
-      context.PushObject( temp_object );
+      context.PushObject( savedLocals );
       context.SequenceParameters[0] = requestId;
     }
 

@@ -153,7 +153,7 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 
 		private void Sequence_DispatchFromOrigin_Impl(SequenceContext context, State origin, int eventID, object[] args)
 		{
-			object[] objArray = null;
+			object[] sequenceResult = null;
 			Transition transition = null;
 			IEnumerator enumerator = null;
 			TransitionResult result = null;
@@ -169,9 +169,9 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 			if (context.ExecutionPosition != 0)
 			{
 				// Pops run in the reverse order of the pushes at the suspend exit (result,
-				// enumerator, transition, objArray), so both lists must change together. Only a
+				// enumerator, transition, sequenceResult), so both lists must change together. Only a
 				// run that suspended pushed anything, hence the position check.
-				objArray  = (object[])context.PopObject();
+				sequenceResult  = (object[])context.PopObject();
 				transition = (Transition) context.PopObject();
 				enumerator = (IEnumerator) context.PopObject();
 				result = (TransitionResult) context.PopObject();
@@ -279,7 +279,7 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 				context.PushObject(result);
 				context.PushObject(enumerator);
 				context.PushObject(transition); 
-				context.PushObject(objArray);
+				context.PushObject(sequenceResult);
 
 				// The proxy reads these slots back by index and casts them, so the order must
 				// match the array passed to ExecuteSequence in Sequence_Dispatch.
@@ -291,8 +291,8 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 
 			// Callers read this array back through ExecutionResult.ToObject(), as the transition
 			// loop does for its own children.
-			objArray = new object[] { result };
-			context.SetSequenceResult(CoDIAException.Success, objArray);
+			sequenceResult = new object[] { result };
+			context.SetSequenceResult(CoDIAException.Success, sequenceResult);
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 		}
 
@@ -491,12 +491,12 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 			
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 
-			object[] stack = null;
+			object[] sequenceResult = null;
 			bool suspended = false;
 			
 			if (context.ExecutionPosition != 0)
 			{
-				stack = (object[])context.PopObject();
+				sequenceResult = (object[])context.PopObject();
 			}
 
 			if (context.ExecutionPosition > 3)
@@ -513,8 +513,8 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 				
 				// The result names this state and is set before any substate is entered, so it is
 				// already in place if that entry suspends.
-				stack = new object[] { this };
-				context.SetSequenceResult(CoDIAException.Success, stack);
+				sequenceResult = new object[] { this };
+				context.SetSequenceResult(CoDIAException.Success, sequenceResult);
 
 				// Each history kind resumes at its own position (1 for None, 2 for Shallow, 3 for
 				// Deep), so any resume only finishes. This state's own entry handler is not run
@@ -594,7 +594,7 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 
 			if (suspended)
 			{
-				context.PushObject(stack);
+				context.PushObject(sequenceResult);
 				return;
 			}
 			
@@ -628,7 +628,7 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 
 		private void Sequence_EnterShallow_Impl(SequenceContext context)
 		{
-			object[] stack = null;
+			object[] sequenceResult = null;
 			bool suspended = false;
 
 			if (context.ExecutionPosition < 0)
@@ -640,7 +640,7 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 			
 			if (context.ExecutionPosition != 0)
 			{
-				stack = (object[])context.PopObject();
+				sequenceResult = (object[])context.PopObject();
 			}
 
 			if (context.ExecutionPosition > 2)
@@ -681,8 +681,8 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 					System.Diagnostics.Debugger.Break();
 				}
 				
-				stack = new object[] { this };
-				context.SetSequenceResult(CoDIAException.Success, stack);
+				sequenceResult = new object[] { this };
+				context.SetSequenceResult(CoDIAException.Success, sequenceResult);
 	
 				if (_initialState != null)
 				{
@@ -715,7 +715,7 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 
 			if (suspended)
 			{
-				context.PushObject(stack);
+				context.PushObject(sequenceResult);
 				return;
 			}
 			
@@ -749,7 +749,7 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 
 		private void Sequence_EnterDeep_Impl(SequenceContext context)
 		{
-			object[] stack = null;
+			object[] sequenceResult = null;
 			bool suspended = false;
 
 			if (context.ExecutionPosition < 0)
@@ -761,7 +761,7 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 			
 			if (context.ExecutionPosition != 0)
 			{
-				stack = (object[])context.PopObject();
+				sequenceResult = (object[])context.PopObject();
 			}
 
 			if (context.ExecutionPosition > 2)
@@ -797,8 +797,8 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 					System.Diagnostics.Debugger.Break();
 				}
 				
-				stack = new object[] { this };
-				context.SetSequenceResult(CoDIAException.Success, stack);
+				sequenceResult = new object[] { this };
+				context.SetSequenceResult(CoDIAException.Success, sequenceResult);
 	
 				// Follows the remembered substate at every level. Because setting InitialState
 				// seeds the history, a level that was never exited goes to its initial state, and
@@ -834,7 +834,7 @@ namespace PrireLin.Infrastructure.CoRoutineStatemachine
 
 			if (suspended)
 			{
-				context.PushObject(stack);
+				context.PushObject(sequenceResult);
 				return;
 			}
 			
