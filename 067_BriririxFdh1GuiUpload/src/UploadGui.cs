@@ -228,21 +228,21 @@ namespace Briririx.Fdh1.Gui.Upload
                         // cell points at the upload column cell here, set just above.
                         cell.CellAdapter = new ButtonCellAdapter(true, gridDeviceData_ActionUploadClicked, false);
 
-                        ButtonCellData buttonData = new ButtonCellData();
-                        buttonData.Image = resourceManagerProvider.ResourceManager.GetImage("Briririx.Fdh1.Shared.Images", "Upload.UploadData", "8f30558a-a9b3-4629-bf5c-e6dadb5cb8fc");
-                        buttonData.Tooltip = resourceManagerProvider.ResourceManager.GetString("UploadGui.Strings", "DataTable.UploadCheckButton.Tooltip", "2a22b8fe-613b-4e69-9885-8171de548db2", "Mark item to be uploaded (item is automatically deleted from device after upload).", ".");
-                        buttonData.Checked = true;
-                        row.Cells[columnActionUpload.Index].Value = buttonData;
+                        ButtonCellData uploadButtonData = new ButtonCellData();
+                        uploadButtonData.Image = resourceManagerProvider.ResourceManager.GetImage("Briririx.Fdh1.Shared.Images", "Upload.UploadData", "8f30558a-a9b3-4629-bf5c-e6dadb5cb8fc");
+                        uploadButtonData.Tooltip = resourceManagerProvider.ResourceManager.GetString("UploadGui.Strings", "DataTable.UploadCheckButton.Tooltip", "2a22b8fe-613b-4e69-9885-8171de548db2", "Mark item to be uploaded (item is automatically deleted from device after upload).", ".");
+                        uploadButtonData.Checked = true;
+                        row.Cells[columnActionUpload.Index].Value = uploadButtonData;
                     }
 
                     cell = row.Cells[columnActionDelete.Index] as ExtendedDataCell;
                     cell.CellAdapter = new ButtonCellAdapter(true, gridDeviceData_ActionDeleteClicked, false);
 
-                    ButtonCellData buttonData2 = new ButtonCellData();
-                    buttonData2.Image = resourceManagerProvider.ResourceManager.GetImage("Briririx.Fdh1.Shared.Images", "Upload.DeleteData", "a34226ea-40bb-4c2e-aaa1-3e7f7a8ca9e0");
-                    buttonData2.Tooltip = resourceManagerProvider.ResourceManager.GetString("UploadGui.Strings", "DataTable.DeleteCheckButton.Tooltip", "6e6937f4-4643-4070-a98f-504888f46f9c", "Mark item to be deleted from device (no upload).", ".");
-                    buttonData2.Checked = false;
-                    row.Cells[columnActionDelete.Index].Value = buttonData2;
+                    ButtonCellData deleteButtonData = new ButtonCellData();
+                    deleteButtonData.Image = resourceManagerProvider.ResourceManager.GetImage("Briririx.Fdh1.Shared.Images", "Upload.DeleteData", "a34226ea-40bb-4c2e-aaa1-3e7f7a8ca9e0");
+                    deleteButtonData.Tooltip = resourceManagerProvider.ResourceManager.GetString("UploadGui.Strings", "DataTable.DeleteCheckButton.Tooltip", "6e6937f4-4643-4070-a98f-504888f46f9c", "Mark item to be deleted from device (no upload).", ".");
+                    deleteButtonData.Checked = false;
+                    row.Cells[columnActionDelete.Index].Value = deleteButtonData;
                 }
 
                 //
@@ -345,30 +345,30 @@ namespace Briririx.Fdh1.Gui.Upload
             }
 
             // cell 5
-            var cell5 = row.Cells[columnActionUpload.Index] as ExtendedDataCell;
+            var uploadCell = row.Cells[columnActionUpload.Index] as ExtendedDataCell;
             // An upload cell with an empty adapter has no button value, so reading its check state
             // is skipped.
-            bool disableCell5 = cell5.CellAdapter is EmptyCellAdapter;
-            if (!disableCell5)
+            bool uploadCellEmpty = uploadCell.CellAdapter is EmptyCellAdapter;
+            if (!uploadCellEmpty)
             {
-                ButtonCellData buttonData5 = (ButtonCellData) row.Cells[columnActionUpload.Index].Value;
-                bool check5 = (item.Status == DeviceDataStatus.Upload);
+                ButtonCellData uploadButtonData = (ButtonCellData) row.Cells[columnActionUpload.Index].Value;
+                bool markedForUpload = (item.Status == DeviceDataStatus.Upload);
                 // The cell value is written back only when the check state changes, which avoids
                 // needless grid updates.
-                if (buttonData5.Checked != check5)
+                if (uploadButtonData.Checked != markedForUpload)
                 {
-                    buttonData5.Checked = check5;
-                    row.Cells[columnActionUpload.Index].Value = buttonData5;
+                    uploadButtonData.Checked = markedForUpload;
+                    row.Cells[columnActionUpload.Index].Value = uploadButtonData;
                 }
             }
 
             // cell 6
-            ButtonCellData buttonData6 = (ButtonCellData)row.Cells[columnActionDelete.Index].Value;
-            bool check6 = (item.Status == DeviceDataStatus.Deleted);
-            if (buttonData6.Checked != check6)
+            ButtonCellData deleteButtonData = (ButtonCellData)row.Cells[columnActionDelete.Index].Value;
+            bool markedDeleted = (item.Status == DeviceDataStatus.Deleted);
+            if (deleteButtonData.Checked != markedDeleted)
             {
-                buttonData6.Checked = check6;
-                row.Cells[columnActionDelete.Index].Value = buttonData6;
+                deleteButtonData.Checked = markedDeleted;
+                row.Cells[columnActionDelete.Index].Value = deleteButtonData;
             }
 
 

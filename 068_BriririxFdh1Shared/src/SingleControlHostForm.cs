@@ -2161,13 +2161,13 @@ namespace Briririx.Fdh1.Shared
         private void Sequence_CloseGui_Impl_CD1B78DB(SequenceContext context, IHost sender, ControlInformation controlInfo, FunctionInstanceHandle handle)
         {
             Int32 q = 0;
-            SequenceContext context2 = null;
+            SequenceContext terminateHostContext = null;
             if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
             context.ExecutionState = SequenceContext.SequenceExecutionState.Running;
             int position = context.ExecutionPosition;
             if (position != 0)
             {
-                context2 = (SequenceContext)context.PopObject();
+                terminateHostContext = (SequenceContext)context.PopObject();
                 q = (Int32)context.PopObject();
             }
             if (position > 1) throw new ExecutionFinishedException();
@@ -2186,7 +2186,7 @@ namespace Briririx.Fdh1.Shared
                     if (context.WaitForResponse(1))
                     {
                         context.PushObject(q);
-                        context.PushObject(context2);
+                        context.PushObject(terminateHostContext);
                         context.SequenceParameters[0] = sender;
                         context.SequenceParameters[1] = controlInfo;
                         context.SequenceParameters[2] = handle;
@@ -2227,10 +2227,10 @@ namespace Briririx.Fdh1.Shared
                 }
 
                 // Terminate the offline host, it is not needed anymore.
-                context2 = new SequenceContext(this._hostManager.SequenceDomain);
+                terminateHostContext = new SequenceContext(this._hostManager.SequenceDomain);
                 // Started in a separate context and not awaited, so closing the GUI does not wait
                 // for the host to end.
-                this._hostManager.Sequence_TerminateOfflineHost(context2);
+                this._hostManager.Sequence_TerminateOfflineHost(terminateHostContext);
             }
 
             // The control of the GUI is not needed anymore, we can delete it.

@@ -602,18 +602,18 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
             double frequency = 0;
             string msg = null;
             IDataObjectBase[] dataObjects = null;
-            object[] paras1 = null;
-            object[] paras2 = null;
-            object[] paras3 = null;
+            object[] jitterArgs = null;
+            object[] signalArgs = null;
+            object[] noiseArgs = null;
             if (context.ExecutionPosition < 0) throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
             context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Running;
             int position = context.ExecutionPosition;
             if (position != 0)
             {
                 // Restore the locals saved when the sequence was suspended
-                paras3 = (System.Object[])context.PopObject();
-                paras2 = (System.Object[])context.PopObject();
-                paras1 = (System.Object[])context.PopObject();
+                noiseArgs = (System.Object[])context.PopObject();
+                signalArgs = (System.Object[])context.PopObject();
+                jitterArgs = (System.Object[])context.PopObject();
                 dataObjects = (IDataObjectBase[])context.PopObject();
                 msg = (System.String)context.PopObject();
                 frequency = (Double)context.PopObject();
@@ -643,9 +643,9 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
                         context.PushObject(frequency);
                         context.PushObject(msg);
                         context.PushObject(dataObjects);
-                        context.PushObject(paras1);
-                        context.PushObject(paras2);
-                        context.PushObject(paras3);
+                        context.PushObject(jitterArgs);
+                        context.PushObject(signalArgs);
+                        context.PushObject(noiseArgs);
                         return;
                     }
                     context.BreakAfterYield = true;
@@ -670,14 +670,14 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
                             // BitTimes are in 0.1 unit which is µs in Scan M5.
                             // Time base has been changed in DCD
                             // => Convert BitTimes to µs in following statement.
-                            paras1 = new object[] { progress / 10.0 };
+                            jitterArgs = new object[] { progress / 10.0 };
                             this.Status.Value = new LocalizedStringValue("Briririx.Adm.DeviceModel", "FailureMarginTest.Jitter",
-                                "05dcbba3-93aa-4b84-bd98-dc7df0c0f85e", "Jitter level: {0:f1}µs", "Description of the failure margin test progress bar for jitter level.", paras1);
+                                "05dcbba3-93aa-4b84-bd98-dc7df0c0f85e", "Jitter level: {0:f1}µs", "Description of the failure margin test progress bar for jitter level.", jitterArgs);
                             break;
                         case 2: // Signal Level Measurement
-                            paras2 = new object[] { progress };
+                            signalArgs = new object[] { progress };
                             this.Status.Value = new LocalizedStringValue("Briririx.Adm.DeviceModel", "FailureMarginTest.Signal",
-                                "e823c713-1a9b-4b65-8fd2-26b6dbfc825a", "Signal level: {0}mV", "Description of the failure margin test progress bar for signal level.", paras2);
+                                "e823c713-1a9b-4b65-8fd2-26b6dbfc825a", "Signal level: {0}mV", "Description of the failure margin test progress bar for signal level.", signalArgs);
                             break;
                         case 3: // Noise Level Measurement
                             // Split progress into noise level in mV and signal frequency in kHz
@@ -685,9 +685,9 @@ namespace Briririx.Fdh1.DeviceModel.FailureMarginTest
                             noiseLevel = (ushort)(progress & 0xFFF);
                             frequency = ((progress & 0xFFFFF000) >> 12) * 31.250;
 
-                            paras3 = new object[] { frequency, noiseLevel };
+                            noiseArgs = new object[] { frequency, noiseLevel };
                             this.Status.Value = new LocalizedStringValue("Briririx.Adm.DeviceModel", "FailureMarginTest.Noise",
-                                "dbfed040-2072-41e1-968d-d0e95fefd526", "Signal frequency: {0:f2}kHz / Noise level: {1}mV", "Description of the failure margin test progress bar for noise level.", paras3);
+                                "dbfed040-2072-41e1-968d-d0e95fefd526", "Signal frequency: {0:f2}kHz / Noise level: {1}mV", "Description of the failure margin test progress bar for noise level.", noiseArgs);
                             break;
                         case 4: // FM Test Result available
                             // This command can be canceled only in FM test step. 

@@ -986,27 +986,27 @@ namespace Briririx.Fdh1.DeviceModel.Management {
             values = new DeviceParameterValue[1];
          }
 
-         ContextDictionary context1 = new ContextDictionary(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.Context);
+         ContextDictionary segmentValueContext = new ContextDictionary(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.Context);
          // The first value carries the segment-level limits. TransferDone is set on it right away
          // only when there are no node records.
-         context1.Add("Fdh1.WriteCurrentSegmentLimits.WriteSystemSegment", true); // Info: While at least one ob is in the context this is an easy way to determine if download or upload direction should be used
-         context1.Add("Fdh1.WriteCurrentSegmentLimits.FirstNodeIndex", 0);
-         context1.Add("Fdh1.WriteCurrentSegmentLimits.NumNodes", 0);
-         context1.Add("Fdh1.WriteCurrentSegmentLimits.TransferDone", (numNodes == 0));
+         segmentValueContext.Add("Fdh1.WriteCurrentSegmentLimits.WriteSystemSegment", true); // Info: While at least one ob is in the context this is an easy way to determine if download or upload direction should be used
+         segmentValueContext.Add("Fdh1.WriteCurrentSegmentLimits.FirstNodeIndex", 0);
+         segmentValueContext.Add("Fdh1.WriteCurrentSegmentLimits.NumNodes", 0);
+         segmentValueContext.Add("Fdh1.WriteCurrentSegmentLimits.TransferDone", (numNodes == 0));
          using (MemoryStream buffer = new MemoryStream()) {
             using (BinaryWriter writer = new PrireLin.Infrastructure.Helper.EndianBinaryWriter(buffer, Endianness.LittleEndian)) {
                Serialize_DETAILED_SEGMENT_LIMITS_BASE(writer, baseSnapshotRevision, baseSnapshot, this._deviceMapping);
-               values[0] = new DeviceParameterValue(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.DeviceParameterName, context1, 0, new ByteArrayValue(buffer.ToArray()));
+               values[0] = new DeviceParameterValue(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.DeviceParameterName, segmentValueContext, 0, new ByteArrayValue(buffer.ToArray()));
             }
          }//using
 
          // All node limit records go out in a second value, index 1, which marks the end of the
          // transfer.
          if (numNodes > 0) {
-            ContextDictionary context2 = new ContextDictionary(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.Context);
-            context2.Add("Fdh1.WriteCurrentSegmentLimits.WriteSystemSegment", false);
-            context2.Add("Fdh1.WriteCurrentSegmentLimits.FirstNodeIndex", 0);
-            context2.Add("Fdh1.WriteCurrentSegmentLimits.TransferDone", true);
+            ContextDictionary nodesValueContext = new ContextDictionary(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.Context);
+            nodesValueContext.Add("Fdh1.WriteCurrentSegmentLimits.WriteSystemSegment", false);
+            nodesValueContext.Add("Fdh1.WriteCurrentSegmentLimits.FirstNodeIndex", 0);
+            nodesValueContext.Add("Fdh1.WriteCurrentSegmentLimits.TransferDone", true);
             using (MemoryStream buffer = new MemoryStream()) {
                using (BinaryWriter writer = new PrireLin.Infrastructure.Helper.EndianBinaryWriter(buffer, Endianness.LittleEndian)) {
                   CTCommissionedLimitsFielddevice[] commissionedLimits = baseSnapshot.CommissionedLimits.Fielddevice;
@@ -1014,8 +1014,8 @@ namespace Briririx.Fdh1.DeviceModel.Management {
                      CTCommissionedLimitsFielddevice current = commissionedLimits[i];
                      Serialize_DETAILED_NODE_LIMITS_BASIC(writer, current, this._deviceMapping);
                   }
-                  context2.Add("Fdh1.WriteCurrentSegmentLimits.NumNodes", numNodes);
-                  values[1] = new DeviceParameterValue(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.DeviceParameterName, context2, 1, new ByteArrayValue(buffer.ToArray()));
+                  nodesValueContext.Add("Fdh1.WriteCurrentSegmentLimits.NumNodes", numNodes);
+                  values[1] = new DeviceParameterValue(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.DeviceParameterName, nodesValueContext, 1, new ByteArrayValue(buffer.ToArray()));
                }
             }
          }
@@ -1043,27 +1043,27 @@ namespace Briririx.Fdh1.DeviceModel.Management {
             values = new DeviceParameterValue[1];
          }
 
-         ContextDictionary context1 = new ContextDictionary(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.Context);
+         ContextDictionary segmentValueContext = new ContextDictionary(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.Context);
          // The first value carries the segment-level limits. TransferDone is set on it right away
          // only when there are no node records.
-         context1.Add("Fdh1.WriteCurrentSegmentLimits.WriteSystemSegment", true); // Info: While at least one ob is in the context this is an easy way to determine if download or upload direction should be used
-         context1.Add("Fdh1.WriteCurrentSegmentLimits.FirstNodeIndex", 0);
-         context1.Add("Fdh1.WriteCurrentSegmentLimits.NumNodes", 0);
-         context1.Add("Fdh1.WriteCurrentSegmentLimits.TransferDone", (numNodes == 0));
+         segmentValueContext.Add("Fdh1.WriteCurrentSegmentLimits.WriteSystemSegment", true); // Info: While at least one ob is in the context this is an easy way to determine if download or upload direction should be used
+         segmentValueContext.Add("Fdh1.WriteCurrentSegmentLimits.FirstNodeIndex", 0);
+         segmentValueContext.Add("Fdh1.WriteCurrentSegmentLimits.NumNodes", 0);
+         segmentValueContext.Add("Fdh1.WriteCurrentSegmentLimits.TransferDone", (numNodes == 0));
          using (MemoryStream buffer = new MemoryStream()) {
             using (BinaryWriter writer = new PrireLin.Infrastructure.Helper.EndianBinaryWriter(buffer, Endianness.LittleEndian)) {
                Serialize_DETAILED_SEGMENT_LIMITS_BASE(writer, baseSnapshotRevision, baseSnapshot, this._deviceMapping);
-               values[0] = new DeviceParameterValue(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.DeviceParameterName, context1, 0, new ByteArrayValue(buffer.ToArray()));
+               values[0] = new DeviceParameterValue(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.DeviceParameterName, segmentValueContext, 0, new ByteArrayValue(buffer.ToArray()));
             }
          }//using
 
          // All node limit records go out in a second value, index 1, which marks the end of the
          // transfer.
          if (numNodes > 0) {
-            ContextDictionary context2 = new ContextDictionary(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.Context);
-            context2.Add("Fdh1.WriteCurrentSegmentLimits.WriteSystemSegment", false);
-            context2.Add("Fdh1.WriteCurrentSegmentLimits.FirstNodeIndex", 0);
-            context2.Add("Fdh1.WriteCurrentSegmentLimits.TransferDone", true);
+            ContextDictionary nodesValueContext = new ContextDictionary(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.Context);
+            nodesValueContext.Add("Fdh1.WriteCurrentSegmentLimits.WriteSystemSegment", false);
+            nodesValueContext.Add("Fdh1.WriteCurrentSegmentLimits.FirstNodeIndex", 0);
+            nodesValueContext.Add("Fdh1.WriteCurrentSegmentLimits.TransferDone", true);
             using (MemoryStream buffer = new MemoryStream()) {
                using (BinaryWriter writer = new PrireLin.Infrastructure.Helper.EndianBinaryWriter(buffer, Endianness.LittleEndian)) {
                   CTCommissionedLimitsFielddevice[] commissionedLimits = baseSnapshot.CommissionedLimits.Fielddevice;
@@ -1071,8 +1071,8 @@ namespace Briririx.Fdh1.DeviceModel.Management {
                      CTCommissionedLimitsFielddevice current = commissionedLimits[i];
                      Serialize_DETAILED_NODE_LIMITS_BASIC(writer, current, this._deviceMapping);
                   }
-                  context2.Add("Fdh1.WriteCurrentSegmentLimits.NumNodes", numNodes);
-                  values[1] = new DeviceParameterValue(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.DeviceParameterName, context2, 1, new ByteArrayValue(buffer.ToArray()));
+                  nodesValueContext.Add("Fdh1.WriteCurrentSegmentLimits.NumNodes", numNodes);
+                  values[1] = new DeviceParameterValue(this._onlineDeviceModel.Segment.CURRENT_SEGMENT_LIMITS.DeviceParameterName, nodesValueContext, 1, new ByteArrayValue(buffer.ToArray()));
                }
             }
          }

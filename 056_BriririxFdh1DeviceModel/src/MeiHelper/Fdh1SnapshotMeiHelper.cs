@@ -884,7 +884,7 @@ namespace Briririx.Fdh1.DeviceModel.MeiHelper
 
             // The topology block has its own start position so that it can be padded to
             // TOPOLOGY_DATA_SIZE, independently of the whole segment.
-            long startPos2 = reader.BaseStream.Position;
+            long topologyStartPos = reader.BaseStream.Position;
             var converter = SegmentTopologySettingsConverter.Instance();
                                
             result.Actual.C_H1_TOPO_IGNORE = reader.ReadByte() != 0;
@@ -909,7 +909,7 @@ namespace Briririx.Fdh1.DeviceModel.MeiHelper
             result.Actual.C_H1_TOPO_MEASURE_POSITION = reader.ReadByte();
             result.Actual.C_H1_TOPO_NUM_DEVICES = reader.ReadByte();
 
-            long readbytes = reader.BaseStream.Position - startPos2;
+            long readbytes = reader.BaseStream.Position - topologyStartPos;
             reader.ReadBytes((int)deviceMapping.TOPOLOGY_DATA_SIZE - (int)readbytes);
 
             Parse_SEGMENT_QUALITY_LIMITS(result.Actual.RESULTING_SEGMENT_QUALITY_LIMITS, reader, deviceMapping);
@@ -1098,7 +1098,7 @@ namespace Briririx.Fdh1.DeviceModel.MeiHelper
             Parse_NODE_QUALITY_STATUS(result.Max.NODE_QUALITY_STATUS, reader, deviceMapping, baseline);
 
             // Current node dependent limits:
-            long startPos2 = reader.BaseStream.Position;
+            long nodeLimitsStartPos = reader.BaseStream.Position;
 
             // first quality enabled byte
             byte bits = reader.ReadByte();
@@ -1116,7 +1116,7 @@ namespace Briririx.Fdh1.DeviceModel.MeiHelper
             result.Actual.C_NODE_LEVEL_LOW = reader.ReadUInt16();
             result.Actual.C_NODE_LEVEL_HIGH = reader.ReadUInt16();
 
-            long readBytes = reader.BaseStream.Position - startPos2;
+            long readBytes = reader.BaseStream.Position - nodeLimitsStartPos;
             reader.ReadBytes((int)deviceMapping.NODE_QUALITY_LIMITS_SIZE - (int)readBytes);
 
             readBytes = reader.BaseStream.Position - startPos;
