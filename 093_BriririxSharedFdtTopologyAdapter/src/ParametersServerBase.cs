@@ -270,8 +270,8 @@ namespace Briririx.Shared.FdtTopologyAdapter
         private void Sequence_OnParameterChanged_Impl_AF2731D5(SequenceContext context)
         {
             Briririx.Services.Application.Topology.FcdDtmParameters parameter = default(Briririx.Services.Application.Topology.FcdDtmParameters);
-            BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse response0 = default(BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse);
-            BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse response1 = default(BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse);
+            BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse parentDtmsResponse = default(BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse);
+            BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse allocateResponse = default(BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse);
             Briririx.Services.Application.Topology.IFcdTopologyServer allocatedTopologyServer = default(Briririx.Services.Application.Topology.IFcdTopologyServer);
             if ((context.ExecutionPosition < 0))
             {
@@ -282,8 +282,8 @@ namespace Briririx.Shared.FdtTopologyAdapter
             {
                 // Pop order is the reverse of the push order at ExitFunction.
                 allocatedTopologyServer = ((Briririx.Services.Application.Topology.IFcdTopologyServer)(context.PopObject()));
-                response1 = ((BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse)(context.PopObject()));
-                response0 = ((BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse)(context.PopObject()));
+                allocateResponse = ((BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse)(context.PopObject()));
+                parentDtmsResponse = ((BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse)(context.PopObject()));
                 parameter = ((Briririx.Services.Application.Topology.FcdDtmParameters)(context.PopObject()));
             }
             int position = context.ExecutionPosition;
@@ -353,10 +353,10 @@ namespace Briririx.Shared.FdtTopologyAdapter
                 // allocated so far is released and no error is raised.
                 goto ShortCircuit0;
             }
-            response0 = (context.ExecutionResult.Result as BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse);
+            parentDtmsResponse = (context.ExecutionResult.Result as BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse);
 
             // LOKAL
-            _topology.AllocateDtmInstanceRequest(context.RequestIdentifier, null, response0.ParentDtm);
+            _topology.AllocateDtmInstanceRequest(context.RequestIdentifier, null, parentDtmsResponse.ParentDtm);
             context.Yield();
             if (context.WaitForResponse(2))
             {
@@ -375,12 +375,12 @@ namespace Briririx.Shared.FdtTopologyAdapter
             {
                 goto ShortCircuit0;
             }
-            response1 = (context.ExecutionResult.Result as BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse);
+            allocateResponse = (context.ExecutionResult.Result as BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse);
             // The proxy talks to the allocated parent instance; it relies on the assembly
             // registered in SetServers.
             allocatedTopologyServer = (_directClientFactory.CreateServerProxy(typeof(IFcdTopologyServer),
                                                                               new FcdTopologyClient(),
-                                                                              response1.DtmInstance,
+                                                                              allocateResponse.DtmInstance,
                                                                               null) as IFcdTopologyServer);
 
             //REMOTE
@@ -402,7 +402,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
             // released even if the parent rejected the parameters.
             DbC.AssertResponseType(this, context, typeof(FcdTopologyClientData.PrivateParametersChangedResponse));
 
-            _topology.ReleaseDtmInstanceRequest(context.RequestIdentifier, null, response1.DtmInstance);
+            _topology.ReleaseDtmInstanceRequest(context.RequestIdentifier, null, allocateResponse.DtmInstance);
             context.Yield();
             if (context.WaitForResponse(4))
             {
@@ -422,8 +422,8 @@ namespace Briririx.Shared.FdtTopologyAdapter
             return;
         ExitFunction:
             context.PushObject(parameter);
-            context.PushObject(response0);
-            context.PushObject(response1);
+            context.PushObject(parentDtmsResponse);
+            context.PushObject(allocateResponse);
             context.PushObject(allocatedTopologyServer);
         }
 
