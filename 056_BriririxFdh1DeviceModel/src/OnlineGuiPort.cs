@@ -574,7 +574,7 @@ namespace Briririx.Fdh1.DeviceModel
             }
             else
             {
-                _nodeTagsCyclicCount = (byte)((byte)_nodeTagsCyclicCount + 1);
+                _nodeTagsCyclicCount = (byte)(_nodeTagsCyclicCount + 1);
             }
             // A failed tag read leaves the previously read node data in place.
             if(context.ExecutionResult.IsSuccessful())
