@@ -105,7 +105,7 @@ namespace Briririx.Alvatec.OfflineGui
             _writeDragDropCompleteDelegate = WriteDragDropCompleteNotification;
 
             // This is needed to make the compiler to add the reference of PrireLin.Frameworks.GuiBaseModule and to avoid
-            // problems with startup (see bug TMS-80960).
+            // problems with startup.
             GuiBaseControlPort.ForceRealReference();
 
         }

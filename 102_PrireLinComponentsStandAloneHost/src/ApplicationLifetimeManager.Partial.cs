@@ -614,7 +614,7 @@ namespace PrireLin.Components.StandAloneHost
 		/// <returns></returns>
 		public bool SetLanguage(int lcid)
 		{
-			// check if host object is initialized, see CoDIACARD-679
+			// check if host object is initialized
 			if (_standAloneBusinessObject != null)
 			{
 				if (_deviceApplicationServer != null)

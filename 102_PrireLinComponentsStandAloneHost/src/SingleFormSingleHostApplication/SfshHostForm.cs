@@ -502,11 +502,11 @@ namespace PrireLin.Components.StandAloneHost.SingleFormSingleHostApplication
 			{
 				//  ja ja, doof, aber wir müssen auch abfangen, dass wir in einer 
 				//  fatalen exception waren und der host vom fxMoBus beendet wird
-				//  (Powercycle Update Script endet danach nicht), siehe Bug 5950
+				//  (Powercycle Update Script endet danach nicht)
 				//  wenn hadFatalError true ist können wir nicht mehr aktiv den Host herunterfahren
 				if (_host.HadFatalError) return;
 
-                //check if MainControl Dirty State has changed, siehe Bug 5949 
+                //check if MainControl Dirty State has changed
 			    _mainControl.BeforeClose(e);
 				// BeforeClose may set Cancel, for example when the user declines to save; in that
 				// case no terminate sequence is started.
