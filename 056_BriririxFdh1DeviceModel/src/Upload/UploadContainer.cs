@@ -231,7 +231,7 @@ namespace Briririx.Fdh1.DeviceModel.Upload
       _canceled = false;
       List<Fdh1NvMeiHelper.NvDirectory.MainSection> sections = new List<Fdh1NvMeiHelper.NvDirectory.MainSection>();
       UInt32 numberOfRecords = 0;
-      UInt16 minRecordId = 65535;
+      UInt16 minRecordId = UInt16.MaxValue;
       UInt16 maxRecordId = 0;
       if (sender.Arguments != null)
       {
@@ -362,7 +362,7 @@ namespace Briririx.Fdh1.DeviceModel.Upload
       _canceled = false;
       List<Fdh1NvMeiHelper.NvDirectory.MainSection> sections = new List<Fdh1NvMeiHelper.NvDirectory.MainSection>();
       UInt32 numberOfRecords = 0;
-      UInt16 minRecordId = 65535;
+      UInt16 minRecordId = UInt16.MaxValue;
       UInt16 maxRecordId = 0;
       if (sender.Arguments != null)
       {
