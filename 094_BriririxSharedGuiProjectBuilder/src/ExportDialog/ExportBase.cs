@@ -203,7 +203,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.ExportDialog
                 closeDialogAllowed = true;
 
                 string folderName = string.Empty;
-                // Loaded before the folder is filled in; BuildStep1 saves them back before any
+                // Loaded before the folder is filled in; SaveAndCheckFolder saves them back before any
                 // export starts.
                 builder.LoadProperties();
 
@@ -252,15 +252,15 @@ namespace Briririx.Shared.Gui.ProjectBuilder.ExportDialog
         }
 
         /// <summary>
-        /// Export runs as a chain of message box callbacks: BuildStep1 checks the folder,
-        /// BuildStep2 checks existing files, BuildStep3 starts the worker. Only the synchronous
+        /// Export runs as a chain of message box callbacks: SaveAndCheckFolder checks the folder,
+        /// CheckExistingFiles checks existing files, StartBuild starts the worker. Only the synchronous
         /// part up to the first prompt or the worker start is covered by this catch.
         /// </summary>
         private void OnExecuteExport()
         {
             try
             {
-                BuildStep1();
+                SaveAndCheckFolder();
             }
             catch (Exception ex)
             {
@@ -287,7 +287,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.ExportDialog
         /// The folder is written to the registry before it is checked, so a missing or refused
         /// folder is still remembered for the next load.
         /// </summary>
-        private void BuildStep1()
+        private void SaveAndCheckFolder()
         {
             builder.SaveProperties();
             // Store last output folder.
@@ -320,7 +320,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.ExportDialog
             }
             else
             {
-                BuildStep2(destFolder);
+                CheckExistingFiles(destFolder);
             }
         }
 
@@ -328,7 +328,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.ExportDialog
         /// The default button is Button2 (No), so pressing Enter keeps existing files rather than
         /// overwriting them.
         /// </summary>
-        private void BuildStep2(DirectoryInfo destFolder)
+        private void CheckExistingFiles(DirectoryInfo destFolder)
         {
             if (builder.CheckFileExists(destFolder.FullName))
             {
@@ -354,7 +354,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.ExportDialog
             {
                 // With no existing files, the overwrite flag makes no difference, so true is
                 // passed.
-                BuildStep3(true);
+                StartBuild(true);
             }
         }
 
@@ -362,7 +362,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.ExportDialog
         /// The dialog is disabled before the work is queued so the Export button cannot start a
         /// second run; it stays disabled until CloseDialog sets the result.
         /// </summary>
-        private void BuildStep3(bool overwrite)
+        private void StartBuild(bool overwrite)
         {
             Enabled = false;
             progressBar1.Visible = true;
@@ -374,7 +374,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.ExportDialog
         #endregion
 
         /// <summary>
-        /// The path is read from the text box again, not taken from BuildStep1; creation errors
+        /// The path is read from the text box again, not taken from SaveAndCheckFolder; creation errors
         /// here are not caught by OnExecuteExport because this runs in the message box callback.
         /// </summary>
         private void CreateFolderDialog_Closed(object sender, PrireLin.Components.GUI.NativeControls.DialogClosedEventArgs e)
@@ -383,7 +383,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.ExportDialog
             {
                 DirectoryInfo destFolder = new DirectoryInfo(txtBoxFolder.Text);
                 destFolder.Create();
-                BuildStep2(destFolder);
+                CheckExistingFiles(destFolder);
             }
         }
         
@@ -395,11 +395,11 @@ namespace Briririx.Shared.Gui.ProjectBuilder.ExportDialog
         {
             if (e.DialogResult == DialogResult.Yes)
             {
-                BuildStep3(true);
+                StartBuild(true);
             }
             else if (e.DialogResult == DialogResult.No)
             {
-                BuildStep3(false);
+                StartBuild(false);
             }
         }
 
