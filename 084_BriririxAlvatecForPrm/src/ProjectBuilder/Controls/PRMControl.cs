@@ -384,14 +384,14 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Controls
 				}
 
 				//Compare projects
-				CompareProjectDialogPart2();
+				ShowCompareProjectDialog();
 			}
 		}
 
 		/// <summary>
 		/// Special part of the CompareProjectDialog, which is called, if no multipleProjects or diffProjecName found
 		/// </summary>
-		private void CompareProjectDialogPart2()
+		private void ShowCompareProjectDialog()
 		{
 			CompareProjectDialog dlg = new CompareProjectDialog(newDevices, deletedDevices, this.alvatec);
 			dlg.ImageListTrees = this.imagesWelbetor;
@@ -653,7 +653,7 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Controls
 				this.newDevices = parser.GetDevices();
 
 				//open less complex dialog
-				CompareProjectDialogPart2();
+				ShowCompareProjectDialog();
 			}
 		}
 
