@@ -53,8 +53,8 @@ namespace BrinoLin.Infrastructure.FileSystemUtils
 			// On Windows all keys are lower-cased so lookups ignore case, as its paths do.
 			pathFile = Key( pathFile );
 			
-			bool f = _allExistingFiles.Contains( pathFile );
-			if ( !f )
+			bool fileExists = _allExistingFiles.Contains( pathFile );
+			if ( !fileExists )
 			{
 				// test if that files parent is known as directory
 				string pathParent = Path.GetDirectoryName( pathFile );
@@ -66,10 +66,10 @@ namespace BrinoLin.Infrastructure.FileSystemUtils
 					readDirectoryPath( pathParent, 0 );
 					// A miss in an already read directory is not retried, so results are only as
 					// fresh as the first read.
-					f = _allExistingFiles.Contains( pathFile );
+					fileExists = _allExistingFiles.Contains( pathFile );
 				}
 			}
-			return f;
+			return fileExists;
 		}
 		#endregion
 
