@@ -406,7 +406,7 @@ namespace SolneBex
                 }
 
                 // Wait, user or system cancel?
-                return WaitHandle.WaitAny(new WaitHandle[] { this.cancelCommThreadEvent, this.cancelTaskEvent }, sleepTime) == 0x0102;
+                return WaitHandle.WaitAny(new WaitHandle[] { this.cancelCommThreadEvent, this.cancelTaskEvent }, sleepTime) == WaitHandle.WaitTimeout;
             }
             bool ICommTask.Sleep(TimeSpan sleepTime) { return this.Sleep(sleepTime); }
 

@@ -1138,7 +1138,7 @@ namespace ALVATEC.OpcWizard
             DCOMPermissions.AdjustTokenPrivilegesToAllowReboot();
 
                 // EWX_REBOOT, SHTDN_REASON_MAJOR_APPLICATION | SHTDN_REASON_MINOR_MAINTENANCE
-                bool ret = Win32API.ExitWindowsEx(0x00000002, 0x00040001);
+                bool ret = Win32API.ExitWindowsEx((uint)Win32API.ExitWindowsFlags.EWX_REBOOT, (uint)Win32API.ExitWindowsReasonMajor.SHTDN_REASON_MAJOR_APPLICATION | (uint)Win32API.ExitWindowsReasonMinor.SHTDN_REASON_MINOR_MAINTENANCE);
             if (ret == false)
               {
               // a problem occured so inform the user

@@ -35,7 +35,7 @@ namespace PrireLin.Infrastructure.Threading
                     // Only WAIT_TIMEOUT with the counter still zero loops, so any other result,
                     // including a failure, leads back to rechecking the counter.
                     result = Win32Api.WaitForSingleObject( this._waitProducerEvent.SafeWaitHandle.DangerousGetHandle(), 1000 /*ms*/ );
-                } while( result == 0x102 /*WAIT_TIMEOUT*/ && Thread.VolatileRead( ref this._counter ) == 0 );
+                } while( result == Win32Api.WAIT_TIMEOUT && Thread.VolatileRead( ref this._counter ) == 0 );
 
                 this._counterMutex.WaitOne();
             }
