@@ -26,8 +26,7 @@ namespace ALVATEC.NorleRix
 
         public Information Clone()
         {
-            Information res = new Information(this);
-            return res;
+            return new Information(this);
         }
 
         public override bool Equals(object obj)
@@ -65,8 +64,7 @@ namespace ALVATEC.NorleRix
 
         public override string ToString()
         {
-            string result = GetType().FullName + "(" + (this.Alvatec != null ? this.Alvatec.ToString() : "null") + ", " + (this.System != null ? this.System.ToString() : "null") + ")";
-            return result;
+            return GetType().FullName + "(" + (this.Alvatec != null ? this.Alvatec.ToString() : "null") + ", " + (this.System != null ? this.System.ToString() : "null") + ")";
         }
     }
 

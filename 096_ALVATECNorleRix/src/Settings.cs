@@ -55,8 +55,7 @@ namespace ALVATEC.NorleRix
 		
 		public override string ToString()
 		{
-			string result = GetType().FullName + "(" + (this.Alvatec != null ? this.Alvatec.ToString() : "null") + ", " + (this.ControlCenter != null ? this.ControlCenter.ToString() : "null") + ")";
-			return result;
+			return GetType().FullName + "(" + (this.Alvatec != null ? this.Alvatec.ToString() : "null") + ", " + (this.ControlCenter != null ? this.ControlCenter.ToString() : "null") + ")";
 		}
 	}
 }
