@@ -201,7 +201,7 @@ namespace Briririx.Fdh1.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_ActivateOnlinePort_Proxy_E0045A2B(SequenceContext context)
         {
-            object[] __sequenceArguments = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_ActivateOnlinePort_Impl_E0045A2B(context);
         }
 
@@ -214,12 +214,12 @@ namespace Briririx.Fdh1.DeviceModel
         /// <param name="context">Specifies the origin for the request and the response</param>
         protected override void Sequence_ActivateOnlinePort(SequenceContext context)
         {
-            SequenceFunction __sequenceFunction = Sequence_ActivateOnlinePort_Proxy_E0045A2B;
+            SequenceFunction sequenceFunction = Sequence_ActivateOnlinePort_Proxy_E0045A2B;
             // A null context starts a new execution. A context that has already been disposed
             // cannot be reused.
             if(context == null) context = new SequenceContext();
             if(context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-            context.ContextInformation.SequenceFunction = __sequenceFunction;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             object[] args = new object[0];
             CoRoutine.ExecuteSequence(context, args);
         }
@@ -269,7 +269,7 @@ namespace Briririx.Fdh1.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_DeactivateOnlinePort_Proxy_E27248A2(SequenceContext context)
         {
-            object[] __sequenceArguments = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_DeactivateOnlinePort_Impl_E27248A2(context);
         }
 
@@ -282,10 +282,10 @@ namespace Briririx.Fdh1.DeviceModel
         /// <param name="context">Specifies the origin for the request and the response</param>
         protected override void Sequence_DeactivateOnlinePort(SequenceContext context)
         {
-            SequenceFunction __sequenceFunction = Sequence_DeactivateOnlinePort_Proxy_E27248A2;
+            SequenceFunction sequenceFunction = Sequence_DeactivateOnlinePort_Proxy_E27248A2;
             if(context == null) context = new SequenceContext();
             if(context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-            context.ContextInformation.SequenceFunction = __sequenceFunction;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             object[] args = new object[0];
             CoRoutine.ExecuteSequence(context, args);;
         }
@@ -358,7 +358,7 @@ namespace Briririx.Fdh1.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_Connected_Proxy_5EA709FB(SequenceContext context)
         {
-            object[] __sequenceArguments = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_Connected_Impl_5EA709FB(context);
         }
 
@@ -367,10 +367,10 @@ namespace Briririx.Fdh1.DeviceModel
 
         private void Sequence_Connected(SequenceContext context)
         {
-            SequenceFunction __sequenceFunction = Sequence_Connected_Proxy_5EA709FB;
+            SequenceFunction sequenceFunction = Sequence_Connected_Proxy_5EA709FB;
             if(context == null) context = new SequenceContext();
             if(context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-            context.ContextInformation.SequenceFunction = __sequenceFunction;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             object[] args = new object[0];
             CoRoutine.ExecuteSequence(context, args);
         }
@@ -485,7 +485,7 @@ namespace Briririx.Fdh1.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_ActivateSegment_Proxy_FB240605(SequenceContext context)
         {
-            object[] __sequenceArguments = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_ActivateSegment_Impl_FB240605(context);
         }
 
@@ -494,10 +494,10 @@ namespace Briririx.Fdh1.DeviceModel
 
         private void Sequence_ActivateSegment(SequenceContext context)
         {
-            SequenceFunction __sequenceFunction = Sequence_ActivateSegment_Proxy_FB240605;
+            SequenceFunction sequenceFunction = Sequence_ActivateSegment_Proxy_FB240605;
             if(context == null) context = new SequenceContext();
             if(context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-            context.ContextInformation.SequenceFunction = __sequenceFunction;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             object[] args = new object[0];
             CoRoutine.ExecuteSequence(context, args);;
         }
@@ -574,7 +574,7 @@ namespace Briririx.Fdh1.DeviceModel
             }
             else
             {
-                _nodeTagsCyclicCount = (byte)((byte)_nodeTagsCyclicCount + 1);
+                _nodeTagsCyclicCount = (byte)(_nodeTagsCyclicCount + 1);
             }
             // A failed tag read leaves the previously read node data in place.
             if(context.ExecutionResult.IsSuccessful())
@@ -620,7 +620,7 @@ namespace Briririx.Fdh1.DeviceModel
         [SequenceImplementationFound]
         private void Sequence_CyclicReadSnapshot_Proxy_E032F891(SequenceContext context)
         {
-            object[] __sequenceArguments = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_CyclicReadSnapshot_Impl_E032F891(context);
         }
 
@@ -629,10 +629,10 @@ namespace Briririx.Fdh1.DeviceModel
 
         private void Sequence_CyclicReadSnapshot(SequenceContext context)
         {
-            SequenceFunction __sequenceFunction = Sequence_CyclicReadSnapshot_Proxy_E032F891;
+            SequenceFunction sequenceFunction = Sequence_CyclicReadSnapshot_Proxy_E032F891;
             if(context == null) context = new SequenceContext();
             if(context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-            context.ContextInformation.SequenceFunction = __sequenceFunction;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             object[] args = new object[0];
             CoRoutine.ExecuteSequence(context, args);;
         }

@@ -106,26 +106,26 @@ namespace Briririx.Shared.FdtTopologyAdapter
                 // matching continuation.
                 sequenceResult__ = ((CoDIAException)(context.PopObject()));
             }
-            int mySwitchVariable = context.ExecutionPosition;
-            if ((mySwitchVariable == 1))
+            int position = context.ExecutionPosition;
+            if ((position == 1))
             {
                 goto Continuation0;
             }
             else
             {
-                if ((mySwitchVariable == 2))
+                if ((position == 2))
                 {
                     goto Continuation1;
                 }
                 else
                 {
-                    if ((mySwitchVariable == 3))
+                    if ((position == 3))
                     {
                         goto Continuation2;
                     }
                     else
                     {
-                        if ((mySwitchVariable > 3))
+                        if ((position > 3))
                         {
                             throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
                         }
@@ -226,13 +226,13 @@ namespace Briririx.Shared.FdtTopologyAdapter
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFoundAttribute()]
         private void Sequence_SetPrivateParametersRequest_Proxy_DB6FEEA7(SequenceContext context)
         {
-            object[] array = context.SequenceParameters;
-            Sequence_SetPrivateParametersRequest_Impl_DB6FEEA7(context, ((int)(array[0])), ((FcdDtmParameters)(array[1])));
+            object[] parameters = context.SequenceParameters;
+            Sequence_SetPrivateParametersRequest_Impl_DB6FEEA7(context, ((int)(parameters[0])), ((FcdDtmParameters)(parameters[1])));
         }
 
         private void Sequence_SetPrivateParametersRequest(SequenceContext context, int requestId, FcdDtmParameters parameters)
         {
-            BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction sequenceFunction__ = Sequence_SetPrivateParametersRequest_Proxy_DB6FEEA7;
+            BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction sequenceFunction = Sequence_SetPrivateParametersRequest_Proxy_DB6FEEA7;
             if ((context == null))
             {
                 // A null context is replaced by a default one, which is not tied to the sequence
@@ -246,7 +246,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
                         "uence again."
                         );
             }
-            context.ContextInformation.SequenceFunction = sequenceFunction__;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             // Arguments are passed in the same order as SequenceParameters is read by the proxy.
             BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, new object[] {
                         requestId,
@@ -270,8 +270,8 @@ namespace Briririx.Shared.FdtTopologyAdapter
         private void Sequence_OnParameterChanged_Impl_AF2731D5(SequenceContext context)
         {
             Briririx.Services.Application.Topology.FcdDtmParameters parameter = default(Briririx.Services.Application.Topology.FcdDtmParameters);
-            BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse response0 = default(BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse);
-            BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse response1 = default(BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse);
+            BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse parentDtmsResponse = default(BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse);
+            BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse allocateResponse = default(BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse);
             Briririx.Services.Application.Topology.IFcdTopologyServer allocatedTopologyServer = default(Briririx.Services.Application.Topology.IFcdTopologyServer);
             if ((context.ExecutionPosition < 0))
             {
@@ -282,36 +282,36 @@ namespace Briririx.Shared.FdtTopologyAdapter
             {
                 // Pop order is the reverse of the push order at ExitFunction.
                 allocatedTopologyServer = ((Briririx.Services.Application.Topology.IFcdTopologyServer)(context.PopObject()));
-                response1 = ((BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse)(context.PopObject()));
-                response0 = ((BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse)(context.PopObject()));
+                allocateResponse = ((BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse)(context.PopObject()));
+                parentDtmsResponse = ((BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse)(context.PopObject()));
                 parameter = ((Briririx.Services.Application.Topology.FcdDtmParameters)(context.PopObject()));
             }
-            int mySwitchVariable = context.ExecutionPosition;
-            if ((mySwitchVariable == 1))
+            int position = context.ExecutionPosition;
+            if ((position == 1))
             {
                 goto Continuation0;
             }
             else
             {
-                if ((mySwitchVariable == 2))
+                if ((position == 2))
                 {
                     goto Continuation1;
                 }
                 else
                 {
-                    if ((mySwitchVariable == 3))
+                    if ((position == 3))
                     {
                         goto Continuation2;
                     }
                     else
                     {
-                        if ((mySwitchVariable == 4))
+                        if ((position == 4))
                         {
                             goto Continuation3;
                         }
                         else
                         {
-                            if ((mySwitchVariable > 4))
+                            if ((position > 4))
                             {
                                 throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
                             }
@@ -353,10 +353,10 @@ namespace Briririx.Shared.FdtTopologyAdapter
                 // allocated so far is released and no error is raised.
                 goto ShortCircuit0;
             }
-            response0 = (context.ExecutionResult.Result as BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse);
+            parentDtmsResponse = (context.ExecutionResult.Result as BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.GetParentDtmsResponse);
 
             // LOKAL
-            _topology.AllocateDtmInstanceRequest(context.RequestIdentifier, null, response0.ParentDtm);
+            _topology.AllocateDtmInstanceRequest(context.RequestIdentifier, null, parentDtmsResponse.ParentDtm);
             context.Yield();
             if (context.WaitForResponse(2))
             {
@@ -375,12 +375,12 @@ namespace Briririx.Shared.FdtTopologyAdapter
             {
                 goto ShortCircuit0;
             }
-            response1 = (context.ExecutionResult.Result as BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse);
+            allocateResponse = (context.ExecutionResult.Result as BrinoLin.Services.Implementation.Clients.Extension.Fdt.Topology.TopologyManagementService.TopologyManagementClientData.AllocateDtmInstanceResponse);
             // The proxy talks to the allocated parent instance; it relies on the assembly
             // registered in SetServers.
             allocatedTopologyServer = (_directClientFactory.CreateServerProxy(typeof(IFcdTopologyServer),
                                                                               new FcdTopologyClient(),
-                                                                              response1.DtmInstance,
+                                                                              allocateResponse.DtmInstance,
                                                                               null) as IFcdTopologyServer);
 
             //REMOTE
@@ -402,7 +402,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
             // released even if the parent rejected the parameters.
             DbC.AssertResponseType(this, context, typeof(FcdTopologyClientData.PrivateParametersChangedResponse));
 
-            _topology.ReleaseDtmInstanceRequest(context.RequestIdentifier, null, response1.DtmInstance);
+            _topology.ReleaseDtmInstanceRequest(context.RequestIdentifier, null, allocateResponse.DtmInstance);
             context.Yield();
             if (context.WaitForResponse(4))
             {
@@ -422,22 +422,22 @@ namespace Briririx.Shared.FdtTopologyAdapter
             return;
         ExitFunction:
             context.PushObject(parameter);
-            context.PushObject(response0);
-            context.PushObject(response1);
+            context.PushObject(parentDtmsResponse);
+            context.PushObject(allocateResponse);
             context.PushObject(allocatedTopologyServer);
         }
 
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFoundAttribute()]
         private void Sequence_OnParameterChanged_Proxy_AF2731D5(SequenceContext context)
         {
-            object[] array = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             // This sequence takes no arguments, so SequenceParameters is read but not used.
             Sequence_OnParameterChanged_Impl_AF2731D5(context);
         }
 
         private void Sequence_OnParameterChanged(SequenceContext context)
         {
-            BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction sequenceFunction__ = Sequence_OnParameterChanged_Proxy_AF2731D5;
+            BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction sequenceFunction = Sequence_OnParameterChanged_Proxy_AF2731D5;
             if ((context == null))
             {
                 context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext();
@@ -449,7 +449,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
                         "uence again."
                         );
             }
-            context.ContextInformation.SequenceFunction = sequenceFunction__;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, new object[0]);
         }
 

@@ -281,15 +281,15 @@ namespace PrireLin.Components.StandAloneHost.SingleFormSingleHostApplication
 					context.ExecutionState = (BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState)BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Executing)) {
 			}
 			if (context.ExecutionPosition != 0) {
-				localArray = (string[]) ((object)context.PopObject());
-				localInt = (int) ((object)context.PopObject());
-				localAllowedCommandLineArgs = (string[]) ((object)context.PopObject());
-				localFile = (FileStream) ((object)context.PopObject());
-				localErrorMessage = (string) ((object)context.PopObject());
-				localErrorException = (Exception) ((object)context.PopObject());
-				localActArg = (string) ((object)context.PopObject());
-				localCommandLineArgsList = (ArrayList) ((object)context.PopObject());
-				localPathToPersistencyFile = (string) ((object)context.PopObject());
+				localArray = (string[]) context.PopObject();
+				localInt = (int) context.PopObject();
+				localAllowedCommandLineArgs = (string[]) context.PopObject();
+				localFile = (FileStream) context.PopObject();
+				localErrorMessage = (string) context.PopObject();
+				localErrorException = (Exception) context.PopObject();
+				localActArg = (string) context.PopObject();
+				localCommandLineArgsList = (ArrayList) context.PopObject();
+				localPathToPersistencyFile = (string) context.PopObject();
 			}
 			if (context.ExecutionPosition > 3)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
@@ -502,11 +502,11 @@ namespace PrireLin.Components.StandAloneHost.SingleFormSingleHostApplication
 			{
 				//  ja ja, doof, aber wir müssen auch abfangen, dass wir in einer 
 				//  fatalen exception waren und der host vom fxMoBus beendet wird
-				//  (Powercycle Update Script endet danach nicht), siehe Bug 5950
+				//  (Powercycle Update Script endet danach nicht)
 				//  wenn hadFatalError true ist können wir nicht mehr aktiv den Host herunterfahren
 				if (_host.HadFatalError) return;
 
-                //check if MainControl Dirty State has changed, siehe Bug 5949 
+                //check if MainControl Dirty State has changed
 			    _mainControl.BeforeClose(e);
 				// BeforeClose may set Cancel, for example when the user declines to save; in that
 				// case no terminate sequence is started.
