@@ -230,13 +230,13 @@ namespace PrireLin.Components.StandAloneHost
 					}
 
 					// record for each menu entry its function descriptor
-					ToolStripMenuItem tempMenu = new ToolStripMenuItem(_host.ResourceManager.GetString(fd.Name), (Image)_host.ResourceManager.GetImage(fd.Icon), functionsMenu_Click); 
+					ToolStripMenuItem menuItem = new ToolStripMenuItem(_host.ResourceManager.GetString(fd.Name), (Image)_host.ResourceManager.GetImage(fd.Icon), functionsMenu_Click); 
 
-					tempMenu.Enabled = fd.EnabledInMenus;
-					parent.DropDownItems.Add((ToolStripItem)tempMenu); 
-					_menuEntryToFunctionDescriptorMap[tempMenu] = fd;
+					menuItem.Enabled = fd.EnabledInMenus;
+					parent.DropDownItems.Add((ToolStripItem)menuItem); 
+					_menuEntryToFunctionDescriptorMap[menuItem] = fd;
 
-					tempMenu.Visible = (_host.UserCapabilities >= fre.MinimumVisibleUserCapabilities);
+					menuItem.Visible = (_host.UserCapabilities >= fre.MinimumVisibleUserCapabilities);
 				}
 				else if(entry is SeparatorMenuEntry)
 					parent.DropDownItems.Add((ToolStripItem)new ToolStripSeparator()); 
@@ -272,14 +272,14 @@ namespace PrireLin.Components.StandAloneHost
 					}
 
 					// record for each menu entry its function descriptor
-					ToolStripButton tempButton = new ToolStripButton(_host.ResourceManager.GetString(fd.Name), (Image)_host.ResourceManager.GetImage(fd.Icon), functionsToolButton_Click); 
+					ToolStripButton toolButton = new ToolStripButton(_host.ResourceManager.GetString(fd.Name), (Image)_host.ResourceManager.GetImage(fd.Icon), functionsToolButton_Click); 
 
-					tempButton.Enabled = fd.EnabledInMenus;
-					tempButton.ToolTipText = _host.ResourceManager.GetString(fd.Help);
-					parent.Items.Add((ToolStripItem)tempButton); 
-					_toolButtonToFunctionDescriptorMap[tempButton] = fd;
+					toolButton.Enabled = fd.EnabledInMenus;
+					toolButton.ToolTipText = _host.ResourceManager.GetString(fd.Help);
+					parent.Items.Add((ToolStripItem)toolButton); 
+					_toolButtonToFunctionDescriptorMap[toolButton] = fd;
 
-					tempButton.Visible = (_host.UserCapabilities >= fre.MinimumVisibleUserCapabilities);
+					toolButton.Visible = (_host.UserCapabilities >= fre.MinimumVisibleUserCapabilities);
 				}
 				else if(entry is SeparatorMenuEntry)
 				{

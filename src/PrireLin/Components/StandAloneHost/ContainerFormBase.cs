@@ -810,8 +810,8 @@ namespace PrireLin.Components.StandAloneHost
         protected void Sequence_LoadPersistency(SequenceContext context, string filename)
         {
             SaveState saveState;
-            string tempFilename;
-            FileStream fs, fs2;
+            string saveFileName;
+            FileStream saveStream, loadStream;
             ExecutionResult subExecutionResult;
          
             DbC.AssertCurrentThreadIsGuiThread(this);
@@ -836,30 +836,30 @@ namespace PrireLin.Components.StandAloneHost
                 }
                 else if (saveState == SaveState.Saved)
                 {
-                    tempFilename = _currentFileName;
-                    if (tempFilename == null || tempFilename.Length <= 0)
-                        tempFilename = GetFileNameFromUser(DialogType.Save);
+                    saveFileName = _currentFileName;
+                    if (saveFileName == null || saveFileName.Length <= 0)
+                        saveFileName = GetFileNameFromUser(DialogType.Save);
 
                     // A cancelled Save As dialog skips the save, and loading continues anyway, so
                     // the unsaved changes are lost.
-                    if (!String.IsNullOrEmpty(tempFilename))
+                    if (!String.IsNullOrEmpty(saveFileName))
                     {
-                        fs = File.Create(tempFilename);
-                        _host.Sequence_SavePersistentData(context.NewChild(), fs);
+                        saveStream = File.Create(saveFileName);
+                        _host.Sequence_SavePersistentData(context.NewChild(), saveStream);
                         context.Yield();
 
-                        fs.Close();
-                        fs.Dispose();
+                        saveStream.Close();
+                        saveStream.Dispose();
                     }
                 }
             }
 
-            fs2 = File.OpenRead(filename);
-            _host.Sequence_LoadPersistentData(context.NewChild(), fs2);
+            loadStream = File.OpenRead(filename);
+            _host.Sequence_LoadPersistentData(context.NewChild(), loadStream);
             context.Yield();
 
-            fs2.Close();
-            fs2.Dispose();
+            loadStream.Close();
+            loadStream.Dispose();
             // The load result is captured now because running the "Default" function replaces the
             // context's execution result.
             subExecutionResult = context.ExecutionResult;

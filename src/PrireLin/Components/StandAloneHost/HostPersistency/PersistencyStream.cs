@@ -48,18 +48,18 @@ namespace PrireLin.Components.StandAloneHost.HostPersistency
 		{
 			// Int32 values use BitConverter, so the byte order is that of the machine that writes
 			// or reads them.
-			byte [] tmpInt = new byte [Int32SizeInBytes];
-			int readCount = _PersistentData.Read (tmpInt, 0, Int32SizeInBytes);
+			byte [] int32Bytes = new byte [Int32SizeInBytes];
+			int readCount = _PersistentData.Read (int32Bytes, 0, Int32SizeInBytes);
 			// A stream that ends early fails the assertion instead of returning a partly zero
 			// value.
 			DbC.Assert (this, readCount == Int32SizeInBytes, "It is not possible to read Int32 from persistency stream");
-			return BitConverter.ToInt32 (tmpInt, 0);
+			return BitConverter.ToInt32 (int32Bytes, 0);
 		}
 
 		protected void WriteInt32 (int data)
 		{
-			byte [] tmpInt = BitConverter.GetBytes (data);
-			_PersistentData.Write (tmpInt, 0, tmpInt.Length);
+			byte [] int32Bytes = BitConverter.GetBytes (data);
+			_PersistentData.Write (int32Bytes, 0, int32Bytes.Length);
 		}
 
 		protected byte [] ReadArray (int length)
