@@ -13,7 +13,7 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
 	/// <summary>
 	/// Gives one original client its own IDeviceModelCommunicationServer view of a shared
 	/// multi-client master. Each request runs as a resumable co-routine sequence: it forwards the
-	/// call to the master through _myCoRoutineClient, waits, and passes the result to
+	/// call to the master through _coRoutineClient, waits, and passes the result to
 	/// _originalClient.
 	/// </summary>
 	public class DeviceModelCommunicationMultiClientServerWrapper : TransactionManagementServer, IDeviceModelCommunicationServer
@@ -25,7 +25,7 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
 		/// Private client that the master answers to. Its progress events are relayed to
 		/// _originalClient. This wrapper owns it and disposes it.
 		/// </summary>
-		private DeviceModelCommunicationClient _myCoRoutineClient;
+		private DeviceModelCommunicationClient _coRoutineClient;
 
 		/// <summary>
 		/// Creates a new private co-routine client, which this wrapper then owns and disposes.
@@ -51,22 +51,22 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
 			string sequenceDomainName,
 			IDeviceModelCommunicationMultiClientServer master,
 			IDeviceModelCommunicationClient originalClient,
-			DeviceModelCommunicationClient myCoRoutineClient) :
+			DeviceModelCommunicationClient coRoutineClient) :
 			base(
 			sequenceDomainName,
 			(ITransactionManagementMasterServer)master,
 			(ITransactionManagementClient)originalClient,
-			(TransactionManagementClient)myCoRoutineClient)
+			(TransactionManagementClient)coRoutineClient)
 		{
 			this._originalClient = originalClient;
-			this._master = (IDeviceModelCommunicationMultiClientServer)master;
-			this._myCoRoutineClient = (DeviceModelCommunicationClient)myCoRoutineClient;
+			this._master = master;
+			this._coRoutineClient = coRoutineClient;
 
 			// Bind to progress events of the co-routine client
-			this._myCoRoutineClient.ReadMultipleProgressNotification +=  
-				new DeviceModelCommunicationClient.ReadWriteMultipleProgressNotification(_myCoRoutineClient_ReadMultipleProgressNotification);
-			this._myCoRoutineClient.WriteMultipleProgressNotification +=  
-				new DeviceModelCommunicationClient.ReadWriteMultipleProgressNotification(_myCoRoutineClient_WriteMultipleProgressNotification);
+			this._coRoutineClient.ReadMultipleProgressNotification +=  
+				new DeviceModelCommunicationClient.ReadWriteMultipleProgressNotification(CoRoutineClient_ReadMultipleProgressNotification);
+			this._coRoutineClient.WriteMultipleProgressNotification +=  
+				new DeviceModelCommunicationClient.ReadWriteMultipleProgressNotification(CoRoutineClient_WriteMultipleProgressNotification);
 			
 		}
 
@@ -99,11 +99,11 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
 				// Handlers attached in the constructor are not removed. After disposal any late
 				// event goes to the handlers with _originalClient set to null, and the DbC assert
 				// catches it.
-				if (_myCoRoutineClient != null )
+				if (_coRoutineClient != null )
 				{
-					_myCoRoutineClient.Dispose();
+					_coRoutineClient.Dispose();
 				}
-				this._myCoRoutineClient = null;
+				this._coRoutineClient = null;
 			}
 			// free native resources if there are any.
 			base.Dispose(disposing);
@@ -210,7 +210,7 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
 				// result can resume it.
 				_master.Sequence_ReadDeviceParametersRequest(                            
 					context.NewChild(),                            
-					_myCoRoutineClient,						
+					_coRoutineClient,						
 					handle,						
 					clientRef,						
 					deviceParameters);                        
@@ -350,7 +350,7 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
 				BrinoLin.Infrastructure.DesignByContract.DbC.Assert(this, _master != null, "I have no master to call!");                        
 				_master.Sequence_WriteDeviceParametersRequest(                            
 					context.NewChild(),                            
-					_myCoRoutineClient,						
+					_coRoutineClient,						
 					handle,						
 					clientRef,						
 					deviceParameters);                        
@@ -475,7 +475,7 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
 				BrinoLin.Infrastructure.DesignByContract.DbC.Assert(this, _master != null, "I have no master to call!");                        
 				_master.Sequence_GetConnectionStateRequest(                            
 					context.NewChild(),                            
-					_myCoRoutineClient,						
+					_coRoutineClient,						
 					handle);                        
 				context.Yield();                        
 				if (context.WaitForResponse(1))
@@ -552,7 +552,7 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
 		/// Relays master progress on reads to the original client unchanged, including the handle,
 		/// clientRef and the totalTransactions and finishedTransactions counts.
 		/// </summary>
-		private void _myCoRoutineClient_ReadMultipleProgressNotification(
+		private void CoRoutineClient_ReadMultipleProgressNotification(
 			ConnectionHandle handle, int clientRef, int totalTransactions, int finishedTransactions)
 		{
 			BrinoLin.Infrastructure.DesignByContract.DbC.Assert
@@ -565,7 +565,7 @@ namespace PrireLin.Services.Implementation.Application.Communication.DeviceModel
 		/// <summary>
 		/// Relays write progress the same way as read progress.
 		/// </summary>
-		private void _myCoRoutineClient_WriteMultipleProgressNotification(
+		private void CoRoutineClient_WriteMultipleProgressNotification(
 			ConnectionHandle handle, int clientRef, int totalTransactions, int finishedTransactions)
 		{
 			BrinoLin.Infrastructure.DesignByContract.DbC.Assert

@@ -23,7 +23,7 @@ public class DeviceParameterMonitoringMultiClientServerWrapper :
 
 	private IDeviceParameterMonitoringMultiClientServer _master;
 
-	private DeviceParameterMonitoringClient _myCoRoutineClient;
+	private DeviceParameterMonitoringClient _coRoutineClient;
 
 	private readonly string _sequenceDomainName;
 
@@ -53,7 +53,7 @@ public class DeviceParameterMonitoringMultiClientServerWrapper :
 			string sequenceDomainName,
 			IDeviceParameterMonitoringMultiClientServer master,
 			IDeviceParameterMonitoringClient originalClient,
-			DeviceParameterMonitoringClient myCoRoutineClient
+			DeviceParameterMonitoringClient coRoutineClient
 		)
 	{
 		_sequenceDomainName = sequenceDomainName;
@@ -61,12 +61,12 @@ public class DeviceParameterMonitoringMultiClientServerWrapper :
 		_master = master;
 		_originalClient = originalClient;
 
-		_myCoRoutineClient = myCoRoutineClient;
+		_coRoutineClient = coRoutineClient;
 
-		// Value notifications from the master reach _myCoRoutineClient, and this subscription
+		// Value notifications from the master reach _coRoutineClient, and this subscription
 		// forwards them to the original client. The handler is dropped when that client is
 		// disposed.
-		_myCoRoutineClient.DeviceParameterValueNotification +=
+		_coRoutineClient.DeviceParameterValueNotification +=
 				new DeviceParameterMonitoringClient.DeviceParameterValueNotificationDelegate(
 						DeviceParameterValueNotification);
 	}
@@ -94,11 +94,11 @@ public class DeviceParameterMonitoringMultiClientServerWrapper :
 			_originalClient = null;
 			_master = null;
 
-			if (_myCoRoutineClient != null)
-				_myCoRoutineClient.Dispose();
+			if (_coRoutineClient != null)
+				_coRoutineClient.Dispose();
 			// Fields are cleared after disposal, so any later request or notification would meet
 			// null references.
-			_myCoRoutineClient = null;
+			_coRoutineClient = null;
 		}
 
 		base.Dispose(disposing);
@@ -224,11 +224,11 @@ public class DeviceParameterMonitoringMultiClientServerWrapper :
 			// A null master fails the contract here rather than with a NullReferenceException on
 			// the call.
 			DbC.Assert(this, (this._master != null), "I have no master to call!");
-	// The request goes to the master with a child context and with _myCoRoutineClient, not the
+	// The request goes to the master with a child context and with _coRoutineClient, not the
 	// original client, as the callback target. The response therefore arrives at
 	// DeviceParameterMonitoringClient, which resumes this sequence through
 	// CoRoutine.ContinueSequence.
-	this._master.Sequence_MonitorDeviceParametersRequest(context.NewChild(), _myCoRoutineClient, handle, deviceParameters);
+	this._master.Sequence_MonitorDeviceParametersRequest(context.NewChild(), _coRoutineClient, handle, deviceParameters);
 			context.Yield();
 			// When WaitForResponse(1) reports a suspension, the local state and all parameters are
 			// stored back into the context before returning, because this method is called again
@@ -338,9 +338,9 @@ public class DeviceParameterMonitoringMultiClientServerWrapper :
 			if (BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
 
 			DbC.Assert(this, (this._master != null), "I have no master to call!");
-	// The callback target is again _myCoRoutineClient, so UnmonitorDeviceParametersResponse
+	// The callback target is again _coRoutineClient, so UnmonitorDeviceParametersResponse
 	// resumes this sequence.
-	this._master.Sequence_UnmonitorDeviceParametersRequest(context.NewChild(), _myCoRoutineClient, handle, deviceParameters);
+	this._master.Sequence_UnmonitorDeviceParametersRequest(context.NewChild(), _coRoutineClient, handle, deviceParameters);
 			context.Yield();
 			if (context.WaitForResponse(1))
 			{
@@ -441,8 +441,8 @@ public class DeviceParameterMonitoringMultiClientServerWrapper :
 			if (BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
 
 			DbC.Assert(this, (this._master != null), "I have no master to call!");
-	// Response returns through _myCoRoutineClient.MonitoredDeviceParametersInvalidResponse.
-	this._master.Sequence_MonitoredDeviceParametersInvalidRequest(context.NewChild(), _myCoRoutineClient, handle, deviceParameters);
+	// Response returns through _coRoutineClient.MonitoredDeviceParametersInvalidResponse.
+	this._master.Sequence_MonitoredDeviceParametersInvalidRequest(context.NewChild(), _coRoutineClient, handle, deviceParameters);
 			context.Yield();
 			if (context.WaitForResponse(1))
 			{
@@ -548,7 +548,7 @@ public class DeviceParameterMonitoringMultiClientServerWrapper :
 			if (BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
 
 			DbC.Assert(this, (this._master != null), "I have no master to call!");
-	this._master.Sequence_MonitoredDeviceParametersContextChangedRequest(context.NewChild(), _myCoRoutineClient, handle, oldDeviceParameters, newDeviceParameters);
+	this._master.Sequence_MonitoredDeviceParametersContextChangedRequest(context.NewChild(), _coRoutineClient, handle, oldDeviceParameters, newDeviceParameters);
 			context.Yield();
 			if (context.WaitForResponse(1))
 			{
