@@ -246,19 +246,19 @@ namespace PrireLin.Tools.FirmwareFileFramework
 
 			foreach (UInt16 chunkId in chunkIds)
 			{
-				FirmwareChunk tmpChunk;
+				FirmwareChunk chunk;
 
-				if (chunksById.TryGetValue(chunkId, out tmpChunk))
+				if (chunksById.TryGetValue(chunkId, out chunk))
 				{
 					if (downloadDataOnly == null)
-						downloadDataOnly = tmpChunk.DownloadDataOnly;
-					else if (tmpChunk.DownloadDataOnly != (bool)downloadDataOnly)
+						downloadDataOnly = chunk.DownloadDataOnly;
+					else if (chunk.DownloadDataOnly != (bool)downloadDataOnly)
 						throw new Exception("A mixture of chunks with and without flag 'DownloadDataOnly' is not allowed in binary image!");
 
 					// The first StringsChunk among the chosen chunks is used to resolve string
 					// indirections. Strings chunks that are not chosen are ignored.
 					if (stringsChunk == null)
-						stringsChunk = tmpChunk as StringsChunk;
+						stringsChunk = chunk as StringsChunk;
 				}
 				else
 				{

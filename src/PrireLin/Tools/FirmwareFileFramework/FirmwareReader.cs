@@ -63,9 +63,9 @@ namespace PrireLin.Tools.FirmwareFileFramework {
             while (count > 0);
 
             if (bytesReadSum < res.Length) {
-                byte[] tmp = new byte[bytesReadSum];
-                Array.Copy(res, tmp, tmp.Length);
-                res = tmp;
+                byte[] readBytes = new byte[bytesReadSum];
+                Array.Copy(res, readBytes, readBytes.Length);
+                res = readBytes;
             }
 
             // Only the bytes actually read go into the checksum.

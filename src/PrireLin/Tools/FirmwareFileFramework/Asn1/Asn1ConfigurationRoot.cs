@@ -55,10 +55,10 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
             get
             {
                 // A new dictionary is built on each get, so every read gets its own copy.
-                var t = new Dictionary<Asn1RegistrationData, Type>();
-                t.Add(AssignedChunksRegData, typeof(Asn1AssignedChunks));
-                t.Add(ConfigurationTargetIdsRegData, typeof(Asn1ConfigurationTargetIds));
-                return t;
+                var result = new Dictionary<Asn1RegistrationData, Type>();
+                result.Add(AssignedChunksRegData, typeof(Asn1AssignedChunks));
+                result.Add(ConfigurationTargetIdsRegData, typeof(Asn1ConfigurationTargetIds));
+                return result;
             }
         }
 

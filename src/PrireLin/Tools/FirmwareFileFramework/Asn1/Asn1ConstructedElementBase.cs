@@ -129,8 +129,8 @@ namespace PrireLin.Tools.FirmwareFileFramework.Asn1
         protected override void DeserializeData(XmlNode asn1Node, Version version)
         {
             var filter = "*[(@{0} and @{1} and @{2}) or @{3}]";
-            var f = string.Format(filter, XmlClassAttribute, XmlContentTypeAttribute, XmlDataTypeAttribute, XmlAsn1Attribute);
-            var list = asn1Node.SelectNodes(f);
+            var xpath = string.Format(filter, XmlClassAttribute, XmlContentTypeAttribute, XmlDataTypeAttribute, XmlAsn1Attribute);
+            var list = asn1Node.SelectNodes(xpath);
             // The per-node scan runs only when the counts differ. A node outside the list that is
             // not a comment raises an error.
             if (asn1Node.ChildNodes.Count != list.Count)
