@@ -84,9 +84,9 @@ namespace PrireLin.Components.FFDMComm
                             if (offset != null) {
                                 index += (ushort)(offset).Value;
                             }
-                            U32Value blockIndexOffset2 = (t.TransactionContext["FFBlockIndexOffset"] as U32Value);
-                            if (blockIndexOffset2 != null) {
-                                index += (ushort)(blockIndexOffset2).Value;
+                            U32Value blockOffset = (t.TransactionContext["FFBlockIndexOffset"] as U32Value);
+                            if (blockOffset != null) {
+                                index += (ushort)(blockOffset).Value;
                             }
                             break;
                     }

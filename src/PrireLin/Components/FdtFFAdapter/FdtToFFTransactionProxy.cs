@@ -679,9 +679,9 @@ namespace PrireLin.Components.FdtFFAdapter
 			// The first matching entry wins; the loop breaks before the table is modified, so
 			// removing the entry afterwards does not disturb enumeration.
 			foreach (DictionaryEntry entry in _commHandleToConnectionParameters) {
-				ConnectionParameters tempConnectionParams = entry.Value as ConnectionParameters;
-				if (handle.Equals(tempConnectionParams.ParentConnectionHandle)) {
-					connectionParams = tempConnectionParams;
+				ConnectionParameters candidateParams = entry.Value as ConnectionParameters;
+				if (handle.Equals(candidateParams.ParentConnectionHandle)) {
+					connectionParams = candidateParams;
 					fdtConnectionHandle = entry.Key as ConnectionHandle;
 					break;
 				}

@@ -60,10 +60,10 @@ namespace PrireLin.Services.Extensions.Fdt
             string keyPath = "\\CLSID\\{" + t.GUID + "}\\";
             // The null check lets uninstall run more than once without throwing, because
             // DeleteSubKeyTree throws when the key is absent.
-            RegistryKey key1 = Registry.ClassesRoot.OpenSubKey(keyPath);
-            if (key1 != null)
+            RegistryKey key = Registry.ClassesRoot.OpenSubKey(keyPath);
+            if (key != null)
             {
-                key1.Close();
+                key.Close();
                 Registry.ClassesRoot.DeleteSubKeyTree(keyPath);
             }
         }
@@ -115,10 +115,10 @@ namespace PrireLin.Services.Extensions.Fdt
         public static void UnregisterGui(Type t)
         {
             string keyPath = "\\CLSID\\{" + t.GUID + "}\\";
-            RegistryKey key1 = Registry.ClassesRoot.OpenSubKey(keyPath, true);
-            if (key1 != null)
+            RegistryKey key = Registry.ClassesRoot.OpenSubKey(keyPath, true);
+            if (key != null)
             {
-                key1.Close();
+                key.Close();
                 Registry.ClassesRoot.DeleteSubKeyTree(keyPath);
             }
         }
