@@ -62,8 +62,7 @@ namespace PrireLin.Infrastructure.Helper
             if (BitConverter.IsLittleEndian != (this._endian == Endianness.LittleEndian))
             {
                 ushort uvalue = base.ReadUInt16();
-                short value = LtoBConverter.unsigned2Signed(uvalue);
-                return value;
+                return LtoBConverter.unsigned2Signed(uvalue);
             }
             else
             {
@@ -76,8 +75,7 @@ namespace PrireLin.Infrastructure.Helper
             if (BitConverter.IsLittleEndian != (this._endian == Endianness.LittleEndian))
             {
                 uint uvalue = base.ReadUInt32();
-                int value = LtoBConverter.unsigned2Signed(uvalue);
-                return value;
+                return LtoBConverter.unsigned2Signed(uvalue);
             }
             else
             {
@@ -90,8 +88,7 @@ namespace PrireLin.Infrastructure.Helper
             if (BitConverter.IsLittleEndian != (this._endian == Endianness.LittleEndian))
             {
                 ulong uvalue = base.ReadUInt64();
-                long value = LtoBConverter.unsigned2Signed(uvalue);
-                return value;
+                return LtoBConverter.unsigned2Signed(uvalue);
             }
             else
             {

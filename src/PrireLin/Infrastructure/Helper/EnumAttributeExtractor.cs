@@ -171,8 +171,7 @@ namespace PrireLin.Infrastructure.Helper
 
         public static EnumEntryTagAttribute GetEnumEntryTag(Enum enumValue)
         {
-            EnumEntryTagAttribute tag = GetEnumEntryAttribute(enumValue, typeof(EnumEntryTagAttribute)) as EnumEntryTagAttribute;
-            return tag;
+            return GetEnumEntryAttribute(enumValue, typeof(EnumEntryTagAttribute)) as EnumEntryTagAttribute;
         }
 
         public static object GetEnumEntryAttribute(Enum enumValue, Type attributeType)
