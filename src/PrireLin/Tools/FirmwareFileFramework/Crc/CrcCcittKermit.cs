@@ -61,7 +61,7 @@ namespace PrireLin.Tools.FirmwareFileFramework.Crc
 			get
 			{
 				// The count is held in an int, so it wraps after 2^31 bytes.
-				return (int)this.length;
+				return this.length;
 			}
 		}
 
@@ -72,7 +72,7 @@ namespace PrireLin.Tools.FirmwareFileFramework.Crc
 		{
 			get
 			{
-				return (int)length;
+				return length;
 			}
 			set
 			{
@@ -108,7 +108,7 @@ namespace PrireLin.Tools.FirmwareFileFramework.Crc
 			{
 				throw new ArgumentOutOfRangeException("count");
 			}
-			if (buffer == null || ((int)offset + count) > buffer.Length)
+			if (buffer == null || (offset + count) > buffer.Length)
 			{
 				throw new ArgumentException("'offset' + 'count' point outside 'buffer' length!");
 			}
