@@ -277,14 +277,14 @@ namespace PrireLin.Services.ProtocolSpecific.Profibus
                     byte[] blockData;
 
                     // Only the four fixed header bytes are present, so there is no user data.
-                    if (Size == 4)
+                    if (Size == MinimumBlockSize)
                     {
                         blockData = new byte[0];
                     }
                     else
                     {
-                        blockData = new byte[Size - 4];
-                        Array.Copy (Data, 4, blockData, 0, blockData.Length);
+                        blockData = new byte[Size - MinimumBlockSize];
+                        Array.Copy (Data, MinimumBlockSize, blockData, 0, blockData.Length);
                     }
                     return blockData;
                 }
@@ -305,7 +305,7 @@ namespace PrireLin.Services.ProtocolSpecific.Profibus
                         Data [0] = (byte) ((Data [0] & 0xC0) | dataLength);
                     }
                     if (value.Length > 0)
-                        Array.Copy (value, 0, Data, 4, value.Length);
+                        Array.Copy (value, 0, Data, MinimumBlockSize, value.Length);
                 }
             }
 
