@@ -328,9 +328,9 @@ namespace PrireLin.Services.ProtocolSpecific.Profinet
             return new ProfinetErrorResponse(relatedRequest, 0x80, 0xc3, 0x00, descriptor);
         }
 
-        private static ProfinetResponse ParseResponseBytes(byte[] reponse, ConnectionData connection, uint rpcSequenceNumber, ushort pnioSequenceNumber, ProfinetRequest relatedRequest, EProfinetFunctionNum expectedOpNum)
+        private static ProfinetResponse ParseResponseBytes(byte[] response, ConnectionData connection, uint rpcSequenceNumber, ushort pnioSequenceNumber, ProfinetRequest relatedRequest, EProfinetFunctionNum expectedOpNum)
         {
-            MemoryStream m = new MemoryStream(reponse);
+            MemoryStream m = new MemoryStream(response);
 
             // The RPC header is checked first. It leaves the stream positioned at the PNIO status
             // bytes.
@@ -434,9 +434,9 @@ namespace PrireLin.Services.ProtocolSpecific.Profinet
             }
         }
 
-        private static string ParseConnectResponseBytes(byte[] reponse, ConnectionData connection, uint rpcSequenceNumber)
+        private static string ParseConnectResponseBytes(byte[] response, ConnectionData connection, uint rpcSequenceNumber)
         {
-            MemoryStream m = new MemoryStream(reponse);
+            MemoryStream m = new MemoryStream(response);
             var error = ParseRpcHeaderResponseBytes(m, connection, rpcSequenceNumber, EProfinetFunctionNum.Connect);
             if (!String.IsNullOrEmpty(error)) return error;
 
@@ -662,20 +662,20 @@ namespace PrireLin.Services.ProtocolSpecific.Profinet
             }
         }
 
-        private static byte[] SendReceiveWithTimeoutWithUdpRetries(ConnectionData connecion, byte[] sendData, out string errorMessage)
+        private static byte[] SendReceiveWithTimeoutWithUdpRetries(ConnectionData connection, byte[] sendData, out string errorMessage)
         {
             errorMessage = string.Empty;
             // There are UdpRetries + 1 attempts in total, e.g. 2 attempts for UdpRetries = 1. Each
             // retry resends the identical bytes, so the sequence numbers the reply is checked
             // against still match.
-            for (int i = 0; i < connecion.UdpRetries + 1; i++)
+            for (int i = 0; i < connection.UdpRetries + 1; i++)
             {
-                var result = SendReceiveWithTimeoutInternal(sendData, connecion.Socket, connecion.UdpTimeout, out errorMessage);
+                var result = SendReceiveWithTimeoutInternal(sendData, connection.Socket, connection.UdpTimeout, out errorMessage);
                 if (result.Length > 0)
                 {
                     return result;
                 }
-                else if (i < connecion.UdpRetries)
+                else if (i < connection.UdpRetries)
                 {
                     BrinoLin.Infrastructure.Logging.Log.Debug(typeof(ProfinetSupport), "No UDP response, retry!", null);
                 }
@@ -775,14 +775,14 @@ namespace PrireLin.Services.ProtocolSpecific.Profinet
         /// Any failure leaves all three outputs at 0 and returns false. Exceptions from short or
         /// malformed data are caught here.
         /// </summary>
-        private static bool ParseEpmV4LookupResponseBytes(byte[] reponse, out ushort manufacturerId, out ushort deviceTypeId, out ushort localIndex)
+        private static bool ParseEpmV4LookupResponseBytes(byte[] response, out ushort manufacturerId, out ushort deviceTypeId, out ushort localIndex)
         {
             manufacturerId = 0;
             deviceTypeId = 0;
             localIndex = 0;
             try
             {
-                MemoryStream m = new MemoryStream(reponse);
+                MemoryStream m = new MemoryStream(response);
 
                 EndianBinaryReader readerLe = new EndianBinaryReader(m, Endianness.LittleEndian);
                 // Both readers share one stream and its position. The big-endian reader takes over
