@@ -202,9 +202,7 @@ namespace PrireLin.Services.Implementation
 			GuiThreadProxy gtProxy = new GuiThreadProxy(type, obj, _instance);
 
 			// the proxy of an interface (Mono does not see it as a MarshalByRefObject)
-			object retVal = gtProxy.GetTransparentProxy();
-
-			return retVal;
+			return gtProxy.GetTransparentProxy();
 		}
 
 		#region ProxyClasses
