@@ -1206,7 +1206,7 @@ namespace PrireLin.Components.StandAloneHost.ActiveX
         {
             ModalDialogManager dialog = null;
             DialogHelper dialogHelper = null;
-            DialogResult[] res = null;
+            DialogResult[] dialogResults = null;
             DialogResult result = DialogResult.None;
             MessageBoxDefaultButton defaultBtn = default(MessageBoxDefaultButton);
             object[] args = null;
@@ -1228,7 +1228,7 @@ namespace PrireLin.Components.StandAloneHost.ActiveX
                 args = (object[])context.PopObject();
                 defaultBtn = (MessageBoxDefaultButton)context.PopObject();
                 result = (DialogResult)context.PopObject();
-                res = (DialogResult[])context.PopObject();
+                dialogResults = (DialogResult[])context.PopObject();
                 dialogHelper = (DialogHelper)context.PopObject();
                 dialog = (ModalDialogManager)context.PopObject();
             }
@@ -1250,25 +1250,25 @@ namespace PrireLin.Components.StandAloneHost.ActiveX
                 // buttons gives DialogResult.None.
                 if (_terminatingHost && _host.PrivateDialogSetting != EPrivateDialogSetting.None)
                 {
-                    res = ModalDialogManager.GetDialogResultsFromMessageboxButtons(buttons);
+                    dialogResults = ModalDialogManager.GetDialogResultsFromMessageboxButtons(buttons);
 
                     result = DialogResult.None;
                     defaultBtn = defaultButton;
                     switch(defaultBtn)
                     {
                         case MessageBoxDefaultButton.Button1:
-                            result = res[0];
+                            result = dialogResults[0];
                             break;
                         case MessageBoxDefaultButton.Button2:
-                            if (res.Length >= 2)
+                            if (dialogResults.Length >= 2)
                             {
-                                result = res[1];
+                                result = dialogResults[1];
                             }
                             break;
                         case MessageBoxDefaultButton.Button3:
-                            if (res.Length >= 3)
+                            if (dialogResults.Length >= 3)
                             {
-                                result = res[2];
+                                result = dialogResults[2];
                             }
                             break;
                     }
@@ -1288,7 +1288,7 @@ namespace PrireLin.Components.StandAloneHost.ActiveX
                     {
                         context.PushObject(dialog);
                         context.PushObject(dialogHelper);
-                        context.PushObject(res);
+                        context.PushObject(dialogResults);
                         context.PushObject(result);
                         context.PushObject(defaultBtn);
                         context.PushObject(args);
