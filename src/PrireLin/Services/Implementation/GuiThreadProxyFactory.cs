@@ -162,8 +162,8 @@ namespace PrireLin.Services.Implementation
 				// message loop keeps running; without one, it is rethrown on the GUI thread.
 				if (_sysFailClient != null)
 				{
-					CoDIAException ctd = new CoDIAException("Fatal: GuiThreadProxy caught exception in a component",ex);
-					_sysFailClient.FatalErrorNotification("GuiThreadProxy", ctd);
+					CoDIAException fatalError = new CoDIAException("Fatal: GuiThreadProxy caught exception in a component",ex);
+					_sysFailClient.FatalErrorNotification("GuiThreadProxy", fatalError);
 				}
 				else
 				{
@@ -332,8 +332,8 @@ namespace PrireLin.Services.Implementation
 			{
 				if (_sysFailClient != null)
 				{
-					CoDIAException ctd = new CoDIAException("Fatal: GuiThreadProxy \"" + calleeInfo + "\" caught exception in a component",ex);
-					_sysFailClient.FatalErrorNotification("GuiThreadProxy", ctd);
+					CoDIAException fatalError = new CoDIAException("Fatal: GuiThreadProxy \"" + calleeInfo + "\" caught exception in a component",ex);
+					_sysFailClient.FatalErrorNotification("GuiThreadProxy", fatalError);
 				}
 				else
 				{

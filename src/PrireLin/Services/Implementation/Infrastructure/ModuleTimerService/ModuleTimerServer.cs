@@ -53,7 +53,7 @@ namespace PrireLin.Services.Implementation.Infrastructure.ModuleTimerService
         /// </summary>
         private void Sequence_DelayRequest_Impl(SequenceContext context, int requestId, TimeSpan delay)
         {
-            DelayResponse rec = null;
+            DelayResponse response = null;
                                
             if (context.ExecutionPosition < 0)
                 throw new ExecutionNotStartedException();
@@ -62,7 +62,7 @@ namespace PrireLin.Services.Implementation.Infrastructure.ModuleTimerService
             // Any resumed run must pop exactly what the first run pushed, or the context's object
             // stack goes out of step.
             if (context.ExecutionPosition != 0) 
-                rec = (DelayResponse)context.PopObject(  );
+                response = (DelayResponse)context.PopObject(  );
 
             // Position 1 means the response has arrived, so the request block is skipped and only
             // the reply is handled.
@@ -83,7 +83,7 @@ namespace PrireLin.Services.Implementation.Infrastructure.ModuleTimerService
                 // local is pushed and the arguments stored so the proxy can rebuild the call.
                 if(context.WaitForResponse(1))
                 {
-                    context.PushObject(rec);
+                    context.PushObject(response);
                     context.SequenceParameters[0] = requestId;
                     context.SequenceParameters[1] = delay;
                     return;
@@ -92,11 +92,11 @@ namespace PrireLin.Services.Implementation.Infrastructure.ModuleTimerService
             }
 
             if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
-            // The assertion guards the cast below; any other response type would leave rec null.
+            // The assertion guards the cast below; any other response type would leave response null.
             DbC.Assert( this, context.ExecutionResult.Result is DelayResponse, "Sequence_DelayRequest: DelayRequest returned invalid response class" );
-            rec = context.ExecutionResult.Result as DelayResponse;
+            response = context.ExecutionResult.Result as DelayResponse;
 
-            client.DelayResponse( requestId, rec.ResponseCode );
+            client.DelayResponse( requestId, response.ResponseCode );
             
             context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
@@ -135,14 +135,14 @@ namespace PrireLin.Services.Implementation.Infrastructure.ModuleTimerService
         /// </summary>
         private void Sequence_SynchronizeRequest_Impl(SequenceContext context, int requestId)
         {
-            SynchronizeResponse rec = null;
+            SynchronizeResponse response = null;
                                
             if (context.ExecutionPosition < 0)
                 throw new ExecutionNotStartedException();
 
             context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
             if (context.ExecutionPosition != 0) 
-                rec = (SynchronizeResponse)context.PopObject(  );
+                response = (SynchronizeResponse)context.PopObject(  );
 
             // Position 1 skips straight to handling the synchronize response.
             if( context.ExecutionPosition != 1 )
@@ -157,7 +157,7 @@ namespace PrireLin.Services.Implementation.Infrastructure.ModuleTimerService
                 context.Yield();
                 if(context.WaitForResponse(1))
                 {
-                    context.PushObject(rec);
+                    context.PushObject(response);
                     context.SequenceParameters[0] = requestId;
                     return;
                 }
@@ -166,9 +166,9 @@ namespace PrireLin.Services.Implementation.Infrastructure.ModuleTimerService
 
             if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
             DbC.Assert( this, context.ExecutionResult.Result is SynchronizeResponse, "Sequence_SynchronizeRequest: SynchronizeRequest returned invalid response class" );
-            rec = context.ExecutionResult.Result as SynchronizeResponse;
+            response = context.ExecutionResult.Result as SynchronizeResponse;
 
-            client.SynchronizeResponse( requestId, rec.ResponseCode );
+            client.SynchronizeResponse( requestId, response.ResponseCode );
             
             context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
         }
