@@ -26,21 +26,21 @@ namespace PrireLin.Components.StandAloneHost.ActiveX
 		// Function:	RegisterControlClass
 		// Purpose:		registers the classID of the given type as .net control
 		// Parameters:	key: (IN) base portion of the key, e.g. HKCR\\CLSID\\{535786f0-24da-11d5-a687-000102029cb6}
-		//				asy: (IN) the assembly containing the .net object
-		public static void RegisterControlClass( string key, Assembly asy )
+		//				assembly: (IN) the assembly containing the .net object
+		public static void RegisterControlClass( string key, Assembly assembly )
 		{
 			// Only the long HKEY_CLASSES_ROOT\ prefix is stripped, because the path is opened
 			// relative to Registry.ClassesRoot.
-			string k = key.Replace( @"HKEY_CLASSES_ROOT\", "" );
+			string subKeyPath = key.Replace( @"HKEY_CLASSES_ROOT\", "" );
 			// The key must already exist; OpenSubKey returns null otherwise.
-			RegistryKey basekey = Registry.ClassesRoot.OpenSubKey( k, true );
+			RegistryKey basekey = Registry.ClassesRoot.OpenSubKey( subKeyPath, true );
 			// Creates an empty Control subkey and closes it at once.
 			RegistryKey controlkey = basekey.CreateSubKey( "Control" );
 			controlkey.Close();
 			// moniker to .net assembly
-			string codeBase = asy.CodeBase;
-			AssemblyName an = AssemblyName.GetAssemblyName( codeBase.Replace( @"file:///", "" ) );
-			string version = an.Version.ToString();
+			string codeBase = assembly.CodeBase;
+			AssemblyName assemblyName = AssemblyName.GetAssemblyName( codeBase.Replace( @"file:///", "" ) );
+			string version = assemblyName.Version.ToString();
 			// The InprocServer32 key and its subkey named after the assembly version must already
 			// exist.
 			RegistryKey codebasekey = basekey.OpenSubKey(@"InprocServer32", true);
@@ -57,8 +57,8 @@ namespace PrireLin.Components.StandAloneHost.ActiveX
 		// Parameters:	key: (IN) base portion of the key, e.g. HKCR\\CLSID\\{535786f0-24da-11d5-a687-000102029cb6}
 		public static void UnregisterControlClass( string key )
 		{
-			string k = key.Replace( @"HKEY_CLASSES_ROOT\", "" );
-			RegistryKey basekey = Registry.ClassesRoot.OpenSubKey( k, true );
+			string subKeyPath = key.Replace( @"HKEY_CLASSES_ROOT\", "" );
+			RegistryKey basekey = Registry.ClassesRoot.OpenSubKey( subKeyPath, true );
 			if ( basekey != null )
 			{
 				// With false, a missing subkey is not an error.
