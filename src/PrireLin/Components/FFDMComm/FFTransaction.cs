@@ -399,7 +399,7 @@ namespace PrireLin.Components.FFDMComm
             // values, so the caller can tell failure from success by the result. Whether the error
             // is taken as success is decided by the MayFail flag in the request.
             if (transactionResponse is FFErrorResponse) {
-                FFErrorResponse err = (FFErrorResponse) transactionResponse as FFErrorResponse;
+                FFErrorResponse err = (FFErrorResponse) transactionResponse;
                 retVal = new FFCommunicationException(
                     _resourceManager.GetString(err.ErrorDescription),
                     err.ErrorClass, err.ErrorCode);

@@ -50,16 +50,16 @@ namespace PrireLin.Components.FdtFFAdapter
 			{
 				if (_schemas==null)
 				{
-					EmbeddedResourceXmlResolver		er = new EmbeddedResourceXmlResolver();
-					er.AddSource(typeof(FdtFFSupport).Assembly, @"PrireLin.Components.FdtFFAdapter.Resources");
+					EmbeddedResourceXmlResolver		resolver = new EmbeddedResourceXmlResolver();
+					resolver.AddSource(typeof(FdtFFSupport).Assembly, @"PrireLin.Components.FdtFFAdapter.Resources");
 					_schemas = new XmlSchemaCollection();
 					// The data-types schema is added first and without a resolver; the schemas
 					// after it take the embedded-resource resolver so that their imports resolve
 					// from this assembly's resources.
 					_schemas.Add("x-schema:FDTDataTypesSchema.xml", new XmlTextReader(ResourceManager.GetEmbeddedResourceFromAssembly(typeof(FdtFFSupport), @"PrireLin.Components.FdtFFAdapter.Resources.FDTDataTypesSchema.xml")));
-					_schemas.Add("x-schema:FdtFFDataTypesSchema.xml", new XmlTextReader(ResourceManager.GetEmbeddedResourceFromAssembly(typeof(FdtFFSupport), @"PrireLin.Components.FdtFFAdapter.Resources.FdtFFDataTypesSchema.xml")), er);
-					_schemas.Add("x-schema:FdtFFH1CommunicationSchema.xml", new XmlTextReader(ResourceManager.GetEmbeddedResourceFromAssembly(typeof(FdtFFSupport), @"PrireLin.Components.FdtFFAdapter.Resources.FdtFFH1CommunicationSchema.xml")), er);
-					_schemas.Add("x-schema:FdtFFFmsSchema.xml", new XmlTextReader(ResourceManager.GetEmbeddedResourceFromAssembly(typeof(FdtFFSupport), @"PrireLin.Components.FdtFFAdapter.Resources.FdtFFFmsSchema.xml")), er);
+					_schemas.Add("x-schema:FdtFFDataTypesSchema.xml", new XmlTextReader(ResourceManager.GetEmbeddedResourceFromAssembly(typeof(FdtFFSupport), @"PrireLin.Components.FdtFFAdapter.Resources.FdtFFDataTypesSchema.xml")), resolver);
+					_schemas.Add("x-schema:FdtFFH1CommunicationSchema.xml", new XmlTextReader(ResourceManager.GetEmbeddedResourceFromAssembly(typeof(FdtFFSupport), @"PrireLin.Components.FdtFFAdapter.Resources.FdtFFH1CommunicationSchema.xml")), resolver);
+					_schemas.Add("x-schema:FdtFFFmsSchema.xml", new XmlTextReader(ResourceManager.GetEmbeddedResourceFromAssembly(typeof(FdtFFSupport), @"PrireLin.Components.FdtFFAdapter.Resources.FdtFFFmsSchema.xml")), resolver);
 				}
 			}
 			return _schemas;
