@@ -821,7 +821,7 @@ namespace PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Serv
                 }
                 Notify(monitored, response);
                 Timer previous = _cycleTimer;
-                _cycleTimer = new Timer(Cycle, null, CyclicTransactionsMinimumDelay, TimeSpan.FromMilliseconds(-1));
+                _cycleTimer = new Timer(Cycle, null, CyclicTransactionsMinimumDelay, Timeout.InfiniteTimeSpan);
                 if (previous != null)
                     previous.Dispose();
             };
