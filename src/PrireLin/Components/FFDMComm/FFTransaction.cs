@@ -126,11 +126,11 @@ namespace PrireLin.Components.FFDMComm
                 // convert response data to datatype of each requested parameter
                 int source = 0;
                 for (int parameter = 0; parameter < CommRequest.Transaction.Parameters.Length; parameter++) {
-                    Type t = CommRequest.Transaction.Parameters[parameter].deviceParameter._parameterclass.Tdatatype;
-                    Type c = CommRequest.Transaction.Parameters[parameter].deviceParameter._parameterclass.Tconversionclass;
-                    IConvertDatatype converter = ConverterAllocationCache.GetDatatypeConverter(c);
+                    Type dataType = CommRequest.Transaction.Parameters[parameter].deviceParameter._parameterclass.Tdatatype;
+                    Type conversionType = CommRequest.Transaction.Parameters[parameter].deviceParameter._parameterclass.Tconversionclass;
+                    IConvertDatatype converter = ConverterAllocationCache.GetDatatypeConverter(conversionType);
                     DbC.Assert(this, converter != null, "Error creating IConvertDatatype instance.");
-                    DbC.Assert(this, t == converter.GetSourceType(), "type mismatch!");
+                    DbC.Assert(this, dataType == converter.GetSourceType(), "type mismatch!");
 
                     int noOfBytes;
                     int noOfElements = CommRequest.Transaction.Parameters[parameter].deviceParameter._parameterclass.elementcount;
