@@ -84,9 +84,9 @@ namespace PrireLin.Components.FFDMComm
                             if (offset != null) {
                                 index += (ushort)(offset).Value;
                             }
-                            U32Value blockIndexOffset2 = (t.TransactionContext["FFBlockIndexOffset"] as U32Value);
-                            if (blockIndexOffset2 != null) {
-                                index += (ushort)(blockIndexOffset2).Value;
+                            U32Value blockOffset = (t.TransactionContext["FFBlockIndexOffset"] as U32Value);
+                            if (blockOffset != null) {
+                                index += (ushort)(blockOffset).Value;
                             }
                             break;
                     }
@@ -126,11 +126,11 @@ namespace PrireLin.Components.FFDMComm
                 // convert response data to datatype of each requested parameter
                 int source = 0;
                 for (int parameter = 0; parameter < CommRequest.Transaction.Parameters.Length; parameter++) {
-                    Type t = CommRequest.Transaction.Parameters[parameter].deviceParameter._parameterclass.Tdatatype;
-                    Type c = CommRequest.Transaction.Parameters[parameter].deviceParameter._parameterclass.Tconversionclass;
-                    IConvertDatatype converter = ConverterAllocationCache.GetDatatypeConverter(c);
+                    Type dataType = CommRequest.Transaction.Parameters[parameter].deviceParameter._parameterclass.Tdatatype;
+                    Type conversionType = CommRequest.Transaction.Parameters[parameter].deviceParameter._parameterclass.Tconversionclass;
+                    IConvertDatatype converter = ConverterAllocationCache.GetDatatypeConverter(conversionType);
                     DbC.Assert(this, converter != null, "Error creating IConvertDatatype instance.");
-                    DbC.Assert(this, t == converter.GetSourceType(), "type mismatch!");
+                    DbC.Assert(this, dataType == converter.GetSourceType(), "type mismatch!");
 
                     int noOfBytes;
                     int noOfElements = CommRequest.Transaction.Parameters[parameter].deviceParameter._parameterclass.elementcount;
@@ -399,7 +399,7 @@ namespace PrireLin.Components.FFDMComm
             // values, so the caller can tell failure from success by the result. Whether the error
             // is taken as success is decided by the MayFail flag in the request.
             if (transactionResponse is FFErrorResponse) {
-                FFErrorResponse err = (FFErrorResponse) transactionResponse as FFErrorResponse;
+                FFErrorResponse err = (FFErrorResponse) transactionResponse;
                 retVal = new FFCommunicationException(
                     _resourceManager.GetString(err.ErrorDescription),
                     err.ErrorClass, err.ErrorCode);
