@@ -80,7 +80,7 @@ namespace Briririx.Adm.DeviceModel
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound()]
         private void Sequence_ActivateOnlinePort_Proxy_6A658F08(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
-            object[] p = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_ActivateOnlinePort_Impl_6A658F08(context);
         }
         private void Sequence_ActivateOnlinePort_Impl_6A658F08(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
@@ -146,7 +146,7 @@ namespace Briririx.Adm.DeviceModel
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound()]
         private void Sequence_DeactivateOnlinePort_Proxy_BAA9AF5D(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
-            object[] p = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_DeactivateOnlinePort_Impl_BAA9AF5D(context);
         }
         private void Sequence_DeactivateOnlinePort_Impl_BAA9AF5D(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)

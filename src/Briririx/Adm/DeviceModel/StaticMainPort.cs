@@ -117,7 +117,7 @@ namespace Briririx.Adm.DeviceModel
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound()]
         private void Sequence_ActivateOnlineServices_Proxy_D262AC4A(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
-            object[] p = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_ActivateOnlineServices_Impl_D262AC4A(context);
         }
         private void Sequence_ActivateOnlineServices_Impl_D262AC4A(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
@@ -222,7 +222,7 @@ namespace Briririx.Adm.DeviceModel
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound()]
         private void Sequence_DeactivateOnlineServices_Proxy_A04B9B33(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
-            object[] p = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_DeactivateOnlineServices_Impl_A04B9B33(context);
         }
         private void Sequence_DeactivateOnlineServices_Impl_A04B9B33(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)

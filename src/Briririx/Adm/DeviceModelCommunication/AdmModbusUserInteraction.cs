@@ -75,7 +75,7 @@ namespace Briririx.Adm.DeviceModelCommunication
 			
 
 			// Restore local variables
-			if (context.ExecutionPosition != 0) { object[] temp40 = (object[])context.PopObject();
+			if (context.ExecutionPosition != 0) { object[] savedLocals = (object[])context.PopObject();
 			openError = (MBError)context.PopObject();
 			comParamsM = (ModbusOpenRequestParameters)context.PopObject(); }
  

@@ -134,13 +134,13 @@ namespace Briririx.Dmam.DeviceModel
 
             context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Running;
 
-            BrinoLin.Infrastructure.Exceptions.CoDIAException __sequenceResultCoDIAException = null;
+            BrinoLin.Infrastructure.Exceptions.CoDIAException sequenceResult = null;
 
             if (context.ExecutionPosition == 0)
             {
 
             } else
-                __sequenceResultCoDIAException = (BrinoLin.Infrastructure.Exceptions.CoDIAException) context.PopObject();
+                sequenceResult = (BrinoLin.Infrastructure.Exceptions.CoDIAException) context.PopObject();
 
             if (context.ExecutionPosition > 0)
                 throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
@@ -149,7 +149,7 @@ namespace Briririx.Dmam.DeviceModel
 
             #endregion Generated Sequence Code
 
-            __sequenceResultCoDIAException = BrinoLin.Infrastructure.Exceptions.CoDIAException.Success;
+            sequenceResult = BrinoLin.Infrastructure.Exceptions.CoDIAException.Success;
 
             // Pushed on every request, even when no lock is needed, so that each release finds an
             // entry to pop.
@@ -169,7 +169,7 @@ namespace Briririx.Dmam.DeviceModel
                 }
             }
 
-            context.SetSequenceResult(__sequenceResultCoDIAException);
+            context.SetSequenceResult(sequenceResult);
 
             #region Generated Sequence Code
 
@@ -210,13 +210,13 @@ namespace Briririx.Dmam.DeviceModel
 
             context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Running;
 
-            bool __sequenceResultbool = default(bool);
+            bool sequenceResult = default(bool);
 
             if (context.ExecutionPosition == 0)
             {
 
             } else
-                __sequenceResultbool = (bool) context.PopObject();
+                sequenceResult = (bool) context.PopObject();
 
             if (context.ExecutionPosition > 0)
                 throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();

@@ -541,13 +541,13 @@ namespace Briririx.Adm.DeviceModel.Snapshot
     /// <param name="snapshotItem">The snapshot item to be added</param>
     public void Sequence_AddSnapshotReport(SequenceContext context, SnapshotItemsList snapshotItem)
     {
-      SequenceFunction fkt = Sequence_AddSnapshotReport_Proxy_8A93EC56;
+      SequenceFunction sequenceFunction = Sequence_AddSnapshotReport_Proxy_8A93EC56;
       // A null context starts a new top-level sequence. Callers wanting the result or nesting pass
       // context.NewChild().
       if (context == null) context = new SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext",
         "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-      context.ContextInformation.SequenceFunction = fkt;
+      context.ContextInformation.SequenceFunction = sequenceFunction;
       object[] args = new object[] { snapshotItem };
       CoRoutine.ExecuteSequence(context, args);
     }
@@ -702,11 +702,11 @@ namespace Briririx.Adm.DeviceModel.Snapshot
     /// </param>
     public void Sequence_GetSnapshotReport(SequenceContext context, Guid guid)
     {
-      SequenceFunction fkt = Sequence_GetSnapshotReport_Proxy_86B29FE1;
+      SequenceFunction sequenceFunction = Sequence_GetSnapshotReport_Proxy_86B29FE1;
       if (context == null) context = new SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext",
         "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-      context.ContextInformation.SequenceFunction = fkt;
+      context.ContextInformation.SequenceFunction = sequenceFunction;
       object[] args = new object[] { guid };
       CoRoutine.ExecuteSequence(context, args);
     }
@@ -863,11 +863,11 @@ namespace Briririx.Adm.DeviceModel.Snapshot
     /// <param name="guid">GUID of the snapshot report to be deleted</param>
     public void Sequence_DeleteSnapshotReport(SequenceContext context, Guid guid)
     {
-      SequenceFunction fkt = Sequence_DeleteSnapshotReport_Proxy_09D13DB2;
+      SequenceFunction sequenceFunction = Sequence_DeleteSnapshotReport_Proxy_09D13DB2;
       if (context == null) context = new SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext",
         "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-      context.ContextInformation.SequenceFunction = fkt;
+      context.ContextInformation.SequenceFunction = sequenceFunction;
       object[] args = new object[] { guid };
       CoRoutine.ExecuteSequence(context, args);
     }
@@ -1042,11 +1042,11 @@ namespace Briririx.Adm.DeviceModel.Snapshot
     /// <param name="segmentNr">Segment numbers to be deleted</param>
     public void Sequence_DeleteAllSnapshotReports(SequenceContext context, int[] segmentNr)
     {
-      SequenceFunction fkt = Sequence_DeleteAllSnapshotReports_Proxy_3034029F;
+      SequenceFunction sequenceFunction = Sequence_DeleteAllSnapshotReports_Proxy_3034029F;
       if (context == null) context = new SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext",
         "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-      context.ContextInformation.SequenceFunction = fkt;
+      context.ContextInformation.SequenceFunction = sequenceFunction;
       object[] args = new object[] { segmentNr };
       CoRoutine.ExecuteSequence(context, args);
     }
@@ -1242,11 +1242,11 @@ namespace Briririx.Adm.DeviceModel.Snapshot
     /// <param name="filename">Filename of the report to be imported</param>
     public void Sequence_ImportSnapshotReport(SequenceContext context, string filename)
     {
-      SequenceFunction fkt = Sequence_ImportSnapshotReport_Proxy_B44A4A15;
+      SequenceFunction sequenceFunction = Sequence_ImportSnapshotReport_Proxy_B44A4A15;
       if (context == null) context = new SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext",
         "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-      context.ContextInformation.SequenceFunction = fkt;
+      context.ContextInformation.SequenceFunction = sequenceFunction;
       object[] args = new object[] { filename };
       CoRoutine.ExecuteSequence(context, args);
     }
@@ -1400,11 +1400,11 @@ namespace Briririx.Adm.DeviceModel.Snapshot
     /// <param name="filename">Filename of the report to be saved</param>
     public void Sequence_ExportSnapshotReport(SequenceContext context, Guid guid, string filename)
     {
-      SequenceFunction fkt = Sequence_ExportSnapshotReport_Proxy_DA2A6487;
+      SequenceFunction sequenceFunction = Sequence_ExportSnapshotReport_Proxy_DA2A6487;
       if (context == null) context = new SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext",
         "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-      context.ContextInformation.SequenceFunction = fkt;
+      context.ContextInformation.SequenceFunction = sequenceFunction;
       object[] args = new object[] { guid, filename };
       CoRoutine.ExecuteSequence(context, args);
     }
@@ -1568,11 +1568,11 @@ namespace Briririx.Adm.DeviceModel.Snapshot
     public void Sequence_ExportSegmentsSnapshotReports(SequenceContext context, int[] segmentNr,
       string filename)
     {
-      SequenceFunction fkt = Sequence_ExportSegmentsSnapshotReports_Proxy_409309DC;
+      SequenceFunction sequenceFunction = Sequence_ExportSegmentsSnapshotReports_Proxy_409309DC;
       if (context == null) context = new SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext",
         "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-      context.ContextInformation.SequenceFunction = fkt;
+      context.ContextInformation.SequenceFunction = sequenceFunction;
       object[] args = new object[] { segmentNr, filename };
       CoRoutine.ExecuteSequence(context, args);
     }

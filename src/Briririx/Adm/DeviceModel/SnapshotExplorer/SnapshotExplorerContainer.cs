@@ -144,8 +144,8 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
 				// position 1 still gets it through the proxy.
 				if (context.WaitForResponse(1))
 				{
-					object[] __tempArray = context.SequenceParameters;
-					__tempArray[0] = label;
+					object[] parameters = context.SequenceParameters;
+					parameters[0] = label;
 					return;
 				}
 				// No response yet; execution goes on to completion in this same call.
@@ -163,8 +163,8 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
 		[BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound]
 		private void Sequence_InitProgressBar_Proxy_749B8140(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
 		{
-			object[] __tempArray = context.SequenceParameters;
-			Sequence_InitProgressBar_Impl_749B8140(context, (BrinoLin.BasicDataTypes.LocalizedStringValue)__tempArray [0]);
+			object[] parameters = context.SequenceParameters;
+			Sequence_InitProgressBar_Impl_749B8140(context, (BrinoLin.BasicDataTypes.LocalizedStringValue)parameters [0]);
 		}
 
 		/**
@@ -174,13 +174,13 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
 		public void Sequence_InitProgressBar(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context, BrinoLin.BasicDataTypes.LocalizedStringValue label)
 		{
 			// Starts or resumes the progress bar sequence; a null context starts a fresh one.
-			BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction __tempDelegateObj = new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction (this.Sequence_InitProgressBar_Proxy_749B8140);
+			BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction sequenceFunction = new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceFunction (this.Sequence_InitProgressBar_Proxy_749B8140);
 			// A null context is replaced, so callers can pass null to run the sequence from the
 			// start.
 			context = (context == null) ? new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext() : context;
 			// A disposed context cannot be reused; the caller must pass a new one or null.
 			if (context.IsDisposed()) throw new System.ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-			context.ContextInformation.SequenceFunction = __tempDelegateObj;
+			context.ContextInformation.SequenceFunction = sequenceFunction;
 			// Parameter order here must match the proxy's indexing: label at index 0.
 			BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, new object[] { label });
 		}

@@ -92,7 +92,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         /// </summary>
         public void Sequence_KillCommissioning(SequenceContext context)
         {
-            SequenceFunction _seqFKT_ = Sequence_KillCommissioning_Proxy_8B61B343;
+            SequenceFunction sequenceFunction = Sequence_KillCommissioning_Proxy_8B61B343;
             if (context == null)
                 context = new SequenceContext();
 
@@ -100,15 +100,15 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
             {
                 throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
             }
-            context.ContextInformation.SequenceFunction = _seqFKT_;
-            object[] _seqParams_ = new object[] {};
-            CoRoutine.ExecuteSequence(context, _seqParams_);
+            context.ContextInformation.SequenceFunction = sequenceFunction;
+            object[] parameters = new object[] {};
+            CoRoutine.ExecuteSequence(context, parameters);
         }
 
         [SequenceImplementationFound()]
         private void Sequence_KillCommissioning_Proxy_8B61B343(SequenceContext context)
         {
-            object[] _seqParams_ = context.SequenceParameters;
+            object[] parameters = context.SequenceParameters;
             Sequence_KillCommissioning_Impl_8B61B343(context);
         }
 
@@ -119,7 +119,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         /// </summary>
         private void Sequence_KillCommissioning_Impl_8B61B343(SequenceContext context)
         {
-            bool _IsConnected_ = false;
+            bool wasDisconnected = false;
             if (context.ExecutionPosition < 0)
                 throw new ExecutionNotStartedException();
             context.ExecutionState = SequenceContext.SequenceExecutionState.sesExecuting;
@@ -128,7 +128,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
             {
                 // The connection flag is pushed before every suspension, so it is popped on every
                 // resume.
-                _IsConnected_ = ((bool)(context.PopObject()));
+                wasDisconnected = ((bool)(context.PopObject()));
             }
             int position = context.ExecutionPosition;
             if (position > 2)
@@ -143,13 +143,13 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                     if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
                     // The flag is captured before cancelling, so the result reflects whether the
                     // connection was already gone when the cancel started.
-                    _IsConnected_ = (!IsConnected.Value);
+                    wasDisconnected = (!IsConnected.Value);
                     this.System.Sequence_SystemCancelCommissioning(context.NewChild()); context.Yield();
                     // If the child sequence is still pending, local state is saved and the method
                     // returns. It is re-entered later at position 1.
                     if (context.WaitForResponse(1))
                     {
-                        context.PushObject(_IsConnected_);
+                        context.PushObject(wasDisconnected);
                         return;
                     }
                     context.BreakAfterYield = true;
@@ -159,7 +159,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
                 this.Segment.Sequence_SegmentCancelCommissioning(context.NewChild()); context.Yield();
                 if (context.WaitForResponse(2))
                 {
-                    context.PushObject(_IsConnected_);
+                    context.PushObject(wasDisconnected);
                     return;
                 }
                 context.BreakAfterYield = true;
@@ -168,7 +168,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
             if (CoRoutine.Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) Debugger.Break();
             // ConnectionBreak is set only when the device was not connected at the start.
             // Otherwise the result is left as it is.
-            if (_IsConnected_)
+            if (wasDisconnected)
                 CommissioningResult.Value = DataObjects.CommissioningResultEnumList.CommissioningResultEnum.ConnectionBreak;
             // The sequence can also be called directly without a command request, so the command
             // is only finished when one was requested.
@@ -260,8 +260,8 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         [SequenceImplementationFound()]
         private void Sequence_RestartCommissioning_Proxy_2A3ABC5C(SequenceContext context)
         {
-            object[] _seqParams_ = context.SequenceParameters;
-            Sequence_RestartCommissioning_Impl_2A3ABC5C(context, ((CommandDataObject)(_seqParams_[0])));
+            object[] parameters = context.SequenceParameters;
+            Sequence_RestartCommissioning_Impl_2A3ABC5C(context, ((CommandDataObject)(parameters[0])));
         }
 
         /// <summary>
@@ -269,7 +269,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         /// </summary>
         private void Sequence_RestartCommissioning(SequenceContext context, CommandDataObject sender)
         {
-            SequenceFunction _seqFKT_ = Sequence_RestartCommissioning_Proxy_2A3ABC5C;
+            SequenceFunction sequenceFunction = Sequence_RestartCommissioning_Proxy_2A3ABC5C;
             if (context == null)
                 context = new SequenceContext();
 
@@ -277,9 +277,9 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
             {
                 throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
             }
-            context.ContextInformation.SequenceFunction = _seqFKT_;
-            object[] _seqParams_ = new object[] { sender };
-            CoRoutine.ExecuteSequence(context, _seqParams_);
+            context.ContextInformation.SequenceFunction = sequenceFunction;
+            object[] parameters = new object[] { sender };
+            CoRoutine.ExecuteSequence(context, parameters);
         }
         #endregion
     }

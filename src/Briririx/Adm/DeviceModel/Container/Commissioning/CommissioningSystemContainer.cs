@@ -236,9 +236,9 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       if (context == null) context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
       context.ContextInformation.SequenceFunction = func;
-      object[] __p = new object[1];
-      __p[0] = sender;
-      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, __p);
+      object[] parameters = new object[1];
+      parameters[0] = sender;
+      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, parameters);
     }
     
     /// <summary>
@@ -432,9 +432,9 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       if (context == null) context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
       context.ContextInformation.SequenceFunction = func;
-      object[] __p = new object[1];
-      __p[0] = sender;
-      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, __p);
+      object[] parameters = new object[1];
+      parameters[0] = sender;
+      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, parameters);
     }
     
     /// <summary>
@@ -602,9 +602,9 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       if (context == null) context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
       context.ContextInformation.SequenceFunction = func;
-      object[] __p = new object[1];
-      __p[0] = sender;
-      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, __p);
+      object[] parameters = new object[1];
+      parameters[0] = sender;
+      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, parameters);
     }
     
     /// <summary>
@@ -681,9 +681,9 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       if (context == null) context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
       context.ContextInformation.SequenceFunction = func;
-      object[] __p = new object[1];
-      __p[0] = sender;
-      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, __p);
+      object[] parameters = new object[1];
+      parameters[0] = sender;
+      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, parameters);
     }
     
     /// <summary>
@@ -786,8 +786,8 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       if (context == null) context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
       context.ContextInformation.SequenceFunction = func;
-      object[] __p = new object[0];
-      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, __p);
+      object[] parameters = new object[0];
+      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, parameters);
     }
     
     private void Sequence_SystemCancelCommissioning_Impl_96CCBB93(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
@@ -878,8 +878,8 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       if (context == null) context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
       context.ContextInformation.SequenceFunction = func;
-      object[] __p = new object[0];
-      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, __p);
+      object[] parameters = new object[0];
+      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, parameters);
     }
     
     /// <summary>

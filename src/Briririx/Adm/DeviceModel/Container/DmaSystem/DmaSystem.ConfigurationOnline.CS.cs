@@ -283,10 +283,10 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSystem
       [SequenceImplementationFound()]
       void Sequence_WriteCommand_Proxy_4CE9ADDC(SequenceContext context)
       {
-        object[] P = context.SequenceParameters;
+        object[] parameters = context.SequenceParameters;
         // The parameter order must match the order in which they were saved: [0] commServer, [1]
         // sender, [2] value.
-        Sequence_WriteCommand_Impl_4CE9ADDC(context, (IExplicitDataObjectCommunicationServer)P[0], (CommandDataObject)P[1], (UInt16)P[2]);
+        Sequence_WriteCommand_Impl_4CE9ADDC(context, (IExplicitDataObjectCommunicationServer)parameters[0], (CommandDataObject)parameters[1], (UInt16)parameters[2]);
       }
       public void Sequence_WriteCommand(SequenceContext context, IExplicitDataObjectCommunicationServer commServer, CommandDataObject sender, UInt16 value)
       {

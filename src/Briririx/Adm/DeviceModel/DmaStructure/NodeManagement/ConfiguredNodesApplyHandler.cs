@@ -107,8 +107,8 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.NodeManagement
         [BrinoLin.Infrastructure.AsynchronousExecution.Implementation.SequenceImplementationFound()]
         private void Sequence_WriteObjects_Proxy_D51B2F62(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
         {
-            object[] p = context.SequenceParameters;
-            Sequence_WriteObjects_Impl_D51B2F62(context, ((PrireLin.Frameworks.DataObjects.Framework.IDataObjectBase[])(p[0])));
+            object[] parameters = context.SequenceParameters;
+            Sequence_WriteObjects_Impl_D51B2F62(context, ((PrireLin.Frameworks.DataObjects.Framework.IDataObjectBase[])(parameters[0])));
         }
 
         private void Sequence_WriteObjects_Impl_D51B2F62(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context, PrireLin.Frameworks.DataObjects.Framework.IDataObjectBase[] objects)
