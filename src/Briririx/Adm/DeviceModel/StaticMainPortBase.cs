@@ -804,7 +804,7 @@ namespace Briririx.Adm.DeviceModel
             LocalizedStringValue msgText = null;
             IDataObjectBase[] dobjs = null;
             object[] args = null;
-            IDataObjectBase[] dobjs2 = null;
+            IDataObjectBase[] protocolRevisionAndSerial = null;
 
             if (context.ExecutionPosition < 0)
             {
@@ -815,7 +815,7 @@ namespace Briririx.Adm.DeviceModel
 
             if (context.ExecutionPosition != 0)
             {
-                dobjs2 = (IDataObjectBase[])context.PopObject();
+                protocolRevisionAndSerial = (IDataObjectBase[])context.PopObject();
                 args = (object[])context.PopObject();
                 dobjs = (IDataObjectBase[])context.PopObject();
                 msgText = (LocalizedStringValue)context.PopObject();
@@ -843,7 +843,7 @@ namespace Briririx.Adm.DeviceModel
                 context.Yield();
                 if (context.WaitForResponse(1))
                 {
-                    PushDeviceIdentificationState(context, msgTitle, msgText, dobjs, args, dobjs2, explicitComm, numberOfOpenConnections, parameters);
+                    PushDeviceIdentificationState(context, msgTitle, msgText, dobjs, args, protocolRevisionAndSerial, explicitComm, numberOfOpenConnections, parameters);
                     return;
                 }
                 context.BreakAfterYield = true;
@@ -869,7 +869,7 @@ namespace Briririx.Adm.DeviceModel
                     context.Yield();
                     if (context.WaitForResponse(2))
                     {
-                        PushDeviceIdentificationState(context, msgTitle, msgText, dobjs, args, dobjs2, explicitComm, numberOfOpenConnections, parameters);
+                        PushDeviceIdentificationState(context, msgTitle, msgText, dobjs, args, protocolRevisionAndSerial, explicitComm, numberOfOpenConnections, parameters);
                         return;
                     }
                     context.BreakAfterYield = true;
@@ -911,7 +911,7 @@ namespace Briririx.Adm.DeviceModel
                     context.Yield();
                     if (context.WaitForResponse(3))
                     {
-                        PushDeviceIdentificationState(context, msgTitle, msgText, dobjs, args, dobjs2, explicitComm, numberOfOpenConnections, parameters);
+                        PushDeviceIdentificationState(context, msgTitle, msgText, dobjs, args, protocolRevisionAndSerial, explicitComm, numberOfOpenConnections, parameters);
                         return;
                     }
                     context.BreakAfterYield = true;
@@ -930,12 +930,12 @@ namespace Briririx.Adm.DeviceModel
                     }
 
                     // Check PROTOCOL_REVISION
-                    dobjs2 = new IDataObjectBase[] { OnlineDeviceModel.DeviceIdentification.PROTOCOL_REVISION, OnlineDeviceModel.DeviceIdentification.SERIAL_NUMBER };
-                    explicitComm.Sequence_ReadMultipleDataObjectsRequest(context.NewChild(), 0, dobjs2);
+                    protocolRevisionAndSerial = new IDataObjectBase[] { OnlineDeviceModel.DeviceIdentification.PROTOCOL_REVISION, OnlineDeviceModel.DeviceIdentification.SERIAL_NUMBER };
+                    explicitComm.Sequence_ReadMultipleDataObjectsRequest(context.NewChild(), 0, protocolRevisionAndSerial);
                     context.Yield();
                     if (context.WaitForResponse(4))
                     {
-                        PushDeviceIdentificationState(context, msgTitle, msgText, dobjs, args, dobjs2, explicitComm, numberOfOpenConnections, parameters);
+                        PushDeviceIdentificationState(context, msgTitle, msgText, dobjs, args, protocolRevisionAndSerial, explicitComm, numberOfOpenConnections, parameters);
                         return;
                     }
                     context.BreakAfterYield = true;
@@ -973,7 +973,7 @@ namespace Briririx.Adm.DeviceModel
                     context.Yield();
                     if (context.WaitForResponse(5))
                     {
-                        PushDeviceIdentificationState(context, msgTitle, msgText, dobjs, args, dobjs2, explicitComm, numberOfOpenConnections, parameters);
+                        PushDeviceIdentificationState(context, msgTitle, msgText, dobjs, args, protocolRevisionAndSerial, explicitComm, numberOfOpenConnections, parameters);
                         return;
                     }
                     context.BreakAfterYield = true;
@@ -1010,7 +1010,7 @@ namespace Briririx.Adm.DeviceModel
                     context.Yield();
                     if (context.WaitForResponse(6))
                     {
-                        PushDeviceIdentificationState(context, msgTitle, msgText, dobjs, args, dobjs2, explicitComm, numberOfOpenConnections, parameters);
+                        PushDeviceIdentificationState(context, msgTitle, msgText, dobjs, args, protocolRevisionAndSerial, explicitComm, numberOfOpenConnections, parameters);
                         return;
                     }
                     context.BreakAfterYield = true;
@@ -1048,17 +1048,17 @@ namespace Briririx.Adm.DeviceModel
         /// Saves the locals in the order the resume branch pops them back in reverse, and keeps the
         /// sequence parameters for the next step.
         /// </summary>
-        private static void PushDeviceIdentificationState(SequenceContext context, LocalizedStringValue msgTitle, LocalizedStringValue msgText, IDataObjectBase[] dobjs, object[] args, IDataObjectBase[] dobjs2,
+        private static void PushDeviceIdentificationState(SequenceContext context, LocalizedStringValue msgTitle, LocalizedStringValue msgText, IDataObjectBase[] dobjs, object[] args, IDataObjectBase[] protocolRevisionAndSerial,
             IExplicitDataObjectCommunicationServer explicitComm, int numberOfOpenConnections, OpenRequestParameters parameters)
         {
             context.PushObject(msgTitle);
             context.PushObject(msgText);
             context.PushObject(dobjs);
             context.PushObject(args);
-            context.PushObject(dobjs2);
-            ((object[])context.SequenceParameters)[0] = explicitComm;
-            ((object[])context.SequenceParameters)[1] = numberOfOpenConnections;
-            ((object[])context.SequenceParameters)[2] = parameters;
+            context.PushObject(protocolRevisionAndSerial);
+            context.SequenceParameters[0] = explicitComm;
+            context.SequenceParameters[1] = numberOfOpenConnections;
+            context.SequenceParameters[2] = parameters;
         }
 
         protected override void Sequence_DatasetDeviceSynchronization(SequenceContext context, bool messageOnly)
@@ -1104,7 +1104,7 @@ namespace Briririx.Adm.DeviceModel
                 context.Yield();
                 if (context.WaitForResponse(1))
                 {
-                    ((object[])context.SequenceParameters)[0] = messageOnly;
+                    context.SequenceParameters[0] = messageOnly;
                     return;
                 }
                 context.BreakAfterYield = true;

@@ -81,10 +81,10 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.DmaSystem
     /// </summary>
     private void Sequence_ResetToFactoryDefaultsAndRebootCmd_ExecuteCommandEvent_Impl_E4426DA8(SequenceContext context, CommandDataObject sender)
     {
-      IDataObjectBase[] Parameters_3 = default(IDataObjectBase[]);
-      IDataObjectBase[] Parameters_2 = default(IDataObjectBase[]);
-      IDataObjectBase[] Parameters_1 = default(IDataObjectBase[]);
-      IDataObjectBase[] Parameters_0 = default(IDataObjectBase[]);
+      IDataObjectBase[] resetObjects = default(IDataObjectBase[]);
+      IDataObjectBase[] clearObjects = default(IDataObjectBase[]);
+      IDataObjectBase[] passwordObjects = default(IDataObjectBase[]);
+      IDataObjectBase[] writeObjects = default(IDataObjectBase[]);
       
       //Explicit methods invoked by this synthesized sequence
       if (context.ExecutionPosition < 0) throw new ExecutionNotStartedException();
@@ -93,10 +93,10 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.DmaSystem
       // SaveSequenceState.
       if (context.ExecutionPosition != 0)
       {
-        Parameters_3 = ((IDataObjectBase[])(context.PopObject())); 
-        Parameters_2 = ((IDataObjectBase[])(context.PopObject())); 
-        Parameters_1 = ((IDataObjectBase[])(context.PopObject())); 
-        Parameters_0 = ((IDataObjectBase[])(context.PopObject()));
+        resetObjects = ((IDataObjectBase[])(context.PopObject())); 
+        clearObjects = ((IDataObjectBase[])(context.PopObject())); 
+        passwordObjects = ((IDataObjectBase[])(context.PopObject())); 
+        writeObjects = ((IDataObjectBase[])(context.PopObject()));
       }
 
       int startPosition = context.ExecutionPosition;
@@ -113,18 +113,18 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.DmaSystem
         // depend on this unlock.
         C_DIAG_PASSWORD_1.Value = 4376;
         C_DIAG_PASSWORD_2.Value = 1516;
-        Parameters_1 = new IDataObjectBase[2];
-        Parameters_1[0] = C_DIAG_PASSWORD_1;
-        Parameters_1[1] = C_DIAG_PASSWORD_2;
-        Parameters_0 = Parameters_1;
+        passwordObjects = new IDataObjectBase[2];
+        passwordObjects[0] = C_DIAG_PASSWORD_1;
+        passwordObjects[1] = C_DIAG_PASSWORD_2;
+        writeObjects = passwordObjects;
 
         // Write requests are tagged 0, 1 and 2 so that each response matches its step.
-        _explicitCommServer.Sequence_WriteMultipleDataObjectsRequest(context.NewChild(), 0, Parameters_0);
+        _explicitCommServer.Sequence_WriteMultipleDataObjectsRequest(context.NewChild(), 0, writeObjects);
         context.Yield();
 
         if (context.WaitForResponse(1))
         {
-          SaveSequenceState_E4426DA8(context, sender, Parameters_0, Parameters_1, Parameters_2, Parameters_3);
+          SaveSequenceState_E4426DA8(context, sender, writeObjects, passwordObjects, clearObjects, resetObjects);
           return;
         }
         context.BreakAfterYield = true;
@@ -141,17 +141,17 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.DmaSystem
         C_DIAG_DEFAULT_CONFIG.Value = 1;
         C_DIAG_CLEAR_HISTORY.Value = 1;
         C_DIAG_CLEAR_RAW_DATA.Value = 1;
-        Parameters_2 = new IDataObjectBase[3];
-        Parameters_2[0] = C_DIAG_DEFAULT_CONFIG;
-        Parameters_2[1] = C_DIAG_CLEAR_HISTORY;
-        Parameters_2[2] = C_DIAG_CLEAR_RAW_DATA;
-        Parameters_0 = Parameters_2;
-        _explicitCommServer.Sequence_WriteMultipleDataObjectsRequest(context.NewChild(), 1, Parameters_0);
+        clearObjects = new IDataObjectBase[3];
+        clearObjects[0] = C_DIAG_DEFAULT_CONFIG;
+        clearObjects[1] = C_DIAG_CLEAR_HISTORY;
+        clearObjects[2] = C_DIAG_CLEAR_RAW_DATA;
+        writeObjects = clearObjects;
+        _explicitCommServer.Sequence_WriteMultipleDataObjectsRequest(context.NewChild(), 1, writeObjects);
         context.Yield();
 
         if (context.WaitForResponse(2))
         {
-          SaveSequenceState_E4426DA8(context, sender, Parameters_0, Parameters_1, Parameters_2, Parameters_3);
+          SaveSequenceState_E4426DA8(context, sender, writeObjects, passwordObjects, clearObjects, resetObjects);
           return;
         }
         context.BreakAfterYield = true;
@@ -167,7 +167,7 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.DmaSystem
 
         if (context.WaitForResponse(3))
         {
-          SaveSequenceState_E4426DA8(context, sender, Parameters_0, Parameters_1, Parameters_2, Parameters_3);
+          SaveSequenceState_E4426DA8(context, sender, writeObjects, passwordObjects, clearObjects, resetObjects);
           return;
         }
         context.BreakAfterYield = true;
@@ -180,16 +180,16 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.DmaSystem
         // Rebooting comes last, since a reset before the earlier writes finish could lose them.
         C_RESET_CMD.Value = 1;
 
-        Parameters_3 = new IDataObjectBase[1];
-        Parameters_3[0] = C_RESET_CMD;
-        Parameters_0 = Parameters_3;
-        _explicitCommServer.Sequence_WriteMultipleDataObjectsRequest(context.NewChild(), 2, Parameters_0);
+        resetObjects = new IDataObjectBase[1];
+        resetObjects[0] = C_RESET_CMD;
+        writeObjects = resetObjects;
+        _explicitCommServer.Sequence_WriteMultipleDataObjectsRequest(context.NewChild(), 2, writeObjects);
 
         context.Yield();
 
         if (context.WaitForResponse(4))
         {
-          SaveSequenceState_E4426DA8(context, sender, Parameters_0, Parameters_1, Parameters_2, Parameters_3);
+          SaveSequenceState_E4426DA8(context, sender, writeObjects, passwordObjects, clearObjects, resetObjects);
           return;
         }
         context.BreakAfterYield = true;
@@ -206,15 +206,15 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.DmaSystem
     /// <summary>
     /// Stores the local state of the sequence so that it can be resumed later.
     /// </summary>
-    private void SaveSequenceState_E4426DA8(SequenceContext context, CommandDataObject sender, IDataObjectBase[] Parameters_0, IDataObjectBase[] Parameters_1, IDataObjectBase[] Parameters_2, IDataObjectBase[] Parameters_3)
+    private void SaveSequenceState_E4426DA8(SequenceContext context, CommandDataObject sender, IDataObjectBase[] writeObjects, IDataObjectBase[] passwordObjects, IDataObjectBase[] clearObjects, IDataObjectBase[] resetObjects)
     {
-      // The push order 0, 1, 2, 3 must mirror the pop order 3, 2, 1, 0 in the Impl method.
-      context.PushObject(Parameters_0);
-      context.PushObject(Parameters_1);
-      context.PushObject(Parameters_2);
-      context.PushObject(Parameters_3);
+      // The push order here must mirror the reversed pop order in the Impl method.
+      context.PushObject(writeObjects);
+      context.PushObject(passwordObjects);
+      context.PushObject(clearObjects);
+      context.PushObject(resetObjects);
 
-      // Only sender is stored as a sequence parameter, because the proxy reads just P[0].
+      // Only sender is stored as a sequence parameter, because the proxy reads just parameters[0].
       context.SequenceParameters[0] = sender;
     }
 
@@ -225,9 +225,9 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.DmaSystem
     [SequenceImplementationFound()]
     private void Sequence_ResetToFactoryDefaultsAndRebootCmd_ExecuteCommandEvent_Proxy_E4426DA8(SequenceContext context)
     {
-      object[] P = context.SequenceParameters;
+      object[] parameters = context.SequenceParameters;
       //Make call to original implementation method.
-      Sequence_ResetToFactoryDefaultsAndRebootCmd_ExecuteCommandEvent_Impl_E4426DA8(context, (CommandDataObject)P[0]);
+      Sequence_ResetToFactoryDefaultsAndRebootCmd_ExecuteCommandEvent_Impl_E4426DA8(context, (CommandDataObject)parameters[0]);
     } //End of proxy method: 'Sequence_ResetToFactoryDefaultsAndRebootCmd_ExecuteCommandEvent_Proxy_E4426DA8'
 
     /// <summary>
