@@ -312,7 +312,7 @@ namespace Briririx.Adm.Controls
 			// ---- ---- first command - start firmware update
 			if (showFirmwareUpdateLink)
 			{
-				var command1 = new PrireLin.Components.GUI.NativeControls.MessageArea.MessageCommand(
+				var startFirmwareUpdateCommand = new PrireLin.Components.GUI.NativeControls.MessageArea.MessageCommand(
 					resourceManager.GetString("DataTypes.Strings",
 												"DiagnosticMessages.Commands.StartFirmwareUpdate.Text",
 												"f09b5621-08ef-4a8d-9596-0220a0b851c0",
@@ -322,14 +322,14 @@ namespace Briririx.Adm.Controls
 					CommandOpenFirmwareUpdateExecute,
 					@"FirmwareUpdate"
 				);
-				firmwareUpdateMessage.Commands.Add(command1);
+				firmwareUpdateMessage.Commands.Add(startFirmwareUpdateCommand);
 			}
 
 			// ---- ---- second command - never show this message and the switch command again
 			if(showNeverShowAgainLink)
 			{
 				
-				var command3 = new PrireLin.Components.GUI.NativeControls.MessageArea.MessageCommand(
+				var neverShowAgainCommand = new PrireLin.Components.GUI.NativeControls.MessageArea.MessageCommand(
 					resourceManager.GetString("DataTypes.Strings",
 												"DiagnosticMessages.Commands.DisableFirmwareUpdateCheck",
 												"1d817c44-0711-49dc-99dc-f141eca70110",
@@ -339,7 +339,7 @@ namespace Briririx.Adm.Controls
 					CommandDisableFirmwareCheckExecute
 				);
 
-				firmwareUpdateMessage.Commands.Add(command3);
+				firmwareUpdateMessage.Commands.Add(neverShowAgainCommand);
 			}
 			
 			return firmwareUpdateMessage;

@@ -176,13 +176,13 @@ namespace Briririx.Adm.DeviceModel
             }
 
             var nodeObjects = new IDataObjectBase[nodeRecords];
-            IDataObjectBase[] tempArray;
+            IDataObjectBase[] revisionObjects;
 
             foreach (var i in _nodeDataObjectsRevHash.Keys)
             {
-                tempArray = (IDataObjectBase[])_nodeDataObjectsRevHash[i];
-                tempArray.CopyTo(nodeObjects, j);
-                j += tempArray.Length;
+                revisionObjects = (IDataObjectBase[])_nodeDataObjectsRevHash[i];
+                revisionObjects.CopyTo(nodeObjects, j);
+                j += revisionObjects.Length;
             }
 
             return nodeObjects;
@@ -218,10 +218,10 @@ namespace Briririx.Adm.DeviceModel
 
             if (_protocolRevision.Compatible.Value >= 6u)
             {
-                IDataObjectBase[] temp = new IDataObjectBase[_nodeAlarmConfigObjects_v5.Length + _nodeAlarmConfigObjects_v6.Length];
-                System.Array.Copy(_nodeAlarmConfigObjects_v5, 0, temp, 0, _nodeAlarmConfigObjects_v5.Length);
-                System.Array.Copy(_nodeAlarmConfigObjects_v6, 0, temp, _nodeAlarmConfigObjects_v5.Length, _nodeAlarmConfigObjects_v6.Length);
-                return temp;
+                IDataObjectBase[] alarmConfigObjects = new IDataObjectBase[_nodeAlarmConfigObjects_v5.Length + _nodeAlarmConfigObjects_v6.Length];
+                System.Array.Copy(_nodeAlarmConfigObjects_v5, 0, alarmConfigObjects, 0, _nodeAlarmConfigObjects_v5.Length);
+                System.Array.Copy(_nodeAlarmConfigObjects_v6, 0, alarmConfigObjects, _nodeAlarmConfigObjects_v5.Length, _nodeAlarmConfigObjects_v6.Length);
+                return alarmConfigObjects;
             }
             else
                 return _nodeAlarmConfigObjects_v5;
@@ -264,8 +264,8 @@ namespace Briririx.Adm.DeviceModel
                 {
                     if (_protocolRevision.Compatible.Value >= i)
                     {
-                        IDataObjectBase[] tempArray = (IDataObjectBase[])_nodeDataObjectsRevHash[i];
-                        foreach (IDataObjectBase dataObject in tempArray)
+                        IDataObjectBase[] revisionObjects = (IDataObjectBase[])_nodeDataObjectsRevHash[i];
+                        foreach (IDataObjectBase dataObject in revisionObjects)
                         {
                             if (((IRefreshRelation)dataObject).RefreshEnabled)
                                 return true;
@@ -305,8 +305,8 @@ namespace Briririx.Adm.DeviceModel
                 {
                     if (_protocolRevision.Compatible.Value >= i)
                     {
-                        IDataObjectBase[] tempArray = (IDataObjectBase[])_nodeDataObjectsRevHash[i];
-                        foreach (var dataObject in tempArray)
+                        IDataObjectBase[] revisionObjects = (IDataObjectBase[])_nodeDataObjectsRevHash[i];
+                        foreach (var dataObject in revisionObjects)
                         {
                             if (!dataObject.IsSourceSynchronized)
                                 return false;
@@ -324,8 +324,8 @@ namespace Briririx.Adm.DeviceModel
                 {
                     if (_protocolRevision.Compatible.Value >= i)
                     {
-                        IDataObjectBase[] tempArray = (IDataObjectBase[])_nodeDataObjectsRevHash[i];
-                        foreach (var dataObject in tempArray)
+                        IDataObjectBase[] revisionObjects = (IDataObjectBase[])_nodeDataObjectsRevHash[i];
+                        foreach (var dataObject in revisionObjects)
                         {
                             // Record objects are cleared through RecordIsSourceSynchronized, which
                             // is left to the record to apply to its members.
@@ -349,8 +349,8 @@ namespace Briririx.Adm.DeviceModel
                 {
                     if (_protocolRevision.Compatible.Value >= i)
                     {
-                        IDataObjectBase[] tempArray = (IDataObjectBase[])_nodeDataObjectsRevHash[i];
-                        foreach (var dataObject in tempArray)
+                        IDataObjectBase[] revisionObjects = (IDataObjectBase[])_nodeDataObjectsRevHash[i];
+                        foreach (var dataObject in revisionObjects)
                         {
                             if (dataObject.IsSourceSynchronized)
                                 return true;
@@ -373,8 +373,8 @@ namespace Briririx.Adm.DeviceModel
                 {
                     if (_protocolRevision.Compatible.Value >= i)
                     {
-                        IDataObjectBase[] tempArray = (IDataObjectBase[])_nodeDataObjectsRevHash[i];
-                        foreach (var dataObject in tempArray)
+                        IDataObjectBase[] revisionObjects = (IDataObjectBase[])_nodeDataObjectsRevHash[i];
+                        foreach (var dataObject in revisionObjects)
                         {
                             if (dataObject is NodeStatusRecordDataObject)
                             {
@@ -394,8 +394,8 @@ namespace Briririx.Adm.DeviceModel
                 {
                     if (_protocolRevision.Compatible.Value >= i)
                     {
-                        IDataObjectBase[] tempArray = (IDataObjectBase[])_nodeDataObjectsRevHash[i];
-                        foreach (var dataObject in tempArray)
+                        IDataObjectBase[] revisionObjects = (IDataObjectBase[])_nodeDataObjectsRevHash[i];
+                        foreach (var dataObject in revisionObjects)
                         {
                             if(dataObject.IsRecord)
                             {

@@ -138,8 +138,8 @@ namespace Briririx.Adm.DeviceModel {
       get {
         foreach (int rev in _nodeDataObjectsRevHash.Keys)
           if (_protocolRevision.Compatible.Value >= rev) {
-            var a = (IDataObjectBase[]) _nodeDataObjectsRevHash[rev];
-            foreach (IDataObjectBase d in a)
+            var revisionObjects = (IDataObjectBase[]) _nodeDataObjectsRevHash[rev];
+            foreach (IDataObjectBase d in revisionObjects)
               if (d.RefreshEnabled) return true;
           }
 
@@ -155,8 +155,8 @@ namespace Briririx.Adm.DeviceModel {
       get {
         foreach (int rev in _nodeDataObjectsRevHash.Keys)
           if (_protocolRevision.Compatible.Value >= rev) {
-            var a = (IDataObjectBase[]) _nodeDataObjectsRevHash[rev];
-            foreach (IDataObjectBase d in a)
+            var revisionObjects = (IDataObjectBase[]) _nodeDataObjectsRevHash[rev];
+            foreach (IDataObjectBase d in revisionObjects)
               if (!d.IsSourceSynchronized)
                 return false;
           }
@@ -170,8 +170,8 @@ namespace Briririx.Adm.DeviceModel {
 
         foreach (int rev in _nodeDataObjectsRevHash.Keys)
           if (_protocolRevision.Compatible.Value >= rev) {
-            var a = (IDataObjectBase[]) _nodeDataObjectsRevHash[rev];
-            foreach (IDataObjectBase d in a)
+            var revisionObjects = (IDataObjectBase[]) _nodeDataObjectsRevHash[rev];
+            foreach (IDataObjectBase d in revisionObjects)
               if (d.IsRecord)
                 (d as IRecordDataObjectBase).RecordIsSourceSynchronized = false;
               else
@@ -187,8 +187,8 @@ namespace Briririx.Adm.DeviceModel {
       get {
         foreach (int rev in _nodeDataObjectsRevHash.Keys)
           if (_protocolRevision.Compatible.Value >= rev) {
-            var a = (IDataObjectBase[]) _nodeDataObjectsRevHash[rev];
-            foreach (IDataObjectBase d in a)
+            var revisionObjects = (IDataObjectBase[]) _nodeDataObjectsRevHash[rev];
+            foreach (IDataObjectBase d in revisionObjects)
               if (d.IsSourceSynchronized)
                 return true;
           }

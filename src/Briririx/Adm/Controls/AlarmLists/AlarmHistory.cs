@@ -1354,7 +1354,7 @@ namespace Briririx.Adm.Controls.AlarmLists
 
     private bool Export2Csv(string fileName)
     {
-      System.IO.StreamWriter f = null;
+      System.IO.StreamWriter writer = null;
 
       // Exports the rows in their sorted order. Each line reads: quoted date; segment; address;
       // quoted type; quoted appear or disappear; quoted description.
@@ -1362,7 +1362,7 @@ namespace Briririx.Adm.Controls.AlarmLists
 
       try
       {
-        f = new System.IO.StreamWriter(fileName, false);
+        writer = new System.IO.StreamWriter(fileName, false);
 
         foreach (DataRow myRow in rows)
         {
@@ -1409,7 +1409,7 @@ namespace Briririx.Adm.Controls.AlarmLists
 
           line += "\"" + myRow.Cells[this.columnDescription.Index].Value.ToString() + "\"";
 
-          f.WriteLine(line);
+          writer.WriteLine(line);
         }
       }
       catch (Exception ex)
@@ -1434,7 +1434,7 @@ namespace Briririx.Adm.Controls.AlarmLists
       }
       finally
       {
-        if (f != null) f.Close();
+        if (writer != null) writer.Close();
       }
 
       return true;

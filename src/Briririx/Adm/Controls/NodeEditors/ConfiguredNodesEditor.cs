@@ -70,7 +70,7 @@ namespace Briririx.Adm.Controls.NodeEditors
 		// Initialization
         private bool onlineOperation = false;
         private bool fieldbusTypeIsFF = false;
-        private bool protocolRevsisionIs5 = false;
+        private bool protocolRevisionIs5 = false;
         private int initialDeleteDeviceButtonBottomSpacing;
 
         private Bitmap lasImage;
@@ -675,7 +675,7 @@ namespace Briririx.Adm.Controls.NodeEditors
                 // The LAS column is created in online mode but shown only when the fieldbus type
                 // is FF and revision 5 is supported. The flags read here are their values at the
                 // moment the column is created.
-                columnConfiguredDeviceIsLAS.Visible = fieldbusTypeIsFF && protocolRevsisionIs5;
+                columnConfiguredDeviceIsLAS.Visible = fieldbusTypeIsFF && protocolRevisionIs5;
 
                 // Diag Status
                 columnConfiguredDeviceStatus = new Xceed.Grid.Column("DeviceStatus", typeof(Bitmap));

@@ -33,7 +33,7 @@ namespace Briririx.Adm.Controls.NodeEditors
         private enum SubscriptionId : int { FieldbusTypeIsFF = 0, ProtocolRevisionIs5 = 1 }
         private int updateRevision = 0;
         private bool fieldbusTypeIsFF = false;
-        private bool protocolRevsisionIs5 = false;
+        private bool protocolRevisionIs5 = false;
 
         private bool addDeviceButtonEnabled = true;
         private bool addAllActiveDevicesButtonEnabled = true;
@@ -149,13 +149,13 @@ namespace Briririx.Adm.Controls.NodeEditors
             {
                 // Turn of LAS column for other types than FF
                 fieldbusTypeIsFF = updateEvent.Flags.IsApplicable;
-                if (columnIsLAS != null) columnIsLAS.Visible = fieldbusTypeIsFF && protocolRevsisionIs5;
+                if (columnIsLAS != null) columnIsLAS.Visible = fieldbusTypeIsFF && protocolRevisionIs5;
             }
             else if (updateEvent.ClientReference == (int)SubscriptionId.ProtocolRevisionIs5)
             {
                 // Turn of LAS column for protocol revision other than 5 ( Only device identity rev. 5 supports LinkType and IsLAS attributes )
-                protocolRevsisionIs5 = updateEvent.Flags.IsApplicable;
-                if (columnIsLAS != null) columnIsLAS.Visible = fieldbusTypeIsFF && protocolRevsisionIs5;
+                protocolRevisionIs5 = updateEvent.Flags.IsApplicable;
+                if (columnIsLAS != null) columnIsLAS.Visible = fieldbusTypeIsFF && protocolRevisionIs5;
             }   
             else if (updateEvent.ClientReference == -2147483647)
             {

@@ -91,8 +91,8 @@ namespace Briririx.Adm.DeviceModel.Container.DmaSegment
 		private void LoadSegmentCheckerFile_ExecuteCommandEvent( object sender, CommandExecutionEventArgs e )
 		{
 			// Each command run uses a new context in the configured sequence domain.
-			SequenceContext context1 = new SequenceContext( _sequenceDomain );
-			Sequence_LoadProject( context1, e.Command, e.Argument);
+			SequenceContext context = new SequenceContext( _sequenceDomain );
+			Sequence_LoadProject( context, e.Command, e.Argument);
 		}
 
 		#region Sequences

@@ -46,14 +46,14 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 				// Use a regular expression to extract the version number
 				Regex re = new Regex(@"\d+\.\d+\.\d+\.\d+");
 				
-				Match ma = re.Match(act_str);
-				Match mb = re.Match(ads_str);
+				Match activeMatch = re.Match(act_str);
+				Match adsMatch = re.Match(ads_str);
 				
 				// If the device text holds no four-part number the result stays false.
-				if (ma.Success && mb.Success)
+				if (activeMatch.Success && adsMatch.Success)
 				{
-					act_str = ma.Value;
-					ads_str = mb.Value;
+					act_str = activeMatch.Value;
+					ads_str = adsMatch.Value;
 					
 					// Now create version instances and check if ads version is higher than the active one
 					try
@@ -105,12 +105,12 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 				// Use a regular expression to extract the version number
 				Regex re = new Regex(@"\d+\.\d+\.\d+\.\d+");
 				
-				Match ma = re.Match(act_str);
-				Match mb = re.Match(ads_str);
+				Match activeMatch = re.Match(act_str);
+				Match adsMatch = re.Match(ads_str);
 				// With no match, Value is an empty string, so the message shows an empty current
 				// version instead of failing.
-				act_str = ma.Value;
-				ads_str = mb.Value;
+				act_str = activeMatch.Value;
+				ads_str = adsMatch.Value;
 				
 				(DataObject as LocalizedStringDataObject).Value = new BrinoLin.BasicDataTypes.LocalizedStringValue("DataTypes.Strings", "DiagnosticMessages.System.FirmwareUpdateAvailable", "a83fae17-57a4-4f9d-98ca-9717a5d390ea", "A Firmware Update for the ADM is available. Current ADM Firmware Version is {0}, DTM integrated Firmware Version is {1}.\r\nTo install the new Firmware, close all online functions and start Firmware Update function.", "Message that is shown in diagnostic overview of Online Parameterization when the DTM integrated Firmware is newer than the one on the device.", act_str, ads_str);
 			}
@@ -361,12 +361,12 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 		{
 			double maxVal;
 			
-			DoubleDataObject d1 = this.Arguments[0] as DoubleDataObject;
-			DoubleDataObject d2 = this.DataObject as DoubleDataObject;
+			DoubleDataObject source = this.Arguments[0] as DoubleDataObject;
+			DoubleDataObject storedMax = this.DataObject as DoubleDataObject;
 			
 			// Math.Max returns NaN if either value is NaN, and after that the stored maximum stays
 			// NaN.
-			maxVal = Math.Max(d1.Value, d2.Value);
+			maxVal = Math.Max(source.Value, storedMax.Value);
 			this.DataObject.VariantValue = new DoubleValue(maxVal);
 		}		
 	}	

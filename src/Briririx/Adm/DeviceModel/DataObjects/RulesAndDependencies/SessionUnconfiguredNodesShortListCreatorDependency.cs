@@ -73,7 +73,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
         /// <param name="sender">The sender, normally a data object.</param>  
         public override void Calculate(object sender)
         {
-            ArrayList tmpArrayList = new ArrayList(10);
+            ArrayList unconfiguredNodes = new ArrayList(10);
             // A node is kept only if its address is absent from the configured list and it is not
             // flagged as configured only.
             foreach (NodesShortListItem item in 
@@ -89,12 +89,12 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
                     {
                         index = item.INDEX;
                     }
-                    tmpArrayList.Add(new NodesShortListItem(item.ADDRESS, item.STATUS, index));
+                    unconfiguredNodes.Add(new NodesShortListItem(item.ADDRESS, item.STATUS, index));
                 }
             }
             
-            NodesShortListItem[] tmpListArray = tmpArrayList.ToArray(typeof(NodesShortListItem)) as NodesShortListItem[];
-            ((GenericListDataObject<NodesShortListItem>)base.DataObject).Value = tmpListArray;
+            NodesShortListItem[] unconfiguredNodeArray = unconfiguredNodes.ToArray(typeof(NodesShortListItem)) as NodesShortListItem[];
+            ((GenericListDataObject<NodesShortListItem>)base.DataObject).Value = unconfiguredNodeArray;
             // Synchronize Flags
             bool sync = ((IDataObjectStateWritable)base.Arguments[_indexNodesShortList]).IsSourceSynchronized &&
                 ((IDataObjectStateWritable)base.Arguments[_indexSessionConfigured]).IsSourceSynchronized;

@@ -45,11 +45,11 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
         {
             // Example: high limit 10.0 and hysteresis 1.26 give 7.48, stored as 7.4; a negative
             // result such as -0.05 floors to -0.1.
-            double d1 = (Arguments[0] as DoubleDataObject).Value;
-            double d2 = (Arguments[1] as DoubleDataObject).Value;
+            double warningHighLimit = (Arguments[0] as DoubleDataObject).Value;
+            double hysteresis = (Arguments[1] as DoubleDataObject).Value;
             // need to round downwards
-            var d3 = Math.Floor((d1 - (2 * d2))*10)/10;
-            (DataObject as DoubleDataObject).Value = d3;
+            var warningLowLimit = Math.Floor((warningHighLimit - (2 * hysteresis))*10)/10;
+            (DataObject as DoubleDataObject).Value = warningLowLimit;
         }
     }
 }
