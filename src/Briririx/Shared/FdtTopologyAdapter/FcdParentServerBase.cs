@@ -303,14 +303,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
 		private void Sequence_GetChildren_Impl(SequenceContext context, int requestId)
 		{
-			GetChildrenLocals l;
+			GetChildrenLocals locals;
 			if (context.ExecutionPosition < 0)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 			if (context.ExecutionPosition > 8)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
 			int step = context.ExecutionPosition;
-			l = step == 0 ? new GetChildrenLocals() : (GetChildrenLocals)context.PopObject();
+			locals = step == 0 ? new GetChildrenLocals() : (GetChildrenLocals)context.PopObject();
 			while (true)
 			{
 				int wait;
@@ -318,50 +318,50 @@ namespace Briririx.Shared.FdtTopologyAdapter
 				{
 					case 0:
 						DbC.RequireMemberNotNull(this, _topologyManagementServer);
-						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						locals.nestedCallHandle = GetIndependentNestedCallHandle();
 						_dataSync.LockDatasetRequest(context.RequestIdentifier);
 						wait = 1;
 						break;
 					case 1:
 						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 9; continue; }
-						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 9; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), locals.nestedCallHandle);
 						wait = 2;
 						break;
 					case 2:
-						Sequence_GetFirstChannelCached(context.NewChild(), l.nestedCallHandle);
+						Sequence_GetFirstChannelCached(context.NewChild(), locals.nestedCallHandle);
 						wait = 3;
 						break;
 					case 3:
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 10; continue; }
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 10; continue; }
 						DtmChannel channel = context.ExecutionResult.Result.ToObject() as DtmChannel;
 						DbC.RequireParameterNotNull(this, channel);
-						_topologyManagementServer.GetChildDtmsRequest(context.RequestIdentifier, l.nestedCallHandle, channel);
+						_topologyManagementServer.GetChildDtmsRequest(context.RequestIdentifier, locals.nestedCallHandle, channel);
 						wait = 4;
 						break;
 					case 4:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.GetChildDtmsResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 10; continue; }
-						l.response = context.ExecutionResult.Result as TopologyManagementClientData.GetChildDtmsResponse;
-						l.childTypes = new EnumFcdChildDescription[l.response.ChildDtms.Length];
-						l.i = 0;
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 10; continue; }
+						locals.response = context.ExecutionResult.Result as TopologyManagementClientData.GetChildDtmsResponse;
+						locals.childTypes = new EnumFcdChildDescription[locals.response.ChildDtms.Length];
+						locals.i = 0;
 						step = 11;
 						continue;
 					case 11:
 						// the next child, else unlock
-						if (l.i >= l.childTypes.Length) { step = 10; continue; }
-						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.response.ChildDtms[l.i]);
+						if (locals.i >= locals.childTypes.Length) { step = 10; continue; }
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, locals.response.ChildDtms[locals.i]);
 						wait = 5;
 						break;
 					case 5:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { l.i++; step = 11; continue; }
-						l.dtm = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
-						IFcdParametersServer paramSvc = CreateDirectFcdParametersServerProxy(l.dtm.DtmInstance, l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { locals.i++; step = 11; continue; }
+						locals.dtm = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
+						IFcdParametersServer paramSvc = CreateDirectFcdParametersServerProxy(locals.dtm.DtmInstance, locals.nestedCallHandle);
 						paramSvc.GetPrivateParametersRequest(context.RequestIdentifier);
 						wait = 6;
 						break;
@@ -369,14 +369,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.GetPrivateParametersResponse));
 						DbC.WarnIfNotSuccess(this, context, "GetPrivateParametersRequest");
 						FcdParametersClientData.GetPrivateParametersResponse paramResponse = context.ExecutionResult.Result as FcdParametersClientData.GetPrivateParametersResponse;
-						l.childTypes[l.i] = paramResponse.Parameters.ChildType;
-						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.dtm.DtmInstance);
+						locals.childTypes[locals.i] = paramResponse.Parameters.ChildType;
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, locals.dtm.DtmInstance);
 						wait = 7;
 						break;
 					case 7:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
 						DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
-						l.i++;
+						locals.i++;
 						step = 11;
 						continue;
 					case 10:
@@ -391,14 +391,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						continue;
 					default:
 						// Done
-						_client.GetChildrenResponse(requestId, l.exception, l.childTypes);
+						_client.GetChildrenResponse(requestId, locals.exception, locals.childTypes);
 						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 						return;
 				}
 				context.Yield();
 				if (context.WaitForResponse(wait))
 				{
-					context.PushObject(l);
+					context.PushObject(locals);
 					context.SequenceParameters[0] = requestId;
 					return;
 				}
@@ -536,14 +536,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
 		private void Sequence_GetChildPrivateParameters_Impl(SequenceContext context, int requestId)
 		{
-			GetChildPrivateParametersLocals l;
+			GetChildPrivateParametersLocals locals;
 			if (context.ExecutionPosition < 0)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 			if (context.ExecutionPosition > 8)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
 			int step = context.ExecutionPosition;
-			l = step == 0 ? new GetChildPrivateParametersLocals() : (GetChildPrivateParametersLocals)context.PopObject();
+			locals = step == 0 ? new GetChildPrivateParametersLocals() : (GetChildPrivateParametersLocals)context.PopObject();
 			while (true)
 			{
 				int wait;
@@ -552,53 +552,53 @@ namespace Briririx.Shared.FdtTopologyAdapter
 					case 0:
 						DbC.RequireMemberNotNull(this, _topologyManagementServer);
 						// 'parent' node's DTM in special case has no uuid, so allocate an independent one
-						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						locals.nestedCallHandle = GetIndependentNestedCallHandle();
 						_dataSync.LockDatasetRequest(context.RequestIdentifier);
 						wait = 1;
 						break;
 					case 1:
 						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 9; continue; }
-						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 9; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), locals.nestedCallHandle);
 						wait = 2;
 						break;
 					case 2:
-						Sequence_GetFirstChannelCached(context.NewChild(), l.nestedCallHandle);
+						Sequence_GetFirstChannelCached(context.NewChild(), locals.nestedCallHandle);
 						wait = 3;
 						break;
 					case 3:
 						// If there are no channels, there is nothing to do in this object
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 10; continue; }
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 10; continue; }
 						DtmChannel channel = context.ExecutionResult.Result.ToObject() as DtmChannel;
 						DbC.RequireParameterNotNull(this, channel);
-						_topologyManagementServer.GetChildDtmsRequest(context.RequestIdentifier, l.nestedCallHandle, channel);
+						_topologyManagementServer.GetChildDtmsRequest(context.RequestIdentifier, locals.nestedCallHandle, channel);
 						wait = 4;
 						break;
 					case 4:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.GetChildDtmsResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 10; continue; }
-						l.response = context.ExecutionResult.Result as TopologyManagementClientData.GetChildDtmsResponse;
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 10; continue; }
+						locals.response = context.ExecutionResult.Result as TopologyManagementClientData.GetChildDtmsResponse;
 						// There is one slot per child in channel order. A child whose allocation fails
 						// leaves a null entry in its slot.
-						l.paramsList = new FcdDtmParameters[l.response.ChildDtms.Length];
-						l.i = 0;
+						locals.paramsList = new FcdDtmParameters[locals.response.ChildDtms.Length];
+						locals.i = 0;
 						step = 11;
 						continue;
 					case 11:
 						// the next child, else unlock
-						if (l.i >= l.paramsList.Length) { step = 10; continue; }
-						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.response.ChildDtms[l.i]);
+						if (locals.i >= locals.paramsList.Length) { step = 10; continue; }
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, locals.response.ChildDtms[locals.i]);
 						wait = 5;
 						break;
 					case 5:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { l.i++; step = 11; continue; }
-						l.dtm = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
-						IFcdParametersServer paramSvc = CreateDirectFcdParametersServerProxy(l.dtm.DtmInstance, l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { locals.i++; step = 11; continue; }
+						locals.dtm = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
+						IFcdParametersServer paramSvc = CreateDirectFcdParametersServerProxy(locals.dtm.DtmInstance, locals.nestedCallHandle);
 						paramSvc.GetPrivateParametersRequest(context.RequestIdentifier);
 						wait = 6;
 						break;
@@ -606,14 +606,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.GetPrivateParametersResponse));
 						DbC.WarnIfNotSuccess(this, context, "GetPrivateParametersRequest");
 						FcdParametersClientData.GetPrivateParametersResponse paramResponse = context.ExecutionResult.Result as FcdParametersClientData.GetPrivateParametersResponse;
-						l.paramsList[l.i] = paramResponse.Parameters;
-						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.dtm.DtmInstance);
+						locals.paramsList[locals.i] = paramResponse.Parameters;
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, locals.dtm.DtmInstance);
 						wait = 7;
 						break;
 					case 7:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
 						DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
-						l.i++;
+						locals.i++;
 						step = 11;
 						continue;
 					case 10:
@@ -628,14 +628,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						continue;
 					default:
 						// Done
-						_client.GetChildPrivateParametersResponse(requestId, l.exception, l.paramsList);
+						_client.GetChildPrivateParametersResponse(requestId, locals.exception, locals.paramsList);
 						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 						return;
 				}
 				context.Yield();
 				if (context.WaitForResponse(wait))
 				{
-					context.PushObject(l);
+					context.PushObject(locals);
 					context.SequenceParameters[0] = requestId;
 					return;
 				}
@@ -775,14 +775,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
 		private void Sequence_SetChildPrivateParameters_Impl(SequenceContext context, int requestId, FcdDtmParameters[] childParameters)
 		{
-			SetChildPrivateParametersLocals l;
+			SetChildPrivateParametersLocals locals;
 			if (context.ExecutionPosition < 0)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 			if (context.ExecutionPosition > 8)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
 			int step = context.ExecutionPosition;
-			l = step == 0 ? new SetChildPrivateParametersLocals() : (SetChildPrivateParametersLocals)context.PopObject();
+			locals = step == 0 ? new SetChildPrivateParametersLocals() : (SetChildPrivateParametersLocals)context.PopObject();
 			while (true)
 			{
 				int wait;
@@ -791,76 +791,76 @@ namespace Briririx.Shared.FdtTopologyAdapter
 					case 0:
 						DbC.RequireMemberNotNull(this, _topologyManagementServer);
 						// 'parent' node's DTM in special case has no uuid, so allocate an independent one
-						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						locals.nestedCallHandle = GetIndependentNestedCallHandle();
 						_dataSync.LockDatasetRequest(context.RequestIdentifier);
 						wait = 1;
 						break;
 					case 1:
 						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 9; continue; }
-						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 9; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), locals.nestedCallHandle);
 						wait = 2;
 						break;
 					case 2:
-						Sequence_GetFirstChannelCached(context.NewChild(), l.nestedCallHandle);
+						Sequence_GetFirstChannelCached(context.NewChild(), locals.nestedCallHandle);
 						wait = 3;
 						break;
 					case 3:
 						// If there are no channels, there is nothing to do in this object
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 10; continue; }
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 10; continue; }
 						DtmChannel channel = context.ExecutionResult.Result.ToObject() as DtmChannel;
 						DbC.RequireParameterNotNull(this, channel);
-						_topologyManagementServer.GetChildDtmsRequest(context.RequestIdentifier, l.nestedCallHandle, channel);
+						_topologyManagementServer.GetChildDtmsRequest(context.RequestIdentifier, locals.nestedCallHandle, channel);
 						wait = 4;
 						break;
 					case 4:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.GetChildDtmsResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 10; continue; }
-						l.response = context.ExecutionResult.Result as TopologyManagementClientData.GetChildDtmsResponse;
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 10; continue; }
+						locals.response = context.ExecutionResult.Result as TopologyManagementClientData.GetChildDtmsResponse;
 						// Children and parameters are paired by position, so the counts must match. For
 						// example, 3 child DTMs and 2 parameter sets give an error and nothing is set.
-						if (l.response.ChildDtms.Length != childParameters.Length)
+						if (locals.response.ChildDtms.Length != childParameters.Length)
 						{
-							l.exception = new CoDIAException("Number of childParameters does not match number of actual child DTMs");
+							locals.exception = new CoDIAException("Number of childParameters does not match number of actual child DTMs");
 							step = 10;
 							continue;
 						}
-						l.i = 0;
+						locals.i = 0;
 						step = 11;
 						continue;
 					case 11:
 						// the next child, else unlock
-						if (l.i >= childParameters.Length) { step = 10; continue; }
+						if (locals.i >= childParameters.Length) { step = 10; continue; }
 						// relate the software UUID to the software instance (for next channel stage protocol pass)
-						((IUuid2DtmReferenceTable)_uuid2DtmReference)[childParameters[l.i].Uuid] = l.response.ChildDtms[l.i];
-						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.response.ChildDtms[l.i]);
+						((IUuid2DtmReferenceTable)_uuid2DtmReference)[childParameters[locals.i].Uuid] = locals.response.ChildDtms[locals.i];
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, locals.response.ChildDtms[locals.i]);
 						wait = 5;
 						break;
 					case 5:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
 						// An allocation failure skips this child and continues with the next one. The
 						// reported exception is the last allocation result.
-						if (!l.exception.IsSuccess()) { l.i++; step = 11; continue; }
-						l.dtm = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
-						IFcdParametersServer paramSvc = CreateDirectFcdParametersServerProxy(l.dtm.DtmInstance, l.nestedCallHandle);
-						paramSvc.SetPrivateParametersRequest(context.RequestIdentifier, childParameters[l.i]);
+						if (!locals.exception.IsSuccess()) { locals.i++; step = 11; continue; }
+						locals.dtm = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
+						IFcdParametersServer paramSvc = CreateDirectFcdParametersServerProxy(locals.dtm.DtmInstance, locals.nestedCallHandle);
+						paramSvc.SetPrivateParametersRequest(context.RequestIdentifier, childParameters[locals.i]);
 						wait = 6;
 						break;
 					case 6:
 						DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.SetPrivateParametersResponse));
 						// A failed set on one child is only logged and does not stop the others.
 						DbC.WarnIfNotSuccess(this, context, "SetPrivateParametersRequest");
-						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.dtm.DtmInstance);
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, locals.dtm.DtmInstance);
 						wait = 7;
 						break;
 					case 7:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
 						DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
-						l.i++;
+						locals.i++;
 						step = 11;
 						continue;
 					case 10:
@@ -875,14 +875,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						continue;
 					default:
 						// Done
-						_client.SetChildPrivateParametersResponse(requestId, l.exception);
+						_client.SetChildPrivateParametersResponse(requestId, locals.exception);
 						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 						return;
 				}
 				context.Yield();
 				if (context.WaitForResponse(wait))
 				{
-					context.PushObject(l);
+					context.PushObject(locals);
 					context.SequenceParameters[0] = requestId;
 					context.SequenceParameters[1] = childParameters;
 					return;
@@ -1086,14 +1086,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
 		private void Sequence_CreateChild_Impl(SequenceContext context, int requestId, EnumFcdChildDescription childType, FcdDtmParameters parameters)
 		{
-			CreateChildLocals l;
+			CreateChildLocals locals;
 			if (context.ExecutionPosition < 0)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 			if (context.ExecutionPosition > 11)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
 			int step = context.ExecutionPosition;
-			l = step == 0 ? new CreateChildLocals() : (CreateChildLocals)context.PopObject();
+			locals = step == 0 ? new CreateChildLocals() : (CreateChildLocals)context.PopObject();
 			while (true)
 			{
 				int wait;
@@ -1102,61 +1102,61 @@ namespace Briririx.Shared.FdtTopologyAdapter
 					case 0:
 						DbC.RequireMemberNotNull(this, _topologyManagementServer);
 						// 'parent' node's DTM in special case has no uuid, so allocate an independent one
-						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						locals.nestedCallHandle = GetIndependentNestedCallHandle();
 						_dataSync.LockDatasetRequest(context.RequestIdentifier);
 						wait = 1;
 						break;
 					case 1:
 						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 12; continue; }
-						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 12; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), locals.nestedCallHandle);
 						wait = 2;
 						break;
 					case 2:
 						// Test if child is supported
 						if (!IsChildTypeSupported(childType))
 						{
-							l.exception = new CoDIAException("Invalid child type to add: " + childType);
+							locals.exception = new CoDIAException("Invalid child type to add: " + childType);
 							step = 13;
 							continue;
 						}
 						// Get the single channel for the FDT topology
-						Sequence_GetFirstChannelCached(context.NewChild(), l.nestedCallHandle);
+						Sequence_GetFirstChannelCached(context.NewChild(), locals.nestedCallHandle);
 						wait = 3;
 						break;
 					case 3:
 						// If there are no channels, there is nothing to do in this object
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 13; continue; }
-						l.channel = context.ExecutionResult.Result.ToObject() as DtmChannel;
-						DbC.RequireParameterNotNull(this, l.channel);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 13; continue; }
+						locals.channel = context.ExecutionResult.Result.ToObject() as DtmChannel;
+						DbC.RequireParameterNotNull(this, locals.channel);
 						// Obtain the software reference using a Canonical name
 						Sequence_GetChildTypeCached(context.NewChild(), ChildTypeHelper.GetDtmName(childType), "OBNEREL GmbH");
 						wait = 4;
 						break;
 					case 4:
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 13; continue; }
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 13; continue; }
 						DtmType dtmType = context.ExecutionResult.Result.ToObject() as DtmType;
 						if (dtmType == null)
 						{
 							Log.Warn(this, "DtmType not found!");
-							l.exception = new CoDIAException("DtmType not found!");
+							locals.exception = new CoDIAException("DtmType not found!");
 							step = 13;
 							continue;
 						}
 						// create child DTM and obtain an 'edit' channel for it
 						DbC.RequireMemberNotNull(this, _myownTopologyEventsServer);
-						l.addAsNormalChild = _myownTopologyEventsServer.SetParametersForNextNewChild(childType, parameters);
-						_topologyManagementServer.CreateChildDtmRequest(context.RequestIdentifier, l.nestedCallHandle, l.channel, dtmType);
+						locals.addAsNormalChild = _myownTopologyEventsServer.SetParametersForNextNewChild(childType, parameters);
+						_topologyManagementServer.CreateChildDtmRequest(context.RequestIdentifier, locals.nestedCallHandle, locals.channel, dtmType);
 						wait = 5;
 						break;
 					case 5:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.CreateChildDtmResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 13; continue; }
-						if (l.addAsNormalChild)
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 13; continue; }
+						if (locals.addAsNormalChild)
 						{
 							// 'myOwn' TEs have already stored the UUID, so now check
 							DbC.Assert(this, _uuid2DtmReference.Contains(parameters.Uuid), "UUID not saved by TopologyEventsServer");
@@ -1166,43 +1166,43 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						TopologyManagementClientData.CreateChildDtmResponse response = context.ExecutionResult.Result as TopologyManagementClientData.CreateChildDtmResponse;
 						((IUuid2DtmReferenceTable)_uuid2DtmReference)[parameters.Uuid] = response.DtmReference;
 						// instantiate the child DTM to obtain the actual UUID and parameters
-						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, response.DtmReference);
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, response.DtmReference);
 						wait = 6;
 						break;
 					case 6:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 13; continue; }
-						l.dtmInstance = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
-						l.paramSvc = CreateDirectFcdParametersServerProxy(l.dtmInstance, l.nestedCallHandle);
-						l.paramSvc.GetPrivateParametersRequest(context.RequestIdentifier);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 13; continue; }
+						locals.dtmInstance = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						locals.paramSvc = CreateDirectFcdParametersServerProxy(locals.dtmInstance, locals.nestedCallHandle);
+						locals.paramSvc.GetPrivateParametersRequest(context.RequestIdentifier);
 						wait = 7;
 						break;
 					case 7:
 						DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.GetPrivateParametersResponse));
 						FcdParametersClientData.GetPrivateParametersResponse paramResult = context.ExecutionResult.Result as FcdParametersClientData.GetPrivateParametersResponse;
-						l.parentUuid = paramResult.Parameters.Uuid;
+						locals.parentUuid = paramResult.Parameters.Uuid;
 						// if parent's software (field device) is different, remove reference
-						if (_uuid2DtmReference.Contains(l.parentUuid)) _uuid2DtmReference.Remove(l.parentUuid);
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 131; continue; }
-						l.paramSvc.SetPrivateParametersRequest(context.RequestIdentifier, parameters);
+						if (_uuid2DtmReference.Contains(locals.parentUuid)) _uuid2DtmReference.Remove(locals.parentUuid);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 131; continue; }
+						locals.paramSvc.SetPrivateParametersRequest(context.RequestIdentifier, parameters);
 						wait = 8;
 						break;
 					case 8:
 						DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.SetPrivateParametersResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 131; continue; }
-						Sequence_ExecutePrivateParametersChanged(context.NewChild(), l.parentUuid, parameters);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 131; continue; }
+						Sequence_ExecutePrivateParametersChanged(context.NewChild(), locals.parentUuid, parameters);
 						wait = 9;
 						break;
 					case 9:
-						l.exception = context.ExecutionResult.Result.ResponseCode;
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
 						step = 131;
 						continue;
 					case 131:
 						// Error1: close 2nd stage DTM's instance
-						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.dtmInstance);
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, locals.dtmInstance);
 						wait = 10;
 						break;
 					case 10:
@@ -1222,14 +1222,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						continue;
 					default:
 						// Done
-						_client.AddChildResponse(requestId, l.exception);
+						_client.AddChildResponse(requestId, locals.exception);
 						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 						return;
 				}
 				context.Yield();
 				if (context.WaitForResponse(wait))
 				{
-					context.PushObject(l);
+					context.PushObject(locals);
 					context.SequenceParameters[0] = requestId;
 					context.SequenceParameters[1] = childType;
 					context.SequenceParameters[2] = parameters;
@@ -1354,14 +1354,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
 		private void Sequence_AddChildOnChild_Impl(SequenceContext context, int requestId, Guid parentUuid, EnumFcdChildDescription childType, FcdDtmParameters parameters)
 		{
-			AddChildOnChildLocals l;
+			AddChildOnChildLocals locals;
 			if (context.ExecutionPosition < 0)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 			if (context.ExecutionPosition > 7)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
 			int step = context.ExecutionPosition;
-			l = step == 0 ? new AddChildOnChildLocals() : (AddChildOnChildLocals)context.PopObject();
+			locals = step == 0 ? new AddChildOnChildLocals() : (AddChildOnChildLocals)context.PopObject();
 			while (true)
 			{
 				int wait;
@@ -1370,20 +1370,20 @@ namespace Briririx.Shared.FdtTopologyAdapter
 					case 0:
 						DbC.RequireParameterNotNull(this, parentUuid);
 						// 'parent' node's DTM in special case has no uuid, so allocate an independent one
-						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						locals.nestedCallHandle = GetIndependentNestedCallHandle();
 						_dataSync.LockDatasetRequest(context.RequestIdentifier);
 						wait = 1;
 						break;
 					case 1:
 						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 8; continue; }
-						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 8; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), locals.nestedCallHandle);
 						wait = 2;
 						break;
 					case 2:
 						// Deconstruct parent UUID to DtmReference
-						Sequence_FindChildReference(context.NewChild(), parentUuid, l.nestedCallHandle);
+						Sequence_FindChildReference(context.NewChild(), parentUuid, locals.nestedCallHandle);
 						wait = 3;
 						break;
 					case 3:
@@ -1391,29 +1391,29 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						if (parentDtmReference == null)
 						{
 							Log.Warn(this, "parentUuid not found in cache: " + parentUuid);
-							l.exception = new CoDIAException("parentUuid not found in cache: " + parentUuid);
+							locals.exception = new CoDIAException("parentUuid not found in cache: " + parentUuid);
 							step = 9;
 							continue;
 						}
 						// Allocate the parent DTM's instance
-						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, parentDtmReference);
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, parentDtmReference);
 						wait = 4;
 						break;
 					case 4:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 9; continue; }
-						l.parentDtm = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
-						IFcdParentServer paramSvc = CreateDirectFcdParentServerProxy(l.parentDtm, l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 9; continue; }
+						locals.parentDtm = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						IFcdParentServer paramSvc = CreateDirectFcdParentServerProxy(locals.parentDtm, locals.nestedCallHandle);
 						// The request is forwarded with Guid.Empty, so the receiving DTM handles it as its own child.
 						paramSvc.AddChildRequest(context.RequestIdentifier, Guid.Empty, childType, parameters);
 						wait = 5;
 						break;
 					case 5:
 						DbC.AssertResponseType(this, context, typeof(FcdParentClientData.AddChildResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
 						// close 2nd stage DTM's instance
-						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.parentDtm);
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, locals.parentDtm);
 						wait = 6;
 						break;
 					case 6:
@@ -1433,14 +1433,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						continue;
 					default:
 						// Done
-						_client.AddChildResponse(requestId, l.exception);
+						_client.AddChildResponse(requestId, locals.exception);
 						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 						return;
 				}
 				context.Yield();
 				if (context.WaitForResponse(wait))
 				{
-					context.PushObject(l);
+					context.PushObject(locals);
 					context.SequenceParameters[0] = requestId;
 					context.SequenceParameters[1] = parentUuid;
 					context.SequenceParameters[2] = childType;
@@ -1551,14 +1551,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
 		private void Sequence_RemoveChild_Impl(SequenceContext context, int requestId, Guid childUuid)
 		{
-			RemoveChildLocals l;
+			RemoveChildLocals locals;
 			if (context.ExecutionPosition < 0)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 			if (context.ExecutionPosition > 6)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
 			int step = context.ExecutionPosition;
-			l = step == 0 ? new RemoveChildLocals() : (RemoveChildLocals)context.PopObject();
+			locals = step == 0 ? new RemoveChildLocals() : (RemoveChildLocals)context.PopObject();
 			while (true)
 			{
 				int wait;
@@ -1567,48 +1567,48 @@ namespace Briririx.Shared.FdtTopologyAdapter
 					case 0:
 						DbC.RequireMemberNotNull(this, _topologyManagementServer);
 						// 'parent' node's DTM in special case has no uuid, so allocate an independent one
-						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						locals.nestedCallHandle = GetIndependentNestedCallHandle();
 						_dataSync.LockDatasetRequest(context.RequestIdentifier);
 						wait = 1;
 						break;
 					case 1:
 						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 7; continue; }
-						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 7; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), locals.nestedCallHandle);
 						wait = 2;
 						break;
 					case 2:
 						// Deconstruct child UUID to DtmReference
-						Sequence_FindChildReference(context.NewChild(), childUuid, l.nestedCallHandle);
+						Sequence_FindChildReference(context.NewChild(), childUuid, locals.nestedCallHandle);
 						wait = 3;
 						break;
 					case 3:
-						l.dtmReference = context.ExecutionResult.Result.ToObject() as DtmReference;
-						if (l.dtmReference == null)
+						locals.dtmReference = context.ExecutionResult.Result.ToObject() as DtmReference;
+						if (locals.dtmReference == null)
 						{
 							Log.Warn(this, "parentUuid not found in cache: " + childUuid);
-							l.exception = new CoDIAException("ChildUuid not found: " + childUuid);
+							locals.exception = new CoDIAException("ChildUuid not found: " + childUuid);
 							step = 8;
 							continue;
 						}
 						// Get the single channel for the FDT topology
-						Sequence_GetFirstChannelCached(context.NewChild(), l.nestedCallHandle);
+						Sequence_GetFirstChannelCached(context.NewChild(), locals.nestedCallHandle);
 						wait = 4;
 						break;
 					case 4:
 						// If there are no channels, there is nothing to do in this object
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 8; continue; }
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 8; continue; }
 						// Delete the child DTM from the 'parent' DTM's channel
 						DtmChannel channel = context.ExecutionResult.Result.ToObject() as DtmChannel;
 						DbC.RequireParameterNotNull(this, channel);
-						_topologyManagementServer.DeleteChildDtmRequest(context.RequestIdentifier, l.nestedCallHandle, l.dtmReference, channel);
+						_topologyManagementServer.DeleteChildDtmRequest(context.RequestIdentifier, locals.nestedCallHandle, locals.dtmReference, channel);
 						wait = 5;
 						break;
 					case 5:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.DeleteChildDtmResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
 						// The cache entry is removed whatever the delete response says.
 						_uuid2DtmReference.Remove(childUuid);
 						step = 8;
@@ -1625,14 +1625,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						continue;
 					default:
 						// Done
-						_client.RemoveChildResponse(requestId, l.exception);
+						_client.RemoveChildResponse(requestId, locals.exception);
 						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 						return;
 				}
 				context.Yield();
 				if (context.WaitForResponse(wait))
 				{
-					context.PushObject(l);
+					context.PushObject(locals);
 					context.SequenceParameters[0] = requestId;
 					context.SequenceParameters[1] = childUuid;
 					return;
@@ -1754,14 +1754,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
 		private void Sequence_RemoveChildOnChild_Impl(SequenceContext context, int requestId, Guid parentUuid, Guid childUuid)
 		{
-			RemoveChildOnChildLocals l;
+			RemoveChildOnChildLocals locals;
 			if (context.ExecutionPosition < 0)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 			if (context.ExecutionPosition > 7)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
 			int step = context.ExecutionPosition;
-			l = step == 0 ? new RemoveChildOnChildLocals() : (RemoveChildOnChildLocals)context.PopObject();
+			locals = step == 0 ? new RemoveChildOnChildLocals() : (RemoveChildOnChildLocals)context.PopObject();
 			while (true)
 			{
 				int wait;
@@ -1770,20 +1770,20 @@ namespace Briririx.Shared.FdtTopologyAdapter
 					case 0:
 						DbC.RequireParameterNotNull(this, parentUuid);
 						// 'parent' node's DTM in special case has no uuid, so allocate an independent one
-						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						locals.nestedCallHandle = GetIndependentNestedCallHandle();
 						_dataSync.LockDatasetRequest(context.RequestIdentifier);
 						wait = 1;
 						break;
 					case 1:
 						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 8; continue; }
-						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 8; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), locals.nestedCallHandle);
 						wait = 2;
 						break;
 					case 2:
 						// Deconstruct parent UUID to DtmReference
-						Sequence_FindChildReference(context.NewChild(), parentUuid, l.nestedCallHandle);
+						Sequence_FindChildReference(context.NewChild(), parentUuid, locals.nestedCallHandle);
 						wait = 3;
 						break;
 					case 3:
@@ -1791,29 +1791,29 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						if (parentDtmReference == null)
 						{
 							Log.Warn(this, "parentUuid not found in cache: " + parentUuid);
-							l.exception = new CoDIAException("parentUuid not found in cache: " + parentUuid);
+							locals.exception = new CoDIAException("parentUuid not found in cache: " + parentUuid);
 							step = 9;
 							continue;
 						}
 						// Allocate the parent DTM's instance
-						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, parentDtmReference);
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, parentDtmReference);
 						wait = 4;
 						break;
 					case 4:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 9; continue; }
-						l.parentDtm = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
-						IFcdParentServer paramSvc = CreateDirectFcdParentServerProxy(l.parentDtm, l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 9; continue; }
+						locals.parentDtm = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						IFcdParentServer paramSvc = CreateDirectFcdParentServerProxy(locals.parentDtm, locals.nestedCallHandle);
 						// Guid.Empty makes the parent DTM remove its own direct child.
 						paramSvc.RemoveChildRequest(context.RequestIdentifier, Guid.Empty, childUuid);
 						wait = 5;
 						break;
 					case 5:
 						DbC.AssertResponseType(this, context, typeof(FcdParentClientData.RemoveChildResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
 						// close 2nd stage DTM's instance
-						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.parentDtm);
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, locals.parentDtm);
 						wait = 6;
 						break;
 					case 6:
@@ -1833,14 +1833,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						continue;
 					default:
 						// Done
-						_client.RemoveChildResponse(requestId, l.exception);
+						_client.RemoveChildResponse(requestId, locals.exception);
 						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 						return;
 				}
 				context.Yield();
 				if (context.WaitForResponse(wait))
 				{
-					context.PushObject(l);
+					context.PushObject(locals);
 					context.SequenceParameters[0] = requestId;
 					context.SequenceParameters[1] = parentUuid;
 					context.SequenceParameters[2] = childUuid;
@@ -1963,14 +1963,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
 		private void Sequence_ChangeChildParameters_Impl(SequenceContext context, int requestId, Guid childUuid, FcdDtmParameters newParameters)
 		{
-			ChangeChildParametersLocals l;
+			ChangeChildParametersLocals locals;
 			if (context.ExecutionPosition < 0)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 			if (context.ExecutionPosition > 7)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
 			int step = context.ExecutionPosition;
-			l = step == 0 ? new ChangeChildParametersLocals() : (ChangeChildParametersLocals)context.PopObject();
+			locals = step == 0 ? new ChangeChildParametersLocals() : (ChangeChildParametersLocals)context.PopObject();
 			while (true)
 			{
 				int wait;
@@ -1979,52 +1979,52 @@ namespace Briririx.Shared.FdtTopologyAdapter
 					case 0:
 						DbC.RequireMemberNotNull(this, _topologyManagementServer);
 						// 'parent' node's DTM in special case has no uuid, so allocate an independent one
-						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						locals.nestedCallHandle = GetIndependentNestedCallHandle();
 						_dataSync.LockDatasetRequest(context.RequestIdentifier);
 						wait = 1;
 						break;
 					case 1:
 						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 8; continue; }
-						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 8; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), locals.nestedCallHandle);
 						wait = 2;
 						break;
 					case 2:
 						// Deconstruct child UUID to DtmReference
-						Sequence_FindChildReference(context.NewChild(), childUuid, l.nestedCallHandle);
+						Sequence_FindChildReference(context.NewChild(), childUuid, locals.nestedCallHandle);
 						wait = 3;
 						break;
 					case 3:
-						l.dtmReference = context.ExecutionResult.Result.ToObject() as DtmReference;
-						if (l.dtmReference == null)
+						locals.dtmReference = context.ExecutionResult.Result.ToObject() as DtmReference;
+						if (locals.dtmReference == null)
 						{
 							Log.Warn(this, "ChildUuid not found: " + childUuid);
-							l.exception = new CoDIAException("ChildUuid not found: " + childUuid);
+							locals.exception = new CoDIAException("ChildUuid not found: " + childUuid);
 							step = 9;
 							continue;
 						}
 						// Allocate the child DTM's instance
-						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.dtmReference);
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, locals.dtmReference);
 						wait = 4;
 						break;
 					case 4:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 9; continue; }
-						l.dtmInstance = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
-						IFcdParametersServer paramSvc = CreateDirectFcdParametersServerProxy(l.dtmInstance, l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 9; continue; }
+						locals.dtmInstance = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						IFcdParametersServer paramSvc = CreateDirectFcdParametersServerProxy(locals.dtmInstance, locals.nestedCallHandle);
 						paramSvc.SetPrivateParametersRequest(context.RequestIdentifier, newParameters);
 						wait = 5;
 						break;
 					case 5:
 						DbC.AssertResponseType(this, context, typeof(FcdParametersClientData.SetPrivateParametersResponse));
 						// The outcome of the set becomes the reported result.
-						l.exception = context.ExecutionResult.Result.ResponseCode;
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
 						// relate the child's reference to its new UUID
 						_uuid2DtmReference.Remove(childUuid);
-						((IUuid2DtmReferenceTable)_uuid2DtmReference)[newParameters.Uuid] = l.dtmReference;
-						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.dtmInstance);
+						((IUuid2DtmReferenceTable)_uuid2DtmReference)[newParameters.Uuid] = locals.dtmReference;
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, locals.dtmInstance);
 						wait = 6;
 						break;
 					case 6:
@@ -2044,14 +2044,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						continue;
 					default:
 						// Done
-						_client.ChangeParametersResponse(requestId, l.exception);
+						_client.ChangeParametersResponse(requestId, locals.exception);
 						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 						return;
 				}
 				context.Yield();
 				if (context.WaitForResponse(wait))
 				{
-					context.PushObject(l);
+					context.PushObject(locals);
 					context.SequenceParameters[0] = requestId;
 					context.SequenceParameters[1] = childUuid;
 					context.SequenceParameters[2] = newParameters;
@@ -2171,14 +2171,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
 		private void Sequence_ChangeChildParametersOnChild_Impl(SequenceContext context, int requestId, Guid parentUuid, Guid childUuid, FcdDtmParameters newParameters)
 		{
-			ChangeChildParametersOnChildLocals l;
+			ChangeChildParametersOnChildLocals locals;
 			if (context.ExecutionPosition < 0)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 			if (context.ExecutionPosition > 7)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
 			int step = context.ExecutionPosition;
-			l = step == 0 ? new ChangeChildParametersOnChildLocals() : (ChangeChildParametersOnChildLocals)context.PopObject();
+			locals = step == 0 ? new ChangeChildParametersOnChildLocals() : (ChangeChildParametersOnChildLocals)context.PopObject();
 			while (true)
 			{
 				int wait;
@@ -2187,20 +2187,20 @@ namespace Briririx.Shared.FdtTopologyAdapter
 					case 0:
 						DbC.RequireParameterNotNull(this, parentUuid);
 						// 'parent' node's DTM in special case has no uuid, so allocate an independent one
-						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						locals.nestedCallHandle = GetIndependentNestedCallHandle();
 						_dataSync.LockDatasetRequest(context.RequestIdentifier);
 						wait = 1;
 						break;
 					case 1:
 						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 8; continue; }
-						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 8; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), locals.nestedCallHandle);
 						wait = 2;
 						break;
 					case 2:
 						// Deconstruct parent UUID to DtmReference
-						Sequence_FindChildReference(context.NewChild(), parentUuid, l.nestedCallHandle);
+						Sequence_FindChildReference(context.NewChild(), parentUuid, locals.nestedCallHandle);
 						wait = 3;
 						break;
 					case 3:
@@ -2208,29 +2208,29 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						if (parentDtmReference == null)
 						{
 							Log.Warn(this, "parentUuid not found: " + parentUuid);
-							l.exception = new CoDIAException("parentUuid not found in cache: " + parentUuid);
+							locals.exception = new CoDIAException("parentUuid not found in cache: " + parentUuid);
 							step = 9;
 							continue;
 						}
 						// Allocate the parent DTM's instance
-						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, parentDtmReference);
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, parentDtmReference);
 						wait = 4;
 						break;
 					case 4:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 9; continue; }
-						l.parentDtm = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
-						IFcdParentServer paramSvc = CreateDirectFcdParentServerProxy(l.parentDtm, l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 9; continue; }
+						locals.parentDtm = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						IFcdParentServer paramSvc = CreateDirectFcdParentServerProxy(locals.parentDtm, locals.nestedCallHandle);
 						// The change is forwarded with Guid.Empty, so the parent DTM applies it to its own child.
 						paramSvc.ChangeParametersRequest(context.RequestIdentifier, Guid.Empty, childUuid, newParameters);
 						wait = 5;
 						break;
 					case 5:
 						DbC.AssertResponseType(this, context, typeof(FcdParentClientData.ChangeParametersResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
 						// close 2nd stage DTM's instance
-						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.parentDtm);
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, locals.parentDtm);
 						wait = 6;
 						break;
 					case 6:
@@ -2250,14 +2250,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						continue;
 					default:
 						// Done
-						_client.ChangeParametersResponse(requestId, l.exception);
+						_client.ChangeParametersResponse(requestId, locals.exception);
 						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 						return;
 				}
 				context.Yield();
 				if (context.WaitForResponse(wait))
 				{
-					context.PushObject(l);
+					context.PushObject(locals);
 					context.SequenceParameters[0] = requestId;
 					context.SequenceParameters[1] = parentUuid;
 					context.SequenceParameters[2] = childUuid;
@@ -2462,9 +2462,9 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		{
 			NestedCallHandle nestedCallHandle;
 			CoDIAException exception = null;
-			DtmReference tempRef;
-			TopologyManagementClientData.AllocateDtmInstanceResponse tempDtm;
-			DtmInstance tempInst;
+			DtmReference childReference;
+			TopologyManagementClientData.AllocateDtmInstanceResponse allocateResponse;
+			DtmInstance childInstance;
 			IFcdParentServer parentProxy;
 			IFunctionExecutionServer functionSvcServer;
 			DbC.RequireMemberNotNull(this, _uuid2DtmReference);
@@ -2490,26 +2490,26 @@ namespace Briririx.Shared.FdtTopologyAdapter
 				Sequence_FindChildReference(context.NewChild(), parentUuid, nestedCallHandle);
 				context.Yield();
 				if (context.WaitForResponse(3)) return;
-				tempRef = context.ExecutionResult.Result.ToObject() as DtmReference;
-				if (tempRef == null)
+				childReference = context.ExecutionResult.Result.ToObject() as DtmReference;
+				if (childReference == null)
 				{
 					Log.Warn(this, "parentUuid not found: " + parentUuid);
 					exception = new CoDIAException("parentUuid not found in cache: " + parentUuid);
 					goto Error;
 				}
 				// Allocate the parent DTM's instance
-				_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, tempRef);
+				_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, childReference);
 				context.Yield();
 				if (context.WaitForResponse(4)) return;
 				DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
 				exception = context.ExecutionResult.Result.ResponseCode;
 				if (!exception.IsSuccess()) goto Error;
 
-				tempDtm = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
-				tempInst = tempDtm.DtmInstance;
+				allocateResponse = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
+				childInstance = allocateResponse.DtmInstance;
 
 				// Execute the command on the child
-				parentProxy = CreateDirectFcdParentServerProxy(tempInst, nestedCallHandle);
+				parentProxy = CreateDirectFcdParentServerProxy(childInstance, nestedCallHandle);
 				// Guid.Empty makes the parent run the function on its own child, taking the else
 				// branch there.
 				parentProxy.ExecuteFunctionRequest(context.RequestIdentifier, Guid.Empty, childUuid, functionName, parameters);
@@ -2519,7 +2519,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 				exception = context.ExecutionResult.Result.ResponseCode;
 
 				// close 2nd stage DTM's instance
-				_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, tempInst);
+				_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, childInstance);
 				context.Yield();
 				if (context.WaitForResponse(6)) return;
 				DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
@@ -2531,27 +2531,27 @@ namespace Briririx.Shared.FdtTopologyAdapter
 				Sequence_FindChildReference(context.NewChild(), childUuid, nestedCallHandle);
 				context.Yield();
 				if (context.WaitForResponse(7)) return;
-				tempRef = context.ExecutionResult.Result.ToObject() as DtmReference;
-				if (tempRef == null)
+				childReference = context.ExecutionResult.Result.ToObject() as DtmReference;
+				if (childReference == null)
 				{
 					Log.Warn(this, "childUuid not found: " + childUuid);
 					exception = new CoDIAException("childUuid not found in cache: " + childUuid);
 					goto Error;
 				}
 				// Call the child component and invoke the command locally
-				_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, tempRef);
+				_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, childReference);
 				context.Yield();
 				if (context.WaitForResponse(8)) return;
 				DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
 				exception = context.ExecutionResult.Result.ResponseCode;
 				if (!exception.IsSuccess()) goto Error;
 
-				tempDtm = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
-				tempInst = tempDtm.DtmInstance;
+				allocateResponse = context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse;
+				childInstance = allocateResponse.DtmInstance;
 
 				// Directly execute the function (as delegated from local channel)
 				functionSvcServer = _directClientFactory.CreateServerProxy(typeof(IFunctionExecutionServer), 
-					new FunctionExecutionClient(), tempInst, nestedCallHandle) as IFunctionExecutionServer;
+					new FunctionExecutionClient(), childInstance, nestedCallHandle) as IFunctionExecutionServer;
 				functionSvcServer.InvokeFunctionRequest(context.RequestIdentifier, new FunctionIdentifier(functionName), parameters);
 				context.Yield();
 				if (context.WaitForResponse(9)) return;
@@ -2560,7 +2560,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 				exception = context.ExecutionResult.Result.ResponseCode;
 
 				// close FDT DTM
-				_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, tempInst);
+				_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, childInstance);
 				context.Yield();
 				if (context.WaitForResponse(10)) return;
 				DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
@@ -2584,7 +2584,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 		{
 			public CoDIAException exception;
 			public NestedCallHandle nestedCallHandle;
-			public DtmInstance tempInst;
+			public DtmInstance childInstance;
 		}
 
 		private void Sequence_ExecuteFunction(SequenceContext context, int requestId, Guid parentUuid, Guid childUuid, string functionName, FunctionParameters parameters)
@@ -2601,14 +2601,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
 		private void Sequence_ExecuteFunction_Impl(SequenceContext context, int requestId, Guid parentUuid, Guid childUuid, string functionName, FunctionParameters parameters)
 		{
-			ExecuteFunctionLocals l;
+			ExecuteFunctionLocals locals;
 			if (context.ExecutionPosition < 0)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 			if (context.ExecutionPosition > 11)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
 			int step = context.ExecutionPosition;
-			l = step == 0 ? new ExecuteFunctionLocals() : (ExecuteFunctionLocals)context.PopObject();
+			locals = step == 0 ? new ExecuteFunctionLocals() : (ExecuteFunctionLocals)context.PopObject();
 			while (true)
 			{
 				int wait;
@@ -2617,56 +2617,56 @@ namespace Briririx.Shared.FdtTopologyAdapter
 					case 0:
 						DbC.RequireMemberNotNull(this, _uuid2DtmReference);
 						// 'parent' node's DTM may lack a Uuid, so allocate an independent NestedCallHandle
-						l.nestedCallHandle = GetIndependentNestedCallHandle();
+						locals.nestedCallHandle = GetIndependentNestedCallHandle();
 						_dataSync.LockDatasetRequest(context.RequestIdentifier);
 						wait = 1;
 						break;
 					case 1:
 						DbC.AssertResponseType(this, context, typeof(DataSynchronizationClientData.LockDatasetResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 12; continue; }
-						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), l.nestedCallHandle);
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 12; continue; }
+						_uuid2DtmReference.Sequence_Initialize(context.NewChild(), locals.nestedCallHandle);
 						wait = 2;
 						break;
 					case 2:
 						// Handle the child call down the tree: deconstruct parent UUID to DtmReference, else find
 						// child reference from UUID cache
-						Sequence_FindChildReference(context.NewChild(), parentUuid != Guid.Empty ? parentUuid : childUuid, l.nestedCallHandle);
+						Sequence_FindChildReference(context.NewChild(), parentUuid != Guid.Empty ? parentUuid : childUuid, locals.nestedCallHandle);
 						wait = parentUuid != Guid.Empty ? 3 : 7;
 						break;
 					case 3:
 					case 7:
-						DtmReference tempRef = context.ExecutionResult.Result.ToObject() as DtmReference;
-						if (tempRef == null)
+						DtmReference childReference = context.ExecutionResult.Result.ToObject() as DtmReference;
+						if (childReference == null)
 						{
 							string name = step == 3 ? "parentUuid" : "childUuid";
 							Guid uuid = step == 3 ? parentUuid : childUuid;
 							Log.Warn(this, name + " not found: " + uuid);
-							l.exception = new CoDIAException(name + " not found in cache: " + uuid);
+							locals.exception = new CoDIAException(name + " not found in cache: " + uuid);
 							step = 13;
 							continue;
 						}
-						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, tempRef);
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, childReference);
 						wait = step + 1;
 						break;
 					case 4:
 					case 8:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
-						if (!l.exception.IsSuccess()) { step = 13; continue; }
-						l.tempInst = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
+						if (!locals.exception.IsSuccess()) { step = 13; continue; }
+						locals.childInstance = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
 						if (step == 4)
 						{
 							// Execute the command on the child; Guid.Empty makes the parent run the function on
 							// its own child, taking the else branch there.
-							IFcdParentServer parentProxy = CreateDirectFcdParentServerProxy(l.tempInst, l.nestedCallHandle);
+							IFcdParentServer parentProxy = CreateDirectFcdParentServerProxy(locals.childInstance, locals.nestedCallHandle);
 							parentProxy.ExecuteFunctionRequest(context.RequestIdentifier, Guid.Empty, childUuid, functionName, parameters);
 						}
 						else
 						{
 							// Directly execute the function (as delegated from local channel)
 							IFunctionExecutionServer functionSvcServer = _directClientFactory.CreateServerProxy(typeof(IFunctionExecutionServer),
-								new FunctionExecutionClient(), l.tempInst, l.nestedCallHandle) as IFunctionExecutionServer;
+								new FunctionExecutionClient(), locals.childInstance, locals.nestedCallHandle) as IFunctionExecutionServer;
 							functionSvcServer.InvokeFunctionRequest(context.RequestIdentifier, new FunctionIdentifier(functionName), parameters);
 						}
 						wait = step + 1;
@@ -2678,9 +2678,9 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						else
 							DbC.AssertResponseType(this, context, typeof(FunctionExecutionClientData.InvokeFunctionResponse));
 						// The result is reported even if the release below fails.
-						l.exception = context.ExecutionResult.Result.ResponseCode;
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
 						// close 2nd stage DTM's instance
-						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, l.nestedCallHandle, l.tempInst);
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, locals.nestedCallHandle, locals.childInstance);
 						wait = step + 1;
 						break;
 					case 6:
@@ -2701,14 +2701,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						continue;
 					default:
 						// Done
-						_client.ExecuteFunctionResponse(requestId, l.exception);
+						_client.ExecuteFunctionResponse(requestId, locals.exception);
 						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 						return;
 				}
 				context.Yield();
 				if (context.WaitForResponse(wait))
 				{
-					context.PushObject(l);
+					context.PushObject(locals);
 					context.SequenceParameters[0] = requestId;
 					context.SequenceParameters[1] = parentUuid;
 					context.SequenceParameters[2] = childUuid;
@@ -2819,14 +2819,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
 		private void Sequence_GetFirstChannelCached_Impl(SequenceContext context, NestedCallHandle nestedCallHandle)
 		{
-			GetFirstChannelLocals l;
+			GetFirstChannelLocals locals;
 			if (context.ExecutionPosition < 0)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 			if (context.ExecutionPosition > 3)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
 			int step = context.ExecutionPosition;
-			l = step == 0 ? new GetFirstChannelLocals() : (GetFirstChannelLocals)context.PopObject();
+			locals = step == 0 ? new GetFirstChannelLocals() : (GetFirstChannelLocals)context.PopObject();
 			while (true)
 			{
 				int wait;
@@ -2841,26 +2841,26 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						break;
 					case 1:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
 						if (!context.ExecutionResult.IsSuccessful()) { step = 4; continue; }
-						l.dtm = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						locals.dtm = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
 						// Get channels on parent DTM
-						_topologyManagementServer.GetDtmChannelsRequest(context.RequestIdentifier, nestedCallHandle, l.dtm);
+						_topologyManagementServer.GetDtmChannelsRequest(context.RequestIdentifier, nestedCallHandle, locals.dtm);
 						wait = 2;
 						break;
 					case 2:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.GetDtmChannelsResponse));
-						l.exception = context.ExecutionResult.Result.ResponseCode;
+						locals.exception = context.ExecutionResult.Result.ResponseCode;
 						if (context.ExecutionResult.IsSuccessful())
 						{
 							TopologyManagementClientData.GetDtmChannelsResponse channelsResponse = context.ExecutionResult.Result as TopologyManagementClientData.GetDtmChannelsResponse;
 							if (channelsResponse.Channels == null || channelsResponse.Channels.Length < 1)
-								l.exception = new CoDIAException("No channels found");
+								locals.exception = new CoDIAException("No channels found");
 							else
 								_firstChannel = channelsResponse.Channels[0];
 						}
 						// close parent DTM
-						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, l.dtm);
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, locals.dtm);
 						wait = 3;
 						break;
 					case 3:
@@ -2870,14 +2870,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						continue;
 					default:
 						// Error: return result
-						context.SetSequenceResult(l.exception, _firstChannel);
+						context.SetSequenceResult(locals.exception, _firstChannel);
 						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 						return;
 				}
 				context.Yield();
 				if (context.WaitForResponse(wait))
 				{
-					context.PushObject(l);
+					context.PushObject(locals);
 					context.SequenceParameters[0] = nestedCallHandle;
 					return;
 				}
@@ -2940,16 +2940,16 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						else
 						{
 							// use the first type that is not of an excluded version
-							foreach (DtmType tempDtmType in dtmTypes)
+							foreach (DtmType candidateType in dtmTypes)
 							{
 								// With several matches, a type with a null version is never
 								// chosen. Types whose version starts with one of the two listed
 								// prefixes are skipped as well. The first remaining type in list
 								// order wins.
-								if (tempDtmType.Version != null && !tempDtmType.Version.StartsWith("1.23") &&
-									!tempDtmType.Version.StartsWith("1.25"))
+								if (candidateType.Version != null && !candidateType.Version.StartsWith("1.23") &&
+									!candidateType.Version.StartsWith("1.25"))
 								{
-									childDtm = tempDtmType;
+									childDtm = candidateType;
 									break;
 								}
 							}
@@ -2995,14 +2995,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
 		private void Sequence_GetChildTypeCached_Impl(SequenceContext context, string childDtmName, string vendor)
 		{
-			GetChildTypeCachedLocals l;
+			GetChildTypeCachedLocals locals;
 			if (context.ExecutionPosition < 0)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 			if (context.ExecutionPosition > 1)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
 			int step = context.ExecutionPosition;
-			l = step == 0 ? new GetChildTypeCachedLocals() : (GetChildTypeCachedLocals)context.PopObject();
+			locals = step == 0 ? new GetChildTypeCachedLocals() : (GetChildTypeCachedLocals)context.PopObject();
 			while (true)
 			{
 				int wait;
@@ -3010,11 +3010,11 @@ namespace Briririx.Shared.FdtTopologyAdapter
 				{
 					case 0:
 						DbC.RequireMemberNotNull(this, _topologyManagementServer);
-						l.fullName = childDtmName + vendor;
-						if (_dtmTypes.Contains(l.fullName))
+						locals.fullName = childDtmName + vendor;
+						if (_dtmTypes.Contains(locals.fullName))
 						{
 							// A cache hit answers without yielding
-							context.SetSequenceResult(CoDIAException.Success, _dtmTypes[l.fullName] as DtmType);
+							context.SetSequenceResult(CoDIAException.Success, _dtmTypes[locals.fullName] as DtmType);
 							step = 2;
 							continue;
 						}
@@ -3034,12 +3034,12 @@ namespace Briririx.Shared.FdtTopologyAdapter
 								else
 								{
 									// use the first type that is not of an excluded version
-									foreach (DtmType tempDtmType in dtmTypes)
+									foreach (DtmType candidateType in dtmTypes)
 									{
-										if (tempDtmType.Version != null && !tempDtmType.Version.StartsWith("1.23") &&
-											!tempDtmType.Version.StartsWith("1.25"))
+										if (candidateType.Version != null && !candidateType.Version.StartsWith("1.23") &&
+											!candidateType.Version.StartsWith("1.25"))
 										{
-											childDtm = tempDtmType;
+											childDtm = candidateType;
 											break;
 										}
 									}
@@ -3047,7 +3047,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 							}
 							if (childDtm != null)
 							{
-								_dtmTypes[l.fullName] = childDtm;
+								_dtmTypes[locals.fullName] = childDtm;
 								context.SetSequenceResult(CoDIAException.Success, childDtm);
 							}
 							else
@@ -3066,7 +3066,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
 				context.Yield();
 				if (context.WaitForResponse(wait))
 				{
-					context.PushObject(l);
+					context.PushObject(locals);
 					context.SequenceParameters[0] = childDtmName;
 					context.SequenceParameters[1] = vendor;
 					return;
@@ -3216,14 +3216,14 @@ namespace Briririx.Shared.FdtTopologyAdapter
 
 		private void Sequence_FindChildReference_Impl(SequenceContext context, Guid uuid, NestedCallHandle nestedCallHandle)
 		{
-			FindChildReferenceLocals l;
+			FindChildReferenceLocals locals;
 			if (context.ExecutionPosition < 0)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
 			context.ExecutionState = SequenceContext.SequenceExecutionState.Executing;
 			if (context.ExecutionPosition > 5)
 				throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionFinishedException();
 			int step = context.ExecutionPosition;
-			l = step == 0 ? new FindChildReferenceLocals() : (FindChildReferenceLocals)context.PopObject();
+			locals = step == 0 ? new FindChildReferenceLocals() : (FindChildReferenceLocals)context.PopObject();
 			while (true)
 			{
 				int wait;
@@ -3231,8 +3231,8 @@ namespace Briririx.Shared.FdtTopologyAdapter
 				{
 					case 0:
 						// Uuid cache contains childrens' UUIDs and their DTM handles
-						l.dtmReference = _uuid2DtmReference[uuid];
-						if (l.dtmReference != null) { step = 6; continue; }
+						locals.dtmReference = _uuid2DtmReference[uuid];
+						if (locals.dtmReference != null) { step = 6; continue; }
 						Log.Debug(this, "child Uuid not found in cache: " + uuid);
 						// Perform a lookup
 						Sequence_GetFirstChannelCached(context.NewChild(), nestedCallHandle);
@@ -3247,24 +3247,24 @@ namespace Briririx.Shared.FdtTopologyAdapter
 						break;
 					case 2:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.GetChildDtmsResponse));
-						l.childDtms = (context.ExecutionResult.Result as TopologyManagementClientData.GetChildDtmsResponse).ChildDtms;
-						l.i = 0;
+						locals.childDtms = (context.ExecutionResult.Result as TopologyManagementClientData.GetChildDtmsResponse).ChildDtms;
+						locals.i = 0;
 						step = 7;
 						continue;
 					case 7:
 						// the next child, else read the cache again
-						if (l.i >= l.childDtms.Length) { step = 8; continue; }
-						l.matchFound = false;
-						l.resultRef = l.childDtms[l.i];
+						if (locals.i >= locals.childDtms.Length) { step = 8; continue; }
+						locals.matchFound = false;
+						locals.resultRef = locals.childDtms[locals.i];
 						// Get the private parameters (uuid) of the child and cache with reference
-						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, l.resultRef);
+						_topologyManagementServer.AllocateDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, locals.resultRef);
 						wait = 3;
 						break;
 					case 3:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.AllocateDtmInstanceResponse));
-						if (!context.ExecutionResult.IsSuccessful()) { l.i++; step = 7; continue; }
-						l.dtmInstance = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
-						IFcdParametersServer fcdParameters = CreateDirectFcdParametersServerProxy(l.dtmInstance, nestedCallHandle);
+						if (!context.ExecutionResult.IsSuccessful()) { locals.i++; step = 7; continue; }
+						locals.dtmInstance = (context.ExecutionResult.Result as TopologyManagementClientData.AllocateDtmInstanceResponse).DtmInstance;
+						IFcdParametersServer fcdParameters = CreateDirectFcdParametersServerProxy(locals.dtmInstance, nestedCallHandle);
 						fcdParameters.GetPrivateParametersRequest(context.RequestIdentifier);
 						wait = 4;
 						break;
@@ -3279,40 +3279,40 @@ namespace Briririx.Shared.FdtTopologyAdapter
 							{
 								// Check if software UUID has changed - remove the reference from the
 								// incompatible, partially defunct software
-								Guid fdUuid = _uuid2DtmReference.GetUuid(l.resultRef);
+								Guid fdUuid = _uuid2DtmReference.GetUuid(locals.resultRef);
 								if (fdUuid != Guid.Empty && fdUuid != swUuid) _uuid2DtmReference.Remove(fdUuid);
 								// If not found, or not here, then update
-								if (!_uuid2DtmReference.Contains(swUuid) || _uuid2DtmReference[swUuid].SystemTag != l.resultRef.SystemTag)
-									((IUuid2DtmReferenceTable)_uuid2DtmReference)[swUuid] = l.resultRef;
-								if (swUuid == uuid) l.matchFound = true;
+								if (!_uuid2DtmReference.Contains(swUuid) || _uuid2DtmReference[swUuid].SystemTag != locals.resultRef.SystemTag)
+									((IUuid2DtmReferenceTable)_uuid2DtmReference)[swUuid] = locals.resultRef;
+								if (swUuid == uuid) locals.matchFound = true;
 							}
 						}
-						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, l.dtmInstance);
+						_topologyManagementServer.ReleaseDtmInstanceRequest(context.RequestIdentifier, nestedCallHandle, locals.dtmInstance);
 						wait = 5;
 						break;
 					case 5:
 						DbC.AssertResponseType(this, context, typeof(TopologyManagementClientData.ReleaseDtmInstanceResponse));
 						DbC.WarnIfNotSuccess(this, context, "ReleaseDtmInstanceRequest");
-						if (l.matchFound) { step = 8; continue; }
-						l.i++;
+						if (locals.matchFound) { step = 8; continue; }
+						locals.i++;
 						step = 7;
 						continue;
 					case 8:
 						// The cache is read again after the scan
-						l.dtmReference = _uuid2DtmReference[uuid];
-						if (l.dtmReference == null) Log.Warn(this, "Child Uuid not found in children list from IFdtTopology.GetChildNodes: " + uuid);
+						locals.dtmReference = _uuid2DtmReference[uuid];
+						if (locals.dtmReference == null) Log.Warn(this, "Child Uuid not found in children list from IFdtTopology.GetChildNodes: " + uuid);
 						step = 6;
 						continue;
 					default:
 						// Error: return result
-						context.SetSequenceResult(CoDIAException.Success, l.dtmReference);
+						context.SetSequenceResult(CoDIAException.Success, locals.dtmReference);
 						context.ExecutionState = SequenceContext.SequenceExecutionState.Finished;
 						return;
 				}
 				context.Yield();
 				if (context.WaitForResponse(wait))
 				{
-					context.PushObject(l);
+					context.PushObject(locals);
 					context.SequenceParameters[0] = uuid;
 					context.SequenceParameters[1] = nestedCallHandle;
 					return;

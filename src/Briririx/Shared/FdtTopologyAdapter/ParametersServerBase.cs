@@ -94,7 +94,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
         /// </summary>
         private void Sequence_SetPrivateParametersRequest_Impl_DB6FEEA7(SequenceContext context, int requestId, FcdDtmParameters parameters)
         {
-            CoDIAException sequenceResult__ = default(CoDIAException);
+            CoDIAException sequenceResult = default(CoDIAException);
             if ((context.ExecutionPosition < 0))
             {
                 throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
@@ -104,7 +104,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
             {
                 // On resume the result saved at ExitFunction is restored before jumping to the
                 // matching continuation.
-                sequenceResult__ = ((CoDIAException)(context.PopObject()));
+                sequenceResult = ((CoDIAException)(context.PopObject()));
             }
             int position = context.ExecutionPosition;
             if ((position == 1))
@@ -156,7 +156,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
                 System.Diagnostics.Debugger.Break();
             }
             DbC.AssertResponseType(this, context, typeof(BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataSynchronizationService.DataSynchronizationClientData.LockDatasetResponse));
-            sequenceResult__ = ((CoDIAException)(context.ExecutionResult.Result.ResponseCode));
+            sequenceResult = ((CoDIAException)(context.ExecutionResult.Result.ResponseCode));
             // If the lock fails, parameters are not written and no unlock is sent; the lock's
             // response code goes straight back to the client.
             if ((!context.ExecutionResult.IsSuccessful()))
@@ -186,7 +186,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
             }
             // The model update's response code becomes the result reported to the client, but the
             // unlock is still sent whatever that code is.
-            sequenceResult__ = ((CoDIAException)(context.ExecutionResult.Result.ResponseCode));
+            sequenceResult = ((CoDIAException)(context.ExecutionResult.Result.ResponseCode));
             _dataSync.UnlockDatasetRequest(context.RequestIdentifier);
             context.Yield();
             if (context.WaitForResponse(3))
@@ -206,13 +206,13 @@ namespace Briririx.Shared.FdtTopologyAdapter
             DbC.AssertResponseType(this, context, typeof(BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataSynchronizationService.DataSynchronizationClientData.UnlockDatasetResponse));
         ShortCircuit0:
             // Respond
-            this._client.SetPrivateParametersResponse(requestId, sequenceResult__);
+            this._client.SetPrivateParametersResponse(requestId, sequenceResult);
             context.ExecutionState = SequenceContext.SequenceExecutionState.Completed;
             return;
         // Locals and arguments are saved here so the proxy can call back into this method with the
         // same values when the sequence resumes.
         ExitFunction:
-            context.PushObject(sequenceResult__);
+            context.PushObject(sequenceResult);
 
             // Slots 0 and 1 must match the order the proxy reads them back.
             context.SequenceParameters[0] = requestId;

@@ -136,9 +136,9 @@ namespace Briririx.Shared.FdtTopologyAdapter
             {
                 // Read-clone, modify, write back: editing UnclonedValue in place would skip the
                 // base setter and the change could go unrecognized.
-                Uuid2DtmReferenceTable temporary = Value;
-                temporary[index] = value;
-                Value = temporary;
+                Uuid2DtmReferenceTable tableCopy = Value;
+                tableCopy[index] = value;
+                Value = tableCopy;
             }
         }
 
@@ -185,9 +185,9 @@ namespace Briririx.Shared.FdtTopologyAdapter
         {
             // Same copy-modify-assign pattern as the indexer, so the removal goes through the
             // setter.
-            Uuid2DtmReferenceTable temporary = Value;
-            temporary.Remove(uuid);
-            Value = temporary;
+            Uuid2DtmReferenceTable tableCopy = Value;
+            tableCopy.Remove(uuid);
+            Value = tableCopy;
         }
         
         /// <summary>
