@@ -139,11 +139,11 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
             if (!sortObj.IsEndDevice)
                 return null;
 
-            CQuadRoot temp = new CQuadRoot(sortObj);
+            CQuadRoot root = new CQuadRoot(sortObj);
             
-            Sort_AddParents(temp, sortObj);
+            Sort_AddParents(root, sortObj);
 
-            return temp;
+            return root;
             
         }
 
@@ -153,13 +153,13 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
         /// </summary>
         private void Sort_AddParents(CQuadNode dest, CQuadNode obj)
         {
-            CQuadNode temp = new CQuadNode(obj.Parent);
-            dest.AddChild(temp);
+            CQuadNode parentNode = new CQuadNode(obj.Parent);
+            dest.AddChild(parentNode);
 
             Sort_AddChildren(dest, obj.Parent,obj);
 
             if (obj.Parent.Parent != null)
-                Sort_AddParents(temp, obj.Parent);
+                Sort_AddParents(parentNode, obj.Parent);
         }
 
         /// <summary>

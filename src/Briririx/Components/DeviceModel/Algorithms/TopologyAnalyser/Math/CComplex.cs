@@ -167,13 +167,13 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser.Math
             if (pow == 0)
                 return new CComplex(1, 0);
 
-            CComplex tmp = new CComplex(a);
+            CComplex result = new CComplex(a);
 
             // Negative exponents skip the loop and return a itself, not its inverse.
             for (int i = 1; i < pow; i++)
-                tmp *= a;
+                result *= a;
 
-            return tmp;
+            return result;
         }
 
         /// <summary>
