@@ -72,7 +72,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects
         [NoConstraints]
 		[ConstantLabel("Briririx.Adm.DeviceModel", "SegmentTag.Label", "86219d91-2ba3-3fe3-8b7b-f6206deb1e94", "Segment Tag", "Device Model Parameter")]
 		[ConstantHelp("Briririx.Adm.DeviceModel", "SegmentTag.Help", "e2c0d07d-ea3d-4364-86c8-a22fa7038162", "Segment Tag", "Device Model Parameter")]
-		[ConstantDeviceFilter(typeof(StringPadAndTrimRight), 32)]
+		[ConstantDeviceFilter(typeof(StringPadAndTrimRight), TAG_LENGTH)]
 		public StringDataObject TAG_DoNotUse;
 
         [ConstantDateTimeDefault(0L)]

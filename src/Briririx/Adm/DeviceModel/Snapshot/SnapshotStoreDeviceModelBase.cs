@@ -884,7 +884,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
     private void Sequence_DeleteAllSnapshotReports_Impl_3034029F(SequenceContext context, int[] segmentNr)
     {
       DateTime startTime = default(DateTime);
-      int segmentNr2 = 0;
+      int segmentNumber = 0;
       int[] segmentNrArray = null;
       int i = 0;
       object[] reportArgs = null;
@@ -905,7 +905,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
         reportArgs = (object[])context.PopObject();
         i = (int)context.PopObject();
         segmentNrArray = (int[])context.PopObject();
-        segmentNr2 = (int)context.PopObject();
+        segmentNumber = (int)context.PopObject();
         startTime = (DateTime)context.PopObject();
       }
       //##endregion
@@ -963,14 +963,14 @@ namespace Briririx.Adm.DeviceModel.Snapshot
             }
             else
             {
-              segmentNr2 = segmentNrArray[i];
+              segmentNumber = segmentNrArray[i];
 
               // Segment numbers are 1-based. For example, with 4 segments the valid values are
               // 1..4, mapped to indices 0..3.
-              DbC.Require(this, segmentNr2 - 1 >= Segment_.GetLowerBound(0) && (segmentNr2 - 1 <= Segment_.GetUpperBound(0)), "Invalid segmentNr!");
+              DbC.Require(this, segmentNumber - 1 >= Segment_.GetLowerBound(0) && (segmentNumber - 1 <= Segment_.GetUpperBound(0)), "Invalid segmentNr!");
               // The reset is persisted by the sync below. Both happen while the mutex is held.
-              Segment_[segmentNr2 - 1].ResetContainer();
-              Sequence_SynchronizePersistentSnapshots(context.NewChild(), segmentNr2 - 1);
+              Segment_[segmentNumber - 1].ResetContainer();
+              Sequence_SynchronizePersistentSnapshots(context.NewChild(), segmentNumber - 1);
               context.Yield();
               if (context.WaitForResponse(2))
               {
@@ -1012,7 +1012,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
 
       //##region Suspend - save local variables of current execution state
       context.PushObject(startTime);
-      context.PushObject(segmentNr2);
+      context.PushObject(segmentNumber);
       context.PushObject(segmentNrArray);
       context.PushObject(i);
       context.PushObject(reportArgs);
@@ -1424,7 +1424,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
     {
       ArrayList snapshotItemArrayList = null;
       DateTime startTime = default(DateTime);
-      int segmentNr2 = 0;
+      int segmentNumber = 0;
       SnapshotItem[] snapshotItemArray = null;
       DmsConverter converter = null;
       int[] segmentNrArray = null;
@@ -1449,7 +1449,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
         segmentNrArray = (int[])context.PopObject();
         converter = (DmsConverter)context.PopObject();
         snapshotItemArray = (SnapshotItem[])context.PopObject();
-        segmentNr2 = (int)context.PopObject();
+        segmentNumber = (int)context.PopObject();
         startTime = (DateTime)context.PopObject();
         snapshotItemArrayList = (ArrayList)context.PopObject();
       }
@@ -1487,14 +1487,14 @@ namespace Briririx.Adm.DeviceModel.Snapshot
           // whole export runs at step 0 or 1.
           for (i = 0; i < segmentNrArray.Length; i++)
           {
-            segmentNr2 = segmentNrArray[i];
+            segmentNumber = segmentNrArray[i];
 
             // Segment numbers are 1-based and must lie within Segment_. The filename checks repeat
             // for every segment but only depend on the parameter.
-            DbC.Require(this, segmentNr2 - 1 >= Segment_.GetLowerBound(0) && (segmentNr2 - 1 <= Segment_.GetUpperBound(0)), "Invalid segmentNr!");
+            DbC.Require(this, segmentNumber - 1 >= Segment_.GetLowerBound(0) && (segmentNumber - 1 <= Segment_.GetUpperBound(0)), "Invalid segmentNr!");
             DbC.RequireParameterNotNull(this, filename);
             DbC.Require(this, filename != string.Empty, "Invalid filename");
-            snapshotItemArrayList.AddRange(Segment_[segmentNr2 - 1].SnapshotReports.Value);
+            snapshotItemArrayList.AddRange(Segment_[segmentNumber - 1].SnapshotReports.Value);
           }
 
           // With an empty segment array, the file is still written with zero snapshots.
@@ -1532,7 +1532,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
       //##region Suspend - save local variables of current execution state
       context.PushObject(snapshotItemArrayList);
       context.PushObject(startTime);
-      context.PushObject(segmentNr2);
+      context.PushObject(segmentNumber);
       context.PushObject(snapshotItemArray);
       context.PushObject(converter);
       context.PushObject(segmentNrArray);
