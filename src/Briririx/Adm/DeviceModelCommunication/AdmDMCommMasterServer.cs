@@ -133,29 +133,29 @@ namespace Briririx.Adm.DeviceModelCommunication
         protected override DeviceTransactionBase[] TransactionEntries2DeviceTransactions(TransactionEntry[] transactions, int transactionId)
         {
             LogTrace.Method.Enter(this, "TransactionEntries2DeviceTransactions", new object[] { transactions, transactionId });
-            var tet = new DeviceTransactionBase[transactions.Length];
+            var deviceTransactions = new DeviceTransactionBase[transactions.Length];
             for (int i = 0; i < transactions.Length; ++i)
             {
-                TransactionEntry te = transactions[i];
-                DbC.Assert(this, te != null, "TransactionEntries2DeviceTransactions: TransactionEntry is null");
-                ModbusTransaction etec = ModbusTransaction.CreateModbusTransaction(te);
-                DbC.Assert(this, etec != null, "TransactionEntries2DeviceTransactions: ModbusTransaction is null");
+                TransactionEntry transactionEntry = transactions[i];
+                DbC.Assert(this, transactionEntry != null, "TransactionEntries2DeviceTransactions: TransactionEntry is null");
+                ModbusTransaction modbusTransaction = ModbusTransaction.CreateModbusTransaction(transactionEntry);
+                DbC.Assert(this, modbusTransaction != null, "TransactionEntries2DeviceTransactions: ModbusTransaction is null");
                 // the ADM's MODBUS address, where the request's context names it, else that of the
                 // connection the device model opened
-                U8Value address = te.TransactionContext == null ? null : te.TransactionContext["Adm.ModbusAddress"] as U8Value;
+                U8Value address = transactionEntry.TransactionContext == null ? null : transactionEntry.TransactionContext["Adm.ModbusAddress"] as U8Value;
                 if (address != null)
-                    etec.ModbusRequest.ModbusAddress = address.Value;
+                    modbusTransaction.ModbusRequest.ModbusAddress = address.Value;
                 else if (_openedAddress.HasValue)
-                    etec.ModbusRequest.ModbusAddress = _openedAddress.Value;
+                    modbusTransaction.ModbusRequest.ModbusAddress = _openedAddress.Value;
                 // The Modbus request and the transaction request must carry the same reference,
                 // because responses are later matched against the Modbus request reference.
-                etec.ModbusRequest.Reference = _reference++;
-                etec.RequestId = transactionId;
-                etec.TransactionRequest.Reference = etec.ModbusRequest.Reference;
-                tet[i] = etec;
+                modbusTransaction.ModbusRequest.Reference = _reference++;
+                modbusTransaction.RequestId = transactionId;
+                modbusTransaction.TransactionRequest.Reference = modbusTransaction.ModbusRequest.Reference;
+                deviceTransactions[i] = modbusTransaction;
             }
-            LogTrace.Method.TerminateNormally(this, "TransactionEntries2DeviceTransactions", tet);
-            return tet;
+            LogTrace.Method.TerminateNormally(this, "TransactionEntries2DeviceTransactions", deviceTransactions);
+            return deviceTransactions;
         }
 
         /// <summary>
@@ -168,20 +168,20 @@ namespace Briririx.Adm.DeviceModelCommunication
         {
             LogTrace.Method.Enter(this, "ExecuteTransactionResponse", new object[] { requestId, transactionResponse, devTrans });
             LogTrace.Trace(this, "ExecuteTransactionResponse");
-            ModbusTransactionResponse mb = transactionResponse as ModbusTransactionResponse;
-            DbC.Assert(this, mb != null, "ExecuteTransactionResponse: TransactionResponseBase has invalid type");
+            ModbusTransactionResponse modbusTransactionResponse = transactionResponse as ModbusTransactionResponse;
+            DbC.Assert(this, modbusTransactionResponse != null, "ExecuteTransactionResponse: TransactionResponseBase has invalid type");
 
-            ModbusResponse resp = mb.ModbusProtocolItem;
-            ModbusTransaction etec = devTrans as ModbusTransaction;
-            DbC.Assert(this, etec != null, "ExecuteTransactionResponse: DeviceTransactionBase has invalid type");
+            ModbusResponse resp = modbusTransactionResponse.ModbusProtocolItem;
+            ModbusTransaction modbusTransaction = devTrans as ModbusTransaction;
+            DbC.Assert(this, modbusTransaction != null, "ExecuteTransactionResponse: DeviceTransactionBase has invalid type");
 
             // A different request id means responses arrived out of order. The message collects
             // request, response and connection state for diagnosis before failing.
-            if (etec.RequestId != requestId)
+            if (modbusTransaction.RequestId != requestId)
             {
                 string msg = "wrong transaction response order: " +
-                    "Got request ID " + requestId + " instead of " + etec.RequestId +
-                    "; Request: Reference=" + etec.ModbusRequest.Reference + ", FunctionCode=" + etec.ModbusRequest.FunctionCode +
+                    "Got request ID " + requestId + " instead of " + modbusTransaction.RequestId +
+                    "; Request: Reference=" + modbusTransaction.ModbusRequest.Reference + ", FunctionCode=" + modbusTransaction.ModbusRequest.FunctionCode +
                     "; Response: Reference=" + resp.Reference + ", FunctionCode=" + resp.FunctionCode;
                 if (resp.FunctionCode == MBFuncCode.ModbusException)
                 {
@@ -200,44 +200,44 @@ namespace Briririx.Adm.DeviceModelCommunication
             }
             // An error response may carry a different reference. It is given the request's
             // reference so the reference check below only fails for non-error responses.
-            if (etec.ModbusRequest.Reference != resp.Reference)
+            if (modbusTransaction.ModbusRequest.Reference != resp.Reference)
             {
                 if (resp.FunctionCode == MBFuncCode.ModbusException)
                 {
-                    resp.Reference = etec.ModbusRequest.Reference;
+                    resp.Reference = modbusTransaction.ModbusRequest.Reference;
                 }
             }
-            DbC.Assert(this, etec.ModbusRequest.Reference == resp.Reference,
+            DbC.Assert(this, modbusTransaction.ModbusRequest.Reference == resp.Reference,
                 new LazyString("wrong reference response order: Got reference ", resp.Reference,
-                " instead of ", etec.ModbusRequest.Reference));
-            AlvatecTransactionChecker.CheckTransactionRequestResponseMatch(etec.ModbusRequest, resp);
+                " instead of ", modbusTransaction.ModbusRequest.Reference));
+            AlvatecTransactionChecker.CheckTransactionRequestResponseMatch(modbusTransaction.ModbusRequest, resp);
             values = null;
             CoDIAException result = CoDIAException.Success;
             // A device error is reported as a result rather than thrown, so the caller can show it
             // to the user.
             if (resp.FunctionCode == MBFuncCode.ModbusException)
             {
-                MBExceptionRes e = (MBExceptionRes)resp;
-                MBError me = e.Error;
-                result = new AdmModbusCommunicationException(me.ErrorCode, me.ExceptionCode, me.MeiType);
+                MBExceptionRes exceptionResponse = (MBExceptionRes)resp;
+                MBError error = exceptionResponse.Error;
+                result = new AdmModbusCommunicationException(error.ErrorCode, error.ExceptionCode, error.MeiType);
             }
-            else if (etec.ModbusRequest.FunctionCode != resp.FunctionCode)
+            else if (modbusTransaction.ModbusRequest.FunctionCode != resp.FunctionCode)
             {
-                result = new AdmModbusCommunicationException("Modbus function code mismatch. Expected " + etec.ModbusRequest.FunctionCode + ", but found " + resp.FunctionCode);
+                result = new AdmModbusCommunicationException("Modbus function code mismatch. Expected " + modbusTransaction.ModbusRequest.FunctionCode + ", but found " + resp.FunctionCode);
             }
-            else if (etec.CommRequest.Direction == TransactionEntry.TransactionDirection.Read)
+            else if (modbusTransaction.CommRequest.Direction == TransactionEntry.TransactionDirection.Read)
             {
                 LogTrace.Method.Call(this, "ModbusTransaction.GetResponseValues", new object[] { resp });
                 try
                 {
-                    values = etec.GetResponseValues(resp);
+                    values = modbusTransaction.GetResponseValues(resp);
                 }
                 catch (Exception e)
                 {
                     string msg = "GetResponseValues failed: " +
-                        "Got request ID " + requestId + " instead of " + etec.RequestId +
-                        "; Request: request ID=" + requestId + ", Reference=" + etec.ModbusRequest.Reference + ", FunctionCode=" + etec.ModbusRequest.FunctionCode +
-                        "; Response: request ID=" + etec.RequestId + ", Reference=" + resp.Reference + ", FunctionCode=" + resp.FunctionCode;
+                        "Got request ID " + requestId + " instead of " + modbusTransaction.RequestId +
+                        "; Request: request ID=" + requestId + ", Reference=" + modbusTransaction.ModbusRequest.Reference + ", FunctionCode=" + modbusTransaction.ModbusRequest.FunctionCode +
+                        "; Response: request ID=" + modbusTransaction.RequestId + ", Reference=" + resp.Reference + ", FunctionCode=" + resp.FunctionCode;
                     if (resp.FunctionCode == MBFuncCode.ModbusException)
                     {
                         MBExceptionRes mbe = resp as MBExceptionRes;

@@ -50,10 +50,10 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
                 IConvertDatatype directConverter = ConverterAllocationCache.GetDatatypeConverter(Tconversionclass);
                 BrinoLin.Infrastructure.DesignByContract.DbC.Assert(this, directConverter != null,
                                                                  "Error creating instance of conversionclass.");
-                int e = t.Transaction.Parameters[i].deviceParameter._parameterclass.elementcount;
-                if (e != 0)
+                int elementCount = t.Transaction.Parameters[i].deviceParameter._parameterclass.elementcount;
+                if (elementCount != 0)
                 {
-                    req.Quantity += (ushort) ((directConverter.GetSourceTypeSize()*e)/2);
+                    req.Quantity += (ushort) ((directConverter.GetSourceTypeSize()*elementCount)/2);
                 }
                 else
                 {
@@ -89,23 +89,22 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
         /// </summary>
         public CoDIAValue[] CopyResponseValues(MBReadRegistersRes modbusResponse)
         {
-            MBReadRegistersRes r = modbusResponse;
             // This check only makes sure there are at least as many words as parameters;
             // multi-word values still depend on the converter reading within range.
             BrinoLin.Infrastructure.DesignByContract.DbC.Assert(this,
-                                                             (((ModbusTransaction) this).CommRequest.Transaction.
-                                                                  Parameters.Length <= r.InData.Length),
+                                                             (this.CommRequest.Transaction.
+                                                                  Parameters.Length <= modbusResponse.InData.Length),
                                                              "response is too short for this transaction!");
-            var result = new CoDIAValue[((ModbusTransaction) this).CommRequest.Transaction.Parameters.Length];
-            int i, l = 0;
+            var result = new CoDIAValue[this.CommRequest.Transaction.Parameters.Length];
+            int i, offset = 0;
 
-            for (i = 0; i < ((ModbusTransaction) this).CommRequest.Transaction.Parameters.Length; i++)
+            for (i = 0; i < this.CommRequest.Transaction.Parameters.Length; i++)
             {
                 Type Tdatatype =
-                    ((ModbusTransaction) this).CommRequest.Transaction.Parameters[i].deviceParameter._parameterclass.
+                    this.CommRequest.Transaction.Parameters[i].deviceParameter._parameterclass.
                         Tdatatype;
                 Type Tconversionclass =
-                    ((ModbusTransaction) this).CommRequest.Transaction.Parameters[i].deviceParameter._parameterclass.
+                    this.CommRequest.Transaction.Parameters[i].deviceParameter._parameterclass.
                         Tconversionclass;
 
 
@@ -115,12 +114,12 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
                 BrinoLin.Infrastructure.DesignByContract.DbC.Assert(this, Tdatatype == conv.GetSourceType(),
                                                                  "type mismatch!");
                 int width;
-                int e = ((ModbusTransaction) this).CommRequest.Transaction.Parameters[i].deviceParameter._parameterclass.
+                int elementCount = this.CommRequest.Transaction.Parameters[i].deviceParameter._parameterclass.
                             elementcount;
-                // The converter reports how many words it consumed, and the offset l advances by
+                // The converter reports how many words it consumed, and the offset advances by
                 // that amount so the next parameter starts right after it.
-                result[i] = conv.FromUshortArray(r.InData, l, e, out width);
-                l += width;
+                result[i] = conv.FromUshortArray(modbusResponse.InData, offset, elementCount, out width);
+                offset += width;
             }
 
             return result;

@@ -52,10 +52,10 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
                 IConvertDatatype directConverter = ConverterAllocationCache.GetDatatypeConverter(Tconversionclass);
                 BrinoLin.Infrastructure.DesignByContract.DbC.Assert(this, directConverter != null,
                                                                  "Error creating instance of conversionclass.");
-                int e = t.Transaction.Parameters[i].deviceParameter._parameterclass.elementcount;
-                if (e != 0)
+                int elementCount = t.Transaction.Parameters[i].deviceParameter._parameterclass.elementcount;
+                if (elementCount != 0)
                 {
-                    _req.Quantity += (ushort) ((directConverter.GetSourceTypeSize()*e)/2);
+                    _req.Quantity += (ushort) ((directConverter.GetSourceTypeSize()*elementCount)/2);
                 }
                 else
                 {
@@ -73,17 +73,17 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
             var values = new ArrayList();
             for (int i = 0; i < t.Transaction.Parameters.Length; i++)
             {
-                DeviceParameter p = t.Transaction.Parameters[i].deviceParameter;
+                DeviceParameter parameter = t.Transaction.Parameters[i].deviceParameter;
                 // Values are matched to parameters by name, in parameter order; a parameter with
                 // no matching value adds nothing, and the count check below then fails.
                 for (int j = 0; j < paramVal.Length; j++)
                 {
-                    DeviceParameterValue v = paramVal[j];
+                    DeviceParameterValue parameterValue = paramVal[j];
 
-                    if (v.DeviceParameterName == p.name)
+                    if (parameterValue.DeviceParameterName == parameter.name)
                     {
                         // found the correct value for the current parameter
-                        values.AddRange(ConverterAllocationCache.GetDatatypeConverter(p._parameterclass.Tconversionclass).ToUshortArray(v.Data));
+                        values.AddRange(ConverterAllocationCache.GetDatatypeConverter(parameter._parameterclass.Tconversionclass).ToUshortArray(parameterValue.Data));
                         break;
                     }
                 }
