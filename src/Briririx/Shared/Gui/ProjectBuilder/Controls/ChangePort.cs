@@ -89,10 +89,10 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
 			// Offers serial ports 1 to 255 in ascending order by their combined address string.
 			for( int i=1; i <= 255; i++ ) {
 				// Create the address type
-				PortAddress tempAddress = new PortAddress(i.ToString(), PortAddress.EnumPortType.SerialPortOverDME);
+				PortAddress serialAddress = new PortAddress(i.ToString(), PortAddress.EnumPortType.SerialPortOverDME);
 
 				// Add the temporary object
-				comboSerialPort.Items.Add(tempAddress.CombinedAddress);
+				comboSerialPort.Items.Add(serialAddress.CombinedAddress);
 			}
 			// Defaults to the first entry. It is replaced below when the current port is itself a
 			// serial port.

@@ -224,10 +224,10 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
 
         protected bool ValidateContent()
         {
-            Match m = tagsRegex.Match(TextBoxText);
+            Match match = tagsRegex.Match(TextBoxText);
             // A partial match is rejected. The match must cover the whole text from its start, so
             // an empty match on empty text passes.
-            bool isValid = m.Success && m.Length == TextBoxText.Length;
+            bool isValid = match.Success && match.Length == TextBoxText.Length;
             if (this.InteractionManager != null)
             {
                 if (!isValid)

@@ -192,7 +192,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
                 {
                     ALVATECItem port = node.Tag as ALVATECItem;
 
-                    ArrayList lst =new ArrayList();
+                    ArrayList addressList =new ArrayList();
                     // A port with no modules has nothing to renumber, so no dialog is shown.
                     if(port.Items.Count<1)
                     {
@@ -200,9 +200,9 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
                     }
                     // The address range is taken from the first module only, so all modules of the
                     // port are assumed to share it.
-                    ALVATECItem ch=(ALVATECItem)port.Items[0] ;
-                    int iMinData=ch.MinData ;
-                    int iMaxData=ch.MaxData;
+                    ALVATECItem firstModule=(ALVATECItem)port.Items[0] ;
+                    int iMinData=firstModule.MinData ;
+                    int iMaxData=firstModule.MaxData;
                     // The last start that still fits all modules in the range. For example,
                     // MinData 1, MaxData 32 and 5 modules gives starts 1 to 28, and starting at 28
                     // uses addresses 28 to 32.
@@ -211,15 +211,15 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
                     {
                         for(int i=iMinData;i<=iMaxData;i++)
                         {
-                            lst.Add(i.ToString());
+                            addressList.Add(i.ToString());
                         }
                     }
 
-                    ChangeAddress ca=new ChangeAddress(node); 
-                    ca.DataSource=lst;
-                    ca.SelectedIndex=0 ;
+                    ChangeAddress addressDialog=new ChangeAddress(node); 
+                    addressDialog.DataSource=addressList;
+                    addressDialog.SelectedIndex=0 ;
                     // The dialog is not modal here. Renumbering happens in Rearrange_DialogClosed.
-                    this.InteractionManager.ShowCustomDialog(ca, new CustomDialogClosedEventHandler(this.Rearrange_DialogClosed));
+                    this.InteractionManager.ShowCustomDialog(addressDialog, new CustomDialogClosedEventHandler(this.Rearrange_DialogClosed));
                 }
             }
             catch (Exception ex)
@@ -239,12 +239,12 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
                 {
                     Adm     adm =   node.Tag as  Adm;
 
-                    ArrayList       lst     =   new ArrayList();
+                    ArrayList       addressList     =   new ArrayList();
                     // Every address in the module's range, as strings. SelectedItem and
                     // Change_DialogClosed work with these strings.
                     for (int i = adm.MinData; i <= adm.MaxData; i++)
                     {
-                        lst.Add(i.ToString());
+                        addressList.Add(i.ToString());
                     }
                     // Addresses already taken by sibling modules that have segments are removed
                     // from the choice. Siblings without segments do not block their address. The
@@ -254,29 +254,29 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
                         if(n!=node)
                         {
                             // Every sibling of a module node is expected to hold an Adm.
-                            Adm     a   =(Adm)n.Tag;
-                            if(a.GetSegments(true).Length>0)
+                            Adm     sibling   =(Adm)n.Tag;
+                            if(sibling.GetSegments(true).Length>0)
                             {
-                                lst.Remove(a.Address.ToString());
+                                addressList.Remove(sibling.Address.ToString());
                             }
                         }
                     }
 
-                    ChangeAddress   ca  =   new ChangeAddress(node);
-                    ca.DataSource       =   lst;
-                    ca.SelectedItem     =   adm.Address.ToString();
+                    ChangeAddress   addressDialog  =   new ChangeAddress(node);
+                    addressDialog.DataSource       =   addressList;
+                    addressDialog.SelectedItem     =   adm.Address.ToString();
 
-                    this.InteractionManager.ShowCustomDialog(ca, new CustomDialogClosedEventHandler(this.Change_DialogClosed));
+                    this.InteractionManager.ShowCustomDialog(addressDialog, new CustomDialogClosedEventHandler(this.Change_DialogClosed));
                 }
                 
                 if(node.Tag is Port)
                 {
-                    ChangePort  cp  =   new ChangePort(node);
+                    ChangePort  portDialog  =   new ChangePort(node);
 
                     // The port dialog is validated before it closes, so a bad or duplicate address
                     // is rejected there and never reaches Change_DialogClosed.
-                    cp.validationHandler    =   new ChangePort.ValidationHandler(this.Change_DialogValidate);
-                    this.InteractionManager.ShowCustomDialog(cp, new CustomDialogClosedEventHandler(this.Change_DialogClosed));
+                    portDialog.validationHandler    =   new ChangePort.ValidationHandler(this.Change_DialogValidate);
+                    this.InteractionManager.ShowCustomDialog(portDialog, new CustomDialogClosedEventHandler(this.Change_DialogClosed));
                 }
             }
             catch (Exception e)
@@ -322,13 +322,13 @@ Details:
         {
             // The regex and tooltip come from the session subscriptions and stay null until their
             // first update arrives.
-            ChangeTag   ct  = new ChangeTag(this.tagsRegEx, this.tagsTooltip, node);
+            ChangeTag   tagDialog  = new ChangeTag(this.tagsRegEx, this.tagsTooltip, node);
 
             ALVATECItem     item = (ALVATECItem)node.Tag;
 
-            ct.TextBoxText  = item.TagName;
+            tagDialog.TextBoxText  = item.TagName;
 
-            this.InteractionManager.ShowCustomDialog(ct, new CustomDialogClosedEventHandler(this.ChangeTag_DialogClosed));
+            this.InteractionManager.ShowCustomDialog(tagDialog, new CustomDialogClosedEventHandler(this.ChangeTag_DialogClosed));
         }
 
 
@@ -370,11 +370,11 @@ Details:
                 //from: http://regexlib.com/REDetails.aspx?regexp_id=409
                 Regex   ipreg   = new Regex(@"(\b(?:(?:25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.){3}(?:25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\b)|()");
 
-                Match   m       = ipreg.Match(port.Address);
+                Match   match       = ipreg.Match(port.Address);
 
                 if(    port.Address.Length == 0
-                    || m.Success == false
-                    || m.Length != port.Address.Length)
+                    || match.Success == false
+                    || match.Length != port.Address.Length)
                 {
                     return false;
                 }
@@ -515,11 +515,11 @@ Writing topology to session failed.
         {
             if(dialog is ChangePort)
             {
-                ChangePort          cport   =  dialog as ChangePort;
-                PortAddress         pa      =   cport.GetResult();
+                ChangePort          portDialog   =  dialog as ChangePort;
+                PortAddress         portAddress      =   portDialog.GetResult();
 
                 // An address of a wrong format is rejected before the duplicate check runs.
-                if(pa.PortType == PortAddress.EnumPortType.DiagnosticGateway && !CheckPortAddressValid(pa))
+                if(portAddress.PortType == PortAddress.EnumPortType.DiagnosticGateway && !CheckPortAddressValid(portAddress))
                 {
                     this.InteractionManager.ShowFdtMessageBoxSure(
                         new LocalizedString("ProjectBuilder.Strings", "MessageBox.ChangePort.IPAddress.Title", "e2847250-acd7-4611-96c6-02f4e5bbd5f3", "Change Port", @"Dialog Title for message box when wrong IP Address was entered"),
@@ -531,7 +531,7 @@ Please make sure to enter an IP-address of type: 255.255.255.255", @"Dialog Text
                     return false;
                 }
 
-                TreeNode    referingNode    =   cport.ReferingNode;
+                TreeNode    referingNode    =   portDialog.ReferingNode;
                 Port        referingPort    =   (Port)(referingNode.Tag);
 
                 // Another port only counts as a duplicate if it has segments. An empty address is
@@ -540,8 +540,8 @@ Please make sure to enter an IP-address of type: 255.255.255.255", @"Dialog Text
                 {
                     if(port != referingPort                                                 //Is another port
                         && port.GetSegments(true).Length > 0                                //that has Segments and
-                        && pa.Address.Length > 0                                            //address is not empty and
-                        && pa.Equals(port.Address)                                          //has the same address.
+                        && portAddress.Address.Length > 0                                            //address is not empty and
+                        && portAddress.Equals(port.Address)                                          //has the same address.
 						)
                     {
                         this.InteractionManager.ShowFdtMessageBoxSure(
@@ -567,17 +567,17 @@ Please make sure to enter a unique address!", @"Dialog Text for message box when
             {
                 bool            change  =   false;
                 TreeNode        node    =   null;
-                ALVATECItem         fdsi    =   null;
+                ALVATECItem         changedItem    =   null;
 
                 if (e.Dialog is ChangeAddress)
                 {
-                    ChangeAddress   ca  =   e.Dialog as ChangeAddress;
-                    node                =   ca.ReferingNode;
+                    ChangeAddress   addressDialog  =   e.Dialog as ChangeAddress;
+                    node                =   addressDialog.ReferingNode;
                     Adm     adm         =   (Adm)node.Tag;
-                    fdsi                =   adm;
+                    changedItem                =   adm;
 
                     // The selected item is an address string from the list built in ChangeAddress.
-                    short   address     =   Convert.ToInt16(ca.SelectedItem);
+                    short   address     =   Convert.ToInt16(addressDialog.SelectedItem);
 
                     // Nothing is written if the same address is picked again.
                     if (adm.Address != address)
@@ -588,17 +588,17 @@ Please make sure to enter a unique address!", @"Dialog Text for message box when
                 }
                 else if (e.Dialog is ChangePort)
                 {
-                    ChangePort  cp      =   e.Dialog as ChangePort;
-                    node                =   cp.ReferingNode;
+                    ChangePort  portDialog      =   e.Dialog as ChangePort;
+                    node                =   portDialog.ReferingNode;
                     Port        port    =   (Port)node.Tag;
-                    fdsi                =   port;
+                    changedItem                =   port;
 
-                    PortAddress     ad  =   cp.GetResult();
+                    PortAddress     newAddress  =   portDialog.GetResult();
 
-                    if (!ad.Equals(port.Address))
+                    if (!newAddress.Equals(port.Address))
                     {
                         change              =   true;
-                        port.Address        =   ad;
+                        port.Address        =   newAddress;
                     }
                 }
 
@@ -610,7 +610,7 @@ Please make sure to enter a unique address!", @"Dialog Text for message box when
                     // it ends up as the last child of that parent.
                     node.Remove();
 
-                    node.Text           =   fdsi.Title;
+                    node.Text           =   changedItem.Title;
 
                     parent.Nodes.Add(node);
 
@@ -635,15 +635,15 @@ Please make sure to enter a unique address!", @"Dialog Text for message box when
         {
             if (e.DialogResult == DialogResult.OK)
             {
-                ChangeAddress   ca  =   (ChangeAddress) e.Dialog;
+                ChangeAddress   addressDialog  =   (ChangeAddress) e.Dialog;
 
-                TreeNode        node   =ca.ReferingNode;
-                int             selecteIndex=ca.SelectedIndex ;
+                TreeNode        node   =addressDialog.ReferingNode;
+                int             selectedIndex=addressDialog.SelectedIndex ;
                 // The chosen start address. Each module gets the next address in the order its
                 // node appears. For example, a start of 5 with 3 modules gives addresses 5, 6 and
                 // 7.
-                Object  di= ca.Items[selecteIndex]; 
-                short address=Convert.ToInt16(di);
+                Object  selectedItem= addressDialog.Items[selectedIndex]; 
+                short address=Convert.ToInt16(selectedItem);
 
                 foreach(TreeNode n in node.Nodes)
                 {
@@ -672,11 +672,11 @@ Please make sure to enter a unique address!", @"Dialog Text for message box when
             CustomDialogClosedEventArgs     e)
         {
             // The cast runs for Cancel as well, but only OK applies the tag.
-            ChangeTag   ct  = (ChangeTag)e.Dialog;
+            ChangeTag   tagDialog  = (ChangeTag)e.Dialog;
 
             if (e.DialogResult == DialogResult.OK)
             {
-                TreeNode    node    =   ct.ReferingNode;
+                TreeNode    node    =   tagDialog.ReferingNode;
                 ALVATECItem     tag     =   (ALVATECItem)node.Tag;
 
                 //Already used?
@@ -690,11 +690,11 @@ Please make sure to enter a unique address!", @"Dialog Text for message box when
 
                             // The comparison is exact and case-sensitive. A duplicate throws the
                             // new tag away without asking again.
-                            if(childitem.TagName == ct.TextBoxText)
+                            if(childitem.TagName == tagDialog.TextBoxText)
                             {
                                 this.InteractionManager.ShowFdtMessageBox(
                                     new LocalizedString("ProjectBuilder.Strings", "MessageBox.DuplicatedTagTitle", "a0db8e96-2eb5-44d0-bb3a-77ddc4aa422e", "Duplicated Tag", @"Dialog Title duplicated tags"),
-                                    new LocalizedString("ProjectBuilder.Strings", "MessageBox.DuplicatedTagText", "3763a472-46aa-48a1-baad-5d4d00a945bc", @"Tag '{0}' is already used. New Tag is discarded.", @"Dialog text duplicated tags", ct.TextBoxText), 
+                                    new LocalizedString("ProjectBuilder.Strings", "MessageBox.DuplicatedTagText", "3763a472-46aa-48a1-baad-5d4d00a945bc", @"Tag '{0}' is already used. New Tag is discarded.", @"Dialog text duplicated tags", tagDialog.TextBoxText), 
                                     MessageBoxIcon.Asterisk, 
                                     MessageBoxButtons.OK, 
                                     MessageBoxDefaultButton.Button1);
@@ -705,9 +705,9 @@ Please make sure to enter a unique address!", @"Dialog Text for message box when
                 }
 
                 // Tag given has changed
-                if (tag.TagName != ct.TextBoxText)
+                if (tag.TagName != tagDialog.TextBoxText)
                 {
-                    tag.TagName     = ct.TextBoxText;
+                    tag.TagName     = tagDialog.TextBoxText;
                     node.Text       = tag.Title;
 
               
@@ -717,7 +717,7 @@ Please make sure to enter a unique address!", @"Dialog Text for message box when
                     // topology XML.
                     if (tag is ALVATEC)
                     {
-                        this.WriteAlvatecTagToSession(ct.TextBoxText);
+                        this.WriteAlvatecTagToSession(tagDialog.TextBoxText);
                     }
                 }
             }

@@ -140,10 +140,10 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
 		/// </summary>
 		public TreeNode GetTreeNodeAt(Point p) {
 			// Translate p-coordinates to fit with tree coordinates
-			Point q = PointToClient(p);
+			Point clientPoint = PointToClient(p);
 
 			// check what tree node is at position
-			return GetNodeAt(q);
+			return GetNodeAt(clientPoint);
 		}
 		#endregion
 
@@ -161,22 +161,22 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Controls
 
 			bool foundMatch           = false;
 			bool containsMatch        = false;
-			ALVATECItem tempItem;                                                    // Temporary stored node
+			ALVATECItem nodeItem;                                                    // Temporary stored node
 
 			// Loop trough all nodes
 			foreach( TreeNode node in nodes ) {
 				containsMatch = false;
 
 				// Find object
-				tempItem = node.Tag as ALVATECItem;
+				nodeItem = node.Tag as ALVATECItem;
 
 				// If its a segment -> search and mark is more direct
-				if( tempItem is Segment ) {
+				if( nodeItem is Segment ) {
 					// If it has no device -> dont look at it (execption)
-					if( (tempItem as Segment).Device == null )
+					if( (nodeItem as Segment).Device == null )
 						continue;
 					// If matche fits -> set node to visible
-					else if( (tempItem as Segment).Device.FilterPath.StartsWith(strCompare) ) {
+					else if( (nodeItem as Segment).Device.FilterPath.StartsWith(strCompare) ) {
 						// An empty strCompare matches every segment that has a device. A null
 						// strCompare makes StartsWith throw.
 						containsMatch = true;

@@ -128,9 +128,9 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Data
 			foreach (ALVATECItem item in Items)
 			{
 				if (item == null) continue;
-				XmlNode tmpNode = xmlElem.OwnerDocument.CreateElement(item.SerializerType);
-				item.Serialize(tmpNode);
-				xmlElem.AppendChild(tmpNode);
+				XmlNode itemNode = xmlElem.OwnerDocument.CreateElement(item.SerializerType);
+				item.Serialize(itemNode);
+				xmlElem.AppendChild(itemNode);
 			}
 		}
 
@@ -142,7 +142,7 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Data
 		{	
 			XmlNodeList portList = xmlNode.SelectNodes(Port.SERIALIZER_TYPE);
 			XmlNode attr = xmlNode.Attributes.GetNamedItem("Packing");
-			Port tmpPort;
+			Port newPort;
 			if (attr == null) 
 				this.packing = EnumPacking.OneNode;
 			else
@@ -152,8 +152,8 @@ namespace Briririx.Shared.Gui.ProjectBuilder.Data
 			{
 				// The new port is given this ALVATEC as its parent; DeSerialize does not add it to the
 				// items list here.
-				tmpPort = CreatePort(this);
-				tmpPort.DeSerialize(port);
+				newPort = CreatePort(this);
+				newPort.DeSerialize(port);
 			}
 		}
 
