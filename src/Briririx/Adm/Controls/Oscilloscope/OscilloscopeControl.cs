@@ -1458,10 +1458,10 @@ namespace Briririx.Adm.Controls.Oscilloscope
 				// and the loop stops there.
 				if (recording == null || item.Tag == recording)
 				{
-					RecentOsciRecording		r					= item.Tag as RecentOsciRecording;
+					RecentOsciRecording		rowRecording					= item.Tag as RecentOsciRecording;
 
 					// update state image
-					switch(r.State)
+					switch(rowRecording.State)
 					{
 						// Indices refer to the order of images added to recentRecordingsImageList
 						// in OnInitialize: 0 is Modified, 1 is Recording. The value -1 shows no
@@ -1472,22 +1472,22 @@ namespace Briririx.Adm.Controls.Oscilloscope
 					}
 
 					// update File, Date, Description columns for Recent Recordings listview item
-					if (r.FileName != null && r.FileName.Length > 0)		item.SubItems[0].Text	= Path.GetFileName(r.FileName);
+					if (rowRecording.FileName != null && rowRecording.FileName.Length > 0)		item.SubItems[0].Text	= Path.GetFileName(rowRecording.FileName);
 					else													item.SubItems[0].Text	= "-";
-					item.SubItems[1].Text								= r.RecordDate.ToShortDateString() + " " + r.RecordDate.ToLongTimeString();
-					item.SubItems[2].Text								= r.Description;
+					item.SubItems[1].Text								= rowRecording.RecordDate.ToShortDateString() + " " + rowRecording.RecordDate.ToLongTimeString();
+					item.SubItems[2].Text								= rowRecording.Description;
 
 					// update tab page items of recording
-					if (r.AssignedTabPage != null)
+					if (rowRecording.AssignedTabPage != null)
 					{
-						switch (r.State)
+						switch (rowRecording.State)
 						{
-							case RecentOsciRecordingState.Recording:	r.AssignedTabPage.Image		= recordingTabImage;	break;
-							case RecentOsciRecordingState.Modified:		r.AssignedTabPage.Image		= modifiedTabImage;		break;
-							default:									r.AssignedTabPage.Image		= null;					break;
+							case RecentOsciRecordingState.Recording:	rowRecording.AssignedTabPage.Image		= recordingTabImage;	break;
+							case RecentOsciRecordingState.Modified:		rowRecording.AssignedTabPage.Image		= modifiedTabImage;		break;
+							default:									rowRecording.AssignedTabPage.Image		= null;					break;
 						}
 
-						r.AssignedTabPage.Text						= r.TabTitle;
+						rowRecording.AssignedTabPage.Text						= rowRecording.TabTitle;
 					}
 
 					if (recording != null)					break;

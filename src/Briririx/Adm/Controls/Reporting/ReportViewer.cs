@@ -42,9 +42,9 @@ namespace Briririx.Adm.Controls.Reporting
 		/// ScriptGenerator keeps, reached by reflection. The compiled result is reused for any
 		/// later document with the same identity and content.
 		/// </summary>
-		private class MyScriptGenerator : ScriptGenerator
+		private class CompilingScriptGenerator : ScriptGenerator
 		{
-			public MyScriptGenerator(Document doc, CompilerParameters prms, IList<Assembly> references)
+			public CompilingScriptGenerator(Document doc, CompilerParameters prms, IList<Assembly> references)
 				: base(doc)
 			{
 				DbC.RequireParameterNotNull(this, doc, prms, references);
@@ -819,15 +819,15 @@ namespace Briririx.Adm.Controls.Reporting
 
 			// The thread is started and not awaited. Its results reach viewers only through the
 			// shared script table.
-			var t = new Thread(Target) {Priority = ThreadPriority.Lowest, Name = "LowPrioReportsPrecompiler"};
-			t.Start(new object[] { precompilePaths, referencedAssemblies });
+			var precompileThread = new Thread(Target) {Priority = ThreadPriority.Lowest, Name = "LowPrioReportsPrecompiler"};
+			precompileThread.Start(new object[] { precompilePaths, referencedAssemblies });
 		}
 
 		private static void Target(object args)
 		{
-			var arr = args as object[];
-			var paths = arr[0] as IList<string>;
-			var references = arr[1] as IList<Assembly>;
+			var threadArguments = args as object[];
+			var paths = threadArguments[0] as IList<string>;
+			var references = threadArguments[1] as IList<Assembly>;
 			foreach (var path in paths)
 			{
 				try
@@ -856,10 +856,10 @@ namespace Briririx.Adm.Controls.Reporting
 		{
 			// A throwaway slot is used just to load the document. Only the side effect of filling
 			// the shared script cache matters.
-			var s = new FileReportSlot();
-			s.FilePath = filepath;
-			s.ReportName = Path.GetFileNameWithoutExtension(filepath);
-			new MyScriptGenerator(s.LoadReport(), new CompilerParameters(), referencedAssemblies);
+			var reportSlot = new FileReportSlot();
+			reportSlot.FilePath = filepath;
+			reportSlot.ReportName = Path.GetFileNameWithoutExtension(filepath);
+			new CompilingScriptGenerator(reportSlot.LoadReport(), new CompilerParameters(), referencedAssemblies);
 		} 
 
 		/// <summary>
