@@ -27,11 +27,11 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
         /// Maps a PowerSupplyTypeEnum value to its packed device code. Undefined values, or types
         /// whose quadripole could not be built and so have no entry, fall back to the Generic code.
         /// </summary>
-        public UInt32 GetPowerSupplyDeviceValue(int ps)
+        public UInt32 GetPowerSupplyDeviceValue(int powerSupplyType)
         {
-            if (Enum.IsDefined(typeof(PowerSupplyTypeEnumList.PowerSupplyTypeEnum), ps))
+            if (Enum.IsDefined(typeof(PowerSupplyTypeEnumList.PowerSupplyTypeEnum), powerSupplyType))
             {
-                Object val = _hashtablePowerSupply[(PowerSupplyTypeEnumList.PowerSupplyTypeEnum)ps];
+                Object val = _hashtablePowerSupply[(PowerSupplyTypeEnumList.PowerSupplyTypeEnum)powerSupplyType];
                 if (val != null)
                 {
                     return (UInt32) val;
@@ -56,11 +56,11 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
         /// <summary>
         /// Unknown barrier types, or types with no entry, fall back to the ToPhase code.
         /// </summary>
-        public UInt32 GetFiBaDeviceValue(int fb)
+        public UInt32 GetFiBaDeviceValue(int fiBaType)
         {
-            if (Enum.IsDefined(typeof(FiBaTypeEnumList.FiBaTypeEnum), fb))
+            if (Enum.IsDefined(typeof(FiBaTypeEnumList.FiBaTypeEnum), fiBaType))
             {
-                Object val = _hashtableFiBa[(FiBaTypeEnumList.FiBaTypeEnum)fb];
+                Object val = _hashtableFiBa[(FiBaTypeEnumList.FiBaTypeEnum)fiBaType];
                 if (val != null)
                 {
                     return (UInt32)val;
@@ -85,11 +85,11 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
         /// Generic has no table entry because GenerateCableHashtable skips it, so asking for
         /// Generic also falls back to the TypeA code.
         /// </summary>
-        public UInt32 GetCableDeviceValue(int c)
+        public UInt32 GetCableDeviceValue(int cableType)
         {
-            if (Enum.IsDefined(typeof(CableTypeEnumList.CableTypeEnum), c))
+            if (Enum.IsDefined(typeof(CableTypeEnumList.CableTypeEnum), cableType))
             {
-                Object val = _hashtableCable[(CableTypeEnumList.CableTypeEnum)c];
+                Object val = _hashtableCable[(CableTypeEnumList.CableTypeEnum)cableType];
                 if (val != null)
                 {
                     return (UInt32) val;
@@ -347,16 +347,16 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
 
             // The casts truncate, so 12.9 becomes 12. DbC.Fail reports out-of-range values, but if
             // execution continues the byte cast still applies.
-            UInt32 temp = (UInt32)(byte)capacity_fF_per_m;
-            temp <<= 16;
-            val |= temp;
+            UInt32 field = (UInt32)(byte)capacity_fF_per_m;
+            field <<= 16;
+            val |= field;
 
-            temp = (UInt32)(byte)inductivity_uH_10;
-            temp <<= 8;
-            val |= temp;
+            field = (UInt32)(byte)inductivity_uH_10;
+            field <<= 8;
+            val |= field;
 
-            temp = (byte)lineResistance_mO_per_m;
-            val |= temp;
+            field = (byte)lineResistance_mO_per_m;
+            val |= field;
 
             return val;
         }
@@ -397,47 +397,47 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
                 DbC.Fail(typeof(SegmentTopologySettingsConverter), "Power supply output current should be in the range of 1..1024 mA but is " + outputCurrent_mA);
             // Steps of 32 mA rounded up, minus 1. For example, 1000 mA gives ceil(1000/32)-1 = 31,
             // and 1024 mA also gives 31.
-            UInt32 temp = (UInt32)((outputCurrent_mA + (2 << 4) - 1) / (2 << 4) - 1); //Ceiling function on division by 32, then -1
-            temp = (temp & 0x1F) << 23;
-            val |= temp;
+            UInt32 field = (UInt32)((outputCurrent_mA + (2 << 4) - 1) / (2 << 4) - 1); //Ceiling function on division by 32, then -1
+            field = (field & 0x1F) << 23;
+            val |= field;
 
             if (outputVoltageMin_V < 1 || outputVoltageMin_V > 32)
                 DbC.Fail(typeof(SegmentTopologySettingsConverter), "Power supply min. output voltage should be in the range of 1..32 V but is " + outputVoltageMin_V);
-            temp = (UInt32)(outputVoltageMin_V - 1);
-            temp = (temp & 0x1F) << 18;
-            val |= temp;
+            field = (UInt32)(outputVoltageMin_V - 1);
+            field = (field & 0x1F) << 18;
+            val |= field;
             
             // Limiters or conditioners leave bits 16..17 at 0, because their spread cannot fit in
             // 2 bits.
             if (!isLimiterOrConditioner)
             {
                 DbC.Assert(typeof(SegmentTopologySettingsConverter), outputVoltageMax_V >= outputVoltageMin_V, "outputVoltageMax_V must be >= outputVoltageMin_V");
-                temp = (UInt32)(outputVoltageMax_V - outputVoltageMin_V);
-                if (temp > 3)
-                    DbC.Fail(typeof(SegmentTopologySettingsConverter), "Difference between min. and max. output voltage must be <= 3V but is " + temp);
-                temp = (temp & 0x03) << 16;
-                val |= temp;
+                field = (UInt32)(outputVoltageMax_V - outputVoltageMin_V);
+                if (field > 3)
+                    DbC.Fail(typeof(SegmentTopologySettingsConverter), "Difference between min. and max. output voltage must be <= 3V but is " + field);
+                field = (field & 0x03) << 16;
+                val |= field;
             }
 
             if(modulus < 0 || modulus > 0.255)
                 DbC.Fail(typeof(SegmentTopologySettingsConverter), "PS modulus must be between 0 and 0.0255 but is " + modulus);
             // For example, a modulus of 0.0123 packs as 123. Values above 0.0255 trip the assert
             // even though the range check allows up to 0.255.
-            temp = (UInt32)(modulus * 10000);
-            DbC.Assert(typeof(SegmentTopologySettingsConverter), temp <= 255, "PS modulus calculation overflow...");
-            temp = (temp & 0xFF) << 8;
-            val |= temp;
+            field = (UInt32)(modulus * 10000);
+            DbC.Assert(typeof(SegmentTopologySettingsConverter), field <= 255, "PS modulus calculation overflow...");
+            field = (field & 0xFF) << 8;
+            val |= field;
 
             if (phase < -0.256 || phase > 0.255)
                 DbC.Fail(typeof(SegmentTopologySettingsConverter), "PS phase should be in the range of -0.256..+0.255 but is " + phase);
             // The offset makes the range non-negative, and halving gives about 2 mrad per step.
             // For example, a phase of 0 packs as 256/2 = 128.
             double tempPhase = phase + 0.25600001215934753;
-            temp = (UInt32)(tempPhase * 1000);
-            temp >>= 1;
-            DbC.Assert(typeof(SegmentTopologySettingsConverter), temp <= 255, "PS phase calculation overflow...");
-            temp &= 0xFF;
-            val |= temp;
+            field = (UInt32)(tempPhase * 1000);
+            field >>= 1;
+            DbC.Assert(typeof(SegmentTopologySettingsConverter), field <= 255, "PS phase calculation overflow...");
+            field &= 0xFF;
+            val |= field;
 
             return val;
         }
@@ -479,18 +479,18 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
             if(terminationLikeFBex4) val |= (1 << 26);
 
             // 250mOhm resolution
-            UInt32 temp = (UInt32)(spurResistance_Ohm / 0.25);
-            if(temp < 0 || temp > 0xFF) 
+            UInt32 field = (UInt32)(spurResistance_Ohm / 0.25);
+            if(field < 0 || field > 0xFF) 
                 DbC.Fail(typeof(SegmentTopologySettingsConverter), "Coupler spur resistance must fit into a byte (0..63,75Ohm, but is " + spurResistance_Ohm + "Ohm).");
-            temp = (temp & 0xFF) << 16;
-            val |= temp;
+            field = (field & 0xFF) << 16;
+            val |= field;
 
             if (modulus < 0 || modulus > 0.255)
                 DbC.Fail(typeof(SegmentTopologySettingsConverter), "Coupler modulus must be between 0 and 0.0255 but is " + modulus);
-            temp = (UInt32)(modulus*10000);
-            DbC.Assert(typeof(SegmentTopologySettingsConverter), temp <= 255, "Coupler modulus calculation overflow...");
-            temp = (temp & 0xFF) << 8;
-            val |= temp;
+            field = (UInt32)(modulus*10000);
+            DbC.Assert(typeof(SegmentTopologySettingsConverter), field <= 255, "Coupler modulus calculation overflow...");
+            field = (field & 0xFF) << 8;
+            val |= field;
 
             // Due to precision reasons, round values that would not fit in byte
             if (phase < -0.280 || phase > 0.280)
@@ -498,12 +498,12 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
 
             double tempPhase = phase + 0.25600001215934753;
             if (tempPhase < 0) tempPhase = 0;
-            temp = (UInt32)(tempPhase * 1000);
-            if(temp > 510) temp = 510;
-            temp >>= 1;
+            field = (UInt32)(tempPhase * 1000);
+            if(field > 510) field = 510;
+            field >>= 1;
             
-            temp &= 0xFF;
-            val |= temp;
+            field &= 0xFF;
+            val |= field;
 
             return val;
         }
@@ -529,17 +529,17 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
         private static void SetThreeBitIndex(ref UInt32 val, byte index)
         {
             // An index above 7 wraps modulo 8, so it can collide with the first entries.
-            UInt32 temp = (UInt32) index & 0x07;
-            temp <<= 29;
-            val = (val & 0x1FFFFFFF) | temp;
+            UInt32 field = (UInt32) index & 0x07;
+            field <<= 29;
+            val = (val & 0x1FFFFFFF) | field;
         }
 
         private static void SetFourBitIndex(ref UInt32 val, byte index)
         {
             // An index above 15 wraps modulo 16.
-            UInt32 temp = (UInt32)index & 0x0F;
-            temp <<= 28;
-            val = (val & 0x0FFFFFFF) | temp;
+            UInt32 field = (UInt32)index & 0x0F;
+            field <<= 28;
+            val = (val & 0x0FFFFFFF) | field;
         }
 
         #endregion
