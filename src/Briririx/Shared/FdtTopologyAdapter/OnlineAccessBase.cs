@@ -255,7 +255,7 @@ void Sequence_IDtmSingleDeviceDataAccessReadRequest_Impl_E18160A8(SequenceContex
                 context.PushObject(null);
                 context.PushObject(null);
                 context.PushObject(null);
-                ((object[]) context.SequenceParameters)[0] = itemSelectionList;
+                context.SequenceParameters[0] = itemSelectionList;
             };
 
             // Positions 0 to 4 each resume right after one awaited request: parent lookup,

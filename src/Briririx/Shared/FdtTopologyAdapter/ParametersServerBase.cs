@@ -156,7 +156,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
                 System.Diagnostics.Debugger.Break();
             }
             DbC.AssertResponseType(this, context, typeof(BrinoLin.Services.Implementation.Clients.Application.DataAccess.DataSynchronizationService.DataSynchronizationClientData.LockDatasetResponse));
-            sequenceResult = ((CoDIAException)(context.ExecutionResult.Result.ResponseCode));
+            sequenceResult = context.ExecutionResult.Result.ResponseCode;
             // If the lock fails, parameters are not written and no unlock is sent; the lock's
             // response code goes straight back to the client.
             if ((!context.ExecutionResult.IsSuccessful()))
@@ -186,7 +186,7 @@ namespace Briririx.Shared.FdtTopologyAdapter
             }
             // The model update's response code becomes the result reported to the client, but the
             // unlock is still sent whatever that code is.
-            sequenceResult = ((CoDIAException)(context.ExecutionResult.Result.ResponseCode));
+            sequenceResult = context.ExecutionResult.Result.ResponseCode;
             _dataSync.UnlockDatasetRequest(context.RequestIdentifier);
             context.Yield();
             if (context.WaitForResponse(3))
