@@ -361,7 +361,7 @@ namespace Briririx.Adm.DeviceModel
                     context.PushObject(span);
                     context.PushObject(selectArguments);
 
-                    object[] parameters = (object[])context.SequenceParameters;
+                    object[] parameters = context.SequenceParameters;
                     parameters[0] = desiredTargetSegment;
                     parameters[1] = uiModeRequired;
                     parameters[2] = lockRequired;

@@ -185,22 +185,22 @@ namespace Briririx.Adm.DeviceModel.FirmwareUpdate
         /// </summary>
         private void FWUpMgrChangeNotification()
         {
-            DeviceIdentificationInfo di = _firmwareUpdateMgr.CurrentDevice;
-            DeviceIdentification.VENDOR_NAME.Value = di.VendorName;
-            DeviceIdentification.PRODUCT_CODE.Value = di.ProductCode;
-            DeviceIdentification.SW_REVISION.Value = di.SwRevision;
-            DeviceIdentification.SERIAL_NUMBER.Value = di.SerialNumber;
-            if (di.HaveLanguage)
-                DeviceIdentification.SUPPORTED_LCIDS.Value = CultureInfos2UIString(di.SupportedLanguages);
+            DeviceIdentificationInfo currentDevice = _firmwareUpdateMgr.CurrentDevice;
+            DeviceIdentification.VENDOR_NAME.Value = currentDevice.VendorName;
+            DeviceIdentification.PRODUCT_CODE.Value = currentDevice.ProductCode;
+            DeviceIdentification.SW_REVISION.Value = currentDevice.SwRevision;
+            DeviceIdentification.SERIAL_NUMBER.Value = currentDevice.SerialNumber;
+            if (currentDevice.HaveLanguage)
+                DeviceIdentification.SUPPORTED_LCIDS.Value = CultureInfos2UIString(currentDevice.SupportedLanguages);
             else
                 DeviceIdentification.SUPPORTED_LCIDS.Value =string.Empty;
 
-            MultiFirmwareFile mff = _firmwareUpdateMgr.FirmwareFile;
-            FirmwareUpdate.UpdateFile.FileType.Value = mff.FileType;
-            FirmwareUpdate.UpdateFile.FileDeviceType.Value = mff.DeviceType;
-            FirmwareUpdate.UpdateFile.FileFirmwareVersion.Value = mff.FirmwareRevision;
-            FirmwareUpdate.UpdateFile.FileProtocolRevision.Value = mff.ProtocolRevision;
-            IList<EnumerationListEntry> cultureUIEntries = CreateLanguageEnumerationEntries(mff.GetSupportedLanguages());
+            MultiFirmwareFile firmwareFile = _firmwareUpdateMgr.FirmwareFile;
+            FirmwareUpdate.UpdateFile.FileType.Value = firmwareFile.FileType;
+            FirmwareUpdate.UpdateFile.FileDeviceType.Value = firmwareFile.DeviceType;
+            FirmwareUpdate.UpdateFile.FileFirmwareVersion.Value = firmwareFile.FirmwareRevision;
+            FirmwareUpdate.UpdateFile.FileProtocolRevision.Value = firmwareFile.ProtocolRevision;
+            IList<EnumerationListEntry> cultureUIEntries = CreateLanguageEnumerationEntries(firmwareFile.GetSupportedLanguages());
             bool selectedEntryExists = false;
             foreach (EnumerationListEntry entry in cultureUIEntries)
                 selectedEntryExists |= entry.Value.Value == FirmwareUpdate.UpdateFile.FileSupportedLanguages.Value;
@@ -233,13 +233,13 @@ namespace Briririx.Adm.DeviceModel.FirmwareUpdate
             else
             {
                 FirmwareUpdate.UpdateFile.FileDataInvalidMessage.Value = LocalizedStringValue.Empty;
-                FirmwareUpdate.UpdateFile.FileDataValid.Value = mff.IsDataValid;
+                FirmwareUpdate.UpdateFile.FileDataValid.Value = firmwareFile.IsDataValid;
             }
 
-            EConnectionState cs = EConnectionState.Disconnected;
+            EConnectionState connectionState = EConnectionState.Disconnected;
             if (_firmwareUpdateMgr.Connected)
-                cs = EConnectionState.Connected;
-            CommunicationInformation.ConnectionState.Value = cs;
+                connectionState = EConnectionState.Connected;
+            CommunicationInformation.ConnectionState.Value = connectionState;
 
             SetNextActivatedState();
         }

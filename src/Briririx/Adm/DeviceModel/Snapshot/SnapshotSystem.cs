@@ -636,7 +636,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
         context.PushObject(fieldDeviceArrayIndex);
         context.PushObject(entries);
         context.PushObject(segmentId);
-        ((object[])context.SequenceParameters)[0] = entry;
+        context.SequenceParameters[0] = entry;
         return;
       }
 
@@ -858,8 +858,8 @@ namespace Briririx.Adm.DeviceModel.Snapshot
             // Save context variables
             context.PushObject(snapshotReport);
             context.PushObject(snapshotItemsList);
-            ((object[])context.SequenceParameters)[0] = sender;
-            ((object[])context.SequenceParameters)[1] = snapshotDescription;
+            context.SequenceParameters[0] = sender;
+            context.SequenceParameters[1] = snapshotDescription;
             return;
           }
 

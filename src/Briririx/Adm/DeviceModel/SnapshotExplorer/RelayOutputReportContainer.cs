@@ -161,7 +161,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
 				// resumes at position 1.
 				if (context.WaitForResponse(1))
 				{
-					((object[])context.SequenceParameters)[0] = e;
+					context.SequenceParameters[0] = e;
 					return;
 				}
 				// This is reached only when the child finished at once. Execution then falls
@@ -234,7 +234,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
 				// pending, so the resumed call still has the Guid argument.
 				if (context.WaitForResponse(1))
 				{
-					((object[])context.SequenceParameters)[0] = e;
+					context.SequenceParameters[0] = e;
 					return;
 				}
 				context.BreakAfterYield = true;
@@ -293,7 +293,7 @@ namespace Briririx.Adm.DeviceModel.SnapshotExplorer
                 // The proxy casts it back to a CommandDataObject.
                 if (context.WaitForResponse(1))
                 {
-                    ((object[])context.SequenceParameters)[0] = sender;
+                    context.SequenceParameters[0] = sender;
                     return;
                 }
                 context.BreakAfterYield = true;

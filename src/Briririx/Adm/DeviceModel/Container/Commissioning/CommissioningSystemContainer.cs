@@ -413,7 +413,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       // Resume section: reached only by a break after a yield. The pushes must mirror the pops at
       // the start of the method.
       context.PushObject(i);
-      ((object[])context.SequenceParameters)[0] = sender;
+      context.SequenceParameters[0] = sender;
     }
     #endregion /* SystemStartMonitoring() */
 
@@ -583,7 +583,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 /* Resume section */
       context.PushObject(waiter);
       context.PushObject(dataObjects);
-      ((object[])context.SequenceParameters)[0] = sender;
+      context.SequenceParameters[0] = sender;
     }
     #endregion /* SystemStartSnapshot() */
 
@@ -662,7 +662,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       // [CoDIA generated code begins here]
 
 /* Resume section */
-      ((object[])context.SequenceParameters)[0] = sender;
+      context.SequenceParameters[0] = sender;
     }
     #endregion /* SystemCalculateAlarmLimits() */
 
@@ -737,7 +737,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 /* Resume section */
           context.PushObject(configSetter);
           context.PushObject(dataObjects);
-          ((object[])context.SequenceParameters)[0] = sender;
+          context.SequenceParameters[0] = sender;
           return;
         }
         context.BreakAfterYield = true;

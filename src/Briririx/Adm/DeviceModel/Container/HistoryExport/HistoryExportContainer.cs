@@ -697,7 +697,7 @@ namespace Briririx.Adm.DeviceModel.Container.HistoryExport
             context.PushObject(downloadGetHistoryDataTimeout);
             context.PushObject(historyWriter);
             context.PushObject(downloadGetHistoryDataResult);
-            ((object[])context.SequenceParameters)[0] = sender;
+            context.SequenceParameters[0] = sender;
         }
 
         /// <summary>

@@ -133,7 +133,7 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.NodeManagement
                 context.Yield();
                 if (context.WaitForResponse(1))
                 {
-                    ((object[])(context.SequenceParameters))[0] = objects;
+                    context.SequenceParameters[0] = objects;
                     return;
                 }
                 context.BreakAfterYield = true;

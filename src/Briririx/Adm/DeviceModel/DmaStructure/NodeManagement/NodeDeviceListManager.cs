@@ -73,13 +73,13 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.NodeManagement
 
 		void AssertCommunicationContext(int index, byte address)
 		{
-			U8Value ad = _segment.NodesInternal.D_NODE_DATA_DEVICE[index].Context["Adm.NodeAddress"] as U8Value;
-			DbC.Assert(this, ad != null, "D_NODE_DATA_DEVICE context not set");
-			DbC.Assert(this, ad.Value == address, "D_NODE_DATA_DEVICE context not set properly");
+			U8Value contextAddress = _segment.NodesInternal.D_NODE_DATA_DEVICE[index].Context["Adm.NodeAddress"] as U8Value;
+			DbC.Assert(this, contextAddress != null, "D_NODE_DATA_DEVICE context not set");
+			DbC.Assert(this, contextAddress.Value == address, "D_NODE_DATA_DEVICE context not set properly");
 
-			ad = _segment.NodesInternal.AD_NODE_ALARM_DEVICE[index].Context["Adm.NodeAddress"] as U8Value;
-			DbC.Assert(this, ad != null, "AD_NODE_ALARM_DEVICE context not set");
-			DbC.Assert(this, ad.Value == address, "AD_NODE_ALARM_DEVICE context not set properly");
+			contextAddress = _segment.NodesInternal.AD_NODE_ALARM_DEVICE[index].Context["Adm.NodeAddress"] as U8Value;
+			DbC.Assert(this, contextAddress != null, "AD_NODE_ALARM_DEVICE context not set");
+			DbC.Assert(this, contextAddress.Value == address, "AD_NODE_ALARM_DEVICE context not set properly");
 		}
 
 
