@@ -28,14 +28,14 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 			{
 				foreach (var msg in outdatedMessages)
 				{
-					var r = SearchDiagnosisAnalysisResult(this.Value, msg.Phenomenon);
-					if (r != null)
+					var existing = SearchDiagnosisAnalysisResult(this.Value, msg.Phenomenon);
+					if (existing != null)
 					{
 						// An entry already marked outdated is kept as is, so its existing data
 						// stays.
-						if (r.IsOutdated)
+						if (existing.IsOutdated)
 						{
-							results.Add(r);
+							results.Add(existing);
 						}
 						else
 						{
@@ -52,10 +52,10 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 			{
 				foreach (var msg in activeMessages)
 				{
-					var r = SearchDiagnosisAnalysisResult(this.Value, msg.Phenomenon);
-					if (r != null)
+					var existing = SearchDiagnosisAnalysisResult(this.Value, msg.Phenomenon);
+					if (existing != null)
 					{
-						if (r.IsOutdated)
+						if (existing.IsOutdated)
 						{
 							// A phenomenon that is active again replaces its outdated entry with a
 							// fresh active one.
@@ -63,7 +63,7 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 						}
 						else
 						{
-							results.Add(r);
+							results.Add(existing);
 						}
 					}
 					else
@@ -83,19 +83,18 @@ namespace Briririx.Adm.DeviceModel.DataObjects
 				}
 			}
 
-			var p = results.ToArray();
-			this.Value = p;
+			this.Value = results.ToArray();
 		}
 
 		public void ClearOutdatedMessages()
 		{
-			var l = new List<DiagnosisAnalysisResult>(Value);
+			var remaining = new List<DiagnosisAnalysisResult>(Value);
 			foreach (var r in Value)
 			{
-				if (r.IsOutdated) l.Remove(r);
+				if (r.IsOutdated) remaining.Remove(r);
 			}
 
-			Value = l.ToArray();
+			Value = remaining.ToArray();
 		}
 
 		public void SetExpertSystemMessages(ExpertSystemRuleResult[] messages)

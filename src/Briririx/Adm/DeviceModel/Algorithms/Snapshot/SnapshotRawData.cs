@@ -59,11 +59,11 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 				BrinoLin.Infrastructure.DesignByContract.DbC.RequireMemberNotNull(this, raw);
 				// BitArray numbers bits from the least significant bit of byte 0 upward, so an
 				// offset of 9 means bit 1 of byte 1.
-				System.Collections.BitArray r = new System.Collections.BitArray(raw);
+				System.Collections.BitArray bits = new System.Collections.BitArray(raw);
 
-				BrinoLin.Infrastructure.DesignByContract.DbC.Require(this, offset<r.Length, "Offset exceeds raw data range");
+				BrinoLin.Infrastructure.DesignByContract.DbC.Require(this, offset<bits.Length, "Offset exceeds raw data range");
 
-				Warning = r[offset];
+				Warning = bits[offset];
 			}
 
 		}
@@ -75,10 +75,10 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 			public AlarmFlag(byte[] raw, int offset)
 			{
 				BrinoLin.Infrastructure.DesignByContract.DbC.RequireMemberNotNull(this, raw);
-				System.Collections.BitArray r = new System.Collections.BitArray(raw);
+				System.Collections.BitArray bits = new System.Collections.BitArray(raw);
 
-				BrinoLin.Infrastructure.DesignByContract.DbC.Require(this, offset<r.Length, "Offset exceeds raw data range");
-				Alarm = r[offset];
+				BrinoLin.Infrastructure.DesignByContract.DbC.Require(this, offset<bits.Length, "Offset exceeds raw data range");
+				Alarm = bits[offset];
 			}
 		}
 
@@ -90,14 +90,14 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 			public AlarmWarningFlags(byte[] raw, int offset)
 			{
 				BrinoLin.Infrastructure.DesignByContract.DbC.RequireMemberNotNull(this, raw);
-				System.Collections.BitArray r = new System.Collections.BitArray(raw);
+				System.Collections.BitArray bits = new System.Collections.BitArray(raw);
 
 				// Two consecutive bits are read, the warning at offset and the alarm at offset+1,
 				// so both must lie inside the array.
-				BrinoLin.Infrastructure.DesignByContract.DbC.Require(this, offset+1<r.Length, "Offset exceeds raw data range");
+				BrinoLin.Infrastructure.DesignByContract.DbC.Require(this, offset+1<bits.Length, "Offset exceeds raw data range");
 
-				Warning = (bool)r[offset];
-				Alarm = (bool)r[offset+1];
+				Warning = bits[offset];
+				Alarm = bits[offset+1];
 			}
 
 			/// <summary>
@@ -256,11 +256,11 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 			public LiveListAppearance(byte raw)
 			{
 				// Only bits 0 and 1 of the byte are used. The other bits are ignored.
-				byte[] tmp = {raw};
-				System.Collections.BitArray r = new System.Collections.BitArray(tmp);
+				byte[] rawBytes = {raw};
+				System.Collections.BitArray bits = new System.Collections.BitArray(rawBytes);
 
-				ComingAtLeastOnce = r[0];
-				GoingAtLeastOnce = r[1];
+				ComingAtLeastOnce = bits[0];
+				GoingAtLeastOnce = bits[1];
 			}
 		}
 
@@ -411,14 +411,14 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 			// The buffer must hold every declared block. The node section is checked separately
 			// below.
 			BrinoLin.Infrastructure.DesignByContract.DbC.Require(this, data.Length>=lengths.TotalLength, "Byte array is to short. Minimum length is "+lengths.TotalLength+" byte.");
-			System.IO.MemoryStream s = new System.IO.MemoryStream(data);
-			PrireLin.Infrastructure.Helper.EndianBinaryReader r = new PrireLin.Infrastructure.Helper.EndianBinaryReader(s, PrireLin.Infrastructure.Helper.Endianness.LittleEndian);
-			_system = new SystemData(r, lengths.SnapshotSystemLength);
-			_segment = new SegmentData(r, lengths.SnapshotSegmentLength);
-			_expertDiagnosis = new ExpertDiagnosisData(r, lengths.ExpertMessageLength, lengths.ExpertMessageNumber);
+			System.IO.MemoryStream stream = new System.IO.MemoryStream(data);
+			PrireLin.Infrastructure.Helper.EndianBinaryReader reader = new PrireLin.Infrastructure.Helper.EndianBinaryReader(stream, PrireLin.Infrastructure.Helper.Endianness.LittleEndian);
+			_system = new SystemData(reader, lengths.SnapshotSystemLength);
+			_segment = new SegmentData(reader, lengths.SnapshotSegmentLength);
+			_expertDiagnosis = new ExpertDiagnosisData(reader, lengths.ExpertMessageLength, lengths.ExpertMessageNumber);
 			// Node records are parsed only when bytes remain after the expert messages. An empty
 			// remainder gives an empty node list.
-			if (s.Position < s.Length)
+			if (stream.Position < stream.Length)
 			{
 				// The node count comes from the actual buffer length, so a longer buffer is
 				// accepted only if its tail equals NodeNumber*NodeDataLength exactly.
@@ -433,11 +433,11 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Snapshot
 				// and not from NodeNumber alone.
 				do
 				{
-					_nodes.Add(new NodeData(r, lengths.NodeDataLength));
+					_nodes.Add(new NodeData(reader, lengths.NodeDataLength));
 				}
-				while (r.BaseStream.Position<r.BaseStream.Length);
+				while (reader.BaseStream.Position<reader.BaseStream.Length);
 			}
-			r.Close();
+			reader.Close();
 		}
 
 		public SystemData System

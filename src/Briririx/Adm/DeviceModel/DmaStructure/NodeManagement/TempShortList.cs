@@ -36,11 +36,11 @@ namespace Briririx.Adm.DeviceModel.DmaStructure.NodeManagement
     /// </summary>
     public NodesShortListItem[] GetList()
     {
-      var sl = new NodesShortListItem[_list.Count];
+      var items = new NodesShortListItem[_list.Count];
 
-      _list.Values.CopyTo(sl, 0);
+      _list.Values.CopyTo(items, 0);
 
-      return sl;
+      return items;
     }
   } // TempShortList
 } // namespace Briririx.Adm.DeviceModel.DmaStructure.NodeManagement
