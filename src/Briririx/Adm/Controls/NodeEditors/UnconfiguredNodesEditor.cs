@@ -418,13 +418,13 @@ namespace Briririx.Adm.Controls.NodeEditors
 		/// </summary>
 		public PrireLin.Components.GUI.NativeControls.AdvancedTooltip.ITooltipTemplate GetLocalTooltip(object control, PrireLin.Components.GUI.NativeControls.AdvancedTooltip.TooltipEvent ttEvent)
 		{
-			TooltipTemplate t = new TooltipTemplate();
-            if (control == this.buttonAddAllActiveDevices) t.Text = Convert.ToString(this.buttonAddAllActiveDevices.Tag);
-            else if (control == this.buttonAddAllDevices) t.Text = Convert.ToString(this.buttonAddAllDevices.Tag);
-            else if (control == this.buttonAddSelectedDevice) t.Text = Convert.ToString(this.buttonAddSelectedDevice.Tag);
-            else if (control == this.buttonRemoveAllInactiveDevices) t.Text = Convert.ToString(this.buttonRemoveAllInactiveDevices.Tag);
-            else if (control == this.buttonRemoveInactiveDevice) t.Text = Convert.ToString(this.buttonRemoveInactiveDevice.Tag);
-			return t;
+			TooltipTemplate tooltip = new TooltipTemplate();
+            if (control == this.buttonAddAllActiveDevices) tooltip.Text = Convert.ToString(this.buttonAddAllActiveDevices.Tag);
+            else if (control == this.buttonAddAllDevices) tooltip.Text = Convert.ToString(this.buttonAddAllDevices.Tag);
+            else if (control == this.buttonAddSelectedDevice) tooltip.Text = Convert.ToString(this.buttonAddSelectedDevice.Tag);
+            else if (control == this.buttonRemoveAllInactiveDevices) tooltip.Text = Convert.ToString(this.buttonRemoveAllInactiveDevices.Tag);
+            else if (control == this.buttonRemoveInactiveDevice) tooltip.Text = Convert.ToString(this.buttonRemoveInactiveDevice.Tag);
+			return tooltip;
 		}
 
 		#endregion

@@ -410,8 +410,8 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
         /// </summary>
         protected byte[] CreateRequestData(TransactionEntry t, U32Value segmentIndex, U32Value nodeIndex)
         {
-            WriteTransactionEntry wt = (WriteTransactionEntry)t;
-            DeviceParameterValue[] pval = wt.ParameterValue;
+            WriteTransactionEntry writeEntry = (WriteTransactionEntry)t;
+            DeviceParameterValue[] pval = writeEntry.ParameterValue;
             DbC.Assert(this, pval.Length == 1, "only one parameter supported for Write RAW data MEI");
             // second actual data (1 Byte length + dynamic count Bytes data)
             IConvertDatatype conv = ConverterAllocationCache.GetDatatypeConverter(t.Transaction.Parameters[0].deviceParameter._parameterclass.Tconversionclass);

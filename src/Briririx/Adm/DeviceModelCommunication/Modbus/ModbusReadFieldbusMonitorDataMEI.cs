@@ -19,14 +19,14 @@ namespace Briririx.Adm.DeviceModelCommunication.Modbus
 
         public byte[] GenerateRequestData(System.Collections.IDictionary context, PrireLin.Frameworks.Communication.DeviceModelCommunicationService.Transactions.TransactionEntry t)
         {
-            ModbusCommunicationContext.FieldbusMonitorSettings m = context["Adm.FieldbusMonitorSettings"] as ModbusCommunicationContext.FieldbusMonitorSettings;
-            BrinoLin.Infrastructure.DesignByContract.DbC.Assert(this, m != null, "FieldbusMonitorSettings not found in context!");
+            ModbusCommunicationContext.FieldbusMonitorSettings settings = context["Adm.FieldbusMonitorSettings"] as ModbusCommunicationContext.FieldbusMonitorSettings;
+            BrinoLin.Infrastructure.DesignByContract.DbC.Assert(this, settings != null, "FieldbusMonitorSettings not found in context!");
             // Byte order is fixed: request count first, then length; both come straight from the
             // settings object.
-            byte[] d = new byte[2];
-            d[0] = m.RequestCount;
-            d[1] = m.Length;
-            return d;
+            byte[] requestData = new byte[2];
+            requestData[0] = settings.RequestCount;
+            requestData[1] = settings.Length;
+            return requestData;
         }
     }
 }

@@ -77,13 +77,13 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
         {
             // Each command execution runs in a fresh SequenceContext in the configured sequence
             // domain.
-            SequenceContext sc = new SequenceContext(_sequenceDomain);
-            Sequence_KillCommissioning(sc);
+            SequenceContext context = new SequenceContext(_sequenceDomain);
+            Sequence_KillCommissioning(context);
         }
         private void RestartCommissioningExecuteCommandEvent(object sender, CommandExecutionEventArgs e)
         {
-            SequenceContext sc = new SequenceContext(_sequenceDomain);
-            Sequence_RestartCommissioning(sc, e.Command);
+            SequenceContext context = new SequenceContext(_sequenceDomain);
+            Sequence_RestartCommissioning(context, e.Command);
         }
         #region [--- Local sequences ---]
 
