@@ -24,7 +24,6 @@ namespace Briririx.Adm.DeviceModel.Snapshot {
 
         /// <summary>
         /// level-2-concepttext: <see cref="CPT_Snapshot_D_H1_RECEIVED_FRAMES" />
-        /// The description is given in VISU-3569.
         /// </summary>
         [VirtualDeviceParameter,
         ConstantHelp("Briririx.Adm.DeviceModel", "D_H1_RECEIVED_FRAMES.Help", "c33ab604-a5d2-4390-b559-8f5c31577cf9", "Number of Received Frames", "Device Model Parameter"),
@@ -34,7 +33,6 @@ namespace Briririx.Adm.DeviceModel.Snapshot {
 
         /// <summary>
         /// level-2-concepttext: <see cref="CPT_Snapshot_D_H1_CRC_ERRORS" />
-        /// The description is given in VISU-3570.
         /// </summary>
         [VirtualDeviceParameter,
         ConstantLabel("Briririx.Adm.DeviceModel", "D_H1_CRC_ERRORS.Label", "53e760ff-71e4-4d2b-aed3-3a3798fe3a02", "Number of CRC Errors", "Device Model Parameter"),
@@ -44,7 +42,6 @@ namespace Briririx.Adm.DeviceModel.Snapshot {
 
         /// <summary>
         /// level-2-concepttext: <see cref="CPT_Snapshot_D_H1_FRAMING_ERRORS" />
-        /// The description is given in VISU-3571.
         /// </summary>
         [ConstantLabel("Briririx.Adm.DeviceModel", "D_H1_FRAMING_ERRORS.Label", "a0568771-a9d1-4df3-903c-8ff3a575f2e6", "Number of Framing Errors", "Device Model Parameter"),
         VirtualDeviceParameter,
@@ -54,7 +51,6 @@ namespace Briririx.Adm.DeviceModel.Snapshot {
 
         /// <summary>
         /// level-2-concepttext: <see cref="CPT_Snapshot_D_H1_ERROR_RATE" />
-        /// The description is given in VISU-584.
         /// </summary>
         [VirtualDeviceParameter,
         ConstantUnit(PrireLin.Services.Units.UnitEnum.Percent),
@@ -74,7 +70,6 @@ namespace Briririx.Adm.DeviceModel.Snapshot {
 
         /// <summary>
         /// level-2-concepttext: <see cref="CPT_Snapshot_CurrentErrorRating" />
-        /// The description is given in VISU-4314.
         /// This parameter is an extra formatted twin of <see cref="D_H1_ERROR_RATE" />, hence the ParameterDependency.
         /// </summary>
         [VirtualDeviceParameter,

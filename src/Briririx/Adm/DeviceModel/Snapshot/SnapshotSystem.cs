@@ -535,7 +535,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
             loggingReport = CreateLoggingReport(entries);
 
             // Provide live data
-            // AR-83501 - Added 'true' for the third parameter to prevent live Segment 2 Snapshot data from erroneously
+            // 'true' for the third parameter keeps live Segment 2 Snapshot data from erroneously
             // updating Segment 1 Parameters
             SnapshotSystemHelper.CopySnapshotDataToSession(loggingReport.Snapshot, this.System, true, false);
             // System, segment and field-device values are copied in that order from the same
