@@ -310,8 +310,7 @@ namespace Briririx.Adm.Controls.AlarmLists
 	location = "Segment";
       }
       // The alarm reference is inserted directly into the XPath name filter.
-      XmlNode alarmNode = xmlReasons.SelectSingleNode(@"default:Config/default:" + location + @"/default:Alarms/default:Alarm[@name='" + alarm.RefAlarmReference + @"']");
-      return alarmNode;
+      return xmlReasons.SelectSingleNode(@"default:Config/default:" + location + @"/default:Alarms/default:Alarm[@name='" + alarm.RefAlarmReference + @"']");
     }
 
     /// <summary>
