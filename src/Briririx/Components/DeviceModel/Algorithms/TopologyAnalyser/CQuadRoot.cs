@@ -168,16 +168,16 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
         /// </summary>
         private void Sort_AddChildren(CQuadNode dest, CQuadNode parent, CQuadNode obj)
         {
-            CQuadNode childTemp;
+            CQuadNode childCopy;
             foreach (CQuadNode child in parent.Children)
             {
                  // Casting to object compares references, so an overloaded equality operator
                  // cannot change the result.
                  if ((object)obj != (object)child)
                 {
-                    childTemp = new CQuadNode(child);
-                    dest.AddChild(childTemp);
-                    Sort_AddChildren(childTemp, child, null);
+                    childCopy = new CQuadNode(child);
+                    dest.AddChild(childCopy);
+                    Sort_AddChildren(childCopy, child, null);
                 }
             }
         }

@@ -114,7 +114,7 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
         //Factory methods (Kabel)
         public static CQuadripole QuadCable(ref CFreqParam f, double len, double R, double L, double C)
         {
-            CComplexMatrix_2x2 tmp;
+            CComplexMatrix_2x2 chainMatrix;
             
             // R, L and C are per 1000 length units; one cell stands for one unit of length, with
             // the shunt capacitance split across two half-cells.
@@ -126,12 +126,12 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
             CComplex z5 = z3;
 
             // One symmetric cell with A11 = A22; the determinant is 1.
-            tmp = new CComplexMatrix_2x2((z4 + z5) / z5, z4, ((z5 + z5) + z4) / (z5 * z5), (z4 + z5) / z5);
+            chainMatrix = new CComplexMatrix_2x2((z4 + z5) / z5, z4, ((z5 + z5) + z4) / (z5 * z5), (z4 + z5) / z5);
             // Raising to the power len chains len cells. Length is cut to a whole number, so 2.9
             // gives 2 cells; 0 gives the identity; a negative length throws.
-            tmp = CComplexMatrix_2x2.Pow(tmp, (int)len);
+            chainMatrix = CComplexMatrix_2x2.Pow(chainMatrix, (int)len);
             
-            return new CQuadripole(ref f, tmp);
+            return new CQuadripole(ref f, chainMatrix);
         }
 
         //Factory methods (internes Gerät)

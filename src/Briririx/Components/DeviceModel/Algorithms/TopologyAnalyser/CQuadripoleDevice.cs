@@ -158,7 +158,7 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
 		/// Default temperature 21 and default length 10 m are used until callers set them.
 		/// </summary>
 		private double _temperature = 21;
-		private const double c_dbl20 = 20.0;
+		private const double ReferenceTemperature = 20.0;
 
 		public readonly CQuadripoleDeviceParameter Capacity;
 		public readonly CQuadripoleDeviceParameter Inductivity;
@@ -215,9 +215,9 @@ namespace Briririx.Components.DeviceModel.Algorithms.TopologyAnalyser
 		{
 			// Example: LineResistance 0.05, coefficient 0.004 and temperature 30 give 0.05 * (1 +
 			// 0.04) = 0.052.
-			double r = LineResistance.Value * (1 + TemperatureCoefficient.Value * (Temperature - c_dbl20));
+			double resistance = LineResistance.Value * (1 + TemperatureCoefficient.Value * (Temperature - ReferenceTemperature));
 			// The resistance is passed scaled by 1000 together with the length.
-			return CQuadripole.QuadCable(ref f, Length, 1000*r, Inductivity.Value, Capacity.Value);
+			return CQuadripole.QuadCable(ref f, Length, 1000*resistance, Inductivity.Value, Capacity.Value);
 		}
 	}
 
