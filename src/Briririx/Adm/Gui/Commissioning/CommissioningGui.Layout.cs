@@ -605,10 +605,10 @@ namespace Briririx.Adm.Gui.Commissioning
 			((System.Windows.Forms.Control)this.linklabelResetBaselineSegment3).Text = "Reset Baseline";
 			((System.Windows.Forms.Control)this.linklabelResetBaselineSegment3).Visible = false;
 			((System.Windows.Forms.Control)this.linklabelResetBaselineSegment3).Click += new System.EventHandler(this.LinkLabelResetBaseline_Click);
-			this.InitializeComponentPart2();
-			this.InitializeComponentPart3();
-			this.InitializeComponentPart4();
-			this.InitializeComponentPart5();
+			this.InitializeMainPageLayout();
+			this.InitializeWizardPagesLayout();
+			this.InitializeSegmentAndFinalPageLayout();
+			this.InitializeLayoutEnd();
 		}
 
 		#endregion

@@ -5,7 +5,7 @@ namespace Briririx.Adm.Gui.Commissioning
 {
     partial class CommissioningGui
     {
-	private void InitializeComponentPart5()
+	private void InitializeLayoutEnd()
 	{
 		this.parameterSectionMainPageSystemCommissioning.ResumeLayout(false);
 		this.parameterSectionMainPageSystemCommissioning.PerformLayout();

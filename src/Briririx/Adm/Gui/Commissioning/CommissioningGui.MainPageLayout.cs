@@ -18,7 +18,7 @@ namespace Briririx.Adm.Gui.Commissioning
         /// Segment buttons share one click handler and carry one-based Tags "1"–"3"; their data
         /// paths index Segment[0]–[2].
         /// </summary>
-        private void InitializeComponentPart2()
+        private void InitializeMainPageLayout()
         {
             // 
             // universalLabelSegment3CommissioningDate

@@ -13,7 +13,7 @@ namespace Briririx.Adm.Gui.Commissioning
 		/// Last designer setup step: the closing EndInit and ResumeLayout calls apply deferred
 		/// initialization and layout.
 		/// </summary>
-		private void InitializeComponentPart4()
+		private void InitializeSegmentAndFinalPageLayout()
 		{
 			// 
 			// progressWizardSegmentPage3

@@ -4,7 +4,7 @@ namespace Briririx.Adm.Gui.Online
 {
     public partial class OnlineGui : PrireLin.Frameworks.GUIBase.BaseControls.BaseForm
     {
-        private void InitializeComponentPart5()
+        private void InitializeDisabledSegmentAndNodeLayout()
         {
             this.configuredNodesEditor.LineAlignment = (PrireLin.Components.GUI.NativeControls.VerticalAlignment)0;
             this.configuredNodesEditor.Location = new System.Drawing.Point(16, 21);

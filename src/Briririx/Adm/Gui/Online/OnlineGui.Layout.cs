@@ -644,12 +644,12 @@ namespace Briririx.Adm.Gui.Online {
             // 
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.sectionSystemOverviewSegment4Diag, true);
             this.sectionSystemOverviewSegment4Diag.AutoSize = true;
-            this.InitializeComponentPart2();
-            this.InitializeComponentPart3();
-            this.InitializeComponentPart4();
-            this.InitializeComponentPart5();
-            this.InitializeComponentPart6();
-            this.InitializeComponentPart7();
+            this.InitializeSystemTabsLayout();
+            this.InitializeSegmentConfigLayout();
+            this.InitializeSegmentFieldDevicesLayout();
+            this.InitializeDisabledSegmentAndNodeLayout();
+            this.InitializeNodeSettingsLayout();
+            this.InitializeLayoutEnd();
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Briririx.Adm.Gui.Online
         /// Ends each control's initialization and resumes its layout; the form resumes last, after
         /// all its children.
         /// </summary>
-        private void InitializeComponentPart7()
+        private void InitializeLayoutEnd()
         {
             this.sectionSystemOverviewSegment3Diag.EndInit();
             this.sectionSystemOverviewSegment3Diag.ResumeLayout(false);

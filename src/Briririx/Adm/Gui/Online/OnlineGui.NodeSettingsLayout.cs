@@ -26,7 +26,7 @@ namespace Briririx.Adm.Gui.Online
 		/// the Add calls reorders the screen. Layout resumes only at the end, once every child is
 		/// attached.
 		/// </summary>
-		private void InitializeComponentPart6()
+		private void InitializeNodeSettingsLayout()
 		{
 			this.sectionConfNodesSettingsDeviceInfo.Controls.Add(this.labelConfNodesSettingsFFDeviceManufacturer);
 			this.sectionConfNodesSettingsDeviceInfo.Dock = DockStyle.Top;

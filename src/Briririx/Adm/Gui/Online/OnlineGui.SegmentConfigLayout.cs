@@ -17,7 +17,7 @@ namespace Briririx.Adm.Gui.Online
 public partial class OnlineGui : BaseForm
 {
 
-	private void InitializeComponentPart3()
+	private void InitializeSegmentConfigLayout()
 	{
 		sectionSystemConfGeneral.PaddingInner = new System.Windows.Forms.Padding(16, 8, 16, 32);
 		sectionSystemConfGeneral.Size = new System.Drawing.Size(584, 139);

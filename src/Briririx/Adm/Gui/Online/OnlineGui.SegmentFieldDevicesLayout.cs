@@ -14,7 +14,7 @@ namespace Briririx.Adm.Gui.Online
 {
     public partial class OnlineGui : BaseForm
     {
-        private void InitializeComponentPart4()
+        private void InitializeSegmentFieldDevicesLayout()
         {
             this.commandSegmentConfPhysicalLayerAlarmsReset.LabelSettings.Visible = false;
             this.commandSegmentConfPhysicalLayerAlarmsReset.LabelSettings.Width = 400;

@@ -22,7 +22,7 @@ namespace Briririx.Adm.Gui.Online
 		/// Segment captions count from 1 but their data paths index from 0; top-docked children are
 		/// added bottom-first, so reordering Controls.Add reorders sections.
 		/// </summary>
-		private void InitializeComponentPart2()
+		private void InitializeSystemTabsLayout()
 		{
 			((GroupingSection) this.sectionSystemOverviewSegment4Diag).AutoSizeDirection = AutoSizeDirection.Vertical;
 			((Control) this.sectionSystemOverviewSegment4Diag).Controls.Add((Control) this.messageareaSystemOverviewSegment4Diag);

@@ -14,7 +14,7 @@ namespace Briririx.Adm.Gui.Commissioning
         /// Configures system and segment wizard pages; every progress page here starts with Back
         /// and Next disabled.
         /// </summary>
-        private void InitializeComponentPart3()
+        private void InitializeWizardPagesLayout()
         {
             this.codiaTooltip.SetAdvancedTooltipProxyDetected(this.universalLabelSystemPage1MotherboardType, true);
             this.universalLabelSystemPage1MotherboardType.AutoSize = true;
