@@ -138,24 +138,24 @@ namespace Briririx.Adm.DeviceModel.Persistence
 				// 5 gives "2_005".
 				for (int k = 1; k <= 32; k++)
 				{
-					string iValueJminus3 = iValue + "_" + k.ToString("d3");
+					string nodeKeySuffix = iValue + "_" + k.ToString("d3");
 					var dmaNode = segment.Nodes.CONFIGURED_NODES_LIST[k - 1];
 					// Node values come from the raw hash and are narrowed by a cast to ushort, so
 					// any bits above 16 are dropped.
-					SetDeviceValue(dmaNode.General.Address, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_C_NODE_ADDRESS_" + iValueJminus3)));
-					SetDeviceValue(dmaNode.MeasuredData.SIGNAL_LEVEL.WarningLowLimit, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_C_NODE_SIGNAL_LEVEL_MIN_" + iValueJminus3)));
-					SetDeviceValue(dmaNode.MeasuredData.SIGNAL_LEVEL.WarningHighLimit, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_C_NODE_SIGNAL_LEVEL_MAX_" + iValueJminus3)));
-					SetDeviceValue(dmaNode.MeasuredData.SIGNAL_LEVEL.AlarmLowLimit, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_C_NODE_SIGNAL_LEVEL_MIN_A_" + iValueJminus3)));
-					SetDeviceValue(dmaNode.MeasuredData.SIGNAL_LEVEL.AlarmHighLimit, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_C_NODE_SIGNAL_LEVEL_MAX_A_" + iValueJminus3)));
-					SetDeviceValue(dmaNode.MeasuredData.SIGNAL_LEVEL.Hysteresis, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_C_NODE_SIGNAL_LEVEL_HYS_" + iValueJminus3)));
-					SetDeviceValue(dmaNode.MeasuredData.SIGNAL_LEVEL.AlarmLowConfig, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_SET_A_NODE_LEVEL_LOW_" + iValueJminus3)));
-					SetDeviceValue(dmaNode.MeasuredData.SIGNAL_LEVEL.AlarmHighConfig, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_SET_A_NODE_LEVEL_HIGH_" + iValueJminus3)));
+					SetDeviceValue(dmaNode.General.Address, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_C_NODE_ADDRESS_" + nodeKeySuffix)));
+					SetDeviceValue(dmaNode.MeasuredData.SIGNAL_LEVEL.WarningLowLimit, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_C_NODE_SIGNAL_LEVEL_MIN_" + nodeKeySuffix)));
+					SetDeviceValue(dmaNode.MeasuredData.SIGNAL_LEVEL.WarningHighLimit, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_C_NODE_SIGNAL_LEVEL_MAX_" + nodeKeySuffix)));
+					SetDeviceValue(dmaNode.MeasuredData.SIGNAL_LEVEL.AlarmLowLimit, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_C_NODE_SIGNAL_LEVEL_MIN_A_" + nodeKeySuffix)));
+					SetDeviceValue(dmaNode.MeasuredData.SIGNAL_LEVEL.AlarmHighLimit, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_C_NODE_SIGNAL_LEVEL_MAX_A_" + nodeKeySuffix)));
+					SetDeviceValue(dmaNode.MeasuredData.SIGNAL_LEVEL.Hysteresis, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_C_NODE_SIGNAL_LEVEL_HYS_" + nodeKeySuffix)));
+					SetDeviceValue(dmaNode.MeasuredData.SIGNAL_LEVEL.AlarmLowConfig, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_SET_A_NODE_LEVEL_LOW_" + nodeKeySuffix)));
+					SetDeviceValue(dmaNode.MeasuredData.SIGNAL_LEVEL.AlarmHighConfig, new U16Value((ushort) access.GetValueFromPersistentDataHash("_MAIN_1_SET_A_NODE_LEVEL_HIGH_" + nodeKeySuffix)));
 
 					// Every imported node is given the fixed state 1.
 					const byte nodeState = 1; // CCO
-					string nodeTag = access.GetPersistenceValueString("_MAIN_1_R_NODE_TAG_" + iValueJminus3).Value;
-					string nodeDeviceId = access.GetPersistenceValueString("_MAIN_1_R_NODE_DEVICE_ID_" + iValueJminus3).Value;
-					byte nodeDeviceRevision = access.GetPersistenceValueU8("_MAIN_1_R_NODE_DEVICE_REVISION_" + iValueJminus3).Value;
+					string nodeTag = access.GetPersistenceValueString("_MAIN_1_R_NODE_TAG_" + nodeKeySuffix).Value;
+					string nodeDeviceId = access.GetPersistenceValueString("_MAIN_1_R_NODE_DEVICE_ID_" + nodeKeySuffix).Value;
+					byte nodeDeviceRevision = access.GetPersistenceValueU8("_MAIN_1_R_NODE_DEVICE_REVISION_" + nodeKeySuffix).Value;
 
 					// Layout of the 67 bytes: [0] state, [1..32] tag, [33] fieldbus type, [34..65]
 					// device id, [66] revision.

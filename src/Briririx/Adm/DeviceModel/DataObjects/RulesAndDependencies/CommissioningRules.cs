@@ -40,28 +40,28 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 			// When the gate flag is false no comparison is made and the result stays false.
 			if(ads.Value)
 			{
-				string act_str = act.Value;
-				string ads_str = "1.4.3.856";
+				string activeVersionText = act.Value;
+				string adsVersionText = "1.4.3.856";
 				
 				// Use a regular expression to extract the version number
 				Regex re = new Regex(@"\d+\.\d+\.\d+\.\d+");
 				
-				Match activeMatch = re.Match(act_str);
-				Match adsMatch = re.Match(ads_str);
+				Match activeMatch = re.Match(activeVersionText);
+				Match adsMatch = re.Match(adsVersionText);
 				
 				// If the device text holds no four-part number the result stays false.
 				if (activeMatch.Success && adsMatch.Success)
 				{
-					act_str = activeMatch.Value;
-					ads_str = adsMatch.Value;
+					activeVersionText = activeMatch.Value;
+					adsVersionText = adsMatch.Value;
 					
 					// Now create version instances and check if ads version is higher than the active one
 					try
 					{
 						// A component too large for Int32 makes Version throw; the empty catch
 						// then leaves the result false.
-						Version activeVersion = new Version(act_str);
-						Version adsVersion = new Version(ads_str);
+						Version activeVersion = new Version(activeVersionText);
+						Version adsVersion = new Version(adsVersionText);
 						
 						if(adsVersion > activeVersion)
 							val = true;
@@ -99,20 +99,20 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 			}
 			else
 			{
-				string act_str = act.Value;
-				string ads_str = "1.4.3.856";
+				string activeVersionText = act.Value;
+				string adsVersionText = "1.4.3.856";
 				
 				// Use a regular expression to extract the version number
 				Regex re = new Regex(@"\d+\.\d+\.\d+\.\d+");
 				
-				Match activeMatch = re.Match(act_str);
-				Match adsMatch = re.Match(ads_str);
+				Match activeMatch = re.Match(activeVersionText);
+				Match adsMatch = re.Match(adsVersionText);
 				// With no match, Value is an empty string, so the message shows an empty current
 				// version instead of failing.
-				act_str = activeMatch.Value;
-				ads_str = adsMatch.Value;
+				activeVersionText = activeMatch.Value;
+				adsVersionText = adsMatch.Value;
 				
-				(DataObject as LocalizedStringDataObject).Value = new BrinoLin.BasicDataTypes.LocalizedStringValue("DataTypes.Strings", "DiagnosticMessages.System.FirmwareUpdateAvailable", "a83fae17-57a4-4f9d-98ca-9717a5d390ea", "A Firmware Update for the ADM is available. Current ADM Firmware Version is {0}, DTM integrated Firmware Version is {1}.\r\nTo install the new Firmware, close all online functions and start Firmware Update function.", "Message that is shown in diagnostic overview of Online Parameterization when the DTM integrated Firmware is newer than the one on the device.", act_str, ads_str);
+				(DataObject as LocalizedStringDataObject).Value = new BrinoLin.BasicDataTypes.LocalizedStringValue("DataTypes.Strings", "DiagnosticMessages.System.FirmwareUpdateAvailable", "a83fae17-57a4-4f9d-98ca-9717a5d390ea", "A Firmware Update for the ADM is available. Current ADM Firmware Version is {0}, DTM integrated Firmware Version is {1}.\r\nTo install the new Firmware, close all online functions and start Firmware Update function.", "Message that is shown in diagnostic overview of Online Parameterization when the DTM integrated Firmware is newer than the one on the device.", activeVersionText, adsVersionText);
 			}
 		}
 	}
