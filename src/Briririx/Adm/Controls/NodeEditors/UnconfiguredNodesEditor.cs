@@ -33,7 +33,7 @@ namespace Briririx.Adm.Controls.NodeEditors
         private enum SubscriptionId : int { FieldbusTypeIsFF = 0, ProtocolRevisionIs5 = 1 }
         private int updateRevision = 0;
         private bool fieldbusTypeIsFF = false;
-        private bool protocolRevsisionIs5 = false;
+        private bool protocolRevisionIs5 = false;
 
         private bool addDeviceButtonEnabled = true;
         private bool addAllActiveDevicesButtonEnabled = true;
@@ -149,13 +149,13 @@ namespace Briririx.Adm.Controls.NodeEditors
             {
                 // Turn of LAS column for other types than FF
                 fieldbusTypeIsFF = updateEvent.Flags.IsApplicable;
-                if (columnIsLAS != null) columnIsLAS.Visible = fieldbusTypeIsFF && protocolRevsisionIs5;
+                if (columnIsLAS != null) columnIsLAS.Visible = fieldbusTypeIsFF && protocolRevisionIs5;
             }
             else if (updateEvent.ClientReference == (int)SubscriptionId.ProtocolRevisionIs5)
             {
                 // Turn of LAS column for protocol revision other than 5 ( Only device identity rev. 5 supports LinkType and IsLAS attributes )
-                protocolRevsisionIs5 = updateEvent.Flags.IsApplicable;
-                if (columnIsLAS != null) columnIsLAS.Visible = fieldbusTypeIsFF && protocolRevsisionIs5;
+                protocolRevisionIs5 = updateEvent.Flags.IsApplicable;
+                if (columnIsLAS != null) columnIsLAS.Visible = fieldbusTypeIsFF && protocolRevisionIs5;
             }   
             else if (updateEvent.ClientReference == -2147483647)
             {
@@ -418,13 +418,13 @@ namespace Briririx.Adm.Controls.NodeEditors
 		/// </summary>
 		public PrireLin.Components.GUI.NativeControls.AdvancedTooltip.ITooltipTemplate GetLocalTooltip(object control, PrireLin.Components.GUI.NativeControls.AdvancedTooltip.TooltipEvent ttEvent)
 		{
-			TooltipTemplate t = new TooltipTemplate();
-            if (control == this.buttonAddAllActiveDevices) t.Text = Convert.ToString(this.buttonAddAllActiveDevices.Tag);
-            else if (control == this.buttonAddAllDevices) t.Text = Convert.ToString(this.buttonAddAllDevices.Tag);
-            else if (control == this.buttonAddSelectedDevice) t.Text = Convert.ToString(this.buttonAddSelectedDevice.Tag);
-            else if (control == this.buttonRemoveAllInactiveDevices) t.Text = Convert.ToString(this.buttonRemoveAllInactiveDevices.Tag);
-            else if (control == this.buttonRemoveInactiveDevice) t.Text = Convert.ToString(this.buttonRemoveInactiveDevice.Tag);
-			return t;
+			TooltipTemplate tooltip = new TooltipTemplate();
+            if (control == this.buttonAddAllActiveDevices) tooltip.Text = Convert.ToString(this.buttonAddAllActiveDevices.Tag);
+            else if (control == this.buttonAddAllDevices) tooltip.Text = Convert.ToString(this.buttonAddAllDevices.Tag);
+            else if (control == this.buttonAddSelectedDevice) tooltip.Text = Convert.ToString(this.buttonAddSelectedDevice.Tag);
+            else if (control == this.buttonRemoveAllInactiveDevices) tooltip.Text = Convert.ToString(this.buttonRemoveAllInactiveDevices.Tag);
+            else if (control == this.buttonRemoveInactiveDevice) tooltip.Text = Convert.ToString(this.buttonRemoveInactiveDevice.Tag);
+			return tooltip;
 		}
 
 		#endregion

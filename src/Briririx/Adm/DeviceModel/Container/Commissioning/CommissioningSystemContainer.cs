@@ -236,9 +236,9 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       if (context == null) context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
       context.ContextInformation.SequenceFunction = func;
-      object[] __p = new object[1];
-      __p[0] = sender;
-      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, __p);
+      object[] parameters = new object[1];
+      parameters[0] = sender;
+      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, parameters);
     }
     
     /// <summary>
@@ -413,7 +413,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       // Resume section: reached only by a break after a yield. The pushes must mirror the pops at
       // the start of the method.
       context.PushObject(i);
-      ((object[])context.SequenceParameters)[0] = sender;
+      context.SequenceParameters[0] = sender;
     }
     #endregion /* SystemStartMonitoring() */
 
@@ -432,9 +432,9 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       if (context == null) context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
       context.ContextInformation.SequenceFunction = func;
-      object[] __p = new object[1];
-      __p[0] = sender;
-      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, __p);
+      object[] parameters = new object[1];
+      parameters[0] = sender;
+      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, parameters);
     }
     
     /// <summary>
@@ -583,7 +583,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 /* Resume section */
       context.PushObject(waiter);
       context.PushObject(dataObjects);
-      ((object[])context.SequenceParameters)[0] = sender;
+      context.SequenceParameters[0] = sender;
     }
     #endregion /* SystemStartSnapshot() */
 
@@ -602,9 +602,9 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       if (context == null) context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
       context.ContextInformation.SequenceFunction = func;
-      object[] __p = new object[1];
-      __p[0] = sender;
-      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, __p);
+      object[] parameters = new object[1];
+      parameters[0] = sender;
+      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, parameters);
     }
     
     /// <summary>
@@ -662,7 +662,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       // [CoDIA generated code begins here]
 
 /* Resume section */
-      ((object[])context.SequenceParameters)[0] = sender;
+      context.SequenceParameters[0] = sender;
     }
     #endregion /* SystemCalculateAlarmLimits() */
 
@@ -681,9 +681,9 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       if (context == null) context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
       context.ContextInformation.SequenceFunction = func;
-      object[] __p = new object[1];
-      __p[0] = sender;
-      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, __p);
+      object[] parameters = new object[1];
+      parameters[0] = sender;
+      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, parameters);
     }
     
     /// <summary>
@@ -737,7 +737,7 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
 /* Resume section */
           context.PushObject(configSetter);
           context.PushObject(dataObjects);
-          ((object[])context.SequenceParameters)[0] = sender;
+          context.SequenceParameters[0] = sender;
           return;
         }
         context.BreakAfterYield = true;
@@ -786,8 +786,8 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       if (context == null) context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
       context.ContextInformation.SequenceFunction = func;
-      object[] __p = new object[0];
-      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, __p);
+      object[] parameters = new object[0];
+      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, parameters);
     }
     
     private void Sequence_SystemCancelCommissioning_Impl_96CCBB93(BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext context)
@@ -878,8 +878,8 @@ namespace Briririx.Adm.DeviceModel.Container.Commissioning
       if (context == null) context = new BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext();
       if (context.IsDisposed()) throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
       context.ContextInformation.SequenceFunction = func;
-      object[] __p = new object[0];
-      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, __p);
+      object[] parameters = new object[0];
+      BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, parameters);
     }
     
     /// <summary>
