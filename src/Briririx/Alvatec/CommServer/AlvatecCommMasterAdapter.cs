@@ -304,8 +304,8 @@ namespace Briririx.Alvatec.CommServer
                     if(alvatec == null)
                     {
                         DbC.Assert(this, parameters is Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusOpenRequestParameters, "Invalid OpenRequestParameters");
-                        Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusOpenRequestParameters tmp = parameters as Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusOpenRequestParameters;
-                        alvatec = new Briririx.Services.Communication.AlvatecCommunicationService.Transactions.AlvatecOpenRequestParameters(tmp.ComPortName, tmp.ModbusAddress, tmp.ConnectType);
+                        Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusOpenRequestParameters modbus = parameters as Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusOpenRequestParameters;
+                        alvatec = new Briririx.Services.Communication.AlvatecCommunicationService.Transactions.AlvatecOpenRequestParameters(modbus.ComPortName, modbus.ModbusAddress, modbus.ConnectType);
                     }
 
                     // In PRM mode a missing port with a nonzero address becomes a
@@ -369,8 +369,8 @@ namespace Briririx.Alvatec.CommServer
                     if(alvatec == null)
                     {
                         DbC.Assert(this, parameters is Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusCloseRequestParameters, "Invalid CloseRequestParameters");
-                        Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusCloseRequestParameters tmp = parameters as Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusCloseRequestParameters;
-                        alvatec = new Briririx.Services.Communication.AlvatecCommunicationService.Transactions.AlvatecCloseRequestParameters(tmp.ComPortName, tmp.ModbusAddress);
+                        Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusCloseRequestParameters modbus = parameters as Briririx.Services.Communication.AlvatecCommunicationService.Transactions.ModbusCloseRequestParameters;
+                        alvatec = new Briririx.Services.Communication.AlvatecCommunicationService.Transactions.AlvatecCloseRequestParameters(modbus.ComPortName, modbus.ModbusAddress);
                     }
 
                     // Same PRM check as for open. The client receives a

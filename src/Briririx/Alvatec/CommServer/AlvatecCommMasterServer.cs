@@ -2036,8 +2036,8 @@ namespace Briririx.Alvatec.CommServer {
         DbC.Assert(this, k == resCount, "not all responses were generated!");
 
         // check that transactions and responses match!
-        var handle2 = ti.ConnectionHandle as AlvatecModbusConnectionHandle;
-        DbC.Assert(this, handle2 != null, "invalid handle type");
+        var connectionHandle = ti.ConnectionHandle as AlvatecModbusConnectionHandle;
+        DbC.Assert(this, connectionHandle != null, "invalid handle type");
         string message;
         // If a response does not match its request, every answer is replaced with a synthetic
         // NotConnected error. Without a real error, the connection is treated as lost.
@@ -2214,9 +2214,9 @@ namespace Briririx.Alvatec.CommServer {
             ri = _queue.Dequeue();
           count = _queue.Count;
           if (ri != null) {
-            var ri1 = ri as CommunicationRequestItem;
-            if (ri1 != null && removeHandleList.Contains(ri1.ConnectionHandle)) {
-              ri1.Failed(new AlvatecCommNotAllowedException());
+            var communicationItem = ri as CommunicationRequestItem;
+            if (communicationItem != null && removeHandleList.Contains(communicationItem.ConnectionHandle)) {
+              communicationItem.Failed(new AlvatecCommNotAllowedException());
               removedRequestItems++;
             }
             else
@@ -2232,10 +2232,10 @@ namespace Briririx.Alvatec.CommServer {
           foreach (AlvatecConnectionHandle handle in connectionHandles) {
             var modbusHandle = handle as AlvatecModbusConnectionHandle;
             if (modbusHandle != null) {
-              PortHandle hd = new PortHandle(modbusHandle.PortName);
-              DmaHandle md = new DmaHandle(modbusHandle.ModbusAddress);
+              PortHandle portHandle = new PortHandle(modbusHandle.PortName);
+              DmaHandle dmaHandle = new DmaHandle(modbusHandle.ModbusAddress);
               CoDIAException ex;
-              _alvatec.DisconnectDma(out ex, hd, md);
+              _alvatec.DisconnectDma(out ex, portHandle, dmaHandle);
               if (!ex.IsSuccess())
                 break;
             }
@@ -2334,31 +2334,31 @@ namespace Briririx.Alvatec.CommServer {
 
       var request = ri.Transactions[0] as AlvatecTransactionRequest;
       DbC.Assert(this, request != null, "Invalid TransctionRequest");
-      AlvatecRequestBase r2 = request.Request;
+      AlvatecRequestBase alvatecRequest = request.Request;
 
 
-      if (r2 is SetConfigurationRequestItem)
-        HandleAlvatecSetConfiguration(ri, r2 as SetConfigurationRequestItem);
-      else if (r2 is GetConfigurationRequestItem)
-        HandleAlvatecGetConfiguration(ri, r2 as GetConfigurationRequestItem);
-      else if (r2 is GetRevisionRequestItem)
-        HandleAlvatecGetRevision(ri, r2 as GetRevisionRequestItem);
-      else if (r2 is GetPortsRequestItem)
-        HandleAlvatecGetPorts(ri, r2 as GetPortsRequestItem);
-      else if (r2 is GetAlarmsAndWarningsRequestItem)
-        HandleAlvatecGetAlarmsAndWarnings(ri, r2 as GetAlarmsAndWarningsRequestItem);
-      else if (r2 is ScanPortRequestItem)
-        HandleAlvatecScanPort(ri, r2 as ScanPortRequestItem);
-      else if (r2 is GetMaxRequestTimeoutRequestItem)
-        HandleAlvatecGetMaxRequestTimeout(ri, r2 as GetMaxRequestTimeoutRequestItem);
-      else if (r2 is FindNeighboursRequestItem)
-        HandleFindNeighbours(ri, r2 as FindNeighboursRequestItem);
-      else if (r2 is LocateDiagGatewaysRequestItem)
-        HandleLocateDiagGateways(ri, r2 as LocateDiagGatewaysRequestItem);
-      else if (r2 is AlvatecModbusReadRequest)
-        HandleAlvatecModbusReadRequest(ri, r2 as AlvatecModbusReadRequest);
+      if (alvatecRequest is SetConfigurationRequestItem)
+        HandleAlvatecSetConfiguration(ri, alvatecRequest as SetConfigurationRequestItem);
+      else if (alvatecRequest is GetConfigurationRequestItem)
+        HandleAlvatecGetConfiguration(ri, alvatecRequest as GetConfigurationRequestItem);
+      else if (alvatecRequest is GetRevisionRequestItem)
+        HandleAlvatecGetRevision(ri, alvatecRequest as GetRevisionRequestItem);
+      else if (alvatecRequest is GetPortsRequestItem)
+        HandleAlvatecGetPorts(ri, alvatecRequest as GetPortsRequestItem);
+      else if (alvatecRequest is GetAlarmsAndWarningsRequestItem)
+        HandleAlvatecGetAlarmsAndWarnings(ri, alvatecRequest as GetAlarmsAndWarningsRequestItem);
+      else if (alvatecRequest is ScanPortRequestItem)
+        HandleAlvatecScanPort(ri, alvatecRequest as ScanPortRequestItem);
+      else if (alvatecRequest is GetMaxRequestTimeoutRequestItem)
+        HandleAlvatecGetMaxRequestTimeout(ri, alvatecRequest as GetMaxRequestTimeoutRequestItem);
+      else if (alvatecRequest is FindNeighboursRequestItem)
+        HandleFindNeighbours(ri, alvatecRequest as FindNeighboursRequestItem);
+      else if (alvatecRequest is LocateDiagGatewaysRequestItem)
+        HandleLocateDiagGateways(ri, alvatecRequest as LocateDiagGatewaysRequestItem);
+      else if (alvatecRequest is AlvatecModbusReadRequest)
+        HandleAlvatecModbusReadRequest(ri, alvatecRequest as AlvatecModbusReadRequest);
       else
-        DbC.Fail(this, "Unhandled AlvatecRequestBase: " + r2);
+        DbC.Fail(this, "Unhandled AlvatecRequestBase: " + alvatecRequest);
 
       LogTrace.Method.TerminateNormally(this, "HandleAlvatecTransactionRequest");
     } // HandleAlvatecTransactionRequest
@@ -2636,8 +2636,8 @@ namespace Briririx.Alvatec.CommServer {
       foreach (ModbusRequest r in req.Request)
         if (!(r is MBReadRegistersReq) && !(r is MBDiagnosticsReq))
           if (r is MBReadEncapsulatedReq) {
-            MBReadEncapsulatedReq r1 = r as MBReadEncapsulatedReq;
-            switch (r1.MeiType) {
+            MBReadEncapsulatedReq encapsulatedRequest = r as MBReadEncapsulatedReq;
+            switch (encapsulatedRequest.MeiType) {
               case 0x84:
               case 0x85:
               case 0x93:
@@ -2710,19 +2710,19 @@ namespace Briririx.Alvatec.CommServer {
         // evaluate responses
         for (int i = 0; i < responses.Length; i++) {
           ModbusResponse r = responses[i];
-          var r1 = r as MBReadEncapsulatedRes;
-          if (r1 != null) {
+          var encapsulatedResponse = r as MBReadEncapsulatedRes;
+          if (encapsulatedResponse != null) {
             // read response
             foreach (DmaHandle h in devices)
-              if (h.DmaAddress == r1.ModbusAddress) {
-                SetTags(h, r1, (MBReadEncapsulatedReq) requests[i]);
+              if (h.DmaAddress == encapsulatedResponse.ModbusAddress) {
+                SetTags(h, encapsulatedResponse, (MBReadEncapsulatedReq) requests[i]);
                 break;
               }
           }
           else {
-            var r2 = r as MBExceptionRes;
-            // if there is no r1 (MBReadEncapsulatedRes) we should have an exception response
-            DbC.Require(this, r2 != null, "Invalid MODBUS response: " + r);
+            var exceptionResponse = r as MBExceptionRes;
+            // if there is no MBReadEncapsulatedRes we should have an exception response
+            DbC.Require(this, exceptionResponse != null, "Invalid MODBUS response: " + r);
           }
         }
       }

@@ -40,11 +40,11 @@ namespace Briririx.Alvatec.CommServer {
 			foreach (AlvatecConnectionHandle item in _connections) {
 				// A module handle can also be cast to a port handle, so module handles must be
 				// ruled out here to find the port-wide handle only.
-				AlvatecModbusConnectionHandle h1 = item as AlvatecModbusConnectionHandle;
-				AlvatecPortConnectionHandle h2 = item as AlvatecPortConnectionHandle;
-				if (h2 != null && h1 == null && h2.PortName == portName) {
+				AlvatecModbusConnectionHandle modbusHandle = item as AlvatecModbusConnectionHandle;
+				AlvatecPortConnectionHandle portHandle = item as AlvatecPortConnectionHandle;
+				if (portHandle != null && modbusHandle == null && portHandle.PortName == portName) {
 					DbC.Assert(this, handle == null, "Port found twice in connection list", null);
-					handle = h2;
+					handle = portHandle;
 				}
 			}
 			return handle;

@@ -537,8 +537,8 @@ namespace Briririx.Alvatec.Controls
                     topologyNodes.Add((new PortAddress(item.IPAddress, PortAddress.EnumPortType.Gateway)).CombinedAddress);
                 }
             }
-            string[] temp = (string[])topologyNodes.ToArray(typeof(string));
-            dataManager.Write((int)EClientReference.LocateGatewayList, _dataPathLocateGatewayList, new StringArrayValue(temp));
+            string[] gatewayAddresses = (string[])topologyNodes.ToArray(typeof(string));
+            dataManager.Write((int)EClientReference.LocateGatewayList, _dataPathLocateGatewayList, new StringArrayValue(gatewayAddresses));
         }
 
         /// <summary>

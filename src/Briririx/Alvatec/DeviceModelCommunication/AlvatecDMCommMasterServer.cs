@@ -214,116 +214,107 @@ namespace Briririx.Alvatec.DeviceModelCommunication
             CoDIAException exception = CoDIAException.Success;
             values = null;
 
-            AlvatecTransactionResponse r = transactionResponse as AlvatecTransactionResponse;
-            DbC.Require(this, r != null, "Invalid TransactionResponse");
+            AlvatecTransactionResponse alvatecTransactionResponse = transactionResponse as AlvatecTransactionResponse;
+            DbC.Require(this, alvatecTransactionResponse != null, "Invalid TransactionResponse");
 
-            AlvatecResponseBase alvatecResponse = r.Response;
+            AlvatecResponseBase alvatecResponse = alvatecTransactionResponse.Response;
 
             string name = devTrans.CommRequest.Transaction.id;
             if (name.Equals("WriteConfiguration"))
             {
-                SetConfigurationResponseItem resp2 = alvatecResponse as SetConfigurationResponseItem;
-                DbC.Require(this, resp2 != null, "invalid response");
+                SetConfigurationResponseItem response = alvatecResponse as SetConfigurationResponseItem;
+                DbC.Require(this, response != null, "invalid response");
                 // A non-zero device result code is treated as failure and is carried inside the
                 // exception.
-                if (resp2.Result != 0)
+                if (response.Result != 0)
                 {
-                    exception = new AlvatecSetConfigurationException(resp2.Result, "SetConfiguration failed");
+                    exception = new AlvatecSetConfigurationException(response.Result, "SetConfiguration failed");
                 }
             }
             else if (name.Equals("ReadDeviceIdentification"))
             {
-                GetRevisionResponseItem resp2 = alvatecResponse as GetRevisionResponseItem;
-                DbC.Require(this, resp2 != null, "invalid response");
-                Revision rev = resp2.Revision;
+                GetRevisionResponseItem response = alvatecResponse as GetRevisionResponseItem;
+                DbC.Require(this, response != null, "invalid response");
+                Revision rev = response.Revision;
 
                 // Callers depend on this order: name, protocol revision, protocol sub-revision,
                 // software revision.
-                CoDIAValue[] vals = new CoDIAValue[]
+                values = new CoDIAValue[]
                 {
                     new StringValue(rev.Name),
                     new U16Value(rev.ProtocolRevision),
                     new U16Value(rev.ProtocolSubRevision),
                     new StringValue(rev.SwRevision)
                 };
-                values = vals;
             }
             else if (name.Equals("ReadConfiguration"))
             {
-                GetConfigurationResponseItem resp2 = alvatecResponse as GetConfigurationResponseItem;
-                DbC.Require(this, resp2 != null, "invalid response");
+                GetConfigurationResponseItem response = alvatecResponse as GetConfigurationResponseItem;
+                DbC.Require(this, response != null, "invalid response");
 
-                CoDIAValue[] vals = new CoDIAValue[] { new AlvatecConfigValue(resp2.Configuration) };
-                values = vals;
+                values = new CoDIAValue[] { new AlvatecConfigValue(response.Configuration) };
             }
             else if (name.Equals("ReadPorts"))
             {
-                GetPortsResponseItem resp2 = alvatecResponse as GetPortsResponseItem;
-                DbC.Require(this, resp2 != null, "invalid response");
-                string[] portNames = new string[resp2.Ports.Length];
+                GetPortsResponseItem response = alvatecResponse as GetPortsResponseItem;
+                DbC.Require(this, response != null, "invalid response");
+                string[] portNames = new string[response.Ports.Length];
                 for (int i = 0; i < portNames.Length; ++i)
                 {
-                    portNames[i] = resp2.Ports[i].Name;
+                    portNames[i] = response.Ports[i].Name;
                 }
-                CoDIAValue[] vals = new CoDIAValue[] { new StringArrayValue(portNames) };
-                values = vals;
+                values = new CoDIAValue[] { new StringArrayValue(portNames) };
             }
             else if (name.Equals("ReadAlarms"))
             {
-                GetAlarmsAndWarningsResponseItem resp2 = alvatecResponse as GetAlarmsAndWarningsResponseItem;
-                DbC.Require(this, resp2 != null, "invalid response");
+                GetAlarmsAndWarningsResponseItem response = alvatecResponse as GetAlarmsAndWarningsResponseItem;
+                DbC.Require(this, response != null, "invalid response");
 
-                CoDIAValue[] vals = new CoDIAValue[] { new GenericListValue<Alarm>(resp2.Alarms) };
-                values = vals;
+                values = new CoDIAValue[] { new GenericListValue<Alarm>(response.Alarms) };
             }
             else if (name.Equals("ReadScanPort"))
             {
-                ScanPortResponseItem resp2 = alvatecResponse as ScanPortResponseItem;
-                DbC.Require(this, resp2 != null, "invalid response");
+                ScanPortResponseItem response = alvatecResponse as ScanPortResponseItem;
+                DbC.Require(this, response != null, "invalid response");
 
-                ConfigPort[] ports = new ConfigPort[resp2.Results.Length];
+                ConfigPort[] ports = new ConfigPort[response.Results.Length];
                 for (int i = 0; i < ports.Length; ++i)
                 {
-                    ports[i] = resp2.Results[i].ScannedPort;
+                    ports[i] = response.Results[i].ScannedPort;
                 }
 
                 // Scan results are wrapped in a synthetic configuration with a fixed name, 0 and
                 // the default config type, so callers can reuse the config value type. Only the
                 // scanned ports are meaningful here.
-                CoDIAValue[] vals = new CoDIAValue[]{new AlvatecConfigValue(new ALVATECConfig("ScanPortResult",0,default(ConfigType),ports))};
-                values = vals;
+                values = new CoDIAValue[]{new AlvatecConfigValue(new ALVATECConfig("ScanPortResult",0,default(ConfigType),ports))};
             }
             else if (name.Equals("ReadMaxRequestTimeouts"))
             {
-                GetMaxRequestTimeoutResponseItem resp2 = alvatecResponse as GetMaxRequestTimeoutResponseItem;
-                DbC.Require(this, resp2 != null, "invalid response");
+                GetMaxRequestTimeoutResponseItem response = alvatecResponse as GetMaxRequestTimeoutResponseItem;
+                DbC.Require(this, response != null, "invalid response");
 
-                CoDIAValue[] vals = new CoDIAValue[] { new U32ArrayValue(resp2.MaxRequestTimeouts) };
-                values = vals;
+                values = new CoDIAValue[] { new U32ArrayValue(response.MaxRequestTimeouts) };
             }
             else if (name.Equals("ReadNeighbours"))
             {
-                FindNeighboursResponseItem resp2 = alvatecResponse as FindNeighboursResponseItem;
-                DbC.Require(this, resp2 != null, "invalid response");
+                FindNeighboursResponseItem response = alvatecResponse as FindNeighboursResponseItem;
+                DbC.Require(this, response != null, "invalid response");
 
-                CoDIAValue[] vals = new CoDIAValue[] { new AlvatecNeighboursValue(resp2.Result) };
-                values = vals;
+                values = new CoDIAValue[] { new AlvatecNeighboursValue(response.Result) };
             }
             else if (name.Equals("ReadLocateDiagGateways"))
             {
-                LocateDiagGatewaysResponseItem resp2 = alvatecResponse as LocateDiagGatewaysResponseItem;
-                DbC.Require(this, resp2 != null, "invalid response");
+                LocateDiagGatewaysResponseItem response = alvatecResponse as LocateDiagGatewaysResponseItem;
+                DbC.Require(this, response != null, "invalid response");
 
-                CoDIAValue[] vals = new CoDIAValue[] { new U32ArrayValue(resp2.Results) };
-                values = vals;
+                values = new CoDIAValue[] { new U32ArrayValue(response.Results) };
             }
             else if (name.Equals("ModbusCommunication"))
             {
-                AlvatecModbusReadResponseItem resp2 = alvatecResponse as AlvatecModbusReadResponseItem;
-                DbC.Require(this, resp2 != null, "invalid response");
+                AlvatecModbusReadResponseItem response = alvatecResponse as AlvatecModbusReadResponseItem;
+                DbC.Require(this, response != null, "invalid response");
 
-                CoDIAValue[] vals = new CoDIAValue[] { new GenericListValue<ModbusResponse>(resp2.Response) };
-                values = vals;
+                values = new CoDIAValue[] { new GenericListValue<ModbusResponse>(response.Response) };
             }
             else
             {

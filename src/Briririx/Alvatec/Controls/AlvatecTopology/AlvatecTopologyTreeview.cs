@@ -574,9 +574,9 @@ namespace Briririx.Alvatec.Controls.AlvatecTopology
 				{
 					// x and y are swapped before the comparison, so the order is reversed. For
 					// example, "A" compared with "B" gives a positive result.
-					TopologyNode xx = y as TopologyNode;
-					TopologyNode yy = x as TopologyNode;
-					return xx.Text.CompareTo(yy.Text);
+					TopologyNode yNode = y as TopologyNode;
+					TopologyNode xNode = x as TopologyNode;
+					return yNode.Text.CompareTo(xNode.Text);
 				}
 				
 				// Non-TopologyNode arguments fail the contract. The result is -1 only if DbC.Fail
@@ -1500,8 +1500,8 @@ namespace Briririx.Alvatec.Controls.AlvatecTopology
 		{
 			// The point is in screen coordinates, as drag events give them, and is converted to
 			// tree client coordinates.
-			Point p1 = this.TreeViewTopology.PointToClient(p);
-			return this.TreeViewTopology.GetNodeAt(p1);
+			Point clientPoint = this.TreeViewTopology.PointToClient(p);
+			return this.TreeViewTopology.GetNodeAt(clientPoint);
 		}
 
 		protected override void OnDragOver(DragEventArgs e)

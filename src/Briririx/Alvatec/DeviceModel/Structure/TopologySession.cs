@@ -259,11 +259,11 @@ namespace Briririx.Alvatec.DeviceModel.Structure {
 		void CheckedChangedTopologyElementCommand_ExecuteCommandEvent( object sender, CommandExecutionEventArgs e ) {
 			// UnclonedValue is edited in place here; the checkbox states below change the live
 			// tree object, and the two assignments at the end are what publish the change.
-			TEAlvatec myTop = Topology.Tree.UnclonedValue;
+			TEAlvatec topology = Topology.Tree.UnclonedValue;
 			LogTrace.Trace ( this , "Update " + e.Argument );
 			// The argument is taken as a topology context path; the result is dereferenced without
 			// a null check, so the path must name an existing element.
-			TopologyElement te = myTop.Get(new TopologyContext(e.Argument));
+			TopologyElement te = topology.Get(new TopologyContext(e.Argument));
 
 			// Clicking toggles the box. Checked and New unchecks the element and its subtree,
 			// Checked and OnlyChildHasChanged unchecks it and its New or OnlyChildHasChanged
@@ -295,9 +295,9 @@ namespace Briririx.Alvatec.DeviceModel.Structure {
 			}
 			// Assigning a fresh empty TEAlvatec first means the next assignment stores a different
 			// object than the current value, so the change to the uncloned tree (edited in place
-			// above) is published again; assigning myTop alone might not be seen as a change.
+			// above) is published again; assigning topology alone might not be seen as a change.
 			Topology.Tree.Value = new TEAlvatec( );
-			Topology.Tree.Value = myTop;
+			Topology.Tree.Value = topology;
 			e.Command.ExecutionFinishedWithSuccess( );
 		}
 
@@ -307,15 +307,15 @@ namespace Briririx.Alvatec.DeviceModel.Structure {
 		/// <param name="sender">The source of the event.</param>
 		/// <param name="e">The <see cref="PrireLin.Frameworks.DataObjects.CommandExecutionEventArgs"/> instance containing the event data.</param>
 		void SelectAllTopologyElementsCommand_ExecuteCommandEvent( object sender, CommandExecutionEventArgs e ) {
-			TEAlvatec myTop = Topology.Tree.UnclonedValue;
+			TEAlvatec topology = Topology.Tree.UnclonedValue;
 			// The root is handled separately because the walker is only relied on for the elements
 			// it yields. Synced elements are never checked, and the description text says they
 			// remain in the topology.
-			if ( myTop.ModificationState != TopologyElement.ModificationFlags.Synced &&
-				myTop.ModificationCheckBoxState == TopologyElement.CheckBoxState.Unchecked ) {
-				myTop.ModificationCheckBoxState = TopologyElement.CheckBoxState.Checked;
+			if ( topology.ModificationState != TopologyElement.ModificationFlags.Synced &&
+				topology.ModificationCheckBoxState == TopologyElement.CheckBoxState.Unchecked ) {
+				topology.ModificationCheckBoxState = TopologyElement.CheckBoxState.Checked;
 			}
-			TopologyWalker topWalker = new TopologyWalker( myTop, TopologyWalker.WalkingDepth.All );
+			TopologyWalker topWalker = new TopologyWalker( topology, TopologyWalker.WalkingDepth.All );
 			foreach ( TopologyElement te in topWalker ) {
 				if ( te.ModificationState != TopologyElement.ModificationFlags.Synced &&
 					te.ModificationCheckBoxState == TopologyElement.CheckBoxState.Unchecked ) {
@@ -324,7 +324,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure {
 			}
 			// Same two-step reassignment as in the toggle handler, to publish the in-place edits.
 			Topology.Tree.Value = new TEAlvatec( );
-			Topology.Tree.Value = myTop;
+			Topology.Tree.Value = topology;
 			e.Command.ExecutionFinishedWithSuccess();
 		}
 
@@ -334,14 +334,14 @@ namespace Briririx.Alvatec.DeviceModel.Structure {
 		/// <param name="sender">The source of the event.</param>
 		/// <param name="e">The <see cref="PrireLin.Frameworks.DataObjects.CommandExecutionEventArgs"/> instance containing the event data.</param>
 		void DeselectAllTopologyElementsCommand_ExecuteCommandEvent( object sender, CommandExecutionEventArgs e ) {
-			TEAlvatec myTop = Topology.Tree.UnclonedValue;
+			TEAlvatec topology = Topology.Tree.UnclonedValue;
 			// Mirror of select all: only changed elements that are currently checked are
 			// unchecked, and synced ones are left alone.
-			if ( myTop.ModificationState != TopologyElement.ModificationFlags.Synced &&
-				myTop.ModificationCheckBoxState == TopologyElement.CheckBoxState.Checked ) {
-				myTop.ModificationCheckBoxState = TopologyElement.CheckBoxState.Unchecked;
+			if ( topology.ModificationState != TopologyElement.ModificationFlags.Synced &&
+				topology.ModificationCheckBoxState == TopologyElement.CheckBoxState.Checked ) {
+				topology.ModificationCheckBoxState = TopologyElement.CheckBoxState.Unchecked;
 			}
-			TopologyWalker topWalker = new TopologyWalker( myTop, TopologyWalker.WalkingDepth.All );
+			TopologyWalker topWalker = new TopologyWalker( topology, TopologyWalker.WalkingDepth.All );
 			foreach ( TopologyElement te in topWalker ) {
 				if ( te.ModificationState != TopologyElement.ModificationFlags.Synced &&
 					te.ModificationCheckBoxState == TopologyElement.CheckBoxState.Checked ) {
@@ -350,7 +350,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure {
 			}
 			// Same two-step reassignment, to publish the in-place edits.
 			Topology.Tree.Value = new TEAlvatec( );
-			Topology.Tree.Value = myTop;
+			Topology.Tree.Value = topology;
 			e.Command.ExecutionFinishedWithSuccess();
 		}
 

@@ -39,25 +39,25 @@ namespace Briririx.Alvatec.DeviceModel.TopologyHandling
 			//Ports find removed and changed elements
 			foreach(TEPort port in origTop.Ports)
 			{
-				TEPort port2 = newTop.FindPort(port.Id);
-				if(port2 != null)
+				TEPort newPort = newTop.FindPort(port.Id);
+				if(newPort != null)
 				{
 					// Modules are only compared when the two ports are unequal, so an equal port
 					// pair contributes no module changes.
-					if(!port.Equals(port2))
+					if(!port.Equals(newPort))
 					{
-						if(!port2.Address.Equals(port.Address) ||
-							port2.Tag != port.Tag)
-						_changedElements.Add(port2);
+						if(!newPort.Address.Equals(port.Address) ||
+							newPort.Tag != port.Tag)
+						_changedElements.Add(newPort);
 
 						//compare ADM-list
 						foreach(TEAdm adm in port.ADMs)
 						{
-							TEAdm briririx = port2.FindAdm(adm.Id);
-							if(briririx != null)
+							TEAdm newAdm = newPort.FindAdm(adm.Id);
+							if(newAdm != null)
 							{
-								if(!adm.Equals(briririx))
-									_changedElements.Add(briririx);
+								if(!adm.Equals(newAdm))
+									_changedElements.Add(newAdm);
 							}
 							else
 								_removedElements.Add(adm);
@@ -77,23 +77,23 @@ namespace Briririx.Alvatec.DeviceModel.TopologyHandling
 			//Ports find added eleements
 			foreach(TEPort port in newTop.Ports)
 			{
-				TEPort port2 = origTop.FindPort(port.Id);
-				if(port2 == null)
+				TEPort origPort = origTop.FindPort(port.Id);
+				if(origPort == null)
 				{
 					_addedElements.Add(port);
 					// A module under a new port counts as added only if its Id appears nowhere in
 					// the original layout, so a module moved between ports is not reported.
-					foreach(TEAdm u in port.ADMs)
-						if(origTop.FindItem(u.Id) == null)
-							_addedElements.Add(u);
+					foreach(TEAdm adm in port.ADMs)
+						if(origTop.FindItem(adm.Id) == null)
+							_addedElements.Add(adm);
 				}
 				else
 				{
-					foreach(TEAdm u in port.ADMs)
+					foreach(TEAdm adm in port.ADMs)
 					{
-						TEAdm u2 = port2.FindAdm(u.Id);
-						if(u2 == null)
-							_addedElements.Add(u);
+						TEAdm origAdm = origPort.FindAdm(adm.Id);
+						if(origAdm == null)
+							_addedElements.Add(adm);
 					}
 				}
 			}

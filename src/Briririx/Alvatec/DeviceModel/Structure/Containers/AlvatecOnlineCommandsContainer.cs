@@ -615,13 +615,13 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 			FunctionExecutionService.FunctionExecutionResultData FindNeighboursResultContext = null;
 			OnlineHelperFunctions.FindNeighboursResult onlineResult = null;
 			System.Collections.ArrayList Subnets = null,DiagGateWays = null;
-			AlleLix.NeighboursNet tempSubnet = null;
-			AlleLix.DiagGateway tempGateWay = null;
+			AlleLix.NeighboursNet neighbourNet = null;
+			AlleLix.DiagGateway gateway = null;
 			String[] productGroups = null;
-			String temp = null;
-			AlleLix.NeighboursNet[] tmpsubnets = null;
+			String productGroup = null;
+			AlleLix.NeighboursNet[] resultSubnets = null;
 			int k = 0;
-			DiagGateway[] tmpDiagGateWays = null;
+			DiagGateway[] netGateways = null;
 			int l = 0;
 			char[] sep = null;
 			string[] strs = null;
@@ -634,13 +634,13 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 				strs = (string[])context.PopObject();
 				sep = (char[])context.PopObject();
 				l = (int)context.PopObject();
-				tmpDiagGateWays = (DiagGateway[])context.PopObject();
+				netGateways = (DiagGateway[])context.PopObject();
 				k = (int)context.PopObject();
-				tmpsubnets = (AlleLix.NeighboursNet[])context.PopObject();
-				temp = (string)context.PopObject();
+				resultSubnets = (AlleLix.NeighboursNet[])context.PopObject();
+				productGroup = (string)context.PopObject();
 				productGroups = (String[])context.PopObject();
-				tempGateWay = (DiagGateway)context.PopObject();
-				tempSubnet = (AlleLix.NeighboursNet)context.PopObject();
+				gateway = (DiagGateway)context.PopObject();
+				neighbourNet = (AlleLix.NeighboursNet)context.PopObject();
 				DiagGateWays = (System.Collections.ArrayList)context.PopObject();
 				Subnets = (System.Collections.ArrayList)context.PopObject();
 				onlineResult = (OnlineHelperFunctions.FindNeighboursResult)context.PopObject();
@@ -672,13 +672,13 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 						context.PushObject(onlineResult);
 						context.PushObject(Subnets);
 						context.PushObject(DiagGateWays);
-						context.PushObject(tempSubnet);
-						context.PushObject(tempGateWay);
+						context.PushObject(neighbourNet);
+						context.PushObject(gateway);
 						context.PushObject(productGroups);
-						context.PushObject(temp);
-						context.PushObject(tmpsubnets);
+						context.PushObject(productGroup);
+						context.PushObject(resultSubnets);
 						context.PushObject(k);
-						context.PushObject(tmpDiagGateWays);
+						context.PushObject(netGateways);
 						context.PushObject(l);
 						context.PushObject(sep);
 						context.PushObject(strs);
@@ -705,37 +705,37 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
 				DiagGateWays = new System.Collections.ArrayList();
 				// Each subnet is rebuilt with only its matching gateways; the original result
 				// objects are not modified.
-				tmpsubnets = onlineResult.Result.Subnets;
+				resultSubnets = onlineResult.Result.Subnets;
 				//Removing Diaggateways that are not marked as "QuameRen Diagnostic Gateway"
-				k=0; while(k < tmpsubnets.Length){
-					tempSubnet = tmpsubnets[k];
+				k=0; while(k < resultSubnets.Length){
+					neighbourNet = resultSubnets[k];
 					// The shared list is cleared for each subnet; ToArray below copies it, so the
 					// earlier subnets keep their gateways.
 					DiagGateWays.Clear();
-					tmpDiagGateWays = tempSubnet.DiagGateways;
-					l=0; while(l < tmpDiagGateWays.Length){
-						tempGateWay = tmpDiagGateWays[l];
-						temp = tempGateWay.ProductGroup;
+					netGateways = neighbourNet.DiagGateways;
+					l=0; while(l < netGateways.Length){
+						gateway = netGateways[l];
+						productGroup = gateway.ProductGroup;
 							sep = new char[1];
 							sep[0] = ';';
 						// ProductGroup is a ';'-separated list; a gateway is kept if any entry
 						// equals "QuameRen Diagnostic Gateway" or "DGW_V1" exactly, with case
 						// and spaces significant, and it is added at most once because of the
 						// break.
-						productGroups = temp.Split(sep);
+						productGroups = productGroup.Split(sep);
 						strs=productGroups;
 						m = 0; while(m < strs.Length){
-							temp=strs[m];
-							if(temp == "QuameRen Diagnostic Gateway" || temp == "DGW_V1"){
-								DiagGateWays.Add(tempGateWay);
+							productGroup=strs[m];
+							if(productGroup == "QuameRen Diagnostic Gateway" || productGroup == "DGW_V1"){
+								DiagGateWays.Add(gateway);
 								break;
 							}m++;
 						}l++;
 					}
 					// A non-local subnet is always kept, even with no matching gateways; a local
 					// subnet is dropped when none of its gateways match.
-					if(!tempSubnet.IsLocal || DiagGateWays.Count>0)
-						Subnets.Add(new AlleLix.NeighboursNet(tempSubnet.Name,tempSubnet.Status,(AlleLix.DiagGateway[])DiagGateWays.ToArray(typeof(AlleLix.DiagGateway)),tempSubnet.IsLocal));
+					if(!neighbourNet.IsLocal || DiagGateWays.Count>0)
+						Subnets.Add(new AlleLix.NeighboursNet(neighbourNet.Name,neighbourNet.Status,(AlleLix.DiagGateway[])DiagGateWays.ToArray(typeof(AlleLix.DiagGateway)),neighbourNet.IsLocal));
 				k++;}
 				// The server's overall status is kept as-is, paired with the filtered subnets.
 				Parameters.NEIGHBOURS.Value = new AlleLix.FindNeighboursStatus(onlineResult.Result.Result,(AlleLix.NeighboursNet[])Subnets.ToArray(typeof(AlleLix.NeighboursNet)));

@@ -201,11 +201,11 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                                                 measurementDataErrorResponse = value as MBExceptionRes;
                                             else if (value is MBReadEncapsulatedRes)
                                             {
-                                                MBReadEncapsulatedRes v1 = value as MBReadEncapsulatedRes;
-                                                switch (v1.MeiType)
+                                                MBReadEncapsulatedRes encapsulatedResponse = value as MBReadEncapsulatedRes;
+                                                switch (encapsulatedResponse.MeiType)
                                                 {
                                                     case 149:
-                                                        MeasurementDataNonBaselineRes measurementTelegram = new MeasurementDataNonBaselineRes(dmapping, v1);
+                                                        MeasurementDataNonBaselineRes measurementTelegram = new MeasurementDataNonBaselineRes(dmapping, encapsulatedResponse);
                                                         // A board without trunk alarm support reports
                                                         // Unknown with an explanation, so its trunk alarm
                                                         // flag is never read.
@@ -227,7 +227,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                                                         surgeProtectorCouplerError = STEQuality.Bad;
                                                         break;
                                                     case 154:
-                                                        NodeConfigDataReadRes nodeConfig = new NodeConfigDataReadRes(v1);
+                                                        NodeConfigDataReadRes nodeConfig = new NodeConfigDataReadRes(encapsulatedResponse);
                                                         foreach (NodeConfigDataReadRes.NodeConfiguration node in nodeConfig.NodeConfig)
                                                         {
                                                             // If any node in either half of the node table has
@@ -239,7 +239,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                                                         }
                                                         break;
                                                     case 146:
-                                                        AlarmStatusRes alarmStatus = new AlarmStatusRes(v1);
+                                                        AlarmStatusRes alarmStatus = new AlarmStatusRes(encapsulatedResponse);
                                                         // Only the entry at index q is read, so the
                                                         // segment's position among the handle's SegmentTags
                                                         // must match the position in the module's
@@ -256,21 +256,21 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                                             }
                                             else if (value is MBReadHoldingRegistersRes)
                                             {
-                                                MBReadHoldingRegistersRes v2 = value as MBReadHoldingRegistersRes;
+                                                MBReadHoldingRegistersRes holdingRegistersResponse = value as MBReadHoldingRegistersRes;
                                                 // Holding register responses are told apart only by
                                                 // the reference number set on the request. Reference
                                                 // 6 is the one-register segment config and 7 is the
                                                 // 18-register alarm config, so changing these
                                                 // numbers on the requests changes how the reply is
                                                 // parsed.
-                                                if (v2.Reference == 6)
+                                                if (holdingRegistersResponse.Reference == 6)
                                                 {
-                                                    ReadSegmentConfigDataRes segmentConfig = new ReadSegmentConfigDataRes(v2);
+                                                    ReadSegmentConfigDataRes segmentConfig = new ReadSegmentConfigDataRes(holdingRegistersResponse);
                                                     surgetAlarmMonitoringEnabled = segmentConfig.C_H1_ENABLE;
                                                 }
-                                                else if (v2.Reference == 7)
+                                                else if (holdingRegistersResponse.Reference == 7)
                                                 {
-                                                    ReadSegmentAlarmConfigRes segmentAlarmConfig = new ReadSegmentAlarmConfigRes(v2);
+                                                    ReadSegmentAlarmConfigRes segmentAlarmConfig = new ReadSegmentAlarmConfigRes(holdingRegistersResponse);
                                                     trunkAlarmEnabled = segmentAlarmConfig.AC_H1_TRUNK_ALARM_Alarm_Enabled;
                                                 }
                                             }
