@@ -1438,8 +1438,7 @@ namespace Briririx.Alvatec.CommServer
 
         // The converted status is returned even when the server reported a failure or returned
         // null. Callers must check the status itself.
-        AlleLix.FindNeighboursStatus pfFnsStatus = ConvertAlleLix.ConvertAlvatec2PF(fnsResult);
-        return pfFnsStatus;
+        return ConvertAlleLix.ConvertAlvatec2PF(fnsResult);
       }
       catch (System.Net.WebException webExc)
       {
