@@ -77,9 +77,9 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Parser
         /// </summary>
         public IDevice[] GetDevices()
         {
-            IDevice[] tmp = new IDevice[list.Count];
-            list.Values.CopyTo(tmp, 0);
-            return tmp;
+            IDevice[] devices = new IDevice[list.Count];
+            list.Values.CopyTo(devices, 0);
+            return devices;
         }
 
         /// <summary>

@@ -46,15 +46,15 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Parser
 						{
 							// Address may be hex with a 0x prefix or decimal; a bad value or a
 							// missing child node throws, and the catch skips only that device.
-							string temp = innerNode.SelectSingleNode("Address").InnerText;
+							string addressText = innerNode.SelectSingleNode("Address").InnerText;
 							int address;
-							if (temp.ToLower().StartsWith("0x"))
+							if (addressText.ToLower().StartsWith("0x"))
 							{
-								address = Convert.ToInt32(temp, 16);
+								address = Convert.ToInt32(addressText, 16);
 							}
 							else
 							{
-								address = int.Parse(temp);
+								address = int.Parse(addressText);
 							}
 							string tag = innerNode.SelectSingleNode("Device/DeviceTag").InnerText;
 							string deviceID = innerNode.SelectSingleNode("Device/DeviceID").InnerText;
