@@ -44,12 +44,12 @@ namespace Briririx.Fdh1.Shared
         {
             // Each call reuses the context if given; a disposed context means a finished run and
             // cannot be restarted.
-            SequenceFunction s = new SequenceFunction(Sequence_WriteData_Proxy);
+            SequenceFunction sequenceFunction = new SequenceFunction(Sequence_WriteData_Proxy);
             if (context == null)
                 context = new SequenceContext();
             if (context.IsDisposed())
                 throw new ObjectDisposedException("SequenceContext", "Sequence execution is already finished and SequenceContext object is disposed. Re-create the SequenceContext object or set it to null to start sequence again.");
-            context.ContextInformation.SequenceFunction = s;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
             // Parameters are passed by position; the proxy casts index 0 to port and index 1 to
             // the write requests.
             CoRoutine.ExecuteSequence(context, new Object[] { port, initData });

@@ -551,14 +551,14 @@ namespace Briririx.Fdh1.Shared
                         // the tab text on disconnect, and this keeps it from being set again.
                         if (_isConnected)
                         {
-                            var dm = d.Value as StringValue;
-                            DbC.Require(this, dm != null, "Unexpected value type! Expected StringValue.");
-                            this.tabpageFdh1.AdditionalTabText = dm.Value;
+                            var tagValue = d.Value as StringValue;
+                            DbC.Require(this, tagValue != null, "Unexpected value type! Expected StringValue.");
+                            this.tabpageFdh1.AdditionalTabText = tagValue.Value;
                             // the FDH-1 menu names the device by the tag it has
                             Fdh1DeviceList.Device device = this._fdh1DeviceList.CurrentDevice;
-                            if (device != null && device.Tag != dm.Value)
+                            if (device != null && device.Tag != tagValue.Value)
                             {
-                                device.Tag = dm.Value;
+                                device.Tag = tagValue.Value;
                                 this._fdh1DeviceList.UpdateDeviceMenu();
                             }
                         }

@@ -546,11 +546,11 @@ namespace Briririx.Fdh1.DeviceModel.MeiHelper
         /// </summary>
         private static byte[] StringToDevice(String text, byte length)
         {
-            var b = new byte[length];
-            byte[] t = Fdh1GeneralMeiHelper.StringToDeviceBytes(text);
-            Array.Copy(t, 0, b, 0, t.Length);
+            var deviceBytes = new byte[length];
+            byte[] textBytes = Fdh1GeneralMeiHelper.StringToDeviceBytes(text);
+            Array.Copy(textBytes, 0, deviceBytes, 0, textBytes.Length);
 
-            return b;
+            return deviceBytes;
         }
 
 
@@ -1194,13 +1194,13 @@ namespace Briririx.Fdh1.DeviceModel.MeiHelper
         public static ExpertSystemRuleResult TranslateExpertMessage(BinaryReader reader,
                                                                     Fdh1GeneralMeiHelper.DeviceMapping deviceMapping)
         {
-            long pos0 = reader.BaseStream.Position;
+            long startPosition = reader.BaseStream.Position;
             // Layout: 4 bytes holding the rule word and flags, then a 32-bit timestamp, then
             // padding up to SNAPSHOT_MEI_EXP_MSG_SIZE. The whole record is consumed before
             // decoding, so the reader ends in the same place for every message.
             byte[] buf = reader.ReadBytes(4);
             uint timestamp = reader.ReadUInt32();
-            long readBytes = reader.BaseStream.Position - pos0;
+            long readBytes = reader.BaseStream.Position - startPosition;
             reader.ReadBytes((int)deviceMapping.SNAPSHOT_MEI_EXP_MSG_SIZE - (int)readBytes);
 
             // Bytes 0 and 1 form the rule word; byte 2 is not used, and only bit 0 of byte 3 is
@@ -1240,13 +1240,13 @@ namespace Briririx.Fdh1.DeviceModel.MeiHelper
                         break;
                 }
 
-                STEQuality arg2 = Fdh1GeneralMeiHelper.ParseQS4(quality);
+                STEQuality ruleQuality = Fdh1GeneralMeiHelper.ParseQS4(quality);
                 DescriptionEntry ruleDescription =
                     RulesDescription.Instance()[ruleNr];
 
                 // The last argument is the inverse of the active bit, so an active message passes
                 // false.
-                return new ExpertSystemRuleResult(ruleDescription, arg2, arg, timestamp, !active);
+                return new ExpertSystemRuleResult(ruleDescription, ruleQuality, arg, timestamp, !active);
             }
 
             return null;

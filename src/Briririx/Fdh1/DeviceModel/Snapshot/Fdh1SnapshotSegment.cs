@@ -36,14 +36,14 @@ namespace Briririx.Fdh1.DeviceModel.Snapshot
             }
             public override void Calculate(object sender)
             {
-                FieldbusTypeEnum myFieldbusType = (Arguments[0] as GenericNonExtendableEnumerationDataObject<FieldbusTypeEnum>).Value;
+                FieldbusTypeEnum fieldbusType = (Arguments[0] as GenericNonExtendableEnumerationDataObject<FieldbusTypeEnum>).Value;
                 GenericEnumerationDataObject<NodeTagSelectionEnumList.NodeTagSelectionEnum> data = DataObject as GenericEnumerationDataObject<NodeTagSelectionEnumList.NodeTagSelectionEnum>;
 
                 int[] visibleItems;
 
                 // PROFIBUS shows item indexes 0, 1 and 2; any other fieldbus type shows only 0 and
                 // 2, hiding item 1.
-                if (myFieldbusType == FieldbusTypeEnum.PA)
+                if (fieldbusType == FieldbusTypeEnum.PA)
                 {
                     visibleItems = new[] { 0, 1, 2 };
                 }

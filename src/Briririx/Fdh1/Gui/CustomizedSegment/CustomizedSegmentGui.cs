@@ -332,13 +332,13 @@ namespace Briririx.Fdh1.Gui.CustomizedSegment
         {
             // The base call runs first so resourceManagerProvider is ready before any lookup.
             base.OnResourceManagerProviderInitialization(sender, e);
-            IResourceManager myResourceManager = resourceManagerProvider.ResourceManager;
+            IResourceManager resourceManager = resourceManagerProvider.ResourceManager;
             // Replaces the designer caption "Limits"; the fourth argument is the fallback text
             // when no translation is found.
-            pageLimits.Text = myResourceManager.GetString(@"CustomizedSegmentGui.Strings", @"TabPage.SegmentLimits", @"65e4c213-05e7-4084-8058-7a575f18ec54", @"Segment Limits", @"Segment Limits tab in Customized Segment Gui");
-            pageTopology.Text = myResourceManager.GetString(@"CustomizedSegmentGui.Strings", @"TabPage.TopologySettings", @"a34a7a88-8b73-4eed-989d-2bd4961320a9", "Topology", "Topology settings tab in Customized Segment Gui");
-            parameterSectionCouplerAlarms.HeaderCaption.Text = myResourceManager.GetString(@"CustomizedSegmentGui.Strings", @"ParameterSection.CouplerAlarms", @"02b457be-586c-4234-95b1-6f17f189d3d2", "Coupler Alarm Settings", "Title of Coupler Alarms Parameter Section");
-            parameterSectionSegmentLimits.HeaderCaption.Text = myResourceManager.GetString(@"CustomizedSegmentGui.Strings", @"ParameterSection.SegmentLimits", @"8ed22000-0d57-4a4f-984b-cb73783dcdea", @"Segment Limits", @"Title of Limits Parameter Section");
+            pageLimits.Text = resourceManager.GetString(@"CustomizedSegmentGui.Strings", @"TabPage.SegmentLimits", @"65e4c213-05e7-4084-8058-7a575f18ec54", @"Segment Limits", @"Segment Limits tab in Customized Segment Gui");
+            pageTopology.Text = resourceManager.GetString(@"CustomizedSegmentGui.Strings", @"TabPage.TopologySettings", @"a34a7a88-8b73-4eed-989d-2bd4961320a9", "Topology", "Topology settings tab in Customized Segment Gui");
+            parameterSectionCouplerAlarms.HeaderCaption.Text = resourceManager.GetString(@"CustomizedSegmentGui.Strings", @"ParameterSection.CouplerAlarms", @"02b457be-586c-4234-95b1-6f17f189d3d2", "Coupler Alarm Settings", "Title of Coupler Alarms Parameter Section");
+            parameterSectionSegmentLimits.HeaderCaption.Text = resourceManager.GetString(@"CustomizedSegmentGui.Strings", @"ParameterSection.SegmentLimits", @"8ed22000-0d57-4a4f-984b-cb73783dcdea", @"Segment Limits", @"Title of Limits Parameter Section");
         }
     } // Gui
 } // Namespace

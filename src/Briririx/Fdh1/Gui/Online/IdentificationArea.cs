@@ -316,11 +316,11 @@ namespace Briririx.Fdh1.Gui.Online {
             // Enablement follows whichever command the click would send. Disabling is only
             // possible when the disable command is visible and enabled, and likewise for enabling.
             if (menuitemFdh1MasterEnabled.Checked) {
-                CommandAdapter cd = commandExecuter[commandDisableFdh1Master];
-                menuitemFdh1MasterEnabled.Enabled = cd.IsVisible && cd.IsEnabled;
+                CommandAdapter disableCommand = commandExecuter[commandDisableFdh1Master];
+                menuitemFdh1MasterEnabled.Enabled = disableCommand.IsVisible && disableCommand.IsEnabled;
             } else {
-                CommandAdapter ce = commandExecuter[commandEnableFdh1Master];
-                menuitemFdh1MasterEnabled.Enabled = ce.IsVisible && ce.IsEnabled;
+                CommandAdapter enableCommand = commandExecuter[commandEnableFdh1Master];
+                menuitemFdh1MasterEnabled.Enabled = enableCommand.IsVisible && enableCommand.IsEnabled;
             }
         }
 
@@ -331,13 +331,13 @@ namespace Briririx.Fdh1.Gui.Online {
         private void ChangeDefaultAddressesObserverValueChanged(object sender, EventArgs e) {
             menuitemChangeDefaultAddress.Checked = changeDefaultAddressesObserver.Value.HasValue && changeDefaultAddressesObserver.Value.Value;
             if (menuitemChangeDefaultAddress.Checked) {
-                CommandAdapter cd = commandExecuter[commandDisableChangeDefaultAddresses];
-                menuitemChangeDefaultAddress.Enabled = cd.IsEnabled;
-                menuitemChangeDefaultAddress.Visible = cd.IsVisible;
+                CommandAdapter disableCommand = commandExecuter[commandDisableChangeDefaultAddresses];
+                menuitemChangeDefaultAddress.Enabled = disableCommand.IsEnabled;
+                menuitemChangeDefaultAddress.Visible = disableCommand.IsVisible;
             } else {
-                CommandAdapter ce = commandExecuter[commandEnableChangeDefaultAddresses];
-                menuitemChangeDefaultAddress.Enabled = ce.IsEnabled;
-                menuitemChangeDefaultAddress.Visible = ce.IsVisible;
+                CommandAdapter enableCommand = commandExecuter[commandEnableChangeDefaultAddresses];
+                menuitemChangeDefaultAddress.Enabled = enableCommand.IsEnabled;
+                menuitemChangeDefaultAddress.Visible = enableCommand.IsVisible;
             }
         }
 
