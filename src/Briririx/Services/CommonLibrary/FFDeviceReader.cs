@@ -75,21 +75,21 @@ namespace Briririx.Services.CommonLibrary
     {
       try
       {
-        String val1, val2, val3;
+        String manufacturer, function, deviceType;
         string value = String.Empty;
 
-        this.query(id.Trim(), out val1, out val2, out val3);
+        this.query(id.Trim(), out manufacturer, out function, out deviceType);
 
         switch (deviceInformation)
         {
           case enumFFDeviceInformation.Function:
-            value = val2;
+            value = function;
             break;
           case enumFFDeviceInformation.Manfacturer:
-            value = val1;
+            value = manufacturer;
             break;
           case enumFFDeviceInformation.Type:
-            value = val3;
+            value = deviceType;
             break;
         }
 

@@ -59,10 +59,10 @@ namespace Briririx.Services.History
         /// </summary>
         protected static HistoryDataElement[] CombineElements(HistoryDataElement[] a, HistoryDataElement[] b)
         {
-            HistoryDataElement[] c = new HistoryDataElement[a.Length + b.Length];
-            a.CopyTo(c, 0);
-            b.CopyTo(c, a.Length);
-            return c;
+            HistoryDataElement[] combined = new HistoryDataElement[a.Length + b.Length];
+            a.CopyTo(combined, 0);
+            b.CopyTo(combined, a.Length);
+            return combined;
         }
     }
 }

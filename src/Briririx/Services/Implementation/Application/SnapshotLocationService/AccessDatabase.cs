@@ -44,14 +44,14 @@ namespace Briririx.Services.Implementation.Application.SnapshotLocationService
         public static bool Save(string snapshotPath, string uniqueID, string input)
         {
             bool success;
-            byte[] myData;
+            byte[] snapshotData;
 
             // One lock per type serializes all access to every snapshot file in the process;
             // compaction replaces the file, so no connection may be open while it runs.
             lock (typeof(AccessDatabase))
             {
-                OleDbConnection myConnection = null;
-                OleDbDataReader myReader = null;
+                OleDbConnection connection = null;
+                OleDbDataReader reader = null;
 
                 // Compression runs inside the lock but before the try, so an exception from it
                 // reaches the caller instead of being logged.
@@ -59,41 +59,41 @@ namespace Briririx.Services.Implementation.Application.SnapshotLocationService
 
                 try
                 {
-					myConnection = new OleDbConnection(GetDBConnectionString(snapshotPath));
-                    OleDbCommand myCommand = new OleDbCommand(DB_SELECT, myConnection);
-                    myCommand.Parameters.Add(CreateIDParameter(uniqueID));
+					connection = new OleDbConnection(GetDBConnectionString(snapshotPath));
+                    OleDbCommand command = new OleDbCommand(DB_SELECT, connection);
+                    command.Parameters.Add(CreateIDParameter(uniqueID));
 
-                    myConnection.Open();
+                    connection.Open();
 
-                    myReader = myCommand.ExecuteReader();
+                    reader = command.ExecuteReader();
 
                     bool isUpdate = false;
 
                     // A new row is inserted only when there is compressed data. An existing row is
                     // always updated, and a missing row with no data counts as success without
                     // writing anything.
-                    if (!myReader.HasRows && compressedBytes != null)
+                    if (!reader.HasRows && compressedBytes != null)
                     {
                         // The reader must be closed before another command runs on the same
                         // connection.
-                        myReader.Close();
-                        myCommand = new OleDbCommand(DB_INSERT, myConnection);
+                        reader.Close();
+                        command = new OleDbCommand(DB_INSERT, connection);
 
                         OleDbParameter DTM_IDParameter = new OleDbParameter("@DTM_ID", OleDbType.BSTR);
                         DTM_IDParameter.Value = uniqueID;
 
-                        myCommand.Parameters.Add(DTM_IDParameter);
+                        command.Parameters.Add(DTM_IDParameter);
                     }
-                    else if (myReader.HasRows)
+                    else if (reader.HasRows)
                     {
-                        myReader.Close();
-                        myCommand = new OleDbCommand(DB_UPDATE, myConnection);
+                        reader.Close();
+                        command = new OleDbCommand(DB_UPDATE, connection);
                         isUpdate = true;
                     }
                     else
                     {
-                        myReader.Close();
-                        myConnection.Close();
+                        reader.Close();
+                        connection.Close();
                         return true;
                     }
 
@@ -101,23 +101,23 @@ namespace Briririx.Services.Implementation.Application.SnapshotLocationService
                     // than an empty value.
                     if (compressedBytes == null)
                     {
-                        myData = new byte[1];
-                        myData[0] = 0;
+                        snapshotData = new byte[1];
+                        snapshotData[0] = 0;
                     }
                     else
-                        myData = compressedBytes;
+                        snapshotData = compressedBytes;
 
-                    OleDbParameter SnapshotParameter = new OleDbParameter("@Snapshot", OleDbType.VarBinary, myData.Length, ParameterDirection.Input, false, 0, 0, null, DataRowVersion.Current, myData);
-                    myCommand.Parameters.Add(SnapshotParameter);
+                    OleDbParameter SnapshotParameter = new OleDbParameter("@Snapshot", OleDbType.VarBinary, snapshotData.Length, ParameterDirection.Input, false, 0, 0, null, DataRowVersion.Current, snapshotData);
+                    command.Parameters.Add(SnapshotParameter);
 
                     // For an update the ID goes after the snapshot parameter to match the
                     // placeholder order in DB_UPDATE.
                     if (isUpdate)
-                        myCommand.Parameters.Add(CreateIDParameter(uniqueID));
+                        command.Parameters.Add(CreateIDParameter(uniqueID));
 
                     // Only exactly one affected row counts as success, so a duplicate DTM_ID makes
                     // an update return false.
-                    success = (myCommand.ExecuteNonQuery() == 1);
+                    success = (command.ExecuteNonQuery() == 1);
                 }
                 catch (Exception e)
                 {
@@ -127,8 +127,8 @@ namespace Briririx.Services.Implementation.Application.SnapshotLocationService
 
                 // Cleanup sits after the catch, so it runs on both the success and the exception
                 // path; an early return skips it.
-                if (myReader != null) myReader.Close();
-                if (myConnection != null) myConnection.Close();
+                if (reader != null) reader.Close();
+                if (connection != null) connection.Close();
             }
 
             return (success);
@@ -140,27 +140,27 @@ namespace Briririx.Services.Implementation.Application.SnapshotLocationService
 
             lock (typeof(AccessDatabase))
             {
-                OleDbConnection myConnection = null;
-                OleDbDataReader myReader = null;
+                OleDbConnection connection = null;
+                OleDbDataReader reader = null;
 
                 try
                 {
-					myConnection = new OleDbConnection(GetDBConnectionString(snapshotPath));
-                    OleDbCommand myCommand = new OleDbCommand(DB_SELECT, myConnection);
-                    myCommand.Parameters.Add(CreateIDParameter(uniqueID));
-                    myConnection.Open();
+					connection = new OleDbConnection(GetDBConnectionString(snapshotPath));
+                    OleDbCommand command = new OleDbCommand(DB_SELECT, connection);
+                    command.Parameters.Add(CreateIDParameter(uniqueID));
+                    connection.Open();
 
-                    myReader = myCommand.ExecuteReader();
+                    reader = command.ExecuteReader();
 
                     // A missing row and an empty blob both give an empty string, so callers cannot
                     // tell them apart from a failed load.
-                    if (myReader.HasRows)
+                    if (reader.HasRows)
                     {
-                        myReader.Read();
+                        reader.Read();
 
                         // Determine snapshot length (works only for byte[] data types
                         // -> SnapshotParameter.Type = DbType.Binary should be set!)
-                        long snapshotLength = myReader.GetBytes(
+                        long snapshotLength = reader.GetBytes(
                             1,  // ordinal (2nd column, in our example "Snapshot")
                             0L, // dataIndex, can be anything here
                             null, // buffer, as we do not want the binary content to be read
@@ -172,7 +172,7 @@ namespace Briririx.Services.Implementation.Application.SnapshotLocationService
                         if (tempSnapshotLength > 0)
                         {
                             byte[] snapshotBuffer = new byte[tempSnapshotLength];
-                            myReader.GetBytes(
+                            reader.GetBytes(
                                 1,  // ordinal (2nd column, in our example "Snapshot")
                                 0L, // dataIndex, should be 0 for first call, otherwise use consecutive chunks of buffer/bufferSize
                                 snapshotBuffer, // buffer, which should receive the binary data from the DB
@@ -193,8 +193,8 @@ namespace Briririx.Services.Implementation.Application.SnapshotLocationService
                     result = string.Empty;
                 }
 
-                if (myReader != null) myReader.Close();
-                if (myConnection != null) myConnection.Close();
+                if (reader != null) reader.Close();
+                if (connection != null) connection.Close();
             }
 
             return (result);
@@ -206,27 +206,27 @@ namespace Briririx.Services.Implementation.Application.SnapshotLocationService
 
             lock (typeof(AccessDatabase))
             {
-                OleDbConnection myConnection = null;
-                OleDbDataReader myReader = null;
+                OleDbConnection connection = null;
+                OleDbDataReader reader = null;
 
                 try
                 {
-					myConnection = new OleDbConnection(GetDBConnectionString(snapshotPath));
-                    OleDbCommand myCommand = new OleDbCommand(DB_SELECT, myConnection);
-                    myCommand.Parameters.Add(CreateIDParameter(uniqueID));
-                    myConnection.Open();
+					connection = new OleDbConnection(GetDBConnectionString(snapshotPath));
+                    OleDbCommand command = new OleDbCommand(DB_SELECT, connection);
+                    command.Parameters.Add(CreateIDParameter(uniqueID));
+                    connection.Open();
 
-                    myReader = myCommand.ExecuteReader();
+                    reader = command.ExecuteReader();
 
                     // Delete returns false for an unknown ID and true only when exactly one row
                     // was removed.
-                    if (myReader.HasRows)
+                    if (reader.HasRows)
                     {
-                        myReader.Close();
-                        myCommand = new OleDbCommand(DB_DELETE, myConnection);
-                        myCommand.Parameters.Add(CreateIDParameter(uniqueID));
+                        reader.Close();
+                        command = new OleDbCommand(DB_DELETE, connection);
+                        command.Parameters.Add(CreateIDParameter(uniqueID));
 
-                        success = (myCommand.ExecuteNonQuery() == 1);
+                        success = (command.ExecuteNonQuery() == 1);
                     }
                     else
                         success = false;
@@ -237,8 +237,8 @@ namespace Briririx.Services.Implementation.Application.SnapshotLocationService
                     success = false;
                 }
 
-                if (myReader != null) myReader.Close();
-                if (myConnection != null) myConnection.Close();
+                if (reader != null) reader.Close();
+                if (connection != null) connection.Close();
             }
 
             return (success);

@@ -70,12 +70,12 @@ namespace Briririx.Services.CommonLibrary.DravevioExcelSupport.Devices.DRAVEVIO
     {
       get
       {
-        string temp = GetPropertyValue(OrdinalLinkIdPropertyColumnTitle, OpcControlConnectionAspectColumnValue);
-        if ((temp != null) && (temp.Length > 0))
+        string ordinalLinkIdText = GetPropertyValue(OrdinalLinkIdPropertyColumnTitle, OpcControlConnectionAspectColumnValue);
+        if ((ordinalLinkIdText != null) && (ordinalLinkIdText.Length > 0))
         {
           try
           {
-            return int.Parse(temp, NumberStyles.Integer);
+            return int.Parse(ordinalLinkIdText, NumberStyles.Integer);
           }
           catch { }
         }
