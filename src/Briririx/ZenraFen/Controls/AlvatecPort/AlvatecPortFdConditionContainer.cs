@@ -193,20 +193,20 @@ namespace Briririx.ZenraFen.Controls.AlvatecPort
 		}
 		private void AddRow(int cond,string stat)
 		{
-			CodiaRow row0 = gridFieldDiagnostic.AddNewRow();
+			CodiaRow row = gridFieldDiagnostic.AddNewRow();
 			// The row path is relative to the grid's root path, which is set to the section in
 			// InitializeComponent, so the condition cell reads FDCondition[cond] under it.
-			row0.DataPath = new DataPath("FDCondition["+cond+"]");
-			row0.DataPathValid = true;
+			row.DataPath = new DataPath("FDCondition["+cond+"]");
+			row.DataPathValid = true;
 
 			// The condition cell shows the flags value as text; passing false to the adapter is
 			// left as the library defines it.
-			row0[_colCondition].CellAdapter = new TextCellAdapter( new FlagsEnumerationAdapter(), false );
-			row0[_colStatus].DataPath = new DataPath(stat);
-			row0[_colStatus].CellAdapter = new ImageCellAdapter(new EnumerationAdapter());
+			row[_colCondition].CellAdapter = new TextCellAdapter( new FlagsEnumerationAdapter(), false );
+			row[_colStatus].DataPath = new DataPath(stat);
+			row[_colStatus].CellAdapter = new ImageCellAdapter(new EnumerationAdapter());
 
 			// Ends editing so the new row is committed to the grid.
-			row0.EndEdit();
+			row.EndEdit();
 		}
 	}
 }

@@ -233,71 +233,71 @@ namespace Briririx.ZenraFen.Controls.Offline
 
       // first row - Alarm Low Limit
 
-      PrireLin.Frameworks.GUIBase.StandardControls.Grid.CodiaRow r1 = gridFDSignalLevel.AddNewRow();
-      r1.DataPathValid = true;
+      PrireLin.Frameworks.GUIBase.StandardControls.Grid.CodiaRow alarmLowRow = gridFDSignalLevel.AddNewRow();
+      alarmLowRow.DataPathValid = true;
 
       // set value and its alarm enabled wit their according data paths
-      r1[_colNodeDetailsSignalLevel].DataPath = new DataPath("AlarmLowLimit");
-      r1[_colNodeDetailsSignalLevel].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.TextCellAdapter(
+      alarmLowRow[_colNodeDetailsSignalLevel].DataPath = new DataPath("AlarmLowLimit");
+      alarmLowRow[_colNodeDetailsSignalLevel].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.TextCellAdapter(
         new PrireLin.Frameworks.GUIBase.DataTypeAdapters.DoubleAdapter(), false);
 
-      r1[_colNodeDetailsSignalLevelAlarmEnabled].DataPath = new DataPath("AlarmLowEnabled");
-      r1[_colNodeDetailsSignalLevelAlarmEnabled].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.CheckBoxCellAdapter(
+      alarmLowRow[_colNodeDetailsSignalLevelAlarmEnabled].DataPath = new DataPath("AlarmLowEnabled");
+      alarmLowRow[_colNodeDetailsSignalLevelAlarmEnabled].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.CheckBoxCellAdapter(
         new PrireLin.Frameworks.GUIBase.DataTypeAdapters.BooleanAdapter());
-      r1[_colNodeDetailsSignalLevelAlarmEnabled].BackColorMasterCell = r1[_colNodeDetailsSignalLevel];
+      alarmLowRow[_colNodeDetailsSignalLevelAlarmEnabled].BackColorMasterCell = alarmLowRow[_colNodeDetailsSignalLevel];
 
-      r1.EndEdit();
+      alarmLowRow.EndEdit();
 
       // second row - Warning Low
 
-      PrireLin.Frameworks.GUIBase.StandardControls.Grid.CodiaRow r2 = gridFDSignalLevel.AddNewRow();
-      r2.DataPathValid = true;
+      PrireLin.Frameworks.GUIBase.StandardControls.Grid.CodiaRow warningLowRow = gridFDSignalLevel.AddNewRow();
+      warningLowRow.DataPathValid = true;
 
       // set value and its alarm enabled wit their according data paths
-      r2[_colNodeDetailsSignalLevel].DataPath = new DataPath("WarningLow.Value");
-      r2[_colNodeDetailsSignalLevel].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.TextCellAdapter(
+      warningLowRow[_colNodeDetailsSignalLevel].DataPath = new DataPath("WarningLow.Value");
+      warningLowRow[_colNodeDetailsSignalLevel].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.TextCellAdapter(
         new PrireLin.Frameworks.GUIBase.DataTypeAdapters.DoubleAdapter(), false);
 
-      r2[_colNodeDetailsSignalLevelAlarmEnabled].DataPath = new DataPath("WarningLow.WarningEnabled");
-      r2[_colNodeDetailsSignalLevelAlarmEnabled].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.CheckBoxCellAdapter(
+      warningLowRow[_colNodeDetailsSignalLevelAlarmEnabled].DataPath = new DataPath("WarningLow.WarningEnabled");
+      warningLowRow[_colNodeDetailsSignalLevelAlarmEnabled].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.CheckBoxCellAdapter(
         new PrireLin.Frameworks.GUIBase.DataTypeAdapters.BooleanAdapter());
-      r2[_colNodeDetailsSignalLevelAlarmEnabled].BackColorMasterCell = r2[_colNodeDetailsSignalLevel];
+      warningLowRow[_colNodeDetailsSignalLevelAlarmEnabled].BackColorMasterCell = warningLowRow[_colNodeDetailsSignalLevel];
 
-      r2.EndEdit();
+      warningLowRow.EndEdit();
 
       // third row - Warning High
 
-      PrireLin.Frameworks.GUIBase.StandardControls.Grid.CodiaRow r3 = gridFDSignalLevel.AddNewRow();
-      r3.DataPathValid = true;
+      PrireLin.Frameworks.GUIBase.StandardControls.Grid.CodiaRow warningHighRow = gridFDSignalLevel.AddNewRow();
+      warningHighRow.DataPathValid = true;
 
       // set value and its alarm enabled wit their according data paths
-      r3[_colNodeDetailsSignalLevel].DataPath = new DataPath("WarningHigh.Value");
-      r3[_colNodeDetailsSignalLevel].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.TextCellAdapter(
+      warningHighRow[_colNodeDetailsSignalLevel].DataPath = new DataPath("WarningHigh.Value");
+      warningHighRow[_colNodeDetailsSignalLevel].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.TextCellAdapter(
         new PrireLin.Frameworks.GUIBase.DataTypeAdapters.DoubleAdapter(), false);
 
-      r3[_colNodeDetailsSignalLevelAlarmEnabled].DataPath = new DataPath("WarningHigh.WarningEnabled");
-      r3[_colNodeDetailsSignalLevelAlarmEnabled].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.CheckBoxCellAdapter(
+      warningHighRow[_colNodeDetailsSignalLevelAlarmEnabled].DataPath = new DataPath("WarningHigh.WarningEnabled");
+      warningHighRow[_colNodeDetailsSignalLevelAlarmEnabled].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.CheckBoxCellAdapter(
         new PrireLin.Frameworks.GUIBase.DataTypeAdapters.BooleanAdapter());
-      r3[_colNodeDetailsSignalLevelAlarmEnabled].BackColorMasterCell = r3[_colNodeDetailsSignalLevel];
+      warningHighRow[_colNodeDetailsSignalLevelAlarmEnabled].BackColorMasterCell = warningHighRow[_colNodeDetailsSignalLevel];
 
-      r3.EndEdit();
+      warningHighRow.EndEdit();
 
       // fourth row - Alarm High Limit
 
-      PrireLin.Frameworks.GUIBase.StandardControls.Grid.CodiaRow r4 = gridFDSignalLevel.AddNewRow();
-      r4.DataPathValid = true;
+      PrireLin.Frameworks.GUIBase.StandardControls.Grid.CodiaRow alarmHighRow = gridFDSignalLevel.AddNewRow();
+      alarmHighRow.DataPathValid = true;
 
       // set value and its alarm enabled wit their according data paths
-      r4[_colNodeDetailsSignalLevel].DataPath = new DataPath("AlarmHighLimit");
-      r4[_colNodeDetailsSignalLevel].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.TextCellAdapter(
+      alarmHighRow[_colNodeDetailsSignalLevel].DataPath = new DataPath("AlarmHighLimit");
+      alarmHighRow[_colNodeDetailsSignalLevel].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.TextCellAdapter(
         new PrireLin.Frameworks.GUIBase.DataTypeAdapters.DoubleAdapter(), false);
 
-      r4[_colNodeDetailsSignalLevelAlarmEnabled].DataPath = new DataPath("AlarmHighEnabled");
-      r4[_colNodeDetailsSignalLevelAlarmEnabled].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.CheckBoxCellAdapter(
+      alarmHighRow[_colNodeDetailsSignalLevelAlarmEnabled].DataPath = new DataPath("AlarmHighEnabled");
+      alarmHighRow[_colNodeDetailsSignalLevelAlarmEnabled].CellAdapter = new PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.CheckBoxCellAdapter(
         new PrireLin.Frameworks.GUIBase.DataTypeAdapters.BooleanAdapter());
-      r4[_colNodeDetailsSignalLevelAlarmEnabled].BackColorMasterCell = r4[_colNodeDetailsSignalLevel];
+      alarmHighRow[_colNodeDetailsSignalLevelAlarmEnabled].BackColorMasterCell = alarmHighRow[_colNodeDetailsSignalLevel];
 
-      r4.EndEdit();
+      alarmHighRow.EndEdit();
 
       gridFDSignalLevel.PerformColumnAutoSize(_colNodeDetailsDesc);
       gridFDSignalLevel.EndInit();

@@ -52,11 +52,11 @@ namespace Briririx.ZenraFen.DeviceModel.Structure
 			int length = references.Length;
 			if (length > 3)
 			{
-				string tmp = String.Join(".", references);
-				tmp = tmp.Replace("WarningHighLimit", "WarningHigh.Value");
-				tmp = tmp.Replace("WarningLowLimit", "WarningLow.Value");
+				string path = String.Join(".", references);
+				path = path.Replace("WarningHighLimit", "WarningHigh.Value");
+				path = path.Replace("WarningLowLimit", "WarningLow.Value");
 
-				return tmp.Split('.');
+				return path.Split('.');
 			}
 
 			return references;

@@ -25,8 +25,8 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container
 		/// </summary>
 		public override void Calculate(object sender)
 		{
-			U8DataObject argument0 = this.Arguments[0] as U8DataObject;
-			if(argument0.Value == 0)
+			U8DataObject deviceAddress = this.Arguments[0] as U8DataObject;
+			if(deviceAddress.Value == 0)
 				(this.DataObject as BooleanDataObject).SetVariantValueAndFlags(new BooleanValue(false), EDataObjectFlags.Invalid, EDataObjectFlags.Valid);
 			else
                 (this.DataObject as BooleanDataObject).SetVariantValueAndFlags(new BooleanValue(true), EDataObjectFlags.None, EDataObjectFlags.Invalid | EDataObjectFlags.Valid);

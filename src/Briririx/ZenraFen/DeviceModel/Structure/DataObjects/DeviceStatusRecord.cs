@@ -137,23 +137,23 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.DataObjects
                 // The incoming value must be a U16Value; any other type makes the cast yield null
                 // and the read of Value throw. The reversal undoes the one applied in the getter
                 // so the same masks apply.
-                int u32 = BitShifter.ReverseBits((value as U16Value).Value);
+                int reversedBits = BitShifter.ReverseBits((value as U16Value).Value);
 
                 // Each flag is true when its bit is set after reversal; bits 2, 3, 7 and 14 are
                 // ignored.
-                Inactive.Value = !((u32 & 1) == 0);
-                InversePolarity.Value = !((u32 & 2) == 0);
-                CouplerGood.Value = !((u32 & 16) == 0);
-                CouplerMR.Value = !((u32 & 32) == 0);
-                CouplerOOS.Value = !((u32 & 64) == 0);
-                SignalLevelHiHiOOS.Value = !((u32 & 256) == 0);
-                SignalLevelHiGood.Value = !((u32 & 512) == 0);
-                SignalLevelHiMR.Value = !((u32 & 1024) == 0);
-                SignalLevelLoMR.Value = !((u32 & 2048) == 0);
-                SignalLevelLoGood.Value = !((u32 & 4096) == 0);
-                SignalLevelLoLoOOS.Value = !((u32 & 8192) == 0);
+                Inactive.Value = !((reversedBits & 1) == 0);
+                InversePolarity.Value = !((reversedBits & 2) == 0);
+                CouplerGood.Value = !((reversedBits & 16) == 0);
+                CouplerMR.Value = !((reversedBits & 32) == 0);
+                CouplerOOS.Value = !((reversedBits & 64) == 0);
+                SignalLevelHiHiOOS.Value = !((reversedBits & 256) == 0);
+                SignalLevelHiGood.Value = !((reversedBits & 512) == 0);
+                SignalLevelHiMR.Value = !((reversedBits & 1024) == 0);
+                SignalLevelLoMR.Value = !((reversedBits & 2048) == 0);
+                SignalLevelLoGood.Value = !((reversedBits & 4096) == 0);
+                SignalLevelLoLoOOS.Value = !((reversedBits & 8192) == 0);
 
-                LAS.Value = !((u32 & 32768) == 0);
+                LAS.Value = !((reversedBits & 32768) == 0);
             }
         }
 

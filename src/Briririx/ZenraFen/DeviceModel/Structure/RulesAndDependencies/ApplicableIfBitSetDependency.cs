@@ -32,7 +32,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies
 		/// <see cref="DataObject.Calculate"/> was made.</param>
         public override void Calculate(object sender)
         {
-            IDataObjectBase myTarget = DataObject as IDataObjectBase;
+            IDataObjectBase target = DataObject as IDataObjectBase;
             BitEnumerationDataObjectBase targetBitSet = Arguments[0] as BitEnumerationDataObjectBase;
 
 			// The parameter is a bit mask: with mask 0x04 the target is not applicable when bit 2
@@ -42,19 +42,19 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies
 			// Set IsNotApplicable state on data object or record. Special handling for
 			// record members, as setting IsNotApplicable can only be done on 
 			// record handles containing a record member.
-            if (myTarget.IsRecord)
+            if (target.IsRecord)
             {
-				(myTarget as IRecordDataObjectBase).RecordIsNotApplicable = isNotApplicable;
+				(target as IRecordDataObjectBase).RecordIsNotApplicable = isNotApplicable;
             }
             else
             {
-				(myTarget as IDataObjectStateWritable).IsNotApplicable = isNotApplicable;
+				(target as IDataObjectStateWritable).IsNotApplicable = isNotApplicable;
             }
             // Only real device parameters block device access; virtual ones keep only the
             // not-applicable state.
-            if (myTarget.IsDeviceParameter && (!myTarget.IsVirtualDeviceParameter))
+            if (target.IsDeviceParameter && (!target.IsVirtualDeviceParameter))
             {
-                myTarget.IsDeviceAccessDenied = isNotApplicable;
+                target.IsDeviceAccessDenied = isNotApplicable;
             }
         }
     }

@@ -53,12 +53,12 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.RulesAndDependencies
 
       // Both bounds are inclusive. With Min 1 and Max 10, the values 1, 10 and 0 pass, and -1 and
       // 11 fail.
-      int compare1 = value.CompareTo(min);
-      int compare2 = value.CompareTo(max);
+      int minComparison = value.CompareTo(min);
+      int maxComparison = value.CompareTo(max);
 
-      if (compare1 <0)
+      if (minComparison <0)
         return false;
-      if (compare2 > 0)
+      if (maxComparison > 0)
         return false;
 
       return true;

@@ -294,8 +294,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Tagging.Honeywell
 			if (resultStr.Length == 10)
 			{
 				Log.Info(typeof(HoneywellDeviceParser), "Loaded DevID \"" + resultStr + "\" for CFF \"" + fileInfo.FullName + "\".", null);
-				string hexModulName = resultStr.PadRight(32, ' ');
-				return hexModulName;
+				return resultStr.PadRight(32, ' ');
 			}
 			// Done
 			else
