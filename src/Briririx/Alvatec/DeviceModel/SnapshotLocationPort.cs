@@ -77,8 +77,8 @@ namespace Briririx.Alvatec.DeviceModel
 
         class Coroutine_Sequence_ActivatePort
         {
-            public Coroutine_Sequence_ActivatePort(SnapshotLocationPort _this_0) { this._this_0 = _this_0; }
-            private SnapshotLocationPort _this_0;
+            public Coroutine_Sequence_ActivatePort(SnapshotLocationPort owner) { this._owner = owner; }
+            private SnapshotLocationPort _owner;
 
             [SequenceImplementationFound]
             public void ProxySequence_ActivatePort(SequenceContext context)
@@ -128,8 +128,8 @@ namespace Briririx.Alvatec.DeviceModel
 
         class Coroutine_Sequence_DeactivatePort
         {
-            public Coroutine_Sequence_DeactivatePort(SnapshotLocationPort _this_0) { this._this_0 = _this_0; }
-            private SnapshotLocationPort _this_0;
+            public Coroutine_Sequence_DeactivatePort(SnapshotLocationPort owner) { this._owner = owner; }
+            private SnapshotLocationPort _owner;
 
             [SequenceImplementationFound]
             public void ProxySequence_DeactivatePort(SequenceContext context)

@@ -34,7 +34,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
 		/// Both servers report to this client. A response that bypassed it would never resume the
 		/// sequence waiting for it.
 		/// </summary>
-		private readonly TransactionManagementClient _myCoRoutineClient;
+		private readonly TransactionManagementClient _coRoutineClient;
 
 		/// <summary>
 		/// The next server must be connected to this client, not to the real client. Otherwise its
@@ -42,7 +42,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
 		/// </summary>
 		public ITransactionManagementClient Client
 		{
-			get { return _myCoRoutineClient; }
+			get { return _coRoutineClient; }
 		}
 		
 		private readonly IModuleTimerServer _timerServer;
@@ -70,7 +70,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
 					// Responses from the direct port server go to the coroutine client, not to
 					// _realClient. This lets the waiting sequence resume and relay the answer
 					// under the caller's original request id.
-					_directPortTransactionServer.SetClient(_myCoRoutineClient);
+					_directPortTransactionServer.SetClient(_coRoutineClient);
 				}
 				return _directPortTransactionServer;
 			}
@@ -104,10 +104,10 @@ namespace Briririx.Alvatec.CommServer.DirectPort
 			_sharedDataPath = sharedDataPath;
 			_registryPath = registryPath;
 
-			_myCoRoutineClient = new TransactionManagementClient();
+			_coRoutineClient = new TransactionManagementClient();
 			// Abort notices from either server arrive here and are relayed to the real client by a
 			// sequence.
-			_myCoRoutineClient.ConnectionAborted += ConnectionAbortedHandler;
+			_coRoutineClient.ConnectionAborted += ConnectionAbortedHandler;
 			
 			// The user interaction object is built eagerly. Its messaging server is attached later
 			// through SetMessagingServer.
