@@ -28,7 +28,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
         private IDataAccessServer _dataAccessServer;
         private ITopologyEventsClient _topologyEventsClient;
         private ITopologyManagementServer _topologyManagementServer;
-        private DtmReference _myChildNode = null;
+        private DtmReference _childNode = null;
         /// <summary>
         /// Set for the whole run of Sequence_RetrievePrmIdAndWriteIntoDeviceModel. While it is set,
         /// parameter-change events skip a second run, and AddChildDtmRequest fails its
@@ -88,7 +88,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
             // Forget the identifier along with the child, so the next added child is treated as
             // new.
             _oldPrmId = uint.MaxValue;
-            _myChildNode = null;
+            _childNode = null;
             _topologyEventsClient.RemoveChildDtmResponse(requestId, CoDIAException.Success);
         }
 
@@ -128,7 +128,7 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
             DbC.RequireParameterNotNull(this, channel);
             // The child is recorded before the running check, so it is already stored when that
             // check fails.
-            _myChildNode = childNode;
+            _childNode = childNode;
             // An add arriving while a retrieve run is active breaks the one-run-at-a-time rule.
             DbC.Require(this, !_inCoRetrievePrmIdAndWriteIntoDeviceModel, "CoRoutine RetrievePrmIdAndWriteIntoDeviceModel is already running!");
             sequence = new SequenceContext(_sequenceDomain);
@@ -306,11 +306,11 @@ namespace Briririx.AlvatecForPrm.FdtAdapter
             {
                 // Before any child has been added, or after removal, the event is acknowledged
                 // with no other work.
-                if (_myChildNode != null)
+                if (_childNode != null)
                 {
                     // A system tag that differs from the stored child is only logged. The event is
                     // still answered with success and nothing is written.
-                    if (childNode.SystemTag != _myChildNode.SystemTag)
+                    if (childNode.SystemTag != _childNode.SystemTag)
                         Log.Warn(this, "System tag passed to OnChildParameterChanged is not identical to child DTM's system tag (is currently tolerated under Fieldmate)!");
                     else if (!_inCoRetrievePrmIdAndWriteIntoDeviceModel)
                     {
