@@ -37,8 +37,8 @@ public class FailureMarginTestGuiPort : OnlineGuiPort {
             /// work runs in the proxy below.
             /// </summary>
             protected override void Sequence_DeactivateOnlinePort(SequenceContext context) {
-            SequenceFunction __sequenceFunction;
-            __sequenceFunction = new SequenceFunction(this.Sequence_DeactivateOnlinePort_Proxy_1EBA578E);
+            SequenceFunction sequenceFunction;
+            sequenceFunction = new SequenceFunction(this.Sequence_DeactivateOnlinePort_Proxy_1EBA578E);
             if ((context == null)) {
                 context = new SequenceContext();
             }
@@ -47,11 +47,11 @@ public class FailureMarginTestGuiPort : OnlineGuiPort {
                         "posed. Re-create the SequenceContext object or set it to null to start sequenc" +
                         "e again.");
             }
-            context.ContextInformation.SequenceFunction = __sequenceFunction;
-            object[] __sequenceParameters;
-            __sequenceParameters = new object[] {
+            context.ContextInformation.SequenceFunction = sequenceFunction;
+            object[] sequenceParameters;
+            sequenceParameters = new object[] {
             };
-            BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, __sequenceParameters);
+            BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, sequenceParameters);
         }
     [SequenceImplementationFound()]
     private void Sequence_DeactivateOnlinePort_Proxy_1EBA578E(SequenceContext context) {

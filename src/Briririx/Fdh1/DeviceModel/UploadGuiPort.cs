@@ -60,8 +60,8 @@ public class UploadGuiPort : DataAccessServerOnlinePortBase {
             /// reused and throws.
             /// </summary>
             protected override void Sequence_ActivateOnlinePort(SequenceContext context) {
-            SequenceFunction __sequenceFunction;
-            __sequenceFunction = new SequenceFunction(this.Sequence_ActivateOnlinePort_Proxy_58C76389);
+            SequenceFunction sequenceFunction;
+            sequenceFunction = new SequenceFunction(this.Sequence_ActivateOnlinePort_Proxy_58C76389);
             if ((context == null)) {
                 context = new SequenceContext();
             }
@@ -72,12 +72,12 @@ public class UploadGuiPort : DataAccessServerOnlinePortBase {
             }
             // The proxy must be stored on the context before ExecuteSequence runs, because the
             // coroutine calls back through it.
-            context.ContextInformation.SequenceFunction = __sequenceFunction;
-            object[] __sequenceParameters;
+            context.ContextInformation.SequenceFunction = sequenceFunction;
+            object[] sequenceParameters;
             // This sequence takes no parameters, so an empty array is passed.
-            __sequenceParameters = new object[] {
+            sequenceParameters = new object[] {
             };
-            BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, __sequenceParameters);
+            BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, sequenceParameters);
         }
     [SequenceImplementationFound()]
     private void Sequence_ActivateOnlinePort_Proxy_58C76389(SequenceContext context) {
@@ -109,8 +109,8 @@ public class UploadGuiPort : DataAccessServerOnlinePortBase {
             /// and a disposed one throws.
             /// </summary>
             protected override void Sequence_DeactivateOnlinePort(SequenceContext context) {
-            SequenceFunction __sequenceFunction;
-            __sequenceFunction = new SequenceFunction(this.Sequence_DeactivateOnlinePort_Proxy_AF8DE647);
+            SequenceFunction sequenceFunction;
+            sequenceFunction = new SequenceFunction(this.Sequence_DeactivateOnlinePort_Proxy_AF8DE647);
             if ((context == null)) {
                 context = new SequenceContext();
             }
@@ -119,11 +119,11 @@ public class UploadGuiPort : DataAccessServerOnlinePortBase {
                         "posed. Re-create the SequenceContext object or set it to null to start sequenc" +
                         "e again.");
             }
-            context.ContextInformation.SequenceFunction = __sequenceFunction;
-            object[] __sequenceParameters;
-            __sequenceParameters = new object[] {
+            context.ContextInformation.SequenceFunction = sequenceFunction;
+            object[] sequenceParameters;
+            sequenceParameters = new object[] {
             };
-            BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, __sequenceParameters);
+            BrinoLin.Infrastructure.AsynchronousExecution.CoRoutine.ExecuteSequence(context, sequenceParameters);
         }
     [SequenceImplementationFound()]
     private void Sequence_DeactivateOnlinePort_Proxy_AF8DE647(SequenceContext context) {
