@@ -2631,16 +2631,16 @@ namespace Briririx.Alvatec.CommServer {
     /// <param name="req"></param>
     /// <returns></returns>
     private bool CheckModbusReadRequests(AlvatecModbusReadRequest req) {
-      // Only register reads, diagnostics and encapsulated reads with MEI types 0x84, 0x85 or 0x93
-      // are allowed. Any other request rejects the whole batch.
+      // Only register reads, diagnostics and encapsulated reads are allowed; an encapsulated request
+      // with MEI type 0x84, 0x85 or 0x93, or any other request, rejects the whole batch.
       foreach (ModbusRequest r in req.Request)
         if (!(r is MBReadRegistersReq) && !(r is MBDiagnosticsReq))
           if (r is MBReadEncapsulatedReq) {
             MBReadEncapsulatedReq encapsulatedRequest = r as MBReadEncapsulatedReq;
             switch (encapsulatedRequest.MeiType) {
-              case 0x84:
-              case 0x85:
-              case 0x93:
+              case (byte)ModbusMeiType.DmaRawDataWrite:
+              case (byte)ModbusMeiType.DmaFirmwareUpdate:
+              case (byte)ModbusMeiType.DmaNodeConfigDataWrite:
                 break;
               default:
                 continue;
@@ -2732,12 +2732,12 @@ namespace Briririx.Alvatec.CommServer {
     }
 
     private MBReadEncapsulatedReq GetReadRawRequestSystem(byte address, ref uint reference) {
-      return new MBReadEncapsulatedReq(address, reference++, (uint) 2, 0x83, new byte[] { 0, 0 });
+      return new MBReadEncapsulatedReq(address, reference++, (uint) 2, (byte)ModbusMeiType.DmaRawDataRead, new byte[] { 0, 0 });
     }
 
     private MBReadEncapsulatedReq GetReadRawRequestSegment(byte address, ref uint reference, byte segmentIndex) {
       DbC.Require(this, segmentIndex > 0 && segmentIndex <= 4, "Invalid segment index");
-      return new MBReadEncapsulatedReq(address, reference++, (uint) 2, 0x83, new byte[] { segmentIndex, 0 });
+      return new MBReadEncapsulatedReq(address, reference++, (uint) 2, (byte)ModbusMeiType.DmaRawDataRead, new byte[] { segmentIndex, 0 });
     }
 
     private void SetTags(DmaHandle device, MBReadEncapsulatedRes readRes, MBReadEncapsulatedReq correspondingRequest) {

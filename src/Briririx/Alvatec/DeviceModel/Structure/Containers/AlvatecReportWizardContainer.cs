@@ -107,7 +107,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                         // progress below.
                         if (dmaHandle.DmaAddress != 0)
                         {
-                            ModbusRequest[] request = new ModbusRequest[1] { new MBReadEncapsulatedReq(dmaHandle.DmaAddress, 0, 0, 0x99, new byte[1]) };
+                            ModbusRequest[] request = new ModbusRequest[1] { new MBReadEncapsulatedReq(dmaHandle.DmaAddress, 0, 0, (byte)ModbusMeiType.DmaDeviceMapping, new byte[1]) };
                             _onlineDeviceModel.Parameters.MODBUSCOMMUNICATION.SetContextEntry("Alvatec.ModbusRequests", request);
                             _explicitComm.Sequence_ReadDataObjectRequest(context.NewChild(), _onlineDeviceModel.Parameters.MODBUSCOMMUNICATION);
                             yield return context.WaitForResponse();
@@ -162,15 +162,15 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                                     // ETelegramReference lists.
                                     request = new ModbusRequest[7];
                                     // Measurement data 0 to 15
-                                    request[0] = new MBReadEncapsulatedReq(dmaHandle.DmaAddress, 1, 0, 149, new byte[4] { 4, (byte)(q + 1), 16, 0 });
+                                    request[0] = new MBReadEncapsulatedReq(dmaHandle.DmaAddress, 1, 0, (byte)ModbusMeiType.DmaMeasurementDataNonBaseline, new byte[4] { 4, (byte)(q + 1), 16, 0 });
                                     // Measurement data 16 to 31
-                                    request[1] = new MBReadEncapsulatedReq(dmaHandle.DmaAddress, 2, 0, 149, new byte[4] { 4, (byte)(q + 1), 16, 16 });
+                                    request[1] = new MBReadEncapsulatedReq(dmaHandle.DmaAddress, 2, 0, (byte)ModbusMeiType.DmaMeasurementDataNonBaseline, new byte[4] { 4, (byte)(q + 1), 16, 16 });
                                     // Node config data 0 to 15
-                                    request[2] = new MBReadEncapsulatedReq(dmaHandle.DmaAddress, 3, 0, 154, new byte[4] { 3, (byte)(q + 1), 0, 16 });
+                                    request[2] = new MBReadEncapsulatedReq(dmaHandle.DmaAddress, 3, 0, (byte)ModbusMeiType.DmaNodeConfigRead, new byte[4] { 3, (byte)(q + 1), 0, 16 });
                                     // Node config data 16 to 31
-                                    request[3] = new MBReadEncapsulatedReq(dmaHandle.DmaAddress, 4, 0, 154, new byte[4] { 3, (byte)(q + 1), 16, 16 });
+                                    request[3] = new MBReadEncapsulatedReq(dmaHandle.DmaAddress, 4, 0, (byte)ModbusMeiType.DmaNodeConfigRead, new byte[4] { 3, (byte)(q + 1), 16, 16 });
                                     // Alarm status
-                                    request[4] = new MBReadEncapsulatedReq(dmaHandle.DmaAddress, 5, 0, 146, new byte[3] { 2, 0, 0 });
+                                    request[4] = new MBReadEncapsulatedReq(dmaHandle.DmaAddress, 5, 0, (byte)ModbusMeiType.DmaAlarmStatus, new byte[3] { 2, 0, 0 });
                                     // Segment config
                                     request[5] = new MBReadHoldingRegistersReq(dmaHandle.DmaAddress, 6, 0, (ushort)(0x1000 * (q + 1)), 1);
                                     // Segment alarm config
@@ -204,7 +204,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                                                 MBReadEncapsulatedRes encapsulatedResponse = value as MBReadEncapsulatedRes;
                                                 switch (encapsulatedResponse.MeiType)
                                                 {
-                                                    case 149:
+                                                    case (byte)ModbusMeiType.DmaMeasurementDataNonBaseline:
                                                         MeasurementDataNonBaselineRes measurementTelegram = new MeasurementDataNonBaselineRes(dmapping, encapsulatedResponse);
                                                         // A board without trunk alarm support reports
                                                         // Unknown with an explanation, so its trunk alarm
@@ -226,7 +226,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                                                             break;
                                                         surgeProtectorCouplerError = STEQuality.Bad;
                                                         break;
-                                                    case 154:
+                                                    case (byte)ModbusMeiType.DmaNodeConfigRead:
                                                         NodeConfigDataReadRes nodeConfig = new NodeConfigDataReadRes(encapsulatedResponse);
                                                         foreach (NodeConfigDataReadRes.NodeConfiguration node in nodeConfig.NodeConfig)
                                                         {
@@ -238,7 +238,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                                                                 strCouplerAlarmDisabled = Briririx.DataTypes.Reports.SurgeProtectorStatusData.ComCouplerAlarmDisabled;
                                                         }
                                                         break;
-                                                    case 146:
+                                                    case (byte)ModbusMeiType.DmaAlarmStatus:
                                                         AlarmStatusRes alarmStatus = new AlarmStatusRes(encapsulatedResponse);
                                                         // Only the entry at index q is read, so the
                                                         // segment's position among the handle's SegmentTags
