@@ -1057,7 +1057,7 @@ namespace Briririx.Alvatec.CommServer {
       // Check and Update ALVATEC protocol revision
       LogTrace.Method.Call(this, "IAlvatecServer.GetRevision", _lockTimeout);
       CoDIAException result;
-      AlvatecProtocolRevision r = _alvatec.GetRevision(out result);
+      AlvatecProtocolRevision revision = _alvatec.GetRevision(out result);
 
       if (!result.IsSuccess())
       {
@@ -1066,16 +1066,16 @@ namespace Briririx.Alvatec.CommServer {
       else
       {
         bool alvatecRevisionOk = true;
-        if (r.LogicalRevision != _expectedProtocolRevision)
+        if (revision.LogicalRevision != _expectedProtocolRevision)
         {
             if (_failOnOutdatedAlvatec)
             {
                 alvatecRevisionOk = false;
-                UiShowAlvatecCommError(r, ModbusUserInteraction.Message.AlvatecServerOutdated, null);
+                UiShowAlvatecCommError(revision, ModbusUserInteraction.Message.AlvatecServerOutdated, null);
             }
             else
             {
-                UiShowAlvatecCommError(r, ModbusUserInteraction.Message.AlvatecServerOutdated, null);
+                UiShowAlvatecCommError(revision, ModbusUserInteraction.Message.AlvatecServerOutdated, null);
             }
         }
 
@@ -1087,7 +1087,7 @@ namespace Briririx.Alvatec.CommServer {
           {
             // The lock-failure message differs by logical revision. Values up to 2 select the
             // message for the older revisions.
-            if ((int) r.LogicalRevision <= 2)
+            if ((int) revision.LogicalRevision <= 2)
             {
               UiShowAlvatecCommError(result, ModbusUserInteraction.Message.AlvatecServerLockingFailedOldAlvatec, result);
             }
@@ -1593,11 +1593,11 @@ namespace Briririx.Alvatec.CommServer {
     }
 
     private void CheckConfigOkForPort(out CoDIAException result, string comPortName, ALVATECConfig config) {
-      AlvatecProtocolRevision r = _alvatec.GetRevision(out result);
+      AlvatecProtocolRevision revision = _alvatec.GetRevision(out result);
       // Only protocol revisions older than REV_2_3_0 get this check. On those, a port missing from
       // the configuration is reported as ProtocolMismatch, because the module behind it cannot be
       // reached.
-      if (result.IsSuccess() && (int) r.LogicalRevision < (int) EnumAlvatecProtocolRevision.REV_2_3_0) {
+      if (result.IsSuccess() && (int) revision.LogicalRevision < (int) EnumAlvatecProtocolRevision.REV_2_3_0) {
         // did not care... but if the port does not exist in the configuration the ADM is not reachable!
         if (config == null) {
           config = _alvatec.GetConfiguration(out result);
@@ -1876,27 +1876,27 @@ namespace Briririx.Alvatec.CommServer {
       byte additionalPayload = FFErrorCodes.ToByte((sbyte) -1);
       byte[] responseData = null;
       if (ex.IsSuccess() && responses != null && responses[0] != null) {
-        HessianCallResponseData r = responses[0];
-        if (r.Result != 0) {
-          ex = new AlvatecPortCommunicationException("HessianCalls() failed", r.Result);
-          if (r.Result == (uint) AlvatecErrorCodes.NoHessianSupport) {
+        HessianCallResponseData callResponse = responses[0];
+        if (callResponse.Result != 0) {
+          ex = new AlvatecPortCommunicationException("HessianCalls() failed", callResponse.Result);
+          if (callResponse.Result == (uint) AlvatecErrorCodes.NoHessianSupport) {
             errMsg = new UnlocalizedString("Hessian function is not supported by the device (e.g. old DGW)");
             errorCode = FFErrorCodes.Others;
             additionalPayload = FFErrorCodes.ToByte((sbyte) -2);
           }
         }
         else {
-          if (r.ResponseObject == null)
+          if (callResponse.ResponseObject == null)
             ex = new AlvatecPortCommunicationException("HessianCalls() failed", uint.MaxValue);
           else {
-            var o = r.ResponseObject.GetObject() as byte[];
-            if (o != null) {
+            var responseBytes = callResponse.ResponseObject.GetObject() as byte[];
+            if (responseBytes != null) {
               // The first byte of the returned array is the device status. The remaining bytes are
               // data only when that status is NoError.
-              additionalPayload = o[0];
+              additionalPayload = responseBytes[0];
               if (additionalPayload == (byte) FFErrorCodes.NoError) { // success
-                responseData = new byte[o.Length - 1];
-                Array.Copy(o, 1, responseData, 0, responseData.Length);
+                responseData = new byte[responseBytes.Length - 1];
+                Array.Copy(responseBytes, 1, responseData, 0, responseData.Length);
               }
             }
             else
@@ -1939,18 +1939,18 @@ namespace Briririx.Alvatec.CommServer {
 
       byte additionalPayload = FFErrorCodes.ToByte((sbyte) -1);
       if (ex.IsSuccess() && responses != null && responses[0] != null) {
-        HessianCallResponseData r = responses[0];
-        if (r.Result != 0)
-          ex = new AlvatecPortCommunicationException("HessianCalls() failed", r.Result);
+        HessianCallResponseData callResponse = responses[0];
+        if (callResponse.Result != 0)
+          ex = new AlvatecPortCommunicationException("HessianCalls() failed", callResponse.Result);
         else {
-          if (r.ResponseObject == null)
+          if (callResponse.ResponseObject == null)
             ex = new AlvatecPortCommunicationException("HessianCalls() failed", uint.MaxValue);
           else {
-            object o = r.ResponseObject.GetObject();
+            object responseObject = callResponse.ResponseObject.GetObject();
             // The write result must be a boxed Int32 status code. Any other type is a protocol
             // failure.
-            if (o != null && o is Int32)
-              additionalPayload = Convert.ToByte(o);
+            if (responseObject != null && responseObject is Int32)
+              additionalPayload = Convert.ToByte(responseObject);
             else
               ex = new AlvatecPortCommunicationException("HessianCalls() failed", uint.MaxValue);
           }
@@ -2462,7 +2462,7 @@ namespace Briririx.Alvatec.CommServer {
       DbC.Require(this, _alvatec.IsLocked(), "ALVATEC is not locked");
 
       DbC.RequireParameterNotNull(this, request);
-      PortHandle[] p = _alvatec.GetPorts(out result);
+      PortHandle[] ports = _alvatec.GetPorts(out result);
       if (result.IsSuccess())
         _ui.ResetMessage();
       else {
@@ -2471,7 +2471,7 @@ namespace Briririx.Alvatec.CommServer {
       }
 
       // Fill in response service parameters
-      ri.Response(result, new AlvatecTransactionResponse(new GetPortsResponseItem(p)));
+      ri.Response(result, new AlvatecTransactionResponse(new GetPortsResponseItem(ports)));
 
       LogTrace.Method.TerminateNormally(this, "HandleAlvatecGetPorts", result);
     }
@@ -2486,7 +2486,7 @@ namespace Briririx.Alvatec.CommServer {
       DbC.Require(this, _alvatec.IsLocked(), "ALVATEC is not locked");
 
       DbC.RequireParameterNotNull(this, request);
-      Alarm[] a = _alvatec.GetAlarmsAndWarnings(out result);
+      Alarm[] alarms = _alvatec.GetAlarmsAndWarnings(out result);
       if (result.IsSuccess()) {
         _ui.ResetMessage();
       } else {
@@ -2495,7 +2495,7 @@ namespace Briririx.Alvatec.CommServer {
       }
 
       // Fill in response service parameters
-      ri.Response(result, new AlvatecTransactionResponse(new GetAlarmsAndWarningsResponseItem(a)));
+      ri.Response(result, new AlvatecTransactionResponse(new GetAlarmsAndWarningsResponseItem(alarms)));
 
       LogTrace.Method.TerminateNormally(this, "HandleAlvatecGetAlarmsAndWarnings", result);
     }
