@@ -745,7 +745,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
         {
             TEAlvatec topology = null;
             TEPort port = null;
-            TEAlvatec pa = null;
+            TEAlvatec modelTopology = null;
             TEAdm adm = null;
 
             if (_fcdParentServer == null)
@@ -805,8 +805,8 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                 {
                     //if success: reset modification flags in temp topology
                     child.ResetModificationStatesRecursily();
-                    pa = _deviceModelTopology.Value;
-                    adm = pa.FindPort(child.Parent.Id).FindAdm(child.Id);
+                    modelTopology = _deviceModelTopology.Value;
+                    adm = modelTopology.FindPort(child.Parent.Id).FindAdm(child.Id);
                     adm.Tag = child.Tag;
                     adm.Address = (child as TEAdm).Address;
                     // The loop uses the device model ADM's segment count and indexes the edited
@@ -820,7 +820,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                         else
                             adm.Segments[i].Nodes = (TENode[])(child as TEAdm).Segments[i].Nodes.Clone();
                     }
-                    _deviceModelTopology.Value = pa;
+                    _deviceModelTopology.Value = modelTopology;
                 }
             }
             else
@@ -1438,7 +1438,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
         {
             TEAlvatec topology = null;
             TEPort port = null;
-            TEAlvatec pa = null;
+            TEAlvatec modelTopology = null;
             TEAdm adm = null;
 
             if (_fcdParentServer == null)
@@ -1490,8 +1490,8 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                 {
                     //if success: reset modification flags in temp topology
                     child.ResetModificationStatesRecursily();
-                    pa = _deviceModelTopology.Value;
-                    adm = pa.FindPort(child.Parent.Id).FindAdm(child.Id);
+                    modelTopology = _deviceModelTopology.Value;
+                    adm = modelTopology.FindPort(child.Parent.Id).FindAdm(child.Id);
                     adm.Tag = child.Tag;
                     adm.Address = (child as TEAdm).Address;
                     // The loop uses the device model ADM's segment count and indexes the edited
@@ -1505,7 +1505,7 @@ namespace Briririx.Alvatec.DeviceModel.Structure.Containers
                         else
                             adm.Segments[i].Nodes = (TENode[])(child as TEAdm).Segments[i].Nodes.Clone();
                     }
-                    _deviceModelTopology.Value = pa;
+                    _deviceModelTopology.Value = modelTopology;
                 }
             }
             else
