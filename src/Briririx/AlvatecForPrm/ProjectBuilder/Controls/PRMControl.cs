@@ -1311,17 +1311,17 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Controls
 				{
 					foreach (TreeNode node in rootNode.Nodes)
 					{
-						Port p = node.Tag as Port;
+						Port nodePort = node.Tag as Port;
 
-						if (p.TagName == seg.Port.TagName)
+						if (nodePort.TagName == seg.Port.TagName)
 						{
 							//root is there, balance tags
-							seg.Port = p;
+							seg.Port = nodePort;
 							portNode = node;
 
 							break;
 						}
-						else if (p.Address.Equals(seg.Port.Address))
+						else if (nodePort.Address.Equals(seg.Port.Address))
 						{
 							//set ip address to empty if root available
 							seg.Port.Address = new DataTypes.ALVATECTopology.PortAddress(string.Empty, DataTypes.ALVATECTopology.PortAddress.EnumPortType.DiagnosticGateway);
@@ -1337,9 +1337,9 @@ namespace Briririx.AlvatecForPrm.ProjectBuilder.Controls
 					{
 						foreach (TreeNode node in portNode.Nodes)
 						{
-							Adm a = node.Tag as Adm;
+							Adm nodeAdm = node.Tag as Adm;
 
-							if (a.Address == seg.ADM.Address)
+							if (nodeAdm.Address == seg.ADM.Address)
 							{
 								// On an address clash the new address is one above the last node's
 								// address, not a gap search. The tree is sorted, so LastNode is
