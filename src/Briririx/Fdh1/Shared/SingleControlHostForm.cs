@@ -1607,9 +1607,9 @@ namespace Briririx.Fdh1.Shared
                 // has gone from the list, and at least one other device exists.
                 if (!this._fdh1DeviceList.Contains(this._fdh1DeviceList.CurrentDevice) && this._fdh1DeviceList.Count > 0)
                 {
-                    Fdh1DeviceList.Device d = this.SelectFdh1FromDialog();
-                    if (d != null)
-                        this._fdh1DeviceList.CurrentDevice = d;		//fires CurrentDeviceChanged if Device was selected
+                    Fdh1DeviceList.Device selectedDevice = this.SelectFdh1FromDialog();
+                    if (selectedDevice != null)
+                        this._fdh1DeviceList.CurrentDevice = selectedDevice;		//fires CurrentDeviceChanged if Device was selected
                 }
             }
         }
