@@ -35,8 +35,8 @@ namespace Briririx.Fdh1.DeviceModel.Upload
         
         public static HistoryWriter ReadHistoryData(byte[] data, string deviceTag, string deviceName, string segmentTag, string deviceSerial, IResourceManager resourceManager, FieldbusTypeEnum fieldbusType, string deviceSoftwareVersion, string dtmRevision, DateTime exportDate)
         {
-            MemoryStream sd = new MemoryStream(data);
-            var binReader = new EndianBinaryReader(sd, Endianness.BigEndian);
+            MemoryStream dataStream = new MemoryStream(data);
+            var binReader = new EndianBinaryReader(dataStream, Endianness.BigEndian);
 
             var entryList = new List<HistoryEntry>();
            

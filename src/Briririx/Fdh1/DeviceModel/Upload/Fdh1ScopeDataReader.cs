@@ -15,12 +15,12 @@ namespace Briririx.Fdh1.DeviceModel.Upload
     {
         public static void ReadSnapshotScopeData(SnapshotDataStore snapshot, IResourceManager resourceManager, uint OSCILLOSCOPE_SNAPSHOT_NODE_DATA_SIZE, byte[] scopeData)
         {
-            MemoryStream sd = new MemoryStream(scopeData);
-            var binReader = new EndianBinaryReader(sd, Endianness.BigEndian);
+            MemoryStream dataStream = new MemoryStream(scopeData);
+            var binReader = new EndianBinaryReader(dataStream, Endianness.BigEndian);
 
             // Each node record needs more than 8 bytes left to start; a shorter tail is ignored
             // rather than parsed as a partial node.
-            while (sd.Length - sd.Position > 8)
+            while (dataStream.Length - dataStream.Position > 8)
             {
                 byte nodeAddress = binReader.ReadByte();
                 byte sampleRateDivider = binReader.ReadByte();
@@ -116,8 +116,8 @@ namespace Briririx.Fdh1.DeviceModel.Upload
         /// </summary>
         public static PrireLin.Components.GUI.NativeControls.Oscilloscope.OscilloscopeData ReadScopeShot(Briririx.DataTypes.FieldbusTypeEnum fieldbusType, IResourceManager resourceManager, byte[] scopeData)
         {
-            MemoryStream sd = new MemoryStream(scopeData);
-            var binReader = new EndianBinaryReader(sd, Endianness.BigEndian);
+            MemoryStream dataStream = new MemoryStream(scopeData);
+            var binReader = new EndianBinaryReader(dataStream, Endianness.BigEndian);
 
             // These header fields are skipped but must still be read to keep the reader aligned
             // with the fixed layout.
@@ -147,7 +147,7 @@ namespace Briririx.Fdh1.DeviceModel.Upload
 
             // All bytes after the header are sample data; the int casts assume the buffer is below
             // 2 GB.
-            int count = (int)sd.Length - (int)sd.Position;
+            int count = (int)dataStream.Length - (int)dataStream.Position;
             double dt = (count / 2.0) * DeltaTmS;
 
             LocalizedString ltriggerResult = LocalizedString.Empty;
