@@ -85,7 +85,7 @@ namespace Briririx.ZenraFen.Controls.Parameterization.Online
       boardObserver.Update += BoardObserver_Update;
 
       // Init the measurement grid
-      GridProperty[] mp = new GridProperty[]
+      GridProperty[] measurementProperties = new GridProperty[]
       {
         new GridProperty("FREQ_INPUT_1", "FreqInput1OverallStatusImage", GridPropertyType.Float, true),
         new GridProperty("FREQ_INPUT_2", "FreqInput2OverallStatusImage", GridPropertyType.Float, true),
@@ -105,10 +105,10 @@ namespace Briririx.ZenraFen.Controls.Parameterization.Online
 
       // Only the measurement grid shows the status-image column; the output and on/off grids pass
       // false.
-      BuildGrid(gridMeasurement, mp, true);
+      BuildGrid(gridMeasurement, measurementProperties, true);
 
       // Init the output grid
-      GridProperty[] op = new GridProperty[]
+      GridProperty[] outputProperties = new GridProperty[]
       {
         new GridProperty("RELAY_OUTPUT_1", GridPropertyType.Integer),
         new GridProperty("RELAY_OUTPUT_2", GridPropertyType.Integer),
@@ -116,10 +116,10 @@ namespace Briririx.ZenraFen.Controls.Parameterization.Online
         new GridProperty("COMMON_ALARM_OUTPUT", GridPropertyType.Integer),
       };
 
-      BuildGrid(gridOutput, op, false);
+      BuildGrid(gridOutput, outputProperties, false);
 
       // Init the on/off grid
-      GridProperty[] oop = new GridProperty[]
+      GridProperty[] onOffProperties = new GridProperty[]
       {
         new GridProperty("ON_OFF_CONT_1", GridPropertyType.Integer),
         new GridProperty("ON_OFF_CONT_2", GridPropertyType.Integer),
@@ -127,7 +127,7 @@ namespace Briririx.ZenraFen.Controls.Parameterization.Online
         new GridProperty("ON_OFF_CONT_4", GridPropertyType.Integer)
       };
 
-      BuildGrid(gridOnOffControllers, oop, false);
+      BuildGrid(gridOnOffControllers, onOffProperties, false);
     }
 
     protected override void Dispose(bool disposing)
