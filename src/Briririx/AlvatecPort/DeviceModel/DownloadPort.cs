@@ -296,23 +296,23 @@ namespace Briririx.AlvatecPort.DeviceModel
     protected override IDataObjectBase[] GetDataObjects()
     {
       IDataObjectBase[] objects = base.GetDataObjects();
-      ArrayList os = new ArrayList(objects);
+      ArrayList dataObjects = new ArrayList(objects);
       // Remove MODE_BLK
       foreach (FFOfflineBlock block in _ffBlocks)
       {
-        os.Remove(block.MODE_BLK);
+        dataObjects.Remove(block.MODE_BLK);
         // Remove ALERT KEYS with a value of 0
         if (block.ALERT_KEY.Value == 0)
-          os.Remove(block.ALERT_KEY);
+          dataObjects.Remove(block.ALERT_KEY);
       }
 
       // Remove additional DataObjects
-      os.Remove(OfflineSessionDataObjectContainer.ResourceBlock.FFResourceBlockParameters.WRITE_LOCK);
-      os.Remove(OfflineSessionDataObjectContainer.ResourceBlock.DgwResourceBlockParameters.ADM_MODE);
+      dataObjects.Remove(OfflineSessionDataObjectContainer.ResourceBlock.FFResourceBlockParameters.WRITE_LOCK);
+      dataObjects.Remove(OfflineSessionDataObjectContainer.ResourceBlock.DgwResourceBlockParameters.ADM_MODE);
 
       // ArrayList.Remove ignores objects not in the list, so a parameter that the base never
       // returned causes no error.
-      return os.ToArray(typeof(IDataObjectBase)) as IDataObjectBase[];
+      return dataObjects.ToArray(typeof(IDataObjectBase)) as IDataObjectBase[];
     }
     #endregion
 
