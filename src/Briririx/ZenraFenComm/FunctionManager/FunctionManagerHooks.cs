@@ -67,20 +67,20 @@ namespace Briririx.ZenraFenComm.FunctionManager
             // toolbar.
             _menus = new MenuDescriptor[3];
 
-            MenuDescriptor offlineGuiMenu0 = MenuDescriptor.CreateStandaloneMainMenuDescriptor();
-            offlineGuiMenu0.AddEntry(_offlineGuiMenuEntry);
-            _menus[0] = offlineGuiMenu0;
+            MenuDescriptor standaloneMainMenu = MenuDescriptor.CreateStandaloneMainMenuDescriptor();
+            standaloneMainMenu.AddEntry(_offlineGuiMenuEntry);
+            _menus[0] = standaloneMainMenu;
 
-            MenuDescriptor offlineGuiMenu1 = MenuDescriptor.CreateFdtRootMenuDescriptor();
-            offlineGuiMenu1.AddEntry(_offlineGuiMenuEntry);
-            _menus[1] = offlineGuiMenu1;
+            MenuDescriptor fdtRootMenu = MenuDescriptor.CreateFdtRootMenuDescriptor();
+            fdtRootMenu.AddEntry(_offlineGuiMenuEntry);
+            _menus[1] = fdtRootMenu;
             
-            MenuDescriptor offlineGuiMenu2 = MenuDescriptor.CreateStandaloneToolbarDescriptor();
-            offlineGuiMenu2.AddEntry(_offlineGuiMenuEntry);
+            MenuDescriptor standaloneToolbar = MenuDescriptor.CreateStandaloneToolbarDescriptor();
+            standaloneToolbar.AddEntry(_offlineGuiMenuEntry);
             // The separator follows the offline entry, keeping it apart from whatever the toolbar
             // shows after it.
-            offlineGuiMenu2.AddEntry(new SeparatorMenuEntry());
-            _menus[2] = offlineGuiMenu2;
+            standaloneToolbar.AddEntry(new SeparatorMenuEntry());
+            _menus[2] = standaloneToolbar;
         }
 
         ///<inheritdoc />
