@@ -517,7 +517,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
             ModbusResponse[] modbusResponses = default(ModbusResponse[]);
             int modbusResponsesIndex = default(int);
 
-            ModbusTransactionRequest request_ = default(ModbusTransactionRequest);
+            ModbusTransactionRequest modbusTransaction = default(ModbusTransactionRequest);
             ModbusResponse response = default(ModbusResponse);
             ModbusTransactionResponse transResponse = default(ModbusTransactionResponse);
             MBExceptionRes exceptionResponse = default(MBExceptionRes);
@@ -542,7 +542,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                 exceptionResponse = (MBExceptionRes)context.PopObject();
                 transResponse = (ModbusTransactionResponse)context.PopObject();
                 response = (ModbusResponse)context.PopObject();
-                request_ = (ModbusTransactionRequest)context.PopObject();
+                modbusTransaction = (ModbusTransactionRequest)context.PopObject();
                 modbusResponsesIndex = (Int32)context.PopObject();
                 modbusResponses = (ModbusResponse[])context.PopObject();
                 modbusRequestsIndex = (Int32)context.PopObject();
@@ -649,7 +649,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                         // array shorter than the request array would throw here.
                         for (modbusResponsesIndex = 0; modbusResponsesIndex < requests.Length; ++modbusResponsesIndex)
                         {
-                            request_ = requests[modbusResponsesIndex];
+                            modbusTransaction = requests[modbusResponsesIndex];
                             response = modbusResponses[modbusResponsesIndex];
                             // A null response leaves its slot empty; the fill loop below gives it
                             // an exception response.
@@ -665,7 +665,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                                     exceptionError = exceptionResponse.Error.ErrorCode;
                                     exceptionCode = exceptionResponse.Error.ExceptionCode;
 
-                                    req = request_.ModbusProtocolItem as MBReadEncapsulatedReq;
+                                    req = modbusTransaction.ModbusProtocolItem as MBReadEncapsulatedReq;
                                     if (req != null)
                                     {
                                         exception = new AlvatecModbusCommunicationException(exceptionError, exceptionCode, req.MeiType);
@@ -676,9 +676,9 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                                     }
                                     // Only a failure of a transaction that may not fail aborts the
                                     // connection; failures marked MayFail are only reported.
-                                    if (!request_.MayFail)
+                                    if (!modbusTransaction.MayFail)
                                     {
-                                        Log.Warn(this, "Transaction failed: " + request_ + " - aborting connection. Response was: " + transResponse, null);
+                                        Log.Warn(this, "Transaction failed: " + modbusTransaction + " - aborting connection. Response was: " + transResponse, null);
 
                                         abortPar = new ModbusAbortResponseParameters(comPortName, ((ModbusProtocol)response).ModbusAddress, exceptionCode);
                                     }
@@ -789,7 +789,7 @@ namespace Briririx.Alvatec.CommServer.DirectPort
                 context.PushObject(modbusRequestsIndex);
                 context.PushObject(modbusResponses);
                 context.PushObject(modbusResponsesIndex);
-                context.PushObject(request_);
+                context.PushObject(modbusTransaction);
                 context.PushObject(response);
                 context.PushObject(transResponse);
                 context.PushObject(exceptionResponse);
