@@ -97,7 +97,7 @@ namespace Briririx.Services.Snapshot.Converter
       {
         string address = Convert.ToString(reader.Segment.GetDevice(cnt).Address);
         addressHT.Add(address);
-        for (int iter3 = 0; iter3 < (fielddeviceParam.Length * 2); iter3++)
+        for (int columnIndex = 0; columnIndex < (fielddeviceParam.Length * 2); columnIndex++)
         {
           sb.Append(seperator);
           sb.Append(address);
@@ -136,11 +136,11 @@ namespace Briririx.Services.Snapshot.Converter
         sb.Append(":Timestamp");
       }
 
-      XPathNodeIterator alvatec = reader.GetFDIterator();
+      XPathNodeIterator fdIterator = reader.GetFDIterator();
       for (int cnt = 0; cnt < sFDCnt; cnt++)
       {
-        alvatec.MoveNext();
-        string address = (reader.GetFDTextValue(alvatec, "@Address"));
+        fdIterator.MoveNext();
+        string address = (reader.GetFDTextValue(fdIterator, "@Address"));
         if (addressHT.IndexOf(address) >= 0)
         {
           foreach (string s in fielddeviceParam)
@@ -185,19 +185,19 @@ namespace Briririx.Services.Snapshot.Converter
           sb.Append(reader.GetSegmentTextValue(reader.GetSingleValidNumericExpr(cnt, s) + "/@timestamp"));
         }
 
-        alvatec = reader.GetFDIterator();
-        for (int cnt2 = 0; cnt2 < sFDCnt; cnt2++)
+        fdIterator = reader.GetFDIterator();
+        for (int fdIndex = 0; fdIndex < sFDCnt; fdIndex++)
         {
-          alvatec.MoveNext();
-          string address = (reader.GetFDTextValue(alvatec, "@Address"));
+          fdIterator.MoveNext();
+          string address = (reader.GetFDTextValue(fdIterator, "@Address"));
           if (addressHT.IndexOf(address) >= 0)
           {
             foreach (string s in fielddeviceParam)
             {
               sb.Append(seperator);
-              sb.Append(reader.GetFDTextValue(alvatec, reader.GetSingleValidNumericExpr(cnt, s) + "/@Value"));
+              sb.Append(reader.GetFDTextValue(fdIterator, reader.GetSingleValidNumericExpr(cnt, s) + "/@Value"));
               sb.Append(seperator);
-              sb.Append(reader.GetFDTextValue(alvatec, reader.GetSingleValidNumericExpr(cnt, s) + "/@timestamp"));
+              sb.Append(reader.GetFDTextValue(fdIterator, reader.GetSingleValidNumericExpr(cnt, s) + "/@timestamp"));
             }
           }
         }

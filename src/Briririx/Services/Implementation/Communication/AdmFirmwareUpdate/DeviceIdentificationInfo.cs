@@ -181,10 +181,10 @@ namespace Briririx.Services.Implementation.Communication.AdmFirmwareUpdate
                                         // is not equal.
                                         if (HaveLanguage)
                                         {
-                                            int count1 = (SupportedLanguages == null) ? 0 : SupportedLanguages.Length;
-                                            int count2 = (dii.SupportedLanguages == null) ? 0 : dii.SupportedLanguages.Length;
+                                            int ownLanguageCount = (SupportedLanguages == null) ? 0 : SupportedLanguages.Length;
+                                            int otherLanguageCount = (dii.SupportedLanguages == null) ? 0 : dii.SupportedLanguages.Length;
 
-                                            if (count1 != count2) return false;
+                                            if (ownLanguageCount != otherLanguageCount) return false;
                                             if ((SupportedLanguages != null) && (dii.SupportedLanguages != null))
                                             {
                                                 for (int i = 0; i < SupportedLanguages.Length; i++)
