@@ -491,13 +491,13 @@ namespace Briririx.Fdh1.DeviceModel
             if (context.ExecutionPosition < 0) throw new BrinoLin.Infrastructure.AsynchronousExecution.Implementation.ExecutionNotStartedException();
             context.ExecutionState = BrinoLin.Infrastructure.AsynchronousExecution.SequenceContext.SequenceExecutionState.Executing;
             string b64Array;
-            WriteRequestData[] request, request2;
+            WriteRequestData[] request, initData;
             WriteRequestData wrd;
             if (context.ExecutionPosition != 0) {
                 int index = (int)context.PopObject();
                 request = (WriteRequestData[])context.PopObject();
                 wrd = (WriteRequestData)context.PopObject();
-                request2 = (WriteRequestData[])context.PopObject();
+                initData = (WriteRequestData[])context.PopObject();
                 b64Array = (string)context.PopObject();
                 
             }
@@ -508,8 +508,8 @@ namespace Briririx.Fdh1.DeviceModel
             b64Array = GetOptionalConfigAttribute("InitData", string.Empty);
             if (b64Array.Length > 0)
             {
-                request2 = (WriteRequestData[])SerializationHelper.Deserialize(b64Array);
-                foreach (WriteRequestData req in request2)
+                initData = (WriteRequestData[])SerializationHelper.Deserialize(b64Array);
+                foreach (WriteRequestData req in initData)
                 {
                     wrd = req;
                     ((IDataObjectNavigation)Dataset.ToplevelTreenode).FindDataObject(wrd.DataObjectReference).VariantValue = wrd.Value;
