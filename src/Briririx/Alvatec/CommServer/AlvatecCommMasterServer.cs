@@ -1057,7 +1057,7 @@ namespace Briririx.Alvatec.CommServer {
       // Check and Update ALVATEC protocol revision
       LogTrace.Method.Call(this, "IAlvatecServer.GetRevision", _lockTimeout);
       CoDIAException result;
-      AlvatecProtocolRevision r = _alvatec.GetRevision(out result);
+      AlvatecProtocolRevision revision = _alvatec.GetRevision(out result);
 
       if (!result.IsSuccess())
       {
@@ -1066,16 +1066,16 @@ namespace Briririx.Alvatec.CommServer {
       else
       {
         bool alvatecRevisionOk = true;
-        if (r.LogicalRevision != _expectedProtocolRevision)
+        if (revision.LogicalRevision != _expectedProtocolRevision)
         {
             if (_failOnOutdatedAlvatec)
             {
                 alvatecRevisionOk = false;
-                UiShowAlvatecCommError(r, ModbusUserInteraction.Message.AlvatecServerOutdated, null);
+                UiShowAlvatecCommError(revision, ModbusUserInteraction.Message.AlvatecServerOutdated, null);
             }
             else
             {
-                UiShowAlvatecCommError(r, ModbusUserInteraction.Message.AlvatecServerOutdated, null);
+                UiShowAlvatecCommError(revision, ModbusUserInteraction.Message.AlvatecServerOutdated, null);
             }
         }
 
@@ -1087,7 +1087,7 @@ namespace Briririx.Alvatec.CommServer {
           {
             // The lock-failure message differs by logical revision. Values up to 2 select the
             // message for the older revisions.
-            if ((int) r.LogicalRevision <= 2)
+            if ((int) revision.LogicalRevision <= 2)
             {
               UiShowAlvatecCommError(result, ModbusUserInteraction.Message.AlvatecServerLockingFailedOldAlvatec, result);
             }
@@ -1593,11 +1593,11 @@ namespace Briririx.Alvatec.CommServer {
     }
 
     private void CheckConfigOkForPort(out CoDIAException result, string comPortName, ALVATECConfig config) {
-      AlvatecProtocolRevision r = _alvatec.GetRevision(out result);
+      AlvatecProtocolRevision revision = _alvatec.GetRevision(out result);
       // Only protocol revisions older than REV_2_3_0 get this check. On those, a port missing from
       // the configuration is reported as ProtocolMismatch, because the module behind it cannot be
       // reached.
-      if (result.IsSuccess() && (int) r.LogicalRevision < (int) EnumAlvatecProtocolRevision.REV_2_3_0) {
+      if (result.IsSuccess() && (int) revision.LogicalRevision < (int) EnumAlvatecProtocolRevision.REV_2_3_0) {
         // did not care... but if the port does not exist in the configuration the ADM is not reachable!
         if (config == null) {
           config = _alvatec.GetConfiguration(out result);
@@ -1876,27 +1876,27 @@ namespace Briririx.Alvatec.CommServer {
       byte additionalPayload = FFErrorCodes.ToByte((sbyte) -1);
       byte[] responseData = null;
       if (ex.IsSuccess() && responses != null && responses[0] != null) {
-        HessianCallResponseData r = responses[0];
-        if (r.Result != 0) {
-          ex = new AlvatecPortCommunicationException("HessianCalls() failed", r.Result);
-          if (r.Result == (uint) AlvatecErrorCodes.NoHessianSupport) {
+        HessianCallResponseData callResponse = responses[0];
+        if (callResponse.Result != 0) {
+          ex = new AlvatecPortCommunicationException("HessianCalls() failed", callResponse.Result);
+          if (callResponse.Result == (uint) AlvatecErrorCodes.NoHessianSupport) {
             errMsg = new UnlocalizedString("Hessian function is not supported by the device (e.g. old DGW)");
             errorCode = FFErrorCodes.Others;
             additionalPayload = FFErrorCodes.ToByte((sbyte) -2);
           }
         }
         else {
-          if (r.ResponseObject == null)
+          if (callResponse.ResponseObject == null)
             ex = new AlvatecPortCommunicationException("HessianCalls() failed", uint.MaxValue);
           else {
-            var o = r.ResponseObject.GetObject() as byte[];
-            if (o != null) {
+            var responseBytes = callResponse.ResponseObject.GetObject() as byte[];
+            if (responseBytes != null) {
               // The first byte of the returned array is the device status. The remaining bytes are
               // data only when that status is NoError.
-              additionalPayload = o[0];
+              additionalPayload = responseBytes[0];
               if (additionalPayload == (byte) FFErrorCodes.NoError) { // success
-                responseData = new byte[o.Length - 1];
-                Array.Copy(o, 1, responseData, 0, responseData.Length);
+                responseData = new byte[responseBytes.Length - 1];
+                Array.Copy(responseBytes, 1, responseData, 0, responseData.Length);
               }
             }
             else
@@ -1939,18 +1939,18 @@ namespace Briririx.Alvatec.CommServer {
 
       byte additionalPayload = FFErrorCodes.ToByte((sbyte) -1);
       if (ex.IsSuccess() && responses != null && responses[0] != null) {
-        HessianCallResponseData r = responses[0];
-        if (r.Result != 0)
-          ex = new AlvatecPortCommunicationException("HessianCalls() failed", r.Result);
+        HessianCallResponseData callResponse = responses[0];
+        if (callResponse.Result != 0)
+          ex = new AlvatecPortCommunicationException("HessianCalls() failed", callResponse.Result);
         else {
-          if (r.ResponseObject == null)
+          if (callResponse.ResponseObject == null)
             ex = new AlvatecPortCommunicationException("HessianCalls() failed", uint.MaxValue);
           else {
-            object o = r.ResponseObject.GetObject();
+            object responseObject = callResponse.ResponseObject.GetObject();
             // The write result must be a boxed Int32 status code. Any other type is a protocol
             // failure.
-            if (o != null && o is Int32)
-              additionalPayload = Convert.ToByte(o);
+            if (responseObject != null && responseObject is Int32)
+              additionalPayload = Convert.ToByte(responseObject);
             else
               ex = new AlvatecPortCommunicationException("HessianCalls() failed", uint.MaxValue);
           }
@@ -2036,8 +2036,8 @@ namespace Briririx.Alvatec.CommServer {
         DbC.Assert(this, k == resCount, "not all responses were generated!");
 
         // check that transactions and responses match!
-        var handle2 = ti.ConnectionHandle as AlvatecModbusConnectionHandle;
-        DbC.Assert(this, handle2 != null, "invalid handle type");
+        var connectionHandle = ti.ConnectionHandle as AlvatecModbusConnectionHandle;
+        DbC.Assert(this, connectionHandle != null, "invalid handle type");
         string message;
         // If a response does not match its request, every answer is replaced with a synthetic
         // NotConnected error. Without a real error, the connection is treated as lost.
@@ -2214,9 +2214,9 @@ namespace Briririx.Alvatec.CommServer {
             ri = _queue.Dequeue();
           count = _queue.Count;
           if (ri != null) {
-            var ri1 = ri as CommunicationRequestItem;
-            if (ri1 != null && removeHandleList.Contains(ri1.ConnectionHandle)) {
-              ri1.Failed(new AlvatecCommNotAllowedException());
+            var communicationItem = ri as CommunicationRequestItem;
+            if (communicationItem != null && removeHandleList.Contains(communicationItem.ConnectionHandle)) {
+              communicationItem.Failed(new AlvatecCommNotAllowedException());
               removedRequestItems++;
             }
             else
@@ -2232,10 +2232,10 @@ namespace Briririx.Alvatec.CommServer {
           foreach (AlvatecConnectionHandle handle in connectionHandles) {
             var modbusHandle = handle as AlvatecModbusConnectionHandle;
             if (modbusHandle != null) {
-              PortHandle hd = new PortHandle(modbusHandle.PortName);
-              DmaHandle md = new DmaHandle(modbusHandle.ModbusAddress);
+              PortHandle portHandle = new PortHandle(modbusHandle.PortName);
+              DmaHandle dmaHandle = new DmaHandle(modbusHandle.ModbusAddress);
               CoDIAException ex;
-              _alvatec.DisconnectDma(out ex, hd, md);
+              _alvatec.DisconnectDma(out ex, portHandle, dmaHandle);
               if (!ex.IsSuccess())
                 break;
             }
@@ -2334,31 +2334,31 @@ namespace Briririx.Alvatec.CommServer {
 
       var request = ri.Transactions[0] as AlvatecTransactionRequest;
       DbC.Assert(this, request != null, "Invalid TransctionRequest");
-      AlvatecRequestBase r2 = request.Request;
+      AlvatecRequestBase alvatecRequest = request.Request;
 
 
-      if (r2 is SetConfigurationRequestItem)
-        HandleAlvatecSetConfiguration(ri, r2 as SetConfigurationRequestItem);
-      else if (r2 is GetConfigurationRequestItem)
-        HandleAlvatecGetConfiguration(ri, r2 as GetConfigurationRequestItem);
-      else if (r2 is GetRevisionRequestItem)
-        HandleAlvatecGetRevision(ri, r2 as GetRevisionRequestItem);
-      else if (r2 is GetPortsRequestItem)
-        HandleAlvatecGetPorts(ri, r2 as GetPortsRequestItem);
-      else if (r2 is GetAlarmsAndWarningsRequestItem)
-        HandleAlvatecGetAlarmsAndWarnings(ri, r2 as GetAlarmsAndWarningsRequestItem);
-      else if (r2 is ScanPortRequestItem)
-        HandleAlvatecScanPort(ri, r2 as ScanPortRequestItem);
-      else if (r2 is GetMaxRequestTimeoutRequestItem)
-        HandleAlvatecGetMaxRequestTimeout(ri, r2 as GetMaxRequestTimeoutRequestItem);
-      else if (r2 is FindNeighboursRequestItem)
-        HandleFindNeighbours(ri, r2 as FindNeighboursRequestItem);
-      else if (r2 is LocateDiagGatewaysRequestItem)
-        HandleLocateDiagGateways(ri, r2 as LocateDiagGatewaysRequestItem);
-      else if (r2 is AlvatecModbusReadRequest)
-        HandleAlvatecModbusReadRequest(ri, r2 as AlvatecModbusReadRequest);
+      if (alvatecRequest is SetConfigurationRequestItem)
+        HandleAlvatecSetConfiguration(ri, alvatecRequest as SetConfigurationRequestItem);
+      else if (alvatecRequest is GetConfigurationRequestItem)
+        HandleAlvatecGetConfiguration(ri, alvatecRequest as GetConfigurationRequestItem);
+      else if (alvatecRequest is GetRevisionRequestItem)
+        HandleAlvatecGetRevision(ri, alvatecRequest as GetRevisionRequestItem);
+      else if (alvatecRequest is GetPortsRequestItem)
+        HandleAlvatecGetPorts(ri, alvatecRequest as GetPortsRequestItem);
+      else if (alvatecRequest is GetAlarmsAndWarningsRequestItem)
+        HandleAlvatecGetAlarmsAndWarnings(ri, alvatecRequest as GetAlarmsAndWarningsRequestItem);
+      else if (alvatecRequest is ScanPortRequestItem)
+        HandleAlvatecScanPort(ri, alvatecRequest as ScanPortRequestItem);
+      else if (alvatecRequest is GetMaxRequestTimeoutRequestItem)
+        HandleAlvatecGetMaxRequestTimeout(ri, alvatecRequest as GetMaxRequestTimeoutRequestItem);
+      else if (alvatecRequest is FindNeighboursRequestItem)
+        HandleFindNeighbours(ri, alvatecRequest as FindNeighboursRequestItem);
+      else if (alvatecRequest is LocateDiagGatewaysRequestItem)
+        HandleLocateDiagGateways(ri, alvatecRequest as LocateDiagGatewaysRequestItem);
+      else if (alvatecRequest is AlvatecModbusReadRequest)
+        HandleAlvatecModbusReadRequest(ri, alvatecRequest as AlvatecModbusReadRequest);
       else
-        DbC.Fail(this, "Unhandled AlvatecRequestBase: " + r2);
+        DbC.Fail(this, "Unhandled AlvatecRequestBase: " + alvatecRequest);
 
       LogTrace.Method.TerminateNormally(this, "HandleAlvatecTransactionRequest");
     } // HandleAlvatecTransactionRequest
@@ -2462,7 +2462,7 @@ namespace Briririx.Alvatec.CommServer {
       DbC.Require(this, _alvatec.IsLocked(), "ALVATEC is not locked");
 
       DbC.RequireParameterNotNull(this, request);
-      PortHandle[] p = _alvatec.GetPorts(out result);
+      PortHandle[] ports = _alvatec.GetPorts(out result);
       if (result.IsSuccess())
         _ui.ResetMessage();
       else {
@@ -2471,7 +2471,7 @@ namespace Briririx.Alvatec.CommServer {
       }
 
       // Fill in response service parameters
-      ri.Response(result, new AlvatecTransactionResponse(new GetPortsResponseItem(p)));
+      ri.Response(result, new AlvatecTransactionResponse(new GetPortsResponseItem(ports)));
 
       LogTrace.Method.TerminateNormally(this, "HandleAlvatecGetPorts", result);
     }
@@ -2486,7 +2486,7 @@ namespace Briririx.Alvatec.CommServer {
       DbC.Require(this, _alvatec.IsLocked(), "ALVATEC is not locked");
 
       DbC.RequireParameterNotNull(this, request);
-      Alarm[] a = _alvatec.GetAlarmsAndWarnings(out result);
+      Alarm[] alarms = _alvatec.GetAlarmsAndWarnings(out result);
       if (result.IsSuccess()) {
         _ui.ResetMessage();
       } else {
@@ -2495,7 +2495,7 @@ namespace Briririx.Alvatec.CommServer {
       }
 
       // Fill in response service parameters
-      ri.Response(result, new AlvatecTransactionResponse(new GetAlarmsAndWarningsResponseItem(a)));
+      ri.Response(result, new AlvatecTransactionResponse(new GetAlarmsAndWarningsResponseItem(alarms)));
 
       LogTrace.Method.TerminateNormally(this, "HandleAlvatecGetAlarmsAndWarnings", result);
     }
@@ -2631,16 +2631,16 @@ namespace Briririx.Alvatec.CommServer {
     /// <param name="req"></param>
     /// <returns></returns>
     private bool CheckModbusReadRequests(AlvatecModbusReadRequest req) {
-      // Only register reads, diagnostics and encapsulated reads with MEI types 0x84, 0x85 or 0x93
-      // are allowed. Any other request rejects the whole batch.
+      // Only register reads, diagnostics and encapsulated reads are allowed; an encapsulated request
+      // with MEI type 0x84, 0x85 or 0x93, or any other request, rejects the whole batch.
       foreach (ModbusRequest r in req.Request)
         if (!(r is MBReadRegistersReq) && !(r is MBDiagnosticsReq))
           if (r is MBReadEncapsulatedReq) {
-            MBReadEncapsulatedReq r1 = r as MBReadEncapsulatedReq;
-            switch (r1.MeiType) {
-              case 0x84:
-              case 0x85:
-              case 0x93:
+            MBReadEncapsulatedReq encapsulatedRequest = r as MBReadEncapsulatedReq;
+            switch (encapsulatedRequest.MeiType) {
+              case (byte)ModbusMeiType.DmaRawDataWrite:
+              case (byte)ModbusMeiType.DmaFirmwareUpdate:
+              case (byte)ModbusMeiType.DmaNodeConfigDataWrite:
                 break;
               default:
                 continue;
@@ -2710,19 +2710,19 @@ namespace Briririx.Alvatec.CommServer {
         // evaluate responses
         for (int i = 0; i < responses.Length; i++) {
           ModbusResponse r = responses[i];
-          var r1 = r as MBReadEncapsulatedRes;
-          if (r1 != null) {
+          var encapsulatedResponse = r as MBReadEncapsulatedRes;
+          if (encapsulatedResponse != null) {
             // read response
             foreach (DmaHandle h in devices)
-              if (h.DmaAddress == r1.ModbusAddress) {
-                SetTags(h, r1, (MBReadEncapsulatedReq) requests[i]);
+              if (h.DmaAddress == encapsulatedResponse.ModbusAddress) {
+                SetTags(h, encapsulatedResponse, (MBReadEncapsulatedReq) requests[i]);
                 break;
               }
           }
           else {
-            var r2 = r as MBExceptionRes;
-            // if there is no r1 (MBReadEncapsulatedRes) we should have an exception response
-            DbC.Require(this, r2 != null, "Invalid MODBUS response: " + r);
+            var exceptionResponse = r as MBExceptionRes;
+            // if there is no MBReadEncapsulatedRes we should have an exception response
+            DbC.Require(this, exceptionResponse != null, "Invalid MODBUS response: " + r);
           }
         }
       }
@@ -2732,12 +2732,12 @@ namespace Briririx.Alvatec.CommServer {
     }
 
     private MBReadEncapsulatedReq GetReadRawRequestSystem(byte address, ref uint reference) {
-      return new MBReadEncapsulatedReq(address, reference++, (uint) 2, 0x83, new byte[] { 0, 0 });
+      return new MBReadEncapsulatedReq(address, reference++, (uint) 2, (byte)ModbusMeiType.DmaRawDataRead, new byte[] { 0, 0 });
     }
 
     private MBReadEncapsulatedReq GetReadRawRequestSegment(byte address, ref uint reference, byte segmentIndex) {
       DbC.Require(this, segmentIndex > 0 && segmentIndex <= 4, "Invalid segment index");
-      return new MBReadEncapsulatedReq(address, reference++, (uint) 2, 0x83, new byte[] { segmentIndex, 0 });
+      return new MBReadEncapsulatedReq(address, reference++, (uint) 2, (byte)ModbusMeiType.DmaRawDataRead, new byte[] { segmentIndex, 0 });
     }
 
     private void SetTags(DmaHandle device, MBReadEncapsulatedRes readRes, MBReadEncapsulatedReq correspondingRequest) {
