@@ -53,11 +53,11 @@ namespace Briririx.Alvatec.DeviceModel.TopologyHandling
 						//compare ADM-list
 						foreach(TEAdm adm in port.ADMs)
 						{
-							TEAdm newAdm = newPort.FindAdm(adm.Id);
-							if(newAdm != null)
+							TEAdm briririx = newPort.FindAdm(adm.Id);
+							if(briririx != null)
 							{
-								if(!adm.Equals(newAdm))
-									_changedElements.Add(newAdm);
+								if(!adm.Equals(briririx))
+									_changedElements.Add(briririx);
 							}
 							else
 								_removedElements.Add(adm);

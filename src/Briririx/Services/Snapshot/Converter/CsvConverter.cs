@@ -136,11 +136,11 @@ namespace Briririx.Services.Snapshot.Converter
         sb.Append(":Timestamp");
       }
 
-      XPathNodeIterator fdIterator = reader.GetFDIterator();
+      XPathNodeIterator alvatec = reader.GetFDIterator();
       for (int cnt = 0; cnt < sFDCnt; cnt++)
       {
-        fdIterator.MoveNext();
-        string address = (reader.GetFDTextValue(fdIterator, "@Address"));
+        alvatec.MoveNext();
+        string address = (reader.GetFDTextValue(alvatec, "@Address"));
         if (addressHT.IndexOf(address) >= 0)
         {
           foreach (string s in fielddeviceParam)
@@ -185,19 +185,19 @@ namespace Briririx.Services.Snapshot.Converter
           sb.Append(reader.GetSegmentTextValue(reader.GetSingleValidNumericExpr(cnt, s) + "/@timestamp"));
         }
 
-        fdIterator = reader.GetFDIterator();
+        alvatec = reader.GetFDIterator();
         for (int fdIndex = 0; fdIndex < sFDCnt; fdIndex++)
         {
-          fdIterator.MoveNext();
-          string address = (reader.GetFDTextValue(fdIterator, "@Address"));
+          alvatec.MoveNext();
+          string address = (reader.GetFDTextValue(alvatec, "@Address"));
           if (addressHT.IndexOf(address) >= 0)
           {
             foreach (string s in fielddeviceParam)
             {
               sb.Append(seperator);
-              sb.Append(reader.GetFDTextValue(fdIterator, reader.GetSingleValidNumericExpr(cnt, s) + "/@Value"));
+              sb.Append(reader.GetFDTextValue(alvatec, reader.GetSingleValidNumericExpr(cnt, s) + "/@Value"));
               sb.Append(seperator);
-              sb.Append(reader.GetFDTextValue(fdIterator, reader.GetSingleValidNumericExpr(cnt, s) + "/@timestamp"));
+              sb.Append(reader.GetFDTextValue(alvatec, reader.GetSingleValidNumericExpr(cnt, s) + "/@timestamp"));
             }
           }
         }
