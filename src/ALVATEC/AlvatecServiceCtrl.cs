@@ -56,7 +56,7 @@ namespace ALVATEC
 		{
 			// Stays empty when the service key or value is missing or reading it throws; callers
 			// get "" rather than null.
-			string fn = "";
+			string exePath = "";
 			try
 			{
 				RegistryKey svcKey = Registry.LocalMachine.OpenSubKey(REGKEY_ALVATEC_SERVICE);
@@ -64,14 +64,14 @@ namespace ALVATEC
 				{
 					// ImagePath may be quoted because of spaces; removing every quote leaves a
 					// bare path. Any arguments after the path are kept as they are.
-					fn = Convert.ToString(svcKey.GetValue("ImagePath")).Replace("\"", "");
+					exePath = Convert.ToString(svcKey.GetValue("ImagePath")).Replace("\"", "");
 					svcKey.Close();
 				}
 			}
 			catch (Exception)
 			{
 			}
-			return fn;
+			return exePath;
 		}
 
 		public override string GetDefaultExePath()
@@ -502,7 +502,7 @@ namespace ALVATEC
 
 							// Change the account only if different
 							bool update = true;
-							string u, p;
+							string accountName, accountPassword;
 							if (system)
 							{
 								// Switching to SYSTEM is skipped when the service already runs as
@@ -512,26 +512,26 @@ namespace ALVATEC
 								{
 									update = false;
 								}
-								u = "LocalSystem";
-								p = "";
+								accountName = "LocalSystem";
+								accountPassword = "";
 							}
 							else
 							{
-								u = userName;
+								accountName = userName;
 								// A bare user name is qualified with ".\", the local machine. For
 								// example, "bob" becomes ".\bob". Names that already contain a
 								// domain are left alone.
-								if (u.IndexOf('\\') < 0)
+								if (accountName.IndexOf('\\') < 0)
 								{
-									u = ".\\" + u;
+									accountName = ".\\" + accountName;
 								}
-								p = password;
+								accountPassword = password;
 							}
 							if (update)
 							{
 								// The service type is always reset to own-process; start type and
 								// error control stay unchanged.
-								if (ChangeServiceConfig(hService, newType, SERVICE_NO_CHANGE, SERVICE_NO_CHANGE, null, null, IntPtr.Zero, null, u, p, null))
+								if (ChangeServiceConfig(hService, newType, SERVICE_NO_CHANGE, SERVICE_NO_CHANGE, null, null, IntPtr.Zero, null, accountName, accountPassword, null))
 								{
 									changed = true;
 								}

@@ -15,30 +15,30 @@ namespace ALVATEC.NorleRix
             var assembly = typeof(AlvatecOpcVersion).Assembly;
             // Typed lookup first; the assembly version attribute wins over the informational one
             // when both are present.
-            var attributes1 = assembly.GetName().Version;
-            if(attributes1 != null && attributes1 != new Version(0, 0, 0, 0))
+            var assemblyVersion = assembly.GetName().Version;
+            if(assemblyVersion != null && assemblyVersion != new Version(0, 0, 0, 0))
             {
-                return attributes1.ToString();
+                return assemblyVersion.ToString();
             }
-            var attributes2 = assembly.GetCustomAttributes(typeof(AssemblyInformationalVersionAttribute), true) as AssemblyInformationalVersionAttribute[];
-            if(attributes2 != null && attributes2.Length > 0 && attributes2[0] != null)
+            var informationalAttributes = assembly.GetCustomAttributes(typeof(AssemblyInformationalVersionAttribute), true) as AssemblyInformationalVersionAttribute[];
+            if(informationalAttributes != null && informationalAttributes.Length > 0 && informationalAttributes[0] != null)
             {
-                return attributes2[0].InformationalVersion;
+                return informationalAttributes[0].InformationalVersion;
             }
             // Fallback scan of every attribute in declaration order, taking whichever version kind
             // appears first.
             var attributes =  assembly.GetCustomAttributes(true);
             foreach(var attribute in attributes)
             {
-                var version1 = attribute as AssemblyVersionAttribute;
-                if(version1 != null)
+                var versionAttribute = attribute as AssemblyVersionAttribute;
+                if(versionAttribute != null)
                 {
-                    return version1.Version;
+                    return versionAttribute.Version;
                 }
-                var version2 = attribute as AssemblyInformationalVersionAttribute;
-                if(version2 != null)
+                var informationalAttribute = attribute as AssemblyInformationalVersionAttribute;
+                if(informationalAttribute != null)
                 {
-                    return version2.InformationalVersion;
+                    return informationalAttribute.InformationalVersion;
                 }
             }
 

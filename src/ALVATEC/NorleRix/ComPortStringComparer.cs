@@ -16,29 +16,29 @@ namespace ALVATEC.NorleRix
                 string b = (string) y;
                 if (a.ToUpper().StartsWith("COM") && b.ToUpper().StartsWith("COM"))
                 {
-                    string s1 = a.Substring(3);
-                    string s2 = b.Substring(3);
+                    string suffixA = a.Substring(3);
+                    string suffixB = b.Substring(3);
                     // Keeps only the text before the first space, so "COM3 (USB)" compares as 3.
-                    int i = s1.IndexOf(" ", StringComparison.Ordinal);
+                    int i = suffixA.IndexOf(" ", StringComparison.Ordinal);
                     if (i > 0)
                     {
-                        s1 = s1.Substring(0, i);
+                        suffixA = suffixA.Substring(0, i);
                     }
-                    int j = s2.IndexOf(" ", StringComparison.Ordinal);
+                    int j = suffixB.IndexOf(" ", StringComparison.Ordinal);
                     if (j > 0)
                     {
-                        s2 = s2.Substring(0, j);
+                        suffixB = suffixB.Substring(0, j);
                     }
                     // Numeric comparison puts COM10 after COM9, where text order would put it
                     // before COM2. A suffix that does not parse, such as COMx, throws and the pair
                     // compares equal.
-                    int c = Convert.ToInt32(s1);
-                    int d = Convert.ToInt32(s2);
-                    if (c == d)
+                    int portA = Convert.ToInt32(suffixA);
+                    int portB = Convert.ToInt32(suffixB);
+                    if (portA == portB)
                     {
                         return 0;
                     }
-                    if (c > d)
+                    if (portA > portB)
                     {
                         return 1;
                     }
