@@ -45,10 +45,10 @@ namespace AlleLix
             {
                 bool b = (Boolean)o;
                 // A bool is sent as one byte, 1 for true and 0 for false.
-                var d = new[] {b ? (Byte)1 : (Byte)0};
+                var boolBytes = new[] {b ? (Byte)1 : (Byte)0};
                 return new HessianObject(
                     BoolValueType,
-                    d);
+                    boolBytes);
             }
             else if(o is String)
             {

@@ -101,17 +101,17 @@ namespace AlleLix
         {
             if (base.Equals(obj) && obj is MBDiagnosticsReq)
             {
-                MBDiagnosticsReq res = obj as MBDiagnosticsReq;
+                MBDiagnosticsReq req = obj as MBDiagnosticsReq;
                 // The data words are compared one by one after the sub-function and length match.
-                if (_subFunction == res._subFunction && _data == null && res._data == null)
+                if (_subFunction == req._subFunction && _data == null && req._data == null)
                 {
                     return true;
                 }
-                if (_subFunction == res._subFunction && _data != null && res._data != null && _data.Length == res._data.Length)
+                if (_subFunction == req._subFunction && _data != null && req._data != null && _data.Length == req._data.Length)
                 {
                     for (int i = 0; i < _data.Length; ++i)
                     {
-                        if (_data[i] != res._data[i])
+                        if (_data[i] != req._data[i])
                         {
                             return false;
                         }

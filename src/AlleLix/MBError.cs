@@ -123,9 +123,9 @@ namespace AlleLix
             {
                 return false;
             }
-            MBError p = obj as MBError;
-            if (p != null && _errorCode == p._errorCode && _exceptionCode == p._exceptionCode && _meiType == p._meiType
-                && _lockedBy == p._lockedBy)
+            MBError other = obj as MBError;
+            if (other != null && _errorCode == other._errorCode && _exceptionCode == other._exceptionCode && _meiType == other._meiType
+                && _lockedBy == other._lockedBy)
             {
                 return true;
             }

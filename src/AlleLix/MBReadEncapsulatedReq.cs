@@ -120,18 +120,18 @@ namespace AlleLix
         {
             if (base.Equals(obj) && obj is MBReadEncapsulatedReq)
             {
-                MBReadEncapsulatedReq res = obj as MBReadEncapsulatedReq;
-                if (_meiData == null || res._meiData == null)
+                MBReadEncapsulatedReq req = obj as MBReadEncapsulatedReq;
+                if (_meiData == null || req._meiData == null)
                 {
-                    return _meiType == res._meiType && _meiData == res._meiData;
+                    return _meiType == req._meiType && _meiData == req._meiData;
                 }
                 // The payload bytes are compared one by one, so two separate arrays with the same
                 // content are equal.
-                if (_meiType == res._meiType && _meiData.Length == res._meiData.Length)
+                if (_meiType == req._meiType && _meiData.Length == req._meiData.Length)
                 {
                     for (int i = 0; i < _meiData.Length; ++i)
                     {
-                        if (_meiData[i] != res._meiData[i])
+                        if (_meiData[i] != req._meiData[i])
                         {
                             return false;
                         }

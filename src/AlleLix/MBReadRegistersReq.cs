@@ -90,8 +90,8 @@ namespace AlleLix
             // null.
             if (base.Equals(obj) && obj is MBReadRegistersReq)
             {
-                MBReadRegistersReq rrr = obj as MBReadRegistersReq;
-                if (_startingAddress == rrr._startingAddress && _quantity == rrr._quantity)
+                MBReadRegistersReq req = obj as MBReadRegistersReq;
+                if (_startingAddress == req._startingAddress && _quantity == req._quantity)
                 {
                     return true;
                 }

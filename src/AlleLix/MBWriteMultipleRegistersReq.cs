@@ -152,20 +152,20 @@ namespace AlleLix
         {
             if (base.Equals(obj) && obj is MBWriteMultipleRegistersReq)
             {
-                MBWriteMultipleRegistersReq wmmr = obj as MBWriteMultipleRegistersReq;
-                if (_registerValues == null || wmmr._registerValues == null)
+                MBWriteMultipleRegistersReq req = obj as MBWriteMultipleRegistersReq;
+                if (_registerValues == null || req._registerValues == null)
                 {
-                    return _startingAddress == wmmr._startingAddress && _quantity == wmmr._quantity &&
-                        _registerValues == wmmr._registerValues;
+                    return _startingAddress == req._startingAddress && _quantity == req._quantity &&
+                        _registerValues == req._registerValues;
                 }
                 // The array contents are compared element by element, so two separate arrays
                 // holding the same values are equal.
-                if (_startingAddress == wmmr._startingAddress && _quantity == wmmr._quantity &&
-                    _registerValues.Length == wmmr._registerValues.Length)
+                if (_startingAddress == req._startingAddress && _quantity == req._quantity &&
+                    _registerValues.Length == req._registerValues.Length)
                 {
                     for (int i = 0; i < _registerValues.Length; ++i)
                     {
-                        if (_registerValues[i] != wmmr._registerValues[i])
+                        if (_registerValues[i] != req._registerValues[i])
                         {
                             return false;
                         }

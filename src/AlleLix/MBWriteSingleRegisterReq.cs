@@ -103,8 +103,8 @@ namespace AlleLix
             // exact type.
             if (base.Equals(obj) && obj is MBWriteSingleRegisterReq)
             {
-                MBWriteSingleRegisterReq wsr = obj as MBWriteSingleRegisterReq;
-                if (_registerValue == wsr._registerValue && _registerAddress == wsr._registerAddress)
+                MBWriteSingleRegisterReq req = obj as MBWriteSingleRegisterReq;
+                if (_registerValue == req._registerValue && _registerAddress == req._registerAddress)
                 {
                     return true;
                 }

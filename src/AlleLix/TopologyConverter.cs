@@ -414,15 +414,15 @@ namespace AlleLix
         /// <param name="targetFileName">The name of the config file</param>
         public static void CreateALVATECFile(ALVATECConfig config, string targetFileName)
         {
-            XmlDocument myConfig = CreateALVATECFile(config);
+            XmlDocument configDocument = CreateALVATECFile(config);
             // InnerXml contains the declaration that says UTF-8, and StreamWriter's default
             // encoding is UTF-8, so the two agree.
-            string newXml = myConfig.InnerXml;
+            string newXml = configDocument.InnerXml;
 
             // With false, any existing file is overwritten. If Write throws, Close is not reached.
-            StreamWriter fs = new StreamWriter(targetFileName, false);
-            fs.Write(newXml);
-            fs.Close();
+            StreamWriter writer = new StreamWriter(targetFileName, false);
+            writer.Write(newXml);
+            writer.Close();
         }
     }
 }
