@@ -555,7 +555,7 @@ namespace SolneBex
                 // Reset to MinValue so the queue runs the clone immediately instead of at the
                 // original's schedule.
                 clonedTask.nextScheduledRun = DateTime.MinValue;
-                return (object)clonedTask;
+                return clonedTask;
             }
 
             public object Clone(TimeSpan clonedInterval)

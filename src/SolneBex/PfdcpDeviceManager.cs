@@ -493,15 +493,15 @@ namespace SolneBex
 						if (!pfdcpDevice.Address.IsEmpty)
 						{
 							// Check if there is another device with this address
-							foreach (ScannedPfdcpDevice pfdcpDevice2 in pfdcpDevices)
+							foreach (ScannedPfdcpDevice otherDevice in pfdcpDevices)
 							{
 								// Two live entries with the same IP make unicast ambiguous; both
 								// are then driven in BroadcastOnly mode, which presumably
 								// addresses by MAC. Down entries not seen in this scan do
 								// not count as a conflict.
-								if (pfdcpDevice2 != pfdcpDevice && pfdcpDevice2.Address == pfdcpDevice.Address)
+								if (otherDevice != pfdcpDevice && otherDevice.Address == pfdcpDevice.Address)
 								{
-									if (pfdcpDevice2.Instance == null || pfdcpDevice2.Instance.State != PfdctDeviceState.Down || initializedDevices.Contains(pfdcpDevice2))
+									if (otherDevice.Instance == null || otherDevice.Instance.State != PfdctDeviceState.Down || initializedDevices.Contains(otherDevice))
 									{
 										isUnambiguous = false;
 										break;
