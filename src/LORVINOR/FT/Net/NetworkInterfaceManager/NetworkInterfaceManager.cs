@@ -98,8 +98,8 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
                     if (networkInterfaceItem.NetworkInterfaceType == NetworkInterfaceType.Wireless80211 ||
                          networkInterfaceItem.NetworkInterfaceType == NetworkInterfaceType.Ethernet)
                     {
-                        IPInterfaceProperties p = networkInterfaceItem.GetIPProperties();
-                        foreach (UnicastIPAddressInformation unicastAddress in p.UnicastAddresses)
+                        IPInterfaceProperties ipProperties = networkInterfaceItem.GetIPProperties();
+                        foreach (UnicastIPAddressInformation unicastAddress in ipProperties.UnicastAddresses)
                         {
                             if (unicastAddress.Address.AddressFamily == AddressFamily.InterNetwork)
                             {
