@@ -44,7 +44,7 @@ namespace ALVATEC.NorleRix
         private readonly IDataProvider _dataProvider;
 		private System.Collections.Hashtable _readTimeoutInt2String;
 		private System.Collections.Hashtable _readTimeoutString2Int;
-		private ushort _soapPortTmp;
+		private ushort _lastGoodSoapPort;
 
         override protected void Dispose(bool disposing)
 		{
@@ -536,7 +536,7 @@ namespace ALVATEC.NorleRix
                 }
                 else
                 {
-                    s.Alvatec.ReadTimeout = 300; // default
+                    s.Alvatec.ReadTimeout = AlvatecConst.DefaultModbusReadTimeout; // default
                 }
                 ushort soapPort;
                 // When the port text does not parse, the last good port is kept: the one loaded,
@@ -544,7 +544,7 @@ namespace ALVATEC.NorleRix
                 // out-of-range entry therefore never becomes port 0 here.
                 if (ParseSoapPort(out soapPort))
                 {
-                    _soapPortTmp = soapPort;
+                    _lastGoodSoapPort = soapPort;
                 }
 				string hostname = textBoxHostNameIp.Text;
 				if (string.IsNullOrEmpty(hostname))
@@ -555,8 +555,8 @@ namespace ALVATEC.NorleRix
 				// gives "plc1:25061". LoadSettings splits on ':' and keeps the first part, so a
 				// hostname containing a colon would not read back whole; CheckHostname rejects
 				// colons for this reason.
-				s.Alvatec.AlvatecHostName = hostname + ":" + _soapPortTmp;
-				s.Alvatec.SoapPort = _soapPortTmp;
+				s.Alvatec.AlvatecHostName = hostname + ":" + _lastGoodSoapPort;
+				s.Alvatec.SoapPort = _lastGoodSoapPort;
 				if (radioALVATECStartupAutomatic.Checked)
 					s.Alvatec.StartupType = EnumAlvatecStartupType.WithWindows;
 				else if (radioALVATECStartupManual.Checked)
@@ -696,8 +696,8 @@ namespace ALVATEC.NorleRix
 				break; 
 			} 
 			
-			this._soapPortTmp = s.Alvatec.SoapPort;
-			this.textBoxSoapPort.Text = this._soapPortTmp.ToString(CultureInfo.InvariantCulture);
+			this._lastGoodSoapPort = s.Alvatec.SoapPort;
+			this.textBoxSoapPort.Text = this._lastGoodSoapPort.ToString(CultureInfo.InvariantCulture);
 
 			if (_readTimeoutInt2String.Contains(s.Alvatec.ReadTimeout))
 			{
@@ -740,8 +740,8 @@ namespace ALVATEC.NorleRix
 		{
 			// Setting the text below also fires TextChanged, which disables this button while the
 			// port equals 25061.
-			this._soapPortTmp = 25061;
-			this.textBoxSoapPort.Text = _soapPortTmp.ToString(CultureInfo.InvariantCulture);
+			this._lastGoodSoapPort = AlvatecConst.DefaultSoapPort;
+			this.textBoxSoapPort.Text = _lastGoodSoapPort.ToString(CultureInfo.InvariantCulture);
 			this.textBoxSoapPort.Focus();
 		}
 
@@ -752,7 +752,7 @@ namespace ALVATEC.NorleRix
 		private void textBoxSoapPort_TextChanged(object sender, System.EventArgs e)
 		{
 			ushort ushortValue;
-			if (ParseSoapPort(out ushortValue) && ushortValue == 25061)
+			if (ParseSoapPort(out ushortValue) && ushortValue == AlvatecConst.DefaultSoapPort)
 			{
 				this.buttonDefault.Enabled = false;
 			}

@@ -115,7 +115,7 @@ namespace ALVATEC.NorleRix
         private readonly IResourceManager _resourceManager;
         private About _dlgAbout;
         private AlvatecSettingsDialog _dlgSettings;
-        private OpcWizardDlg _wizz;
+        private OpcWizardDlg _opcWizard;
 
         private readonly IAlvatecInformation _alvatecInfo;
         private readonly IAlvatecStartStop _alvatecCtrl;
@@ -454,13 +454,13 @@ namespace ALVATEC.NorleRix
                     _dlgAbout.Dispose();
                     _dlgAbout = null;
                 }
-                if (null != _wizz)
+                if (null != _opcWizard)
                 {
                     // The wizard is asked to end before disposal, since it may be showing modally
                     // at this moment.
-                    _wizz.ShutdownRequest();
-                    _wizz.Dispose();
-                    _wizz = null;
+                    _opcWizard.ShutdownRequest();
+                    _opcWizard.Dispose();
+                    _opcWizard = null;
                 }
                 // The tray icon is hidden first so no stale icon remains in the notification area
                 // after exit.
@@ -607,8 +607,8 @@ namespace ALVATEC.NorleRix
                 // OpcWizardDlg.CheckOS does the error handling
                 return;
             }
-            DbC.Assert(this, null == _wizz, "Wizard is already running");
-            if (null == _wizz)
+            DbC.Assert(this, null == _opcWizard, "Wizard is already running");
+            if (null == _opcWizard)
             {
                 if (VistaTools.IsUacElevationRequired())
                 {
@@ -623,14 +623,14 @@ namespace ALVATEC.NorleRix
                 {
                     // The wizard is shown without an owner, unlike the other dialogs. Shutdown may
                     // dispose it while ShowDialog is still running.
-                    _wizz = new OpcWizardDlg(_alvatecInfo.GetExePath(), _alvatecInfo.GetExeName());
-                    _wizz.ShowDialog();
-                    if (null == _wizz)
+                    _opcWizard = new OpcWizardDlg(_alvatecInfo.GetExePath(), _alvatecInfo.GetExeName());
+                    _opcWizard.ShowDialog();
+                    if (null == _opcWizard)
                     {
                         return;
                     }
-                    _wizz.Dispose();
-                    _wizz = null;
+                    _opcWizard.Dispose();
+                    _opcWizard = null;
                 }
             }
         }

@@ -161,9 +161,9 @@ namespace ALVATEC.NorleRix
 
         private void DefaultSettings()
         {
-            _information.Alvatec.ReadTimeout = 300;
+            _information.Alvatec.ReadTimeout = AlvatecConst.DefaultModbusReadTimeout;
             _information.Alvatec.SoapClients = new string[0];
-            _information.Alvatec.SoapPort = 25061;
+            _information.Alvatec.SoapPort = AlvatecConst.DefaultSoapPort;
             _information.Alvatec.StartupType = EnumAlvatecStartupType.WithWindows;
             _information.Alvatec.Status = EnumAlvatecStatus.InTransition;
             _information.Alvatec.UsedComPorts = new string[0];
@@ -174,8 +174,8 @@ namespace ALVATEC.NorleRix
             _settings.ControlCenter.StartMinimized = false;
             _settings.ControlCenter.StartWithWindows = false;
             //AlvatecSettings
-            _settings.Alvatec.ReadTimeout = 300;
-            _settings.Alvatec.SoapPort = 25061;
+            _settings.Alvatec.ReadTimeout = AlvatecConst.DefaultModbusReadTimeout;
+            _settings.Alvatec.SoapPort = AlvatecConst.DefaultSoapPort;
             // Differs from the WithWindows default on _information. CopySettingsToInfo replaces
             // the latter once settings are copied.
             _settings.Alvatec.StartupType = EnumAlvatecStartupType.WithControlCenter;
@@ -666,7 +666,7 @@ namespace ALVATEC.NorleRix
                     {
                         return true; //ALVATEC is already configured with this port value
                     }
-                    if (val == null && soapPort == 25061)
+                    if (val == null && soapPort == AlvatecConst.DefaultSoapPort)
                     {
                         // if port is not in registry, but default value is given,
                         // this is give back true as well, because at least the 
@@ -742,8 +742,8 @@ namespace ALVATEC.NorleRix
             // the registry entries are read from the registry, if this fails
             // the ALVATEC dafaults are taken which are:
             // soapPort = 25061 and ReadTimeout = 300
-            _settings.Alvatec.SoapPort = System.Convert.ToUInt16(key.GetValue("Port", (ushort)25061));
-            _settings.Alvatec.ReadTimeout = System.Convert.ToInt32(key.GetValue("ReadTimeout", 300));
+            _settings.Alvatec.SoapPort = System.Convert.ToUInt16(key.GetValue("Port", AlvatecConst.DefaultSoapPort));
+            _settings.Alvatec.ReadTimeout = System.Convert.ToInt32(key.GetValue("ReadTimeout", AlvatecConst.DefaultModbusReadTimeout));
             // A non-string value under AlvatecHostname gives null here. SaveSettings then deletes the
             // value.
             _settings.Alvatec.AlvatecHostName = key.GetValue("AlvatecHostname", "localhost") as string;
