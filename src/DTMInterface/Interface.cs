@@ -26,17 +26,17 @@ public class Interface : IDisposable {
 [ComVisible(true)]
 public delegate void DevListCompletedDelegate( DeviceListNode[] devices, Status status);
 
-private DevListCompletedDelegate _delCompleted ;
+private DevListCompletedDelegate _devListCompleted ;
 
 // thread Builds DeviceList
 public event DevListCompletedDelegate AutoUpdate;
 
 public Interface(PFInternal.FFInterface ffInterface)
 {
-	_myInterface = ffInterface;
+	_ffInterface = ffInterface;
 }
 
-private readonly PFInternal.FFInterface _myInterface;
+private readonly PFInternal.FFInterface _ffInterface;
 
 private bool _autoUpdate = false;
 
@@ -45,7 +45,7 @@ private int _updateThreadCount = 0;
 
 public void OpenInterface()
 {
-	_myInterface.open();
+	_ffInterface.open();
 }
 
 /// <summary>
@@ -54,7 +54,7 @@ public void OpenInterface()
 /// <returns></returns>
 public string GetInterfaceName()
 {
-	return _myInterface.getInterfaceName();
+	return _ffInterface.getInterfaceName();
 }
 
 /// <summary>
@@ -63,7 +63,7 @@ public string GetInterfaceName()
 /// <returns></returns>
 public string GetDeviceId()
 {
-	return _myInterface.getDeviceId();
+	return _ffInterface.getDeviceId();
 }
 
 /// <summary>
@@ -79,7 +79,7 @@ public void BuildDeviceList(DevListCompletedDelegate del)
 	{
 		Interlocked.Increment(ref _threadCount);
 
-		_delCompleted = del;
+		_devListCompleted = del;
 		ThreadPool.QueueUserWorkItem(new WaitCallback(InternalBuildDeviceList));
 	}
 	else
@@ -96,25 +96,25 @@ private void InternalBuildDeviceList(Object stateInfo)
 
 	// Marshalled handlers get a copied array and a new Status with the same number, not the
 	// worker's own instances.
-	if (_delCompleted.Target is ISynchronizeInvoke)
+	if (_devListCompleted.Target is ISynchronizeInvoke)
 	{
-		ISynchronizeInvoke syncTarget = _delCompleted.Target as ISynchronizeInvoke;
+		ISynchronizeInvoke syncTarget = _devListCompleted.Target as ISynchronizeInvoke;
 		if (syncTarget.InvokeRequired)
 		{
 			DeviceListNode[] devicesCopy =
 				new DeviceListNode[newDevices.Length];
 			newDevices.CopyTo(devicesCopy,0);
 			Status statusCopy = new Status(status.GetNum());
-			syncTarget.Invoke(_delCompleted, new Object[] {devicesCopy, statusCopy});
+			syncTarget.Invoke(_devListCompleted, new Object[] {devicesCopy, statusCopy});
 		}
 		else
 		{
-			_delCompleted(newDevices, status);
+			_devListCompleted(newDevices, status);
 		}
 	}
 	else
 	{
-		_delCompleted(newDevices, status);
+		_devListCompleted(newDevices, status);
 	}
 
 	Interlocked.Decrement(ref _threadCount);
@@ -129,20 +129,20 @@ public uint GetDeviceList(ref DeviceListNode[] devices, out Status status)
 {
 	lock(this)
 	{
-		PFInternal.FFDevListStatus list = _myInterface.updateDevices();
+		PFInternal.FFDevListStatus list = _ffInterface.updateDevices();
 		uint revNum = list.getRevNum();
 		PFInternal.FFError err = list.getError();
 		status = new Status(err.getNum());
 
 		try
 		{
-			uint deviceCount = _myInterface.getNumDevices();
+			uint deviceCount = _ffInterface.getNumDevices();
 
 			devices = new DeviceListNode[deviceCount];
 
 			for(uint index = 0; index < deviceCount; index ++)
 			{
-				PFInternal.FFDevice foundFFDevice = _myInterface.getDevice(index);
+				PFInternal.FFDevice foundFFDevice = _ffInterface.getDevice(index);
 				devices[index] = new DeviceListNode();
 
 				// A null native device leaves an empty node in its slot, so indexes still match
@@ -263,7 +263,7 @@ public virtual void Dispose()
 	{
 		_autoUpdate = false;
 	}
-	_myInterface.Dispose();
+	_ffInterface.Dispose();
 }
 
 }

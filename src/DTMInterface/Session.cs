@@ -55,9 +55,9 @@ static public Session Instance()
 	return result;
 }
 
-private InterfaceListCompletedDelegate _del;
-private PFInternal.FFSession _mySession = null;
-private Interface[] _myInterface = null;
+private InterfaceListCompletedDelegate _interfaceListCompleted;
+private PFInternal.FFSession _ffSession = null;
+private Interface[] _interfaces = null;
 private uint _numIntf = 0;
 private int _threadCount = 0;
 private PFInternal.Nifb_SessionFactory.SessionType _type;
@@ -75,19 +75,19 @@ public bool Open(PFInternal.Nifb_SessionFactory.SessionType sessionType)
 	{
 
 		_type = sessionType; 	 		
-		_mySession = PFInternal.Nifb_SessionFactory.Create(_type);
-		if (_mySession != null)
+		_ffSession = PFInternal.Nifb_SessionFactory.Create(_type);
+		if (_ffSession != null)
 		{
 			_type = sessionType; 
-			_numIntf = _mySession.getNumIntf();
+			_numIntf = _ffSession.getNumIntf();
 			if (_numIntf!=0)
 			{
 				ok = true;
-				_myInterface = new Interface[_numIntf];
+				_interfaces = new Interface[_numIntf];
 				// One wrapper per native index, 0 to _numIntf - 1. Close disposes each of them.
 				for(uint index = 0; index < _numIntf; index++)
                 {
-                    _myInterface[index] = new Interface(_mySession.getInterface(index));
+                    _interfaces[index] = new Interface(_ffSession.getInterface(index));
                 }
 			}
 		}
@@ -100,20 +100,20 @@ public void Close()
 {
 lock(this)
 {
-	if (_myInterface != null)
+	if (_interfaces != null)
 	{
-		foreach (Interface inf in _myInterface)
+		foreach (Interface inf in _interfaces)
 		{
 			inf.Dispose();
 		}
-		_myInterface = null;
+		_interfaces = null;
 		_numIntf = 0;
 	}
 
-	if (_mySession != null)
+	if (_ffSession != null)
 	{
-		_mySession.Dispose();
-		_mySession = null;
+		_ffSession.Dispose();
+		_ffSession = null;
 	}
 }
 }
@@ -127,7 +127,7 @@ public void BuildInterfaceList(InterfaceListCompletedDelegate del)
 
 	Interlocked.Increment(ref _threadCount);
 
-	_del = del;
+	_interfaceListCompleted = del;
 	ThreadPool.QueueUserWorkItem(new WaitCallback(InternalBuildInterfaceList));
 }
 
@@ -137,9 +137,9 @@ private void InternalBuildInterfaceList(Object stateInfo)
 
 	// A target that needs marshalling, such as a form, gets a copied array through Invoke on its
 	// own thread. Any other target runs on the pool thread.
-	if (_del.Target is ISynchronizeInvoke)
+	if (_interfaceListCompleted.Target is ISynchronizeInvoke)
 	{
-		ISynchronizeInvoke syncTarget = _del.Target as ISynchronizeInvoke;
+		ISynchronizeInvoke syncTarget = _interfaceListCompleted.Target as ISynchronizeInvoke;
 		if (syncTarget.InvokeRequired)
 		{
 			InterfaceListNode[] interfacesCopy = null;
@@ -148,16 +148,16 @@ private void InternalBuildInterfaceList(Object stateInfo)
 				interfacesCopy = new InterfaceListNode[interfaceList.Length];
 				interfaceList.CopyTo(interfacesCopy,0);
 			}
-			syncTarget.Invoke(_del, new Object[] {interfacesCopy});
+			syncTarget.Invoke(_interfaceListCompleted, new Object[] {interfacesCopy});
 		}
 		else
 		{
-			_del(interfaceList);
+			_interfaceListCompleted(interfaceList);
 		}
 	}
 	else
 	{
-		_del(interfaceList);
+		_interfaceListCompleted(interfaceList);
 	}
 
 	// Decremented only after the callback returns, so the next build cannot start before then.
@@ -177,9 +177,9 @@ public InterfaceListNode[] GetInterfaceList()
 			for(uint index = 0; index < _numIntf; index++)
 			{
 				list[index] = new InterfaceListNode();
-				list[index].InterfaceName = _myInterface[index].GetInterfaceName();
-				list[index].Id = _myInterface[index].GetDeviceId();
-				list[index].InterfaceRef = _myInterface[index];
+				list[index].InterfaceName = _interfaces[index].GetInterfaceName();
+				list[index].Id = _interfaces[index].GetDeviceId();
+				list[index].InterfaceRef = _interfaces[index];
 			}
 			return list;
 		}
@@ -192,7 +192,7 @@ public InterfaceListNode[] GetInterfaceList()
 
 public Interface GetInterface(uint num)
 {
-	return _myInterface[num];
+	return _interfaces[num];
 }
 
 public void Dispose()
