@@ -351,8 +351,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			SequenceSynchronization sequenceSynchronization = new SequenceSynchronization();
 			sequenceSynchronization.BeginWait(sequenceDomainName);
 
-			SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-			return waitHandle;
+			return new SequenceWaitHandle(sequenceSynchronization);
 		}
 		//-----------------------------------------------------------------------------
 		/// <summary>
@@ -371,8 +370,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			SequenceSynchronization sequenceSynchronization = new SequenceSynchronizationThreadInterruptible();
 			sequenceSynchronization.BeginWait(sequenceDomainName);
 
-			SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-			return waitHandle;
+			return new SequenceWaitHandle(sequenceSynchronization);
 		}
         //-----------------------------------------------------------------------------
         /// <summary>
@@ -388,8 +386,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
             SequenceSynchronization sequenceSynchronization = new SequenceSynchronization();
             sequenceSynchronization.BeginWait(contexts);
 
-            SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-            return waitHandle;
+            return new SequenceWaitHandle(sequenceSynchronization);
         }
         //-----------------------------------------------------------------------------
         /// <summary>
@@ -412,8 +409,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
             Array.Copy(contexts, 0, sequenceContexts, 1, contexts.Length);
             sequenceSynchronization.BeginWait(sequenceContexts);
 
-            SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-            return waitHandle;
+            return new SequenceWaitHandle(sequenceSynchronization);
         }
         //-----------------------------------------------------------------------------
         /// <summary>
@@ -429,8 +425,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
             SequenceSynchronization sequenceSynchronization = new SequenceSynchronizationThreadInterruptible();
             sequenceSynchronization.BeginWait(contexts);
 
-            SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-            return waitHandle;
+            return new SequenceWaitHandle(sequenceSynchronization);
         }
         //-----------------------------------------------------------------------------
         /// <summary>
@@ -450,8 +445,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
             Array.Copy(contexts, 0, sequenceContexts, 1, contexts.Length);
             sequenceSynchronization.BeginWait(sequenceContexts);
 
-            SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-            return waitHandle;
+            return new SequenceWaitHandle(sequenceSynchronization);
         }
 		//-----------------------------------------------------------------------------
 		/// <summary>
@@ -473,8 +467,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			SequenceSynchronization sequenceSynchronization = new SequenceSynchronization();
 			sequenceSynchronization.BeginWaitAllSequences(contexts);
 
-			SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-			return waitHandle;
+			return new SequenceWaitHandle(sequenceSynchronization);
 		}
 		//-----------------------------------------------------------------------------
 		/// <summary>
@@ -496,8 +489,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			SequenceSynchronization sequenceSynchronization = new SequenceSynchronizationThreadInterruptible();
 			sequenceSynchronization.BeginWaitAllSequences(contexts);
 
-			SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-			return waitHandle;
+			return new SequenceWaitHandle(sequenceSynchronization);
 		}
 		//-----------------------------------------------------------------------------
 		/// <summary>

@@ -870,10 +870,10 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		/// <returns>The string representation.</returns>
 		public override string ToString()
 		{
-			var s = string.Empty;
+			var parentPrefix = string.Empty;
 			// A parent's text comes first, so nested contexts print as a chain separated by " \ ".
 			if (ContextInformation.ParentSequenceContext != null)
-				s = ContextInformation.ParentSequenceContext + " \\ ";
+				parentPrefix = ContextInformation.ParentSequenceContext + " \\ ";
 
 			string fullMethodName;
 			if (!_Disposed && ContextInformation.SequenceFunction != null)
@@ -891,7 +891,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 												 "]";
 			else
 				fullMethodName = "<SequenceFunction not set> [" + RequestIdentifier + "]";
-			fullMethodName = s + fullMethodName;
+			fullMethodName = parentPrefix + fullMethodName;
 			return fullMethodName;
 		}
 

@@ -111,9 +111,7 @@ namespace BrinoLin.Infrastructure.Exceptions
 		public object Clone()
 		{
 			Type type = GetType();
-			object result = Activator.CreateInstance(type, new object[] { Message, InnerException });
-			CoDIAException exception = (CoDIAException)result;
-			return exception;
+			return Activator.CreateInstance(type, new object[] { Message, InnerException });
 		}
 
 		#endregion

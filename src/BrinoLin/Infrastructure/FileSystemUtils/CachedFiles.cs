@@ -199,8 +199,7 @@ namespace BrinoLin.Infrastructure.FileSystemUtils
 		{
 			// is the dir the root of a directory structure?
 			string pathDirRoot = Directory.GetDirectoryRoot( pathDir );
-			bool isRoot = ( pathDirRoot == pathDir );
-			return isRoot;
+			return ( pathDirRoot == pathDir );
 		}
 		#endregion
 	}

@@ -287,11 +287,11 @@ namespace BrinoLin.Infrastructure.Logging
       /// <param name="args">The arguments of the executed method.</param>
       public static void EnterQueued(string CallerInfo, string CalleeInfo, MarshalByRefObject MBRObj, MethodBase CalleeMethodBase, params object[] args)
       {
-        string o_type = MBRObj.GetType().Name;
+        string objectTypeName = MBRObj.GetType().Name;
         // Example: callee "DA" and an object of type Foo give the logger
         // "InterComponentMessages.DA.Foo.Exec". The message is logged under that name at Debug
         // level, not under the object.
-        string LoggerName = _LoggerRoot + CalleeInfo + "." + o_type + ".Exec";
+        string LoggerName = _LoggerRoot + CalleeInfo + "." + objectTypeName + ".Exec";
         if (LogTrace.Method.IsEnabledFor.EnterQueued(LoggerName))
         {
           Level logLevel = Level.Debug;
