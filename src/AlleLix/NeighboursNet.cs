@@ -145,8 +145,7 @@ namespace AlleLix
                 }
             }
             // Name is always empty and IsLocal always false when read from this format.
-            NeighboursNet neighboursNet = new NeighboursNet(String.Empty,  status, diagGateways, false);
-            return neighboursNet;
+            return new NeighboursNet(String.Empty,  status, diagGateways, false);
         }
         #endregion
 
