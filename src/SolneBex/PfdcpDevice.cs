@@ -777,14 +777,14 @@ namespace SolneBex
                     }
                     if ((currIpConf.IpConfigCapabilities_ & PfdcpIpConfigCapabilities.AcdStateObservable) != 0)
                     {
-                        addrSource = ReadUint32Value(this, deviceData, PfdcpKeys.IP.AcdState(hwIfId, ipConfId), false, UInt32.MaxValue);
-                        if (!Enum.IsDefined(typeof(PfdcpAcdState), addrSource))
+                        uint acdState = ReadUint32Value(this, deviceData, PfdcpKeys.IP.AcdState(hwIfId, ipConfId), false, UInt32.MaxValue);
+                        if (!Enum.IsDefined(typeof(PfdcpAcdState), acdState))
                         {
-                            addrSource = UInt32.MaxValue;
+                            acdState = UInt32.MaxValue;
                         }
-                        if (addrSource != (uint)currIpConf.AcdState_)
+                        if (acdState != (uint)currIpConf.AcdState_)
                         {
-                            currIpConf.AcdState_ = (PfdcpAcdState)addrSource;
+                            currIpConf.AcdState_ = (PfdcpAcdState)acdState;
                             dataChanged = true;
                         }
                         currIpConf.AcdLastConflict_ = ReadAndProcessIPAddressValue(this, deviceData, PfdcpKeys.IP.AcdLastConflictIpv4(hwIfId, ipConfId), false, currIpConf.AcdLastConflict_, ref dataChanged);
