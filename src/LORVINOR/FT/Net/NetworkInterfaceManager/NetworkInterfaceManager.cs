@@ -694,21 +694,21 @@ namespace LORVINOR.FT.Net.NetworkInterfaceManager
                             {
                                 byte[] dataToSend = pendingRequest.Request.Data;
 
-                                int n;
+                                int bytesSent;
                                 try
                                 {
-                                    n = unicastUdpChannel.UdpClient.Send(dataToSend, dataToSend.Length, new IPEndPoint(pendingRequest.Request.IPAddress.DotNetIpAddress, pendingRequest.Request.Port));
+                                    bytesSent = unicastUdpChannel.UdpClient.Send(dataToSend, dataToSend.Length, new IPEndPoint(pendingRequest.Request.IPAddress.DotNetIpAddress, pendingRequest.Request.Port));
                                 }
                                 catch (Exception ex)
                                 {
                                     Trace.WriteLine(string.Format("NetworkInterfaceManager > Error during send on Unicast UdpClient > {0}", ex.Message));
                                     // A throwing send is logged once here, not again by the length
                                     // check.
-                                    n = dataToSend.Length;
+                                    bytesSent = dataToSend.Length;
                                 }
-                                if (n != dataToSend.Length)
+                                if (bytesSent != dataToSend.Length)
                                 {
-                                    Trace.WriteLine(string.Format("NetworkInterfaceManager > Error during send on Unicast UdpClient > Bytes sent ({0}) != Pfdcp frame length ({1})", n, dataToSend.Length));
+                                    Trace.WriteLine(string.Format("NetworkInterfaceManager > Error during send on Unicast UdpClient > Bytes sent ({0}) != Pfdcp frame length ({1})", bytesSent, dataToSend.Length));
                                 }
                             }
                         }
