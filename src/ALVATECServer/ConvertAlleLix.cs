@@ -256,21 +256,21 @@ namespace ALVATECServer
 				MBExceptionRes real = (MBExceptionRes)source;
 				// Zero is used as the function code when no request is supplied. That value is
 				// only meaningful if the enum defines a member for 0.
-				AlleLix.MBFuncCode fc = (AlleLix.MBFuncCode)0;
+				AlleLix.MBFuncCode functionCode = (AlleLix.MBFuncCode)0;
 				if (correspondingRequest != null)
 				{
-					fc = correspondingRequest.FunctionCode;
+					functionCode = correspondingRequest.FunctionCode;
 				}
 				AlleLix.MBExceptionRes target;
 				// lockedBy is nullable on the web-service side and is only passed through when it
 				// is present. Otherwise the constructor without the lock owner is used.
 				if (real.error.lockedBy != null)
 				{
-					target = new AlleLix.MBExceptionRes(real.modbusAddress, real.reference, real.error.errorCode, real.error.exceptionCode, real.error.meiType, (uint)real.error.lockedBy, fc);
+					target = new AlleLix.MBExceptionRes(real.modbusAddress, real.reference, real.error.errorCode, real.error.exceptionCode, real.error.meiType, (uint)real.error.lockedBy, functionCode);
 				}
 				else
 				{
-					target = new AlleLix.MBExceptionRes(real.modbusAddress, real.reference, real.error.errorCode, real.error.exceptionCode, real.error.meiType, fc);
+					target = new AlleLix.MBExceptionRes(real.modbusAddress, real.reference, real.error.errorCode, real.error.exceptionCode, real.error.meiType, functionCode);
 				}
 				result = target;
 			}
@@ -894,11 +894,11 @@ namespace ALVATECServer
 			// Zero is the fallback for an absent or unknown numeric type. A null nConfigType
 			// becomes 0 through GetValueOrDefault, and a number outside the enum also falls back
 			// to 0, instead of being cast into an undefined enum value.
-			AlleLix.ConfigType ct = (AlleLix.ConfigType)0;
+			AlleLix.ConfigType configType = (AlleLix.ConfigType)0;
 			// Web service doesn't accept value type enums
 			if (Enum.IsDefined(typeof(AlleLix.ConfigType), alvatecConfig.nConfigType.GetValueOrDefault()))
-				ct = (AlleLix.ConfigType)alvatecConfig.nConfigType.GetValueOrDefault();
-			return new AlleLix.ALVATECConfig(alvatecConfig.tagALVATEC, alvatecConfig.nConfigRevision, ct, pfPorts);
+				configType = (AlleLix.ConfigType)alvatecConfig.nConfigType.GetValueOrDefault();
+			return new AlleLix.ALVATECConfig(alvatecConfig.tagALVATEC, alvatecConfig.nConfigRevision, configType, pfPorts);
 		}
 
 		public static AlleLix.MBError ConvertAlvatec2PF(ALVATECServer.MBError err)
@@ -995,12 +995,12 @@ namespace ALVATECServer
 		{
 			if (alvatecRes == null)
 				return null;
-			AlleLix.ConfigPort[] cp = ConvertAlvatec2PF(alvatecRes.dmaConfig);
+			AlleLix.ConfigPort[] configPorts = ConvertAlvatec2PF(alvatecRes.dmaConfig);
 			AlleLix.ConfigPort config;
-			// The scan result keeps only the first rebuilt port. When dmaConfig is null, cp is
+			// The scan result keeps only the first rebuilt port. When dmaConfig is null, configPorts is
 			// null and this dereference throws.
-			if (cp.Length > 0)
-				config = cp[0];
+			if (configPorts.Length > 0)
+				config = configPorts[0];
 			else
 				config = new AlleLix.ConfigPort(null, new AlleLix.DmaHandle[]{});
 
