@@ -1016,7 +1016,7 @@ namespace SolneBex
 				UdpClient udpAnnounceClient = new UdpClient();
 				udpAnnounceClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
 				// ReuseAddress lets other local programs bind the same announce port.
-				udpAnnounceClient.Client.Bind(new IPEndPoint(System.Net.IPAddress.Any, 25062));
+				udpAnnounceClient.Client.Bind(new IPEndPoint(System.Net.IPAddress.Any, PfdcpClient.PfdcpPort));
 
 				IAsyncResult asyncResult = udpAnnounceClient.BeginReceive(null, null);
 				Log.Info(this, "Announce listener thread started");

@@ -400,7 +400,7 @@ namespace SolneBex
                         // IPAddress.None. Port 25062 is used for all of these source endpoints.
                         System.Net.IPAddress src = varIPAddress != null ? varIPAddress.Value.DotNetIpAddress : System.Net.IPAddress.None;
 
-                        response.AddResponse(new System.Net.IPEndPoint(System.Net.IPAddress.None, 0), new System.Net.IPEndPoint(src, 25062), frame);
+                        response.AddResponse(new System.Net.IPEndPoint(System.Net.IPAddress.None, 0), new System.Net.IPEndPoint(src, PfdcpClient.PfdcpPort), frame);
                     }
                 }
                 else if (returnValue != (uint)DGWError.NO_RESPONSE_AVAILABLE)
@@ -425,15 +425,15 @@ namespace SolneBex
                     uint nrOfResponses = reader.ReadUInt32();
                     while (nrOfResponses > 0)
                     {
-                        uint dataType = reader.ReadUInt32();
+                        uint sourceLength = reader.ReadUInt32();
                         uint src;
                         // The source field has a byte-count prefix. Only a 4-byte value is taken
                         // as an IPv4 source. Any other length is skipped, and the source is set to
                         // 0.
-                        if (dataType != 4)
+                        if (sourceLength != 4)
                         {
                             src = 0;
-                            reader.ReadBytes((int)dataType);
+                            reader.ReadBytes((int)sourceLength);
                         }
                         else
                         {
@@ -449,7 +449,7 @@ namespace SolneBex
                         {
                             response.Add(new PfdcpResponseFrame(
                                 new System.Net.IPEndPoint(System.Net.IPAddress.None, 0),
-                                new System.Net.IPEndPoint(new IPAddress(src, false).DotNetIpAddress, 25062),
+                                new System.Net.IPEndPoint(new IPAddress(src, false).DotNetIpAddress, PfdcpClient.PfdcpPort),
                                 new PfdcpFrame(reader.ReadBytes((int)dataLength))));
                         }
                         catch
