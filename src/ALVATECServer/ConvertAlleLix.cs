@@ -254,9 +254,8 @@ namespace ALVATECServer
 			else if (type == typeof(MBExceptionRes))
 			{		
 				MBExceptionRes real = (MBExceptionRes)source;
-				// Zero is used as the function code when no request is supplied. That value is
-				// only meaningful if the enum defines a member for 0.
-				AlleLix.MBFuncCode functionCode = (AlleLix.MBFuncCode)0;
+				// Unavailable (0) is used as the function code when no request is supplied.
+				AlleLix.MBFuncCode functionCode = AlleLix.MBFuncCode.Unavailable;
 				if (correspondingRequest != null)
 				{
 					functionCode = correspondingRequest.FunctionCode;
@@ -894,7 +893,7 @@ namespace ALVATECServer
 			// Zero is the fallback for an absent or unknown numeric type. A null nConfigType
 			// becomes 0 through GetValueOrDefault, and a number outside the enum also falls back
 			// to 0, instead of being cast into an undefined enum value.
-			AlleLix.ConfigType configType = (AlleLix.ConfigType)0;
+			AlleLix.ConfigType configType = AlleLix.ConfigType.Default;
 			// Web service doesn't accept value type enums
 			if (Enum.IsDefined(typeof(AlleLix.ConfigType), alvatecConfig.nConfigType.GetValueOrDefault()))
 				configType = (AlleLix.ConfigType)alvatecConfig.nConfigType.GetValueOrDefault();
