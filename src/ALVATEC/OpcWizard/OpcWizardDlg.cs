@@ -750,21 +750,21 @@ namespace ALVATEC.OpcWizard
 
       // The log-on-as-service right is granted before the account is switched. Any non-zero result
       // is treated as a Win32 error code and stops the switch.
-      int success = DCOMPermissions.AllowLocalUserToLogOnAsService(serviceUserName);
-      if (success == 0)
+      int errorCode = DCOMPermissions.AllowLocalUserToLogOnAsService(serviceUserName);
+      if (errorCode == 0)
         {
-        success = this._alvatecCtrl.SetUserAccount(allowAnonymous, serviceUserName, password, out this._alvatecServiceUserChanged);
+        errorCode = this._alvatecCtrl.SetUserAccount(allowAnonymous, serviceUserName, password, out this._alvatecServiceUserChanged);
         }
 
-      if (success != 0)
+      if (errorCode != 0)
         {
-        Win32Exception wEx = new Win32Exception(success);
+        Win32Exception wEx = new Win32Exception(errorCode);
         // The message shows both the numeric code and the system text for it, e.g. "5: Access is
         // denied."
-        ShowMsgBoxErr(_resourceManager.GetString(_msgBoxTextChangeServiceUserNameFailed) + Environment.NewLine + success + ": " + wEx.Message);
+        ShowMsgBoxErr(_resourceManager.GetString(_msgBoxTextChangeServiceUserNameFailed) + Environment.NewLine + errorCode + ": " + wEx.Message);
         }
 
-      return (success == 0);
+      return (errorCode == 0);
       }
 
     private void SetServiceUserRegistryEntry(string userName)
@@ -858,11 +858,11 @@ namespace ALVATEC.OpcWizard
           return false;
           }
 
-        string password2 = textBoxPasswordConfirm.Text;
+        string passwordConfirmation = textBoxPasswordConfirm.Text;
 
         // The comparison is ordinal and case-sensitive, as string.Equals is without a comparison
         // argument.
-        if (string.Equals(password, password2) == false)
+        if (string.Equals(password, passwordConfirmation) == false)
           {
           ShowMsgBoxErr(_resourceManager.GetString(_msgBoxTextPasswordNotEqual));
           return false;
