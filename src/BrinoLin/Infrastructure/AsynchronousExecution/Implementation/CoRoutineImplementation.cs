@@ -184,14 +184,14 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation
 
 		public string GetSequenceStacks()
 		{
-			int	dummy;
-			return GetSequenceStacks(out dummy);
+			int	sequencesCount;
+			return GetSequenceStacks(out sequencesCount);
 		}
 
 		public void LogSequenceStacks()
 		{
-			int	dummy;
-			string	stacks = GetSequenceStacks(out dummy);
+			int	sequencesCount;
+			string	stacks = GetSequenceStacks(out sequencesCount);
 			Log.Warn(typeof(CoRoutine),stacks);
 		}
 	}
