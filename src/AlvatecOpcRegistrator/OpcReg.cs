@@ -55,8 +55,7 @@ namespace AlvatecOpcRegistrator
 				proc.Start();
 				// Blocks with no timeout; only exit code 0 counts as success.
 				proc.WaitForExit();	// wait until registering is done
-				int retVal = proc.ExitCode;
-				if (retVal == 0)
+				if (proc.ExitCode == 0)
 				{
 					return true;
 				}
