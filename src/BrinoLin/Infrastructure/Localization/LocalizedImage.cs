@@ -236,14 +236,14 @@ namespace BrinoLin.Infrastructure.Localization
                 // namespace "A", id "b" and uuid "*none*" give "..., Uuid*none*".
                 return "Localized Image in Namespace: " + ResourceNamespace + ", Id: " + Id + ", Uuid" + Uuid;
             }
-            string s = "Localized Images:" + Environment.NewLine;
+            string text = "Localized Images:" + Environment.NewLine;
             for (int i = 0; i < _images.Length; i++)
             {
                 // Entries are concatenated without a newline between them; only the header line
                 // ends in a newline.
-                s += "Namespace: " + _images[i].ResourceNamespace + ", Id: " + _images[i].Id + ", Uuid" + _images[i].Uuid;
+                text += "Namespace: " + _images[i].ResourceNamespace + ", Id: " + _images[i].Id + ", Uuid" + _images[i].Uuid;
             }
-            return s;
+            return text;
         }
 
         /// <summary>
