@@ -77,11 +77,11 @@ namespace ALVATEC
 			Process[] processes = Process.GetProcessesByName(FDSSVR);
 			foreach (Process alvatecProcess in processes)
 			{
-				IntPtr lParam = alvatecProcess.MainWindowHandle;
+				IntPtr mainWindowHandle = alvatecProcess.MainWindowHandle;
 				// The settings message is posted to every matching process's main window. A
 				// process without a window has a zero handle, which PostMessage treats as a thread
 				// broadcast.
-				PostMessage(lParam, ALVATEC_MSG_SETTINGCHANGED, 0, (IntPtr)0);  
+				PostMessage(mainWindowHandle, ALVATEC_MSG_SETTINGCHANGED, 0, (IntPtr)0);  
 			}
 		}
 

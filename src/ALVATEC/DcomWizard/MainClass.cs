@@ -31,9 +31,7 @@ namespace ALVATEC.DcomWizard
          {
             AlvatecCtrl alvatecCtrl = new AlvatecServiceCtrl();
             
-            Form f = new OpcWizardDlg(alvatecCtrl.GetExePath(), alvatecCtrl.GetExeName(), new OpcReg());
-
-            Application.Run(f);
+            Application.Run(new OpcWizardDlg(alvatecCtrl.GetExePath(), alvatecCtrl.GetExeName(), new OpcReg()));
          }
  		}
 
