@@ -189,9 +189,9 @@ namespace BrinoLin.Infrastructure.FileSystemUtils
 		private eDirState GetDirState( string pathDir )
 		{
 			eDirState state = eDirState.isUnknown;
-			object o = _allExistingDirs[ pathDir ];
-			if ( o != null )
-				state = (eDirState)o;
+			object storedState = _allExistingDirs[ pathDir ];
+			if ( storedState != null )
+				state = (eDirState)storedState;
 			return state;
 		}
 		
