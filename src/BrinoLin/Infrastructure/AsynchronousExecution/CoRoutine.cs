@@ -749,7 +749,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		}
 		//-----------------------------------------------------------------------------
 		//Continues a sequence execution and will be called from within an async. callback handler
-		private static void continueSequence(int requestIdentifier, SequenceContext context, AsyncResult Result)
+		private static void continueSequence(int requestIdentifier, SequenceContext context, AsyncResult asyncResult)
 		{
 			if (context != null)
 			{
@@ -779,7 +779,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 				// operation, and its result is stored here before the state checks.
 				if (requestIdentifier != context.RequestIdentifier)
 				{
-					context.ExecutionResult.Result = Result;
+					context.ExecutionResult.Result = asyncResult;
 				}
 
 				if (context.ExecutionState != SequenceContext.SequenceExecutionState.SuspendedAfterYield &&
@@ -811,7 +811,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 					//expects the result of a function in this case.
 					DbC.Require(typeof(CoRoutine), context.BreakAfterYield, "Continue was called before.");
 
-					context.SetSequenceResult(Result);
+					context.SetSequenceResult(asyncResult);
 
 					//Release the stop indicator
 					context.BreakAfterYield = false;
@@ -824,7 +824,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 					//and not child context is to continue
 					if (requestIdentifier == context.RequestIdentifier)
 					{
-						context.ExecutionResult.Result = Result;
+						context.ExecutionResult.Result = asyncResult;
 					}
 
 					// The function is entered again at its stored execution position; finalizing
