@@ -351,8 +351,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			SequenceSynchronization sequenceSynchronization = new SequenceSynchronization();
 			sequenceSynchronization.BeginWait(sequenceDomainName);
 
-			SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-			return waitHandle;
+			return new SequenceWaitHandle(sequenceSynchronization);
 		}
 		//-----------------------------------------------------------------------------
 		/// <summary>
@@ -371,8 +370,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			SequenceSynchronization sequenceSynchronization = new SequenceSynchronizationThreadInterruptible();
 			sequenceSynchronization.BeginWait(sequenceDomainName);
 
-			SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-			return waitHandle;
+			return new SequenceWaitHandle(sequenceSynchronization);
 		}
         //-----------------------------------------------------------------------------
         /// <summary>
@@ -388,8 +386,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
             SequenceSynchronization sequenceSynchronization = new SequenceSynchronization();
             sequenceSynchronization.BeginWait(contexts);
 
-            SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-            return waitHandle;
+            return new SequenceWaitHandle(sequenceSynchronization);
         }
         //-----------------------------------------------------------------------------
         /// <summary>
@@ -412,8 +409,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
             Array.Copy(contexts, 0, sequenceContexts, 1, contexts.Length);
             sequenceSynchronization.BeginWait(sequenceContexts);
 
-            SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-            return waitHandle;
+            return new SequenceWaitHandle(sequenceSynchronization);
         }
         //-----------------------------------------------------------------------------
         /// <summary>
@@ -429,8 +425,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
             SequenceSynchronization sequenceSynchronization = new SequenceSynchronizationThreadInterruptible();
             sequenceSynchronization.BeginWait(contexts);
 
-            SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-            return waitHandle;
+            return new SequenceWaitHandle(sequenceSynchronization);
         }
         //-----------------------------------------------------------------------------
         /// <summary>
@@ -450,8 +445,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
             Array.Copy(contexts, 0, sequenceContexts, 1, contexts.Length);
             sequenceSynchronization.BeginWait(sequenceContexts);
 
-            SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-            return waitHandle;
+            return new SequenceWaitHandle(sequenceSynchronization);
         }
 		//-----------------------------------------------------------------------------
 		/// <summary>
@@ -473,8 +467,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			SequenceSynchronization sequenceSynchronization = new SequenceSynchronization();
 			sequenceSynchronization.BeginWaitAllSequences(contexts);
 
-			SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-			return waitHandle;
+			return new SequenceWaitHandle(sequenceSynchronization);
 		}
 		//-----------------------------------------------------------------------------
 		/// <summary>
@@ -496,8 +489,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 			SequenceSynchronization sequenceSynchronization = new SequenceSynchronizationThreadInterruptible();
 			sequenceSynchronization.BeginWaitAllSequences(contexts);
 
-			SequenceWaitHandle waitHandle = new SequenceWaitHandle(sequenceSynchronization);
-			return waitHandle;
+			return new SequenceWaitHandle(sequenceSynchronization);
 		}
 		//-----------------------------------------------------------------------------
 		/// <summary>
@@ -757,7 +749,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 		}
 		//-----------------------------------------------------------------------------
 		//Continues a sequence execution and will be called from within an async. callback handler
-		private static void continueSequence(int requestIdentifier, SequenceContext context, AsyncResult Result)
+		private static void continueSequence(int requestIdentifier, SequenceContext context, AsyncResult asyncResult)
 		{
 			if (context != null)
 			{
@@ -787,7 +779,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 				// operation, and its result is stored here before the state checks.
 				if (requestIdentifier != context.RequestIdentifier)
 				{
-					context.ExecutionResult.Result = Result;
+					context.ExecutionResult.Result = asyncResult;
 				}
 
 				if (context.ExecutionState != SequenceContext.SequenceExecutionState.SuspendedAfterYield &&
@@ -819,7 +811,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 					//expects the result of a function in this case.
 					DbC.Require(typeof(CoRoutine), context.BreakAfterYield, "Continue was called before.");
 
-					context.SetSequenceResult(Result);
+					context.SetSequenceResult(asyncResult);
 
 					//Release the stop indicator
 					context.BreakAfterYield = false;
@@ -832,7 +824,7 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 					//and not child context is to continue
 					if (requestIdentifier == context.RequestIdentifier)
 					{
-						context.ExecutionResult.Result = Result;
+						context.ExecutionResult.Result = asyncResult;
 					}
 
 					// The function is entered again at its stored execution position; finalizing
