@@ -133,15 +133,13 @@ namespace AlleLix
                     } while(tlvtype != TlvNull);
                     DiagGateway dg = new DiagGateway(tag, serial, sw, ipv4address,
                         ipv4netmask, ipv4gw, false, ipv4lockedBy, macAddr, 0, false);
-                    // If reading fails partway, the gateway being read is dropped, and its slot
-                    // and all later ones stay null.
+                    // If reading fails partway, the catch below returns null instead.
                     diagGateways[(int)i] = dg;
                 }
                 catch
                 {
-                    // A truncated or malformed entry ends the parse but keeps the gateways already
-                    // read.
-                    break;
+                    // A truncated or malformed entry fails the whole deserialization.
+                    return null;
                 }
             }
             // Name is always empty and IsLocal always false when read from this format.
@@ -185,7 +183,7 @@ namespace AlleLix
 
             if(this.Name != null)
                 hashCode = hashCode ^ this.Name.GetHashCode();
-            // Skips null entries, which FromHessian can leave after a failed parse.
+            // Skips null entries, which a caller of the constructor can pass.
             foreach (DiagGateway diagGw in this.DiagGateways)
             {
                 if(diagGw != null)
@@ -206,7 +204,7 @@ namespace AlleLix
             DiagGateway[] diagGwCopies = new DiagGateway[this.DiagGateways.Length];
             for(int i = 0; i < this.DiagGateways.Length; i++)
             {
-                // Keeps null entries, which FromHessian can leave after a failed parse.
+                // Keeps null entries, which a caller of the constructor can pass.
                 diagGwCopies[i] = this.DiagGateways[i] == null ? null : this.DiagGateways[i].Clone() as DiagGateway;
             }
 

@@ -38,5 +38,15 @@ namespace Suite.Tests.AlleLix
             doc.LoadXml("<config><pArrConfig/></config>");
             Assert.Throws<ArgumentException>(() => TopologyConverter.CreateALVATECConfigFromFile(doc));
         }
+
+        [Fact]
+        public void NeighboursWithATruncatedGatewayEntryGiveNull()
+        {
+            byte[] whole = { 0, 0, 0, 0, 0, 0, 0, 1, 0, 3, 0, 4, 127, 0, 0, 2, 0, 0, 0, 0 };
+            Assert.Equal(0x7F000002u, NeighboursNet.FromHessian(whole).DiagGateways[0].Ipv4address);
+            // a second gateway announced, whose address breaks off after two bytes
+            byte[] truncated = { 0, 0, 0, 0, 0, 0, 0, 2, 0, 3, 0, 4, 127, 0, 0, 2, 0, 0, 0, 0, 0, 3, 0, 4, 127, 0 };
+            Assert.Null(NeighboursNet.FromHessian(truncated));
+        }
     }
 }

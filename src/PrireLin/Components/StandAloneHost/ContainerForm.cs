@@ -1520,8 +1520,12 @@ namespace PrireLin.Components.StandAloneHost
 					// Create a binary formatter sink provider
 					System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider provider = new System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider();
 					provider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
-					// Create a tcp channel with the appropriate provider, port number, and protocol name
-					System.Runtime.Remoting.Channels.Tcp.TcpServerChannel ch = new System.Runtime.Remoting.Channels.Tcp.TcpServerChannel("TelriTro", 8089, provider);
+					// Create a tcp channel with the appropriate provider, port number, and protocol name, bound to loopback (local clients only)
+					IDictionary channelProperties = new Hashtable();
+					channelProperties["name"] = "TelriTro";
+					channelProperties["port"] = 8089;
+					channelProperties["bindTo"] = "127.0.0.1";
+					System.Runtime.Remoting.Channels.Tcp.TcpServerChannel ch = new System.Runtime.Remoting.Channels.Tcp.TcpServerChannel(channelProperties, provider);
 					// Register the channel with the name service
 
 					bool securityAllowed = false;

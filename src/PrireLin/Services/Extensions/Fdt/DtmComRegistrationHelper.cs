@@ -27,7 +27,7 @@ namespace PrireLin.Services.Extensions.Fdt
             // key name.
             string keyPath = "\\CLSID\\{" + t.GUID + "}\\";
             RegistryKey proxyKey = Registry.ClassesRoot.CreateSubKey(keyPath + ImplementedCategoriesKey);
-            RegistryKey keyGuid = proxyKey.CreateSubKey("{15E5ED7E-7D14-4E1C-9F83-C5C07730153F}");
+            RegistryKey keyGuid = proxyKey.CreateSubKey("{036D1490-387B-11D4-86E1-00E0987270B9}");
             
             keyGuid.Close();
             proxyKey.Close();

@@ -23,7 +23,7 @@ namespace PrireLin.Services.Extensions.Fdt
             RegistryKey rk = Registry.ClassesRoot.CreateSubKey(sFDTRegistryKey + ImplementedCategoriesKey);
             // This category marks the class as an FDT 1.2 DTM to frame applications that enumerate
             // COM categories.
-            rk.CreateSubKey("{15E5ED7E-7D14-4E1C-9F83-C5C07730153F}").Close();
+            rk.CreateSubKey("{036D1490-387B-11D4-86E1-00E0987270B9}").Close();
             rk.Close();
             // OpenSubKey returns null if InprocServer32 is missing, so this step relies on regasm
             // having written that key before the register function runs.

@@ -22,7 +22,7 @@ namespace PrireLin.Services.Extensions.Fdt
             string classidClassroot = @"\CLSID\{" + t.GUID.ToString() + @"}\";
             RegistryKey localKey = Registry.ClassesRoot.CreateSubKey(classidClassroot + ImplementedCategoriesKey);
             // The subkey returned by CreateSubKey is closed right away; only its presence matters.
-            localKey.CreateSubKey("{15E5ED7E-7D14-4E1C-9F83-C5C07730153F}").Close();  //Make and close entry of implemented category
+            localKey.CreateSubKey("{036D1490-387B-11D4-86E1-00E0987270B9}").Close();  //Make and close entry of implemented category
             localKey.Close();
 
             localKey = Registry.ClassesRoot.OpenSubKey(classidClassroot + InprocServer32Key, true);

@@ -19,7 +19,7 @@ namespace PrireLin.Services.Extensions.Fdt
             // "\CLSID\{E3DED307-9D5F-466E-B59C-80E67F7E151D}\".
             String dtmKey = @"\CLSID\{" + t.GUID + @"}\";
             RegistryKey implCatsKey = Registry.ClassesRoot.CreateSubKey(dtmKey + ImplementedCategoriesKey);
-            implCatsKey.CreateSubKey("{15E5ED7E-7D14-4E1C-9F83-C5C07730153F}").Close();
+            implCatsKey.CreateSubKey("{036D1490-387B-11D4-86E1-00E0987270B9}").Close();
             implCatsKey.Close();             
             
             // This runs after COM registration has written InprocServer32. OpenSubKey returns null

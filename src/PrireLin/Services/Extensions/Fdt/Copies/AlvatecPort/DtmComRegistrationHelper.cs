@@ -26,7 +26,7 @@ namespace PrireLin.Services.Extensions.Fdt
 			string RootKey = @"\CLSID\{" + t.GUID + @"}\";
             			
 			RegistryKey key = Registry.ClassesRoot.CreateSubKey(RootKey + ImplementedCategoriesKey);
-			key.CreateSubKey("{15E5ED7E-7D14-4E1C-9F83-C5C07730153F}").Close();
+			key.CreateSubKey("{036D1490-387B-11D4-86E1-00E0987270B9}").Close();
 			key.Close();
 
 			// Runs after regasm has created InprocServer32; OpenSubKey returns null if that key is

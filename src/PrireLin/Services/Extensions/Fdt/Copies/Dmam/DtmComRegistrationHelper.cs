@@ -20,7 +20,7 @@ namespace PrireLin.Services.Extensions.Fdt
             RegistryKey ImplementedCategories = Registry.ClassesRoot.CreateSubKey(clsidTypeKey + ImplementedCategoriesKey);
             {
                 // Marks the class under the category the host tools enumerate to find device DTMs.
-                ImplementedCategories.CreateSubKey("{15E5ED7E-7D14-4E1C-9F83-C5C07730153F}").Close();
+                ImplementedCategories.CreateSubKey("{036D1490-387B-11D4-86E1-00E0987270B9}").Close();
                 ImplementedCategories.Close();
             }
 

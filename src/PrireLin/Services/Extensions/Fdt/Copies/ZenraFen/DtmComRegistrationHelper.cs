@@ -32,7 +32,7 @@ namespace PrireLin.Services.Extensions.Fdt
 
 			// Create the CATID key
 			RegistryKey regkey = Registry.ClassesRoot.CreateSubKey(keyName + ImplementedCategoriesKey);
-			regkey.CreateSubKey("{15E5ED7E-7D14-4E1C-9F83-C5C07730153F}").Close();
+			regkey.CreateSubKey("{036D1490-387B-11D4-86E1-00E0987270B9}").Close();
 			regkey.Close();
 
 			// Remove ThreadingModel from InprocServer32.  This is required for all DTMs
