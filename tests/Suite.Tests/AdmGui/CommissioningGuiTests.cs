@@ -63,6 +63,23 @@ namespace Suite.Tests.AdmGui
         }
 
         /// <summary>
+        /// The field device limits grid's coupler warning and alarm columns follow
+        /// DeviceIdentification.SupportsNodeCouplerAlarms: the stand-in's ADM has none, so both hide.
+        /// </summary>
+        [Fact]
+        public void TheCouplerColumnsHideForAnAdmWithoutNodeCouplerAlarms()
+        {
+            OnlineGuiTests.WithAdmGui("CommissioningGui", (gui, port) =>
+            {
+                Assert.True(AlvatecTestSetup.WaitFor(() => Field<Control>(gui, "parameterSectionMainPageSegmentCommissioning").Enabled, 60000), "not connected");
+                Assert.False(((BooleanDataObject)port.MainPort.OnlineDeviceModel.FindDataObject("DeviceIdentification.SupportsNodeCouplerAlarms")).Value);
+                Xceed.Grid.Column warning = Field<Xceed.Grid.Column>(gui, "columnSegmentPage5NodeCouplerWarning");
+                Xceed.Grid.Column alarm = Field<Xceed.Grid.Column>(gui, "columnSegmentPage5NodeCouplerAlarm");
+                Assert.True(AlvatecTestSetup.WaitFor(() => !warning.Visible && !alarm.Visible, 20000), "coupler columns shown: " + warning.Visible + " " + alarm.Visible);
+            });
+        }
+
+        /// <summary>
         /// System Commissioning stops at "Initializing Data for Diagnostic Overview" (the monitoring
         /// needs PFSegPlan.DAT); the wizard's Cancel there ends it on its result page (the cancel
         /// command's end was never told, so "Canceling Commissioning" stayed with every button disabled).

@@ -136,6 +136,7 @@ namespace Briririx.Adm.Gui.Commissioning
             this.columnSegmentPage5NodeHysteresis.DataPathValid = true;
             this.columnSegmentPage5NodeHysteresis.Width = 45;
 
+            this.columnSegmentPage5NodeCouplerWarning = new CodiaColumn("CouplerWarning", PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.CheckBoxCellAdapter.ColumnDataType);
             // The two extra arguments are passed the same way for both coupler columns, so the
             // warning and alarm columns always show or hide together.
             GridElementVisibilityController columnVisibilityController = new GridElementVisibilityController(this.columnSegmentPage5NodeCouplerWarning, true, false);
@@ -150,7 +151,6 @@ namespace Briririx.Adm.Gui.Commissioning
             // that.
             guiManager.RegisterManageableControl(columnVisibilityController);
 
-            this.columnSegmentPage5NodeCouplerWarning = new CodiaColumn("CouplerWarning", PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.CheckBoxCellAdapter.ColumnDataType);
             // The on/off switch is read from the member of CouplerAlarmConfig named in the path.
             // The alarm column below uses the ALARM_ON_OFF member of the same object.
             this.columnSegmentPage5NodeCouplerWarning.DataPath = new DataPath("CouplerAlarmConfig.WARNING_ON_OFF");
@@ -158,6 +158,7 @@ namespace Briririx.Adm.Gui.Commissioning
             this.columnSegmentPage5NodeCouplerWarning.Width = 20;
             this.columnSegmentPage5NodeCouplerWarning.ColumnController = columnVisibilityController;
 
+            this.columnSegmentPage5NodeCouplerAlarm = new CodiaColumn("CouplerAlarm", PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.CheckBoxCellAdapter.ColumnDataType);
             // The variable is reused, but each coupler column gets its own controller instance,
             // each registered separately.
             columnVisibilityController = new GridElementVisibilityController(this.columnSegmentPage5NodeCouplerAlarm, true, false);
@@ -166,7 +167,6 @@ namespace Briririx.Adm.Gui.Commissioning
             columnVisibilityController.DataPathValid = true;
             guiManager.RegisterManageableControl(columnVisibilityController);
 
-            this.columnSegmentPage5NodeCouplerAlarm = new CodiaColumn("CouplerAlarm", PrireLin.Frameworks.GUIBase.StandardControls.Grid.CellAdapters.CheckBoxCellAdapter.ColumnDataType);
             this.columnSegmentPage5NodeCouplerAlarm.DataPath = new DataPath("CouplerAlarmConfig.ALARM_ON_OFF");
             this.columnSegmentPage5NodeCouplerAlarm.DataPathValid = true;
             this.columnSegmentPage5NodeCouplerAlarm.Width = 20;

@@ -605,7 +605,7 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Algorithm
                 else
                 {
 					entry.Segment.D_H1_I.MinWarningQuality = GetGoodQuality(IsBitSet(segment.H1_SEGMENT_NONCOMM_STATUS.Value, (uint)NonCommissionedStatus.NC_POWER_SUPPLY_OUTPUT_CURRENT_LOW_OOR));
-					entry.Segment.D_H1_I.MaxWarningQuality = GetGoodQuality(IsBitSet(segment.H1_SEGMENT_NONCOMM_STATUS.Value, (uint) NonCommissionedStatus.NC_POWER_SUPPLY_OUTPUT_HIGH_HIGH_OOB));
+					entry.Segment.D_H1_I.MaxWarningQuality = GetGoodQuality(IsBitSet(segment.H1_SEGMENT_NONCOMM_STATUS.Value, (uint) SegmentNonCommStatusEnum.I_HI_GOOD));
                 }
             }
 

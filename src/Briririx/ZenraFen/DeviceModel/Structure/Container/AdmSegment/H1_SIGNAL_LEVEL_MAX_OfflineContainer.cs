@@ -29,19 +29,18 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container.AdmSegment {
         public BooleanDataObject AlarmHighEnabled;
 
         /// <summary>
-        /// Defaults to 1200 percent and has no min or max bounds, unlike the noise limit. Values
-        /// far above 100 are accepted here.
+        /// Defaults to 1200 µV rms and has no min or max bounds, unlike the noise limit.
         /// </summary>
-        [ConstantUnit(UnitEnum.Percent)]
+        [ConstantUnit(UnitEnum.microvolt_rms)]
         [ConstantDoubleDefault(1200.0)]
         [NoConstraints()]
         public DoubleDataObject AlarmHighLimit;
 
         /// <summary>
-        /// Hysteresis in percent, default 50. Nothing here ties it to the limit or keeps it below
+        /// Hysteresis in µV rms, default 50. Nothing here ties it to the limit or keeps it below
         /// the limit.
         /// </summary>
-        [ConstantUnit(UnitEnum.Percent)]
+        [ConstantUnit(UnitEnum.microvolt_rms)]
         [NoConstraints()]
         [ConstantDoubleDefault(50.0)]
         public DoubleDataObject Hysteresis;

@@ -20,15 +20,15 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container.AdmSegment
 		[PrireLin.Frameworks.DataObjects.DeviceParameterWritable("H1_SIGNAL_LEVEL_LO_LO_OOS")]
 		public PrireLin.Frameworks.DataObjects.BooleanDataObject AlarmLowEnabled;
 		/// <summary>
-		/// Defaults in mV: low limit 200 with a 50 hysteresis.
+		/// Defaults in µV rms: low limit 200 with a 50 hysteresis.
 		/// </summary>
 		[PrireLin.Frameworks.DataObjects.NoConstraints]
-		[PrireLin.Frameworks.DataObjects.ConstantUnit(PrireLin.Services.Units.UnitEnum.mV)]
+		[PrireLin.Frameworks.DataObjects.ConstantUnit(PrireLin.Services.Units.UnitEnum.microvolt_rms)]
 		[PrireLin.Frameworks.DataObjects.ConstantDoubleDefault(200.0)]
 		public PrireLin.Frameworks.DataObjects.DoubleDataObject AlarmLowLimit;
 		[PrireLin.Frameworks.DataObjects.ConstantDoubleDefault(50.0)]
 		[PrireLin.Frameworks.DataObjects.NoConstraints]
-		[PrireLin.Frameworks.DataObjects.ConstantUnit(PrireLin.Services.Units.UnitEnum.mV)]
+		[PrireLin.Frameworks.DataObjects.ConstantUnit(PrireLin.Services.Units.UnitEnum.microvolt_rms)]
 		public PrireLin.Frameworks.DataObjects.DoubleDataObject Hysteresis;
 	}
 }

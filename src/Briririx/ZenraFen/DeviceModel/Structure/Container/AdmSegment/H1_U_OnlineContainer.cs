@@ -21,12 +21,12 @@ namespace Briririx.ZenraFen.DeviceModel.Structure.Container.AdmSegment
     public class H1_U_OnlineContainer : H1_U_OfflineContainer
     {
         /// <summary>
-        /// Voltage in mV rms, read as a float and shown with one decimal; for example, 18.25 is
+        /// Voltage in V DC, read as a float and shown with one decimal; for example, 18.25 is
         /// shown as 18.3.
         /// </summary>
         [NoConstraints]
         [DeviceParameter("H1_U")]
-        [ConstantUnit(PrireLin.Services.Units.UnitEnum.Mvrms)]
+        [ConstantUnit(PrireLin.Services.Units.UnitEnum.VoltageDirectCurrent)]
         [ConstantDeviceFilter(typeof(FloatToDouble))]
         [ConstantFormatString("{0:0.0}")]
         [ApplicablePropagationInhibited]
