@@ -253,7 +253,8 @@ namespace Suite.Tests.AlvatecDtm
             public CoDIAException Result;
             public LocalizedString Message;
             public void CanAddChildResponse(int requestId, CoDIAException result, LocalizedString errorMessage) { Result = result; Message = errorMessage; Answered.Set(); }
-            public void ChildAddedResponse(int requestId, CoDIAException result, FcdDtmParameters newParameters) { }
+            public FcdDtmParameters NewParameters;
+            public void ChildAddedResponse(int requestId, CoDIAException result, FcdDtmParameters newParameters) { Result = result; NewParameters = newParameters; Answered.Set(); }
             public void ChildRemovedResponse(int requestId, CoDIAException result) { }
             public void PrivateParametersChangedResponse(int requestId, CoDIAException result) { }
             public void GetDeviceStatusResponse(int requestId, CoDIAException result, FcdDeviceStatus status) { }
@@ -287,6 +288,42 @@ namespace Suite.Tests.AlvatecDtm
                 Assert.True(client.Answered.WaitOne(10000));
                 Assert.False(client.Result.IsSuccess());
                 Assert.Equal("CannotAddAdmNoFullLicense", client.Message.Id);
+            }
+            finally
+            {
+                frame.ReleaseAll();
+            }
+        }
+
+        /// <summary>
+        /// A child added without old parameters (null) takes the defaults: a port, an ADM on it.
+        /// </summary>
+        [Fact]
+        public void AChildAddedWithoutOldParametersTakesTheDefaults()
+        {
+            FdtFrame.Frame frame = new FdtFrame.Frame();
+            IDtm alvatec = frame.CreateDtm("ALVATECCommMain.GenericFDTMain");
+            Assert.True(frame.AddNode("FdtFrame_1", alvatec, null, "ALVATECCommMain.GenericFDTMain"));
+            try
+            {
+                TopologyClient client = new TopologyClient();
+                IFcdTopologyServer topology = (IFcdTopologyServer)((CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy.DTMTransparentProxyBase)alvatec)
+                    .GetDirectServer(typeof(IFcdTopologyServer), client, null);
+
+                topology.ChildAddedRequest(1, EnumFcdChildDescription.Port, Guid.Empty, new FcdPortParameters(Guid.Empty, "P-NORTH", "COM4"));
+                Assert.True(client.Answered.WaitOne(10000));
+                Assert.True(client.Result.IsSuccess(), client.Result.ToString());
+                Guid port = client.NewParameters.Uuid;
+
+                topology.ChildAddedRequest(2, EnumFcdChildDescription.Adm, port, null);
+                Assert.True(client.Answered.WaitOne(10000), "no answer for the ADM");
+                Assert.True(client.Result.IsSuccess(), client.Result.ToString());
+                Assert.Equal(1, ((FcdAdmParameters)client.NewParameters).Address);
+
+                topology.ChildAddedRequest(3, EnumFcdChildDescription.Port, Guid.Empty, null);
+                Assert.True(client.Answered.WaitOne(10000), "no answer for the port");
+                Assert.True(client.Result.IsSuccess(), client.Result.ToString());
+                Assert.NotEqual(port, client.NewParameters.Uuid);
             }
             finally
             {

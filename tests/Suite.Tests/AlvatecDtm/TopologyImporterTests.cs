@@ -51,6 +51,24 @@ namespace Suite.Tests.AlvatecDtm
         }
 
         [Fact]
+        public void AnAdmMovedToANewPortIsListedAsRemovedAndAsAdded()
+        {
+            TEAlvatec current = TopologyImporter.AlvatecConfig2TEAlvatec(3,
+                Config(Port("COM4", "P-NORTH", Adm(7), Adm(8))));
+            TEAlvatec changed = (TEAlvatec)current.Clone();
+            TEAdm moved = changed.Ports[0].ADMs[1];
+            changed.Ports[0].RemoveAdm(moved);
+            TEPort com5 = new TEPort(new PortAddress("COM5"), "P-SOUTH");
+            changed.AddPort(com5);
+            com5.AddAdm(moved);
+
+            TopologyComparer comparer = new TopologyComparer(current, changed);
+
+            Assert.Contains(current.Ports[0].ADMs[1], comparer.removedElements.ToArray());
+            Assert.Contains(moved, comparer.addedElements.ToArray());
+        }
+
+        [Fact]
         public void TopologyGivesBackTheConfigurationItWasImportedFrom()
         {
             TEAlvatec topology = TopologyImporter.AlvatecConfig2TEAlvatec(3,

@@ -255,7 +255,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 							child.Tag = admTag;
 						// The old UUID is kept only if no element in the tree already has it, so
 						// IDs stay unique.
-						if(oldParameters.Uuid != Guid.Empty
+						if(oldParameters != null && oldParameters.Uuid != Guid.Empty
 							&& topology.FindItem(oldParameters.Uuid, TopologyWalker.WalkingDepth.Full) == null)
 							child.Id = oldParameters.Uuid;
 						if(oldAdmParameters != null)
@@ -309,7 +309,7 @@ namespace Briririx.Alvatec.DeviceModel.ProvidedServices
 						portAddress.Address = topology.GetNextFreePortAddress();
 
 					TEPort newPort = new TEPort(portAddress, portTag);
-					if(oldParameters.Uuid != Guid.Empty
+					if(oldParameters != null && oldParameters.Uuid != Guid.Empty
 						&& topology.FindItem(oldParameters.Uuid, TopologyWalker.WalkingDepth.Full) == null)
 						newPort.Id = oldParameters.Uuid;
 

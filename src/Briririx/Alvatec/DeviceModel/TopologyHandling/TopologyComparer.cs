@@ -81,11 +81,10 @@ namespace Briririx.Alvatec.DeviceModel.TopologyHandling
 				if(origPort == null)
 				{
 					_addedElements.Add(port);
-					// A module under a new port counts as added only if its Id appears nowhere in
-					// the original layout, so a module moved between ports is not reported.
+					// Every module under a new port counts as added; one moved here from another
+					// port is listed as removed there as well.
 					foreach(TEAdm adm in port.ADMs)
-						if(origTop.FindItem(adm.Id) == null)
-							_addedElements.Add(adm);
+						_addedElements.Add(adm);
 				}
 				else
 				{
