@@ -62,6 +62,24 @@ namespace Suite.Tests.Fdh1Manager
             Assert.Equal("2, 1", RunWithProject(PickDevice, "address"));
         }
 
+        /// <summary>
+        /// The fieldbus type of the segment edited offline sets the address range of its devices:
+        /// PROFIBUS PA ends at 126, FOUNDATION fieldbus at 255.
+        /// </summary>
+        [Fact]
+        public void TheDeviceAddressesEndAt126OnPaAndAt255OnFf()
+        {
+            global::Briririx.Fdh1.DeviceModel.Offline.Fdh1SystemOfflineSession session = new global::Briririx.Fdh1.DeviceModel.Offline.Fdh1SystemOfflineSession();
+            session.Decorate(string.Empty, false, null, true);
+            string ranges = "";
+            foreach (FieldbusTypeEnum type in new[] { FieldbusTypeEnum.PA, FieldbusTypeEnum.FF })
+            {
+                session.Management.C_FIELDBUS_TYPE.Value = type;
+                ranges += type + " " + session.Limits.FieldDevice[0].DeviceSetAddress.Max + "; ";
+            }
+            Assert.Equal("PA 126; FF 255; ", ranges);
+        }
+
         private static void PickDevice()
         {
             using (SingleControlHostForm form = new SingleControlHostForm(new[] { (string)AppDomain.CurrentDomain.GetData("project") }))

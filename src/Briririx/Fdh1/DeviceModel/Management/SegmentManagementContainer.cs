@@ -356,6 +356,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
             if(!context.ExecutionResult.IsSuccessful()) {
                Log.Error(this, "SegmentManagementContainer: Error writing C_NV_TRANSACTION_ACTIVE: " + context.ExecutionResult.Result.ResponseCode.Message);
                sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+               goto LAST;
             }
          } else {
             yield return context.Break();
@@ -370,6 +371,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
                if(!context.ExecutionResult.IsSuccessful()) {
                   Log.Error(this, "SegmentManagementContainer: Error writing DATABASE_INFO: " + context.ExecutionResult.Result.ResponseCode.Message);
                   sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+                  goto LAST;
                }
             } else {
                yield return context.Break();
@@ -565,6 +567,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
             if (!context.ExecutionResult.IsSuccessful()) {
                Log.Error(this, "SegmentManagementContainer: Error writing C_NV_TRANSACTION_ACTIVE: " + context.ExecutionResult.Result.ResponseCode.Message);
                sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+               goto LAST;
             }
          } else {
             yield return context.Break();
@@ -576,6 +579,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
             if (!context.ExecutionResult.IsSuccessful()) {
                Log.Error(this, "SegmentManagementContainer: Error reading D_NV_TRANSACTION_REV: " + context.ExecutionResult.Result.ResponseCode.Message);
                sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+               goto LAST;
             }
          } else {
             yield return context.Break();
@@ -712,6 +716,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
             if(!context.ExecutionResult.IsSuccessful()) {
                Log.Error(this, "SegmentManagementContainer: Error writing C_NV_TRANSACTION_ACTIVE: " + context.ExecutionResult.Result.ResponseCode.Message);
                sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+               goto LAST;
             }
          }
 
@@ -724,6 +729,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
                if(!context.ExecutionResult.IsSuccessful()) {
                   Log.Error(this, "SegmentManagementContainer: Error writing DATABASE_INFO: " + context.ExecutionResult.Result.ResponseCode.Message);
                   sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+                  goto LAST;
                }
             }
          }//if
@@ -899,6 +905,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
             if (!context.ExecutionResult.IsSuccessful()) {
                Log.Error(this, "SegmentManagementContainer: Error writing C_NV_TRANSACTION_ACTIVE: " + context.ExecutionResult.Result.ResponseCode.Message);
                sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+               goto LAST;
             }
          }
 
@@ -908,6 +915,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
             if (!context.ExecutionResult.IsSuccessful()) {
                Log.Error(this, "SegmentManagementContainer: Error reading D_NV_TRANSACTION_REV: " + context.ExecutionResult.Result.ResponseCode.Message);
                sender.ExecutionFinishedWithError(Serialize(downloadFailed));
+               goto LAST;
             }
          }
          this.DownloadConfiguredSegmentsStatus.Progress.Value = this.DownloadConfiguredSegmentsStatus.Progress.Max;

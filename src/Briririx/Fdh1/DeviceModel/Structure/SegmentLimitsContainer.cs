@@ -358,13 +358,13 @@ namespace Briririx.Fdh1.DeviceModel.Structure
         /// </summary>
         public void ChangedIndication(object sender, IPublishingReasons reason, object argument)
         {
-            // PA allows addresses up to 255; every other type allows up to 126. Reserved is
+            // FF allows addresses up to 255; every other type allows up to 126. Reserved is
             // asserted against here.
             if (sender == _fieldbusType)
             {
                 DbC.Assert(this, _fieldbusType.Value != FieldbusTypeEnum.Reserved, "Invalid fieldbus type");
                 foreach (FieldDeviceOfflineContainer dev in FieldDevice)
-                    if (_fieldbusType.Value == FieldbusTypeEnum.PA)
+                    if (_fieldbusType.Value == FieldbusTypeEnum.FF)
                         dev.DeviceSetAddress.Max = 255;
                     else
                         dev.DeviceSetAddress.Max = 126;

@@ -494,7 +494,7 @@ namespace Briririx.Fdh1.Gui.Upload
                 // ask for the measure position when a commissioning report from the unspecific segment
                 // is assigned to a user segment
                 if (item.DocumentType == SqlDatabaseDef.Documents.Type_Values.CommissioningWizardReport &&
-                    item.DatabaseSegment.Uuid ==
+                    item.DatabaseSegment != null && item.DatabaseSegment.Uuid ==
                     Fdh1Const.UnspecificSegmentUuid)
                 {
                     // A measure position is asked for only when the target is a user segment. Any
