@@ -243,5 +243,30 @@ namespace Suite.Tests.AdmComm
             Assert.StartsWith("Communication with the device failed: the device does not answer." + Environment.NewLine + "Port: COM3",
                 Assert.Single(_messaging.Shown));
         }
+
+        /// <summary>
+        /// A monitored node address whose context changes keeps its client id: the ADM's node list
+        /// filter answers it for the new context.
+        /// </summary>
+        [Fact]
+        public void AMonitoredNodeAddressFollowsAContextChangeWithTheSameClientId()
+        {
+            FilterReadCNodeAddressFromList filter = new FilterReadCNodeAddressFromList();
+            ContextDictionary oldContext = Segment(0), newContext = Segment(1);
+            oldContext.Add("Adm.NodeIndex", new U32Value(3));
+            newContext.Add("Adm.NodeIndex", new U32Value(4));
+            DeviceParameterDescription monitored = new DeviceParameterDescription("C_NODE_ADDRESS", oldContext, 5);
+            filter.FilterMonitorRequest(new[] { monitored });
+
+            DeviceParameterDescription[] newParameters = { new DeviceParameterDescription("C_NODE_ADDRESS", newContext, 5) };
+            filter.FilterMoitoredContextChangedRequest(new[] { monitored }, newParameters);
+            Assert.Equal("CONFIGURED_NODES_LIST_DEVICE", newParameters[0].DeviceParameterName);
+
+            DeviceParameterValue[] values = { new DeviceParameterValue("CONFIGURED_NODES_LIST_DEVICE", newParameters[0].Context, 5, new ByteArrayValue(new byte[] { 0x14, 0x03, 0x17, 0x04 }, false), CoDIAException.Success) };
+            filter.FilterDeviceParameterNotification(values);
+            Assert.Equal("C_NODE_ADDRESS", values[0].DeviceParameterName);
+            Assert.Same(newContext, values[0].Context);
+            Assert.Equal((ushort)0x0117, ((U16Value)values[0].Data).Value);
+        }
     }
 }

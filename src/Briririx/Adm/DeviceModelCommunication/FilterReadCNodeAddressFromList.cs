@@ -211,14 +211,14 @@ namespace Briririx.Adm.DeviceModelCommunication
         }
 
         /// <summary>
-        /// New parameters are registered before old ones are removed, so an id shared by both is
-        /// removed at the end. This follows from the shown call order.
+        /// Old parameters are removed before new ones are registered, so an id shared by both is
+        /// registered again for the new description.
         /// </summary>
         public void FilterMoitoredContextChangedRequest(DeviceParameterDescription[] oldDeviceParameters, DeviceParameterDescription[] newDeviceParameters)
         {
             LogTrace.Method.Enter(this, "FilterMoitoredContextChangedRequest", new object[] { oldDeviceParameters, newDeviceParameters });
-            FilterClient2Server(newDeviceParameters, true /* create */, false /* delete */);
             FilterClient2Server(oldDeviceParameters, false /* create */, true /* delete */);
+            FilterClient2Server(newDeviceParameters, true /* create */, false /* delete */);
             LogTrace.Method.TerminateNormally(this, "FilterMoitoredContextChangedRequest");
         }
 

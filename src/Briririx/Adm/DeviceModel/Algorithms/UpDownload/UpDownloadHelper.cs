@@ -271,10 +271,13 @@ namespace Briririx.Adm.DeviceModel.Algorithms.UpDownload
                     }
                     
                     DbC.Assert(this, context.ExecutionResult.Result is ExplicitDataObjectCommunicationClientData.WriteMultipleDataObjectsResponse, string.Concat("Sequence_PreDownloadHook: WriteMultipleDataObjectsResponse: invalid response data: ", context.ExecutionResult.Result));
-                    // On failure the offline model keeps the default values set at position 0; the
-                    // saved values are not restored.
+                    // On failure the saved address records are put back into the offline model
+                    // as they were.
                     if(!context.ExecutionResult.IsSuccessful()) {
                         context.SetSequenceResult(new CoDIAException("Unable to reset node configuration", ((ExplicitDataObjectCommunicationClientData.WriteMultipleDataObjectsResponse)(context.ExecutionResult.Result)).ResponseCode));
+                        for(i = 0; i < _offlineDeviceModel.Segment_.Length; i++)
+                            for(j = 0; j < 32; j++)
+                                _offlineDeviceModel.Segment_[i].Nodes.CONFIGURED_NODES_LIST[j].General.Address.VariantValue = (CoDIAValue) nodeInfo[i][j];
                     }
                     else {
                         

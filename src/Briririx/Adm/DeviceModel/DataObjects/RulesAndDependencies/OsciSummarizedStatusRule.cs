@@ -52,9 +52,9 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies {
 			// if both data objects are remote synchronized => set sync-flag
 			if (((IDataObjectStateWritable)Arguments[0]).IsSourceSynchronized &&
 			    ((IDataObjectStateWritable)Arguments[1]).IsSourceSynchronized)
-				unsetFlags |= EDataObjectFlags.SourceSynchronized;
-			else
 				setFlags |= EDataObjectFlags.SourceSynchronized;
+			else
+				unsetFlags |= EDataObjectFlags.SourceSynchronized;
 
 			// if one of the conatraints is not calculateable => set ConstraintsNotCalc-flag
 			if (((IDataObjectStateWritable)Arguments[0]).ConstraintsNotCalculatable ||

@@ -31,12 +31,12 @@ namespace Briririx.Adm.DeviceModel.DataObjects.RulesAndDependencies
 			EDataObjectFlags unset = (EDataObjectFlags)0;
 			EDataObjectFlags set = EDataObjectFlags.HasSource;
 			if (this.Arguments[0].IsSourceSynchronized) set |= EDataObjectFlags.SourceSynchronized; else unset |= EDataObjectFlags.SourceSynchronized;
-			// The Invalid flag is set when the source constraints are calculatable and cleared
-			// when they are not; the names read inverted, so go by the code.
-			if (this.Arguments[0].ConstraintsNotCalculatable) unset |= EDataObjectFlags.Invalid; else set |= EDataObjectFlags.Invalid;
-			if (this.Arguments[0].DependenciesNotCalculatable) unset |= EDataObjectFlags.InvalidDependencyData; else set |= EDataObjectFlags.InvalidDependencyData;
+			// The Invalid flag is set when the source constraints are not calculatable and cleared
+			// when they are.
+			if (this.Arguments[0].ConstraintsNotCalculatable) set |= EDataObjectFlags.Invalid; else unset |= EDataObjectFlags.Invalid;
+			if (this.Arguments[0].DependenciesNotCalculatable) set |= EDataObjectFlags.InvalidDependencyData; else unset |= EDataObjectFlags.InvalidDependencyData;
 
-			(DataObject as IDataObjectBase).SetVariantValueAndFlags(Arguments[0].VariantValue, unset, set);
+			(DataObject as IDataObjectBase).SetVariantValueAndFlags(Arguments[0].VariantValue, set, unset);
 		}
 	}
 }

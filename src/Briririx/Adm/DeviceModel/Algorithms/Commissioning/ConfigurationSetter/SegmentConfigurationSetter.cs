@@ -281,9 +281,8 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Commissioning.ConfigurationSetter
             configuredNode.Address = node.Address.Value;
             configuredNode.IsConfigured = true;
 
-            // The returned list always starts with RAW_DATA, followed by the node's own config
-            // objects.
-            configObjects.AddRange(configuredNode.GetConfigObjects());
+            // The returned list holds RAW_DATA, followed by the node's address record.
+            configObjects.Add(configuredNode.GetAddressObject());
             return configObjects.ToArray();
         }
         /// <summary>
