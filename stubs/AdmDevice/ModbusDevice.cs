@@ -8,7 +8,9 @@
 // the segment state (input register 31, D_SEG_STATE): segment 0 enabled, the segment its
 // oscilloscope records (Oscilloscope.cs), and so its C_H1_ENABLE (holding register 4096) set; it answers from them: Read Holding Registers (3), Read
 // Input Registers (4), Write Single Register (6), Write Multiple Registers (16); holding registers keep what is written (the registers of a
-// read or write past 65535 give the exception illegal data address, 2); any other function is the
+// read or write past 65535 give the exception illegal data address, 2, and so does a write of a register
+// that a line of the file <temp>/AdmDevice.refused names, "port:address register", e.g. "COM4:7 4200"; none
+// without the file); any other function is the
 // exception illegal function (1). A save request (holding register 27 set, the register 007's
 // configuration gives C_SAVE_DATA_CMD) stores the holding registers in the ADM's non-volatile
 // store, then clears the register (the command is done). Its alarm history is the lines of the
@@ -101,6 +103,8 @@ namespace AdmDevice
 						new XElement(Ns + "inData", registers.Skip(start).Take(quantity).Select(r => new XElement(Ns + "item", r))));
 				case "MBWriteSingleRegisterReq":
 					ushort value = UShort(request, "registerValue");
+					if (Refused(port, address, start, 1))
+						return Exception(request, type, IllegalDataAddress);
 					Of(key + "H")[start] = value;
 					Save(key);
 					OsziCommand(key, start, 1);
@@ -109,7 +113,7 @@ namespace AdmDevice
 						new XElement(Ns + "startingAddress", start), new XElement(Ns + "registerValue", value));
 				case "MBWriteMultipleRegisterReq":
 					ushort[] values = request.Element(Ns + "registerValues").Elements().Select(e => ushort.Parse(e.Value)).ToArray();
-					if (start + values.Length > 65536)
+					if (start + values.Length > 65536 || Refused(port, address, start, values.Length))
 						return Exception(request, type, IllegalDataAddress);
 					Array.Copy(values, 0, Of(key + "H"), start, values.Length);
 					Save(key);
@@ -224,6 +228,16 @@ namespace AdmDevice
 		{
 			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "AdmDevice.attached");
 			return System.IO.File.Exists(file) && System.IO.File.ReadAllLines(file).Any(line => line.Trim() == port + ":" + address);
+		}
+
+		/// <summary>
+		/// Whether the ADM refuses a write of the registers from start on (a line of the file AdmDevice.refused names one).
+		/// </summary>
+		private static bool Refused(string port, string address, int start, int count)
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "AdmDevice.refused");
+			return System.IO.File.Exists(file) && System.IO.File.ReadAllLines(file).Select(line => line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
+				.Any(fields => fields.Length == 2 && fields[0] == port + ":" + address && int.Parse(fields[1]) >= start && int.Parse(fields[1]) < start + count);
 		}
 
 		private static XElement Result(string method, params object[] content)

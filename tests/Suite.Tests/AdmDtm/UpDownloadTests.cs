@@ -63,5 +63,35 @@ namespace Suite.Tests.AdmDtm
                 Assert.Equal(240, Dataset(adm).Management.C_HISTORY_PERIOD.Value);
             });
         }
+
+        /// <summary>
+        /// A download whose reset of the node addresses the ADM refuses fails, and the download's
+        /// offline model still holds the node addresses it had before.
+        /// </summary>
+        [Fact]
+        public void AFailedNodeAddressResetKeepsTheNodeAddresses()
+        {
+            string refused = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "AdmDevice.refused");
+            // the C_NODE_ADDRESS register of the last node written (segment 3, node 31): with an earlier
+            // one refused, the next write deadlocks with the comm server dropping the connection
+            System.IO.File.WriteAllText(refused, "fdsh://:1 18472\n");
+            try
+            {
+                OnlineGuiTests.WithAdm((frame, adm) =>
+                {
+                    Dataset(adm).Segment_[0].Nodes.CONFIGURED_NODES_LIST[0].General.Address.ADDRESS.Value = 17;
+                    Dataset(adm).Segment_[0].Nodes.CONFIGURED_NODES_LIST[0].General.Address.CONFIGURED.Value = true;
+                    Assert.False(Invoke(frame, adm, "Download"));
+                    DeviceApplication application = (DeviceApplication)typeof(DTMTransparentProxyBase).GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(adm);
+                    global::Briririx.Adm.DeviceModel.SystemOfflineDeviceModelBase offline = (global::Briririx.Adm.DeviceModel.SystemOfflineDeviceModelBase)((global::Briririx.Adm.DeviceModel.DownloadPort)application.GetModule("DeviceModel").GetPort("Download")).OfflineSessionDataObjectContainer;
+                    Assert.Equal(17, offline.Segment_[0].Nodes.CONFIGURED_NODES_LIST[0].General.Address.ADDRESS.Value);
+                    Assert.True(offline.Segment_[0].Nodes.CONFIGURED_NODES_LIST[0].General.Address.CONFIGURED.Value);
+                });
+            }
+            finally
+            {
+                System.IO.File.Delete(refused);
+            }
+        }
     }
 }
