@@ -72,9 +72,9 @@ namespace Suite.Tests.AdmDtm
         public void AFailedNodeAddressResetKeepsTheNodeAddresses()
         {
             string refused = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "AdmDevice.refused");
-            // the C_NODE_ADDRESS register of the last node written (segment 3, node 31): with an earlier
-            // one refused, the next write deadlocks with the comm server dropping the connection
-            System.IO.File.WriteAllText(refused, "fdsh://:1 18472\n");
+            // the C_NODE_ADDRESS register of the first node written (segment 0, node 0): the writes that
+            // follow it meet the comm server dropping the connection
+            System.IO.File.WriteAllText(refused, "fdsh://:1 4200\n");
             try
             {
                 OnlineGuiTests.WithAdm((frame, adm) =>

@@ -2195,17 +2195,19 @@ namespace Briririx.Alvatec.CommServer {
 
       int removedRequestItems = 0;
       var newRequestQueue = new Queue<RequestItem>();
-      // The queue lock is held while clients are notified and devices are disconnected, so no
-      // request for a removed handle can be enqueued and run in between.
-      lock (_queue) {
-        // send message and remove from list (first: a client hears of the abort before its
-        // requests fail, so what it starts on their failure opens a new connection)
-        foreach (AlvatecConnectionHandle handle in connectionHandles) {
-          if (_connections.Find(handle) != null) {
-            _connections.Remove(handle);
-            handle.Client.ConnectionAbortedNotification(handle, GetAbortResponseParameters(handle));
-          }
+      // send message and remove from list (first: a client hears of the abort before its
+      // requests fail, so what it starts on their failure opens a new connection; outside the
+      // queue lock, as a client's handler may wait for a thread that is queuing a request)
+      foreach (AlvatecConnectionHandle handle in connectionHandles) {
+        if (_connections.Find(handle) != null) {
+          _connections.Remove(handle);
+          handle.Client.ConnectionAbortedNotification(handle, GetAbortResponseParameters(handle));
         }
+      }
+      // The queue lock is held while the requests of the removed handles fail and devices are
+      // disconnected. Only this thread runs requests, and one queued later fails its handle check,
+      // so no request for a removed handle can be run.
+      lock (_queue) {
         // get non-hanging RequestItems
         int count;
         do {
