@@ -497,8 +497,7 @@ namespace PrireLin.Components.StandAloneHost.SingleFormSingleHostApplication
 		    //  do not close if the host is already terminated
             if (_host.HostState == HostBase.HostStateEnum.Terminated) return;
 
-		    if (this._mainControl != null
-				&& this._host.HostState == HostBase.HostStateEnum.Started)
+		    if (this._host.HostState == HostBase.HostStateEnum.Started)
 			{
 				//  ja ja, doof, aber wir müssen auch abfangen, dass wir in einer 
 				//  fatalen exception waren und der host vom fxMoBus beendet wird
@@ -506,8 +505,9 @@ namespace PrireLin.Components.StandAloneHost.SingleFormSingleHostApplication
 				//  wenn hadFatalError true ist können wir nicht mehr aktiv den Host herunterfahren
 				if (_host.HadFatalError) return;
 
-                //check if MainControl Dirty State has changed
-			    _mainControl.BeforeClose(e);
+                //check if MainControl Dirty State has changed (a start-up that failed hosts none)
+			    if (this._mainControl != null)
+				    _mainControl.BeforeClose(e);
 				// BeforeClose may set Cancel, for example when the user declines to save; in that
 				// case no terminate sequence is started.
 				if (e.Cancel)
@@ -531,10 +531,9 @@ namespace PrireLin.Components.StandAloneHost.SingleFormSingleHostApplication
 				// HostTermination_OnExecutionFinished calls Close again once it succeeds.
 				e.Cancel = true;
 			}
-			// Reached on every path that does not return early, including when there is no main
-			// control or the host is not in the Started state, so the window never closes directly
-			// from here. It only closes once the host reaches Terminated, which the first check in
-			// this handler lets through.
+			// Reached on every path that does not return early, so while the host is not yet
+			// started or is terminating the window does not close directly from here. It only closes
+			// once the host reaches Terminated, which the first check in this handler lets through.
 			e.Cancel = true;
 		}
 
