@@ -58,6 +58,19 @@ namespace Suite.Tests.Fdh1
         }
 
         [Fact]
+        public void AnFfShotNamesItsTriggerResultByTheFfLabels()
+        {
+            var shot = new List<byte>(new byte[11]);
+            U16(shot, 0x0001);                              // trigger result: FF pass token (PA: request)
+            shot.Add(5);                                    // trigger position
+            shot.AddRange(new byte[41 + 200]);
+
+            OscilloscopeData record = Fdh1ScopeDataReader.ReadScopeShot(FieldbusTypeEnum.FF, Resources(), shot.ToArray());
+
+            Assert.Equal("Pass Token to address 5", record.TriggerText);
+        }
+
+        [Fact]
         public void ASnapshotsScopeShotsGoToTheFieldDeviceAtTheirAddressAndOthersAreLeftOut()
         {
             SnapshotDataStore snapshot = Fdh1SnapshotHelper.CreateEmptyDatastore(FieldbusTypeEnum.FF, "Segment 1", Guid.NewGuid());

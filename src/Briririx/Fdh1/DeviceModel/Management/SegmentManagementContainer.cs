@@ -288,7 +288,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
                if(section.ContinuationSections != null) {
                   foreach(NvDirectory.ContinuationSection continuation in section.ContinuationSections) {
                      DbC.Assert(this, sectionMap[continuation.SectionIndex] == null, "SectionIndex already used by another section!");
-                     sectionMap[continuation.SectionIndex] = new SegmentStorageSection(section, SegmentStorageSection.DataType.Unknown);
+                     sectionMap[continuation.SectionIndex] = new SegmentStorageSection(continuation, SegmentStorageSection.DataType.Unknown);
                   }//foreach
                }
             } else {
@@ -648,7 +648,7 @@ namespace Briririx.Fdh1.DeviceModel.Management {
                if(section.ContinuationSections != null) {
                   foreach(NvDirectory.ContinuationSection continuation in section.ContinuationSections) {
                      DbC.Assert(this, sectionMap[continuation.SectionIndex] == null, "SectionIndex already used by another section!");
-                     sectionMap[continuation.SectionIndex] = new SegmentStorageSection(section, SegmentStorageSection.DataType.Unknown);
+                     sectionMap[continuation.SectionIndex] = new SegmentStorageSection(continuation, SegmentStorageSection.DataType.Unknown);
                   }//foreach
                }
             } else {

@@ -235,10 +235,10 @@ namespace Briririx.Fdh1.DeviceModel.Structure
       C_H1_RESET_CMD_INTERNAL.Value = value;
       _commServer.Sequence_WriteDataObjectRequest(context.NewChild(), C_H1_RESET_CMD_INTERNAL);
       yield return context.WaitForResponse();
-      // A response of any other type fails the assertion, and in that case the mutex is not
-      // released.
-      DbC.AssertResponseType(this, context, typeof(PrireLin.Frameworks.DataObjects.Communication.ExplicitDataObjectCommunicationClientData.WriteDataObjectResponse));
+      // The mutex is released before the check, so a response of any other type fails the
+      // assertion without blocking later reset commands.
       _resetMutex.ReleaseMutex();
+      DbC.AssertResponseType(this, context, typeof(PrireLin.Frameworks.DataObjects.Communication.ExplicitDataObjectCommunicationClientData.WriteDataObjectResponse));
     }
   }
 }

@@ -151,10 +151,10 @@ namespace Briririx.Fdh1.DeviceModel.Upload
             double dt = (count / 2.0) * DeltaTmS;
 
             LocalizedString ltriggerResult = LocalizedString.Empty;
-            if (fieldbusType == Briririx.DataTypes.FieldbusTypeEnum.PROFIBUS_DP)
+            if (fieldbusType == Briririx.DataTypes.FieldbusTypeEnum.FF)
             {
-                // PROFIBUS DP maps to the FF trigger result labels and every other type to the PA
-                // labels; an unknown code leaves the label empty.
+                // FF maps to the FF trigger result labels and every other type (PROFIBUS) to the
+                // PA labels; an unknown code leaves the label empty.
                 if (Enum.IsDefined(typeof(OsciTriggerResultFF), (int)triggerResult))
                     ltriggerResult = EnumAttributeExtractor.GetEnumEntryLabel((OsciTriggerResultFF)triggerResult);
             }
