@@ -46,17 +46,17 @@ namespace SolneBex
         public ErrorCode Send(ICommTask requester, PfdcpRequest request, out PfdcpResponse response)
         {
             response = null;
-            if (!IsValid)
-            {
-                return ErrorCode.PfdcpNoAnswer;
-            }
-
             ErrorCode errorCode;
 
             // The lock keeps ShutDown from clearing the client while a request is being converted
             // and sent.
             lock (lockGuard)
             {
+                if (!IsValid)
+                {
+                    return ErrorCode.PfdcpNoAnswer;
+                }
+
                 // This rewrites the request in place so that it is addressed through the relay
                 // device.
                 request.ConvertToProxyRequest(IPAddress, new PfdcpAddressMac(macAddress));

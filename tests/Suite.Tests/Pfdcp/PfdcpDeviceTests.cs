@@ -74,6 +74,56 @@ namespace Suite.Tests.Pfdcp
             }
         }
 
+        /// <summary>A comm task whose wait for an answer runs the given action, then is cancelled.</summary>
+        private class WaitingTask : ICommTask
+        {
+            private readonly Action wait;
+            public WaitingTask(Action wait) { this.wait = wait; }
+            public object Owner { get { return this; } }
+            public bool Canceled { get { return false; } }
+            public bool Sleep(TimeSpan sleepTime) { return true; }
+            public bool WaitForHandle(WaitHandle waitHandle) { if (wait != null) wait(); return false; }
+        }
+
+        [Fact]
+        public void SendToADeviceProxyShutDownMeanwhileGetsNoAnswer()
+        {
+            using (ZenraFenGateway.Gateway gateway = LoopbackAddress.StartGateway("GW-1", "40001234"))
+            {
+                gateway.Set(new PfdcpVarUnsignedInteger("GenCapabilities", (uint)(PfdcpGenericCapabilities.ConfigurableTag | PfdcpGenericCapabilities.IndependentCommunication)));
+                PfdcpClient client = new PfdcpClient(false);
+                PfdcpDevice device = StartConfigured(client);
+                try
+                {
+                    IPfdcpDeviceProxy proxy = device.GetDeviceProxy();
+                    PfdcpResponse response;
+                    object second = null;
+                    Thread sender = new Thread(() =>
+                    {
+                        PfdcpResponse answer;
+                        try { second = proxy.Send(new WaitingTask(null), new PfdcpRequest(Loopback, new PfdcpFrame()), out answer); }
+                        catch (Exception e) { second = e; }
+                    });
+                    // while the first send waits, a second one waits for it, and the proxy is shut down
+                    WaitingTask first = new WaitingTask(() =>
+                    {
+                        sender.Start();
+                        while ((sender.ThreadState & ThreadState.WaitSleepJoin) == 0) Thread.Sleep(10);
+                        proxy.ShutDown();
+                    });
+                    Assert.Equal(ErrorCode.Canceled, proxy.Send(first, new PfdcpRequest(Loopback, new PfdcpFrame()), out response));
+                    Assert.True(sender.Join(5000));
+                    Assert.Equal(ErrorCode.PfdcpNoAnswer, second);
+                }
+                finally
+                {
+                    device.ShutDown();
+                    device.WaitDown();
+                    client.Close();
+                }
+            }
+        }
+
         [Fact]
         public void FirmwareFileForGatewayWithoutSoftwareNumberIsAMismatch()
         {
