@@ -112,5 +112,25 @@ namespace Suite.Tests.Infrastructure
             SequenceContext context = new SequenceContext(domain);
             CoRoutine.CancelSequence(context.RequestIdentifier);
         }
+
+        [Fact]
+        public void AContextDisposedBeforeItRanIsUnregistered()
+        {
+            SequenceContext context = new SequenceContext("CoRoutineTests.Dispose");
+            int id = context.RequestIdentifier;
+            context.Dispose();
+            Assert.False(CoRoutine.IsSequenceRunning(id));
+        }
+
+        [Fact]
+        public void BreakpointsOfASequenceAreActivatedAndDeactivated()
+        {
+            SequenceContext context = new SequenceContext("CoRoutineTests.Breakpoints");
+            CoRoutine.Diagnostic.AutomaticBreakpoints.Activate(context.RequestIdentifier, 2);
+            Assert.Equal(2, context.BreakpointsCounter);
+            CoRoutine.Diagnostic.AutomaticBreakpoints.Deactivate(context.RequestIdentifier);
+            Assert.Equal(0, context.BreakpointsCounter);
+            CoRoutine.CancelSequence(context.RequestIdentifier);
+        }
     }
 }

@@ -307,6 +307,9 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 						_ContextInformation.DiagnosticThread = null;
 					}
 
+					// The state is captured before it is overwritten, because unregistration must
+					// know whether the context ever left Created.
+					var priorState = ExecutionState;
 					// The finished event runs only on explicit Dispose; from the finalizer,
 					// subscribers may already be collected.
 					if (disposing)
@@ -314,9 +317,6 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution
 						FinalizeExecution();
 					}
 
-					// The state is captured before it is overwritten, because unregistration must
-					// know whether the context ever left Created.
-					var priorState = ExecutionState;
 					_SequenceExecutionState = SequenceExecutionState.Disposed;
 
 					if (Registered)

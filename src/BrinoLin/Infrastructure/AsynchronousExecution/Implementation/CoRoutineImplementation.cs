@@ -211,7 +211,11 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation
 		
 		public AutomaticSequenceBreakpoints ()
 		{
+#if DEBUG
+			_IsDebugMode = true;
+#else
 			_IsDebugMode = false;
+#endif
 		}
 
 		/// <summary>
@@ -243,8 +247,8 @@ namespace BrinoLin.Infrastructure.AsynchronousExecution.Implementation
 		/// <param name="numberOfBreaks">The number of breaks to generate</param>
 		public void Activate(int sequenceRequestId,int numberOfBreaks)
 		{
-			// Only a contract assertion guards these methods. _IsDebugMode is set to false in the
-			// constructor and never changed here.
+			// Only a contract assertion guards these methods. _IsDebugMode is set in the constructor,
+			// true in a debug build only, and never changed here.
 			DbC.Assert(this,_IsDebugMode,"Automatic breakpoints functionality is available only in debug mode");
 			SequenceContext context = CoRoutine.GetSequenceContext(sequenceRequestId);
 			// A zero or negative number of breaks turns per-context breaks off, because only

@@ -79,8 +79,8 @@ namespace BrinoLin.Infrastructure.Remoting.Proxies
             case "GetType":
             case "InitializeLifetimeService":
             case "ToString":
-            case "get_RemoteModuleCallProvider":
-            case "set_RemoteModuleCallProvider":
+            case "get_RemoteServiceCallProvider":
+            case "set_RemoteServiceCallProvider":
             case "get_RemoteModuleName":
             case "set_RemoteModuleName":
             case "GetHashCode":
