@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using BrinoLin.BasicDataTypes;
+using BrinoLin.Frameworks.DeviceApplicationModules.DeviceApplicationModuleBuilder;
+using CoDIA.Components.Hosts.FDT12Host.DTMTransparentProxy;
 using PrireLin.DataTypes;
 using PrireLin.Frameworks.BaseModules;
 using Suite.Tests.Alvatec;
@@ -54,6 +57,34 @@ namespace Suite.Tests.AdmDtm
             {
                 File.Delete(file);
             }
+        }
+
+        /// <summary>
+        /// Closed and opened again on the same segment, the GUI's current alarm list still lists
+        /// an alarm the ADM reports (a low primary supply voltage).
+        /// </summary>
+        [Fact]
+        public void TheCurrentAlarmListFollowsTheAlarmsOnceTheGuiIsOpenedAgain()
+        {
+            OnlineGuiTests.WithAdm((frame, adm) =>
+            {
+                for (int open = 0; open < 2; open++)
+                    using (global::Briririx.Adm.Dtm.AdmGui gui = new global::Briririx.Adm.Dtm.AdmGui())
+                    {
+                        Assert.True(gui.Init(adm, "<FDT><FunctionCall functionId=\"Diagnostics\" /></FDT>"));
+                        DataAccessServerOnlinePortBase port = (DataAccessServerOnlinePortBase)((DeviceApplication)typeof(DTMTransparentProxyBase)
+                            .GetField("_application", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(adm)).GetModule("DeviceModel").GetPort("Diagnostics");
+                        global::Briririx.Adm.DeviceModel.DiagnosticsSession session = (global::Briririx.Adm.DeviceModel.DiagnosticsSession)port.SessionDataObjectContainer;
+                        Assert.True(AlvatecTestSetup.WaitFor(() => session.UIMode.Enabled.Value && !session.UIMode.Enabled.IsInsecure, 60000), "the UI mode is never enabled");
+                        if (open == 1)
+                        {
+                            // the alarm as the ADM's answer brings it into the session
+                            session.SupplyVoltage.U_PWR_PRI.AlarmLow.ALARM_STATE.SetVariantValueAndFlags(new BooleanValue(true), 0, 0);
+                            Assert.Single(session.CurrentAlarmList.Value);
+                        }
+                        Assert.True(gui.PrepareToRelease());
+                    }
+            });
         }
     }
 }

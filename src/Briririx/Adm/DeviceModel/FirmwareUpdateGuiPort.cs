@@ -245,6 +245,7 @@ namespace Briririx.Adm.DeviceModel
 
         Except_2:
             if (Diagnostic.AutomaticBreakpoints.ProcessAtomaticBreak(context)) System.Diagnostics.Debugger.Break();
+            _activated = false;
             SequenceContext childContext = context.NewChild();
             // Releases the "Communication" service that Sequence_Activate acquired.
             serviceAliasNames=new string[] {"Communication"};base.Sequence_ReleaseDynamicServices(childContext, serviceAliasNames);

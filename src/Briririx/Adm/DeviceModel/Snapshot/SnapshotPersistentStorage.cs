@@ -430,7 +430,7 @@ namespace Briririx.Adm.DeviceModel.Snapshot
                 if (context.ExecutionResult.IsSuccessful())
                 {
                     response = (context.ExecutionResult.Result as GetSnapshotLocationResponse);
-                    this._location = response.SnapshotLocatationType;
+                    this._location = _isMobile ? EnumSnapshotLocation.InternalDTM : response.SnapshotLocatationType;
                     this._snapshotPath = response.SnapshotLocationPath;
                     responseGuid = response.UniqueClientId;
                     this._uniqueClientID = responseGuid.ToString();

@@ -224,7 +224,7 @@ namespace Briririx.Adm.Gui.Online
 			((Control) this.labelSystemInfoStRev).AutoSize = true;
 			((ManagedStandardControlBase) this.labelSystemInfoStRev).DataPath = new DataPath("Configuration.D_ST_REV");
 			((ManagedStandardControlBase) this.labelSystemInfoStRev).DataPathValid = true;
-			this.labelSystemInfoStRev.DataType = DataObjectType.BoolArray;
+			this.labelSystemInfoStRev.DataType = DataObjectType.Integer;
 			((Control) this.labelSystemInfoStRev).Dock = DockStyle.Top;
 			((ControlPropertyClass) this.labelSystemInfoStRev.LabelOptions).Size = new Size(370, 13);
 			this.labelSystemInfoStRev.LabelOptions.TextAlign = ExtendedHorizontalAlignment.Left;

@@ -36,6 +36,12 @@ namespace Briririx.Adm.DeviceModel.Algorithms.Diagnostics
 
     public void Activate()
     {
+      // The flags Deactivate unsubscribed are subscribed again; a new segment rebuilds them below.
+      foreach (IDataObjectBase key in alarmsHash.Keys)
+      {
+        key.AddUsingSubscriberFireUpdate(this);
+      } // foreach
+
       session.UIMode.SegmentId.AddUsingSubscriberFireUpdate(this);
       session.UIMode.Enabled.AddUsingSubscriberFireUpdate(this);
       session.General.DiagnosticState.AddUsingSubscriber(this);
