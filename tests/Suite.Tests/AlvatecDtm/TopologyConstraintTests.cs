@@ -20,6 +20,29 @@ namespace Suite.Tests.AlvatecDtm
             public AlvatecTopologyObject Tree;
         }
 
+        private class PortSession : DataObjectContainerBase
+        {
+            public global::Briririx.Alvatec.DeviceModel.Structure.Containers.AlvatecTopologySessionContainer Topology;
+            public global::Briririx.Alvatec.DeviceModel.Structure.Containers.AlvatecTopologyPortPropertiesContainer PortProperties;
+        }
+
+        /// <summary>
+        /// The port properties (as the offline session holds them) of a selected serial port: the
+        /// port type Invalid chosen breaks the address type's constraint.
+        /// </summary>
+        [Fact]
+        public void AnInvalidPortTypeChosenForThePortIsNotValid()
+        {
+            PortSession session = new PortSession();
+            session.Decorate(string.Empty, false, null, true);
+            TEAlvatec alvatec = new TEAlvatec();
+            alvatec.AddPort(new TEPort(new PortAddress("COM4"), "P-NORTH"));
+            session.Topology.Tree.Value = alvatec;
+            session.Topology.SelectedItem.Value = new TopologyContext(TopologyContext.ContextType.Port, 0).ToString();
+            session.PortProperties.AddressType.Value = (int)PortAddress.EnumPortType.Invalid;
+            Assert.False(session.PortProperties.AddressType.AreConstraintsSatisfied);
+        }
+
         [Fact]
         public void TwoAdmsWithOneAddressOnAPortMakeTheTopologyInvalid()
         {

@@ -48,9 +48,9 @@ namespace Briririx.Shared.DataObjects.RulesAndDependencies
 
                     if(tePort != null)
                     {
-                        // Only a port element is checked; the port is checked against its own
-                        // current address.
-                        isValid = tePort.CalcPortTypeConstraint(tePort.Address);
+                        // Only a port element is checked; the port type chosen is checked with the
+                        // port's current address.
+                        isValid = tePort.CalcPortTypeConstraint(new PortAddress(tePort.Address.Address, (PortAddress.EnumPortType)((I32DataObject)dataObject).Value));
                     }
                     else
                     {
