@@ -50,7 +50,8 @@ namespace Suite.Tests.Dmam
                             AlvatecTestSetup.WaitFor(() => addresses.Value.Length == 2, 10000);
                             U8DataObject second = (U8DataObject)session.FindDataObject("Segment[0].Nodes.CONFIGURED_NODES_LIST[1].General.Address.ADDRESS");
                             dialog.ControlManager.Write(new DataPath("Segment[0].Nodes.CONFIGURED_NODES_LIST[1].General.Address.ADDRESS"), new U8Value(addresses.Value[0]));
-                            AlvatecTestSetup.WaitFor(() => second.Value == addresses.Value[0], 10000);
+                            // the constraints are calculated after the value is set
+                            AlvatecTestSetup.WaitFor(() => second.Value == addresses.Value[0] && !second.AreConstraintsSatisfied, 10000);
                             duplicateAccepted = second.AreConstraintsSatisfied;
                             dialogs.Start();
                         }
